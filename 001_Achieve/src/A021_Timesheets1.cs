@@ -1,0 +1,485 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Infragistics.Win.Misc;
+
+public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTarget
+{
+    private static FormattedLinkHost commandHandlers;
+
+    protected ProjectCalendarView _calnProjects;
+    protected GivenSelectableTimesheetGridDataManager _gsttimsTimesheetGridDataManager;
+
+    /// <summary>
+    /// One handler host per type, shared by every instance of this view.
+    /// </summary>
+    static TimeChartPlannerView()
+    {
+        commandHandlers = new FormattedLinkHost(typeof(TimeChartPlannerView), null, null);
+    }
+
+    public virtual bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
+    {
+        return commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+    } // end of RouteCommand method
+
+    /// <summary>
+    /// The grid is rebased on the host form's new week start before the calendar is marked dirty,
+    /// so the calendar reloads from the new week.
+    /// </summary>
+    public override void WeekStartChanged()
+    {
+        _gsttimsTimesheetGridDataManager.ResetZeroDate(DetailSyncEnabled.GetWeekStartDate());
+        _calnProjects.MakeDataDirty(true);
+    } // end of WeekStartChanged method
+
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        // This runs after base.OnLoad, so the document is reached only once the page is loaded.
+        _calnProjects.SetWorkingHours(CurrentDocument().GetWorkingHours());
+        _calnProjects.SetWorkingHoursColor(Color.LightGoldenrodYellow);
+    } // end of OnLoad method
+
+    /// <summary>
+    /// After undo or redo the grid is reread and the calendar is marked dirty, so both show the
+    /// restored data.
+    /// </summary>
+    protected override void UndoRedoPerformed()
+    {
+        base.UndoRedoPerformed();
+        _gsttimsTimesheetGridDataManager.UpdateData();
+        _calnProjects.MakeDataDirty(true);
+    } // end of UndoRedoPerformed method
+
+    protected virtual void OpenAppointment(AppointmentItem3 item, bool showViewHours)
+    {
+        ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled(), item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
+    } // end of OpenAppointment method
+
+    protected virtual void OpenEvent(CalendarEventInstance calendarEvent, bool showViewHours)
+    {
+        ShowAppointmentInformationForm(calendarEvent.GetEventId(), calendarEvent.GetAppointment(), calendarEvent.GetStartDate(), calendarEvent.GetEndDate(), showViewHours);
+    } // end of OpenEvent method
+
+    /// <summary>
+    /// Reuses the form already registered for this id, or builds and registers a new one. For a
+    /// recurring appointment the user picks occurrence or series, and cancelling that dialog
+    /// returns without opening anything and without applying view hours.
+    /// </summary>
+    protected virtual void ShowAppointmentInformationForm(ProjectDetailForm2 appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours)
+    {
+        AppointmentForm appointmentForm = CurrentDocument().FindAppointmentForm(appointmentId);
+        if (appointmentForm != null)
+        {
+            appointmentForm.Activate();
+        }
+        else
+        {
+            bool openOccurrence = true;
+            if (appointment.IsRecurring)
+            {
+                using (ProjectObjective occurrenceDialog = new ProjectObjective())
+                {
+                    if (occurrenceDialog.ShowDialog() != DialogResult.OK) return;
+                    openOccurrence = occurrenceDialog.IsOccurrenceSelected();
+                }
+            }
+
+            appointmentForm = new AppointmentForm(CurrentDocument(), appointmentId, appointment, start, end, openOccurrence, false);
+            // The form is registered before Show, so a later request finds it and activates it
+            // instead of opening a second one.
+            CurrentDocument().RegisterAppointmentForm(appointmentId, appointmentForm);
+            appointmentForm.Show();
+        }
+
+        if (showViewHours) appointmentForm.SetViewHours(CurrentDocument().GetViewHours());
+    } // end of ShowAppointmentInformationForm method
+
+    /// <summary>
+    /// Does nothing unless the time chart id is persistent.
+    /// </summary>
+    protected virtual void EditTimeChart(object timeChartId, bool isNew)
+    {
+        if (Record2.IsPersistent(timeChartId))
+        {
+            ViewFactory.OpenInformationForm(CurrentDocument(), 170, timeChartId, typeof(RecordEditorForm), isNew);
+        }
+    } // end of EditTimeChart method
+
+    /// <summary>
+    /// The editor opens before the create command joins the undo list, and the undo command holds
+    /// the new time chart object.
+    /// </summary>
+    protected virtual void CreateTimeChart()
+    {
+        TimeChart timeChart = new TimeChart(MainDatabaseConnection());
+        EditTimeChart(timeChart.TimeChartId, true);
+        CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓒᓖᓎᒉᒬᓑᓊᓛᓝ"), timeChart);
+        base.AddUndoCommand(command);
+    } // end of CreateTimeChart method
+
+    private void InitializeComponent()
+    {
+        base.Name = StringDecoder.Decode("ᓀᒹᓃᓀᓎᓎᓔᒿᓒᓎᓠᒹᓊᓐᓎ");
+        StatusBarHelper.SetStatusBarText(this, StringDecoder.Decode(""));
+    } // end of InitializeComponent method
+
+    /// <summary>
+    /// Any item that is not an appointment is cast as a calendar event.
+    /// </summary>
+    private void _calnProjects_ItemDoubleClick(object sender, ToolbarHostForm e)
+    {
+        if (e.IsAppointment())
+        {
+            OpenAppointment((AppointmentItem3)e.GetItem(), false);
+            return;
+        }
+        OpenEvent((CalendarEventInstance)e.GetItem(), false);
+    } // end of _calnProjects_ItemDoubleClick method
+
+    /// <summary>
+    /// Appointments and events get the item context menu; clicks anywhere else get the other menu.
+    /// </summary>
+    private void _calnProjects_ItemRightClick(object sender, ToolbarHostForm e)
+    {
+        if (e.IsAppointment() || e.IsEvent())
+        {
+            ToolbarsManager.ShowPopup(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"), this);
+            return;
+        }
+        ToolbarsManager.ShowPopup(StringDecoder.Decode("ᒷᓘᓗᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"), this);
+    } // end of _calnProjects_ItemRightClick method
+
+    /// <summary>
+    /// Grid edits notify the document's time chart views and then refresh this calendar.
+    /// </summary>
+    private void _gsttimsTimesheetGridDataManager_DataChanged(object sender, EventArgs e)
+    {
+        CurrentDocument().NotifyTimeChartsChanged();
+        _calnProjects.MakeDataDirty(true);
+    } // end of _gsttimsTimesheetGridDataManager_DataChanged method
+
+    private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e)
+    {
+        base.SelectItem(((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedItem());
+    } // end of _gsttimsTimesheetGridDataManager_SelectionChanged method
+
+} // End of TimeChartPlannerView class.
+
+public partial class TimeChartPlannerEditor : TimeChartPlannerView
+{
+
+    #region Variable declaration
+
+    private static FormattedLinkHost commandHandlers;
+
+    private Container components = null;  //'Required by the Windows Form Designer 
+
+    private Label _lblDescription;
+    private Panel _pnlCalendar;
+    private Panel _pnlTimeBar;
+    private UltraButton _ubtnNew;
+    private UltraButton _ubtnEdit;
+    private GoalFilteredPrincipleList _ctcTimeChartPicker;
+    private Label _lblTimeChart;
+    private ImageList _imlIcons;
+
+    private ResultAreaRecordList _layoutManager;
+    private RecordSet _timeChartList;
+    private ComboBinder _cmachwpProjectWorkComponentDataManager;
+    private BlockModel _timeChartBlockModel;
+    private bool _mTimeChartPickerIsInLoading;
+
+    #endregion // end of variable declarations
+
+    #region Constructors
+
+    static TimeChartPlannerEditor()
+    {
+        commandHandlers = new FormattedLinkHost(typeof(TimeChartPlannerEditor), null, null);
+    }
+
+    /// <summary>
+    /// Controls are created before they are laid out and reparented. The calendar is moved into the
+    /// calendar panel, placed in front and set to fill it.
+    /// </summary>
+    public TimeChartPlannerEditor()
+    {
+        InitializeComponent();
+
+        _layoutManager = new ResultAreaRecordList(components);
+        _layoutManager.SetContainer(_pnlTimeBar);
+        _layoutManager.SetAutoLayout(true);
+        // The layout manager gets a weight of 4, 1, 2 and 2 for the label, picker, edit button and
+        // new button.
+        _layoutManager.AddControl(_lblTimeChart, 4d);
+        _layoutManager.AddControl(_ctcTimeChartPicker, 1d);
+        _layoutManager.AddControl(_ubtnEdit, 2d);
+        _layoutManager.AddControl(_ubtnNew, 2d);
+
+        ScheduleView.LoadIcons(_imlIcons, _gsttimsTimesheetGridDataManager);
+
+        _calnProjects.Parent = _pnlCalendar;
+        _calnProjects.BringToFront();
+        _calnProjects.Dock = DockStyle.Fill;
+        _calnProjects.TabIndex = 0;
+    }
+
+    #endregion
+
+    #region Overridables
+
+    /// <summary>
+    /// Editor handlers are tried first, then the view's.
+    /// </summary>
+    public override bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
+    {
+        bool command_Handled = commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+        if (command_Handled == false) command_Handled = base.RouteCommand(command, handlingMode, handlerArglist);
+        return (command_Handled);
+    } // end of RouteCommand override
+
+    /// <summary>
+    /// Ignores selection changes while the picker is being filled. Otherwise it pushes the chosen
+    /// chart to the grid and to the host form, and enables Edit only for a persistent chart.
+    /// </summary>
+    private void _ctcTimeChartPicker_SelectionChanged(object sender, EventArgs e)
+    {
+        if (_mTimeChartPickerIsInLoading) return;
+        _gsttimsTimesheetGridDataManager.SetActiveTimeChart(_ctcTimeChartPicker.GetSelectedTimeChart());
+        DetailSyncEnabled.SetSelectedObject(_ctcTimeChartPicker.GetSelectedTimeChart());
+        _calnProjects.MakeDataDirty(true);
+        if (Record2.IsPersistent(_ctcTimeChartPicker.GetSelectedTimeChart()))
+        {
+            _ubtnEdit.Enabled = true;
+        }
+        else
+        {
+            _ubtnEdit.Enabled = false;
+        }
+    }   // end of TimeChartPicker_SelectionChanged method
+
+    /// <summary>
+    /// Refills the picker whenever the time chart list changes.
+    /// </summary>
+    private void _TimeChartPicker_ItemListChanged(object sender, ListChangedEventArgs e)
+    {
+        LoadTimeChartPicker();
+    } // end of TimeChartPicker_ItemListChanged method
+
+    private void _ubtnEdit_Click(object sender, System.EventArgs e)
+    {
+        EditTimeChart(_ctcTimeChartPicker.GetSelectedTimeChart(), false);
+    } // end of _ubtnEdit_Click method
+
+    private void _ubtnNew_Click(object sender, System.EventArgs e)
+    {
+        CreateTimeChart();
+    } // end of _ubtnNew_Click method
+
+    protected override void InitializeControls()
+    {
+        base.InitializeControls();
+    } // end of InitializeControls frmatform method
+
+    /// <summary>
+    /// Called by the framework to indicate that the UI is wanted to be populated with data.
+    /// </summary>
+    protected override void LoadData(bool insert)
+    {
+        base.LoadData(insert);
+
+        // The data managers are created on the first load only, with the grid fixed to the week
+        // start of that moment; later loads just reread the grid data.
+        WeekPlannerForm controller = DetailSyncEnabled;
+
+        if (_cmachwpProjectWorkComponentDataManager == null)
+        {
+            _cmachwpProjectWorkComponentDataManager = new ComboBinder(MainDatabaseConnection(), null);
+            _timeChartBlockModel = new BlockModel(MainDatabaseConnection(), null);
+            _gsttimsTimesheetGridDataManager.Initialize(CurrentDocument(), _cmachwpProjectWorkComponentDataManager, _timeChartBlockModel, controller.GetWeekStartDate());
+        }
+        else
+        {
+            _gsttimsTimesheetGridDataManager.UpdateData();
+        }
+
+        LoadTimeChartPicker();
+    } // end of LoadData method 
+
+    /// <summary>
+    /// Save the form data group method. This method is called on an Update, Save As, or Insert
+    /// </summary>
+    protected override void SaveData()
+    {
+        base.SaveData();
+    } // end of SaveData object method
+
+    protected override bool ValidateData() {
+        if (base.ValidateData() == false) return false;
+        return true;
+    } // end of ValidateData method 
+
+    /// <summary>
+    /// On entering the page, the picker reselects the object the host form holds, so the selection
+    /// stays the same across wizard pages.
+    /// </summary>
+    protected override void OnEnter(System.EventArgs e)
+    {
+        base.OnEnter(e);
+        _ctcTimeChartPicker.SelectMatchingItem(DetailSyncEnabled.GetSelectedObject(), 0);
+    } // end of OnEnter method
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            if (components != null)
+                components.Dispose();
+
+            // The list-changed handler is removed before the list is dropped.
+            if (_timeChartList != null)
+            {
+                _timeChartList.RemoveListChangedHandler(new ListChangedEventHandler(_TimeChartPicker_ItemListChanged));
+                _timeChartList = null;
+            } // end of if
+        } // end of if
+
+        base.Dispose(disposing);
+    }
+
+    #endregion // end of Overridables
+
+    #region Windows Form Designer generated code
+
+    private void InitializeComponent()
+    {
+        components = new Container();
+        Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
+        Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
+        _lblDescription = new Label();
+        _pnlCalendar = new Panel();
+        _pnlTimeBar = new Panel();
+        _ubtnNew = new UltraButton();
+        _ubtnEdit = new UltraButton();
+        _ctcTimeChartPicker = new GoalFilteredPrincipleList();
+        _lblTimeChart = new Label();
+        _imlIcons = new ImageList(components);
+        _pnlCalendar.SuspendLayout();
+        _pnlTimeBar.SuspendLayout();
+        ((ISupportInitialize)(_ctcTimeChartPicker)).BeginInit();
+        SuspendLayout();
+        // 
+        // _calnProjects
+        // 
+        _calnProjects.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᒿᓒᓎᓠ");
+        StatusBarHelper.SetStatusBarText(_calnProjects, StringDecoder.Decode(""));
+        // 
+        // _lblDescription
+        // 
+        _lblDescription.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+        _lblDescription.Location = new Point(8, 8);
+        _lblDescription.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
+        _lblDescription.Size = new Size(480, 32);
+        StatusBarHelper.SetStatusBarText(_lblDescription, StringDecoder.Decode(""));
+        _lblDescription.TabIndex = 0;
+        _lblDescription.Text = StringDecoder.Decode("ᒼᓝᓎᓙᒉᒜᒉᒖᒉᒼᓎᓕᓎᓌᓝᒉᓢᓘᓞᓛᒉᓒᓍᓎᓊᓕᒉᓝᓒᓖᓎᒉᓌᓑᓊᓛᓝᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓠᓎᓎᓔᒉᒑᓞᓙᓍᓊᓝᓎᒉᓒᓏᒉᓗᓎᓌᓎᓜᓜᓊᓛᓢᒒᒉᓊᓗᓍᒉᓋᓕᓘᓌᓔᒉᓘᓏᓏᒉᓖᓎᓎᓝᓒᓗᓐᓜᒉᓊᓗᓍᒉᓘᓝᓑᓎᓛᒉᓏᓒᓡᓎᓍᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᓜ");
+        // 
+        // _pnlCalendar
+        // 
+        _pnlCalendar.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+        _pnlCalendar.Controls.Add(_pnlTimeBar);
+        _pnlCalendar.Location = new Point(0, 40);
+        _pnlCalendar.Name = StringDecoder.Decode("ᓖᒬᓊᓕᓎᓗᓍᓊᓛᒹᓊᓗᓎᓕ");
+        _pnlCalendar.Size = new Size(496, 256);
+        StatusBarHelper.SetStatusBarText(_pnlCalendar, StringDecoder.Decode(""));
+        _pnlCalendar.TabIndex = 1;
+        // 
+        // _pnlTimeBar
+        // 
+        _pnlTimeBar.BackColor = SystemColors.ControlDark;
+        _pnlTimeBar.Controls.Add(_ubtnNew);
+        _pnlTimeBar.Controls.Add(_ubtnEdit);
+        _pnlTimeBar.Controls.Add(_ctcTimeChartPicker);
+        _pnlTimeBar.Controls.Add(_lblTimeChart);
+        _pnlTimeBar.Dock = DockStyle.Top;
+        _pnlTimeBar.Location = new Point(0, 0);
+        _pnlTimeBar.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒫᓊᓛᒹᓊᓗᓎᓕ");
+        _pnlTimeBar.Size = new Size(496, 28);
+        StatusBarHelper.SetStatusBarText(_pnlTimeBar, StringDecoder.Decode(""));
+        _pnlTimeBar.TabIndex = 0;
+        // 
+        // _ubtnNew
+        // 
+        appearance1.BackColor = SystemColors.Control;
+        appearance1.ForeColorDisabled = SystemColors.GrayText;
+        _ubtnNew.Appearance = appearance1;
+        _ubtnNew.Location = new Point(308, 4);
+        _ubtnNew.Name = StringDecoder.Decode("ᓖᒷᓎᓠᒫᓞᓝᓝᓘᓗ");
+        _ubtnNew.Size = new Size(56, 23);
+        StatusBarHelper.SetStatusBarText(_ubtnNew, StringDecoder.Decode(""));
+        _ubtnNew.TabIndex = 3;
+        _ubtnNew.Text = StringDecoder.Decode("ᒏᒷᓎᓠᒗᒗᒗ");
+        _ubtnNew.Click += new EventHandler(_ubtnNew_Click);
+        // 
+        // _ubtnEdit
+        // 
+        appearance2.BackColor = SystemColors.Control;
+        appearance2.ForeColorDisabled = SystemColors.GrayText;
+        _ubtnEdit.Appearance = appearance2;
+        _ubtnEdit.Enabled = false;
+        _ubtnEdit.Location = new Point(236, 4);
+        _ubtnEdit.Name = StringDecoder.Decode("ᓖᒮᓍᓒᓝᒫᓞᓝᓝᓘᓗ");
+        _ubtnEdit.Size = new Size(56, 23);
+        StatusBarHelper.SetStatusBarText(_ubtnEdit, StringDecoder.Decode(""));
+        _ubtnEdit.TabIndex = 2;
+        _ubtnEdit.Text = StringDecoder.Decode("ᒏᒮᓍᓒᓝᒗᒗᒗ");
+        _ubtnEdit.Click += new EventHandler(_ubtnEdit_Click);
+        // 
+        // _ctcTimeChartPicker
+        // 
+        _ctcTimeChartPicker.SetAllowEmpty(true);
+        _ctcTimeChartPicker.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+        _ctcTimeChartPicker.Location = new Point(80, 4);
+        _ctcTimeChartPicker.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒹᓒᓌᓔᓎᓛ");
+        StatusBarHelper.SetStatusBarText(_ctcTimeChartPicker, StringDecoder.Decode(""));
+        _ctcTimeChartPicker.TabIndex = 1;
+        _ctcTimeChartPicker.SelectionChanged += new EventHandler(_ctcTimeChartPicker_SelectionChanged);
+        // 
+        // _lblTimeChart
+        // 
+        _lblTimeChart.Font = new Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+        _lblTimeChart.ForeColor = Color.White;
+        _lblTimeChart.Location = new Point(8, 4);
+        _lblTimeChart.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒵᓊᓋᓎᓕ");
+        _lblTimeChart.Size = new Size(80, 23);
+        StatusBarHelper.SetStatusBarText(_lblTimeChart, StringDecoder.Decode(""));
+        _lblTimeChart.TabIndex = 0;
+        _lblTimeChart.Text = StringDecoder.Decode("ᒏᒽᓒᓖᓎᒉᒬᓑᓊᓛᓝᒣ");
+        _lblTimeChart.TextAlign = ContentAlignment.MiddleLeft;
+        // 
+        // _imlIcons
+        // 
+        _imlIcons.ImageSize = new Size(16, 16);
+        StatusBarHelper.SetStatusBarText(_imlIcons, StringDecoder.Decode(""));
+        _imlIcons.TransparentColor = Color.Transparent;
+        // 
+        // TimeChartPlannerEditor
+        // 
+        base.Controls.Add(_pnlCalendar);
+        base.Controls.Add(_lblDescription);
+        base.Name = StringDecoder.Decode("ᓀᒹᓃᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓟᓒᓎᓠᒹᓊᓐᓎ");
+        base.Size = new Size(496, 296);
+        StatusBarHelper.SetStatusBarText(this, StringDecoder.Decode(""));
+        _pnlCalendar.ResumeLayout(false);
+        _pnlTimeBar.ResumeLayout(false);
+        ((ISupportInitialize)(_ctcTimeChartPicker)).EndInit();
+        ResumeLayout(false);
+    }
+
+    #endregion
+
+} // End of TimeChartPlannerEditor class.

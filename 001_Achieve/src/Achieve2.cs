@@ -1,0 +1,376 @@
+using System;
+using System.Drawing;
+using System.Collections;
+using System.Windows.Forms;
+using System.ComponentModel;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinGrid;
+using System.Drawing.Printing;
+
+class ResultAreaAssigner
+{
+	private DocumentModel objProfile;
+	private ProjectDataSet objOptions;
+	private System.Collections.ArrayList arrWorkPackagesRemovedIds = new System.Collections.ArrayList();
+	private System.Collections.ArrayList arrProjectsRemovedIds = new System.Collections.ArrayList();
+	private System.Collections.ArrayList arrTasksRemovedIds = new System.Collections.ArrayList();
+
+	private ProjectRecord3 objNewProject;
+	private ProjectRecord3 objOldProject;
+	private ResultArea objNewArea;
+
+	public ResultAreaAssigner(DocumentModel objProfile)
+	{
+		this.objProfile = objProfile;
+	}
+
+	/// <summary>
+	/// Does nothing until objOptions has been set.
+	/// </summary>
+	public void ReleaseSelector()
+	{
+		if(this.objOptions != null)
+			this.objOptions.CreateCloneMap();
+	}
+
+	public void AssignResultArea()
+	{
+		// The current project is the default parent, so cancelling the picker leaves every orphan
+		// under it.
+		ProjectRecord3 objOldProject = this.objProfile.kwa(true);
+
+		//need to reset the result area parents of any results, tasks and projects
+		ProjectRecord3 objNewProject = objOldProject;
+		ResultArea objNewArea = null;
+
+
+		using(ItemPickerForm2 frmResultAreaRemove = new ItemPickerForm2())
+		{
+			if(objOldProject != null)
+				frmResultAreaRemove.a(objOldProject.ProjectId);
+
+			frmResultAreaRemove.Text = StringDecoder.Decode("ᒬᓑᓘᓘᓜᓎᒉᒹᓊᓛᓎᓗᓝᒉᒹᓛᓘᓓᓎᓌᓝᒘᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊᒉᓏᓘᓛᒉᒲᓖᓙᓘᓛᓝ");
+			frmResultAreaRemove.e(false);
+			frmResultAreaRemove.i(true);
+			frmResultAreaRemove.a(false);
+			frmResultAreaRemove.h(false);
+			frmResultAreaRemove.a(this.objProfile);
+			frmResultAreaRemove.d(true);
+			frmResultAreaRemove.g(true);
+			frmResultAreaRemove.a((ProjectCollection)null, true);
+
+			// When the dialog is cancelled or neither choice is made, the defaults set above are
+			// kept.
+			if(DialogHelper.a(frmResultAreaRemove, null) == DialogResult.OK)
+			{
+				if(frmResultAreaRemove.i())
+				{
+					objNewProject = ((DatabaseContext)this.objProfile.a()).a().am.a((object)frmResultAreaRemove.m());
+				}
+				else if(frmResultAreaRemove.k())
+				{
+					// Choosing an area clears the project so that PropagateResultArea assigns the
+					// area rather than a parent project.
+					objNewProject = null;
+					objNewArea = ((DatabaseContext)this.objProfile.a()).a().an.a((object)frmResultAreaRemove.o());
+				}
+			}
+		}
+
+		//Store variables for applying changes when options form is saved
+		this.objOldProject = objOldProject;
+		this.objNewProject = objNewProject;
+		this.objNewArea = objNewArea;
+	}
+
+	public void ApplyChanges(bool bolGetSourceChanges)
+	{
+		if(objOptions != null)
+		{
+			//Get lists of changed Projects, Results and Tasks
+			GetModified(true);
+
+			if(bolGetSourceChanges)
+			{
+				// The picker is only shown when something actually lost its parent, so saving
+				// options with no orphans asks nothing.
+				if((this.arrProjectsRemovedIds.Count > 0) || (this.arrTasksRemovedIds.Count > 0))
+					this.AssignResultArea();
+			}
+
+			//apply new values into source data
+			objProfile.a().a(objOptions);
+		}
+	}
+
+	public void PropagateResultArea()
+	{
+		ProjectRecord3 objNewProjectCopy = this.objNewProject;
+		ProjectRecord3 objOldProjectCopy = this.objOldProject;
+		ResultArea objNewAreaCopy = this.objNewArea;
+
+		// The stored old project is null until AssignResultArea has run, so the current project
+		// from the profile is used instead.
+		if(objOldProjectCopy == null)
+			objOldProjectCopy = objProfile.kwa(true);
+
+        // A null new project means either no pick was made or an area was picked; in both cases
+        // the old project is used as the parent, and tasks get it only when no area was chosen.
+        if (objNewProjectCopy == null)
+            objNewProjectCopy = objOldProjectCopy;
+
+        //Projects
+        foreach (object objProjectId in arrProjectsRemovedIds)
+        {
+            ProjectRecord3 objProject = ((DatabaseContext)objProfile.a()).a().am.a(objProjectId);
+
+            if (objProject != null)
+            {
+                // A chosen area takes priority over any project, for projects and tasks alike.
+                if (objNewAreaCopy != null)
+                    objProject.ResultArea = objNewAreaCopy;
+                else
+                {
+                    // Falls back to the old project when the chosen parent is refused, so the
+                    // project still ends up with some parent; the second result is not checked.
+                    if (!(objProject.TrySetParentProject(objNewProjectCopy)))
+                        objProject.TrySetParentProject(objOldProjectCopy);
+                }
+            }
+        }
+
+		//Tasks
+		foreach(object objTaskId in arrTasksRemovedIds)
+		{
+			TaskRecord objTask = ((DatabaseContext)objProfile.a()).a().ap.a(objTaskId);
+
+			if(objTask != null)
+			{
+				// Tasks take the area by id, while projects take the area object itself.
+				if(objNewAreaCopy != null)
+					objTask.ResultAreaId = objNewAreaCopy.ResultAreaId;
+				else
+					objTask.Project = objNewProjectCopy;
+			}
+		}
+	}
+
+	//populates arrWorkPackagesRemovedIds etc...
+	private void GetModified(bool bolClear)
+	{
+		if(bolClear)
+		{
+			this.arrWorkPackagesRemovedIds.Clear();
+			this.arrProjectsRemovedIds.Clear();
+			this.arrTasksRemovedIds.Clear();
+		}
+
+		System.Collections.ArrayList arrResults = ((DatabaseContext)this.objOptions).a().an.a((Dalriza.Record.RecordSelectCriteria)null);
+
+		foreach(ResultArea objResult in arrResults)
+		{
+			//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
+			if(!Record2.a(objResult.ParentId))
+			{
+				// These ids are collected but not reparented by PropagateResultArea.
+				this.arrWorkPackagesRemovedIds.Add(objResult.RecordId);
+			}
+		}
+
+		{
+			System.Collections.ArrayList arrProjects = ((DatabaseContext)this.objOptions).a().am.a((Dalriza.Record.RecordSelectCriteria)null);
+
+			foreach(ProjectRecord3 objProject in arrProjects)
+			{
+				//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
+				if((!Record2.a(objProject.ParentId)) && !(Record2.a(objProject.ResultAreaId)))
+				{
+					this.arrProjectsRemovedIds.Add(objProject.ProjectId);
+				}
+			}
+
+			//TASKS
+			{
+				System.Collections.ArrayList arrTasks = ((DatabaseContext)this.objOptions).a().ap.a((Dalriza.Record.RecordSelectCriteria)null);
+
+				foreach(TaskRecord objTask in arrTasks)
+				{
+					//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
+					if(objTask.lol() && !(Record2.a(objTask.ProjectId)) && !(Record2.a(objTask.ResultAreaId)))
+					{
+						this.arrTasksRemovedIds.Add(objTask.TaskId);
+					}
+				}
+			}
+		}
+	}
+}
+
+public class SplashForm : ep
+{
+    private Infragistics.Win.UltraWinEditors.UltraPictureBox objPictureBox;
+    private System.ComponentModel.Container components;
+
+    public SplashForm()
+    {
+        // Called before the controls are built.
+        DialogHelper.h();
+
+        InitializeComponent();
+
+        // Called after InitializeComponent so the components it uses already exist.
+        this.a(500);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+        base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+        System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SplashForm));
+        this.objPictureBox = new Infragistics.Win.UltraWinEditors.UltraPictureBox();
+        this.SuspendLayout();
+            this.a.Enabled = true;
+            // 
+            // objPictureBox
+            // 
+            this.objPictureBox.BorderShadowColor = System.Drawing.Color.Empty;
+            this.objPictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.objPictureBox.Image = ((object)(resources.GetObject(StringDecoder.Decode("ᓖᒼᓙᓕᓊᓜᓑᒲᓖᓊᓐᓎᒗᒲᓖᓊᓐᓎ"))));
+            this.objPictureBox.Location = new System.Drawing.Point(0, 0);
+            this.objPictureBox.Name = StringDecoder.Decode("ᓖᒼᓙᓕᓊᓜᓑᒲᓖᓊᓐᓎ");
+            this.objPictureBox.ScaleImage = Infragistics.Win.ScaleImage.Never;
+            this.objPictureBox.Size = new System.Drawing.Size(488, 288);
+            this.objPictureBox.TabIndex = 0;
+            // 
+            // SplashForm
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+            this.ClientSize = new System.Drawing.Size(488, 288);
+            this.Controls.Add(this.objPictureBox);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Name = StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒼᓙᓕᓊᓜᓑᒯᓘᓛᓖ");
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.TopMost = true;
+            this.ResumeLayout(false);
+
+        }
+}
+public partial class SettingsForm3 : System.Windows.Forms.Form
+{
+    private System.Windows.Forms.Label objNamePromptlabel;
+    private System.Windows.Forms.TextBox objNamePromptTexBbox;
+    private System.Windows.Forms.RadioButton objNamePromptYesRadio;
+    private System.Windows.Forms.RadioButton objNamePromptNoRadio;
+    private System.Windows.Forms.CheckBox objEditDescriptionCheck;
+    private System.Windows.Forms.CheckBox objEditResultAreaCheck;
+    private System.Windows.Forms.CheckBox objLinkedToPromptCheck;
+    private System.Windows.Forms.Panel panelNamePrompt;
+    private System.Windows.Forms.TextBox objNameWordingTextBox;
+    private System.Windows.Forms.Panel panelDefaultWorkPackages;
+    private System.Windows.Forms.RadioButton objDefaultWorkPackagesYesRadio;
+    private System.Windows.Forms.RadioButton objDefaultWorkPackagesNoRadio;
+
+    private System.Windows.Forms.Label objContactsCompatibleLabel;
+    private System.Windows.Forms.Panel panelDefaultProjects;
+    private System.Windows.Forms.RadioButton objDefaultProjectsYesRadio;
+    private System.Windows.Forms.RadioButton objDefaultProjectsNoRadio;
+    private Infragistics.Win.Misc.UltraButton objProfileButton;
+    private Infragistics.Win.Misc.UltraButton objRemoveResultAreaButton;
+    private Infragistics.Win.Misc.UltraButton objSetWordingToDefault;
+    private System.Windows.Forms.TextBox objRowLabelTextBox;
+    private System.Windows.Forms.Panel panelContacts;
+    private System.Windows.Forms.RadioButton objShowContactsYesRadio;
+    private System.Windows.Forms.RadioButton objShowContactsNoRadio;
+    private Infragistics.Win.Misc.UltraButton objTransferNamesButton;
+
+    private System.ComponentModel.Container components = null;
+
+    private DocumentModel objProfile;
+
+    public SettingsForm3()
+    {
+        InitializeComponent();
+    }
+
+    public void LoadSettings(NoteItemFilter objOptions, DocumentModel objProfile)
+    {
+        objNamePromptTexBbox.Text = objOptions.a();
+        objNamePromptYesRadio.Checked = objOptions.f();
+        // The No radio is always set to the opposite of Yes, so exactly one is checked after
+        // loading.
+        objNamePromptNoRadio.Checked = !(objOptions.f());
+        objEditDescriptionCheck.Checked = objOptions.c();
+        objLinkedToPromptCheck.Checked = objOptions.d();
+        objEditResultAreaCheck.Checked = objOptions.e();
+        objNameWordingTextBox.Text = objOptions.b();
+        objDefaultWorkPackagesYesRadio.Checked = objOptions.g();
+        objDefaultWorkPackagesNoRadio.Checked = !(objOptions.g());
+        // Fills the row label text box from the same getter as objEditDescriptionCheck.
+        objRowLabelTextBox.Text = objOptions.c();
+        objShowContactsYesRadio.Checked = objOptions.h();
+        objShowContactsNoRadio.Checked = !(objOptions.h());
+        objDefaultProjectsYesRadio.Checked = objOptions.b();
+        objDefaultProjectsNoRadio.Checked = !(objOptions.b());
+
+        this.objProfile = objProfile;
+
+        // Transferring names needs a profile, so the button is disabled when none is given.
+        objTransferNamesButton.Enabled = !(objProfile == null);
+    }
+
+    public void SaveSettings(NoteItemFilter objOptions)
+    {
+        objOptions.a(objNamePromptTexBbox.Text);
+        // Only the Yes radios are saved; the No radios just mirror them.
+        objOptions.e(objNamePromptYesRadio.Checked);
+        objOptions.b(objEditDescriptionCheck.Checked);
+        objOptions.c(objLinkedToPromptCheck.Checked);
+
+        objOptions.d(objEditResultAreaCheck.Checked);
+        objOptions.b(objNameWordingTextBox.Text);
+        objOptions.f(objDefaultWorkPackagesYesRadio.Checked);
+        objOptions.c(objRowLabelTextBox.Text);
+        objOptions.g(objShowContactsYesRadio.Checked);
+        objOptions.a(objDefaultProjectsYesRadio.Checked);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+        base.Dispose(disposing);
+    }
+
+    /// <summary>
+    /// Clearing the three text boxes stands for the default wording.
+    /// </summary>
+    private void objSetWordingToDefault_Click(object sender, EventArgs e)
+    {
+        objNamePromptTexBbox.Clear();
+        objNameWordingTextBox.Clear();
+        objRowLabelTextBox.Clear();
+    }
+
+    private void objTransferNamesButton_Click(object sender, EventArgs e)
+    {
+        // Assumes LoadSettings was called with a profile; the button is disabled otherwise.
+        objNameWordingTextBox.Text = objProfile.kvg(objNameWordingTextBox.Text);
+    }
+}

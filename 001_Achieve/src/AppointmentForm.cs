@@ -1,0 +1,636 @@
+using System;
+using System.Data;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using Dalriza.Shared;
+using Dalriza.Command;
+using Dalriza.Utility;
+using Microsoft.Office.Interop.Outlook;
+using Exception = System.Exception;
+using System.Runtime.CompilerServices;
+using Dalriza.Achieve.Model;
+using Dalriza.Record;
+using Dalriza.Report;
+using Dalriza.Achieve.DWP;
+
+//==============================================================================
+// CLASS DEFINITION
+//
+/// <summary>
+/// Defines an information form for viewing and editing appointments.
+/// </summary>
+//==============================================================================
+public class AppointmentForm : DocumentInformationForm, AssociationRecord
+{
+	//==========================================================================
+	// Fields
+	//
+	private static readonly FormattedLinkHost commandRouter;
+
+	private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarsManagerControl;
+	private System.Windows.Forms.Panel mainPanel;
+	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea leftDock;
+	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea rightDock;
+	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea topDock;
+	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDock;
+	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
+	private AppointmentPanel appointmentPanel;
+	private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
+	private SwotForm tabPage;
+	private System.ComponentModel.IContainer components;
+
+	private ProjectDetailForm2 appointmentSource;
+	private Appointment3 appointment;
+	private bool isViewOnly;
+	private bool isRecurrenceBroken;
+	private RecurrenceRecord recurrenceRecord;
+	private bool keepRecurrence;
+	private DateTime startTime;
+	private DateTime endTime;
+	private DateTime originalStartTime;
+
+	/// <summary>
+	/// Offers each command to the shared class-wide router first; the base form only sees commands
+	/// the router reports as unhandled, so a command bound in both places never reaches the base.
+	/// </summary>
+	protected override bool RouteFormCommand(ProjectContact2 s, Dalriza.Command.CommandHandleCode handle, object parameter) {
+		bool bResult = commandRouter.RouteFormCommand(this, s, handle, parameter);
+		if(!bResult)
+			bResult = base.RouteFormCommand(s, handle, parameter);
+
+		return bResult;
+	}
+	
+	//------------------------------------------------------------------------------
+	// Get Command Context Id (overridden)
+	//
+	/// <summary>
+	/// Returns the command context id for this form.
+	/// </summary>
+	/// <returns>A command context id number for this kind of form.</returns>
+	//------------------------------------------------------------------------------
+	public override long GetCommandContextId()
+	{
+		return 1000L;
+	}
+
+	//------------------------------------------------------------------------------
+	// Constructor
+	//
+	/// <summary>
+	/// Initializes this object.
+	/// </summary>
+	/// <param name="database">Indicates the document model.</param>
+	/// <param name="document">Indicates the source the appointment was opened from.</param>
+	/// <param name="appoint">Represents the appointment being displayed/edited.</param>
+	/// <param name="start_time">The start time shown by the form.</param>
+	/// <param name="end_time">The end time shown by the form.</param>
+	/// <param name="view_only">If true, the appointment is only viewed.</param>
+	/// <param name="option">Passed on to the base form.</param>
+	//------------------------------------------------------------------------------
+	public AppointmentForm(DocumentModel database, ProjectDetailForm2 document, Appointment3 appoint,
+		DateTime start_time, DateTime end_time, bool view_only, bool option
+		) : base(database, option)
+	{
+		this.InitializeComponent();
+
+		//
+		// Initialize our variables
+		//
+		appointmentSource = document;
+		// Detail records are filtered on this appointment's id, so the panels only load rows
+		// belonging to the appointment being opened.
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddFilter(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓍ"), RecordFilterOperator.Equals, appoint.AppointmentId);
+		this.DetailRecordCriteria = criteria;
+		// The main record is registered before the fields below are assigned, so nothing reached
+		// from this call may rely on appointment, startTime or endTime yet.
+		this.RegisterMainRecordTable(((DatabaseContext)database.Database).AppointmentTable.DataTable, appoint.AppointmentId);
+
+		appointment = appoint;
+		startTime = start_time;
+		endTime = end_time;
+
+		// Remember where the recurring series started.
+		if(appoint.IsRecurring)
+			originalStartTime = document.RecurrenceStartTime;
+
+		isViewOnly = view_only;
+
+		// Edits go to a cloned database that is merged back on save, which is why recurrence
+		// handling lives in MergeDatabaseChanges rather than in the panel events.
+		RequiresDatabaseClone = true;
+
+		// Runs last, after every field the panel reads through AppointmentPanelBase has been set;
+		// moving it earlier would expose default values.
+		this.CommonInitialization();
+	}
+
+	//------------------------------------------------------------------------------
+	// Set View Hours
+	//
+	/// <summary>
+	/// Passes the given reminder minutes on to the appointment panel.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	public void SetViewHours(int value) {
+		// Forwards straight to the panel; a negative value turns the reminder off there rather
+		// than being rejected.
+		appointmentPanel.SetReminderMinutes(value);
+	}
+
+	//------------------------------------------------------------------------------
+	// Initialize Form Controls
+	//
+	/// <summary>
+	/// Initializes the given form's controls.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override void InitializeFormControls()
+	{
+		AddStandardMenus(false, -1, false);
+
+		//
+		// Register our tabs
+		//
+		RegisterTab(0, appointmentPanel);
+
+		//
+		// Set the active tab
+		//
+		SetActiveTab(appointmentPanel);
+
+		// Now that's we're all done with the basics, let the cool stuff happen
+		base.InitializeFormControls();
+	}
+
+	//------------------------------------------------------------------------------
+	// Update Caption
+	//
+	/// <summary>
+	/// Updates the caption based on the current data in the database.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override void UpdateCaption()
+	{
+		// Get our current caption
+		string current = this.CurrentCaption;
+		// The caption is built from the subject, then a series marker for recurring appointments,
+		// then a suffix chosen by the all-day flag.
+		string isrecurring = null;
+
+		//
+		// Build the caption
+		//
+
+		// Start with the subject
+		isrecurring = appointmentPanel.TypedInformationForm;
+
+
+		// The null check covers calls made before the constructor has assigned the appointment.
+		if(appointment != null && appointment.IsRecurring == true)
+		{
+			if(isViewOnly == true)
+				isrecurring += StringDecoder.Decode("ᒉᒑᒸᓌᓌᓞᓛᓛᓎᓗᓌᓎᒒ");
+			else
+				isrecurring += StringDecoder.Decode("ᒉᒑᒼᓎᓛᓒᓎᓜᒒ");
+		}
+
+
+		// Finish off our caption
+		isrecurring += (appointmentPanel.CurrentRecordId) ? StringDecoder.Decode("ᒉᒖᒉᒮᓟᓎᓗᓝᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ") : StringDecoder.Decode("ᒉᒖᒉᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ");
+
+		// See if there isn't a change
+		if(current != isrecurring) {
+			// Update and re-title our form
+			this.Text = isrecurring;
+		}
+
+		// Let our base do its thing
+		base.UpdateCaption();
+	}
+
+
+	//------------------------------------------------------------------------------
+	// Update Document Views
+	//
+	/// <summary>
+	/// Updates all views associated with this document.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override void UpdateDocumentViews()
+	{
+		// A form without a document has no views to refresh, so the update is skipped rather than
+		// failing.
+		if (Document != null)
+			Document.UpdateViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+	}
+
+	//------------------------------------------------------------------------------
+	// Merge Database Changes (overridden)
+	//
+	/// <summary>
+	/// Merges changes and handles recurrence change decisions.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override void MergeDatabaseChanges()
+	{
+		// The base merge runs first so the appointment already carries the edited values before
+		// its recurrence is touched.
+		base.MergeDatabaseChanges();
+
+		// Get variables out for easy quick access.
+		Appointment3 appointment = this.appointment;
+		// Stays null unless an existing pattern is fetched below; a null here later means a new
+		// recurrence must be created.
+		RecurrenceOccurrence recurrence = null;
+
+		// Handle the recurrence decision code.
+		if(appointment.IsRecurring) {
+			// A view-only form never writes recurrence data, even when a recurrence record is
+			// pending.
+			if(isViewOnly) {
+				recurrenceRecord = null;
+			}
+			else if(isRecurrenceBroken) {
+				// If the user decides to break the recurrence, then remove it.
+				RemoveRecurrence(appointment);
+				// Clearing the pending record stops the save block below from recreating the
+				// series that was just removed.
+				recurrenceRecord = null;
+			}
+			else if(recurrenceRecord != null) {
+				// Reuses the existing pattern so the series is updated in place instead of
+				// replaced.
+				recurrence = appointment.GetRecurrencePattern();
+			}
+		}
+
+		// Save the recurrence record appointments.
+		if(recurrenceRecord != null) {
+			// Reached either for a non-recurring appointment that now has recurrence choices, or
+			// for any case where no pattern was fetched above.
+			if(recurrence == null)
+				recurrence = CreateRecurrenceRecord(appointment);
+
+			// The pattern is opened for editing before its data is assigned; the keepRecurrence
+			// flag decides how the edit treats the series.
+			recurrence.Edit(keepRecurrence, false);
+			recurrence.AssignData(recurrenceRecord);
+		
+			// The appointment is marked edited last, after its recurrence link and pattern data
+			// are in place.
+			appointment.Edit();
+		}
+
+	}
+
+	//------------------------------------------------------------------------------
+	// Create Recurrence Record
+	//
+	/// <summary>
+	/// Makes the given appointment recurring.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected RecurrenceOccurrence CreateRecurrenceRecord(Appointment3 appointment)
+	{
+		RecurrenceOccurrence recurrence = new RecurrenceOccurrence(Document.Database);
+
+		// An appointment already split off from a series is detached first so it does not end up
+		// linked to both the old series and the new one.
+		if(appointment.BreaksRecurrence)
+			appointment.SeparateFromRecurrence();
+
+		appointment.RecurrenceRecord = recurrence;
+		// The flag is set after the record is linked, so nothing sees a recurring appointment with
+		// no recurrence record.
+		appointment.IsRecurring = true;
+	
+		return recurrence;
+	}
+
+
+	//------------------------------------------------------------------------------
+	// Remove Recurrence
+	//
+	/// <summary>
+	/// Breaks the recurrence rule while still retaining this occurrence.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected void RemoveRecurrence(Appointment3 appointment)
+	{
+		// Removes the rule while this occurrence stays as a standalone appointment.
+		appointment.RemoveRecurrence(false, false);
+	}
+
+
+	//------------------------------------------------------------------------------
+	// Dispose
+	//
+	/// <summary>
+	/// Releases resources used by this form.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing)
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+		// Let our base do its thing
+		base.Dispose(disposing);
+	}
+
+
+	//---------------------------------------------------------------------
+	// Toolbars Manager (overridden)
+	//
+	/// <summary>
+	/// Returns this form's primary ultra tool bars manager.
+	/// </summary>
+	//---------------------------------------------------------------------
+	protected override Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager { get { return toolbarsManagerControl; } }
+
+
+	//==========================================================================
+	// Properties
+	//
+
+	//------------------------------------------------------------------------------
+	// Status Bar Property
+	//
+	/// <summary>
+	/// Returns the primary status bar control used on this form.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override Infragistics.Win.UltraWinStatusBar.UltraStatusBar StatusBar
+	{get{return statusBar;}}
+
+
+
+
+	//------------------------------------------------------------------------------
+	// Tab Strip Property
+	//
+	/// <summary>
+	/// Returns the tab strip control that replaces the client area of this form.
+	/// </summary>
+	//------------------------------------------------------------------------------
+
+	protected override ActiproSoftware.UIStudio.TabStrip.TabStrip TabStrip
+	{ get{return tabStrip;}}
+
+	//------------------------------------------------------------------------------
+	// Application Form Id Property
+	//
+	/// <summary>
+	/// Returns the integer id which represents what type of form this is and is used for display settings.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	protected override int ApplicationFormId
+	{
+		get { return 30; }
+	}
+
+	//==============================================================================
+	// CLASS CONSTRUCTOR
+	//
+	static AppointmentForm()
+	{
+		// Built once for the whole type and shared by every instance of the form through
+		// RouteFormCommand.
+		commandRouter = new FormattedLinkHost(typeof(AppointmentForm), (CommandBinding)null, (FormattedLinkHost)null);
+	}
+
+
+	#region Z3 - MUST *******************************************************************************
+	//------------------------------------------------------------------------------
+	// INITIALIZE COMPONENT
+	//
+	/// <summary>
+	/// This method initializes controls and components for this object by using the build
+	/// in windows forms designer.
+	/// </summary>
+	//------------------------------------------------------------------------------
+	private void InitializeComponent()
+	{
+		this.components = new System.ComponentModel.Container();
+		Infragistics.Win.UltraWinToolbars.UltraToolbar ultraToolbar1 = new Infragistics.Win.UltraWinToolbars.UltraToolbar(StringDecoder.Decode("ᒶᓊᓒᓗᒶᓎᓗᓞ"));
+		Infragistics.Win.UltraWinToolbars.PopupMenuTool popupMenuTool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒶᓎᓗᓞ"));
+		Infragistics.Win.UltraWinToolbars.UltraToolbar ultraToolbar2 = new Infragistics.Win.UltraWinToolbars.UltraToolbar(StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍᒽᓘᓘᓕᓋᓊᓛ"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool1 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᒲᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
+		Infragistics.Win.UltraWinToolbars.PopupMenuTool popupMenuTool2 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒶᓎᓗᓞ"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᒲᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᒲᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
+		Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
+		System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(AppointmentForm));
+		ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer visualStudio2005ToolWindowTabStripRenderer1 = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();
+
+		this.toolbarsManagerControl = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
+		this.mainPanel = new System.Windows.Forms.Panel();
+		this.appointmentPanel = new AppointmentPanel();
+		this.leftDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+		this.rightDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+		this.topDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+		this.bottomDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+		this.statusBar = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
+		this.tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
+		this.tabPage = new SwotForm();
+		((System.ComponentModel.ISupportInitialize)(this.toolbarsManagerControl)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
+		this.tabStrip.SuspendLayout();
+		this.tabPage.SuspendLayout();
+		this.SuspendLayout();
+		// 
+		// toolbarsManagerControl
+		// 
+		this.toolbarsManagerControl.DesignerFlags = 1;
+		this.toolbarsManagerControl.DockWithinContainer = this;
+		this.toolbarsManagerControl.ShowFullMenusDelay = 500;
+		ultraToolbar1.DockedColumn = 0;
+		ultraToolbar1.DockedRow = 0;
+		ultraToolbar1.IsMainMenuBar = true;
+		ultraToolbar1.Text = StringDecoder.Decode("ᒶᓊᓒᓗᒶᓎᓗᓞ");
+		ultraToolbar1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+        popupMenuTool1});
+		ultraToolbar2.DockedColumn = 0;
+		ultraToolbar2.DockedRow = 1;
+		ultraToolbar2.Text = StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍ");
+		ultraToolbar2.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+        buttonTool1});
+		this.toolbarsManagerControl.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
+        ultraToolbar1,
+        ultraToolbar2});
+		popupMenuTool2.SharedProps.Caption = StringDecoder.Decode("ᒏᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝ");
+		popupMenuTool2.SharedProps.Category = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝ");
+		popupMenuTool2.SharedProps.CustomizerCaption = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝ");
+		popupMenuTool2.SharedProps.MergeOrder = 40;
+		popupMenuTool2.SharedProps.Priority = 40;
+		popupMenuTool2.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+        buttonTool2});
+		appearance1.Image = resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒚᒗᒲᓖᓊᓐᓎ"));
+		buttonTool3.SharedProps.AppearancesSmall.Appearance = appearance1;
+		buttonTool3.SharedProps.Caption = StringDecoder.Decode("ᒻᓎᒏᓌᓞᓛᓛᓎᓗᓌᓎᒗᒗᒗ");
+		buttonTool3.SharedProps.Category = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝ");
+		buttonTool3.SharedProps.CustomizerCaption = StringDecoder.Decode("ᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ");
+		buttonTool3.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
+		buttonTool3.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlR;
+		this.toolbarsManagerControl.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+        popupMenuTool2,
+        buttonTool3});
+		// 
+		// mainPanel
+		// 
+		this.mainPanel.Cursor = System.Windows.Forms.Cursors.Default;
+		this.mainPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.mainPanel.Location = new System.Drawing.Point(0, 46);
+		this.mainPanel.Name = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᓈᒯᓒᓕᓕᓈᒹᓊᓗᓎᓕ");
+		this.mainPanel.Size = new System.Drawing.Size(656, 394);
+		this.mainPanel.TabIndex = 0;
+		// 
+		// appointmentPanel
+		// 
+		((DetailRecordController)this.appointmentPanel).DetailSyncEnabled = true;
+		this.appointmentPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.appointmentPanel.InformationForm = null;
+		this.appointmentPanel.Location = new System.Drawing.Point(0, 0);
+		this.appointmentPanel.Name = StringDecoder.Decode("ᓖᒰᓎᓗᓎᓛᓊᓕᒹᓊᓐᓎ");
+		this.appointmentPanel.Size = new System.Drawing.Size(656, 372);
+		this.appointmentPanel.TabIndex = 8;
+		// 
+		// leftDock
+		// 
+		this.leftDock.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+		this.leftDock.BackColor = System.Drawing.SystemColors.Control;
+		this.leftDock.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
+		this.leftDock.ForeColor = System.Drawing.SystemColors.ControlText;
+		this.leftDock.Location = new System.Drawing.Point(0, 46);
+		this.leftDock.Name = StringDecoder.Decode("ᓈᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᓈᒽᓘᓘᓕᓋᓊᓛᓜᓈᒭᓘᓌᓔᓈᒪᓛᓎᓊᓈᒵᓎᓏᓝ");
+		this.leftDock.Size = new System.Drawing.Size(0, 394);
+		this.leftDock.ToolbarsManager = this.toolbarsManagerControl;
+		// 
+		// rightDock
+		// 
+		this.rightDock.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+		this.rightDock.BackColor = System.Drawing.SystemColors.Control;
+		this.rightDock.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
+		this.rightDock.ForeColor = System.Drawing.SystemColors.ControlText;
+		this.rightDock.Location = new System.Drawing.Point(656, 46);
+		this.rightDock.Name = StringDecoder.Decode("ᓈᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᓈᒽᓘᓘᓕᓋᓊᓛᓜᓈᒭᓘᓌᓔᓈᒪᓛᓎᓊᓈᒻᓒᓐᓑᓝ");
+		this.rightDock.Size = new System.Drawing.Size(0, 394);
+		this.rightDock.ToolbarsManager = this.toolbarsManagerControl;
+		// 
+		// topDock
+		// 
+		this.topDock.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+		this.topDock.BackColor = System.Drawing.SystemColors.Control;
+		this.topDock.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
+		this.topDock.ForeColor = System.Drawing.SystemColors.ControlText;
+		this.topDock.Location = new System.Drawing.Point(0, 0);
+		this.topDock.Name = StringDecoder.Decode("ᓈᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᓈᒽᓘᓘᓕᓋᓊᓛᓜᓈᒭᓘᓌᓔᓈᒪᓛᓎᓊᓈᒽᓘᓙ");
+		this.topDock.Size = new System.Drawing.Size(656, 46);
+		this.topDock.ToolbarsManager = this.toolbarsManagerControl;
+		// 
+		// bottomDock
+		// 
+		this.bottomDock.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+		this.bottomDock.BackColor = System.Drawing.SystemColors.Control;
+		this.bottomDock.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
+		this.bottomDock.ForeColor = System.Drawing.SystemColors.ControlText;
+		this.bottomDock.Location = new System.Drawing.Point(0, 440);
+		this.bottomDock.Name = StringDecoder.Decode("ᓈᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᓈᒽᓘᓘᓕᓋᓊᓛᓜᓈᒭᓘᓌᓔᓈᒪᓛᓎᓊᓈᒫᓘᓝᓝᓘᓖ");
+		this.bottomDock.Size = new System.Drawing.Size(656, 0);
+		this.bottomDock.ToolbarsManager = this.toolbarsManagerControl;
+		// 
+		// statusBar
+		// 
+		this.statusBar.Location = new System.Drawing.Point(0, 440);
+		this.statusBar.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓝᓞᓜᒫᓊᓛ");
+		this.statusBar.Size = new System.Drawing.Size(656, 23);
+		this.statusBar.TabIndex = 5;
+		this.statusBar.Text = StringDecoder.Decode("ᒹᓛᓎᓜᓜᒉᒯᒚᒉᓏᓘᓛᒉᒱᓎᓕᓙ");
+		// 
+		// tabStrip
+		// 
+		this.tabStrip.AutoSetFocusOnClick = true;
+		this.tabStrip.Controls.Add(this.tabPage);
+		this.tabStrip.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.tabStrip.Location = new System.Drawing.Point(0, 46);
+		this.tabStrip.Name = StringDecoder.Decode("ᓖᒽᓊᓋᒼᓝᓛᓒᓙ");
+		this.tabStrip.Renderer = visualStudio2005ToolWindowTabStripRenderer1;
+		this.tabStrip.Size = new System.Drawing.Size(656, 394);
+		this.tabStrip.TabIndex = 0;
+		this.tabStrip.Text = StringDecoder.Decode("ᓖᒽᓊᓋᒼᓝᓛᓒᓙ");
+		// 
+		// tabPage
+		// 
+		this.tabPage.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.tabPage.Controls.Add(this.appointmentPanel);
+		this.tabPage.Key = StringDecoder.Decode("ᒰᓎᓗᓎᓛᓊᓕᒹᓊᓐᓎ");
+		this.tabPage.Location = new System.Drawing.Point(0, 22);
+		this.tabPage.Name = StringDecoder.Decode("ᓖᒰᓎᓗᓎᓛᓊᓕᒽᓊᓋᒼᓝᓛᓒᓙᒹᓊᓐᓎ");
+		this.tabPage.Size = new System.Drawing.Size(656, 372);
+		this.tabPage.TabIndex = 0;
+		this.tabPage.Text = StringDecoder.Decode("ᒰᓎᓗᓎᓛᓊᓕ");
+		// 
+		// AppointmentForm
+		// 
+		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+		this.ClientSize = new System.Drawing.Size(656, 463);
+		this.Controls.Add(this.tabStrip);
+		this.Controls.Add(this.mainPanel);
+		this.Controls.Add(this.leftDock);
+		this.Controls.Add(this.rightDock);
+		this.Controls.Add(this.topDock);
+		this.Controls.Add(this.bottomDock);
+		this.Controls.Add(this.statusBar);
+		this.MinimumSize = new System.Drawing.Size(612, 452);
+		this.Name = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖ");
+		this.Text = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖ");
+		((System.ComponentModel.ISupportInitialize)(this.toolbarsManagerControl)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).EndInit();
+		this.tabStrip.ResumeLayout(false);
+		this.tabPage.ResumeLayout(false);
+		this.ResumeLayout(false);
+	}
+	#endregion
+
+	#region Misc **************************************************************
+	//==========================================================================
+	// Data Forms
+	//
+
+	public class AppointmentPanelBase : DetailRecordController
+	{
+		/// <summary>
+		/// Hides the base member of the same name and returns the owning form; every accessor below
+		/// goes through it and fails if no form has been assigned.
+		/// </summary>
+		protected new AppointmentForm DetailSyncEnabled
+		{
+			get {
+				return (AppointmentForm)base.InformationForm;
+			}
+		}
+	
+		/// <summary>
+		/// These accessors let the nested panel read the form's private state; each hides a base
+		/// member under a reused name, so the returned type is not what the name suggests.
+		/// </summary>
+		protected new ProjectDetailForm2 TypedInformationForm { get { return DetailSyncEnabled.appointmentSource; } }
+		protected new Appointment3 CurrentRecordId { get { return DetailSyncEnabled.appointment; }	}
+		protected new bool CurrentRecord { get { return DetailSyncEnabled.isViewOnly; } }
+		protected new bool DetailRecordSelectCriteria { get { return DetailSyncEnabled.isRecurrenceBroken; } }
+		protected bool GetKeepRecurrence { get { return DetailSyncEnabled.keepRecurrence; } }
+		protected new DateTime CurrentDocument { get { return DetailSyncEnabled.startTime; } }
+		protected DateTime GetEndTime { get { return DetailSyncEnabled.endTime; } }
+		protected DateTime GetOriginalStartTime { get { return DetailSyncEnabled.originalStartTime; } }
+	}
+	#endregion
+}

@@ -1,0 +1,164 @@
+using System;
+using System.ComponentModel;
+using System.Collections;
+
+/// <summary>
+/// Caches appointment instances by key so the same appointment or occurrence yields the same object
+/// until the list changes.
+/// </summary>
+public class AppointmentInstanceManager
+{
+	public AppointmentInstanceManager(ComboBinder appointments)
+	{
+		this.appointments = appointments;
+		((ItemGridForm)appointments).ListChanged += new ListChangedEventHandler(OnListChanged);
+	}
+
+	public virtual AppointmentItem2 CreateNewAppointment(DateTime startDateTime, DateTime endDateTime)
+	{
+		Appointment3 appointment = (Appointment3)((ItemGridForm)appointments).AddNewRecord(true);
+
+		// AddNewRecord may return null, and then no instance is made.
+		if (appointment != null)
+		{
+			// Both times are set inside one edit so listeners see a single change.
+			appointment.BeginEdit();
+
+			appointment.StartDateTime = startDateTime;
+			appointment.EndDateTime = endDateTime;
+
+			appointment.EndEdit();
+
+			AppointmentItem2 newAppointment = GetAppointmentInstance(appointment);
+
+			return newAppointment;
+		}
+		
+		return null; 
+	}
+
+	public virtual void RefreshInstances()
+	{
+		instances.Clear();
+	}
+
+	public virtual AppointmentItem2 GetAppointmentInstance(Appointment3 appointment, ProjectDetailForm2 key)
+	{
+		if (appointment.IsRecurring)
+		{
+			RecurrenceOccurrence recurrence = appointment.RecurrenceRecord;
+
+			if (recurrence != null)
+			{
+				// If the key has a range start and SetStartTime fails for it, an instance for that
+				// date is returned; if it succeeds, the method falls through and returns null.
+				if (key.HasRangeStart)
+				{
+					if (!recurrence.SetStartTime(key.RangeStart))
+					{
+						return CreateRecurrenceInstance(appointment, recurrence, key.RangeStart);
+					}
+				}
+				else if (recurrence.HasRangeStart)
+				{
+					return CreateRecurrenceInstance(appointment, recurrence, recurrence.RangeStart);
+				}
+			}
+
+			return null;
+		}
+
+		// Non recurring appointments are cached under the record's own key.
+		return GetAppointmentInstance(appointment);
+	}
+
+	protected virtual AppointmentItem2 GetAppointmentInstance(Appointment3 record)
+	{
+		ProjectDetailForm2 key = record.GetKey();
+		AppointmentItem2 appointment = GetAppointmentInstance(key);
+
+		if (appointment == null)
+		{
+			appointment = CreateAppointmentInstance(key, record);
+		}
+
+		return appointment;
+	}
+
+	protected virtual AppointmentItem2 GetAppointmentInstance(ProjectDetailForm2 key)
+	{
+		return (AppointmentItem2)instances[key];
+	}
+
+	protected virtual AppointmentItem2 CreateAppointmentInstance(ProjectDetailForm2 key, Appointment3 appointment)
+	{
+		AppointmentItem2 instance = new AppointmentItem3(key, appointment);
+		instances[key] = instance;
+		return instance;
+	}
+
+	protected virtual void ProcessRecurringAppointments(DateTime rangeStartDate, DateTime rangeEndDate, ArrayList appointments, ArrayList targetAppointments)
+	{
+		RecurrenceOccurrence recurrence;
+
+		foreach(Appointment3 appointment in appointments)
+		{
+			recurrence = appointment.GetRecurrencePattern();
+			ProcessRecurrence(rangeStartDate, rangeEndDate, appointment, recurrence, targetAppointments);
+		}
+	}
+
+	protected virtual void ProcessRecurrence(DateTime rangeStartDate, DateTime rangeEndDate, Appointment3 appointment, RecurrenceOccurrence recurrence, ArrayList targetAppointments)
+	{
+		recurrence.StartCalculator();
+
+		DateTime lastRecurrence = DateTime.MinValue;
+		// The last found date is passed by ref and updated on each step; instances are added while
+		// occurrences keep being found.
+		bool fRecurs = recurrence.TryFindOccurrence(appointment.StartDateTime, appointment.DetailSyncEnabled(), rangeStartDate, rangeEndDate, ref lastRecurrence);
+
+		while (fRecurs)
+		{ 
+			AppointmentItem2 instance = CreateRecurrenceInstance(appointment, recurrence, lastRecurrence);
+			
+			// add each instance to the the supplied target collection
+			targetAppointments.Add(instance);
+
+			fRecurs = recurrence.TryFindNextOccurrenceAfter(rangeEndDate, ref lastRecurrence);
+		}
+
+		// Called once after the loop, pairing the StartCalculator call above.
+		recurrence.TypedInformationForm();
+	}
+
+	protected virtual AppointmentItem2 CreateRecurrenceInstance(Appointment3 appointment, RecurrenceOccurrence recurrence, DateTime recurrenceDate)
+	{
+		// The key holds appointment id, recurrence id and date, so each occurrence gets its own
+		// cache entry.
+		ProjectDetailForm2 key = new ProjectDetailForm2(appointment.AppointmentId, recurrence.RecurrenceId, recurrenceDate);
+		AppointmentItem2 instance = GetAppointmentInstance(key);
+			
+		if (instance == null)
+		{
+			// create a recurrence instance which will be part of the recurring appointment
+			instance = CreateAppointmentInstance(key, appointment);
+		}
+
+		return instance;
+	}
+
+
+	private void OnListChanged(object source, ListChangedEventArgs args)
+	{
+		ListChangedType type = args.ListChangedType;
+		
+		// Any change other than a move can make cached instances stale, so the cache is emptied.
+		if (type != ListChangedType.ItemMoved)
+		{
+			instances.Clear();
+		}
+	}
+
+	private Hashtable instances = new Hashtable();
+	private ComboBinder appointments;
+}

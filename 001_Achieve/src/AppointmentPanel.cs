@@ -1,0 +1,259 @@
+using System;
+using System.Drawing;
+using System.Collections;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
+using Exception = System.Exception;
+using Recipient = Microsoft.Office.Interop.Outlook.Recipient;
+using TextBox = System.Windows.Forms.TextBox;
+using OlDaysOfWeek = Dalriza.Achieve.DWP.OlDaysOfWeek;
+using ShowTimeAs = Dalriza.Achieve.DWP.ShowTimeAs;
+using Dalriza.Achieve.Model;
+using Dalriza.Database;
+using Dalriza.Record;
+using Dalriza.Report;
+using Dalriza.Utility;
+
+//==============================================================================
+// CLASS DEFINITION
+//
+/// <summary>
+/// Represents the view/edit appointment data form.
+/// </summary>
+//==============================================================================
+public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
+{
+	//---------------------------------------------------------------------
+	// Set Reminder Minutes
+	//
+	/// <summary>
+	/// Sets the reminder; a negative value turns the reminder off.
+	/// </summary>
+	//---------------------------------------------------------------------
+	public void SetReminderMinutes(int minutes) {
+		// Any negative value clears the reminder but still selects the 15 minute entry, so turning
+		// it back on later shows a sensible default.
+		if(minutes <= -1) {
+			reminderCheckBox.Checked = false;
+			reminderCombo.SelectMatchingItem(15, 1);
+			return;
+		}
+
+		reminderCheckBox.Checked = true;
+
+		// Fall back to the default when the value isn't in the list.
+		if(reminderCombo.SelectMatchingItem(minutes, 1) == false)
+			reminderCombo.SelectMatchingItem(15, 1);
+	}
+
+
+
+	//---------------------------------------------------------------------
+	// Initialize Controls (overridden)
+	//
+	/// <summary>
+	/// Initializes controls in this user control.
+	/// </summary>
+	//---------------------------------------------------------------------
+	protected override void InitializeControls()
+	{
+		base.InitializeControls();
+
+		startTimeList.RefreshListValues();
+		endTimeList.RefreshListValues();
+
+		// This selection is repeated after the labels are added below; both calls pass 0 where
+		// SetReminderMinutes passes 1.
+		reminderCombo.SelectMatchingItem(15, 0);
+
+
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒯᓛᓎᓎ"), ShowTimeAs.Free, Appointment3.CalendarGreen);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒫᓞᓜᓢ"), ShowTimeAs.Busy, Appointment3.CalendarOrange);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒽᓎᓗᓝᓊᓝᓒᓟᓎ"), ShowTimeAs.Tentative, Appointment3.CalendarBlue, Appointment3.CalendarDarkBlue, Appointment3.CalendarLightBlue);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒸᓞᓝᒉᓘᓏᒉᓘᓏᓏᓒᓌᓎ"), ShowTimeAs.OutOfOffice, Appointment3.CalendarMagenta);
+			
+		reminderCombo.SelectMatchingItem(15, 0);
+		// Fills the calendar list without keeping a selection, since nothing has been chosen yet
+		// during initialization.
+		DetailSyncEnabled(false);
+	}
+
+	/// <summary>
+	/// Rebuilds the calendar label list; when asked, the old selection is restored by value after
+	/// the reload.
+	/// </summary>
+	protected new void DetailSyncEnabled(bool keep_selection)
+	{
+		object previous_label = null;
+
+		if(keep_selection)
+			previous_label = calendarCombo.SelectedLabelValue;
+
+		// Add our list values
+		calendarCombo.Items.Clear();
+		// The first entry maps to Guid.Empty so that having no label is itself a choice in the
+		// list.
+		calendarCombo.AddLabel(StringDecoder.Decode("ᒥᒷᓘᓗᓎᒧ"), System.Guid.Empty, Color.White);
+
+		// Labels are re-read from the database on every call, so edits made in the label dialog
+		// appear after a refresh.
+		ArrayList labels = ((DatabaseContext)MainDatabaseConnection).ApplicationDatabase.LabelTable.GetLabels(null);
+			
+		foreach(ColoredLabelRecord label in labels) {
+			// Some labels also carry a hatch style; the rest are added with colour only.
+			if(label.DetailSyncEnabled)
+				calendarCombo.AddLabel(label.Name, label.LabelId, label.ForeColor, label.TypedInformationForm, label.HatchStyle);
+			else 
+				calendarCombo.AddLabel(label.Name, label.LabelId, label.ForeColor);
+		}
+		
+		if(keep_selection) {
+			// If the old label was deleted in the dialog, no item matches and the previous value
+			// is simply not restored.
+			calendarCombo.SelectMatchingItem(previous_label ,0);
+		}
+	}
+
+	//---------------------------------------------------------------------
+	// Dispose (overridden)
+	//
+	/// <summary>
+	/// Releases resources used by this control.
+	/// </summary>
+	//---------------------------------------------------------------------
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing)
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+		// Let our base do its thing
+		base.Dispose(disposing);
+	}
+
+	//---------------------------------------------------------------------
+	// Subject
+	//
+	/// <summary>
+	/// Returns the subject text being displayed.
+	/// </summary>
+	//---------------------------------------------------------------------
+	public new string TypedInformationForm {
+		get { return subjectBox.Text; }
+	}
+
+	public new bool CurrentRecordId {
+		get { return allDayCheckBox.Checked; }
+	}
+
+
+	//==========================================================================
+	//==========================================================================
+	//==========================================================================
+	private void AllDayCheck_Changed(object sender, System.EventArgs e)
+	{
+		if(allDayCheckBox.Checked == true)
+		{
+			startTimeList.Visible = false;
+			endTimeList.Visible = false;
+		}
+		else
+		{
+			startTimeList.Visible = true;
+			endTimeList.Visible = true;
+		}
+	}
+	private void EnableReminderControl(object sender, System.EventArgs e)
+	{
+		reminderCombo.Enabled = reminderCheckBox.Checked;
+	}
+
+	//---------------------------------------------------------------------
+	// Start End Date (Changed)
+	//
+	/// <summary>
+	/// Called when the start date has changed - updates the end.
+	/// </summary>
+	//---------------------------------------------------------------------
+	private void StartEndDate_Changed(object sender, EventArgs e)
+	{
+		// A change to the start only moves the end; the end-change handlers pass true instead.
+		UpdateEndDateTime(false);
+	}
+
+	private void StartEndTime_Changed(object sender, EventArgs e)
+	{
+		UpdateEndDateTime(false);
+	}
+	private void UpDown_ValueChanged(object sender, System.EventArgs e)
+	{
+		UpdateEndDateTime(false);
+	}
+
+	//---------------------------------------------------------------------
+	// End End Date (Changed)
+	//
+	/// <summary>
+	/// Called when the end date has changed - fixes some stuff.
+	/// </summary>
+	//---------------------------------------------------------------------
+	private void EndEndDate_Changed(object sender, EventArgs e)
+	{
+		UpdateEndDateTime(true);
+	}
+
+	private void EndEndTime_Changed(object sender, EventArgs e)
+	{
+		UpdateEndDateTime(true);
+	}
+
+
+	//------------------------------------------------------------------------
+	// Location Box (Leave)
+	//
+	/// <summary>
+	/// Called when the location box is left - will trim the location text for a better look.
+	/// </summary>
+	//------------------------------------------------------------------------
+	private void LocationBox_Leave(object sender, EventArgs e)
+	{
+		// Trims the location through the document when focus leaves the box, so the saved text
+		// matches what is shown.
+		locationBox.Text = ((DetailRecordController)this).CurrentDocument.TrimTitle(locationBox.Text);
+	}
+
+	//------------------------------------------------------------------------
+	// Label Choice Button (Clicked)
+	//
+	/// <summary>
+	/// Called when the label choice button is clicked - will display the dialog and refresh the label list.
+	/// </summary>
+	//------------------------------------------------------------------------
+	private void LabelChoiceButton_Click(object sender, EventArgs e)
+	{
+		using(RecurrenceDialog lp_dialog = new RecurrenceDialog(((DetailRecordController)this).CurrentDocument)) {
+			lp_dialog.ShowDialog();
+			// The list is reloaded with the selection kept, so labels added or removed in the
+			// dialog show at once.
+			DetailSyncEnabled(true);
+		}
+	}
+	//------------------------------------------------------------------------
+	// Override Check Changed
+	//
+	/// <summary>
+	/// Handle changes to the override checkbox, uncheck the reminder checkbox if required.
+	/// </summary>
+	//------------------------------------------------------------------------
+	private void OverrideCheck_Changed(object sender, System.EventArgs e)
+	{
+		// The reminder is cleared only when the override box becomes fully checked and the
+		// controller flag is false; unchecking the override never re-enables it.
+		if (!((DetailRecordController)this).DetailSyncEnabled && this.overrideCheckBox.CheckState == CheckState.Checked) {
+			this.reminderCheckBox.Checked = false;
+		}
+	}
+}

@@ -1,0 +1,146 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+
+public class AvailabilityListForm : ChildViewBase
+{
+	private static FormattedLinkHost commandRouter;
+	private System.Windows.Forms.Panel headerPanel;
+	private ResultAreaRecordCollection detailGrid;
+	private System.Windows.Forms.Label titleLabel;
+	private GoalFilteredPrincipleList typeCombo;
+
+	static AvailabilityListForm()
+	{
+		commandRouter = new FormattedLinkHost(typeof(AvailabilityListForm), (CommandBinding)null, ChildViewBase.DefaultRoute);
+	}
+
+	public override bool RouteCommand(ProjectContact2 handle, Dalriza.Command.CommandHandleCode route, object param)
+	{
+		return commandRouter.Route(this, handle, route, param);
+	}
+	
+	/// <summary>
+	/// Executes the create command first so the resource exists before the list is refreshed. The
+	/// new record is then opened in its detail form, flagged as new.
+	/// </summary>
+	public override void NewItem()
+	{
+		Resource resource = new Resource(TopParent.MainDatabase);
+		CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒻᓎᓜᓘᓞᓛᓌᓎ"), resource);
+		base.ExecuteCommand(command);
+		RefreshItems();
+		OpenRecordForm(resource, true);
+	}
+	
+	protected override void RefreshFilters()
+	{
+		base.RefreshFilters();
+	}
+	
+	protected override void UpdateDocumentViews(TaskSchedulePage entities, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
+	{
+		base.UpdateDocumentViews(entities, changeLevel);
+		// TopParent can be null, so the change is forwarded to it only when present. The base
+		// views are updated in either case.
+		if (TopParent != null)
+			TopParent.OnDocumentChanged(entities, changeLevel);
+	}
+	
+	protected override ContactRecord2 CreateInformationForm(object recordId, Record2 record, bool newRecord) 
+	{
+		// recordId must be a boxed Guid, otherwise the cast throws.
+		return new RecordDetailForm2(TopParent, (Guid)recordId, newRecord);
+	}
+	
+	protected override void UpdateVisualStyles()
+	{
+		base.UpdateVisualStyles();
+		this.TopParent.VisualStyles.UpdateControl(headerPanel);
+	}
+	
+	protected override int InformationFormId
+	{
+		get
+		{
+			return 150;
+		}
+	}
+	
+	#region Windows Form Designer generated code
+	
+	/// <summary>
+	/// Required method for Designer support - do not modify
+	/// the contents of this method with the code editor.
+	/// </summary>
+	private void InitializeComponent() {
+		this.headerPanel = new System.Windows.Forms.Panel();
+		this.typeCombo = new GoalFilteredPrincipleList();
+		this.titleLabel = new System.Windows.Forms.Label();
+		this.detailGrid = new ResultAreaRecordCollection();
+		this.headerPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.typeCombo)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.detailGrid)).BeginInit();
+		this.SuspendLayout();
+		// 
+		// headerPanel
+		// 
+		this.headerPanel.BackColor = System.Drawing.SystemColors.ControlDark;
+		this.headerPanel.Controls.Add(this.typeCombo);
+		this.headerPanel.Controls.Add(this.titleLabel);
+		this.headerPanel.Dock = System.Windows.Forms.DockStyle.Top;
+		this.headerPanel.Location = new System.Drawing.Point(0, 0);
+		this.headerPanel.Name = StringDecoder.Decode("ᓖᒯᓒᓕᓝᓎᓛᒹᓊᓗᓎᓕ");
+		this.headerPanel.Size = new System.Drawing.Size(560, 24);
+		this.headerPanel.TabIndex = 0;
+		// 
+		// typeCombo
+		// 
+		this.typeCombo.AutoSelectFirstItem = true;
+		((Infragistics.Win.UltraWinEditors.UltraComboEditor)this.typeCombo).DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+		this.typeCombo.Location = new System.Drawing.Point(56, 0);
+		this.typeCombo.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
+		this.typeCombo.TabIndex = 3;
+		// 
+		// titleLabel
+		// 
+		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.titleLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.titleLabel.Location = new System.Drawing.Point(8, 0);
+		this.titleLabel.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");
+		this.titleLabel.Size = new System.Drawing.Size(40, 23);
+		this.titleLabel.TabIndex = 2;
+		this.titleLabel.Text = StringDecoder.Decode("ᒿᓒᓎᓠᒣ");
+		this.titleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		// 
+		// detailGrid
+		// 
+		this.detailGrid.CRMConfiguration = null;
+		this.detailGrid.Location = new System.Drawing.Point(232, 56);
+		this.detailGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᒰᓛᓒᓍ");
+		this.detailGrid.SettingsCatalog = null;
+		this.detailGrid.ShowCaption = true;
+		this.detailGrid.ShowGroupIndicator = false;
+		this.detailGrid.Size = new System.Drawing.Size(320, 120);
+		this.detailGrid.SyncSelection = true;
+		this.detailGrid.TabIndex = 1;
+		// 
+		// AvailabilityListForm
+		// 
+		this.Controls.Add(this.detailGrid);
+		this.Controls.Add(this.headerPanel);
+		this.Name = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒿᓒᓎᓠ");
+		this.PluralName = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ");
+		this.SingularName = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎ");
+		this.Size = new System.Drawing.Size(560, 240);
+		this.headerPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.typeCombo)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.detailGrid)).EndInit();
+		this.ResumeLayout(false);
+	}
+	
+	#endregion
+}

@@ -1,0 +1,85 @@
+/// <summary>
+/// Single-grid page listing the current goal's records. Rows open in a task details dialog.
+/// </summary>
+public class BenefitGridForm : GoalMainForm.GoalInformation {
+	private ResultAreaRecordCollection recordGrid;
+	private System.ComponentModel.Container components = null;
+	private BenefitRecordList recordList;
+	public BenefitGridForm() {
+		this.InitializeComponent();
+	}
+	protected override void InitializeControls() {
+		base.InitializeControls();
+		this.RegisterRecordGrid(this.recordGrid);
+	}
+	protected override void LoadData(bool initializing) {
+		base.LoadData(initializing);
+		// The table is fetched and registered before the list is created, and this happens only on
+		// the first load. Reloads reuse the bound list.
+		if (initializing) {
+			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)this.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
+			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+			this.recordList = new BenefitRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+			this.recordList.FilterOnGoalId(base.CurrentRecordId());
+			this.recordGrid.a(this.recordList);
+			// The numeric argument picks the stored layout used for this grid.
+			var gridLayout = this.CurrentDocument().a(590L);
+			this.recordGrid.a(gridLayout);
+		}
+	}
+	protected override void SaveData() {
+		base.SaveData();
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.recordGrid).UpdateData();
+	}
+	protected override bool ValidateData() {
+		if (!base.ValidateData()) {
+			return false;
+		}
+		return true;
+	}
+	protected override void OnGridRowOpen(ResultAreaRecordCollection grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
+		if (grid == this.recordGrid) {
+			ActivityRecord k = (ActivityRecord)this.recordGrid.a(row);
+			if (k != null) {
+				using (TaskDetailsDialog d = new TaskDetailsDialog()) {
+					d.CopyTaskToForm(k);
+					// The form is copied back to the record only on OK, and the grid is then
+					// refreshed to show the new values.
+					if (DialogHelper.a(d, null) == System.Windows.Forms.DialogResult.OK) {
+						d.CopyFormToTask(k);
+						this.recordGrid.Refresh();
+					}
+				}
+			}
+		}
+	}
+	protected override void Dispose(bool disposing) {
+		if (disposing && this.components != null) {
+			this.components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+	private void InitializeComponent() {
+		this.recordGrid = new ResultAreaRecordCollection();
+		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
+		this.SuspendLayout();
+		this.recordGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.recordGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.recordGrid.h(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓋᓎᓗᓎᓏᓒᓝᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.recordGrid.Location = new System.Drawing.Point(8, 8);
+		this.recordGrid.Name = StringDecoder.Decode("ᓖᒫᓎᓗᓎᓏᓒᓝᓜᒰᓛᓒᓍ");
+		this.recordGrid.i(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜ"));
+		this.recordGrid.x(true);
+		this.recordGrid.w(true);
+		this.recordGrid.Size = new System.Drawing.Size(552, 256);
+		StatusBarHelper.SetStatusBarText(this.recordGrid, StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜᒉᓏᓘᓛᒉᓊᓌᓑᓒᓎᓟᓒᓗᓐᒉᓘᓛᒉᓖᓊᓔᓒᓗᓐᒉᓙᓛᓘᓐᓛᓎᓜᓜᒉᓝᓘᓠᓊᓛᓍᓜᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.recordGrid.TabIndex = 0;
+		this.recordGrid.Text = StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜ");
+		this.Controls.Add(this.recordGrid);
+		this.Name = StringDecoder.Decode("ᒰᒲᒫᓎᓗᓎᓏᓒᓝᓜᒹᓊᓐᓎ");
+		this.Size = new System.Drawing.Size(568, 272);
+		StatusBarHelper.SetStatusBarText(this, "");
+		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).EndInit();
+		this.ResumeLayout(false);
+	}
+}

@@ -1,0 +1,278 @@
+using System;
+using System.Data;
+using System.Collections;
+using Dalriza.Record;
+
+/// <summary>
+/// Type-safe collection of task records
+/// </summary>
+public class TaskCollection : ProjectItemsPage
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public TaskCollection(ProjectDataSet DB, RecordSelectCriteria C)
+    {
+        ((DatabaseContext)DB).ProjectENT.TaskDependencyTE.Initialize(this, C);
+        // Initialize runs after the table has set up the selection criteria so that it works on
+        // those criteria.
+        Initialize();
+    }
+    
+	/// <summary>
+	/// FilterOnProjectId function
+	/// </summary>
+	public virtual void FilterOnProjectId(object Id)
+	{
+        // Any earlier project filter is removed first, so calling this again replaces the filter
+        // rather than stacking a second one, and a null id clears it.
+        RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓛᓘᓓᓎᓌᓝᒲᓍ"));
+        if (Id != null)
+        {
+            // The filter is registered under a fixed name so the next call can find and remove it.
+            RecordSelectCriteria SC = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), true);
+		    SC.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.EqualTo, Id);
+            AddSelectCriteria(SC);
+        }
+		// The id is also kept as a default, so tasks created while this filter is active belong to
+		// that project.
+		DefaultProjectId = Id;
+		// Refresh reloads the list so the new criteria take effect at once.
+		Refresh();
+	}
+
+	/// <summary>
+	/// FilterOnResultAreaId function
+	/// </summary>
+	public virtual void FilterOnResultAreaId(object Id)
+	{
+        // Same replace-then-add pattern as the project filter; a null id removes the result-area
+        // filter.
+        RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒲᓍ"));
+        if (Id != null)
+        {
+            RecordSelectCriteria SC = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒲᓍ"), true);
+		    SC.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒲᓍ"), RecordFilterOperator.EqualTo, Id);
+            AddSelectCriteria(SC);
+        }
+		DefaultResultAreaId = Id;
+		Refresh();
+	}
+
+	/// <summary>
+	/// FilterOnParentTaskId function
+	/// </summary>
+	public virtual void FilterOnParentTaskId(object Id)
+	{
+        // Same replace-then-add pattern; a null id removes the parent-task filter.
+        RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"));
+        if (Id != null)
+        {
+            RecordSelectCriteria SC = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), true);
+		    SC.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.EqualTo, Id);
+            AddSelectCriteria(SC);
+        }
+		DefaultParentTaskId = Id;
+		Refresh();
+	}
+
+    #region NameLevelExpansion functions
+
+    /// <summary>
+    /// GetNameLevelExpansionColumn function
+    /// </summary>
+    public override string GetNameLevelExpansionColumn()
+    {
+        // return column name used for name level expansion support
+        return StringDecoder.Decode("ᒷᓊᓖᓎ");
+    }
+
+    #endregion
+	
+	#region Record retrieval functions
+	
+	// get objects in collection for keys
+    public ArrayList FindMatchingRecords(RecordSelectCriteria SC)
+    {
+        DatabaseContext DB = (DatabaseContext)this.Database;
+		// The rows are read from the table, but only records this collection already holds are
+		// returned; rows without a match are skipped, so the result can be shorter than the query.
+		ArrayList InitialR = DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
+		ArrayList R = new ArrayList(InitialR.Count);
+		foreach (ScheduleView K in InitialR)
+		{
+		    Record2 M = FindMatchingRecord(K.DataRow);
+		    if (M != null)
+		        R.Add(M);
+		}
+		return R;
+    }
+    #endregion    
+
+    #region Methods used to create and initialize records for the collection
+	
+    // create new record using a DataRowView
+	protected override Record2 CreateRecord(DataRowView DRV)
+	{
+	    return new TaskRecord(DRV, this);
+	}
+
+    // determine the type of the record
+    protected override System.Type GetRecordComponentType()
+    {
+        return typeof (TaskRecord);
+    }
+    
+    /// <summary>
+    /// AdjustNewRecord function
+    /// </summary>
+	protected override void AdjustNewRecord(Record2 R)
+	{
+	    Task T = (Task)R;
+        // Each default that is set is copied onto a new task before the base adjustment, so a
+        // record added to a filtered list matches that list's filters.
+        if (Record2.HasValue(DefaultProjectId))
+        {
+            T.ProjectId = (Guid)DefaultProjectId;
+        }
+        if (Record2.HasValue(DefaultResultAreaId))
+        {
+            T.ResultAreaId = (Guid)DefaultResultAreaId;
+        }
+        if (Record2.HasValue(DefaultParentTaskId))
+        {
+            T.ParentTaskId = (Guid)DefaultParentTaskId;
+        }
+        base.AdjustNewRecord(R);
+	}
+	
+	#endregion
+    
+    #region Properties settings access
+    
+    /// <summary>
+    /// Get whether the collection has expansion support
+    /// </summary>
+    public override bool HasNameLevelExpansionColumn
+    {
+        get { return true; }
+    }
+
+    /// <summary>
+    /// Get whether the collection supports parent-child relationships
+    /// </summary>
+    public override bool SupportsParentChildRelationships
+    {
+        get { return true; }
+    }
+
+    private Object DP;
+    public virtual Object DefaultProjectId
+    {
+        get { return DP; }
+        set { DP = value; }
+    }
+
+    private Object DR;
+    public virtual Object DefaultResultAreaId
+    {
+        get { return DR; }
+        set { DR = value; }
+    }
+
+    private Object DY;
+    public virtual Object DefaultParentTaskId
+    {
+        get { return DY; }
+        set { DY = value; }
+    }
+
+    private ProjectDataSet db_Database;
+
+    // get database associated with collection
+	public virtual ProjectDataSet Database
+	{
+		get { return db_Database; }
+		set { db_Database = value; }
+	}
+    #endregion
+    
+
+	// get associated database table
+    public override AppointmentCollection DatabaseTable
+    {
+        // Throws when no database has been assigned to the collection.
+        get { return ((DatabaseContext)(db_Database)).ProjectENT.TaskDependencyTE; }
+    }
+}
+
+
+/// <summary>
+/// Type-safe collection of sync records
+/// </summary>
+public class ResourceCollection2 : LimitedRiskRecord
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public ResourceCollection2(ProjectDataSet DB, RecordSelectCriteria C)
+    {
+        ((DatabaseContext)DB).ProjectENT.TaskDependencyTE.Initialize(this, C);
+        Initialize();
+    }
+
+	#region Record retrieval functions
+	
+	// get objects in collection for keys
+    public ArrayList FindMatchingRecords(RecordSelectCriteria SC)
+    {
+        // As in the task collection, only rows that already have a matching record in this
+        // collection are returned.
+        DatabaseContext DB = (DatabaseContext)this.Database;
+		ArrayList InitialR = DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
+		ArrayList R = new ArrayList(InitialR.Count);
+		foreach (ScheduleView K in InitialR)
+		{
+		    Record2 M = FindMatchingRecord(K.DataRow);
+		    if (M != null)
+		        R.Add(M);
+		}
+		return R;
+    }
+    #endregion    
+
+    #region Methods used to create and initialize records for the collection
+	
+    // create new record using a DataRowView
+	protected override Record2 CreateRecord(DataRowView DRV)
+	{
+	    return new SyncRecord(DRV, this);
+	}
+
+    // determine the type of the record
+    protected override System.Type GetRecordComponentType()
+    {
+        return typeof (SyncRecord);
+    }
+    
+	#endregion
+    
+    #region Properties settings access
+    
+    private ProjectDataSet db_Database;
+
+    // get database associated with collection
+	public virtual ProjectDataSet Database
+	{
+		get { return db_Database; }
+		set { db_Database = value; }
+	}
+    #endregion
+    
+
+	// get associated database table
+    public override AppointmentCollection DatabaseTable
+    {
+        get { return ((DatabaseContext)(db_Database)).ProjectENT.TaskDependencyTE; }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using System.Data;
+using Dalriza.Record;
+
+#region ContactBeliefCollection
+/// <summary>
+/// Contact-linked records that can be narrowed to a single contact; the filter also sets the
+/// contact given to new records.
+/// </summary>
+public class ContactBeliefCollection : LimitedRiskRecord
+{
+	public ContactBeliefCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+	{
+		database.GetTables().GetContactBeliefTable().AttachCollection(this, selectCriteria);
+		this.Initialize();
+	}
+
+	/// <summary>
+	/// The old contact filter is always removed first, so filters never stack; passing null clears
+	/// the filter and shows all records.
+	/// </summary>
+	public virtual void FilterOnContactId(object contactId)
+	{
+		RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒬᓘᓗᓝᓊᓌᓝᒲᓍ"));
+		if (contactId != null)
+		{
+			RecordSelectCriteria criteria = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), true);
+			criteria.AddRecordIdFilter(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), RecordFilterOperator.EqualTo, contactId);
+			AddSelectCriteria(criteria);
+		}
+		// The contact is stored even when it is null, so new records stop getting a contact once
+		// the filter is cleared.
+		DefaultContactId = contactId;
+		this.Refresh();
+	}
+
+    /// <summary>
+    /// Only table rows that already have a matching record in this collection are returned; others
+    /// are skipped.
+    /// </summary>
+    public ArrayList SelectRecords(RecordSelectCriteria selectCriteria)
+    {
+        ArrayList dbRecords = this.Database.GetTables().GetContactBeliefTable().Retrieve(selectCriteria);
+        ArrayList records = new ArrayList(dbRecords.Count);
+        Record2 record;
+        foreach (ScheduleView recordDbType in dbRecords)
+        {
+            record = this.FindMatchingRecord(recordDbType.DataRow);
+            if (record != null)
+            {
+                records.Add(record);
+            }
+        }
+        return records;
+    }
+
+    protected override Record2 CreateRecord(DataRowView dataRowView)
+    {
+        return new ContactRecord2(dataRowView, this);
+    }
+
+    protected override System.Type GetRecordComponentType()
+    {
+        return typeof(ContactRecord2);
+    }
+
+    /// <summary>
+    /// A new record gets the default contact only when one is assigned, before the base adjustment
+    /// runs.
+    /// </summary>
+    protected override void AdjustNewRecord(Record2 newRecord)
+    {
+        ContactBaseRecord newContactRecord = (ContactBaseRecord)newRecord;
+        if (Record2.IsAssigned(this.DefaultContactId))
+        {
+            newContactRecord.ContactId = (System.Guid)this.DefaultContactId;
+        }
+
+        base.AdjustNewRecord(newRecord);
+    }
+
+    public virtual object DefaultContactId
+    {
+        get { return this.defaultContactId; }
+        set { this.defaultContactId = value; }
+    }
+
+    public virtual ProjectDataSet Database
+    {
+        get { return this.database; }
+        set { this.database = value;}
+    }
+
+    public override AppointmentCollection DatabaseTable
+    {
+        get { return this.database.GetTables().GetContactBeliefTable(); }
+    }
+
+    private object defaultContactId;
+    private ProjectDataSet database;
+}
+#endregion

@@ -1,0 +1,132 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Dalriza.Record;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+/// <summary>
+/// Contact page whose grid rows open a read-only viewer dialog for the chosen record.
+/// </summary>
+public class ContactGridForm : ContactForm.ContactFormBase
+{
+	public ContactGridForm()
+	{
+		InitializeComponent();
+	}
+
+	protected override void InitializeControls()
+	{
+		base.InitializeControls();
+
+		RegisterRecordGrid( recordGrid );
+
+		recordGrid.AddRecordActivatedHandler( new ResultAreaRecordCollection.RecordActivatedHandler( OnRecordActivated ) );
+	}
+
+	protected override void LoadData( bool inLoadPrimaryDataOnly )
+	{
+		base.LoadData( inLoadPrimaryDataOnly );
+
+		TypedInformationForm();
+
+		// The cloned connection is set up only on the primary load; its table must be sourced from
+		// the document's table and registered before the contact list is built over it.
+		if ( inLoadPrimaryDataOnly ) 
+		{
+			((DatabaseContext)ClonedDatabaseConnection()).GetDataMember().GetRecordTable().SetSourceTable( ((DatabaseContext)CurrentDocument().GetDatabase()).GetDataMember().GetRecordTable(), DetailRecordSelectCriteria() );
+			
+			RegisterRecordTable( ((DatabaseContext)ClonedDatabaseConnection()).GetDataMember().GetRecordTable() );
+
+			// set the current record table and select the appropriate records
+
+			contactList = new ContactRecordList( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
+
+			// The grid shows only records for the contact being edited.
+			contactList.FilterOnContactId( base.CurrentRecordId() );
+
+			recordGrid.SetRecordTable( contactList );
+
+			recordGrid.ApplyGridLayout( CurrentDocument().GetGridLayout( 4050L ) );
+		}
+	}
+
+	protected override void SaveData()
+	{
+		base.SaveData ();
+
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)recordGrid).UpdateData();
+	}
+
+	protected override bool ValidateData()
+	{
+		if ( !base.ValidateData() )
+			return false;
+
+		return true;
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if ( disposing && disposableResource != null )
+		{
+			disposableResource.Dispose ();
+		}
+
+		base.Dispose ( disposing );
+	}
+
+	private void InitializeComponent()
+	{
+		this.recordGrid = new ResultAreaRecordCollection();
+
+		((ISupportInitialize) this.recordGrid).BeginInit();
+		this.SuspendLayout();
+		// 
+		// recordGrid
+		// 
+		this.recordGrid.Anchor = ((AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Bottom) 
+			| AnchorStyles.Left) 
+			| AnchorStyles.Right);
+		this.recordGrid.SetHintText( StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᒲᓝᓎᓖᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓒᓝᓎᓖᒒ") );
+		this.recordGrid.Location = new System.Drawing.Point(8, 8);
+		this.recordGrid.Name = StringDecoder.Decode("ᓖᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒲᓝᓎᓖᓜᒰᓛᓒᓍ");
+		this.recordGrid.SetCaption( StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᒲᓝᓎᓖᓜ") );
+		this.recordGrid.EnableAdding( true );
+		this.recordGrid.EnableDeleting( true );
+		this.recordGrid.Size = new System.Drawing.Size(432, 240);
+		StatusBarHelper.SetStatusBarText(this.recordGrid, StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᓒᓝᓎᓖᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓌᓘᓗᓝᓊᓌᓝ"));
+		this.recordGrid.TabIndex = 0;
+		this.recordGrid.Text = StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᒲᓝᓎᓖᓜ");
+		// 
+		// ContactGridForm
+		// 
+		this.Controls.Add(this.recordGrid);
+		this.Name = StringDecoder.Decode("ᒬᒲᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒲᓝᓎᓖᓜᒹᓊᓐᓎ");
+		this.Size = new System.Drawing.Size(448, 256);
+		this.DetailSyncEnabled(true);
+		StatusBarHelper.SetStatusBarText(this, "");
+		((ISupportInitialize) this.recordGrid).EndInit();
+		this.ResumeLayout(false);
+	}
+
+	private void OnRecordActivated( object sender, ResultAreaRecordCollection.RecordActivatedEventArgs e )
+	{
+		// Rows whose record is not a DataRowRecordView are ignored instead of opening the viewer.
+		DataRowRecordView record = recordGrid.GetRecordFromGridRow( e.GetRow() ) as DataRowRecordView;
+
+		if ( record != null )
+		{
+			using ( RecordViewDialog viewForm = new RecordViewDialog( record ) )
+			{
+				viewForm.ShowDialog();
+			}
+		}
+	}
+
+	private ResultAreaRecordCollection recordGrid;
+
+	private System.ComponentModel.IContainer disposableResource;
+
+	private ContactRecordList contactList;
+}

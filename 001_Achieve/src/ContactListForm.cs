@@ -1,0 +1,198 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using Dalriza.Achieve.Model;
+using Dalriza.Command;
+
+/// <summary> 
+/// Child view that lists contacts.
+/// </summary>
+public class ContactListForm : ChildViewBase
+{
+	private System.Windows.Forms.Panel m_panToolbar;
+	private ResultAreaRecordCollection m_dsTable;
+	private System.Windows.Forms.Label m_lblShowOptions;
+	private GoalFilteredPrincipleList m_cboShowingOptions;
+	private ResultAreaRecordList m_lstRecords;
+
+	#region Protected Instance Properites
+
+	/// <summary>
+	/// Identifier for this view's information form, passed to the base class.
+	/// </summary>
+	protected override int InformationFormId
+	{
+		get { return 130; }
+	}
+
+	#endregion // Protected Instance Properties
+
+	#region Protected Instance Methods
+
+	protected override void RefreshFilters()
+	{
+		base.RefreshFilters();
+	}
+	
+	protected override void UpdateDocumentViews (TaskSchedulePage objDocument, DocumentChangeLevel eLevel)
+	{
+		base.UpdateDocumentViews (objDocument, eLevel);
+		// Task lists are refreshed only when the view is hosted in a container.
+		if (this.Container != null)
+			this.Container.UpdateTaskLists(objDocument, eLevel);
+	}
+
+	protected override ContactRecord2 CreateInformationForm(
+		object aKey, Record2 objRecord, bool create)
+	{
+		// aKey must be a boxed Guid, or the cast throws InvalidCastException; objRecord is not
+		// used.
+		return new ContactForm(this.Container, (Guid)aKey, create);
+	}
+
+	protected override void UpdateVisualStyles()
+	{
+		base.UpdateVisualStyles ();
+		this.Container.AppTheme.ApplyTo(m_panToolbar);
+	}
+
+	#endregion // Protected Instance Methods
+
+	#region Public Instance Methods
+
+	public override void NewItem()
+	{
+        // The first selected "regarding" item, if any, supplies default Group and ParentContactId
+        // for the new contact.
+        System.Collections.ArrayList oRec = SelectionService.GetRegarding();
+		Contact oDefContact = null;
+
+        if (oRec.Count > 0)
+		{
+            // The cast assumes the first item is a Contact; any other type throws here.
+            oDefContact = (Contact)oRec[0];
+		}
+		
+		Contact objContact = new Contact(this.ContainerKey);
+		string sTitle = StringDecoder.Decode("ᒷᓎᓠᒉᒬᓘᓗᓝᓊᓌᓝ");
+		CreateItemCommand objCommand = new CreateItemCommand(sTitle, objContact);
+        if (oDefContact != null)
+		{
+			// Defaults are set after the command is built but before it is added, so the added
+			// item already carries them.
+			objContact.Group = oDefContact.Group;
+			objContact.ParentContactId = oDefContact.ParentContactId;
+		}
+		this.AddCommand(objCommand);
+
+		// The view is refreshed before the form opens so the new contact appears in the list
+		// first.
+		this.RefreshView();
+		this.OpenRecordForm(objContact, true);
+	}
+
+	#endregion // Public Instance Methods
+	
+	/// <summary> 
+	/// Required designer variable.
+	/// </summary>
+	private System.ComponentModel.IContainer components;
+
+    /// <summary>
+    /// Routes the command.
+    /// </summary>
+	public override bool RouteCommand(ProjectContact2 objCommand, Dalriza.Command.CommandHandleCode eAction, object o)
+	{
+        return commandRouter.HandleCommand(this, objCommand, eAction, o);
+	}
+
+	public override long GetCommandContextId()
+	{
+        // Fixed command context identifier for this view.
+        return 11;
+	}
+    
+	#region Windows Form Designer generated code
+	/// <summary>
+	/// Required method for Designer support - do not modify
+	/// the contents of this method with the code editor.
+	/// </summary>
+	private void InitializeComponent()
+	{
+		this.m_panToolbar = new System.Windows.Forms.Panel();
+		this.m_cboShowingOptions = new GoalFilteredPrincipleList();
+		this.m_lblShowOptions = new System.Windows.Forms.Label();
+		this.m_dsTable = new ResultAreaRecordCollection();
+		this.m_panToolbar.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.m_cboShowingOptions)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.m_dsTable)).BeginInit();
+		this.SuspendLayout();
+		// 
+		// m_panToolbar
+		// 
+		this.m_panToolbar.BackColor = System.Drawing.SystemColors.ControlDark;
+		this.m_panToolbar.Controls.Add(this.m_cboShowingOptions);
+		this.m_panToolbar.Controls.Add(this.m_lblShowOptions);
+		this.m_panToolbar.Dock = System.Windows.Forms.DockStyle.Top;
+		this.m_panToolbar.Location = new System.Drawing.Point(0, 0);
+		this.m_panToolbar.Name = "m_panToolbar";
+		this.m_panToolbar.Size = new System.Drawing.Size(560, 24);
+		this.m_panToolbar.TabIndex = 0;
+		// 
+		// m_cboShowingOptions
+		// 
+		this.m_cboShowingOptions.AutoSelect = true;
+		this.m_cboShowingOptions.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+		this.m_cboShowingOptions.Location = new System.Drawing.Point(56, 0);
+		this.m_cboShowingOptions.Name = "m_cboShowingOptions";
+		this.m_cboShowingOptions.TabIndex = 3;
+		// 
+		// m_lblShowOptions
+		// 
+		this.m_lblShowOptions.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.m_lblShowOptions.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.m_lblShowOptions.Location = new System.Drawing.Point(8, 0);
+		this.m_lblShowOptions.Name = "m_lblShowOptions";
+		this.m_lblShowOptions.Size = new System.Drawing.Size(40, 23);
+		this.m_lblShowOptions.TabIndex = 2;
+		this.m_lblShowOptions.Text = "Show:";
+		this.m_lblShowOptions.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		// 
+		// m_dsTable
+		// 
+		this.m_dsTable.SortStringFull = null;
+		this.m_dsTable.Location = new System.Drawing.Point(232, 56);
+		this.m_dsTable.Name = "m_dsTable";
+		this.m_dsTable.SortStringSimple = null;
+		this.m_dsTable.UseAlternateRowStyles = true;
+		this.m_dsTable.UseFixedHeaders = true;
+		this.m_dsTable.Size = new System.Drawing.Size(320, 120);
+		this.m_dsTable.SortMultiColumns = true;
+		this.m_dsTable.TabIndex = 1;
+		// 
+		// ContactListForm
+		// 
+		this.Controls.Add(this.m_dsTable);
+		this.Controls.Add(this.m_panToolbar);
+		this.Name = "AchieveTaskViewForm";
+		this.ViewName = StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᓜ");
+		this.ViewPreferencePath = StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝ");
+		this.Size = new System.Drawing.Size(560, 240);
+		this.m_panToolbar.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.m_cboShowingOptions)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.m_dsTable)).EndInit();
+		this.ResumeLayout(false);
+
+	}
+	#endregion
+
+	/// <summary>
+	/// One static router is shared by every ContactListForm instance; RouteCommand passes itself as
+	/// the target.
+	/// </summary>
+	protected static FormattedLinkHost commandRouter = new FormattedLinkHost(typeof(ContactListForm)
+		, null
+		, ChildViewBase.DefaultRoute
+		);
+}

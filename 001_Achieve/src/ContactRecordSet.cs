@@ -1,0 +1,123 @@
+using System;
+using System.Data;
+using System.Collections;
+using System.Data.SqlClient;
+using Dalriza;
+using Dalriza.Record;
+
+/// <summary>
+/// Task collection that can be filtered by contact and seeds new records with the contact filter.
+/// </summary>
+public class ContactRecordSet : LimitedRiskRecord
+{
+	private ProjectDataSet database;
+	private object defaultContactId;
+
+
+	public ContactRecordSet(ProjectDataSet database, RecordSelectCriteria criteria)
+	{
+		database.DatabaseTables.Tasks.LoadCollection(this, criteria);
+		Initialize();
+	}
+
+
+	/// <summary>
+	/// The criteria key and column name match the ones the association collection uses. Null clears
+	/// the filter and the default.
+	/// </summary>
+	public virtual void FilterOnContactId(object contactId)
+	{
+		RemoveSelectCriteria("TASK_ASSOCIATIONS.CONTACT_ID");
+		if (contactId != null)
+		{
+			RecordSelectCriteria selectCriteria = new RecordSelectCriteria("TASK_ASSOCIATIONS.CONTACT_ID", true);
+			selectCriteria.AddRecordIdFilter("CONTACT_ID", RecordFilterOperator.Equal, contactId);
+			AddSelectCriteria(selectCriteria);
+		}
+
+		DefaultContactId = contactId;
+		Refresh();
+	}
+
+
+	/// <summary>
+	/// Returns the records of this collection that match the passed criteria.
+	/// </summary>
+	public ArrayList QueryRecords(RecordSelectCriteria selectCriteria)
+	{
+		// Returns only those loaded rows that match a record already held by this collection. An
+		// empty result means no overlap.
+		ArrayList allRecords = Database.DatabaseTables.Tasks.LoadCollection(selectCriteria);
+		
+		ArrayList records = new ArrayList(allRecords.Count);
+		foreach (ScheduleView row in allRecords)
+		{
+			Record2 record = FindMatchingRecord(row.DataRow);
+			if (record != null)
+				records.Add(record);
+		}
+		
+		return records;
+	}
+
+
+	protected override Record2 CreateRecord(DataRowView row)
+	{
+		return new TaskRecord2(row, this);
+	}
+
+
+	protected override Type GetRecordComponentType()
+	{
+		return typeof(TaskRecord2);
+	}
+
+
+	/// <summary>
+	/// New records must be Address instances for this cast to succeed. The contact default is
+	/// applied only when it is non-empty.
+	/// </summary>
+	protected override void AdjustNewRecord(Record2 record)
+	{
+		Address address = (Address) record;
+		if (Record2.IsNonEmptyValue(DefaultContactId))
+			address.ContactId = (System.Guid) DefaultContactId;
+
+		base.AdjustNewRecord(record);
+	}
+
+
+	public virtual object DefaultContactId
+	{
+		get
+		{
+			return defaultContactId;
+		}
+		set
+		{
+			defaultContactId = value;
+		}
+	}
+
+
+	public virtual ProjectDataSet Database
+	{
+		get
+		{
+			return database;
+		}
+		set
+		{
+			database = value;
+		}
+	}
+
+
+	public override AppointmentCollection DatabaseTable
+	{
+		get
+		{
+			return Database.DatabaseTables.Tasks;
+		}
+	}
+}

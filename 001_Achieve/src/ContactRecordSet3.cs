@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using Dalriza.Record.Controls;
+using Dalriza.Record;
+
+/// <summary>
+/// Adds no members of its own, so all behaviour comes from ProjectTaskList.
+/// </summary>
+public class ContactRecordSet3: ProjectTaskList 
+{
+	public ContactRecordSet3(ProjectDataSet dataSet,RecordSelectCriteria criteria):base(dataSet,criteria)  {}
+}

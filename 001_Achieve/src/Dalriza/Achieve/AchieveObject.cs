@@ -1,0 +1,41 @@
+using Dalriza.Data.SQL;
+using Dalriza.Data;
+using Dalriza.Achieve.DGP;
+using Dalriza.Achieve;
+using Dalriza.Achieve.CRM;
+
+namespace Dalriza.Achieve
+{
+	/// <summary>
+	/// Application error codes start above the base value so they stay apart from other codes.
+	/// </summary>
+	public enum AchieveExceptions
+	{
+		ExceptionBase = 100000,
+		/// <summary>
+		/// Takes the next value after the base, 100001.
+		/// </summary>
+		StandardIFRecordNotFound
+	}
+
+	
+	/// <summary>
+	/// Role of a team member. Each display text matches its member name.
+	/// </summary>
+	public enum TeamRoleType
+	{
+		[DisplayText("Mentor")]
+		Mentor,
+		[DisplayText("Worker")]
+		Worker,
+		[DisplayText("Talent")]
+		Talent,
+		[DisplayText("Support")]
+		Support,
+		[DisplayText("Partner")]
+		Partner,
+		[DisplayText("Other")]
+		Other
+	}
+
+}

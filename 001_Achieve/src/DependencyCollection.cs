@@ -1,0 +1,11 @@
+using Dalriza.Record;
+using OQL;
+
+/// <summary>
+/// Adds nothing of its own; constructor hands both arguments straight to TaskDependencyBrowser.
+/// </summary>
+public class DependencyCollection : TaskDependencyBrowser {
+    public DependencyCollection(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
+        : base(dataSet, criteria) {
+    }
+}

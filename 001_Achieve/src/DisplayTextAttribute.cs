@@ -1,0 +1,21 @@
+using Dalriza.Achieve.Record;
+using Dalriza.Record;
+using Dalriza.Achieve.Service;
+using Dalriza.Record.Field;
+using Dalriza.Record.Criteria;
+
+
+public class DisplayTextAttribute : RecordViewList
+{
+    #region Public Constructors (1) 
+
+    /// <summary>
+    /// Hands the data set and criteria straight to RecordViewList; adds nothing further.
+    /// </summary>
+    public DisplayTextAttribute(ProjectDataSet dataSet, RecordSelectCriteria criteria)
+        : base(dataSet, criteria)
+    {
+    }
+
+    #endregion Public Constructors 
+}

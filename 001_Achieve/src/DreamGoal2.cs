@@ -1,0 +1,130 @@
+using System.Data;
+using System.Text;
+
+using Dalriza.Achieve.DGP;
+
+public class DreamGoal2 : Dream2
+{
+	public DreamGoal2( ProjectDataSet p_database ) : base( (DatabaseContext) p_database )
+	{
+		InitializeCustomFields();
+	}
+	
+	public DreamGoal2( DreamGoal2 record ) : base( record )
+	{
+		InitializeCustomFields();
+	}
+	 
+	public DreamGoal2( DataRowView p_dataRowView, LimitedRiskRecord recordDatabaseTable ) : base( p_dataRowView, recordDatabaseTable )
+	{
+		InitializeCustomFields();
+	}
+	
+	public DreamGoal2( DataRow p_dataRow ) : base( p_dataRow )
+	{
+	}
+
+	private void InitializeCustomFields()
+	{
+	}
+
+	/// <summary>
+	/// Makes IsCompleted follow Status == Completed. A set flag with another status is cleared and
+	/// the method returns at once; an unset flag with status Completed is set.
+	/// </summary>
+	public override void PerformConsistencyCheck()
+	{
+		bool statusCompleted = Status == DreamGoalStatus.Completed;
+		bool isCompleted = IsCompleted;
+		if( isCompleted && !statusCompleted )
+		{
+			IsCompleted = false;
+			return;
+		}
+		if( !isCompleted && statusCompleted )
+			IsCompleted = true;
+	}
+
+	public void SetFromTemplate( MotivationWish template, string title, string definition, string purpose )
+	{
+		Title = title;
+		Definition = definition;
+		Purpose = purpose;
+		Priority = template.Priority;
+		ResultAreaId = template.ResultAreaId;
+	}
+
+	public string GetImpactsText()
+	{
+		StringBuilder text = new StringBuilder();
+		foreach( ImpactSummaryRecord impact in DreamImpacts )
+		{
+			text.Append( impact.BuildSummaryText() );
+			text.Append( DialogHelper.LineBreak );
+			text.Append( DialogHelper.LineBreak );
+		}
+		return text.ToString();
+	}
+
+	/// <summary>
+	/// Walks up the parent chain and clears the first completed ancestor it finds, then stops.
+	/// Ancestors above that one stay untouched.
+	/// </summary>
+	protected void ClearCompletionUpward( DreamGoal2 child )
+	{
+		if( IsCompleted )
+		{
+			IsCompleted = false;
+			return;
+		}
+		DreamGoal2 parent = ParentDream;
+		if( parent != null )
+			parent.ClearCompletionUpward( child );
+	}
+
+	/// <summary>
+	/// Reattaching an unfinished goal means its new parent chain can no longer count as fully
+	/// completed.
+	/// </summary>
+	protected override void ParentChanged()
+	{
+		base.ParentChanged();
+		DreamGoal2 parent = ParentDream;
+		if( parent != null && !IsCompleted )
+			parent.ClearCompletionUpward( this );
+	}
+
+	/// <summary>
+	/// Every status change re-runs the consistency check, so IsCompleted always ends up matching
+	/// the new status.
+	/// </summary>
+	public override DreamGoalStatus Status
+	{
+		set
+		{
+			base.Status = value;
+			PerformConsistencyCheck();
+		}
+	}
+
+	public override bool IsCompleted
+	{
+		get { return base.IsCompleted; }
+	}
+
+	[ FieldName( "DreamTerm" ) ]
+	public virtual string DreamTerm
+	{
+		get { return StringDecoder.Decode( "ᒭᓛᓎᓊᓖ" ); }
+	}
+
+	[ FieldName( "HasDreamImpacts" ) ]
+	public virtual bool HasDreamImpacts
+	{
+		get { return DreamImpacts.Count > 0; }
+	}
+
+	public class DreamGoalHelper : Dream2.DreamPlaceholder
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using Achieve2;
+using Achieve2.BusinessLogic;
+using Dalriza.Record;
+
+/// <summary>
+/// Adds nothing to MetricList; all behaviour is inherited.
+/// </summary>
+public class EntryCollection : MetricList
+{
+    /// <summary>
+    /// Both arguments go unchanged to the base constructor.
+    /// </summary>
+    public EntryCollection(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria) : base(dataSet, criteria)
+    {
+    }
+}

@@ -1,0 +1,260 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinToolbars;
+
+public partial class DateRangeForm : WizardForm {
+  /// <summary>
+  /// Base for pages hosted in DateRangeForm. The cast needs a DateRangeForm host.
+  /// </summary>
+  public class DateRangeInfo : WizardForm.WizardPage {
+    protected DateRangeForm DetailSyncEnabled => (DateRangeForm)base.InformationForm;
+  } // end of DateRangeForm.DateRangeInfo class 
+
+  #region Variable declaration
+
+  private static FormattedLinkHost commandHandlers;
+
+  private Container components;
+  private UltraToolbarsManager _tmgrUltraToolbarsManager;
+  private UltraStatusBar _ultraStatusBar;
+  private ActiproSoftware.UIStudio.TabStrip.TabStrip _utabctrlTabStrip;
+  private Control _rangePage;
+  private Control _calendarPage;
+
+  private DateTime _endDate;
+  private DateTime _startDate;
+
+  #endregion // end of variable declarations
+
+  #region Constructors
+
+  /// <summary>
+  /// One handler host per type, shared by every instance of this form.
+  /// </summary>
+  static DateRangeForm() {
+    commandHandlers = new FormattedLinkHost(typeof(DateRangeForm), null, null);
+  }
+
+  /// <summary>
+  /// The dates are stored after the common initialization, and the form is then marked unmodified
+  /// so that setup alone does not count as a change.
+  /// </summary>
+  public DateRangeForm(DocumentModel document, object selection, DateTime startDate, DateTime endDate) : base(document, false) {
+    InitializeComponent();
+    RequiresDatabaseClone = false;
+    CommonInitialization();
+    _endDate = endDate;
+    _startDate = startDate;
+    base.SetModified(false);
+  }
+
+  #endregion
+
+  #region Overridables
+  /// <summary>
+  /// This form's handlers are tried first, and the base handlers get the command only when none of
+  /// them handled it.
+  /// </summary>
+  protected override bool RouteFormCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
+    bool command_Handled = commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+    if (command_Handled == false) command_Handled = base.RouteFormCommand(command, handlingMode, handlerArglist);
+    return (command_Handled);
+  } // end of RouteCommand frmatform override
+
+  public override long GetCommandContextId() {
+    return 8000L;
+  } // end of GetCommandContextId method
+
+  /// <summary>
+  /// Always allows closing without asking the user.
+  /// </summary>
+  protected override DialogResult VerifyClose() {
+    return DialogResult.Yes;
+  } // end of VerifyClose method
+
+  /// <summary>
+  /// Two pages: the range page (id 0) comes first and the calendar page (id 1) second.
+  /// </summary>
+  protected override void InitializeFormControls() {
+    AddStandardMenus(false, -1, false, true, false, true);
+    AddWizardMenu(2, false, true);
+    RegisterTab(0L, _rangePage);
+    RegisterTab(1L, _calendarPage);
+    SetActiveTab(_rangePage);
+    base.InitializeFormControls();
+  } // end of InitializeFormControls method
+
+  /// <summary>
+  /// There is nothing to load; the dates come from the constructor.
+  /// </summary>
+  protected override bool LoadFormGeneralData() {
+    return true;
+  } // end of LoadFormGeneralData method
+
+  protected override void SaveFormGeneralData() {
+    base.SaveFormGeneralData();
+  } // end of SaveFormGeneralData method
+
+  /// <summary>
+  /// Both notifications sit inside one BeginUpdate/EndUpdate pair, and the finally block keeps
+  /// EndUpdate paired even when a notify throws.
+  /// </summary>
+  protected override void UpdateDocumentViews() {
+    if (Document != null) {
+      Document.BeginUpdate();
+      try {
+        Document.NotifyProjectsChanged((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.NotifyResourcesChanged((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+      } finally {
+        Document.EndUpdate();
+      }
+    }
+  } // end of UpdateDocumentViews method
+
+  protected override void Dispose(bool disposing) {
+    if (disposing && components != null) components.Dispose();
+
+    base.Dispose(disposing);
+  }
+
+  protected override UltraToolbarsManager ToolbarsManager => _tmgrUltraToolbarsManager;
+
+  protected override UltraStatusBar StatusBar => _ultraStatusBar;
+
+  protected override ActiproSoftware.UIStudio.TabStrip.TabStrip TabStrip => _utabctrlTabStrip;
+
+  protected override int ApplicationFormId => 200;
+
+  #endregion // end of Overridables
+
+  /// <summary>
+  /// Returns the end date of the range.
+  /// </summary>
+  public DateTime TypedInformationForm => _endDate;
+
+  public DateTime GetStartDate() {
+    return _startDate;
+  }
+
+} // End of DateRangeForm class.
+
+/// <summary>
+/// Calendar and grid view for the date range wizard. Unlike the week planner view, it has no
+/// week-change hook.
+/// </summary>
+public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
+  private static FormattedLinkHost commandHandlers;
+
+  protected ProjectCalendarView _calnProjects;
+  protected GivenSelectableTimesheetGridDataManager _gsttimsTimesheetGridDataManager;
+
+  static DateRangeView() {
+    commandHandlers = new FormattedLinkHost(typeof(DateRangeView), null, null);
+  }
+
+  public virtual bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
+    return commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+  } // end of RouteCommand method
+
+  protected override void OnLoad(EventArgs e) {
+    base.OnLoad(e);
+    _calnProjects.SetWorkingHours(CurrentDocument().GetWorkingHours());
+    _calnProjects.SetWorkingHoursColor(Color.LightGoldenrodYellow);
+  } // end of OnLoad method
+
+  protected override void UndoRedoPerformed() {
+    base.UndoRedoPerformed();
+    _gsttimsTimesheetGridDataManager.UpdateData();
+    _calnProjects.MakeDataDirty(true);
+  } // end of UndoRedoPerformed method
+
+  protected virtual void OpenAppointment(AppointmentItem3 item, bool showViewHours) {
+    ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled(), item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
+  } // end of OpenAppointment method
+
+  protected virtual void OpenEvent(CalendarEventInstance calendarEvent, bool showViewHours) {
+    ShowAppointmentInformationForm(calendarEvent.GetEventId(), calendarEvent.GetAppointment(), calendarEvent.GetStartDate(), calendarEvent.GetEndDate(), showViewHours);
+  } // end of OpenEvent method
+
+  /// <summary>
+  /// Reuses the form already registered for this id, or builds and registers a new one. For a
+  /// recurring appointment the user chooses occurrence or series, and cancelling returns before any
+  /// form opens.
+  /// </summary>
+  protected virtual void ShowAppointmentInformationForm(ProjectDetailForm2 appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours) {
+    AppointmentForm appointmentForm = CurrentDocument().FindAppointmentForm(appointmentId);
+    if (appointmentForm != null) {
+      appointmentForm.Activate();
+    } else {
+      bool openOccurrence = true;
+      if (appointment.IsRecurring) {
+        using (ProjectObjective occurrenceDialog = new ProjectObjective()) {
+          if (occurrenceDialog.ShowDialog() != DialogResult.OK) return;
+          openOccurrence = occurrenceDialog.IsOccurrenceSelected();
+        }
+      }
+
+      appointmentForm = new AppointmentForm(CurrentDocument(), appointmentId, appointment, start, end, openOccurrence, false);
+      // The form is registered before Show, so a second request activates the existing form.
+      CurrentDocument().RegisterAppointmentForm(appointmentId, appointmentForm);
+      appointmentForm.Show();
+    }
+
+    if (showViewHours) appointmentForm.SetViewHours(CurrentDocument().GetViewHours());
+  } // end of ShowAppointmentInformationForm method
+
+  /// <summary>
+  /// Always opens the editor in non-new mode, and only for a persistent id.
+  /// </summary>
+  protected virtual void EditTimeChart(object timeChartId) {
+    if (Record2.IsPersistent(timeChartId)) {
+      ViewFactory.OpenInformationForm(CurrentDocument(), 170, timeChartId, typeof(RecordEditorForm), false);
+    }
+  } // end of EditTimeChart method
+
+  /// <summary>
+  /// The editor opens before the create command is added to the undo list.
+  /// </summary>
+  protected virtual void CreateTimeChart() {
+    TimeChart timeChart = new TimeChart(MainDatabaseConnection());
+    EditTimeChart(timeChart.TimeChartId);
+    CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓒᓖᓎᒉᒬᓑᓊᓛᓝ"), timeChart);
+    base.AddUndoCommand(command);
+  } // end of CreateTimeChart method
+
+  /// <summary>
+  /// Any item that is not an appointment is cast as a calendar event.
+  /// </summary>
+  private void _calnProjects_ItemDoubleClick(object sender, ToolbarHostForm e) {
+    if (e.IsAppointment()) {
+      OpenAppointment((AppointmentItem3)e.GetItem(), false);
+      return;
+    }
+    OpenEvent((CalendarEventInstance)e.GetItem(), false);
+  } // end of _calnProjects_ItemDoubleClick method
+
+  private void _calnProjects_ItemRightClick(object sender, ToolbarHostForm e) {
+    if (e.IsAppointment() || e.IsEvent()) {
+      ToolbarsManager.ShowPopup(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"), this);
+      return;
+    }
+    ToolbarsManager.ShowPopup(StringDecoder.Decode("ᒷᓘᓗᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"), this);
+  } // end of _calnProjects_ItemRightClick method
+
+  /// <summary>
+  /// Grid edits notify the document's time chart views and then refresh this calendar.
+  /// </summary>
+  private void _gsttimsTimesheetGridDataManager_DataChanged(object sender, EventArgs e) {
+    CurrentDocument().NotifyTimeChartsChanged();
+    _calnProjects.MakeDataDirty(true);
+  } // end of _gsttimsTimesheetGridDataManager_DataChanged method
+
+  private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e) {
+    base.SelectItem(((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedItem());
+  } // end of _gsttimsTimesheetGridDataManager_SelectionChanged method
+
+} // End of DateRangeView class.

@@ -1,0 +1,140 @@
+using Dalriza.Common.Collections.Generic;
+using Dalriza.Common.CustomComponents;
+using Dalriza.Common.Data;
+
+public class GoalGridView : GoalMainForm.GoalInformation
+{
+	public GoalGridView()
+	{
+		InitializeComponent();
+	}
+
+	#region Overridden Methods
+	protected override void InitializeControls()
+	{
+		base.InitializeControls();
+
+		// The grid is registered with the base class before any data is loaded into it.
+		RegisterRecordGrid(recordGrid);
+	}
+
+	protected override void LoadData(bool forReal)
+	{
+		base.LoadData(forReal);
+
+		// The grid gets its list context and metric value only on a real load; before that it has
+		// no data source.
+		if (forReal)
+		{
+			((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project.BaseSelect(((DatabaseContext)CurrentDocument().GetDatabase()).ActiveDataSet.Project, DetailRecordSelectCriteria());
+			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project);
+
+			// Create a list context
+			//
+			goalRecordSource = new GoalRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			// The source is narrowed to rows of the current record's goal after it is built with
+			// the same criteria as the select above.
+			goalRecordSource.FilterOnGoalId(CurrentRecordId());
+
+			recordGrid.setListContext(goalRecordSource);
+			BenefitGridForm metricValue = CurrentDocument().GetMetricValue(580L);
+			recordGrid.setCurrentMetricValue(metricValue);
+		}
+	}
+
+	protected override void SaveData()
+	{
+		base.SaveData();
+
+		// The grid's pending row edits are pushed into its records after the base save has run.
+		this.recordGrid.UpdateData();
+	}
+
+	protected override bool ValidateData()
+	{
+		if(!base.ValidateData())
+			return false;
+
+		return true;
+	}
+
+	protected override void OnGridRowOpen(ResultAreaRecordCollection sender, Infragistics.Win.UltraWinGrid.UltraGridRow row)
+	{
+		// Only double-opened rows from this view's own grid are handled; other grids are ignored.
+		if(sender == this.recordGrid)
+		{
+			MetricTrackingGroup item = (MetricTrackingGroup)this.recordGrid.GetClickedRecord(row);
+			if(item != null)
+			{
+				using(ItemEditForm objForm = new ItemEditForm())
+				{
+					objForm.LoadItem(item);
+					// The item changes only when the dialog returns OK; on cancel it is left as it
+					// was.
+					if(DialogHelper.ShowModalDialog(objForm, null) == System.Windows.Forms.DialogResult.OK)
+					{
+						objForm.SaveItem(item);
+						recordGrid.Refresh();
+					}
+				}
+			}
+		}
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if(disposing)
+		{
+			if(components4 != null)
+				components4.Dispose();
+		}
+
+		base.Dispose(disposing);
+	}
+	#endregion
+
+	#region Private Methods
+	#region Windows Form Designer generated code
+	private void InitializeComponent()
+	{
+		this.recordGrid = new ResultAreaRecordCollection();
+		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
+		this.SuspendLayout();
+
+		// 
+		// recordGrid
+		// 
+		this.recordGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+		this.recordGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.recordGrid.setEmptyRecordsText(StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓠᓊᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.recordGrid.Location = new System.Drawing.Point(8, 8);
+		this.recordGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓠᓊᓛᓍᓜᒰᓛᓒᓍ");
+		this.recordGrid.setNewRowText(StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜ"));
+		this.recordGrid.setShowListNavigationButtons(true);
+		this.recordGrid.setShowRowNumbers(true);
+		this.recordGrid.Size = new System.Drawing.Size(552, 256);
+		StatusBarHelper.SetStatusBarText(this.recordGrid, StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜᒉᓏᓘᓛᒉᓊᓌᓑᓒᓎᓟᓒᓗᓐᒉᓘᓛᒉᓖᓊᓔᓒᓗᓐᒉᓙᓛᓘᓐᓛᓎᓜᓜᒉᓝᓘᓠᓊᓛᓍᓜᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.recordGrid.TabIndex = 0;
+		this.recordGrid.Text = StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜ");
+
+
+		// 
+		// GoalGridView
+		// 
+		this.Controls.Add(this.recordGrid);
+		this.Name = StringDecoder.Decode("ᒰᒲᒻᓎᓠᓊᓛᓍᓜᒹᓊᓐᓎ");
+		this.Size = new System.Drawing.Size(568, 272);
+		StatusBarHelper.SetStatusBarText(this, StringDecoder.Decode(""));
+
+		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).EndInit();
+		this.ResumeLayout(false);
+	}
+	#endregion
+	#endregion
+
+	#region Private Data Members
+	ResultAreaRecordCollection recordGrid;
+	GoalRecordSource goalRecordSource;
+	System.ComponentModel.IContainer components4;
+	#endregion
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+using System.Collections;
+using Dalriza.Record;
+
+public class GoalRecordCollection : LimitedRiskRecord
+{
+  ProjectDataSet m_Database = null;
+
+  #region Constructors
+  public GoalRecordCollection(ProjectDataSet p_Database, RecordSelectCriteria p_RSwhere)
+  {
+    p_Database.i_Plugin().DbProvider().Collection(this, p_RSwhere);
+    Initialize();
+  }
+  #endregion
+
+  #region Public
+  public ArrayList SelectRecords(RecordSelectCriteria p_Search)
+  {
+    // Matching rows are returned only if this collection already holds a record for them; rows
+    // outside the collection are skipped.
+    ArrayList l_Rows     = Database.i_Plugin().DbProvider().FindRecords(p_Search);
+    // The list is sized to the number of rows found, its largest possible size.
+    ArrayList l_Selected = new ArrayList(l_Rows.Count);
+    foreach(ScheduleView l_Row in l_Rows)
+    {
+      Record2 l_Result = this.FindMatchingRecord(l_Row.DataRow);
+      if(l_Result != null)
+        l_Selected.Add(l_Result);
+    }
+    return l_Selected;
+  }
+  #endregion
+
+  #region Protected
+  protected override Record2 CreateRecord(DataRowView p_RowView)
+  {
+    // Records built here are FileItemRecordWithDefaults, and GetRecordComponentType reports the
+    // same type, so the two must change together.
+    return new FileItemRecordWithDefaults(p_RowView, this);
+  }
+
+  protected override Type GetRecordComponentType()
+  {
+    return typeof(FileItemRecordWithDefaults);
+  }
+  #endregion
+
+  #region Properties
+  public virtual ProjectDataSet Database
+  {
+    get { return m_Database; }
+    set { m_Database = value; }
+  }
+
+  /// <summary>
+  /// This reads m_Database directly, so it fails until Database has been set.
+  /// </summary>
+  public override AppointmentCollection DatabaseTable { get { return m_Database.i_Plugin().DbProvider(); } }
+  #endregion
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+using System.Data;
+using Dalriza.Record;
+
+/// <summary>
+///A list of goal records that can be filtered by goal.
+/// </summary>
+public class GoalRecordList : LimitedRiskRecord
+{
+	private object m_defaultGoalId;
+	private ProjectDataSet m_database;
+
+	//************************************************************
+	public GoalRecordList(ProjectDataSet database, RecordSelectCriteria defaultSelectCriteria)
+	{
+		database.Goals.TableLogic.Initialize(this, defaultSelectCriteria);
+		this.Initialize();
+	}
+
+	//************************************************************
+	/// <summary>
+	/// Refresh the element based on a new Goal ID
+	/// </summary>
+	public virtual void FilterOnGoalId(object goalId)
+	{
+		// Removing first by name keeps at most one goal criteria in the list, whatever the number
+		// of calls.
+		this.RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒰᓘᓊᓕᒲᓍ"));
+
+		// With a null id the filter is just cleared and every goal record is shown.
+		if(goalId != null)
+		{
+			RecordSelectCriteria criteria = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒰᓘᓊᓕᒲᓍ"), true);
+			criteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, goalId);
+			this.AddSelectCriteria(criteria);
+		}
+
+		// Kept even when null so AdjustNewRecord stops stamping the old goal on new rows.
+		this.DefaultGoalId = goalId;
+
+		this.Refresh();
+	}
+	
+	//************************************************************
+	/// <summary>
+	/// Get the subset of records that match the select criteria
+	/// </summary>
+	public ArrayList FindRecords(RecordSelectCriteria criteria)
+	{
+		ArrayList resultList = this.Database.Goals.TableLogic.FindRecords(criteria);
+
+		ArrayList recordList = new ArrayList(resultList.Count);
+
+		Record2 record;
+
+		// Loop through all the results
+		foreach(ScheduleView item in resultList)
+		{
+			// Rows with no wrapper in this list are skipped rather than added as null.
+			record = this.FindMatchingRecord(item.DataRow);
+
+			if(record != null)
+			{
+				recordList.Add(record);
+			}
+		}
+
+		return recordList;
+	}
+
+	//************************************************************
+	/// <summary>
+	/// Creates the record wrapper for a data row.
+	/// </summary>
+	protected override Record2 CreateRecord(DataRowView row)
+	{
+		return(new GoalListRecord(row, this));
+	}
+
+	//************************************************************
+	/// <summary>
+	/// Gets the component record type for this control.
+	/// </summary>
+	/// <returns>typeof(GoalListRecord)</returns>
+	protected override Type GetRecordComponentType()
+	{
+		return typeof(GoalListRecord);
+	}
+
+	//************************************************************
+	/// <summary>
+	/// Sets the GoalId of a new record.
+	/// </summary>
+	protected override void AdjustNewRecord(Record2 record)
+	{
+		// Throws InvalidCastException if the record is not GoalData.
+		GoalData goal = (GoalData)(object)record;
+
+		// Only a value that passes IsRecordId is cast to Guid, so a null or foreign default never
+		// reaches the cast.
+		if(Record2.IsRecordId(this.DefaultGoalId))
+		{
+			goal.GoalId = (Guid)this.DefaultGoalId;
+		}
+
+		base.AdjustNewRecord(record);
+	}
+
+	//************************************************************
+	public virtual object DefaultGoalId
+	{
+		get { return this.m_defaultGoalId;}
+		set { this.m_defaultGoalId = value; }
+	}
+
+	//************************************************************
+	public virtual ProjectDataSet Database
+	{
+		get { return this.m_database;}
+		set { this.m_database = value; }
+	}
+
+	//************************************************************
+	public override AppointmentCollection DatabaseTable
+	{
+		get{return this.m_database.Goals.TableLogic;}
+	}
+}

@@ -1,0 +1,9 @@
+using Dalriza.Record;
+
+/// <summary>
+/// Declares no members of its own, so every behaviour comes from GoalRewardList.
+/// </summary>
+public class GoalRecordSource : GoalRewardList
+{
+    public GoalRecordSource( ProjectDataSet on, RecordSelectCriteria or ) : base( on, or ) { }
+}

@@ -1,0 +1,38 @@
+using System.Data;
+
+public class GoalRecordView : Belief
+{
+	public GoalRecordView( ProjectDataSet rs) : base((DatabaseContext)rs)
+	{
+		SetupData();
+	}
+
+	public GoalRecordView( GoalRecordView ai) : base((Belief)ai)
+	{
+		SetupData();
+	}
+
+	public GoalRecordView( DataRowView drv, LimitedRiskRecord rr) : base(drv,rr)
+	{
+		SetupData();
+	}
+
+	/// <summary>
+	/// Unlike the other constructors, this one does not call SetupData.
+	/// </summary>
+	public GoalRecordView( DataRow drMatch) : base(drMatch)
+	{
+	}
+
+	private void SetupData()
+	{
+	}
+
+	public class RecordEntry : Belief.ReservedSlot
+	{
+		public RecordEntry()
+		{
+		}
+	}
+
+} // GoalRecordView end

@@ -1,0 +1,436 @@
+using System;
+using System.Collections;
+using System.Data;
+
+using Dalriza.Record;
+using Dalriza.Achieve.DGP ;
+
+#region Class GoalResourceRecord
+
+/// <summary>
+/// Record for one resource of a goal; fields are read by column index 0 to 4 in the order
+/// ResourceId, GoalId, Title, Description, Type.
+/// </summary>
+public class GoalResourceRecord : ScheduleRecordBase
+{
+		///<nodoc>
+		public GoalResourceRecord (DatabaseContext pDatabase)
+		{
+			// Defaults come first so a default id is kept, and a new Guid is made only when none
+			// is valid.
+			pDatabase.Schema().GoalResourceTable().AssignDefaultValues (this);
+
+			if (! IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+		}
+
+
+		///<nodoc>
+		public GoalResourceRecord (GoalResourceRecord toCopy)
+		{
+			// A copy needs the source's database to get the schema; without it the constructor
+			// throws.
+			ProjectDataSet lProdMgmtDatabase = toCopy.Database;
+			
+			if (lProdMgmtDatabase != null)
+			{
+				((DatabaseContext)lProdMgmtDatabase).Schema().GoalResourceTable().AssignSchemaAndDefaultValues (toCopy, this);
+
+				if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+			}
+			else
+				throw new System.ArgumentException ("toCopy must contain a valid DatabaseTable reference");
+		}
+
+		///<nodoc>
+		public GoalResourceRecord (System.Data.DataRowView pDataRowView, LimitedRiskRecord pCollectionView) : base (pDataRowView, pCollectionView)
+		{
+			if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+		}
+
+		///<nodoc>
+		public GoalResourceRecord (DataRow pDataRow) : base (pDataRow)
+		{
+			if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+		}
+
+		///<nodoc>
+		public override Record2 CopyShallow()
+		{
+			// Throws InvalidCastException unless this is a GoalResourceCopy.
+			GoalResourceCopy lClone = new GoalResourceCopy((GoalResourceCopy)this);
+			return lClone ;
+		}
+
+		///<nodoc>
+		public override Record2 CopyDeep(System.Collections.Hashtable pcopyRecordTable)
+		{
+			// A null table is replaced so one table is shared by the whole copy.
+			if (pcopyRecordTable == null)
+				pcopyRecordTable = new System.Collections.Hashtable();
+			
+			Record2 lclone = CopyShallow() ;
+			CopyDeep    ((GoalResourceCopy)lclone, pcopyRecordTable) ;
+			return lclone;
+		}
+
+		///<nodoc>
+		public override  void PerformSearch (SearchContext pSearcher,
+												System.Collections.ArrayList pResults,
+												System.String pFoundWhere,
+												System.String pRecordType,
+												System.String pFoundText, 
+												System.Object pView,
+												System.Object pOriginContext, 
+												System.Object pInspectorId)
+		{
+			// Fills the missing location, view and origin with this record; the record type is
+			// always overwritten.
+			if (pFoundWhere == null)
+				pFoundWhere = RecordDisplayName ;
+			pRecordType = RecordTypeDisplayName ;
+			
+			if (pOriginContext == null)
+				pOriginContext = this ;
+			
+			if (pView == null)
+				pView = this ;
+
+			base.PerformSearch(pSearcher, pResults, pFoundWhere, pRecordType, pFoundText, pView, pOriginContext, pInspectorId) ;
+		}
+
+		///<nodoc>
+		public static GoalResourceCopy LoadById (DatabaseContext pProdMgmtDatabase, System.Guid pResourceId)
+		{
+				return (GoalResourceCopy) pProdMgmtDatabase.Schema().GoalResourceTable().Find (pResourceId) ;
+		}
+		
+		///<nodoc>
+		public static System.Collections.ArrayList LoadByCriteria (DatabaseContext pProdMgmtDatabase, RecordSelectCriteria pCriteria)
+		{
+			return pProdMgmtDatabase.Schema().GoalResourceTable().GetSelect (pCriteria);
+		}
+		
+		
+		///<nodoc>
+		public override System.Reflection.PropertyInfo GetProperty (string pName)
+		{
+			ProjectDataSet lDatabase = Database;
+			return ((PropertyResolver)((DatabaseContext)lDatabase).Schema().GoalResourceTable()).GetProperty (pName);
+		}
+
+		///<nodoc>
+		public override System.Reflection.PropertyInfo[] GetProperties (params string[] pNames)
+		{
+			ProjectDataSet lDatabase = Database;
+			return ((PropertyResolver)((DatabaseContext)lDatabase).Schema().GoalResourceTable()).GetProperties (pNames);
+		}
+		
+		///<nodoc>
+		public static System.Object ReadNullableValue (System.Data.DataRow pDataRow)
+		{
+			object lId = pDataRow ["ResourceId"];
+			if (lId is System.DBNull)
+			    lId = null;
+			
+			return lId;
+		}
+		
+		///<nodoc>
+		public static System.Object ReadNullableVersionedValue (System.Data.DataRow pDataRow, System.Data.DataRowVersion pVersion)
+		{
+			object lId = pDataRow ["ResourceId", pVersion];
+			if (lId is System.DBNull)
+			    lId = null;
+			
+			return lId;
+		}
+		
+		///<nodoc>
+		protected override System.Collections.ArrayList GetIDFieldNames()
+		{
+			// Records are identified by both ResourceId and GoalId.
+			return new System.Collections.ArrayList (new System.String[]{"ResourceId", "GoalId"});
+		}
+
+#region Overrides
+
+	private void CopyDeep (GoalResourceCopy toCopy, System.Collections.Hashtable pcopyRecordTable)
+	{
+	}
+
+	/// <summary>
+	/// Looks up the database through the DataSet's extended properties; nothing is set when either
+	/// is missing.
+	/// </summary>
+	protected override void InitializeDatabaseTable()
+	{
+		DataSet  lDataSet = DataSet;
+		if (lDataSet != null)
+		{
+			ProjectDataSet lDatabase = (ProjectDataSet)lDataSet.ExtendedProperties [DatabaseTable.cDatabaseTable];
+			if (lDatabase != null)
+			SetDatabaseTable ((AppointmentCollection)((DatabaseContext)lDatabase).Schema().GoalResourceTable());
+		}
+	}
+
+	#endregion
+#region Properties
+
+	[AttachmentDraft("RecordId")]
+	public  override System.Object RecordId 
+	{
+		get {return ResourceId;}
+		set {ResourceId = (System.Guid)value;}
+	}
+
+	[FieldName("ResourceId")]
+	[Column("ResourceId")]
+	public virtual System.Guid ResourceId
+	{
+		get
+		{
+			object lValue = this [0];
+			return lValue is System.Guid ? (System.Guid) lValue : System.Guid.Empty;
+		}
+		set
+		{
+			// Invalid ids are stored as DBNull and read back as Guid.Empty.
+			if (IsValid(value)) 
+				this [0] = value;
+			else
+				this [0] = System.DBNull.Value;
+		}
+	}
+
+	[FieldName("GoalId")]
+	[Column("GoalId")]
+	public virtual System.Guid GoalId
+	{
+		get
+		{
+			object lValue = this [1];
+			return lValue is System.Guid ? (System.Guid) lValue : System.Guid.Empty;
+		}
+		set
+		{
+			if (IsValid(value)) 
+				this [1] = value;
+			else
+				this [1] = System.DBNull.Value;
+		}
+	}
+
+	[FieldName("Title")]
+	[Column("Title")]
+	[ContactEntity ("Title", SearchableFieldType.Normal)]
+	public virtual System.String Title
+	{
+		get
+		{
+			return  (System.String) IfNull (this [2], string.Empty);
+		}
+		set
+		{
+			this [2] = value;
+		}
+	}
+
+	[FieldName("Description")]
+	[Column("Description")]
+	[ContactEntity ("Description", SearchableFieldType.Normal)]
+	public virtual System.String Description
+	{
+		get
+		{
+			return  (System.String) IfNull (this [3], string.Empty);
+		}
+		set
+		{
+			this [3] = value;
+		}
+	}
+
+	[FieldName("Type")]
+	public virtual  GoalResourceType Type
+	{
+		get
+		{
+			// A null column reads as Unknown.
+			return (GoalResourceType) IfNull(this[4], (int)GoalResourceType.Unknown);
+		}
+		set
+		{
+			this[4] = (int)value;
+		}
+	}
+
+	[Column("Type")]
+	public virtual  int TypeAsint
+	{
+		get
+		{
+			return (int) Type;
+		}
+		set
+		{
+			Type = (GoalResourceType) value;
+		}
+	}
+
+	///<summary>Convenience member that does type conversion of the value given.</summary>
+	///<nodoc>
+	public static  string GetTypeName (GoalResourceType pValue)
+	{
+		return StepListForm.ToString (pValue) ;
+	}
+
+	///<summary>Convenience member that does type conversion from string given.</summary>
+	///<nodoc>
+	public static  GoalResourceType ParseResourceType (string pValue)
+	{
+		return (GoalResourceType) StepListForm.ToEnum (typeof(GoalResourceType), pValue);
+	}
+
+	[FieldName("TypeText")]
+	[AttachmentDraft("TypeText")]
+	public virtual  System.String TypeText
+	{
+		get
+		{
+			return GetTypeName (Type) ;
+		}
+		set
+		{
+			Type = ParseResourceType (value);
+		}
+	}
+
+	/// <summary>
+	/// The cached goal is kept while GoalId is unchanged; otherwise it is looked up again, and it
+	/// stays null when there is no database.
+	/// </summary>
+	protected  ProjectRecord ResolveGoal()
+	{
+		object    lTableId = GoalId;
+		
+		if (cachedGoal != null)
+		{
+		    if (lTableId != null && lTableId.Equals (cachedGoalId))
+		        return cachedGoal ;
+		        
+			cachedGoal = null ;
+			cachedGoalId = lTableId;
+		}
+		
+		ProjectDataSet lDatabase = Database ;
+		
+		if (lDatabase != null)
+		{
+			cachedGoal = ((DatabaseContext)lDatabase).Schema().GoalTable().GetMemberReference (lTableId) ; 
+			cachedGoalId = lTableId;
+		}
+		
+		return cachedGoal ;
+	}
+
+	public virtual  ProjectRecord Goal
+	{
+		get
+		{
+			return ResolveGoal();
+		}
+	}
+
+	public  override int RecordType
+	{
+		get
+		{
+			return 35 ;
+		}
+	}
+
+	///<nodoc>
+	public static int DetailSyncEnabled() {return 35;}
+
+	public virtual  GoalCollection2 Collection
+	{
+		get
+		{
+			return (GoalCollection2)(object) base.ParentCollection;
+		}
+		set
+		{
+			base.ParentCollection = value ;
+		}
+	}
+
+	public virtual  ProjectDataSet Database
+	{
+		get
+		{
+			return (ProjectDataSet)(object) base.DatabaseBase ;
+		}
+	}
+
+	///<nodoc>
+	public override string RecordTypeDisplayName
+	{
+		get
+		{
+			return "Goal Resource" ;
+		}
+	}
+
+	///<nodoc>
+	public override string RecordDisplayName {get {return string.Empty;}}
+
+#endregion
+
+	public class Metadata
+	{
+	}
+
+	private ProjectRecord cachedGoal;
+	private object cachedGoalId;
+}
+#endregion
+
+#region Class GoalResourceCopy
+
+/// <summary>
+/// Subclass whose copy constructors go through the GoalResourceRecord copy constructor.
+/// </summary>
+public class GoalResourceCopy : GoalResourceRecord
+{
+	///<nodoc>
+	public GoalResourceCopy (ProjectDataSet pDatabase) : base ((DatabaseContext)pDatabase)
+	{
+		InitializeCopy();
+	}
+
+	///<nodoc>
+	public GoalResourceCopy (GoalResourceCopy toCopy) : base ((GoalResourceRecord)toCopy)
+	{
+		InitializeCopy();
+	}
+
+	///<nodoc>
+	public GoalResourceCopy (System.Data.DataRowView pDataRowView, LimitedRiskRecord pCollectionView) : base (pDataRowView, pCollectionView)
+	{
+		InitializeCopy();
+	}
+
+	///<nodoc>
+	public GoalResourceCopy (DataRow pDataRow) : base (pDataRow)
+	{
+	}
+
+	private void InitializeCopy()
+	{
+	}
+
+	public class CopyMetadata : GoalResourceRecord.Metadata
+	{
+	}
+}
+#endregion

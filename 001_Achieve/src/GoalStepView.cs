@@ -1,0 +1,138 @@
+using System; 
+using System.Data; 
+using System.Data.OleDb; 
+using Dalriza.Data.Db; 
+using System.Collections; 
+using Exception = System.Exception; 
+using Enum = System.Enum; 
+using Math = Dalriza.Effect.RatioUtils; 
+using Dalriza.Record; 
+using Dalriza.Data.Sql; 
+using Dalriza.Expression; 
+using Dalriza.Data.Sql.Transformation; 
+
+/// <summary>
+/// A collection of goal resource records, which can have a separate filter, sort specification, and
+/// cache from the underlying database.
+/// </summary>
+public class GoalStepView : LimitedRiskRecord
+{
+	private ProjectDataSet database;
+	private object defaultGoalId;
+
+	/// <summary>
+	/// Creates a collection for holding goal resource records.
+	/// </summary>
+	public GoalStepView(ProjectDataSet database, RecordSelectCriteria filter)
+	{
+		((DatabaseContext)database).RecordManager.GoalResource.InitializeRecordCollectionToQueryData(this, filter);
+		// The query filter is applied before Initialize runs, so the first load already uses it.
+		Initialize();
+	}
+
+	public virtual void FilterOnGoalId(object requiredGoalId)
+	{
+		// Any earlier goal filter is removed first, so repeated calls replace it rather than
+		// stacking filters.
+		RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒰᓘᓊᓕᒲᓍ"));
+		// A null goal removes the filter, so every goal resource is listed.
+		if ( requiredGoalId != null )
+		{
+			RecordSelectCriteria newFilter = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒰᓘᓊᓕᒲᓍ"), true);
+			newFilter.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, requiredGoalId);
+			AddSelectCriteria(newFilter);
+		}
+		// New records created afterwards get this goal; a null goal leaves their GoalId unset.
+		DefaultGoalId = requiredGoalId;
+		// Reloads the view so the change takes effect at once.
+		Refresh();
+	}
+
+	/// <summary>
+	/// Gets all of the records in the underlying database that match the specified criteria
+	/// and parallel those in this collection.
+	/// </summary>
+	/// <returns>All of the records in the underlying database that match the criteria and parallel those
+	///	in this collection.</returns>
+	public System.Collections.ArrayList GetMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria)
+	{
+		System.Collections.ArrayList tableAnswer = ((DatabaseContext)Database).RecordManager.GoalResource.SelectBase(criteria);
+		System.Collections.ArrayList result = new System.Collections.ArrayList(tableAnswer.Count);
+		foreach ( ScheduleView tableRecord in tableAnswer )
+		{
+			// Only records that already appear in this view are returned; table matches outside it
+			// are skipped.
+			Record2 matchingRecord = FindMatchingRecord(tableRecord.DataRow);
+			if ( matchingRecord != null)
+			{
+				result.Add(matchingRecord);
+			}
+		}
+		return result;
+	}
+
+	protected override  Record2 CreateRecord(System.Data.DataRowView dataRowView)
+{
+		return new GoalResourceCopy(dataRowView, this);
+	}
+
+	protected override  System.Type GetRecordComponentType()
+	{
+		return typeof(GoalResourceCopy);
+	}
+
+	protected override  void AdjustNewRecord(Record2 newRecord)
+	{
+		GoalResourceRecord castRecord = (GoalResourceRecord)newRecord;
+
+		// New records get the default goal only when one is set; otherwise their GoalId is left as
+		// is.
+		if (Record2.IsPopulated(DefaultGoalId))
+		{
+			castRecord.GoalId = (System.Guid)DefaultGoalId;
+		}
+
+		base.AdjustNewRecord(newRecord);
+	}
+
+	/// <summary>
+	/// Gets or sets the goal assigned to new records of this collection.
+	/// </summary>
+	public virtual object DefaultGoalId
+	{
+		get
+		{
+			return defaultGoalId;
+		}
+		set
+		{
+			defaultGoalId = value;
+		}
+	}
+	/// <summary>
+	/// Gets or sets the Database associated with this collection.
+	/// </summary>
+	public virtual ProjectDataSet Database
+	{ 
+		get
+		{
+			return database;
+		}
+		set
+		{
+			database = value;
+		}
+	}
+
+	/// <summary>
+	/// Gets the DatabaseTable associated with this collection's Database.
+	/// </summary>
+	public override AppointmentCollection DatabaseTable
+	{
+		get
+		{
+			// Uses the database field directly, so it throws when no database has been assigned.
+			return ((DatabaseContext)database).RecordManager.GoalResource;
+		}
+	}
+}

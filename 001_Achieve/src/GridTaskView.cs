@@ -1,0 +1,991 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Data;
+using System.Windows.Forms;
+
+using Dalriza;
+using Dalriza.Achieve;
+using Dalriza.Achieve.MainForm;
+using Dalriza.Achieve.Model;
+using Dalriza.Achieve.PTA;
+
+using Infragistics.Win;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinListView;
+using Infragistics.Win.UltraWinSchedule;
+using Infragistics.Win.UltraWinTree;
+
+public partial class GridTaskView : ChildViewBase
+{
+	static GridTaskView()
+	{
+		classId = new Guid(StringDecoder.Decode("ᓤᒯᒯᒫᒫᒛᒬᒢᒙᒖᒪᒜᒜᒭᒖᒝᒜᒚᒛᒖᒢᒟᒭᒝᒖᒜᒟᒯᒡᒜᒭᒞᒫᒟᒞᒯᒝᓦ"));
+	
+		GridTaskView.typeDescriptor = new FormattedLinkHost(typeof(GridTaskView),null,ChildViewBase.DefaultRoute );
+	}
+
+	public override bool RouteCommand(ProjectContact2 a_oCommand, Dalriza.Command.CommandHandleCode a_eHandleCode,
+		object param)
+	{
+		return GridTaskView.typeDescriptor.RouteCommand(this,a_oCommand,a_eHandleCode,param);
+	}
+
+	public override long GetCommandContextId()
+	{
+		return 3L;
+	}
+
+	public static RecordDetailForm3 NewTaskWithPriority(DocumentModel container, ProjectRecord3 parentProject, TaskRecord parentTask)
+	{
+		// The new record is registered through the create command before any fields are set, so
+		// the edits below apply to a task the document already holds.
+		TaskRecord task		= new TaskRecord(container.GetDatabase());
+		CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓊᓜᓔ"), task);
+
+		container.ExecuteCommand(command, true, null);
+
+		task.BeginEdit();
+
+		if(parentProject != null)
+		{
+			task.Project	= parentProject;
+		}
+		if(parentTask != null)
+		{
+			task.ParentTask = parentTask;
+		}
+
+		SetInheritedTaskData(container, task, true);
+
+		// The edit is closed with false here, whereas NewItem passes true.
+		task.EndEdit(false);
+		// A structural change is reported so views holding task lists rebuild to include the new
+		// record.
+		container.OnDatabaseRecordsModified(null, DocumentChangeLevel.Structural);
+
+		// Form id 120 is the same id InformationFormId returns, so this opens the same detail form
+		// as the grid does.
+		return (RecordDetailForm3) ViewFactory.GetObject(container, 120,
+				task.TaskId, typeof(RecordDetailForm3), true);
+	}
+
+
+	public override void OnViewContainerDataLoaded(bool msg)
+	{
+		base.OnViewContainerDataLoaded (msg);
+
+		if(msg)
+		{
+			PropertyBag fs = GetFilterState();
+
+			if(fs != null)
+			{
+				// Each option is applied only when the filter state already holds it, so unset
+				// options keep their current checkbox value.
+				if(fs.HasProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ")))
+				{
+					bool val = fs.GetBoolProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
+					// Only differing values are pushed to a checkbox. Setting Checked raises
+					// CheckedChanged, whose handler writes the value back to the filter state and
+					// re-runs filtering.
+					if(val != lastFirstChecked)
+					{
+						lastFirstChecked			= val;
+						firstCheckBox.Checked	= val;
+					}
+				}
+
+				if(fs.HasProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ")))
+				{
+					bool val = fs.GetBoolProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
+					if(val != lastThirdChecked)
+					{
+						lastThirdChecked		= val;
+						thirdCheckBox.Checked	= val;
+					}
+				}
+
+				if(fs.HasProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ")))
+				{
+					bool val = fs.GetBoolProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ"));
+					if(val != lastSecondChecked)
+					{
+						lastSecondChecked		= val;
+						secondCheckBox.Checked	= val;
+					}
+				}
+			}
+		}
+	}
+
+	public override void NewItem()
+	{
+		// The first selected record becomes the reference. The new task takes its project and its
+		// parent, so it lands beside the selection rather than under it.
+		ArrayList tasks				=recordGrid.GetSelectedRecords();
+		TaskRecord parentTask		= null;
+		if(tasks.Count > 0)
+		{
+			parentTask				=(TaskRecord)tasks[0];
+		}
+
+		TaskRecord task				= new TaskRecord(GetDocument().GetDatabase());
+		CreateItemCommand command	= new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓊᓜᓔ"), task);
+
+		task.BeginEdit();
+
+		if(parentTask != null)
+		{
+			task.ProjectId		=parentTask.ProjectId;
+			task.ParentTaskId	=parentTask.ParentTaskId;
+		}
+
+		SetInheritedTaskData(GetDocument(),task, true);
+
+		// The edit must close before registering and refreshing so the grid shows the finished
+		// record. It is then focused and its form is opened.
+		task.EndEdit(true);
+
+		base.RegisterNewItem(command);
+		RefreshData();
+		FocusRecord(task.TaskId);
+		OpenRecordForm(task, true);
+	}
+
+
+	/// <summary>
+	/// Applies preference-based effort units to a task unless its parent blocks it. An action-task
+	/// parent always blocks. A non-summary parent blocks once it has started or has more than one
+	/// child. A summary parent, or no parent, never blocks. A null task is ignored.
+	/// </summary>
+	public static void SetInheritedTaskData(DocumentModel container, TaskRecord task, bool bUpdateInEditOnly)
+	{
+		if (task != null)
+		{
+			TaskRecord pt				=task.ParentTask;
+			bool bUpdate				=true;
+			if(pt != null)
+			{
+				 if(pt.IsActionTask)
+				{
+					bUpdate				=false;
+				 }
+				else if(!pt.IsSummary)
+				{
+					if(pt.TaskStarted || pt.ChildTasks.Count > 1)
+					{
+						bUpdate			=false;
+					}
+				 }
+			}
+			if(bUpdate)
+			{
+				// The edit is opened here even when the caller already opened one. It is only
+				// closed in the finally block when bUpdateInEditOnly is true.
+				task.BeginEdit();
+				task.BeginRecordDataUpdate();
+				// The finally block ends the data update and resets the filter state even when
+				// reading preferences or applying them throws.
+				try
+				{
+					// effort unit
+					WebSite p				=container.GetDatabase().GetPreferences();
+					TimeDurationUnits u		=WebSite.GetEffortTimeUnit(p);
+
+					// All three estimates get the same unit so best, high and low effort stay
+					// comparable.
+					task.ExpectedEffortBestUnits= u;
+					task.ExpectedEffortHighUnits= u;
+					task.ExpectedEffortLowUnits	= u;
+
+					task.UpdateForPreferences(p);
+					
+				}
+				finally 
+				{ 
+					task.EndRecordDataUpdate(true);
+					if (bUpdateInEditOnly)
+					{
+						task.EndEdit(true);
+					}
+
+					task.SetFilterState(true);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The parent must be non-null because its database is read first. EndEdit runs in finally even
+	/// if assigning the parent throws. The parent is expanded so the new child is visible.
+	/// </summary>
+	public static TaskRecord NewTask(TaskRecord parent, string title)
+	{
+		TaskRecord task		= new TaskRecord(parent.Database);
+		task.BeginEdit();
+
+		try
+		{
+			task.Name		= title;
+			task.SetInherited((DocumentModel)null);
+			task.ParentTask	= parent;
+			parent.SetExpansionState(true);
+		}
+		finally
+		{
+			task.EndEdit();
+		}
+		return task;
+	}
+
+	/// <summary>
+	/// This is the same as the task overload, but the new task is attached directly to a project.
+	/// </summary>
+	public static TaskRecord NewTask(ProjectRecord3 parent, string title)
+	{
+		TaskRecord task		= new TaskRecord(parent.Database);
+		task.BeginEdit();
+
+		try
+		{
+			task.Name		= title;
+			task.SetInherited((DocumentModel)null);
+			task.Project	= parent;
+			parent.SetExpansionState(true);
+		}
+		finally
+		{
+			task.EndEdit();
+		}
+		return task;
+	}
+
+	/// <summary>
+	/// Colours one cell by the task's schedule status. When add is false, the cell's appearance is
+	/// cleared. A status not listed below leaves app null, which also clears the cell.
+	/// </summary>
+	public static void InitStatusColumn(DocumentModel container, TaskRecord on, UltraGridCell or, bool add)
+	{
+		if(add)
+		{
+			TaskScheduleStatus ss	= on.GetScheduleStatus();
+			Infragistics.Win.Appearance app			= null;
+			Color cr				=TaskRecord.GetScheduleColor(ss, container);
+			switch(ss)
+			{
+				case TaskScheduleStatus.OnSchedule:
+					app				= ChildViewBase.OnScheduleAppearance;
+					break;
+				case TaskScheduleStatus.CloseToDeadline:
+				case TaskScheduleStatus.Waiting:
+				case TaskScheduleStatus.NoSlack:
+				case TaskScheduleStatus.DueTomorrow:
+					app				= ChildViewBase.CloseToDeadlineAppearance;
+					break;
+				case TaskScheduleStatus.BehindSchedule:
+				case TaskScheduleStatus.Overdue:
+				case TaskScheduleStatus.DueToday:
+					app				= ChildViewBase.BehindScheduleAppearance;
+					break;
+				case TaskScheduleStatus.Ongoing:
+				case TaskScheduleStatus.NeedToStart:
+				case TaskScheduleStatus.Postponed:
+				case TaskScheduleStatus.DueSoon:
+					app				= ChildViewBase.ScheduledAppearance;
+					break;
+				case TaskScheduleStatus.Completed:
+					app				= ChildViewBase.CompletedAppearance;
+					break;
+				case TaskScheduleStatus.NotScheduled:
+					app				= ChildViewBase.NotScheduledAppearance;
+					break;
+			}
+			// The appearances are shared ChildViewBase objects, so this changes the colour for
+			// every cell using them. ForeColor is written only when it differs, so an unchanged
+			// colour is not reassigned on every cell paint.
+			if(app != null)
+			{
+				if(app.ForeColor != cr)
+				{
+					app.ForeColor	= cr;
+				}
+			}
+
+			or.Appearance = app;
+		}
+		else
+		{
+			or.Appearance			=null;
+		}
+	}
+
+	public override void SaveRecordViewFilterSnapshot(ContactDiscussion sv)
+	{
+		base.SaveRecordViewFilterSnapshot (sv);
+		
+		if(sv != null)
+		{
+			// Only the third option is saved in the snapshot. The other two live only in the
+			// filter state.
+			sv.DetailSyncEnabled().SetProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"), lastThirdChecked);
+		}
+	}
+
+	protected override void ModelUpdated(DocumentChangeLevel msg)
+	{
+		base.ModelUpdated (msg);
+
+		toolTip.Active	= GetDocument().AreToolTipsEnabled();
+	}
+
+
+	protected override void RefreshFilters()
+	{
+		filterPanel.Refresh();
+		
+		base.RefreshFilters ();
+	}
+
+	protected override void UpdateDocumentViews(TaskSchedulePage on, DocumentChangeLevel or)
+	{
+		base.UpdateDocumentViews (on, or);
+
+		if(GetDocument() != null)
+		{
+			GetDocument().OnDatabaseRecordsModified(on, or);
+		}
+	}
+
+
+	protected override ContactRecord2 CreateInformationForm(Object a_oData, Record2 a_oForm,
+		bool a_bModeSwith)
+	{
+		return new RecordDetailForm3(GetDocument(), (Guid)a_oData, a_bModeSwith);
+	}
+
+
+	protected override void RowCellAppearanceHandler(object on, ResultAreaRecordCollection.CellAppearanceArgs or)
+	{
+		base.RowCellAppearanceHandler (on, or);
+
+		TaskRecord task				= (TaskRecord) or.GetData();
+		if(task != null)
+		{
+			try
+			{
+				// The column index is looked up once and cached. Any failure resets it to -1 so
+				// the next call looks it up again instead of using a stale index.
+				if(descriptionColumnIndex < 0)
+				{
+					descriptionColumnIndex	= or.GetRow().Band.Columns[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Index;
+				}
+				InitStatusColumn(GetDocument(), task, or.GetRow().Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
+			}
+			catch
+			{
+				descriptionColumnIndex	= -1;
+			}
+		}
+	}
+
+	protected override void GetRecordCellAppearancePriorityInfo(
+										bool calcSeg, 
+										Record2 rec, 
+										long appieid,
+										ref int pri,
+										ref bool com,
+										ref bool sum,
+										ref bool norm,
+										ref bool ipc)
+	{
+		TaskRecord task			= rec as TaskRecord;
+		if(task != null)
+		{
+			// For appearance id 130, priority, completion and in-progress values stay as the
+			// caller passed them. Only the summary flag is still set.
+			if(appieid != 130L)
+			{
+				if(calcSeg)
+				{
+					pri			= task.CalculatePriority(false, false, false);
+				}
+				else
+				{
+					pri			= task.GetPriority();
+				}
+				com				= task.IsCompleted;
+				ipc				= task.IsInProgress();
+			}
+			// The summary flag is only ever set to true here, never cleared, so the caller's
+			// initial value must be false.
+			if(task.IsSummary)
+			{
+				sum				= true;	
+			}
+		}
+	}
+
+	protected override void UpdateVisualStyles ()
+	{
+		base.UpdateVisualStyles ();
+
+		GetDocument().GetDatabase().SetVisualStyles(topPanel);
+	}
+
+
+	protected override void InitializeGridIconImages(ResultAreaRecordCollection a_oGrid)
+	{
+		MainForm2 m		= GetParentForm() as MainForm2;
+		if(m == null)
+		{
+			return;
+		}
+
+		a_oGrid.AddIconItem(TaskRecord.RowIconAttachmentKey,	m.GetNotificationIcon(GridCellNotificationImages.Attachment));
+		a_oGrid.AddIconItem(TaskRecord.RowIconRecurrenceKey,	m.GetNotificationIcon(GridCellNotificationImages.Recurrence));
+		a_oGrid.AddIconItem(TaskRecord.RowIconNotesKey,			m.GetNotificationIcon(GridCellNotificationImages.Notes));
+		a_oGrid.AddIconItem(TaskRecord.RowIconEMailKey,			m.GetNotificationIcon(GridCellNotificationImages.Email));
+	}
+
+
+	/// <summary>
+	/// A task counts as having children if it has any child tasks. Other record types use the base
+	/// rule.
+	/// </summary>
+	protected override bool IsDeletingRecordWithChildren(Record2 a_oRec)
+	{
+		TaskRecord r		= a_oRec as TaskRecord;
+		if(r != null)
+		{
+			return r.ChildTasks.Count > 0;
+		}
+
+		return base.IsDeletingRecordWithChildren (a_oRec);
+	}
+
+	protected void EnableControlPlane(bool a_bEnable)
+	{
+		if(a_bEnable)
+		{
+			descriptionBox.Visible   = true;
+			helpLabel.Visible = true;
+
+			// The 8-pixel margin below the description box gives the designer height: 32 + 40 + 8
+			// = 80. When collapsed, the panel ends at the box's top edge, which is 32.
+			topPanel.Height		= descriptionBox.Top + descriptionBox.Height + 8;
+		}
+		else
+		{
+			descriptionBox.Visible   = false;
+			helpLabel.Visible = false;
+
+			topPanel.Height		= descriptionBox.Top;
+		}
+	}
+
+	protected override void InitializeCustomAutoCompleteValues()
+	{
+		base.InitializeCustomAutoCompleteValues ();
+
+		// Only band 0 is scanned, so only top-level columns get the resource name list.
+		foreach(UltraGridColumn c in recordGrid.DisplayLayout.Bands[0].Columns)
+		{
+			ProjectGoalsForm k			= ResultAreaRecordCollection.GetColKey(c);
+			if(k != null )
+			{
+				if(k.GetName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
+				{
+					ArrayList al		= Resource.GetResourceNames(GetDocument());
+					recordGrid.SetColumnAutoCompleteList(c, al);
+				}
+			}
+		}
+	}
+
+	protected override void ApplyRecordViewFilter(ContactDiscussion fs)
+	{
+		base.ApplyRecordViewFilter (fs);
+
+		if(fs != null)
+		{
+			if(fs.DetailSyncEnabled().HasProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ")))
+			{
+				thirdCheckBox.Checked= fs.DetailSyncEnabled().GetBoolProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
+			}
+		}
+	}
+
+	protected override void GetGridHelpTips(System.Text.StringBuilder stb, ref bool hasFilterTip)
+	{
+		// This tip is added before the base tips, so it appears first. It also marks that a filter
+		// tip is present.
+		if(!lastThirdChecked)
+		{
+			hasFilterTip		=true;
+			stb.Append(StringDecoder.Decode("ᒉᒑᒱᓒᓍᓒᓗᓐᒉᒭᓎᓏᓎᓛᓛᓎᓍᒉᒽᓊᓜᓔᓜᒒᒉ"));
+		}
+
+		base.GetGridHelpTips (stb, ref hasFilterTip);
+	}
+
+	#region Properties
+
+	protected override int InformationFormId
+	{
+		get
+		{
+			return 120;
+		}
+	}
+
+	protected override bool CanViewInOutline
+	{
+		get
+		{
+			return true;
+		}
+	}
+
+	#endregion
+
+	#region Windows Form Designer generated code
+	/// <summary>
+	/// Required designer variable.
+	/// </summary>
+	private System.ComponentModel.Container components2 = null;
+
+	private void InitializeComponent()
+	{
+		components2					= new System.ComponentModel.Container();
+		Infragistics.Win.UltraWinTree.Override treeOverride1 = new Infragistics.Win.UltraWinTree.Override();
+		Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
+		Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
+		Infragistics.Win.Appearance appearance4 = new Infragistics.Win.Appearance();
+		Infragistics.Win.Appearance appearance3 = new Infragistics.Win.Appearance();
+		Infragistics.Win.UltraWinGrid.UltraGridBand band0 = new Infragistics.Win.UltraWinGrid.UltraGridBand(StringDecoder.Decode("ᒫᓊᓗᓍᒉᒙ"),-1);
+		Infragistics.Win.UltraWinGrid.UltraGridColumn column0 = new Infragistics.Win.UltraWinGrid.UltraGridColumn(StringDecoder.Decode("ᒬᓘᓍᓎ"));
+		Infragistics.Win.UltraWinGrid.UltraGridColumn column1 = new Infragistics.Win.UltraWinGrid.UltraGridColumn(StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"));
+		Infragistics.Win.UltraWinDataSource.UltraDataColumn dataColumn0 = new Infragistics.Win.UltraWinDataSource.UltraDataColumn(StringDecoder.Decode("ᒬᓘᓍᓎ"));
+		Infragistics.Win.UltraWinDataSource.UltraDataColumn dataColumn1 = new Infragistics.Win.UltraWinDataSource.UltraDataColumn(StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"));
+		this.topPanel = new System.Windows.Forms.Panel();
+		this.descriptionBox = new System.Windows.Forms.TextBox();
+		this.firstCheckBox = new UltraCheckEditor();
+		this.projectCombo = new GoalFilteredPrincipleList();
+		this.projectLabel = new System.Windows.Forms.Label();
+		this.popupButton = new ProjectTaskList();
+		this.popupContainer = new Infragistics.Win.Misc.UltraPopupControlContainer(this.components2);
+		this.treeView = new Infragistics.Win.UltraWinTree.UltraTree();
+		this.titleLabel = new System.Windows.Forms.Label();
+		this.secondCheckBox = new UltraCheckEditor();
+		this.helpLabel = new System.Windows.Forms.Label();
+		this.thirdCheckBox = new UltraCheckEditor();
+		this.taskGrid = new ResultAreaRecordCollection();
+		this.columnDropDown = new Infragistics.Win.UltraWinGrid.UltraDropDown();
+		this.dataSource = new Infragistics.Win.UltraWinDataSource.UltraDataSource(this.components2);
+		this.toolTip = new System.Windows.Forms.ToolTip(this.components2);
+		this.topPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.projectCombo)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.treeView)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.taskGrid)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.columnDropDown)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.dataSource)).BeginInit();
+		this.SuspendLayout();
+		// 
+		// topPanel
+		// 
+		this.topPanel.BackColor = System.Drawing.SystemColors.ControlDark;
+		this.topPanel.Controls.Add(this.descriptionBox);
+		this.topPanel.Controls.Add(this.firstCheckBox);
+		this.topPanel.Controls.Add(this.projectCombo);
+		this.topPanel.Controls.Add(this.projectLabel);
+		this.topPanel.Controls.Add(this.popupButton);
+		this.topPanel.Controls.Add(this.titleLabel);
+		this.topPanel.Controls.Add(this.secondCheckBox);
+		this.topPanel.Controls.Add(this.helpLabel);
+		this.topPanel.Controls.Add(this.thirdCheckBox);
+		this.topPanel.Dock = System.Windows.Forms.DockStyle.Top;
+		this.topPanel.Location = new System.Drawing.Point(0, 0);
+		this.topPanel.Name = StringDecoder.Decode("ᓖᒯᓒᓕᓝᓎᓛᒹᓊᓗᓎᓕ");
+		this.topPanel.Size = new System.Drawing.Size(776, 80);
+		this.topPanel.TabIndex = 1;
+		// 
+		// descriptionBox
+		// 
+		this.descriptionBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right));
+		this.descriptionBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.descriptionBox.Location = new System.Drawing.Point(72, 32);
+		this.descriptionBox.Multiline = true;
+		this.descriptionBox.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");
+		this.descriptionBox.ReadOnly = true;
+		this.descriptionBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.descriptionBox.Size = new System.Drawing.Size(696, 40);
+		this.descriptionBox.TabIndex = 8;
+		this.descriptionBox.TabStop = false;
+		this.descriptionBox.Text = "";
+		this.descriptionBox.DoubleClick += new System.EventHandler(this.dblclick_queryset);
+		// 
+		// firstCheckBox
+		// 
+		appearance1.FontData.BoldAsString = StringDecoder.Decode("ᒽᓛᓞᓎ");
+		appearance1.ForeColor = System.Drawing.Color.White;
+		this.firstCheckBox.Appearance = appearance1;
+		this.firstCheckBox.Location = new System.Drawing.Point(416, 4);
+		this.firstCheckBox.Name = StringDecoder.Decode("ᓖᒰᓛᓘᓞᓙᒫᓢᒪᓛᓎᓊᒮᓍᓒᓝᓘᓛ");
+		this.firstCheckBox.Size = new System.Drawing.Size(104, 20);
+		this.firstCheckBox.TabIndex = 4;
+		this.firstCheckBox.Text = StringDecoder.Decode("ᒏᒰᓛᓘᓞᓙᒉᓋᓢᒉᒪᓛᓎᓊ");
+		this.toolTip.SetToolTip(this.firstCheckBox, StringDecoder.Decode("ᒰᓛᓘᓞᓙᒉᓋᓢᒉᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊ"));
+		this.firstCheckBox.UseMnemonics = true;
+		this.firstCheckBox.CheckedChanged += new System.EventHandler(this.checkbox_unfinished_CheckedChanged);
+		// 
+		// projectCombo
+		// 
+		this.projectCombo.SetEditable(true);
+		this.projectCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+		this.projectCombo.Location = new System.Drawing.Point(224, 4);
+		this.projectCombo.MaxDropDownItems = 12;
+		this.projectCombo.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
+		this.projectCombo.Size = new System.Drawing.Size(184, 21);
+		this.projectCombo.TabIndex = 3;
+		// 
+		// projectLabel
+		// 
+		this.projectLabel.AutoSize = true;
+		this.projectLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.projectLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.projectLabel.Location = new System.Drawing.Point(176, 4);
+		this.projectLabel.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");
+		this.projectLabel.Size = new System.Drawing.Size(40, 18);
+		this.projectLabel.TabIndex = 2;
+		this.projectLabel.Text = StringDecoder.Decode("ᒏᒿᓒᓎᓠᒣ");
+		this.projectLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		// 
+		// popupButton
+		// 
+		appearance2.FontData.BoldAsString = StringDecoder.Decode("ᒽᓛᓞᓎ");
+		appearance2.ForeColor = System.Drawing.Color.White;
+		appearance2.TextVAlignAsString = StringDecoder.Decode("ᒶᓒᓍᓍᓕᓎ");
+		this.popupButton.Appearance = appearance2;
+		this.popupButton.AutoSize = true;
+		this.popupButton.ButtonStyle = Infragistics.Win.UIElementButtonStyle.PopupBorderless;
+		this.popupButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.popupButton.Location = new System.Drawing.Point(72, 2);
+		this.popupButton.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᓜᒫᓞᓝᓝᓘᓗ");
+		this.popupButton.PopupItemKey = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒽᓛᓎᓎ");
+		this.popupButton.PopupItemProvider = this.popupContainer;
+		this.popupButton.Size = new System.Drawing.Size(97, 25);
+		this.popupButton.Style = Infragistics.Win.Misc.SplitButtonDisplayStyle.DropDownButtonOnly;
+		this.popupButton.TabIndex = 1;
+		this.popupButton.Text = StringDecoder.Decode("ᒪᓕᓕᒉᒹᓛᓘᓓᓎᓌᓝᓜ");
+		this.popupButton.UseMnemonic = false;
+		this.popupButton.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
+		this.popupButton.WrapText = false;
+		// 
+		// popupContainer
+		// 
+		this.popupContainer.PopupControl = this.treeView;
+		// 
+		// treeView
+		// 
+		this.treeView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+					| System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right)));
+		this.treeView.Location = new System.Drawing.Point(8, 32);
+		this.treeView.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒽᓛᓎᓎ");
+		treeOverride1.Sort = Infragistics.Win.UltraWinTree.SortType.None;
+		this.treeView.Override = treeOverride1;
+		this.treeView.Size = new System.Drawing.Size(432, 320);
+		this.treeView.TabIndex = 2;
+		this.treeView.Visible = false;
+		// 
+		// titleLabel
+		// 
+		this.titleLabel.AutoSize = true;
+		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.titleLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.titleLabel.Location = new System.Drawing.Point(8, 4);
+		this.titleLabel.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒵᓊᓋᓎᓕ");
+		this.titleLabel.Size = new System.Drawing.Size(55, 18);
+		this.titleLabel.TabIndex = 0;
+		this.titleLabel.Text = StringDecoder.Decode("ᒏᒹᓛᓘᓓᓎᓌᓝᒣ");
+		this.titleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		// 
+		// secondCheckBox
+		// 
+		appearance4.FontData.BoldAsString = StringDecoder.Decode("ᒽᓛᓞᓎ");
+		appearance4.ForeColor = System.Drawing.Color.White;
+		this.secondCheckBox.Appearance = appearance4;
+		this.secondCheckBox.Location = new System.Drawing.Point(608, 4);
+		this.secondCheckBox.Name = StringDecoder.Decode("ᓖᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎᒫᓘᓡ");
+		this.secondCheckBox.Size = new System.Drawing.Size(128, 20);
+		this.secondCheckBox.TabIndex = 6;
+		this.secondCheckBox.Text = StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒐᓜᒉᒹᒏᓞᓛᓙᓘᓜᓎ");
+		this.secondCheckBox.UseMnemonics = true;
+		this.secondCheckBox.CheckedChanged += new System.EventHandler(this.checkbox_showsummaries_CheckedChanged);
+		// 
+		// helpLabel
+		// 
+		this.helpLabel.AutoSize = true;
+		this.helpLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.helpLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.helpLabel.Location = new System.Drawing.Point(8, 40);
+		this.helpLabel.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒵᓊᓋᓎᓕ");
+		this.helpLabel.Size = new System.Drawing.Size(61, 18);
+		this.helpLabel.TabIndex = 7;
+		this.helpLabel.Text = StringDecoder.Decode("ᒹᓞᓛᓙᓘᓜᓎᒣ");
+		this.helpLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		// 
+		// thirdCheckBox
+		// 
+		appearance3.FontData.BoldAsString = StringDecoder.Decode("ᒽᓛᓞᓎ");
+		appearance3.ForeColor = System.Drawing.Color.White;
+		this.thirdCheckBox.Appearance = appearance3;
+		this.thirdCheckBox.Location = new System.Drawing.Point(528, 4);
+		this.thirdCheckBox.Name = StringDecoder.Decode("ᓖᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍᒫᓘᓡ");
+		this.thirdCheckBox.Size = new System.Drawing.Size(72, 20);
+		this.thirdCheckBox.TabIndex = 5;
+		this.thirdCheckBox.Text = StringDecoder.Decode("ᒏᒭᓎᓏᓎᓛᓛᓎᓍ");
+		this.toolTip.SetToolTip(this.thirdCheckBox, StringDecoder.Decode("ᒼᓑᓘᓠᒘᒱᓒᓍᓎᒉᒭᓎᓏᓎᓛᓛᓎᓍᒉᒽᓊᓜᓔᓜ"));
+		this.thirdCheckBox.UseMnemonics = true;
+		this.thirdCheckBox.CheckedChanged += new System.EventHandler(this.checkbox_bypriority_CheckedChanged);
+		// 
+		// taskGrid
+		// 
+		this.taskGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
+		this.taskGrid.SetShowRowSelectors(true);
+		this.taskGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.taskGrid.SetGridId(null);
+		this.taskGrid.Location = new System.Drawing.Point(0, 80);
+		this.taskGrid.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᒰᓛᓒᓍ");
+		this.taskGrid.SetOrderedColumns(null);
+		this.taskGrid.SetAutoSizeRows(true);
+		this.taskGrid.SetSaveChangeOnLostFocus(false);
+		this.taskGrid.SetShowHeaderIcons(true);
+		this.taskGrid.Size = new System.Drawing.Size(776, 296);
+		this.taskGrid.SyncWithCurrencyManager = false;
+		this.taskGrid.TabIndex = 0;
+		this.taskGrid.Visible = false;
+		this.taskGrid.InitializeLayout += new Infragistics.Win.UltraWinGrid.InitializeLayoutEventHandler(this.param_querySet_InitializeLayout);
+		// 
+		// columnDropDown
+		// 
+		this.columnDropDown.DataSource = this.dataSource;
+		column0.Header.VisiblePosition = 0;
+		column1.Header.VisiblePosition = 1;
+		band0.Columns.AddRange(new object[] {
+												column0,
+												column1});
+		this.columnDropDown.DisplayLayout.BandsSerializer.Add(band0);
+		this.columnDropDown.DisplayMember = StringDecoder.Decode("ᒬᓘᓍᓎ");
+		this.columnDropDown.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.columnDropDown.Location = new System.Drawing.Point(408, 272);
+		this.columnDropDown.MaxDropDownItems = 10;
+		this.columnDropDown.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᒰᓛᓒᓍᒼᓝᓊᓝᓎᒭᓛᓘᓙᒭᓘᓠᓗ");
+		this.columnDropDown.Size = new System.Drawing.Size(296, 80);
+		this.columnDropDown.TabIndex = 3;
+		this.columnDropDown.ValueMember = StringDecoder.Decode("ᒬᓘᓍᓎ");
+		this.columnDropDown.Visible = false;
+		// 
+		// dataSource
+		// 
+		dataColumn0.DefaultValue = "";
+		dataColumn0.ReadOnly = Infragistics.Win.DefaultableBoolean.False;
+		dataColumn1.DefaultValue = "";
+		dataColumn1.ReadOnly = Infragistics.Win.DefaultableBoolean.False;
+		this.dataSource.Band.Columns.AddRange(new object[] {
+														 dataColumn0,
+														 dataColumn1});
+		this.dataSource.Rows.AddRange(new object[] {
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒬ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒬᓘᓖᓙᓕᓎᓝᓎᓍ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒬᓗ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒬᓊᓗᓌᓎᓕᓕᓎᓍ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒭ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒭᓎᓕᓎᓐᓊᓝᓎᓍ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒲᒹ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒲᓗᒉᒹᓛᓘᓐᓛᓎᓜᓜ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒷᒼ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒷᓘᓝᒉᒼᓝᓊᓛᓝᓎᓍ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒹ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒹᓘᓜᓝᓙᓘᓗᓎᓍ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒹᒻ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒹᓛᓘᓙᓘᓜᓎᓍ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᒼᒭ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᒼᓑᓘᓞᓕᓍᒉᒭᓎᓕᓎᓐᓊᓝᓎ")}),
+												 new Infragistics.Win.UltraWinDataSource.UltraDataRow(new object[] {
+																													   StringDecoder.Decode("ᒬᓘᓍᓎ"),
+																													   StringDecoder.Decode("ᓀ"),
+																													   StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"),
+																													   StringDecoder.Decode("ᓀᓊᓒᓝᓒᓗᓐ")})});
+		// 
+		// GridTaskView
+		// 
+		this.Controls.Add(this.columnDropDown);
+		this.Controls.Add(this.taskGrid);
+		this.Controls.Add(this.topPanel);
+		this.Controls.Add(this.treeView);
+		this.Name = StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠ");
+		this.SetWorkspaceMenu(StringDecoder.Decode("ᒽᓊᓜᓔᓜ"));
+		this.SetWorkspaceStyle(StringDecoder.Decode("ᒽᓊᓜᓔ"));
+		this.Size = new System.Drawing.Size(776, 376);
+		this.topPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.projectCombo)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.treeView)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.taskGrid)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.columnDropDown)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.dataSource)).EndInit();
+		this.ResumeLayout(false);
+
+	}
+	#endregion
+
+	/// <summary>
+	/// Closing is always cancelled. Focus moves back to the grid after the focus command is sent.
+	/// </summary>
+	private void OnClosing(object a_oSender, System.ComponentModel.CancelEventArgs a_oArgs)
+	{
+		this.OnSetFocus(new ProjectContact2(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), 4083));
+		a_oArgs.Cancel		= true;
+		recordGrid.Focus();
+	}
+
+	private bool IncludeRecord(Record2 rec)
+	{
+		ProjectRecord3 e		= rec as ProjectRecord3;
+		// Non-project records always pass. A completed project passes only when allowCompletedEdit
+		// is set.
+		return (e == null || (!e.IsCompleted || allowCompletedEdit));
+	}
+
+	private void param_querySet_InitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e)
+	{
+		ResultAreaRecordCollection grid				= (ResultAreaRecordCollection)sender;
+		// The drop-down is attached only if the grid layout actually contains that column, so
+		// layouts without it are left unchanged.
+		if(grid.DisplayLayout.Bands[0].Columns.Exists( StringDecoder.Decode("ᒪᓋᓋᓛᓎᓟᓒᓊᓝᓎᓍᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ") ))
+		{
+			grid.DisplayLayout.Bands[0].Columns[ StringDecoder.Decode("ᒪᓋᓋᓛᓎᓟᓒᓊᓝᓎᓍᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ") ].ValueList = this.columnDropDown;
+		}
+	}
+
+	private void checkbox_unfinished_CheckedChanged(object sender, System.EventArgs e)
+	{
+		lastFirstChecked					= firstCheckBox.Checked;
+
+		PropertyBag fs				= GetFilterState();
+		if(fs != null)
+		{
+			fs.SetProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"), lastFirstChecked, true);
+		}
+		// Masters are re-applied because this option changes which records qualify.
+		ReapplyMasters();
+	}
+
+	private void dblclick_queryset(object sender, System.EventArgs e)
+	{
+		if(Record2.IsValid(selectedTaskId))
+		{
+			RecordDetailForm4 projdata = ViewFactory.GetObject(GetDocument(),
+				20,
+				selectedTaskId, typeof(RecordDetailForm4), false) as RecordDetailForm4;
+			if(projdata != null)
+			{
+				projdata.TypedInformationForm();
+			}
+		}	
+	}
+
+	private void checkbox_showsummaries_CheckedChanged(object sender, System.EventArgs e)
+	{
+		lastSecondChecked		=secondCheckBox.Checked;
+
+		PropertyBag fs			= GetFilterState();
+		if(fs != null)
+		{
+			fs.SetProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ"), lastSecondChecked, true);
+		}
+
+		EnableControlPlane(lastSecondChecked);		
+	}
+
+
+
+	/// <summary>
+	/// The filter is enabled before rows are refreshed so the refresh uses the new setting. Help
+	/// tips are rebuilt afterwards because they depend on lastThirdChecked.
+	/// </summary>
+	private void checkbox_bypriority_CheckedChanged(object sender, System.EventArgs e)
+	{
+		lastThirdChecked			= thirdCheckBox.Checked;
+
+		PropertyBag fs			= GetFilterState();
+		if(fs != null)
+		{
+			fs.SetProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"), lastThirdChecked, true);
+		}
+
+		if(viewFilter != null)
+		{
+			viewFilter.SetEnabled(lastThirdChecked);
+		}
+		if(recordGrid != null)
+		{
+			recordGrid.RefreshRows(false);
+		}
+		ShowGridHelpTips();
+
+		recordGrid.Focus();
+	}
+
+	#region private members
+	private System.Windows.Forms.Panel topPanel;
+	private System.Windows.Forms.TextBox descriptionBox;
+	private UltraCheckEditor firstCheckBox;
+	private GoalFilteredPrincipleList projectCombo;
+	private System.Windows.Forms.Label projectLabel;
+	private ProjectTaskList popupButton;
+	private Infragistics.Win.Misc.UltraPopupControlContainer popupContainer;
+	private Infragistics.Win.UltraWinTree.UltraTree treeView;
+	private System.Windows.Forms.Label titleLabel;
+	private UltraCheckEditor secondCheckBox;
+	private System.Windows.Forms.Label helpLabel;
+	private UltraCheckEditor thirdCheckBox;
+	private ResultAreaRecordCollection taskGrid;
+	private Infragistics.Win.UltraWinGrid.UltraDropDown columnDropDown;
+	private Infragistics.Win.UltraWinDataSource.UltraDataSource dataSource;
+	private System.Windows.Forms.ToolTip toolTip;
+
+	public static Guid classId;
+	public static FormattedLinkHost	typeDescriptor; 
+	#endregion
+}

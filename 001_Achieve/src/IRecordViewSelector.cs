@@ -1,0 +1,37 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// Lets a selector list, pick, save and delete record views and their filters.
+/// </summary>
+public interface IRecordViewSelector
+{
+	//Record Views
+	void FocusViewSelectorClient();
+    System.Collections.ArrayList GetRecordViewList();
+    /// <summary>
+    /// Returns the filters that belong to the given view.
+    /// </summary>
+    System.Collections.ArrayList GetRecordViewFilters( BenefitGridForm viewSpecifyer );
+    void SelectRecordView( BenefitGridForm aRecordView );
+    void SelectRecordViewFilter( ContactDiscussion viewFilter );
+    long GetCurrentRecordViewId();
+    ContactDiscussion GetCurrentRecordViewFilter();
+    ContactDiscussion CreateNewRecordViewFilter( BenefitGridForm aRecordView );
+    /// <summary>
+    /// Saves the filter's current state.
+    /// </summary>
+    void SaveRecordViewFilterSnapshot ( ContactDiscussion filter );
+    void DeleteRecordView( BenefitGridForm aRecordView );
+    void DeleteRecordViewFilter( ContactDiscussion viewFilter );
+    /// <summary>
+    /// Binds a filter to a shortcut number. The shortcut table below returns these bindings.
+    /// </summary>
+    void SetRecordViewFilterShortcut(ContactDiscussion aFilter, int shortcutKey);
+	Hashtable GetRecordViewFilterShortcutTable();
+	/// <summary>
+	/// Says whether the view allows OR conditions across column filters.
+	/// </summary>
+	bool RecordViewSupportsOrColumnFilters( BenefitGridForm aRecordView );
+    event EventHandler CurrentRecordViewChanged;
+}

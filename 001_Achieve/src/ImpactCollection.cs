@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using Dalriza.Record;
+
+
+
+
+/// <summary>
+/// Collection of impact records registered against the impact table under the given criteria.
+/// </summary>
+public class ImpactCollection : LimitedRiskRecord {
+    private ProjectDataSet database;
+
+    public ImpactCollection(ProjectDataSet Database, RecordSelectCriteria SelectCriteria) {
+        Database.ImpactService.DatabaseTable.RegisterRecords(this, SelectCriteria);
+        Initialize();
+    }
+
+
+    /// <summary>
+    /// Maps table matches onto records already held here; rows without such a record are left out.
+    /// </summary>
+    public ArrayList FindRecords(RecordSelectCriteria criteria) {
+        ArrayList selectedRows = Database.ImpactService.DatabaseTable.FindRecords(criteria);
+        ArrayList records = new ArrayList(selectedRows.Count);
+        foreach (ScheduleView view in selectedRows) {
+            Record2 record = FindMatchingRecord(view.DataRow);
+            if (record != null) {
+                records.Add(record);
+            }
+        }
+        return records;
+    }
+
+
+    /// <summary>
+    /// Rows are wrapped as CustomRecordViewData, so any change here must keep
+    /// GetRecordComponentType returning the same type.
+    /// </summary>
+    protected override Record2 CreateRecord(System.Data.DataRowView on) {
+        return new CustomRecordViewData(on, this);
+    }
+
+
+    protected override Type GetRecordComponentType() {
+        return typeof(CustomRecordViewData);
+    }
+
+
+    public virtual ProjectDataSet Database {
+        get {
+            return database;
+        }
+        set {
+            database = value;
+        }
+    } // read-write
+
+
+
+    public override AppointmentCollection DatabaseTable {
+        get {
+            return database.ImpactService.DatabaseTable;
+        }
+    } // read-only
+} // end of ImpactCollection Collection Class

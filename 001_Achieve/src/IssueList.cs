@@ -1,0 +1,109 @@
+using System.Collections;
+using System.Data;
+
+using Dalriza.Record;
+
+public partial class IssueList : LimitedRiskRecord
+{
+	///
+	/// Constructors
+
+	public IssueList(ProjectDataSet pjDatabase, Dalriza.Record.RecordSelectCriteria selectCriteria) : base()
+	{	pjDatabase.Tables.PjIssue.AddContext(this, selectCriteria);
+		Initialize();
+	}
+
+	///
+	/// Filter on Action
+
+	public virtual void FilterOnActionId(object actionId)
+	{	RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒪᓌᓝᓒᓘᓗᒲᓍ"));
+
+		if (actionId != null)
+		{	Dalriza.Record.RecordSelectCriteria actionIdSelectCriteria = new Dalriza.Record.RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒪᓌᓝᓒᓘᓗᒲᓍ"), true);
+			actionIdSelectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᒲᓍ"), RecordFilterOperator.Equal, actionId);
+	
+			AddSelectCriteria(actionIdSelectCriteria);
+		}
+
+		// Remembered so that records created later get this action.
+		DefaultActionId = actionId;
+
+		Refresh();
+	}
+
+	///
+	/// Get records
+
+	public ArrayList SelectMatchingRecords(Dalriza.Record.RecordSelectCriteria selectCriteria)
+	{	ArrayList records = Database.Tables.PjIssue.SelectBaseTable(selectCriteria);
+
+		ArrayList pjRecords = new ArrayList(records.Count);
+		Record2 pjRecord;
+		foreach (ScheduleView record in records)
+		{	pjRecord = FindMatchingRecord(record.DataRow);
+			if (pjRecord != null)
+			{	pjRecords.Add(pjRecord);
+			}
+		}
+
+		return (pjRecords);
+	}
+
+	///
+	/// Create record method
+
+	protected override Record2 CreateRecord(DataRowView dataRowView)
+	{	return new LinkedActionRecord(dataRowView, this);
+	}
+
+	///
+	/// Record type
+
+	protected override System.Type GetRecordComponentType()
+	{	return typeof(LinkedActionRecord);
+	}
+
+	///
+	/// Adjust record default method
+
+	protected override void AdjustNewRecord(Record2 pjRecord)
+	{	ActionRecord issueRecord = (ActionRecord)pjRecord;
+		// An empty or unset default action leaves the new record's ActionId as it is.
+		if (Record2.IsInitializedGuid(DefaultActionId))
+		{	issueRecord.ActionId = (System.Guid)DefaultActionId;
+		}
+
+		base.AdjustNewRecord(pjRecord);
+	}
+
+	///
+	/// Default filter
+
+	public virtual object DefaultActionId
+	{	set
+			{	defaultActionId = value;
+			}
+		get
+			{	return defaultActionId;
+			}
+	}
+
+	///
+	/// Database
+
+	public virtual ProjectDataSet Database
+	{	set
+			{	database = value;
+			}
+		get
+			{	return database;
+			}
+	}
+
+	public override AppointmentCollection DatabaseTable
+	{	get
+		{	return database.Tables.PjIssue;
+		}
+	}
+}

@@ -1,0 +1,97 @@
+using Dalriza.Record;
+using System;
+using System.Collections;
+using System.Data;
+
+// A collection of records filtered by label data
+public partial class
+LabelDataListView
+: LimitedRiskRecord
+{
+	// Constructors
+	public LabelDataListView(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+	{
+		database.GetTables().GetLabelData().InitializeCollection(this, selectCriteria);
+		Initialize();
+	}
+	public virtual void FilterOnLabelDataId(object labelDataId)
+	{
+		// Drops the previous label filter so each call replaces it; a null id leaves the list
+		// unfiltered.
+		this.RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒵᓊᓋᓎᓕᒭᓊᓝᓊᒲᓍ"));
+		if (labelDataId != null)
+		{
+			RecordSelectCriteria sc = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒵᓊᓋᓎᓕᒭᓊᓝᓊᒲᓍ"), true);
+			sc.AddRecordIdFilter(StringDecoder.Decode("ᒵᓊᓋᓎᓕᒭᓊᓝᓊᒲᓍ"), RecordFilterOperator.Equal, labelDataId);
+			AddSelectCriteria(sc);
+		}
+		// Stored even when null so later new records stop taking the old label id.
+		DefaultLabelDataId = labelDataId;
+		Refresh();
+	}
+	public ArrayList SelectRecords(RecordSelectCriteria sc)
+	{
+		// Keeps only selected rows that match records already held by this collection.
+		ArrayList selResults = Database.GetTables().GetLabelData().SelectTyped(sc);
+		ArrayList records = new ArrayList(selResults.Count);
+		foreach (ScheduleView res in selResults)
+		{
+			Record2 rec = this.FindMatchingRecord(res.DataRow);
+			if (null != rec)
+			{
+				records.Add(rec);
+			}
+		}
+		return records;
+	}
+	protected override Record2 CreateRecord(DataRowView dataRowView)
+	{
+		return new ColoredLabelRecord(dataRowView, this);
+	}
+	protected override Type GetRecordComponentType()
+	{
+		return typeof(ColoredLabelRecord);
+	}
+	protected override void AdjustNewRecord(Record2 record)
+	{
+		// Created records are ColoredLabelRecord, which this cast assumes derives from
+		// LabelledRecord.
+		LabelledRecord labelledRecord = (LabelledRecord)record;
+		// Only a non-empty Guid default is copied onto the new record.
+		if (Record2.IsGuidContent(DefaultLabelDataId))
+		{
+			labelledRecord.LabelDataId = (Guid)DefaultLabelDataId;
+		}
+		base.AdjustNewRecord(record);
+	}
+	// Properties
+	public virtual Object DefaultLabelDataId
+	{
+		get
+		{
+			return this.defaultLabelDataValue;
+		}
+		set
+		{
+			this.defaultLabelDataValue = value;
+		}
+	}
+	public virtual ProjectDataSet Database
+	{
+		get
+		{
+			return this.databaseHost;
+		}
+		set
+		{
+			this.databaseHost = value;
+		}
+	}
+	public override AppointmentCollection DatabaseTable
+	{
+		get
+		{
+			return (databaseHost.GetTables().GetLabelData());
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Dalriza.Record;
+using OQL;
+
+/// <summary>
+/// Only forwards its constructor arguments; every other behaviour is inherited from RiskRecordView.
+/// </summary>
+public class ObjectiveFilter : RiskRecordView {
+    public ObjectiveFilter(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
+        : base(dataSet, criteria) {
+    }
+}

@@ -1,0 +1,9 @@
+using Dalriza.Record;
+
+public class ParentRecordCollection : DreamResultAreaList
+{
+    /// <summary>
+    /// Passes the data set and criteria to DreamResultAreaList unchanged.
+    /// </summary>
+    public ParentRecordCollection( ProjectDataSet on, RecordSelectCriteria or ) : base( on, or ) { }
+}

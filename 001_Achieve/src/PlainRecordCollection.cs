@@ -1,0 +1,63 @@
+using System;
+using System.Data;
+using Infragistics.Win.UltraWinGrid;
+using Dalriza.Record;
+
+/// <summary>
+/// Collection of Metric3 records from the metrics table.
+/// </summary>
+public class PlainRecordCollection : LimitedRiskRecord
+{
+    private ProjectDataSet m_database;
+
+    public PlainRecordCollection(ProjectDataSet database, RecordSelectCriteria filter) : base()
+    {
+        ((DatabaseContext)database).Tables().Metrics().InitializeCollection(this, filter);
+        Initialize();
+    }
+
+    /// <summary>
+    /// Keeps only matches found in this collection and drops table rows this collection does not
+    /// hold.
+    /// </summary>
+    public System.Collections.ArrayList FindMatchingRecords(RecordSelectCriteria criteria1)
+    {
+        System.Collections.ArrayList components = ((DatabaseContext)this.Database).Tables().Metrics().Find(criteria1);
+        System.Collections.ArrayList arrayList = new System.Collections.ArrayList(components.Count);
+        foreach(ScheduleView dataRowViewRecordAdapter in components)
+        {
+            Record2 record = this.FindMatchingRecord(dataRowViewRecordAdapter.DataRow);
+            if (record != null)
+            {
+                arrayList.Add(record);
+            }
+        }
+        return arrayList;
+    }
+
+    protected override Record2 CreateRecord(System.Data.DataRowView recordDRV)
+    {
+        return new Metric3(recordDRV, this);
+    }
+    protected override System.Type GetRecordComponentType()
+    {
+        return typeof(Metric3);
+    }
+
+    public virtual ProjectDataSet Database
+    {
+        get { return this.m_database; }
+        set { this.m_database = value; }
+    }
+
+    /// <summary>
+    /// Uses m_database, which stays null until the Database property is set.
+    /// </summary>
+    public override AppointmentCollection DatabaseTable
+    {
+        get
+        {
+            return ((DatabaseContext)this.m_database).Tables().Metrics();
+        }
+    }
+}

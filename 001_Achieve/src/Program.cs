@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+
+public class Program
+{
+    [STAThread]
+    static void Main(string[] args)
+    {
+        // Every exception escaping startup or the run loop is shown in a message box rather than
+        // ending the process unhandled.
+        try
+        {
+            DialogHelper.InitCommonControls();
+
+            PlaceholderMarker.Run(args);
+        }
+        catch (Exception e)
+        {
+            RecordViewList.ShowMessageBox(Application.ProductName, Application.CompanyName, RecordViewList.FormatExceptionMessage(e), e, true);
+        }
+    }
+}

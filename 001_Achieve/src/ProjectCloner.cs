@@ -1,0 +1,334 @@
+using System;
+using System.Collections;
+
+using Dalriza.Record;
+
+/// <summary>
+/// Static helpers that turn dream and goal records into project records, then clear out the old
+/// dream, step, appointment and team role records so they can be rebuilt.
+/// </summary>
+public class ProjectCloner
+{
+	/// <summary>
+	/// Not thread safe: the processed set and the link flag are static, so two copies running at
+	/// once would share them.
+	/// </summary>
+	public static void CopyProject(ProjectDataSet ds)
+	{
+		// Reset per run so a dream copied in an earlier run is not skipped now.
+		processedDreams = new Hashtable ();
+
+		ArrayList dreams = ds.CreateDream().GetRecords(null);
+		ArrayList goals = ds.CreateGoal().GetRecords(null);
+		
+		// Goals are copied before dreams; with the shared processed set, whichever pass reaches a
+		// record first decides its parent project, and later visits of the same id are skipped.
+		CopyRootGoals(ds, goals);
+		CopyRootDreams(ds, dreams);
+
+		// Dreams are deleted only after both copy passes, since CopyDream still queries child
+		// dreams, goals and metrics by dream id.
+		foreach (Record2 dream in dreams)
+			dream.DeleteRecord(false, true);
+
+		////////////////////////////////////////////////////////////////
+		// New steps have a one to many relationship (unlike the 
+		// 1:1 relationships for other DAG relationships, so we pretty much start from scratch here)
+		////////////////////////////////////////////////////////////////
+		ArrayList steps = ds.CreateStep().GetRecords(null);
+		foreach (Record2 step in steps)
+			step.DeleteRecord(false, false);
+
+		////////////////////////////////////////////////////////////////
+		// New calendar entries have a one to many relationship (unlike the 
+		// 1:1 relationships for other DAG relationships, so we pretty much start from scratch here)
+		////////////////////////////////////////////////////////////////
+		ArrayList appointments = ds.CreateAppointment().GetRecords(null);
+		foreach (Record2 appointment in appointments)
+			appointment.DeleteRecord(false, false);
+
+		// Team roles are rebuilt under the new projects by CopyDreamRoles, so the old role records
+		// are all removed here.
+		ArrayList roles = ds.CreateProjectTeamRole().GetRecords(null);
+		foreach (Record2 role in roles)
+			role.DeleteRecord(false, false);
+	}
+	
+
+	protected static void CopyRootGoals(ProjectDataSet ds, ArrayList goals)
+	{
+		foreach (ProjectRecord goal in goals)
+		{
+			// Only goals with both a parent goal id and a dream id are treated as roots here.
+			if (!goal.ParentGoalId.IsEmpty && !goal.DreamId.IsEmpty)
+			{							
+				CopyDream(ds, goal, null);
+			}
+		}
+	}
+	
+	protected static void CopyRootDreams(ProjectDataSet ds, ArrayList Dreams)
+	{
+		foreach (DreamGoal2 Dream in Dreams)
+		{
+			// Only dreams whose parent dream id is set start a copy from this pass; the rest are
+			// reached only as children.
+			if (!Dream.ParentDreamId.IsEmpty)
+			{							
+				CopyDream(ds, Dream, null);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Copies one dream into a new project under parentProject (null for a root), then recurses
+	/// into child dreams and goals under the new project.
+	/// </summary>
+	protected static void CopyDream(ProjectDataSet ds, DreamGoal2 Dream, ProjectRecord3 parentProject)
+	{
+		// only process a Dream once
+		if (processedDreams.ContainsKey(Dream.DreamId))
+			return;
+
+		processedDreams.Add (Dream.DreamId, true);
+
+		ProjectRecord3 project = null;
+
+		project = new ProjectRecord3(ds);
+		// Create events are turned off before the copy so filling in the new project does not fire
+		// them.
+		project.HandleCreateEvents = false;
+		ProjectGridView.UpdateProjectEffort(ds.GetSettings(), project, true);
+	
+		project.CopyFrom (Dream);
+		project.ParentProject = parentProject;
+
+		// Metrics and roles are re-pointed after CopyFrom, so the new project id is in place when
+		// they reference it.
+		SetDreamOwner(ds, Dream, project);
+		CopyDreamRoles(ds, Dream, project);
+
+		//
+		// find child dreams and process them
+		//
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒭᓛᓎᓊᓖᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
+		
+		ArrayList dreams = ds.CreateDream().GetRecords(criteria);
+		// A null result from the query is treated as no children.
+		if (dreams != null)
+		{
+			foreach(DreamGoal2 childDream in dreams)
+			{
+				CopyDream(ds, childDream, project);
+			}
+		}
+
+		//
+		// find child goals and process them
+		//
+	
+		criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓛᓎᓊᓖᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
+		
+		ArrayList goals = ds.CreateGoal().GetRecords(criteria);
+
+		if (goals != null)
+		{
+			foreach(ProjectRecord childGoal in goals)
+			{
+				// Child goals with an empty parent goal id are skipped.
+				if (!childGoal.ParentGoalId.IsEmpty)
+				{
+					CopyDream(ds, childGoal, project);
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Copies a goal's steps under parentProject; every new task gets the parent project's
+	/// completion state, not the step's own.
+	/// </summary>
+	protected static void CopyGoalSteps(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	{
+		ArrayList steps = goal.Steps.GetSteps();
+		// parentProject must not be null here.
+		bool goalIsComplete = parentProject.IsCompleted;
+		foreach(StepRecord step in steps)
+		{
+			if (!step.ParentStepId.IsEmpty)
+			{
+				CopyStep(ds, step, parentProject, null, goalIsComplete);
+			}
+		}
+	}
+	
+
+
+	/// <summary>
+	/// Each step becomes either a link to the step's own project or a new task, placed under the
+	/// parent project or the parent task; with neither parent, nothing is created and the children
+	/// are also visited with no parent.
+	/// </summary>
+	protected static void CopyStep(ProjectDataSet ds, StepRecord step, ProjectRecord3 parentProject, TaskRecord parentDcbTask, bool goalIsComplete)
+	{
+		ProjectRecord3 newProject = null;
+		TaskRecord newTask = null;
+
+		if (parentProject != null)
+		{
+			newProject = step.Project;
+
+			// When link preservation is off, a step's existing project is ignored and the step
+			// always becomes a task.
+			if (!preserveProjectLinks) newProject = null;
+
+			if (newProject != null)
+			{
+				newProject.ParentProject = parentProject;
+			}
+			else
+			{
+				newTask =  TaskRecord.Create(ds, step, goalIsComplete);
+				newTask.Project = parentProject;
+			}
+		}
+		else if (parentDcbTask != null)
+		{
+			newTask =  TaskRecord.Create(ds, step, goalIsComplete);
+			newTask.ParentTask = parentDcbTask;
+		}
+
+		// If this step became a linked project, children go under that project; if it became a
+		// task, children go under the task, because CopyStep is handed a null project.
+		foreach(StepRecord childStep in step.ChildSteps)
+		{
+			CopyStep(ds, childStep, newProject, newTask, goalIsComplete);
+		}
+	}
+	
+	/// <summary>
+	/// Re-points every metric matched by the goal id to the new project; parentProject must not be
+	/// null.
+	/// </summary>
+	protected static void SetGoalOwner(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	{
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), RecordFilterOperator.Equals, goal.GoalId);
+		
+		ArrayList goals = ds.CreateMetric().GetRecords(criteria);
+		foreach(Metric3 metric in goals)
+		{
+			metric.OwnerId = parentProject.ProjectId;
+		}
+
+	}
+
+	protected static void SetDreamOwner(ProjectDataSet ds, DreamGoal2 Dream, ProjectRecord3 parentProject)
+	{
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
+		
+		ArrayList Dreams = ds.CreateMetric().GetRecords(criteria);
+		foreach(Metric3 metric in Dreams)
+		{
+			metric.OwnerId = parentProject.ProjectId;
+		}
+
+	}
+	
+	protected static void CopyGoalRoles(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	{
+		
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equals, goal.GoalId);
+		
+		ArrayList allRoles = ds.CreateProjectTeamRole().GetRecords(criteria);
+
+		foreach(ObjectiveRecord ptr in allRoles)
+		{
+			if (!ptr.ParentId.IsEmpty)
+				CopyProjectRole(ds, ptr, parentProject, null);
+		}
+	}
+	
+	protected static void CopyDreamRoles(ProjectDataSet ds, DreamGoal2 Dream, ProjectRecord3 parentProject)
+	{
+		
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓛᓎᓊᓖᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
+		
+		ArrayList allRoles = ds.CreateProjectTeamRole().GetRecords(criteria);
+
+		foreach(ProjectRecord2 ptr in allRoles)
+		{
+			if (!ptr.ParentId.IsEmpty)
+				CopyTeamRole(ds, ptr, parentProject, null);
+		}
+	}
+	
+	/// <summary>
+	/// Recreates a role and its child roles; only the top role is attached to the project, and
+	/// children hang from their parent role.
+	/// </summary>
+	protected static void CopyProjectRole(ProjectDataSet ds, ObjectiveRecord ptr, ProjectRecord3 parentProject, TeamRoleRecord parentPtr)
+	{
+		
+		TeamRoleRecord newPtr  = TeamRoleRecord.Create(ds, ptr);
+		if (parentPtr != null)
+		{
+			newPtr.ParentProjectTeamRole = parentPtr;
+		}
+		else
+		{
+			newPtr.Project = parentProject;
+		}		
+
+		foreach(ObjectiveRecord childPtr in ptr.ChildRoles)
+		{
+			CopyProjectRole(ds, childPtr, parentProject, newPtr);
+		}
+	
+	}
+
+	protected static void CopyTeamRole(ProjectDataSet ds, ProjectRecord2 ptr, ProjectRecord3 parentProject, TeamRoleRecord parentPtr)
+	{
+		
+		TeamRoleRecord newPtr  = TeamRoleRecord.Create(ds, ptr);
+		if (parentPtr != null)
+		{
+			newPtr.ParentProjectTeamRole = parentPtr;
+		}
+		else
+		{
+			newPtr.Project = parentProject;
+		}		
+
+		foreach(ProjectRecord2 childPtr in ptr.ChildRoles)
+		{
+			CopyTeamRole(ds, childPtr, parentProject, newPtr);
+		}
+	
+	}
+
+	public static bool IsPreservingProjectLinks()
+	{
+		return preserveProjectLinks;
+	}
+
+	public static void SetPreservingProjectLinks(bool value)
+	{
+		preserveProjectLinks = value;
+	}
+
+	/// <summary>
+	/// Off by default, so steps become tasks unless a caller turns it on.
+	/// </summary>
+	private static bool preserveProjectLinks = false;
+
+	/// <summary>
+	/// Null until CopyProject runs; CopyDream throws if called before that.
+	/// </summary>
+	private static Hashtable processedDreams;
+}

@@ -1,0 +1,206 @@
+/// <summary>
+/// Goal page with three text panels for the ideal vision, the kind of person and the changes
+/// required. The vision panel also holds the open and report buttons.
+/// </summary>
+public class ProjectDetailForm : GoalMainForm.GoalInformation {
+	private System.Windows.Forms.Panel visionPanel;
+	private Infragistics.Win.Misc.UltraButton reportButton;
+	private Infragistics.Win.Misc.UltraButton openButton;
+	private DocumentToolbarForm idealVisionEditor;
+	private System.Windows.Forms.Label idealVisionLabel;
+	private System.Windows.Forms.Panel kindPanel;
+	private DocumentToolbarForm kindOfPersonEditor;
+	private System.Windows.Forms.Label kindOfPersonLabel;
+	private System.Windows.Forms.Panel changesPanel;
+	private DocumentToolbarForm changesRequiredEditor;
+	private System.Windows.Forms.Label changesRequiredLabel;
+	private System.ComponentModel.Container components = null;
+	private ResourceFilteredView springLayout;
+	public ProjectDetailForm() {
+		this.InitializeComponent();
+		this.springLayout = new ResourceFilteredView(this.components);
+		this.springLayout.a(Dalriza.Common.Layout.SpringerOrientation.Vertical);
+		this.springLayout.a(this);
+		// All three panels get weight 1, so the vertical spring layout splits the extra height
+		// evenly between them.
+		this.springLayout.AddControl(this.visionPanel, 1);
+		this.springLayout.AddControl(this.kindPanel, 1);
+		this.springLayout.AddControl(this.changesPanel, 1);
+	}
+	protected override void InitializeControls() {
+		base.InitializeControls();
+	}
+	protected override void LoadData(bool initializing) {
+		base.LoadData(initializing);
+		// The table fetch and registration run only on the first load. Later reloads just copy
+		// field values back into the editors.
+		if (initializing) {
+			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+			// The filter matches the current record id, so only rows for this goal are fetched.
+			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, ((DetailRecordController)this).CurrentRecordId());
+			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)this.CurrentDocument().a()).a().a(), criteria);
+			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+		}
+		ProjectRecord3 project = this.TypedInformationForm();
+		// The goal record is fetched with create enabled, so the two goal fields can be read and
+		// written even on a project that has none yet.
+		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+		this.idealVisionEditor.Text = project.IdealVision;
+		this.kindOfPersonEditor.Text = goal.KindOfPerson;
+		this.changesRequiredEditor.Text = goal.ChangesRequired;
+	}
+	/// <summary>
+	/// This is the reverse of LoadData. The ideal vision goes to the project record, and the other
+	/// two fields go to its goal record.
+	/// </summary>
+	protected override void SaveData() {
+		base.SaveData();
+		ProjectRecord3 project = this.TypedInformationForm();
+		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+		project.IdealVision = this.idealVisionEditor.Text;
+		goal.KindOfPerson = this.kindOfPersonEditor.Text;
+		goal.ChangesRequired = this.changesRequiredEditor.Text;
+	}
+	protected override bool ValidateData() {
+		if (!base.ValidateData()) {
+			return false;
+		}
+		return true;
+	}
+	protected override void Dispose(bool disposing) {
+		if (disposing && this.components != null) {
+			this.components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+	private void InitializeComponent() {
+		this.visionPanel = new System.Windows.Forms.Panel();
+		this.reportButton = new Infragistics.Win.Misc.UltraButton();
+		this.openButton = new Infragistics.Win.Misc.UltraButton();
+		this.idealVisionEditor = new DocumentToolbarForm();
+		this.idealVisionLabel = new System.Windows.Forms.Label();
+		this.kindPanel = new System.Windows.Forms.Panel();
+		this.kindOfPersonEditor = new DocumentToolbarForm();
+		this.kindOfPersonLabel = new System.Windows.Forms.Label();
+		this.changesPanel = new System.Windows.Forms.Panel();
+		this.changesRequiredEditor = new DocumentToolbarForm();
+		this.changesRequiredLabel = new System.Windows.Forms.Label();
+		this.visionPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.idealVisionEditor)).BeginInit();
+		this.kindPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.kindOfPersonEditor)).BeginInit();
+		this.changesPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.changesRequiredEditor)).BeginInit();
+		this.SuspendLayout();
+		this.visionPanel.Controls.Add(this.reportButton);
+		this.visionPanel.Controls.Add(this.openButton);
+		this.visionPanel.Controls.Add(this.idealVisionEditor);
+		this.visionPanel.Controls.Add(this.idealVisionLabel);
+		this.visionPanel.Location = new System.Drawing.Point(0, 8);
+		this.visionPanel.Name = StringDecoder.Decode("ᓖᒿᓒᓜᓒᓘᓗᒹᓊᓗᓎᓕ");
+		this.visionPanel.Size = new System.Drawing.Size(448, 112);
+		StatusBarHelper.SetStatusBarText(this.visionPanel, "");
+		this.visionPanel.TabIndex = 0;
+		this.reportButton.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+		this.reportButton.Location = new System.Drawing.Point(96, 80);
+		this.reportButton.Name = StringDecoder.Decode("ᓖᒻᓎᓟᓒᓎᓠᒫᓞᓝᓝᓘᓗ");
+		StatusBarHelper.SetStatusBarText(this.reportButton, StringDecoder.Decode("ᒻᓎᓟᓒᓎᓠᒉᓒᓖᓊᓐᓎᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.reportButton.TabIndex = 3;
+		this.reportButton.Text = StringDecoder.Decode("ᒏᒻᓎᓟᓒᓎᓠᒗᒗᒗ");
+		this.reportButton.Click += new System.EventHandler(this.reportButton_Click);
+		this.openButton.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+		this.openButton.Location = new System.Drawing.Point(8, 80);
+		this.openButton.Name = StringDecoder.Decode("ᓖᒲᓖᓊᓐᓎᓜᒫᓞᓝᓝᓘᓗ");
+		StatusBarHelper.SetStatusBarText(this.openButton, StringDecoder.Decode("ᒸᓛᓐᓊᓗᓒᓣᓎᒉᓒᓖᓊᓐᓎᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.openButton.TabIndex = 2;
+		this.openButton.Text = StringDecoder.Decode("ᒲᒏᓖᓊᓐᓎᓜᒗᒗᒗ");
+		this.openButton.Click += new System.EventHandler(this.openButton_Click);
+		this.idealVisionEditor.AcceptsReturn = true;
+		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.idealVisionEditor).AlwaysInEditMode = true;
+		this.idealVisionEditor.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		this.idealVisionEditor.Location = new System.Drawing.Point(8, 24);
+		this.idealVisionEditor.Multiline = true;
+		this.idealVisionEditor.Name = StringDecoder.Decode("ᓖᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
+		this.idealVisionEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
+		this.idealVisionEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.idealVisionEditor.Size = new System.Drawing.Size(432, 48);
+		StatusBarHelper.SetStatusBarText(this.idealVisionEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓢᓘᓞᓛᒉᓟᓒᓜᓒᓘᓗᒉᓘᓏᒉᓝᓑᓎᒉᓒᓍᓎᓊᓕᒘᓋᓎᓜᓝᒉᓙᓘᓜᓜᓒᓋᓕᓎᒉᓘᓞᓝᓌᓘᓖᓎᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.idealVisionEditor.TabIndex = 1;
+		this.idealVisionLabel.Location = new System.Drawing.Point(8, 8);
+		this.idealVisionLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
+		this.idealVisionLabel.Size = new System.Drawing.Size(72, 23);
+		StatusBarHelper.SetStatusBarText(this.idealVisionLabel, "");
+		this.idealVisionLabel.TabIndex = 0;
+		this.idealVisionLabel.Text = StringDecoder.Decode("ᒏᒿᓒᓜᓒᓘᓗᒣ");
+		this.kindPanel.Controls.Add(this.kindOfPersonEditor);
+		this.kindPanel.Controls.Add(this.kindOfPersonLabel);
+		this.kindPanel.Location = new System.Drawing.Point(0, 136);
+		this.kindPanel.Name = StringDecoder.Decode("ᓖᒹᓎᓛᓜᓘᓗᒹᓊᓗᓎᓕ");
+		this.kindPanel.Size = new System.Drawing.Size(448, 64);
+		StatusBarHelper.SetStatusBarText(this.kindPanel, "");
+		this.kindPanel.TabIndex = 1;
+		this.kindOfPersonEditor.AcceptsReturn = true;
+		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.kindOfPersonEditor).AlwaysInEditMode = true;
+		this.kindOfPersonEditor.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		this.kindOfPersonEditor.Location = new System.Drawing.Point(8, 24);
+		this.kindOfPersonEditor.Multiline = true;
+		this.kindOfPersonEditor.Name = StringDecoder.Decode("ᓖᒴᓒᓗᓍᒸᓏᒹᓎᓛᓜᓘᓗᒮᓍᓒᓝᓘᓛ");
+		this.kindOfPersonEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
+		this.kindOfPersonEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.kindOfPersonEditor.Size = new System.Drawing.Size(432, 32);
+		StatusBarHelper.SetStatusBarText(this.kindOfPersonEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓝᓑᓎᒉᓔᓒᓗᓍᒉᓘᓏᒉᓙᓎᓛᓜᓘᓗᒉᓝᓑᓊᓝᒉᓌᓊᓗᒉᓛᓎᓊᓕᓒᓣᓎᒉᓝᓑᓒᓜᒉᓟᓒᓜᓒᓘᓗ"));
+		this.kindOfPersonEditor.TabIndex = 1;
+		this.kindOfPersonLabel.Location = new System.Drawing.Point(8, 8);
+		this.kindOfPersonLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒛ");
+		this.kindOfPersonLabel.Size = new System.Drawing.Size(88, 23);
+		StatusBarHelper.SetStatusBarText(this.kindOfPersonLabel, "");
+		this.kindOfPersonLabel.TabIndex = 0;
+		this.kindOfPersonLabel.Text = StringDecoder.Decode("ᒏᒴᓒᓗᓍᒉᓘᓏᒉᒹᓎᓛᓜᓘᓗᒣ");
+		this.changesPanel.Controls.Add(this.changesRequiredEditor);
+		this.changesPanel.Controls.Add(this.changesRequiredLabel);
+		this.changesPanel.Location = new System.Drawing.Point(0, 208);
+		this.changesPanel.Name = StringDecoder.Decode("ᓖᒬᓑᓊᓗᓐᓎᓜᒹᓊᓗᓎᓕ");
+		this.changesPanel.Size = new System.Drawing.Size(448, 80);
+		StatusBarHelper.SetStatusBarText(this.changesPanel, "");
+		this.changesPanel.TabIndex = 2;
+		this.changesRequiredEditor.AcceptsReturn = true;
+		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.changesRequiredEditor).AlwaysInEditMode = true;
+		this.changesRequiredEditor.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		this.changesRequiredEditor.Location = new System.Drawing.Point(8, 24);
+		this.changesRequiredEditor.Multiline = true;
+		this.changesRequiredEditor.Name = StringDecoder.Decode("ᓖᒬᓑᓊᓗᓐᓎᓜᒮᓍᓒᓝᓘᓛ");
+		this.changesRequiredEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
+		this.changesRequiredEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.changesRequiredEditor.Size = new System.Drawing.Size(432, 48);
+		StatusBarHelper.SetStatusBarText(this.changesRequiredEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓙᓎᓛᓜᓘᓗᓊᓕᒉᓌᓑᓊᓗᓐᓎᓜᒉᓢᓘᓞᒉᓠᓒᓕᓕᒉᓗᓎᓎᓍᒉᓝᓘᒉᓖᓊᓔᓎᒉᓝᓘᒉᓊᓌᓑᓒᓎᓟᓎᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.changesRequiredEditor.TabIndex = 1;
+		this.changesRequiredLabel.Location = new System.Drawing.Point(8, 8);
+		this.changesRequiredLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒜ");
+		this.changesRequiredLabel.Size = new System.Drawing.Size(104, 23);
+		StatusBarHelper.SetStatusBarText(this.changesRequiredLabel, "");
+		this.changesRequiredLabel.TabIndex = 0;
+		this.changesRequiredLabel.Text = StringDecoder.Decode("ᒏᒹᓎᓛᓜᓘᓗᓊᓕᒉᒬᓑᓊᓗᓐᓎᓜᒣ");
+		this.Controls.Add(this.visionPanel);
+		this.Controls.Add(this.changesPanel);
+		this.Controls.Add(this.kindPanel);
+		this.Name = StringDecoder.Decode("ᒰᒲᒿᓒᓜᓒᓘᓗᒬᓑᓊᓗᓐᓎᓜ");
+		this.Size = new System.Drawing.Size(448, 336);
+		StatusBarHelper.SetStatusBarText(this, "");
+		this.visionPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.idealVisionEditor)).EndInit();
+		this.kindPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.kindOfPersonEditor)).EndInit();
+		this.changesPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.changesRequiredEditor)).EndInit();
+		this.ResumeLayout(false);
+	}
+	private void openButton_Click(object sender, System.EventArgs e) {
+		// The dialog works on a cloned connection, and the using block disposes it once it closes.
+		using (DetailForm form = new DetailForm(this.ClonedDatabaseConnection(), this.TypedInformationForm().ProjectId)) {
+			DialogHelper.a(form, null);
+		}
+	}
+	private void reportButton_Click(object sender, System.EventArgs e) {
+		ImportHelpers.a(((DatabaseContext)this.ClonedDatabaseConnection()).a().a(), this.TypedInformationForm().ProjectId);
+	}
+}

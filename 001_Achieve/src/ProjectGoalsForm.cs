@@ -1,0 +1,174 @@
+/// <summary>
+/// Goal page with two stacked grids, one for benefits and one for outcomes. Each grid is bound to
+/// its own record list that is filtered to the current goal.
+/// </summary>
+public class ProjectGoalsForm : GoalMainForm.GoalInformation {
+	private System.Windows.Forms.Panel gridPanel;
+	private System.Windows.Forms.Panel outcomeGridPanel;
+	private ResultAreaRecordCollection outcomeGrid;
+	private System.Windows.Forms.Panel benefitGridPanel;
+	private ResultAreaRecordCollection benefitGrid;
+	private System.ComponentModel.Container components = null;
+	private ResourceFilteredView springLayout;
+	private GoalCollection2 benefitRecordList;
+	private OutcomeRecordList outcomeRecordList;
+	public ProjectGoalsForm() {
+		this.InitializeComponent();
+		this.springLayout = new ResourceFilteredView(this.components);
+		this.springLayout.a(Dalriza.Common.Layout.SpringerOrientation.Vertical);
+		// Unlike the detail form, this layout is rooted at gridPanel rather than the form itself.
+		// The two grid panels share its height equally.
+		this.springLayout.a(this.gridPanel);
+		this.springLayout.AddControl(this.benefitGridPanel, 1);
+		this.springLayout.AddControl(this.outcomeGridPanel, 1);
+	}
+	protected override void InitializeControls() {
+		base.InitializeControls();
+		// Both grids are registered here so that row-open requests are routed to OnGridRowOpen.
+		this.RegisterRecordGrid(this.benefitGrid);
+		this.RegisterRecordGrid(this.outcomeGrid);
+	}
+	protected override void LoadData(bool initializing) {
+		base.LoadData(initializing);
+		// Each list is built only once. Its table is fetched and registered before the list is
+		// created over it, so the list has loaded rows to filter.
+		if (initializing) {
+			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)base.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
+			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+			this.benefitRecordList = new GoalCollection2(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+			this.benefitRecordList.FilterOnGoalId(base.CurrentRecordId());
+			this.benefitGrid.a(this.benefitRecordList);
+			// The numeric argument picks the stored grid layout for this grid. The outcome grid
+			// uses a different one.
+			var benefitLayout = base.CurrentDocument().a(550L);
+			this.benefitGrid.a(benefitLayout);
+			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)base.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
+			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+			this.outcomeRecordList = new OutcomeRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+			this.outcomeRecordList.FilterOnGoalId(base.CurrentRecordId());
+			this.outcomeGrid.a(this.outcomeRecordList);
+			var outcomeLayout = base.CurrentDocument().a(560L);
+			this.outcomeGrid.a(outcomeLayout);
+		}
+	}
+	/// <summary>
+	/// UpdateData pushes any cell edit still in progress into the bound lists, so it must not be
+	/// dropped or typed text is lost.
+	/// </summary>
+	protected override void SaveData() {
+		base.SaveData();
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.benefitGrid).UpdateData();
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.outcomeGrid).UpdateData();
+	}
+	protected override bool ValidateData() {
+		if (!base.ValidateData()) {
+			return false;
+		}
+		return true;
+	}
+	/// <summary>
+	/// The grid argument decides which row type and edit dialog apply. A row with no record behind
+	/// it opens nothing.
+	/// </summary>
+	protected override void OnGridRowOpen(ResultAreaRecordCollection grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
+		if (grid == this.outcomeGrid) {
+			StrategyRecord k = (StrategyRecord)this.outcomeGrid.a(row);
+			if (k != null) {
+				using (ReasonEditForm d = new ReasonEditForm()) {
+					d.LoadItem(k);
+					// The record and grid are changed only when the dialog returns OK. A cancel
+					// leaves the record untouched.
+					if (DialogHelper.a(d, null) == System.Windows.Forms.DialogResult.OK) {
+						d.SaveItem(k);
+						this.outcomeGrid.Refresh();
+					}
+				}
+			}
+		} else
+		if (grid == this.benefitGrid) {
+			GoalResourceCopy o = (GoalResourceCopy)this.benefitGrid.a(row);
+			if (o != null) {
+				using (GoalEditDialog3 l = new GoalEditDialog3()) {
+					l.LoadGoal(o);
+					if (DialogHelper.a(l, null) == System.Windows.Forms.DialogResult.OK) {
+						l.SaveGoal(o);
+						this.benefitGrid.Refresh();
+					}
+				}
+			}
+		}
+	}
+	protected override void Dispose(bool disposing) {
+		if (disposing && this.components != null) {
+			this.components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+	private void InitializeComponent() {
+		this.gridPanel = new System.Windows.Forms.Panel();
+		this.outcomeGridPanel = new System.Windows.Forms.Panel();
+		this.outcomeGrid = new ResultAreaRecordCollection();
+		this.benefitGridPanel = new System.Windows.Forms.Panel();
+		this.benefitGrid = new ResultAreaRecordCollection();
+		this.gridPanel.SuspendLayout();
+		this.outcomeGridPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.outcomeGrid)).BeginInit();
+		this.benefitGridPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.benefitGrid)).BeginInit();
+		this.SuspendLayout();
+		this.gridPanel.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		this.gridPanel.Controls.Add(this.outcomeGridPanel);
+		this.gridPanel.Controls.Add(this.benefitGridPanel);
+		this.gridPanel.Location = new System.Drawing.Point(0, 8);
+		this.gridPanel.Name = StringDecoder.Decode("ᓖᒼᓙᓛᓒᓗᓐᓎᓛᒹᓊᓗᓎᓕ");
+		this.gridPanel.Size = new System.Drawing.Size(568, 256);
+		StatusBarHelper.SetStatusBarText(this.gridPanel, "");
+		this.gridPanel.TabIndex = 0;
+		this.outcomeGridPanel.Controls.Add(this.outcomeGrid);
+		this.outcomeGridPanel.Location = new System.Drawing.Point(0, 80);
+		this.outcomeGridPanel.Name = StringDecoder.Decode("ᓖᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒹᓊᓗᓎᓕ");
+		this.outcomeGridPanel.Size = new System.Drawing.Size(568, 72);
+		StatusBarHelper.SetStatusBarText(this.outcomeGridPanel, "");
+		this.outcomeGridPanel.TabIndex = 1;
+		this.outcomeGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.outcomeGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.outcomeGrid.h(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓌᓘᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.outcomeGrid.Location = new System.Drawing.Point(8, 8);
+		this.outcomeGrid.Name = StringDecoder.Decode("ᓖᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒰᓛᓒᓍ");
+		this.outcomeGrid.i(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎ"));
+		this.outcomeGrid.x(true);
+		this.outcomeGrid.w(true);
+		this.outcomeGrid.Size = new System.Drawing.Size(552, 56);
+		StatusBarHelper.SetStatusBarText(this.outcomeGrid, StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓝᓘᒉᓑᓎᓕᓙᒉᓢᓘᓞᒉᓊᓌᓌᓘᓖᓙᓕᓒᓜᓑᒉᓢᓘᓞᓛᒉᓐᓘᓊᓕ"));
+		this.outcomeGrid.TabIndex = 0;
+		this.outcomeGrid.Text = StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎ");
+		this.benefitGridPanel.Controls.Add(this.benefitGrid);
+		this.benefitGridPanel.Location = new System.Drawing.Point(0, 8);
+		this.benefitGridPanel.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᓜᒹᓊᓗᓎᓕ");
+		this.benefitGridPanel.Size = new System.Drawing.Size(568, 56);
+		StatusBarHelper.SetStatusBarText(this.benefitGridPanel, "");
+		this.benefitGridPanel.TabIndex = 0;
+		this.benefitGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.benefitGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.benefitGrid.h(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓎᓜᓘᓞᓛᓌᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.benefitGrid.Location = new System.Drawing.Point(8, 8);
+		this.benefitGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᓜᒰᓛᓒᓍ");
+		this.benefitGrid.i(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ"));
+		this.benefitGrid.x(true);
+		this.benefitGrid.w(true);
+		this.benefitGrid.Size = new System.Drawing.Size(552, 40);
+		StatusBarHelper.SetStatusBarText(this.benefitGrid, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜᒉᓊᓝᒉᓢᓘᓞᓛᒉᓍᓒᓜᓙᓘᓜᓊᓕᒉᓝᓘᒉᓊᓌᓑᓒᓎᓟᓎᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
+		this.benefitGrid.TabIndex = 0;
+		this.benefitGrid.Text = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ");
+		this.Controls.Add(this.gridPanel);
+		this.Name = StringDecoder.Decode("ᒰᒲᒻᓎᓜᓘᓞᓛᓌᓎᓜᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒹᓊᓐᓎ");
+		this.Size = new System.Drawing.Size(568, 272);
+		StatusBarHelper.SetStatusBarText(this, "");
+		this.gridPanel.ResumeLayout(false);
+		this.outcomeGridPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.outcomeGrid)).EndInit();
+		this.benefitGridPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.benefitGrid)).EndInit();
+		this.ResumeLayout(false);
+	}
+}

@@ -1,0 +1,117 @@
+using System;
+using Dalriza.Record;
+using System.Collections;
+
+/// <summary>
+/// Provides methods for working with a collection of attachment records.
+/// </summary>
+public class ProjectRecordCollection : LimitedRiskRecord
+{
+    /// <summary>
+    /// Stored by FilterOnProjectId and stamped onto each record added afterwards; null means new
+    /// records get no project.
+    /// </summary>
+    private object _defaultProjectId;
+    private ProjectDataSet _database;
+
+    /// <summary>
+    /// Constructor for ProjectRecordCollection.
+    /// </summary>
+    public ProjectRecordCollection(ProjectDataSet db, RecordSelectCriteria selectCriteria)
+    {
+        ((DatabaseContext)db).Tables.AttachmentsTable.InitializeCollection(this, selectCriteria);
+        this.Initialize();
+    }
+
+    public virtual void FilterOnProjectId(object projectId)
+    {
+        // The old project criteria are removed first so repeated calls replace the filter rather
+        // than stacking conditions; a null id leaves the collection unfiltered.
+        RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓛᓘᓓᓎᓌᓝᒲᓍ"));
+        if (projectId != null)
+        {
+            RecordSelectCriteria rsc = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), true);
+            rsc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equals, projectId);
+            AddSelectCriteria(rsc);
+        }
+        // Set before Refresh so records added after the filter change inherit the same project the
+        // list is showing.
+        this.DefaultProjectId = projectId;
+        Refresh();
+    }
+
+    public System.Collections.ArrayList FindRecordsForCriteria(RecordSelectCriteria selector)
+    {
+        System.Collections.ArrayList records = ((DatabaseContext)Database).Tables.AttachmentsTable.FindById(selector);
+        System.Collections.ArrayList list = new System.Collections.ArrayList(records.Count);
+        Record2 match;
+        // Only rows that this collection already holds are returned; rows found in the table but
+        // not loaded here are skipped, so the result can be shorter than the query.
+        foreach (ScheduleView record in records)
+        {
+            match = FindMatchingRecord(record.DataRow);
+            if (match != null)
+            {
+                list.Add(match);
+            }
+        }
+        return list;
+    }
+    /// <summary>
+    /// Create a new record for this collection.
+    /// </summary>
+    protected override Record2 CreateRecord(System.Data.DataRowView dataRowView)
+    {
+        return new AttachmentDraft(dataRowView, this);
+    }
+    /// <summary>
+    /// Returns the record component type. This identifies which
+    /// class to use for record objects.
+    /// </summary>
+    protected override Type GetRecordComponentType()
+    {
+        return typeof(AttachmentDraft);
+    }
+    /// <summary>
+    /// Adjust after a new record has been added.
+    /// </summary>
+    protected override void AdjustNewRecord(Record2 record)
+    {
+        Attachment3 attachment = ((Attachment3)(object)(record));
+        // A null or unassigned default leaves the new record's project untouched; the cast below
+        // assumes any assigned default is a Guid.
+        if (Record2.IsKeyAssigned(DefaultProjectId))
+        {
+            attachment.ProjectId = ((System.Guid)(DefaultProjectId));
+        }
+        
+        base.AdjustNewRecord(record);
+    }
+
+    public virtual object DefaultProjectId
+    {
+        get
+        {
+            return _defaultProjectId;
+        }
+        set
+        {
+            this._defaultProjectId = value;
+        }
+    }
+    
+    public virtual ProjectDataSet Database
+    {
+        get { return _database; }
+        set {_database = value;}
+    }
+    public override AppointmentCollection DatabaseTable
+    {
+        get
+        {
+            // Throws if Database was never set, because the cast and table lookup run on every
+            // access.
+            return ((DatabaseContext)_database).Tables.AttachmentsTable;
+        }
+    }
+}

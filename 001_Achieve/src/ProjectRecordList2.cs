@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+using Infragistics.Win.UltraWinGrid;
+
+
+/// <summary>
+/// Declares no members of its own, so all behaviour is inherited from ObjectiveList.
+/// </summary>
+public class ProjectRecordList2 : ObjectiveList
+{
+	public ProjectRecordList2( ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria ) : base( dataSet, criteria ) { }
+}

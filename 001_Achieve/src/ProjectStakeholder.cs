@@ -1,0 +1,1383 @@
+using System;
+using System.Reflection;
+using System.Collections;
+using Dalriza.Record;
+using Dalriza.Achieve.PTA;
+
+/// <summary>
+/// Stakeholder record backed by a data row. Columns by index: 0 StakeholderId, 1 ProjectId, 2
+/// Title, 3 Description, 4 Stake, 5 Type, 6 ParentStakeholderId, 7 IsExpanded, 8 Priority.
+/// Stakeholders nest through ParentStakeholderId and every record in a subtree shares one
+/// ProjectId.
+/// </summary>
+public class Stakeholder : ScheduleRecordBase
+{
+    /// <summary>
+    /// Caches for the master lookups; each holds the id it was loaded for, so a change of ProjectId
+    /// or ParentStakeholderId forces a fresh select.
+    /// </summary>
+    private ProjectRecord3 cachedMasterProject;
+    private object cachedMasterProjectId;
+    private ProjectStakeholder cachedMasterParentStakeholder;
+    private object cachedMasterParentStakeholderId;
+    private Stakeholder.ChildStakeholderCollection childStakeholders;
+
+
+    /// <summary>
+    /// Registers the new record with the stakeholder table first, so the id column exists before it
+    /// is checked; a record that comes without a valid id gets a fresh Guid.
+    /// </summary>
+    public Stakeholder(DatabaseContext database)
+    {
+        database.Tables.ProjectStakeholder.RegisterNewRecord(this);
+        if (!IsValid(StakeholderId))
+        {
+            StakeholderId = Guid.NewGuid();
+        }
+    }
+
+
+    /// <summary>
+    /// Copy constructor. The copy is registered from the source record, then given a new Guid if it
+    /// has no valid id. A source with no database throws ArgumentException.
+    /// </summary>
+    public Stakeholder(Stakeholder record)
+    {
+        ProjectDataSet currentDatabase = record.Database;
+        if (currentDatabase != null)
+        {
+            ((DatabaseContext) currentDatabase).Tables.ProjectStakeholder.RegisterNewRecord(record, this);
+            if (!IsValid(StakeholderId))
+            {
+                StakeholderId = Guid.NewGuid();
+            }
+        }
+        else
+        {
+            throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
+        }
+    }
+
+
+    /// <summary>
+    /// Every constructor ends by making sure StakeholderId is valid, so no stakeholder is left with
+    /// an empty key.
+    /// </summary>
+    public Stakeholder(System.Data.DataRowView dbRecord, LimitedRiskRecord collection) : base(dbRecord, collection)
+    {
+        if (!IsValid(StakeholderId))
+        {
+            StakeholderId = Guid.NewGuid();
+        }
+    }
+
+
+    public Stakeholder(System.Data.DataRow dbRecord) : base(dbRecord)
+    {
+        if (!IsValid(StakeholderId))
+        {
+            StakeholderId = Guid.NewGuid();
+        }
+    }
+
+
+    /// <summary>
+    /// The copy goes through the ProjectStakeholder copy constructor, so the cast throws if this
+    /// instance is a plain Stakeholder.
+    /// </summary>
+    public override Record2 CopyShallow()
+    {
+        ProjectStakeholder newRecord = new ProjectStakeholder((ProjectStakeholder) this);
+
+        return newRecord;
+    }
+
+
+    /// <summary>
+    /// Deep copy: a shallow copy of this record, then copies of every child that names this record
+    /// as its parent. recordMapping is shared through the recursion so each record is copied once;
+    /// null starts a new map.
+    /// </summary>
+    public override Record2 CopyDeep(Hashtable recordMapping)
+    {
+        if (recordMapping == null)
+        {
+            recordMapping = new Hashtable();
+        }
+
+        Record2 ret = CopyShallow();
+
+        CopyProjectStakeholderDeepData((ProjectStakeholder) ret, recordMapping);
+        return ret;
+    }
+
+
+    /// <summary>
+    /// Null fieldName, recordsToPositionOn and sourceRecord fall back to this record. searchValue
+    /// is always replaced by the record type display name, whatever the caller passed in.
+    /// </summary>
+    public override void PerformSearch(SearchContext searchArgs, System.Collections.ArrayList events, string fieldName, string searchValue, string recordValue, object sourceRecord, object recordsToPositionOn, object dataValue)
+    {
+        if (fieldName == null)
+        {
+            fieldName = RecordDisplayName;
+        }
+
+        searchValue = RecordTypeDisplayName;
+
+        if (recordsToPositionOn == null)
+        {
+            recordsToPositionOn = this;
+        }
+
+        if (sourceRecord == null)
+        {
+            sourceRecord = this;
+        }
+        base.PerformSearch(searchArgs, events, fieldName, searchValue, recordValue, sourceRecord, recordsToPositionOn, dataValue);
+    }
+
+
+    /// <summary>
+    /// Holds ParentStakeholderId and ProjectId so a re-parent can be undone by RestoreParentState.
+    /// </summary>
+    public override object SaveParentState()
+    {
+        return new StakeholderParentState((System.Guid) ParentStakeholderId, this);
+    }
+
+
+    /// <summary>
+    /// Only a StakeholderParentState is restored here; any other state object goes to the base
+    /// class.
+    /// </summary>
+    public override void RestoreParentState(object parentState)
+    {
+        StakeholderParentState restoreParams = parentState as StakeholderParentState;
+
+        if (restoreParams != null)
+        {
+            restoreParams.RestoreState(this);
+        }
+        else
+        {
+            base.RestoreParentState(parentState);
+        }
+    }
+
+
+    public static ProjectStakeholder LoadById(DatabaseContext database, System.Guid StakeholderId)
+    {
+        return database.Tables.ProjectStakeholder.SelectProjectStakeholder(StakeholderId);
+    }
+
+
+    public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria criteria)
+    {
+        return database.Tables.ProjectStakeholder.Select(criteria);
+    }
+
+
+    public override PropertyInfo GetProperty(string name)
+    {
+        ProjectDataSet database = Database;
+        return ((PropertyResolver) ((DatabaseContext) database).Tables.ProjectStakeholder).GetProperty(name);
+    }
+
+
+    public override PropertyInfo[] GetProperties(params string[] names)
+    {
+        ProjectDataSet database = Database;
+        return ((PropertyResolver) ((DatabaseContext) database).Tables.ProjectStakeholder).GetProperties(names);
+    }
+
+
+    /// <summary>
+    /// Reads the StakeholderId column straight from a row; DBNull becomes null, so callers can tell
+    /// a missing id from Guid.Empty.
+    /// </summary>
+    public static object ReadNullableValue(System.Data.DataRow row)
+    {
+        object value = row["StakeholderId"];
+        if (value is DBNull)
+        {
+            return null;
+        }
+        return value;
+    }
+
+
+    /// <summary>
+    /// Same as ReadNullableValue but for a given row version, for example the original value before
+    /// an edit.
+    /// </summary>
+    public static object ReadNullableVersionedValue(System.Data.DataRow row, System.Data.DataRowVersion version)
+    {
+        object value = row["StakeholderId", version];
+        if (value is DBNull)
+        {
+            return null;
+        }
+        return value;
+    }
+
+
+    /// <summary>
+    /// True only when ParentStakeholderId is valid; a top-level stakeholder stores DBNull there.
+    /// </summary>
+    public override bool HasPotentialParentInCollection()
+    {
+        return IsValid(ParentStakeholderId);
+    }
+
+
+    /// <summary>
+    /// Fields that hold record ids, so the base class can remap them when copying.
+    /// </summary>
+    protected override ArrayList GetIDFieldNames()
+    {
+        string[] fieldNames = new string[] 
+                                          {
+                                              "StakeholderId",
+                                              "ProjectId",
+                                              "ParentStakeholderId",
+                                          };
+
+        return new ArrayList(fieldNames);
+    }
+
+
+    /// <summary>
+    /// Selects the children by ParentStakeholderId = RecordId and copies each one deep. Each child
+    /// copy is then attached to newRecord, so the copied subtree points at the new parent and not
+    /// the source.
+    /// </summary>
+    private void CopyProjectStakeholderDeepData(ProjectStakeholder newRecord, System.Collections.Hashtable recordMapping)
+    {
+        //deep copy objects that refer to this parent
+        
+        ProjectDataSet currentDatabase = Database;
+
+        if (currentDatabase != null)
+        {
+            Dalriza.Record.RecordSelectCriteria ProjectStakeholderRelatedRecordQuery = new Dalriza.Record.RecordSelectCriteria(true);
+            
+            ProjectStakeholderRelatedRecordQuery.AddRecordIdFilter("ParentStakeholderId", 
+                        Dalriza.Record.RecordFilterOperator.Equal, RecordId);
+            System.Collections.ArrayList ProjectStakeholderChildren = ((DatabaseContext) currentDatabase).Tables.ProjectStakeholder.
+                        Select(ProjectStakeholderRelatedRecordQuery);
+
+            ProjectStakeholder copyProjectStakeholderChild;
+
+            foreach (ProjectStakeholder ProjectStakeholderChild in ProjectStakeholderChildren)
+            {
+                copyProjectStakeholderChild = (ProjectStakeholder) CopyDeepHelper(ProjectStakeholderChild, "ParentStakeholderId", recordMapping);
+                // CopyDeepHelper may return null, for example when the mapping already handled the
+                // child; then there is nothing to re-parent.
+                if (copyProjectStakeholderChild != null)
+                {
+                    copyProjectStakeholderChild.MasterParentStakeholder = newRecord;
+                }
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// Recurses into the children only while the search is still running and the stakeholder table
+    /// is not the top searchable table, so records are not visited twice from the top level.
+    /// </summary>
+    protected override void DeepSearchHelper(SearchContext searchArgs, string fieldName, object searchValue, object recordsToPositionOn)
+    {
+        ProjectDataSet currentDatabase = Database;
+
+        if ((currentDatabase != null) && (searchArgs.ContinueSearch) && (currentDatabase.IsNotTopSearchableTable(((DatabaseContext) currentDatabase).Tables.ProjectStakeholder)))
+        {
+            Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+
+            criteria.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, RecordId);
+            ((DatabaseContext) currentDatabase).Tables.ProjectStakeholder.Search(
+                criteria, searchArgs, fieldName, this, searchValue, recordsToPositionOn);
+        }
+    }
+
+
+    public override void SetExpansionState(bool state)
+    {
+        IsExpanded = state;
+    }
+
+
+    public override bool GetExpansionState()
+    {
+        return IsExpanded;
+    }
+
+
+    /// <summary>
+    /// Pushes the other record's ProjectId onto this record. The setter only runs when the value
+    /// differs, because it walks the whole subtree.
+    /// </summary>
+    public override void PropagateValues(Record2 otherRec)
+    {
+        Stakeholder otherProjectStakeholder = otherRec as Stakeholder;
+
+        if (otherProjectStakeholder == null)
+        {
+            return;
+        }
+
+        if (!ProjectId.Equals(otherProjectStakeholder.ProjectId))
+        {
+            ProjectId = otherProjectStakeholder.ProjectId;
+        }
+    }
+
+
+    /// <summary>
+    /// Unlike PropagateValues, this always assigns, so the child cascade in the ProjectId setter
+    /// runs even when the value is unchanged.
+    /// </summary>
+    public override void PropagateRelatedProperties(Record2 otherRec)
+    {
+        Stakeholder otherProjectStakeholder = otherRec as Stakeholder;
+        
+        if (otherProjectStakeholder != null)
+        {
+            ProjectId = otherProjectStakeholder.ProjectId;                
+        }
+    }
+
+
+    public override int GetPriority()
+    {
+        return Priority;
+    }
+
+
+    /// <summary>
+    /// Children are matched on StakeholderId, which is the same value as RecordId. Without a table,
+    /// the base class lookup is used.
+    /// </summary>
+    public override System.Collections.ArrayList GetChildRecords()
+    {
+        if (DatabaseTable != null)
+        {
+            Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+
+            criteria.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, StakeholderId);
+            return DatabaseTable.SelectBase(criteria);
+        }
+        return base.GetChildRecords();
+    }
+
+
+    /// <summary>
+    /// Finds the owning ProjectDataSet through a DataSet extended property and binds this record to
+    /// its stakeholder table. When either is missing the table stays unset.
+    /// </summary>
+    protected override void InitializeDatabaseTable()
+    {
+        System.Data.DataSet dataSet = DataSet;
+
+        if (dataSet != null)
+        {
+            ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
+
+            if (database != null)
+            {
+                SetDatabaseTable((AppointmentCollection) ((DatabaseContext) database).Tables.ProjectStakeholder);
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// After a re-parent, the new parent's ProjectId is copied down so the subtree stays in that
+    /// parent's project.
+    /// </summary>
+    protected override void ParentChanged()
+    {
+        base.ParentChanged();
+
+        Stakeholder parent = (Stakeholder) ParentRecord;
+
+        if (parent != null)
+        {
+            PropagateValues(parent);
+        }
+    }
+
+
+    /// <summary>
+    /// Siblings for prioritisation: same project and same parent. This matches
+    /// StakeholderPrioritizer.AreRelated.
+    /// </summary>
+    protected virtual Dalriza.Record.RecordSelectCriteria GetPrioritizationRelatedRecordCriteria()
+    {
+        Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+
+        criteria.AddRecordIdFilter("ProjectId", Dalriza.Record.RecordFilterOperator.Equal, ProjectId);
+        criteria.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, ParentStakeholderId);
+        return criteria;
+    }
+
+
+    /// <summary>
+    /// allLevels drops the parent filter and selects every stakeholder in the project.
+    /// </summary>
+    protected virtual Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(bool allLevels)
+    {
+        Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+
+        criteria.AddRecordIdFilter("ProjectId", Dalriza.Record.RecordFilterOperator.Equal, ProjectId);
+        if (!allLevels)
+        {
+            criteria.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, ParentStakeholderId);
+        }
+        return criteria;
+    }
+
+
+    #region Access to properties
+
+    //////////////////////// Record Id ///////////////////// 
+    [AttachmentDraft("RecordId")]
+    public override object RecordId
+    {
+        get
+        {
+            return StakeholderId;
+        }
+        set
+        {
+            StakeholderId = (System.Guid) value;
+        }
+    }
+
+     
+    ////////////////////// Parent Record /////////////////////
+    /// <summary>
+    /// ProjectStakeholder - ParentStakeholderId
+    /// Get/set the parent ProjectStakeholder of this ProjectStakeholder
+    /// </summary>
+    public virtual ProjectStakeholder ParentProjectStakeholder
+    {
+        // Looks in the loaded collection first and only then queries the table by ParentId.
+        // Returns null for a top-level record.
+        get
+        {
+            Record2 ret = null;
+
+            if (HasPotentialParentInCollection())
+            {
+                if (Collection != null)
+                {
+                    ret = Collection.GetParentRecord(this);
+                }
+                DatabaseContext database = Database;
+
+                if (ret == null && database != null)
+                {
+                    ret = database.Tables.ProjectStakeholder.SelectProjectStakeholder(ParentId);
+                }
+            }
+
+            return (ProjectStakeholder) ret;
+        }
+        set
+        {
+            SetParent(value);
+        }
+    }
+
+
+    public override Record2 ParentRecord
+    {
+        get
+        {
+            return ParentProjectStakeholder;
+        }
+    }
+
+
+    public override object ParentId
+    {
+        get
+        {
+            return ParentStakeholderId;
+        }
+    }
+
+    
+    [Column("StakeholderId")]
+    [FieldName("StakeholderId")]
+    public virtual System.Guid StakeholderId
+    {
+        get
+        {
+            // DBNull reads as Guid.Empty. An invalid value written here is stored as DBNull, so
+            // Empty and null count as the same thing.
+            object value = this[0];
+
+            if (value is DBNull)
+            {
+                return Guid.Empty;
+            }
+            return (System.Guid) value;
+        }
+        set
+        {
+            if (IsValid(value))
+            {
+                this[0] = value;
+            }
+            else
+            {
+                this[0] = System.DBNull.Value;
+            }
+        }
+    }
+
+
+    [FieldName("ProjectId")]
+    [Column("ProjectId")]
+    public virtual System.Guid ProjectId
+    {
+        get
+        {
+            object value = this[1];
+
+            if (value is DBNull)
+            {
+                return Guid.Empty;
+            }
+            return (System.Guid) value;
+        }
+        // Writes the value, then pushes it down to every child recursively, then detaches from a
+        // parent in another project. Doing it in this order keeps the whole subtree in one
+        // project.
+        set
+        {
+            // All child records need to have compatible parent Project
+
+            if (IsValid(value))
+            {
+                this[1] = value;
+            }
+            else
+            {
+                this[1] = System.DBNull.Value;
+            }
+            ArrayList children = GetChildRecords();
+
+            if (children != null)
+            {
+                foreach (Stakeholder child in children)
+                {
+                    child.ProjectId = value;
+                }
+            }
+
+            Stakeholder parent = (Stakeholder) ParentRecord;
+
+            // When the parent is in another project, this record becomes top-level, so it is never
+            // linked across projects.
+            if (parent != null && (!value.Equals(parent.ProjectId)))
+            {
+                SetParent(null);
+            }
+        }
+    }
+
+
+    [ContactEntity("Title", SearchableFieldType.CaseSensitive)]
+    [FieldName("Title")]
+    [Column("Title")]
+    public virtual string Title
+    {
+        get
+        {
+            return GetNonNullValue(this[2], string.Empty);
+        }
+        set
+        {
+            this[2] = value;
+        }
+    }
+    
+
+    [FieldName("Description")]
+    [ContactEntity("Description", SearchableFieldType.CaseSensitive)]
+    [Column("Description")]
+    public virtual string Description
+    {
+        get
+        {
+            return GetNonNullValue(this[3], string.Empty);
+        }
+        set
+        {
+            this[3] = value;
+        }
+    }
+    
+
+    [Column("Stake")]
+    [FieldName("Stake")]
+    [ContactEntity("Stake", SearchableFieldType.CaseSensitive)]
+    public virtual string Stake
+    {
+        get
+        {
+            return GetNonNullValue(this[4], string.Empty);
+        }
+        set
+        {
+            this[4] = value;
+        }
+    }
+
+
+    /// <summary>
+    /// ProjectStakeholder - Type
+    /// Get/set the Type of this ProjectStakeholder
+    /// </summary>
+    [FieldName("Type")]
+    public virtual Dalriza.Achieve.PTA.ProjectStakeholderType Type
+    {
+        get
+        {
+            // A null column reads as type 0.
+            return (Dalriza.Achieve.PTA.ProjectStakeholderType) GetNonNullValue(this[5], 0);
+        }
+        set
+        {
+            this[5] = (int)  value;
+        }
+    }
+
+
+    /// <summary>
+    /// ProjectStakeholder - Type
+    /// Get/set the Type of this ProjectStakeholder as int
+    /// </summary>
+    [Column("Type")]
+    public virtual int TypeAsint
+    {
+        get
+        {
+            return (int) Type;
+        }
+        set
+        {
+            Type = (Dalriza.Achieve.PTA.ProjectStakeholderType) value;
+        }
+    }
+
+    
+    /// <summary>
+    /// Gets the display text through StepListForm.GetEnumString. ParseProjectStakeholderType does
+    /// the reverse through GetEnumValue.
+    /// </summary>
+    public static string GetTypeText(Dalriza.Achieve.PTA.ProjectStakeholderType val)
+    {
+        return StepListForm.GetEnumString(val);
+    }
+
+
+    public static Dalriza.Achieve.PTA.ProjectStakeholderType ParseProjectStakeholderType(string val)
+    {
+        return (Dalriza.Achieve.PTA.ProjectStakeholderType) StepListForm.GetEnumValue(typeof(Dalriza.Achieve.PTA.ProjectStakeholderType), val);
+    }
+
+    
+    /// <summary>
+    /// ProjectStakeholder - Type
+    /// Get/set the Type of this ProjectStakeholder as string
+    /// </summary>
+    [FieldName("TypeText")]
+    [AttachmentDraft("TypeText")]
+    public virtual string TypeText
+    {
+        get
+        {
+            return GetTypeText(Type);
+        }
+        set
+        {
+            Type = ParseProjectStakeholderType(value);
+        }
+    }
+
+
+    /// <summary>
+    /// ProjectStakeholder - ParentStakeholderId
+    /// Get/set the ParentStakeholderId of this ProjectStakeholder
+    /// </summary>
+    [Column("ParentStakeholderId")]
+    [FieldName("ParentStakeholderId")]
+    public virtual System.Guid ParentStakeholderId
+    {
+        get
+        {
+            object value = this[6];
+
+            if (value is DBNull)
+            {
+                return Guid.Empty;
+            }
+            return (System.Guid) value;
+        }
+        set
+        {
+            if (IsValid(value))
+            {
+                this[6] = value;
+            }
+            else
+            {
+                this[6] = System.DBNull.Value;
+            }
+        }
+    }
+
+    #endregion
+
+    #region Extended Properties
+
+    #region ----------Definition ForControllingUIExpansion ('s)----------s
+
+   
+    [Column("IsExpanded")]
+    [FieldName("IsExpanded")]
+    public virtual bool IsExpanded
+    {
+        get
+        {
+            // A null column reads as expanded, so new rows show open.
+            return GetNonNullValue(this[7], true);
+        }
+        set
+        {
+            this[7] = value;
+        }
+    }
+    #endregion
+
+    #region ----------Definition ForPrioritization----------
+
+    [FieldName("Priority")]
+    [Column("Priority")]
+    public virtual int Priority
+    {
+        // Capped at 100000, and DBNull also reads as 100000. An unset priority therefore sorts
+        // with the largest values, for example a stored 250000 reads as 100000. Values are written
+        // uncapped.
+        get
+        {
+            object value = this[8];
+
+            if (value is DBNull)
+            {
+                return 100000;
+            }
+            return Math.Min((int) value, 100000);
+        }
+        set
+        {
+            this[8] = value;
+        }
+    }
+    
+    
+    [AttachmentDraft("PriorityText")]
+    [FieldName("PriorityText")]
+    public virtual string PriorityText
+    {
+        get
+        {
+            int val = Priority;
+            
+            return PriorityToPriorityText(val);
+        }
+        set
+        {
+            Priority = PriorityTextToPriority(value);
+        }
+    }
+
+    #endregion ----------
+
+    #region ----------Definition MasterProject----------
+
+    /// <summary>
+    /// Reloads when ProjectId differs from the cached id. Without a database the cache is cleared
+    /// and null is returned.
+    /// </summary>
+    protected ProjectRecord3 GetMasterProject()
+    {
+        object masterId = ProjectId;
+
+        if (cachedMasterProject != null)
+        {
+            if (masterId != null && masterId.Equals(cachedMasterProjectId))
+            {
+                return cachedMasterProject;
+            }
+            else
+            {
+                cachedMasterProject = null;
+                cachedMasterProjectId = masterId;
+            }
+        }
+        ProjectDataSet database = Database;
+
+        if (database != null)
+        {
+            cachedMasterProject = ((DatabaseContext) database).Tables.Project.SelectFromDB(masterId);
+            cachedMasterProjectId = masterId;
+        }
+        return cachedMasterProject;
+    }
+
+
+    public virtual ProjectRecord3 MasterProject
+    {
+        get
+        {
+            return GetMasterProject();
+        }
+    }
+
+
+    #endregion ----------
+    #region ----------Definition MasterParentStakeholder----------
+
+    /// <summary>
+    /// Same caching rule as GetMasterProject, keyed on ParentStakeholderId. The setter re-parents
+    /// through SetParent.
+    /// </summary>
+    protected ProjectStakeholder GetMasterParentStakeholder()
+    {
+        object masterId = ParentStakeholderId;
+
+        if (cachedMasterParentStakeholder != null)
+        {
+            if (masterId != null && masterId.Equals(cachedMasterParentStakeholderId))
+            {
+                return cachedMasterParentStakeholder;
+            }
+            else
+            {
+                cachedMasterParentStakeholder = null;
+                cachedMasterParentStakeholderId = masterId;
+            }
+        }
+        ProjectDataSet database = Database;
+
+        if (database != null)
+        {
+            cachedMasterParentStakeholder = ((DatabaseContext) database).Tables.ProjectStakeholder.SelectProjectStakeholder(masterId);
+            cachedMasterParentStakeholderId = masterId;
+        }
+        return cachedMasterParentStakeholder;
+    }
+
+
+    public virtual ProjectStakeholder MasterParentStakeholder
+    {
+        get
+        {
+            return GetMasterParentStakeholder();
+        }
+        set
+        {
+            SetParent(value);
+        }
+    }
+
+
+    #endregion ----------
+    #region ----------Definition ChildStakeholders----------
+
+    /// <summary>
+    /// Created lazily once and then reused for the life of the record.
+    /// </summary>
+    public virtual Stakeholder.ChildStakeholderCollection ChildStakeholders
+    {
+        get
+        {
+            if (childStakeholders == null)
+            {
+                childStakeholders = CreateChildStakeholdersCollection();
+            }
+            return childStakeholders;
+        }
+    }
+
+
+    /// <summary>
+    /// Creates the collection of the child stakeholders of this stakeholder.
+    /// </summary>
+    protected virtual Stakeholder.ChildStakeholderCollection CreateChildStakeholdersCollection()
+    {
+        return new Stakeholder.ChildStakeholderCollection(this);
+    }
+
+    #endregion ----------
+    #region ----------Definition NameLevelExpansionCombo----------
+
+    #pragma warning disable 168
+
+    /// <summary>
+    /// Combines Title and IsExpanded for the tree column bound to Title. Setting null clears the
+    /// title and expands the node.
+    /// </summary>
+    [Column("Title")]
+    public virtual Stakeholder.NameLevelExpansionState NameLevelExpansionCombo
+    {
+        get 
+        {
+            return new NameLevelExpansionState(this);
+        }
+        set 
+        {	
+            if (value != null)
+            {
+                Title = value.Name;
+                IsExpanded = value.IsExpanded;
+            }
+            else
+            {
+                Title = "";
+                IsExpanded = true;
+            }
+        }
+    }
+
+    
+    #pragma warning restore 168
+
+    #endregion Definition NameLevelExpansionCombo
+
+    #endregion Extended Properties
+
+    #region Access to general information about this class
+
+    /// <summary>
+    /// Get the int containing the value that is uniquely associated with this record type.
+    /// </summary>
+    public override int RecordType
+    {
+        // Type code 8; DetailSyncEnabled returns the same number.
+        get
+        {
+            return 8;
+        }
+    }
+
+
+    /// <summary>
+    /// ProjectStakeholder - RecordTypeCode
+    /// Get the int containing the value that is uniquely associated with the ProjectStakeholder type
+    /// </summary>
+    public static int DetailSyncEnabled
+    {
+        get
+        {
+            return 8;
+        }
+    }
+
+
+    /// <summary>
+    /// Get the collection this ProjectStakeholder is associated with.
+    /// </summary>
+    public virtual ProjectStakeholders Collection
+    {
+        get
+        {
+            return (ProjectStakeholders) ParentCollection;
+        }
+        set
+        { 
+            ParentCollection = value;
+        }
+    }
+
+
+    /// <summary>
+    /// Get the database this ProjectStakeholder is associated with.
+    /// </summary>
+    public virtual ProjectDataSet Database
+    {
+        get
+        {
+            return (ProjectDataSet) DatabaseBase;
+        }
+    }
+
+
+    /// <summary>
+    /// ProjectStakeholder - RecordPrioritizer
+    /// Access part of this object with the prioritization interface
+    /// </summary>
+    public override TaskEditForm2 RecordPrioritizer
+    {
+        // A new prioritizer on every read; it holds no state.
+        get 
+        {
+            StakeholderPrioritizer prioritizer = new StakeholderPrioritizer();
+            return prioritizer;
+        }
+    }
+
+
+    /// <summary>
+    /// ACHIEVE - RecordTypeDisplayName
+    /// Get the string containing the name to display for this record type.
+    /// </summary>
+    public override string RecordTypeDisplayName
+    {
+        get
+        {
+            return StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛ");
+        }
+    }
+
+
+    /// <summary>
+    /// ACHIEVE - RecordDisplayName
+    /// Get the string containing the name to display for this record.
+    /// </summary>
+    public override string RecordDisplayName
+    {
+        // The display name is the Title, read through the expansion combo.
+        get
+        {
+            return NameLevelExpansionCombo.Name;
+        }
+    }	
+    #endregion
+
+    #region Nested types
+
+    public class StakeholderTag
+    {
+        public StakeholderTag()
+        {
+        }
+    }
+
+
+    /// <summary>
+    /// Contains the parameters obtained after a restore operation on a <see cref="Stakeholder"/> record.
+    /// </summary>
+    public class StakeholderParentState : StrategyItem
+    {
+        private System.Guid projectId;
+
+
+        public StakeholderParentState(object closingId, Stakeholder record) : base(closingId)
+        {
+            SaveState(record);
+        }
+
+
+        public virtual void SaveState(Stakeholder record)
+        {
+            SetParentId(record.ParentStakeholderId);
+            projectId = record.ProjectId;
+        }
+
+
+        public virtual void RestoreState(Stakeholder record)
+        {
+            record.ParentStakeholderId = (System.Guid) GetParentId();
+            record.ProjectId = projectId;
+        }
+    }
+
+
+    public class NameLevelExpansionState : Record2.ExpansionComboBase
+    {
+        public NameLevelExpansionState(Stakeholder record) : base(record.IsExpanded, record.Title, record)
+        {
+        }
+    }
+
+
+    protected class StakeholderPrioritizer : RecordDetailForm2
+    {
+        public StakeholderPrioritizer()
+        {
+        }
+
+
+        /// <summary>
+        /// Two stakeholders are related only when they share both ProjectId and
+        /// ParentStakeholderId, so priorities are kept among siblings.
+        /// </summary>
+        public override bool AreRelated(Record2 firstRecord, Record2 secondRecord)
+        {
+            Stakeholder first = firstRecord as Stakeholder;
+            Stakeholder second = secondRecord as Stakeholder;
+
+            if (first == null || second == null)
+            {
+                return false;
+            }
+
+            System.Guid firstProjectId = first.ProjectId;
+
+            if (!firstProjectId.Equals(second.ProjectId))
+            {
+                return false;
+            }
+            if (!first.ParentStakeholderId.Equals(second.ParentStakeholderId))
+            {
+                return false;
+            }
+            return true;
+        }
+
+
+        protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+        {
+            return ((Stakeholder) record).GetPrioritizationRelatedRecordCriteria();
+        }
+
+
+        public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool allLevels)
+        {
+            return ((Stakeholder) record).GetPrioritizationSelectCriteria(allLevels);
+        }
+    }
+
+
+    /// <summary>
+    /// Contains the child <see cref="ProjectStakeholder"/> records of a stakeholder.
+    /// </summary>
+    public class ChildStakeholderCollection : ContactBeliefCollection
+    {
+        private Stakeholder guaranteedParentRecord;
+
+
+        public ChildStakeholderCollection(Stakeholder parentRecord)
+        {
+            MyDatabase = parentRecord.Database;
+            guaranteedParentRecord = parentRecord;
+        }
+
+
+        public override Dalriza.Record.RecordSelectCriteria GetSelectCriteria()
+        {
+            Dalriza.Record.RecordSelectCriteria query = new Dalriza.Record.RecordSelectCriteria(true);
+                    query.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, 
+                    guaranteedParentRecord.RecordId);
+            return query;
+        }
+
+
+        public override AppointmentCollection GetTable()
+        {
+            return MyDatabase.Tables.ProjectStakeholder;
+        }
+
+
+        protected override void AssociateRecord(Record2 record)
+        {
+            ProjectStakeholder ds = (ProjectStakeholder) record;
+            ds.ParentStakeholderId = guaranteedParentRecord.StakeholderId;
+            InvalidateCache();
+        }
+    }
+
+    #endregion
+}
+
+
+/// <summary>
+/// The concrete stakeholder type; the copy and cast code in Stakeholder expects this subclass.
+/// </summary>
+public class ProjectStakeholder : Stakeholder
+{
+    public ProjectStakeholder(System.Data.DataRowView dbRecord, LimitedRiskRecord collection) : base(dbRecord, collection)
+    {
+    }
+
+
+    public ProjectStakeholder(ProjectStakeholder record) : base((Stakeholder) record)
+    {
+    }
+
+
+    public ProjectStakeholder(System.Data.DataRow dbRecord) : base(dbRecord)
+    {
+    }
+
+
+    public class ProjectStakeholderTag : Stakeholder.StakeholderTag
+    {
+        public ProjectStakeholderTag()
+        {
+        }
+    }
+}
+
+
+/// <summary>
+/// Task contact that can be linked to an address-book contact by ContactId. While the link is
+/// valid, the name follows the linked contact.
+/// </summary>
+public class TaskContact2 : ProjectContact
+{
+    public TaskContact2(ProjectDataSet database) : base((DatabaseContext) database)
+    {
+        Initialize();
+    }
+
+
+    public TaskContact2(TaskContact2 record) : base((ProjectContact) record)
+    {
+        Initialize();
+    }
+
+
+    public TaskContact2(System.Data.DataRowView dbRecord, LimitedRiskRecord collection) : base(dbRecord, collection)
+    {
+        Initialize();
+    }
+
+
+    public TaskContact2(System.Data.DataRow dbRecord) : base(dbRecord)
+    {
+        Initialize();
+    }
+
+
+    private void Initialize()
+    {
+    }
+
+
+    /// <summary>
+    /// Copies the contact data of a project contact and its child task contacts.
+    /// </summary>
+    /// <param name="source">The project contact to copy.</param>
+    public void CopyFrom(ProjectContact2 source)
+    {
+        Association = source.Association;
+        ContactId = source.ContactId;
+        Name = source.Name;
+
+        ProjectDataSet database = Database;
+        TaskContact2 childCopy;
+
+        foreach (ProjectContact2 child in source.ChildTaskContacts)
+        {
+            childCopy = new TaskContact2(database);
+            childCopy.ProjectId = ProjectId;
+            childCopy.CopyFrom(child);
+        }
+    }
+
+
+    public override void PerformConsistencyCheck()
+    {
+        base.PerformConsistencyCheck();
+        if (IsValid(ContactId))
+        {
+            // Reading the name refreshes the stored name of the linked contact.
+            string currentName = Name;
+        }
+    }
+
+
+    #region Access to properties
+
+    /// <summary>
+    /// With a valid ContactId, the linked contact's FullName is used and written back to the stored
+    /// name when it differs. If the contact can't be found, the stored name is used. Without a
+    /// link, the stored name is returned.
+    /// </summary>
+    public override string Name
+    {
+        get
+        {
+            if (!IsValid(ContactId))
+            {
+                return base.Name;
+            }
+            else
+            {            
+                Contact association = Contact;
+                if (association == null && ((DatabaseContext) Database).IsValid())
+                {
+                    association = ((DatabaseContext) ((DatabaseContext) Database).GetContactDatabase()).Tables.Association.Select(ContactId);
+                }
+                if (association != null)
+                {
+                    string associationName = association.FullName;
+
+                    if (base.Name != associationName)
+                    {
+                        base.Name = associationName;
+                    }
+                    return associationName;
+                }
+                return base.Name;
+            }
+        }
+        // Writes are ignored while the contact is linked, because the name comes from the address
+        // book.
+        set
+        {
+            if (!IsValid(ContactId))
+            {
+                base.Name = value;
+            }
+        }
+    }
+
+
+    public override System.Guid ContactId
+    {
+        get
+        {
+            return base.ContactId;
+        }
+        // Setting a valid link refreshes the stored name at once through the consistency check.
+        set
+        {
+            base.ContactId = value;
+            if (IsValid(value))
+            {
+                PerformConsistencyCheck();
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// True while the contact is linked, meaning its details follow the address-book entry.
+    /// </summary>
+    public bool DetailSyncEnabled
+    {
+        get
+        {
+            return IsValid(ContactId);
+        }
+    }
+
+    #endregion
+
+
+    public class TaskContactTag : ProjectContact.EmptyProjectContactState
+    {
+        public TaskContactTag()
+        {
+        }
+    }
+}

@@ -1,0 +1,147 @@
+using System;
+using Dalriza;
+using Dalriza.Achieve.DWP;
+using Dalriza.Record;
+using Dalriza.WeekView;
+using Dalriza.Achieve.PTA;
+
+public partial class ProjectTaskChartArea : AppointmentItem2 {
+    public ProjectTaskChartArea(ProjectDetailForm2 workWeek, ProjectRecord3 project) : base(workWeek) {
+        this.project = project;
+    }
+
+    public ProjectTaskChartArea(ProjectDetailForm2 workWeek, TaskRecord task, ProjectRecord3 project) : base(workWeek) {
+        this.task = task;
+        this.project = project;
+    }
+
+    public ProjectTaskChartArea(ProjectTaskChartArea o) : base(o) {
+        project = o.project;
+        task = o.task;
+    }
+
+    /// <summary>
+    /// Copies the time range onto another week view. The start is set first without the flag, and
+    /// the end is set with it before Update refreshes the label.
+    /// </summary>
+    public ProjectTaskChartArea(ProjectTaskChartArea o, ProjectDetailForm2 ww) : base(ww) {
+        project = o.project;
+        task = o.task;
+
+        SetStartDateTime(o.GetStartDateTime(), false);
+        SetEndDateTime(o.GetEndDateTime(), true);
+        Update();
+    }
+
+    public override UserRecord CloneTimeChartArea() {
+        ProjectTaskChartArea newTimeArea = new ProjectTaskChartArea(this);
+        return newTimeArea;
+    }
+
+    public override void Update() {
+        base.Update();        
+
+        //update the label
+        SetText(Appointment3.BuildDisplayText(null, Project, Task, null));
+    }
+
+    public override System.Drawing.Brush CreateBackgroundBrush() {
+        if (Project != null) {
+            return Project.CreateLabelBrush();
+        } else {
+            // A clone, so whoever disposes the returned brush never touches the shared system
+            // brush.
+            return System.Drawing.Brushes.White.Clone() as System.Drawing.Brush;
+        }
+    }
+
+    /// <summary>
+    /// False for an invalid id, a missing project or a project that is no longer valid, so a stale
+    /// reference never matches.
+    /// </summary>
+    public override bool IsForProject(Guid projectID) {
+        return projectID.IsValid() 
+            && project != null
+            && project.IsValid
+            && projectID.Equals(project.ProjectId);
+    }
+
+    public override bool IsForTask(Guid taskID) {
+        return taskID.IsValid() 
+            && task != null            
+            && task.IsValid
+            && taskID.Equals(task.TaskId);
+    }
+
+    #region Properties
+    /// <summary>
+    /// A project that is no longer valid is exposed as null, so callers treat it the same as no
+    /// project.
+    /// </summary>
+    public ProjectRecord3 Project {
+        get {
+            if ((project == null) || !project.IsValid) {
+                return null;
+            }
+            return project;
+        }
+    }
+
+    public void SetProjectReference(ProjectRecord3 project) {
+        this.project = project;
+    }
+
+    public TaskRecord Task {
+        get {
+            if ((task == null) || !task.IsValid) {
+                return null;
+            }
+            return task;
+        }
+    }
+
+    public void SetTaskReference(TaskRecord task) {
+        this.task = task;
+    }
+
+    /// <summary>
+    /// A task decides over its project: a normal task returns false even when the project is not
+    /// normal.
+    /// </summary>
+    public bool DetailSyncEnabled() {
+        if (Task != null) {
+            return !(Task.Sensitivity == TaskSensitivity.Normal);
+        } else if (Project != null) {
+            return !(Project.Sensitivity == ProjectSensitivity.Normal);
+        }
+        return false;
+    }
+
+    public override CompletionState CompletionState {
+        get {
+            return CompletionState.Normal; 
+        }
+        set {
+        }
+    }
+    
+    public override bool IsMVP {
+        get {
+            return false;
+        }
+    }
+
+    public override ShowTimeAs ShowTimeAs {
+        get {
+            return ShowTimeAs.Busy;
+        }
+    }
+
+    public override bool IsDropModeBlock {
+        get {
+            return true;
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,20 @@
+using System.Data.SqlClient;
+
+using Dalriza;
+using Dalriza.Database;
+using Dalriza.Database.Information;
+
+
+/// <summary>
+/// Adds no members of its own; behaviour comes entirely from AppointmentCollection.
+/// </summary>
+public class PropertyResolver : AppointmentCollection
+{
+	/// <summary>
+	/// Passes both arguments unchanged to the base constructor.
+	/// </summary>
+	public PropertyResolver(ProjectDataSet databaseInformation, Dalriza.Record.RecordSelectCriteria criteria)
+		: base(databaseInformation, criteria)
+	{
+	}
+}

@@ -1,0 +1,158 @@
+using System;
+using Dalriza.Command;
+using Dalriza.Record;
+using Dalriza.Achieve.Model;
+
+public partial class RecordDetailForm4 : DocumentInformationForm {
+	private static FormattedLinkHost commandHandler;
+
+	protected override Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager {
+		get {
+			return __ftoolbarsManager;
+		}
+	}
+
+	protected override Infragistics.Win.UltraWinStatusBar.UltraStatusBar StatusBar {
+		get {
+			return __fstatusBar;
+		}
+	}
+
+	protected override ActiproSoftware.UIStudio.TabStrip.TabStrip TabStrip {
+		get {
+			return __ftabStrip;
+		}
+	}
+
+	protected override int ApplicationFormId {
+		get {
+			return 20;
+		}
+	}
+
+	protected ProjectRecord3 MainRecord {
+		get { return (ProjectRecord3)Record; }
+		set { Record = value; }
+	}
+
+	public string DocumentCaption {
+		get { return __fclassDisplay.DocumentCaption; }
+	}
+
+	public DateTime LastModifiedDate {
+		get { return __fclassDisplay.LastModifiedDate; }
+	}
+
+	public class FormAccessor : DetailRecordController {
+		protected RecordDetailForm4 DetailSyncEnabled {
+			get { return (RecordDetailForm4)base.InformationForm; }
+		}
+		protected ProjectRecord3 TypedInformationForm {
+			get { return (ProjectRecord3)this.DetailSyncEnabled.Record; }
+		}
+		public FormAccessor() {
+		}
+	}
+
+	/// <summary>
+	/// One handler is shared by every instance of this form.
+	/// </summary>
+	static RecordDetailForm4() {
+		commandHandler = new FormattedLinkHost(typeof(RecordDetailForm4), null, null);
+	}
+
+	protected override bool RouteFormCommand(ProjectContact2 source, CommandHandleCode command, object p) {
+		// The form's own handler gets first refusal; the base route only sees commands it leaves
+		// unhandled.
+		bool __handled = commandHandler.Dispatch(this, source, command, p);
+		if (! __handled) {
+			__handled = base.RouteFormCommand(source, command, p);
+		}
+		return __handled;
+	}
+	public override long GetCommandContextId() {
+		return 2000L;
+	}
+
+	public RecordDetailForm4(DocumentModel db, object pk, bool isReadOnly) : base(db, isReadOnly) {
+		InitializeComponent();
+
+		db.InitializeDatabase();
+
+		RecordSelectCriteria sharedCriteria;
+		sharedCriteria = new RecordSelectCriteria(true);
+		// Filters on the key passed in, so the form loads at most one record; an unmatched key
+		// leaves MainRecord null, which the check below allows for.
+		sharedCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equal, pk);
+		DetailRecordCriteria = sharedCriteria;
+		RegisterMainRecordTable(db.GetDatabase().GetSchema().GetProjectTable(), pk);
+		// Set after the main table is registered and before CommonInitialization, which runs the
+		// load this criteria and table describe.
+		RequiresDatabaseClone = true;
+
+		CommonInitialization();
+
+		// The record can be missing, so the sync flag and record id keep their defaults then.
+		if (MainRecord != null) {
+			this.recordSyncEnabled = MainRecord.DetailSyncEnabled;
+			this.recordId = MainRecord.CurrentRecordId;
+		}
+	}
+	public override void ViewAttachments() {
+		SetActiveTab(__fdocuments);
+	}
+	public void TypedInformationForm() {
+		SetActiveTab(__fprojectDetail);
+	}
+	/// <summary>
+	/// Tab ids 0 to 10 follow the page order the designer adds to the strip; the first tab is shown
+	/// on open.
+	/// </summary>
+	protected override void InitializeFormControls() {
+		AddStandardMenus(true, -1, true, true, false, true);
+		RegisterTab(0L, __fclassDisplay);
+		RegisterTab(1L, __fprojectDetail);
+		RegisterTab(2L, __fvisionEditor);
+		RegisterTab(3L, __fstakeholderGrid);
+		RegisterTab(4L, __fobjectiveList);
+		RegisterTab(5L, __flinks);
+		RegisterTab(6L, __fshares);
+		RegisterTab(7L, __fitemGrid);
+		RegisterTab(8L, __fprojectItems);
+		RegisterTab(9L, __fdocuments);
+		RegisterTab(10L, __fworkOrderDetail);
+		SetActiveTab(__fclassDisplay);
+
+		base.InitializeFormControls();
+	}
+	protected override void UpdateCaption() {
+		string __caption = CurrentCaption;
+		string __exp = null;
+		__exp = __fclassDisplay.DocumentCaption + StringDecoder.Decode("ᒉᒖᒉᒹᓛᓘᓓᓎᓌᓝᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ");
+		// Text is only assigned when it differs, which avoids redundant caption repaints on every
+		// update.
+		if (__caption != __exp) {
+			this.Text = __exp;
+		}
+		base.UpdateCaption();
+	}
+	protected override void UpdateDocumentViews() {
+		if (Document != null) {
+			// Read-only views are told of a database-level change, editable ones of a model-level
+			// change.
+			if (this.viewsReadOnly) {
+				Document.NotifyAllViews(null, DocumentChangeLevel.Database);
+			} else {
+				Document.NotifyAllViews(null, DocumentChangeLevel.Model);
+			}
+		}
+	}
+	protected override void Dispose(bool disposing) {
+		if(disposing) {
+			if(components != null) {
+				components.Dispose();
+			}
+		}
+		base.Dispose(disposing);
+	}
+}

@@ -1,0 +1,11 @@
+public class RecordFilter:ImpactCollection
+{
+    #region Construction
+
+    /// <summary>
+    /// Adds no state or logic; db and cr pass unchanged to ImpactCollection's constructor.
+    /// </summary>
+    public RecordFilter(ProjectDataSet db, Dalriza.Record.RecordSelectCriteria cr) : base(db, cr)
+    {}
+    #endregion Construction
+}

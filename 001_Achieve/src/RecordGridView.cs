@@ -1,0 +1,912 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using Dalriza;
+using Dalriza.Achieve;
+using Dalriza.Record;
+using Dalriza.Command;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinDataSource;
+
+/// <summary>
+/// This record grid displays records in a list format. There are optional
+/// filter controls above the list to also control what records and what
+/// grouping is displayed in the list.
+/// </summary>
+public partial class RecordGridView : ChildViewBase
+{
+	private static FormattedLinkHost commandHost;
+
+	static RecordGridView()
+	{
+		commandHost = new FormattedLinkHost(typeof(RecordGridView), (CommandBinding) null, ChildViewBase.DefaultRoute);
+	}
+
+	public RecordGridView()
+	{
+		InitializeComponent();
+	}
+
+	#region Overridable methods for ZoomGridViewContainer
+
+	/// <summary>
+	/// When implemented in a derived class this method should route a command
+	/// to the right place in the model.
+	/// </summary>
+	public override bool RouteCommand(ProjectContact2 view, Dalriza.Command.CommandHandleCode mode, object arg)
+	{
+		return commandHost.RouteCommand(this, view, mode, arg);
+	}
+
+	/// <summary>
+	/// The command manager needs to be able to handle grids with different 
+	/// types of data in them, the command context id for this class.
+	/// </summary>
+	/// <returns>Command context id for this grid.</returns>
+	public override long GetCommandContextId()
+	{
+		return 13;
+	}
+
+	#endregion 
+
+	#region Overridable methods for RecordGridView
+
+	/// <summary>
+	/// Creates a new item. It first creates collects the selected records, so
+	/// that children can be nested under their parent if needed,, and then creates 
+	/// a new record of the specifed type by calling GridNewItemEvent.  
+	/// </summary>
+	public override void NewItem()
+	{			
+		// Only the first selected record is used. It becomes the insert anchor, and its parent
+		// becomes the parent of the new item, so the new item is created beside the selection, not
+		// under it.
+		System.Collections.ArrayList selectedRecords = recordGrid.GetSelectedRecords(true);
+		OutlineRecord selectedRecord = null;
+		if ((selectedRecords != null) && (selectedRecords.Count > 0))
+		{
+			selectedRecord = (OutlineRecord) selectedRecords[0];
+		}
+
+		OutlineRecord parentRecord = null;
+		if (selectedRecord != null)
+		{
+			parentRecord = selectedRecord.ParentRecord as OutlineRecord;
+		}
+
+		// The form carries the insert request to RecordGridInsertRequested. Handlers fill in the
+		// new record or set cancel on it, and both are read back below.
+		ResultAreaDetailForm act = new ResultAreaDetailForm(parentRecord, selectedRecord, false, Dalriza.Record.RecordGridInsertMode.NewItem);
+		RecordGridInsertRequested(recordGrid, act);
+
+		// A cancelled request, or one where no OutlineRecord was supplied, creates nothing and
+		// opens no form.
+		if (!act.GetCancel()) 
+		{
+			// Applications implement this event, setting the intializer object
+			OutlineRecord newRecord = act.GetNewRecord() as OutlineRecord;
+
+			if (newRecord != null)
+			{
+				CreateItemCommand cmd = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒲᓝᓎᓖ"), newRecord);
+
+				// With nothing selected, or a top-level selection, the new record keeps whatever
+				// parent it was given. The parent is set before the command runs so the command
+				// sees the final position.
+				if (parentRecord != null)
+				{
+					newRecord.SetParent(parentRecord);
+				}
+
+				base.ExecuteCommand(cmd);
+				// Editors are closed before activating the new row, so a pending cell edit is not
+				// applied to the row being left while focus moves.
+				CloseCurrentEditors();
+				ActivateRecordRow(newRecord);
+				OpenRecordForm(newRecord, true);
+			}
+		}
+	}
+
+
+	/// <summary>
+	/// Called when the current views data is loaded to the grid. This may
+	/// happen when the application first loads the documents, when the
+	/// the user chooses a new view or when the application reloads part of 
+	/// the data that this view controls.
+	/// </summary>
+	/// <param name="initDlgTools">Indicates it these are
+	/// the application startup tools. This flag is set
+	/// to true if this call was made during application
+	/// startup and false in all other cases.</param>
+	public override void OnViewContainerDataLoaded(bool initDlgTools )
+	{
+		// Each filter setter below only marks updateFilter when the view's state actually changes,
+		// so ApplyFilters runs at most once, at the end.
+		bool updateFilter = false;
+		PropertyBag viewProps = GetRecordFilterProperties();
+
+		#region Update filter UI State
+
+		// The checkboxes are "hide" switches. Checked means hidden. The stored properties say
+		// "show", so each read is inverted, except hideCompletedState and filterCurrentState,
+		// which are stored as-is.
+		if (viewProps != null)
+		{
+			if (viewProps.HasProperty("hideCompletedState"))
+			{
+				bool checkHideCompleted = viewProps.GetBoolean("hideCompletedState");
+				if (checkHideCompleted != gcCompletedCheckBox.Checked)
+				{
+					gcCompletedCheckBox.Checked = checkHideCompleted;
+				}
+			}
+			
+			// When the property is missing, the box is checked, which hides the items. The "show
+			// all" wording of the default comments does not match that.
+			if (viewProps.HasProperty("showCanceledState"))
+			{
+				bool checkShowCanceled = viewProps.GetBoolean("showCanceledState");
+				if (checkShowCanceled != !gcCanceledCheckBox.Checked)
+				{
+					gcCanceledCheckBox.Checked = !checkShowCanceled;
+				}
+			}
+			else
+			{
+				// default filter state show all
+				gcCanceledCheckBox.Checked = true;
+			}
+
+			// The view is synced from the checkbox whether the value came from the property bag or
+			// from the default.
+			if (outlineView.HideCanceled() != gcCanceledCheckBox.Checked)
+			{
+				updateFilter = true;
+				outlineView.SetHideCanceled(gcCanceledCheckBox.Checked);
+			}
+
+			if (viewProps.HasProperty("showInactiveState"))
+			{
+				bool checkShowInactive = viewProps.GetBoolean("showInactiveState");
+				if (checkShowInactive != !gcInactiveCheckBox.Checked)
+				{
+					gcInactiveCheckBox.Checked = !checkShowInactive;
+				}
+			}
+			else
+			{
+				// default filter state show all
+				gcInactiveCheckBox.Checked = true;
+			}
+
+			if (viewProps.HasProperty(StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ")))
+			{
+				bool checkShowRecovery = viewProps.GetBoolean(StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ"));
+				if (checkShowRecovery != !gcRecoveryCheckBox.Checked)
+				{
+					gcRecoveryCheckBox.Checked = !checkShowRecovery;
+				}
+			}
+			else
+			{
+				// default filter state show all
+				gcRecoveryCheckBox.Checked = true;
+			}
+
+			// When the property is missing, the current-item filter and its box are left as they
+			// are. A true value forces a refilter even if the view already had it set.
+			if (viewProps.HasProperty("filterCurrentState"))
+			{
+				bool checkCurrent = viewProps.GetBoolean("filterCurrentState");
+				outlineView.SetFilterCurrent(checkCurrent);
+				if (checkCurrent != gcActiveCheckBox.Checked)
+				{
+					gcActiveCheckBox.Checked = checkCurrent;
+				}
+				if (checkCurrent)
+				{
+					updateFilter = true;
+				}
+			}
+
+			// always set it so that we have a default setting in the filter	
+			if (outlineView.HideInactive() != gcInactiveCheckBox.Checked)
+			{
+				updateFilter = true;
+				outlineView.SetHideInactive(gcInactiveCheckBox.Checked);
+			}
+
+			if (outlineView.AutoRefresh() != gcRecoveryCheckBox.Checked)
+			{
+				updateFilter = true;
+				outlineView.AutoRefresh(gcRecoveryCheckBox.Checked);
+			}
+
+			if (viewProps.HasProperty("showNotActiveState"))
+			{
+				bool checkShowNotActive = viewProps.GetBoolean("showNotActiveState");
+				if (checkShowNotActive != !gcNotActiveCheckBox.Checked)
+				{
+					gcNotActiveCheckBox.Checked = !checkShowNotActive;
+				}
+			}
+			else
+			{
+				// default filter state show all
+				gcNotActiveCheckBox.Checked = true;
+			}
+			// always set it so that we have a default setting in the filter	
+			if (outlineView.HideNotActive() != gcNotActiveCheckBox.Checked)
+			{
+				updateFilter = true;
+				outlineView.SetHideNotActive(gcNotActiveCheckBox.Checked);
+			}
+		}
+
+		// Filters are applied before the base call, so the base load works on the filtered rows.
+		if (updateFilter)
+		{
+			outlineView.ApplyFilters();
+		}
+
+		#endregion
+
+		base.OnViewContainerDataLoaded(initDlgTools);
+	}
+
+	#region Preloaded UI event handlers, clicks, etc...
+
+	/// <summary>
+	/// Overridden in ProjectGridView but also called from many places in this class
+	/// </summary>
+	/// <param name="record"></param>
+	/// <param name="forceNew"></param>
+	/// <returns></returns>
+	public override ContactRecord2 OpenRecordForm(Record2 record, bool forceNew)
+	{
+		InformationRecord airec = record as InformationRecord;
+		if (airec != null)
+		{
+			return OpenRecordForm( record, airec.InformationFormId, forceNew );
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// When applications first runs, the new project automatically becomes the current
+	/// project. This method should match the specified project to a row in this grid,
+	/// if one exists and set it to be the current row.
+	/// </summary>
+	/// <param name="record">The record to make current
+	/// </param>
+	/// <returns>True if the specified record was set to be current, false otherwise
+	/// </returns>
+	public bool ActivateRecordRow(Record2 record)
+	{
+		// Records that are not outline records are not rows themselves. Their first node's child
+		// id is searched instead, and if no node is found the record's own id is used.
+		object recordId = (Guid) record.RecordId;
+
+		if (!(record is OutlineRecord))
+		{
+			RecordNode node = outlineView.GetFirstNodeForRecord((Guid) recordId);
+			if ((node != null) && (node.Children() != null))
+			{
+				recordId = node.Children().RecordId;
+			}
+		}
+
+		Infragistics.Win.UltraWinGrid.UltraGridRow row = recordGrid.FindRow(recordId, recordGrid.Rows, true);
+		
+		// A row hidden by zoom is found by clearing the zoom and searching once more. This unzooms
+		// the view as a side effect, even if the second search also fails.
+		if ((row == null) && (outlineView.IsZoomed))
+		{
+			outlineView.Zoom(null);
+			row = recordGrid.FindRow(recordId, recordGrid.Rows, true);
+		}
+
+		if (row != null)
+		{
+			recordGrid.ActivateRow(row);
+		}
+
+		return row != null;
+	}
+
+	/// <summary>
+	/// Overriden subroutines
+	/// </summary>
+	protected override void ApplyDefaultRecordViewFilter()
+	{
+		// Do not add any filters.
+		base.ApplyDefaultRecordViewFilter();
+	}
+
+	/// <summary>
+	/// The underlying document has changed, synchronize the display, adding, updating or removing
+	/// and grid rows
+	/// </summary>
+	/// <param name="changeLevel"></param>
+	protected override void ModelUpdated(Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
+	{
+		// Structural and model changes rebuild the outline. Database changes only re-run the
+		// filters. Any other level changes no rows, but the tooltip setting is still refreshed.
+		switch (changeLevel)
+		{
+		case Dalriza.Achieve.Model.DocumentChangeLevel.Structural:
+		case Dalriza.Achieve.Model.DocumentChangeLevel.Model:
+			outlineView.Rebuild(true, true, true);
+			break;
+
+		case Dalriza.Achieve.Model.DocumentChangeLevel.Database:
+			outlineView.ApplyFilters();
+			break;
+		}
+
+		gcTooltips.Active = GetDocument().ShowToolTips();
+	}
+
+
+	/// <summary>
+	/// There have been changes made to the model that have to be populated to the
+	/// information forms now, for instance, tasks records created or removed in a new
+	/// activity record for that task
+	/// </summary>
+	/// <param name="doc"></param>
+	/// <param name="changeLevel"></param>
+	[SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
+	protected override void UpdateDocumentViews(TaskSchedulePage doc, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
+	{
+		base.UpdateDocumentViews(doc, changeLevel);
+
+		if (GetDocument() != null)
+		{
+            // During these batch updates, every information form has to update itself. Let
+            // them all know that we are in the middle of this. Typically, the sync subroutines
+            // do a Update as they are on the screen to force non-asynchronous ui behavior, but there
+            // is no reason for that to happen in this case. We want to force them all to update 
+            // before we reshow the folders
+
+            GetDocument().BeginSyncInforms();
+
+            // The finally block keeps every BeginSyncInforms paired with EndSyncInforms, even if
+            // one of the sync calls throws.
+            try
+            {                    
+			    GetDocument().SyncInformationForms(doc, changeLevel);
+			    GetDocument().SyncDetailForms(doc, changeLevel);
+			    GetDocument().SyncListForms(doc, changeLevel);
+                GetDocument().SyncScheduleForms( doc, changeLevel );
+            }
+            finally
+            {
+                GetDocument().EndSyncInforms();
+            }
+        }
+	}
+
+	/// <summary>
+	/// Take the record in the grid and see if it is a Project/Task/Activity/Document/Note and
+	/// return the actual Id of the record, that is, If you choose a document form under a project
+	/// return the project id so that the project view in the form can be populated
+	/// </summary>
+	/// <param name="rec"></param>
+	/// <returns></returns>
+	protected override object GetIFRecordId(Record2 rec)
+	{
+		InformationRecord info = rec as InformationRecord;
+		if (info != null)
+		{
+			// An information record's form is keyed by its owner's id, not its own. The cast
+			// assumes every InformationRecord is also an OutlineRecord.
+			return ((OutlineRecord) info).GetOwner().RecordId;
+		}
+
+		return base.GetIFRecordId(rec);
+	}
+	
+	/// <summary>
+	/// We have changed the current view, let the grid re-set filters and popultate
+	/// View Filter properties
+	/// </summary>
+	protected override void ChangeGridView()
+	{
+		base.ChangeGridView();
+
+		// Hierarchy buttons and grouping are re-applied after the base has switched grids, because
+		// a new layout does not carry them over.
+		this.SyncHierarchyMode();
+		this.ApplyGroupByLayout();
+	}
+
+	protected override void UpdateVisualStyles()
+	{
+		base.UpdateVisualStyles();
+		GetDocument().GetSettings().ApplyVisualStyle( pnFilterControls );	
+	}
+
+	/// <summary>
+	/// Given a list of the given record type, ask the open record form what
+	/// types of children that can have and return a menu item that was chosen
+	/// or -1 if the user canceled the request
+	/// </summary>
+	/// <returns></returns>
+	protected int ChooseChildRecordType(ResultAreaDetailForm cmd, OutlineRecord parent, OutlineRecord record, ResultAreaRecordCollection tsm)
+	{
+		int[] childTypes = null;
+
+		if (parent != null)
+		{
+			// A null result means no child type is allowed. The request is cancelled and -1 is
+			// returned.
+			childTypes = parent.GetAvailableChildTypes( record, cmd.GetInsertMode() );
+		}
+		else
+		{
+			childTypes = outlineView.GetAvailableChildTypes( record, cmd.GetInsertMode() );
+		}
+
+		if (childTypes == null)
+		{
+			cmd.SetCancel( true );
+			return -1;
+		}
+
+		// With exactly one type, no picker is shown. An empty array still opens the picker.
+		if (childTypes.Length == 1)
+		{
+			return childTypes[0];
+		}
+
+		System.Windows.Forms.ImageList il = null;
+		MainForm2 iform = ApplicationMainWindow() as MainForm2;
+
+		if ( iform != null)
+		{
+			il = iform.GetEndTime();
+		}
+
+		using ( ItemPickerForm type = new ItemPickerForm( il, childTypes ) )
+		{
+			// formats the string and displays the child types menu
+			if (DialogResult.OK == DialogHelper.ShowModalDialog(type, null ) )
+			{
+				return type.SelectedItemId();
+			}
+			else
+			{
+				// Closing the picker without OK cancels the whole insert, not just the choice.
+				cmd.SetCancel( true );
+			}
+		}
+
+		return -1;
+	}
+
+
+	/// <summary>
+	/// Event that is fired when the grid shows a row in edit mode
+	/// We are handling it so that we set the default priority on a new
+	/// child task record to +1 over the parent.
+	///
+	/// looks like this is the only way we can intercept a change to a property
+	/// </summary>
+	/// <param name="sender"></param>
+	/// <param name="e"></param>
+	protected override void RecordInsertedHandler(object sender, RecordDetailForm4 e)
+	{
+		// find the parent, if no parent, set a default.
+		OutlineRecord record = e.GetRecord() as OutlineRecord;
+
+		// Edits from these handlers run before the base handler, so the base sees the priority and
+		// defaults already set.
+		if (record != null)
+		{
+            OutlineRecord parent = record.ParentRecord as OutlineRecord;
+			
+			if (parent != null)
+			{
+				// The default child priority is applied only to the first child. That is when the
+				// owner's node has exactly one child, or the parent has exactly one non-completed
+				// child.
+				if ((parent.GetOwner() !=null && parent.GetOwner().GetOutlineNode().GetChildCount()== 1)
+					|| parent.GetNonCompletedChildCount() == 1)
+				{
+					record.BeginEdit();
+
+					// only used for new chils records, sets the priority to a value
+					// higher than the parents
+					record.SetDefaultChildPriority(GetDocument());
+
+					// The operation name is set only while it is still empty, so the first name
+					// assigned wins, and the general one below does not overwrite it.
+					if (e.GetOperation() == null)
+					{
+						e.SetOperation( StringDecoder.Decode("ᒷᓊᓖᓎ") );
+					}
+				}
+			}
+
+			record.InitializeDefaultsForNewRecord(GetDocument());
+			
+			if (e.GetOperation() == null)
+			{
+				e.SetOperation( StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢᒽᓎᓡᓝ") );
+			}
+		}
+
+		base.RecordInsertedHandler( sender, e );
+	}
+	
+	/// <summary>
+	/// Event that is fired every time the grid requests a cell appearance. Call the
+	/// base class to get the grid to apply the default formatting for each column
+	/// We are handling it so that we can disable the completed column with gray and show a 
+	/// different color for a selected cell based on the current view object.
+	/// </summary>
+	/// <param name="sender"></param>
+	/// <param name="e"></param>
+	protected override void RowCellAppearanceHandler(object sender, ResultAreaRecordCollection.CellAppearanceArgs e)
+	{
+		// Base formatting comes first, so the schedule status colouring below replaces it for that
+		// cell.
+		base.RowCellAppearanceHandler( sender, e );
+		
+		ListRecord task = e.GetRecord() as ListRecord;
+		if (task != null)
+		{
+			if (e.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
+			{
+				ProjectGridView.ApplyScheduleStatusAppearance( GetDocument(), task.GetProject(), e.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+			}
+		}
+
+		TaskRecord3 activity = e.GetRecord() as TaskRecord3;
+		if (activity != null)
+		{
+			if (e.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
+			{
+				GridTaskView.ApplyScheduleStatusAppearance( GetDocument(), activity.GetTask(), e.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+			}
+		}
+	}
+
+	#endregion
+	#region Prefilter or "Show" filter choices
+
+	/// <summary>
+	/// Update the current view properties
+	/// </summary>
+	protected void ApplyGroupByLayout()
+	{
+		// The completed switch is saved before the layout checks, so it persists even when no grid
+		// layout exists yet.
+		PropertyBag viewProps = GetRecordFilterProperties();
+		if (viewProps != null)
+		{
+			viewProps.SetProperty( "hideCompletedState", gcCompletedCheckBox.Checked, true );
+		}
+
+		if ((gcCompletedCheckBox == null) || (recordGrid == null) || (recordGrid.DisplayLayout == null)
+			|| (recordGrid.DisplayLayout.Bands[0] == null))
+		{
+			return;
+		}
+
+		// Grouping is added only when the column exists. Without the column, the checked box
+		// changes nothing on screen.
+		if (gcCompletedCheckBox.Checked)
+		{
+			if (recordGrid.DisplayLayout.Bands[0].Columns.Exists(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
+			{
+				if (recordGrid.DisplayLayout.Bands[0].Columns[StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")] != null)
+				{
+					recordGrid.DisplayLayout.Bands[0].Columns[StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")].Header.Caption = "Percent Complete";
+				}
+				recordGrid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+				recordGrid.DisplayLayout.GroupByBox.Hidden = true;
+
+				// The group is added only if it is missing, so repeat calls do not stack duplicate
+				// groupings.
+				if (!recordGrid.IsGroupedBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
+				{
+					recordGrid.AddGroupBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ"), false, "Percent Complete");
+				}
+				recordGrid.ExpandGroups(true);
+			}
+		}
+		else
+		{
+			// Grouping is cleared and painted before the view style changes back to vertical.
+			// DoEvents lets the grid repaint, and it can also run other queued UI events here.
+			if (recordGrid.DisplayLayout.ViewStyleBand == ViewStyleBand.OutlookGroupBy)
+			{
+				recordGrid.ClearGroupBy();	// remove the groupby bar
+				// Since we are not removing all grouping now, make sure the grid is repainted more
+				// often.
+				recordGrid.Update();
+				Application.DoEvents();
+			}
+			recordGrid.DisplayLayout.ViewStyleBand = ViewStyleBand.Vertical;
+
+			if (recordGrid.IsGroupedBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
+			{
+				recordGrid.RemoveGroupBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ"));
+			}
+		}
+	}
+
+	#endregion
+
+	protected override ContactRecord2 CreateInformationForm(object formId, Record2 record, bool forceNew)
+	{
+		InformationRecord info = record as InformationRecord;
+		if (info != null)
+		{
+			return info.CreateInformationForm(GetDocument(), (Guid) formId, forceNew);
+		}
+		return null;
+	}
+
+	protected override void GetPrintPageHeader(StringBuilder header)
+	{
+		base.GetPrintPageHeader(header);
+
+		// The zoom title is put in front of any header the base already built. The two formats
+		// differ only in what follows the title when there is existing text.
+		if (outlineView.IsZoomed)
+		{
+			if (header.Length > 0)
+			{
+				header.Insert(0, string.Format(StringDecoder.Decode("ᓃᓘᓘᓖᒣᒉᓤᒙᓦᑲ"), outlineView.ZoomRootTitle));
+			}
+			else
+			{
+				header.Insert(0, string.Format(StringDecoder.Decode("ᓃᓘᓘᓖᒣᒉᓤᒙᓦ"), outlineView.ZoomRootTitle));
+			}
+		}
+	}
+
+	protected override void GetRecordCellAppearancePriorityInfo(bool selected, Record2 record, long columnFlags, ref int priority, ref bool completed, ref bool highlighted, ref bool inactive, ref bool cancelled)
+	{
+		// For information records, completed is replaced by IsCompleted. Cancelled is set only for
+		// them and is otherwise left as the caller passed it.
+		priority = record.GetDisplayAppearancePriority(selected, true);
+		completed = record.GetPriorityCompleted();
+
+		InformationRecord info = record as InformationRecord;
+		if (info != null)
+		{
+			completed = info.IsCompleted;
+			cancelled = info.IsCancelled;
+		}
+	}
+
+	#region Postfilter or Hide filter choices
+
+	protected void SetPrimaryFlag(bool bShow)
+	{
+		// The hide flag equal to bShow means the view disagrees with the request. So the view is
+		// changed, refiltered and saved only when something actually differs, and repeat events do
+		// nothing.
+		if (outlineView.HideCanceled() == bShow)
+		{
+			outlineView.SetHideCanceled( ! bShow );
+			outlineView.ApplyFilters();
+
+			PropertyBag viewProps = GetRecordFilterProperties();
+			if (viewProps != null)
+			{
+				viewProps.SetProperty( "showCanceledState", bShow, true);
+			}
+		}
+	}
+
+	protected void SetSecondaryFlag(bool bShow)
+	{
+		if (outlineView.HideInactive() == bShow)
+		{
+			outlineView.SetHideInactive( ! bShow );
+			outlineView.ApplyFilters();
+
+			PropertyBag viewProps = GetRecordFilterProperties();
+			if (viewProps != null)
+			{
+				viewProps.SetProperty( "showInactiveState", bShow, true);
+			}
+		}
+	}
+
+	protected void SetTertiaryFlag(bool bShow)
+	{
+		if (outlineView.AutoRefresh() == bShow)
+		{
+			outlineView.AutoRefresh( ! bShow );
+			outlineView.ApplyFilters();
+
+			PropertyBag viewProps = GetRecordFilterProperties();
+			if (viewProps != null)
+			{
+				viewProps.SetProperty( StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ"), bShow, true);
+			}
+		}
+	}
+
+	protected void SetQuaternaryFlag(bool bShow)
+	{
+		if (outlineView.HideNotActive() == bShow)
+		{
+			outlineView.SetHideNotActive( ! bShow );
+			outlineView.ApplyFilters();
+
+			PropertyBag viewProps = GetRecordFilterProperties();
+			if (viewProps != null)
+			{
+				viewProps.SetProperty( "showNotActiveState", bShow, true);
+			}
+		}
+	}
+
+	protected void ApplyColumnFilter(bool bShow)
+	{
+		// The change check stops re-entry. Setting gcActiveCheckBox below raises its changed event
+		// again, and that call then finds nothing to change.
+		if (outlineView.FilterCurrent() != bShow)
+		{
+			outlineView.SetFilterCurrent(bShow);
+			outlineView.ApplyFilters();
+
+			PropertyBag viewProps = GetRecordFilterProperties();
+			if (viewProps != null)
+			{
+				viewProps.SetProperty( "filterCurrentState", bShow, true);
+			}
+
+			if (bShow != gcActiveCheckBox.Checked)
+			{
+				gcActiveCheckBox.Checked = bShow;
+			}
+
+            // The column filter on the status column is touched only when recovery is enabled.
+            // Otherwise only the view flag changes.
+            if ( GetDocument().GetSettings().GetOptions().IsRecoveryEnabled())
+			{
+				if (bShow)
+				{
+					// when we are in recovery mode, modify any column filters for current view
+					// to work with views in recovery mode
+					Infragistics.Win.UltraWinGrid.UltraGridBand bnd = recordGrid.DisplayLayout.Bands[0];
+					
+					if (( bnd != null ) && (bnd.Columns.Exists( StringDecoder.Decode("ᒲᓌᓘᓗ") ) ) )
+					{
+						UltraGridColumn recoverIdCol = bnd.Columns[ StringDecoder.Decode("ᒲᓌᓘᓗ") ];
+						if (recoverIdCol != null)
+						{
+							ColumnFilter filter = bnd.ColumnFilters[ recoverIdCol ];
+
+							filter.ClearFilterConditions();
+							// The text to match includes the leading spaces of the "Completed"
+							// value list entry, so the two strings must stay identical.
+							filter.FilterConditions.Add( Infragistics.Win.UltraWinGrid.FilterComparisionOperator.Contains, "      Completed" );
+						}
+					}
+				}
+				else
+				{
+					Infragistics.Win.UltraWinGrid.UltraGridBand bnd = recordGrid.DisplayLayout.Bands[0];
+					
+					if (( bnd != null ) && (bnd.Columns.Exists( StringDecoder.Decode("ᒲᓌᓘᓗ") ) ) )
+					{
+						UltraGridColumn recoverIdCol = bnd.Columns[ StringDecoder.Decode("ᒲᓌᓘᓗ") ];
+						if (recoverIdCol != null)
+						{
+							ColumnFilter filter = bnd.ColumnFilters[ recoverIdCol ];
+							filter.ClearFilterConditions();
+						}
+					}
+				}
+			}
+		}
+	}
+	#endregion
+
+	#region Overridable methods for ZoomGridViewContainer
+
+	/// <summary>
+	/// Called when the current view has been changed by calling ChangeView. 
+	/// The base class implementation of this method changes grids if needed
+	/// and calls the application's DataLoadedEvent with the initDialogTools
+	/// flag set to false.
+	/// </summary>
+	protected override void OnCurrentViewCustomized()
+	{
+		base.OnCurrentViewCustomized();
+
+		this.SyncHierarchyMode();
+		this.ApplyGroupByLayout();
+	}
+
+	#endregion
+
+	/// <summary>
+	/// Shows or hides the expand and collapse buttons of the grid, following the
+	/// state of the toolbar tool.
+	/// </summary>
+	protected void SyncHierarchyMode()
+	{
+		// The expand and collapse buttons are shown only when the toolbar tool exists and is
+		// checked. Every other case hides them.
+		if (recordGrid != null)
+		{
+			if ((recordGrid.GetToolbarManager() != null) && (recordGrid.GetToolbarManager().HasTool( "ExpandCollapseVisible" )) )
+			{
+				ProjectGoalsForm tbutn = recordGrid.GetToolbarManager().GetTool( "ExpandCollapseVisible" );
+
+				if ((tbutn != null) && tbutn.IsChecked())
+				{
+					recordGrid.SetIncludeExpandCollapseButton( true );
+				}
+				else
+				{
+					recordGrid.SetIncludeExpandCollapseButton( false );
+				}
+			}
+			else
+			{
+				recordGrid.SetIncludeExpandCollapseButton( false );
+			}
+		}
+	}
+
+	/// <summary>
+	/// Helper function, called by RouteCommand in particular cases, when a derivative task is dropped
+	/// on another's row.
+	/// </summary>
+	/// <param name="child"></param>
+	/// <param name="parent"></param>
+	protected void LinkPredecessor(InformationRecord child, InformationRecord parent)
+	{
+		// A row that is not an information record, on either side, makes the link a silent no-op.
+		if ((child == null) || (parent == null))
+		{
+			return;
+		}
+
+		child.AddPredecessor( parent );
+	}
+
+	#endregion
+
+	#region Custom auto complete cell value initialization
+
+	protected override void InitializeCustomAutoCompleteValues()
+	{
+		base.InitializeCustomAutoCompleteValues();
+		
+		// Columns whose property has the matching value type get the document's resource names for
+		// auto-complete. The list is read once for each such column.
+		foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn col in recordGrid.DisplayLayout.Bands[0].Columns )
+		{
+			ProjectGoalsForm prop = ResultAreaRecordCollection.GetColumnProperty( col );
+			
+			if (prop != null && prop.GetValueType() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
+			{
+				System.Collections.ArrayList ar = Resource.GetResourceNames( GetDocument() );
+				recordGrid.SetAutoCompleteValues( col, ar );
+			}
+		}
+	}
+	
+	#endregion
+}

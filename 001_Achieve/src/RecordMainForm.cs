@@ -1,0 +1,192 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinTree;
+using Infragistics.Win.UltraWinGrid;
+using ActiproSoftware.UIStudio.Dock;
+using ActiproSoftware.UIStudio.TabStrip;
+
+partial class RecordMainForm {
+  #region Windows Form Designer generated code
+
+  /// <summary>
+  /// Required method for Designer support - do not modify
+  /// the contents of this method with the code editor.
+  /// </summary>
+  private void InitializeComponent() {
+    this.components = new System.ComponentModel.Container();
+    Infragistics.Win.UltraWinToolbars.UltraToolbar ultraToolbar1 = new Infragistics.Win.UltraWinToolbars.UltraToolbar("MainMenuBar");
+    ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer visualStudio2005ToolWindowTabStripRenderer1 = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();
+    this.MasterStatusBar = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
+    this.MasterToolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
+    this.CenterPanel = new System.Windows.Forms.Panel();
+    this.Tab1UltraGridWrapper = new TeamRoleEditor();
+    this.LeftDockPanel = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+    this.RightDockPanel = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+    this.topDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+    this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
+    this.MyTabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
+    this.Tab1TabPage = new SwotForm();
+    ((System.ComponentModel.ISupportInitialize)(this.MasterToolbarsManager)).BeginInit();
+    ((System.ComponentModel.ISupportInitialize)(this.MyTabStrip)).BeginInit();
+    this.MyTabStrip.SuspendLayout();
+    this.Tab1TabPage.SuspendLayout();
+    this.SuspendLayout();
+    // 
+    // MasterStatusBar
+    // 
+    this.MasterStatusBar.Location = new System.Drawing.Point(0, 388);
+    this.MasterStatusBar.Name = "MasterStatusBar";
+    this.MasterStatusBar.Size = new System.Drawing.Size(608, 23);
+    this.MasterStatusBar.TabIndex = 0;
+    this.MasterStatusBar.Text = "Master Status Bar";
+    // 
+    // MasterToolbarsManager
+    // 
+    this.MasterToolbarsManager.DesignerFlags = 1;
+    this.MasterToolbarsManager.DockWithinContainer = this;
+    this.MasterToolbarsManager.ShowFullMenusDelay = 500;
+    ultraToolbar1.DockedColumn = 0;
+    ultraToolbar1.DockedRow = 0;
+    ultraToolbar1.IsMainMenuBar = true;
+    ultraToolbar1.Text = "MainMenuBar";
+    this.MasterToolbarsManager.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
+          ultraToolbar1});
+    // 
+    // CenterPanel
+    // 
+    this.CenterPanel.Cursor = System.Windows.Forms.Cursors.Default;
+    this.CenterPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+    this.CenterPanel.Location = new System.Drawing.Point(0, 18);
+    this.CenterPanel.Name = "CenterPanel";
+    this.CenterPanel.Size = new System.Drawing.Size(608, 370);
+    this.CenterPanel.TabIndex = 1;
+    // 
+    // Tab1UltraGridWrapper
+    // 
+    this.Tab1UltraGridWrapper.DetailSyncEnabled = true;
+    this.Tab1UltraGridWrapper.Dock = System.Windows.Forms.DockStyle.Fill;
+    this.Tab1UltraGridWrapper.InformationForm = null;
+    this.Tab1UltraGridWrapper.Location = new System.Drawing.Point(0, 0);
+    this.Tab1UltraGridWrapper.Name = "Tab1UltraGridWrapper";
+    this.Tab1UltraGridWrapper.Size = new System.Drawing.Size(608, 348);
+    this.Tab1UltraGridWrapper.TabIndex = 1;
+    // 
+    // LeftDockPanel
+    // 
+    this.LeftDockPanel.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+    this.LeftDockPanel.BackColor = System.Drawing.SystemColors.Control;
+    this.LeftDockPanel.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
+    this.LeftDockPanel.ForeColor = System.Drawing.SystemColors.ControlText;
+    this.LeftDockPanel.Location = new System.Drawing.Point(0, 18);
+    this.LeftDockPanel.Name = "LeftDockPanel";
+    this.LeftDockPanel.Size = new System.Drawing.Size(0, 370);
+    this.LeftDockPanel.ToolbarsManager = this.MasterToolbarsManager;
+    // 
+    // RightDockPanel
+    // 
+    this.RightDockPanel.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+    this.RightDockPanel.BackColor = System.Drawing.SystemColors.Control;
+    this.RightDockPanel.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
+    this.RightDockPanel.ForeColor = System.Drawing.SystemColors.ControlText;
+    this.RightDockPanel.Location = new System.Drawing.Point(608, 18);
+    this.RightDockPanel.Name = "RightDockPanel";
+    this.RightDockPanel.Size = new System.Drawing.Size(0, 370);
+    this.RightDockPanel.ToolbarsManager = this.MasterToolbarsManager;
+    // 
+    // topDockArea
+    // 
+    this.topDockArea.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+    this.topDockArea.BackColor = System.Drawing.SystemColors.Control;
+    this.topDockArea.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
+    this.topDockArea.ForeColor = System.Drawing.SystemColors.ControlText;
+    this.topDockArea.Location = new System.Drawing.Point(0, 0);
+    this.topDockArea.Name = "TopDockPanel";
+    this.topDockArea.Size = new System.Drawing.Size(608, 18);
+    this.topDockArea.ToolbarsManager = this.MasterToolbarsManager;
+    // 
+    // bottomDockArea
+    // 
+    this.bottomDockArea.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+    this.bottomDockArea.BackColor = System.Drawing.SystemColors.Control;
+    this.bottomDockArea.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
+    this.bottomDockArea.ForeColor = System.Drawing.SystemColors.ControlText;
+    this.bottomDockArea.Location = new System.Drawing.Point(0, 388);
+    this.bottomDockArea.Name = "BottomDockPanel";
+    this.bottomDockArea.Size = new System.Drawing.Size(608, 0);
+    this.bottomDockArea.ToolbarsManager = this.MasterToolbarsManager;
+    // 
+    // MyTabStrip
+    // 
+    this.MyTabStrip.AutoSetFocusOnClick = true;
+    this.MyTabStrip.Controls.Add(this.Tab1TabPage);
+    this.MyTabStrip.Dock = System.Windows.Forms.DockStyle.Fill;
+    this.MyTabStrip.Location = new System.Drawing.Point(0, 18);
+    this.MyTabStrip.Name = "MyTabStrip";
+    this.MyTabStrip.Renderer = visualStudio2005ToolWindowTabStripRenderer1;
+    this.MyTabStrip.Size = new System.Drawing.Size(608, 370);
+    this.MyTabStrip.TabIndex = 0;
+    // 
+    // Tab1TabPage
+    // 
+    this.Tab1TabPage.Anchor = System.Windows.Forms.AnchorStyles.None;
+    this.Tab1TabPage.Controls.Add(this.Tab1UltraGridWrapper);
+    this.Tab1TabPage.Key = "Tab1UltraGridWrapper";
+    this.Tab1TabPage.Location = new System.Drawing.Point(0, 22);
+    this.Tab1TabPage.Name = "Tab1TabPage";
+    this.Tab1TabPage.Size = new System.Drawing.Size(608, 348);
+    this.Tab1TabPage.TabIndex = 0;
+    this.Tab1TabPage.Text = "Tab 1";
+    // 
+    // RecordMainForm
+    // 
+    this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+    this.ClientSize = new System.Drawing.Size(608, 411);
+    this.Controls.Add(this.MyTabStrip);
+    this.Controls.Add(this.CenterPanel);
+    this.Controls.Add(this.LeftDockPanel);
+    this.Controls.Add(this.RightDockPanel);
+    this.Controls.Add(this.topDockArea);
+    this.Controls.Add(this.bottomDockArea);
+    this.Controls.Add(this.MasterStatusBar);
+    this.MinimumSize = new System.Drawing.Size(544, 344);
+    this.Name = "VendorsList";
+    this.Text = "VendorList";
+    ((System.ComponentModel.ISupportInitialize)(this.MasterToolbarsManager)).EndInit();
+    ((System.ComponentModel.ISupportInitialize)(this.MyTabStrip)).EndInit();
+    this.MyTabStrip.ResumeLayout(false);
+    this.Tab1TabPage.ResumeLayout(false);
+    this.ResumeLayout(false);
+  }
+
+  #endregion
+
+  /// <summary>
+  /// Disposed in Dispose(bool) when disposing; it holds MasterToolbarsManager, created with it as
+  /// container.
+  /// </summary>
+  private System.ComponentModel.IContainer components;
+  private Infragistics.Win.UltraWinStatusBar.UltraStatusBar MasterStatusBar;
+  /// <summary>
+  /// Returned by ToolbarsManager; each dock area points at it, so its menus and toolbars dock in
+  /// those areas.
+  /// </summary>
+  private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager MasterToolbarsManager;
+  private System.Windows.Forms.Panel CenterPanel;
+  /// <summary>
+  /// Referenced by name in RegisterTab, SetActiveTab and UpdateCaption; the tab page key
+  /// "Tab1UltraGridWrapper" matches this field name.
+  /// </summary>
+  private TeamRoleEditor Tab1UltraGridWrapper;
+  private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea LeftDockPanel;
+  private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea RightDockPanel;
+  private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea topDockArea;
+  private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDockArea;
+  private ActiproSoftware.UIStudio.TabStrip.TabStrip MyTabStrip;
+  private SwotForm Tab1TabPage;
+}

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using TXTextControl;
+using Dalriza.Record;
+using Dalriza.Data;
+using Infragistics.Win.UltraWinGrid;
+
+/// <summary>
+/// Adds only a constructor; all list behaviour comes from GoalRecordList.
+/// </summary>
+public class RecordSelectSession : GoalRecordList
+{
+    public RecordSelectSession(ProjectDataSet source, RecordSelectCriteria criteria) : base (source, criteria)
+    {
+        
+    }
+}

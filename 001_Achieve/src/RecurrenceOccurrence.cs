@@ -1,0 +1,252 @@
+using System;
+using System.Data;
+
+using Dalriza.Common.Recurrence;
+
+#region RecurrenceOccurrence
+
+public class RecurrenceOccurrence : RecurrenceRecord
+{
+	public RecurrenceOccurrence(ProjectDataSet database ) : base( (DatabaseContext)database) { }
+	public RecurrenceOccurrence(RecurrenceOccurrence baseRecord) : base((RecurrenceRecord)baseRecord) { }
+	public RecurrenceOccurrence(DataRowView dataView, LimitedRiskRecord columns) : base( dataView, columns) { }
+	public RecurrenceOccurrence(DataRow record) : base( record) {}
+
+	#region StartCalculator
+
+	private RecurrenceMaster m_workingMaster = null;
+	/// <summary>
+	/// Caches a working master so several lookups can share it; each lookup creates and releases
+	/// its own when none is cached.
+	/// </summary>
+	public void StartCalculator()
+	{
+		m_workingMaster = this.CreateWorkingMaster();
+	}
+
+	#endregion
+
+	#region TypedInformationForm
+
+	public void TypedInformationForm()
+	{
+		m_workingMaster = null;
+	}
+	#endregion		
+
+	#region TryFindOccurrence
+
+	/// <summary>
+	/// Returns true on the first occurrence that is neither deleted nor replaced by a breaking
+	/// appointment; occurrenceDate then holds it. False means the rule ran out before rangeEnd.
+	/// </summary>
+	public bool TryFindOccurrence(DateTime start, TimeSpan duration, DateTime rangeStart, 
+		DateTime rangeEnd, ref DateTime occurrenceDate)
+	{
+		bool createdMaster = false;
+		if (m_workingMaster == null)
+		{
+			createdMaster = true;
+			this.StartCalculator();
+		}
+
+		try
+		{
+			bool hasNext = m_workingMaster.GetNextOccurrence(start, duration, rangeStart, rangeEnd, ref occurrenceDate);
+
+			// Loop through the next occurrence dates 
+			while (hasNext)
+			{
+				// SetStartTime returns true when the date is excluded, so the loop continues past
+				// exceptions and stops at the first usable date.
+				if (!SetStartTime(occurrenceDate))
+					return true;
+
+				// Get the next occurrence start time
+				hasNext = m_workingMaster.GetNextOccurrence(rangeEnd, ref occurrenceDate);
+			}
+
+			// We have no more occurrences.
+			return false;
+		}
+
+		finally
+		{
+			// Releases the master only when this call created it, leaving one started by the
+			// caller in place.
+			if (createdMaster)
+			{
+				this.TypedInformationForm();
+			}
+		}
+	}
+
+	#endregion
+
+	#region TryFindNextOccurrenceAfter
+
+	public bool TryFindNextOccurrenceAfter(DateTime rangeStart, ref DateTime occurrenceDate)
+	{
+		bool createdMaster = false;
+		if (m_workingMaster == null)
+		{
+			createdMaster = true;
+			this.StartCalculator();
+		}
+		try
+		{
+			bool hasMore = m_workingMaster.GetNextOccurrence(rangeStart, ref occurrenceDate);
+
+			// Loop through the next occurrence dates 
+			while (hasMore)
+			{
+				if (!SetStartTime(occurrenceDate))
+					return true;
+
+				// Get the next occurrence start time
+				hasMore = m_workingMaster.GetNextOccurrence(rangeStart, ref occurrenceDate);
+			}
+
+			// We have no more occurrences.
+			return false;
+		}
+
+		finally
+		{
+			if (createdMaster)
+			{
+				this.TypedInformationForm();
+			}
+		}
+	}
+
+	#endregion
+
+	#region HasDeletions
+
+	public bool HasDeletions()
+	{
+		return (this.RecurrenceDeletions.Count > 0);
+	}
+
+	#endregion
+
+	#region HasBreakingAppointments
+
+	public bool HasBreakingAppointments()
+	{
+		foreach (Appointment3 recurrenceAppointment in this.Appointments)
+		{
+			if (recurrenceAppointment.BreaksRecurrence)
+				return true;
+		}
+
+		return false;
+	}
+
+	#endregion
+
+	#region SetStartTime
+
+	/// <summary>
+	/// Returns true when the occurrence's day is excluded, either by a valid deletion or by a
+	/// breaking appointment on that day; only the date part is compared. Without a database nothing
+	/// is excluded.
+	/// </summary>
+	public bool SetStartTime(DateTime occurrenceDate)
+	{
+		occurrenceDate = occurrenceDate.Date;
+
+		ProjectDataSet db = this.Database;
+		if (db != null)
+		{
+			foreach (DeletionRecord recurrenceDeletion in this.RecurrenceDeletions)
+			{
+				if (recurrenceDeletion.IsValid)
+				{
+					if (recurrenceDeletion.Date.Date == occurrenceDate)
+						return true;
+				}
+			}
+
+			foreach (Appointment3 recurrenceAppointment in this.Appointments)
+			{
+				if (recurrenceAppointment.BreaksRecurrence)
+				{
+					if (recurrenceAppointment.RecurrenceDate.Date == occurrenceDate)
+						return true;
+				}
+			}
+		}
+
+		return false;
+	}
+
+	#endregion
+
+	#region IsWithinRecurrenceRange
+
+	public bool IsWithinRecurrenceRange(DateTime rangeStart, DateTime rangeEnd)
+	{
+		bool createdMaster = false;
+		if (m_workingMaster == null)
+		{
+			createdMaster = true;
+			this.StartCalculator();
+		}
+
+		try
+		{
+			// MinValue and MaxValue stand for an open bound and skip their check.
+			if (rangeStart > DateTime.MinValue && rangeStart > m_workingMaster.StartTime)
+				return false;
+
+			if (rangeEnd < DateTime.MaxValue)
+			{
+				if (m_workingMaster.HasRangeEnd)
+					return false;
+
+				if (rangeEnd < m_workingMaster.RangeEnd)
+					return false;
+			}
+
+			return true;
+		}
+		finally
+		{
+			if (createdMaster)
+			{
+				this.TypedInformationForm();
+			}
+		}
+	}
+
+	#endregion
+
+	#region OnRecordChanged
+
+	protected override void OnRecordChanged()
+	{
+		this.DateModified = DateTime.Now;
+	}
+
+	#endregion
+	
+	#region OccurrenceStub
+
+	/// <summary>
+	/// Unused by the members here.
+	/// </summary>
+	private static readonly DateTime RecurrenceFloor = new DateTime(2000, 1, 1, 0, 0, 0);
+
+	public class OccurrenceStub : RecurrenceRecord.RecurrenceStub
+	{
+		public OccurrenceStub()
+		{
+		}
+	}
+
+	#endregion
+
+}
+#endregion

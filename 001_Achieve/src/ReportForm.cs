@@ -1,0 +1,92 @@
+using System.Windows.Forms;
+using System.Drawing.Printing;
+using System.Resources;
+using System.Runtime.CompilerServices;
+
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinGrid.CardView;
+using Infragistics.Win.UltraWinGrid.ExcelExport;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinSchedule;
+using Infragistics.Win.UltraWinChart;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinListView;
+using Infragistics.Win.UltraWinTree;
+using Infragistics.Win.UltraWinPrintPreviewDialog;
+using Infragistics.Win;
+
+using ActiproSoftware.UIStudio.TabStrip;
+
+using Dalriza.Data;
+using Dalriza.Record;
+using Dalriza.Command;
+using Dalriza.Extensions;
+using Dalriza;
+
+using Dalriza.Achieve.Model;
+using Dalriza.Achieve.UITier.Report;
+using Dalriza.Achieve.UITier.Form;
+using Dalriza.Achieve.DGP;
+
+	public class ReportForm : TimeChartArea
+    {
+		private ProjectRecord project;
+
+        /// <summary>
+        /// Each template is registered under a key and loaded from a file before the report is
+        /// used.
+        /// </summary>
+        public ReportForm()
+        {
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒸᓋᓜᓝᓊᓌᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒸᓋᓜᓝᓊᓌᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓗᓎᓏᓒᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓗᓎᓏᓒᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒼᓝᓎᓙᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒼᓝᓎᓙᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓕᓒᓎᓏᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓕᓒᓎᓏᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓜᓘᓞᓛᓌᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓜᓘᓞᓛᓌᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓘᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒽᓎᓊᓖᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓠᓊᓛᓍᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓠᓊᓛᓍᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒹᓛᓘᓐᓛᓎᓜᓜᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒹᓛᓘᓐᓛᓎᓜᓜᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			ParseWeekday(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝ"));
+			// Report forms run with detail sync turned off.
+			DetailSyncEnabled = false;
+			SetDisplayFormat(StringDecoder.Decode("ᒭ"));
+        }
+
+		public override AppointmentForm2 MainReport
+		{
+			set
+			{
+				// The project is handed to the report only when one is set; with a null report
+				// nothing is registered.
+				base.MainReport = value;
+				if (value != null)
+				{
+					value.SetReportObject(StringDecoder.Decode("ᒰᓘᓊᓕᒶᓊᓗᓊᓐᓎᓛ"), this);
+					value.SetReportObject(StringDecoder.Decode("ᒰᓘᓊᓕ"), this.project);
+				}
+			}
+		}
+
+		public override object MainObject
+		{
+			get
+			{
+				return this.project;
+			}
+			set
+			{
+				// A value that is not a ProjectRecord leaves the project null.
+				this.project = value as ProjectRecord;
+				// A report that already exists gets the new object at once; a report set later
+				// takes it from the MainReport setter.
+				if (MainReport != null)
+					MainReport.SetReportObject(StringDecoder.Decode("ᒰᓘᓊᓕ"), value);
+			}
+		}
+    }

@@ -1,0 +1,154 @@
+using System;
+
+public partial class ResourceCalendar
+{
+	public static readonly Guid DefaultResourceId;
+	public static WebSite DefaultMondayHours;
+	public static WebSite DefaultTuesdayHours;
+	public static WebSite DefaultWednesdayHours;
+	public static WebSite DefaultThursdayHours;
+	public static WebSite DefaultFridayHours;
+	public static WebSite DefaultSaturdayHours;
+	public static WebSite DefaultSundayHours;
+	private WebSite mondayHours;
+	private WebSite tuesdayHours;
+	private WebSite wednesdayHours;
+	private WebSite thursdayHours;
+	private WebSite fridayHours;
+	private WebSite saturdayHours;
+	private WebSite sundayHours;
+
+	private int effectiveness;
+	private int maxUnits;
+	private WebSite weeklyHours;
+
+	private System.Collections.Hashtable cache;
+
+	private static DateTime maxDate;
+
+	/// <summary>
+	/// With a null resource every per-day hours field and weeklyHours stay unset, so only the
+	/// static defaults and the members that check gsd can be used.
+	/// </summary>
+	public ResourceCalendar(Resource resource)
+	{
+		cache = new System.Collections.Hashtable();
+		gsd = resource;
+		if (resource != null)
+		{
+			mondayHours = resource.DetailSyncEnabled();
+			tuesdayHours = resource.TypedInformationForm();
+			wednesdayHours = resource.CurrentRecordId();
+			thursdayHours = resource.CurrentRecord();
+			fridayHours = resource.DetailRecordSelectCriteria();
+			saturdayHours = resource.MainDatabaseConnection();
+			sundayHours = resource.ApplyHighlightColor();
+			// Weekly total is the sum of the seven day values; GetWeightedEffort divides by it.
+			weeklyHours = new WebSite(mondayHours.c() + tuesdayHours.c() + wednesdayHours.c() + thursdayHours.c() + fridayHours.c() + saturdayHours.c() + sundayHours.c());
+			effectiveness = resource.Effectiveness;
+			maxUnits = resource.MaxUnits;
+			gsi = resource.Calendar;
+		}
+	}
+
+	/// <summary>
+	/// Delegates to the resource when there is one; otherwise scans forward day by day from the day
+	/// after the given date.
+	/// </summary>
+	public virtual DateTime GetNextAvailableFutureWorkDate(DateTime date)
+	{
+		if (gsd != null)
+		{
+			return gsd.GetNextAvailableFutureWorkDate(date);
+		}
+		DateTime limit = maxDate;
+		while (date < limit)
+		{
+			date = date.AddDays(1.0).Date;
+			// Skips at most a week of days with no default available effort, so a calendar with no
+			// working days cannot loop here forever.
+			for (int day = 0; day < 7; day++)
+			{
+				if (GetDefaultAvailableEffort(date.DayOfWeek).b())
+				{
+					break;
+				}
+				date = date.AddDays(1.0);
+			}
+			DateTime availableDate = date;
+			// gsd is always null on this path, so availableDate equals date and the first working
+			// day found is returned.
+			if (gsd != null)
+			{
+				availableDate = gsd.SetStartTime(date);
+			}
+			if (date == availableDate)
+			{
+				return date;
+			}
+		}
+		return date;
+	}
+
+	/// <summary>
+	/// Scales effort by the day's share of the week, truncating toward zero. Example: 40 units on
+	/// an 8 hour day of a 40 hour week gives 40 * 8 / 40 = 8.
+	/// </summary>
+	public int GetWeightedEffort(int effort, DateTime date)
+	{
+		double dayHours = GetDefaultAvailableEffort(date.DayOfWeek).c();
+		double ratio = dayHours / weeklyHours.c();
+		return (int)(effort * ratio);
+	}
+
+	public virtual bool IsDefaultResource
+	{
+		get
+		{
+			return gsd == null;
+		}
+	}
+
+	public virtual Guid ResourceId
+	{
+		get
+		{
+			if (gsd != null)
+			{
+				return gsd.ResourceId;
+			}
+			return DefaultResourceId;
+		}
+	}
+
+	public virtual string Name
+	{
+		get
+		{
+			if (gsd != null)
+			{
+				return gsd.ResourceName;
+			}
+			return StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒉᒻᓎᓜᓘᓞᓛᓌᓎ");
+		}
+	}
+
+	/// <summary>
+	/// Defaults are five 8 hour weekdays and zero hours at the weekend, 40 hours a week.
+	/// </summary>
+	static ResourceCalendar()
+	{
+		DefaultResourceId = new Guid(StringDecoder.Decode("ᓤᒯᒫᒪᒠᒮᒢᒢᒭᒖᒠᒫᒯᒡᒖᒝᓋᒡᒜᒖᒢᒝᒡᒟᒖᒢᒙᒛᒪᒛᒬᒭᒮᒝᒠᒟᒪᓦ"));
+		DefaultMondayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultTuesdayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultWednesdayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultThursdayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultFridayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultSaturdayHours = new WebSite(0d, Dalriza.TimeDurationUnits.Hours);
+		DefaultSundayHours = new WebSite(0d, Dalriza.TimeDurationUnits.Hours);
+		DateTime maxValue = DateTime.MaxValue;
+		// Keeping the date part of DateTime.MaxValue caps the search so AddDays cannot step past
+		// the largest representable date.
+		maxDate = maxValue.Date;
+	}
+}

@@ -1,0 +1,136 @@
+#define TRACE
+using System;
+using System.Diagnostics;
+using System.Collections;
+
+#region ResourceDay
+/// <summary>
+/// Resource-day information that helps to sort calendarSet
+/// </summary>
+public partial class ResourceDay : System.IComparable
+{
+	private AvailabilityCalculator _calculator;
+	private bool _isWorkingDay;
+	private ResourceCalendar _resource;
+	private System.DateTime _date;
+	private WebSite _availableEffort;
+	private WebSite _calendarEffort;
+	private System.Collections.Hashtable _dictEffort_IAssignments;
+	private System.Collections.Hashtable _dictEffort_IAssignmentSpecs;
+	private System.Collections.Hashtable _calEffort_Dictionary;
+	private System.Collections.Hashtable _availEffort_Dictionary;
+	private System.Collections.Hashtable _conflictDictionary;
+
+	#region public void Reset()
+
+	public void Reset()
+	{
+		// Calendar effort starts equal to the available effort each time the day is reset.
+		_availableEffort = _resource.GetAvailableEffort( _date );
+		_calendarEffort = _availableEffort;
+		_isWorkingDay = _calculator.a().a( _date, _resource );
+		// All four per-day tables are cleared, but the conflict table is not cleared here.
+		_dictEffort_IAssignments.Clear();
+		_dictEffort_IAssignmentSpecs.Clear();
+		_availEffort_Dictionary.Clear();
+		_calEffort_Dictionary.Clear();
+	}
+	#endregion
+
+	#region public int CompareTo(object dayHourInfo)
+	/// <summary>
+	/// Compares using (date,resource) as key
+	/// </summary>
+	/// <param name="dayHourInfo"></param>
+	/// <returns>
+	///		1: if this greater than parameter
+	///		0: if this equals to parameter
+	///		-1: if this less than parameter
+	/// </returns>
+	public int CompareTo(object dayHourInfo)
+	{
+		ResourceDay otherObj = (ResourceDay) dayHourInfo;
+	
+		// Equal date and equal resource id give 0.
+		if ((_date == otherObj._date))
+		{
+			Guid resId = _resource.ResourceId;
+			if (resId.Equals(otherObj._resource.ResourceId))
+			{
+				return 0;
+			}
+		}
+
+		int cmpratio = _date.CompareTo(otherObj._date);
+		if (cmpratio == 0) //if dates are equal
+		{
+			// Equal dates with different ids are ordered by resource id. The ">= 0" branch only
+			// ever sees ids that differ, because the equal case already returned 0.
+			if (_resource.ResourceId.CompareTo(otherObj._resource.ResourceId) >= 0) 
+			{
+				return 1;
+			}
+			else
+			{
+				return -1;
+			}
+		}
+		return cmpratio;
+	}
+	#endregion
+
+	#region public int CompareDate(DateTime dateTime,bool inverse)
+	/// <summary>
+	/// Compares by date
+	/// </summary>
+	public int CompareDate(DateTime dateTime, bool inverse)
+	{
+		// When inverse is set, the sign is flipped by comparing the argument against this day's
+		// date.
+		if (inverse)
+		{
+			return dateTime.CompareTo(_date);
+		}
+		return _date.CompareTo(dateTime);
+	}
+	#endregion
+
+	#region public WebSite ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, WebSite effort)
+	/// <summary>
+	/// Resolves the effort of the day for the given allocation
+	/// </summary>
+	public WebSite ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, WebSite effort)
+	{
+		WebSite effortFromAllocation = this.a(calEffort);
+		// The effort derived from the allocation replaces the passed effort when this test passes;
+		// the result is then passed on only if effort.b() holds.
+		if (WebSite.e(effortFromAllocation, effort))
+		{
+			effort = effortFromAllocation;
+		}
+		if (effort.b())
+		{
+			this.a(effort, calEffort);
+		}
+		return effort;
+	}
+	#endregion
+
+	#region public void TraceState()
+	/// <summary>
+	/// Show the dump of this object
+	/// </summary>
+	public void TraceState()
+	{
+
+		System.Diagnostics.Trace.WriteLine(string.Format(@"Date={0}, AvailableEffort={1}, CalendarEffort={2}",_date,_availableEffort.DetailSyncEnabled(),_calendarEffort.DetailSyncEnabled()));
+		System.Diagnostics.Trace.WriteLine(@"----------------------------------------------");
+		// Indent is immediately followed by Unindent, so no lines are written at the indented
+		// level.
+		System.Diagnostics.Trace.Indent();
+		System.Diagnostics.Trace.Unindent();
+		System.Diagnostics.Trace.WriteLine(@"*********************************************");
+	}
+	#endregion
+}
+#endregion

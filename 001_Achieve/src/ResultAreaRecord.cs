@@ -1,0 +1,1334 @@
+using System.Collections;
+using System.Data;
+using System.Reflection;
+using System;
+using Dalriza.Record;
+using System.Xml.Serialization;
+
+	/// <summary>
+	/// Represents a result area record.
+	/// </summary>
+	public partial class ResultAreaRecord : ScheduleRecordBase
+	{
+
+		#region Constructor(s) ---------------------------------------------------------
+
+		/// <summary>
+		/// Creates a new ResultArea by reading the database for existing data
+		/// </summary>
+		/// <param name="database">The database of data to read.</param>
+		public ResultAreaRecord( DatabaseContext database ) : base()
+		{
+			database.RecordDatabase.Implementation.LoadEmpty( this );
+			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+		}
+
+
+		/// <summary>
+		/// Creates a new ResultArea from a pre-existing ResultArea. Child records do not
+		/// get copied with this, use CopyDeep for that.
+		/// </summary>
+		/// <param name="resultArea">The pre-existing ResultArea to copy data from.</param>
+		public ResultAreaRecord( ResultAreaRecord resultArea )
+		{
+			ProjectDataSet db = resultArea.Database;
+			if ( db == null ) throw new ArgumentException( StringDecoder.Decode( "ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ" ) );
+			db.RecordDatabase.Implementation.LoadFromRecord( resultArea, this );
+			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+		}
+
+		/// <summary>
+		/// Creates a new ResultArea from an existing DataRowView object.
+		/// </summary>
+		/// <param name="rowView">The row view containing the data.</param>
+		/// <param name="table">The table the row comes from.</param>
+		public ResultAreaRecord( DataRowView rowView, LimitedRiskRecord table ) : base( rowView, table )
+		{
+			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+		}
+
+		/// <summary>
+		/// Creates a new ResultArea from an existing DataRow object.
+		/// </summary>
+		/// <param name="row">The row containing the data.</param>
+		public ResultAreaRecord( DataRow row ) : base( row )
+		{
+			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+		}
+
+
+		#endregion
+		#region Abstract Implementation -------------------------------------------------
+      
+		/// <summary>
+		/// Creates a shallow copy of this object (possibly referencing the parent).
+		/// </summary>
+		/// <returns>A copy of this object without children.</returns>
+		///
+		public override Record2 CopyShallow()
+		{
+			return new ResultArea( (ResultArea) this );
+		}
+
+		/// <summary>
+		/// Creates a deep copy of this object into a clean object containing all the
+		/// child objects as well.
+		/// </summary>
+		/// <returns>A refreshed, complete copy of this object and all child objects.</returns>
+		public override Record2 CopyDeep( Hashtable context )
+		{
+			if ( context == null ) context = new Hashtable();
+
+			Record2 record = CopyShallow();
+			DeepCopyHelper( (ResultArea) record, context );
+			return record;
+		}
+
+		/// <summary>
+		/// Allows a special search method for tricky business rules
+		/// </summary>
+		/// <param name="searcher">The running search.</param>
+		/// <param name="baseSearchTarget">The properties being searched.</param>
+		/// <param name="nodeName">The display name of the node; defaults to this record's display name.</param>
+		/// <param name="recordTypeName">Replaced by this record's type display name.</param>
+		/// <param name="testObjectXpath">The object to test; defaults to this record.</param>
+		/// <param name="contextOwner">The owner of the search context; defaults to this record.</param>
+		public override void PerformSearch( SearchContext searcher, ArrayList baseSearchTarget,
+			string nodeName, string recordTypeName, string childNodeName,
+			object testObjectXpath, object contextOwner, object executedXPathOwner )
+		{
+			if ( nodeName == null ) nodeName = RecordDisplayName;
+			recordTypeName = RecordTypeDisplayName;
+			if ( contextOwner == null ) contextOwner = this;
+			if ( testObjectXpath == null ) testObjectXpath = this;
+			base.PerformSearch(searcher,baseSearchTarget,nodeName,recordTypeName,childNodeName,testObjectXpath,contextOwner,executedXPathOwner);
+		}
+
+		/// <summary>
+		/// Creates an easily stored/restored object for saving relationships.
+		/// </summary>
+		/// <returns>An object that can be restored with RestoreParentState.</returns>
+		public override object SaveParentState()
+		{
+			return new ParentStateSnapshot( ParentResultAreaId , this );
+		}
+
+		/// <summary>
+		/// Restores relationships between this record and a parent.
+		/// </summary>
+		/// <param name="state">The state created by SaveParentState.</param>
+		public override void RestoreParentState( object state )
+		{
+			ParentStateSnapshot stateInfo = state as ParentStateSnapshot;
+			if ( stateInfo != null )
+			{
+				stateInfo.RestoreState( this );
+			}
+			else
+			{
+				base.RestoreParentState( state );
+			}
+		}
+
+
+
+
+		#endregion
+		#region Static Methods ------------------------------------------------------------
+
+
+		/// <summary>
+		/// Loads an existing ResultArea from an existing data
+		/// </summary>
+		/// <param name="database">The database of data to read.</param>
+		/// <param name="resultAreaId">The recordId of the desired record to load.</param>
+		/// <returns>The ResultArea stored at the specified recordId from the database.</returns>
+		public static ResultArea LoadById( DatabaseContext database, Guid resultAreaId )
+		{
+			return database.RecordDatabase.ResultAreaTable.Load( resultAreaId );
+		}
+
+		/// <summary>
+		/// Loads an array list of ResultAreas from the provided database that match
+		/// the given criteria.
+		/// </summary>
+		/// <param name="database">The database to load the ResultAreas from.</param>
+		/// <param name="criteria">The criteria to limit the selection.</param>
+		/// <returns>The ResultAreas based off the criteria.</returns>
+		public static ArrayList LoadByCriteria( DatabaseContext database , RecordSelectCriteria criteria )
+		{
+			return database.RecordDatabase.ResultAreaTable.Select( criteria );
+		}
+
+		#endregion
+		#region Overridden Key Accessor Methods --------------------------------------------
+
+		/// <summary>
+		/// Gets the property information about a specific property of this object by name.
+		/// </summary>
+		/// <param name="name">The name of the property.</param>
+		/// <returns>The property info for that property or null if it doesn't exist.</returns>
+		public override PropertyInfo GetProperty( string name )
+		{
+			return ( (PropertyResolver) Database.RecordDatabase.ResultAreaTable ).GetProperty( name );
+		}
+
+		/// <summary>
+		/// Gets the property information about several properties of this object by name.
+		/// </summary>
+		/// <param name="names">The names of the properties.</param>
+		/// <returns>The property infos for those properties.</returns>
+		public override PropertyInfo[] GetProperties( params string[] names )
+		{
+			return ( (PropertyResolver) Database.RecordDatabase.ResultAreaTable ).GetProperties( names );
+		}
+
+		#endregion
+		#region Static Methods -------------------------------------------------------------
+
+		/// <summary>
+		/// Retrieves a value from a data row if the value in the row is not DBNull.
+		/// </summary>
+		/// <param name="data">The DataRow containing the data.</param>
+		/// <returns>The value in the data row or null if the value was DBNull.</returns>
+		public static object ReadNullableValue( DataRow data )
+		{
+			object obj = data["ResultAreaId"];
+			if ( obj is DBNull ) return null;
+			return obj;
+		}
+
+		/// <summary>
+		/// Retrieves a value from a data row if the value in the row is not DBNull.
+		/// </summary>
+		/// <param name="data">The DataRow containing the data.</param>
+		/// <param name="version">The version of the data row to retrieve.</param>
+		/// <returns>The value in the data row or null if the value was DBNull.</returns>
+		public static object ReadNullableVersionedValue( DataRow data, DataRowVersion version )
+		{
+			object obj = data["ResultAreaId", version];
+			if ( obj is DBNull ) return null;
+			return obj;
+		}
+
+		#endregion
+		#region Recursion Bending ---------------------------------------------------------
+
+		public override bool HasPotentialParentInCollection()
+		{
+			return Record2.IsNotEmpty( ParentResultAreaId );
+		}
+
+		
+		/// <summary>
+		/// Returns the names for the primary key fields
+		/// </summary>
+		/// <returns>The primary key names as a list</returns>
+		protected override ArrayList GetIDFieldNames()
+		{
+			return new ArrayList( new String[]{ "ResultAreaId" ,
+				"CategoryId" , "ParentResultAreaId" , "LabelDataId" , "DefaultResourceId" } );
+		}
+
+		/// <summary>
+		/// Points the copies of this record's related records at the new copy of this record.
+		/// </summary>
+		/// <param name="newResultArea">The copy of this record.</param>
+		/// <param name="swizzleList">Hashtable holding the copies made so far.</param>
+		private void DeepCopyHelper( ResultArea newResultArea, Hashtable swizzleList )
+		{
+			ProjectDataSet databaseBase = Database;
+			if ( databaseBase != null )
+			{
+				RecordSelectCriteria projectCriteria = new RecordSelectCriteria( true );
+				projectCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( ProjectRecord3 child in databaseBase.RecordDatabase.ProjectTable.Select( projectCriteria ) )
+				{
+					ProjectRecord3 copy = (ProjectRecord3) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.ResultArea = newResultArea;
+				}
+
+				RecordSelectCriteria taskCriteria = new RecordSelectCriteria( true );
+				taskCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( TaskRecord child in databaseBase.RecordDatabase.TaskTable.Select( taskCriteria ) )
+				{
+					TaskRecord copy = (TaskRecord) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.DirectResultArea = newResultArea;
+				}
+
+				RecordSelectCriteria childCriteria = new RecordSelectCriteria( true );
+				childCriteria.AddRecordIdFilter( "ParentResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( ResultArea child in databaseBase.RecordDatabase.ResultAreaTable.Select( childCriteria ) )
+				{
+					ResultArea copy = (ResultArea) base.GetCopyFromSwizzleList( child , "ParentResultAreaId" , swizzleList );
+					if ( copy != null ) copy.MasterParentResultArea = newResultArea;
+				}
+
+				RecordSelectCriteria wishCriteria = new RecordSelectCriteria( true );
+				wishCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( MotivationWish child in databaseBase.RecordDatabase.WishTable.Select( wishCriteria ) )
+				{
+					MotivationWish copy = (MotivationWish) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.ResultArea = newResultArea;
+				}
+
+				RecordSelectCriteria dreamCriteria = new RecordSelectCriteria( true );
+				dreamCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( DreamGoal2 child in databaseBase.RecordDatabase.DreamTable.Select( dreamCriteria ) )
+				{
+					DreamGoal2 copy = (DreamGoal2) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.ResultArea = newResultArea;
+				}
+
+				RecordSelectCriteria impactCriteria = new RecordSelectCriteria( true );
+				impactCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( ImpactSummaryRecord child in databaseBase.RecordDatabase.ImpactSummaryTable.Select( impactCriteria ) )
+				{
+					ImpactSummaryRecord copy = (ImpactSummaryRecord) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.ResultArea = newResultArea;
+				}
+
+				RecordSelectCriteria principleCriteria = new RecordSelectCriteria( true );
+				principleCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
+				foreach ( GridRecord child in databaseBase.RecordDatabase.GuidingPrincipleTable.Select( principleCriteria ) )
+				{
+					GridRecord copy = (GridRecord) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.ResultArea = newResultArea;
+				}
+
+				// Label Data -- special case because It doesn't link the other way
+				if ( Record2.IsNotEmpty( LabelDataId ) )
+				{
+					Record2 innerRecord = LabelDataRecord;
+					Record2 copy2 = innerRecord.CopyDeep( swizzleList );
+					newResultArea.LabelDataId = (Guid) copy2.RecordId;
+				}
+			}
+
+		}
+
+		protected override void DeepSearchHelper(SearchContext searcher,string inPath,object testObject,object xpathContextOwner)
+		{
+			ProjectDataSet databaseBase = Database;
+			if ( databaseBase != null )
+			{
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.ProjectTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.ProjectTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.TaskTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.TaskTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.ResultAreaTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ParentResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.ResultAreaTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.WishTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.WishTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.DreamTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.DreamTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.ImpactSummaryTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.ImpactSummaryTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.GuidingPrincipleTable) )
+				{
+					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
+					databaseBase.RecordDatabase.GuidingPrincipleTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+				}
+			}
+
+		}
+
+
+		/// <summary>
+		/// Sets the expansion state of the current instance's prioritization locally.
+		/// </summary>
+		/// <param name="expanded">If set to true, the prioritization is to be expanded.</param>
+		public override void SetExpansionState( bool expanded )
+		{	
+			IsExpanded = expanded;
+		}
+		
+		/// <summary>
+		/// Reads the expansion state of the current instance's prioritization.
+		/// </summary>
+		/// <returns>The expansion state.</returns>
+		public override bool GetExpansionState()
+		{
+			return IsExpanded;
+		}
+		
+		public override void PropagateValues( Record2 newRecord )
+		{
+			ResultAreaRecord nr = newRecord as ResultAreaRecord;
+			if ( nr == null ) return;
+			if ( !CategoryId.Equals( nr.CategoryId ) )
+				CategoryId = nr.CategoryId;
+		}
+
+		public override void PropagateRelatedProperties( Record2 newRecord )
+		{
+			ResultAreaRecord nr = newRecord as ResultAreaRecord;
+			if ( nr != null )
+				CategoryId = nr.CategoryId;
+
+		}
+
+		/// <summary>
+		/// Gets the priority.
+		/// </summary>
+		/// <returns>The priority ranking of this record.</returns>
+		public override int GetPriority()
+		{
+			return Priority;
+		}
+
+
+		/// <summary>
+		/// Retrieves the child result areas of this record.
+		///	</summary>		
+		/// <returns>ArrayList of child records.</returns>
+		public override ArrayList GetChildRecords()
+		{
+			if ( DatabaseTable != null )
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ParentResultAreaId", RecordFilterOperator.Equals , ResultAreaId );
+				return DatabaseTable.SelectBase( criteria );
+			}
+			return base.GetChildRecords();
+		}
+		protected override void InitializeDatabaseTable()
+		{
+			DataSet dataSet = DataSet;
+			if ( dataSet != null )
+			{
+				ProjectDataSet database = (ProjectDataSet)
+					dataSet.ExtendedProperties[ "ClearProcessDatabase" ];
+				if ( database != null )
+				{
+					SetDatabaseTable( (AppointmentCollection) database.RecordDatabase.ResultAreaTable );
+				}
+			}
+
+		}
+
+		/// <summary>
+		/// Copies the related values from the new parent.
+		/// </summary>
+		protected override void ParentChanged()
+		{
+			base.ParentChanged();
+			ResultAreaRecord parent = (ResultAreaRecord) ParentRecord;
+			if ( parent != null )
+			{
+				PropagateValues( parent );
+			}
+		}
+
+		
+		protected virtual RecordSelectCriteria GetPrioritizationRelatedRecordCriteria()
+		{
+			RecordSelectCriteria criteria;
+			criteria =  new RecordSelectCriteria( true );
+			criteria.AddRecordIdFilter( "CategoryId" , RecordFilterOperator.Equals ,CategoryId );
+			criteria.AddRecordIdFilter( "ParentResultAreaId" , RecordFilterOperator.Equals , ParentResultAreaId );
+			return criteria;
+		}
+
+		protected virtual RecordSelectCriteria GetPrioritizationSelectCriteria( bool includeParents )
+		{
+			RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+			criteria.AddRecordIdFilter( "CategoryId" , RecordFilterOperator.Equals ,CategoryId );
+			if ( !includeParents )
+				criteria.AddRecordIdFilter( "ParentResultAreaId" , RecordFilterOperator.Equals , ParentResultAreaId );
+			return criteria;
+		}
+
+
+		#endregion
+
+	}
+	public partial class ResultAreaRecord
+	{
+		/// <summary>
+		/// Represents a ResultArea's record Id.
+		/// </summary>
+		///
+		[AttachmentDraft("RecordId")]
+		public override object RecordId
+		{
+			get { return ResultAreaId; }
+			set { ResultAreaId = (Guid)value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's ParentResultArea.  This method will perform
+		/// a lookup and retrieve the proper object.
+		/// </summary>
+		///
+		public virtual ResultArea ParentResultArea
+		{
+			get 
+			{	Record2 rb = null;
+				if ( HasPotentialParentInCollection() ) 
+				{	if ( Collection != null ) 
+						rb = Collection.GetParentRecord(this);
+					DatabaseContext db = Database;
+					if ( rb == null && db != null )
+						rb = db.RecordDatabase.ResultAreaTable.Load(ParentId);
+				}
+				return (ResultArea)rb;
+			}
+			set
+			{	
+				SetParent(value);
+			}
+		}
+		/// <summary>
+		/// Gets the parent record of this ResultArea.
+		/// </summary>
+		public override Record2 ParentRecord
+		{
+			get
+			{	return ParentResultArea;
+			}
+		}
+
+		public override object ParentId
+		{
+			get
+			{
+				return ParentResultAreaId;
+			}
+		}
+
+		/// <summary>
+		/// Represents a ResultArea's ResultAreaId.  
+		/// </summary>
+		///
+		[FieldName("ResultAreaId"),Column("ResultAreaId")]
+		public virtual Guid ResultAreaId
+		{
+			get { return Record2.ToGuid( this[0] ); }
+			set
+			{
+				if ( Record2.IsNotEmpty( value ) ) this[0] = value;
+				else this[0] = System.DBNull.Value;
+				
+			}
+		}
+		/// <summary>
+		/// Represents a ResultArea's UserId.  
+		/// </summary>
+		///
+		[Column("UserId"),FieldName("UserId")]
+		public virtual Guid UserId
+		{
+			get { return Record2.ToGuid( this[1] ); }
+			set 
+			{
+				Guid empty = Guid.Empty;
+				if ( empty.Equals( value ) ) this[1] = System.DBNull.Value;
+				else this[1] = value;
+			}
+		}
+
+		/// <summary>
+		/// Represents a ResultArea's CategoryId.  Child result areas take over the new
+		/// value, and the record loses its parent when the parent's category differs.
+		/// </summary>
+		///
+		[Column("CategoryId"),FieldName("CategoryId")]
+		public virtual Guid CategoryId
+		{
+			get { return Record2.ToGuid( this[2] ); }
+			set
+			{
+				if ( Record2.IsNotEmpty( value ) ) 
+					this[2] = value; 
+				else 
+					this[2] = System.DBNull.Value;
+				
+				ArrayList childArrayList = GetChildRecords();
+				if ( childArrayList != null )
+				{
+					foreach( ResultAreaRecord child in childArrayList )
+					{
+						child.CategoryId = value;
+					}
+				}
+
+				ResultAreaRecord parent = (ResultAreaRecord) ParentRecord;
+				if ( parent != null && !value.Equals( parent.CategoryId ) )
+					SetParent( null );
+
+
+			}
+		}
+		/// <summary>
+		/// Represents a ResultArea's Name.  
+		/// </summary>
+		///
+		[FieldName("Name"),ContactEntity( "Name" , SearchableFieldType.String )]
+		[Column("Name")]
+		public virtual String Name
+		{
+			get { return Record2.ValueOrDefault( this[3], string.Empty ); }
+			set { this[3] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's Description.  
+		/// </summary>
+		///
+		[FieldName("Description"),ContactEntity( "Description" , SearchableFieldType.String )]
+		[Column("Description")]
+		public virtual String Description
+		{
+			get { return Record2.ValueOrDefault( this[4], string.Empty ); }
+			set { this[4] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's ParentResultAreaId.  
+		/// </summary>
+		///
+		[Column("ParentResultAreaId"),FieldName("ParentResultAreaId")]
+		public virtual Guid ParentResultAreaId
+		{
+			get { return Record2.ToGuid( this[5] ); }
+			set
+			{
+				if ( Record2.IsNotEmpty( value ) ) this[5] = value;
+				else this[5] = System.DBNull.Value;
+				
+			}
+		}
+		/// <summary>
+		/// Represents a ResultArea's IsExpanded.  
+		/// </summary>
+		///
+		[FieldName("IsExpanded"),Column("IsExpanded")]
+		public virtual Boolean IsExpanded
+		{
+			get { return Record2.ValueOrDefault( this[6], true ); }
+			set { this[6] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's Importance.  
+		/// </summary>
+		///
+		[FieldName("Importance"),Column("Importance")]
+		public virtual Int32 Importance
+		{
+			get { return Record2.ValueOrDefault( this[7], 70 ); }
+			set { this[7] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's ImportanceReason.  
+		/// </summary>
+		///
+		[FieldName("ImportanceReason"),ContactEntity( "ImportanceReason" , SearchableFieldType.String ),Column("ImportanceReason")]
+		public virtual String ImportanceReason
+		{
+			get { return Record2.ValueOrDefault( this[8], string.Empty ); }
+			set { this[8] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's MissionStatement.  
+		/// </summary>
+		///
+		[Column("MissionStatement"),ContactEntity( "MissionStatement" , SearchableFieldType.MultiLineString ),FieldName("MissionStatement")]
+		public virtual String MissionStatement
+		{
+			get { return Record2.ValueOrDefault( this[9], string.Empty ); }
+			set { this[9] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's IdealVisionOuterExperience.  
+		/// </summary>
+		///
+		[Column("IdealVisionOuterExperience"),ContactEntity( "IdealVisionOuterExperience" , SearchableFieldType.String ),FieldName("IdealVisionOuterExperience")]
+		public virtual String IdealVisionOuterExperience
+		{
+			get { return Record2.ValueOrDefault( this[10], string.Empty ); }
+			set { this[10] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's IdealVisionInnerExperience.  
+		/// </summary>
+		///
+		[ContactEntity( "IdealVisionInnerExperience" , SearchableFieldType.String ),FieldName("IdealVisionInnerExperience"),Column("IdealVisionInnerExperience")]
+		public virtual String IdealVisionInnerExperience
+		{
+			get { return Record2.ValueOrDefault( this[11], string.Empty ); }
+			set { this[11] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's LabelDataId.  Clearing it deletes the label data record.
+		/// </summary>
+		///
+		[FieldName("LabelDataId"),Column("LabelDataId")]
+		public virtual Guid LabelDataId
+		{
+			get { return Record2.ToGuid( this[12] ); }
+			set
+			{
+				if ( Record2.IsNotEmpty( value ) ) this[12] = value;
+				else {
+					Record2 record = LoadLabelDataRecord();
+					this[12] = System.DBNull.Value;
+					if ( record != null ) record.DeleteRecord(false,true);					
+				}
+				
+			}
+		}
+		/// <summary>
+		/// Represents a ResultArea's Strengths.  
+		/// </summary>
+		///
+		[FieldName(""),ContactEntity( "Strengths" , SearchableFieldType.String )]
+		[Column("")]
+		public virtual String Strengths
+		{
+			get { return Record2.ValueOrDefault( this[13], string.Empty ); }
+			set { this[13] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's Weaknesses.  
+		/// </summary>
+		///
+		[FieldName("Weaknesses"),ContactEntity( "Weaknesses" , SearchableFieldType.String ),Column("Weaknesses")]
+		public virtual String Weaknesses
+		{
+			get { return Record2.ValueOrDefault( this[14], string.Empty ); }
+			set { this[14] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's Opportunities.  
+		/// </summary>
+		///
+		[Column("Opportunities"),ContactEntity( "Opportunities" , SearchableFieldType.String ),FieldName("Opportunities")]
+		public virtual String Opportunities
+		{
+			get { return Record2.ValueOrDefault( this[15], string.Empty ); }
+			set { this[15] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's Threats.  
+		/// </summary>
+		///
+		[Column("Threats"),FieldName("Threats"),ContactEntity( "Threats" , SearchableFieldType.String )]
+		public virtual String Threats
+		{
+			get { return Record2.ValueOrDefault( this[16], string.Empty ); }
+			set { this[16] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's Baseline.  
+		/// </summary>
+		///
+		[Column("Baseline"),ContactEntity( "Baseline" , SearchableFieldType.String ),FieldName("Baseline")]
+		public virtual String Baseline
+		{
+			get { return Record2.ValueOrDefault( this[17], string.Empty ); }
+			set { this[17] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's DefaultResourceId.  
+		/// </summary>
+		///
+		[FieldName("DefaultResourceId"),Column("DefaultResourceId")]
+		public virtual Guid DefaultResourceId
+		{
+			get { return Record2.ToGuid( this[18] ); }
+			set
+			{
+				if ( Record2.IsNotEmpty( value ) ) this[18] = value;
+				else this[18] = System.DBNull.Value;
+				
+			}
+		}
+		/// <summary>
+		/// Represents a ResultArea's Priority.  
+		/// </summary>
+		///
+		[Column("Priority"),FieldName("Priority")]
+		public virtual Int32 Priority
+		{
+			get 
+			{	object obj = this[19];
+				if ( obj is DBNull ) return 100000;
+				return Math.Min((int)obj,100000); 
+			}
+			set { this[19] = value; }
+		}
+		/// <summary>
+		/// Represents a ResultArea's PriorityText.  This is a text version of
+		/// the Priority property in this class.
+		/// </summary>
+		///
+		[AttachmentDraft("PriorityText"),FieldName("PriorityText")]
+		public virtual String PriorityText 
+		{
+			get 
+			{	int priority = Priority;
+				return Record2.PriorityToText(priority); 
+			}
+			set { Priority = Record2.PriorityFromText(value); }
+		}
+
+		/// <summary>
+		/// Returns true if the ModifiedDate field contains a valid value.
+		/// </summary>
+		///
+		[FieldName("HasModifiedDate")]
+		public virtual bool HasModifiedDate
+		{
+			get { return !(this[20] is System.DBNull); }
+		}
+
+		/// <summary>
+		/// Represents a ResultArea's ModifiedDate.  
+		/// </summary>
+		///
+		[Column("ModifiedDate"),ContactEntity( "ModifiedDate" , SearchableFieldType.Date ),FieldName("ModifiedDate")]
+		public virtual DateTime ModifiedDate
+		{
+			get { return Record2.ToDateTime( this[20] ); }
+			
+		}
+		/// <summary>
+		/// Represents a ResultArea's Notes.  
+		/// </summary>
+		///
+		[FieldName("Notes"),ContactEntity( "Notes" , SearchableFieldType.MultiLineString ),Column("Notes")]
+		public virtual String Notes
+		{
+			get { return Record2.ValueOrDefault( this[21], string.Empty ); }
+			set { this[21] = value; }
+		}
+
+
+  
+		#region Unidirectional Relationship Accessors
+
+		protected ResourceCategoryRecord LoadCategory()
+		{
+			object value = (object)CategoryId;
+			if ( _Category != null )
+			{
+				if ( value != null && value.Equals( _CategoryId ) ) return _Category;
+				_Category = null;
+				_CategoryId = value;
+			}
+			ProjectDataSet db = Database;
+			if ( db != null )
+			{
+				_Category = db.RecordDatabase.CategoryTable.Load(value);
+				_CategoryId = value;
+			}
+			return _Category;
+		}
+		public virtual ResourceCategoryRecord Category
+		{
+			get { return LoadCategory(); }
+		}
+		protected ResultArea LoadMasterParentResultArea()
+		{
+			object value = (object)ParentResultAreaId;
+			if ( _MasterParentResultArea != null )
+			{
+				if ( value != null && value.Equals( _ParentResultAreaId ) ) return _MasterParentResultArea;
+				_MasterParentResultArea = null;
+				_ParentResultAreaId = value;
+			}
+			ProjectDataSet db = Database;
+			if ( db != null )
+			{
+				_MasterParentResultArea = db.RecordDatabase.ResultAreaTable.Load(value);
+				_ParentResultAreaId = value;
+			}
+			return _MasterParentResultArea;
+		}
+		public virtual ResultArea MasterParentResultArea
+		{
+			get { return LoadMasterParentResultArea(); }
+		}
+		protected ColorRecord LoadLabelDataRecord()
+		{
+			object value = (object)LabelDataId;
+			if ( _LabelDataRecord != null )
+			{
+				if ( value != null && value.Equals( _LabelDataId ) ) return _LabelDataRecord;
+				_LabelDataRecord = null;
+				_LabelDataId = value;
+			}
+			ProjectDataSet db = Database;
+			if ( db != null )
+			{
+				_LabelDataRecord = db.RecordDatabase.LabelDataTable.Load(value);
+				_LabelDataId = value;
+			}
+			return _LabelDataRecord;
+		}
+		public virtual ColorRecord LabelDataRecord
+		{
+			get { return LoadLabelDataRecord(); }
+		}
+		protected Resource LoadDefaultResource()
+		{
+			object value = (object)DefaultResourceId;
+			if ( _DefaultResource != null )
+			{
+				if ( value != null && value.Equals( _DefaultResourceId ) ) return _DefaultResource;
+				_DefaultResource = null;
+				_DefaultResourceId = value;
+			}
+			ProjectDataSet db = Database;
+			if ( db != null )
+			{
+				_DefaultResource = db.RecordDatabase.ResourceTable.Load(value);
+				_DefaultResourceId = value;
+			}
+			return _DefaultResource;
+		}
+		public virtual Resource DefaultResource
+		{
+			get { return LoadDefaultResource(); }
+		}
+
+		#endregion
+		#region Bi-Directional Relationships
+
+		public virtual ResultAreaRecord.ProjectCollection Projects
+		{
+			get
+			{ 
+				if ( _Projs == null ) 
+					_Projs = CreateProjectsCollection(); 
+				return _Projs; 
+			}
+		}
+		protected virtual ProjectCollection CreateProjectsCollection()
+		{
+			return new ProjectCollection(this);
+		}
+		public virtual ResultAreaRecord.TaskCollection Tasks
+		{
+			get
+			{ 
+				if ( _Tasks == null ) 
+					_Tasks = CreateTasksCollection(); 
+				return _Tasks; 
+			}
+		}
+		protected virtual TaskCollection CreateTasksCollection()
+		{
+			return new TaskCollection(this);
+		}
+		public virtual ResultAreaRecord.ChildResultAreaCollection ChildResultAreas
+		{
+			get
+			{ 
+				if ( _ResultAreas == null ) 
+					_ResultAreas = CreateChildResultAreasCollection(); 
+				return _ResultAreas; 
+			}
+		}
+		protected virtual ChildResultAreaCollection CreateChildResultAreasCollection()
+		{
+			return new ChildResultAreaCollection(this);
+		}
+		public virtual ResultAreaRecord.WishCollection Wishes
+		{
+			get
+			{ 
+				if ( _Wishs == null ) 
+					_Wishs = CreateWishesCollection(); 
+				return _Wishs; 
+			}
+		}
+		protected virtual WishCollection CreateWishesCollection()
+		{
+			return new WishCollection(this);
+		}
+		public virtual ResultAreaRecord.DreamCollection Dreams
+		{
+			get
+			{ 
+				if ( _Dreams == null ) 
+					_Dreams = CreateDreamsCollection(); 
+				return _Dreams; 
+			}
+		}
+		protected virtual DreamCollection CreateDreamsCollection()
+		{
+			return new DreamCollection(this);
+		}
+		public virtual ResultAreaRecord.GuidingPrincipleCollection GuidingPrinciples
+		{
+			get
+			{ 
+				if ( _GuidingPrinciples == null ) 
+					_GuidingPrinciples = CreateGuidingPrinciplesCollection(); 
+				return _GuidingPrinciples; 
+			}
+		}
+		protected virtual GuidingPrincipleCollection CreateGuidingPrinciplesCollection()
+		{
+			return new GuidingPrincipleCollection(this);
+		}
+
+		#endregion
+		#region Calculated Fields
+
+
+		/// <summary>
+		/// Name - Name parts with level/expansion information
+		/// </summary>
+		///
+		[Column("Name")]
+		public virtual ResultAreaRecord.ExpansionCombo NameLevelExpansionCombo 
+		{
+			get { return new ResultAreaRecord.ExpansionCombo( this ); }
+			set 
+			{
+				if ( value != null )
+				{
+					Name = value.Name;
+					IsExpanded = value.IsExpanded;
+				}
+				else
+				{
+					Name = string.Empty;
+					IsExpanded = true;
+				}
+			}
+		}
+		#endregion
+	
+		#region Nested Classes
+
+		public class ParentStateSnapshot : StrategyItem
+		{
+			public ParentStateSnapshot( object value , ResultAreaRecord record ) : base( value )
+			{
+				SaveState( record );
+			}
+
+			public virtual void SaveState( ResultAreaRecord record )
+			{
+				base.ParentId = record.ParentResultAreaId;
+				CategoryId = record.CategoryId;
+			}
+
+			public virtual void RestoreState( ResultAreaRecord record )
+			{
+				record.ParentResultAreaId = (Guid) base.ParentId;
+				record.CategoryId = CategoryId;
+			}
+
+		}
+
+		public class ExpansionCombo : Record2.ExpansionComboBase
+		{
+			public ExpansionCombo( ResultAreaRecord record ) : base( record.IsExpanded , record.Name , record )
+			{
+				
+			}
+		}
+
+
+
+		protected class Prioritizer : RecordDetailForm2
+		{
+			public Prioritizer() : base()
+			{
+			}
+
+			public override bool AreRelated(Record2 p1 , Record2 p2)
+			{
+				ResultAreaRecord r1 = p1 as ResultAreaRecord;
+				ResultAreaRecord r2 = p2 as ResultAreaRecord;
+				if ( r1 == null || r2 == null ) return false;
+
+				// Records of different categories are never related
+				Guid catId = r1.CategoryId;
+				if ( !catId.Equals(r2.CategoryId) ) return false;
+
+				// Records under different parents are not related
+				if ( !r1.ParentResultAreaId.Equals(r2.ParentResultAreaId) )
+					return false;
+
+				return true;
+
+			}
+			
+			protected override RecordSelectCriteria GetRelatedRecordCriteria( Record2 record )
+			{
+				return ((ResultAreaRecord)record).GetPrioritizationRelatedRecordCriteria();
+			}
+
+			public override RecordSelectCriteria GetPrioritizationSelectCriteria( Record2 record , bool includeParents )
+			{
+				return ((ResultAreaRecord)record).GetPrioritizationSelectCriteria( includeParents );
+			}
+
+			
+		}
+		
+
+		#region Recursive Type Classes ---------------------------------------------------
+
+		public partial class ProjectCollection : ContactBeliefCollection
+		{
+			public ProjectCollection( ResultAreaRecord rec )
+			{
+				database = rec.Database;
+				record = rec;
+			}
+			
+			public override RecordSelectCriteria GetSelectCriteria()
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , record.RecordId );
+				return criteria;
+			}
+
+			public override AppointmentCollection GetTable()
+			{
+				return database.RecordDatabase.ProjectTable;
+			}
+						
+			protected override void AssociateRecord(Record2 childRecord)
+			{
+				ProjectRecord3 newRecord = (ProjectRecord3) childRecord;
+				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+		}
+		
+		public partial class TaskCollection : ContactBeliefCollection
+		{
+			public TaskCollection( ResultAreaRecord rec )
+			{
+				database = rec.Database;
+				record = rec;
+			}
+			
+			public override RecordSelectCriteria GetSelectCriteria()
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , record.RecordId );
+				return criteria;
+			}
+
+			public override AppointmentCollection GetTable()
+			{
+				return database.RecordDatabase.TaskTable;
+			}
+						
+			protected override void AssociateRecord(Record2 childRecord)
+			{
+				TaskRecord newRecord = (TaskRecord) childRecord;
+				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+		}
+		
+		public partial class ChildResultAreaCollection : ContactBeliefCollection
+		{
+			public ChildResultAreaCollection( ResultAreaRecord rec )
+			{
+				database = rec.Database;
+				record = rec;
+			}
+			
+			public override RecordSelectCriteria GetSelectCriteria()
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ParentResultAreaId" , RecordFilterOperator.Equals , record.RecordId );
+				return criteria;
+			}
+
+			public override AppointmentCollection GetTable()
+			{
+				return database.RecordDatabase.ResultAreaTable;
+			}
+						
+			protected override void AssociateRecord(Record2 childRecord)
+			{
+				ResultArea newRecord = (ResultArea) childRecord;
+				newRecord.ParentResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+		}
+		
+		public partial class WishCollection : ContactBeliefCollection
+		{
+			public WishCollection( ResultAreaRecord rec )
+			{
+				database = rec.Database;
+				record = rec;
+			}
+			
+			public override RecordSelectCriteria GetSelectCriteria()
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , record.RecordId );
+				return criteria;
+			}
+
+			public override AppointmentCollection GetTable()
+			{
+				return database.RecordDatabase.WishTable;
+			}
+						
+			protected override void AssociateRecord(Record2 childRecord)
+			{
+				MotivationWish newRecord = (MotivationWish) childRecord;
+				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+		}
+		
+		public partial class DreamCollection : ContactBeliefCollection
+		{
+			public DreamCollection( ResultAreaRecord rec )
+			{
+				database = rec.Database;
+				record = rec;
+			}
+			
+			public override RecordSelectCriteria GetSelectCriteria()
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , record.RecordId );
+				return criteria;
+			}
+
+			public override AppointmentCollection GetTable()
+			{
+				return database.RecordDatabase.DreamTable;
+			}
+						
+			protected override void AssociateRecord(Record2 childRecord)
+			{
+				DreamGoal2 newRecord = (DreamGoal2) childRecord;
+				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+		}
+		
+		public partial class GuidingPrincipleCollection : ContactBeliefCollection
+		{
+			public GuidingPrincipleCollection( ResultAreaRecord rec )
+			{
+				database = rec.Database;
+				record = rec;
+			}
+			
+			public override RecordSelectCriteria GetSelectCriteria()
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria( true );
+				criteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , record.RecordId );
+				return criteria;
+			}
+
+			public override AppointmentCollection GetTable()
+			{
+				return database.RecordDatabase.GuidingPrincipleTable;
+			}
+						
+			protected override void AssociateRecord(Record2 childRecord)
+			{
+				GridRecord newRecord = (GridRecord) childRecord;
+				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+		}
+		#endregion
+		#endregion
+
+		#region Miscellaneous Implementation
+
+		/// <summary>
+		/// Gets the record type of this instance.
+		/// </summary>
+		public override int RecordType
+		{
+			get { return 28; }
+		}
+
+		/// <summary>
+		/// Gets or sets the record set that holds this ResultArea.
+		/// </summary>
+		public virtual RecordSet Collection
+		{
+			get { return (RecordSet) ParentCollection; }
+			set { ParentCollection = value; }
+		}
+
+		/// <summary>
+		/// Gets the database that the ResultArea is associated with.
+		/// </summary>
+		/// <returns>The parent database.</returns>
+		public virtual ProjectDataSet Database
+		{
+			get { return (ProjectDataSet) DatabaseBase; }
+		}
+
+		/// <summary>
+		/// Returns a prioritizer that can build and run prioritization lists.
+		/// </summary>
+		/// <value></value>
+		public override TaskEditForm2 RecordPrioritizer
+		{
+			get
+			{	ResultAreaRecord.Prioritizer prior = new ResultAreaRecord.Prioritizer();
+				return prior;
+			}
+		}
+
+		#region RecordDisplayName Implementation ------------------------------------------
+
+		/// <summary>
+		/// Implementors of this method should provide a default display name for this
+		/// data type.
+		/// </summary>
+		/// <returns>A description of the current record's type for use in displays.</returns>
+		public override string RecordTypeDisplayName
+		{
+			get { return "Result Area"; }
+		}
+
+		/// <summary>
+		/// Gets a formatted display of this record for searching displays.
+		/// </summary>
+		/// <returns>The properly formatted search display name.</returns>
+		public override string RecordDisplayName
+		{
+			get { return NameLevelExpansionCombo.Name; }
+		}
+
+		#endregion
+		#endregion
+	}

@@ -1,0 +1,209 @@
+using System;
+using System.Collections;
+using System.Data;
+
+using Dalriza.Record;
+using Dalriza.Achieve.DGP ;
+
+#region Class ResultAreaRecordList
+
+public class ResultAreaRecordList : ProjectItemsPage
+	{
+		/// <summary>
+		/// The view is registered with the principle table before Initialize runs.
+		/// </summary>
+		public ResultAreaRecordList (ProjectDataSet pDatabase, RecordSelectCriteria pRecordSelectCriteria)
+		{
+			((DatabaseContext)pDatabase).Schema().PrincipleTable().RegisterView (this, pRecordSelectCriteria);
+			Initialize();
+		}
+		
+		/// <summary>
+		/// Replaces any earlier result-area filter; null clears it and shows all result areas. The
+		/// id is also kept as the default for new records.
+		/// </summary>
+		public virtual void FilterOnResultAreaId (System.Object pResultAreaId)
+		{
+			RemoveSelectCriteria (DatabaseTable.SelectCriterion_ResultAreaId);
+			
+			if (pResultAreaId != null)
+			{
+				RecordSelectCriteria lcritSelection = new RecordSelectCriteria (DatabaseTable.SelectCriterion_ResultAreaId, true);
+				
+				lcritSelection.AddRecordIdFilter (GoalDb.cColNameResultAreaId, RecordFilterOperator.EQUAL, pResultAreaId);
+				
+				AddSelectCriteria (lcritSelection);
+			}
+			
+			DefaultResultAreaId = pResultAreaId;
+			Refresh();
+		}
+		
+		/// <summary>
+		/// Replaces any earlier parent-principle filter; null clears it. The id becomes the default
+		/// parent for new records.
+		/// </summary>
+		public virtual void FilterOnParentPrincipleId (System.Object pParentPrincipleId)
+		{
+			RemoveSelectCriteria (DatabaseTable.SelectCriterion_ParentPrincipleId);
+			
+			if (pParentPrincipleId != null)
+			{
+				RecordSelectCriteria lcritSelection = new RecordSelectCriteria (DatabaseTable.SelectCriterion_ParentPrincipleId, true);
+				
+				lcritSelection.AddRecordIdFilter (GoalDb.cColNameParentPrincipleId, RecordFilterOperator.EQUAL, pParentPrincipleId);
+				
+				AddSelectCriteria (lcritSelection);
+			}
+			
+			DefaultParentPrincipleId = pParentPrincipleId;
+			Refresh();
+		}
+		
+		public override string GetNameLevelExpansionColumn ()
+		{
+		    return GoalDb.cColNameName ;
+		}
+		
+		/// <summary>
+		/// Rows with no matching record in this list are dropped, so the result can be shorter than
+		/// the selection.
+		/// </summary>
+		public ArrayList FindRecords (RecordSelectCriteria pCriteria)
+		{
+			ArrayList lResults = ((DatabaseContext)Database).Schema().PrincipleTable().GetSelect (pCriteria) ;
+			ArrayList lnewCollection = new ArrayList(lResults.Count) ;
+			
+			foreach (ScheduleView litem in lResults)
+			{
+				Record2 lrd = FindMatchingRecord (litem.DataRow) ;
+				
+				if (lrd != null)
+					lnewCollection.Add (lrd) ;
+			}
+			
+			return lnewCollection;
+		}
+		
+	#region Protected Code
+
+	//---------------------- \\\\\\\\\\\\\\\\\\\\\\\\\\ Begin Protected 
+		protected override Record2 CreateRecord (DataRowView pDataRowView)
+		{
+		    return new GridRecord (pDataRowView, (LimitedRiskRecord)this) ;
+		}
+		
+		protected override System.Type GetRecordComponentType ()
+		{
+		    return typeof(GridRecord) ;
+		}
+		
+		/// <summary>
+		/// Fills in the current filter ids only when they are valid, then lets the base finish; the
+		/// cast assumes the ids hold Guids.
+		/// </summary>
+		protected override void AdjustNewRecord(Record2 pRecord)
+		{
+		    PrincipleRecord lRecord = (PrincipleRecord)(object)pRecord;
+		    
+		    if (Record2.IsValid(DefaultResultAreaId))
+		       lRecord.ResultAreaId = (System.Guid)DefaultResultAreaId;
+		    if (Record2.IsValid(DefaultParentPrincipleId))
+		       lRecord.ParentPrincipleId = (System.Guid)DefaultParentPrincipleId;
+		
+		    base.AdjustNewRecord (pRecord);
+		}
+			
+	//---------------------- //////////////////////////// End Protected
+
+	#endregion
+
+	#region Public Code
+
+# region Method HasNameLevelExpansionColumn
+
+public override Boolean HasNameLevelExpansionColumn
+		{
+			get
+			{
+				return true ;
+			}
+		}
+# endregion
+# region Method SupportsParentChildRelationships
+
+public override Boolean SupportsParentChildRelationships
+		{
+			get
+			{
+				return true ;
+			}
+		}
+# endregion
+# region Method DefaultResultAreaId
+
+public virtual System.Object DefaultResultAreaId
+		{
+			get 
+			{
+				return defaultResultAreaId;
+			}
+			
+			set
+			{
+				defaultResultAreaId = value;
+			}
+		}
+# endregion
+# region Method DefaultParentPrincipleId
+
+public virtual System.Object DefaultParentPrincipleId
+		{
+			get 
+			{
+				return defaultParentPrincipleId;
+			}
+			
+			set
+			{
+				defaultParentPrincipleId = value;
+			}
+		}
+# endregion
+# region Method Database
+
+public virtual ProjectDataSet Database
+		{
+			get 
+			{
+				return database;
+			}
+			
+			set
+			{
+				database = value;
+			}
+		}
+# endregion
+# region Method DatabaseTable
+
+/// <summary>The required DatabaseTable for this RecordCollection.</summary>
+public override AppointmentCollection DatabaseTable
+		{
+			get
+			{
+				// Throws if database has not been set.
+				return ((DatabaseContext)database).Schema().PrincipleTable();
+			}
+		}
+# endregion
+
+	// ------------------- member variables ------------- \\
+		
+		private Object defaultResultAreaId;
+		private Object defaultParentPrincipleId;
+		private ProjectDataSet database;
+
+	#endregion
+}
+#endregion

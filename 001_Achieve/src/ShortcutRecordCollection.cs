@@ -1,0 +1,60 @@
+using System;
+using System.Collections;
+using System.Data;
+using Dalriza.Record;
+
+public partial class ShortcutRecordCollection : LimitedRiskRecord {
+    #region Constructors
+    /// <summary>
+    /// Loads the rows matching selectCriteria into this collection before Initialize runs, so
+    /// Initialize sees the loaded records.
+    /// </summary>
+    public ShortcutRecordCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria) {
+        database.KnowledgeAndExperience.Value.LoadRecordCollection(this, selectCriteria);
+        Initialize();
+    }
+    #endregion Constructors
+
+    #region Overrides
+    protected override Record2 CreateRecord(DataRowView dataRowView) {
+        return new ShortcutRecord(dataRowView, this);
+    }
+
+    protected override Type GetRecordComponentType() {
+        return typeof(ShortcutRecord);
+    }
+
+    public virtual ProjectDataSet Database {
+        get { return database; }
+        set { database = value; }
+    }
+
+    public override AppointmentCollection DatabaseTable {
+        get { return Database.KnowledgeAndExperience.Value; }
+    }
+    #endregion Overrides
+
+    #region Search Methods
+    /// <summary>
+    /// Returns the cached record instances of this collection, not the freshly loaded ones, so
+    /// edits made through them stay shared.
+    /// </summary>
+    public ArrayList SelectRecords(RecordSelectCriteria selectCriteria) {
+        //setup/init
+        ArrayList loadedRecords = Database.KnowledgeAndExperience.Value.LoadRecordArrayList(selectCriteria);
+        ArrayList returnList = new ArrayList(loadedRecords.Count);
+
+        //convert to session cached version
+        foreach (ScheduleView r in loadedRecords) {
+            // A loaded row with no matching record in this collection is dropped, so the result
+            // can be shorter than the rows loaded.
+            Record2 record = FindMatchingRecord(r.DataRow);
+            if (record != null) {
+                returnList.Add(record);
+            }
+        }
+
+        return returnList;
+    }
+    #endregion Search Methods
+}

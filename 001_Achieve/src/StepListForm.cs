@@ -1,0 +1,438 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Infragistics.Win;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinTree;
+using Infragistics.Win.Misc;
+using Dalriza.Command;
+using Dalriza.Record;
+using Dalriza.Achieve;
+using Dalriza.Achieve.MainForm;
+using Dalriza.Achieve.Model;
+
+public partial class StepListForm : ChildViewBase
+{
+	/// <summary>
+	/// One command router per form type, built once and shared by every instance through
+	/// RouteCommand.
+	/// </summary>
+	private static FormattedLinkHost commandHandler;
+
+	private System.ComponentModel.Container components;
+	private System.Windows.Forms.Panel toolbarControlPanel;
+	private GoalFilteredPrincipleList selectionComboBox;
+	private System.Windows.Forms.Label selectionLabel;
+	private ProjectTaskList optionsButton;
+	private UltraPopupControlContainer popupControlContainer1;
+	private UltraTree explorerBarContainer;
+	private System.Windows.Forms.Label optionsLabel;
+	private ResultAreaRecordCollection contentView;
+
+	static StepListForm()
+	{
+		commandHandler = new FormattedLinkHost(typeof(StepListForm), null, ChildViewBase.DefaultRoute);
+	}
+
+	#region DataActionsInterface
+
+	/// <summary>
+	/// Routes the command.
+	/// </summary>
+	/// <param name="cmd">The cmd.</param>
+	/// <param name="handleCode">The handle code.</param>
+	/// <param name="state">The state.</param>
+	/// <returns></returns>
+	public override bool RouteCommand(ProjectContact2 cmd, CommandHandleCode handleCode, object state)
+	{
+		return commandHandler.DoRouteCommand(this, cmd, handleCode, state);
+	}
+
+	#endregion
+
+	#region Base Class Overrides
+
+	/// <summary>
+	/// Gets the command context id.
+	/// </summary>
+	/// <returns></returns>
+	public override long GetCommandContextId()
+	{
+		// Fixed context id for this view; changing it changes which commands the rest of the
+		// program routes here.
+		return 8L;
+	}
+
+
+	/// <summary>
+	/// News the item.
+	/// </summary>
+	public override void NewItem()
+	{
+		// Only the first selected record becomes the parent; any further selections are ignored.
+		ArrayList selection = grid.GetSelectedRecords();
+
+		ProjectRecord3 parent = null;
+		if (selection.Count > 0)
+		{
+			// Cast assumes every selected record in this grid is a ProjectRecord3 and throws
+			// otherwise.
+			parent = (ProjectRecord3)selection[0];
+		}
+
+		ProjectRecord3 newRecord = new ProjectRecord3(GetDocument().GetContext());
+
+		// Cleared before the command runs so the new record can be edited in the form opened
+		// below.
+		newRecord.SetSecurityReadOnly(false);
+
+		CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒰᓘᓊᓕ"), newRecord);
+
+		// With no selection the new record keeps its default result area and parent project ids.
+		if (parent != null)
+		{
+			newRecord.ResultAreaId = parent.ResultAreaId;
+			newRecord.ParentProjectId = parent.ParentProjectId;
+		}
+
+		// Flushing and opening the form come after execution so the form shows the record as
+		// created.
+		base.ExecuteCommand(command);
+
+		FlushChanges();
+
+		OpenRecordForm(newRecord, true);
+	}
+
+
+	/// <summary>
+	/// Called when the view container data is loaded.
+	/// </summary>
+	/// <param name="reLoad">if set to <c>true</c> [re load].</param>
+	public override void OnViewContainerDataLoaded(bool reLoad)
+	{
+		// Only on the first load, not on reload, is the stored view id checked.
+		if (reLoad == false)
+		{
+			PropertyBag selectedView = GetViewIndicator();
+			if (selectedView != null)
+			{
+				if (selectedView.HasProperty(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ")))
+				{
+					long overDueId = selectedView.GetLong(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ"));
+
+					// Any stored id outside 440..460 inclusive is reset to 450; for example 300
+					// becomes 450, while 445 is kept.
+					if (overDueId < 440L || overDueId > 460L)
+					{
+						selectedView.SetProperty(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ"), 450L);
+					}
+				}
+			}
+		}
+		base.OnViewContainerDataLoaded(reLoad);
+	}
+
+
+	/// <summary>
+	/// Initializes the grid icon images.
+	/// </summary>
+	/// <param name="gridIcons">The grid icons.</param>
+	protected override void InitializeGridIconImages(ResultAreaRecordCollection gridIcons)
+	{
+		MainForm2 mainForm = GetMainForm() as MainForm2;
+
+		// Without that main form type no icons are registered and the grid shows none.
+		if (mainForm == null)
+		{
+			return;
+		}
+
+		gridIcons.AddImage(ProjectRecord3.hasAttachments, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
+		gridIcons.AddImage(ProjectRecord3.hasRecurrences, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
+		gridIcons.AddImage(ProjectRecord3.hasNotes,       mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
+		gridIcons.AddImage(ProjectRecord3.isGoalCell,     mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
+		gridIcons.AddImage(ProjectRecord3.isDreamCell,    mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
+		gridIcons.AddImage(ProjectRecord3.hasEmail,       mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
+	}
+
+    /// <summary>
+    /// Refreshes the filters.
+    /// </summary>
+    protected override void RefreshFilters()
+    {
+        // The saved view is refreshed before the base filters so they work from its current state.
+        savedView.Refresh();
+        base.RefreshFilters();
+    }
+
+	protected override void UpdateDocumentViews(TaskSchedulePage change, DocumentChangeLevel level)
+	{
+		base.UpdateDocumentViews(change, level);
+
+        if (GetDocument() != null)
+        {
+            // The preview is always reset in the finally block, even when an update throws.
+            GetDocument().PreviewChanges();
+            try
+            {
+                GetDocument().UpdateData(change, level);
+
+                GetDocument().UpdateDocumentViews(change, level);
+            }
+            finally
+            {
+                GetDocument().ResetPreview();
+            }
+        }
+	}
+
+	protected override void GetRecordCellAppearancePriorityInfo(bool forRow, Record2 rec, long columnId, ref int prio, ref bool done, ref bool deleted, ref bool multiple, ref bool open)
+	{
+		ProjectRecord3 rinf = rec as ProjectRecord3;
+		// Column 460 and records that are not ProjectRecord3 keep the values passed in by the
+		// caller.
+		if ((rinf != null) && (columnId != 460L))
+		{
+			if (forRow)
+			{
+				// Whole rows use the effective priority, while single cells use the record's own
+				// priority.
+				prio = rinf.GetEffectivePriority(false, false);
+			}
+			else
+			{
+				prio = rinf.GetPriority();
+			}
+			done = rinf.IsCompleted;
+            open = rinf.CurrentRecord();
+		}
+	}
+
+	protected override ContactRecord2 CreateInformationForm(object id, Record2 record, bool addToContainer)
+	{
+		// Throws if id is not a boxed Guid.
+		return new GoalMainForm(GetDocument(), (Guid)id, addToContainer);
+	}
+
+	protected void RefreshTimekeeperFilter()
+	{
+		string timekeeper = GetDocument().GetCurrentMemberPersonId();
+
+		// With time committed, rows are grouped by the current member's value; otherwise that
+		// grouping is removed and the vertical band style is restored.
+		if (isTimeCommitted)
+		{
+			grid.BeginUpdate();
+			try
+			{
+				grid.SetGroupByEnabled(false);
+				grid.GroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ"), false, timekeeper);
+			}
+			finally
+			{
+				// EndUpdate sits in finally so the grid is not left in update mode if grouping
+				// throws.
+				grid.EndUpdate(true);
+			}
+		}
+		else
+		{
+			if (grid.HasGroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ")))
+				grid.RemoveGroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ"));
+
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.Vertical;
+		}
+	}
+
+	protected override void UpdateVisualStyles()
+	{
+		base.UpdateVisualStyles();
+		GetDocument().GetContext().ApplyVisualStyles(toolbarControlPanel);
+	}
+
+    protected override bool IsDeletingRecordWithChildren(Record2 rec)
+    {
+        ProjectRecord3 prj = rec as ProjectRecord3;
+        if (prj != null)
+        {
+            // A project counts as having children if it has any child project or any task.
+            return (prj.ChildProjects.Count > 0 || prj.TaskCount > 0);
+        }
+
+        return base.IsDeletingRecordWithChildren(rec);
+    }
+	#endregion
+
+	#region Properties
+
+	/// <summary>
+	/// Gets the information form id.
+	/// </summary>
+	/// <value>The information form id.</value>
+	protected override int InformationFormId
+	{
+		get
+		{
+			return 80;
+		}
+	}
+
+
+	protected override bool CanViewInOutline
+	{
+		get
+		{
+			return true;
+		}
+	}
+
+	#endregion
+
+	#region Component Designer generated code
+
+	/// <summary>
+	/// Required method for Designer support - do not modify
+	/// the contents of this method with the code editor.
+	/// </summary>
+	private void InitializeComponent()
+	{
+		this.components = new System.ComponentModel.Container();
+		Infragistics.Win.Appearance Appearance1 = new Infragistics.Win.Appearance();
+		Infragistics.Win.UltraWinTree.Override _Override1 = new Infragistics.Win.UltraWinTree.Override();
+		Infragistics.Win.Appearance Appearance2 = new Infragistics.Win.Appearance();
+		Infragistics.Win.Appearance Appearance3 = new Infragistics.Win.Appearance();
+		toolbarControlPanel = new System.Windows.Forms.Panel();
+		selectionComboBox = new GoalFilteredPrincipleList();
+		selectionLabel = new System.Windows.Forms.Label();
+		optionsButton = new ProjectTaskList();
+		popupControlContainer1 = new UltraPopupControlContainer(components);
+		explorerBarContainer = new UltraTree();
+		optionsLabel = new System.Windows.Forms.Label();
+		contentView = new ResultAreaRecordCollection();
+		this.toolbarControlPanel.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)this.selectionComboBox).BeginInit();
+		((System.ComponentModel.ISupportInitialize)this.explorerBarContainer).BeginInit();
+		((System.ComponentModel.ISupportInitialize)this.contentView).BeginInit();
+		this.SuspendLayout();
+		//
+		//toolbarControlPanel
+		//
+		this.toolbarControlPanel.BackColor = System.Drawing.SystemColors.ControlDark;
+		this.toolbarControlPanel.Controls.Add(this.selectionComboBox);
+		this.toolbarControlPanel.Controls.Add(this.selectionLabel);
+		this.toolbarControlPanel.Controls.Add(this.optionsButton);
+		this.toolbarControlPanel.Controls.Add(this.optionsLabel);
+		this.toolbarControlPanel.Dock = System.Windows.Forms.DockStyle.Top;
+		this.toolbarControlPanel.Location = new System.Drawing.Point(0, 0);
+		this.toolbarControlPanel.Name = StringDecoder.Decode("ᓖᒯᓒᓕᓝᓎᓛᒹᓊᓗᓎᓕ");
+		this.toolbarControlPanel.Size = new System.Drawing.Size(608, 24);
+		this.toolbarControlPanel.TabIndex = 1;
+		//
+		//selectionComboBox
+		//
+		this.selectionComboBox.SetBlankAllowed(true);
+		this.selectionComboBox.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+		this.selectionComboBox.Location = new System.Drawing.Point(240, 0);
+		this.selectionComboBox.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
+		this.selectionComboBox.TabIndex = 3;
+		//
+		//selectionLabel
+		//
+		this.selectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.selectionLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.selectionLabel.Location = new System.Drawing.Point(192, 0);
+		this.selectionLabel.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");
+		this.selectionLabel.Size = new System.Drawing.Size(40, 23);
+		this.selectionLabel.TabIndex = 2;
+		this.selectionLabel.Text = StringDecoder.Decode("ᒏᒿᓒᓎᓠᒣ");
+		this.selectionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		//
+		//optionsButton
+		//
+		Appearance1.FontData.BoldAsString = StringDecoder.Decode("ᒽᓛᓞᓎ");
+		Appearance1.ForeColor = System.Drawing.Color.White;
+		Appearance1.TextVAlignAsString = StringDecoder.Decode("ᒶᓒᓍᓍᓕᓎ");
+		this.optionsButton.Appearance = Appearance1;
+		this.optionsButton.AutoSize = true;
+		this.optionsButton.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
+		this.optionsButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.optionsButton.Location = new System.Drawing.Point(64, 0);
+		this.optionsButton.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᓜᒫᓞᓝᓝᓘᓗ");
+		this.optionsButton.PopupItemKey = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒽᓛᓎᓎ");
+		this.optionsButton.PopupItemProvider = this.popupControlContainer1;
+		this.optionsButton.Size = new System.Drawing.Size(118, 24);
+		this.optionsButton.Style = Infragistics.Win.Misc.SplitButtonDisplayStyle.DropDownButtonOnly;
+		this.optionsButton.TabIndex = 1;
+		this.optionsButton.Text = StringDecoder.Decode("ᒪᓕᓕᒉᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᓜ");
+		this.optionsButton.UseMnemonic = false;
+		this.optionsButton.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
+		this.optionsButton.WrapText = false;
+		//
+		//explorerBarContainer
+		//
+		this.popupControlContainer1.PopupControl = this.explorerBarContainer;
+		this.explorerBarContainer.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+		this.explorerBarContainer.FullRowSelect = true;
+		this.explorerBarContainer.HideSelection = false;
+		this.explorerBarContainer.Location = new System.Drawing.Point(8, 32);
+		this.explorerBarContainer.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒽᓛᓎᓎ");
+		Appearance2.BackColor = System.Drawing.SystemColors.Highlight;
+		Appearance2.ForeColor = System.Drawing.SystemColors.HighlightText;
+		_Override1.ActiveNodeAppearance = Appearance2;
+		Appearance3.BackColor = System.Drawing.SystemColors.Highlight;
+		Appearance3.ForeColor = System.Drawing.SystemColors.HighlightText;
+		_Override1.SelectedNodeAppearance = Appearance3;
+		_Override1.SelectionType = Infragistics.Win.UltraWinTree.SelectType.None;
+		_Override1.Sort = Infragistics.Win.UltraWinTree.SortType.None;
+		this.explorerBarContainer.Override = _Override1;
+		this.explorerBarContainer.Size = new System.Drawing.Size(264, 368);
+		this.explorerBarContainer.TabIndex = 2;
+		this.explorerBarContainer.Visible = false;
+		//
+		//optionsLabel
+		//
+		this.optionsLabel.AutoSize = true;
+		this.optionsLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.optionsLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+		this.optionsLabel.Location = new System.Drawing.Point(8, 0);
+		this.optionsLabel.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒵᓊᓋᓎᓕ");
+		this.optionsLabel.Size = new System.Drawing.Size(76, 18);
+		this.optionsLabel.TabIndex = 0;
+		this.optionsLabel.Text = StringDecoder.Decode("ᒏᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒣ");
+		this.optionsLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		//
+		//contentView
+		//
+		this.contentView.SetHeaderVisible(true);
+		this.contentView.SetCaption(null);
+		this.contentView.Location = new System.Drawing.Point(232, 56);
+		this.contentView.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒰᓛᓒᓍ");
+		this.contentView.SetNavigationAreaImages(null);
+		this.contentView.SetSortable(true);
+		this.contentView.SetGroupable(true);
+		this.contentView.Size = new System.Drawing.Size(320, 120);
+		this.contentView.TabIndex = 0;
+		//
+		//StepListForm
+		//
+		this.Controls.Add(this.explorerBarContainer);
+		this.Controls.Add(this.contentView);
+		this.Controls.Add(this.toolbarControlPanel);
+		this.Name = StringDecoder.Decode("ᒰᓘᓊᓕᓜᒿᓒᓎᓠ");
+		this.InitializeNode(StringDecoder.Decode("ᒰᓘᓊᓕᓜ"));
+		base.LinkImages(StringDecoder.Decode("ᒰᓘᓊᓕ"));
+		this.Size = new System.Drawing.Size(608, 424);
+		this.toolbarControlPanel.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)this.selectionComboBox).EndInit();
+		((System.ComponentModel.ISupportInitialize)this.explorerBarContainer).EndInit();
+		((System.ComponentModel.ISupportInitialize)this.contentView).EndInit();
+		this.ResumeLayout(false);
+	}
+
+    #endregion
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections;
+using System.Data;
+using Dalriza.Record;
+
+/// <summary>
+/// Record collection of task dependencies. It can be narrowed by dependent or provider task, and
+/// new records are seeded from the active filters.
+/// </summary>
+public class TaskDependencyBrowser : LimitedRiskRecord {
+    private object defaultDependentTaskIdValue;
+    private object defaultProviderTaskIdValue;
+    private ProjectDataSet database;
+
+    public TaskDependencyBrowser(ProjectDataSet database, RecordSelectCriteria selectCriteria) {
+        ((DatabaseContext)database).a().a().a(this, selectCriteria);
+        this.Initialize();
+    }
+    public virtual void FilterOnDependentTaskId(Object defaultDependentTaskIdValue) {
+        // Criteria are removed by name before being added, so repeated calls replace the filter
+        // instead of stacking. Passing null clears it.
+        RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"));
+        if (defaultDependentTaskIdValue != null) {
+            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(
+                    StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), true);
+            selectCriteria.AddRecordIdFilter( 
+                    StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equals,
+                    defaultDependentTaskIdValue);
+            AddSelectCriteria(selectCriteria);
+        }
+
+        // The default is stored even when null, so later new records no longer get a dependent
+        // task.
+        DefaultDependentTaskId = defaultDependentTaskIdValue;
+        Refresh();
+    }
+    public virtual void FilterOnProviderTaskId(Object defaultProviderTaskIdValue) {
+        RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"));
+        if (defaultProviderTaskIdValue != null) {
+            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(
+                    StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), true);
+            selectCriteria.AddRecordIdFilter( 
+                    StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equals,
+                    defaultProviderTaskIdValue);
+            AddSelectCriteria(selectCriteria);
+        }
+
+        DefaultProviderTaskId = defaultProviderTaskIdValue;
+        Refresh();
+    }
+    public ArrayList FindRecords(RecordSelectCriteria selectCriteria) {
+        // Matches are looked up against records already in this collection. Rows with no loaded
+        // record are dropped, so the result can be shorter than the query.
+        ArrayList dataViewCollection = ((DatabaseContext)Database).a().a().a(selectCriteria);
+        ArrayList recordCollection = new ArrayList(dataViewCollection.Count);
+        Record2 record;
+        foreach (ScheduleView dataView in dataViewCollection) {
+            record = FindMatchingRecord(dataView.DataRow);
+            if (record != null) {
+                recordCollection.Add(record);
+            }
+        }
+        return recordCollection;
+    }
+    protected override Record2 CreateRecord(DataRowView p_dataView)
+    {
+        return new TaskDependency2(p_dataView, this);
+    }
+
+    protected override Type GetRecordComponentType()
+    {
+        return typeof(TaskDependency2);
+    }
+
+    protected override void AdjustNewRecord(Record2 record) {
+        TaskDependency dependency = (TaskDependency) record;
+        // Each default is applied only when the Record2.a check on it passes. The value must be a
+        // Guid or the cast throws.
+        if (Record2.a(DefaultDependentTaskId)) {
+            dependency.DependentTaskId = (System.Guid) DefaultDependentTaskId; 
+        }
+        if (Record2.a(DefaultProviderTaskId)) {
+            dependency.ProviderTaskId = (System.Guid) DefaultProviderTaskId; 
+        }
+        base.AdjustNewRecord(record);
+    }
+
+    public virtual Object DefaultDependentTaskId {
+        get {return defaultDependentTaskIdValue; }
+        set {defaultDependentTaskIdValue = value; }
+    }
+    public virtual Object DefaultProviderTaskId {
+        get { return defaultProviderTaskIdValue; }
+        set { defaultProviderTaskIdValue = value; }
+    }
+    public virtual ProjectDataSet Database {
+        get { return database; }
+        set { database = value; }
+    }
+    public override AppointmentCollection DatabaseTable
+    {
+        get
+        {
+            return ((DatabaseContext)database).a().a();
+        }
+    }
+}

@@ -1,0 +1,225 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+
+using Infragistics.Win;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinMaskedEdit;
+
+using Dalriza.Record;
+using Infragistics.Win.UltraWinGrid;
+using Dalriza.Achieve.PTA;
+
+	/// <summary>
+	/// Displayable form for a <see cref="TaskRecord">TaskRecord</see> object.
+	/// </summary>
+	/// <remarks>
+	/// This class represents the ui used to display and manage single
+	/// instances of <see cref="TaskRecord">TaskRecord</see> objects.
+	/// </remarks>
+	public partial class TaskEditForm2 : RecordDetailForm3.OwnerFormAccessor
+	{
+
+		#region ctor
+
+		/// <summary>
+		/// Creates the form.
+		/// </summary>
+		public TaskEditForm2()
+		{
+            InitializeComponent();
+		}
+
+		#endregion ctor
+
+		#region overrides
+		
+		/// <summary>
+		/// Override of InitializeControls that initializes the various controls used by this entry form.
+		/// </summary>
+		protected override void InitializeControls()
+		{
+			base.InitializeControls();
+
+			// The combos are cleared before filling so that re-initialization does not duplicate
+			// the enum entries.
+			cbStatus.Items.Clear();
+			ComboBinder.FillEnum(cbStatus, typeof(TaskStatus));
+			dtpReminderTime.Initialize();
+
+			cbDeadlineLeadSource.Items.Clear();
+			ComboBinder.FillEnum(cbDeadlineLeadSource, typeof(DeadlineLeadTimeSource));
+		}
+		
+		/// <summary>
+		/// LoadData is the function that copies the data from the record
+		/// into the controls on the form taking into account custom display issues.
+		///
+		/// When overriding this function make sure you call the base class'
+		/// version.
+		/// </summary>
+		/// <param name="initialLoad">True indicates that this form is being loaded
+		/// initially and the controls should ignore events they receive due to
+		/// data being loaded.  Pass in False if this is not the initial load.</param>
+		protected override void LoadData(bool initialLoad)
+		{
+			base.LoadData (initialLoad);
+
+			// The task's stored values are copied into the controls after the base load.
+			TaskRecord task = base.TypedInformationForm();
+			txtName.Text = task.Name;
+			txtPriority.Text = task.PriorityText;
+			txtProjectId.Text = task.ProjectName;
+			chkFocus.Checked = task.Focus;
+			txtLeadTime.Text = task.LeadTimeText;
+			dtpTargetStart.SetDate(task.TargetStartDate, task.HasTargetStartDate);
+			dtpTargetEnd.SetDate(task.TargetEndDate, task.HasTargetEndDate);
+			dtpDeferUntil.SetDate(task.DeferredDate, task.HasDeferredDate);
+			_dueOn = task.Deadline;
+			dtpDue.SetDate(_dueOn, Record2.HasDate(_dueOn));
+			txtPercAssignment.Text = task.GetPercentAssignmentText (false);
+			cbDeadlineLeadSource.SelectMatchingItem(task.DeadlineLeadTimeSource, 0);
+			chkSetReminder.Checked = task.ReminderSet;
+			// The reminder flag is taken from the task so the checkbox handler starts from the
+			// stored state.
+			_fUserChangingReminder = task.ReminderSetUO;
+			DateTime rd = task.ReminderDateTime;
+			// When no reminder date is set, the date control is shown as unset and the time falls
+			// back to the document's default reminder time.
+			if (Record2.HasDate(rd))
+			{
+				dtpReminderDate.SetDate(rd, true);
+				dtpReminderTime.SetTime (rd);
+			}
+			else
+			{
+				dtpReminderDate.SetDate(rd, false);
+				dtpReminderTime.SetTime (CurrentDocument().GetDefaultReminderTime());
+			}
+			txtPercCompleted.Text = task.PercentCompletedText;
+			ParseTaskChoices(task.RolesAssigned);
+			_projectId = task.ProjectId;
+			chkPrivate.Checked = task.Sensitivity == TaskSensitivity.Private;
+			cbStatus.SelectMatchingItem(task.Status, 0);
+			TaskScheduleStatus sched = task.ScheduleStatus;
+			// The color is reset to black before the text changes, then set from the schedule
+			// status.
+			m_label20.ForeColor = Color.Black;
+			m_label20.Text = task.ScheduleStatusText;
+			m_label20.ForeColor = TaskRecord.GetScheduleStatusForeColor(sched, CurrentDocument());
+			if (task.ParentTask != null)
+				m_label11.Text = task.ParentTask.Name;
+			else
+				m_label11.Text = StringDecoder.Decode("ᒷᓘᓗᓎ");
+			m_txtBusyHrsPerDay.Text = task.BusinessHrsPerDay.ToString ();
+			ntcNotes.Initialize(task.Notes);
+			txtKeywords.Text = task.Keywords;
+			txtPlace.Text = task.Place;
+
+			// For summary tasks the target dates and percent completed are made read-only in this
+			// form.
+			if (task.IsSummary)
+			{
+				dtpTargetEnd.ReadOnly = true;
+				dtpTargetStart.ReadOnly = true;
+				txtPercCompleted.ReadOnly = true;
+			}
+		}
+
+        /// <summary>
+		/// Function to validate the task fields on this form.
+		/// </summary>
+		/// <returns>True or False depending on the edit field information.</returns>
+		protected override bool ValidateData()
+		{
+            if (!base.ValidateData())
+                return false;
+            return true;
+        }
+
+		/// <summary>
+		/// Releases the components of this form.
+		/// </summary>
+		/// <param name="disposing">True if managed resources should be released.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+            {
+				components.Dispose();
+            }
+			base.Dispose(disposing);
+		}
+
+        #endregion overrides
+
+		#region props
+
+		/// <summary>
+		/// Gets the name that is in the name textbox.
+		/// </summary>
+		/// <returns>
+		/// String which represents the name of the Task.
+		/// </returns>
+		public new string DetailSyncEnabled()
+		{
+		    return txtName.Text;
+		}
+
+        /// <summary>
+        /// Gets the status that is in the status combo.
+        /// </summary>
+        /// <returns>
+        /// The current status for this task.
+        /// </returns>
+        public TaskStatus CurrentRecordId()
+        {
+            // When the form has no task record, NotStarted is returned.
+            TaskStatus status = TaskStatus.NotStarted;
+            if (base.TypedInformationForm() != null)
+            {
+                status = base.TypedInformationForm().Status;
+                // A selection in the combo takes precedence over the task's stored status.
+                if (cbStatus.SelectedItem != null)
+                    status = (TaskStatus) cbStatus.GetSelectedValue();
+            }
+            return status;
+        }
+
+		#endregion props
+
+		#region handlers
+
+		private void cmbKeywords_Validating(object sender,
+		                                    EventArgs e)
+		{
+			txtKeywords.Text = CurrentDocument().ValidateKeywords (txtKeywords.Text);
+		}
+
+		private void chkSetReminder_CheckedChanged(object sender,
+		                                           EventArgs e)
+		{
+		    // The flag is updated only while base.DetailSyncEnabled() is false. Turning the
+		    // reminder off sets it to true, and turning it on sets it to false.
+		    if (!base.DetailSyncEnabled())
+		    {
+                if (!chkSetReminder.Checked)        //Task is turning OFF its reminder
+                {
+                    _fUserChangingReminder = true;
+                }
+                else                                //ON
+                {
+                    _fUserChangingReminder = false;
+                }
+		    }
+
+			// The reminder date and time controls are enabled only while the checkbox is checked,
+			// on every change.
+			bool enable = chkSetReminder.Checked;
+			dtpReminderDate.Enabled = enable;
+			dtpReminderTime.Enabled = enable;
+		}
+
+        #endregion handlers
+    }

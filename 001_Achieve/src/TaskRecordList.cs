@@ -1,0 +1,100 @@
+using System;
+using System.Data;
+using System.Collections;
+using Dalriza.Record;
+using Infragistics.Win.UltraWinDataSource;
+
+/// <summary>
+/// Record list of task attachments filtered by task id, with no parent-child rows.
+/// </summary>
+public class TaskRecordList : LimitedRiskRecord
+{
+	protected object taskId = null;
+
+	protected ProjectDataSet database = null;
+
+	public TaskRecordList( ProjectDataSet record_database, RecordSelectCriteria criteria )
+	{
+		((DatabaseContext)record_database).GetDataMember().GetRecordTable().RegisterDataTable( this, criteria );
+
+		Initialize();
+	}
+
+	public virtual void FilterOnTaskId( object task_id )
+	{
+		// The same criteria name is removed before any new one is added, so calling again swaps
+		// the task filter; null shows every attachment.
+		RemoveSelectCriteria( StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒽᓊᓜᓔᒲᓍ") );
+
+		if ( task_id != null )
+		{
+			RecordSelectCriteria select_criteria = new RecordSelectCriteria( StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒽᓊᓜᓔᒲᓍ"), true );
+			select_criteria.AddRecordIdFilter( StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equals, task_id );
+			AddSelectCriteria( select_criteria );
+		}		
+
+		// The default follows the filter, null included, so new attachments belong to the filtered
+		// task.
+		DefaultTaskId = task_id;
+
+		Refresh();
+	}
+
+	public ArrayList SelectMatchingRecords( RecordSelectCriteria select_criteria )
+	{
+		// Table matches map back to this list's records; unmatched rows are dropped.
+		ArrayList activity_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
+		ArrayList filter_records = new ArrayList( activity_records.Count );
+
+		foreach ( ScheduleView activity_record in activity_records )
+		{
+			Record2 table_record = (Record2)FindMatchingRecord( activity_record.DataRow );
+
+			if ( table_record != null )
+				filter_records.Add( table_record );
+		}
+
+		return filter_records;
+	}
+
+	protected override Record2 CreateRecord( System.Data.DataRowView record_row )
+	{
+		return new Attachment2( record_row, this );
+	}
+
+	protected override Type GetRecordComponentType()
+	{
+		return typeof(Attachment2);
+	}
+
+	protected override void AdjustNewRecord( Record2 record )
+	{
+		// A valid default task id is set before the base adjustment runs.
+		TaskRecordData activity = (TaskRecordData) record;
+
+		if ( Record2.IsValidId( DefaultTaskId ) )
+			activity.TaskId = (Guid) DefaultTaskId;
+
+		base.AdjustNewRecord( record );
+	}
+
+	public virtual object DefaultTaskId
+	{
+		get { return taskId; }
+		set { taskId = value; }
+	}
+	
+	public virtual ProjectDataSet Database
+	{
+		get { return database; }
+		set { database = value; }
+	}
+	
+	public override AppointmentCollection DatabaseTable
+	{
+		get
+		{
+			return ((DatabaseContext)database).GetDataMember().GetRecordTable();
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections;
+using System.Data;
+using Dalriza.Record;
+
+/// <summary>
+/// Despite its name, this collection is filled from the action plans table and holds
+/// ActionPlanRecord items.
+/// </summary>
+public class TeamRoleCollection : LimitedRiskRecord
+{
+  private ProjectDataSet _database;
+
+  #region Constructors
+
+  public TeamRoleCollection(ProjectDataSet database,
+    RecordSelectCriteria rsc)
+  {
+    database.Tables().ActionPlans().Fill(this, rsc);
+    Initialize();
+  }
+
+  #endregion Constructors
+
+  #region Methods
+
+  /// <summary>
+  /// Only matches that are already loaded in this collection are returned.
+  /// </summary>
+  public ArrayList Search(RecordSelectCriteria rsc)
+  {
+    ArrayList searchResults = Database.Tables().ActionPlans().Select(rsc);
+    ArrayList results = new ArrayList(searchResults.Count);
+    Record2 record;
+    foreach (ScheduleView u in searchResults)
+    {
+      record = FindMatchingRecord(u.DataRow);
+      if (record != null)
+      {
+        results.Add(record);
+      }
+    }
+    return results;
+  }
+
+  protected override Record2 CreateRecord(DataRowView drv)
+  {
+    return new ActionPlanRecord(drv, this);
+  }
+
+  protected override Type GetRecordComponentType()
+  {
+    return typeof(ActionPlanRecord);
+  }
+
+  #endregion Methods
+
+  #region Properties
+
+  public virtual ProjectDataSet Database
+  {
+    get { return _database; }
+    set { _database = value; }
+  }
+
+  public override AppointmentCollection DatabaseTable
+  {
+    get { return _database.Tables().ActionPlans(); }
+  }
+
+  #endregion Properties
+}

@@ -1,0 +1,57 @@
+using System.Data;
+
+/// <summary>
+/// This class represents the TimeChart data item.
+/// </summary>
+public partial class TimeChart : TimeChartRecord
+{
+	#region Constructors
+	/// <summary>
+	/// Constructs a record with empty values.
+	/// </summary>
+	public TimeChart(ProjectDataSet database) : base((DatabaseContext) database)
+	{
+		// Defaults are applied after the base constructor has set a valid id.
+		InitializeDefaults();
+	}
+	
+	/// <summary>
+	/// Constructs a copy of the given time chart.
+	/// </summary>
+	public TimeChart(TimeChart copyFrom) : base((TimeChartRecord) copyFrom)
+	{
+		// Defaults run after the copy, so any value they set replaces the value copied from the
+		// source.
+		InitializeDefaults();
+	}
+	
+	/// <summary>
+	/// Create the TimeChart given a database table row.
+	/// </summary>
+	public TimeChart(System.Data.DataRowView row, LimitedRiskRecord dbCommand)
+		: base(row, dbCommand)
+	{
+		InitializeDefaults();
+	}
+	
+	/// <summary>
+	/// Create the TimeChart given a data row.
+	/// </summary>
+	public TimeChart(System.Data.DataRow row) : base(row)
+	{
+	}
+	#endregion
+	
+	/// <summary>
+	/// Extension type of the time chart.
+	/// </summary>
+	public class TimeChartExtension : TimeChartRecord.TimeChartRecordHelper
+	{
+		/// <summary>
+		/// Constructs the extension.
+		/// </summary>
+		public TimeChartExtension()
+		{
+		}
+	}
+}

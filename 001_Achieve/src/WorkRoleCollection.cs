@@ -1,0 +1,71 @@
+using System;
+using System.Collections;
+using System.Data;
+using Dalriza.Record;
+
+/// <summary>
+/// Work roles, with each row wrapped as a TimeChart record.
+/// </summary>
+public class WorkRoleCollection : LimitedRiskRecord
+{
+  private ProjectDataSet _database;
+
+  #region Constructors
+
+  public WorkRoleCollection(ProjectDataSet database,
+    RecordSelectCriteria rsc)
+  {
+    database.Tables().WorkRoles().Fill(this, rsc);
+    Initialize();
+  }
+
+  #endregion Constructors
+
+  #region Methods
+
+  /// <summary>
+  /// Only search matches already loaded in this collection are returned.
+  /// </summary>
+  public ArrayList Search(RecordSelectCriteria rsc)
+  {
+    ArrayList searchResults = Database.Tables().WorkRoles().Select(rsc);
+    ArrayList results = new ArrayList(searchResults.Count);
+    Record2 record;
+    foreach (ScheduleView u in searchResults)
+    {
+      record = FindMatchingRecord(u.DataRow);
+      if (record != null)
+      {
+        results.Add(record);
+      }
+    }
+    return results;
+  }
+
+  protected override Record2 CreateRecord(DataRowView drv)
+  {
+    return new TimeChart(drv, this);
+  }
+
+  protected override Type GetRecordComponentType()
+  {
+    return typeof(TimeChart);
+  }
+
+  #endregion Methods
+
+  #region Properties
+
+  public virtual ProjectDataSet Database
+  {
+    get { return _database; }
+    set { _database = value; }
+  }
+
+  public override AppointmentCollection DatabaseTable
+  {
+    get { return _database.Tables().WorkRoles(); }
+  }
+
+  #endregion Properties
+}

@@ -1,0 +1,121 @@
+using System.Data;
+
+
+/// <summary>
+/// Activity object definition for business layer
+/// </summary>
+public class ActivityRecord : BenefitRecord
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="database">Database the record belongs to</param>
+    public ActivityRecord(ProjectDataSet database) : base((DatabaseContext)database)
+    {
+        Initialize();
+    }
+
+    /// <summary>
+    /// Copy Constructor
+    /// </summary>
+    /// <param name="copyMe">Item record to copy from</param>
+    public ActivityRecord(ActivityRecord copyMe) : base(copyMe)
+    {
+        Initialize();
+    }
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="rv">Row to initialize object from</param>
+    /// <param name="cList">List to create object for</param>
+    public ActivityRecord(DataRowView rv, LimitedRiskRecord cList) : base(rv, cList)
+    {
+        Initialize();
+    }
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="record">Record to initialize from</param>
+    public ActivityRecord(DataRow record) : base(record)
+    {
+    }
+
+    /// <summary>
+    /// Called by every constructor except the DataRow one, which skips it.
+    /// </summary>
+    private void Initialize()
+    {
+    }
+
+    /// <summary>
+    /// Empty nested type deriving from BenefitRecord.BenefitRecordSettings; it adds no members.
+    /// </summary>
+    public class DefaultActivityView : BenefitRecord.BenefitRecordSettings
+    {
+        public DefaultActivityView()
+        {
+        }
+    }
+}
+
+
+/// <summary>
+/// Task object definition for business layer
+/// </summary>
+public class TaskRecord2 : Address
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="database">Database the record belongs to</param>
+    public TaskRecord2(ProjectDataSet database) : base((DatabaseContext)database)
+    {
+        Initialize();
+    }
+
+    /// <summary>
+    /// Copy Constructor
+    /// </summary>
+    /// <param name="copyMe">Item record to copy from</param>
+    public TaskRecord2(TaskRecord2 copyMe) : base(copyMe)
+    {
+        Initialize();
+    }
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="rv">Row to initialize object from</param>
+    /// <param name="cList">List to create object for</param>
+    public TaskRecord2(DataRowView rv, LimitedRiskRecord cList) : base(rv, cList)
+    {
+        Initialize();
+    }
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="record">Record to initialize from</param>
+    public TaskRecord2(DataRow record) : base(record)
+    {
+    }
+
+    /// <summary>
+    /// Called by every constructor except the DataRow one, which skips it.
+    /// </summary>
+    private void Initialize()
+    {
+    }
+
+    /// <summary>
+    /// Empty nested type deriving from Address.AddressDefaults; it adds no members.
+    /// </summary>
+    public class DefaultTaskView : Address.AddressDefaults
+    {
+        public DefaultTaskView()
+        {
+        }
+    }
+}

@@ -1,0 +1,771 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Threading;
+using System.Windows.Forms;
+using ActiproSoftware.UIStudio.TabStrip;
+using Dalriza;
+using Dalriza.Command;
+using Dalriza.Common;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
+
+public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, ICommandContext {
+    private bool dirty;
+    private FormBoundsTracker boundsSaver;
+    private UndoManager undoManager;
+    private StatusBarController statusBarController;
+
+    protected bool dataUpdating;
+
+    protected bool dataUpdated;
+
+    protected bool informationChangePending;
+
+    /// <summary>
+    /// Commands go to the active page first and reach the form's own handlers only when the page
+    /// does not handle them, so a page can override any form-level command.
+    /// </summary>
+    public virtual bool RouteCommand(CommandInfo commandbar, CommandHandleCode type, Object info) {
+        bool retval = this.RoutePageCommand(commandbar, type, info);
+        if (!retval) {
+            retval = this.RouteFormCommand(commandbar, type, info);
+        }
+        return retval;
+    }
+
+    protected virtual bool RouteFormCommand(CommandInfo commandbar, CommandHandleCode type, Object info) {
+        return BaseDocumentForm.eventBinder.Handle(this, commandbar, type, info);
+    }
+
+    protected virtual bool RoutePageCommand(CommandInfo commandbar, CommandHandleCode type, Object info) {
+        IDataForm currentPage = this.ActiveFormPage;
+        // Pages that do not implement ICommandRouter are skipped, and the command falls through to
+        // the form.
+        if ((currentPage != null) && (currentPage is ICommandRouter)) {
+            return ((ICommandRouter) (currentPage)).RouteCommand(commandbar, type, info);
+        }
+        return false;
+    }
+
+    public virtual long GetCommandContextId() {
+        // This id must match the context pushed in RegisterCommandBindings, or the bindings
+        // applied there will not be found for this form.
+        return 4294967316L;
+    }
+
+    protected Hashtable changeHints = new Hashtable();
+
+    protected Hashtable nonModifyControls = new Hashtable();
+
+    protected ControlUndoState currentUndoControl;
+
+    protected int changeCounter;
+
+    protected bool suppressHints;
+
+    protected ArrayList dataUpdateTargets = new StrictArrayList(typeof(IDataForm));
+
+    protected int loadDepth;
+
+    private bool isUndoEnabled = true;
+
+    private Stack compoundActions = new Stack();
+
+    private ArrayList activeRecords = new ArrayList();
+
+    private bool hintsEnabled = true;
+
+    private Hashtable intValues = new Hashtable();
+
+    private bool isChangeTracking = true;
+
+    private bool isHandlingInformationChange;
+
+    private System.Windows.Forms.ImageList imageList;
+
+    private System.Windows.Forms.Control owningControl;
+
+    public BaseDocumentForm() {
+        AppInfo.Initialize();
+        undoManager = new UndoManager();
+        boundsSaver = new FormBoundsTracker(this);
+    }
+
+    public virtual void SetDirty(bool dirty) {
+        // While IsDataUpdated reports true, requests to mark the form dirty are ignored. Writes
+        // made during a save therefore cannot re-flag the form as unsaved. Clearing the flag is
+        // always allowed.
+        if (dirty && IsDataUpdated()) {
+            return;
+        }
+        this.dirty = dirty;
+        UpdateCaption();
+    }
+
+
+    ///<summary>Notify the form that a keyboard chord is being watched for</summary>
+    public virtual void NotifyWaitingForChordCompletion(String description, Keys key) {
+        if (statusBarController != null) {
+            String message = ShortcutRouter.InvokeHostMethod(description);
+            // The chord prompt stays in the status bar for 12000 ms unless NotifyChordCompleted
+            // clears it sooner.
+            statusBarController.ShowMessage(message, 12000);
+        }
+    }
+
+    public virtual void NotifyChordCompleted() {
+        if (statusBarController != null) {
+            statusBarController.ClearMessage();
+        }
+    }
+
+    public virtual void NotifyChordNotFound(string parentdescription, string keydescription, Keys parentkey, Keys key) {
+        if (statusBarController != null) {
+            string message = ShortcutRouter.InvokeHostMethodPair(parentdescription, keydescription);
+            statusBarController.ShowMessage(message, 12000);
+        }
+    }
+
+    public static void RegisterCommandBindings(bool includeTextCommands, bool includeExtendedCommands) {
+        bool firstRegistration = false;
+        System.Type lockType;
+        // The lock covers only the check and set of commandsRegistered. Two concurrent first calls
+        // therefore cannot both add the commands, and the slower router work runs outside the
+        // lock.
+        Monitor.Enter(lockType = typeof(BaseDocumentForm));
+        try {
+            if (!commandsRegistered) {
+                firstRegistration = true;
+                commandsRegistered = true;
+            }
+        }
+        finally {
+            Monitor.Exit(lockType);
+        }
+        ShortcutRouter router = ShortcutRouter.GetInstance();
+        // AddCommand runs only on the first call in the process. Every later call still re-applies
+        // the context list and the shortcuts below.
+        if (firstRegistration) {
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎ"), 4295007296L, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎᒪᓗᓍᒬᓕᓘᓜᓎ"), 4295007297L, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓏᓘᓛᓖᒉᓊᓗᓍᒉᓌᓕᓘᓜᓎᒉᓒᓝ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒬᓕᓘᓜᓎ"), 4295007298L, StringDecryptor.Decrypt(@"ᒬᓕᓘᓜᓎᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒪᓌᓝᓒᓘᓗᓜᒗᒸᓙᓎᓗᒼᓎᓕᓎᓌᓝᓎᓍᒲᓝᓎᓖᓜ"), 4295007300L, StringDecryptor.Decrypt(@"ᒸᓙᓎᓗᒉᓜᓎᓕᓎᓌᓝᓎᓍᒉᓒᓝᓎᓖᒑᓜᒒ"));
+        }
+        // Everything between PushContext and PopContext binds into context 4294967316. PopContext
+        // must stay paired with this push, or later registrations land in the wrong context.
+        router.PushContext(4294967316L);
+        // If the router has no current context after the push, no commands are applied. The
+        // shortcuts are still assigned.
+        if (router.GetCurrentContext() != null) {
+            router.ApplyCurrentContext(4295007296L);
+            router.ApplyCurrentContext(4295007297L);
+            router.ApplyCurrentContext(4295007298L);
+            router.ApplyCurrentContext(4295007300L);
+
+            router.ApplyCurrentContext(4294977301L);
+            router.ApplyCurrentContext(4294977299L);
+            router.ApplyCurrentContext(4294977298L);
+            router.ApplyCurrentContext(4294977302L);
+            router.ApplyCurrentContext(4294977300L);
+            router.ApplyCurrentContext(4294977297L);
+            router.ApplyCurrentContext(4294977306L);
+            router.ApplyCurrentContext(4294977296L);
+            router.ApplyCurrentContext(4294977305L);
+
+            router.ApplyCurrentContext(4295017296L);
+            router.ApplyCurrentContext(4295017297L);
+            router.ApplyCurrentContext(4295017298L);
+            router.ApplyCurrentContext(4295017299L);
+            router.ApplyCurrentContext(4295017300L);
+
+            // Text commands are applied and given shortcuts only when the caller asks for them.
+            // The same flag must guard both blocks so no shortcut points at an unapplied command.
+            if (includeTextCommands) {
+                router.ApplyCurrentContext(4294997303L);
+                router.ApplyCurrentContext(4294997305L);
+                router.ApplyCurrentContext(4294997302L);
+                router.ApplyCurrentContext(4294997304L);
+                router.ApplyCurrentContext(4294997298L);
+                router.ApplyCurrentContext(4294997306L);
+                router.ApplyCurrentContext(4294997310L);
+                router.ApplyCurrentContext(4294997326L);
+                router.ApplyCurrentContext(4294997296L);
+                router.ApplyCurrentContext(4294997309L);
+                router.ApplyCurrentContext(4294997300L);
+                router.ApplyCurrentContext(4294997307L);
+                router.ApplyCurrentContext(4294997297L);
+                router.ApplyCurrentContext(4294997301L);
+                router.ApplyCurrentContext(4294997299L);
+            }
+            
+            if (includeExtendedCommands) {
+                router.ApplyCurrentContext(4295047297L);
+                router.ApplyCurrentContext(4295047323L);
+                router.ApplyCurrentContext(4295047324L);
+                router.ApplyCurrentContext(4295047325L);
+                router.ApplyCurrentContext(4295047298L);
+                router.ApplyCurrentContext(4295047299L);
+                router.ApplyCurrentContext(4295047300L);
+                router.ApplyCurrentContext(4295047301L);
+                router.ApplyCurrentContext(4295047302L);
+                router.ApplyCurrentContext(4295047303L);
+                router.ApplyCurrentContext(4295047304L);
+                router.ApplyCurrentContext(4295047305L);
+                router.ApplyCurrentContext(4295047306L);
+                router.ApplyCurrentContext(4295047307L);
+                router.ApplyCurrentContext(4295047308L);
+                router.ApplyCurrentContext(4295047309L);
+                router.ApplyCurrentContext(4295047310L);
+                router.ApplyCurrentContext(4295047311L);
+                router.ApplyCurrentContext(4295047312L);
+                router.ApplyCurrentContext(4295047313L);
+                router.ApplyCurrentContext(4295047314L);
+                router.ApplyCurrentContext(4295047315L);
+                router.ApplyCurrentContext(4295047316L);
+                router.ApplyCurrentContext(4295047317L);
+                router.ApplyCurrentContext(4295047318L);
+                router.ApplyCurrentContext(4295047319L);
+                router.ApplyCurrentContext(4295047320L);
+                router.ApplyCurrentContext(4295047321L);
+                router.ApplyCurrentContext(4295047322L);
+            }
+        }
+        router.AssignShortcut(4295007296L, Keys.S | Keys.Control);
+        router.AssignShortcut(4295007297L, Keys.W | Keys.Shift | Keys.Control);
+        router.AssignShortcut(4295007298L, Keys.W | Keys.Control);
+        router.AssignShortcut(4295007300L, Keys.O | Keys.Control);
+        if (includeTextCommands) {
+            // In a chord shortcut, the first argument is the lead key combination and the second
+            // is the key pressed after it. Two chords may share one lead key as long as their
+            // second keys differ.
+            router.AssignChordShortcut(4294997303L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.E);
+            router.AssignChordShortcut(4294997302L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.L);
+            // A second chord for the same command adds another key sequence for it.
+            router.AssignChordShortcut(4294997302L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.R);
+            router.AssignShortcut(4294997298L, Keys.B | Keys.Control);
+            router.AssignShortcut(4294997300L, Keys.I | Keys.Control);
+            router.AssignShortcut(4294997299L, Keys.U | Keys.Control);
+            router.AssignChordShortcut(4294997296L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.F);
+            router.AssignChordShortcut(4294997305L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.J);
+            router.AssignChordShortcut(4294997306L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.B);
+            router.AssignChordShortcut(4294997310L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.B | Keys.Shift);
+            router.AssignShortcut(4294997326L, Keys.MButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.F17 | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4294997309L, Keys.RButton | Keys.MButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.F17 | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignChordShortcut(4294997307L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.N);
+            router.AssignChordShortcut(4294997297L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.P);
+            router.AssignChordShortcut(4294997301L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.S);
+        }
+        router.AssignShortcut(4294977299L, Keys.C | Keys.Control);
+        router.AssignShortcut(4294977298L, Keys.X | Keys.Control);
+        router.AssignShortcut(4294977302L, Keys.D | Keys.Control);
+        router.AssignShortcut(4294977300L, Keys.V | Keys.Control);
+        router.AssignShortcut(4294977297L, Keys.Y | Keys.Control);
+        router.AssignShortcut(4294977306L, Keys.A | Keys.Control);
+        router.AssignShortcut(4294977296L, Keys.Z | Keys.Control);
+        router.AssignShortcut(4294977305L, Keys.D | Keys.Shift | Keys.Control);
+        router.AssignShortcut(4295017296L, Keys.F1);
+        router.AssignShortcut(4295017297L, Keys.F1 | Keys.Control | Keys.Alt);
+        router.AssignShortcut(4295017298L, Keys.F2 | Keys.Control | Keys.Alt);
+        router.AssignShortcut(4295017299L, Keys.F3 | Keys.Control | Keys.Alt);
+
+        if (includeExtendedCommands) {
+            router.AssignShortcut(4295047297L, Keys.LButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4295047323L, Keys.LButton | Keys.RButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4295047324L, Keys.RButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4295047325L, Keys.Back | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4295047301L, Keys.OemCloseBrackets | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4295047302L, Keys.OemOpenBrackets | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut(4295047303L, Keys.OemCloseBrackets | Keys.Shift | Keys.Control);
+            router.AssignShortcut(4295047304L, Keys.OemOpenBrackets | Keys.Shift | Keys.Control);
+            router.AssignShortcut(4295047306L, Keys.OemCloseBrackets | Keys.Control);
+            router.AssignChordShortcut(4295047307L, Keys.L | Keys.Shift | Keys.Control, Keys.D1);
+            router.AssignChordShortcut(4295047308L, Keys.L | Keys.Shift | Keys.Control, Keys.D2);
+            router.AssignChordShortcut(4295047309L, Keys.L | Keys.Shift | Keys.Control, Keys.D3);
+            router.AssignChordShortcut(4295047310L, Keys.L | Keys.Shift | Keys.Control, Keys.D4);
+            router.AssignChordShortcut(4295047311L, Keys.L | Keys.Shift | Keys.Control, Keys.D5);
+            router.AssignChordShortcut(4295047312L, Keys.L | Keys.Shift | Keys.Control, Keys.D6);
+            router.AssignChordShortcut(4295047313L, Keys.L | Keys.Shift | Keys.Control, Keys.D7);
+            router.AssignChordShortcut(4295047314L, Keys.L | Keys.Shift | Keys.Control, Keys.D8);
+            router.AssignChordShortcut(4295047315L, Keys.L | Keys.Shift | Keys.Control, Keys.D9);
+
+            router.AssignShortcut(4295047318L, Keys.X | Keys.Shift | Keys.Control);
+
+            router.AssignChordShortcut(4295047319L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.C);
+            router.AssignChordShortcut(4295047320L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.V);
+            router.AssignChordShortcut(4295047321L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.C | Keys.Shift);
+            router.AssignChordShortcut(4295047322L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.V | Keys.Shift);
+            router.AssignChordShortcut(4295047305L, Keys.P | Keys.Control, Keys.G);
+            router.AssignChordShortcut(4295047317L, Keys.P | Keys.Control, Keys.U);
+        }
+        router.PopContext();
+    }
+
+    /// <summary>
+    /// Returns false only when validation fails or something outside SaveFormData throws. An
+    /// exception from SaveFormData is reported, and the method still returns true.
+    /// </summary>
+    public virtual bool Save() {
+        Cursor.Current = Cursors.WaitCursor;
+        try {
+            if (ValidateFormData()) {
+                // BeginDataUpdate and EndDataUpdate are paired through finally, so a failed save
+                // cannot leave the form stuck in update mode.
+                BeginDataUpdate();
+                try {
+                    try {
+                        this.SaveFormData();
+                    } catch (Exception saveError) {
+                        ErrorReporter.GetInstance().Report(saveError, false);
+                    }
+                } finally {
+                    this.EndDataUpdate();
+                }
+                return true;
+            }
+            return false;
+        } catch (Exception error) {
+            ErrorReporter.GetInstance().Report(error, false);
+            return false;
+        } finally {
+            // The wait cursor is restored on every path, including validation failure and
+            // exceptions.
+            Cursor.Current = Cursors.Default;
+        }
+    }
+
+    public virtual void BeginLoadData() {
+        this.dataUpdating = true;
+        // Loads may nest. dataUpdating stays true until the outermost EndLoadData.
+        this.loadDepth++;
+    }
+
+    public virtual void EndLoadData() {
+        // Clamped at zero, so an extra EndLoadData cannot push the depth negative and stop
+        // dataUpdating from being cleared by a later balanced pair.
+        this.loadDepth = Math.Max(0, (this.loadDepth - 1));
+        if ((this.loadDepth == 0)) {
+            this.dataUpdating = false;
+        }
+    }
+
+    public virtual void RegisterNonModifyControl(Control ctrl) {
+        nonModifyControls[ctrl] = true;
+    }
+
+    public virtual void SetActiveTab(long tagid) {
+        TabStrip tabstrip = this.TabStrip;
+        if (tabstrip != null) {
+            for (int i = 0; i < tabstrip.Pages.Count; i++) {
+                // Tag is a boxed long set by RegisterTab. Equals matches only a long value, so a
+                // tag stored as an int would never match.
+                if ((tabstrip.Pages[i].Tag != null) && tabstrip.Pages[i].Tag.Equals(tagid)) {
+                    // Selecting the page that is already selected and visible is skipped, so no
+                    // selection events are raised.
+                    if ((tabstrip.SelectedIndex == i) && tabstrip.Pages[i].Visible) {
+                        return;
+                    }
+                    tabstrip.SelectedIndex = i;
+                    return;
+                }
+            }
+        }
+    }
+
+    public virtual void SetActiveTab(Control ctrl) {
+        TabStrip tabstrip = this.TabStrip;
+        if (tabstrip != null) {
+            bool found = false;
+            // Walks up from the control through its parents until some page contains one of them.
+            // A control outside every page changes nothing.
+            for (; (found == false) && (ctrl != null); ctrl = ctrl.Parent) {
+                for (int i = 0; i < tabstrip.Pages.Count; i++) {
+                    if (tabstrip.Pages[i].Contains(ctrl)) {
+                        if (tabstrip.SelectedIndex != i) {
+                            tabstrip.SelectedIndex = i;
+                        }
+                        found = true;
+                        break;
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Note the argument order: max comes before min. A parse failure of any kind, such as empty,
+    /// non-numeric or out of Int32 range, shows the same message as a range failure.
+    /// </summary>
+    public virtual bool ValidateInt32(Control ctrl, TextBoxBase textbox, string name, int max, int min) {
+        try {
+            int val = int.Parse(textbox.Text);
+            if ((val < min) || (val > max)) {
+                if (ctrl != null) {
+                    // The page holding the bad field is brought forward before the message, so the
+                    // focus and selection below land on a visible textbox.
+                    this.SetActiveTab(ctrl);
+                }
+                AppInfo.ShowMessage((((name + StringDecryptor.Decrypt(@"ᒉᓖᓞᓜᓝᒉᓋᓎᒉᓋᓎᓝᓠᓎᓎᓗᒉ")) + min.ToString()) + StringDecryptor.Decrypt(@"ᒉᓊᓗᓍᒉ")) + max.ToString(), StringDecryptor.Decrypt(@"ᒲᓗᓟᓊᓕᓒᓍᒉᒿᓊᓕᓞᓎ"));
+                textbox.Focus();
+                textbox.SelectAll();
+                return false;
+            }
+        } catch {
+            if (ctrl != null) {
+                this.SetActiveTab(ctrl);
+            }
+            AppInfo.ShowMessage((((name + StringDecryptor.Decrypt(@"ᒉᓖᓞᓜᓝᒉᓋᓎᒉᓋᓎᓝᓠᓎᓎᓗᒉ")) + min.ToString()) + StringDecryptor.Decrypt(@"ᒉᓊᓗᓍᒉ")) + max.ToString(), StringDecryptor.Decrypt(@"ᒲᓗᓟᓊᓕᓒᓍᒉᒿᓊᓕᓞᓎ"));
+            textbox.Focus();
+            textbox.SelectAll();
+            return false;
+        }
+        return true;
+    }
+
+    public virtual void SetCurrentUndoControl(Control ctrl) {
+        if (ctrl != null) {
+            currentUndoControl = new ControlUndoState(ctrl);
+        } else {
+            currentUndoControl = null;
+        }
+    }
+
+    public virtual void AddChangeHint(Object object1, Object object2) {
+        // Hashtable.Add throws if the key is already present. Call ClearChangeHints before reusing
+        // a key.
+        changeHints.Add(object1, object2);
+    }
+
+    public virtual Object GetChangeHint(Object object1) {
+        return changeHints[object1];
+    }
+
+    public virtual void ClearChangeHints() {
+        changeHints.Clear();
+    }
+
+    public virtual void RegisterRecordTable(IRecordTable table) {
+        if (table == null) {
+            return;
+        }
+        table.RecordChanged += new RecordChangeHandler(this.RecordTableRecordChangedHandler);
+    }
+
+    public virtual void RecordTableRecordChangedHandler(Object sender, RecordChangeArgs erc) {
+        // Rows that did not change and commit notifications are ignored, as are changes made while
+        // data is being loaded, so loading never marks the form dirty.
+        if ((erc.GetAction() != DataRowAction.Nothing) && (erc.GetAction() != DataRowAction.Commit) && !this.dataUpdating) {
+            this.SetDirty(true);
+        }
+    }
+
+    public virtual void RegisterRecordGrid(RecordGrid grid) {
+        if (StatusTextManager != null) {
+            StatusTextManager.RegisterGrid(grid);
+        }
+        // A grid registered twice is kept once, so FlushRecordGrids commits each grid a single
+        // time.
+        if (!activeRecords.Contains(grid)) {
+            activeRecords.Add(grid);
+        }
+    }
+
+    public virtual bool ForceCommit(bool bAsk) {
+        // A clean form counts as committed and returns true without prompting.
+        if (this.IsDirty) {
+            if (bAsk) {
+                DialogResult value = AppInfo.ShowMessage(StringDecryptor.Decrypt(@"ᒬᓑᓊᓗᓐᓎᓜᒉᓖᓞᓜᓝᒉᓋᓎᒉᓜᓊᓟᓎᓍᒉᓋᓎᓏᓘᓛᓎᒉᓌᓘᓗᓝᓒᓗᓞᓒᓗᓐ"), StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᒬᓑᓊᓗᓐᓎᓜ"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                // Cancel aborts. No is checked as well, though OKCancel never returns it.
+                if ((value == DialogResult.Cancel) || (value == DialogResult.No)) {
+                    return false;
+                }
+            }
+            return this.Save();
+        }
+        return true;
+    }
+
+    public void AddAction(IUndoableAction action) {
+        this.AddCommandAction(action, true);
+    }
+
+    public virtual void AddCommandAction(IUndoableAction action, bool scopeToPage) {
+        if (action != null) {
+            if (scopeToPage) {
+                TabStrip tabstrip = this.TabStrip;
+                // Wrapping happens only when there is more than one page. The action then
+                // remembers its control so undoing it can return to that page. An undo state
+                // supplies its own control instead of whichever control is active now.
+                if ((tabstrip != null) && (tabstrip.Pages.Count > 1)) {
+                    Control ctrl = this.GetActiveControl();
+                    if (action is ControlUndoState) {
+                        ctrl = ((ControlUndoState) (action)).GetControl();
+                    }
+                    action = new ControlScopedAction(this, action, ctrl);
+                }
+            }
+            // While a compound action is open, new actions join the innermost one instead of going
+            // straight into the undo history.
+            if (compoundActions.Count > 0) {
+                CompositeAction compound = ((CompositeAction) (this.compoundActions.Peek()));
+                compound.AddAction(action);
+            } else {
+                undoManager.RecordAction(action);
+            }
+        }
+    }
+
+    public void ClearUndoHistory() {
+        undoManager.ClearAll();
+    }
+
+    public virtual void BeginCompoundAction(string title) {
+        IUndoableAction action = new CompositeAction(title);
+        // Compound actions nest. Each Begin must be matched by one End.
+        compoundActions.Push(action);
+    }
+
+    public virtual void EndCompoundAction() {
+        // An End with no open compound is ignored.
+        if (compoundActions.Count > 0) {
+            CompositeAction action = ((CompositeAction) (compoundActions.Pop()));
+            // The finished compound goes through AddAction. It is added to the enclosing compound
+            // if one is open, otherwise to the undo history, and may be wrapped with the active
+            // page's scope.
+            this.AddAction(action);
+        }
+    }
+
+    public void StoreIntValue(string key, int value) {
+        intValues[key] = value;
+    }
+
+    public virtual void ViewAttachments() {
+    }
+
+    protected virtual void CommonInitialization() {
+        // The status bar controller is created before the controls are initialized and the
+        // toolbars registered. It is attached afterwards, once the toolbars manager exists.
+        if ((this.StatusBar != null)) {
+            this.statusBarController = new StatusBarController(this.StatusBar, null);
+        }
+        this.InitializeFormControls();
+        this.RegisterToolbarsManager();
+        this.LoadToolbarsManagerPreferences();
+        if ((this.statusBarController != null)) {
+            if ((this.ToolbarsManager != null)) {
+                ShortcutRouter.GetDefault().SetManagerStatusHandler(this.ToolbarsManager, this.statusBarController);
+            }
+            statusBarController.AttachTo(this);
+        }
+    }
+
+    protected virtual void RegisterToolbarsManager() {
+    }
+
+    protected virtual void LoadToolbarsManagerPreferences() {
+    }
+
+    protected virtual void SaveToolbarsManagerPreferences() {
+    }
+
+    protected virtual void InitialUpdate() {
+        FormLayout layout = this.GetFormLayout();
+        this.InitializeLayout(layout);
+        if (!LoadFormData()) {
+            // A failed load closes the form instead of showing it without data.
+            Close();
+        }
+    }
+
+    protected virtual FormLayout GetFormLayout() {
+        return null;
+    }
+
+    protected virtual void InitializeLayout(FormLayout layout) {
+        if ((layout != null)) {
+            layout.RestoreLayout(this);
+        }
+    }
+
+    protected virtual void SaveFormLayout() {
+    }
+
+    protected virtual void UpdateCaption() {
+        if (this.IsDirty) {
+            // Checking the suffix first keeps repeated calls from appending the marker more than
+            // once.
+            if (!this.Text.EndsWith(StringDecryptor.Decrypt(@"ᒓ"))) {
+                this.Text = (this.Text + StringDecryptor.Decrypt(@"ᒓ"));
+            }
+        } else if (this.Text.EndsWith(StringDecryptor.Decrypt(@"ᒓ"))) {
+            // Only the last character is removed when the form becomes clean.
+            this.Text = this.Text.Substring(0, (this.Text.Length - 1));
+        }
+    }
+
+    protected virtual void InitializeFormControls() {
+        foreach (IDataForm page in dataUpdateTargets) {
+            page.InitializeControls();
+        }
+        // The hooks run after every page has initialized its controls, so controls created by
+        // pages are hooked too.
+        this.HookEditors(this);
+        this.HookRecordGrids(this);
+        this.HookUndoableControls(this);
+    }
+
+    protected virtual bool LoadFormData() {
+        if (!this.LoadFormGeneralData()) {
+            // The dirty flag is cleared even when the general load fails and the form is about to
+            // close.
+            this.SetDirty(false);
+            return false;
+        }
+        this.LoadPageData();
+        this.SetDirty(false);
+        return true;
+    }
+
+    protected virtual bool LoadFormGeneralData() {
+        return true;
+    }
+
+    protected virtual void LoadPageData() {
+        // Loading runs inside BeginLoadData/EndLoadData so record changes raised by LoadData do
+        // not mark the form dirty.
+        this.BeginLoadData();
+        try {
+            foreach (IDataForm page in dataUpdateTargets) {
+                page.LoadData(true);
+            }
+        } finally {
+            this.EndLoadData();
+        }
+    }
+
+    protected virtual void SaveFormData() {
+        // Grids are committed first so edits still pending in a grid are in the data before the
+        // pages save it.
+        this.FlushRecordGrids();
+        this.SavePageData();
+        this.SaveFormGeneralData();
+        // Cleared last, after all page and general data have been written.
+        this.SetDirty(false);
+    }
+
+    protected void FlushRecordGrids() {
+        foreach (RecordGrid grid in activeRecords) {
+            grid.CommitData();
+        }
+    }
+
+    protected virtual void SaveFormGeneralData() {
+    }
+
+    protected virtual void SavePageData() {
+        // The previous value is restored rather than cleared, so a nested save keeps the outer
+        // save's state.
+        bool previousDataUpdated = this.dataUpdated;
+        this.dataUpdated = true;
+        try {
+            foreach (IDataForm page in dataUpdateTargets) {
+                try {
+                    page.SaveData();
+                } catch (Exception error) {
+                    // A failing page is reported and the remaining pages are still saved.
+                    ErrorReporter.GetInstance().Report(error, false);
+                }
+            }
+        } finally {
+            this.dataUpdated = previousDataUpdated;
+        }
+    }
+
+    protected virtual bool ValidateFormData() {
+        foreach (IDataForm page in dataUpdateTargets) {
+            if (!page.ValidateData()) {
+                // Validation stops at the first page that fails, so later pages are not validated
+                // and cannot show their own messages.
+                return false;
+            }
+        }
+        return true;
+    }
+
+    protected virtual void PreviousTab(bool wrap) {
+        TabStrip tabstrip = this.TabStrip;
+        // With one page or none there is nothing to move to, so the tab strip is not touched.
+        if ((tabstrip != null) && (tabstrip.Pages.Count > 1)) {
+            tabstrip.SelectPrevious(wrap);
+        }
+    }
+
+    protected virtual void NextTab(bool wrap) {
+        TabStrip tabstrip = this.TabStrip;
+        if ((tabstrip != null) && (tabstrip.Pages.Count > 1)) {
+            tabstrip.SelectNext(wrap);
+        }
+    }
+
+    protected virtual void RegisterTab(long tagid, Control ctrl) {
+        TabStrip tabstrip = this.TabStrip;
+        if (tabstrip != null) {
+            for (int i = 0; i < tabstrip.Pages.Count; i++) {
+                if (tabstrip.Pages[i].Contains(ctrl)) {
+                    // Stored as a long so SetActiveTab(long) can find the page by Equals.
+                    tabstrip.Pages[i].Tag = tagid;
+                    break;
+                }
+            }
+        }
+        if (ctrl is IDataForm) {
+            // Only controls that implement IDataForm take part in loading, validation and saving.
+            this.RegisterPage(((IDataForm) (ctrl)));
+        }
+    }
+
+    protected virtual void RegisterPage(IDataForm page) {
+        if (page == null) {
+            return;
+        }
+        // The back-reference is set before the page is added to the update list.
+        page.InformationForm = this;
+        dataUpdateTargets.Add(page);
+    }
+
+    protected virtual void HandleFormInformationChanged() {
+        // Notifications raised by this form's own save are ignored while dataUpdated is set.
+        if (!dataUpdated) {
+            // A clean form reloads silently. A dirty one asks first.
+            if (!this.IsDirty) {
+                if (!LoadFormData()) {
+                    Close();
+                }
+            } else if (!this.isHandlingInformationChange) {
+                this.isHandlingInformationChange = true;
+                try {
+                    DialogResult value = MessageBox.Show(StringDecryptor.Decrypt(@"ᒭᓘᓌᓞᓖᓎᓗᓝᒉᓒᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒉᓑᓊᓜᒉᓋᓎᓎᓗᒉᓌᓑᓊᓗᓐᓎᓍᒉᓘᓞᓝᓜᓒᓍᓎᒉᓝᓑᓒᓜᒉᓏᓘᓛᓖᒕᒉᓍᓘᒉᓢᓘᓞᒉᓠᓒᓜᓑᒉᓝᓘᒉᓛᓎᓕᓘᓊᓍᒉᓒᓝᒨᑳᒷᒸᒽᒮᒣᒉᒼᓎᓕᓎᓌᓝᓒᓗᓐᒉᒐᓂᓎᓜᒐᒉᓠᓒᓕᓕᒉᓍᓒᓜᓌᓊᓛᓍᒉᓌᓑᓊᓗᓐᓎᓜᒉᓖᓊᓍᓎᒉᓒᓗᒉᓝᓑᓒᓜᒉᓏᓘᓛᓖᒉᓜᓒᓗᓌᓎᒉᓝᓑᓎᒉᓕᓊᓜᓝᒉᓜᓊᓟᓎᒗ"), StringDecryptor.Decrypt(@"ᒭᓘᓌᓞᓖᓎᓗᓝᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒉᒬᓑᓊᓗᓐᓎᓍ"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    // Declining keeps the user's unsaved edits, and the form stays dirty.
+                    if ((value == DialogResult.Yes) && !LoadFormData()) {
+                        Close();
+                    }
+                } finally {
+                    this.isHandlingInformationChange = false;
+                }
+            }
+        }
+    }
+
+    protected virtual DialogResult VerifyClose() {
+        return AppInfo.ShowMessage(StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓋᓎᓏᓘᓛᓎᒉᓌᓕᓘᓜᓒᓗᓐᒨ"), StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒉᒯᓘᓛᓖᒉᒬᓑᓊᓗᓐᓎᓜ"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+    }
+
+    protected override void OnLoad(EventArgs e) {
+        base.OnLoad(e);
+        // Skipped in the designer so no data is loaded while the form is being designed.
+        if (!this.DesignMode) {
+            this.InitialUpdate();
+        }
+    }
+}

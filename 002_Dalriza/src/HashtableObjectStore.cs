@@ -1,0 +1,206 @@
+using System;
+using System.Collections;
+using Dalriza.Model.Persistence;
+
+/// <summary>
+/// Persists a Hashtable by flattening it into an object[n, 2] array of key and value pairs.
+/// </summary>
+[PersistentClass("{1DFEC407-EED7-4d8c-918E-B9A96CF90E79}", 0, StoreStructureLayout.Variable)]
+public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, IFieldDataStore, IFieldDataLoader, ISaveHooks, IObjectDataBinder
+{
+	private Hashtable aln;
+
+	public HashtableObjectStore()
+	{
+	}
+
+	#region IEEPersistenceController Members
+
+	public virtual bool PreSaveObjectData(SaveContext it)
+	{
+		if (aln != null)
+		{
+			// For example, a map of 3 entries becomes a 3-by-2 array: row i holds key i in column
+			// 0 and its value in column 1.
+			object[,] store = new object[aln.Count, 2];
+
+			int index = 0;
+			foreach (object key in aln.Keys)
+			{
+				store[index, 0] = key;
+				store[index, 1] = aln[key];
+
+				index++;
+
+			}
+
+			it.AddFieldData(StringDecryptor.Decrypt(""), 0, store);
+		}
+		else
+		{
+			// A null map is saved as null field data, so loading restores null rather than an
+			// empty map.
+			it.AddFieldData(StringDecryptor.Decrypt(""), 0, null);
+		}
+
+		return false;
+	}
+
+	public virtual void PostSaveObjectData(SaveContext it)
+	{
+		// Do nothing ...
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual bool PerformAutomaticBinding(BindingContext retrieve, string fieldname, int format)
+	{
+		// No automatic reflective binding necessary
+		return false;
+	}
+
+	public virtual void SetObjectData(BindingContext retrieve, string fieldname, int format,
+		Object row_object, bool automatic)
+	{
+		if (row_object != null)
+		{
+			if (aln == null)
+			{
+				aln = new Hashtable();
+			}
+			else
+			{
+				// Reuses the existing map; the stored pairs replace its whole contents, and a
+				// duplicate key makes Hashtable.Add throw.
+				aln.Clear();
+			}
+
+			object[,] store = (object[,])row_object;
+
+			int count = store.GetLength(0);
+
+			for (int i = 0; i < count; ++i)
+			{
+				aln.Add(store[i, 0], store[i, 1]);
+			}
+		}
+		else
+		{
+			aln = null;
+		}
+	}
+
+	public virtual void LoadCompleted()
+	{
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual void SetRealObject(Object real_object)
+	{
+		aln = (Hashtable)real_object;
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual StoreFieldType GetStoreFieldType()
+	{
+		return StoreFieldType.z;
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual Object GetFieldData(string fieldname, int format, StoreFieldType store_field_type)
+	{
+		if (aln != null)
+		{
+			return this;
+		}
+		else
+		{
+			return null;
+		}
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual Object GetSaveObjectInstance()
+	{
+		return aln;
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual StoreFieldType GetSaveObjectFieldType()
+	{
+		return StoreFieldType.z;
+	}
+
+	#endregion
+
+	#region IEEPersistenceController Members
+
+	public virtual Object GetRealObject()
+	{
+		// Never returns null; the map is created on first request.
+		if (aln == null)
+		{
+			aln = new Hashtable();
+		}
+
+		return aln;
+	}
+
+	#endregion
+
+	#region Load Interface
+
+	public virtual object LoadFieldData(object store_obj, string fieldname, int format,
+		StoreFieldType store_type, object meta_tm, Type package, bool is_list)
+	{
+		// List fields are rejected; only null or a Hashtable are accepted as loaded data.
+		if (is_list == true)
+		{
+			throw new PersistenceException(StringDecryptor.Decrypt(""));
+		}
+
+		object val = store_obj;
+
+		if (val == null)
+		{
+			return null;
+		}
+
+		if (val is Hashtable)
+		{
+			return val;
+		}
+
+		// If not the two types
+
+		throw new PersistenceException(StringDecryptor.Decrypt(""));
+	}
+
+	#endregion
+
+	private Hashtable Store
+	{
+		get
+		{
+			return aln;
+		}
+	}
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns its own saved form as bytes.
+/// </summary>
+public interface ICustomSavable
+{
+    byte[] CustomSave();
+}

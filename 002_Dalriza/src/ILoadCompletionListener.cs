@@ -1,0 +1,7 @@
+/// <summary>
+/// Notified once loading has finished.
+/// </summary>
+public interface ILoadCompletionListener
+{
+	void OnLoadCompleted();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Receives raw message bytes.
+/// </summary>
+public interface IMessageReceiver {
+    void AcceptMessage(byte[] clientData);
+}

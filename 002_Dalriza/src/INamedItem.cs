@@ -1,0 +1,10 @@
+using System.Runtime.Remoting;
+
+using Dalriza.Record;
+
+/// <summary>
+/// An item identified by its name.
+/// </summary>
+public interface INamedItem {
+    string Name { get; }
+}

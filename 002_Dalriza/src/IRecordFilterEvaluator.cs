@@ -1,0 +1,12 @@
+using System.Data.SqlClient;
+
+using Dalriza.Record;
+
+
+/// <summary>
+/// Tests a filter against a record.
+/// </summary>
+public interface IRecordFilterEvaluator
+{
+    bool EvaluateFilter(RecordSelectFilter filter);
+}

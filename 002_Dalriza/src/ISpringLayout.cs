@@ -1,0 +1,6 @@
+/// <summary>
+/// Moves toward a new target position.
+/// </summary>
+public interface ISpringLayout {
+    void Spring(int newTargetPosition);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Selection that also supports moving between items with Tab.
+/// </summary>
+public interface ITabSelection : ISelectionManager2 {
+    IElementInteraction GetNextTabItem(IElementInteraction item);
+    IElementInteraction GetPreviousTabItem(IElementInteraction item);
+    void ScrollTabItemIntoView(IElementInteraction item);
+    void TabItemSelected(IElementInteraction item, bool selectedBy);
+}

@@ -1,0 +1,10 @@
+using Dalriza.Common;
+
+/// <summary>
+/// Supplies the form layout for the view manager.
+/// </summary>
+public interface IViewManagerLayoutProvider
+{
+
+    FormLayout GetViewManagerLayout();
+}
