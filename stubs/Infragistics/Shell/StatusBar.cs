@@ -1,0 +1,31 @@
+// Working replacement, written from this project's callers: the status bar is a strip docked at the bottom of
+// its form that shows the text the program sets on it.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinStatusBar
+{
+    public class UltraStatusBar : StatusStrip
+    {
+        private ToolStripStatusLabel label;
+
+        public UltraStatusBar()
+        {
+            label = new ToolStripStatusLabel();
+            label.Spring = true;
+            label.TextAlign = ContentAlignment.MiddleLeft;
+            Items.Add(label);
+            SizingGrip = false;
+        }
+
+        /// <summary>The text shown in the bar.</summary>
+        [Browsable(true)]
+        public override string Text
+        {
+            get { return label.Text; }
+            set { label.Text = value; }
+        }
+    }
+}
