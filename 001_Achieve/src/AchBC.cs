@@ -57,7 +57,7 @@ public class ResourceCollection : ContactCalendarRecordSet
 		return null;
 	}
 
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// With no initializer set, a new record is left as the base class creates it.
 		if (_initializer != null)

@@ -94,9 +94,9 @@ public class ObjectiveList : ProjectItemsPage
 
         // Only rows already held by this collection are returned; matches that are not loaded here
         // are dropped.
-        foreach(ScheduleView record in records)
+        foreach(DataRecord record in records)
         {
-            Record2 matchingRecord = FindMatchingRecord(record.DataRow);
+            DataRecord matchingRecord = FindMatchingRecord(record.DataRow);
             if(matchingRecord != null) memoryRecords.Add(matchingRecord);
         }
 
@@ -108,7 +108,7 @@ public class ObjectiveList : ProjectItemsPage
     /// </summary>
     /// <param name="record">The data row for the record being created.</param>
     /// <returns>Returns the record object created from the specified record.</returns>
-    protected override Record2 CreateRecord(DataRowView record)
+    protected override DataRecord CreateRecord(DataRowView record)
     {
         return new ProjectObjective(record, this);
     }
@@ -125,14 +125,14 @@ public class ObjectiveList : ProjectItemsPage
     /// <summary>
     /// Defaults are set on a new row before the base class runs, and only when they are valid ids.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         Objective desiredRecord = (Objective)record;
-        if(Record2.IsValidId(DefaultProjectId))
+        if(DataRecord.IsValidId(DefaultProjectId))
         {
             desiredRecord.ProjectId = (Guid)DefaultProjectId;
         }
-        if(Record2.IsValidId(DefaultParentObjectiveId))
+        if(DataRecord.IsValidId(DefaultParentObjectiveId))
         {
             desiredRecord.ParentObjectiveId = (Guid)DefaultParentObjectiveId;
         }
@@ -236,7 +236,7 @@ public ProjectContact(DatabaseContext database)
     database.ProjectContactTable.InitializeRecord(this);
 
     // Set the Id if it's still null
-    if (!Record2.IsValidId(AssociationId))
+    if (!DataRecord.IsValidId(AssociationId))
     {
         AssociationId = Guid.NewGuid();
     }
@@ -252,7 +252,7 @@ public ProjectContact(ProjectContact record)
         database.ProjectContactTable.CopyRecord(record, this);
 
         // Set the Id if it's still null
-        if (!Record2.IsValidId(AssociationId))
+        if (!DataRecord.IsValidId(AssociationId))
         {
             AssociationId = Guid.NewGuid();
         }
@@ -266,7 +266,7 @@ public ProjectContact(ProjectContact record)
 public ProjectContact(DataRowView record, LimitedRiskRecord collection) : base(record, collection)
 {
     // Set the Id if it's still null
-    if (!Record2.IsValidId(AssociationId))
+    if (!DataRecord.IsValidId(AssociationId))
     {
         AssociationId = Guid.NewGuid();
     }
@@ -275,7 +275,7 @@ public ProjectContact(DataRowView record, LimitedRiskRecord collection) : base(r
 public ProjectContact(DataRow record) : base(record)
 {
     // Set the Id if it's still null
-    if (!Record2.IsValidId(AssociationId))
+    if (!DataRecord.IsValidId(AssociationId))
     {
         AssociationId = Guid.NewGuid();
     }
@@ -286,7 +286,7 @@ public ProjectContact(DataRow record) : base(record)
 /// with the database or its collections.
 /// </summary>
 /// <returns>Returns the new copy of the record.</returns>
-public override Record2 CopyShallow()
+public override DataRecord CopyShallow()
 {
     TaskContact2 copy = new TaskContact2((TaskContact2)this);
     
@@ -300,7 +300,7 @@ public override Record2 CopyShallow()
 /// <param name="recordRelations">Collection of records and their intended
 /// copies that should be used to establish record relationships of the copy.</param>
 /// <returns>Returns the new copy of the record.</returns>
-public override Record2 CopyDeep(Hashtable recordRelations)
+public override DataRecord CopyDeep(Hashtable recordRelations)
 {
     // A missing map is replaced by an empty one so the helpers can always record copies in it.
     if (recordRelations == null)
@@ -309,7 +309,7 @@ public override Record2 CopyDeep(Hashtable recordRelations)
     }
 
     // The shallow copy is made first so child copies have a parent to attach to.
-    Record2 copy = CopyShallow();
+    DataRecord copy = CopyShallow();
     
     CopyDeepHelper((TaskContact2)copy, recordRelations);
     
@@ -467,7 +467,7 @@ public static Object ReadNullableVersionedValue(DataRow record, DataRowVersion v
 public override bool HasPotentialParentInCollection()
 {
     // A contact with an unset parent id is a root in the collection.
-    return Record2.IsValidId(ParentProjectContactId);
+    return DataRecord.IsValidId(ParentProjectContactId);
 }
 
 /// <summary>
@@ -590,7 +590,7 @@ public override bool GetExpansionState()
 /// </summary>
 /// <param name="processingRecord">The next record down in the parent
 /// child chain.</param>
-public override void PropagateValues(Record2 processingRecord)
+public override void PropagateValues(DataRecord processingRecord)
 {
     // Anything that is not a ProjectContact is ignored, so nothing is copied across record types.
     ProjectContact cast = processingRecord as ProjectContact;
@@ -631,7 +631,7 @@ public override ArrayList GetChildRecords()
 /// is used to uniquely identify a particular record within the entire
 /// database that contains the record.
 /// </summary>
-[AttachmentDraft("RecordId")]
+[Label("RecordId")]
 public override object RecordId
 {
     get
@@ -652,7 +652,7 @@ public virtual TaskContact2 ParentProjectContact
 {
     get
     {
-        Record2 record = null;
+        DataRecord record = null;
 
         // Without a valid parent id no lookup is made and null is returned.
         if (HasPotentialParentInCollection())
@@ -684,7 +684,7 @@ public virtual TaskContact2 ParentProjectContact
 /// <summary>
 /// Specifies the parent record object for this contact.
 /// </summary>
-public override Record2 ParentRecord
+public override DataRecord ParentRecord
 {
     get
     {
@@ -718,7 +718,7 @@ public virtual Guid AssociationId
     set
     {
         // Convert to null if necessary
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
             // Only valid ids are stored; anything else becomes DBNull, and the getter turns DBNull
             // back into Guid.Empty.
@@ -750,7 +750,7 @@ public virtual Guid ProjectId
     set
     {
         // Convert to null if necessary
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
             this[1] = value;
         }
@@ -797,7 +797,7 @@ public virtual Guid ContactId
     set
     {
         // Convert to null if necessary
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
             this[2] = value;
         }
@@ -823,7 +823,7 @@ public virtual Guid ParentProjectContactId
     set
     {
         // Convert to null if necessary
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
             this[3] = value;
         }
@@ -844,7 +844,7 @@ public virtual bool IsExpanded
     get
     {
         // An unset value reads as expanded.
-        return Record2.ToBoolean(this[4], true);
+        return DataRecord.ToBoolean(this[4], true);
     }
     set
     {
@@ -857,12 +857,12 @@ public virtual bool IsExpanded
 /// </summary>
 [ColumnAttribute("Name")]
 [FieldNameAttribute("Name")]
-[ContactEntity("Name", Dalriza.Record.SearchableFieldType.Default)]
+[SearchableField("Name", Dalriza.Record.SearchableFieldType.Default)]
 public virtual string Name
 {
     get
     {
-        return Record2.ToText(this[5], String.Empty);
+        return DataRecord.ToText(this[5], String.Empty);
     }
     set
     {
@@ -875,12 +875,12 @@ public virtual string Name
 /// </summary>
 [ColumnAttribute("Association")]
 [FieldNameAttribute("Association")]
-[ContactEntity("Association", Dalriza.Record.SearchableFieldType.Default)]
+[SearchableField("Association", Dalriza.Record.SearchableFieldType.Default)]
 public virtual string Association
 {
     get
     {
-        return Record2.ToText(this[6], String.Empty);
+        return DataRecord.ToText(this[6], String.Empty);
     }
     set
     {
@@ -1188,7 +1188,7 @@ public class ParentStateSnapshot : StrategyItem
 /// record when dealing with name structure and maintaining expansion
 /// adornments within bound controls.
 /// </summary>
-public class ExpansionCombo : Record2.ExpansionComboBase
+public class ExpansionCombo : DataRecord.ExpansionComboBase
 {
     public ExpansionCombo(ProjectContact record) : base(record.IsExpanded, record.Name, record)
     {
@@ -1238,7 +1238,7 @@ public class ChildProjectContactCollection : ContactBeliefCollection
     /// Gives the record the needed reference prior to saving the record to the database.
     /// </summary>
     /// <param name="record">Record to be associated.</param>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
         TaskContact2 record2 = (TaskContact2)record;
         // The parent link is set before saving, then the cached child list is dropped so it is
@@ -1259,7 +1259,7 @@ public ProjectCategory(DatabaseContext database)
     database.ProjectCategoryTable.InitializeRecord(this);
 
     // Set the Id if it's still null
-    if (!Record2.IsValidId(CategoryId))
+    if (!DataRecord.IsValidId(CategoryId))
     {
         CategoryId = Guid.NewGuid();
     }
@@ -1274,7 +1274,7 @@ public ProjectCategory(ProjectCategory record)
         database.ProjectCategoryTable.CopyRecord(record, this);
 
         // Set the Id if it's still null
-        if (!Record2.IsValidId(CategoryId))
+        if (!DataRecord.IsValidId(CategoryId))
         {
             CategoryId = Guid.NewGuid();
         }
@@ -1288,7 +1288,7 @@ public ProjectCategory(ProjectCategory record)
 public ProjectCategory(DataRowView record, LimitedRiskRecord collection) : base(record, collection)
 {
     // Set the Id if it's still null
-    if (!Record2.IsValidId(CategoryId))
+    if (!DataRecord.IsValidId(CategoryId))
     {
         CategoryId = Guid.NewGuid();
     }
@@ -1297,7 +1297,7 @@ public ProjectCategory(DataRowView record, LimitedRiskRecord collection) : base(
 public ProjectCategory(DataRow record) : base(record)
 {
     // Set the Id if it's still null
-    if (!Record2.IsValidId(CategoryId))
+    if (!DataRecord.IsValidId(CategoryId))
     {
         CategoryId = Guid.NewGuid();
     }
@@ -1308,7 +1308,7 @@ public ProjectCategory(DataRow record) : base(record)
 /// with the database or its collections.
 /// </summary>
 /// <returns>Returns the new copy of the record.</returns>
-public override Record2 CopyShallow()
+public override DataRecord CopyShallow()
 {
     WorkOrderRow copy = new WorkOrderRow((WorkOrderRow)this);
     
@@ -1322,7 +1322,7 @@ public override Record2 CopyShallow()
 /// <param name="recordRelations">Collection of records and their intended
 /// copies that should be used to establish record relationships of the copy.</param>
 /// <returns>Returns the new copy of the record.</returns>
-public override Record2 CopyDeep(Hashtable recordRelations)
+public override DataRecord CopyDeep(Hashtable recordRelations)
 {
     if (recordRelations == null)
     {
@@ -1330,7 +1330,7 @@ public override Record2 CopyDeep(Hashtable recordRelations)
     }
 
     // The helper has no body, so a deep copy of a category is the same as its shallow copy.
-    Record2 copy = CopyShallow();
+    DataRecord copy = CopyShallow();
     
     CopyDeepHelper((WorkOrderRow)copy, recordRelations);
     
@@ -1484,7 +1484,7 @@ protected override void InitializeDatabaseTable()
 /// is used to uniquely identify a particular record within the entire
 /// database that contains the record.
 /// </summary>
-[AttachmentDraft("RecordId")]
+[Label("RecordId")]
 public override object RecordId
 {
     get
@@ -1512,7 +1512,7 @@ public virtual Guid CategoryId
     set
     {
         // Convert to null if necessary
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
             // Same rule as AssociationId: invalid ids are stored as DBNull and read back as
             // Guid.Empty.
@@ -1542,7 +1542,7 @@ public virtual Guid ProjectId
     set
     {
         // Convert to null if necessary
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
             this[1] = value;
         }
@@ -1557,13 +1557,13 @@ public virtual Guid ProjectId
 /// Gets/sets the value for Text.
 /// </summary>
 [ColumnAttribute("Text")]
-[ContactEntity("Text", Dalriza.Record.SearchableFieldType.Default)]
+[SearchableField("Text", Dalriza.Record.SearchableFieldType.Default)]
 [FieldNameAttribute("Text")]
 public virtual string Text
 {
     get
     {
-        return Record2.ToText(this[2], String.Empty);
+        return DataRecord.ToText(this[2], String.Empty);
     }
     set
     {
@@ -1747,9 +1747,9 @@ public class MetricList : LimitedRiskRecord
 
         // Only rows already held by this collection are returned; matches that are not loaded here
         // are dropped.
-        foreach(ScheduleView record in records)
+        foreach(DataRecord record in records)
         {
-            Record2 matchingRecord = FindMatchingRecord(record.DataRow);
+            DataRecord matchingRecord = FindMatchingRecord(record.DataRow);
             if(matchingRecord != null) memoryRecords.Add(matchingRecord);
         }
 
@@ -1761,7 +1761,7 @@ public class MetricList : LimitedRiskRecord
     /// </summary>
     /// <param name="record">The data row for the record being created.</param>
     /// <returns>Returns the record object created from the specified record.</returns>
-    protected override Record2 CreateRecord(DataRowView record)
+    protected override DataRecord CreateRecord(DataRowView record)
     {
         return new MetricTrackingEntry2(record, this);
     }
@@ -1779,10 +1779,10 @@ public class MetricList : LimitedRiskRecord
     /// The default metric id is set on a new row before the base class runs, and only when it is a
     /// valid id.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         MetricTrackingEntry desiredRecord = (MetricTrackingEntry)record;
-        if(Record2.IsValidId(DefaultMetricId))
+        if(DataRecord.IsValidId(DefaultMetricId))
         {
             desiredRecord.MetricId = (Guid)DefaultMetricId;
         }

@@ -32,7 +32,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     public MetricTrackingEntry(DatabaseContext dataSet) {
         dataSet.GetTable().AddRecord(this);
 
-        if (!Record2.IsValidId(TrackingId)) {
+        if (!DataRecord.IsValidId(TrackingId)) {
             TrackingId = System.Guid.NewGuid();
         }
     }
@@ -48,7 +48,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
 
             // A copied row may bring no valid id, so a fresh Guid is assigned; an existing valid
             // id is kept as it is.
-            if (!Record2.IsValidId(TrackingId)) {
+            if (!DataRecord.IsValidId(TrackingId)) {
                 TrackingId = System.Guid.NewGuid();
             }
         } else {
@@ -61,18 +61,18 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// has no valid id.
     /// </summary>
     public MetricTrackingEntry(System.Data.DataRowView dataRowView, LimitedRiskRecord collection) : base(dataRowView, collection) {
-        if (!Record2.IsValidId(TrackingId)) {
+        if (!DataRecord.IsValidId(TrackingId)) {
             TrackingId = System.Guid.NewGuid();
         }
     }
 
     public MetricTrackingEntry(System.Data.DataRow dataRow) : base(dataRow) {
-        if (!Record2.IsValidId(TrackingId)) {
+        if (!DataRecord.IsValidId(TrackingId)) {
             TrackingId = System.Guid.NewGuid();
         }
     }
 
-    public override Record2 CopyShallow() {
+    public override DataRecord CopyShallow() {
         // The shallow copy is made through the copy constructor, so it needs this record to be a
         // MetricTrackingEntry2 that belongs to a database.
         MetricTrackingEntry2 nr = new MetricTrackingEntry2((MetricTrackingEntry2) this);
@@ -83,12 +83,12 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// A null hash is replaced with an empty one, so callers may start a deep copy without building
     /// the relationship map themselves.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable relationshipHash) {
+    public override DataRecord CopyDeep(Hashtable relationshipHash) {
         if (relationshipHash == null) {
             relationshipHash = new Hashtable();
         }
 
-        Record2 nr = CopyShallow();
+        DataRecord nr = CopyShallow();
 
         CopyCoreFieldsDeep((MetricTrackingEntry2) nr, relationshipHash);
 
@@ -196,7 +196,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         }
     }
 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId {
         get {
             return TrackingId;
@@ -217,7 +217,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         }
 
         set {
-            if (Record2.IsValidId(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[0] = value;
             } else {
                 this[0] = System.DBNull.Value;
@@ -233,7 +233,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         }
 
         set {
-            if (Record2.IsValidId(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[1] = value;
             } else {
                 this[1] = System.DBNull.Value;
@@ -252,12 +252,12 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         }
     }
     
-    [ContactEntity("EntryDateTime", SearchableFieldType.Date)]
+    [SearchableField("EntryDateTime", SearchableFieldType.Date)]
     [ColumnAttribute("EntryDateTime")]
     [FieldNameAttribute("EntryDateTime")]
     public virtual System.DateTime EntryDateTime {
         get {
-            return Record2.ToDateTime(this[2]);
+            return DataRecord.ToDateTime(this[2]);
         }
     }
     
@@ -267,7 +267,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         get {
             // An empty target reads as 0.0, so a missing target and a zero target look the same to
             // callers.
-            return Record2.ToDouble(this[3], 0.0);
+            return DataRecord.ToDouble(this[3], 0.0);
         }
 
         set {
@@ -279,7 +279,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     [FieldNameAttribute("Value")]
     public virtual double Value {
         get {
-            return Record2.ToDouble(this[4], 0.0);
+            return DataRecord.ToDouble(this[4], 0.0);
         }
 
         set {
@@ -292,7 +292,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         get {
             // A null type reads as 0 and is cast to the enum, so it maps to the member whose value
             // is 0.
-            return (MetricTrackingEntryType) Record2.ToInt32(this[5], 0);
+            return (MetricTrackingEntryType) DataRecord.ToInt32(this[5], 0);
         }
 
         set {
@@ -312,14 +312,14 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     }
     
     public static string GetTypeName(MetricTrackingEntryType meta) {
-        return StepListForm.EnumToText(meta);
+        return EnumDescription.GetName(meta);
     }
     
     public static MetricTrackingEntryType ParseTypeName(string text) {
-        return (MetricTrackingEntryType) StepListForm.TextToEnum(typeof(MetricTrackingEntryType), text);
+        return (MetricTrackingEntryType) EnumDescription.GetValue(typeof(MetricTrackingEntryType), text);
     }
     
-    [AttachmentDraft("TypeText")]
+    [Label("TypeText")]
     [FieldNameAttribute("TypeText")]
     public virtual string TypeText {
         get {
@@ -424,8 +424,8 @@ public partial class MetricTrackingEntryCollection : LimitedRiskRecord {
         ArrayList dbRows = ((DatabaseContext) this.Database).GetTable().FilterDataRowsByCriteria(criteria);
         ArrayList records = new ArrayList(dbRows.Count);
 
-        foreach (ScheduleView dbRow in dbRows) {
-            Record2 r = FindMatchingRecord(dbRow.DataRow);
+        foreach (DataRecord dbRow in dbRows) {
+            DataRecord r = FindMatchingRecord(dbRow.DataRow);
             if (r != null) {
                 records.Add(r);
             }
@@ -434,7 +434,7 @@ public partial class MetricTrackingEntryCollection : LimitedRiskRecord {
         return records;
     }
 
-    protected override Record2 CreateRecord(DataRowView dataRowView) {
+    protected override DataRecord CreateRecord(DataRowView dataRowView) {
         return new TrackingEntryItem(dataRowView, this);
     }
 

@@ -12,7 +12,7 @@ public class StrategyItem
 		database.AchieveBaseTableCol.AddToCollection(this);
 		// A record that joins the collection without a valid id gets a new GUID, so every strategy
 		// ends up with a usable key.
-		if (!Record2.IsValidGuid(this.StrategyId))
+		if (!DataRecord.IsValidGuid(this.StrategyId))
 			this.StrategyId = System.Guid.NewGuid();
 	}
 
@@ -26,7 +26,7 @@ public class StrategyItem
 		if (database != null)
 		{
 			((DatabaseContext)database).AchieveBaseTableCol.AddToCollection(source, this);
-			if (!Record2.IsValidGuid(this.StrategyId))
+			if (!DataRecord.IsValidGuid(this.StrategyId))
 				this.StrategyId = System.Guid.NewGuid();
 		}
 		else
@@ -36,18 +36,18 @@ public class StrategyItem
 	public StrategyItem(System.Data.DataRowView view, LimitedRiskRecord databaseTable)
 		: base(view, databaseTable)
 	{
-		if (!Record2.IsValidGuid(this.StrategyId))
+		if (!DataRecord.IsValidGuid(this.StrategyId))
 			this.StrategyId = System.Guid.NewGuid();
 	}
 
 	public StrategyItem(System.Data.DataRow row)
 		: base(row)
 	{
-		if (!Record2.IsValidGuid(this.StrategyId))
+		if (!DataRecord.IsValidGuid(this.StrategyId))
 			this.StrategyId = System.Guid.NewGuid();
 	}
 
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		DecisionRecord copy = new DecisionRecord((DecisionRecord)this);
 		return copy;
@@ -57,11 +57,11 @@ public class StrategyItem
 	/// The same map is handed down to every child copy. A null map is replaced so a top-level
 	/// caller does not have to supply one.
 	/// </summary>
-	public override Record2 CopyDeep(System.Collections.Hashtable refMap)
+	public override DataRecord CopyDeep(System.Collections.Hashtable refMap)
 	{
 		if (refMap == null)
 			refMap = new System.Collections.Hashtable();
-		Record2 record = CopyShallow();
+		DataRecord record = CopyShallow();
 		CopyPropertiesDeep((DecisionRecord)record, refMap);
 		return record;
 	}
@@ -147,7 +147,7 @@ public class StrategyItem
 	/// </summary>
 	public override bool HasPotentialParentInCollection()
 	{
-		return Record2.IsValidGuid(this.ParentStrategyId);
+		return DataRecord.IsValidGuid(this.ParentStrategyId);
 	}
 
 	protected override System.Collections.ArrayList GetIDFieldNames()
@@ -205,7 +205,7 @@ public class StrategyItem
 		return this.IsExpanded;
 	}
 
-	public override void PropagateValues(Record2 sourceRecord)
+	public override void PropagateValues(DataRecord sourceRecord)
 	{
 		StrategyItem source = sourceRecord as StrategyItem;
 		if (source == null)
@@ -218,7 +218,7 @@ public class StrategyItem
 	/// Unlike PropagateValues, this always writes, so the ProjectId cascade runs even when the
 	/// value is unchanged.
 	/// </summary>
-	public override void PropagateRelatedProperties(Record2 sourceRecord)
+	public override void PropagateRelatedProperties(DataRecord sourceRecord)
 	{
 		StrategyItem source = sourceRecord as StrategyItem;
 		if (source == null)
@@ -297,7 +297,7 @@ public class StrategyItem
 		return sel;
 	}
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -319,14 +319,14 @@ public class StrategyItem
 	{
 		get
 		{
-			Record2 parent = null;
+			DataRecord parent = null;
 			if (this.HasPotentialParentInCollection())
 			{
 				if (this.Collection != null)
 					parent = this.Collection.GetParentRecord(this);
 				DatabaseContext database = this.Database;
 				if (parent == null && database != null)
-					parent = (Record2)database.AchieveBaseTableCol.FindSimilarInPersistence(this.ParentId);
+					parent = (DataRecord)database.AchieveBaseTableCol.FindSimilarInPersistence(this.ParentId);
 			}
 			return (DecisionRecord)parent;
 		}
@@ -336,7 +336,7 @@ public class StrategyItem
 		}
 	}//ParentProjectStrategy
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get
 		{
@@ -358,7 +358,7 @@ public class StrategyItem
 		{
 			// An invalid GUID is stored as DBNull rather than as a value. The constructors assign
 			// a fresh GUID whenever the current id is not valid.
-			if (Record2.IsValidGuid(value))
+			if (DataRecord.IsValidGuid(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -372,7 +372,7 @@ public class StrategyItem
 		get { return ((System.Guid)this[1]); }
 		set
 		{
-			if (Record2.IsValidGuid(value))
+			if (DataRecord.IsValidGuid(value))
 				this[1] = value;
 			else
 				this[1] = System.DBNull.Value;
@@ -421,17 +421,17 @@ public class StrategyItem
 	}//Priority
 
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			int temp = this.Priority;
-			return Record2.GetStringValue(temp);
+			return DataRecord.GetStringValue(temp);
 		}//get
 		set
 		{
-			this.Priority = Record2.GetIntValue(value);
+			this.Priority = DataRecord.GetIntValue(value);
 		}//set
 	}//PriorityText
 
@@ -442,7 +442,7 @@ public class StrategyItem
 		get { return ((System.Guid)this[3]); }
 		set
 		{
-			if (Record2.IsValidGuid(value))
+			if (DataRecord.IsValidGuid(value))
 				this[3] = value;
 			else
 				this[3] = System.DBNull.Value;
@@ -454,52 +454,52 @@ public class StrategyItem
 	public virtual bool IsExpanded
 	{
 		// An unset value is passed to GetBoolValue with true as the fallback.
-		get { return Record2.GetBoolValue((object)this[4], true); }
+		get { return DataRecord.GetBoolValue((object)this[4], true); }
 		set { this[4] = value; }
 	}//IsExpanded
 
 	[FieldName("Title")]
 	[Column("Title")]
-	[ContactEntity("Title", Dalriza.Record.SearchableFieldType.RegularSearchable)]
+	[SearchableField("Title", Dalriza.Record.SearchableFieldType.RegularSearchable)]
 	public virtual string Title
 	{
-		get { return Record2.GetStringValue(this[5], string.Empty); }
+		get { return DataRecord.GetStringValue(this[5], string.Empty); }
 		set { this[5] = value; }
 	}//Title
 
-	[ContactEntity("Description", Dalriza.Record.SearchableFieldType.RegularSearchable)]
+	[SearchableField("Description", Dalriza.Record.SearchableFieldType.RegularSearchable)]
 	[FieldName("Description")]
 	[Column("Description")]
 	public virtual string Description
 	{
-		get { return Record2.GetStringValue(this[6], string.Empty); }
+		get { return DataRecord.GetStringValue(this[6], string.Empty); }
 		set { this[6] = value; }
 	}//Description
 
 	[FieldName("Advantages")]
-	[ContactEntity("Advantages", Dalriza.Record.SearchableFieldType.RegularSearchable)]
+	[SearchableField("Advantages", Dalriza.Record.SearchableFieldType.RegularSearchable)]
 	[Column("Advantages")]
 	public virtual string Advantages
 	{
-		get { return Record2.GetStringValue(this[7], string.Empty); }
+		get { return DataRecord.GetStringValue(this[7], string.Empty); }
 		set { this[7] = value; }
 	}//Advantages
 
 	[FieldName("Disadvantages")]
-	[ContactEntity("Disadvantages", Dalriza.Record.SearchableFieldType.RegularSearchable)]
+	[SearchableField("Disadvantages", Dalriza.Record.SearchableFieldType.RegularSearchable)]
 	[Column("Disadvantages")]
 	public virtual string Disadvantages
 	{
-		get { return Record2.GetStringValue(this[8], string.Empty); }
+		get { return DataRecord.GetStringValue(this[8], string.Empty); }
 		set { this[8] = value; }
 	}//Disadvantages
 
-	[ContactEntity("Decision", Dalriza.Record.SearchableFieldType.RegularSearchable)]
+	[SearchableField("Decision", Dalriza.Record.SearchableFieldType.RegularSearchable)]
 	[Column("Decision")]
 	[FieldName("Decision")]
 	public virtual string Decision
 	{
-		get { return Record2.GetStringValue(this[9], string.Empty); }
+		get { return DataRecord.GetStringValue(this[9], string.Empty); }
 		set { this[9] = value; }
 	}//Decision
 
@@ -726,7 +726,7 @@ public class StrategyItem
 		}//RestoreState
 	}
 
-	public class NameLevelExpansionState : Record2.ExpansionComboBase
+	public class NameLevelExpansionState : DataRecord.ExpansionComboBase
 	{
 		public NameLevelExpansionState(StrategyItem source)
 			: base(source.IsExpanded, source.Title, source)
@@ -746,7 +746,7 @@ public class StrategyItem
 		/// Two records are siblings for prioritizing only if both are StrategyItem and they share
 		/// both project id and parent strategy id. Any other record type is never related.
 		/// </summary>
-		public override bool AreRelated(Record2 rec1, Record2 rec2)
+		public override bool AreRelated(DataRecord rec1, DataRecord rec2)
 		{
 			StrategyItem strat1 = rec1 as StrategyItem;
 			StrategyItem strat2 = rec2 as StrategyItem;
@@ -762,12 +762,12 @@ public class StrategyItem
 			return true;
 		}
 
-		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 rec)
+		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(DataRecord rec)
 		{
 			return ((StrategyItem)rec).GetPrioritizationRelatedRecordCriteria();
 		}
 
-		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 rec, bool inclusive)
+		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord rec, bool inclusive)
 		{
 			return ((StrategyItem)rec).GetPrioritizationSelectCriteria(inclusive);
 		}
@@ -801,7 +801,7 @@ public class StrategyItem
 		/// The child is linked by setting its parent id to the owner's StrategyId. The cache is
 		/// then invalidated so the next read selects again.
 		/// </summary>
-		protected override void AssociateRecord(Record2 newRecord)
+		protected override void AssociateRecord(DataRecord newRecord)
 		{
 			DecisionRecord aChild = (DecisionRecord)newRecord;
 			aChild.ParentStrategyId = this.ownerStrategy.StrategyId;
@@ -935,8 +935,8 @@ public class ResultAreaRecordSet : ProjectItemsPage
 		// counterpart in the set are dropped.
 		System.Collections.ArrayList temp = ((DatabaseContext)Database).AchieveBaseTableCol.Select(RecordSelectCriteria);
 		System.Collections.ArrayList retval = new System.Collections.ArrayList(temp.Count);
-		Record2 rec;
-		foreach (ScheduleView row in temp)
+		DataRecord rec;
+		foreach (DataRecord row in temp)
 		{
 			rec = this.FindMatchingRecord(row.DataRow);
 			if (rec != null)
@@ -945,7 +945,7 @@ public class ResultAreaRecordSet : ProjectItemsPage
 		return retval;
 	}//FindRecords
 
-	protected override Record2 CreateRecord(System.Data.DataRowView aView)
+	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
 		return new ProjectRecord3(aView, (LimitedRiskRecord)this);
 	}
@@ -959,18 +959,18 @@ public class ResultAreaRecordSet : ProjectItemsPage
 	/// Only defaults that are valid GUIDs are copied onto the new record. Base adjustments run last
 	/// and may override them.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 rec)
+	protected override void AdjustNewRecord(DataRecord rec)
 	{
 		Project2 record = (Project2)rec;
-		if (Record2.IsValidGuid(this.DefaultResultAreaId))
+		if (DataRecord.IsValidGuid(this.DefaultResultAreaId))
 			record.ResultAreaId = (System.Guid)this.DefaultResultAreaId;
-		if (Record2.IsValidGuid(this.DefaultParentProjectId))
+		if (DataRecord.IsValidGuid(this.DefaultParentProjectId))
 			record.ParentProjectId = (System.Guid)this.DefaultParentProjectId;
-		if (Record2.IsValidGuid(this.DefaultDefaultResourceId))
+		if (DataRecord.IsValidGuid(this.DefaultDefaultResourceId))
 			record.DefaultResourceId = (System.Guid)this.DefaultDefaultResourceId;
-		if (Record2.IsValidGuid(this.DefaultResourcePoolId))
+		if (DataRecord.IsValidGuid(this.DefaultResourcePoolId))
 			record.ResourcePoolId = (System.Guid)this.DefaultResourcePoolId;
-		if (Record2.IsValidGuid(this.DefaultLabelDataId))
+		if (DataRecord.IsValidGuid(this.DefaultLabelDataId))
 			record.LabelDataId = (System.Guid)this.DefaultLabelDataId;
 		base.AdjustNewRecord(rec);
 	}
@@ -1100,8 +1100,8 @@ public class ContactRecordSet2 : LimitedRiskRecord
 		// Only rows that also belong to this set are returned, as the set's own records.
 		System.Collections.ArrayList temp = ((DatabaseContext)Database).AchieveBaseTableCol.Select(RecordSelectCriteria);
 		System.Collections.ArrayList retval = new System.Collections.ArrayList(temp.Count);
-		Record2 rec;
-		foreach (ScheduleView row in temp)
+		DataRecord rec;
+		foreach (DataRecord row in temp)
 		{
 			rec = this.FindMatchingRecord(row.DataRow);
 			if (rec != null)
@@ -1110,7 +1110,7 @@ public class ContactRecordSet2 : LimitedRiskRecord
 		return retval;
 	}//FindRecords
 
-	protected override Record2 CreateRecord(System.Data.DataRowView aView)
+	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
 		return new ResultRecord(aView, (LimitedRiskRecord)this);
 	}//CreateRecord
@@ -1123,10 +1123,10 @@ public class ContactRecordSet2 : LimitedRiskRecord
 	/// <summary>
 	/// The contact default is applied only when it holds a valid GUID.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 rec)
+	protected override void AdjustNewRecord(DataRecord rec)
 	{
 		WebSite record = (WebSite)rec;
-		if (Record2.IsValidGuid(this.DefaultContactId))
+		if (DataRecord.IsValidGuid(this.DefaultContactId))
 			record.ContactId = (System.Guid)this.DefaultContactId;
 		base.AdjustNewRecord(rec);
 	}//AdjustNewRecord

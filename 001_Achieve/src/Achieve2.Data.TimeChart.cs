@@ -21,7 +21,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		database.GetRecordFactory().GetTimeChartFactory().Create(this);
 		
 		// Every constructor keeps the rule that a record never stays without a valid id.
-		if(!Record2.IsValidGuid(this.TimeChartId))
+		if(!DataRecord.IsValidGuid(this.TimeChartId))
 			this.TimeChartId = System.Guid.NewGuid();
 	}
 	
@@ -39,7 +39,7 @@ public class TimeChartRecord : ScheduleRecordBase
 
 			// The factory copy may carry no valid id, so a fresh Guid is issued to keep the copy
 			// distinct.
-			if(!Record2.IsValidGuid(this.TimeChartId))
+			if(!DataRecord.IsValidGuid(this.TimeChartId))
 				this.TimeChartId = System.Guid.NewGuid();
 		}
 		else
@@ -56,7 +56,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	{
 		// Rows read from the database with a null or invalid id get a new Guid, so they gain an id
 		// in memory.
-		if(!Record2.IsValidGuid(this.TimeChartId))
+		if(!DataRecord.IsValidGuid(this.TimeChartId))
 			this.TimeChartId = System.Guid.NewGuid();
 	}
 	
@@ -65,7 +65,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// </summary>
 	public TimeChartRecord(System.Data.DataRow row) : base(row)
 	{
-		if(!Record2.IsValidGuid(this.TimeChartId))
+		if(!DataRecord.IsValidGuid(this.TimeChartId))
 			this.TimeChartId = System.Guid.NewGuid();
 	}
 	#endregion
@@ -75,7 +75,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Makes a copy of the record.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy goes through the TimeChart copy constructor, so the source must be a TimeChart
 		// and must belong to a database.
@@ -86,7 +86,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Makes a copy of the record and all the dependent data records.
 	/// </summary>
-	public override Record2 CopyDeep(System.Collections.Hashtable newRecords)
+	public override DataRecord CopyDeep(System.Collections.Hashtable newRecords)
 	{
 		// A null table is replaced so callers may start a deep copy without one; the table maps
 		// old records to their copies.
@@ -94,7 +94,7 @@ public class TimeChartRecord : ScheduleRecordBase
 			newRecords = new Hashtable();
 
 		// Copy the object
-		Record2 record = CopyShallow();
+		DataRecord record = CopyShallow();
 		// The shallow copy is made first so the copied areas can be pointed at the new chart.
 		CopyDeep((TimeChart) record, newRecords);
 		
@@ -269,7 +269,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Property for the main record id.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -303,7 +303,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		set
 		{
 			// An invalid Guid is stored as DBNull, so reading it back gives Guid.Empty.
-			if (Record2.IsValidGuid(value))
+			if (DataRecord.IsValidGuid(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -317,13 +317,13 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// </summary>
 	[Column(nameof(Name))]
 	[FieldName(nameof(Name))]
-	[ContactEntity(nameof(Name), SearchableFieldType.String)]
+	[SearchableField(nameof(Name), SearchableFieldType.String)]
 	public virtual string Name
 	{
 		get
 		{
 			// A null column reads as an empty string, never null.
-			return Record2.CastToString(this[1], string.Empty);
+			return DataRecord.CastToString(this[1], string.Empty);
 		}
 		
 		set
@@ -337,14 +337,14 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Property to set/get the Description data item.
 	/// </summary>
-	[ContactEntity(nameof(Description), SearchableFieldType.String)]
+	[SearchableField(nameof(Description), SearchableFieldType.String)]
 	[Column(nameof(Description))]
 	[FieldName(nameof(Description))]
 	public virtual string Description
 	{
 		get
 		{
-			return Record2.CastToString(this[2], string.Empty);
+			return DataRecord.CastToString(this[2], string.Empty);
 		}
 		
 		set
@@ -537,7 +537,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		/// This method sets the given record to be associated with this collection.
 		/// This is used for getting the proper default values when a new item is added.
 		/// </summary>
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ChartItem chartItem = (ChartItem) record;
 			// New areas inherit the owner's id before the cache is dropped, so the next read

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Reflection;
 
-using Dalriza.Gadgets;
 using Dalriza.Record;
 
 /// <summary>
@@ -22,7 +21,7 @@ public class ActionRecord : ScheduleRecordBase
 	public ActionRecord( DatabaseContext database )
 	{
 		database.Functionality.RecordManipulationServer.LoadInstantiator( this );
-		if (!Record2.IsValidTrackingId(TrackingId))
+		if (!DataRecord.IsValidTrackingId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
 			
@@ -38,7 +37,7 @@ public class ActionRecord : ScheduleRecordBase
 		if ( database != null )
 		{
 			((DatabaseContext)database).Functionality.RecordManipulationServer.LoadCopier( source , this );
-			if (!Record2.IsValidTrackingId(TrackingId))
+			if (!DataRecord.IsValidTrackingId(TrackingId))
 			{
 				TrackingId =Guid.NewGuid();
 			}					
@@ -51,7 +50,7 @@ public class ActionRecord : ScheduleRecordBase
 	public ActionRecord( DataRowView source , LimitedRiskRecord collection )
 		: base( source , collection )
 	{
-		if (!Record2.IsValidTrackingId(TrackingId))
+		if (!DataRecord.IsValidTrackingId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
 		}			
@@ -59,14 +58,14 @@ public class ActionRecord : ScheduleRecordBase
 	public ActionRecord( DataRow targetRow )
 		: base( targetRow )
 	{
-		if (!Record2.IsValidTrackingId(TrackingId))
+		if (!DataRecord.IsValidTrackingId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
 		}			
 	}
 	#endregion
 	
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// This cast assumes the record is in fact a LinkedActionRecord.
 		LinkedActionRecord copy = new LinkedActionRecord( (LinkedActionRecord)this );
@@ -76,11 +75,11 @@ public class ActionRecord : ScheduleRecordBase
 	/// A null table of copies is replaced with an empty one, so callers may pass null at the top
 	/// level.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable copies)
+	public override DataRecord CopyDeep(Hashtable copies)
 	{
 		if (copies == null) copies = new Hashtable();
 		
-		Record2 copy = CopyShallow();
+		DataRecord copy = CopyShallow();
 		DeepCopyInto( (LinkedActionRecord)copy , copies );
 		return copy;
 	}
@@ -200,7 +199,7 @@ public class ActionRecord : ScheduleRecordBase
 	/// RecordId maps to TrackingId, so setting it with a value that is not a Guid throws an invalid
 	/// cast exception.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -229,7 +228,7 @@ public class ActionRecord : ScheduleRecordBase
 		// on the cast.
 		set
 		{
-			if (Record2.IsValidTrackingId(value))
+			if (DataRecord.IsValidTrackingId(value))
 			{
 				this[0] = value;
 			}
@@ -252,7 +251,7 @@ public class ActionRecord : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsValidTrackingId(value))
+			if (DataRecord.IsValidTrackingId(value))
 			{
 				this[1] = value;
 			}
@@ -277,14 +276,14 @@ public class ActionRecord : ScheduleRecordBase
 		}
 	}	// HasDate
 
-	[ContactEntity("Date", SearchableFieldType.Date)]
+	[SearchableField("Date", SearchableFieldType.Date)]
 	[FieldName("Date")]
 	[Column("Date")]
 	public virtual DateTime Date
 	{
 		get
 		{
-			return Record2.ToDateTime(this[2]);
+			return DataRecord.ToDateTime(this[2]);
 		}
 	}	// Date
 	#endregion ----
@@ -297,7 +296,7 @@ public class ActionRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as false.
-			return Record2.ToBoolean(this[3], false);
+			return DataRecord.ToBoolean(this[3], false);
 		}
 		set
 		{
@@ -314,7 +313,7 @@ public class ActionRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as 0.
-			return Record2.ToDouble(this[4], 0d);
+			return DataRecord.ToDouble(this[4], 0d);
 		}
 		set
 		{

@@ -19,7 +19,7 @@ public class Address : ScheduleRecordBase {
 
     // A new record without a usable key gets a fresh Guid, so every constructed record has a
     // non-empty AddressId.
-    if (!Record2.IsValid(AddressId)) {
+    if (!DataRecord.IsValid(AddressId)) {
       AddressId = System.Guid.NewGuid();
     }
   }
@@ -38,7 +38,7 @@ public class Address : ScheduleRecordBase {
 
       // When the copied row brings no valid id, a new one is assigned so the copy does not end up
       // keyless.
-      if (!Record2.IsValid(AddressId)) {
+      if (!DataRecord.IsValid(AddressId)) {
         AddressId = System.Guid.NewGuid();
       }
     }
@@ -52,7 +52,7 @@ public class Address : ScheduleRecordBase {
 
   public Address(System.Data.DataRowView source, LimitedRiskRecord MasterTable) : base(source, MasterTable) {
 
-    if (!Record2.IsValid(AddressId)) {
+    if (!DataRecord.IsValid(AddressId)) {
       AddressId = System.Guid.NewGuid();
     }
   }
@@ -60,7 +60,7 @@ public class Address : ScheduleRecordBase {
 
   public Address(System.Data.DataRow source) : base(source) {
 
-    if (!Record2.IsValid(AddressId)) {
+    if (!DataRecord.IsValid(AddressId)) {
       AddressId = System.Guid.NewGuid();
     }
   }
@@ -69,7 +69,7 @@ public class Address : ScheduleRecordBase {
   /// <summary>
   /// A shallow copy goes through the copy constructor, so it carries the same database requirement.
   /// </summary>
-  public override Record2 CopyShallow() {
+  public override DataRecord CopyShallow() {
 
     Address result = new Address((Address)this);
 
@@ -81,13 +81,13 @@ public class Address : ScheduleRecordBase {
   /// A null cache is replaced with an empty one so child copying always has a table to record
   /// clones in.
   /// </summary>
-  public override Record2 CopyDeep(Hashtable DataObjectClonesCache) {
+  public override DataRecord CopyDeep(Hashtable DataObjectClonesCache) {
 
     if (DataObjectClonesCache == null) {
       DataObjectClonesCache = new Hashtable();
     }
 
-    Record2 result = CopyShallow();
+    DataRecord result = CopyShallow();
 
     // Child records are copied after the shallow copy exists, because they are attached to the new
     // record.
@@ -215,7 +215,7 @@ public class Address : ScheduleRecordBase {
   }
 
 
-  [AttachmentDraft("RecordId")]
+  [Label("RecordId")]
   public override object RecordId {
     get {
       return AddressId;
@@ -232,12 +232,12 @@ public class Address : ScheduleRecordBase {
   public virtual System.Guid AddressId {
     get {
 
-      return Record2.ConvertToType(this[0], System.Guid.Empty);
+      return DataRecord.ConvertToType(this[0], System.Guid.Empty);
       }
     set {
 
       // An invalid Guid is stored as DBNull, and the getter then returns Guid.Empty.
-      if(Record2.IsValid(value)) {
+      if(DataRecord.IsValid(value)) {
         this[0] = value;
         }
       else {
@@ -251,11 +251,11 @@ public class Address : ScheduleRecordBase {
   public virtual System.Guid ContactId {
     get {
 
-      return Record2.ConvertToType(this[1], System.Guid.Empty);
+      return DataRecord.ConvertToType(this[1], System.Guid.Empty);
       }
     set {
 
-      if(Record2.IsValid(value)) {
+      if(DataRecord.IsValid(value)) {
         this[1] = value;
         }
       else {
@@ -268,7 +268,7 @@ public class Address : ScheduleRecordBase {
   public virtual Dalriza.Achieve.CRM.AddressType Type {
     get {
       // A null Type column reads as enum value 0.
-      return (Dalriza.Achieve.CRM.AddressType)Record2.ConvertToType(this[2], 0);
+      return (Dalriza.Achieve.CRM.AddressType)DataRecord.ConvertToType(this[2], 0);
       }
     set {
       this[2] = (int)value;
@@ -291,18 +291,18 @@ public class Address : ScheduleRecordBase {
 
   public static string GetTypeName(Dalriza.Achieve.CRM.AddressType EnumValue) {
 
-    return StepListForm.GetStringFromEnum(EnumValue);
+    return EnumDescription.GetName(EnumValue);
   }
 
 
   public static Dalriza.Achieve.CRM.AddressType ParseType(string EnumName) {
 
-    return (Dalriza.Achieve.CRM.AddressType)StepListForm.GetEnumFromString(typeof(Dalriza.Achieve.CRM.AddressType), EnumName);
+    return (Dalriza.Achieve.CRM.AddressType)EnumDescription.GetValue(typeof(Dalriza.Achieve.CRM.AddressType), EnumName);
   }
 
 
   [FieldNameAttribute("TypeText")]
-  [AttachmentDraft("TypeText")]
+  [Label("TypeText")]
   public virtual string TypeText {
     get {
       return Address.GetTypeName(Type);
@@ -312,13 +312,13 @@ public class Address : ScheduleRecordBase {
     }
   }
 
-  [ContactEntity("Name", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("Name", Dalriza.Record.SearchableFieldType.String)]
   [FieldNameAttribute("Name")]
   [ColumnAttribute("Name")]
   public virtual string Name {
     get {
 
-      return Record2.ConvertToType(this[3], string.Empty);
+      return DataRecord.ConvertToType(this[3], string.Empty);
       }
     set {
 
@@ -327,12 +327,12 @@ public class Address : ScheduleRecordBase {
   }
 
   [FieldNameAttribute("City")]
-  [ContactEntity("City", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("City", Dalriza.Record.SearchableFieldType.String)]
   [ColumnAttribute("City")]
   public virtual string City {
     get {
 
-      return Record2.ConvertToType(this[4], string.Empty);
+      return DataRecord.ConvertToType(this[4], string.Empty);
       }
     set {
 
@@ -340,13 +340,13 @@ public class Address : ScheduleRecordBase {
       }
   }
 
-  [ContactEntity("State", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("State", Dalriza.Record.SearchableFieldType.String)]
   [FieldNameAttribute("State")]
   [ColumnAttribute("State")]
   public virtual string State {
     get {
 
-      return Record2.ConvertToType(this[5], string.Empty);
+      return DataRecord.ConvertToType(this[5], string.Empty);
       }
     set {
 
@@ -355,12 +355,12 @@ public class Address : ScheduleRecordBase {
   }
 
   [FieldNameAttribute("Country")]
-  [ContactEntity("Country", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("Country", Dalriza.Record.SearchableFieldType.String)]
   [ColumnAttribute("Country")]
   public virtual string Country {
     get {
 
-      return Record2.ConvertToType(this[6], string.Empty);
+      return DataRecord.ConvertToType(this[6], string.Empty);
       }
     set {
 
@@ -370,11 +370,11 @@ public class Address : ScheduleRecordBase {
 
   [FieldNameAttribute("PostalCode")]
   [ColumnAttribute("PostalCode")]
-  [ContactEntity("PostalCode", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("PostalCode", Dalriza.Record.SearchableFieldType.String)]
   public virtual string PostalCode {
     get {
 
-      return Record2.ConvertToType(this[7], string.Empty);
+      return DataRecord.ConvertToType(this[7], string.Empty);
       }
     set {
 
@@ -384,11 +384,11 @@ public class Address : ScheduleRecordBase {
 
   [FieldNameAttribute("Street")]
   [ColumnAttribute("Street")]
-  [ContactEntity("Street", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("Street", Dalriza.Record.SearchableFieldType.String)]
   public virtual string Street {
     get {
 
-      return Record2.ConvertToType(this[8], string.Empty);
+      return DataRecord.ConvertToType(this[8], string.Empty);
       }
     set {
 
@@ -396,13 +396,13 @@ public class Address : ScheduleRecordBase {
       }
   }
 
-  [ContactEntity("Notes", Dalriza.Record.SearchableFieldType.String)]
+  [SearchableField("Notes", Dalriza.Record.SearchableFieldType.String)]
   [FieldNameAttribute("Notes")]
   [ColumnAttribute("Notes")]
   public virtual string Notes {
     get {
 
-      return Record2.ConvertToType(this[9], string.Empty);
+      return DataRecord.ConvertToType(this[9], string.Empty);
       }
     set {
 

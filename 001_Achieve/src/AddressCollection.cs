@@ -28,9 +28,9 @@ public class AddressCollection : LimitedRiskRecord {
 
     // Capacity is sized to the selected row count, which is an upper bound on the result.
     System.Collections.ArrayList results = new System.Collections.ArrayList(datarows.Count);
-    Record2 found_record;
+    DataRecord found_record;
 
-    foreach (ScheduleView data_row in datarows) {
+    foreach (DataRecord data_row in datarows) {
       found_record = this.FindMatchingRecord(data_row.DataRow);
 
       if (found_record != null) {
@@ -45,7 +45,7 @@ public class AddressCollection : LimitedRiskRecord {
   /// <summary>
   /// New records are given this collection as their master table.
   /// </summary>
-  protected override Record2 CreateRecord(DataRowView Source) {
+  protected override DataRecord CreateRecord(DataRowView Source) {
     return new Address(Source, this);
   }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlTypes;
-using Dalriza.Data;
 using Dalriza.Record;
 using Dalriza.Achieve.DWP;
 using System.Collections;
@@ -21,7 +20,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 		// Every constructor ends with this check, so a wrapped record always carries a usable id
 		// even when its row held none.
-		if( !Record2.IsValidGuid( this.AppointmentId ) )
+		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
 		{
 			this.AppointmentId = System.Guid.NewGuid();
 		}
@@ -41,7 +40,7 @@ public partial class Appointment2 : ScheduleRecordBase
 			
 			// The copied row may bring the original's id or none; a fresh one is assigned only
 			// when it is missing or invalid.
-			if( !Record2.IsValidGuid( this.AppointmentId ) )
+			if( !DataRecord.IsValidGuid( this.AppointmentId ) )
 			{
 				this.AppointmentId = System.Guid.NewGuid();
 			}			
@@ -57,7 +56,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <param name="list">The list containing the Appointment component.</param>
 	public Appointment2( DataRowView dataRowView, LimitedRiskRecord list ) : base( dataRowView, list )
 	{
-		if( !Record2.IsValidGuid( this.AppointmentId ) )
+		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
 		{
 			this.AppointmentId = System.Guid.NewGuid();
 		}
@@ -69,7 +68,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <param name="dataRow">The DataRow to be wrapped by the Appointment component.</param>
 	public Appointment2( DataRow dataRow ) : base( dataRow )
 	{
-		if( !Record2.IsValidGuid( this.AppointmentId ) )
+		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
 		{
 			this.AppointmentId = System.Guid.NewGuid();
 		}
@@ -79,7 +78,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// Copies the Appointment, shallowly
 	/// </summary>
 	/// <returns>A copied Appointment</returns>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy is built as an Appointment3 by casting through object, so this only works when
 		// the instance really is an Appointment3.
@@ -91,13 +90,13 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// Copies the Appointment, deep. Any record will be cloned.
 	/// </summary>
 	/// <returns>A copied Appointment</returns>
-	public override Record2 CopyDeep( System.Collections.Hashtable translateTable )
+	public override DataRecord CopyDeep( System.Collections.Hashtable translateTable )
 	{
 		// A null table is replaced here, so callers may pass null for a top-level copy.
 		if( translateTable == null )
 			translateTable = new System.Collections.Hashtable();
 			
-		Record2 addRecord = CopyShallow();
+		DataRecord addRecord = CopyShallow();
 
 		// The helper body is empty, so a deep copy currently yields the same result as a shallow
 		// one and the table is left unchanged.
@@ -248,7 +247,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <remarks>
 	/// Only applicable to records that are uniquely identified by one column.
 	/// </remarks>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -274,12 +273,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsGuid( this[ 0 ] );
+			return DataRecord.FormatAsGuid( this[ 0 ] );
 		}
 		set
 		{
 			// Invalid Guids are stored as DBNull, so the column holds either a real id or null.
-			if( Record2.IsValidGuid( value ) )
+			if( DataRecord.IsValidGuid( value ) )
 				this[ 0 ] = value;
 			else
 				this[ 0 ] = System.DBNull.Value;
@@ -293,12 +292,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("Subject")]
 	[Column("Subject")]
-	[ContactEntity("Subject", SearchableFieldType.String )]
+	[SearchableField("Subject", SearchableFieldType.String )]
 	public virtual string Subject
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 1 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 1 ], string.Empty); ;
 		}
 		set
 		{
@@ -313,12 +312,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("Location")]
 	[Column("Location")]
-	[ContactEntity("Location", SearchableFieldType.String )]
+	[SearchableField("Location", SearchableFieldType.String )]
 	public virtual string Location
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 2 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 2 ], string.Empty); ;
 		}
 		set
 		{
@@ -333,12 +332,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("Keywords")]
 	[Column("Keywords")]
-	[ContactEntity("Keywords", SearchableFieldType.String )]
+	[SearchableField("Keywords", SearchableFieldType.String )]
 	public virtual string Keywords
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 3 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 3 ], string.Empty); ;
 		}
 		set
 		{
@@ -357,7 +356,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 4 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 4 ], false) ; 
 		}
 		set
 		{
@@ -388,12 +387,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("StartDateTime")]
 	[Column("StartDateTime")]
-	[ContactEntity("StartDateTime", SearchableFieldType.DateTime )]
+	[SearchableField("StartDateTime", SearchableFieldType.DateTime )]
 	public virtual System.DateTime StartDateTime
 	{
 		get
 		{
-			return Record2.FormatAsDateTime( this[ 5 ] );
+			return DataRecord.FormatAsDateTime( this[ 5 ] );
 		}
 	}
 	#endregion
@@ -418,12 +417,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("EndDateTime")]
 	[Column("EndDateTime")]
-	[ContactEntity("EndDateTime", SearchableFieldType.DateTime )]
+	[SearchableField("EndDateTime", SearchableFieldType.DateTime )]
 	public virtual System.DateTime EndDateTime
 	{
 		get
 		{
-			return Record2.FormatAsDateTime( this[ 6 ] );
+			return DataRecord.FormatAsDateTime( this[ 6 ] );
 		}
 	}
 	#endregion
@@ -459,19 +458,19 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// Maps entity to datafield in base type (non-polymorphically derived).
 	/// </summary>
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			int field = Priority;
 
-			return Record2.FormatAsString( field );
+			return DataRecord.FormatAsString( field );
 		}
 		set
 		{
 			// Text set here goes through the integer parser and then the ordinary Priority setter.
-			Priority = Record2.FormatAsInteger( value );
+			Priority = DataRecord.FormatAsInteger( value );
 		}
 	}
 	#endregion
@@ -486,11 +485,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsGuid( this[ 8 ] );
+			return DataRecord.FormatAsGuid( this[ 8 ] );
 		}
 		set
 		{
-			if( Record2.IsValidGuid( value ) )
+			if( DataRecord.IsValidGuid( value ) )
 				this[ 8 ] = value;
 			else
 				this[ 8 ] = System.DBNull.Value;
@@ -508,7 +507,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsInteger(this[ 9 ], 0) ; 
+			return DataRecord.FormatAsInteger(this[ 9 ], 0) ; 
 		}
 		set
 		{
@@ -527,7 +526,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 10 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 10 ], false) ; 
 		}
 		set
 		{
@@ -546,7 +545,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsInteger(this[ 11 ], 0) ; 
+			return DataRecord.FormatAsInteger(this[ 11 ], 0) ; 
 		}
 		set
 		{
@@ -561,12 +560,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("ReminderSound")]
 	[Column("ReminderSound")]
-	[ContactEntity("ReminderSound", SearchableFieldType.String )]
+	[SearchableField("ReminderSound", SearchableFieldType.String )]
 	public virtual string ReminderSound
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 12 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 12 ], string.Empty); ;
 		}
 		set
 		{
@@ -579,12 +578,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	
 	public static string ConvertShowTimeAsToText(Dalriza.Achieve.DWP.ShowTimeAs value)
 	{
-		return StepListForm.ToString( value );
+		return EnumDescription.GetName( value );
 	}
 	
 	public static Dalriza.Achieve.DWP.ShowTimeAs ParseShowTimeAs( string value)
 	{
-		return (Dalriza.Achieve.DWP.ShowTimeAs)StepListForm.FromString(typeof(Dalriza.Achieve.DWP.ShowTimeAs), value);
+		return (Dalriza.Achieve.DWP.ShowTimeAs)EnumDescription.GetValue(typeof(Dalriza.Achieve.DWP.ShowTimeAs), value);
 	}
 	
 	/// <summary>
@@ -598,7 +597,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			// A null column reads as 1, not 0, so the default display state differs from the
 			// enum's zero value.
-			return (Dalriza.Achieve.DWP.ShowTimeAs)Record2.FormatAsInteger(this[13], 1); 
+			return (Dalriza.Achieve.DWP.ShowTimeAs)DataRecord.FormatAsInteger(this[13], 1); 
 		}
 		set
 		{
@@ -634,7 +633,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <summary>
 	/// Maps entity to datafield in base type (non-polymorphically derived).
 	/// </summary>
-	[AttachmentDraft("ShowTimeAsText")]
+	[Label("ShowTimeAsText")]
 	[FieldName("ShowTimeAsText")]
 	public virtual string ShowTimeAsText
 	{
@@ -646,7 +645,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		}
 		set
 		{
-			// The text form round-trips through the parse and format helpers on StepListForm.
+			// The text form round-trips through the parse and format helpers on EnumDescription.
 			ShowTimeAs = ParseShowTimeAs( value );
 		}
 	}
@@ -659,12 +658,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("BillingInformation")]
 	[Column("BillingInformation")]
-	[ContactEntity("BillingInformation", SearchableFieldType.String )]
+	[SearchableField("BillingInformation", SearchableFieldType.String )]
 	public virtual string BillingInformation
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 14 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 14 ], string.Empty); ;
 		}
 		set
 		{
@@ -679,12 +678,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("CompanyText")]
 	[Column("CompanyText")]
-	[ContactEntity("CompanyText", SearchableFieldType.String )]
+	[SearchableField("CompanyText", SearchableFieldType.String )]
 	public virtual string CompanyText
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 15 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 15 ], string.Empty); ;
 		}
 		set
 		{
@@ -699,12 +698,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("MileageInformation")]
 	[Column("MileageInformation")]
-	[ContactEntity("MileageInformation", SearchableFieldType.String )]
+	[SearchableField("MileageInformation", SearchableFieldType.String )]
 	public virtual string MileageInformation
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 16 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 16 ], string.Empty); ;
 		}
 		set
 		{
@@ -719,12 +718,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("Notes")]
 	[Column("Notes")]
-	[ContactEntity("Notes", SearchableFieldType.String )]
+	[SearchableField("Notes", SearchableFieldType.String )]
 	public virtual string Notes
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 17 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 17 ], string.Empty); ;
 		}
 		set
 		{
@@ -743,11 +742,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsGuid( this[ 18 ] );
+			return DataRecord.FormatAsGuid( this[ 18 ] );
 		}
 		set
 		{
-			if( Record2.IsValidGuid( value ) )
+			if( DataRecord.IsValidGuid( value ) )
 				this[ 18 ] = value;
 			else
 				this[ 18 ] = System.DBNull.Value;
@@ -765,11 +764,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsGuid( this[ 19 ] );
+			return DataRecord.FormatAsGuid( this[ 19 ] );
 		}
 		set
 		{
-			if( Record2.IsValidGuid( value ) )
+			if( DataRecord.IsValidGuid( value ) )
 				this[ 19 ] = value;
 			else
 				this[ 19 ] = System.DBNull.Value;
@@ -787,7 +786,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsInteger(this[ 20 ], 0) ; 
+			return DataRecord.FormatAsInteger(this[ 20 ], 0) ; 
 		}
 		set
 		{
@@ -806,7 +805,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsInteger(this[ 21 ], 0) ; 
+			return DataRecord.FormatAsInteger(this[ 21 ], 0) ; 
 		}
 		set
 		{
@@ -821,12 +820,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("EvaluationNotes")]
 	[Column("EvaluationNotes")]
-	[ContactEntity("EvaluationNotes", SearchableFieldType.String )]
+	[SearchableField("EvaluationNotes", SearchableFieldType.String )]
 	public virtual string EvaluationNotes
 	{
 		get
 		{
-			return Record2.FormatAsString(this[ 22 ], string.Empty); ;
+			return DataRecord.FormatAsString(this[ 22 ], string.Empty); ;
 		}
 		set
 		{
@@ -845,7 +844,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 23 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 23 ], false) ; 
 		}
 		set
 		{
@@ -864,7 +863,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 24 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 24 ], false) ; 
 		}
 		set
 		{
@@ -883,7 +882,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 25 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 25 ], false) ; 
 		}
 		set
 		{
@@ -902,11 +901,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsGuid( this[ 26 ] );
+			return DataRecord.FormatAsGuid( this[ 26 ] );
 		}
 		set
 		{
-			if( Record2.IsValidGuid( value ) )
+			if( DataRecord.IsValidGuid( value ) )
 				this[ 26 ] = value;
 			else
 				this[ 26 ] = System.DBNull.Value;
@@ -934,12 +933,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("RecurrenceDate")]
 	[Column("RecurrenceDate")]
-	[ContactEntity("RecurrenceDate", SearchableFieldType.DateTime )]
+	[SearchableField("RecurrenceDate", SearchableFieldType.DateTime )]
 	public virtual System.DateTime RecurrenceDate
 	{
 		get
 		{
-			return Record2.FormatAsDateTime( this[ 27 ] );
+			return DataRecord.FormatAsDateTime( this[ 27 ] );
 		}
 	}
 	#endregion
@@ -954,7 +953,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 28 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 28 ], false) ; 
 		}
 		set
 		{
@@ -973,7 +972,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsBoolean(this[ 29 ], false) ; 
+			return DataRecord.FormatAsBoolean(this[ 29 ], false) ; 
 		}
 		set
 		{
@@ -992,7 +991,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsGuid(this[ 30 ]); 
+			return DataRecord.FormatAsGuid(this[ 30 ]); 
 		}
 		set
 		{
@@ -1028,12 +1027,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("LastExpiredReminder")]
 	[Column("LastExpiredReminder")]
-	[ContactEntity("LastExpiredReminder", SearchableFieldType.DateTime )]
+	[SearchableField("LastExpiredReminder", SearchableFieldType.DateTime )]
 	public virtual System.DateTime LastExpiredReminder
 	{
 		get
 		{
-			return Record2.FormatAsDateTime( this[ 31 ] );
+			return DataRecord.FormatAsDateTime( this[ 31 ] );
 		}
 	}
 	#endregion
@@ -1058,12 +1057,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	[FieldName("DateModified")]
 	[Column("DateModified")]
-	[ContactEntity("DateModified", SearchableFieldType.DateTime )]
+	[SearchableField("DateModified", SearchableFieldType.DateTime )]
 	public virtual System.DateTime DateModified
 	{
 		get
 		{
-			return Record2.FormatAsDateTime( this[ 32 ] );
+			return DataRecord.FormatAsDateTime( this[ 32 ] );
 		}
 	}
 	#endregion
@@ -1072,12 +1071,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	
 	public static string ConvertCompletionStateToText(Dalriza.Achieve.DWP.AppointmentCompletionState value)
 	{
-		return StepListForm.ToString( value );
+		return EnumDescription.GetName( value );
 	}
 	
 	public static Dalriza.Achieve.DWP.AppointmentCompletionState ParseCompletionState( string value)
 	{
-		return (Dalriza.Achieve.DWP.AppointmentCompletionState)StepListForm.FromString(typeof(Dalriza.Achieve.DWP.AppointmentCompletionState), value);
+		return (Dalriza.Achieve.DWP.AppointmentCompletionState)EnumDescription.GetValue(typeof(Dalriza.Achieve.DWP.AppointmentCompletionState), value);
 	}
 	
 	/// <summary>
@@ -1090,7 +1089,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		get
 		{
 			// A null column reads as state 0.
-			return (Dalriza.Achieve.DWP.AppointmentCompletionState)Record2.FormatAsInteger(this[33], 0); 
+			return (Dalriza.Achieve.DWP.AppointmentCompletionState)DataRecord.FormatAsInteger(this[33], 0); 
 		}
 		set
 		{
@@ -1125,7 +1124,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// Maps entity to datafield in base type (non-polymorphically derived).
 	/// </summary>
 	[FieldName("CompletionStateText")]
-	[AttachmentDraft("CompletionStateText")]
+	[Label("CompletionStateText")]
 	public virtual string CompletionStateText
 	{
 		get
@@ -1152,7 +1151,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsInteger(this[ 34 ], 0) ; 
+			return DataRecord.FormatAsInteger(this[ 34 ], 0) ; 
 		}
 		set
 		{
@@ -1185,7 +1184,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.FormatAsDateTime( this[ 35 ] );
+			return DataRecord.FormatAsDateTime( this[ 35 ] );
 		}
 	}
 	#endregion
@@ -1195,7 +1194,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 	#region Label
 	/// <summary>
-	/// Manages the <see cref="Record2"/> property, Label.
+	/// Manages the <see cref="DataRecord"/> property, Label.
 	/// </summary>
 	public virtual ColoredLabelRecord Label
 	{
@@ -1239,7 +1238,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 	#region MasterProject
 	/// <summary>
-	/// Manages the <see cref="Record2"/> property, MasterProject.
+	/// Manages the <see cref="DataRecord"/> property, MasterProject.
 	/// </summary>
 	public virtual ProjectRecord3 MasterProject
 	{
@@ -1279,7 +1278,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 	#region AssociatedTask
 	/// <summary>
-	/// Manages the <see cref="Record2"/> property, AssociatedTask.
+	/// Manages the <see cref="DataRecord"/> property, AssociatedTask.
 	/// </summary>
 	public virtual TaskRecord AssociatedTask
 	{
@@ -1318,7 +1317,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 	#region RecurrenceRecord
 	/// <summary>
-	/// Manages the <see cref="Record2"/> property, RecurrenceRecord.
+	/// Manages the <see cref="DataRecord"/> property, RecurrenceRecord.
 	/// </summary>
 	public virtual RecurrenceOccurrence RecurrenceRecord
 	{

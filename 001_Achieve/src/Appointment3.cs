@@ -8,7 +8,7 @@ using Dalriza.Achieve.DWP;
 using Dalriza.Record;
 
 /// <summary>Represents an Appointment.</summary>
-[ClassDisplay("Subject")]
+[Caption("Subject")]
 public class Appointment3 : Appointment2, IInformationFormProvider {
 	/// <summary>
 	/// Shared by every appointment; the time bar brush picks one of these by ShowTimeAs.
@@ -373,7 +373,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 			
 			// An invalid start or end gives zero. A reversed range still gives a positive length:
 			// start 10:00 and end 09:30 make 30 minutes.
-			if (Record2.IsValidTime(start) && Record2.IsValidTime(end)){
+			if (DataRecord.IsValidTime(start) && DataRecord.IsValidTime(end)){
 				if (end >= start){
 					return end - start;
 				}
@@ -455,7 +455,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	}
 
 	public bool IsTaskOrProject(){
-		return Record2.IsValidRecordId(ProjectId) || Record2.IsValidRecordId(TaskId);
+		return DataRecord.IsValidRecordId(ProjectId) || DataRecord.IsValidRecordId(TaskId);
 	}
 	
 	public override string RecordDisplayName{

@@ -1,5 +1,4 @@
 using System;
-using Dalriza.Data;
 using Dalriza.Record;
 using System.Collections;
 
@@ -31,9 +30,9 @@ public partial class AppointmentCollection : LimitedRiskRecord
 		System.Collections.ArrayList records = ((DatabaseContext)Database).DatabaseTable.Appointments.SelectRecords(searchCriteria);
 		System.Collections.ArrayList components = new System.Collections.ArrayList(records.Count);
 
-		foreach (ScheduleView record in records)
+		foreach (DataRecord record in records)
 		{
-			Record2 newRecord = FindMatchingRecord(record.DataRow);
+			DataRecord newRecord = FindMatchingRecord(record.DataRow);
 			if (newRecord != null)
 			{
 				components.Add(newRecord);
@@ -42,7 +41,7 @@ public partial class AppointmentCollection : LimitedRiskRecord
 		return components;
 	}
 
-	protected override Record2 CreateRecord(System.Data.DataRowView dataRowView)
+	protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
 	{
 		// Rows in this collection are wrapped as ImageEntry records, which must match the type
 		// reported below.

@@ -77,7 +77,7 @@ public class ArrayListAdapter : ProjectRecordList
         return null;
     }
 
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         base.AdjustNewRecord(record);
 

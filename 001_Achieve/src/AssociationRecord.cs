@@ -57,7 +57,7 @@ public class AssociationRecord : ScheduleRecordBase
 	/// The cast requires the runtime type to be SortableAssociationRecord, so a plain
 	/// AssociationRecord cannot be copied.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		SortableAssociationRecord newRecord = new SortableAssociationRecord((SortableAssociationRecord) this);
 		return newRecord;
@@ -68,12 +68,12 @@ public class AssociationRecord : ScheduleRecordBase
 	/// A null visited table is replaced with a new one, so callers can start a deep copy without
 	/// supplying one.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable visitedRecords)
+	public override DataRecord CopyDeep(Hashtable visitedRecords)
 	{
 		if (visitedRecords == null)
 			visitedRecords = new Hashtable();
 
-		Record2 newRecord = CopyShallow();
+		DataRecord newRecord = CopyShallow();
 		CopyDeep((SortableAssociationRecord) newRecord, visitedRecords);
 		return newRecord;
 	}
@@ -168,7 +168,7 @@ public class AssociationRecord : ScheduleRecordBase
 	}
 
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -280,7 +280,7 @@ public class AssociationRecord : ScheduleRecordBase
 	}
 
 
-	[ContactEntity("StartDate", SearchableFieldType.Date)]
+	[SearchableField("StartDate", SearchableFieldType.Date)]
 	[FieldNameAttribute("StartDate")]
 	[ColumnAttribute("StartDate")]
 	public virtual DateTime StartDate
@@ -303,7 +303,7 @@ public class AssociationRecord : ScheduleRecordBase
 
 
 	[ColumnAttribute("EndDate")]
-	[ContactEntity("EndDate", SearchableFieldType.Date)]
+	[SearchableField("EndDate", SearchableFieldType.Date)]
 	[FieldNameAttribute("EndDate")]
 	public virtual DateTime EndDate
 	{

@@ -22,7 +22,7 @@ public class Attachment3 : ScheduleRecordBase
       database.GetSchema().GetAttachmentTable().Initialize(this);
 
       // Initialize some fields to default values
-      if (!Record2.IsValidId(AttachmentId))
+      if (!DataRecord.IsValidId(AttachmentId))
       {
          // A record whose row holds no valid id gets a fresh Guid, so every instance leaves
          // construction with a usable key.
@@ -44,7 +44,7 @@ public class Attachment3 : ScheduleRecordBase
          database.GetSchema().GetAttachmentTable().Copy(other, this);
 
          // Initialize some fields to default values
-         if (!Record2.IsValidId(AttachmentId))
+         if (!DataRecord.IsValidId(AttachmentId))
          {
             // Runs after the copy, so an id the source carried is kept and a new one is made only
             // when the copied id is invalid.
@@ -67,7 +67,7 @@ public class Attachment3 : ScheduleRecordBase
       : base(rowView, owner)
    {
       // Initialize some fields to default values
-      if (!Record2.IsValidId(AttachmentId))
+      if (!DataRecord.IsValidId(AttachmentId))
       {
          AttachmentId = System.Guid.NewGuid();
       }
@@ -82,7 +82,7 @@ public class Attachment3 : ScheduleRecordBase
       : base(row)
    {
       // Initialize some fields to default values
-      if (!Record2.IsValidId(AttachmentId))
+      if (!DataRecord.IsValidId(AttachmentId))
       {
          AttachmentId = System.Guid.NewGuid();
       }
@@ -93,7 +93,7 @@ public class Attachment3 : ScheduleRecordBase
    /// Create a copy of the record that holds no references to other records.
    /// </summary>
    /// <returns>Copy of the record without record references.</returns>
-   public override Record2 CopyShallow()
+   public override DataRecord CopyShallow()
    {
       // The cast succeeds only when this instance is an AttachmentDraft; on a plain Attachment3 it
       // throws InvalidCastException.
@@ -107,7 +107,7 @@ public class Attachment3 : ScheduleRecordBase
    /// </summary>
    /// <param name="replacements">Hash of original records to replacements to be used when repairing.</param>
    /// <returns>Copy of this record and any referenced records.</returns>
-   public override Record2 CopyDeep(Hashtable replacements)
+   public override DataRecord CopyDeep(Hashtable replacements)
    {
       if (replacements == null)
       {
@@ -116,7 +116,7 @@ public class Attachment3 : ScheduleRecordBase
          replacements = new Hashtable();
       }
 
-      Record2 copy = CopyShallow();
+      DataRecord copy = CopyShallow();
       CopyDeepHelper((AttachmentDraft)copy, replacements);
 
       return copy;
@@ -267,7 +267,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Copies the related properties of the specified record into this one.
    /// </summary>
-   public override void PropagateRelatedProperties(Record2 frmV)
+   public override void PropagateRelatedProperties(DataRecord frmV)
    {
       Attachment3 froms = frmV as Attachment3;
       if (froms != null)
@@ -327,7 +327,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the value of attachment_id.
    /// </summary>
-   [RecordId("RecordId")]
+   [Label("RecordId")]
    public override object RecordId
    {
       get
@@ -357,7 +357,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat guid to db
       set
       {
-         if (Record2.IsValidId(value))
+         if (DataRecord.IsValidId(value))
          {
             this[0] = value;
          }
@@ -383,7 +383,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat guid to db
       set
       {
-         if (Record2.IsValidId(value))
+         if (DataRecord.IsValidId(value))
          {
             this[1] = value;
          }
@@ -397,7 +397,7 @@ public class Attachment3 : ScheduleRecordBase
    /// Gets/Sets the value of name.
    /// </summary>
    [Column("Name")]
-   [SearchField("Name", SearchableFieldType.String)]
+   [SearchableField("Name", SearchableFieldType.String)]
    [FieldName("Name")]
    public virtual string Name
    {
@@ -405,7 +405,7 @@ public class Attachment3 : ScheduleRecordBase
       get
       {
          // A DBNull name reads as an empty string, never null.
-         return Record2.ToText(this[2], string.Empty);
+         return DataRecord.ToText(this[2], string.Empty);
       }
 
       // No need to translate string for db
@@ -417,7 +417,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the value of description.
    /// </summary>
-   [SearchField("Description", SearchableFieldType.String)]
+   [SearchableField("Description", SearchableFieldType.String)]
    [Column("Description")]
    [FieldName("Description")]
    public virtual string Description
@@ -425,7 +425,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return Record2.ToText(this[3], string.Empty);
+         return DataRecord.ToText(this[3], string.Empty);
       }
 
       // No need to translate string for db
@@ -437,7 +437,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the value of url.
    /// </summary>
-   [SearchField("URL", SearchableFieldType.String)]
+   [SearchableField("URL", SearchableFieldType.String)]
    [Column("URL")]
    [FieldName("URL")]
    public virtual string URL
@@ -445,7 +445,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return Record2.ToText(this[4], string.Empty);
+         return DataRecord.ToText(this[4], string.Empty);
       }
 
       // No need to translate string for db
@@ -485,19 +485,19 @@ public class Attachment3 : ScheduleRecordBase
    /// Gets/Sets the visual value of the Priority.
    /// </summary>
    [FieldName("PriorityText")]
-   [RecordId("PriorityText")]
+   [Label("PriorityText")]
    public virtual string PriorityText
    {
       get
       {
          int priority = this.Priority;
-         return Record2.PriorityToText(priority);
+         return DataRecord.PriorityToText(priority);
       }
       set
       {
          // Round-trips through the text form, so the priority stored is what PriorityFromText
          // makes of the text.
-         Priority = Record2.PriorityFromText(value);
+         Priority = DataRecord.PriorityFromText(value);
       }
    }
    #endregion // Fields
@@ -649,7 +649,7 @@ public class Attachment3 : ScheduleRecordBase
       }
 
 
-      public override bool AreRelated(Record2 recA, Record2 recB)
+      public override bool AreRelated(DataRecord recA, DataRecord recB)
       {
          Attachment3 a = recA as Attachment3, b = recB as Attachment3;
          if (a == null || b == null)
@@ -665,7 +665,7 @@ public class Attachment3 : ScheduleRecordBase
       }
 
 
-      protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 recA)
+      protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord recA)
       {
          Attachment3 self = (Attachment3)recA;
          // Throws InvalidCastException unless recA is an Attachment3.
@@ -673,7 +673,7 @@ public class Attachment3 : ScheduleRecordBase
       }
 
 
-      public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 recA, bool isIncrement)
+      public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord recA, bool isIncrement)
       {
          Attachment3 self = (Attachment3)recA;
          return self.GetPrioritizationSelectCriteria(isIncrement);

@@ -19,7 +19,7 @@ public class Belief : ScheduleRecordBase
 		: base()
 	{
 		database.GetTables().GetBeliefTable().InsertRecord(this);
-		if (!Record2.IsAssigned(this.BeliefId))
+		if (!DataRecord.IsAssigned(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
 		}
@@ -34,7 +34,7 @@ public class Belief : ScheduleRecordBase
 		if (database != null)
 		{
 			database.GetTables().GetBeliefTable().InsertRecord(original, this);
-			if (!Record2.IsAssigned(this.BeliefId))
+			if (!DataRecord.IsAssigned(this.BeliefId))
 			{
 				this.BeliefId = Guid.NewGuid();
 			}
@@ -48,7 +48,7 @@ public class Belief : ScheduleRecordBase
 	public Belief(DataRowView dataRowView, LimitedRiskRecord collection) 
 		: base (dataRowView, collection)
 	{
-		if (!Record2.IsAssigned(this.BeliefId))
+		if (!DataRecord.IsAssigned(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
 		}
@@ -57,12 +57,12 @@ public class Belief : ScheduleRecordBase
 		:
 		base(dataRow)
 	{
-		if (!Record2.IsAssigned(this.BeliefId))
+		if (!DataRecord.IsAssigned(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
 		}
 	}
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		GoalRecordView copy = new GoalRecordView((GoalRecordView) this);
 		return copy;
@@ -72,12 +72,12 @@ public class Belief : ScheduleRecordBase
 	/// A fresh hashtable is made when none is passed; it is shared through the recursive child
 	/// copies.
 	/// </summary>
-	public override Record2 CopyDeep(System.Collections.Hashtable copyHash)
+	public override DataRecord CopyDeep(System.Collections.Hashtable copyHash)
 	{
 		if (copyHash == null)
 			copyHash = new Hashtable();
 		
-		Record2 copy = this.CopyShallow();
+		DataRecord copy = this.CopyShallow();
 		SafeDeepCopy((GoalRecordView) copy, copyHash);
 		
 		return copy;
@@ -183,7 +183,7 @@ public class Belief : ScheduleRecordBase
 
 	public override bool HasPotentialParentInCollection()
 	{
-		return Record2.IsAssigned(ParentBeliefId);
+		return DataRecord.IsAssigned(ParentBeliefId);
 	}
 
 	 protected override System.Collections.ArrayList GetIDFieldNames()
@@ -241,7 +241,7 @@ public class Belief : ScheduleRecordBase
 		return this.IsExpanded;
 	}
 
-    public override void PropagateValues(Record2 source)
+    public override void PropagateValues(DataRecord source)
     {
         Belief sourceBelief = source as Belief;
         if (sourceBelief == null)
@@ -257,7 +257,7 @@ public class Belief : ScheduleRecordBase
     /// Unlike PropagateValues, this assigns GoalId even when it is equal, which still runs the
     /// cascade in the GoalId setter.
     /// </summary>
-    public override void PropagateRelatedProperties(Record2 source)
+    public override void PropagateRelatedProperties(DataRecord source)
     {
         Belief sourceBelief = source as Belief;
         if(sourceBelief != null)
@@ -340,7 +340,7 @@ public class Belief : ScheduleRecordBase
 
 	#region Database fields expressed as properties
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get{return BeliefId;}
@@ -353,7 +353,7 @@ public class Belief : ScheduleRecordBase
 		{
 			// The parent is looked up in the owning collection first and in the belief table only
 			// when the collection yields none; a top-level belief returns null without any lookup.
-			Record2 parent = null;
+			DataRecord parent = null;
 			if (this.HasPotentialParentInCollection())
 			{
 				if (this.Collection != null)
@@ -370,7 +370,7 @@ public class Belief : ScheduleRecordBase
 			this.SetParent(value);
 		}
 	}
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get { return this.ParentGoalEmpoweringBelief; }
 	}
@@ -390,7 +390,7 @@ public class Belief : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsAssigned(value))
+			if (DataRecord.IsAssigned(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -407,7 +407,7 @@ public class Belief : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsAssigned(value))
+			if (DataRecord.IsAssigned(value))
                 this[1] = value;
             else
                 this[1] = System.DBNull.Value;
@@ -439,7 +439,7 @@ public class Belief : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsAssigned(value))
+			if (DataRecord.IsAssigned(value))
 				this[2] = value;
 			else
 				this[2] = System.DBNull.Value;
@@ -464,42 +464,42 @@ public class Belief : ScheduleRecordBase
 			this[3] = value;
 		}
 	}
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	[FieldName("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			int priority = Priority;
-			return Record2.ToStringDB(priority);
+			return DataRecord.ToStringDB(priority);
 		}
 		set
 		{
-			Priority = Record2.ToInt(value);
+			Priority = DataRecord.ToInt(value);
 		}
 	}
-	[ContactEntity("Title", SearchableFieldType.Text)]
+	[SearchableField("Title", SearchableFieldType.Text)]
 	[FieldName("Title")]
 	[Column("Title")]
 	public virtual System.String Title
 	{
-		get{return Record2.ToStringOrDefault(this[4], System.String.Empty);}
+		get{return DataRecord.ToStringOrDefault(this[4], System.String.Empty);}
 		set{this[4] = value;}
 	}
-	[ContactEntity("Description", SearchableFieldType.Text)]
+	[SearchableField("Description", SearchableFieldType.Text)]
 	[FieldName("Description")]
 	[Column("Description")]
 	public virtual System.String Description
 	{
-		get{return Record2.ToStringOrDefault(this[5], System.String.Empty);}
+		get{return DataRecord.ToStringOrDefault(this[5], System.String.Empty);}
 		set{this[5] = value;}
 	}
-	[ContactEntity("Evidence", SearchableFieldType.Text)]
+	[SearchableField("Evidence", SearchableFieldType.Text)]
 	[Column("Evidence")]
 	[FieldName("Evidence")]
 	public virtual System.String Evidence
 	{
-		get{return Record2.ToStringOrDefault(this[6], System.String.Empty);}
+		get{return DataRecord.ToStringOrDefault(this[6], System.String.Empty);}
 		set{this[6] = value;}
 	}
 	[FieldName("IsExpanded")]
@@ -507,7 +507,7 @@ public class Belief : ScheduleRecordBase
 	public virtual bool IsExpanded
 	{
 		// A missing value reads as expanded.
-		get{return Record2.ToBool(this[7], true);}
+		get{return DataRecord.ToBool(this[7], true);}
 		set{this[7] = value;}
 	}
 
@@ -619,7 +619,7 @@ public class Belief : ScheduleRecordBase
 		}
 	}
 
-	public class NameLevelExpansionState : Record2.ExpansionComboBase
+	public class NameLevelExpansionState : DataRecord.ExpansionComboBase
 	{
 		public NameLevelExpansionState(Belief belief)
 			: base(belief.IsExpanded, belief.Title, belief)
@@ -674,7 +674,7 @@ public class Belief : ScheduleRecordBase
 	/// </summary>
 	protected class BeliefPrioritizer : RecordDetailForm2
 	{
-		public override bool AreRelated(Record2 record1, Record2 record2)
+		public override bool AreRelated(DataRecord record1, DataRecord record2)
 		{
 			Belief belief1 = record1 as Belief;
 			Belief belief2 = record2 as Belief;
@@ -694,12 +694,12 @@ public class Belief : ScheduleRecordBase
 			return true;
 		}
 
-        protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+        protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
         {
             return ((Belief) record).GetPrioritizationRelatedRecordCriteria();
         }
 
-        public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool allRelated)
+        public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool allRelated)
         {
             return ((Belief)record).GetPrioritizationSelectCriteria(allRelated);
         }
@@ -736,7 +736,7 @@ public class Belief : ScheduleRecordBase
 		/// Adding a record re-parents it to this belief and invalidates the cache so the next read
 		/// reflects the change.
 		/// </summary>
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			GoalRecordView childBelief = (GoalRecordView) record;
 			childBelief.ParentBeliefId = this.ParentBelief.BeliefId;

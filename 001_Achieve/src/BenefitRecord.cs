@@ -61,19 +61,19 @@ public partial class BenefitRecord
 			BenefitId = System.Guid.NewGuid();
 		}
 	}
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		ActivityRecord rd = new ActivityRecord((ActivityRecord)this);
 		return rd;
 	}
-	public override Record2 CopyDeep(Hashtable alreadyCopied)
+	public override DataRecord CopyDeep(Hashtable alreadyCopied)
 	{
 		// One table is shared through the recursion so records reached twice are copied once.
 		if (null == alreadyCopied)
 		{
 			alreadyCopied = new Hashtable();
 		}
-		Record2 instance = CopyShallow();
+		DataRecord instance = CopyShallow();
 		AssociateChildren((ActivityRecord)instance, alreadyCopied);
 		return instance;
 	}
@@ -216,7 +216,7 @@ public partial class BenefitRecord
 		return IsExpanded;
 	}
 
-	public override void PropagateValues(Record2 parent)
+	public override void PropagateValues(DataRecord parent)
 	{
 		BenefitRecord parentRecord = parent as BenefitRecord;
 		if (null == parentRecord)
@@ -231,7 +231,7 @@ public partial class BenefitRecord
 		}
 	}
 
-	public override void PropagateRelatedProperties(Record2 parent)
+	public override void PropagateRelatedProperties(DataRecord parent)
 	{
 		BenefitRecord parentRecord = parent as BenefitRecord;
 		if (null != parentRecord)
@@ -310,7 +310,7 @@ public partial class BenefitRecord
 
 	#region Basic Accessors and Mutators
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get { return BenefitId; }
@@ -321,7 +321,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			Record2 rd = null;
+			DataRecord rd = null;
 			if (HasPotentialParentInCollection())
 			{
 				if (null != Collection)
@@ -344,7 +344,7 @@ public partial class BenefitRecord
 		}
 	}
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get
 		{
@@ -453,7 +453,7 @@ public partial class BenefitRecord
 	/// <summary>
 	/// The priority as text.
 	/// </summary>
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	[FieldName("PriorityText")]
 	public virtual string PriorityText
 	{
@@ -470,7 +470,7 @@ public partial class BenefitRecord
 	/// <summary>
 	/// The Title field. 
 	/// </summary>
-	[ContactEntity("Title", SearchableFieldType.AlphaNumeric)]
+	[SearchableField("Title", SearchableFieldType.AlphaNumeric)]
 	[FieldName("Title")]
 	[Column("Title")]
 	public virtual string Title
@@ -488,7 +488,7 @@ public partial class BenefitRecord
 	/// The Description field.
 	/// </summary>
 	[Column("Description")]
-	[ContactEntity("Description", SearchableFieldType.AlphaNumeric)]
+	[SearchableField("Description", SearchableFieldType.AlphaNumeric)]
 	[FieldName("Description")]
 	public virtual string Description
 	{
@@ -573,7 +573,7 @@ public partial class BenefitRecord
 	/// <summary>
 	/// Gets the DateReceived field.  Use the HasDateReceived to determine if the field has a value.
 	/// </summary>
-	[ContactEntity("DateReceived", SearchableFieldType.Date)]
+	[SearchableField("DateReceived", SearchableFieldType.Date)]
 	[FieldName("DateReceived")]
 	[Column("DateReceived")]
 	public virtual System.DateTime DateReceived
@@ -774,7 +774,7 @@ public partial class BenefitRecord
 		{
 		}
 	}
-	public class BenefitNameLevelCombo : Record2.ExpansionComboBase
+	public class BenefitNameLevelCombo : DataRecord.ExpansionComboBase
 	{
 		public BenefitNameLevelCombo(BenefitRecord benefit)
 			: base(benefit.IsExpanded, benefit.Title, benefit)
@@ -809,7 +809,7 @@ public partial class BenefitRecord
 		public BenefitRecordPrioritizer()
 		{
 		}
-		public override bool AreRelated(Record2 firstRecord, Record2 secondRecord)
+		public override bool AreRelated(DataRecord firstRecord, DataRecord secondRecord)
 		{
 			BenefitRecord lhs = firstRecord as BenefitRecord;
 			BenefitRecord rhs = secondRecord as BenefitRecord;
@@ -831,11 +831,11 @@ public partial class BenefitRecord
 			}
 			return true;
 		}
-		protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+		protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
 		{
 			return ((BenefitRecord)record).GetPrioritizationRelatedRecordCriteria();
 		}
-		public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool isParent)
+		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool isParent)
 		{
 			return ((BenefitRecord)record).GetPrioritizationSelectCriteria(isParent);
 		}
@@ -857,7 +857,7 @@ public partial class BenefitRecord
 		{
 			return database.GetTables().GetBenefits();
 		}
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ActivityRecord displayedRecord = (ActivityRecord)record;
 			// Adding a record to this collection reparents it to the owner, and the cache is

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
-using Dalriza.Database;
 using Dalriza.Record;
-using Dalriza.UI;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Dalriza.MailClient;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 

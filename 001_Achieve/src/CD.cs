@@ -99,9 +99,9 @@ public class TaskCollection : ProjectItemsPage
 		// returned; rows without a match are skipped, so the result can be shorter than the query.
 		ArrayList InitialR = DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
 		ArrayList R = new ArrayList(InitialR.Count);
-		foreach (ScheduleView K in InitialR)
+		foreach (DataRecord K in InitialR)
 		{
-		    Record2 M = FindMatchingRecord(K.DataRow);
+		    DataRecord M = FindMatchingRecord(K.DataRow);
 		    if (M != null)
 		        R.Add(M);
 		}
@@ -112,7 +112,7 @@ public class TaskCollection : ProjectItemsPage
     #region Methods used to create and initialize records for the collection
 	
     // create new record using a DataRowView
-	protected override Record2 CreateRecord(DataRowView DRV)
+	protected override DataRecord CreateRecord(DataRowView DRV)
 	{
 	    return new TaskRecord(DRV, this);
 	}
@@ -126,20 +126,20 @@ public class TaskCollection : ProjectItemsPage
     /// <summary>
     /// AdjustNewRecord function
     /// </summary>
-	protected override void AdjustNewRecord(Record2 R)
+	protected override void AdjustNewRecord(DataRecord R)
 	{
 	    Task T = (Task)R;
         // Each default that is set is copied onto a new task before the base adjustment, so a
         // record added to a filtered list matches that list's filters.
-        if (Record2.HasValue(DefaultProjectId))
+        if (DataRecord.HasValue(DefaultProjectId))
         {
             T.ProjectId = (Guid)DefaultProjectId;
         }
-        if (Record2.HasValue(DefaultResultAreaId))
+        if (DataRecord.HasValue(DefaultResultAreaId))
         {
             T.ResultAreaId = (Guid)DefaultResultAreaId;
         }
-        if (Record2.HasValue(DefaultParentTaskId))
+        if (DataRecord.HasValue(DefaultParentTaskId))
         {
             T.ParentTaskId = (Guid)DefaultParentTaskId;
         }
@@ -231,9 +231,9 @@ public class ResourceCollection2 : LimitedRiskRecord
         DatabaseContext DB = (DatabaseContext)this.Database;
 		ArrayList InitialR = DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
 		ArrayList R = new ArrayList(InitialR.Count);
-		foreach (ScheduleView K in InitialR)
+		foreach (DataRecord K in InitialR)
 		{
-		    Record2 M = FindMatchingRecord(K.DataRow);
+		    DataRecord M = FindMatchingRecord(K.DataRow);
 		    if (M != null)
 		        R.Add(M);
 		}
@@ -244,7 +244,7 @@ public class ResourceCollection2 : LimitedRiskRecord
     #region Methods used to create and initialize records for the collection
 	
     // create new record using a DataRowView
-	protected override Record2 CreateRecord(DataRowView DRV)
+	protected override DataRecord CreateRecord(DataRowView DRV)
 	{
 	    return new SyncRecord(DRV, this);
 	}

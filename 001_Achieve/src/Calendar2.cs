@@ -25,7 +25,7 @@ public class Calendar2 : ScheduleRecordBase
 		// null afterwards.
 		database.Tables.Calendar.InitNewRecord(this);
 
-		if (!Record2.IsNotNull(this.CalendarId))
+		if (!DataRecord.IsNotNull(this.CalendarId))
 		{
 			this.CalendarId = Guid.NewGuid();
 		}
@@ -44,7 +44,7 @@ public class Calendar2 : ScheduleRecordBase
 		{
 			((DatabaseContext)database).Tables.Calendar.InitNewRecord(other, this);
 
-			if (!Record2.IsNotNull(this.CalendarId))
+			if (!DataRecord.IsNotNull(this.CalendarId))
 			{
 				this.CalendarId = Guid.NewGuid();
 			}
@@ -65,7 +65,7 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		// Every constructor guarantees a non-null CalendarId, so the child filters keyed on it
 		// always have a value.
-		if (!Record2.IsNotNull(this.CalendarId))
+		if (!DataRecord.IsNotNull(this.CalendarId))
 		{
 			this.CalendarId = Guid.NewGuid();
 		}
@@ -78,7 +78,7 @@ public class Calendar2 : ScheduleRecordBase
 	public Calendar2(System.Data.DataRow dataRow) : 
 		base(dataRow)
 	{
-		if (!Record2.IsNotNull(this.CalendarId))
+		if (!DataRecord.IsNotNull(this.CalendarId))
 		{
 			this.CalendarId = Guid.NewGuid();
 		}
@@ -90,7 +90,7 @@ public class Calendar2 : ScheduleRecordBase
     /// such of this object will not be copied.
 	/// </summary>
 	/// <returns>Calendar.</returns>
-	public override Record2 CopyShallow() 
+	public override DataRecord CopyShallow() 
 	{
 	
 		Calendar3 newCalendar = new Calendar3((Calendar3)this);
@@ -104,7 +104,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// </summary>
 	/// <param name="objMap">Hashtable.</param>
 	/// <returns>Calendar.</returns>
-	public override Record2 CopyDeep(Hashtable objMap) 
+	public override DataRecord CopyDeep(Hashtable objMap) 
 	{
 		// A null map is replaced with a fresh one, so this deep copy shares no object mapping.
 		if (objMap == null) 
@@ -114,7 +114,7 @@ public class Calendar2 : ScheduleRecordBase
 		
 		// The shallow copy must exist before the resources and special dates can be re-pointed to
 		// it.
-		Record2 newBusinessObject = CopyShallow();
+		DataRecord newBusinessObject = CopyShallow();
 		this.CopyContainedObjects((Calendar3)newBusinessObject, objMap);
 		
 		return newBusinessObject;
@@ -404,7 +404,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the record ID.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -426,11 +426,11 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.GetFieldValue(this[0], Guid.Empty);
+			return DataRecord.GetFieldValue(this[0], Guid.Empty);
 		}
 		set
 		{
-			if (Record2.IsNotNull(value))
+			if (DataRecord.IsNotNull(value))
 			{
 				this[0] = value;
 				return;
@@ -442,14 +442,14 @@ public class Calendar2 : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the calendar name.
 	/// </summary>
-	[ContactEntity("Name", SearchableFieldType.Text)]
+	[SearchableField("Name", SearchableFieldType.Text)]
 	[FieldName("Name")]
 	[Column("Name")]
 	public virtual string Name
 	{
 		get
 		{
-			return Record2.GetFieldValue(this[1], string.Empty);
+			return DataRecord.GetFieldValue(this[1], string.Empty);
 		}
 		set
 		{
@@ -466,7 +466,7 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.GetFieldValue(this[2], false);
+			return DataRecord.GetFieldValue(this[2], false);
 		}
 		set
 		{
@@ -484,11 +484,11 @@ public class Calendar2 : ScheduleRecordBase
 		get
 		{
 			// An unset base calendar reads as Guid.Empty, not null.
-			return Record2.GetFieldValue(this[3], Guid.Empty);
+			return DataRecord.GetFieldValue(this[3], Guid.Empty);
 		}
 		set
 		{
-			if (Record2.IsNotNull(value))
+			if (DataRecord.IsNotNull(value))
 			{
 				this[3] = value;
 				return;
@@ -687,7 +687,7 @@ public class Calendar2 : ScheduleRecordBase
 		/// Associates a record with this collection.
 		/// </summary>
 		/// <param name="businessObject">Record object.</param>
-		protected override void AssociateRecord(Record2 businessObject) 
+		protected override void AssociateRecord(DataRecord businessObject) 
 		{				
 			SpecialDate businessObj = (SpecialDate)businessObject; 
 			// Linking sets the special date's calendar foreign key, then the cache is cleared so

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Dalriza.Database;
 using Dalriza.Record;
 
 public class Calendar3 : Calendar2 {

@@ -37,8 +37,8 @@ public partial class CalendarCollection : LimitedRiskRecord
 	{
 		System.Collections.ArrayList selectedRows = ((DatabaseContext)Database).TableGlossary().ClassGlossary().SelectDataRows(selectCriteria_);
 		System.Collections.ArrayList recordList = new System.Collections.ArrayList(selectedRows.Count);
-		Record2 record;
-		foreach (ScheduleView view in selectedRows)
+		DataRecord record;
+		foreach (DataRecord view in selectedRows)
 		{
 			// Rows with no matching record in this collection are dropped, so the result can be
 			// shorter than the rows selected.
@@ -49,7 +49,7 @@ public partial class CalendarCollection : LimitedRiskRecord
 		return recordList;
 	}
 
-	protected override Record2 CreateRecord(System.Data.DataRowView rowView_)
+	protected override DataRecord CreateRecord(System.Data.DataRowView rowView_)
 	{
 		return new Calendar3(rowView_, this);
 	}
@@ -59,12 +59,12 @@ public partial class CalendarCollection : LimitedRiskRecord
 		return typeof(Calendar3);
 	}
 
-	protected override void AdjustNewRecord(Record2 record_)
+	protected override void AdjustNewRecord(DataRecord record_)
 	{
 		Calendar2 calendar = (Calendar2)record_;
 		// A default is cast to Guid and applied only when one is set. Otherwise the new calendar
 		// keeps its own base id.
-		if (Record2.NotNull(DefaultBaseCalendarId))
+		if (DataRecord.NotNull(DefaultBaseCalendarId))
 		{
 			calendar.BaseCalendarId = (System.Guid)DefaultBaseCalendarId;
 		}

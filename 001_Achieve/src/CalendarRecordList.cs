@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 
-using Dalriza.Database;
 using Dalriza.Record;
 
 /// <summary>
@@ -49,8 +48,8 @@ public class CalendarRecordList : LimitedRiskRecord {
     // Rows that have no matching record in this collection are skipped.
     ArrayList alRowData = this.Database.DatabaseTables.ProjectProgressEntry.Select( criteria );
     ArrayList alRecords = new ArrayList( alRowData.Count );
-    foreach ( ScheduleView drRowData in alRowData ) {
-      Record2 record = FindMatchingRecord( drRowData.DataRow );
+    foreach ( DataRecord drRowData in alRowData ) {
+      DataRecord record = FindMatchingRecord( drRowData.DataRow );
       if ( record != null ) {
         alRecords.Add( record );
       }
@@ -58,7 +57,7 @@ public class CalendarRecordList : LimitedRiskRecord {
     return alRecords;
   }
 
-  protected override Record2 CreateRecord( DataRowView drvSource ) {
+  protected override DataRecord CreateRecord( DataRowView drvSource ) {
     return new SpecialDate( drvSource, this );
   }
 
@@ -66,11 +65,11 @@ public class CalendarRecordList : LimitedRiskRecord {
     return typeof( SpecialDate );
   }
 
-  protected override void AdjustNewRecord( Record2 record ) {
+  protected override void AdjustNewRecord( DataRecord record ) {
     // Applied only when the default is a usable identity. A non-Guid default would fail the cast.
     CalendarRecord newRecord = (CalendarRecord) record;
 
-    if ( Record2.IsUseableIdentity( DefaultCalendarId ) ) {
+    if ( DataRecord.IsUseableIdentity( DefaultCalendarId ) ) {
       newRecord.CalendarId = (Guid) DefaultCalendarId;
     }
 

@@ -28,7 +28,7 @@ public class CategoryRecord : ScheduleRecordBase
     
         // once the record is inserted, check to see if there is an Id.
         // if there is no valid CategoryId then create one ourselves.
-        if ( !Record2.IsValid( this.CategoryId ) )
+        if ( !DataRecord.IsValid( this.CategoryId ) )
         {
             this.CategoryId = Guid.NewGuid();
         }
@@ -48,7 +48,7 @@ public class CategoryRecord : ScheduleRecordBase
             ((DatabaseContext)database_).GetTables().GetCategoryTable().CopyRecord( record, this );
 
             // now create a new CategoryId for this
-            if ( !Record2.IsValid( this.CategoryId ) )
+            if ( !DataRecord.IsValid( this.CategoryId ) )
             {
                 this.CategoryId = Guid.NewGuid();
             }
@@ -69,7 +69,7 @@ public class CategoryRecord : ScheduleRecordBase
     {
         // Rows loaded without a valid id get a fresh Guid, so every instance leaves its
         // constructor with a valid CategoryId.
-        if ( !Record2.IsValid( this.CategoryId ) )
+        if ( !DataRecord.IsValid( this.CategoryId ) )
         {
             this.CategoryId = Guid.NewGuid();
         }
@@ -82,7 +82,7 @@ public class CategoryRecord : ScheduleRecordBase
     public CategoryRecord( DataRow dataRow )
         : base( dataRow )
     {
-        if ( !Record2.IsValid( this.CategoryId ) )
+        if ( !DataRecord.IsValid( this.CategoryId ) )
         {
             this.CategoryId = Guid.NewGuid();
         }
@@ -92,7 +92,7 @@ public class CategoryRecord : ScheduleRecordBase
     /// Copy this record instance.
     ///</summary>
     /// <returns>The newly copied instance.</returns>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         // The copy is always built as a ResourceCategoryRecord, so this cast throws if called on a
         // plain CategoryRecord.
@@ -106,7 +106,7 @@ public class CategoryRecord : ScheduleRecordBase
     /// <param name="copiedRecords">A collection containing references to all instances
     /// that have already been copied for this deep copy.</param>
     /// <returns>The newly copied instance.</returns>
-    public override Record2 CopyDeep(Hashtable copiedRecords)
+    public override DataRecord CopyDeep(Hashtable copiedRecords)
     {
         // A null map is replaced by a new one, so callers may start a deep copy without passing
         // one.
@@ -115,7 +115,7 @@ public class CategoryRecord : ScheduleRecordBase
             copiedRecords = new Hashtable();
         }
 
-        Record2 cpy = CopyShallow();
+        DataRecord cpy = CopyShallow();
         CopyChildrenDeep( (ResourceCategoryRecord)cpy, copiedRecords );
         return cpy;
     }
@@ -264,7 +264,7 @@ public class CategoryRecord : ScheduleRecordBase
     // 
     // Public Properties
     // 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get
@@ -284,11 +284,11 @@ public class CategoryRecord : ScheduleRecordBase
         get
         {
             // Slot 0 holds the id; invalid Guids are stored as DBNull rather than as a value.
-            return Record2.GetGuid( this[0] );
+            return DataRecord.GetGuid( this[0] );
         }
         set
         {
-            if ( Record2.IsValid( value ) )
+            if ( DataRecord.IsValid( value ) )
             {
                 this[0] = ( object )value;
             }
@@ -299,14 +299,14 @@ public class CategoryRecord : ScheduleRecordBase
         }
     }
 
-    [ContactEntity("Name", SearchableFieldType.General)]
+    [SearchableField("Name", SearchableFieldType.General)]
     [Column("Name")]
     [FieldName("Name")]
     public virtual String Name
     {
         get
         {
-            return Record2.GetString( this[1], string.Empty );
+            return DataRecord.GetString( this[1], string.Empty );
         }
         set
         {
@@ -320,7 +320,7 @@ public class CategoryRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetGuid( this[2] );
+            return DataRecord.GetGuid( this[2] );
         }
         set
         {
@@ -345,7 +345,7 @@ public class CategoryRecord : ScheduleRecordBase
         {
             // A null flag reads as false, which sends the category down the personal-resource
             // branch of SyncResources.
-            return Record2.GetBoolean( this[3], false );
+            return DataRecord.GetBoolean( this[3], false );
         }
         set
         {
@@ -468,7 +468,7 @@ public class CategoryRecord : ScheduleRecordBase
         /// <summary>
         /// Assigning the parent id changes membership, so the cached list is invalidated.
         /// </summary>
-        protected override void AssociateRecord( Record2 childRecord )
+        protected override void AssociateRecord( DataRecord childRecord )
         {
             ResultArea item = ( ResultArea )childRecord;
             item.CategoryId = _parentRecord.CategoryId;

@@ -129,7 +129,7 @@ public class ColorRecord : LabelDataRecord
         get
         {
             // The text is parsed ignoring case; empty or unknown text falls back to Cross.
-            return ((System.Drawing.Drawing2D.HatchStyle)(StepListForm.ParseEnum(typeof(System.Drawing.Drawing2D.HatchStyle), this.HatchStyleText, true, System.Drawing.Drawing2D.HatchStyle.Cross)));
+            return ((System.Drawing.Drawing2D.HatchStyle)(EnumDescription.GetValue(typeof(System.Drawing.Drawing2D.HatchStyle), this.HatchStyleText, true, System.Drawing.Drawing2D.HatchStyle.Cross)));
         }
         set
         {

@@ -1,5 +1,4 @@
 using System;
-using Dalriza.Channel;
 using System.Collections;
 using Dalriza.Record;
 

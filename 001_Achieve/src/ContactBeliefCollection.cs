@@ -43,8 +43,8 @@ public class ContactBeliefCollection : LimitedRiskRecord
     {
         ArrayList dbRecords = this.Database.GetTables().GetContactBeliefTable().Retrieve(selectCriteria);
         ArrayList records = new ArrayList(dbRecords.Count);
-        Record2 record;
-        foreach (ScheduleView recordDbType in dbRecords)
+        DataRecord record;
+        foreach (DataRecord recordDbType in dbRecords)
         {
             record = this.FindMatchingRecord(recordDbType.DataRow);
             if (record != null)
@@ -55,7 +55,7 @@ public class ContactBeliefCollection : LimitedRiskRecord
         return records;
     }
 
-    protected override Record2 CreateRecord(DataRowView dataRowView)
+    protected override DataRecord CreateRecord(DataRowView dataRowView)
     {
         return new ContactRecord2(dataRowView, this);
     }
@@ -69,10 +69,10 @@ public class ContactBeliefCollection : LimitedRiskRecord
     /// A new record gets the default contact only when one is assigned, before the base adjustment
     /// runs.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 newRecord)
+    protected override void AdjustNewRecord(DataRecord newRecord)
     {
         ContactBaseRecord newContactRecord = (ContactBaseRecord)newRecord;
-        if (Record2.IsAssigned(this.DefaultContactId))
+        if (DataRecord.IsAssigned(this.DefaultContactId))
         {
             newContactRecord.ContactId = (System.Guid)this.DefaultContactId;
         }

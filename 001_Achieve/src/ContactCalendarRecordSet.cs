@@ -81,9 +81,9 @@ public class ContactCalendarRecordSet : LimitedRiskRecord
 		ArrayList allRecords = Database.DatabaseTables.TaskAssociations.LoadCollection(selectCriteria);
 		
 		ArrayList records = new ArrayList(allRecords.Count);
-		foreach (ScheduleView row in allRecords)
+		foreach (DataRecord row in allRecords)
 		{
-			Record2 record = FindMatchingRecord(row.DataRow);
+			DataRecord record = FindMatchingRecord(row.DataRow);
 			if (record != null)
 				records.Add(record);
 		}
@@ -92,7 +92,7 @@ public class ContactCalendarRecordSet : LimitedRiskRecord
 	}
 
 
-	protected override Record2 CreateRecord(DataRowView row)
+	protected override DataRecord CreateRecord(DataRowView row)
 	{
 		return new Resource(row, this);
 	}
@@ -108,12 +108,12 @@ public class ContactCalendarRecordSet : LimitedRiskRecord
 	/// Defaults are applied only when they are non-empty. Both casts require a Guid, so setting a
 	/// default of any other type fails here when a record is added.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		ResourceRecordBase resourceRecord = (ResourceRecordBase) record;
-		if (Record2.IsNonEmptyValue(DefaultContactId))
+		if (DataRecord.IsNonEmptyValue(DefaultContactId))
 			resourceRecord.ContactId = (System.Guid) DefaultContactId;
-		if (Record2.IsNonEmptyValue(DefaultCalendarId))
+		if (DataRecord.IsNonEmptyValue(DefaultCalendarId))
 			resourceRecord.CalendarId = (System.Guid) DefaultCalendarId;
 
 		base.AdjustNewRecord(record);

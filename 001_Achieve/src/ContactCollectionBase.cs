@@ -1,8 +1,6 @@
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinListView;
 
-using Dalriza.Note;
-using Dalriza.Logging;
 using Dalriza;
 
 /// <summary>

@@ -5,28 +5,28 @@ using Dalriza.Achieve.CRM;
 using Dalriza.Record;
 
 /// <summary>
-/// Every constructor ends by giving the record a new Guid when Record2.a rejects the current
+/// Every constructor ends by giving the record a new Guid when DataRecord.a rejects the current
 /// DiscussionId, so a record always leaves construction with an id.
 /// </summary>
 public class ContactDiscussion : ScheduleRecordBase {
     // Constructors
-    public ContactDiscussion(DatabaseContext db) { db.a().a().a(this); if (!Record2.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DatabaseContext db) { db.a().a().a(this); if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
     /// <summary>
     /// The copy is made through the source's database, so a source that is not in a database is
     /// rejected before anything is copied.
     /// </summary>
-    public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); ((DatabaseContext)db).a().a().a(source, this); if (!Record2.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
-    public ContactDiscussion(DataRowView rowView, LimitedRiskRecord dac) : base(rowView, dac) { if (!Record2.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
-    public ContactDiscussion(DataRow row) : base(row) { if (!Record2.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); ((DatabaseContext)db).a().a().a(source, this); if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DataRowView rowView, LimitedRiskRecord dac) : base(rowView, dac) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DataRow row) : base(row) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
 
     // Copying
-    public override Record2 CopyShallow() { DataRowRecordView result = new DataRowRecordView((DataRowRecordView)this); return result; }
+    public override DataRecord CopyShallow() { DataRowRecordView result = new DataRowRecordView((DataRowRecordView)this); return result; }
 
     /// <summary>
     /// A null table is replaced so every child copy below shares one table for this whole deep
     /// copy.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable hashTable) { if (hashTable == null) hashTable = new Hashtable(); Record2 result = CopyShallow(); this.CopyChildren((DataRowRecordView)result, hashTable); return result; }
+    public override DataRecord CopyDeep(Hashtable hashTable) { if (hashTable == null) hashTable = new Hashtable(); DataRecord result = CopyShallow(); this.CopyChildren((DataRowRecordView)result, hashTable); return result; }
 
     // Additional methods
 
@@ -71,7 +71,7 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public static object ReadNullableVersionedValue(DataRow row, DataRowVersion version) { object value = row["DiscussionId", version]; if (value is DBNull) value = null; return value; }
 
-    public override bool HasPotentialParentInCollection() { return Record2.a(ParentContactDiscussionId); }
+    public override bool HasPotentialParentInCollection() { return DataRecord.a(ParentContactDiscussionId); }
 
     // Virtual methods
     protected override ArrayList GetIDFieldNames() { String[] names = { "DiscussionId", "ContactId", "ParentContactDiscussionId" }; return new ArrayList(names); }
@@ -81,7 +81,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// null copy is skipped and left without a parent link. Without a database no children are
     /// copied, so the deep copy equals a shallow one.
     /// </summary>
-    private void CopyChildren(DataRowRecordView parent, Hashtable hashTable) { ProjectDataSet db = Database; if (db != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); foreach (DataRowRecordView child in ((DatabaseContext)db).a().a().a(criteria)) { DataRowRecordView newChild = (DataRowRecordView)this.a((Record2)child, "ParentContactDiscussionId", hashTable); if (newChild != null) { newChild.MasterParentDiscussion = parent; } } } }
+    private void CopyChildren(DataRowRecordView parent, Hashtable hashTable) { ProjectDataSet db = Database; if (db != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); foreach (DataRowRecordView child in ((DatabaseContext)db).a().a().a(criteria)) { DataRowRecordView newChild = (DataRowRecordView)this.a((DataRecord)child, "ParentContactDiscussionId", hashTable); if (newChild != null) { newChild.MasterParentDiscussion = parent; } } } }
 
     /// <summary>
     /// Descends to child discussions only while the search asks to continue and the table is not a
@@ -99,13 +99,13 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// differs. ContactId's setter walks the whole subtree, so skipping unchanged values avoids
     /// that walk.
     /// </summary>
-    public override void PropagateValues(Record2 rec) { ContactDiscussion parent = rec as ContactDiscussion; if (parent == null) return; if (!ContactId.Equals(parent.ContactId)) ContactId = parent.ContactId; }
+    public override void PropagateValues(DataRecord rec) { ContactDiscussion parent = rec as ContactDiscussion; if (parent == null) return; if (!ContactId.Equals(parent.ContactId)) ContactId = parent.ContactId; }
 
     /// <summary>
     /// Unlike PropagateValues this assigns even when the contact is unchanged, so the child walk in
     /// the ContactId setter always runs.
     /// </summary>
-    public override void PropagateRelatedProperties(Record2 rec) { ContactDiscussion parent = rec as ContactDiscussion; if (parent != null) ContactId = parent.ContactId; }
+    public override void PropagateRelatedProperties(DataRecord rec) { ContactDiscussion parent = rec as ContactDiscussion; if (parent != null) ContactId = parent.ContactId; }
 
     // New property methods
     public override int GetPriority() { return Priority; }
@@ -141,87 +141,87 @@ public class ContactDiscussion : ScheduleRecordBase {
     protected virtual RecordSelectCriteria GetPrioritizationSelectCriteria(bool sameLevel) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equals, ContactId); if (!sameLevel) criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, ParentContactDiscussionId); criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓕᓟᓎᓍ"), RecordFilterOperator.Equals, false); return criteria; }
 
     // Record ID
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId { get { return DiscussionId; } set { DiscussionId = (Guid)value; } }
 
     // Parent
-    public virtual DataRowRecordView ParentContactDiscussion { get { Record2 result = null; if (HasPotentialParentInCollection()) { if (Collection != null) result = Collection.GetParentRecord(this); DatabaseContext db = Database; if (result == null && db != null) result = db.a().a().a(ParentId); } return (DataRowRecordView)result; } set { SetParent(value); } }
+    public virtual DataRowRecordView ParentContactDiscussion { get { DataRecord result = null; if (HasPotentialParentInCollection()) { if (Collection != null) result = Collection.GetParentRecord(this); DatabaseContext db = Database; if (result == null && db != null) result = db.a().a().a(ParentId); } return (DataRowRecordView)result; } set { SetParent(value); } }
     /// <summary>
     /// The parent is looked up first in the owning collection and only then in the database. When
     /// HasPotentialParentInCollection is false, no lookup is made and the result is null.
     /// </summary>
-    public override Record2 ParentRecord { get { return ParentContactDiscussion; } }
+    public override DataRecord ParentRecord { get { return ParentContactDiscussion; } }
     public override object ParentId { get { return ParentContactDiscussionId; } }
 
     /* Field: DiscussionId: This field holds the ID for this record. */
     [FieldNameAttribute("DiscussionId"), ColumnAttribute("DiscussionId")]
-    public virtual Guid DiscussionId { get { object value = this[0]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (Record2.a(value)) this[0] = value; else this[0] = DBNull.Value; } }
+    public virtual Guid DiscussionId { get { object value = this[0]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.a(value)) this[0] = value; else this[0] = DBNull.Value; } }
 
     /* Field: ContactId: This field holds the ID for the Contact associated with this discussion */
     [ColumnAttribute("ContactId"), FieldNameAttribute("ContactId")]
-    public virtual Guid ContactId { get { object value = this[1]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (Record2.a(value)) this[1] = value; else this[1] = DBNull.Value; ArrayList children = GetChildRecords(); if (children != null) foreach (ContactDiscussion child in children) child.ContactId = value; { ContactDiscussion p = (ContactDiscussion)ParentRecord; if (p != null && !value.Equals(p.ContactId)) SetParent(null); } } }
+    public virtual Guid ContactId { get { object value = this[1]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.a(value)) this[1] = value; else this[1] = DBNull.Value; ArrayList children = GetChildRecords(); if (children != null) foreach (ContactDiscussion child in children) child.ContactId = value; { ContactDiscussion p = (ContactDiscussion)ParentRecord; if (p != null && !value.Equals(p.ContactId)) SetParent(null); } } }
 
     /* Field: Priority: This field indicates the relative priority of this discussion. */
     [ColumnAttribute("Priority"), FieldNameAttribute("Priority")]
     public virtual Int32 Priority { get { object value = this[2]; if (value is DBNull) return 100000; return Math.Min((int)value, 100000); } set { this[2] = value; } }
-    [FieldNameAttribute("PriorityText"), AttachmentDraft("PriorityText")]
-    public virtual String PriorityText { get { int priority = Priority; return Record2.a(priority); } set { Priority = Record2.a(value); } }
+    [FieldNameAttribute("PriorityText"), Label("PriorityText")]
+    public virtual String PriorityText { get { int priority = Priority; return DataRecord.a(priority); } set { Priority = DataRecord.a(value); } }
 
     /* Field: Title: The title of this discussion */
-    [ContactEntity("Title", SearchableFieldType.String), ColumnAttribute("Title"), FieldNameAttribute("Title")]
-    public virtual String Title { get { return Record2.a(this[3], String.Empty); } set { this[3] = value; } }
+    [SearchableField("Title", SearchableFieldType.String), ColumnAttribute("Title"), FieldNameAttribute("Title")]
+    public virtual String Title { get { return DataRecord.a(this[3], String.Empty); } set { this[3] = value; } }
 
     /* Field: Type: This field indicates the Type of this discussion. */
     [FieldNameAttribute("Type")]
-    public virtual ContactDiscussType Type { get { return (ContactDiscussType)Record2.a(this[4], 0); } set { this[4] = (int)value; } }
+    public virtual ContactDiscussType Type { get { return (ContactDiscussType)DataRecord.a(this[4], 0); } set { this[4] = (int)value; } }
     [ColumnAttribute("Type")]
     public virtual int TypeAsint { get { return (int)Type; } set { Type = (ContactDiscussType)value; } }
-    public static String TypeToText(ContactDiscussType value) { return StepListForm.a(value); }
+    public static String TypeToText(ContactDiscussType value) { return EnumDescription.GetName(value); }
 
-    public static ContactDiscussType ParseType(String value) { return (ContactDiscussType)StepListForm.a(typeof(ContactDiscussType), value); }
+    public static ContactDiscussType ParseType(String value) { return (ContactDiscussType)EnumDescription.GetValue(typeof(ContactDiscussType), value); }
 
-    [FieldNameAttribute("TypeText"), AttachmentDraft("TypeText")]
+    [FieldNameAttribute("TypeText"), Label("TypeText")]
     public virtual String TypeText { get { return ContactDiscussion.TypeToText(Type); } set { Type = ContactDiscussion.ParseType(value); } }
 
     /* Field: Context: This field indicates the Context of this discussion. */
     [FieldNameAttribute("Context")]
-    public virtual ContactDiscussContext Context { get { return (ContactDiscussContext)Record2.a(this[5], 0); } set { this[5] = (int)value; } }
+    public virtual ContactDiscussContext Context { get { return (ContactDiscussContext)DataRecord.a(this[5], 0); } set { this[5] = (int)value; } }
     [ColumnAttribute("Context")]
     public virtual int ContextAsint { get { return (int)Context; } set { Context = (ContactDiscussContext)value; } }
-    public static String ContextToText(ContactDiscussContext value) { return StepListForm.a(value); }
+    public static String ContextToText(ContactDiscussContext value) { return EnumDescription.GetName(value); }
 
-    public static ContactDiscussContext ParseContext(String value) { return (ContactDiscussContext)StepListForm.a(typeof(ContactDiscussContext), value); }
+    public static ContactDiscussContext ParseContext(String value) { return (ContactDiscussContext)EnumDescription.GetValue(typeof(ContactDiscussContext), value); }
 
-    [FieldNameAttribute("ContextText"), AttachmentDraft("ContextText")]
+    [FieldNameAttribute("ContextText"), Label("ContextText")]
     public virtual String ContextText { get { return ContactDiscussion.ContextToText(Context); } set { Context = ContactDiscussion.ParseContext(value); } }
 
     /* Field: Description: The description of the discussion */
-    [ContactEntity("Description", SearchableFieldType.String), FieldNameAttribute("Description"), ColumnAttribute("Description")]
-    public virtual String Description { get { return Record2.a(this[6], String.Empty); } set { this[6] = value; } }
+    [SearchableField("Description", SearchableFieldType.String), FieldNameAttribute("Description"), ColumnAttribute("Description")]
+    public virtual String Description { get { return DataRecord.a(this[6], String.Empty); } set { this[6] = value; } }
 
     /* Field: Resolved: This field indicates whether the discussion has been resolved. */
     [ColumnAttribute("Resolved"), FieldNameAttribute("Resolved")]
-    public virtual Boolean Resolved { get { return Record2.a(this[7], false); } set { this[7] = value; } }
+    public virtual Boolean Resolved { get { return DataRecord.a(this[7], false); } set { this[7] = value; } }
 
     /* Field: HasDeadline: This field indicates whether the discussion has Deadline. */
     [FieldNameAttribute("HasDeadline")]
     public virtual Boolean HasDeadline { get { return !(this[8] is DBNull); } }
 
     /* Field: Deadline: The deadline of this discussion. */
-    [ColumnAttribute("Deadline"), ContactEntity("Deadline", SearchableFieldType.DateTime), FieldNameAttribute("Deadline")]
-    public virtual System.DateTime Deadline { get { return Record2.a(this[8]); } }
+    [ColumnAttribute("Deadline"), SearchableField("Deadline", SearchableFieldType.DateTime), FieldNameAttribute("Deadline")]
+    public virtual System.DateTime Deadline { get { return DataRecord.a(this[8]); } }
 
     /* Field: Resolution: This field holds a description of the resolution of this discussion. */
-    [ContactEntity("Resolution", SearchableFieldType.String), FieldNameAttribute("Resolution"), ColumnAttribute("Resolution")]
-    public virtual String Resolution { get { return Record2.a(this[9], String.Empty); } set { this[9] = value; } }
+    [SearchableField("Resolution", SearchableFieldType.String), FieldNameAttribute("Resolution"), ColumnAttribute("Resolution")]
+    public virtual String Resolution { get { return DataRecord.a(this[9], String.Empty); } set { this[9] = value; } }
 
     /* Field: ParentContactDiscussionId: This is the Id of the parent discussion of this Record */
     [FieldNameAttribute("ParentContactDiscussionId"), ColumnAttribute("ParentContactDiscussionId")]
-    public virtual Guid ParentContactDiscussionId { get { object value = this[10]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (Record2.a(value)) this[10] = value; else this[10] = DBNull.Value; } }
+    public virtual Guid ParentContactDiscussionId { get { object value = this[10]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.a(value)) this[10] = value; else this[10] = DBNull.Value; } }
 
     /* Field: IsExpanded: This flag indicates whether the outline item is expanded */
     [ColumnAttribute("IsExpanded"), FieldNameAttribute("IsExpanded")]
-    public virtual Boolean IsExpanded { get { return Record2.a(this[11], true); } set { this[11] = value; } }
+    public virtual Boolean IsExpanded { get { return DataRecord.a(this[11], true); } set { this[11] = value; } }
 
     // One-to-one relations
 
@@ -256,11 +256,11 @@ public class ContactDiscussion : ScheduleRecordBase {
         /// same parent discussion, so priorities are ordered among siblings. A non-discussion on
         /// either side is never related.
         /// </summary>
-        public override Boolean AreRelated(Record2 parent, Record2 child) { ContactDiscussion prt = parent as ContactDiscussion; ContactDiscussion chld = child as ContactDiscussion; if (prt == null || chld == null) { return false; } Guid parentId = prt.ContactId; if (!parentId.Equals(chld.ContactId)) return false; if (!prt.ParentContactDiscussionId.Equals(chld.ParentContactDiscussionId)) return false; return true; }
-        protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 rec) { return ((ContactDiscussion)rec).GetPrioritizationRelatedRecordCriteria(); }
-        public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 rec, Boolean sameLevel) { return ((ContactDiscussion)rec).GetPrioritizationSelectCriteria(sameLevel); }
+        public override Boolean AreRelated(DataRecord parent, DataRecord child) { ContactDiscussion prt = parent as ContactDiscussion; ContactDiscussion chld = child as ContactDiscussion; if (prt == null || chld == null) { return false; } Guid parentId = prt.ContactId; if (!parentId.Equals(chld.ContactId)) return false; if (!prt.ParentContactDiscussionId.Equals(chld.ParentContactDiscussionId)) return false; return true; }
+        protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord rec) { return ((ContactDiscussion)rec).GetPrioritizationRelatedRecordCriteria(); }
+        public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord rec, Boolean sameLevel) { return ((ContactDiscussion)rec).GetPrioritizationSelectCriteria(sameLevel); }
     }
-    public class ExpansionCombo : Record2.ExpansionComboBase {
+    public class ExpansionCombo : DataRecord.ExpansionComboBase {
         public ExpansionCombo(ContactDiscussion record) : base(record.IsExpanded, record.Title, record) {
         }
     }
@@ -304,6 +304,6 @@ public class ContactDiscussion : ScheduleRecordBase {
         /// Adding a record to this collection reparents it under the owning discussion and drops
         /// the cached list, so the next read reselects from the database.
         /// </summary>
-        protected override void AssociateRecord(Record2 rec) { DataRowRecordView childRec = (DataRowRecordView)rec; childRec.ParentContactDiscussionId = parentDiscussion.DiscussionId; InvalidateCache(); }
+        protected override void AssociateRecord(DataRecord rec) { DataRowRecordView childRec = (DataRowRecordView)rec; childRec.ParentContactDiscussionId = parentDiscussion.DiscussionId; InvalidateCache(); }
     }
 }

@@ -70,9 +70,9 @@ public class ContactDiscussionList : ProjectItemsPage
 		ArrayList activity_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
 		ArrayList filter_records = new ArrayList( activity_records.Count );
 
-		foreach ( ScheduleView activity_record in activity_records )
+		foreach ( DataRecord activity_record in activity_records )
 		{
-			Record2 table_record = (Record2)FindMatchingRecord( activity_record.DataRow );
+			DataRecord table_record = (DataRecord)FindMatchingRecord( activity_record.DataRow );
 
 			if ( table_record != null )
 				filter_records.Add( table_record );
@@ -81,7 +81,7 @@ public class ContactDiscussionList : ProjectItemsPage
 		return filter_records;
 	}
 
-	protected override Record2 CreateRecord( System.Data.DataRowView record_row )
+	protected override DataRecord CreateRecord( System.Data.DataRowView record_row )
 	{
 		return new DataRowRecordView( record_row, this );
 	}
@@ -91,16 +91,16 @@ public class ContactDiscussionList : ProjectItemsPage
 		return typeof(DataRowRecordView);
 	}
 
-	protected override void AdjustNewRecord( Record2 record )
+	protected override void AdjustNewRecord( DataRecord record )
 	{
 		// Only ids that pass IsValidId are copied, and each must be a Guid for the cast; the base
 		// adjustment runs afterwards.
 		ContactDiscussion activity = (ContactDiscussion) record;
 
-		if ( Record2.IsValidId( DefaultContactId ) )
+		if ( DataRecord.IsValidId( DefaultContactId ) )
 			activity.ContactId = (Guid) DefaultContactId;
 
-		if ( Record2.IsValidId( DefaultParentContactDiscussionId ) )
+		if ( DataRecord.IsValidId( DefaultParentContactDiscussionId ) )
 			activity.ParentContactDiscussionId = (Guid) DefaultParentContactDiscussionId;
 
 		base.AdjustNewRecord( record );

@@ -13,7 +13,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	public ContactEntity(DatabaseContext database)
 	{
 		database.ContactTable.InitializeRecord(this);
-		if (!Record2.IsObjectTrue(ContactId))
+		if (!DataRecord.IsObjectTrue(ContactId))
 		{
 			ContactId = Guid.NewGuid();
 		}
@@ -31,7 +31,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			db.ContactTable.CopyRecord(item, this);
 			// The copy keeps the source key when one exists; a new Guid is only assigned when the
 			// copied key is empty.
-			if (!Record2.IsObjectTrue(ContactId))
+			if (!DataRecord.IsObjectTrue(ContactId))
 			{
 				ContactId = Guid.NewGuid();
 			}
@@ -48,7 +48,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public ContactEntity(DataRowView row, LimitedRiskRecord collection) : base(row, collection)
 	{
-		if (!Record2.IsObjectTrue(ContactId))
+		if (!DataRecord.IsObjectTrue(ContactId))
 		{
 			ContactId = Guid.NewGuid();
 		}
@@ -56,7 +56,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public ContactEntity(DataRow row) : base(row)
 	{
-		if (!Record2.IsObjectTrue(ContactId))
+		if (!DataRecord.IsObjectTrue(ContactId))
 		{
 			ContactId = Guid.NewGuid();
 		}
@@ -66,7 +66,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// Copies this contact's own fields only; linked addresses, phones and other child rows are not
 	/// touched here.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		Contact result = new Contact((Contact)this);
 		return result;
@@ -76,7 +76,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// The same table is handed to every Remap call for every child type, so one map covers the
 	/// whole copy. A null table is replaced so callers may start a copy without one.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable table)
+	public override DataRecord CopyDeep(Hashtable table)
 	{
 		if (table == null)
 		{
@@ -84,7 +84,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		}
 		// The shallow copy must exist before remapping, because each remapped child is pointed at
 		// it.
-		Record2 copy = CopyShallow();
+		DataRecord copy = CopyShallow();
 		RemapParentReferences((Contact)copy, table);
 		return copy;
 	}
@@ -154,7 +154,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public override bool HasPotentialParentInCollection()
 	{
-		return Record2.IsObjectTrue(ParentContactId);
+		return DataRecord.IsObjectTrue(ParentContactId);
 	}
 
     /// <summary>
@@ -408,7 +408,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		return IsExpanded;
 	}
 
-    public override void PropagateValues(Record2 target)
+    public override void PropagateValues(DataRecord target)
     {
         ContactEntity typedTarget = target as ContactEntity; 
     }
@@ -453,7 +453,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
     public override object RecordId
     {
 		get
@@ -476,7 +476,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			Record2 thisRecord = null;
+			DataRecord thisRecord = null;
 
 			if (HasPotentialParentInCollection())
 			{
@@ -500,7 +500,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get
 		{
@@ -533,7 +533,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// reads back as unset.
 		set
 		{
-			if (Record2.IsObjectTrue(value))
+			if (DataRecord.IsObjectTrue(value))
 			{
 				this[0] = value;
 			}
@@ -551,7 +551,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-		    return (Dalriza.Achieve.CRM.ContactType)Record2.Cast(this[1], 0);
+		    return (Dalriza.Achieve.CRM.ContactType)DataRecord.Cast(this[1], 0);
 		}
 		set
 		{
@@ -578,15 +578,15 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public static string ContactTypeToText(Dalriza.Achieve.CRM.ContactType value)
 	{
-	    return StepListForm.GetStringValue(value);
+	    return EnumDescription.GetName(value);
 	}
 
 	public static Dalriza.Achieve.CRM.ContactType ParseContactType(string value)
 	{
-	    return (Dalriza.Achieve.CRM.ContactType) StepListForm.GetEnumValue(typeof(Dalriza.Achieve.CRM.ContactType), value);
+	    return (Dalriza.Achieve.CRM.ContactType) EnumDescription.GetValue(typeof(Dalriza.Achieve.CRM.ContactType), value);
 	}
 
-	[AttachmentDraft("TypeText")]
+	[Label("TypeText")]
 	[FieldName("TypeText")]
 	public virtual string TypeText
 	{
@@ -611,7 +611,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// receive null.
 		get
 		{
-			return Record2.Cast( this[2], "" );
+			return DataRecord.Cast( this[2], "" );
 		}
 		set
 		{
@@ -628,7 +628,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[3], "" );
+			return DataRecord.Cast( this[3], "" );
 		}
 		set
 		{
@@ -645,7 +645,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[4], "" );
+			return DataRecord.Cast( this[4], "" );
 		}
 		set
 		{
@@ -662,7 +662,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[5], "" );
+			return DataRecord.Cast( this[5], "" );
 		}
 		set
 		{
@@ -679,7 +679,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[6], "" );
+			return DataRecord.Cast( this[6], "" );
 		}
 		set
 		{
@@ -696,7 +696,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[7], "" );
+			return DataRecord.Cast( this[7], "" );
 		}
 		set
 		{
@@ -713,7 +713,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[8], "" );
+			return DataRecord.Cast( this[8], "" );
 		}
 		set
 		{
@@ -730,7 +730,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[9], "" );
+			return DataRecord.Cast( this[9], "" );
 		}
 		set
 		{
@@ -747,7 +747,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[10], "" );
+			return DataRecord.Cast( this[10], "" );
 		}
 		set
 		{
@@ -764,7 +764,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[11], "" );
+			return DataRecord.Cast( this[11], "" );
 		}
 		set
 		{
@@ -781,7 +781,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[12], "" );
+			return DataRecord.Cast( this[12], "" );
 		}
 		set
 		{
@@ -798,7 +798,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[13], "" );
+			return DataRecord.Cast( this[13], "" );
 		}
 		set
 		{
@@ -815,7 +815,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[14], "" );
+			return DataRecord.Cast( this[14], "" );
 		}
 		set
 		{
@@ -832,7 +832,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[15], "" );
+			return DataRecord.Cast( this[15], "" );
 		}
 		set
 		{
@@ -849,7 +849,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[16], "" );
+			return DataRecord.Cast( this[16], "" );
 		}
 		set
 		{
@@ -866,7 +866,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[17], "" );
+			return DataRecord.Cast( this[17], "" );
 		}
 		set
 		{
@@ -883,7 +883,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// A missing value reads as false.
 		get
 		{
-			return Record2.Cast( this[18], false );
+			return DataRecord.Cast( this[18], false );
 		}
 		set
 		{
@@ -900,7 +900,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[19], "" );
+			return DataRecord.Cast( this[19], "" );
 		}
 		set
 		{
@@ -917,7 +917,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[20], "" );
+			return DataRecord.Cast( this[20], "" );
 		}
 		set
 		{
@@ -934,7 +934,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[21], "" );
+			return DataRecord.Cast( this[21], "" );
 		}
 		set
 		{
@@ -951,7 +951,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[22], "" );
+			return DataRecord.Cast( this[22], "" );
 		}
 		set
 		{
@@ -968,7 +968,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[23], "" );
+			return DataRecord.Cast( this[23], "" );
 		}
 		set
 		{
@@ -992,7 +992,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsObjectTrue(value))
+			if (DataRecord.IsObjectTrue(value))
 			{
 				this[24] = value;
 			}
@@ -1013,7 +1013,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// explicitly.
 		get
 		{
-			return Record2.Cast( this[25], true );
+			return DataRecord.Cast( this[25], true );
 		}
 		set
 		{
@@ -1030,7 +1030,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[26], "" );
+			return DataRecord.Cast( this[26], "" );
 		}
 		set
 		{
@@ -1074,7 +1074,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Cast( this[28], "" );
+			return DataRecord.Cast( this[28], "" );
 		}
 		set
 		{
@@ -1440,7 +1440,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// <summary>
 	/// Pairs a contact's last name with its expansion state so one combo can edit both.
 	/// </summary>
-	public class NameLevelExpansion : Record2.ExpansionComboBase { 
+	public class NameLevelExpansion : DataRecord.ExpansionComboBase { 
 		public NameLevelExpansion(ContactEntity item) : base(item.IsExpanded, item.LastName, item) {
 			
 		}
@@ -1476,7 +1476,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.ProjectContactTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			TaskContact2 child = (TaskContact2)item;
 			child.ContactId = m_owner.ContactId;
@@ -1509,7 +1509,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.WorkResourceTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			Resource child = (Resource)item;
 			child.ContactId = m_owner.ContactId;
@@ -1540,7 +1540,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.TaskContactTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			ProjectContact2 child = (ProjectContact2)item;
 			child.ContactId = m_owner.ContactId;
@@ -1575,7 +1575,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.ContactTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			Contact child = (Contact)item;
 			// Adding a contact here makes it a child by setting its ParentContactId, not its
@@ -1608,7 +1608,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.AddressTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			TaskRecord2 child = (TaskRecord2)item;
 			child.ContactId = m_owner.ContactId;
@@ -1639,7 +1639,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.EmailAddressTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			ContactRecord2 child = (ContactRecord2)item;
 			child.ContactId = m_owner.ContactId;
@@ -1670,7 +1670,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.PhoneNumberTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			PhoneNumber child = (PhoneNumber)item;
 			child.ContactId = m_owner.ContactId;
@@ -1701,7 +1701,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.WebAddressTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			ResultRecord child = (ResultRecord)item;
 			child.ContactId = m_owner.ContactId;
@@ -1732,7 +1732,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.ImportantDateTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			ContactRecordClone child = (ContactRecordClone)item;
 			child.ContactId = m_owner.ContactId;
@@ -1763,7 +1763,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.DiscussionItemTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			DataRowRecordView child = (DataRowRecordView)item;
 			child.ContactId = m_owner.ContactId;
@@ -1794,7 +1794,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return m_database.ContactHistoryTable;
 		}
 
-		protected override void AssociateRecord(Record2 item)
+		protected override void AssociateRecord(DataRecord item)
 		{
 			ContactHistoryEntry child = (ContactHistoryEntry)item;
 			child.ContactId = m_owner.ContactId;

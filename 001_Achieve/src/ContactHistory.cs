@@ -78,8 +78,8 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// Return a shallow copy of the record without adding it to the new database
 	/// </summary>
-	/// <returns>Record2 - The shallow Copy of the record</returns>
-	public override Record2 CopyShallow() {
+	/// <returns>DataRecord - The shallow Copy of the record</returns>
+	public override DataRecord CopyShallow() {
 		// The copy is built as a ContactHistoryEntry, so this cast throws if the instance is a
 		// plain ContactHistory.
 		ContactHistoryEntry copiedRec = new ContactHistoryEntry((ContactHistoryEntry)this);
@@ -89,8 +89,8 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// Return a deep copy of the record without adding the new record to any databases
 	/// </summary>
-	/// <returns>Record2 - The Copied Record</returns>
-	public override Record2 CopyDeep(Hashtable recMappings) {
+	/// <returns>DataRecord - The Copied Record</returns>
+	public override DataRecord CopyDeep(Hashtable recMappings) {
 		// A null mapping table is replaced so children copied during one call share a single map
 		// of original to copied records.
 		if (recMappings == null) {
@@ -98,7 +98,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		}
 		// The shallow copy is made first because the deep step attaches copied children to it as
 		// their parent.
-		Record2 copiedRec = this.CopyShallow();
+		DataRecord copiedRec = this.CopyShallow();
 		CopyDeep((ContactHistoryEntry)copiedRec, recMappings);
 		return copiedRec;
 	}
@@ -320,7 +320,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// Children inherit ContactId from their parent; a source that is not a ContactHistory is
 	/// ignored.
 	/// </summary>
-	public override void PropagateValues ( Record2 records )  {
+	public override void PropagateValues ( DataRecord records )  {
 		ContactHistory source = records as ContactHistory;
 		if ((object) source == null) {
 			return;
@@ -382,7 +382,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// RecordId
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId {
 		get {
 			return HistoryEntryId;
@@ -399,7 +399,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// </summary>
 	public virtual ContactHistoryEntry ParentContactHistoryEntry {
 		get {
-			Record2 parentRecord = null;
+			DataRecord parentRecord = null;
 			// The in-memory collection is asked first; the database lookup by ParentId runs only
 			// when the collection gives no parent.
 			if (this.HasPotentialParentInCollection()) {
@@ -419,7 +419,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		}
 	}
 
-	public override Record2 ParentRecord {
+	public override DataRecord ParentRecord {
 		get {
 			return ParentContactHistoryEntry;
 		}
@@ -509,11 +509,11 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// StartDateTime.  
 	/// </summary>
 	[ColumnAttribute("StartDateTime")]
-	[ContactEntity("StartDateTime", Dalriza.Record.SearchableFieldType.SearchFieldDate)]
+	[SearchableField("StartDateTime", Dalriza.Record.SearchableFieldType.SearchFieldDate)]
 	[FieldNameAttribute("StartDateTime")]
 	public virtual System.DateTime StartDateTime {
 		get {
-			return Record2.ReadValue(this[2]);
+			return DataRecord.ReadValue(this[2]);
 		}
 	}
 
@@ -527,7 +527,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual System.TimeSpan Duration {
 		get {
 			// A missing duration reads as zero.
-			return Record2.ReadValue(this[3],new System.TimeSpan(0));
+			return DataRecord.ReadValue(this[3],new System.TimeSpan(0));
 		}
 		set {
 			this[3] = value;
@@ -540,11 +540,11 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// Subject.  
 	/// </summary>
 	[FieldNameAttribute("Subject")]
-	[ContactEntity("Subject", Dalriza.Record.SearchableFieldType.SearchFieldText)]
+	[SearchableField("Subject", Dalriza.Record.SearchableFieldType.SearchFieldText)]
 	[ColumnAttribute("Subject")]
 	public virtual string Subject {
 		get {
-			return Record2.ReadValue(this[4],string.Empty);
+			return DataRecord.ReadValue(this[4],string.Empty);
 		}
 		set {
 			this[4] = value;
@@ -556,12 +556,12 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// Notes.  
 	/// </summary>
-	[ContactEntity("Notes", Dalriza.Record.SearchableFieldType.SearchFieldText)]
+	[SearchableField("Notes", Dalriza.Record.SearchableFieldType.SearchFieldText)]
 	[ColumnAttribute("Notes")]
 	[FieldNameAttribute("Notes")]
 	public virtual string Notes {
 		get {
-			return Record2.ReadValue(this[5],string.Empty);
+			return DataRecord.ReadValue(this[5],string.Empty);
 		}
 		set {
 			this[5] = value;
@@ -599,7 +599,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual bool IsExpanded {
 		get {
 			// Entries with no stored state read as expanded.
-			return Record2.ReadValue(this[7],true);
+			return DataRecord.ReadValue(this[7],true);
 		}
 		set {
 			this[7] = value;
@@ -615,7 +615,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual Dalriza.Achieve.CRM.ContactHistoryType Type {
 		get {
 			// A missing value reads as the enum member with value 0.
-			return (Dalriza.Achieve.CRM.ContactHistoryType)Record2.ReadValue(this[8],0);
+			return (Dalriza.Achieve.CRM.ContactHistoryType)DataRecord.ReadValue(this[8],0);
 		}
 		set {
 			this[8] = (int)value;
@@ -641,7 +641,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <param name="value">ContactHistoryType - The Enumeration value</param>
 	/// <returns>string - The Localized String version of the enum value</returns>
 	public static  string FormatType(Dalriza.Achieve.CRM.ContactHistoryType value) {
-		return StepListForm.GetEnumText ( value ) ;
+		return EnumDescription.GetName ( value ) ;
 	}
 	/// <summary>
 	/// Get Enumeration Value for Type from the localized string
@@ -650,13 +650,13 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <returns>ContactHistoryType - The Enumeration value</returns>
 	public static  Dalriza.Achieve.CRM.ContactHistoryType ParseType(string text) {
 		// Parsing uses the same localized text that FormatType produces, so the text round-trips.
-		return (Dalriza.Achieve.CRM.ContactHistoryType)StepListForm.GetEnumValue(typeof(Dalriza.Achieve.CRM.ContactHistoryType),text);
+		return (Dalriza.Achieve.CRM.ContactHistoryType)EnumDescription.GetValue(typeof(Dalriza.Achieve.CRM.ContactHistoryType),text);
 	}
 	/// <summary>
 	/// Get/Set Value of Type - Localized
 	/// </summary>
 	[FieldNameAttribute("TypeText")]
-	[AttachmentDraft("TypeText")]
+	[Label("TypeText")]
 	public virtual string TypeText {
 		get {
 			return FormatType ( Type ) ;
@@ -673,7 +673,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[FieldNameAttribute("Context")]
 	public virtual Dalriza.Achieve.CRM.ContactHistoryContext Context {
 		get {
-			return (Dalriza.Achieve.CRM.ContactHistoryContext)Record2.ReadValue(this[9],0);
+			return (Dalriza.Achieve.CRM.ContactHistoryContext)DataRecord.ReadValue(this[9],0);
 		}
 		set {
 			this[9] = (int)value;
@@ -699,7 +699,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <param name="value">ContactHistoryContext - The Enumeration value</param>
 	/// <returns>string - The Localized String version of the enum value</returns>
 	public static  string FormatContext(Dalriza.Achieve.CRM.ContactHistoryContext value) {
-		return StepListForm.GetEnumText ( value ) ;
+		return EnumDescription.GetName ( value ) ;
 	}
 	/// <summary>
 	/// Get Enumeration Value for Context from the localized string
@@ -707,13 +707,13 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <param name="text">string - The localized string version of the enum value</param>
 	/// <returns>ContactHistoryContext - The Enumeration value</returns>
 	public static  Dalriza.Achieve.CRM.ContactHistoryContext ParseContext(string text) {
-		return (Dalriza.Achieve.CRM.ContactHistoryContext)StepListForm.GetEnumValue(typeof(Dalriza.Achieve.CRM.ContactHistoryContext),text);
+		return (Dalriza.Achieve.CRM.ContactHistoryContext)EnumDescription.GetValue(typeof(Dalriza.Achieve.CRM.ContactHistoryContext),text);
 	}
 	/// <summary>
 	/// Get/Set Value of Context - Localized
 	/// </summary>
 	[FieldNameAttribute("ContextText")]
-	[AttachmentDraft("ContextText")]
+	[Label("ContextText")]
 	public virtual string ContextText {
 		get {
 			return FormatContext ( Context ) ;
@@ -932,7 +932,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// Custom structure to represent Name, Level and Expansion State.
 	/// </summary>
-	public class ExpansionCombo : Record2.ExpansionComboBase
+	public class ExpansionCombo : DataRecord.ExpansionComboBase
 	{
 		/// <summary>
 		/// Constructor to create instance from a single ContactHistory.
@@ -976,8 +976,8 @@ public partial class ContactHistory : ScheduleRecordBase
 		/// <summary>
 		/// Set the parent field value
 		/// </summary>
-		/// <param name="rec">Record2 - The Record that will get the Parent field set.</param>
-		protected override void AssociateRecord (Record2 rec)
+		/// <param name="rec">DataRecord - The Record that will get the Parent field set.</param>
+		protected override void AssociateRecord (DataRecord rec)
 		{
 			ContactHistoryEntry entriesRec = (ContactHistoryEntry)rec;
 			// Adding a record links it by parent id; the cache is then cleared so the next read

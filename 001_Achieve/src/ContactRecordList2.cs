@@ -47,8 +47,8 @@ public class ContactRecordList2 : LimitedRiskRecord
 		ArrayList tables = Database.GetTableSet().GetTable().FindRecords(selectCriteria);
 
 		ArrayList records = new ArrayList(tables.Count);
-		Record2 rec;
-		foreach(ScheduleView dData in tables)
+		DataRecord rec;
+		foreach(DataRecord dData in tables)
 		{
 			rec = FindMatchingRecord(dData.DataRow);
 			if (rec != null)
@@ -64,7 +64,7 @@ public class ContactRecordList2 : LimitedRiskRecord
 	/// </summary>
 	/// <param name="rowView">The row view.</param>
 	/// <returns></returns>
-	protected override Record2 CreateRecord (System.Data.DataRowView rowView)
+	protected override DataRecord CreateRecord (System.Data.DataRowView rowView)
 	{
 		return new ContactRecordClone (rowView, this);
 	}
@@ -75,14 +75,14 @@ public class ContactRecordList2 : LimitedRiskRecord
 		return typeof (ContactRecordClone);
 	}
 
-	protected override void AdjustNewRecord (Record2 rec)
+	protected override void AdjustNewRecord (DataRecord rec)
 	{
 		// Throws if the new record is not a ContactRecord.
 		ContactRecord irec = (ContactRecord) rec;
 
 		// The default is applied only if it is a valid id, which must be a boxed Guid for the
 		// cast.
-		if (Record2.IsValidId(DefaultContactId))
+		if (DataRecord.IsValidId(DefaultContactId))
 		{
 			irec.ContactId = (Guid) DefaultContactId;
 		}

@@ -50,9 +50,9 @@ public class ContactRecordSet : LimitedRiskRecord
 		ArrayList allRecords = Database.DatabaseTables.Tasks.LoadCollection(selectCriteria);
 		
 		ArrayList records = new ArrayList(allRecords.Count);
-		foreach (ScheduleView row in allRecords)
+		foreach (DataRecord row in allRecords)
 		{
-			Record2 record = FindMatchingRecord(row.DataRow);
+			DataRecord record = FindMatchingRecord(row.DataRow);
 			if (record != null)
 				records.Add(record);
 		}
@@ -61,7 +61,7 @@ public class ContactRecordSet : LimitedRiskRecord
 	}
 
 
-	protected override Record2 CreateRecord(DataRowView row)
+	protected override DataRecord CreateRecord(DataRowView row)
 	{
 		return new TaskRecord2(row, this);
 	}
@@ -77,10 +77,10 @@ public class ContactRecordSet : LimitedRiskRecord
 	/// New records must be Address instances for this cast to succeed. The contact default is
 	/// applied only when it is non-empty.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		Address address = (Address) record;
-		if (Record2.IsNonEmptyValue(DefaultContactId))
+		if (DataRecord.IsNonEmptyValue(DefaultContactId))
 			address.ContactId = (System.Guid) DefaultContactId;
 
 		base.AdjustNewRecord(record);

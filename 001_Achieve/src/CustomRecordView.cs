@@ -14,7 +14,7 @@ public class CustomRecordView : ScheduleRecordBase
 		p_database.DatabaseTableSet.CustomRecordViewDatabaseTable.Register( this );
 
 		// initialize writeOnce
-		if( !Record2.IsDefined( CustomRecordViewEntryId ) )
+		if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
 			CustomRecordViewEntryId = Guid.NewGuid();			
 	}
 	
@@ -31,7 +31,7 @@ public class CustomRecordView : ScheduleRecordBase
 			((DatabaseContext) database).DatabaseTableSet.CustomRecordViewDatabaseTable.Register( p_record, this );	
 
 			// initialize writeOnce
-			if( !Record2.IsDefined( CustomRecordViewEntryId ) )
+			if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
 				CustomRecordViewEntryId = Guid.NewGuid();		
 		}
 		else
@@ -46,7 +46,7 @@ public class CustomRecordView : ScheduleRecordBase
 		: base( p_dataRowView, p_recordDatabase )
 	{
 		// initialize writeOnce
-		if( !Record2.IsDefined( CustomRecordViewEntryId ) )
+		if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
 			CustomRecordViewEntryId = Guid.NewGuid();					
 	}
 
@@ -54,7 +54,7 @@ public class CustomRecordView : ScheduleRecordBase
 		: base( p_dataRow )
 	{
 		// initialize writeOnce
-		if( !Record2.IsDefined( CustomRecordViewEntryId ) )
+		if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
 			CustomRecordViewEntryId = Guid.NewGuid();			
 	}
 
@@ -62,9 +62,9 @@ public class CustomRecordView : ScheduleRecordBase
 	/// Casts this to CustomRecordViewData, so the instance must really be of that type or the cast
 	/// throws InvalidCastException.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
-		Record2 record = new CustomRecordViewData( (CustomRecordViewData) this );
+		DataRecord record = new CustomRecordViewData( (CustomRecordViewData) this );
 		return record;
 	}
 
@@ -72,10 +72,10 @@ public class CustomRecordView : ScheduleRecordBase
 	/// The copies table is shared across one deep copy so that records reached twice map to a
 	/// single copy. A null argument starts a fresh table.
 	/// </summary>
-	public override Record2 CopyDeep( Hashtable copies )
+	public override DataRecord CopyDeep( Hashtable copies )
 	{
 		if( copies == null ) copies = new Hashtable();
-		Record2 result = CopyShallow();
+		DataRecord result = CopyShallow();
 		CopyDeep( (CustomRecordViewData) result, copies );
 		return result;
 	}
@@ -194,7 +194,7 @@ public class CustomRecordView : ScheduleRecordBase
 	/// ( Primary Key ) in the Database 
 	/// </remarks>
 
-	[ Key( "RecordId" ) ]
+	[ Label( "RecordId" ) ]
 	public override object RecordId
 	{
 		get	{ return CustomRecordViewEntryId; }		
@@ -217,7 +217,7 @@ public class CustomRecordView : ScheduleRecordBase
 		}
 		set 
 		{
-			if( Record2.IsDefined( value ) )			  
+			if( DataRecord.IsDefined( value ) )			  
 				this[ 0 ] = value;				
 			else
 				this[ 0 ] = DBNull.Value;
@@ -231,7 +231,7 @@ public class CustomRecordView : ScheduleRecordBase
 	{
 		// Returns -1 when the column holds no value, so -1 means "not set" rather than a real view
 		// id.
-		get { return Record2.ValueOrDefault( this[ 1 ], -1L ); }
+		get { return DataRecord.ValueOrDefault( this[ 1 ], -1L ); }
 		set { this[ 1 ] = value; }
 	}
 	
@@ -239,16 +239,16 @@ public class CustomRecordView : ScheduleRecordBase
 	[ FieldName( "ViewCategory" ) ]
 	public virtual int ViewCategory
 	{
-		get { return Record2.ValueOrDefault( this[ 2 ], -1 ); }
+		get { return DataRecord.ValueOrDefault( this[ 2 ], -1 ); }
 		set { this[ 2 ] = value; }
 	}
 	
 	[ FieldName( "Name" ) ]
 	[ Column( "Name" ) ]
-	[ Searchable( "Name", SearchableFieldType.DisplayName ) ]
+	[ SearchableField( "Name", SearchableFieldType.DisplayName ) ]
 	public virtual  string Name
 	{
-		get { return Record2.ValueOrDefault( this[ 3 ], String.Empty ); }
+		get { return DataRecord.ValueOrDefault( this[ 3 ], String.Empty ); }
 		set { this[ 3 ] = value; }
 	}
 	
@@ -256,7 +256,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ Column( "Untitled" ) ]
 	public virtual  bool Untitled
 	{
-		get { return Record2.ValueOrDefault( this[ 4 ], false ); }
+		get { return DataRecord.ValueOrDefault( this[ 4 ], false ); }
 		set { this[ 4 ] = value; }
 	}
 	
@@ -267,7 +267,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ FieldName( "ViewType" ) ]
 	public virtual  RecordViewType ViewType
 	{
-		get { return (RecordViewType) Record2.ValueOrDefault( this[ 5 ], 0 ); }
+		get { return (RecordViewType) DataRecord.ValueOrDefault( this[ 5 ], 0 ); }
 		set { this[ 5 ] = (int) value; }
 	}
 	
@@ -289,7 +289,7 @@ public class CustomRecordView : ScheduleRecordBase
 	}
 	
 	[ FieldName("ViewTypeText") ]
-	[ Key("ViewTypeText") ]
+	[ Label("ViewTypeText") ]
 	public virtual string ViewTypeText
 	{
 		get	{ return GetViewTypeText( ViewType ); } 

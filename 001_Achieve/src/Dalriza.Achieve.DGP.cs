@@ -124,7 +124,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// Returns the formatted target text
 		/// </summary>
 		[FieldName("TargetText")]
-		[AttachmentDraft("TargetText")]
+		[Label("TargetText")]
 		public virtual string TargetText
 		{ 
 			get 
@@ -145,7 +145,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// Returns the formatted actual text
 		/// </summary>
 		[FieldName("ValueText")]
-		[AttachmentDraft("ValueText")]
+		[Label("ValueText")]
 		public virtual string ValueText
 		{
 			get 
@@ -161,7 +161,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// <summary>
 		/// Returns a running total for this metric entry
 		/// </summary>
-		[AttachmentDraft("TotalText"),FieldName("TotalText")]
+		[Label("TotalText"),FieldName("TotalText")]
 		public virtual string TotalText
 		{
 			get
@@ -204,7 +204,7 @@ using Infragistics.Win.UltraWinGrid;
         /// <summary>
 		/// Returns the arithmetic difference between Value and Target as text
 		/// </summary>
-		[FieldName("DifferenceText"),AttachmentDraft("DifferenceText")]
+		[FieldName("DifferenceText"),Label("DifferenceText")]
 		public virtual string DifferenceText
 		{
 			get
@@ -218,7 +218,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// <summary>
 		/// Returns true if the difference is zero or positive, else false.
 		/// </summary>
-		[FieldName("DifferencePositive"),AttachmentDraft("DifferencePositive")]
+		[FieldName("DifferencePositive"),Label("DifferencePositive")]
 		public virtual bool DifferencePositive
 		{
 			get

@@ -1,7 +1,5 @@
 using System;
 using Dalriza;
-using Dalriza.Database;
-using Dalriza.Database.Builtin;
 using System.Data;
 using Dalriza.Record;
 

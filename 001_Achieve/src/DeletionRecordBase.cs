@@ -4,9 +4,6 @@ using System.Data;
 using System.Reflection;
 
 using Dalriza;
-using Dalriza.Database;
-using Dalriza.Database.Builtin;
-using Dalriza.Reporting;
 using Dalriza.Record;
 
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -58,7 +55,7 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 	}
 
 	/// Returns a shallow copy of this record.
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The shallow copy goes through the DeletionRecord copy constructor, so the instance must
 		// be a DeletionRecord.
@@ -68,11 +65,11 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 
 	/// Returns a copy of this record. For documentation on the idTable
 	/// parameter, see the documentation for the overriden method.
-	public override Record2 CopyDeep(Hashtable idTable)
+	public override DataRecord CopyDeep(Hashtable idTable)
 	{
 		if (idTable == null) idTable = new Hashtable();
 
-		Record2 copy = this.CopyShallow();
+		DataRecord copy = this.CopyShallow();
 		CopyFields((DeletionRecord) copy, idTable);
 
 		return copy;
@@ -172,7 +169,7 @@ public partial class DeletionRecordBase
 
 	#region Properties
 
-	[ReportsFacadeProperty("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -191,7 +188,7 @@ public partial class DeletionRecordBase
 	{
 		get
 		{
-			return Record2.ToGuid(this[0]);
+			return DataRecord.ToGuid(this[0]);
 		}
 		set
 		{
@@ -213,7 +210,7 @@ public partial class DeletionRecordBase
 	{
 		get
 		{
-			return Record2.ToGuid(this[1]);
+			return DataRecord.ToGuid(this[1]);
 		}
 		set
 		{
@@ -245,7 +242,7 @@ public partial class DeletionRecordBase
 	{
 		get
 		{
-			return Record2.ToDateTime(this[2]);
+			return DataRecord.ToDateTime(this[2]);
 		}
 	}
 

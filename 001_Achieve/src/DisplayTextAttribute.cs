@@ -1,8 +1,4 @@
-using Dalriza.Achieve.Record;
 using Dalriza.Record;
-using Dalriza.Achieve.Service;
-using Dalriza.Record.Field;
-using Dalriza.Record.Criteria;
 
 
 public class DisplayTextAttribute : RecordViewList

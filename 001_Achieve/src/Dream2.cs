@@ -14,7 +14,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     // The table fills in the column defaults first; an id is generated only if none was set, so a
     // default id from the table is kept.
     pvcDatabase.GetTables().GetDreamTable().InitializeRecord(this);
-		if (!Record2.HasValue(DreamId)) {
+		if (!DataRecord.HasValue(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
   }
@@ -32,7 +32,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     if (pvcDatabase != null) {
       ((DatabaseContext)pvcDatabase).GetTables()
         .GetDreamTable().InitializeRecord(pvcDream, this);
-			if (!Record2.HasValue(DreamId)) {
+			if (!DataRecord.HasValue(DreamId)) {
 				DreamId = System.Guid.NewGuid();
 			}
     }
@@ -49,7 +49,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public Dream2(DataRowView pvcDataRowView, LimitedRiskRecord pvcCollection) : base(pvcDataRowView, pvcCollection) {
 		// Records loaded from a row without an id get a fresh one, so every Dream2 has a non-empty
 		// DreamId after construction.
-		if (!Record2.HasValue(DreamId)) {
+		if (!DataRecord.HasValue(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
   }
@@ -59,7 +59,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   public Dream2(DataRow pvcDataRow)
     : base(pvcDataRow) {
-		if (!Record2.HasValue(DreamId)) {
+		if (!DataRecord.HasValue(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
   }
@@ -67,7 +67,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Returns a new object that is a copy of the present object.
   //************************************************************************
-  public override Record2 CopyShallow() {
+  public override DataRecord CopyShallow() {
     // The copy is built from this object cast to DreamGoal2; the cast throws for a plain Dream2.
     DreamGoal2 pvcCopy =
       new DreamGoal2(
@@ -79,7 +79,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	/// Returns a new deep copy of this Dream and its subordinate objects.
 	/// </summary>
 	/// <returns>A new Dream object that is a copy of the the present object.</returns>
-  public override Record2 CopyDeep(Hashtable replacements) {
+  public override DataRecord CopyDeep(Hashtable replacements) {
 		// A fresh table is used when none is given, so a top-level deep copy starts with no known
 		// replacements.
 		if (replacements == null) {
@@ -245,7 +245,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   }
 
 	public override bool HasPotentialParentInCollection() {
-		return Record2.HasValue(ParentDreamId);
+		return DataRecord.HasValue(ParentDreamId);
 	}
   //************************************************************************
   //*	Returns the collection of names of fields that comprise the natural 
@@ -384,7 +384,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	Propagates inherited values from the parent record to the current
   //*	record.
   //************************************************************************
-  public override void PropagateValues(Record2 parentRecord) {
+  public override void PropagateValues(DataRecord parentRecord) {
     Dream2 parentDream = parentRecord as Dream2;
     if (parentDream == null) {
       return;
@@ -401,7 +401,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	/// Unlike PropagateValues, this always writes the parent's result area, even when it is
 	/// unchanged.
 	/// </summary>
-	public override void PropagateRelatedProperties(Record2 parentRecord) {
+	public override void PropagateRelatedProperties(DataRecord parentRecord) {
 		Dream2 parentDream = parentRecord as Dream2;
 		if (parentDream != null) {
 			ResultAreaId = parentDream.ResultAreaId;	//	Could be Guid.Empty
@@ -512,7 +512,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		/// Two dreams are related only when both are Dream2 and share both result area and parent
 		/// id; two top-level dreams with empty ids are related.
 		/// </summary>
-		public override bool AreRelated(Record2 record1, Record2 record2) {
+		public override bool AreRelated(DataRecord record1, DataRecord record2) {
 			Dream2 theDream1 = record1 as Dream2;
 			Dream2 theDream2 = record2 as Dream2;
 			if (theDream1 == null || theDream2 == null) {
@@ -528,11 +528,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			return true;
 		}
 
-		protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record) {
+		protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record) {
 			return ((Dream2)record).GetPrioritizationRelatedRecordCriteria();
 		}
 
-		public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool relaxedMode) {
+		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool relaxedMode) {
 			return ((Dream2)record).GetPrioritizationSelectCriteria(relaxedMode);
 		}
 	}
@@ -540,7 +540,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	//*	Returns the record identifier for the present record.
 	//************************************************************************
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId {
 		get {
 			return DreamId;
@@ -556,7 +556,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		// The in-memory collection is asked first; the database is read only when no collection
 		// exists or it has no parent, and both are skipped when ParentDreamId is empty.
 		get {
-			Record2 parentDream = null;
+			DataRecord parentDream = null;
 			if (HasPotentialParentInCollection()) {
 				if (Collection != null) {
 					parentDream = Collection.GetParentRecord(this);
@@ -575,7 +575,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 
   //************************************************************************
   //************************************************************************
-	public override Record2 ParentRecord {
+	public override DataRecord ParentRecord {
 		get {
 			return ParentDream;
 		}
@@ -594,12 +594,12 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	FieldName("DreamId")]
   public virtual Guid DreamId {
     get {
-      return Record2.ToGuid(this[0]);
+      return DataRecord.ToGuid(this[0]);
     }
     // An empty Guid is stored as DBNull rather than as a zero Guid; ResultAreaId and ParentDreamId
     // follow the same rule.
     set {
-      if (Record2.HasValue(value)) {
+      if (DataRecord.HasValue(value)) {
         this[0] = value;
       }
       else {
@@ -615,7 +615,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   FieldName("UserId")]
   public virtual Guid UserId {
     get {
-      return Record2.ToGuid(this[1]);
+      return DataRecord.ToGuid(this[1]);
     }
     set {
 			Guid emptyId =
@@ -636,10 +636,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	Column("ResultAreaId")]
   public virtual Guid ResultAreaId {
     get {
-      return Record2.ToGuid(this[2]);
+      return DataRecord.ToGuid(this[2]);
     }
     set { 
-      if (Record2.HasValue(value)) {
+      if (DataRecord.HasValue(value)) {
         this[2] = value;
       }
       else {
@@ -673,11 +673,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	Returns or sets the dream subrecord's title.
   //************************************************************************
   [FieldName("Title"),
-	ContactEntity("Title", SearchableFieldType.GeneralizedString), 
+	SearchableField("Title", SearchableFieldType.GeneralizedString), 
   Column("Title")]
   public virtual string Title {
     get {
-      return Record2.GetString(this[3], string.Empty);
+      return DataRecord.GetString(this[3], string.Empty);
     }
     set { 
       this[3] = value;
@@ -689,11 +689,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [Column("Definition"),
 	FieldName("Definition"),
-  ContactEntity("Definition",
+  SearchableField("Definition",
     SearchableFieldType.GeneralizedString)]
   public virtual string Definition {
     get {
-      return Record2.GetString(this[4], string.Empty);
+      return DataRecord.GetString(this[4], string.Empty);
     }
     set { 
       this[4] = value;
@@ -726,16 +726,16 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Returns or sets textual representation of Priority.
 	//************************************************************************
   [FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
   public virtual string PriorityText {
     get {
       int iPriority =
       Priority;
-      return Record2.GetPriorityText(iPriority);
+      return DataRecord.GetPriorityText(iPriority);
     }
     set { 
       Priority =
-        Record2.GetPriorityValue(value);
+        DataRecord.GetPriorityValue(value);
     }
   }
 
@@ -746,10 +746,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	Column("ParentDreamId")]
   public virtual Guid ParentDreamId {
     get {
-      return Record2.ToGuid(this[6]);
+      return DataRecord.ToGuid(this[6]);
     }
     set {
-      if (Record2.HasValue(value)) {
+      if (DataRecord.HasValue(value)) {
         this[6] = value;
       }
       else {
@@ -767,7 +767,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public virtual bool IsExpanded {
     get {
       // An unset expansion flag reads as expanded.
-      return Record2.GetBoolean(this[7], true);
+      return DataRecord.GetBoolean(this[7], true);
     }
     set {
       this[7] = value;
@@ -779,11 +779,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [Column("Purpose"),
 	FieldName("Purpose"),
-  ContactEntity("Purpose",
+  SearchableField("Purpose",
     SearchableFieldType.GeneralizedString)]
   public virtual string Purpose {
     get {
-      return Record2.GetString(this[8], string.Empty);
+      return DataRecord.GetString(this[8], string.Empty);
     }
     set { 
       this[8] = value;
@@ -807,11 +807,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [FieldName("DefinitionDate"),
 	Column("DefinitionDate"),
-  ContactEntity("DefinitionDate",
+  SearchableField("DefinitionDate",
     SearchableFieldType.Date)]
   public virtual System.DateTime DefinitionDate {
     get {
-      return Record2.ToDateTime(this[9]);
+      return DataRecord.ToDateTime(this[9]);
     }
   }
 	//************************************************************************
@@ -820,11 +820,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("OuterExperienceVision"),
 	Column("OuterExperienceVision"),
-	ContactEntity("OuterExperienceVision",
+	SearchableField("OuterExperienceVision",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string OuterExperienceVision {
 		get {
-			return Record2.GetString(this[10], string.Empty);
+			return DataRecord.GetString(this[10], string.Empty);
 		}
 		set {
 			this[10] = value;
@@ -836,11 +836,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("InnerExperienceVision"),
 	Column("InnerExperienceVision"),
-	ContactEntity("InnerExperienceVision",
+	SearchableField("InnerExperienceVision",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string InnerExperienceVision {
 		get {
-			return Record2.GetString(this[11], string.Empty);
+			return DataRecord.GetString(this[11], string.Empty);
 		}
 		set {
 			this[11] = value;
@@ -852,11 +852,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("OuterExperienceBenefits"),
 	Column("OuterExperienceBenefits"),
-	ContactEntity("OuterExperienceBenefits",
+	SearchableField("OuterExperienceBenefits",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string OuterExperienceBenefits {
 		get {
-			return Record2.GetString(this[12], string.Empty);
+			return DataRecord.GetString(this[12], string.Empty);
 		}
 		set {
 			this[12] = value;
@@ -868,11 +868,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("InnerExperienceBenefits"),
 	Column("InnerExperienceBenefits"),
-	ContactEntity("InnerExperienceBenefits",
+	SearchableField("InnerExperienceBenefits",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string InnerExperienceBenefits {
 		get {
-			return Record2.GetString(this[13], string.Empty);
+			return DataRecord.GetString(this[13], string.Empty);
 		}
 		set {
 			this[13] = value;
@@ -884,11 +884,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [Column("IdealizedDefinition"),
 	FieldName("IdealizedDefinition"),
-  ContactEntity("IdealizedDefinition",
+  SearchableField("IdealizedDefinition",
     SearchableFieldType.GeneralizedString)]
   public virtual string IdealizedDefinition {
     get {
-      return Record2.GetString(this[14], string.Empty);
+      return DataRecord.GetString(this[14], string.Empty);
     }
     set { 
       this[14] = value;
@@ -899,11 +899,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("PriceGeneral"),
 	Column("PriceGeneral"),
-	ContactEntity("PriceGeneral",
+	SearchableField("PriceGeneral",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string PriceGeneral {
 		get {
-			return Record2.GetString(this[15], string.Empty);
+			return DataRecord.GetString(this[15], string.Empty);
 		}
 		set {
 			this[15] = value;
@@ -914,11 +914,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [FieldName("PriceSacrifices"),
 	Column("PriceSacrifices"),
-  ContactEntity("PriceSacrifices",
+  SearchableField("PriceSacrifices",
     SearchableFieldType.GeneralizedString)]
   public virtual string PriceSacrifices {
     get {
-      return Record2.GetString(this[16], string.Empty);
+      return DataRecord.GetString(this[16], string.Empty);
     }
     set { 
       this[16] = value;
@@ -930,11 +930,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [Column("PriceCommitment"),
 	FieldName("PriceCommitment"),
-  ContactEntity("PriceCommitment",
+  SearchableField("PriceCommitment",
     SearchableFieldType.GeneralizedString)]
   public virtual string PriceCommitment {
     get {
-      return Record2.GetString(this[17], string.Empty);
+      return DataRecord.GetString(this[17], string.Empty);
     }
     set { 
       this[17] = value;
@@ -947,11 +947,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("PriceReason"),
 	Column("PriceReason"),
-	ContactEntity("PriceReason",
+	SearchableField("PriceReason",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string PriceReason {
 		get {
-			return Record2.GetString(this[18], string.Empty);
+			return DataRecord.GetString(this[18], string.Empty);
 		}
 		set {
 			this[18] = value;
@@ -963,11 +963,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[Column("Strategy"),
 	FieldName("Strategy"),
-	ContactEntity("Strategy",
+	SearchableField("Strategy",
 	SearchableFieldType.GeneralizedString)]
 	public virtual string Strategy {
 		get {
-			return Record2.GetString(this[19], string.Empty);
+			return DataRecord.GetString(this[19], string.Empty);
 		}
 		set {
 			this[19] = value;
@@ -989,11 +989,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	[FieldName("DateCompleted"),
 	Column("DateCompleted"),
-	ContactEntity("DateCompleted",
+	SearchableField("DateCompleted",
 	SearchableFieldType.Date)]
 	public virtual System.DateTime DateCompleted {
 		get {
-			return Record2.ToDateTime(this[20]);
+			return DataRecord.ToDateTime(this[20]);
 		}
 	}
 	//************************************************************************
@@ -1004,7 +1004,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public virtual DreamGoalStatus Status {
     get {
       // An unset status reads as the zero value of DreamGoalStatus.
-      return (DreamGoalStatus)Record2.GetInt32(this[21], 0);
+      return (DreamGoalStatus)DataRecord.GetInt32(this[21], 0);
     }
     set {
       this[21] =
@@ -1029,7 +1029,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   public static string StatusToText(DreamGoalStatus eStatus) {
     string szDreamTypeString =
-      StepListForm.GetEnumText(eStatus);
+      EnumDescription.GetName(eStatus);
     return szDreamTypeString;
   }
 
@@ -1038,7 +1038,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   public static DreamGoalStatus StatusFromText(string szDreamTypeString) {
     DreamGoalStatus eStatus =
-      (DreamGoalStatus)StepListForm.ParseEnumText(
+      (DreamGoalStatus)EnumDescription.GetValue(
         typeof(DreamGoalStatus), szDreamTypeString);
     return eStatus;
   }
@@ -1047,7 +1047,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	status in text form.
   //************************************************************************
   [FieldName("StatusText"),
-	AttachmentDraft("StatusText")]
+	Label("StatusText")]
   public virtual string StatusText {
     get {
       return StatusToText(Status);
@@ -1062,11 +1062,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [FieldName("PostponementReason"),
 	Column("PostponementReason"),
-  ContactEntity("PostponementReason",
+  SearchableField("PostponementReason",
     SearchableFieldType.GeneralizedString)]
   public virtual string PostponementReason {
     get {
-      return Record2.GetString(this[22], string.Empty);
+      return DataRecord.GetString(this[22], string.Empty);
     }
     set { 
       this[22] = value;
@@ -1078,11 +1078,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   [FieldName("CancellationReason"),
 	Column("CancellationReason"),
-  ContactEntity("CancellationReason",
+  SearchableField("CancellationReason",
     SearchableFieldType.GeneralizedString)]
   public virtual string CancellationReason {
     get {
-      return Record2.GetString(this[23], string.Empty);
+      return DataRecord.GetString(this[23], string.Empty);
     }
     set { 
       this[23] = value;
@@ -1094,7 +1094,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	[FieldName("IsCompleted"), Column("IsCompleted")]
 	public virtual bool IsCompleted {
 		get {
-			return Record2.GetBoolean(this[24], false);
+			return DataRecord.GetBoolean(this[24], false);
 		}
 		set {
 			this[24] = value;
@@ -1242,7 +1242,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		}
 	}
 
-	public class DreamExpansionCombo : Record2.ExpansionComboBase {
+	public class DreamExpansionCombo : DataRecord.ExpansionComboBase {
 		public DreamExpansionCombo(Dream2 pvcDreamSubRecord) 
 			: base(
 				pvcDreamSubRecord.IsExpanded,
@@ -1342,7 +1342,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		/// Adding a record sets its link to this dream and clears the collection cache so that the
 		/// next read sees it.
 		/// </summary>
-		protected override void AssociateRecord(Record2 record) {
+		protected override void AssociateRecord(DataRecord record) {
 			DreamGoal2 childDream = (DreamGoal2)record;
 			childDream.ParentDreamId = m_Dream.DreamId;
 			InvalidateCache();
@@ -1372,7 +1372,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			return this.m_Database.GetTables().GetDreamImpactTable();
 		}
 
-		protected override void AssociateRecord(Record2 record) {
+		protected override void AssociateRecord(DataRecord record) {
 			ImpactSummaryRecord impact = (ImpactSummaryRecord)record;
 			impact.DreamId = m_Dream.DreamId;
 			InvalidateCache();
@@ -1402,7 +1402,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			return this.m_Database.GetTables().GetDreamTeamTable();
 		}
 
-		protected override void AssociateRecord(Record2 record) {
+		protected override void AssociateRecord(DataRecord record) {
 			ProjectRecord2 teamMember = (ProjectRecord2)record;
 			teamMember.DreamId = m_Dream.DreamId;
 			InvalidateCache();

@@ -15,7 +15,7 @@ public partial class DreamGoal
 		database.Tables().GoalTable().InitializeRecord( this );
 		// A record that comes back from initialization without an id gets a new Guid. This means
 		// every goal has a usable key before children are attached to it.
-		if( !Record2.IsNotEmpty( GoalId ) )
+		if( !DataRecord.IsNotEmpty( GoalId ) )
 			GoalId = Guid.NewGuid();
 	}
 
@@ -31,7 +31,7 @@ public partial class DreamGoal
 			((DatabaseContext)database).Tables().GoalTable().InitializeRecord( original , this );
 			// The id may be carried over from the original. A new Guid is assigned only when none
 			// was set.
-			if( !Record2.IsNotEmpty( GoalId ) )
+			if( !DataRecord.IsNotEmpty( GoalId ) )
 				GoalId = Guid.NewGuid();
 		}
 		else
@@ -47,20 +47,20 @@ public partial class DreamGoal
 	/// </summary>
 	public DreamGoal( DataRowView newView , LimitedRiskRecord newDatabase ) : base( newView , newDatabase )
 	{
-		if( !Record2.IsNotEmpty( GoalId ) )
+		if( !DataRecord.IsNotEmpty( GoalId ) )
 			GoalId = Guid.NewGuid();
 	}
 
 	public DreamGoal( DataRow newRow ) : base( newRow )
 	{
-		if( !Record2.IsNotEmpty( GoalId ) )
+		if( !DataRecord.IsNotEmpty( GoalId ) )
 			GoalId = Guid.NewGuid();
 	}
 
 	/// <summary>
 	///	Provide a shallow copy of this object without referencing the underlying database objects
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		ProjectRecord copy = new ProjectRecord( (ProjectRecord) this );
 		return copy;
@@ -69,14 +69,14 @@ public partial class DreamGoal
 	/// <summary>
 	///	Provide a deep copy of this object without referencing the underlying database objects
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable copies)
+	public override DataRecord CopyDeep(Hashtable copies)
 	{
 		// A null map is replaced, so callers may start a deep copy without one. The same map is
 		// passed to every child copy, so records already copied are shared rather than duplicated.
 		if ( copies == null )
 			copies = new Hashtable();
 		// The shallow copy must exist first, because each copied child is pointed at it.
-		Record2 copy = CopyShallow();
+		DataRecord copy = CopyShallow();
 		CopyDeep( ( ProjectRecord ) copy, copies );
 		return copy;
 	}
@@ -408,7 +408,7 @@ public partial class DreamGoal
     ///     The unique id of this record
     ///     @type Guid
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -432,13 +432,13 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToGuid( this[0] );
+			return DataRecord.ToGuid( this[0] );
 		}
 		set
 		{
 			// An empty Guid is stored as DBNull rather than as a zero Guid. Every constructor
 			// relies on this: it sees an empty id and assigns a fresh one.
-			if ( Record2.IsNotEmpty( value ) )
+			if ( DataRecord.IsNotEmpty( value ) )
 			{
 				this[0] = value;
 			}
@@ -460,7 +460,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToGuid( this[1] );
+			return DataRecord.ToGuid( this[1] );
 		}
 		set
 		{
@@ -488,7 +488,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToGuid( this[2] );
+			return DataRecord.ToGuid( this[2] );
 		}
 		set
 		{
@@ -514,7 +514,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToGuid( this[3] );
+			return DataRecord.ToGuid( this[3] );
 		}
 		set
 		{
@@ -540,7 +540,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToGuid( this[4] );
+			return DataRecord.ToGuid( this[4] );
 		}
 		set
 		{
@@ -567,7 +567,7 @@ public partial class DreamGoal
 		get
 		{
 			// An empty column reads as expanded.
-			return Record2.ToBoolean( this[5] , true );
+			return DataRecord.ToBoolean( this[5] , true );
 		}
 		set
 		{
@@ -585,7 +585,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToText( this[6] , string.Empty);
+			return DataRecord.ToText( this[6] , string.Empty);
 		}
 		set
 		{
@@ -599,12 +599,12 @@ public partial class DreamGoal
     /// </summary>
     [FieldName("Definition")]
 	[Column("Definition")]
-	[ContactEntity("Definition", SearchableFieldType.String)]
+	[SearchableField("Definition", SearchableFieldType.String)]
 	public virtual string Definition
 	{
 		get
 		{
-			return Record2.ToText( this[7] , string.Empty);
+			return DataRecord.ToText( this[7] , string.Empty);
 		}
 		set
 		{
@@ -642,19 +642,19 @@ public partial class DreamGoal
     /// </summary>
     /// <returns> The value of Priority as a string </returns>
     [FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			// Goes through Priority, so the text follows the same cap and empty-column default.
 			int temp = this.Priority;
-			return Record2.IntToText( temp );
+			return DataRecord.IntToText( temp );
 		}
 		set
 		{
 			// Writes through Priority, so the text must be something TextToInt accepts.
-			this.Priority = Record2.TextToInt( value );
+			this.Priority = DataRecord.TextToInt( value );
 		}
 	}
 
@@ -678,12 +678,12 @@ public partial class DreamGoal
     /// </summary>
     [Column("DefinitionDate")]
 	[FieldName("DefinitionDate")]
-	[ContactEntity("DefinitionDate", SearchableFieldType.Temporal)]
+	[SearchableField("DefinitionDate", SearchableFieldType.Temporal)]
 	public virtual DateTime DefinitionDate
 	{
 		get
 		{
-			return Record2.ToDateTime( this[9] );
+			return DataRecord.ToDateTime( this[9] );
 		}
 	}		
 
@@ -705,12 +705,12 @@ public partial class DreamGoal
     /// </summary>
 	[FieldName("Deadline")]
 	[Column("Deadline")]
-	[ContactEntity("Deadline", SearchableFieldType.Temporal)]
+	[SearchableField("Deadline", SearchableFieldType.Temporal)]
 	public virtual DateTime Deadline
 	{
 		get
 		{
-			return Record2.ToDateTime( this[10] );
+			return DataRecord.ToDateTime( this[10] );
 		}
 	}		
 
@@ -732,12 +732,12 @@ public partial class DreamGoal
     /// </summary>
     [FieldName("TargetStartDate")]
 	[Column("TargetStartDate")]
-	[ContactEntity("TargetStartDate", SearchableFieldType.Temporal)]
+	[SearchableField("TargetStartDate", SearchableFieldType.Temporal)]
 	public virtual DateTime TargetStartDate
 	{
 		get
 		{
-			return Record2.ToDateTime( this[11] );
+			return DataRecord.ToDateTime( this[11] );
 		}
 	}		
 
@@ -759,12 +759,12 @@ public partial class DreamGoal
     /// </summary>
     [Column("ActualStartDate")]
 	[FieldName("ActualStartDate")]
-	[ContactEntity("ActualStartDate", SearchableFieldType.Temporal)]
+	[SearchableField("ActualStartDate", SearchableFieldType.Temporal)]
 	public virtual DateTime ActualStartDate
 	{
 		get
 		{
-			return Record2.ToDateTime( this[12] );
+			return DataRecord.ToDateTime( this[12] );
 		}
 	}		
 
@@ -778,7 +778,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToText( this[13] , string.Empty);
+			return DataRecord.ToText( this[13] , string.Empty);
 		}
 		set
 		{
@@ -792,12 +792,12 @@ public partial class DreamGoal
     /// </summary>
     [FieldName("Baseline")]
 	[Column("Baseline")]
-	[ContactEntity("Baseline", SearchableFieldType.String)]
+	[SearchableField("Baseline", SearchableFieldType.String)]
 	public virtual string Baseline
 	{
 		get
 		{
-			return Record2.ToText( this[14] , string.Empty);
+			return DataRecord.ToText( this[14] , string.Empty);
 		}
 		set
 		{
@@ -815,7 +815,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToText( this[15] , string.Empty);
+			return DataRecord.ToText( this[15] , string.Empty);
 		}
 		set
 		{
@@ -829,12 +829,12 @@ public partial class DreamGoal
     /// </summary>
 	[FieldName("LimitingFactor")]
 	[Column("LimitingFactor")]
-	[ContactEntity("LimitingFactor", SearchableFieldType.String)]
+	[SearchableField("LimitingFactor", SearchableFieldType.String)]
 	public virtual string LimitingFactor
 	{
 		get
 		{
-			return Record2.ToText( this[16] , string.Empty);
+			return DataRecord.ToText( this[16] , string.Empty);
 		}
 		set
 		{
@@ -846,14 +846,14 @@ public partial class DreamGoal
     ///     
     ///     @type string
     /// </summary>
-    [ContactEntity("Commitment", SearchableFieldType.String)]
+    [SearchableField("Commitment", SearchableFieldType.String)]
 	[FieldName("Commitment")]
 	[Column("Commitment")]
 	public virtual string Commitment
 	{
 		get
 		{
-			return Record2.ToText( this[17] , string.Empty);
+			return DataRecord.ToText( this[17] , string.Empty);
 		}
 		set
 		{
@@ -877,14 +877,14 @@ public partial class DreamGoal
     /// <summary>
     ///     @type DateTime
     /// </summary>
-	[ContactEntity("DateCompleted", SearchableFieldType.Temporal)]
+	[SearchableField("DateCompleted", SearchableFieldType.Temporal)]
 	[Column("DateCompleted")]
 	[FieldName("DateCompleted")]
 	public virtual DateTime DateCompleted
 	{
 		get
 		{
-			return Record2.ToDateTime( this[18] );
+			return DataRecord.ToDateTime( this[18] );
 		}
 	}		
 
@@ -898,7 +898,7 @@ public partial class DreamGoal
 		get
 		{
 			// An empty column reads as DreamGoalStatus.None.
-			return (DreamGoalStatus) Record2.ToInt32( this[19] , (int) DreamGoalStatus.None );
+			return (DreamGoalStatus) DataRecord.ToInt32( this[19] , (int) DreamGoalStatus.None );
 		}
 		set
 		{
@@ -926,19 +926,19 @@ public partial class DreamGoal
 	
 	public static string ConvertStatusToText(DreamGoalStatus value)
 	{
-		return StepListForm.EnumToText( value );
+		return EnumDescription.GetName( value );
 	}
 
 	public static DreamGoalStatus ParseStatus(string value)
 	{
-		return (DreamGoalStatus) StepListForm.ParseEnum( typeof( DreamGoalStatus ) , value );
+		return (DreamGoalStatus) EnumDescription.GetValue( typeof( DreamGoalStatus ) , value );
 	}
 
 	/// <summary>
     ///     
     /// </summary>
     /// <returns> The value of Status as a string </returns>
-    [AttachmentDraft("StatusText")]
+    [Label("StatusText")]
 	[FieldName("StatusText")]
 	public virtual string StatusText
 	{
@@ -960,12 +960,12 @@ public partial class DreamGoal
     /// </summary>
     [FieldName("PostponementReason")]
 	[Column("PostponementReason")]
-	[ContactEntity("PostponementReason", SearchableFieldType.String)]
+	[SearchableField("PostponementReason", SearchableFieldType.String)]
 	public virtual string PostponementReason
 	{
 		get
 		{
-			return Record2.ToText( this[20] , string.Empty);
+			return DataRecord.ToText( this[20] , string.Empty);
 		}
 		set
 		{
@@ -979,12 +979,12 @@ public partial class DreamGoal
     /// </summary>
     [Column("CancellationReason")]
 	[FieldName("CancellationReason")]
-	[ContactEntity("CancellationReason", SearchableFieldType.String)]
+	[SearchableField("CancellationReason", SearchableFieldType.String)]
 	public virtual string CancellationReason
 	{
 		get
 		{
-			return Record2.ToText( this[21] , string.Empty);
+			return DataRecord.ToText( this[21] , string.Empty);
 		}
 		set
 		{
@@ -1002,7 +1002,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToBoolean( this[22] , false );
+			return DataRecord.ToBoolean( this[22] , false );
 		}
 		set
 		{
@@ -1020,11 +1020,11 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToGuid( this[23] );
+			return DataRecord.ToGuid( this[23] );
 		}
 		set
 		{
-			if ( Record2.IsNotEmpty( value ) )
+			if ( DataRecord.IsNotEmpty( value ) )
 			{
 				this[23] = value;
 			}
@@ -1046,7 +1046,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToText( this[24] , string.Empty);
+			return DataRecord.ToText( this[24] , string.Empty);
 		}
 		set
 		{
@@ -1059,13 +1059,13 @@ public partial class DreamGoal
     ///     @type string
     /// </summary>
     [Column("KindOfPerson")]
-	[ContactEntity("KindOfPerson", SearchableFieldType.String)]
+	[SearchableField("KindOfPerson", SearchableFieldType.String)]
 	[FieldName("KindOfPerson")]
 	public virtual string KindOfPerson
 	{
 		get
 		{
-			return Record2.ToText( this[25] , string.Empty);
+			return DataRecord.ToText( this[25] , string.Empty);
 		}
 		set
 		{
@@ -1078,13 +1078,13 @@ public partial class DreamGoal
     ///     @type string
     /// </summary>
     [Column("ChangesRequired")]
-	[ContactEntity("ChangesRequired", SearchableFieldType.String)]
+	[SearchableField("ChangesRequired", SearchableFieldType.String)]
 	[FieldName("ChangesRequired")]
 	public virtual string ChangesRequired
 	{
 		get
 		{
-			return Record2.ToText( this[26] , string.Empty);
+			return DataRecord.ToText( this[26] , string.Empty);
 		}
 		set
 		{
@@ -1102,7 +1102,7 @@ public partial class DreamGoal
 		get
 		{
 			// An empty column reads as GoalReviewSchedule.Daily.
-			return (GoalReviewSchedule) Record2.ToInt32( this[27] , (int) GoalReviewSchedule.Daily );
+			return (GoalReviewSchedule) DataRecord.ToInt32( this[27] , (int) GoalReviewSchedule.Daily );
 		}
 		set
 		{
@@ -1129,12 +1129,12 @@ public partial class DreamGoal
 	
 	public static string ConvertReviewScheduleToText(GoalReviewSchedule value)
 	{
-		return StepListForm.EnumToText( value );
+		return EnumDescription.GetName( value );
 	}
 
 	public static GoalReviewSchedule ParseReviewSchedule(string value)
 	{
-		return (GoalReviewSchedule) StepListForm.ParseEnum( typeof( GoalReviewSchedule ) , value );
+		return (GoalReviewSchedule) EnumDescription.GetValue( typeof( GoalReviewSchedule ) , value );
 	}
 
 	/// <summary>
@@ -1142,7 +1142,7 @@ public partial class DreamGoal
     /// </summary>
     /// <returns> The value of ProgressReviewSchedule as a string </returns>
     [FieldName("ProgressReviewScheduleText")]
-	[AttachmentDraft("ProgressReviewScheduleText")]
+	[Label("ProgressReviewScheduleText")]
 	public virtual string ProgressReviewScheduleText
 	{
 		get
@@ -1162,13 +1162,13 @@ public partial class DreamGoal
     ///     @type string
     /// </summary>
     [Column("Question")]
-	[ContactEntity("Question", SearchableFieldType.String)]
+	[SearchableField("Question", SearchableFieldType.String)]
 	[FieldName("Question")]
 	public virtual string Question
 	{
 		get
 		{
-			return Record2.ToText( this[28] , string.Empty);
+			return DataRecord.ToText( this[28] , string.Empty);
 		}
 		set
 		{
@@ -1180,14 +1180,14 @@ public partial class DreamGoal
     ///     
     ///     @type string
     /// </summary>
-    [ContactEntity("Values", SearchableFieldType.String)]
+    [SearchableField("Values", SearchableFieldType.String)]
 	[Column("Values")]
 	[FieldName("Values")]
 	public virtual string Values
 	{
 		get
 		{
-			return Record2.ToText( this[29] , string.Empty);
+			return DataRecord.ToText( this[29] , string.Empty);
 		}
 		set
 		{
@@ -1199,14 +1199,14 @@ public partial class DreamGoal
     ///     
     ///     @type string
     /// </summary>
-    [ContactEntity("Affirmation", SearchableFieldType.String)]
+    [SearchableField("Affirmation", SearchableFieldType.String)]
 	[Column("Affirmation")]
 	[FieldName("Affirmation")]
 	public virtual string Affirmation
 	{
 		get
 		{
-			return Record2.ToText( this[30] , string.Empty);
+			return DataRecord.ToText( this[30] , string.Empty);
 		}
 		set
 		{
@@ -1224,7 +1224,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return Record2.ToBoolean( this[31] , false );
+			return DataRecord.ToBoolean( this[31] , false );
 		}
 		set
 		{
@@ -1597,7 +1597,7 @@ public partial class DreamGoal
 			return Database.Tables().ObstacleTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ObstacleRollup item = (ObstacleRollup) record;
 			// Adding a record re-parents it by setting its GoalId. The cache is then invalidated
@@ -1632,7 +1632,7 @@ public partial class DreamGoal
 			return Database.Tables().GoalResourceTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			GoalResourceCopy item = (GoalResourceCopy) record;
 			item.GoalId = parent.GoalId;
@@ -1665,7 +1665,7 @@ public partial class DreamGoal
 			return Database.Tables().GoalTeamTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ObjectiveRecord item = (ObjectiveRecord) record;
 			item.GoalId = parent.GoalId;
@@ -1698,7 +1698,7 @@ public partial class DreamGoal
 			return Database.Tables().GoalEnvironmentChangeTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			StrategyRecord item = (StrategyRecord) record;
 			item.GoalId = parent.GoalId;
@@ -1731,7 +1731,7 @@ public partial class DreamGoal
 			return Database.Tables().StepTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			StepRecord item = (StepRecord) record;
 			item.GoalId = parent.GoalId;
@@ -1764,7 +1764,7 @@ public partial class DreamGoal
 			return Database.Tables().ActionTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			GoalAction2 item = (GoalAction2) record;
 			item.GoalId = parent.GoalId;
@@ -1797,7 +1797,7 @@ public partial class DreamGoal
 			return Database.Tables().EmpoweringBeliefTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			GoalRecordView item = (GoalRecordView) record;
 			item.GoalId = parent.GoalId;
@@ -1830,7 +1830,7 @@ public partial class DreamGoal
 			return Database.Tables().LimitingBeliefTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			GoalListRecord item = (GoalListRecord) record;
 			item.GoalId = parent.GoalId;
@@ -1864,7 +1864,7 @@ public partial class DreamGoal
 			return Database.Tables().RewardTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			MetricTrackingGroup item = (MetricTrackingGroup) record;
 			item.GoalId = parent.GoalId;
@@ -1897,7 +1897,7 @@ public partial class DreamGoal
 			return Database.Tables().BenefitTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ActivityRecord item = (ActivityRecord) record;
 			item.GoalId = parent.GoalId;
@@ -1930,7 +1930,7 @@ public partial class DreamGoal
 			return Database.Tables().ProgressEntryTable();
 		}
 		
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ScoredRecord item = (ScoredRecord) record;
 			item.GoalId = parent.GoalId;

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using Dalriza.Common.WinForms;
 using Dalriza.Common.Layout;
-using Dalriza.Common.Achieve;
-using Dalriza.TypeInfo;
 using Dalriza.Record;
 
 /// <summary>
@@ -65,8 +62,8 @@ public class DreamResultAreaList : LimitedRiskRecord {
         // Rows with no matching record in this list are dropped from the result.
         ArrayList dataRows = ((DatabaseContext)Database).GetTables().GetDreamResultAreaTable().SelectRows( selectCriteria );
         ArrayList records = new ArrayList(dataRows.Count);
-        foreach ( ScheduleView dataRow in dataRows ) {
-            Record2 record = FindMatchingRecord(dataRow.DataRow);
+        foreach ( DataRecord dataRow in dataRows ) {
+            DataRecord record = FindMatchingRecord(dataRow.DataRow);
             if (record != null) {
                 records.Add(record);
             }
@@ -79,7 +76,7 @@ public class DreamResultAreaList : LimitedRiskRecord {
     /// </summary>
     /// <param name="itemRow">A row. The row is expected to match the GetRecordComponentType() method for this object.</param>
     /// <returns>An object resulting from the mapping of the row to GetRecordComponentType().</returns>
-    protected override Record2 CreateRecord(DataRowView itemRow) {
+    protected override DataRecord CreateRecord(DataRowView itemRow) {
         return new ImpactSummaryRecord(itemRow, (LimitedRiskRecord)this);
     }
 
@@ -90,16 +87,16 @@ public class DreamResultAreaList : LimitedRiskRecord {
         return typeof(ImpactSummaryRecord);
     }
 
-    protected override void AdjustNewRecord(Record2 newRecord)
+    protected override void AdjustNewRecord(DataRecord newRecord)
     {
         ImpactRecord impact = (ImpactRecord)newRecord;
         // Each default is copied to the new impact only when it is a valid id; the cast requires a
         // Guid.
-        if (Record2.IsValid(DefaultDreamId))
+        if (DataRecord.IsValid(DefaultDreamId))
         {
             impact.DreamId = (Guid)DefaultDreamId;
         }
-        if (Record2.IsValid(DefaultResultAreaId))
+        if (DataRecord.IsValid(DefaultResultAreaId))
         {
             impact.ResultAreaId = (Guid)DefaultResultAreaId;
         }

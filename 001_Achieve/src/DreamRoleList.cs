@@ -89,9 +89,9 @@ public class DreamRoleList : ProjectItemsPage
 		ArrayList role_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
 		ArrayList filter_records = new ArrayList( role_records.Count );
 
-		foreach ( ScheduleView role_record in role_records )
+		foreach ( DataRecord role_record in role_records )
 		{
-			Record2 table_record = (Record2)FindMatchingRecord( role_record.DataRow );
+			DataRecord table_record = (DataRecord)FindMatchingRecord( role_record.DataRow );
 
 			if ( table_record != null )
 				filter_records.Add( table_record );
@@ -100,7 +100,7 @@ public class DreamRoleList : ProjectItemsPage
 		return filter_records;
 	}
 
-	protected override Record2 CreateRecord( System.Data.DataRowView record_row )
+	protected override DataRecord CreateRecord( System.Data.DataRowView record_row )
 	{
 		return new ProjectRecord2( record_row, this );
 	}
@@ -114,17 +114,17 @@ public class DreamRoleList : ProjectItemsPage
 	/// New records take each default only when it is a valid id; the cast to Guid expects the
 	/// stored id to be a Guid. The base adjustment runs after the ids are set.
 	/// </summary>
-	protected override void AdjustNewRecord( Record2 record )
+	protected override void AdjustNewRecord( DataRecord record )
 	{
 		TeamRole dreamRole = (TeamRole) record;
 
-		if ( Record2.IsValidId( DefaultDreamId ) )
+		if ( DataRecord.IsValidId( DefaultDreamId ) )
 			dreamRole.DreamId = (Guid) DefaultDreamId;
 
-		if ( Record2.IsValidId( DefaultParentRoleId ) )
+		if ( DataRecord.IsValidId( DefaultParentRoleId ) )
 			dreamRole.ParentRoleId = (Guid) DefaultParentRoleId;
 
-		if ( Record2.IsValidId( DefaultWorkResourceId ) )
+		if ( DataRecord.IsValidId( DefaultWorkResourceId ) )
 			dreamRole.WorkResourceId = (Guid) DefaultWorkResourceId;
 
 		base.AdjustNewRecord( record );

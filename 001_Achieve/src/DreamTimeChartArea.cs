@@ -75,9 +75,9 @@ public class DreamTimeChartArea : AppointmentItem2
 	/// <returns>TRUE if this time chart area is for the given project id; otherwise, FALSE.</returns>
 	public override bool IsForProject(Guid pfProjectId)
 	{
-		// True only when the id passes Record2.IsProject and matches this entry's project id. A
+		// True only when the id passes DataRecord.IsProject and matches this entry's project id. A
 		// null entry gives false.
-		return (Record2.IsProject(pfProjectId) == true && dreamInfo != null && pfProjectId.Equals(dreamInfo.GetProjectId()) == true);
+		return (DataRecord.IsProject(pfProjectId) == true && dreamInfo != null && pfProjectId.Equals(dreamInfo.GetProjectId()) == true);
 	}
 
 
@@ -150,8 +150,8 @@ public class DreamTimeChartArea : AppointmentItem2
 	/// <returns>Returns the completion state of this item.</returns>
 	public override Dalriza.WeekView.CompletionState CompletionState
 	{
-		// Always reports NotComplete. The setter discards any value assigned to it.
-		get { return Dalriza.WeekView.CompletionState.NotComplete; }
+		// Always reports NotCompleted. The setter discards any value assigned to it.
+		get { return Dalriza.WeekView.CompletionState.NotCompleted; }
 		set { }
 	}
 

@@ -16,7 +16,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         // The table initializes the row first, so the id check after it sees whatever id the table
         // supplied and only generates one when that id is not valid.
         database.Tables().FileItems().InitializeRecord(this);
-        if (!Record2.IsValidId(FileItemId))
+        if (!DataRecord.IsValidId(FileItemId))
         {
             FileItemId = Guid.NewGuid();
         }
@@ -32,7 +32,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         if (database != null)
         {
             ((DatabaseContext)database).Tables().FileItems().CopyRecord(copyRecord, this);
-            if (!Record2.IsValidId(FileItemId))
+            if (!DataRecord.IsValidId(FileItemId))
             {
                 FileItemId = Guid.NewGuid();
             }
@@ -49,7 +49,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// </summary>
     public FileItemRecord(DataRowView dataRowView, LimitedRiskRecord sourceComponent) : base(dataRowView, (LimitedRiskRecord)sourceComponent)
     {
-        if (!Record2.IsValidId(FileItemId))
+        if (!DataRecord.IsValidId(FileItemId))
         {
             FileItemId = Guid.NewGuid();
         }
@@ -57,7 +57,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     public FileItemRecord(DataRow dataRow) : base(dataRow)
     {
-        if (!Record2.IsValidId(FileItemId))
+        if (!DataRecord.IsValidId(FileItemId))
         {
             FileItemId = Guid.NewGuid();
         }
@@ -77,7 +77,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// The copy is always built as a FileItemRecordWithDefaults, so this cast throws for any other
     /// subclass of this type.
     /// </summary>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         FileItemRecordWithDefaults swFile1 = new FileItemRecordWithDefaults((FileItemRecordWithDefaults)this);
         return swFile1;
@@ -87,14 +87,14 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// A null copy table is replaced with a fresh one, so callers may start a deep copy without
     /// supplying one.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable copyTable)
+    public override DataRecord CopyDeep(Hashtable copyTable)
     {
         if (copyTable == null)
         {
             copyTable = new Hashtable();
         }
 
-        Record2 component1 = this.CopyShallow();
+        DataRecord component1 = this.CopyShallow();
         this.CopyDeepChildren((FileItemRecordWithDefaults)component1, copyTable);
 
         return component1;
@@ -211,7 +211,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         }
     }
 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override Object RecordId
     {
         get
@@ -230,13 +230,13 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetGuid(this[0]);
+            return DataRecord.GetGuid(this[0]);
         }
         // An invalid id is stored as DBNull rather than as the value itself, so the column never
         // holds an invalid Guid.
         set
         {
-            if (Record2.IsValidId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -247,14 +247,14 @@ public abstract class FileItemRecord : ScheduleRecordBase
         }
     }
 
-    [ContactEntity("Location", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Location", Dalriza.Record.SearchableFieldType.TextFree)]
     [FieldName("Location")]
     [Column("Location")]
     public virtual string Location
     {
         get
         {
-            return Record2.GetString(this[1], string.Empty);
+            return DataRecord.GetString(this[1], string.Empty);
         }
         set
         {
@@ -264,12 +264,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     [FieldName("Title")]
     [Column("Title")]
-    [ContactEntity("Title", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Title", Dalriza.Record.SearchableFieldType.TextFree)]
     public virtual string Title
     {
         get
         {
-            return Record2.GetString(this[2], string.Empty);
+            return DataRecord.GetString(this[2], string.Empty);
         }
         set
         {
@@ -279,12 +279,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     [Column("Description")]
     [FieldName("Description")]
-    [ContactEntity("Description", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Description", Dalriza.Record.SearchableFieldType.TextFree)]
     public virtual string Description
     {
         get
         {
-            return Record2.GetString(this[3], string.Empty);
+            return DataRecord.GetString(this[3], string.Empty);
         }
         set
         {
@@ -306,13 +306,13 @@ public abstract class FileItemRecord : ScheduleRecordBase
     }
 
     [FieldName("CreationDate")]
-    [ContactEntity("CreationDate", Dalriza.Record.SearchableFieldType.DateRange)]
+    [SearchableField("CreationDate", Dalriza.Record.SearchableFieldType.DateRange)]
     [Column("CreationDate")]
     public virtual DateTime CreationDate
     {
         get
         {
-            return Record2.GetDateTime(this[4]);
+            return DataRecord.GetDateTime(this[4]);
         }
         set
         {
@@ -333,24 +333,24 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// Read only here; this property has no setter, so LastUseDate is never assigned through it.
     /// </summary>
     [Column("LastUseDate")]
-    [ContactEntity("LastUseDate", Dalriza.Record.SearchableFieldType.DateRange)]
+    [SearchableField("LastUseDate", Dalriza.Record.SearchableFieldType.DateRange)]
     [FieldName("LastUseDate")]
     public virtual DateTime LastUseDate
     {
         get
         {
-            return Record2.GetDateTime(this[5]);
+            return DataRecord.GetDateTime(this[5]);
         }
     }
 
     [Column("Folder")]
     [FieldName("Folder")]
-    [ContactEntity("Folder", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Folder", Dalriza.Record.SearchableFieldType.TextFree)]
     public virtual string Folder
     {
         get
         {
-            return Record2.GetString(this[6], string.Empty);
+            return DataRecord.GetString(this[6], string.Empty);
         }
         set
         {
@@ -364,7 +364,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         // A null or missing folder type reads as 3 cast to FolderType.
         get
         {
-            return (FolderType)Record2.GetInt(this[7], 3);
+            return (FolderType)DataRecord.GetInt(this[7], 3);
         }
         set
         {
@@ -391,12 +391,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     public static string FolderTypeToText(FolderType folderType)
     {
-        return StepListForm.EnumToText(folderType);
+        return EnumDescription.GetName(folderType);
     }
 
     public static FolderType ParseFolderType(string folderType)
     {
-        return (FolderType)StepListForm.TextToEnum(typeof(FolderType), folderType);
+        return (FolderType)EnumDescription.GetValue(typeof(FolderType), folderType);
     }
 
     /// <summary>
@@ -404,7 +404,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// can convert to the enum.
     /// </summary>
     [FieldName("FolderTypeText")]
-    [AttachmentDraft("FolderTypeText")]
+    [Label("FolderTypeText")]
     public virtual string FolderTypeText
     {
         get
@@ -428,12 +428,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     [FieldName("ReviewDate")]
     [Column("ReviewDate")]
-    [ContactEntity("ReviewDate", Dalriza.Record.SearchableFieldType.DateRange)]
+    [SearchableField("ReviewDate", Dalriza.Record.SearchableFieldType.DateRange)]
     public virtual DateTime ReviewDate
     {
         get
         {
-            return Record2.GetDateTime(this[8]);
+            return DataRecord.GetDateTime(this[8]);
         }
         set
         {
@@ -443,12 +443,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     [FieldName("Keywords")]
     [Column("Keywords")]
-    [ContactEntity("Keywords", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Keywords", Dalriza.Record.SearchableFieldType.TextFree)]
     public virtual string Keywords
     {
         get
         {
-            return Record2.GetString(this[9], string.Empty);
+            return DataRecord.GetString(this[9], string.Empty);
         }
         set
         {
@@ -462,7 +462,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetBool(this[10], false);
+            return DataRecord.GetBool(this[10], false);
         }
         set
         {
@@ -470,14 +470,14 @@ public abstract class FileItemRecord : ScheduleRecordBase
         }
     }
 
-    [ContactEntity("Type", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Type", Dalriza.Record.SearchableFieldType.TextFree)]
     [Column("Type")]
     [FieldName("Type")]
     public virtual string Type
     {
         get
         {
-            return Record2.GetString(this[11], string.Empty);
+            return DataRecord.GetString(this[11], string.Empty);
         }
         set
         {
@@ -487,12 +487,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     [FieldName("Categories")]
     [Column("Categories")]
-    [ContactEntity("Categories", Dalriza.Record.SearchableFieldType.TextFree)]
+    [SearchableField("Categories", Dalriza.Record.SearchableFieldType.TextFree)]
     public virtual string Categories
     {
         get
         {
-            return Record2.GetString(this[12], string.Empty);
+            return DataRecord.GetString(this[12], string.Empty);
         }
         set
         {

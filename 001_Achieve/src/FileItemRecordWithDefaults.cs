@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// File item that fills in default dates when it is created or copied.
 /// </summary>
-[ClassDisplay("Title")]
+[Caption("Title")]
 public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvider
 {
     public FileItemRecordWithDefaults(ProjectDataSet database) : base(((DatabaseContext)database))
@@ -79,9 +79,9 @@ public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvid
     /// A shallow copy counts as a new item, so its creation date is reset to the current time,
     /// including the time of day.
     /// </summary>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
-        Record2 tmpComponent = base.CopyShallow();
+        DataRecord tmpComponent = base.CopyShallow();
         FileItemRecordWithDefaults file = tmpComponent as FileItemRecordWithDefaults;
         if (file != null)
         {

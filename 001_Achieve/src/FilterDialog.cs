@@ -7,46 +7,46 @@ using Dalriza.Model.Persistence;
 /// Persisted as a record store; the field names in each RecordStoreData attribute are the stored
 /// keys, so renaming one orphans data saved under the old name.
 /// </summary>
-[RecordStore("{0AA75BAB-2BFA-4d4a-A7CD-6ED9012A134B}", 1, StoreStructureLayout.Unknown)]
+[PersistentClass("{0AA75BAB-2BFA-4d4a-A7CD-6ED9012A134B}", 1, StoreStructureLayout.Unknown)]
 public class SearchCriteria
 {
-    [RecordStoreData("MatchAll", 0)]
+    [PersistedField("MatchAll", 0)]
     private bool mbolMatchAll = true;
 
-    [RecordStoreData("SearchFor", 0)]
+    [PersistedField("SearchFor", 0)]
     private string mstrSearchFor;
-    [RecordStoreData("SearchOtherTextFields", 0)]
+    [PersistedField("SearchOtherTextFields", 0)]
     private bool mbolSearchOtherTextFields;
-    [RecordStoreData("SearchTitle", 0)]
+    [PersistedField("SearchTitle", 0)]
     private bool mbolSearchTitle = true;
-    [RecordStoreData("SearchDescription", 0)]
+    [PersistedField("SearchDescription", 0)]
     private bool mbolSearchDescription = true;
-    [RecordStoreData("SearchForAll", 0)]
+    [PersistedField("SearchForAll", 0)]
     private bool mbolSearchForAll = true;
 
-    [RecordStoreData("Locations", 0)]
+    [PersistedField("Locations", 0)]
     private string mstrLocations;
-    [RecordStoreData("LocationsMatchAll", 0)]
+    [PersistedField("LocationsMatchAll", 0)]
     private bool mbolLocationsMatchAll;
 
-    [RecordStoreData("Folders", 0)]
+    [PersistedField("Folders", 0)]
     private string mstrFolders;
-    [RecordStoreData("FoldersMatchAll", 0)]
+    [PersistedField("FoldersMatchAll", 0)]
     private bool mbolFoldersMatchAll;
 
-    [RecordStoreData("Keywords", 0)]
+    [PersistedField("Keywords", 0)]
     private string mstrKeywords;
-    [RecordStoreData("KeywordsMatchAll", 0)]
+    [PersistedField("KeywordsMatchAll", 0)]
     private bool mbolKeywordsMatchAll;
 
-    [RecordStoreData("Categories", 0)]
+    [PersistedField("Categories", 0)]
     private string mstrCategories;
-    [RecordStoreData("CategoriesMatchAll", 0)]
+    [PersistedField("CategoriesMatchAll", 0)]
     private bool mbolCategoriesMatchAll;
 
-    [RecordStoreData("Types", 0)]
+    [PersistedField("Types", 0)]
     private string mstrTypes;
-    [RecordStoreData("TypesMatchAll", 0)]
+    [PersistedField("TypesMatchAll", 0)]
     private bool mbolTypesMatchAll;
 
     public SearchCriteria()

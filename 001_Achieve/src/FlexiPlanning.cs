@@ -96,11 +96,11 @@ public partial class BeliefRecordCollection : ProjectItemsPage
 		ArrayList arrRecords = ((DatabaseContext)Database).GetDataStore().GetTable().FindRecords(criteria);
 
 		ArrayList arrClientRecords = new ArrayList(arrRecords.Count);
-		Record2 item;
+		DataRecord item;
 
-		// Every element returned by FindRecords is cast to ScheduleView by the foreach, so an
+		// Every element returned by FindRecords is cast to DataRecord by the foreach, so an
 		// element of another type throws InvalidCastException.
-		foreach(ScheduleView clientRecord in arrRecords)
+		foreach(DataRecord clientRecord in arrRecords)
 		{
 			//Search
 			item = FindMatchingRecord(clientRecord.DataRow);
@@ -120,7 +120,7 @@ public partial class BeliefRecordCollection : ProjectItemsPage
 	/// </summary>
 	/// <param name="row">Database row</param>
 	/// <returns>Record object</returns>
-	protected override Record2 CreateRecord(DataRowView row)
+	protected override DataRecord CreateRecord(DataRowView row)
 	{
 		return(new GoalRecordView(row, this));
 	}
@@ -138,12 +138,12 @@ public partial class BeliefRecordCollection : ProjectItemsPage
 	/// Set up default values of a new record
 	/// </summary>
 	/// <param name="record">Record being adjusted</param>
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		Belief beliefRecord = (Belief)(object)record;
 
 		//Should the record have the goal id
-		if(Record2.IsNotNull(DefaultGoalId) == true)
+		if(DataRecord.IsNotNull(DefaultGoalId) == true)
 		{
 			// The default ids are held as object and unboxed to Guid here, so they must hold a
 			// boxed Guid; any other non-null type throws InvalidCastException.
@@ -151,7 +151,7 @@ public partial class BeliefRecordCollection : ProjectItemsPage
 		}
 
 		//Should the record have the parent belief id
-		if(Record2.IsNotNull(DefaultParentBeliefId) == true)
+		if(DataRecord.IsNotNull(DefaultParentBeliefId) == true)
 		{
 			beliefRecord.ParentBeliefId = (Guid)DefaultParentBeliefId;
 		}

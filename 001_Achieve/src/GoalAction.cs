@@ -28,7 +28,7 @@ public class GoalAction : ScheduleRecordBase
         a_database.RecordRegistry.Register(this);
         // Registering binds this object to its data row, so ActionId can only be read after it.
         // Rows that arrive with no valid id get a new Guid.
-        if (!Record2.IsValid(ActionId))
+        if (!DataRecord.IsValid(ActionId))
         {
             // Assign a new Id
             ActionId = Guid.NewGuid();
@@ -47,7 +47,7 @@ public class GoalAction : ScheduleRecordBase
         {
             // Register this instance so that we know what its data row is.
             database.RecordRegistry.Register(a_action, this);
-            if (!Record2.IsValid(ActionId))
+            if (!DataRecord.IsValid(ActionId))
             {
                 // Assign a new Id
                 ActionId = Guid.NewGuid();
@@ -64,7 +64,7 @@ public class GoalAction : ScheduleRecordBase
         LimitedRiskRecord a_db_table) :
         base(a_view, a_db_table)
     {
-        if (!Record2.IsValid(ActionId))
+        if (!DataRecord.IsValid(ActionId))
         {
             // Assign a new Id
             ActionId = Guid.NewGuid();
@@ -74,7 +74,7 @@ public class GoalAction : ScheduleRecordBase
     public GoalAction(DataRow a_row) :
         base(a_row)
     {
-        if (!Record2.IsValid(ActionId))
+        if (!DataRecord.IsValid(ActionId))
         {
             // Assign a new Id
             ActionId = Guid.NewGuid();
@@ -85,7 +85,7 @@ public class GoalAction : ScheduleRecordBase
     /// Gives a copy of the object.
     /// </summary>
     /// <returns></returns>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         // Goes through GoalAction2's copy constructor, so the result is registered with the same
         // database. This cast throws if this is not a GoalAction2.
@@ -100,14 +100,14 @@ public class GoalAction : ScheduleRecordBase
     /// <param name="recordMap">Keeps track of what records have been copied.
     /// Used to prevent infinite copy loops </param>
     /// <returns> deep copy of the current object</returns>
-    public override Record2 CopyDeep(Hashtable recordMap)
+    public override DataRecord CopyDeep(Hashtable recordMap)
     {
         // Check for a null record map.  This is passed in
         // for recursive calls to handle the infinite loop problem
         if (recordMap == null)
             recordMap = new Hashtable();
         // Get a shallow copy of this record.
-        Record2 clone = CopyShallow();
+        DataRecord clone = CopyShallow();
 
         // For each child data set.
         CopyDeepHelper((GoalAction2)clone, recordMap);
@@ -254,7 +254,7 @@ public class GoalAction : ScheduleRecordBase
     /// <returns></returns>
     public override bool HasPotentialParentInCollection()
     {
-        return Record2.IsValid(ParentActionId);
+        return DataRecord.IsValid(ParentActionId);
     }
 
     /// <summary>
@@ -397,7 +397,7 @@ public class GoalAction : ScheduleRecordBase
     /// <summary>
     /// Propagates values from the given record to this record.
     /// </summary>
-    public override void PropagateValues(Record2 a_record)
+    public override void PropagateValues(DataRecord a_record)
     {
         // First check to see if the element we are being asked to
         // propagate is comparable with this element.
@@ -421,7 +421,7 @@ public class GoalAction : ScheduleRecordBase
     /// Propagates related values from the given record to this record.
     /// </summary>
     /// <param name="a_record"></param>
-    public override void PropagateRelatedProperties(Record2 a_record)
+    public override void PropagateRelatedProperties(DataRecord a_record)
     {
         // First check to see if the element we are being asked to
         // propagate is comparable with this element.
@@ -559,7 +559,7 @@ public class GoalAction : ScheduleRecordBase
     /// <summary>
     /// Underlying action identifier associated with this goal action.
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override Object RecordId
     {
         get
@@ -579,7 +579,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            Record2 record = null;
+            DataRecord record = null;
             // An invalid, empty parent id means a top-level action, so null is returned without
             // any lookup.
             if (HasPotentialParentInCollection())
@@ -602,7 +602,7 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
         get
         {
@@ -631,7 +631,7 @@ public class GoalAction : ScheduleRecordBase
         }
         set
         {
-            if (Record2.IsValid(value))
+            if (DataRecord.IsValid(value))
             {
                 this[0] = value;
             }
@@ -655,7 +655,7 @@ public class GoalAction : ScheduleRecordBase
         {
             // Invalid ids are stored as DBNull rather than as a Guid, and the getter turns DBNull
             // back into Guid.Empty. So Empty round-trips as "no goal".
-            if (Record2.IsValid(value))
+            if (DataRecord.IsValid(value))
             {
                 this[1] = value;
             }
@@ -690,14 +690,14 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    [ContactEntity("Title", SearchableFieldType.Text)]
+    [SearchableField("Title", SearchableFieldType.Text)]
     [ColumnAttribute("Title")]
     [FieldNameAttribute("Title")]
     public virtual String Title
     {
         get
         {
-            return Record2.Trim(this[2], string.Empty);
+            return DataRecord.Trim(this[2], string.Empty);
         }
         set
         {
@@ -706,13 +706,13 @@ public class GoalAction : ScheduleRecordBase
     }
 
     [ColumnAttribute("Description")]
-    [ContactEntity("Description", SearchableFieldType.Text)]
+    [SearchableField("Description", SearchableFieldType.Text)]
     [FieldNameAttribute("Description")]
     public virtual String Description
     {
         get
         {
-            return Record2.Trim(this[3], string.Empty);
+            return DataRecord.Trim(this[3], string.Empty);
         }
         set
         {
@@ -722,12 +722,12 @@ public class GoalAction : ScheduleRecordBase
 
     [FieldNameAttribute("Purpose")]
     [ColumnAttribute("Purpose")]
-    [ContactEntity("Purpose", SearchableFieldType.Text)]
+    [SearchableField("Purpose", SearchableFieldType.Text)]
     public virtual String Purpose
     {
         get
         {
-            return Record2.Trim(this[4], string.Empty);
+            return DataRecord.Trim(this[4], string.Empty);
         }
         set
         {
@@ -760,19 +760,19 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     [FieldNameAttribute("PriorityText")]
     public virtual String PriorityText
     {
         get
         {
             Int32 priority = Priority;
-            return Record2.FromInt32(priority);
+            return DataRecord.FromInt32(priority);
         }
         set
         {
             Priority =
-                Record2.ToInt32(value);
+                DataRecord.ToInt32(value);
         }
     }
 
@@ -787,7 +787,7 @@ public class GoalAction : ScheduleRecordBase
         }
         set
         {
-            if (Record2.IsValid(value))
+            if (DataRecord.IsValid(value))
             {
                 this[6] = value;
             }
@@ -805,7 +805,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             // Missing expansion state defaults to expanded.
-            return Record2.GetBool(this[7], true);
+            return DataRecord.GetBool(this[7], true);
         }
         set
         {
@@ -819,7 +819,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             // A missing type reads as 100. Missing tracking style and track variable read as 0.
-            return (GoalActionType)Record2.GetInt32(
+            return (GoalActionType)DataRecord.GetInt32(
                 this[8], 100);
         }
         set
@@ -843,16 +843,16 @@ public class GoalAction : ScheduleRecordBase
 
     public static String FormatGoalActionType(GoalActionType a_action_type)
     {
-        return StepListForm.EnumToString(a_action_type);
+        return EnumDescription.GetName(a_action_type);
     }
     public static GoalActionType ParseGoalActionType(String a_action_type_string)
     {
-        return (GoalActionType)StepListForm.StringToEnum(
+        return (GoalActionType)EnumDescription.GetValue(
             typeof(GoalActionType), a_action_type_string);
     }
 
     [FieldNameAttribute("TypeText")]
-    [AttachmentDraft("TypeText")]
+    [Label("TypeText")]
     public virtual String TypeText
     {
         get
@@ -871,7 +871,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetBool(this[9], false);
+            return DataRecord.GetBool(this[9], false);
         }
         set
         {
@@ -885,7 +885,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             return (GoalActionTrackingStyle)
-                Record2.GetInt32(this[10], 0);
+                DataRecord.GetInt32(this[10], 0);
         }
         set
         {
@@ -909,19 +909,19 @@ public class GoalAction : ScheduleRecordBase
     public static String FormatTrackingStyle(
         GoalActionTrackingStyle a_action_style)
     {
-        return StepListForm.EnumToString(a_action_style);
+        return EnumDescription.GetName(a_action_style);
     }
 
     public static GoalActionTrackingStyle ParseTrackingStyle(
         String a_action_track_style_string)
     {
-        return (GoalActionTrackingStyle)StepListForm.StringToEnum(
+        return (GoalActionTrackingStyle)EnumDescription.GetValue(
             typeof(GoalActionTrackingStyle),
             a_action_track_style_string);
     }
 
     [FieldNameAttribute("TrackStyleText")]
-    [AttachmentDraft("TrackStyleText")]
+    [Label("TrackStyleText")]
     public virtual String TrackStyleText
     {
         get
@@ -936,12 +936,12 @@ public class GoalAction : ScheduleRecordBase
 
     [FieldNameAttribute("ContributionQuestion")]
     [ColumnAttribute("ContributionQuestion")]
-    [ContactEntity("ContributionQuestion", SearchableFieldType.Text)]
+    [SearchableField("ContributionQuestion", SearchableFieldType.Text)]
     public virtual String ContributionQuestion
     {
         get
         {
-            return Record2.Trim(this[11], string.Empty);
+            return DataRecord.Trim(this[11], string.Empty);
         }
         set
         {
@@ -955,7 +955,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetBool(this[12], false);
+            return DataRecord.GetBool(this[12], false);
         }
         set
         {
@@ -969,7 +969,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetDouble(this[13], 0d);
+            return DataRecord.GetDouble(this[13], 0d);
         }
         set
         {
@@ -983,7 +983,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             return (ActionTrackVariable)
-                Record2.GetInt32(this[14], 0);
+                DataRecord.GetInt32(this[14], 0);
         }
         set
         {
@@ -1007,19 +1007,19 @@ public class GoalAction : ScheduleRecordBase
     public static String FormatTrackVariable(
         ActionTrackVariable a_track_variable)
     {
-        return StepListForm.EnumToString(a_track_variable);
+        return EnumDescription.GetName(a_track_variable);
     }
 
     public static ActionTrackVariable ParseTrackVariable(
         String a_variable_string)
     {
-        return (ActionTrackVariable)StepListForm.StringToEnum(
+        return (ActionTrackVariable)EnumDescription.GetValue(
             typeof(ActionTrackVariable),
             a_variable_string);
     }
 
     [FieldNameAttribute("TrackVariableText")]
-    [AttachmentDraft("TrackVariableText")]
+    [Label("TrackVariableText")]
     public virtual String TrackVariableText
     {
         get
@@ -1038,7 +1038,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetBool(this[15], false);
+            return DataRecord.GetBool(this[15], false);
         }
         set
         {
@@ -1052,7 +1052,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return Record2.GetBool(this[16], false);
+            return DataRecord.GetBool(this[16], false);
         }
         set
         {
@@ -1071,14 +1071,14 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    [ContactEntity("DateCompleted", SearchableFieldType.Date)]
+    [SearchableField("DateCompleted", SearchableFieldType.Date)]
     [ColumnAttribute("DateCompleted")]
     [FieldNameAttribute("DateCompleted")]
     public virtual DateTime DateCompleted
     {
         get
         {
-            return Record2.GetDateTime(this[17]);
+            return DataRecord.GetDateTime(this[17]);
         }
     }
     #endregion
@@ -1337,7 +1337,7 @@ public class GoalAction : ScheduleRecordBase
     /// state.
     /// </summary>
     public class NameLevelExpansionOption :
-        Record2.ExpansionComboBase
+        DataRecord.ExpansionComboBase
     {
         public NameLevelExpansionOption(GoalAction a_goal_action) :
             base(a_goal_action.IsExpanded,
@@ -1359,8 +1359,8 @@ public class GoalAction : ScheduleRecordBase
         /// <param name="a_left_record"></param>
         /// <param name="a_right_record"></param>
         /// <returns></returns>
-        public override bool AreRelated(Record2 a_left_record,
-            Record2 a_right_record)
+        public override bool AreRelated(DataRecord a_left_record,
+            DataRecord a_right_record)
         {
             GoalAction left_action = a_left_record as GoalAction;
             GoalAction right_action = a_right_record as GoalAction;
@@ -1393,7 +1393,7 @@ public class GoalAction : ScheduleRecordBase
         /// </summary>
         /// <param name="a_record"></param>
         protected override RecordSelectCriteria GetRelatedRecordCriteria(
-            Record2 a_record)
+            DataRecord a_record)
         {
             return ((GoalAction)a_record).
                 GetPrioritizationRelatedRecordCriteria();
@@ -1408,7 +1408,7 @@ public class GoalAction : ScheduleRecordBase
         /// <param name="a_search_for_goals">When true goals are 
         ///   prioritized.</param>
         public override RecordSelectCriteria GetPrioritizationSelectCriteria(
-            Record2 a_record, Boolean a_search_for_goals)
+            DataRecord a_record, Boolean a_search_for_goals)
         {
             return ((GoalAction)a_record).
                 GetPrioritizationSelectCriteria(a_search_for_goals);
@@ -1447,7 +1447,7 @@ public class GoalAction : ScheduleRecordBase
             return Database.GoalActionDataTable;
         }
 
-        protected override void AssociateRecord(Record2 a_record)
+        protected override void AssociateRecord(DataRecord a_record)
         {
             GoalAction2 child_action = (GoalAction2)a_record;
             // Adding a child sets its parent id to this action. The cached query results are then
@@ -1489,7 +1489,7 @@ public class GoalAction : ScheduleRecordBase
             return Database.GoalTrackingRecordDataTable;
         }
 
-        protected override void AssociateRecord(Record2 a_record)
+        protected override void AssociateRecord(DataRecord a_record)
         {
             LinkedActionRecord tracking_record =
                 (LinkedActionRecord)a_record;

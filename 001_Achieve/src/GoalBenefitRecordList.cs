@@ -44,8 +44,8 @@ public class GoalBenefitRecordList : ProjectItemsPage {
 	public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria criteria) {
 		System.Collections.ArrayList found = ((DatabaseContext)this.Database).a().a().a(criteria);
 		System.Collections.ArrayList records = new System.Collections.ArrayList(found.Count);
-		Record2 record;
-		foreach (ScheduleView view in found) {
+		DataRecord record;
+		foreach (DataRecord view in found) {
 			record = this.FindMatchingRecord(view.DataRow);
 			if (record != null) {
 				records.Add(record);
@@ -53,22 +53,22 @@ public class GoalBenefitRecordList : ProjectItemsPage {
 		}
 		return records;
 	}
-	protected override Record2 CreateRecord(System.Data.DataRowView view) {
+	protected override DataRecord CreateRecord(System.Data.DataRowView view) {
 		return new ActivityRecord(view, (LimitedRiskRecord)this);
 	}
 	protected override System.Type GetRecordComponentType() {
 		return typeof(ActivityRecord);
 	}
 	/// <summary>
-	/// A stored default is applied only when Record2.a accepts it. The value is cast to Guid, so
+	/// A stored default is applied only when DataRecord.a accepts it. The value is cast to Guid, so
 	/// the filter ids must be Guids. The base adjustment runs last.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 e) {
+	protected override void AdjustNewRecord(DataRecord e) {
 		BenefitRecord benefit = (BenefitRecord)e;
-		if (Record2.a(this.DefaultGoalId)) {
+		if (DataRecord.a(this.DefaultGoalId)) {
 			benefit.GoalId = (System.Guid)this.DefaultGoalId;
 		}
-		if (Record2.a(this.DefaultParentBenefitId)) {
+		if (DataRecord.a(this.DefaultParentBenefitId)) {
 			benefit.ParentBenefitId = (System.Guid)this.DefaultParentBenefitId;
 		}
 		base.AdjustNewRecord(e);

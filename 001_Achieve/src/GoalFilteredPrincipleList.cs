@@ -71,9 +71,9 @@ public class GoalFilteredPrincipleList : LimitedRiskRecord
 
         // Rows found in the table but not held by this list are dropped, so the result is a subset
         // of the view.
-        foreach (ScheduleView row in records)
+        foreach (DataRecord row in records)
         {
-            Record2 collectionRecord = FindMatchingRecord(row.DataRow);
+            DataRecord collectionRecord = FindMatchingRecord(row.DataRow);
 
             if (collectionRecord == null)
                 continue;
@@ -89,7 +89,7 @@ public class GoalFilteredPrincipleList : LimitedRiskRecord
     /// </summary>
     /// <param name="row">The data row on which to base this record.</param>
     /// <returns>An instance of the record.</returns>
-    protected override Record2 CreateRecord(System.Data.DataRowView row)
+    protected override DataRecord CreateRecord(System.Data.DataRowView row)
     {
         return new StrategyRecord(row, this);
     }
@@ -103,12 +103,12 @@ public class GoalFilteredPrincipleList : LimitedRiskRecord
         return typeof(StrategyRecord);
     }
 
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         GoalRecord goalRecord = (GoalRecord)record;
 
         // Set the default goal.
-        if (Record2.IsNotEmpty(DefaultGoalId))
+        if (DataRecord.IsNotEmpty(DefaultGoalId))
         {
             goalRecord.GoalId = (Guid)DefaultGoalId;
         }

@@ -13,7 +13,7 @@ public class GoalRecord : ScheduleRecordBase
 
     // Binding may or may not supply a key; when none is set, a new Guid is generated so every
     // constructed record has a non-empty EnvironmentId.
-    if(! Record2.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
   public GoalRecord(GoalRecord p_Copy)
@@ -25,22 +25,22 @@ public class GoalRecord : ScheduleRecordBase
 
     l_Database.i_Plugin().SqlRecordServices().Bind(p_Copy, this);
 
-    if(! Record2.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
   public GoalRecord(DataRowView p_RowView, LimitedRiskRecord p_Collection): base(p_RowView, p_Collection)
   {
-    if(! Record2.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
   public GoalRecord(DataRow p_DataRow): base(p_DataRow)
   {
-    if(! Record2.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
   #endregion
 
   #region Inherited
-  public override Record2 CopyShallow()
+  public override DataRecord CopyShallow()
   {
     // MemberwiseClone copies the cached Goal reference and its key along with every other field,
     // so the clone shares them with the source.
@@ -48,7 +48,7 @@ public class GoalRecord : ScheduleRecordBase
     return l_Copy;
   }
   
-  public override Record2 CopyDeep(Hashtable p_Copied)
+  public override DataRecord CopyDeep(Hashtable p_Copied)
   {
     // A null map is replaced, so callers may start a deep copy without supplying one.
     if(p_Copied == null)
@@ -154,7 +154,7 @@ public class GoalRecord : ScheduleRecordBase
   //
   // Primary Key
   //
-  [AttachmentDraft("RecordId")]
+  [Label("RecordId")]
   public override object RecordId
   {
     get { return EnvironmentId; }
@@ -177,7 +177,7 @@ public class GoalRecord : ScheduleRecordBase
     }
     set 
     {
-      if(Record2.IsId(value))
+      if(DataRecord.IsId(value))
         this[0] = value;
       else
         this[0] = DBNull.Value; 
@@ -195,7 +195,7 @@ public class GoalRecord : ScheduleRecordBase
     }
     set 
     {
-      if(Record2.IsId(value))
+      if(DataRecord.IsId(value))
         this[1] = value;
       else
         this[1] = DBNull.Value; 
@@ -207,29 +207,29 @@ public class GoalRecord : ScheduleRecordBase
 
   [Column("Title")]
   [FieldName("Title")]
-  [ContactEntity("Title", SearchableFieldType.ShortString)]
+  [SearchableField("Title", SearchableFieldType.ShortString)]
   public  virtual System.String Title
   {
     // Null or DBNull text reads as an empty string, so Title is never null to callers.
-    get { return Record2.Coalesce(this[2], String.Empty); }
+    get { return DataRecord.Coalesce(this[2], String.Empty); }
     set { this[2] = value; }
   }
 
   [Column("Description")]
   [FieldName("Description")]
-  [ContactEntity("Description", SearchableFieldType.ShortString)]
+  [SearchableField("Description", SearchableFieldType.ShortString)]
   public  virtual System.String Description
   {
-    get { return Record2.Coalesce(this[3], String.Empty); }
+    get { return DataRecord.Coalesce(this[3], String.Empty); }
     set { this[3] = value; }
   }
 
   [Column("Reason")]
   [FieldName("Reason")]
-  [ContactEntity("Reason", SearchableFieldType.ShortString)]
+  [SearchableField("Reason", SearchableFieldType.ShortString)]
   public  virtual System.String Reason
   {
-    get { return Record2.Coalesce(this[4], String.Empty); }
+    get { return DataRecord.Coalesce(this[4], String.Empty); }
     set { this[4] = value; }
   }
 

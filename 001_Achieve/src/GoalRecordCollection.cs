@@ -23,9 +23,9 @@ public class GoalRecordCollection : LimitedRiskRecord
     ArrayList l_Rows     = Database.i_Plugin().DbProvider().FindRecords(p_Search);
     // The list is sized to the number of rows found, its largest possible size.
     ArrayList l_Selected = new ArrayList(l_Rows.Count);
-    foreach(ScheduleView l_Row in l_Rows)
+    foreach(DataRecord l_Row in l_Rows)
     {
-      Record2 l_Result = this.FindMatchingRecord(l_Row.DataRow);
+      DataRecord l_Result = this.FindMatchingRecord(l_Row.DataRow);
       if(l_Result != null)
         l_Selected.Add(l_Result);
     }
@@ -34,7 +34,7 @@ public class GoalRecordCollection : LimitedRiskRecord
   #endregion
 
   #region Protected
-  protected override Record2 CreateRecord(DataRowView p_RowView)
+  protected override DataRecord CreateRecord(DataRowView p_RowView)
   {
     // Records built here are FileItemRecordWithDefaults, and GetRecordComponentType reports the
     // same type, so the two must change together.

@@ -52,10 +52,10 @@ public class GoalRecordList : LimitedRiskRecord
 
 		ArrayList recordList = new ArrayList(resultList.Count);
 
-		Record2 record;
+		DataRecord record;
 
 		// Loop through all the results
-		foreach(ScheduleView item in resultList)
+		foreach(DataRecord item in resultList)
 		{
 			// Rows with no wrapper in this list are skipped rather than added as null.
 			record = this.FindMatchingRecord(item.DataRow);
@@ -73,7 +73,7 @@ public class GoalRecordList : LimitedRiskRecord
 	/// <summary>
 	/// Creates the record wrapper for a data row.
 	/// </summary>
-	protected override Record2 CreateRecord(DataRowView row)
+	protected override DataRecord CreateRecord(DataRowView row)
 	{
 		return(new GoalListRecord(row, this));
 	}
@@ -92,14 +92,14 @@ public class GoalRecordList : LimitedRiskRecord
 	/// <summary>
 	/// Sets the GoalId of a new record.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// Throws InvalidCastException if the record is not GoalData.
 		GoalData goal = (GoalData)(object)record;
 
 		// Only a value that passes IsRecordId is cast to Guid, so a null or foreign default never
 		// reaches the cast.
-		if(Record2.IsRecordId(this.DefaultGoalId))
+		if(DataRecord.IsRecordId(this.DefaultGoalId))
 		{
 			goal.GoalId = (Guid)this.DefaultGoalId;
 		}

@@ -54,7 +54,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		}
 
 		///<nodoc>
-		public override Record2 CopyShallow()
+		public override DataRecord CopyShallow()
 		{
 			// Throws InvalidCastException unless this is a GoalResourceCopy.
 			GoalResourceCopy lClone = new GoalResourceCopy((GoalResourceCopy)this);
@@ -62,13 +62,13 @@ public class GoalResourceRecord : ScheduleRecordBase
 		}
 
 		///<nodoc>
-		public override Record2 CopyDeep(System.Collections.Hashtable pcopyRecordTable)
+		public override DataRecord CopyDeep(System.Collections.Hashtable pcopyRecordTable)
 		{
 			// A null table is replaced so one table is shared by the whole copy.
 			if (pcopyRecordTable == null)
 				pcopyRecordTable = new System.Collections.Hashtable();
 			
-			Record2 lclone = CopyShallow() ;
+			DataRecord lclone = CopyShallow() ;
 			CopyDeep    ((GoalResourceCopy)lclone, pcopyRecordTable) ;
 			return lclone;
 		}
@@ -176,7 +176,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 	#endregion
 #region Properties
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public  override System.Object RecordId 
 	{
 		get {return ResourceId;}
@@ -222,7 +222,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 
 	[FieldName("Title")]
 	[Column("Title")]
-	[ContactEntity ("Title", SearchableFieldType.Normal)]
+	[SearchableField ("Title", SearchableFieldType.Normal)]
 	public virtual System.String Title
 	{
 		get
@@ -237,7 +237,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 
 	[FieldName("Description")]
 	[Column("Description")]
-	[ContactEntity ("Description", SearchableFieldType.Normal)]
+	[SearchableField ("Description", SearchableFieldType.Normal)]
 	public virtual System.String Description
 	{
 		get
@@ -281,18 +281,18 @@ public class GoalResourceRecord : ScheduleRecordBase
 	///<nodoc>
 	public static  string GetTypeName (GoalResourceType pValue)
 	{
-		return StepListForm.ToString (pValue) ;
+		return EnumDescription.GetName (pValue) ;
 	}
 
 	///<summary>Convenience member that does type conversion from string given.</summary>
 	///<nodoc>
 	public static  GoalResourceType ParseResourceType (string pValue)
 	{
-		return (GoalResourceType) StepListForm.ToEnum (typeof(GoalResourceType), pValue);
+		return (GoalResourceType) EnumDescription.GetValue (typeof(GoalResourceType), pValue);
 	}
 
 	[FieldName("TypeText")]
-	[AttachmentDraft("TypeText")]
+	[Label("TypeText")]
 	public virtual  System.String TypeText
 	{
 		get

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using Dalriza.Common.WinForms;
 using Dalriza.Common.Layout;
-using Dalriza.Common.Achieve;
-using Dalriza.TypeInfo;
 using Dalriza.Record;
 
 /// <summary>
@@ -81,9 +78,9 @@ public class GoalRewardList : ProjectItemsPage
         // Only rows that already map to a record in this list are returned; others are skipped.
         ArrayList dataRows = ((DatabaseContext)Database).GetTables().GetGoalRewardTable().SelectRows( selectCriteria );
         ArrayList records = new ArrayList(dataRows.Count);
-        foreach ( ScheduleView dataRow in dataRows )
+        foreach ( DataRecord dataRow in dataRows )
         {
-            Record2 record = FindMatchingRecord(dataRow.DataRow);
+            DataRecord record = FindMatchingRecord(dataRow.DataRow);
             if (record != null)
             {
                 records.Add(record);
@@ -97,7 +94,7 @@ public class GoalRewardList : ProjectItemsPage
     /// </summary>
     /// <param name="itemRow">A row. The row is expected to match the GetRecordComponentType() method for this object.</param>
     /// <returns>An object resulting from the mapping of the row to GetRecordComponentType().</returns>
-    protected override Record2 CreateRecord(DataRowView itemRow)
+    protected override DataRecord CreateRecord(DataRowView itemRow)
     {
         return new MetricTrackingGroup(itemRow, (LimitedRiskRecord)this);
     }
@@ -110,16 +107,16 @@ public class GoalRewardList : ProjectItemsPage
         return typeof(MetricTrackingGroup);
     }
 
-    protected override void AdjustNewRecord(Record2 newRecord)
+    protected override void AdjustNewRecord(DataRecord newRecord)
     {
         RewardRecord dr = (RewardRecord)newRecord;
         // Defaults are applied only when valid and are cast to Guid, so a non-Guid default throws
         // here.
-        if (Record2.IsValid(DefaultGoalId))
+        if (DataRecord.IsValid(DefaultGoalId))
         {
             dr.GoalId = (Guid)DefaultGoalId;
         }
-        if (Record2.IsValid(DefaultParentRewardId))
+        if (DataRecord.IsValid(DefaultParentRewardId))
         {
             dr.ParentRewardId = (Guid)DefaultParentRewardId;
         }

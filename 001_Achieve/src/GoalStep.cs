@@ -2,15 +2,10 @@ using System;
 using System.Data; 
 using System.Data.OleDb; 
 using System.Reflection; 
-using Dalriza.Data.Db; 
 using System.Collections; 
 using Exception = System.Exception; 
 using Enum = System.Enum; 
-using Math = Dalriza.Effect.RatioUtils; 
 using Dalriza.Record; 
-using Dalriza.Data.Sql; 
-using Dalriza.Expression; 
-using Dalriza.Data.Sql.Transformation; 
 
 /// <summary>
 /// A record type that represents data stored in the Step table in its associated database.
@@ -41,7 +36,7 @@ public class GoalStep : ScheduleRecordBase
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
 		database.RecordManager.Step.InitializeRecord(this);
-		if ( !Record2.IsPopulated(StepId) )
+		if ( !DataRecord.IsPopulated(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -63,7 +58,7 @@ public class GoalStep : ScheduleRecordBase
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
 		((DatabaseContext)database).RecordManager.Step.InitializeRecord(record, this);
-		if ( !Record2.IsPopulated(StepId) )
+		if ( !DataRecord.IsPopulated(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -79,7 +74,7 @@ public class GoalStep : ScheduleRecordBase
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a StepId get a new Guid here, which writes into the row itself.
-		if ( !Record2.IsPopulated(StepId) )
+		if ( !DataRecord.IsPopulated(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -93,7 +88,7 @@ public class GoalStep : ScheduleRecordBase
 	public GoalStep(System.Data.DataRow dataRow)
 		: base(dataRow)
 	{
-		if ( !Record2.IsPopulated(StepId) )
+		if ( !DataRecord.IsPopulated(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -105,7 +100,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <returns>
 	/// A DataRow-free copy of a specified record.
 	/// </returns>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy is built through the copy constructor, so it throws when this record has no
 		// database.
@@ -120,7 +115,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <returns>
 	/// A completed copy of a specified record.
 	/// </returns>
-	public override Record2 CopyDeep(System.Collections.Hashtable existingCopies)
+	public override DataRecord CopyDeep(System.Collections.Hashtable existingCopies)
 	{
 		// Callers may pass null to start a fresh copy map; the same map is handed to every child
 		// copy so a step reached twice is copied once.
@@ -130,7 +125,7 @@ public class GoalStep : ScheduleRecordBase
 		}
 
 		// Start with a shallow copy.
-		Record2 newRecord = CopyShallow();
+		DataRecord newRecord = CopyShallow();
 
 		// Perform a deep copy.
 		PopulateDeep((StepRecord)newRecord, existingCopies);
@@ -259,7 +254,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		// Only checks that a parent identifier is stored; the parent itself may be missing from
 		// the collection and the database.
-		return Record2.IsPopulated(ParentStepId);
+		return DataRecord.IsPopulated(ParentStepId);
 	}
 
 	/// <summary>
@@ -344,7 +339,7 @@ public class GoalStep : ScheduleRecordBase
 	/// Takes over values from a specified record.  Steps take over none.
 	/// </summary>
 	/// <param name="source">The record to take values from.</param>
-	public  override void PropagateValues(Record2 source)
+	public  override void PropagateValues(DataRecord source)
 	{
 		// Steps take over no plain values; the cast result is unused.
 		GoalStep castSource = source as GoalStep;
@@ -354,7 +349,7 @@ public class GoalStep : ScheduleRecordBase
 	/// Takes over the goal of a specified step.
 	/// </summary>
 	/// <param name="source">The record to take values from.</param>
-	public  override void PropagateRelatedProperties(Record2 source)
+	public  override void PropagateRelatedProperties(DataRecord source)
 	{
 		GoalStep castSource = source as GoalStep;
 		// A source that is not a step leaves the goal unchanged.
@@ -447,7 +442,7 @@ public class GoalStep : ScheduleRecordBase
 	/// property is set, the StepId property is set.  When the
 	/// RecordId property is got, the StepId property is returned.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -468,7 +463,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			Record2 parent = null;
+			DataRecord parent = null;
 			if (HasPotentialParentInCollection())
 			{
 				// The collection is asked first, which avoids a database query when the parent is
@@ -493,7 +488,7 @@ public class GoalStep : ScheduleRecordBase
 		}
 	}
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get
 		{
@@ -519,12 +514,12 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// An empty column reads as Guid.Empty.
-			return Record2.GetField(this[0], System.Guid.Empty);
+			return DataRecord.GetField(this[0], System.Guid.Empty);
 		}
 		set
 		{
 			// An unpopulated Guid is stored as DBNull, so reading it back gives Guid.Empty again.
-			if (Record2.IsPopulated(value))
+			if (DataRecord.IsPopulated(value))
 			{
 				this[0] = value;
 			}
@@ -544,13 +539,13 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.GetField(this[1], System.Guid.Empty);
+			return DataRecord.GetField(this[1], System.Guid.Empty);
 		}
 		set
 		{
 			// An empty GoalId is stored as DBNull, which prioritisation then compares as
 			// Guid.Empty.
-			if (Record2.IsPopulated(value))
+			if (DataRecord.IsPopulated(value))
 			{
 				this[1] = value;
 			}
@@ -566,14 +561,14 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	[Column("Title")]
 	[FieldName("Title")]
-	[ContactEntity("Title", SearchableFieldType.String)]
+	[SearchableField("Title", SearchableFieldType.String)]
 	public virtual string Title
 	{
 		get
 		{
 			// A null column reads as an empty string; the setter stores whatever it is given, null
 			// included.
-			return Record2.GetField(this[2], string.Empty);
+			return DataRecord.GetField(this[2], string.Empty);
 		}
 		set
 		{
@@ -586,12 +581,12 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	[Column("Description")]
 	[FieldName("Description")]
-	[ContactEntity("Description", SearchableFieldType.String)]
+	[SearchableField("Description", SearchableFieldType.String)]
 	public virtual string Description
 	{
 		get
 		{
-			return Record2.GetField(this[3], string.Empty);
+			return DataRecord.GetField(this[3], string.Empty);
 		}
 		set
 		{
@@ -629,18 +624,18 @@ public class GoalStep : ScheduleRecordBase
 	/// Gets or sets the Priority property as text.
 	/// </summary>
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			int priority = Priority;
-			return Record2.FormatPriority(priority);
+			return DataRecord.FormatPriority(priority);
 		}
 		set
 		{
 			// Text goes through ParsePriority before being stored in the Priority column.
-			Priority = Record2.ParsePriority(value);
+			Priority = DataRecord.ParsePriority(value);
 		}
 	}
 
@@ -653,12 +648,12 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.GetField(this[5], System.Guid.Empty);
+			return DataRecord.GetField(this[5], System.Guid.Empty);
 		}
 		set
 		{
 			// A Guid.Empty parent is stored as DBNull, making the step top level.
-			if (Record2.IsPopulated(value))
+			if (DataRecord.IsPopulated(value))
 			{
 				this[5] = value;
 			}
@@ -679,7 +674,7 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// A missing value reads as true, so steps without a stored state are shown expanded.
-			return Record2.GetField(this[6], true);
+			return DataRecord.GetField(this[6], true);
 		}
 		set
 		{
@@ -696,11 +691,11 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.GetField(this[7], System.Guid.Empty);
+			return DataRecord.GetField(this[7], System.Guid.Empty);
 		}
 		set
 		{
-			if (Record2.IsPopulated(value))
+			if (DataRecord.IsPopulated(value))
 			{
 				this[7] = value;
 			}
@@ -720,7 +715,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.GetField(this[8], false);
+			return DataRecord.GetField(this[8], false);
 		}
 		set
 		{
@@ -747,12 +742,12 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	[Column("Deadline")]
 	[FieldName("Deadline")]
-	[ContactEntity("Deadline", SearchableFieldType.Date)]
+	[SearchableField("Deadline", SearchableFieldType.Date)]
 	public virtual System.DateTime Deadline
 	{
 		get
 		{
-			return Record2.GetDateField(this[9]);
+			return DataRecord.GetDateField(this[9]);
 		}
 	}
 
@@ -775,12 +770,12 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	[Column("DateCompleted")]
 	[FieldName("DateCompleted")]
-	[ContactEntity("DateCompleted", SearchableFieldType.Date)]
+	[SearchableField("DateCompleted", SearchableFieldType.Date)]
 	public virtual System.DateTime DateCompleted
 	{
 		get
 		{
-			return Record2.GetDateField(this[10]);
+			return DataRecord.GetDateField(this[10]);
 		}
 	}
 
@@ -794,7 +789,7 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// A missing value reads as false, so such a step counts as open when prioritising.
-			return Record2.GetField(this[11], false);
+			return DataRecord.GetField(this[11], false);
 		}
 		set
 		{
@@ -1052,7 +1047,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// The title and expansion state of a step.
 	/// </summary>
-	public class GoalStepExpansionItem : Record2.ExpansionComboBase
+	public class GoalStepExpansionItem : DataRecord.ExpansionComboBase
 	{
 		public GoalStepExpansionItem(GoalStep step)
 			: base(step.IsExpanded, step.Title, step)
@@ -1074,7 +1069,7 @@ public class GoalStep : ScheduleRecordBase
 		/// <param name="record1">The first record to consider.</param>
 		/// <param name="record2">The second record to consider.</param>
 		/// <returns>True, if record1 and record2 are related enough to consider prioritizing them.</returns>
-		public override bool AreRelated(Record2 record1, Record2 record2)
+		public override bool AreRelated(DataRecord record1, DataRecord record2)
 		{
 			GoalStep step1 = record1 as GoalStep;
 			GoalStep step2 = record2 as GoalStep;
@@ -1107,7 +1102,7 @@ public class GoalStep : ScheduleRecordBase
 		/// to consider prioritizing the records in this set.
 		/// </summary>
 		/// <param name="record">A record that is in the final set to be prioritized.</param>
-		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
 			{
 			// The record must be a step; any other type makes the cast throw.
 			return ((GoalStep)record).GetPrioritizationRelatedRecordCriteria();
@@ -1124,7 +1119,7 @@ public class GoalStep : ScheduleRecordBase
 		/// The appropriate criteria for selecting records that were associated with a
 		///	specified record or the other way around, depending on a specified value.
 		/// </returns>
-		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool toParent)
+		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool toParent)
 		{
 			return ((GoalStep)record).GetPrioritizationSelectCriteria(toParent);
 		}
@@ -1160,7 +1155,7 @@ public class GoalStep : ScheduleRecordBase
 			return innerParentOwner.RecordManager.Step;
 		}
 
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			StepRecord step = (StepRecord)record;
 			// Adding a record makes it a child of this step, and the cache is cleared so the new

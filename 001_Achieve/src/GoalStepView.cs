@@ -1,15 +1,10 @@
 using System; 
 using System.Data; 
 using System.Data.OleDb; 
-using Dalriza.Data.Db; 
 using System.Collections; 
 using Exception = System.Exception; 
 using Enum = System.Enum; 
-using Math = Dalriza.Effect.RatioUtils; 
 using Dalriza.Record; 
-using Dalriza.Data.Sql; 
-using Dalriza.Expression; 
-using Dalriza.Data.Sql.Transformation; 
 
 /// <summary>
 /// A collection of goal resource records, which can have a separate filter, sort specification, and
@@ -58,11 +53,11 @@ public class GoalStepView : LimitedRiskRecord
 	{
 		System.Collections.ArrayList tableAnswer = ((DatabaseContext)Database).RecordManager.GoalResource.SelectBase(criteria);
 		System.Collections.ArrayList result = new System.Collections.ArrayList(tableAnswer.Count);
-		foreach ( ScheduleView tableRecord in tableAnswer )
+		foreach ( DataRecord tableRecord in tableAnswer )
 		{
 			// Only records that already appear in this view are returned; table matches outside it
 			// are skipped.
-			Record2 matchingRecord = FindMatchingRecord(tableRecord.DataRow);
+			DataRecord matchingRecord = FindMatchingRecord(tableRecord.DataRow);
 			if ( matchingRecord != null)
 			{
 				result.Add(matchingRecord);
@@ -71,7 +66,7 @@ public class GoalStepView : LimitedRiskRecord
 		return result;
 	}
 
-	protected override  Record2 CreateRecord(System.Data.DataRowView dataRowView)
+	protected override  DataRecord CreateRecord(System.Data.DataRowView dataRowView)
 {
 		return new GoalResourceCopy(dataRowView, this);
 	}
@@ -81,13 +76,13 @@ public class GoalStepView : LimitedRiskRecord
 		return typeof(GoalResourceCopy);
 	}
 
-	protected override  void AdjustNewRecord(Record2 newRecord)
+	protected override  void AdjustNewRecord(DataRecord newRecord)
 	{
 		GoalResourceRecord castRecord = (GoalResourceRecord)newRecord;
 
 		// New records get the default goal only when one is set; otherwise their GoalId is left as
 		// is.
-		if (Record2.IsPopulated(DefaultGoalId))
+		if (DataRecord.IsPopulated(DefaultGoalId))
 		{
 			castRecord.GoalId = (System.Guid)DefaultGoalId;
 		}

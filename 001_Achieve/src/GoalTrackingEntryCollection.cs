@@ -78,8 +78,8 @@ public partial class GoalTrackingEntryCollection : ProjectItemsPage {
         ArrayList dbRows = ((DatabaseContext) this.Database).GetTable().FilterDataRowsByCriteria(criteria);
         ArrayList records = new ArrayList(dbRows.Count);
 
-        foreach (ScheduleView dbRow in dbRows) {
-            Record2 r = this.FindMatchingRecord(dbRow.DataRow);
+        foreach (DataRecord dbRow in dbRows) {
+            DataRecord r = this.FindMatchingRecord(dbRow.DataRow);
             if (r != null) {
                 records.Add(r);
             }
@@ -88,7 +88,7 @@ public partial class GoalTrackingEntryCollection : ProjectItemsPage {
         return records;
     }
 
-    protected override Record2 CreateRecord(DataRowView dataRowView) {
+    protected override DataRecord CreateRecord(DataRowView dataRowView) {
         return new GoalAction2(dataRowView, this);
     }
 
@@ -100,14 +100,14 @@ public partial class GoalTrackingEntryCollection : ProjectItemsPage {
     /// New actions take the current filter ids, so a record added while a filter is on stays
     /// visible under it. Ids that are not valid leave the fields untouched.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 r) {
+    protected override void AdjustNewRecord(DataRecord r) {
         GoalAction timeline = (GoalAction) (object) r;
 
-        if (Record2.IsValidId(DefaultGoalId)) {
+        if (DataRecord.IsValidId(DefaultGoalId)) {
             timeline.GoalId = (System.Guid) DefaultGoalId;
         }
 
-        if (Record2.IsValidId(DefaultParentActionId)) {
+        if (DataRecord.IsValidId(DefaultParentActionId)) {
             timeline.ParentActionId = (System.Guid) DefaultParentActionId;
         }
         

@@ -52,7 +52,7 @@ public class ImageRecord : ScheduleRecordBase {
     /// <summary>
     ///     Returns a shallow copy.
     /// </summary>
-    public override Record2 CopyShallow() {
+    public override DataRecord CopyShallow() {
         // The cast requires this instance to be an ImageEntry; a plain ImageRecord throws
         // InvalidCastException.
         ImageEntry copy = new ImageEntry((ImageEntry) this);
@@ -63,11 +63,11 @@ public class ImageRecord : ScheduleRecordBase {
     /// <summary>
     ///     Returns a deep copy.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable copiedRecords) {
+    public override DataRecord CopyDeep(Hashtable copiedRecords) {
         if (copiedRecords == null) {
             copiedRecords = new Hashtable();
         }
-        Record2 copyRecord = CopyShallow();
+        DataRecord copyRecord = CopyShallow();
         CopyDeepImage((ImageEntry) copyRecord, copiedRecords);
         return copyRecord;
     } // end of member function CopyDeep
@@ -164,7 +164,7 @@ public class ImageRecord : ScheduleRecordBase {
     /// <summary>
     ///     Sets and returns the value of the ImageId column.
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId {
         get {
             return ImageId;
@@ -211,7 +211,7 @@ public class ImageRecord : ScheduleRecordBase {
 
     [Column("StaticPath")]
     [FieldName("StaticPath")]
-    [ContactEntity("StaticPath", SearchableFieldType.StringField)]
+    [SearchableField("StaticPath", SearchableFieldType.StringField)]
     public virtual string StaticPath {
         get {
             return GetStringValue(this[2], String.Empty);
@@ -222,7 +222,7 @@ public class ImageRecord : ScheduleRecordBase {
     } // end of Property StaticPath
 
 
-    [ContactEntity("RelativePath", SearchableFieldType.StringField)]
+    [SearchableField("RelativePath", SearchableFieldType.StringField)]
     [FieldName("RelativePath")]
     [Column("RelativePath")]
     public virtual string RelativePath {
@@ -236,7 +236,7 @@ public class ImageRecord : ScheduleRecordBase {
 
 
     [FieldName("Caption")]
-    [ContactEntity("Caption", SearchableFieldType.StringField)]
+    [SearchableField("Caption", SearchableFieldType.StringField)]
     [Column("Caption")]
     public virtual string Caption {
         get {

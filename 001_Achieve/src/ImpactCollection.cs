@@ -23,8 +23,8 @@ public class ImpactCollection : LimitedRiskRecord {
     public ArrayList FindRecords(RecordSelectCriteria criteria) {
         ArrayList selectedRows = Database.ImpactService.DatabaseTable.FindRecords(criteria);
         ArrayList records = new ArrayList(selectedRows.Count);
-        foreach (ScheduleView view in selectedRows) {
-            Record2 record = FindMatchingRecord(view.DataRow);
+        foreach (DataRecord view in selectedRows) {
+            DataRecord record = FindMatchingRecord(view.DataRow);
             if (record != null) {
                 records.Add(record);
             }
@@ -37,7 +37,7 @@ public class ImpactCollection : LimitedRiskRecord {
     /// Rows are wrapped as CustomRecordViewData, so any change here must keep
     /// GetRecordComponentType returning the same type.
     /// </summary>
-    protected override Record2 CreateRecord(System.Data.DataRowView on) {
+    protected override DataRecord CreateRecord(System.Data.DataRowView on) {
         return new CustomRecordViewData(on, this);
     }
 

@@ -63,7 +63,7 @@ public class ImpactRecord : ScheduleRecordBase {
     /// <summary>
     ///     Returns a shallow copy.
     /// </summary>
-    public override Record2 CopyShallow() {
+    public override DataRecord CopyShallow() {
         // The cast assumes this instance is an ImpactSummaryRecord; on any other ImpactRecord it
         // throws InvalidCastException.
         ImpactSummaryRecord copy = new ImpactSummaryRecord((ImpactSummaryRecord) this);
@@ -74,13 +74,13 @@ public class ImpactRecord : ScheduleRecordBase {
     /// <summary>
     ///     Returns a deep copy.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable copiedRecords) {
+    public override DataRecord CopyDeep(Hashtable copiedRecords) {
         // A missing visited-records map is replaced by a fresh one so the deep copy can always
         // track records already copied.
         if (copiedRecords == null) {
             copiedRecords = new Hashtable();
         }
-        Record2 copyRecord = CopyShallow();
+        DataRecord copyRecord = CopyShallow();
         CopyDeepDream((ImpactSummaryRecord) copyRecord, copiedRecords);
         return copyRecord;
     } // end of member function CopyDeep
@@ -186,7 +186,7 @@ public class ImpactRecord : ScheduleRecordBase {
     /// <summary>
     ///     Sets and returns the value of the ImpactId column.
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId {
         get {
             return ImpactId;
@@ -277,7 +277,7 @@ public class ImpactRecord : ScheduleRecordBase {
     } // end of Property Positive
 
 
-    [ContactEntity("Impact", SearchableFieldType.StringField)]
+    [SearchableField("Impact", SearchableFieldType.StringField)]
     [FieldName("Impact")]
     [Column("Impact")]
     public virtual string Impact {
@@ -291,7 +291,7 @@ public class ImpactRecord : ScheduleRecordBase {
 
 
     [FieldName("Reason")]
-    [ContactEntity("Reason", SearchableFieldType.StringField)]
+    [SearchableField("Reason", SearchableFieldType.StringField)]
     [Column("Reason")]
     public virtual string Reason {
         get {
@@ -304,7 +304,7 @@ public class ImpactRecord : ScheduleRecordBase {
 
 
     [FieldName("Mitigation")]
-    [ContactEntity("Mitigation", SearchableFieldType.StringField)]
+    [SearchableField("Mitigation", SearchableFieldType.StringField)]
     [Column("Mitigation")]
     public virtual string Mitigation {
         get {

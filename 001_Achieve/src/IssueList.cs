@@ -39,8 +39,8 @@ public partial class IssueList : LimitedRiskRecord
 	{	ArrayList records = Database.Tables.PjIssue.SelectBaseTable(selectCriteria);
 
 		ArrayList pjRecords = new ArrayList(records.Count);
-		Record2 pjRecord;
-		foreach (ScheduleView record in records)
+		DataRecord pjRecord;
+		foreach (DataRecord record in records)
 		{	pjRecord = FindMatchingRecord(record.DataRow);
 			if (pjRecord != null)
 			{	pjRecords.Add(pjRecord);
@@ -53,7 +53,7 @@ public partial class IssueList : LimitedRiskRecord
 	///
 	/// Create record method
 
-	protected override Record2 CreateRecord(DataRowView dataRowView)
+	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{	return new LinkedActionRecord(dataRowView, this);
 	}
 
@@ -67,10 +67,10 @@ public partial class IssueList : LimitedRiskRecord
 	///
 	/// Adjust record default method
 
-	protected override void AdjustNewRecord(Record2 pjRecord)
+	protected override void AdjustNewRecord(DataRecord pjRecord)
 	{	ActionRecord issueRecord = (ActionRecord)pjRecord;
 		// An empty or unset default action leaves the new record's ActionId as it is.
-		if (Record2.IsInitializedGuid(DefaultActionId))
+		if (DataRecord.IsInitializedGuid(DefaultActionId))
 		{	issueRecord.ActionId = (System.Guid)DefaultActionId;
 		}
 

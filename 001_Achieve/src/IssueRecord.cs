@@ -10,7 +10,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		// the row is kept and only a missing one gets a new Guid.
 		database.Tables.PjIssue.AddRecord(this);
 
-		if (!Record2.IsInitializedGuid(IssueId))
+		if (!DataRecord.IsInitializedGuid(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
 	}
@@ -23,7 +23,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	{	ProjectDataSet databaseObject = (ProjectDataSet)pjIssueRecord.Database;
 		if (databaseObject != null) 
 		{	databaseObject.Tables.PjIssue.AddRecord(pjIssueRecord, this);
-			if (!Record2.IsInitializedGuid(IssueId))
+			if (!DataRecord.IsInitializedGuid(IssueId))
 			{	IssueId = System.Guid.NewGuid();
 			}
 			return;
@@ -33,13 +33,13 @@ public partial class IssueRecord : ScheduleRecordBase
 	}
 
 	public IssueRecord(DataRowView rowView, LimitedRiskRecord collection) : base(rowView, collection)
-	{	if (!Record2.IsInitializedGuid(IssueId))
+	{	if (!DataRecord.IsInitializedGuid(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
 	}
 
 	public IssueRecord(DataRow dataRow) : base(dataRow)
-	{	if (!Record2.IsInitializedGuid(IssueId))
+	{	if (!DataRecord.IsInitializedGuid(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
 	}
@@ -47,7 +47,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Copy Shallow
 
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{	IssueRecord2 pjIssue;
 		pjIssue = new IssueRecord2((IssueRecord2)this);
 		return pjIssue;
@@ -56,14 +56,14 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Copy Deep
 
-	public override Record2 CopyDeep(Hashtable copyMap)
+	public override DataRecord CopyDeep(Hashtable copyMap)
 	{	if (copyMap == null)
 		{	copyMap = new Hashtable();
 		}
 
 		// The shallow copy comes first so that children copied next can be pointed at the new
 		// issue and not the source.
-		Record2 destPjRecord =	CopyShallow();
+		DataRecord destPjRecord =	CopyShallow();
 
 		IssueRecord2 destIssue = (IssueRecord2)destPjRecord;
 
@@ -168,7 +168,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	/// Parent issue
 
 	public override bool HasPotentialParentInCollection()
-	{	return Record2.IsInitializedGuid(ParentIssueId);
+	{	return DataRecord.IsInitializedGuid(ParentIssueId);
 	}
 
 	///
@@ -273,7 +273,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Propagate property values methods
 
-	public override void PropagateValues(Record2 pjRecord)
+	public override void PropagateValues(DataRecord pjRecord)
 	{	IssueRecord sourceIssue = pjRecord as IssueRecord;
 		if (sourceIssue == null)
 		{	return;
@@ -289,7 +289,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Propagate related properties
 
-	public override void PropagateRelatedProperties(Record2 pjRecord)
+	public override void PropagateRelatedProperties(DataRecord pjRecord)
 	{	IssueRecord sourceIssue = pjRecord as IssueRecord;
 		// Unlike PropagateValues this assigns even an equal project id, which still runs the
 		// cascade in the setter.
@@ -358,7 +358,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Record Id
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{	set
 		{	IssueId = (System.Guid)value;
@@ -374,7 +374,7 @@ public partial class IssueRecord : ScheduleRecordBase
 
 	public virtual IssueRecord2 ParentProjectIssue
 	{	get
-			{	Record2 parentPjRecord = null;
+			{	DataRecord parentPjRecord = null;
 				
 				// The parent is looked up in the owning collection first and, if it is not found
 				// there, in the database table by ParentId.
@@ -394,7 +394,7 @@ public partial class IssueRecord : ScheduleRecordBase
 			}
 	}
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{	get
 			{	return ParentProjectIssue;
 			}
@@ -419,7 +419,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				return issueId is System.Guid ? (System.Guid)issueId : System.Guid.Empty;
 			}
 		set
-			{	this[0] = Record2.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
+			{	this[0] = DataRecord.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
 			}
 	}
 
@@ -431,7 +431,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				return projectId is System.Guid ? (System.Guid)projectId : System.Guid.Empty;
 			}
 		set
-			{	this[1] = Record2.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
+			{	this[1] = DataRecord.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
 
 				// Propagate to child
 
@@ -448,17 +448,17 @@ public partial class IssueRecord : ScheduleRecordBase
 				// Children are updated before this check so that they follow the new project even
 				// when this issue loses its parent. A parent in another project is dropped.
 				if (parentRecord != null && !(value.Equals(parentRecord.ProjectId)))
-				{	SetParent((Record2)null);
+				{	SetParent((DataRecord)null);
 				}
 			}
 	}
 
-	[ContactEntity("Summary", SearchableFieldType.String)]
+	[SearchableField("Summary", SearchableFieldType.String)]
 	[FieldName("Summary")]
 	[Column("Summary")]
 	public virtual string Summary
 	{	get
-		{	return Record2.ForceString(this[2], string.Empty);
+		{	return DataRecord.ForceString(this[2], string.Empty);
 		}
 		set
 		{	this[2] = value;
@@ -466,11 +466,11 @@ public partial class IssueRecord : ScheduleRecordBase
 	}
 
 	[FieldName("Description")]
-	[ContactEntity("Description", SearchableFieldType.String)]
+	[SearchableField("Description", SearchableFieldType.String)]
 	[Column("Description")]
 	public virtual string Description
 	{	get
-		{	return Record2.ForceString(this[3], string.Empty);
+		{	return DataRecord.ForceString(this[3], string.Empty);
 		}
 		set
 		{	this[3] = value;
@@ -481,7 +481,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[Column("Resolved")]
 	public virtual bool Resolved
 	{	get
-		{	return Record2.ForceBool(this[4], false);
+		{	return DataRecord.ForceBool(this[4], false);
 		}
 		set
 		{	this[4] = value;
@@ -510,23 +510,23 @@ public partial class IssueRecord : ScheduleRecordBase
 	/// Text form of Priority; setting it parses the text and goes through the Priority setter.
 	/// </summary>
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{	get
 			{	int priority = Priority;
-				return Record2.FormatPriority(priority);
+				return DataRecord.FormatPriority(priority);
 			}
 		set
-			{	Priority = Record2.ParsePriority(value);
+			{	Priority = DataRecord.ParsePriority(value);
 			}
 	}
 
 	[FieldName("Resolution")]
 	[Column("Resolution")]
-	[ContactEntity("Resolution", SearchableFieldType.String)]
+	[SearchableField("Resolution", SearchableFieldType.String)]
 	public virtual string Resolution
 	{	get
-		{	return Record2.ForceString(this[6], string.Empty);
+		{	return DataRecord.ForceString(this[6], string.Empty);
 		}
 		set
 		{	this[6] = value;
@@ -541,7 +541,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				return parentIssueId is System.Guid ? (System.Guid)parentIssueId : System.Guid.Empty;
 			}
 		set
-			{	this[7] = Record2.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
+			{	this[7] = DataRecord.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
 			}
 	}
 
@@ -549,7 +549,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[Column("IsExpanded")]
 	public virtual bool IsExpanded
 	{	get
-		{	return Record2.ForceBool(this[8], true);
+		{	return DataRecord.ForceBool(this[8], true);
 		}
 		set
 		{	this[8] = value;
@@ -558,10 +558,10 @@ public partial class IssueRecord : ScheduleRecordBase
 
 	[FieldName("Source")]
 	[Column("Source")]
-	[ContactEntity("Source", SearchableFieldType.String)]
+	[SearchableField("Source", SearchableFieldType.String)]
 	public virtual string Source
 	{	get
-		{	return Record2.ForceString(this[9], string.Empty);
+		{	return DataRecord.ForceString(this[9], string.Empty);
 		}
 		set
 		{	this[9] = value;
@@ -766,7 +766,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		}
 	}
 
-	public class ExpansionComboItem : Record2.ExpansionComboBase
+	public class ExpansionComboItem : DataRecord.ExpansionComboBase
 	{	public ExpansionComboItem(IssueRecord recordSource) : base(recordSource.IsExpanded, recordSource.Summary, recordSource)
 		{
 		}
@@ -780,7 +780,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		{
 		}
 
-		public override bool AreRelated(Record2 pjRecordA, Record2 pjRecordB)
+		public override bool AreRelated(DataRecord pjRecordA, DataRecord pjRecordB)
 		{	IssueRecord issueA = pjRecordA as IssueRecord;
 			IssueRecord issueB = pjRecordB as IssueRecord;
 
@@ -802,11 +802,11 @@ public partial class IssueRecord : ScheduleRecordBase
 			return true;
 		}
 
-		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 pjRecord)
+		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(DataRecord pjRecord)
 		{	return ((IssueRecord)pjRecord).GetPrioritizationRelatedRecordCriteria();
 		}
 
-		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 pjRecord, bool optimizeRelatedRecordSelection)
+		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord pjRecord, bool optimizeRelatedRecordSelection)
 		{	return ((IssueRecord)pjRecord).GetPrioritizationSelectCriteria(optimizeRelatedRecordSelection);
 		}
 	}
@@ -839,7 +839,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		///
 		/// Associate record
 
-		protected override void AssociateRecord(Record2 pjRecord)
+		protected override void AssociateRecord(DataRecord pjRecord)
 		{	IssueRecord2 pjIssue = (IssueRecord2)pjRecord;
 			
 			// Adding a record to this collection makes it a child by setting its parent id, then

@@ -19,7 +19,7 @@ IssueRecord2
 	{
 	}
 	// Properties
-	[AttachmentDraft("IssueIdText")]
+	[Label("IssueIdText")]
 	public virtual String IssueIdText
 	{
 		get

@@ -52,10 +52,10 @@ public partial class IssueRecordView:ProjectItemsPage
 	{
 		System.Collections.ArrayList found=((DatabaseContext)Database).a().a().FindRecords(criteria);
 		System.Collections.ArrayList matches=new System.Collections.ArrayList(found.Count);
-		Record2 record;
+		DataRecord record;
 		// Only rows that match a record loaded in this view are returned; unmatched rows are
 		// silently dropped.
-		foreach(ScheduleView item in found)
+		foreach(DataRecord item in found)
 		{
 			record=base.FindMatchingRecord(item.DataRow);
 			if(record != null)
@@ -66,7 +66,7 @@ public partial class IssueRecordView:ProjectItemsPage
 		return matches;
 	}
 	
-	protected override Record2 CreateRecord(System.Data.DataRowView rowView)
+	protected override DataRecord CreateRecord(System.Data.DataRowView rowView)
 	{
 		return new IssueRecord2(rowView,this);
 	}
@@ -76,18 +76,18 @@ public partial class IssueRecordView:ProjectItemsPage
 		return typeof(IssueRecord2);
 	}
 	
-	protected override void AdjustNewRecord(Record2 newRecord)
+	protected override void AdjustNewRecord(DataRecord newRecord)
 	{
 		IssueRecord issue=(IssueRecord)newRecord;
 		
-		// The cast to Guid happens only when Record2.a accepts the default, so a cleared default
+		// The cast to Guid happens only when DataRecord.a accepts the default, so a cleared default
 		// leaves the field as created.
-		if(Record2.a(DefaultProjectId))
+		if(DataRecord.a(DefaultProjectId))
 		{
 			issue.ProjectId=(System.Guid)DefaultProjectId;
 		}
 		
-		if(Record2.a(DefaultParentIssueId))
+		if(DataRecord.a(DefaultParentIssueId))
 		{
 			issue.ParentIssueId=(System.Guid)DefaultParentIssueId;
 		}

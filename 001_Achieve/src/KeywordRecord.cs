@@ -2,15 +2,10 @@ using System;
 using System.Data; 
 using System.Data.OleDb; 
 using System.Reflection; 
-using Dalriza.Data.Db; 
 using System.Collections; 
 using Exception = System.Exception; 
 using Enum = System.Enum; 
-using Math = Dalriza.Effect.RatioUtils; 
 using Dalriza.Record; 
-using Dalriza.Data.Sql; 
-using Dalriza.Expression; 
-using Dalriza.Data.Sql.Transformation; 
 
 /// <summary>
 /// A record type that represents data stored in the Keyword table in its associated database.
@@ -27,7 +22,7 @@ public class KeywordRecord : ScheduleRecordBase
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
 		database.RecordManager.Keyword.InitializeRecord(this);
-		if ( !Record2.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsPopulated(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -50,7 +45,7 @@ public class KeywordRecord : ScheduleRecordBase
 		}
 		((DatabaseContext)database).RecordManager.Keyword.InitializeRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
-		if ( !Record2.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsPopulated(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -66,7 +61,7 @@ public class KeywordRecord : ScheduleRecordBase
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a KeywordId get a new Guid here, which writes into the row itself.
-		if ( !Record2.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsPopulated(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -80,7 +75,7 @@ public class KeywordRecord : ScheduleRecordBase
 	public KeywordRecord(System.Data.DataRow dataRow)
 		: base(dataRow)
 	{
-		if ( !Record2.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsPopulated(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -92,7 +87,7 @@ public class KeywordRecord : ScheduleRecordBase
 	/// <returns>
 	/// A DataRow-free copy of a specified record.
 	/// </returns>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy is built through the copy constructor, so it throws when this record has no
 		// database.
@@ -107,7 +102,7 @@ public class KeywordRecord : ScheduleRecordBase
 	/// <returns>
 	/// A completed copy of a specified record.
 	/// </returns>
-	public override Record2 CopyDeep(System.Collections.Hashtable existingCopies)
+	public override DataRecord CopyDeep(System.Collections.Hashtable existingCopies)
 	{
 		// Callers may pass null to start a fresh copy map; passing the same map through nested
 		// copies lets records already copied be reused.
@@ -117,7 +112,7 @@ public class KeywordRecord : ScheduleRecordBase
 		}
 
 		// Start with a shallow copy.
-		Record2 newRecord = CopyShallow();
+		DataRecord newRecord = CopyShallow();
 
 		// Perform a deep copy.
 		PopulateDeep((TrackingEntryItem)newRecord, existingCopies);
@@ -288,7 +283,7 @@ public class KeywordRecord : ScheduleRecordBase
 	/// property is set, the KeywordId property is set.  When the
 	/// RecordId property is got, the KeywordId property is returned.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -311,12 +306,12 @@ public class KeywordRecord : ScheduleRecordBase
 		get
 		{
 			// An empty column reads as Guid.Empty.
-			return Record2.GetField(this[0], System.Guid.Empty);
+			return DataRecord.GetField(this[0], System.Guid.Empty);
 		}
 		set
 		{
 			// An unpopulated Guid is stored as DBNull, so reading it back gives Guid.Empty again.
-			if (Record2.IsPopulated(value))
+			if (DataRecord.IsPopulated(value))
 			{
 				this[0] = value;
 			}
@@ -332,14 +327,14 @@ public class KeywordRecord : ScheduleRecordBase
 	/// </summary>
 	[Column("Name")]
 	[FieldName("Name")]
-	[ContactEntity("Name", SearchableFieldType.String)]
+	[SearchableField("Name", SearchableFieldType.String)]
 	public virtual string Name
 	{
 		get
 		{
 			// A null column reads as an empty string; the setter stores whatever it is given, null
 			// included.
-			return Record2.GetField(this[1], string.Empty);
+			return DataRecord.GetField(this[1], string.Empty);
 		}
 		set
 		{

@@ -34,9 +34,9 @@ LabelDataListView
 		// Keeps only selected rows that match records already held by this collection.
 		ArrayList selResults = Database.GetTables().GetLabelData().SelectTyped(sc);
 		ArrayList records = new ArrayList(selResults.Count);
-		foreach (ScheduleView res in selResults)
+		foreach (DataRecord res in selResults)
 		{
-			Record2 rec = this.FindMatchingRecord(res.DataRow);
+			DataRecord rec = this.FindMatchingRecord(res.DataRow);
 			if (null != rec)
 			{
 				records.Add(rec);
@@ -44,7 +44,7 @@ LabelDataListView
 		}
 		return records;
 	}
-	protected override Record2 CreateRecord(DataRowView dataRowView)
+	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
 		return new ColoredLabelRecord(dataRowView, this);
 	}
@@ -52,13 +52,13 @@ LabelDataListView
 	{
 		return typeof(ColoredLabelRecord);
 	}
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// Created records are ColoredLabelRecord, which this cast assumes derives from
 		// LabelledRecord.
 		LabelledRecord labelledRecord = (LabelledRecord)record;
 		// Only a non-empty Guid default is copied onto the new record.
-		if (Record2.IsGuidContent(DefaultLabelDataId))
+		if (DataRecord.IsGuidContent(DefaultLabelDataId))
 		{
 			labelledRecord.LabelDataId = (Guid)DefaultLabelDataId;
 		}

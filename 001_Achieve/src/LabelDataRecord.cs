@@ -2,15 +2,10 @@ using System;
 using System.Data; 
 using System.Data.OleDb; 
 using System.Reflection; 
-using Dalriza.Data.Db; 
 using System.Collections; 
 using Exception = System.Exception; 
 using Enum = System.Enum; 
-using Math = Dalriza.Effect.RatioUtils; 
 using Dalriza.Record; 
-using Dalriza.Data.Sql; 
-using Dalriza.Expression; 
-using Dalriza.Data.Sql.Transformation; 
 
 /// <summary>
 /// A record type that represents data stored in the LabelData table in its associated database.
@@ -27,7 +22,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
 		database.RecordManager.LabelData.InitializeRecord(this);
-		if ( !Record2.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsPopulated(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -50,7 +45,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		}
 		((DatabaseContext)database).RecordManager.LabelData.InitializeRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
-		if ( !Record2.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsPopulated(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -66,7 +61,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a LabelDataId get a new Guid here, which writes into the row itself.
-		if ( !Record2.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsPopulated(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -81,7 +76,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		: base(dataRow)
 	{
 		// A bare DataRow without an identifier is given a new Guid as well.
-		if ( !Record2.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsPopulated(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -93,7 +88,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// <returns>
 	/// A DataRow-free copy of a specified record.
 	/// </returns>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy is built through the copy constructor, so it throws when this record has no
 		// database.
@@ -108,7 +103,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// <returns>
 	/// A completed copy of a specified record.
 	/// </returns>
-	public override Record2 CopyDeep(System.Collections.Hashtable existingCopies)
+	public override DataRecord CopyDeep(System.Collections.Hashtable existingCopies)
 	{
 		// Callers may pass null to start a fresh copy map; passing the same map through nested
 		// copies lets records already copied be reused.
@@ -118,7 +113,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		}
 
 		// Start with a shallow copy.
-		Record2 newRecord = CopyShallow();
+		DataRecord newRecord = CopyShallow();
 
 		// Perform a deep copy.
 		PopulateDeep((ColorRecord)newRecord, existingCopies);
@@ -301,7 +296,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// property is set, the LabelDataId property is set.  When the
 	/// RecordId property is got, the LabelDataId property is returned.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -328,12 +323,12 @@ public class LabelDataRecord : ScheduleRecordBase
 		get
 		{
 			// An empty column reads as Guid.Empty.
-			return Record2.GetField(this[0], System.Guid.Empty);
+			return DataRecord.GetField(this[0], System.Guid.Empty);
 		}
 		set
 		{
 			// An unpopulated Guid is stored as DBNull, so reading it back gives Guid.Empty again.
-			if (Record2.IsPopulated(value))
+			if (DataRecord.IsPopulated(value))
 			{
 				this[0] = value;
 			}
@@ -352,14 +347,14 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// </remarks>
 	[Column("ColorName")]
 	[FieldName("ColorName")]
-	[ContactEntity("ColorName", SearchableFieldType.String)]
+	[SearchableField("ColorName", SearchableFieldType.String)]
 	public virtual string ColorName
 	{
 		get
 		{
 			// A null column reads as an empty string; the setter stores whatever it is given, null
 			// included.
-			return Record2.GetField(this[1], string.Empty);
+			return DataRecord.GetField(this[1], string.Empty);
 		}
 		set
 		{
@@ -380,7 +375,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		get
 		{
 			// A missing value reads as false, so a label without the field is drawn unhatched.
-			return Record2.GetField(this[2], false);
+			return DataRecord.GetField(this[2], false);
 		}
 		set
 		{
@@ -396,13 +391,13 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// </remarks>
 	[Column("BackColorName")]
 	[FieldName("BackColorName")]
-	[ContactEntity("BackColorName", SearchableFieldType.String)]
+	[SearchableField("BackColorName", SearchableFieldType.String)]
 	public virtual string BackColorName
 	{
 		get
 		{
 			// A null column reads as an empty string.
-			return Record2.GetField(this[3], string.Empty);
+			return DataRecord.GetField(this[3], string.Empty);
 		}
 		set
 		{
@@ -418,13 +413,13 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// </remarks>
 	[Column("HatchStyleText")]
 	[FieldName("HatchStyleText")]
-	[ContactEntity("HatchStyleText", SearchableFieldType.String)]
+	[SearchableField("HatchStyleText", SearchableFieldType.String)]
 	public virtual string HatchStyleText
 	{
 		get
 		{
 			// The hatch style is kept as text; a null column reads as an empty string.
-			return Record2.GetField(this[4], string.Empty);
+			return DataRecord.GetField(this[4], string.Empty);
 		}
 		set
 		{

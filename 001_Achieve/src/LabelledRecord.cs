@@ -22,7 +22,7 @@ public class LabelledRecord : ScheduleRecordBase
 		database.a().a().a(this);
 		// Every construction path assigns a fresh id when none is set, so a record always has a
 		// key.
-		if (!Record2.a(LabelId))
+		if (!DataRecord.a(LabelId))
 		{
 			LabelId = Guid.NewGuid();
 		}
@@ -34,7 +34,7 @@ public class LabelledRecord : ScheduleRecordBase
 		if (database != null)
 		{
 			((DatabaseContext)database).a().a().a(record, this);
-			if (!Record2.a(LabelId))
+			if (!DataRecord.a(LabelId))
 			{
 				LabelId = Guid.NewGuid();
 			}
@@ -47,7 +47,7 @@ public class LabelledRecord : ScheduleRecordBase
 	public LabelledRecord(DataRowView dataRowView, LimitedRiskRecord schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
-		if (!Record2.a(LabelId))
+		if (!DataRecord.a(LabelId))
 		{
 			LabelId = Guid.NewGuid();
 		}
@@ -56,19 +56,19 @@ public class LabelledRecord : ScheduleRecordBase
 	public LabelledRecord(DataRow dataRow)
 		: base(dataRow)
 	{
-		if (!Record2.a(LabelId))
+		if (!DataRecord.a(LabelId))
 		{
 			LabelId = Guid.NewGuid();
 		}
 	}
 
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		ColoredLabelRecord record = new ColoredLabelRecord((ColoredLabelRecord)this);
 		return record;
 	}
 
-	public override Record2 CopyDeep(Hashtable copiedRecordTable)
+	public override DataRecord CopyDeep(Hashtable copiedRecordTable)
 	{
 		// A shared table lets one deep copy reuse records already copied in the same pass.
 		if (copiedRecordTable == null)
@@ -77,7 +77,7 @@ public class LabelledRecord : ScheduleRecordBase
 		}
 		// The shallow copy gets its colour record deep-copied too, so the two labels do not share
 		// one colour record.
-		Record2 fqRecord = CopyShallow();
+		DataRecord fqRecord = CopyShallow();
 		CopyDeepRelatedRecords((ColoredLabelRecord)fqRecord, copiedRecordTable);
 		return fqRecord;
 	}
@@ -156,10 +156,10 @@ public class LabelledRecord : ScheduleRecordBase
 	private void CopyDeepRelatedRecords(ColoredLabelRecord newRecord, Hashtable copiedRecordTable)
 	{
 		ProjectDataSet database = Database;
-		if (database != null && Record2.a(LabelDataId))
+		if (database != null && DataRecord.a(LabelDataId))
 		{
-			Record2 labelDataRecord = LabelDataRecord;
-			Record2 fqRecord = labelDataRecord.CopyDeep(copiedRecordTable);
+			DataRecord labelDataRecord = LabelDataRecord;
+			DataRecord fqRecord = labelDataRecord.CopyDeep(copiedRecordTable);
 			newRecord.LabelDataId = (Guid)fqRecord.RecordId;
 		}
 	}
@@ -181,7 +181,7 @@ public class LabelledRecord : ScheduleRecordBase
 		}
 	}
 
-	[t("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -205,8 +205,8 @@ public class LabelledRecord : ScheduleRecordBase
 		}
 		set
 		{
-			// Values that Record2.a rejects are stored as DBNull rather than as a Guid.
-			if (Record2.a(value))
+			// Values that DataRecord.a rejects are stored as DBNull rather than as a Guid.
+			if (DataRecord.a(value))
 			{
 				this[0] = value;
 			}
@@ -218,13 +218,13 @@ public class LabelledRecord : ScheduleRecordBase
 	}
 
 	[Column("Name")]
-	[M("Name", SearchableFieldType.Text)]
+	[SearchableField("Name", SearchableFieldType.Text)]
 	[FieldName("Name")]
 	public virtual string Name
 	{
 		get
 		{
-			return Record2.a(this[1], string.Empty);
+			return DataRecord.a(this[1], string.Empty);
 		}
 		set
 		{
@@ -245,12 +245,12 @@ public class LabelledRecord : ScheduleRecordBase
 		{
 			// Clearing the link also deletes the colour record it pointed to; it is fetched before
 			// the column is nulled, since afterwards it could no longer be found.
-			if (Record2.a(value))
+			if (DataRecord.a(value))
 			{
 				this[2] = value;
 				return;
 			}
-			Record2 labelDataRecord = GetLabelDataRecordCached();
+			DataRecord labelDataRecord = GetLabelDataRecordCached();
 			this[2] = DBNull.Value;
 			if (labelDataRecord != null)
 			{

@@ -4,17 +4,7 @@ using Infragistics.Win.UltraWinPrintPreviewDialog;
 using Infragistics.Win.UltraWinTabControl;
 
 using Dalriza;
-using Dalriza.Note;
-using Dalriza.Contact;
-using Dalriza.Logging;
 using Dalriza.Record;
-using Dalriza.Access;
-using Dalriza.Assets;
-using Dalriza.Security;
-using Dalriza.Auditing;
-using Dalriza.Utilities;
-using Dalriza.Diagnostics;
-using Dalriza.Association;
 
 public class MappingCollection : TeamRoleCollection {
     /// <summary>

@@ -78,12 +78,12 @@ public partial class Metric2 : ScheduleRecordBase
 
 	#region Copy Methods
 	
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		Metric3 outVal = new Metric3((Metric3)(object)this);
 		return outVal;
 	}
-	public override Record2 CopyDeep(Hashtable _copyHash)
+	public override DataRecord CopyDeep(Hashtable _copyHash)
 	{
 		// Make sure we have a valid copy hash
 		if (_copyHash == null)
@@ -94,7 +94,7 @@ public partial class Metric2 : ScheduleRecordBase
 		}
 	
 		// get the shallow copy
-		Record2 outVal  = this.CopyShallow();
+		DataRecord outVal  = this.CopyShallow();
 	
 		// Perform the deep copy of the child records
 		CopyDeepMetric((Metric3)outVal, _copyHash);
@@ -308,7 +308,7 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 
 	// Record Identifier
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -336,7 +336,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ToGuid(this[0]);
+			return DataRecord.ToGuid(this[0]);
 		}
 
 		set
@@ -361,7 +361,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return Record2.ToGuid(this[1]);
+			return DataRecord.ToGuid(this[1]);
 		}
 		
 		set
@@ -385,7 +385,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return Record2.ToGuid(this[2]);
+			return DataRecord.ToGuid(this[2]);
 		}
 		
 		set
@@ -408,7 +408,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricOwnerType)Record2.ToEnum(this[3], 0);
+			return (MetricOwnerType)DataRecord.ToEnum(this[3], 0);
 		}
 		
 		set
@@ -437,13 +437,13 @@ public partial class Metric2 : ScheduleRecordBase
 	{ 
 		// Conversion to and from the stored text goes through StepListForm for every enum on this
 		// record, so each Text property round-trips through the same mapping.
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static MetricOwnerType ParseOwnerType(string dbVal)
 	{
-		return (MetricOwnerType)StepListForm.EnumValueFromDatabase(typeof(MetricOwnerType), dbVal);
+		return (MetricOwnerType)EnumDescription.GetValue(typeof(MetricOwnerType), dbVal);
 	}
-	[AttachmentDraft("OwnerTypeText")]
+	[Label("OwnerTypeText")]
 	[FieldName("OwnerTypeText")]
 	public virtual string OwnerTypeText
 	{
@@ -487,80 +487,80 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get 
 		{
 			int priorityVal = this.Priority;
-			return Record2.ToString(priorityVal);
+			return DataRecord.ToString(priorityVal);
 		}
 		
 		set
 		{
-			this.Priority = Record2.ToInt32(value);
+			this.Priority = DataRecord.ToInt32(value);
 		}
 	}
 
 	// Metric Name
 	[FieldName("Title")]
 	[Column("Title")]
-	[ContactEntity("Title", SearchableFieldType.Text)]
+	[SearchableField("Title", SearchableFieldType.Text)]
 	public virtual string Title
 	{
 		// A null text column reads as an empty string, so callers never see null from these
 		// getters.
-		get { return Record2.ToString(this[5], String.Empty); }
+		get { return DataRecord.ToString(this[5], String.Empty); }
 		set { this[5] = value; }
 	}
 
 	// Metric Description
 	[FieldName("Description")]
-	[ContactEntity("Description", SearchableFieldType.Text)]
+	[SearchableField("Description", SearchableFieldType.Text)]
 	[Column("Description")]
 	public virtual string Description
 	{
-		get { return Record2.ToString(this[6], String.Empty); }
+		get { return DataRecord.ToString(this[6], String.Empty); }
 		set { this[6] = value; }
 	}
 
 	// Reason
-	[ContactEntity("Reason", SearchableFieldType.Text)]
+	[SearchableField("Reason", SearchableFieldType.Text)]
 	[Column("Reason")]
 	[FieldName("Reason")]
 	public virtual string Reason
 	{
-		get { return Record2.ToString(this[7], String.Empty); }
+		get { return DataRecord.ToString(this[7], String.Empty); }
 		set { this[7] = value; }
 	}
 
 	// Category
-	[ContactEntity("Category", SearchableFieldType.Text)]
+	[SearchableField("Category", SearchableFieldType.Text)]
 	[FieldName("Category")]
 	[Column("Category")]
 	public virtual string Category
 	{
-		get { return Record2.ToString(this[8], String.Empty); }
+		get { return DataRecord.ToString(this[8], String.Empty); }
 		set { this[8] = value; }
 	}
 
 	// Metric Question
 	[Column("Question")]
 	[FieldName("Question")]
-	[ContactEntity("Question", SearchableFieldType.Text)]
+	[SearchableField("Question", SearchableFieldType.Text)]
 	public virtual string Question
 	{
-		get { return Record2.ToString(this[9], String.Empty); }
+		get { return DataRecord.ToString(this[9], String.Empty); }
 		set { this[9] = value; }
 	}
 
 	// Metric Units
 	[FieldName("Units")]
 	[Column("Units")]
-	[ContactEntity("Units", SearchableFieldType.Text)]
+	[SearchableField("Units", SearchableFieldType.Text)]
 	public virtual string Units
 	{
-		get { return Record2.ToString(this[10], String.Empty); }
+		get { return DataRecord.ToString(this[10], String.Empty); }
 		set { this[10] = value; }
 	}
 
@@ -570,7 +570,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricType)Record2.ToEnum(this[11], 0);
+			return (MetricType)DataRecord.ToEnum(this[11], 0);
 		}
 		
 		set
@@ -593,13 +593,13 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	public static string FormatType(MetricType mVal) 
 	{ 
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static MetricType ParseType(string dbVal)
 	{
-		return (MetricType)StepListForm.EnumValueFromDatabase(typeof(MetricType), dbVal);
+		return (MetricType)EnumDescription.GetValue(typeof(MetricType), dbVal);
 	}
-	[AttachmentDraft("TypeText")]
+	[Label("TypeText")]
 	[FieldName("TypeText")]
 	public virtual string TypeText
 	{
@@ -619,7 +619,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("HasObjectiveTarget")]
 	public virtual bool HasObjectiveTarget
 	{
-		get { return Record2.ToBoolean(this[12], false); }
+		get { return DataRecord.ToBoolean(this[12], false); }
 		set { this[12] = value; }
 	}
 
@@ -628,7 +628,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("ObjectiveTarget")]
 	public virtual double ObjectiveTarget
 	{
-		get { return Record2.ToDouble(this[13], (double)0); }
+		get { return DataRecord.ToDouble(this[13], (double)0); }
 		set { this[13] = value; }
 	}
 
@@ -638,7 +638,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricContributionTargetType)Record2.ToEnum(this[14], 0);
+			return (MetricContributionTargetType)DataRecord.ToEnum(this[14], 0);
 		}
 		
 		set
@@ -661,13 +661,13 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	public static string FormatContributionTargetType(MetricContributionTargetType mVal) 
 	{ 
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static MetricContributionTargetType ParseContributionTargetType(string dbVal)
 	{
-		return (MetricContributionTargetType)StepListForm.EnumValueFromDatabase(typeof(MetricContributionTargetType), dbVal);
+		return (MetricContributionTargetType)EnumDescription.GetValue(typeof(MetricContributionTargetType), dbVal);
 	}
-	[AttachmentDraft("ContributionTargetTypeText")]
+	[Label("ContributionTargetTypeText")]
 	[FieldName("ContributionTargetTypeText")]
 	public virtual string ContributionTargetTypeText
 	{
@@ -687,7 +687,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultContributionTarget")]
 	public virtual double DefaultContributionTarget
 	{
-		get { return Record2.ToDouble(this[15], (double)0); }
+		get { return DataRecord.ToDouble(this[15], (double)0); }
 		set { this[15] = value; }
 	}
 
@@ -696,7 +696,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("DefaultCTMonday")]
 	public virtual double DefaultCTMonday
 	{
-		get { return Record2.ToDouble(this[16], (double)0); }
+		get { return DataRecord.ToDouble(this[16], (double)0); }
 		set { this[16] = value; }
 	}
 
@@ -705,7 +705,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTTuesday")]
 	public virtual double DefaultCTTuesday
 	{
-		get { return Record2.ToDouble(this[17], (double)0); }
+		get { return DataRecord.ToDouble(this[17], (double)0); }
 		set { this[17] = value; }
 	}
 
@@ -714,7 +714,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTWednesday")]
 	public virtual double DefaultCTWednesday
 	{
-		get { return Record2.ToDouble(this[18], (double)0); }
+		get { return DataRecord.ToDouble(this[18], (double)0); }
 		set { this[18] = value; }
 	}
 
@@ -723,7 +723,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTThursday")]
 	public virtual double DefaultCTThursday
 	{
-		get { return Record2.ToDouble(this[19], (double)0); }
+		get { return DataRecord.ToDouble(this[19], (double)0); }
 		set { this[19] = value; }
 	}
 
@@ -732,7 +732,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTFriday")]
 	public virtual double DefaultCTFriday
 	{
-		get { return Record2.ToDouble(this[20], (double)0); }
+		get { return DataRecord.ToDouble(this[20], (double)0); }
 		set { this[20] = value; }
 	}
 
@@ -741,7 +741,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTSaturday")]
 	public virtual double DefaultCTSaturday
 	{
-		get { return Record2.ToDouble(this[21], (double)0); }
+		get { return DataRecord.ToDouble(this[21], (double)0); }
 		set { this[21] = value; }
 	}
 
@@ -750,7 +750,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTSunday")]
 	public virtual double DefaultCTSunday
 	{
-		get { return Record2.ToDouble(this[22], (double)0); }
+		get { return DataRecord.ToDouble(this[22], (double)0); }
 		set { this[22] = value; }
 	}
 
@@ -760,7 +760,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricContributionTargetAutoIncreaseType)Record2.ToEnum(this[23], 0);
+			return (MetricContributionTargetAutoIncreaseType)DataRecord.ToEnum(this[23], 0);
 		}
 		
 		set
@@ -783,13 +783,13 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	public static string FormatAutoCTIncreaseType(MetricContributionTargetAutoIncreaseType mVal) 
 	{ 
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static MetricContributionTargetAutoIncreaseType ParseAutoCTIncreaseType(string dbVal)
 	{
-		return (MetricContributionTargetAutoIncreaseType)StepListForm.EnumValueFromDatabase(typeof(MetricContributionTargetAutoIncreaseType), dbVal);
+		return (MetricContributionTargetAutoIncreaseType)EnumDescription.GetValue(typeof(MetricContributionTargetAutoIncreaseType), dbVal);
 	}
-	[AttachmentDraft("AutoCTIncreaseTypeText")]
+	[Label("AutoCTIncreaseTypeText")]
 	[FieldName("AutoCTIncreaseTypeText")]
 	public virtual string AutoCTIncreaseTypeText
 	{
@@ -809,7 +809,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("AutoCTIncreaseAmount")]
 	public virtual double AutoCTIncreaseAmount
 	{
-		get { return Record2.ToDouble(this[24], (double)0); }
+		get { return DataRecord.ToDouble(this[24], (double)0); }
 		set { this[24] = value; }
 	}
 
@@ -819,7 +819,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (AutoContributionTargetIncreaseFrom)Record2.ToEnum(this[25], 0);
+			return (AutoContributionTargetIncreaseFrom)DataRecord.ToEnum(this[25], 0);
 		}
 		
 		set
@@ -842,14 +842,14 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	public static string FormatAutoCTIncreaseFrom(AutoContributionTargetIncreaseFrom mVal) 
 	{ 
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static AutoContributionTargetIncreaseFrom ParseAutoCTIncreaseFrom(string dbVal)
 	{
-		return (AutoContributionTargetIncreaseFrom)StepListForm.EnumValueFromDatabase(typeof(AutoContributionTargetIncreaseFrom), dbVal);
+		return (AutoContributionTargetIncreaseFrom)EnumDescription.GetValue(typeof(AutoContributionTargetIncreaseFrom), dbVal);
 	}
 	[FieldName("AutoCTIncreaseFromText")]
-	[AttachmentDraft("AutoCTIncreaseFromText")]
+	[Label("AutoCTIncreaseFromText")]
 	public virtual string AutoCTIncreaseFromText
 	{
 		get 
@@ -868,7 +868,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("AutoCTIncreaseMax")]
 	public virtual double AutoCTIncreaseMax
 	{
-		get { return Record2.ToDouble(this[26], (double)0); }
+		get { return DataRecord.ToDouble(this[26], (double)0); }
 		set { this[26] = value; }
 	}
 
@@ -877,7 +877,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("AutoCTIncreaseMin")]
 	public virtual double AutoCTIncreaseMin
 	{
-		get { return Record2.ToDouble(this[27], (double)0); }
+		get { return DataRecord.ToDouble(this[27], (double)0); }
 		set { this[27] = value; }
 	}
 
@@ -887,7 +887,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual bool Active
 	{
 		// A null Active column reads as true, so a row with the column unset is treated as active.
-		get { return Record2.ToBoolean(this[28], true); }
+		get { return DataRecord.ToBoolean(this[28], true); }
 		set { this[28] = value; }
 	}
 
@@ -896,7 +896,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("HasReminder")]
 	public virtual bool HasReminder
 	{
-		get { return Record2.ToBoolean(this[29], false); }
+		get { return DataRecord.ToBoolean(this[29], false); }
 		set { this[29] = value; }
 	}
 
@@ -911,10 +911,10 @@ public partial class Metric2 : ScheduleRecordBase
 	// The start of the regular occurrence in which the messages about the status of the metric are sent out.
 	[FieldName("ReminderTime")]
 	[Column("ReminderTime")]
-	[ContactEntity("ReminderTime", SearchableFieldType.Date)]
+	[SearchableField("ReminderTime", SearchableFieldType.Date)]
 	public virtual DateTime ReminderTime
 	{
-		get { return Record2.ToDateTime(this[30]); }
+		get { return DataRecord.ToDateTime(this[30]); }
 	}
 
 	// Date of last expired reminder sent?
@@ -924,12 +924,12 @@ public partial class Metric2 : ScheduleRecordBase
 		get { return (this[31] is System.DBNull) == false; }
 	}
 
-	[ContactEntity("LastExpiredReminderDateTime", SearchableFieldType.Date)]
+	[SearchableField("LastExpiredReminderDateTime", SearchableFieldType.Date)]
 	[FieldName("LastExpiredReminderDateTime")]
 	[Column("LastExpiredReminderDateTime")]
 	public virtual DateTime LastExpiredReminderDateTime
 	{
-		get { return Record2.ToDateTime(this[31]); }
+		get { return DataRecord.ToDateTime(this[31]); }
 	}
 
 	// Flag for whether the messages should occur automatically.
@@ -937,7 +937,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("HasRecurrence")]
 	public virtual bool HasRecurrence
 	{
-		get { return Record2.ToBoolean(this[32], false); }
+		get { return DataRecord.ToBoolean(this[32], false); }
 		set { this[32] = value; }
 	}
 
@@ -951,10 +951,10 @@ public partial class Metric2 : ScheduleRecordBase
 	// The start of the regular occurrence in which the messages about the status of the metric are sent out.
 	[FieldName("RecurrenceStart")]
 	[Column("RecurrenceStart")]
-	[ContactEntity("RecurrenceStart", SearchableFieldType.Date)]
+	[SearchableField("RecurrenceStart", SearchableFieldType.Date)]
 	public virtual DateTime RecurrenceStart
 	{
-		get { return Record2.ToDateTime(this[33]); }
+		get { return DataRecord.ToDateTime(this[33]); }
 	}
 
 	// This is the record that can be set, and the view will map this to which value, depending upon what was selected in RecurrencePatternText.
@@ -965,7 +965,7 @@ public partial class Metric2 : ScheduleRecordBase
 		{ 
 			// A null pattern reads as enum value 3, unlike the other enum columns here, which read
 			// as 0.
-			return (RecurrencePattern)Record2.ToEnum(this[34], 3);
+			return (RecurrencePattern)DataRecord.ToEnum(this[34], 3);
 		}
 		
 		set
@@ -988,14 +988,14 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	public static string FormatRecurrencePattern(RecurrencePattern mVal) 
 	{ 
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static RecurrencePattern ParseRecurrencePattern(string dbVal)
 	{
-		return (RecurrencePattern)StepListForm.EnumValueFromDatabase(typeof(RecurrencePattern), dbVal);
+		return (RecurrencePattern)EnumDescription.GetValue(typeof(RecurrencePattern), dbVal);
 	}
 	[FieldName("RecurrencePatternText")]
-	[AttachmentDraft("RecurrencePatternText")]
+	[Label("RecurrencePatternText")]
 	public virtual string RecurrencePatternText
 	{
 		get 
@@ -1014,7 +1014,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("RecurrencePeriod")]
 	public virtual int RecurrencePeriod
 	{
-		get { return Record2.ToInt32(this[35], (int)0); }
+		get { return DataRecord.ToInt32(this[35], (int)0); }
 		set { this[35] = value; }
 	}
 
@@ -1022,7 +1022,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("RecurrenceData1")]
 	public virtual int RecurrenceData1
 	{
-		get { return Record2.ToInt32(this[36], (int)0); }
+		get { return DataRecord.ToInt32(this[36], (int)0); }
 		set { this[36] = value; }
 	}
 
@@ -1030,7 +1030,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("RecurrenceData2")]
 	public virtual int RecurrenceData2
 	{
-		get { return Record2.ToInt32(this[37], (int)0); }
+		get { return DataRecord.ToInt32(this[37], (int)0); }
 		set { this[37] = value; }
 	}
 
@@ -1040,7 +1040,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (RecurrenceRange)Record2.ToEnum(this[38], 0);
+			return (RecurrenceRange)DataRecord.ToEnum(this[38], 0);
 		}
 		
 		set
@@ -1063,14 +1063,14 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	public static string FormatRecurrenceRange(RecurrenceRange mVal) 
 	{ 
-		return StepListForm.EnumValueForDatabase(mVal);
+		return EnumDescription.GetName(mVal);
 	}
 	public static RecurrenceRange ParseRecurrenceRange(string dbVal)
 	{
-		return (RecurrenceRange)StepListForm.EnumValueFromDatabase(typeof(RecurrenceRange), dbVal);
+		return (RecurrenceRange)EnumDescription.GetValue(typeof(RecurrenceRange), dbVal);
 	}
 	[FieldName("RecurrenceRangeTypeText")]
-	[AttachmentDraft("RecurrenceRangeTypeText")]
+	[Label("RecurrenceRangeTypeText")]
 	public virtual string RecurrenceRangeTypeText
 	{
 		get 
@@ -1088,7 +1088,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("RecurrenceRangePeriod")]
 	public virtual int RecurrenceRangePeriod
 	{
-		get { return Record2.ToInt32(this[39], (int)0); }
+		get { return DataRecord.ToInt32(this[39], (int)0); }
 		set { this[39] = value; }
 	}
 
@@ -1101,10 +1101,10 @@ public partial class Metric2 : ScheduleRecordBase
 
 	[FieldName("RecurrenceRangeEnd")]
 	[Column("RecurrenceRangeEnd")]
-	[ContactEntity("RecurrenceRangeEnd", SearchableFieldType.Date)]
+	[SearchableField("RecurrenceRangeEnd", SearchableFieldType.Date)]
 	public virtual DateTime RecurrenceRangeEnd
 	{
-		get { return Record2.ToDateTime(this[40]); }
+		get { return DataRecord.ToDateTime(this[40]); }
 	}
 
 	// Whether or not this has an objective target date
@@ -1114,12 +1114,12 @@ public partial class Metric2 : ScheduleRecordBase
 		get { return (this[41] is System.DBNull) == false; }
 	}
 
-	[ContactEntity("ObjectiveTargetDate", SearchableFieldType.Date)]
+	[SearchableField("ObjectiveTargetDate", SearchableFieldType.Date)]
 	[FieldName("ObjectiveTargetDate")]
 	[Column("ObjectiveTargetDate")]
 	public virtual DateTime ObjectiveTargetDate
 	{
-		get { return Record2.ToDateTime(this[41]); }
+		get { return DataRecord.ToDateTime(this[41]); }
 	}
 
 	// Calculate objective target based upon start point?
@@ -1127,7 +1127,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("ObjectiveAutoTarget")]
 	public virtual bool ObjectiveAutoTarget
 	{
-		get { return Record2.ToBoolean(this[42], false); }
+		get { return DataRecord.ToBoolean(this[42], false); }
 		set { this[42] = value; }
 	}
 
@@ -1136,7 +1136,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("ObjectiveStartValue")]
 	public virtual double ObjectiveStartValue
 	{
-		get { return Record2.ToDouble(this[43], (double)0); }
+		get { return DataRecord.ToDouble(this[43], (double)0); }
 		set { this[43] = value; }
 	}
 
@@ -1147,12 +1147,12 @@ public partial class Metric2 : ScheduleRecordBase
 		get { return (this[44] is System.DBNull) == false; }
 	}
 
-	[ContactEntity("ObjectiveStartDate", SearchableFieldType.Date)]
+	[SearchableField("ObjectiveStartDate", SearchableFieldType.Date)]
 	[FieldName("ObjectiveStartDate")]
 	[Column("ObjectiveStartDate")]
 	public virtual DateTime ObjectiveStartDate
 	{
-		get { return Record2.ToDateTime(this[44]); }
+		get { return DataRecord.ToDateTime(this[44]); }
 	}
 
 	[FieldName("GraphXScale")]
@@ -1160,7 +1160,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual double GraphXScale
 	{
 		// The scales default to 1 and the scrolls default to 0 when the column is null.
-		get { return Record2.ToDouble(this[45], (double)1); }
+		get { return DataRecord.ToDouble(this[45], (double)1); }
 		set { this[45] = value; }
 	}
 
@@ -1168,7 +1168,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("GraphYScale")]
 	public virtual double GraphYScale
 	{
-		get { return Record2.ToDouble(this[46], (double)1); }
+		get { return DataRecord.ToDouble(this[46], (double)1); }
 		set { this[46] = value; }
 	}
 
@@ -1176,7 +1176,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("GraphXScroll")]
 	public virtual double GraphXScroll
 	{
-		get { return Record2.ToDouble(this[47], (double)0); }
+		get { return DataRecord.ToDouble(this[47], (double)0); }
 		set { this[47] = value; }
 	}
 
@@ -1184,7 +1184,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("GraphYScroll")]
 	public virtual double GraphYScroll
 	{
-		get { return Record2.ToDouble(this[48], (double)0); }
+		get { return DataRecord.ToDouble(this[48], (double)0); }
 		set { this[48] = value; }
 	}
 
@@ -1305,7 +1305,7 @@ public partial class Metric2 : ScheduleRecordBase
 		/// Any two Metric2 instances count as related. A null argument or a record of another type
 		/// never does.
 		/// </summary>
-		public override bool AreRelated(Record2 lhs, Record2 rhs)
+		public override bool AreRelated(DataRecord lhs, DataRecord rhs)
 		{ 
 			// 1. Convert the records to a specific type of instance.
 			Metric2 leftion= lhs as Metric2;
@@ -1324,7 +1324,7 @@ public partial class Metric2 : ScheduleRecordBase
 		/// <summary>
 		/// Returns the criteria for finding records related to the specified metric.
 		/// </summary>
-		protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 data)
+		protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord data)
 		{
 			// Delegates to the metric so that a derived metric can narrow the related-record
 			// criteria.
@@ -1335,7 +1335,7 @@ public partial class Metric2 : ScheduleRecordBase
 		/// Returns the select criteria used as filters for identifying
 		/// records related to the specified metric.
 		/// </summary>
-		public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 inTarget, bool prioritizationRules)
+		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord inTarget, bool prioritizationRules)
 		{
 			return ((Metric2)inTarget).GetPrioritizationSelectCriteria(prioritizationRules);
 		}
@@ -1376,7 +1376,7 @@ public partial class Metric2 : ScheduleRecordBase
 			return Database.Tables.MetricTrackingEntries;
 		}
 
-		protected override void AssociateRecord(Record2 val)
+		protected override void AssociateRecord(DataRecord val)
 		{
 			MetricTrackingEntry2 tmpVal = (MetricTrackingEntry2)val;
 			// The entry is bound to its owner by id before the cache is cleared, so the next read

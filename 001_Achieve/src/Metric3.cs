@@ -5,7 +5,7 @@ using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 using System.Data;
 
-[ClassDisplayAttribute("Title")]
+[Caption("Title")]
 public class Metric3 : Metric2
 {
  public Metric3(ProjectDataSet dataSet) : base(dataSet)
@@ -280,7 +280,7 @@ public class Metric3 : Metric2
   }
   return entryCollection;
  }
- [AttachmentDraft("LastDate")]
+ [Label("LastDate")]
  public virtual DateTime LastDate
  {
   get
@@ -288,15 +288,15 @@ public class Metric3 : Metric2
    return lha();
   }
  }
- [AttachmentDraft("ScheduleStatusText")][FieldNameAttribute("ScheduleStatusText")]
+ [Label("ScheduleStatusText")][FieldNameAttribute("ScheduleStatusText")]
  public virtual string ScheduleStatusText
  {
   get
   {
-   return StepListForm.a(ScheduleStatus, false);
+   return EnumDescription.GetName(ScheduleStatus);
   }
  }
- [AttachmentDraft("OwnerText")][FieldNameAttribute("OwnerText")]
+ [Label("OwnerText")][FieldNameAttribute("OwnerText")]
  public virtual string OwnerText
  {
   get
@@ -321,7 +321,7 @@ public class Metric3 : Metric2
    return false;
   }
  }
- [AttachmentDraft("IsCumulative")][FieldNameAttribute("IsCumulative")]
+ [Label("IsCumulative")][FieldNameAttribute("IsCumulative")]
  public virtual bool IsCumulative
  {
   get
@@ -329,7 +329,7 @@ public class Metric3 : Metric2
    return Type == MetricType.Cumulative;
   }
  }
- [FieldNameAttribute("CumulativeTargetTotalText")][AttachmentDraft("CumulativeTargetTotalText")]
+ [FieldNameAttribute("CumulativeTargetTotalText")][Label("CumulativeTargetTotalText")]
  public virtual string CumulativeTargetTotalText
  {
   // For Instance metrics this is the running target total. For Total metrics it is the last
@@ -353,7 +353,7 @@ public class Metric3 : Metric2
    return string.Empty;
   }
  }
- [FieldNameAttribute("CumulativeActualTotalText")][AttachmentDraft("CumulativeActualTotalText")]
+ [FieldNameAttribute("CumulativeActualTotalText")][Label("CumulativeActualTotalText")]
  public virtual string CumulativeActualTotalText
  {
   get
@@ -375,7 +375,7 @@ public class Metric3 : Metric2
    return string.Empty;
   }
  }
- [FieldNameAttribute("CumulativeDifferenceTotalText")][AttachmentDraft("CumulativeDifferenceTotalText")]
+ [FieldNameAttribute("CumulativeDifferenceTotalText")][Label("CumulativeDifferenceTotalText")]
  public virtual string CumulativeDifferenceTotalText
  {
   get
@@ -392,7 +392,7 @@ public class Metric3 : Metric2
    return string.Empty;
   }
  }
- [AttachmentDraft("IsCumulativeDifferenceTotalPositive")][FieldNameAttribute("IsCumulativeDifferenceTotalPositive")]
+ [Label("IsCumulativeDifferenceTotalPositive")][FieldNameAttribute("IsCumulativeDifferenceTotalPositive")]
  public virtual bool IsCumulativeDifferenceTotalPositive
  {
   get
@@ -435,9 +435,9 @@ public class RecordCollection7 : LimitedRiskRecord
   ArrayList records = new ArrayList(rows.Count);
   // Rows with no matching record in this collection are left out, so the result can be shorter
   // than rows.
-  foreach (ScheduleView item in rows)
+  foreach (DataRecord item in rows)
   {
-   Record2 record = FindMatchingRecord(item.DataRow);
+   DataRecord record = FindMatchingRecord(item.DataRow);
    if (record != null)
    {
     records.Add(record);
@@ -445,7 +445,7 @@ public class RecordCollection7 : LimitedRiskRecord
   }
   return records;
  }
- protected override Record2 CreateRecord(DataRowView rowView)
+ protected override DataRecord CreateRecord(DataRowView rowView)
  {
   return new RecurrenceOccurrence(rowView, this);
  }

@@ -41,10 +41,10 @@ public class MetricCollection : PlainRecordCollection
     /// Adjust the "New" Record to have the filtered owner.
     /// </summary>
     /// <param name="newRecord"></param>
-    protected override void AdjustNewRecord(Record2 newRecord)
+    protected override void AdjustNewRecord(DataRecord newRecord)
     {
         Metric3 metric = (Metric3)(Object)newRecord;
-        if (Record2.Exists(this.GetOwner()))
+        if (DataRecord.Exists(this.GetOwner()))
         {
             // An existing stored owner is cast to Guid, so owners passed to SetOwnerFilter must be
             // Guids.

@@ -25,7 +25,7 @@ public class Note : ScheduleRecordBase
 
 		// Every constructor ends with the same check, so a note is never left without an id once
 		// built.
-		if (!Record2.a(NoteItemId))
+		if (!DataRecord.a(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
 		}
@@ -38,7 +38,7 @@ public class Note : ScheduleRecordBase
 		{
 			((DatabaseContext)database).a().a().a(copy, this);
 
-			if (!Record2.a(NoteItemId))
+			if (!DataRecord.a(NoteItemId))
 			{
 				NoteItemId = Guid.NewGuid();
 			}
@@ -53,7 +53,7 @@ public class Note : ScheduleRecordBase
 
 	public Note(DataRowView dataRowView, LimitedRiskRecord baseCollection) : base(dataRowView, baseCollection)
 	{
-		if (!Record2.a(NoteItemId))
+		if (!DataRecord.a(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
 		}
@@ -61,13 +61,13 @@ public class Note : ScheduleRecordBase
 
 	public Note(DataRow dataRow) : base(dataRow)
 	{
-		if (!Record2.a(NoteItemId))
+		if (!DataRecord.a(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
 		}
 	}
 
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		NoteItem newRecord = new NoteItem((NoteItem)this);
 		return newRecord;
@@ -77,12 +77,12 @@ public class Note : ScheduleRecordBase
 	/// The relationship table is shared across the whole recursive copy; a null one starts a fresh
 	/// table for a new top-level copy.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable relationShipTable)
+	public override DataRecord CopyDeep(Hashtable relationShipTable)
 	{
 		if (relationShipTable == null)
 			relationShipTable = new Hashtable();
 
-		Record2 newRecord = CopyShallow();
+		DataRecord newRecord = CopyShallow();
 
 		// Children are copied after the shallow copy exists so each child copy can be pointed at
 		// it as its parent.
@@ -150,9 +150,9 @@ public class Note : ScheduleRecordBase
 
 	public override bool HasPotentialParentInCollection()
 	{
-		// A note counts as possibly having a parent only when ParentNoteId passes the Record2.a
+		// A note counts as possibly having a parent only when ParentNoteId passes the DataRecord.a
 		// check; the ParentNoteItem getter relies on this to skip lookups for top-level notes.
-		return Record2.a(ParentNoteId);
+		return DataRecord.a(ParentNoteId);
 	}
 
 	protected override ArrayList GetIDFieldNames()
@@ -207,7 +207,7 @@ public class Note : ScheduleRecordBase
 		return Expanded;
 	}
 
-	public override void PropagateValues(Record2 fromRecord)
+	public override void PropagateValues(DataRecord fromRecord)
 	{
 		Note fromNote = fromRecord as Note;
 	}
@@ -258,7 +258,7 @@ public class Note : ScheduleRecordBase
 		return selectCriteria;
 	}
 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -275,7 +275,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			Record2 parentRecord = null;
+			DataRecord parentRecord = null;
 			if (HasPotentialParentInCollection())
 			{
 				if (Collection != null)
@@ -298,7 +298,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get
 		{
@@ -323,7 +323,7 @@ public class Note : ScheduleRecordBase
 			object value = this[0];
 			if (value is DBNull)
 			{
-				// A DBNull id reads as Guid.Empty, and a value that fails the Record2.a check is
+				// A DBNull id reads as Guid.Empty, and a value that fails the DataRecord.a check is
 				// written back as DBNull, so the two forms map onto each other.
 				return Guid.Empty;
 			}
@@ -331,7 +331,7 @@ public class Note : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.a(value))
+			if (DataRecord.a(value))
 				this[0] = value;
 			else
 				this[0] = DBNull.Value;
@@ -353,7 +353,7 @@ public class Note : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.a(value))
+			if (DataRecord.a(value))
 				this[1] = value;
 			else
 				this[1] = DBNull.Value;
@@ -362,12 +362,12 @@ public class Note : ScheduleRecordBase
 
     [FieldNameAttribute("Title")]
     [ColumnAttribute("Title")]
-    [ContactEntity("Title", SearchableFieldType.Default)]
+    [SearchableField("Title", SearchableFieldType.Default)]
 	public virtual string Title
 	{
 		get
 		{
-			return Record2.a(this[2], string.Empty);
+			return DataRecord.a(this[2], string.Empty);
 		}
 		set
 		{
@@ -381,7 +381,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.a(this[3], string.Empty);
+			return DataRecord.a(this[3], string.Empty);
 		}
 		set
 		{
@@ -391,12 +391,12 @@ public class Note : ScheduleRecordBase
 
     [ColumnAttribute("Keywords")]
     [FieldNameAttribute("Keywords")]
-    [ContactEntity("Keywords", SearchableFieldType.Default)]
+    [SearchableField("Keywords", SearchableFieldType.Default)]
 	public virtual string Keywords
 	{
 		get
 		{
-			return Record2.a(this[4], string.Empty);
+			return DataRecord.a(this[4], string.Empty);
 		}
 		set
 		{
@@ -406,12 +406,12 @@ public class Note : ScheduleRecordBase
 
     [FieldNameAttribute("Subject")]
     [ColumnAttribute("Subject")]
-    [ContactEntity("Subject", SearchableFieldType.Default)]
+    [SearchableField("Subject", SearchableFieldType.Default)]
 	public virtual string Subject
 	{
 		get
 		{
-			return Record2.a(this[5], string.Empty);
+			return DataRecord.a(this[5], string.Empty);
 		}
 		set
 		{
@@ -429,13 +429,13 @@ public class Note : ScheduleRecordBase
 	}
 
     [ColumnAttribute("Date")]
-    [ContactEntity("Date", SearchableFieldType.DateTime)]
+    [SearchableField("Date", SearchableFieldType.DateTime)]
     [FieldNameAttribute("Date")]
 	public virtual DateTime Date
 	{
 		get
 		{
-			return Record2.a(this[6]);
+			return DataRecord.a(this[6]);
 		}
 	}
 
@@ -446,7 +446,7 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			// A note with no stored Expanded value shows as expanded.
-			return Record2.a(this[7], true);
+			return DataRecord.a(this[7], true);
 		}
 		set
 		{
@@ -460,7 +460,7 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			// A missing flag reads as the NoteFlag value 0.
-			return (NoteFlag)Record2.a(this[8], 0);
+			return (NoteFlag)DataRecord.a(this[8], 0);
 		}
 		set
 		{
@@ -486,16 +486,16 @@ public class Note : ScheduleRecordBase
 
 	public static string FlagToText(NoteFlag noteFlag)
 	{
-		return StepListForm.a(noteFlag);
+		return EnumDescription.GetName(noteFlag);
 	}
 
 	public static NoteFlag TextToFlag(string noteFlagText)
 	{
-		return (NoteFlag)StepListForm.a(typeof(NoteFlag), noteFlagText);
+		return (NoteFlag)EnumDescription.GetValue(typeof(NoteFlag), noteFlagText);
 	}
 
     [FieldNameAttribute("FlagText")]
-    [AttachmentDraft("FlagText")]
+    [Label("FlagText")]
 	public virtual string FlagText
 	{
 		get
@@ -509,13 +509,13 @@ public class Note : ScheduleRecordBase
 	}
 
     [ColumnAttribute("Attachment")]
-    [ContactEntity("Attachment", SearchableFieldType.Default)]
+    [SearchableField("Attachment", SearchableFieldType.Default)]
     [FieldNameAttribute("Attachment")]
 	public virtual string Attachment
 	{
 		get
 		{
-			return Record2.a(this[9], string.Empty);
+			return DataRecord.a(this[9], string.Empty);
 		}
 		set
 		{
@@ -525,12 +525,12 @@ public class Note : ScheduleRecordBase
 
     [FieldNameAttribute("NoteText")]
     [ColumnAttribute("NoteText")]
-    [ContactEntity("NoteText", SearchableFieldType.Default)]
+    [SearchableField("NoteText", SearchableFieldType.Default)]
 	public virtual string NoteText
 	{
 		get
 		{
-			return Record2.a(this[10], string.Empty);
+			return DataRecord.a(this[10], string.Empty);
 		}
 		set
 		{
@@ -560,17 +560,17 @@ public class Note : ScheduleRecordBase
 	}
 
     [FieldNameAttribute("PriorityText")]
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			int value = Priority;
-			return Record2.a(value);
+			return DataRecord.a(value);
 		}
 		set
 		{
-			Priority = Record2.a(value);
+			Priority = DataRecord.a(value);
 		}
 	}
 
@@ -718,7 +718,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	public class NoteExpansionCombo : Record2.ExpansionComboBase
+	public class NoteExpansionCombo : DataRecord.ExpansionComboBase
 	{
 		public NoteExpansionCombo(Note note) : base(note.Expanded, note.Title, note)
 		{
@@ -731,7 +731,7 @@ public class Note : ScheduleRecordBase
 		{
 		}
 
-		public override bool AreRelated(Record2 record1, Record2 record2)
+		public override bool AreRelated(DataRecord record1, DataRecord record2)
 		{
 			Note record = record1 as Note;
 			Note record2_ = record2 as Note;
@@ -748,12 +748,12 @@ public class Note : ScheduleRecordBase
 			return true;
 		}
 
-		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+		protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
 		{
 			return ((Note)record).GetPrioritizationRelatedRecordCriteria();
 		}
 
-		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool above)
+		public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool above)
 		{
 			return ((Note)record).GetPrioritizationSelectCriteria(above);
 		}
@@ -782,7 +782,7 @@ public class Note : ScheduleRecordBase
 			return ((DatabaseContext)this.a).a().a();
 		}
 
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			NoteItem childNote = (NoteItem)record;
 			// Adding a record to this collection moves it under this note; the cache is cleared so

@@ -72,9 +72,9 @@ public class NoteCollection : ProjectItemsPage
 		// with no loaded record are dropped.
 		ArrayList foundViews = ((DatabaseContext)Database).a().a().a(selectCriteria);
 		ArrayList records = new ArrayList(foundViews.Count);
-		foreach (ScheduleView view in foundViews)
+		foreach (DataRecord view in foundViews)
 		{
-			Record2 record = FindMatchingRecord(view.DataRow);
+			DataRecord record = FindMatchingRecord(view.DataRow);
 			if (record != null)
 			{
 				records.Add(record);
@@ -83,7 +83,7 @@ public class NoteCollection : ProjectItemsPage
 		return records;
 	}
 
-	protected override Record2 CreateRecord(DataRowView dataRowView)
+	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
 		// Records created here are ProjectContact2, and AdjustNewRecord casts them to TaskContact.
 		return new ProjectContact2(dataRowView, this);
@@ -94,20 +94,20 @@ public class NoteCollection : ProjectItemsPage
 		return typeof(ProjectContact2);
 	}
 
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		TaskContact taskContact = (TaskContact)record;
-		// Each stored default is applied only when it passes the Record2.a check, and before the
+		// Each stored default is applied only when it passes the DataRecord.a check, and before the
 		// base adjustment runs.
-		if (Record2.a(DefaultTaskId))
+		if (DataRecord.a(DefaultTaskId))
 		{
 			taskContact.TaskId = (Guid)DefaultTaskId;
 		}
-		if (Record2.a(DefaultContactId))
+		if (DataRecord.a(DefaultContactId))
 		{
 			taskContact.ContactId = (Guid)DefaultContactId;
 		}
-		if (Record2.a(DefaultParentTaskContactId))
+		if (DataRecord.a(DefaultParentTaskContactId))
 		{
 			taskContact.ParentTaskContactId = (Guid)DefaultParentTaskContactId;
 		}

@@ -54,8 +54,8 @@ public class NoteCollection2 : ProjectItemsPage
   {
     ArrayList searchResults = Database.Tables().Notes().Select(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
-    Record2 record;
-    foreach (ScheduleView u in searchResults)
+    DataRecord record;
+    foreach (DataRecord u in searchResults)
     {
       record = FindMatchingRecord(u.DataRow);
       if (record != null)
@@ -66,7 +66,7 @@ public class NoteCollection2 : ProjectItemsPage
     return results;
   }
 
-  protected override Record2 CreateRecord(DataRowView drv)
+  protected override DataRecord CreateRecord(DataRowView drv)
   {
     return new NoteItem(drv, this);
   }
@@ -76,11 +76,11 @@ public class NoteCollection2 : ProjectItemsPage
     return typeof(NoteItem);
   }
 
-  protected override void AdjustNewRecord(Record2 record)
+  protected override void AdjustNewRecord(DataRecord record)
   {
     Note note = (Note)record;
     // The parent is applied only when the default id is a valid Guid.
-    if (Record2.IsValid(DefaultParentNoteId))
+    if (DataRecord.IsValid(DefaultParentNoteId))
     {
       note.ParentNoteId = (Guid)DefaultParentNoteId;
     }

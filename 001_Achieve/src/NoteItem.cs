@@ -3,8 +3,8 @@ using System.Data;
 using System.Drawing;
 using Dalriza.Achieve.EFL;
 
-[ClassDisplay("Title")]
-[ClassDisplay("Notes")]
+[Caption("Title")]
+[Caption("Notes")]
 public class NoteItem : Note, IInformationFormProvider
 {
 	public class NoteItemState : Note.NotePlaceholder
@@ -81,7 +81,7 @@ public class NoteItem : Note, IInformationFormProvider
 
 	public override string Keywords => base.Keywords;
 
-	[t("AbbreviatedFlagText")]
+	[Label("AbbreviatedFlagText")]
 	public virtual string AbbreviatedFlagText
 	{
 		get

@@ -25,7 +25,7 @@ public partial class Obstacle: ScheduleRecordBase
 		
 		// This id check follows every constructor, because each path can produce a row without a
 		// valid id.
-		if (!Record2.IsValidId(ObstacleId))
+		if (!DataRecord.IsValidId(ObstacleId))
 		{
 			ObstacleId = Guid.NewGuid();
 		}
@@ -49,7 +49,7 @@ public partial class Obstacle: ScheduleRecordBase
 		// row has no valid id.
 		cur_database.Tables.Obstacle.AddLoadedObstacleRow(original, this);
 		
-		if (!Record2.IsValidId(ObstacleId))
+		if (!DataRecord.IsValidId(ObstacleId))
 		{
 			ObstacleId = Guid.NewGuid();
 		}
@@ -63,7 +63,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <param name="recordSet">The RecordSet this Obstacle will be a part of.</param>
 	public Obstacle(System.Data.DataRowView view, LimitedRiskRecord recordSet): base(view, recordSet)
 	{
-		if (!Record2.IsValidId(ObstacleId))
+		if (!DataRecord.IsValidId(ObstacleId))
 		{
 			ObstacleId = Guid.NewGuid();
 		}
@@ -75,7 +75,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <param name="row">The DataRow this Obstacle is being created from.</param>
 	public Obstacle(System.Data.DataRow row): base(row)
 	{
-		if (!Record2.IsValidId(ObstacleId))
+		if (!DataRecord.IsValidId(ObstacleId))
 		{
 			ObstacleId = Guid.NewGuid();
 		}
@@ -85,7 +85,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// Create a shallow copy of this record (ignoring relationships).
 	/// </summary>
 	/// <returns>A shallow copy of this record.</returns>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// This cast assumes every Obstacle instance is really an ObstacleRollup; a plain Obstacle
 		// here throws InvalidCastException.
@@ -97,7 +97,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// Create a copy of this record (including immediate relationships).
 	/// </summary>
 	/// <param name="table">A hashtable of already copied records and their new copies used to eliminate duplication of copying.</param>
-	public override Record2 CopyDeep(System.Collections.Hashtable table)
+	public override DataRecord CopyDeep(System.Collections.Hashtable table)
 	{
 		// A null table starts a new copy session. Callers that copy several records should share
 		// one table so that a record reached twice is copied only once.
@@ -108,7 +108,7 @@ public partial class Obstacle: ScheduleRecordBase
 		
 		// The shallow copy must exist before the helper runs, because the helper re-points the
 		// copied children at it.
-		Record2 copy = CopyShallow();
+		DataRecord copy = CopyShallow();
 		
 		CopyDeepHelper((ObstacleRollup)copy, table);
 		
@@ -232,7 +232,7 @@ public partial class Obstacle: ScheduleRecordBase
 	public override bool HasPotentialParentInCollection()
 	{
 		// A record whose parent-obstacle id is empty or invalid is treated as top level.
-		return Record2.IsValidId(ParentObstacleId);
+		return DataRecord.IsValidId(ParentObstacleId);
 	}
 	
 	protected override System.Collections.ArrayList GetIDFieldNames()
@@ -307,14 +307,14 @@ public partial class Obstacle: ScheduleRecordBase
 		return IsExpanded;
 	}
 
-	public override void PropagateValues(Record2 fromRecord)
+	public override void PropagateValues(DataRecord fromRecord)
 	{
 		// No values are propagated from another obstacle; only related properties are, in
 		// PropagateRelatedProperties.
 		Obstacle fromObstacle = fromRecord as Obstacle;
 	}
 
-	public override void PropagateRelatedProperties(Record2 fromRecord)
+	public override void PropagateRelatedProperties(DataRecord fromRecord)
 	{
 		Obstacle fromObstacle = fromRecord as Obstacle;
 		if (fromObstacle != null)
@@ -402,7 +402,7 @@ public partial class Obstacle: ScheduleRecordBase
 		return selectCriteria;
 	}
 	
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -426,7 +426,7 @@ public partial class Obstacle: ScheduleRecordBase
 		{
 			// The parent is looked up first in the in-memory collection, then in the table. It
 			// stays null when the parent id is invalid.
-			Record2 parent = null;
+			DataRecord parent = null;
 			// See if we have a parent pointer to begin with
 			if (HasPotentialParentInCollection())
 			{
@@ -454,7 +454,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <summary>
 	/// This property gets the parent record of this record.
 	/// </summary>
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get {return ParentGoalObstacle;}
 	}
@@ -491,7 +491,7 @@ public partial class Obstacle: ScheduleRecordBase
 		{
 			// An invalid id is stored as DBNull, so the getter then returns Guid.Empty rather than
 			// the invalid value.
-			if (Record2.IsValidId(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -522,7 +522,7 @@ public partial class Obstacle: ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsValidId(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[1] = value;
 			}
@@ -539,7 +539,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// String.
 	/// </value>
 	[FieldName("Title")]
-	[ContactEntity("Title", SearchableFieldType.Text)]
+	[SearchableField("Title", SearchableFieldType.Text)]
 	[Column("Title")]
 	public virtual System.String Title
 	{
@@ -558,7 +558,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <value>
 	/// String.
 	/// </value>
-	[ContactEntity("Description", SearchableFieldType.Text)]
+	[SearchableField("Description", SearchableFieldType.Text)]
 	[Column("Description")]
 	[FieldName("Description")]
 	public virtual System.String Description
@@ -609,7 +609,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <param name="enumValue">Int.</param>
 	public static System.String GetTypeName(Dalriza.Achieve.DGP.GoalObstacleType enumValue)
 	{
-		return StepListForm.ToDisplayName((System.Enum) enumValue);
+		return EnumDescription.GetName((System.Enum) enumValue);
 	}
 	
 	/// <summary>
@@ -618,7 +618,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <param name="displayName">String.</param>
 	public static Dalriza.Achieve.DGP.GoalObstacleType ParseTypeName(System.String displayName)
 	{
-		return (Dalriza.Achieve.DGP.GoalObstacleType) StepListForm.FromDisplayName(typeof(Dalriza.Achieve.DGP.GoalObstacleType), displayName);
+		return (Dalriza.Achieve.DGP.GoalObstacleType) EnumDescription.GetValue(typeof(Dalriza.Achieve.DGP.GoalObstacleType), displayName);
 	}
 	
 	/// <summary>
@@ -627,7 +627,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <value>
 	/// String.
 	/// </value>
-	[AttachmentDraft("TypeText")]
+	[Label("TypeText")]
 	[FieldName("TypeText")]
 	public virtual System.String TypeText
 	{
@@ -648,7 +648,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// String.
 	/// </value>
 	[FieldName("Strategy")]
-	[ContactEntity("Strategy", SearchableFieldType.Text)]
+	[SearchableField("Strategy", SearchableFieldType.Text)]
 	[Column("Strategy")]
 	public virtual System.String Strategy
 	{
@@ -699,18 +699,18 @@ public partial class Obstacle: ScheduleRecordBase
 	/// String.
 	/// </value>
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual System.String PriorityText
 	{
 		get
 		{
 			int priority = Priority;
-			return Record2.PriorityToString(priority);
+			return DataRecord.PriorityToString(priority);
 		}
 		
 		set
 		{
-			Priority = Record2.PriorityFromString(value);
+			Priority = DataRecord.PriorityFromString(value);
 		}
 	}
 	/// <summary>
@@ -738,7 +738,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <value>
 	/// String.
 	/// </value>
-	[ContactEntity("People", SearchableFieldType.Text)]
+	[SearchableField("People", SearchableFieldType.Text)]
 	[Column("People")]
 	[FieldName("People")]
 	public virtual System.String People
@@ -792,7 +792,7 @@ public partial class Obstacle: ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsValidId(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[10] = value;
 			}
@@ -840,7 +840,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// DateTime.
 	/// </value>
 	[FieldName("DateCompleted")]
-	[ContactEntity("DateCompleted", SearchableFieldType.Date)]
+	[SearchableField("DateCompleted", SearchableFieldType.Date)]
 	[Column("DateCompleted")]
 	public virtual System.DateTime DateCompleted
 	{
@@ -980,7 +980,7 @@ public partial class Obstacle: ScheduleRecordBase
 
 	#region Custom Code
 	#region NameLevelExpansionCombo
-	public class NameLevelExpansionItem : Record2.ExpansionComboBase
+	public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
 	{
 		public NameLevelExpansionItem(Obstacle record): base(record.IsExpanded, record.Title, record) {}
 	}
@@ -1095,7 +1095,7 @@ public partial class Obstacle: ScheduleRecordBase
 		{
 		}
 
-		public override bool AreRelated(Record2 record1, Record2 record2)
+		public override bool AreRelated(DataRecord record1, DataRecord record2)
 		{
 			Obstacle obstacle1 = record1 as Obstacle;
 			Obstacle obstacle2 = record2 as Obstacle;
@@ -1128,7 +1128,7 @@ public partial class Obstacle: ScheduleRecordBase
 		/// </summary>
 		/// <param name="record"></param>
 		/// <returns></returns>
-		protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+		protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
 		{
 			return ((Obstacle)record).GetPrioritizationRelatedRecordCriteria();
 		}
@@ -1140,7 +1140,7 @@ public partial class Obstacle: ScheduleRecordBase
 		/// <param name="record"></param>
 		/// <param name="selectByDefaultSort">Whether to realign by the default sort or the prioritization sort.</param>
 		/// <returns></returns>
-		public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool selectByDefaultSort)
+		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool selectByDefaultSort)
 		{
 			return ((Obstacle)record).GetPrioritizationSelectCriteria(selectByDefaultSort);
 		}
@@ -1173,7 +1173,7 @@ public partial class Obstacle: ScheduleRecordBase
 			return this.Database.Tables.Obstacle;
 		}
 
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ObstacleRollup childRecord = (ObstacleRollup)record;
 			// Attaching a record to this collection re-points its parent to the owner. The cache

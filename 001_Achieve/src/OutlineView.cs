@@ -160,7 +160,7 @@ public class OutlineView
 				nodes.Add(found);
 				return nodes;
 			}
-			if (!Record2.IsSpecialRecordId(recordId))
+			if (!DataRecord.IsSpecialRecordId(recordId))
 			{
 				break;
 			}
@@ -193,7 +193,7 @@ public class OutlineView
 				}
 				return null;
 			}
-			if (!Record2.IsSpecialRecordId(recordId))
+			if (!DataRecord.IsSpecialRecordId(recordId))
 			{
 				break;
 			}
@@ -504,7 +504,7 @@ public class OutlineView
 		}
 	}
 
-	protected void OnRecordAdded(Record2 record)
+	protected void OnRecordAdded(DataRecord record)
 	{
 		ArrayList newNodes = CreateRecordAddNodes(record, false);
 		if (newNodes != null)
@@ -538,7 +538,7 @@ public class OutlineView
 		}
 	}
 
-	protected void OnRecordInserted(Record2 record)
+	protected void OnRecordInserted(DataRecord record)
 	{
 		ArrayList newNodes = CreateRecordAddNodes(record, true);
 		if (newNodes != null)
@@ -573,12 +573,12 @@ public class OutlineView
 		ResetOrdinalIndexCache();
 	}
 
-	protected virtual ArrayList CreateRecordAddNodes(Record2 record, bool inserting)
+	protected virtual ArrayList CreateRecordAddNodes(DataRecord record, bool inserting)
 	{
 		return null;
 	}
 
-	protected void OnRecordChanged(Record2 record)
+	protected void OnRecordChanged(DataRecord record)
 	{
 		ArrayList nodes = GetNodesForRecord((Guid) record.RecordId);
 		if (nodes != null)
@@ -604,7 +604,7 @@ public class OutlineView
 		}
 	}
 
-	protected virtual void HandleMissingRecordNode(Record2 record)
+	protected virtual void HandleMissingRecordNode(DataRecord record)
 	{
 	}
 
@@ -612,7 +612,7 @@ public class OutlineView
 	/// Nodes are detached and removed first, then one rebuild reparents, filters and sorts the
 	/// whole tree.
 	/// </summary>
-	protected void OnRecordDeleted(Record2 record)
+	protected void OnRecordDeleted(DataRecord record)
 	{
 		ArrayList nodes = GetNodesForRecord((Guid) record.RecordId);
 		if (nodes != null)

@@ -24,9 +24,9 @@ public class PlainRecordCollection : LimitedRiskRecord
     {
         System.Collections.ArrayList components = ((DatabaseContext)this.Database).Tables().Metrics().Find(criteria1);
         System.Collections.ArrayList arrayList = new System.Collections.ArrayList(components.Count);
-        foreach(ScheduleView dataRowViewRecordAdapter in components)
+        foreach(DataRecord dataRowViewRecordAdapter in components)
         {
-            Record2 record = this.FindMatchingRecord(dataRowViewRecordAdapter.DataRow);
+            DataRecord record = this.FindMatchingRecord(dataRowViewRecordAdapter.DataRow);
             if (record != null)
             {
                 arrayList.Add(record);
@@ -35,7 +35,7 @@ public class PlainRecordCollection : LimitedRiskRecord
         return arrayList;
     }
 
-    protected override Record2 CreateRecord(System.Data.DataRowView recordDRV)
+    protected override DataRecord CreateRecord(System.Data.DataRowView recordDRV)
     {
         return new Metric3(recordDRV, this);
     }

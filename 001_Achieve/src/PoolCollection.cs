@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Dalriza.AppServer;
 using Dalriza.Record;
 
 /// <summary>

@@ -95,7 +95,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 		}
 		set 
 		{
-			Record2.HandleRecordIdAssignment(value);
+			DataRecord.HandleRecordIdAssignment(value);
 		}
 	}
 
@@ -105,7 +105,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 	{
 		get { return (System.Guid)this[0]; }
 		// Guids that fail IsValidGuid are stored as DBNull.
-		set { if (Record2.IsValidGuid(value)) this[0] = value; else this[0] = DBNull.Value; }
+		set { if (DataRecord.IsValidGuid(value)) this[0] = value; else this[0] = DBNull.Value; }
 	}
 
 	[FieldName("ResourceId")]
@@ -113,7 +113,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 	public virtual System.Guid ResourceId
 	{
 		get { return (System.Guid)this[1]; }
-		set { if (Record2.IsValidGuid(value)) this[1] = value; else this[1] = DBNull.Value; }
+		set { if (DataRecord.IsValidGuid(value)) this[1] = value; else this[1] = DBNull.Value; }
 	}
 
 	object oldPoolId;

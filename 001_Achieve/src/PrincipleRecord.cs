@@ -81,7 +81,7 @@ public class PrincipleRecord : ScheduleRecordBase
     /// <summary>
     /// Creates a shallow copy of a record.
     /// </summary>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         return new GridRecord((GridRecord)this);
     }
@@ -89,14 +89,14 @@ public class PrincipleRecord : ScheduleRecordBase
     /// <summary>
     /// Creates a deep copy of the current record.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable copiedRecords)
+    public override DataRecord CopyDeep(Hashtable copiedRecords)
     {
         // A fresh table is started when the caller passes none, so top-level calls need not supply
         // one.
         if (copiedRecords == null)
             copiedRecords = new Hashtable();
 
-        Record2 record = this.CopyShallow();
+        DataRecord record = this.CopyShallow();
 
         // Children are copied after the shallow copy exists so they can be linked to it as their
         // master parent.
@@ -324,7 +324,7 @@ public class PrincipleRecord : ScheduleRecordBase
     /// Reset the Result Area if necessary.
     /// </summary>
     /// <param name="record">The parent record of this record or the collection.</param>
-    public override void PropagateValues(Record2 record)
+    public override void PropagateValues(DataRecord record)
     {
         PrincipleRecord gp = record as PrincipleRecord;
 
@@ -337,7 +337,7 @@ public class PrincipleRecord : ScheduleRecordBase
     }
 
 
-    public override void PropagateRelatedProperties(Record2 relatedRecord)
+    public override void PropagateRelatedProperties(DataRecord relatedRecord)
     {
         if (!(relatedRecord is PrincipleRecord))
             return;
@@ -390,7 +390,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         if (parentGuidingPrinciple != null)
         {
-            ((Record2)this).PropagateValues(parentGuidingPrinciple);
+            ((DataRecord)this).PropagateValues(parentGuidingPrinciple);
         }
     }
 
@@ -444,7 +444,7 @@ public class PrincipleRecord : ScheduleRecordBase
         /// </summary>
         /// <returns>True when record can be compared with each other for
         /// relative priority; otherwise, false.</returns>
-        public override bool AreRelated(Record2 record, Record2 otherRecord)
+        public override bool AreRelated(DataRecord record, DataRecord otherRecord)
         {
             PrincipleRecord recordAsGuidingPrinciple = record as PrincipleRecord;
             PrincipleRecord otherRecordAsGuidingPrinciple = otherRecord as PrincipleRecord;
@@ -470,13 +470,13 @@ public class PrincipleRecord : ScheduleRecordBase
             return true;
         }
 
-        protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+        protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
         {
             return ((PrincipleRecord)record).GetPrioritizationRelatedRecordCriteria();
         }
 
         public override RecordSelectCriteria GetPrioritizationSelectCriteria(
-            Record2 record, bool isQuickPrioritization)
+            DataRecord record, bool isQuickPrioritization)
         {
             return ((PrincipleRecord)record).GetPrioritizationSelectCriteria(isQuickPrioritization);
         }
@@ -486,7 +486,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
     #region Properties
 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get { return PrincipleId; }
@@ -497,7 +497,7 @@ public class PrincipleRecord : ScheduleRecordBase
     {
         get
         {
-            Record2 parent = null;
+            DataRecord parent = null;
 
             // The collection is asked first, and the database lookup runs only when the collection
             // yields nothing; an empty parent id skips both and returns null.
@@ -520,7 +520,7 @@ public class PrincipleRecord : ScheduleRecordBase
         }
     }
 
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
         get { return ParentGuidingPrinciple; }
     }
@@ -577,7 +577,7 @@ public class PrincipleRecord : ScheduleRecordBase
         }
     }
 
-    [ContactEntity("Title", SearchableFieldType.Text)]
+    [SearchableField("Title", SearchableFieldType.Text)]
     [FieldNameAttribute("Title")]
     [ColumnAttribute("Title")]
     public virtual string Title
@@ -587,7 +587,7 @@ public class PrincipleRecord : ScheduleRecordBase
     }
 
     [ColumnAttribute("Description")]
-    [ContactEntity("Description", SearchableFieldType.Text)]
+    [SearchableField("Description", SearchableFieldType.Text)]
     [FieldNameAttribute("Description")]
     public virtual string Description
     {
@@ -616,7 +616,7 @@ public class PrincipleRecord : ScheduleRecordBase
         }
     }
 
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     [FieldNameAttribute("PriorityText")]
     public virtual string PriorityText
     {
@@ -794,7 +794,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
     #region Auxillary classes
 
-    public class NameLevelExpansionItem : Record2.ExpansionComboBase
+    public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
     {
         public NameLevelExpansionItem(PrincipleRecord gp)
         : base(gp.IsExpanded, gp.Title, gp) { }
@@ -825,7 +825,7 @@ public class PrincipleRecord : ScheduleRecordBase
             return Database.ReferencedTableCache.GuidingPrinciple;
         }
 
-        protected override void AssociateRecord(Record2 record)
+        protected override void AssociateRecord(DataRecord record)
         {
             GridRecord childPrinciple = (GridRecord)record;
 

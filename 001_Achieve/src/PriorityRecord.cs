@@ -55,7 +55,7 @@ public class PriorityRecord : ScheduleRecordBase
 	/// <summary>
 	/// The cast requires the runtime type to be PriorityRecordLite.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		PriorityRecordLite newRecord = new PriorityRecordLite((PriorityRecordLite) this);
 		return newRecord;
@@ -65,12 +65,12 @@ public class PriorityRecord : ScheduleRecordBase
 	/// <summary>
 	/// A null visited table is replaced with a new one before the copy starts.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable visitedRecords)
+	public override DataRecord CopyDeep(Hashtable visitedRecords)
 	{
 		if (visitedRecords == null)
 			visitedRecords = new Hashtable();
 
-		Record2 newRecord = CopyShallow();
+		DataRecord newRecord = CopyShallow();
 		CopyDeep((PriorityRecordLite) newRecord, visitedRecords);
 		return newRecord;
 	}
@@ -164,7 +164,7 @@ public class PriorityRecord : ScheduleRecordBase
 	}
 
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -216,7 +216,7 @@ public class PriorityRecord : ScheduleRecordBase
 
 
 	[ColumnAttribute("Title")]
-	[ContactEntity("Title", SearchableFieldType.String)]
+	[SearchableField("Title", SearchableFieldType.String)]
 	[FieldNameAttribute("Title")]
 	public virtual string Title
 	{
@@ -232,7 +232,7 @@ public class PriorityRecord : ScheduleRecordBase
 
 
 	[ColumnAttribute("Description")]
-	[ContactEntity("Description", SearchableFieldType.String)]
+	[SearchableField("Description", SearchableFieldType.String)]
 	[FieldNameAttribute("Description")]
 	public virtual string Description
 	{
@@ -268,7 +268,7 @@ public class PriorityRecord : ScheduleRecordBase
 	}
 
 
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	[FieldNameAttribute("PriorityText")]
 	public virtual string PriorityText
 	{

@@ -13,7 +13,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 		// A new Guid is assigned only when construction left the id empty, so an id that is
 		// already set is kept.
-		if (!Record2.NotNull(EntryId))
+		if (!DataRecord.NotNull(EntryId))
 			EntryId = System.Guid.NewGuid();
 	}
 	
@@ -27,7 +27,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 			((DatabaseContext)database).TableGlossary().ClassGlossary().Construct(original_, this);
 			
 			// The copy gets a fresh id only if none was carried over from the original.
-			if (!Record2.NotNull(EntryId))
+			if (!DataRecord.NotNull(EntryId))
 				EntryId = System.Guid.NewGuid();
 		}
 		else
@@ -38,30 +38,30 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 	public ProgressEntry(System.Data.DataRowView rowView_, LimitedRiskRecord collectionView_) : base (rowView_,collectionView_)
 	{
-		if (!Record2.NotNull(EntryId))
+		if (!DataRecord.NotNull(EntryId))
 			EntryId = System.Guid.NewGuid();
 	}
 
 	public ProgressEntry(System.Data.DataRow row_) : base (row_)
 	{	
-		if (!Record2.NotNull(EntryId))
+		if (!DataRecord.NotNull(EntryId))
 			EntryId = System.Guid.NewGuid();
 	}
 
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		ScoredRecord shallowCopy = new ScoredRecord((ScoredRecord)(object)this);
 		return shallowCopy;
 	}
 
-	public override Record2 CopyDeep(System.Collections.Hashtable alreadyCopied_)
+	public override DataRecord CopyDeep(System.Collections.Hashtable alreadyCopied_)
 	{
 		// A null map is replaced so callers can start a deep copy without one. The map is passed
 		// down to track records already copied.
 		if (alreadyCopied_ == null)
 			alreadyCopied_ = new System.Collections.Hashtable();
 		
-		Record2 copy = CopyShallow();
+		DataRecord copy = CopyShallow();
 		CopyDeepInto((ScoredRecord)copy,alreadyCopied_);
 
 		return copy;
@@ -148,7 +148,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		}
 	}
 
-	[ AttachmentDraft("RecordId")
+	[ Label("RecordId")
 	]
 	public override System.Object RecordId
 	{
@@ -170,7 +170,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		get
 		{
 			// Column 0 holds the id, and DBNull reads as Guid.Empty. On write, a value that
-			// Record2.NotNull rejects is stored as DBNull.
+			// DataRecord.NotNull rejects is stored as DBNull.
 			object value = this[0];
 			if (value is System.DBNull)
 				return System.Guid.Empty;
@@ -179,7 +179,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.NotNull(value))
+			if (DataRecord.NotNull(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -202,13 +202,13 @@ public partial class ProgressEntry : ScheduleRecordBase
 #region Properties for column 'Date'
 	[ ColumnAttribute("Date"),
 	  FieldNameAttribute("Date"),
-	  ContactEntity("Date",SearchableFieldType.DateTime)
+	  SearchableField("Date",SearchableFieldType.DateTime)
 	]
 	public virtual System.DateTime Date
 	{
 		get
 		{
-			return Record2.NonNullDateTime(this[1]);
+			return DataRecord.NonNullDateTime(this[1]);
 		}
 	}
 #endregion
@@ -230,7 +230,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.NotNull(value))
+			if (DataRecord.NotNull(value))
 				this[2] = value;
 			else
 				this[2] = System.DBNull.Value;
@@ -239,7 +239,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 #endregion
 
 #region Properties for column 'Text'
-	[ ContactEntity("Text",SearchableFieldType.String),
+	[ SearchableField("Text",SearchableFieldType.String),
 	  FieldNameAttribute("Text"),
 	  ColumnAttribute("Text")
 	]
@@ -248,7 +248,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		get
 		{
 			// Missing text reads as an empty string.
-			return Record2.NonNullString(this[3],"");
+			return DataRecord.NonNullString(this[3],"");
 		}
 		set
 		{
@@ -266,7 +266,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		get
 		{
 			// A missing score reads as 0.
-			return Record2.NonNullByte(this[4], (byte)0);
+			return DataRecord.NonNullByte(this[4], (byte)0);
 		}
 		set
 		{

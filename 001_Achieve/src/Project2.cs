@@ -17,7 +17,7 @@ public class Project2 : ScheduleRecordBase
     {
         database.Tables.ProjectsTable.AddRecord(this);
 
-        if (!Record2.IsNonEmptyRecordId(ProjectId))
+        if (!DataRecord.IsNonEmptyRecordId(ProjectId))
         {
             ProjectId = System.Guid.NewGuid();
         }
@@ -33,7 +33,7 @@ public class Project2 : ScheduleRecordBase
         if (database != null)
         {
             database.Tables.ProjectsTable.AddRecord(record, this);
-            if (!Record2.IsNonEmptyRecordId(ProjectId))
+            if (!DataRecord.IsNonEmptyRecordId(ProjectId))
             {
                 ProjectId = System.Guid.NewGuid();
             }
@@ -50,7 +50,7 @@ public class Project2 : ScheduleRecordBase
     public Project2(DataRowView dataRowView, LimitedRiskRecord dbTable) :
         base(dataRowView, dbTable)
     {
-        if (!Record2.IsNonEmptyRecordId(ProjectId))
+        if (!DataRecord.IsNonEmptyRecordId(ProjectId))
         {
             ProjectId = System.Guid.NewGuid();
         }
@@ -58,7 +58,7 @@ public class Project2 : ScheduleRecordBase
     public Project2(DataRow dataRow) :
         base(dataRow)
     {
-        if (!Record2.IsNonEmptyRecordId(ProjectId))
+        if (!DataRecord.IsNonEmptyRecordId(ProjectId))
         {
             ProjectId = System.Guid.NewGuid();
         }
@@ -67,7 +67,7 @@ public class Project2 : ScheduleRecordBase
     /// <summary>
     /// Only this record's own row is copied here. Child rows and label data are copied by CopyDeep.
     /// </summary>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         ProjectRecord3 newData;
         newData = new ProjectRecord3((ProjectRecord3) this);
@@ -77,13 +77,13 @@ public class Project2 : ScheduleRecordBase
     /// A null copiedRecords is replaced with a new table, so callers may start a deep copy without
     /// supplying one. The shallow copy is made first so child rows can be attached to it.
     /// </summary>
-    public override Record2 CopyDeep(System.Collections.Hashtable copiedRecords)
+    public override DataRecord CopyDeep(System.Collections.Hashtable copiedRecords)
     {
         if (copiedRecords == null)
         {
             copiedRecords = new System.Collections.Hashtable();
         }
-        Record2 newData;
+        DataRecord newData;
         newData = CopyShallow();
         staticCopyDeep((ProjectRecord3) newData, copiedRecords);
         return newData;
@@ -177,7 +177,7 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public override bool HasPotentialParentInCollection()
     {
-        return Record2.IsNonEmptyRecordId(ParentProjectId);
+        return DataRecord.IsNonEmptyRecordId(ParentProjectId);
     }
     #endregion
     /// <summary>
@@ -444,9 +444,9 @@ public class Project2 : ScheduleRecordBase
                 // Label data is owned by one project. It is deep-copied so the copy gets its own
                 // label record rather than sharing this one. It runs only when this project has a
                 // non-empty LabelDataId.
-                Record2 labelDataRecord;
-                Record2 labelDataRecordCopy;
-                if (Record2.IsNonEmptyRecordId(this.LabelDataId))
+                DataRecord labelDataRecord;
+                DataRecord labelDataRecordCopy;
+                if (DataRecord.IsNonEmptyRecordId(this.LabelDataId))
                 {
                     labelDataRecord = this.LabelDataRecord;
                     labelDataRecordCopy = labelDataRecord.CopyDeep(copiedRecords);
@@ -621,7 +621,7 @@ public class Project2 : ScheduleRecordBase
     /// setter, and the child updates it triggers, when nothing changes. Records that are not
     /// projects are ignored.
     /// </summary>
-    public override void PropagateValues(Record2 sourceRecord)
+    public override void PropagateValues(DataRecord sourceRecord)
     {
         Project2 sourceRecordStrongType;
         sourceRecordStrongType = sourceRecord as Project2;
@@ -638,7 +638,7 @@ public class Project2 : ScheduleRecordBase
     /// Unlike PropagateValues, this always assigns the parent's area, so the cascade to children
     /// runs even when the value is the same.
     /// </summary>
-    public override void PropagateRelatedProperties(Record2 newParentProject)
+    public override void PropagateRelatedProperties(DataRecord newParentProject)
     {
         Project2 newParentStrongType;
         newParentStrongType = newParentProject as Project2;
@@ -736,7 +736,7 @@ public class Project2 : ScheduleRecordBase
     /// The generic record id is the ProjectId. The setter casts, so assigning anything other than a
     /// Guid raises InvalidCastException.
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get
@@ -756,7 +756,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            Record2 associatedParentProject;
+            DataRecord associatedParentProject;
             associatedParentProject = null;
             if (HasPotentialParentInCollection())
             {
@@ -778,7 +778,7 @@ public class Project2 : ScheduleRecordBase
             SetParent(value);
         }
     }
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
         get
         {
@@ -814,7 +814,7 @@ public class Project2 : ScheduleRecordBase
         {
             // Guid.Empty is never stored. It is written as DBNull, so "no id" has a single stored
             // form.
-            if (Record2.IsNonEmptyRecordId(value))
+            if (DataRecord.IsNonEmptyRecordId(value))
             {
                 this[0] = value;
             }
@@ -843,7 +843,7 @@ public class Project2 : ScheduleRecordBase
         // stored as DBNull, like the other id columns.
         set
         {
-            if (Record2.IsNonEmptyRecordId(value))
+            if (DataRecord.IsNonEmptyRecordId(value))
             {
                 this[1] = value;
             }
@@ -876,7 +876,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("Name")]
     [FieldNameAttribute("Name")]
-    [ContactEntity("Name", SearchableFieldType.String)]
+    [SearchableField("Name", SearchableFieldType.String)]
     public virtual string Name
     {
         get
@@ -915,7 +915,7 @@ public class Project2 : ScheduleRecordBase
     /// the Priority setter, which does not clamp.
     /// </summary>
     [FieldNameAttribute("PriorityText")]
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     public virtual string PriorityText
     {
         get
@@ -931,7 +931,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("Description")]
     [FieldNameAttribute("Description")]
-    [ContactEntity("Description", SearchableFieldType.String)]
+    [SearchableField("Description", SearchableFieldType.String)]
     public virtual string Description
     {
         get
@@ -945,7 +945,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("Purpose")]
     [FieldNameAttribute("Purpose")]
-    [ContactEntity("Purpose", SearchableFieldType.String)]
+    [SearchableField("Purpose", SearchableFieldType.String)]
     public virtual string Purpose
     {
         get
@@ -959,7 +959,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("Strategy")]
     [FieldNameAttribute("Strategy")]
-    [ContactEntity("Strategy", SearchableFieldType.String)]
+    [SearchableField("Strategy", SearchableFieldType.String)]
     public virtual string Strategy
     {
         get
@@ -981,7 +981,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("ActualStartDate")]
     [FieldNameAttribute("ActualStartDate")]
-    [ContactEntity("ActualStartDate", SearchableFieldType.DateTime)]
+    [SearchableField("ActualStartDate", SearchableFieldType.DateTime)]
     public virtual System.DateTime ActualStartDate
     {
         get
@@ -999,7 +999,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("PlannedStartDate")]
     [FieldNameAttribute("PlannedStartDate")]
-    [ContactEntity("PlannedStartDate", SearchableFieldType.DateTime)]
+    [SearchableField("PlannedStartDate", SearchableFieldType.DateTime)]
     public virtual System.DateTime PlannedStartDate
     {
         get
@@ -1017,7 +1017,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("ScheduledStartDate")]
     [FieldNameAttribute("ScheduledStartDate")]
-    [ContactEntity("ScheduledStartDate", SearchableFieldType.DateTime)]
+    [SearchableField("ScheduledStartDate", SearchableFieldType.DateTime)]
     public virtual System.DateTime ScheduledStartDate
     {
         get
@@ -1035,7 +1035,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("TargetEndDate")]
     [FieldNameAttribute("TargetEndDate")]
-    [ContactEntity("TargetEndDate", SearchableFieldType.DateTime)]
+    [SearchableField("TargetEndDate", SearchableFieldType.DateTime)]
     public virtual System.DateTime TargetEndDate
     {
         get
@@ -1053,7 +1053,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("CompletedDate")]
     [FieldNameAttribute("CompletedDate")]
-    [ContactEntity("CompletedDate", SearchableFieldType.DateTime)]
+    [SearchableField("CompletedDate", SearchableFieldType.DateTime)]
     public virtual System.DateTime CompletedDate
     {
         get
@@ -1071,7 +1071,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("Deadline")]
     [FieldNameAttribute("Deadline")]
-    [ContactEntity("Deadline", SearchableFieldType.DateTime)]
+    [SearchableField("Deadline", SearchableFieldType.DateTime)]
     public virtual System.DateTime Deadline
     {
         get
@@ -1124,7 +1124,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     [FieldNameAttribute("DurationText")]
-    [AttachmentDraft("DurationText")]
+    [Label("DurationText")]
     public virtual string DurationText
     {
         get
@@ -1183,7 +1183,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     [FieldNameAttribute("ExpectedEffortText")]
-    [AttachmentDraft("ExpectedEffortText")]
+    [Label("ExpectedEffortText")]
     public virtual string ExpectedEffortText
     {
         get
@@ -1237,7 +1237,7 @@ public class Project2 : ScheduleRecordBase
             this["ActualEffortUnits"] = (System.Byte) value;
         }
     }
-    [AttachmentDraft("ActualEffortText")]
+    [Label("ActualEffortText")]
     [FieldNameAttribute("ActualEffortText")]
     public virtual string ActualEffortText
     {
@@ -1293,7 +1293,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     [FieldNameAttribute("EffortLeftText")]
-    [AttachmentDraft("EffortLeftText")]
+    [Label("EffortLeftText")]
     public virtual string EffortLeftText
     {
         get
@@ -1351,7 +1351,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("IdealVision")]
     [FieldNameAttribute("IdealVision")]
-    [ContactEntity("IdealVision", SearchableFieldType.String)]
+    [SearchableField("IdealVision", SearchableFieldType.String)]
     public virtual string IdealVision
     {
         get
@@ -1365,7 +1365,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("SufficientVision")]
     [FieldNameAttribute("SufficientVision")]
-    [ContactEntity("SufficientVision", SearchableFieldType.String)]
+    [SearchableField("SufficientVision", SearchableFieldType.String)]
     public virtual string SufficientVision
     {
         get
@@ -1393,7 +1393,7 @@ public class Project2 : ScheduleRecordBase
         }
         set
         {
-            if (Record2.IsNonEmptyRecordId(value))
+            if (DataRecord.IsNonEmptyRecordId(value))
             {
                 this[22] = value;
             }
@@ -1456,13 +1456,13 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public static string SensitivityToText(ProjectSensitivity enumValue)
     {
-        return StepListForm.GetDisplayText(enumValue);
+        return EnumDescription.GetName(enumValue);
     }
     public static ProjectSensitivity SensitivityFromText(string displayText)
     {
-        return (ProjectSensitivity) StepListForm.ParseDisplayText(typeof(ProjectSensitivity), displayText);
+        return (ProjectSensitivity) EnumDescription.GetValue(typeof(ProjectSensitivity), displayText);
     }
-    [AttachmentDraft("SensitivityText")]
+    [Label("SensitivityText")]
     [FieldNameAttribute("SensitivityText")]
     public virtual string SensitivityText
     {
@@ -1488,7 +1488,7 @@ public class Project2 : ScheduleRecordBase
             this[25] = value;
         }
     }
-    [ContactEntity("BillingInformation", SearchableFieldType.String)]
+    [SearchableField("BillingInformation", SearchableFieldType.String)]
     [ColumnAttribute("BillingInformation")]
     [FieldNameAttribute("BillingInformation")]
     public virtual string BillingInformation
@@ -1502,7 +1502,7 @@ public class Project2 : ScheduleRecordBase
             this[26] = value;
         }
     }
-    [ContactEntity("Company", SearchableFieldType.String)]
+    [SearchableField("Company", SearchableFieldType.String)]
     [FieldNameAttribute("Company")]
     [ColumnAttribute("Company")]
     public virtual string Company
@@ -1518,7 +1518,7 @@ public class Project2 : ScheduleRecordBase
     }
     [FieldNameAttribute("Mileage")]
     [ColumnAttribute("Mileage")]
-    [ContactEntity("Mileage", SearchableFieldType.String)]
+    [SearchableField("Mileage", SearchableFieldType.String)]
     public virtual string Mileage
     {
         get
@@ -1563,14 +1563,14 @@ public class Project2 : ScheduleRecordBase
     }
     public static string StatusToText(ProjectStatus enumValue)
     {
-        return StepListForm.GetDisplayText(enumValue);
+        return EnumDescription.GetName(enumValue);
     }
     public static ProjectStatus StatusFromText(string displayText)
     {
-        return (ProjectStatus) StepListForm.ParseDisplayText(typeof(ProjectStatus), displayText);
+        return (ProjectStatus) EnumDescription.GetValue(typeof(ProjectStatus), displayText);
     }
     [FieldNameAttribute("StatusText")]
-    [AttachmentDraft("StatusText")]
+    [Label("StatusText")]
     public virtual string StatusText
     {
         get
@@ -1605,7 +1605,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("DateCreated")]
     [FieldNameAttribute("DateCreated")]
-    [ContactEntity("DateCreated", SearchableFieldType.DateTime)]
+    [SearchableField("DateCreated", SearchableFieldType.DateTime)]
     public virtual System.DateTime DateCreated
     {
         get
@@ -1623,7 +1623,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("DateModified")]
     [FieldNameAttribute("DateModified")]
-    [ContactEntity("DateModified", SearchableFieldType.DateTime)]
+    [SearchableField("DateModified", SearchableFieldType.DateTime)]
     public virtual System.DateTime DateModified
     {
         get
@@ -1633,7 +1633,7 @@ public class Project2 : ScheduleRecordBase
     }
     [FieldNameAttribute("Notes")]
     [ColumnAttribute("Notes")]
-    [ContactEntity("Notes", SearchableFieldType.LargeString)]
+    [SearchableField("Notes", SearchableFieldType.LargeString)]
     public virtual string Notes
     {
         get
@@ -1690,13 +1690,13 @@ public class Project2 : ScheduleRecordBase
     }
     public static string ConstraintTypeToText(ProjectConstraintType enumValue)
     {
-        return StepListForm.GetDisplayText(enumValue);
+        return EnumDescription.GetName(enumValue);
     }
     public static ProjectConstraintType ConstraintTypeFromText(string displayText)
     {
-        return (ProjectConstraintType) StepListForm.ParseDisplayText(typeof(ProjectConstraintType), displayText);
+        return (ProjectConstraintType) EnumDescription.GetValue(typeof(ProjectConstraintType), displayText);
     }
-    [AttachmentDraft("ConstraintTypeText")]
+    [Label("ConstraintTypeText")]
     [FieldNameAttribute("ConstraintTypeText")]
     public virtual string ConstraintTypeText
     {
@@ -1717,7 +1717,7 @@ public class Project2 : ScheduleRecordBase
             return !(this[36] is System.DBNull);
         }
     }
-    [ContactEntity("ConstraintDate", SearchableFieldType.DateTime)]
+    [SearchableField("ConstraintDate", SearchableFieldType.DateTime)]
     [ColumnAttribute("ConstraintDate")]
     [FieldNameAttribute("ConstraintDate")]
     public virtual System.DateTime ConstraintDate
@@ -1743,7 +1743,7 @@ public class Project2 : ScheduleRecordBase
         }
         set
         {
-            if (Record2.IsNonEmptyRecordId(value))
+            if (DataRecord.IsNonEmptyRecordId(value))
             {
                 this[37] = value;
             }
@@ -1769,7 +1769,7 @@ public class Project2 : ScheduleRecordBase
         }
         set
         {
-            if (Record2.IsNonEmptyRecordId(value))
+            if (DataRecord.IsNonEmptyRecordId(value))
             {
                 this[38] = value;
             }
@@ -1807,7 +1807,7 @@ public class Project2 : ScheduleRecordBase
     }
     [ColumnAttribute("Keywords")]
     [FieldNameAttribute("Keywords")]
-    [ContactEntity("Keywords", SearchableFieldType.String)]
+    [SearchableField("Keywords", SearchableFieldType.String)]
     public virtual string Keywords
     {
         get
@@ -1840,13 +1840,13 @@ public class Project2 : ScheduleRecordBase
         // deletes nothing.
         set
         {
-            if (Record2.IsNonEmptyRecordId(value))
+            if (DataRecord.IsNonEmptyRecordId(value))
             {
                 this[42] = value;
             }
             else
             {
-                Record2 labelData;
+                DataRecord labelData;
                 // This must be read while the old id is still in column 42, before the next line
                 // clears it.
                 labelData = GetLabelDataRecord();
@@ -1859,7 +1859,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     [ColumnAttribute("Place")]
-    [ContactEntity("Place", SearchableFieldType.String)]
+    [SearchableField("Place", SearchableFieldType.String)]
     [FieldNameAttribute("Place")]
     public virtual string Place
     {
@@ -1874,7 +1874,7 @@ public class Project2 : ScheduleRecordBase
     }
     [FieldNameAttribute("AssignedTo")]
     [ColumnAttribute("AssignedTo")]
-    [ContactEntity("AssignedTo", SearchableFieldType.String)]
+    [SearchableField("AssignedTo", SearchableFieldType.String)]
     public virtual string AssignedTo
     {
         get
@@ -2008,7 +2008,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     [FieldNameAttribute("ReminderDateTime")]
-    [ContactEntity("ReminderDateTime", SearchableFieldType.DateTime)]
+    [SearchableField("ReminderDateTime", SearchableFieldType.DateTime)]
     [ColumnAttribute("ReminderDateTime")]
     public virtual System.DateTime ReminderDateTime
     {
@@ -2045,7 +2045,7 @@ public class Project2 : ScheduleRecordBase
     }
     [FieldNameAttribute("UserText1")]
     [ColumnAttribute("UserText1")]
-    [ContactEntity("UserText1", SearchableFieldType.String)]
+    [SearchableField("UserText1", SearchableFieldType.String)]
     public virtual string UserText1
     {
         get
@@ -2058,7 +2058,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     [FieldNameAttribute("UserText2")]
-    [ContactEntity("UserText2", SearchableFieldType.String)]
+    [SearchableField("UserText2", SearchableFieldType.String)]
     [ColumnAttribute("UserText2")]
     public virtual string UserText2
     {
@@ -2073,7 +2073,7 @@ public class Project2 : ScheduleRecordBase
     }
     [FieldNameAttribute("UserText3")]
     [ColumnAttribute("UserText3")]
-    [ContactEntity("UserText3", SearchableFieldType.String)]
+    [SearchableField("UserText3", SearchableFieldType.String)]
     public virtual string UserText3
     {
         get
@@ -2132,7 +2132,7 @@ public class Project2 : ScheduleRecordBase
             return !(this[61] is System.DBNull);
         }
     }
-    [ContactEntity("UserDate1", SearchableFieldType.DateTime)]
+    [SearchableField("UserDate1", SearchableFieldType.DateTime)]
     [FieldNameAttribute("UserDate1")]
     [ColumnAttribute("UserDate1")]
     public virtual System.DateTime UserDate1
@@ -2171,14 +2171,14 @@ public class Project2 : ScheduleRecordBase
     }
     public static string ProjectTypeToText(ProjectGoalType enumValue)
     {
-        return StepListForm.GetDisplayText(enumValue);
+        return EnumDescription.GetName(enumValue);
     }
     public static ProjectGoalType ProjectTypeFromText(string displayText)
     {
-        return (ProjectGoalType) StepListForm.ParseDisplayText(typeof(ProjectGoalType), displayText);
+        return (ProjectGoalType) EnumDescription.GetValue(typeof(ProjectGoalType), displayText);
     }
     [FieldNameAttribute("ProjectTypeText")]
-    [AttachmentDraft("ProjectTypeText")]
+    [Label("ProjectTypeText")]
     public virtual string ProjectTypeText
     {
         get
@@ -2222,13 +2222,13 @@ public class Project2 : ScheduleRecordBase
     }
     public static string RangeToText(GoalRange enumValue)
     {
-        return StepListForm.GetDisplayText(enumValue);
+        return EnumDescription.GetName(enumValue);
     }
     public static GoalRange RangeFromText(string displayText)
     {
-        return (GoalRange) StepListForm.ParseDisplayText(typeof(GoalRange), displayText);
+        return (GoalRange) EnumDescription.GetValue(typeof(GoalRange), displayText);
     }
-    [AttachmentDraft("RangeText")]
+    [Label("RangeText")]
     [FieldNameAttribute("RangeText")]
     public virtual string RangeText
     {
@@ -2270,14 +2270,14 @@ public class Project2 : ScheduleRecordBase
     }
     public static string ShowOnlyNextTaskInChooserToText(DefaultableBoolean enumValue)
     {
-        return StepListForm.GetDisplayText(enumValue);
+        return EnumDescription.GetName(enumValue);
     }
     public static DefaultableBoolean ShowOnlyNextTaskInChooserFromText(string displayText)
     {
-        return (DefaultableBoolean) StepListForm.ParseDisplayText(typeof(DefaultableBoolean), displayText);
+        return (DefaultableBoolean) EnumDescription.GetValue(typeof(DefaultableBoolean), displayText);
     }
     [FieldNameAttribute("ShowOnlyNextTaskInChooserText")]
-    [AttachmentDraft("ShowOnlyNextTaskInChooserText")]
+    [Label("ShowOnlyNextTaskInChooserText")]
     public virtual string ShowOnlyNextTaskInChooserText
     {
         get
@@ -2323,7 +2323,7 @@ public class Project2 : ScheduleRecordBase
             this[66] = value;
         }
     }
-    [AttachmentDraft("TCPriorityText")]
+    [Label("TCPriorityText")]
     [FieldNameAttribute("TCPriorityText")]
     public virtual string TCPriorityText
     {
@@ -2873,7 +2873,7 @@ public class Project2 : ScheduleRecordBase
     /// <summary>
     /// The combo is built from the project's current Expanded and Name values.
     /// </summary>
-    public class NameLevelCombo : Record2.ExpansionComboBase
+    public class NameLevelCombo : DataRecord.ExpansionComboBase
     {
         public NameLevelCombo(Project2 project) :
             base(project.Expanded, project.Name, project)
@@ -2889,7 +2889,7 @@ public class Project2 : ScheduleRecordBase
         /// Two projects are related only when both are projects with equal result areas and equal
         /// parent ids. Any other record pair is unrelated.
         /// </summary>
-        public override bool AreRelated(Record2 record1, Record2 record2)
+        public override bool AreRelated(DataRecord record1, DataRecord record2)
         {
             Project2 project1;
             Project2 project2;
@@ -2915,13 +2915,13 @@ public class Project2 : ScheduleRecordBase
         /// The cast assumes the record passed in is a project. Any other record type raises
         /// InvalidCastException.
         /// </summary>
-        protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 priorityRecord)
+        protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord priorityRecord)
         {
             Project2 priorityProject;
             priorityProject = (Project2) priorityRecord;
             return priorityProject.GetPrioritizationRelatedRecordCriteria();
         }
-        public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 priorityRecord, bool sameParent)
+        public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord priorityRecord, bool sameParent)
         {
             Project2 priorityProject;
             priorityProject = (Project2) priorityRecord;
@@ -2960,7 +2960,7 @@ public class Project2 : ScheduleRecordBase
         /// The foreign key is set to this parent's ProjectId before the cache is cleared, so the
         /// next read includes the new record.
         /// </summary>
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             ProjectRecord3 projectRecord;
             projectRecord = (ProjectRecord3) newRecord;
@@ -2991,7 +2991,7 @@ public class Project2 : ScheduleRecordBase
         /// <summary>
         /// Linking writes the parent's ProjectId into the objective and then drops the cached list.
         /// </summary>
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             ProjectObjective objectiveRecord;
             objectiveRecord = (ProjectObjective) newRecord;
@@ -3019,7 +3019,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.ProjectPriorities;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             PriorityRecordLite priorityRecord;
             priorityRecord = (PriorityRecordLite) newRecord;
@@ -3047,7 +3047,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.ProjectRisks;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             LimitedRiskRecord projectRisk;
             projectRisk = (LimitedRiskRecord) newRecord;
@@ -3075,7 +3075,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.ProjectWorkResources;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             SortableAssociationRecord projectWorkResource;
             projectWorkResource = (SortableAssociationRecord) newRecord;
@@ -3103,7 +3103,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.ProjectStakeholders;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             ProjectStakeholder stakeholder;
             stakeholder = (ProjectStakeholder) newRecord;
@@ -3131,7 +3131,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.ProjectIssues;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             IssueRecord2 projectIssue;
             projectIssue = (IssueRecord2) newRecord;
@@ -3159,7 +3159,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.ProjectCategories;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             WorkOrderRow category;
             category = (WorkOrderRow) newRecord;
@@ -3187,7 +3187,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.Strategies;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             DecisionRecord strategy;
             strategy = (DecisionRecord) newRecord;
@@ -3215,7 +3215,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.TeamRoles;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             TeamRoleRecord teamRole;
             teamRole = (TeamRoleRecord) newRecord;
@@ -3243,7 +3243,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.Contacts;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             TaskContact2 sharedContact;
             sharedContact = (TaskContact2) newRecord;
@@ -3271,7 +3271,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.Attachments;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             AttachmentDraft attachment;
             attachment = (AttachmentDraft) newRecord;
@@ -3299,7 +3299,7 @@ public class Project2 : ScheduleRecordBase
         {
             return ThisDatabase.Tables.LinkedTasks;
         }
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             TaskRecord task;
             task = (TaskRecord) newRecord;
@@ -3331,7 +3331,7 @@ public class Project2 : ScheduleRecordBase
         /// Goals are linked by ProjectId, and the cache is invalidated after the key is written, as
         /// in the other collections.
         /// </summary>
-        protected override void AssociateRecord(Record2 newRecord)
+        protected override void AssociateRecord(DataRecord newRecord)
         {
             ProjectRecord goal;
             goal = (ProjectRecord) newRecord;

@@ -28,7 +28,7 @@ public class ProjectCloner
 
 		// Dreams are deleted only after both copy passes, since CopyDream still queries child
 		// dreams, goals and metrics by dream id.
-		foreach (Record2 dream in dreams)
+		foreach (DataRecord dream in dreams)
 			dream.DeleteRecord(false, true);
 
 		////////////////////////////////////////////////////////////////
@@ -36,7 +36,7 @@ public class ProjectCloner
 		// 1:1 relationships for other DAG relationships, so we pretty much start from scratch here)
 		////////////////////////////////////////////////////////////////
 		ArrayList steps = ds.CreateStep().GetRecords(null);
-		foreach (Record2 step in steps)
+		foreach (DataRecord step in steps)
 			step.DeleteRecord(false, false);
 
 		////////////////////////////////////////////////////////////////
@@ -44,13 +44,13 @@ public class ProjectCloner
 		// 1:1 relationships for other DAG relationships, so we pretty much start from scratch here)
 		////////////////////////////////////////////////////////////////
 		ArrayList appointments = ds.CreateAppointment().GetRecords(null);
-		foreach (Record2 appointment in appointments)
+		foreach (DataRecord appointment in appointments)
 			appointment.DeleteRecord(false, false);
 
 		// Team roles are rebuilt under the new projects by CopyDreamRoles, so the old role records
 		// are all removed here.
 		ArrayList roles = ds.CreateProjectTeamRole().GetRecords(null);
-		foreach (Record2 role in roles)
+		foreach (DataRecord role in roles)
 			role.DeleteRecord(false, false);
 	}
 	

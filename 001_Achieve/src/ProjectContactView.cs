@@ -88,8 +88,8 @@ public class ProjectContactView : ProjectItemsPage {
     public ArrayList FindRecords(RecordSelectCriteria criteria) {
         ArrayList selectedRows = Database.ProjectContactService.DatabaseTable.FindRecords(criteria);
         ArrayList records = new ArrayList(selectedRows.Count);
-        foreach (ScheduleView view in selectedRows) {
-            Record2 record = FindMatchingRecord(view.DataRow);
+        foreach (DataRecord view in selectedRows) {
+            DataRecord record = FindMatchingRecord(view.DataRow);
             if (record != null) {
                 records.Add(record);
             }
@@ -98,7 +98,7 @@ public class ProjectContactView : ProjectItemsPage {
     }
 
 
-    protected override Record2 CreateRecord(System.Data.DataRowView on) {
+    protected override DataRecord CreateRecord(System.Data.DataRowView on) {
         return new TaskContact2(on, this);
     }
 
@@ -113,15 +113,15 @@ public class ProjectContactView : ProjectItemsPage {
     /// filters; defaults without a value are skipped, and a set default must hold a Guid or the
     /// cast throws.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 Record) {
+    protected override void AdjustNewRecord(DataRecord Record) {
         ProjectContact projectContact = (ProjectContact) Record;
-        if (Record2.RecordHasValue(DefaultProjectId)) {
+        if (DataRecord.RecordHasValue(DefaultProjectId)) {
             projectContact.ProjectId = (Guid) DefaultProjectId;
         }
-        if (Record2.RecordHasValue(DefaultContactId)) {
+        if (DataRecord.RecordHasValue(DefaultContactId)) {
             projectContact.ContactId = (Guid) DefaultContactId;
         }
-        if (Record2.RecordHasValue(DefaultParentProjectContactId)) {
+        if (DataRecord.RecordHasValue(DefaultParentProjectContactId)) {
             projectContact.ParentProjectContactId = (Guid) DefaultParentProjectContactId;
         }
         // The base adjustment runs after the defaults, so it sees the filled-in ids.

@@ -355,7 +355,7 @@ public partial class ProjectDataSet : DatabaseContext
 
             // The consistency check runs after the merge has ended but before constraints are
             // enforced again.
-            foreach (Record2 check in columnMap.Values)
+            foreach (DataRecord check in columnMap.Values)
             {
                 check.PerformMergeConsistencyCheck();
             }
@@ -403,7 +403,7 @@ public partial class ProjectDataSet : DatabaseContext
         ArrayList PA = new ArrayList();
         foreach (TaskDependency2 p in TaskDependencies.Search(null))
         {
-            if (!Record2.IsValidId(p.ProviderTaskId) || !Record2.IsValidId(p.DependentTaskId))
+            if (!DataRecord.IsValidId(p.ProviderTaskId) || !DataRecord.IsValidId(p.DependentTaskId))
             {
                 PA.Add(p);
             }

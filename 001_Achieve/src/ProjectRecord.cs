@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using System.Text;
 
-using Dalriza.Database;
 using Dalriza.Record;
 
 /// <summary>
@@ -263,7 +262,7 @@ public class ProjectRecord : DreamGoal {
     // Reads through Deadline, so the answer follows the same DetailSyncEnabled routing as that
     // property.
     get {
-      return Record2.IsUseableDate( this.Deadline );
+      return DataRecord.IsUseableDate( this.Deadline );
     }
   }
 
@@ -290,7 +289,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public override bool HasTargetStartDate {
     get {
-      return Record2.IsUseableDate( this.TargetStartDate );
+      return DataRecord.IsUseableDate( this.TargetStartDate );
     }
   }
 
@@ -317,7 +316,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public override bool HasActualStartDate {
     get {
-      return Record2.IsUseableDate( this.ActualStartDate );
+      return DataRecord.IsUseableDate( this.ActualStartDate );
     }
   }
 
@@ -397,7 +396,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public override bool HasDateCompleted {
     get {
-      return Record2.IsUseableDate( this.DateCompleted );
+      return DataRecord.IsUseableDate( this.DateCompleted );
     }
   }
 

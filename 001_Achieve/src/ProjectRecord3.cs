@@ -6,10 +6,9 @@ using System.Text;
 using Dalriza;
 using Dalriza.Achieve.PTA;
 using Dalriza.Achieve.DGP;
-using Dalriza.Achieve.Sync;
 using Dalriza.Record;
 
-[ClassDisplay("Name")]
+[Caption("Name")]
 public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor, IInformationFormProvider
 {
 	#region Construction
@@ -265,9 +264,9 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		return true;
 	}
 
-	public override Record2 CopyDeep(Hashtable m)
+	public override DataRecord CopyDeep(Hashtable m)
 	{
-		Record2 r = base.CopyDeep(m);
+		DataRecord r = base.CopyDeep(m);
 
 		CopyOwnedRecords(Database, r, m);
 
@@ -366,7 +365,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	public int GetEffectivePriority(bool goalAndResultAreaScope, bool priority4FollowsScope)
 	{
 		int p = this.Priority;
-		if (priority4FollowsScope && (Record2.GetPriorityRange(p) == PriorityRange.Priority4))
+		if (priority4FollowsScope && (DataRecord.GetPriorityRange(p) == PriorityRange.Priority4))
 		{
 			p = 1;
 		}
@@ -374,7 +373,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		for (ProjectRecord3 proj = this.ParentProject; proj != null; proj = proj.ParentProject)
 		{
 			int pri = proj.Priority;
-			if (!priority4FollowsScope || (Record2.GetPriorityRange(pri) != PriorityRange.Priority4))
+			if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.Priority4))
 			{
 				p = Math.Max(p, pri);
 			}
@@ -385,7 +384,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 			for (ResultArea area = this.ResultArea; area != null; area = area.ParentResultArea)
 			{
 				int pri = area.Priority;
-				if (!priority4FollowsScope || (Record2.GetPriorityRange(pri) != PriorityRange.Priority4))
+				if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.Priority4))
 				{
 					p = Math.Max(p, pri);
 				}
@@ -849,7 +848,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	public Guid GetEffectiveResourceId()
 	{
 		Guid resourceId = DefaultResourceId;
-		if (!Record2.IsValidGuid(resourceId)
+		if (!DataRecord.IsValidGuid(resourceId)
 			&& !IsDelegated
 			&& ProjectWorkResources.Count == 0)
 		{
@@ -1040,11 +1039,11 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		base.PerformSearch(results, searched, cacheKey, subcacheKey, parentTitle, c1, c2, c3);
 	}
 
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// Only ProjectRecord3 copies get a fresh creation time. Other copy types keep the original
 		// value.
-		Record2 r = base.CopyShallow();
+		DataRecord r = base.CopyShallow();
 		if (r is ProjectRecord3)
 		{
 			((ProjectRecord3) r).DateCreated = DateTime.Now;
@@ -1154,7 +1153,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 		// if within the deferral period for deadline, then false
 		DateTime deadline = this.Deadline;
-		if (Record2.HasDate(deadline))
+		if (DataRecord.HasDate(deadline))
 		{
 			TimeSpan ts = deadline - today;
 			// Rounded whole days. For example, 2.6 days ahead counts as 3, and a past deadline
@@ -1186,7 +1185,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 				return false;
 			default:
 				int priority = this.Priority;
-				if ((PriorityRange.Priority4 != Record2.GetPriorityRange(priority)) && (priority >= d.Deferral.ForPriority))
+				if ((PriorityRange.Priority4 != DataRecord.GetPriorityRange(priority)) && (priority >= d.Deferral.ForPriority))
 					def = true;
 
 				if (!def)
@@ -1217,7 +1216,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 						// A period of 0 or less turns this rule off. Example: with a period of 7,
 						// a target start 7 or more days away defers the item.
 						int days = d.Deferral.ForTargetStartPeriod;
-						if ((days > 0) && Record2.HasDate(targetStart))
+						if ((days > 0) && DataRecord.HasDate(targetStart))
 						{
 							TimeSpan ts = targetStart - today;
 							int diffDays = (int) Math.Round(ts.TotalDays);
@@ -1256,7 +1255,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		return string.Format(
 			StringDecoder.Decode("ᓤᒙᓦᓤᒚᓦ"), (isDelegated ? StringDecoder.Decode("ᓄᒭᓆᒉ") : string.Empty),
-			StepListForm.GetEnumText(ss));
+			EnumDescription.GetName(ss));
 	}
 
 	#endregion
@@ -1549,11 +1548,11 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		}
 	}
 
-	public override Record2 ImmediateAncestorRecord
+	public override DataRecord ImmediateAncestorRecord
 	{
 		get
 		{
-			Record2 r = ParentProject;
+			DataRecord r = ParentProject;
 			if (r == null)
 				r = ResultArea;
 			return r;
@@ -1597,13 +1596,13 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region IInfoRecord Members
 
-	[SerializableProperty("LAPPriorityText")]
+	[Label("LAPPriorityText")]
 	public virtual string LAPPriorityText
 	{
 		get
 		{
 			int priority = GetEffectivePriority(false, true);
-			return Record2.GetPriorityText(priority);
+			return DataRecord.GetPriorityText(priority);
 		}
 	} // LAPPriorityText
 
@@ -1618,12 +1617,12 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return Record2.HasDate(TargetStartDate);
+			return DataRecord.HasDate(TargetStartDate);
 		}
 	}
 
 	[FieldName("TargetStartDate")]
-	[SerializableProperty("TargetStartDate")]
+	[Label("TargetStartDate")]
 	public virtual DateTime TargetStartDate
 	{
 		get
@@ -1638,7 +1637,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		// empty date clears both.
 		set
 		{
-			if (Record2.HasDate(value))
+			if (DataRecord.HasDate(value))
 			{
 				if (HasPlannedStartDate || (value != ScheduledStartDate))
 				{
@@ -1660,7 +1659,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	#endregion
 
 	#region ResultAreaName
-	[SerializableProperty("ResultAreaName")]
+	[Label("ResultAreaName")]
 	[FieldName("ResultAreaName")]
 	public virtual string ResultAreaName
 	{
@@ -1677,7 +1676,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region ResultAreaCategoryName
 
-	[SerializableProperty("ResultAreaCategoryName")]
+	[Label("ResultAreaCategoryName")]
 	public virtual string ResultAreaCategoryName
 	{
 		get
@@ -1734,7 +1733,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	}
 
 	[FieldName("ScheduleStatusText")]
-	[SerializableProperty("ScheduleStatusText")]
+	[Label("ScheduleStatusText")]
 	public virtual string ScheduleStatusText
 	{
 		get
@@ -1763,7 +1762,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region GoalDefinition
 
-	[SerializableProperty("GoalDefinition")]
+	[Label("GoalDefinition")]
 	public virtual string GoalDefinition
 	{
 		get
@@ -1895,7 +1894,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region PercentCompletedText
 
-	[SerializableProperty("PercentCompletedText")]
+	[Label("PercentCompletedText")]
 	[FieldName("PercentCompletedText")]
 	public virtual string PercentCompletedText
 	{
@@ -1920,7 +1919,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			if (Record2.GetPriorityRange(Priority) == PriorityRange.Priority3)
+			if (DataRecord.GetPriorityRange(Priority) == PriorityRange.Priority3)
 				return false;
 			if (!EffortDriven)
 				return false;
@@ -1941,7 +1940,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			PriorityRange pr = Record2.GetPriorityRange(Priority);
+			PriorityRange pr = DataRecord.GetPriorityRange(Priority);
 			return ((pr == PriorityRange.Priority2) || (pr == PriorityRange.Priority4));
 		}
 	} // IsDelayedScheduled
@@ -1961,7 +1960,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return Record2.IsValidGuid(LabelDataId);
+			return DataRecord.IsValidGuid(LabelDataId);
 		}
 	}
 
@@ -2008,7 +2007,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	/// Average of ExpectedCostHigh and ExpectedCostLow
 	/// </summary>
 	[FieldName("ExpectedCost")]
-	[SerializableProperty("ExpectedCost")]
+	[Label("ExpectedCost")]
 	public virtual decimal ExpectedCost
 	{
 		get
@@ -2027,7 +2026,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region TaskCount
 
-	[SerializableProperty("TaskCount")]
+	[Label("TaskCount")]
 	public virtual int TaskCount
 	{
 		get
@@ -2041,7 +2040,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	#region ActiveTaskCountText
 
 	[FieldName("ActiveTaskCountText")]
-	[SerializableProperty("ActiveTaskCountText")]
+	[Label("ActiveTaskCountText")]
 	public virtual string ActiveTaskCountText
 	{
 		get
@@ -2257,7 +2256,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region AbbreviatedStatusText
 
-	[SerializableProperty("AbbreviatedStatusText")]
+	[Label("AbbreviatedStatusText")]
 	[FieldName("AbbreviatedStatusText")]
 	public virtual string AbbreviatedStatusText
 	{
@@ -2353,13 +2352,13 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 			base.CompletedDate = value;
 
 			if (!IsCompleted && (Status != ProjectStatus.Completed)
-				&& !Record2.HasDate(old)
-				&& Record2.HasDate(value))
+				&& !DataRecord.HasDate(old)
+				&& DataRecord.HasDate(value))
 			{
 				// mark it completed without changing status attribute
 				SetCompletedFlag(true);
 			}
-			else if (IsCompleted && !Record2.HasDate(value))
+			else if (IsCompleted && !DataRecord.HasDate(value))
 			{
 				SetCompletedFlag(false);
 			}
@@ -2369,7 +2368,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 	#region CompletionBox
 
-	[SerializableProperty("CompletionBox")]
+	[Label("CompletionBox")]
 	public virtual bool CompletionBox
 	{
 		get
@@ -2460,7 +2459,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return (Record2.GetPriorityRange(Priority) == PriorityRange.Priority3);
+			return (DataRecord.GetPriorityRange(Priority) == PriorityRange.Priority3);
 		}
 	}
 
@@ -2499,7 +2498,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		set
 		{
 			DateTime current_date = base.Deadline;
-			if (Record2.HasDate(value))
+			if (DataRecord.HasDate(value))
 			{
 				// Update recurrence deadline
 				if (IsRecurring)
@@ -2523,7 +2522,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 				}
 
 				DateTime oldRem = ReminderDateTime;
-				if (doReset || Record2.HasDate(oldRem))
+				if (doReset || DataRecord.HasDate(oldRem))
 					ReminderDateTime = TaskRecord.Shift(value, current_date, oldRem, cp);
 			}
 			base.Deadline = value;

@@ -44,10 +44,10 @@ public class ProjectRecordCollection : LimitedRiskRecord
     {
         System.Collections.ArrayList records = ((DatabaseContext)Database).Tables.AttachmentsTable.FindById(selector);
         System.Collections.ArrayList list = new System.Collections.ArrayList(records.Count);
-        Record2 match;
+        DataRecord match;
         // Only rows that this collection already holds are returned; rows found in the table but
         // not loaded here are skipped, so the result can be shorter than the query.
-        foreach (ScheduleView record in records)
+        foreach (DataRecord record in records)
         {
             match = FindMatchingRecord(record.DataRow);
             if (match != null)
@@ -60,7 +60,7 @@ public class ProjectRecordCollection : LimitedRiskRecord
     /// <summary>
     /// Create a new record for this collection.
     /// </summary>
-    protected override Record2 CreateRecord(System.Data.DataRowView dataRowView)
+    protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
     {
         return new AttachmentDraft(dataRowView, this);
     }
@@ -75,12 +75,12 @@ public class ProjectRecordCollection : LimitedRiskRecord
     /// <summary>
     /// Adjust after a new record has been added.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         Attachment3 attachment = ((Attachment3)(object)(record));
         // A null or unassigned default leaves the new record's project untouched; the cast below
         // assumes any assigned default is a Guid.
-        if (Record2.IsKeyAssigned(DefaultProjectId))
+        if (DataRecord.IsKeyAssigned(DefaultProjectId))
         {
             attachment.ProjectId = ((System.Guid)(DefaultProjectId));
         }

@@ -1,6 +1,5 @@
 using System;
 using Dalriza.Record;
-using Dalriza.Shared;
 using System.Collections;
 
 /// <summary>
@@ -51,8 +50,8 @@ public class ProjectRecordList : LimitedRiskRecord
     // records.
     ArrayList records = (ArrayList)Database.Tables.ProjectHistory.GetSelectionList ( selectCriteria );
     ArrayList selectionList = new ArrayList ( records.Count );
-    Record2 r;
-    foreach ( ScheduleView ri in records )
+    DataRecord r;
+    foreach ( DataRecord ri in records )
     {
       r = FindMatchingRecord ( ri.DataRow );
 
@@ -68,7 +67,7 @@ public class ProjectRecordList : LimitedRiskRecord
 	/// </summary>
 	/// <param name="dataRowView"></param>
 	/// <returns></returns>
-  protected override Record2 CreateRecord(System.Data.DataRowView dataRowView)
+  protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
   {
     return new SortableAssociationRecord ( dataRowView, this );
   }
@@ -89,13 +88,13 @@ public class ProjectRecordList : LimitedRiskRecord
   /// Supplies the default project when one is set.
 	/// </summary>
 	/// <param name="record"></param>
-  protected override void AdjustNewRecord(Record2 record)
+  protected override void AdjustNewRecord(DataRecord record)
   {
     AssociationRecord newRecord = ( AssociationRecord ) record;
 
     // The project is copied only when the default id is valid; the cast assumes the stored id is a
     // Guid.
-    if ( Record2.IsValid ( DefaultProjectId ) ) newRecord.ProjectId = (Guid) DefaultProjectId;
+    if ( DataRecord.IsValid ( DefaultProjectId ) ) newRecord.ProjectId = (Guid) DefaultProjectId;
 
     base.AdjustNewRecord(record);
   }

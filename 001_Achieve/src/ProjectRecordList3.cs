@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Dalriza.Database;
 using Dalriza.Record;
 using System.Collections;
 
@@ -78,8 +77,8 @@ public class ProjectRecordList3 : ProjectItemsPage {
     // than the selection.
     ArrayList alRowData = this.Database.DatabaseTables.Project.Select( criteria );
     ArrayList alRecords = new ArrayList( alRowData.Count );
-    foreach ( ScheduleView drRowData in alRowData ) {
-      Record2 record = this.FindMatchingRecord( drRowData.DataRow );
+    foreach ( DataRecord drRowData in alRowData ) {
+      DataRecord record = this.FindMatchingRecord( drRowData.DataRow );
       if ( record != null ) {
         alRecords.Add( record );
       }
@@ -87,7 +86,7 @@ public class ProjectRecordList3 : ProjectItemsPage {
     return alRecords;
   }
 
-  protected override Record2 CreateRecord( DataRowView drvSource ) {
+  protected override DataRecord CreateRecord( DataRowView drvSource ) {
     return new DreamGoal2( drvSource, this );
   }
 
@@ -99,16 +98,16 @@ public class ProjectRecordList3 : ProjectItemsPage {
   /// Always called to initialize a new record instance.
   /// </summary>
   /// <param name="record"></param>
-  protected override void AdjustNewRecord( Record2 record ) {
+  protected override void AdjustNewRecord( DataRecord record ) {
     // Each default is applied only when it is a usable identity. It is cast to Guid, so a non-Guid
     // value stored as a default throws here.
     Dream2 newRecord = (Dream2) record;
 
-    if ( Record2.IsUseableIdentity( DefaultResultAreaId ) ) {
+    if ( DataRecord.IsUseableIdentity( DefaultResultAreaId ) ) {
       newRecord.ResultAreaId = (Guid) DefaultResultAreaId;
     }
 
-    if ( Record2.IsUseableIdentity( DefaultParentDreamId ) ) {
+    if ( DataRecord.IsUseableIdentity( DefaultParentDreamId ) ) {
       newRecord.ParentDreamId = (Guid) DefaultParentDreamId;
     }
 

@@ -48,8 +48,8 @@ public class ProjectRecordList4 : LimitedRiskRecord
 		ArrayList tables = Database.GetTableSet().GetTable().FindRecords(selectCriteria);
 
 		ArrayList records = new ArrayList(tables.Count);
-		Record2 rec;
-		foreach(ScheduleView dData in tables)
+		DataRecord rec;
+		foreach(DataRecord dData in tables)
 		{
 			rec = FindMatchingRecord(dData.DataRow);
 			if (rec != null)
@@ -65,7 +65,7 @@ public class ProjectRecordList4 : LimitedRiskRecord
 	/// </summary>
 	/// <param name="rowView">The row view.</param>
 	/// <returns></returns>
-	protected override Record2 CreateRecord (DataRowView rowView)
+	protected override DataRecord CreateRecord (DataRowView rowView)
 	{
 		return new ProjectRecord (rowView, this);
 	}
@@ -76,14 +76,14 @@ public class ProjectRecordList4 : LimitedRiskRecord
 		return typeof (ProjectRecord);
 	}
 
-	protected override void AdjustNewRecord (Record2 rec)
+	protected override void AdjustNewRecord (DataRecord rec)
 	{
 		// Throws if the new record is not a DreamGoal.
 		DreamGoal irec = (DreamGoal)rec;
 
 		// The default is applied only if it is a valid id, which must be a boxed Guid for the
 		// cast.
-		if (Record2.IsValidId(DefaultProjectId))
+		if (DataRecord.IsValidId(DefaultProjectId))
 		{
 			irec.ProjectId = (Guid)DefaultProjectId;
 		}

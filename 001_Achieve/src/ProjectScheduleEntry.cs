@@ -4,10 +4,6 @@ using System.Reflection;
 
 using Dalriza;
 using Dalriza.Achieve.PTA;
-using Dalriza.Database;
-using Dalriza.Database.Builtin;
-using Dalriza.Reporting;
-using Dalriza.WinForms;
 using Dalriza.Record;
 
 using Infragistics.Win;
@@ -18,14 +14,14 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 
 /// Represents the scheduling data of a project in the planner, including
 /// its weekly time commitment and the resource it belongs to.
-public partial class ProjectScheduleEntry : Record2
+public partial class ProjectScheduleEntry : DataRecord
 {
 	public override bool HasPotentialParentInCollection()
 	{
 		return IsValid(_parentId);
 	}
 
-	public override Record2 FindParentInCollection(ItemGridForm collection)
+	public override DataRecord FindParentInCollection(ItemGridForm collection)
 	{
 		if (IsValid(_parentId))
 		{
@@ -64,7 +60,7 @@ public partial class ProjectScheduleEntry : Record2
 		get { return _parentId; }
 	}
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get
 		{
@@ -168,7 +164,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	public class NameExpansionCombo : Record2.ExpansionComboBase
+	public class NameExpansionCombo : DataRecord.ExpansionComboBase
 	{
 		public NameExpansionCombo(ProjectScheduleEntry entry)
 			: base(entry.Name, entry.GetIsExpanded(), entry)
@@ -183,7 +179,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("ProjectName")]
+	[Label("ProjectName")]
 	public virtual NameExpansionCombo NameLevelExpansionCombo
 	{
 		get
@@ -207,12 +203,12 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
-			return Record2.GetPriorityString(GetPriority());
+			return DataRecord.GetPriorityString(GetPriority());
 		}
 		set
 		{
@@ -226,7 +222,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("LAPPriorityText")]
+	[Label("LAPPriorityText")]
 	public virtual string LAPPriorityText
 	{
 		get
@@ -235,7 +231,7 @@ public partial class ProjectScheduleEntry : Record2
 			{
 				if (_project.Focus)
 				{
-					return Record2.GetPriorityString(_project.GetPriority());
+					return DataRecord.GetPriorityString(_project.GetPriority());
 				}
 				// Values below 1 mean the effective priority has not been computed yet. Focus
 				// projects skip this cache and use their own priority.
@@ -243,7 +239,7 @@ public partial class ProjectScheduleEntry : Record2
 				{
 					_lapPriority = _project.GetEffectivePriority(true, true);
 				}
-				return Record2.GetPriorityString(_lapPriority);
+				return DataRecord.GetPriorityString(_lapPriority);
 			}
 			else
 			{
@@ -270,7 +266,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("EffortLeftText")]
+	[Label("EffortLeftText")]
 	public virtual string EffortLeftText
 	{
 		get
@@ -279,7 +275,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("ResultAreaName")]
+	[Label("ResultAreaName")]
 	public virtual string ResultAreaName
 	{
 		get
@@ -307,7 +303,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("TimeCommitmentText")]
+	[Label("TimeCommitmentText")]
 	public virtual string TimeCommitmentText
 	{
 		get
@@ -324,7 +320,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("ScheduleStatus")]
+	[Label("ScheduleStatus")]
 	public virtual string ScheduleStatus
 	{
 		get
@@ -340,7 +336,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("Deadline")]
+	[Label("Deadline")]
 	public virtual DateTime Deadline
 	{
 		set
@@ -377,7 +373,7 @@ public partial class ProjectScheduleEntry : Record2
 		this.SetPercentage(LinkLabelPanel.ToCompletedAmount(value));
 	}
 
-	[ReportsFacadeProperty("PercentageText")]
+	[Label("PercentageText")]
 	public virtual string PercentageText
 	{
 		get
@@ -405,7 +401,7 @@ public partial class ProjectScheduleEntry : Record2
 		_expanded = value;
 	}
 
-	[ReportsFacadeProperty("IsMVP")]
+	[Label("IsMVP")]
 	public virtual bool IsMVP
 	{
 		get { return _isMVP; }
@@ -420,7 +416,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("Status")]
+	[Label("Status")]
 	public virtual int Status
 	{
 		get
@@ -443,7 +439,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("AbbreviatedStatusText")]
+	[Label("AbbreviatedStatusText")]
 	public virtual string AbbreviatedStatusText
 	{
 		get
@@ -467,7 +463,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("TaskCountText")]
+	[Label("TaskCountText")]
 	public virtual string TaskCountText
 	{
 		get
@@ -483,7 +479,7 @@ public partial class ProjectScheduleEntry : Record2
 		}
 	}
 
-	[ReportsFacadeProperty("ResultAreaCategory")]
+	[Label("ResultAreaCategory")]
 	public virtual string ResultAreaCategory
 	{
 		get
@@ -754,7 +750,7 @@ public partial class ProjectScheduleEntry : Record2
 		if (_properties == null)
 		{
 			_properties = new Hashtable();
-			Record2.CollectProperties(_properties, this.GetType());
+			DataRecord.CollectProperties(_properties, this.GetType());
 		}
 		return (PropertyInfo)_properties[tableFieldName];
 	}
@@ -792,13 +788,13 @@ public partial class ProjectScheduleEntry : Record2
 	/// </summary>
 	protected double GetPriorityWeight(int priority)
 	{
-		Dalriza.Record.PriorityRange priorityRange = Record2.GetPriorityRange(priority);
+		Dalriza.Record.PriorityRange priorityRange = DataRecord.GetPriorityRange(priority);
 		double priorityValue = (double) priority; 
 		if (priorityRange == PriorityRange.Low)
 		{
 			if (priority == 1)
 				return 1.0;
-			if (Record2.IsActionPriority(priority))
+			if (DataRecord.IsActionPriority(priority))
 				return .99;
 			return 1.0 - (.25) * (priorityValue/2500);
 		}

@@ -85,7 +85,7 @@ public class Stakeholder : ScheduleRecordBase
     /// The copy goes through the ProjectStakeholder copy constructor, so the cast throws if this
     /// instance is a plain Stakeholder.
     /// </summary>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         ProjectStakeholder newRecord = new ProjectStakeholder((ProjectStakeholder) this);
 
@@ -98,14 +98,14 @@ public class Stakeholder : ScheduleRecordBase
     /// as its parent. recordMapping is shared through the recursion so each record is copied once;
     /// null starts a new map.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable recordMapping)
+    public override DataRecord CopyDeep(Hashtable recordMapping)
     {
         if (recordMapping == null)
         {
             recordMapping = new Hashtable();
         }
 
-        Record2 ret = CopyShallow();
+        DataRecord ret = CopyShallow();
 
         CopyProjectStakeholderDeepData((ProjectStakeholder) ret, recordMapping);
         return ret;
@@ -318,7 +318,7 @@ public class Stakeholder : ScheduleRecordBase
     /// Pushes the other record's ProjectId onto this record. The setter only runs when the value
     /// differs, because it walks the whole subtree.
     /// </summary>
-    public override void PropagateValues(Record2 otherRec)
+    public override void PropagateValues(DataRecord otherRec)
     {
         Stakeholder otherProjectStakeholder = otherRec as Stakeholder;
 
@@ -338,7 +338,7 @@ public class Stakeholder : ScheduleRecordBase
     /// Unlike PropagateValues, this always assigns, so the child cascade in the ProjectId setter
     /// runs even when the value is unchanged.
     /// </summary>
-    public override void PropagateRelatedProperties(Record2 otherRec)
+    public override void PropagateRelatedProperties(DataRecord otherRec)
     {
         Stakeholder otherProjectStakeholder = otherRec as Stakeholder;
         
@@ -442,7 +442,7 @@ public class Stakeholder : ScheduleRecordBase
     #region Access to properties
 
     //////////////////////// Record Id ///////////////////// 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get
@@ -467,7 +467,7 @@ public class Stakeholder : ScheduleRecordBase
         // Returns null for a top-level record.
         get
         {
-            Record2 ret = null;
+            DataRecord ret = null;
 
             if (HasPotentialParentInCollection())
             {
@@ -492,7 +492,7 @@ public class Stakeholder : ScheduleRecordBase
     }
 
 
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
         get
         {
@@ -591,7 +591,7 @@ public class Stakeholder : ScheduleRecordBase
     }
 
 
-    [ContactEntity("Title", SearchableFieldType.CaseSensitive)]
+    [SearchableField("Title", SearchableFieldType.CaseSensitive)]
     [FieldName("Title")]
     [Column("Title")]
     public virtual string Title
@@ -608,7 +608,7 @@ public class Stakeholder : ScheduleRecordBase
     
 
     [FieldName("Description")]
-    [ContactEntity("Description", SearchableFieldType.CaseSensitive)]
+    [SearchableField("Description", SearchableFieldType.CaseSensitive)]
     [Column("Description")]
     public virtual string Description
     {
@@ -625,7 +625,7 @@ public class Stakeholder : ScheduleRecordBase
 
     [Column("Stake")]
     [FieldName("Stake")]
-    [ContactEntity("Stake", SearchableFieldType.CaseSensitive)]
+    [SearchableField("Stake", SearchableFieldType.CaseSensitive)]
     public virtual string Stake
     {
         get
@@ -677,18 +677,18 @@ public class Stakeholder : ScheduleRecordBase
 
     
     /// <summary>
-    /// Gets the display text through StepListForm.GetEnumString. ParseProjectStakeholderType does
-    /// the reverse through GetEnumValue.
+    /// Gets the display text through EnumDescription.GetName. ParseProjectStakeholderType does
+    /// the reverse through EnumDescription.GetValue.
     /// </summary>
     public static string GetTypeText(Dalriza.Achieve.PTA.ProjectStakeholderType val)
     {
-        return StepListForm.GetEnumString(val);
+        return EnumDescription.GetName(val);
     }
 
 
     public static Dalriza.Achieve.PTA.ProjectStakeholderType ParseProjectStakeholderType(string val)
     {
-        return (Dalriza.Achieve.PTA.ProjectStakeholderType) StepListForm.GetEnumValue(typeof(Dalriza.Achieve.PTA.ProjectStakeholderType), val);
+        return (Dalriza.Achieve.PTA.ProjectStakeholderType) EnumDescription.GetValue(typeof(Dalriza.Achieve.PTA.ProjectStakeholderType), val);
     }
 
     
@@ -697,7 +697,7 @@ public class Stakeholder : ScheduleRecordBase
     /// Get/set the Type of this ProjectStakeholder as string
     /// </summary>
     [FieldName("TypeText")]
-    [AttachmentDraft("TypeText")]
+    [Label("TypeText")]
     public virtual string TypeText
     {
         get
@@ -791,7 +791,7 @@ public class Stakeholder : ScheduleRecordBase
     }
     
     
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     [FieldName("PriorityText")]
     public virtual string PriorityText
     {
@@ -1100,7 +1100,7 @@ public class Stakeholder : ScheduleRecordBase
     }
 
 
-    public class NameLevelExpansionState : Record2.ExpansionComboBase
+    public class NameLevelExpansionState : DataRecord.ExpansionComboBase
     {
         public NameLevelExpansionState(Stakeholder record) : base(record.IsExpanded, record.Title, record)
         {
@@ -1119,7 +1119,7 @@ public class Stakeholder : ScheduleRecordBase
         /// Two stakeholders are related only when they share both ProjectId and
         /// ParentStakeholderId, so priorities are kept among siblings.
         /// </summary>
-        public override bool AreRelated(Record2 firstRecord, Record2 secondRecord)
+        public override bool AreRelated(DataRecord firstRecord, DataRecord secondRecord)
         {
             Stakeholder first = firstRecord as Stakeholder;
             Stakeholder second = secondRecord as Stakeholder;
@@ -1143,13 +1143,13 @@ public class Stakeholder : ScheduleRecordBase
         }
 
 
-        protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+        protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
         {
             return ((Stakeholder) record).GetPrioritizationRelatedRecordCriteria();
         }
 
 
-        public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool allLevels)
+        public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool allLevels)
         {
             return ((Stakeholder) record).GetPrioritizationSelectCriteria(allLevels);
         }
@@ -1186,7 +1186,7 @@ public class Stakeholder : ScheduleRecordBase
         }
 
 
-        protected override void AssociateRecord(Record2 record)
+        protected override void AssociateRecord(DataRecord record)
         {
             ProjectStakeholder ds = (ProjectStakeholder) record;
             ds.ParentStakeholderId = guaranteedParentRecord.StakeholderId;

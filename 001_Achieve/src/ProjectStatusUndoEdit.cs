@@ -50,7 +50,7 @@ public class ProjectStatusUndoEdit : DateRangeForm
 			newPercentCompleted = project.PercentCompleted;
 			newStatus = project.Status;
 			newReminderSet = project.ReminderSet;
-			((Record2)project).BeginEdit();
+			((DataRecord)project).BeginEdit();
 			try
 			{
 				project.Status = oldStatus;
@@ -63,7 +63,7 @@ public class ProjectStatusUndoEdit : DateRangeForm
 			{
 				project.EndEdit();
 			}
-			((Record2)project).PerformConsistencyCheck();
+			((DataRecord)project).PerformConsistencyCheck();
 		}
 		// Both Undo and Redo always return false, whether or not anything was applied.
 		return false;
@@ -88,7 +88,7 @@ public class ProjectStatusUndoEdit : DateRangeForm
 			project.EffortLeft = newEffortLeft;
 			project.PercentCompleted = newPercentCompleted;
 			project.ReminderSet = newReminderSet;
-			((Record2)project).PerformConsistencyCheck();
+			((DataRecord)project).PerformConsistencyCheck();
 		}
 		return false;
 	}

@@ -119,7 +119,7 @@ public partial class ProjectTaskChartArea : AppointmentItem2 {
 
     public override CompletionState CompletionState {
         get {
-            return CompletionState.Normal; 
+            return CompletionState.Unspecified; 
         }
         set {
         }

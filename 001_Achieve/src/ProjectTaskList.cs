@@ -126,9 +126,9 @@ public class ProjectTaskList
 			Database.GetTables().GetHistoryEntries().FindRecords(selectCriteria);
 		ArrayList newList = new ArrayList(rows.Count);
 			
-		foreach(ScheduleView row in rows)
+		foreach(DataRecord row in rows)
 		{
-			Record2 entry = FindMatchingRecord(row.DataRow);
+			DataRecord entry = FindMatchingRecord(row.DataRow);
 			if(entry != null)
 				newList.Add(entry);
 		}
@@ -143,7 +143,7 @@ public class ProjectTaskList
 	/// </summary>
 	/// <param name="dataRowView"></param>
 	/// <returns></returns>
-	protected override Record2 CreateRecord(DataRowView dataRowView)
+	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
 		return new ContactHistoryEntry(dataRowView, (LimitedRiskRecord)this);
 	}
@@ -157,14 +157,14 @@ public class ProjectTaskList
 	/// Give a new record the default contact and parent history entry.
 	/// </summary>
 	/// <param name="record"></param>
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// The default ids are copied only when they are valid ids, so an unset filter leaves the
 		// new record's own values in place.
 		ContactHistory history = (ContactHistory)record;
-		if(Record2.IsValidId(DefaultContactId))
+		if(DataRecord.IsValidId(DefaultContactId))
 			history.ContactId = (Guid)DefaultContactId;
-		if(Record2.IsValidId(DefaultParentHistoryEntryId))
+		if(DataRecord.IsValidId(DefaultParentHistoryEntryId))
 			history.ParentHistoryEntryId = (Guid)DefaultParentHistoryEntryId;
 		base.AdjustNewRecord(record);
 	}

@@ -10,8 +10,8 @@ public class ProjectTeamRole : ScheduleRecordBase {
         p_Database.TableInformation().SettingFunctionsTable().ProjectTeamRole.AddNewRecord(this);
 
         // The base registration may already fill RoleId; a new Guid is only generated when the
-        // stored id is not accepted by Record2.a, so an existing id is never overwritten.
-        if (!Record2.a(RoleId)) {
+        // stored id is not accepted by DataRecord.a, so an existing id is never overwritten.
+        if (!DataRecord.a(RoleId)) {
             RoleId = Guid.NewGuid();
         }
     }
@@ -23,7 +23,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         if (database != null) {
             database.TableInformation().SettingFunctionsTable().ProjectTeamRole.AddNewRecord(p_CopyFromRecord, this);
 
-            if (!Record2.a(RoleId)) {
+            if (!DataRecord.a(RoleId)) {
                 RoleId = Guid.NewGuid();
             }
         }
@@ -39,7 +39,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <param name="p_Database"></param>
     public ProjectTeamRole(DataRowView p_DataRowView, LimitedRiskRecord p_Database)
         : base(p_DataRowView, p_Database) {
-        if (!Record2.a(RoleId)) {
+        if (!DataRecord.a(RoleId)) {
             RoleId = Guid.NewGuid();
         }
     }
@@ -50,12 +50,12 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <param name="p_DataRow"></param>
     public ProjectTeamRole(DataRow p_DataRow)
         : base(p_DataRow) {
-        if (!Record2.a(RoleId)) {
+        if (!DataRecord.a(RoleId)) {
             RoleId = Guid.NewGuid();
         }
     }
 
-    public override Record2 CopyShallow() {
+    public override DataRecord CopyShallow() {
         return new TeamRoleRecord((TeamRoleRecord)this);
     }
 
@@ -63,12 +63,12 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// A null visited table is replaced here so the child copies below share one table for the
     /// whole copy.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable p_VisitedRecords) {
+    public override DataRecord CopyDeep(Hashtable p_VisitedRecords) {
         if (p_VisitedRecords == null) {
             p_VisitedRecords = new Hashtable();
         }
 
-        Record2 _copy = this.CopyShallow();
+        DataRecord _copy = this.CopyShallow();
 
         // Child roles are copied after the shallow copy exists so each copied child can be pointed
         // at the new parent copy.
@@ -176,9 +176,9 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// </summary>
     /// <returns></returns>
     public override bool HasPotentialParentInCollection() {
-        // A role has a potential parent only when its ParentRoleId is accepted by Record2.a; this
+        // A role has a potential parent only when its ParentRoleId is accepted by DataRecord.a; this
         // gates both lookups in ParentProjectTeamRole.
-        return Record2.a(this.ParentRoleId);
+        return DataRecord.a(this.ParentRoleId);
     }
 
     /// <summary>
@@ -241,7 +241,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         return this.IsExpanded;
     }
 
-    public override void PropagateValues(Record2 p_SourceRecord) {
+    public override void PropagateValues(DataRecord p_SourceRecord) {
         ProjectTeamRole to = p_SourceRecord as ProjectTeamRole;
         if (to == null) {
             return;
@@ -254,7 +254,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         }
     }
 
-    public override void PropagateRelatedProperties(Record2 p_SourceRecord) {
+    public override void PropagateRelatedProperties(DataRecord p_SourceRecord) {
         ProjectTeamRole from = p_SourceRecord as ProjectTeamRole;
         if (from != null) {
             // Unlike PropagateValues, this assigns unconditionally, so the child cascade in the
@@ -339,7 +339,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
     #region Custom
 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override Object RecordId {
         get { return this.RoleId; }
         // The cast throws if a non-Guid value is assigned as the record id.
@@ -352,7 +352,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     public virtual TeamRoleRecord ParentProjectTeamRole
     {
         get {
-            Record2 parentRecord = null;
+            DataRecord parentRecord = null;
 
             if (this.HasPotentialParentInCollection()) {
                 // The collection's parent is preferred; the dataset is queried only when the
@@ -369,10 +369,10 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
             return (TeamRoleRecord)parentRecord;
         }
-        set { this.SetParent((Record2)value); }
+        set { this.SetParent((DataRecord)value); }
     }
 
-    public override Record2 ParentRecord {
+    public override DataRecord ParentRecord {
         get { return this.ParentProjectTeamRole; }
     }
 
@@ -391,7 +391,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            if (Record2.a(value)) {
+            if (DataRecord.a(value)) {
                 this[0] = value;
             }
             else {
@@ -411,9 +411,9 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            // Guid.Empty and any value Record2.a rejects are stored as DBNull, and the getter maps
+            // Guid.Empty and any value DataRecord.a rejects are stored as DBNull, and the getter maps
             // DBNull back to Guid.Empty.
-            if (Record2.a(value)) {
+            if (DataRecord.a(value)) {
                 this[1] = value;
             }
             else {
@@ -460,14 +460,14 @@ public class ProjectTeamRole : ScheduleRecordBase {
     }
 
     [FieldName("PriorityText")]
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     public virtual string PriorityText {
         get {
             int prior = this.Priority;
-            return Record2.a(prior);
+            return DataRecord.a(prior);
         }
         set {
-            this.Priority = Record2.a(value);
+            this.Priority = DataRecord.a(value);
         }
     }
 
@@ -482,7 +482,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            if (Record2.a(value)) {
+            if (DataRecord.a(value)) {
                 this[3] = value;
             }
             else {
@@ -495,23 +495,23 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [FieldName("IsExpanded")]
     public virtual bool IsExpanded {
         // A null expansion flag reads as expanded.
-        get { return Record2.a(this[4], true); }
+        get { return DataRecord.a(this[4], true); }
         set { this[4] = value; }
     }
 
     [FieldName("Title")]
-    [ContactEntity("Title", Dalriza.Record.SearchableFieldType.String)]
+    [SearchableField("Title", Dalriza.Record.SearchableFieldType.String)]
     [Column("Title")]
     public virtual String Title {
-        get { return Record2.a(this[5], String.Empty); }
+        get { return DataRecord.a(this[5], String.Empty); }
         set { this[5] = value; }
     }
 
     [FieldName("Description")]
-    [ContactEntity("Description", Dalriza.Record.SearchableFieldType.String)]
+    [SearchableField("Description", Dalriza.Record.SearchableFieldType.String)]
     [Column("Description")]
     public virtual String Description {
-        get { return Record2.a(this[6], String.Empty); }
+        get { return DataRecord.a(this[6], String.Empty); }
         set { this[6] = value; }
     }
 
@@ -519,7 +519,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     public virtual Dalriza.Achieve.TeamRoleType Type {
         // A null type reads as Unspecified; the enum round-trips through its int value in the
         // column.
-        get { return (Dalriza.Achieve.TeamRoleType)Record2.a(this[7], (int)Dalriza.Achieve.TeamRoleType.Unspecified); }
+        get { return (Dalriza.Achieve.TeamRoleType)DataRecord.a(this[7], (int)Dalriza.Achieve.TeamRoleType.Unspecified); }
         set { this[7] = (int)value; }
     }
 
@@ -533,15 +533,15 @@ public class ProjectTeamRole : ScheduleRecordBase {
     }
 
     public static String FormatType(Dalriza.Achieve.TeamRoleType p_Input) {
-        return StepListForm.a((Enum)p_Input);
+        return EnumDescription.GetName((Enum)p_Input);
     }
 
     public static Dalriza.Achieve.TeamRoleType ParseType(String p_Input) {
-        return (Dalriza.Achieve.TeamRoleType)StepListForm.a(typeof(Dalriza.Achieve.TeamRoleType), p_Input);
+        return (Dalriza.Achieve.TeamRoleType)EnumDescription.GetValue(typeof(Dalriza.Achieve.TeamRoleType), p_Input);
     }
 
     [FieldName("TypeText")]
-    [AttachmentDraft("TypeText")]
+    [Label("TypeText")]
     public virtual string TypeText {
         get { return ProjectTeamRole.FormatType(this.Type); }
         set { this.Type = ProjectTeamRole.ParseType(value); }
@@ -549,32 +549,32 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
     [FieldName("IdealCandidate")]
     [Column("IdealCandidate")]
-    [ContactEntity("IdealCandidate", Dalriza.Record.SearchableFieldType.String)]
+    [SearchableField("IdealCandidate", Dalriza.Record.SearchableFieldType.String)]
     public virtual String IdealCandidate {
-        get { return Record2.a(this[8], String.Empty); }
+        get { return DataRecord.a(this[8], String.Empty); }
         set { this[8] = value; }
     }
 
-    [ContactEntity("Candidates", Dalriza.Record.SearchableFieldType.String)]
+    [SearchableField("Candidates", Dalriza.Record.SearchableFieldType.String)]
     [FieldName("Candidates")]
     [Column("Candidates")]
     public virtual String Candidates {
-        get { return Record2.a(this[9], String.Empty); }
+        get { return DataRecord.a(this[9], String.Empty); }
         set { this[9] = value; }
     }
 
     [FieldName("IsFilled")]
     [Column("IsFilled")]
     public virtual Boolean IsFilled {
-        get { return Record2.a(this[10], false); }
+        get { return DataRecord.a(this[10], false); }
         set { this[10] = value; }
     }
 
     [Column("PersonName")]
-    [ContactEntity("PersonName", Dalriza.Record.SearchableFieldType.String)]
+    [SearchableField("PersonName", Dalriza.Record.SearchableFieldType.String)]
     [FieldName("PersonName")]
     public virtual String PersonName {
-        get { return Record2.a(this[11], String.Empty); }
+        get { return DataRecord.a(this[11], String.Empty); }
         set { this[11] = value; }
     }
 
@@ -589,7 +589,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            if (Record2.a(value)) {
+            if (DataRecord.a(value)) {
                 this[12] = value;
             }
             else {
@@ -815,7 +815,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         }
     }
 
-    public class ExpansionOption : Record2.ExpansionComboBase {
+    public class ExpansionOption : DataRecord.ExpansionComboBase {
         public ExpansionOption(ProjectTeamRole parentRecord) : base(parentRecord.IsExpanded, parentRecord.Title, parentRecord) {
         }
     }
@@ -827,7 +827,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         public RoleRelationPrioritizer() {
         }
 
-        public override bool AreRelated(Record2 p_Record1, Record2 p_Record2) {
+        public override bool AreRelated(DataRecord p_Record1, DataRecord p_Record2) {
             ProjectTeamRole _ptr_1 = p_Record1 as ProjectTeamRole;
             ProjectTeamRole _ptr_2 = p_Record2 as ProjectTeamRole;
             // Records of any other type are never treated as related.
@@ -850,12 +850,12 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return true;
         }
 
-        protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(Record2 p_ToPrioritize) {
+        protected override Dalriza.Record.RecordSelectCriteria GetRelatedRecordCriteria(DataRecord p_ToPrioritize) {
             return ((ProjectTeamRole)p_ToPrioritize).GetPrioritizationRelatedRecordCriteria();
         }
 
         public override Dalriza.Record.RecordSelectCriteria GetPrioritizationSelectCriteria(
-            Record2 p_ToPrioritize, bool p_InCollection) {
+            DataRecord p_ToPrioritize, bool p_InCollection) {
             return ((ProjectTeamRole)p_ToPrioritize).GetPrioritizationSelectCriteria(p_InCollection);
         }
     }
@@ -879,7 +879,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return this.a.TableInformation().SettingFunctionsTable().ProjectTeamRole;
         }
 
-        protected override void AssociateRecord(Record2 p_Record) {
+        protected override void AssociateRecord(DataRecord p_Record) {
             TeamRoleRecord record = (TeamRoleRecord)p_Record;
             // A record added to this collection is attached by setting its parent to the owner's
             // RoleId, and the cached contents are then invalidated so the next read sees it.

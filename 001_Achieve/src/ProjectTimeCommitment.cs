@@ -20,7 +20,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 		// a key set during registration is kept.
 		O.ProjectENT.ProjectTimeCommitmentENT.AddNewProjectTimeCommitment(this);
 		// A fresh Guid is drawn only when the key is still empty.
-		if (!Record2.HasValue(ProjectTimeCommitmentId))
+		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
 		{
 			ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -35,7 +35,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 		if (DB != null)
 		{
 			((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentENT.AddNewProjectTimeCommitment(O, this);
-			if (!Record2.HasValue(ProjectTimeCommitmentId))
+			if (!DataRecord.HasValue(ProjectTimeCommitmentId))
 			    ProjectTimeCommitmentId = Guid.NewGuid();
 		}
 		else throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
@@ -45,7 +45,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public ProjectTimeCommitment(DataRowView R, LimitedRiskRecord AP)
 		: base(R, AP)
 	{
-		if (!Record2.HasValue(ProjectTimeCommitmentId))
+		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
 		{
 			ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -57,7 +57,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	{
 		// A row wrapped without a key gets a new Guid straight away, so RecordId is never empty
 		// for a live record.
-		if (!Record2.HasValue(ProjectTimeCommitmentId))
+		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
 		{
 			ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -68,7 +68,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     //------------------------------------------------------------------
     // CopyShallow function
     //------------------------------------------------------------------
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         // The shallow copy goes through the ScheduleRecord copy constructor, so the cast only
         // succeeds when this record is a ScheduleRecord.
@@ -79,13 +79,13 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     //------------------------------------------------------------------
     // CopyDeep function
     //------------------------------------------------------------------
-	public override Record2 CopyDeep(Hashtable CopiedObjects)
+	public override DataRecord CopyDeep(Hashtable CopiedObjects)
 	{
 		if (CopiedObjects == null)
 			CopiedObjects = new Hashtable();
 
 		// perform shallow copy to get the copy
-		Record2 N = this.CopyShallow();
+		DataRecord N = this.CopyShallow();
 
 
 		// do custom copy
@@ -173,7 +173,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         set
         {
             // Storing an empty Guid writes DBNull, keeping Guid.Empty out of the key column.
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
                 
                 this[0] = value;
             else
@@ -199,7 +199,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // set function for setting ProjectId
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
                 this[1] = value;
             else
                 this[1] = DBNull.Value;
@@ -224,7 +224,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // set function for setting ResourceId
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
                 this[2] = value;
             else
                 this[2] = DBNull.Value;
@@ -237,7 +237,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public virtual bool HasWeekStart
 	{
 		// WeekStart has no setter here; read this first, because a null week start still reads
-		// through Record2.ToDateTime.
+		// through DataRecord.ToDateTime.
 		get { return !(this[3] is DBNull); }
 	}
 
@@ -246,14 +246,14 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	//------------------------------------------------------------------
     // get function for accessing WeekStart
     [FieldName("WeekStart")]
-    [ContactEntity("WeekStart", SearchableFieldType.Date)]
+    [SearchableField("WeekStart", SearchableFieldType.Date)]
     [Column("WeekStart")]
     public virtual DateTime WeekStart
     {
         // get function for accessing WeekStart
         get
         {
-            return Record2.ToDateTime(this[3]);
+            return DataRecord.ToDateTime(this[3]);
         }
     }
 	//------------------------------------------------------------------
@@ -306,7 +306,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	//------------------------------------------------------------------
     // get function for accessing TimeCommitment
     [FieldName("TimeCommitmentText")]
-    [AttachmentDraft("TimeCommitmentText")]
+    [Label("TimeCommitmentText")]
     public virtual string TimeCommitmentText
     {
         // get function for accessing TimeCommitment
@@ -336,7 +336,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         get
         {
             // A null or unreadable flag reads as false.
-            return Record2.Interpret(this[5], false);
+            return DataRecord.Interpret(this[5], false);
         }
         // set function for setting IsMVP
         set 
@@ -503,7 +503,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	}
 
     // get/set for Record property RecordId
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override Object RecordId
     {
         get { return ProjectTimeCommitmentId; }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Dalriza.Record;
-using Dalriza.Exceptions;
 
 /// <summary>
 /// Adds no members, so every behavior comes from ProjectRecordList3.

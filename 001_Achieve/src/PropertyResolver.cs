@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 
 using Dalriza;
-using Dalriza.Database;
-using Dalriza.Database.Information;
 
 
 /// <summary>

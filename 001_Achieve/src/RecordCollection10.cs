@@ -1,12 +1,6 @@
 using System.Data.SqlClient;
 
-using Dalriza.Attributes;
-using Dalriza.Code;
-using Dalriza.Interfaces;
 using Dalriza.Record;
-using Dalriza.Displays;
-using Dalriza.Security;
-using Dalriza.Functions;
 
 using MetaObjectDomainKeys = Efx.DB.MetaStructure.Keys;
 

@@ -111,7 +111,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of <see cref="RecordGridFilter"/> that is
     /// a clone of this one.
     /// </returns>
-    public override Record2 CopyShallow() {
+    public override DataRecord CopyShallow() {
         // The cast requires the runtime type to be RecordGridFilterRecord. Calling this on an
         // instance of any other RecordGridFilter type throws InvalidCastException.
         return new RecordGridFilterRecord((RecordGridFilterRecord)this);
@@ -125,7 +125,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of <see cref="RecordGridFilter"/> that is
     /// a clone of this one.
     /// </returns>
-    public override Record2 CopyDeep(System.Collections.Hashtable sourceToClone) {
+    public override DataRecord CopyDeep(System.Collections.Hashtable sourceToClone) {
         // A null map is allowed. A new one is created so that a top-level call can start a deep
         // copy without one.
         if (sourceToClone == null) {
@@ -302,7 +302,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <remarks>
     /// <para>The RecordId field for this record type is the <see cref="FilterId"/> property.</para>
     /// </remarks>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId {
         get { return this.FilterId; }
         // The value is unboxed as a Guid. A boxed value of any other type throws
@@ -360,11 +360,11 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("Name")]
     [ColumnAttribute("Name")]
-    [ContactEntity("Name", SearchableFieldType.Single)]
+    [SearchableField("Name", SearchableFieldType.Single)]
     public virtual System.String Name {
             // String.Empty is the fallback passed for this text field, as for the other text
             // fields below.
-            get { return Record2.a(this[1], System.String.Empty); }
+            get { return DataRecord.a(this[1], System.String.Empty); }
         set { this[1] = value; }
     }
     
@@ -415,9 +415,9 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("ColumnFilter")]
     [ColumnAttribute("ColumnFilter")]
-    [ContactEntity("ColumnFilter", SearchableFieldType.Single)]
+    [SearchableField("ColumnFilter", SearchableFieldType.Single)]
     public virtual System.String ColumnFilter {
-            get { return Record2.a(this[3], System.String.Empty); }
+            get { return DataRecord.a(this[3], System.String.Empty); }
         set { this[3] = value; }
     }
     
@@ -438,9 +438,9 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("Sort1Name")]
     [ColumnAttribute("Sort1Name")]
-    [ContactEntity("Sort1Name", SearchableFieldType.Single)]
+    [SearchableField("Sort1Name", SearchableFieldType.Single)]
     public virtual System.String Sort1Name {
-            get { return Record2.a(this[4], System.String.Empty); }
+            get { return DataRecord.a(this[4], System.String.Empty); }
         set { this[4] = value; }
     }
     
@@ -461,7 +461,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     public virtual System.Boolean Sort1Ascending {
             // The fallback passed here is true, which matches the documented meaning that only
             // false sorts descending. The same holds for the other three direction fields.
-            get { return Record2.a(this[5], true); }
+            get { return DataRecord.a(this[5], true); }
         set { this[5] = value; }
     }
     
@@ -482,9 +482,9 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("Sort2Name")]
     [ColumnAttribute("Sort2Name")]
-    [ContactEntity("Sort2Name", SearchableFieldType.Single)]
+    [SearchableField("Sort2Name", SearchableFieldType.Single)]
     public virtual System.String Sort2Name {
-            get { return Record2.a(this[6], System.String.Empty); }
+            get { return DataRecord.a(this[6], System.String.Empty); }
         set { this[6] = value; }
     }
     
@@ -503,7 +503,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [FieldNameAttribute("Sort2Ascending")]
     [ColumnAttribute("Sort2Ascending")]
     public virtual System.Boolean Sort2Ascending {
-            get { return Record2.a(this[7], true); }
+            get { return DataRecord.a(this[7], true); }
         set { this[7] = value; }
     }
     
@@ -524,9 +524,9 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("Sort3Name")]
     [ColumnAttribute("Sort3Name")]
-    [ContactEntity("Sort3Name", SearchableFieldType.Single)]
+    [SearchableField("Sort3Name", SearchableFieldType.Single)]
     public virtual System.String Sort3Name {
-            get { return Record2.a(this[8], System.String.Empty); }
+            get { return DataRecord.a(this[8], System.String.Empty); }
         set { this[8] = value; }
     }
     
@@ -545,7 +545,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [FieldNameAttribute("Sort3Ascending")]
     [ColumnAttribute("Sort3Ascending")]
     public virtual System.Boolean Sort3Ascending {
-            get { return Record2.a(this[9], true); }
+            get { return DataRecord.a(this[9], true); }
         set { this[9] = value; }
     }
     
@@ -566,9 +566,9 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("Sort4Name")]
     [ColumnAttribute("Sort4Name")]
-    [ContactEntity("Sort4Name", SearchableFieldType.Single)]
+    [SearchableField("Sort4Name", SearchableFieldType.Single)]
     public virtual System.String Sort4Name {
-            get { return Record2.a(this[10], System.String.Empty); }
+            get { return DataRecord.a(this[10], System.String.Empty); }
         set { this[10] = value; }
     }
     
@@ -587,7 +587,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [FieldNameAttribute("Sort4Ascending")]
     [ColumnAttribute("Sort4Ascending")]
     public virtual System.Boolean Sort4Ascending {
-            get { return Record2.a(this[11], true); }
+            get { return DataRecord.a(this[11], true); }
         set { this[11] = value; }
     }
     
@@ -599,7 +599,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         // The operator is stored as an int with 0 as the fallback. Casting an int to an enum never
         // checks that the value is defined, so an unknown stored number comes back as a raw enum
         // value.
-        get { return (Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator)(Record2.a(this[12], 0)); }
+        get { return (Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator)(DataRecord.a(this[12], 0)); }
         set { this[12] = (int)value; }
     }
     
@@ -629,7 +629,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// the given value.
     /// </returns>
     public static string LogicalOperatorToText(Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator value) {
-        return StepListForm.a(value);
+        return EnumDescription.GetName(value);
     }
 
     /// <summary>
@@ -644,19 +644,19 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// the given value.
     /// </returns>
     public static Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator LogicalOperatorFromText(string value) {
-        return (Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator)StepListForm.a(typeof(Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator), value);
+        return (Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator)EnumDescription.GetValue(typeof(Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator), value);
     }
 
 
     /// <summary>
     /// Get/Set the textual version of the LogicalOperator field.
     /// </summary>
-    [AttachmentDraft("LogicalOperatorText")]
+    [Label("LogicalOperatorText")]
     [FieldNameAttribute("LogicalOperatorText")]
     public virtual string LogicalOperatorText {
         get { return LogicalOperatorToText(LogicalOperator); }
         // Setting the text parses it back to the enum. How unknown text is handled is up to
-        // StepListForm.a.
+        // EnumDescription.GetValue.
         set { LogicalOperator = LogicalOperatorFromText(value); }
     }
     
@@ -677,9 +677,9 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </remarks>
     [FieldNameAttribute("CustomData")]
     [ColumnAttribute("CustomData")]
-    [ContactEntity("CustomData", SearchableFieldType.Single)]
+    [SearchableField("CustomData", SearchableFieldType.Single)]
     public virtual System.String CustomData {
-            get { return Record2.a(this[13], System.String.Empty); }
+            get { return DataRecord.a(this[13], System.String.Empty); }
         set { this[13] = value; }
     }
 
@@ -951,8 +951,8 @@ public class RecordViewCustomizationCollection : LimitedRiskRecord {
         // record already held here are kept, and the result list is pre-sized to the query count.
         ArrayList records = ((DatabaseContext)this.Database).a().a().a(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
-        Record2 Element;
-        foreach (ScheduleView Data in records) {
+        DataRecord Element;
+        foreach (DataRecord Data in records) {
             Element = this.FindMatchingRecord(Data.DataRow);
             if (Element != null) {
                 normal.Add(Element);
@@ -966,7 +966,7 @@ public class RecordViewCustomizationCollection : LimitedRiskRecord {
     /// </summary>
     /// <param name="rowView">The underlying data object to use for this autogenerated record type.</param>
     /// <returns>An instance of this collection's object type.</returns>
-    protected override Record2 CreateRecord(System.Data.DataRowView rowView) {
+    protected override DataRecord CreateRecord(System.Data.DataRowView rowView) {
         // CreateRecord and GetRecordComponentType must name the same type, or created records will
         // not match the declared component type.
         return new RecordCopy(rowView, this);
@@ -986,12 +986,12 @@ public class RecordViewCustomizationCollection : LimitedRiskRecord {
     /// <param name="record">
     /// <para>The new record to adjust.</para>
     /// </param>
-    protected override void AdjustNewRecord(Record2 record) {
+    protected override void AdjustNewRecord(DataRecord record) {
         // New records must be ViewFieldRecord instances, or this cast throws.
         ViewFieldRecord realRecord = (ViewFieldRecord)record;
-        // The default is applied only when Record2.a accepts it. The value is then unboxed as a
+        // The default is applied only when DataRecord.a accepts it. The value is then unboxed as a
         // Guid, so a default of any other boxed type throws.
-        if (Record2.a(DefaultRecordViewCustomizationEntryId)) {
+        if (DataRecord.a(DefaultRecordViewCustomizationEntryId)) {
             realRecord.RecordViewCustomizationEntryId = (System.Guid)DefaultRecordViewCustomizationEntryId;
         }
         // Collection defaults are set before the base adjustments, so the base runs last on the
@@ -1110,8 +1110,8 @@ public class WishResultAreaCollection : ProjectItemsPage {
         // this collection are dropped.
         ArrayList records = ((DatabaseContext)this.Database).a().a().a(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
-        Record2 Element;
-        foreach (ScheduleView Data in records) {
+        DataRecord Element;
+        foreach (DataRecord Data in records) {
             Element = this.FindMatchingRecord(Data.DataRow);
             if (Element != null) {
                 normal.Add(Element);
@@ -1125,7 +1125,7 @@ public class WishResultAreaCollection : ProjectItemsPage {
     /// </summary>
     /// <param name="rowView">The underlying data object to use for this autogenerated record type.</param>
     /// <returns>An instance of this collection's object type.</returns>
-    protected override Record2 CreateRecord(System.Data.DataRowView rowView) {
+    protected override DataRecord CreateRecord(System.Data.DataRowView rowView) {
         // This must stay in step with GetRecordComponentType, which names the same type.
         return new MotivationWish(rowView, this);
     }
@@ -1144,15 +1144,15 @@ public class WishResultAreaCollection : ProjectItemsPage {
     /// <param name="record">
     /// <para>The new record to adjust.</para>
     /// </param>
-    protected override void AdjustNewRecord(Record2 record) {
+    protected override void AdjustNewRecord(DataRecord record) {
         // New records must be Wish instances, or this cast throws.
         Wish realRecord = (Wish)record;
         // Each default is applied independently. A wish may receive a result area, a parent, both,
         // or neither.
-        if (Record2.a(DefaultResultAreaId)) {
+        if (DataRecord.a(DefaultResultAreaId)) {
             realRecord.ResultAreaId = (System.Guid)DefaultResultAreaId;
         }
-        if (Record2.a(DefaultParentWishId)) {
+        if (DataRecord.a(DefaultParentWishId)) {
             realRecord.ParentWishId = (System.Guid)DefaultParentWishId;
         }
         base.AdjustNewRecord(record);

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using TXTextControl;
 using Dalriza.Record;
-using Dalriza.Data;
 using Infragistics.Win.UltraWinGrid;
 
 /// <summary>

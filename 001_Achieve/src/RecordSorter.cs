@@ -131,11 +131,11 @@ public class RecordSorter : OutlineSorter, System.Collections.IComparer
 							{
 								// Final tie-break on stored position, then index, so rows with
 								// equal keys keep their stored order; both records are assumed to
-								// be Record2.
-								num = ((Record2)record1).GetOrdinal().CompareTo(((Record2)record2).GetOrdinal());
+								// be DataRecord.
+								num = ((DataRecord)record1).GetOrdinal().CompareTo(((DataRecord)record2).GetOrdinal());
 								if (num == 0)
 								{
-									num = ((Record2)record1).GetOrdinalIndex().CompareTo(((Record2)record2).GetOrdinalIndex());
+									num = ((DataRecord)record1).GetOrdinalIndex().CompareTo(((DataRecord)record2).GetOrdinalIndex());
 								}
 							}
 						}

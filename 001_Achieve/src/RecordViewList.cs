@@ -51,11 +51,11 @@ public class RecordViewList : LimitedRiskRecord
       ArrayList locatedRecords = db.GetSchema().GetRecordGridFilterTable().FindAllInDatabase(search);
       ArrayList locatedRecordViews = new ArrayList(locatedRecords.Count);
 
-      foreach (ScheduleView index in locatedRecords)
+      foreach (DataRecord index in locatedRecords)
       {
          // Found rows are mapped to this list's own records; rows not loaded in this list are
          // dropped.
-         Record2 frm = FindMatchingRecord(index.DataRow);
+         DataRecord frm = FindMatchingRecord(index.DataRow);
          if (frm != null)
          {
             locatedRecordViews.Add(frm);
@@ -70,7 +70,7 @@ public class RecordViewList : LimitedRiskRecord
    /// </summary>
    /// <param name="rowView">Row to wrap.</param>
    /// <returns>The new record.</returns>
-   protected override Record2 CreateRecord(System.Data.DataRowView rowView)
+   protected override DataRecord CreateRecord(System.Data.DataRowView rowView)
    {
       return new RecordGridFilterRecord(rowView, this);
    }
@@ -89,12 +89,12 @@ public class RecordViewList : LimitedRiskRecord
    /// Adjust a new record's properties before adding it to the recordview
    /// </summary>
    /// <param name="record">The record that has been recently added</param>
-   protected override void AdjustNewRecord(Record2 record)
+   protected override void AdjustNewRecord(DataRecord record)
    {
       RecordGridFilter recordGridFilter = (RecordGridFilter)record;
 
       // New filters are tied to the default view only when a valid view id has been set.
-      if (Record2.IsValidId(DefaultRecordViewId))
+      if (DataRecord.IsValidId(DefaultRecordViewId))
          recordGridFilter.RecordViewId = (System.Guid)DefaultRecordViewId;
 
       base.AdjustNewRecord(record);

@@ -50,8 +50,8 @@ public class RecurrenceRoleCollection : LimitedRiskRecord
   {
     ArrayList searchResults = Database.Tables().RecurrenceRoles().Select(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
-    Record2 record;
-    foreach (ScheduleView u in searchResults)
+    DataRecord record;
+    foreach (DataRecord u in searchResults)
     {
       record = FindMatchingRecord(u.DataRow);
       if (record != null)
@@ -62,7 +62,7 @@ public class RecurrenceRoleCollection : LimitedRiskRecord
     return results;
   }
 
-  protected override Record2 CreateRecord(DataRowView drv)
+  protected override DataRecord CreateRecord(DataRowView drv)
   {
     return new DeletionRecord(drv, this);
   }
@@ -72,11 +72,11 @@ public class RecurrenceRoleCollection : LimitedRiskRecord
     return typeof(DeletionRecord);
   }
 
-  protected override void AdjustNewRecord(Record2 record)
+  protected override void AdjustNewRecord(DataRecord record)
   {
     DeletionRecordBase newRecord = (DeletionRecordBase)record;
     // New records are given the default id only when it is a valid Guid.
-    if (Record2.IsValid(DefaultRecurrenceId))
+    if (DataRecord.IsValid(DefaultRecurrenceId))
     {
       newRecord.RecurrenceId = (Guid)DefaultRecurrenceId;
     }

@@ -118,7 +118,7 @@ public partial class SchedulerView : CalendarSource
 		start = start.Date;
 		end = end.Date;
 
-		if (Record2.IsValid(m_activeTimeChartId) && m_timeChartAreaManager != null)
+		if (DataRecord.IsValid(m_activeTimeChartId) && m_timeChartAreaManager != null)
 		{
 			return m_timeChartAreaManager.GetTimeChartAreasInRange(start, end);
 		}
@@ -144,7 +144,7 @@ public partial class SchedulerView : CalendarSource
 
 				// An id that is not valid is still stored as active, but the collection is neither
 				// refiltered nor refreshed, and range queries then fall back to the base.
-				if (Record2.IsValid(timeChartId))
+				if (DataRecord.IsValid(timeChartId))
 				{
 					m_sourceCollection.FilterOnTimeChartId(timeChartId);
 					m_timeChartAreaManager.RefreshInstances();
@@ -354,7 +354,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		database.RecurringRecords.InitializeNew(this);
 
-		if (!Record2.IsValid(this.RecurrenceId))
+		if (!DataRecord.IsValid(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
 	}
 
@@ -369,7 +369,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		{
 			((DatabaseContext)db).RecurringRecords.InitializeCopy(baseRecord, this);
 
-			if (!Record2.IsValid(this.RecurrenceId))
+			if (!DataRecord.IsValid(this.RecurrenceId))
 				this.RecurrenceId = Guid.NewGuid();
 		}
 		else
@@ -378,13 +378,13 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	public RecurrenceRecord(DataRowView dataView, LimitedRiskRecord columns) : base(dataView, columns) 
 	{
-		if (!Record2.IsValid(this.RecurrenceId))
+		if (!DataRecord.IsValid(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
 	}
 
 	public RecurrenceRecord(DataRow record) : base(record) 
 	{
-		if (!Record2.IsValid(this.RecurrenceId))
+		if (!DataRecord.IsValid(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
 	}
 
@@ -394,7 +394,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// Casts this to RecurrenceOccurrence, so a plain RecurrenceRecord that is not an occurrence
 	/// throws InvalidCastException here.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		RecurrenceOccurrence result = new RecurrenceOccurrence((RecurrenceOccurrence)this);
 
@@ -409,12 +409,12 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// idMapping records old-to-new ids across the copy; a null argument starts a fresh map, so
 	/// related copies link only when the caller shares one map.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable idMapping)
+	public override DataRecord CopyDeep(Hashtable idMapping)
 	{
 		if (idMapping == null)
 			idMapping = new Hashtable();
 
-		Record2 result = this.CopyShallow();
+		DataRecord result = this.CopyShallow();
 		this.RecurrenceRecordCopyDeep((RecurrenceOccurrence)result, idMapping);
 
 		return result;
@@ -597,7 +597,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#region RecordId
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override Object RecordId
 	{
 		get
@@ -629,7 +629,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		// An empty Guid is written as DBNull, so the getter returns Guid.Empty for both.
 		set
 		{
-			if (Record2.IsValid(value))
+			if (DataRecord.IsValid(value))
 				this[RecurrenceIdColumn] = value;
 			else
 				this[RecurrenceIdColumn] = System.DBNull.Value;
@@ -646,7 +646,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		get
 		{
 			// An unset pattern reads as enum value 3 rather than 0.
-			return (RecurrencePattern)Record2.Value(this[RecurrencePatternColumn], 3);
+			return (RecurrencePattern)DataRecord.Value(this[RecurrencePatternColumn], 3);
 		}
 
 		set
@@ -670,15 +670,15 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	public static string FormatRecurrencePattern(RecurrencePattern value)
 	{
-		return StepListForm.GetEnumText(value);
+		return EnumDescription.GetName(value);
 	}
 
 	public static RecurrencePattern ParseRecurrencePattern(string displayText)
 	{
-		return (RecurrencePattern)StepListForm.GetEnumValueFromEnumText(typeof(RecurrencePattern), displayText);
+		return (RecurrencePattern)EnumDescription.GetValue(typeof(RecurrencePattern), displayText);
 	}
 
-	[AttachmentDraft("RecurrencePatternText"), FieldNameAttribute("RecurrencePatternText")]
+	[Label("RecurrencePatternText"), FieldNameAttribute("RecurrencePatternText")]
 	public virtual string RecurrencePatternText
 	{
 		get
@@ -699,7 +699,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Value(this[PeriodColumn], 0);
+			return DataRecord.Value(this[PeriodColumn], 0);
 		}
 		set
 		{
@@ -716,7 +716,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Value(this[Data1Column], 0);
+			return DataRecord.Value(this[Data1Column], 0);
 		}
 		set
 		{
@@ -733,7 +733,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Value(this[Data2Column], 0);
+			return DataRecord.Value(this[Data2Column], 0);
 		}
 		set
 		{
@@ -758,15 +758,15 @@ public class RecurrenceRecord : ScheduleRecordBase
 	#region RangeStart
 
 	/// <summary>
-	/// No setter; HasRangeStart tells an unset start apart from the value Record2.Value returns for
+	/// No setter; HasRangeStart tells an unset start apart from the value DataRecord.Value returns for
 	/// DBNull.
 	/// </summary>
-	[ColumnAttribute("RangeStart"), FieldNameAttribute("RangeStart"), ContactEntity("RangeStart", SearchableFieldType.DateTime)]
+	[ColumnAttribute("RangeStart"), FieldNameAttribute("RangeStart"), SearchableField("RangeStart", SearchableFieldType.DateTime)]
 	public virtual DateTime RangeStart
 	{
 		get
 		{
-			return Record2.Value(this[RangeStartColumn]);
+			return DataRecord.Value(this[RangeStartColumn]);
 		}
 	}
 	#endregion
@@ -778,7 +778,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return (RecurrenceRange)Record2.Value(this[RangeTypeColumn], 0);
+			return (RecurrenceRange)DataRecord.Value(this[RangeTypeColumn], 0);
 		}
 		set
 		{
@@ -801,15 +801,15 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	public static string FormatRecurrenceRange(RecurrenceRange value)
 	{
-		return StepListForm.GetEnumText(value);
+		return EnumDescription.GetName(value);
 	}
 
 	public static RecurrenceRange ParseRecurrenceRange(string displayText)
 	{
-		return (RecurrenceRange)StepListForm.GetEnumValueFromEnumText(typeof(RecurrenceRange), displayText);
+		return (RecurrenceRange)EnumDescription.GetValue(typeof(RecurrenceRange), displayText);
 	}
 
-	[FieldNameAttribute("RangeTypeText"), AttachmentDraft("RangeTypeText")]
+	[FieldNameAttribute("RangeTypeText"), Label("RangeTypeText")]
 	public virtual string RangeTypeText
 	{
 		get
@@ -830,7 +830,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.Value(this[RangePeriodColumn], 0);
+			return DataRecord.Value(this[RangePeriodColumn], 0);
 		}
 		set
 		{
@@ -857,12 +857,12 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// <summary>
 	/// No setter; check HasRangeEnd before trusting this value.
 	/// </summary>
-	[FieldNameAttribute("RangeEnd"), ColumnAttribute("RangeEnd"), ContactEntity("RangeEnd", SearchableFieldType.DateTime)]
+	[FieldNameAttribute("RangeEnd"), ColumnAttribute("RangeEnd"), SearchableField("RangeEnd", SearchableFieldType.DateTime)]
 	public virtual DateTime RangeEnd
 	{
 		get
 		{
-			return Record2.Value(this[RangeEndColumn]);
+			return DataRecord.Value(this[RangeEndColumn]);
 		}
 	}
 
@@ -882,12 +882,12 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#region DateModified
 
-	[ContactEntity("DateModified", SearchableFieldType.DateTime), FieldNameAttribute("DateModified"), ColumnAttribute("DateModified")]
+	[SearchableField("DateModified", SearchableFieldType.DateTime), FieldNameAttribute("DateModified"), ColumnAttribute("DateModified")]
 	public virtual DateTime DateModified
 	{
 		get
 		{
-			return Record2.Value(this[DateModifiedColumn]);
+			return DataRecord.Value(this[DateModifiedColumn]);
 		}
 		set
 		{
@@ -1068,7 +1068,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 		#region AssociateRecord
 
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			// The foreign key is set before the cache is invalidated so the next read reselects
 			// with the new link in place.
@@ -1121,7 +1121,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 		#region AssociateRecord
 
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			DeletionRecord recurrenceDeletion = (DeletionRecord)record;
 

@@ -77,10 +77,10 @@ public class ResourceAssignmentCollection : ProjectItemsPage
     {
         System.Collections.ArrayList records = ((DatabaseContext)Database).Tables.TeamRolesTable.FindById(selector);
         System.Collections.ArrayList list = new System.Collections.ArrayList(records.Count);
-        Record2 match;
+        DataRecord match;
         // Only rows already loaded in this collection are returned, so rows outside the current
         // filters are dropped.
-        foreach (ScheduleView record in records)
+        foreach (DataRecord record in records)
         {
             match = FindMatchingRecord(record.DataRow);
             if (match != null)
@@ -91,7 +91,7 @@ public class ResourceAssignmentCollection : ProjectItemsPage
         return list;
     }
     
-    protected override Record2 CreateRecord(System.Data.DataRowView dataRowView)
+    protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
     {
         return new TeamRoleRecord(dataRowView, this);
     }
@@ -104,20 +104,20 @@ public class ResourceAssignmentCollection : ProjectItemsPage
     /// <summary>
     /// Adjust after a new record has been added.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         ProjectTeamRole teamRole = ((ProjectTeamRole)(object)(record));
         // Each default is applied independently; only assigned ones overwrite the record, and each
         // is cast to Guid.
-        if (Record2.IsKeyAssigned(DefaultProjectId))
+        if (DataRecord.IsKeyAssigned(DefaultProjectId))
         {
             teamRole.ProjectId = ((System.Guid)(DefaultProjectId));
         }
-        if (Record2.IsKeyAssigned(DefaultParentRoleId))
+        if (DataRecord.IsKeyAssigned(DefaultParentRoleId))
         {
             teamRole.ParentRoleId = ((System.Guid)(DefaultParentRoleId));
         }
-        if (Record2.IsKeyAssigned(DefaultWorkResourceId))
+        if (DataRecord.IsKeyAssigned(DefaultWorkResourceId))
         {
             teamRole.WorkResourceId = ((System.Guid)(DefaultWorkResourceId));
         }

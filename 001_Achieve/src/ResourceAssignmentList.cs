@@ -109,10 +109,10 @@ public class ResourceAssignmentList : ProjectItemsPage
 
 		ArrayList recordList = new ArrayList(resultList.Count);
 
-		Record2 record;
+		DataRecord record;
 
 		// Loop through all the results
-		foreach(ScheduleView item in resultList)
+		foreach(DataRecord item in resultList)
 		{
 			record = this.FindMatchingRecord(item.DataRow);
 
@@ -129,7 +129,7 @@ public class ResourceAssignmentList : ProjectItemsPage
 	/// <summary>
 	/// Creates the record wrapper for a data row.
 	/// </summary>
-	protected override Record2 CreateRecord(DataRowView row)
+	protected override DataRecord CreateRecord(DataRowView row)
 	{
 		return(new ObjectiveRecord(row, this));
 	}
@@ -148,7 +148,7 @@ public class ResourceAssignmentList : ProjectItemsPage
 	/// <summary>
 	/// Sets the default ids on a new record.
 	/// </summary>
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// The double cast goes through object so the compiler accepts it; it throws
 		// InvalidCastException if the record is not a RecordBase.
@@ -157,17 +157,17 @@ public class ResourceAssignmentList : ProjectItemsPage
 		// A filter value that is not a record id, including null after a filter is cleared, is not
 		// copied, so the new record keeps whatever base.AdjustNewRecord and the record itself give
 		// it.
-		if(Record2.IsRecordId(this.DefaultGoalId))
+		if(DataRecord.IsRecordId(this.DefaultGoalId))
 		{
 			objective.GoalId = (Guid)this.DefaultGoalId;
 		}
 
-		if(Record2.IsRecordId(this.DefaultParentRoleId))
+		if(DataRecord.IsRecordId(this.DefaultParentRoleId))
 		{
 			objective.ParentRoleId = (Guid)this.DefaultParentRoleId;
 		}
 
-		if(Record2.IsRecordId(this.DefaultWorkResourceId))
+		if(DataRecord.IsRecordId(this.DefaultWorkResourceId))
 		{
 			objective.WorkResourceId = (Guid)this.DefaultWorkResourceId;
 		}

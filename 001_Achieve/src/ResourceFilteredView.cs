@@ -57,8 +57,8 @@ public class ResourceFilteredView : LimitedRiskRecord {
     public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         System.Collections.ArrayList found = ((DatabaseContext)Database).a().a().a(criteria);
         System.Collections.ArrayList result = new System.Collections.ArrayList(found.Count);
-        Record2 record;
-        foreach (ScheduleView view in found) {
+        DataRecord record;
+        foreach (DataRecord view in found) {
             record = FindMatchingRecord(view.DataRow);
             if (record != null) {
                 result.Add(record);
@@ -66,7 +66,7 @@ public class ResourceFilteredView : LimitedRiskRecord {
         }
         return result;
     }
-    protected override Record2 CreateRecord(System.Data.DataRowView rowView) {
+    protected override DataRecord CreateRecord(System.Data.DataRowView rowView) {
         return new UserResourceRecord(rowView, this);
     }
     protected override System.Type GetRecordComponentType() {
@@ -76,16 +76,16 @@ public class ResourceFilteredView : LimitedRiskRecord {
     /// Copies each default set through the filter methods onto the new record before the base
     /// adjustment runs.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record) {
+    protected override void AdjustNewRecord(DataRecord record) {
         UserRecord userRecord = (UserRecord)(object)record;
         // The value is cast to Guid only when this check passes.
-        if (Record2.a(DefaultWorkResourceId)) {
+        if (DataRecord.a(DefaultWorkResourceId)) {
             userRecord.WorkResourceId = (System.Guid)DefaultWorkResourceId;
         }
-        if (Record2.a(DefaultPersonalResourceId)) {
+        if (DataRecord.a(DefaultPersonalResourceId)) {
             userRecord.PersonalResourceId = (System.Guid)DefaultPersonalResourceId;
         }
-        if (Record2.a(DefaultContactId)) {
+        if (DataRecord.a(DefaultContactId)) {
             userRecord.ContactId = (System.Guid)DefaultContactId;
         }
         base.AdjustNewRecord(record);

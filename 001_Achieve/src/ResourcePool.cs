@@ -25,7 +25,7 @@ public class ResourcePool : ScheduleRecordBase
 
 		// Every constructor ends with this check, so no ResourcePool object leaves construction
 		// without a pool ID, whichever path created it.
-		if (!Record2.IsNotNull(this.PoolId))
+		if (!DataRecord.IsNotNull(this.PoolId))
 		{
 			this.PoolId = Guid.NewGuid();
 		}
@@ -46,7 +46,7 @@ public class ResourcePool : ScheduleRecordBase
 
 			// If the copied fields brought no pool ID, a fresh one is issued so the new record
 			// still has a key.
-			if (!Record2.IsNotNull(this.PoolId))
+			if (!DataRecord.IsNotNull(this.PoolId))
 			{
 				this.PoolId = Guid.NewGuid();
 			}
@@ -67,7 +67,7 @@ public class ResourcePool : ScheduleRecordBase
 	{
 		// Rows read from a view can carry a null key. A Guid is assigned here so RecordId and the
 		// child filters built from it always have a value.
-		if (!Record2.IsNotNull(this.PoolId))
+		if (!DataRecord.IsNotNull(this.PoolId))
 		{
 			this.PoolId = Guid.NewGuid();
 		}
@@ -82,7 +82,7 @@ public class ResourcePool : ScheduleRecordBase
 	{
 		// The same guarantee applies for a raw DataRow: a null PoolId is replaced with a new Guid
 		// during construction.
-		if (!Record2.IsNotNull(this.PoolId))
+		if (!DataRecord.IsNotNull(this.PoolId))
 		{
 			this.PoolId = Guid.NewGuid();
 		}
@@ -94,7 +94,7 @@ public class ResourcePool : ScheduleRecordBase
     /// such of this object will not be copied.
 	/// </summary>
 	/// <returns>ResourcePool.</returns>
-	public override Record2 CopyShallow() 
+	public override DataRecord CopyShallow() 
 	{
 	
 		// The shallow copy is built through the copy constructor, so it gets its own record in the
@@ -110,7 +110,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// </summary>
 	/// <param name="objMap">Hashtable.</param>
 	/// <returns>ResourcePool.</returns>
-	public override Record2 CopyDeep(Hashtable objMap) 
+	public override DataRecord CopyDeep(Hashtable objMap) 
 	{
 		// Callers may pass null. A fresh map is then used, so this copy shares no object mapping
 		// with any other deep copy.
@@ -121,7 +121,7 @@ public class ResourcePool : ScheduleRecordBase
 		
 		// Fields are copied first and the linked records second, because the linked copies are
 		// attached to the new object returned here.
-		Record2 newBusinessObject = CopyShallow();
+		DataRecord newBusinessObject = CopyShallow();
 		this.CopyContainedObjects((AssignmentRecord)newBusinessObject, objMap);
 		
 		return newBusinessObject;
@@ -396,7 +396,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the record ID.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -421,12 +421,12 @@ public class ResourcePool : ScheduleRecordBase
 		get
 		{
 			// A DBNull in the column reads as Guid.Empty, not null.
-			return Record2.GetFieldValue(this[0], Guid.Empty);
+			return DataRecord.GetFieldValue(this[0], Guid.Empty);
 		}
 		set
 		{
 			// Values that IsNotNull rejects are stored as DBNull rather than as the value itself.
-			if (Record2.IsNotNull(value))
+			if (DataRecord.IsNotNull(value))
 			{
 				this[0] = value;
 				return;
@@ -440,12 +440,12 @@ public class ResourcePool : ScheduleRecordBase
 	/// </summary>
 	[FieldName("Name")]
 	[Column("Name")]
-	[ContactEntity("Name", SearchableFieldType.Text)]
+	[SearchableField("Name", SearchableFieldType.Text)]
 	public virtual string Name
 	{
 		get
 		{
-			return Record2.GetFieldValue(this[1], string.Empty);
+			return DataRecord.GetFieldValue(this[1], string.Empty);
 		}
 		set
 		{
@@ -629,7 +629,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// Associates a record with this collection.
 		/// </summary>
 		/// <param name="businessObject">Record object.</param>
-		protected override void AssociateRecord(Record2 businessObject) 
+		protected override void AssociateRecord(DataRecord businessObject) 
 		{				
 			ProjectRecord3 businessObj = (ProjectRecord3)businessObject;
 			// Linking a project sets its pool foreign key. InvalidateCache then makes the next
@@ -688,7 +688,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// Breaks record association.
 		/// </summary>
 		/// <param name="businessObject">Record object.</param>
-		protected override void BreakAssociation(Record2 businessObject)
+		protected override void BreakAssociation(DataRecord businessObject)
 		{			
 			// since ResourcePoolProject entries also have to be deleted for each 
 			// resource, we need to find them and delete them as well.
@@ -707,7 +707,7 @@ public class ResourcePool : ScheduleRecordBase
 			ArrayList resourcePoolProjects = 
 			        database.Tables.ResourcePoolProject.FindByCriteria(
 			                resourcePoolProjectFilter);
-			foreach (Record2 resourcePoolProject in 
+			foreach (DataRecord resourcePoolProject in 
 			        resourcePoolProjects)
 			{
 				// Each matching link row is deleted, then the cache is cleared so the collection
@@ -722,7 +722,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// Associates a record with this collection.
 		/// </summary>
 		/// <param name="businessObject">Record object.</param>
-		protected override void AssociateRecord(Record2 businessObject) 
+		protected override void AssociateRecord(DataRecord businessObject) 
 		{				
 			// A new link row is created that holds the pool and resource IDs. Both IDs are cast to
 			// Guid, so each record must already have a Guid key.

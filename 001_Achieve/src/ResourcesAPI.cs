@@ -70,7 +70,7 @@ using Dalriza.Achieve.PTA;
 
 			// Every record needs an id. If initialization left ResourceId without a valid Guid, a
 			// new one is generated here.
-			if (false == Record2.IsAGuid(ResourceId))
+			if (false == DataRecord.IsAGuid(ResourceId))
 				ResourceId = Guid.NewGuid();
 		}
 
@@ -88,7 +88,7 @@ using Dalriza.Achieve.PTA;
                 ((DatabaseContext) database).DatabaseImplementation.Resources.Initialize(resource, this);
                 // The copy gets its own Guid when initialization did not supply one, so the copy
                 // never shares the source's id through this path.
-                if (false == Record2.IsAGuid(ResourceId))
+                if (false == DataRecord.IsAGuid(ResourceId))
                     ResourceId = Guid.NewGuid();
             }
             else
@@ -104,7 +104,7 @@ using Dalriza.Achieve.PTA;
 		{
 			// Rows loaded without a usable id get a fresh Guid, which keeps RecordId usable for
 			// the related-table filters below.
-			if ( ! Record2.IsAGuid(ResourceId))
+			if ( ! DataRecord.IsAGuid(ResourceId))
 				ResourceId = Guid.NewGuid();
 		}
 
@@ -114,7 +114,7 @@ using Dalriza.Achieve.PTA;
 		/// <param name="row"><see cref="DataRow"></see> for this database table object.</param>
 		public ResourceRecordBase ( DataRow row ) : base (row)
 		{
-			if ( ! Record2.IsAGuid(ResourceId))
+			if ( ! DataRecord.IsAGuid(ResourceId))
 				ResourceId = Guid.NewGuid();
 		}
 
@@ -122,7 +122,7 @@ using Dalriza.Achieve.PTA;
 		/// Makes a shallow copy of this Resource
 		/// </summary>
 		/// <returns>A copy of a Resource</returns>
-		public override Record2 CopyShallow ()
+		public override DataRecord CopyShallow ()
 		{
 			Resource newObject = new Resource ((Resource) this);
 			return newObject;
@@ -134,7 +134,7 @@ using Dalriza.Achieve.PTA;
 		/// <param name="copiedRecords">Hashtable of copied records.  Passing null will
 		/// create this parameter.</param>
 		/// <returns>A copy of a Resource</returns>
-		public override Record2 CopyDeep (Hashtable copiedRecords)
+		public override DataRecord CopyDeep (Hashtable copiedRecords)
 		{
 			// One hashtable is shared across the whole recursive copy, so a record reached twice
 			// is copied only once and cycles end.
@@ -143,7 +143,7 @@ using Dalriza.Achieve.PTA;
 
 			// The shallow copy comes first because the owned records are re-pointed at it. Copying
 			// subordinates before it existed would leave them nothing to attach to.
-			Record2 newResource = ((Record2) this).CopyShallow ();
+			DataRecord newResource = ((DataRecord) this).CopyShallow ();
 			CopyOwnedSubordinates ((Resource) newResource, copiedRecords);
 
 			return newResource;
@@ -450,7 +450,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Get/Set the unique identifier of this record.
 		/// </summary>
-		[AttachmentDraft("RecordId")]
+		[Label("RecordId")]
 		public override object RecordId
 		{
 			get { return ResourceId; }
@@ -474,7 +474,7 @@ using Dalriza.Achieve.PTA;
 			}
 			set
 			{
-				if (Record2.IsAGuid(value))
+				if (DataRecord.IsAGuid(value))
 				{
 					base [0] = value;
 				}
@@ -499,7 +499,7 @@ using Dalriza.Achieve.PTA;
 			}
 			set
 			{
-				if (Record2.IsAGuid(value))
+				if (DataRecord.IsAGuid(value))
 				{
 					base [1] = value;
 				}
@@ -515,10 +515,10 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		[Column("ResourceName")]
 		[FieldName("ResourceName")]
-		[ContactEntity("ResourceName", SearchableFieldType.Text)]
+		[SearchableField("ResourceName", SearchableFieldType.Text)]
 		public virtual string ResourceName
 		{
-			get { return Record2.AssignIf(base [2], String.Empty); }
+			get { return DataRecord.AssignIf(base [2], String.Empty); }
 			set { base [2] = value; }
 		}
 
@@ -530,7 +530,7 @@ using Dalriza.Achieve.PTA;
 		public virtual int MaxUnits
 		{
 			// An empty field reads as 10000, the same full value that Overhead subtracts from.
-			get { return Record2.AssignIf(base [3], 10000); }
+			get { return DataRecord.AssignIf(base [3], 10000); }
 			set { base [3] = value; }
 		}
 
@@ -541,7 +541,7 @@ using Dalriza.Achieve.PTA;
 		[Column("Effectiveness")]
 		public virtual int Effectiveness
 		{
-			get { return Record2.AssignIf(base [4], 10000); }
+			get { return DataRecord.AssignIf(base [4], 10000); }
 			set { base [4] = value; }
 		}
 
@@ -553,7 +553,7 @@ using Dalriza.Achieve.PTA;
 		public virtual int WorkHoursMonday
 		{
 			// An empty weekday field reads as 480. Saturday and Sunday read as 0 instead.
-			get { return Record2.AssignIf(base [5], 480); }
+			get { return DataRecord.AssignIf(base [5], 480); }
 			set { base [5] = value; }
 		}
 
@@ -564,7 +564,7 @@ using Dalriza.Achieve.PTA;
 		[Column("WorkHoursTuesday")]
 		public virtual int WorkHoursTuesday
 		{
-			get { return Record2.AssignIf(base [6], 480); }
+			get { return DataRecord.AssignIf(base [6], 480); }
 			set { base [6] = value; }
 		}
 
@@ -575,7 +575,7 @@ using Dalriza.Achieve.PTA;
 		[Column("WorkHoursWednesday")]
 		public virtual int WorkHoursWednesday
 		{
-			get { return Record2.AssignIf(base [7], 480); }
+			get { return DataRecord.AssignIf(base [7], 480); }
 			set { base [7] = value; }
 		}
 
@@ -586,7 +586,7 @@ using Dalriza.Achieve.PTA;
 		[FieldName("WorkHoursThursday")]
 		public virtual int WorkHoursThursday
 		{
-			get { return Record2.AssignIf(base [8], 480); }
+			get { return DataRecord.AssignIf(base [8], 480); }
 			set { base [8] = value; }
 		}
 
@@ -597,7 +597,7 @@ using Dalriza.Achieve.PTA;
 		[Column("WorkHoursFriday")]
 		public virtual int WorkHoursFriday
 		{
-			get { return Record2.AssignIf(base [9], 480); }
+			get { return DataRecord.AssignIf(base [9], 480); }
 			set { base [9] = value; }
 		}
 
@@ -609,7 +609,7 @@ using Dalriza.Achieve.PTA;
 		public virtual int WorkHoursSaturday
 		{
 			// Weekend days default to 0 when the field is empty.
-			get { return Record2.AssignIf(base [10], 0); }
+			get { return DataRecord.AssignIf(base [10], 0); }
 			set { base [10] = value; }
 		}
 
@@ -620,19 +620,19 @@ using Dalriza.Achieve.PTA;
 		[FieldName("WorkHoursSunday")]
 		public virtual int WorkHoursSunday
 		{
-			get { return Record2.AssignIf(base [11], 0); }
+			get { return DataRecord.AssignIf(base [11], 0); }
 			set { base [11] = value; }
 		}
 
 		/// <summary>
 		/// Get/Set the Description value.
 		/// </summary>
-		[ContactEntity("Description", SearchableFieldType.Text)]
+		[SearchableField("Description", SearchableFieldType.Text)]
 		[FieldName("Description")]
 		[Column("Description")]
 		public virtual string Description
 		{
-			get { return Record2.AssignIf(base [12], String.Empty); }
+			get { return DataRecord.AssignIf(base [12], String.Empty); }
 			set { base [12] = value; }
 		}
 
@@ -650,7 +650,7 @@ using Dalriza.Achieve.PTA;
 			}
 			set
 			{
-				if (Record2.IsAGuid(value))
+				if (DataRecord.IsAGuid(value))
 				{
 					base [13] = value;
 				}
@@ -883,7 +883,7 @@ using Dalriza.Achieve.PTA;
 				return this._database.DatabaseImplementation.TeamRoles;
 			}
 
-			protected override void AssociateRecord(Record2 record)
+			protected override void AssociateRecord(DataRecord record)
 			{
 				TeamRoleRecord teamRole = (TeamRoleRecord) record;
 				// Associating a team role writes this resource's id into the role. InvalidateCache
@@ -916,7 +916,7 @@ using Dalriza.Achieve.PTA;
 				return this._database.DatabaseImplementation.ResourceAvailabilities;
 			}
 
-			protected override void AssociateRecord(Record2 record)
+			protected override void AssociateRecord(DataRecord record)
 			{
 				SortableAvailability availability = (SortableAvailability) record;
 				availability.ResourceId = _resource.ResourceId;
@@ -949,7 +949,7 @@ using Dalriza.Achieve.PTA;
 				return this._database.DatabaseImplementation.ResourcePools;
 			}
 
-			protected override void BreakAssociation(Record2 record)
+			protected override void BreakAssociation(DataRecord record)
 			{
 				// Pools are linked through separate link records. Removing a pool deletes every
 				// link row that matches both the pool id and this resource id, and leaves the pool
@@ -958,14 +958,14 @@ using Dalriza.Achieve.PTA;
 				criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓘᓘᓕᒲᓍ"), RecordFilterOperator.Equal, record.RecordId);
 				criteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), RecordFilterOperator.Equal, _resource.RecordId);
 				ArrayList entries = this._database.DatabaseImplementation.PooledResources.Select(criteria);
-				foreach (Record2 entry in entries)
+				foreach (DataRecord entry in entries)
 				{
 					entry.Delete(true);
 				}
 				InvalidateCache();
 			}
 
-			protected override void AssociateRecord(Record2 record)
+			protected override void AssociateRecord(DataRecord record)
 			{
 				// Associating a pool creates a new link record rather than changing the pool
 				// record.
@@ -997,7 +997,7 @@ using Dalriza.Achieve.PTA;
 				return this._database.DatabaseImplementation.TaskResources;
 			}
 
-			protected override void AssociateRecord(Record2 record)
+			protected override void AssociateRecord(DataRecord record)
 			{
 				TaskResource taskResource = (TaskResource) record;
 				taskResource.ResourceId = _resource.ResourceId;
@@ -1356,7 +1356,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets/sets the max units value in a written text format.
 		/// </summary>
-		[AttachmentDraft("MaxUnitsText")]
+		[Label("MaxUnitsText")]
 		public virtual string MaxUnitsText
 		{
             // The text form goes through LinkLabelPanel in both directions, so the stored value is
@@ -1368,7 +1368,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets/sets the effectiveness value in a written text format.
 		/// </summary>
-		[AttachmentDraft("EffectivenessText")]
+		[Label("EffectivenessText")]
 		public virtual string EffectivenessText
 		{
             get { return LinkLabelPanel.ConvertFromIntModel(Effectiveness); }
@@ -1390,7 +1390,7 @@ using Dalriza.Achieve.PTA;
         /// <summary>
         /// Overhead of non available units in a written text format.
         /// </summary>
-		[AttachmentDraft("OverheadText")]
+		[Label("OverheadText")]
 		public virtual string OverheadText
 		{
 			get { return LinkLabelPanel.ConvertFromIntModel(Overhead); }

@@ -9,7 +9,7 @@ using Dalriza.Record;
 
 #region ResultArea
 
-[ClassDisplayAttribute("Name")]
+[Caption("Name")]
 public class ResultArea : ResultAreaRecord, IInformationFormProvider
 {
 	public ResultArea(ProjectDataSet database) : base((DatabaseContext)database)
@@ -37,9 +37,9 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 
 	#region CopyDeep
 
-	public override Record2 CopyDeep(Hashtable idMapping)
+	public override DataRecord CopyDeep(Hashtable idMapping)
 	{
-		Record2 result = base.CopyDeep(idMapping);
+		DataRecord result = base.CopyDeep(idMapping);
 		this.CopyOwnedRecords(this.Database, result, idMapping);
 
 		return result;
@@ -111,7 +111,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 		{
 			// Tasks that belong to a project are skipped because the project tree already includes
 			// them.
-			if (!Record2.IsValid(task.ProjectId))
+			if (!DataRecord.IsValid(task.ProjectId))
 				result.Add(task);
 		}
 
@@ -151,7 +151,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 	{
 		// If the result area does not have a default resource, we'll
 		// see if its category has one.
-		if (!Record2.IsValid(this.DefaultResourceId))
+		if (!DataRecord.IsValid(this.DefaultResourceId))
 		{
 			ResourceCategoryRecord category = this.Category;
 			if (category != null)
@@ -281,7 +281,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 
 	#region CategoryName
 
-	[FieldNameAttribute("CategoryName"), AttachmentDraft("CategoryName")]
+	[FieldNameAttribute("CategoryName"), Label("CategoryName")]
 	public virtual string CategoryName
 	{
 		get
@@ -325,7 +325,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 	{
 		get
 		{
-			return Record2.IsValid(this.LabelDataId);
+			return DataRecord.IsValid(this.LabelDataId);
 		}
 	}
 	#endregion
@@ -369,7 +369,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 			DateTime result = base.ModifiedDate;
 
 			// An invalid date reads as 1 Jan 2005, which sorts such records as the oldest.
-			if (!Record2.IsValid(result))
+			if (!DataRecord.IsValid(result))
 			{
 				// force any empty DateModified fields to be treated
 				// as old as possible.  

@@ -20,7 +20,7 @@ using System.Xml.Serialization;
 		public ResultAreaRecord( DatabaseContext database ) : base()
 		{
 			database.RecordDatabase.Implementation.LoadEmpty( this );
-			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 
@@ -34,7 +34,7 @@ using System.Xml.Serialization;
 			ProjectDataSet db = resultArea.Database;
 			if ( db == null ) throw new ArgumentException( StringDecoder.Decode( "ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ" ) );
 			db.RecordDatabase.Implementation.LoadFromRecord( resultArea, this );
-			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ using System.Xml.Serialization;
 		/// <param name="table">The table the row comes from.</param>
 		public ResultAreaRecord( DataRowView rowView, LimitedRiskRecord table ) : base( rowView, table )
 		{
-			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ using System.Xml.Serialization;
 		/// <param name="row">The row containing the data.</param>
 		public ResultAreaRecord( DataRow row ) : base( row )
 		{
-			if ( !Record2.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 
@@ -65,7 +65,7 @@ using System.Xml.Serialization;
 		/// </summary>
 		/// <returns>A copy of this object without children.</returns>
 		///
-		public override Record2 CopyShallow()
+		public override DataRecord CopyShallow()
 		{
 			return new ResultArea( (ResultArea) this );
 		}
@@ -75,11 +75,11 @@ using System.Xml.Serialization;
 		/// child objects as well.
 		/// </summary>
 		/// <returns>A refreshed, complete copy of this object and all child objects.</returns>
-		public override Record2 CopyDeep( Hashtable context )
+		public override DataRecord CopyDeep( Hashtable context )
 		{
 			if ( context == null ) context = new Hashtable();
 
-			Record2 record = CopyShallow();
+			DataRecord record = CopyShallow();
 			DeepCopyHelper( (ResultArea) record, context );
 			return record;
 		}
@@ -216,7 +216,7 @@ using System.Xml.Serialization;
 
 		public override bool HasPotentialParentInCollection()
 		{
-			return Record2.IsNotEmpty( ParentResultAreaId );
+			return DataRecord.IsNotEmpty( ParentResultAreaId );
 		}
 
 		
@@ -297,10 +297,10 @@ using System.Xml.Serialization;
 				}
 
 				// Label Data -- special case because It doesn't link the other way
-				if ( Record2.IsNotEmpty( LabelDataId ) )
+				if ( DataRecord.IsNotEmpty( LabelDataId ) )
 				{
-					Record2 innerRecord = LabelDataRecord;
-					Record2 copy2 = innerRecord.CopyDeep( swizzleList );
+					DataRecord innerRecord = LabelDataRecord;
+					DataRecord copy2 = innerRecord.CopyDeep( swizzleList );
 					newResultArea.LabelDataId = (Guid) copy2.RecordId;
 				}
 			}
@@ -377,7 +377,7 @@ using System.Xml.Serialization;
 			return IsExpanded;
 		}
 		
-		public override void PropagateValues( Record2 newRecord )
+		public override void PropagateValues( DataRecord newRecord )
 		{
 			ResultAreaRecord nr = newRecord as ResultAreaRecord;
 			if ( nr == null ) return;
@@ -385,7 +385,7 @@ using System.Xml.Serialization;
 				CategoryId = nr.CategoryId;
 		}
 
-		public override void PropagateRelatedProperties( Record2 newRecord )
+		public override void PropagateRelatedProperties( DataRecord newRecord )
 		{
 			ResultAreaRecord nr = newRecord as ResultAreaRecord;
 			if ( nr != null )
@@ -474,7 +474,7 @@ using System.Xml.Serialization;
 		/// Represents a ResultArea's record Id.
 		/// </summary>
 		///
-		[AttachmentDraft("RecordId")]
+		[Label("RecordId")]
 		public override object RecordId
 		{
 			get { return ResultAreaId; }
@@ -488,7 +488,7 @@ using System.Xml.Serialization;
 		public virtual ResultArea ParentResultArea
 		{
 			get 
-			{	Record2 rb = null;
+			{	DataRecord rb = null;
 				if ( HasPotentialParentInCollection() ) 
 				{	if ( Collection != null ) 
 						rb = Collection.GetParentRecord(this);
@@ -506,7 +506,7 @@ using System.Xml.Serialization;
 		/// <summary>
 		/// Gets the parent record of this ResultArea.
 		/// </summary>
-		public override Record2 ParentRecord
+		public override DataRecord ParentRecord
 		{
 			get
 			{	return ParentResultArea;
@@ -528,10 +528,10 @@ using System.Xml.Serialization;
 		[FieldName("ResultAreaId"),Column("ResultAreaId")]
 		public virtual Guid ResultAreaId
 		{
-			get { return Record2.ToGuid( this[0] ); }
+			get { return DataRecord.ToGuid( this[0] ); }
 			set
 			{
-				if ( Record2.IsNotEmpty( value ) ) this[0] = value;
+				if ( DataRecord.IsNotEmpty( value ) ) this[0] = value;
 				else this[0] = System.DBNull.Value;
 				
 			}
@@ -543,7 +543,7 @@ using System.Xml.Serialization;
 		[Column("UserId"),FieldName("UserId")]
 		public virtual Guid UserId
 		{
-			get { return Record2.ToGuid( this[1] ); }
+			get { return DataRecord.ToGuid( this[1] ); }
 			set 
 			{
 				Guid empty = Guid.Empty;
@@ -560,10 +560,10 @@ using System.Xml.Serialization;
 		[Column("CategoryId"),FieldName("CategoryId")]
 		public virtual Guid CategoryId
 		{
-			get { return Record2.ToGuid( this[2] ); }
+			get { return DataRecord.ToGuid( this[2] ); }
 			set
 			{
-				if ( Record2.IsNotEmpty( value ) ) 
+				if ( DataRecord.IsNotEmpty( value ) ) 
 					this[2] = value; 
 				else 
 					this[2] = System.DBNull.Value;
@@ -588,22 +588,22 @@ using System.Xml.Serialization;
 		/// Represents a ResultArea's Name.  
 		/// </summary>
 		///
-		[FieldName("Name"),ContactEntity( "Name" , SearchableFieldType.String )]
+		[FieldName("Name"),SearchableField( "Name" , SearchableFieldType.String )]
 		[Column("Name")]
 		public virtual String Name
 		{
-			get { return Record2.ValueOrDefault( this[3], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[3], string.Empty ); }
 			set { this[3] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's Description.  
 		/// </summary>
 		///
-		[FieldName("Description"),ContactEntity( "Description" , SearchableFieldType.String )]
+		[FieldName("Description"),SearchableField( "Description" , SearchableFieldType.String )]
 		[Column("Description")]
 		public virtual String Description
 		{
-			get { return Record2.ValueOrDefault( this[4], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[4], string.Empty ); }
 			set { this[4] = value; }
 		}
 		/// <summary>
@@ -613,10 +613,10 @@ using System.Xml.Serialization;
 		[Column("ParentResultAreaId"),FieldName("ParentResultAreaId")]
 		public virtual Guid ParentResultAreaId
 		{
-			get { return Record2.ToGuid( this[5] ); }
+			get { return DataRecord.ToGuid( this[5] ); }
 			set
 			{
-				if ( Record2.IsNotEmpty( value ) ) this[5] = value;
+				if ( DataRecord.IsNotEmpty( value ) ) this[5] = value;
 				else this[5] = System.DBNull.Value;
 				
 			}
@@ -628,7 +628,7 @@ using System.Xml.Serialization;
 		[FieldName("IsExpanded"),Column("IsExpanded")]
 		public virtual Boolean IsExpanded
 		{
-			get { return Record2.ValueOrDefault( this[6], true ); }
+			get { return DataRecord.ValueOrDefault( this[6], true ); }
 			set { this[6] = value; }
 		}
 		/// <summary>
@@ -638,47 +638,47 @@ using System.Xml.Serialization;
 		[FieldName("Importance"),Column("Importance")]
 		public virtual Int32 Importance
 		{
-			get { return Record2.ValueOrDefault( this[7], 70 ); }
+			get { return DataRecord.ValueOrDefault( this[7], 70 ); }
 			set { this[7] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's ImportanceReason.  
 		/// </summary>
 		///
-		[FieldName("ImportanceReason"),ContactEntity( "ImportanceReason" , SearchableFieldType.String ),Column("ImportanceReason")]
+		[FieldName("ImportanceReason"),SearchableField( "ImportanceReason" , SearchableFieldType.String ),Column("ImportanceReason")]
 		public virtual String ImportanceReason
 		{
-			get { return Record2.ValueOrDefault( this[8], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[8], string.Empty ); }
 			set { this[8] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's MissionStatement.  
 		/// </summary>
 		///
-		[Column("MissionStatement"),ContactEntity( "MissionStatement" , SearchableFieldType.MultiLineString ),FieldName("MissionStatement")]
+		[Column("MissionStatement"),SearchableField( "MissionStatement" , SearchableFieldType.MultiLineString ),FieldName("MissionStatement")]
 		public virtual String MissionStatement
 		{
-			get { return Record2.ValueOrDefault( this[9], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[9], string.Empty ); }
 			set { this[9] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's IdealVisionOuterExperience.  
 		/// </summary>
 		///
-		[Column("IdealVisionOuterExperience"),ContactEntity( "IdealVisionOuterExperience" , SearchableFieldType.String ),FieldName("IdealVisionOuterExperience")]
+		[Column("IdealVisionOuterExperience"),SearchableField( "IdealVisionOuterExperience" , SearchableFieldType.String ),FieldName("IdealVisionOuterExperience")]
 		public virtual String IdealVisionOuterExperience
 		{
-			get { return Record2.ValueOrDefault( this[10], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[10], string.Empty ); }
 			set { this[10] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's IdealVisionInnerExperience.  
 		/// </summary>
 		///
-		[ContactEntity( "IdealVisionInnerExperience" , SearchableFieldType.String ),FieldName("IdealVisionInnerExperience"),Column("IdealVisionInnerExperience")]
+		[SearchableField( "IdealVisionInnerExperience" , SearchableFieldType.String ),FieldName("IdealVisionInnerExperience"),Column("IdealVisionInnerExperience")]
 		public virtual String IdealVisionInnerExperience
 		{
-			get { return Record2.ValueOrDefault( this[11], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[11], string.Empty ); }
 			set { this[11] = value; }
 		}
 		/// <summary>
@@ -688,12 +688,12 @@ using System.Xml.Serialization;
 		[FieldName("LabelDataId"),Column("LabelDataId")]
 		public virtual Guid LabelDataId
 		{
-			get { return Record2.ToGuid( this[12] ); }
+			get { return DataRecord.ToGuid( this[12] ); }
 			set
 			{
-				if ( Record2.IsNotEmpty( value ) ) this[12] = value;
+				if ( DataRecord.IsNotEmpty( value ) ) this[12] = value;
 				else {
-					Record2 record = LoadLabelDataRecord();
+					DataRecord record = LoadLabelDataRecord();
 					this[12] = System.DBNull.Value;
 					if ( record != null ) record.DeleteRecord(false,true);					
 				}
@@ -704,51 +704,51 @@ using System.Xml.Serialization;
 		/// Represents a ResultArea's Strengths.  
 		/// </summary>
 		///
-		[FieldName(""),ContactEntity( "Strengths" , SearchableFieldType.String )]
+		[FieldName(""),SearchableField( "Strengths" , SearchableFieldType.String )]
 		[Column("")]
 		public virtual String Strengths
 		{
-			get { return Record2.ValueOrDefault( this[13], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[13], string.Empty ); }
 			set { this[13] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's Weaknesses.  
 		/// </summary>
 		///
-		[FieldName("Weaknesses"),ContactEntity( "Weaknesses" , SearchableFieldType.String ),Column("Weaknesses")]
+		[FieldName("Weaknesses"),SearchableField( "Weaknesses" , SearchableFieldType.String ),Column("Weaknesses")]
 		public virtual String Weaknesses
 		{
-			get { return Record2.ValueOrDefault( this[14], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[14], string.Empty ); }
 			set { this[14] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's Opportunities.  
 		/// </summary>
 		///
-		[Column("Opportunities"),ContactEntity( "Opportunities" , SearchableFieldType.String ),FieldName("Opportunities")]
+		[Column("Opportunities"),SearchableField( "Opportunities" , SearchableFieldType.String ),FieldName("Opportunities")]
 		public virtual String Opportunities
 		{
-			get { return Record2.ValueOrDefault( this[15], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[15], string.Empty ); }
 			set { this[15] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's Threats.  
 		/// </summary>
 		///
-		[Column("Threats"),FieldName("Threats"),ContactEntity( "Threats" , SearchableFieldType.String )]
+		[Column("Threats"),FieldName("Threats"),SearchableField( "Threats" , SearchableFieldType.String )]
 		public virtual String Threats
 		{
-			get { return Record2.ValueOrDefault( this[16], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[16], string.Empty ); }
 			set { this[16] = value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's Baseline.  
 		/// </summary>
 		///
-		[Column("Baseline"),ContactEntity( "Baseline" , SearchableFieldType.String ),FieldName("Baseline")]
+		[Column("Baseline"),SearchableField( "Baseline" , SearchableFieldType.String ),FieldName("Baseline")]
 		public virtual String Baseline
 		{
-			get { return Record2.ValueOrDefault( this[17], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[17], string.Empty ); }
 			set { this[17] = value; }
 		}
 		/// <summary>
@@ -758,10 +758,10 @@ using System.Xml.Serialization;
 		[FieldName("DefaultResourceId"),Column("DefaultResourceId")]
 		public virtual Guid DefaultResourceId
 		{
-			get { return Record2.ToGuid( this[18] ); }
+			get { return DataRecord.ToGuid( this[18] ); }
 			set
 			{
-				if ( Record2.IsNotEmpty( value ) ) this[18] = value;
+				if ( DataRecord.IsNotEmpty( value ) ) this[18] = value;
 				else this[18] = System.DBNull.Value;
 				
 			}
@@ -785,14 +785,14 @@ using System.Xml.Serialization;
 		/// the Priority property in this class.
 		/// </summary>
 		///
-		[AttachmentDraft("PriorityText"),FieldName("PriorityText")]
+		[Label("PriorityText"),FieldName("PriorityText")]
 		public virtual String PriorityText 
 		{
 			get 
 			{	int priority = Priority;
-				return Record2.PriorityToText(priority); 
+				return DataRecord.PriorityToText(priority); 
 			}
-			set { Priority = Record2.PriorityFromText(value); }
+			set { Priority = DataRecord.PriorityFromText(value); }
 		}
 
 		/// <summary>
@@ -809,20 +809,20 @@ using System.Xml.Serialization;
 		/// Represents a ResultArea's ModifiedDate.  
 		/// </summary>
 		///
-		[Column("ModifiedDate"),ContactEntity( "ModifiedDate" , SearchableFieldType.Date ),FieldName("ModifiedDate")]
+		[Column("ModifiedDate"),SearchableField( "ModifiedDate" , SearchableFieldType.Date ),FieldName("ModifiedDate")]
 		public virtual DateTime ModifiedDate
 		{
-			get { return Record2.ToDateTime( this[20] ); }
+			get { return DataRecord.ToDateTime( this[20] ); }
 			
 		}
 		/// <summary>
 		/// Represents a ResultArea's Notes.  
 		/// </summary>
 		///
-		[FieldName("Notes"),ContactEntity( "Notes" , SearchableFieldType.MultiLineString ),Column("Notes")]
+		[FieldName("Notes"),SearchableField( "Notes" , SearchableFieldType.MultiLineString ),Column("Notes")]
 		public virtual String Notes
 		{
-			get { return Record2.ValueOrDefault( this[21], string.Empty ); }
+			get { return DataRecord.ValueOrDefault( this[21], string.Empty ); }
 			set { this[21] = value; }
 		}
 
@@ -1048,7 +1048,7 @@ using System.Xml.Serialization;
 
 		}
 
-		public class ExpansionCombo : Record2.ExpansionComboBase
+		public class ExpansionCombo : DataRecord.ExpansionComboBase
 		{
 			public ExpansionCombo( ResultAreaRecord record ) : base( record.IsExpanded , record.Name , record )
 			{
@@ -1064,7 +1064,7 @@ using System.Xml.Serialization;
 			{
 			}
 
-			public override bool AreRelated(Record2 p1 , Record2 p2)
+			public override bool AreRelated(DataRecord p1 , DataRecord p2)
 			{
 				ResultAreaRecord r1 = p1 as ResultAreaRecord;
 				ResultAreaRecord r2 = p2 as ResultAreaRecord;
@@ -1082,12 +1082,12 @@ using System.Xml.Serialization;
 
 			}
 			
-			protected override RecordSelectCriteria GetRelatedRecordCriteria( Record2 record )
+			protected override RecordSelectCriteria GetRelatedRecordCriteria( DataRecord record )
 			{
 				return ((ResultAreaRecord)record).GetPrioritizationRelatedRecordCriteria();
 			}
 
-			public override RecordSelectCriteria GetPrioritizationSelectCriteria( Record2 record , bool includeParents )
+			public override RecordSelectCriteria GetPrioritizationSelectCriteria( DataRecord record , bool includeParents )
 			{
 				return ((ResultAreaRecord)record).GetPrioritizationSelectCriteria( includeParents );
 			}
@@ -1118,7 +1118,7 @@ using System.Xml.Serialization;
 				return database.RecordDatabase.ProjectTable;
 			}
 						
-			protected override void AssociateRecord(Record2 childRecord)
+			protected override void AssociateRecord(DataRecord childRecord)
 			{
 				ProjectRecord3 newRecord = (ProjectRecord3) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
@@ -1146,7 +1146,7 @@ using System.Xml.Serialization;
 				return database.RecordDatabase.TaskTable;
 			}
 						
-			protected override void AssociateRecord(Record2 childRecord)
+			protected override void AssociateRecord(DataRecord childRecord)
 			{
 				TaskRecord newRecord = (TaskRecord) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
@@ -1174,7 +1174,7 @@ using System.Xml.Serialization;
 				return database.RecordDatabase.ResultAreaTable;
 			}
 						
-			protected override void AssociateRecord(Record2 childRecord)
+			protected override void AssociateRecord(DataRecord childRecord)
 			{
 				ResultArea newRecord = (ResultArea) childRecord;
 				newRecord.ParentResultAreaId = record.ResultAreaId;
@@ -1202,7 +1202,7 @@ using System.Xml.Serialization;
 				return database.RecordDatabase.WishTable;
 			}
 						
-			protected override void AssociateRecord(Record2 childRecord)
+			protected override void AssociateRecord(DataRecord childRecord)
 			{
 				MotivationWish newRecord = (MotivationWish) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
@@ -1230,7 +1230,7 @@ using System.Xml.Serialization;
 				return database.RecordDatabase.DreamTable;
 			}
 						
-			protected override void AssociateRecord(Record2 childRecord)
+			protected override void AssociateRecord(DataRecord childRecord)
 			{
 				DreamGoal2 newRecord = (DreamGoal2) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
@@ -1258,7 +1258,7 @@ using System.Xml.Serialization;
 				return database.RecordDatabase.GuidingPrincipleTable;
 			}
 						
-			protected override void AssociateRecord(Record2 childRecord)
+			protected override void AssociateRecord(DataRecord childRecord)
 			{
 				GridRecord newRecord = (GridRecord) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;

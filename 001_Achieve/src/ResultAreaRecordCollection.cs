@@ -85,9 +85,9 @@ public class ResultAreaRecordCollection : ProjectItemsPage
     {
         ArrayList components = ((DatabaseContext)this.Database).Tables().ResultAreas().Find(criteria1);
         ArrayList arrayList = new ArrayList(components.Count);
-        foreach(ScheduleView dataRowViewRecordAdapter in components)
+        foreach(DataRecord dataRowViewRecordAdapter in components)
         {
-            Record2 record = this.FindMatchingRecord(dataRowViewRecordAdapter.DataRow);
+            DataRecord record = this.FindMatchingRecord(dataRowViewRecordAdapter.DataRow);
             if (record != null)
             {
                 arrayList.Add(record);
@@ -96,7 +96,7 @@ public class ResultAreaRecordCollection : ProjectItemsPage
         return arrayList;
     }
 
-    protected override Record2 CreateRecord(System.Data.DataRowView recordDRV)
+    protected override DataRecord CreateRecord(System.Data.DataRowView recordDRV)
     {
         return new ResultArea(recordDRV, this);
     }
@@ -108,22 +108,22 @@ public class ResultAreaRecordCollection : ProjectItemsPage
     /// Only valid ids are applied, so a null or invalid default leaves the new record's field
     /// unchanged. The base adjustment runs after these defaults are set.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record)
+    protected override void AdjustNewRecord(DataRecord record)
     {
         ResultAreaRecord artifactCategory1 = (ResultAreaRecord)record;
-        if (Record2.IsValidId(DefaultCategoryId))
+        if (DataRecord.IsValidId(DefaultCategoryId))
         {
             artifactCategory1.CategoryId = (Guid)DefaultCategoryId;
         }
-        if (Record2.IsValidId(DefaultParentResultAreaId))
+        if (DataRecord.IsValidId(DefaultParentResultAreaId))
         {
             artifactCategory1.ParentResultAreaId = (Guid)DefaultParentResultAreaId;
         }
-        if (Record2.IsValidId(DefaultLabelDataId))
+        if (DataRecord.IsValidId(DefaultLabelDataId))
         {
             artifactCategory1.LabelDataId = (Guid)DefaultLabelDataId;
         }
-        if (Record2.IsValidId(DefaultDefaultResourceId))
+        if (DataRecord.IsValidId(DefaultDefaultResourceId))
         {
             artifactCategory1.DefaultResourceId = (Guid)DefaultDefaultResourceId;
         }

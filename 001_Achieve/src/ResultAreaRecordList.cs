@@ -74,9 +74,9 @@ public class ResultAreaRecordList : ProjectItemsPage
 			ArrayList lResults = ((DatabaseContext)Database).Schema().PrincipleTable().GetSelect (pCriteria) ;
 			ArrayList lnewCollection = new ArrayList(lResults.Count) ;
 			
-			foreach (ScheduleView litem in lResults)
+			foreach (DataRecord litem in lResults)
 			{
-				Record2 lrd = FindMatchingRecord (litem.DataRow) ;
+				DataRecord lrd = FindMatchingRecord (litem.DataRow) ;
 				
 				if (lrd != null)
 					lnewCollection.Add (lrd) ;
@@ -88,7 +88,7 @@ public class ResultAreaRecordList : ProjectItemsPage
 	#region Protected Code
 
 	//---------------------- \\\\\\\\\\\\\\\\\\\\\\\\\\ Begin Protected 
-		protected override Record2 CreateRecord (DataRowView pDataRowView)
+		protected override DataRecord CreateRecord (DataRowView pDataRowView)
 		{
 		    return new GridRecord (pDataRowView, (LimitedRiskRecord)this) ;
 		}
@@ -102,13 +102,13 @@ public class ResultAreaRecordList : ProjectItemsPage
 		/// Fills in the current filter ids only when they are valid, then lets the base finish; the
 		/// cast assumes the ids hold Guids.
 		/// </summary>
-		protected override void AdjustNewRecord(Record2 pRecord)
+		protected override void AdjustNewRecord(DataRecord pRecord)
 		{
 		    PrincipleRecord lRecord = (PrincipleRecord)(object)pRecord;
 		    
-		    if (Record2.IsValid(DefaultResultAreaId))
+		    if (DataRecord.IsValid(DefaultResultAreaId))
 		       lRecord.ResultAreaId = (System.Guid)DefaultResultAreaId;
-		    if (Record2.IsValid(DefaultParentPrincipleId))
+		    if (DataRecord.IsValid(DefaultParentPrincipleId))
 		       lRecord.ParentPrincipleId = (System.Guid)DefaultParentPrincipleId;
 		
 		    base.AdjustNewRecord (pRecord);

@@ -50,7 +50,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         }
     }
 
-    public override Record2 CopyShallow() {
+    public override DataRecord CopyShallow() {
         MetricTrackingGroup record = new MetricTrackingGroup((MetricTrackingGroup) this);
         return record;
     }
@@ -59,12 +59,12 @@ public partial class RewardRecord : ScheduleRecordBase {
     /// A null table starts a fresh copy map, so a top-level call without a map still tracks which
     /// records were already copied.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable copiedRecords) {
+    public override DataRecord CopyDeep(Hashtable copiedRecords) {
         if (copiedRecords == null) {
             copiedRecords = new Hashtable();
         }
 
-        Record2 record = CopyShallow();
+        DataRecord record = CopyShallow();
         CopyRelatedRecordsTo((MetricTrackingGroup) record, copiedRecords);
 
         return record;
@@ -197,7 +197,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     /// Gives this reward the parent's goal. The check leaves GoalId alone when it already matches,
     /// because the setter cascades to children and can detach the parent.
     /// </summary>
-    public override void PropagateValues(Record2 parent) {
+    public override void PropagateValues(DataRecord parent) {
         RewardRecord parentGoalReward = parent as RewardRecord;
         if (parentGoalReward == null) {
             return;
@@ -212,7 +212,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     /// Unlike PropagateValues, this always runs the GoalId setter and its cascade when the parent
     /// is a reward.
     /// </summary>
-    public override void PropagateRelatedProperties(Record2 parent) {
+    public override void PropagateRelatedProperties(DataRecord parent) {
         RewardRecord parentGoalReward = parent as RewardRecord;
         if (parentGoalReward != null) {
             GoalId = parentGoalReward.GoalId;
@@ -288,7 +288,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     #region Properties
 
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId {
         get { return RewardId; }
         set { RewardId = (Guid) value; }
@@ -300,7 +300,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     /// </summary>
     public virtual MetricTrackingGroup ParentGoalReward {
         get {
-            Record2 parent = null;
+            DataRecord parent = null;
             if (HasPotentialParentInCollection()) {
                 if (Collection != null) {
                     parent = Collection.GetParentRecord(this);
@@ -317,7 +317,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         }
     }
 
-    public override Record2 ParentRecord {
+    public override DataRecord ParentRecord {
         get { return ParentGoalReward; }
     }
 
@@ -389,7 +389,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     [Column("Title")]
     [FieldName("Title")]
-    [ContactEntity("Title", SearchableFieldType.Default)]
+    [SearchableField("Title", SearchableFieldType.Default)]
     public virtual string Title {
         get {
             return (this[2] as string) ?? String.Empty;
@@ -399,7 +399,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         }
     }
    
-    [ContactEntity("Description", SearchableFieldType.Default)]
+    [SearchableField("Description", SearchableFieldType.Default)]
     [FieldName("Description")]
     [Column("Description")]
     public virtual string Description {
@@ -413,7 +413,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     [FieldName("Condition")]
     [Column("Condition")]
-    [ContactEntity("Condition", SearchableFieldType.Default)]
+    [SearchableField("Condition", SearchableFieldType.Default)]
     public virtual string Condition {
         get {
             return (this[4] as string) ?? String.Empty;
@@ -453,7 +453,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     [FieldName("PriorityText")]
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     public virtual string PriorityText {
         get {
             int priority = Priority;
@@ -487,7 +487,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     [FieldName("DateAwarded")]
     [Column("DateAwarded")]
-    [ContactEntity("DateAwarded", SearchableFieldType.Date)]
+    [SearchableField("DateAwarded", SearchableFieldType.Date)]
     public virtual DateTime DateAwarded {
         get {
             return (this[9] as DateTime?) ?? DateTime.MinValue;
@@ -645,7 +645,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     #region Children
-    public class RecordExpansionItem : Record2.ExpansionComboBase {
+    public class RecordExpansionItem : DataRecord.ExpansionComboBase {
         public RecordExpansionItem(RewardRecord p) : base(p.IsExpanded, p.Title, p) {}
     }
 
@@ -658,7 +658,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         /// Two rewards rank against each other only when they share both goal and parent. A record
         /// that is not a reward is never related.
         /// </summary>
-        public override bool AreRelated(Record2 record1, Record2 record2) {
+        public override bool AreRelated(DataRecord record1, DataRecord record2) {
 
             RewardRecord reward1 = record1 as RewardRecord;
             RewardRecord reward2 = record2 as RewardRecord;
@@ -678,11 +678,11 @@ public partial class RewardRecord : ScheduleRecordBase {
             return true;            
         }
 
-        protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record) {
+        protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record) {
             return ((RewardRecord) record).GetPrioritizationRelatedRecordCriteria();
         }
 
-        public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool topLevel) {
+        public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool topLevel) {
             return ((RewardRecord) record).GetPrioritizationSelectCriteria(topLevel);
         }
 
@@ -704,7 +704,7 @@ public partial class RewardRecord : ScheduleRecordBase {
             return Database.RewardsSnP.Value;
         }
 
-        protected override void AssociateRecord(Record2 r) {            
+        protected override void AssociateRecord(DataRecord r) {            
             MetricTrackingGroup reward = (MetricTrackingGroup) r;
             // Adding a reward to this collection re-parents it, and the cache is cleared so the
             // next read reloads the child rows.

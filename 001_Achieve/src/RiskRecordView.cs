@@ -53,10 +53,10 @@ public partial class RiskRecordView:ProjectItemsPage
 	{
 		System.Collections.ArrayList found=((DatabaseContext)Database).a().a().FindRecords(criteria);
 		System.Collections.ArrayList matches=new System.Collections.ArrayList(found.Count);
-		Record2 record;
+		DataRecord record;
 		// Rows found in the table are mapped back to records already held by this view; rows with
 		// no loaded record are skipped, so the result can be shorter than the table match.
-		foreach(ScheduleView item in found)
+		foreach(DataRecord item in found)
 		{
 			record=base.FindMatchingRecord(item.DataRow);
 			if(record != null)
@@ -67,7 +67,7 @@ public partial class RiskRecordView:ProjectItemsPage
 		return matches;
 	}
 	
-	protected override Record2 CreateRecord(System.Data.DataRowView rowView)
+	protected override DataRecord CreateRecord(System.Data.DataRowView rowView)
 	{
 		return new LimitedRiskRecord(rowView,this);
 	}
@@ -77,18 +77,18 @@ public partial class RiskRecordView:ProjectItemsPage
 		return typeof(LimitedRiskRecord);
 	}
 	
-	protected override void AdjustNewRecord(Record2 newRecord)
+	protected override void AdjustNewRecord(DataRecord newRecord)
 	{
 		RiskRecord risk=(RiskRecord)newRecord;
 		
-		// The default id is cast to Guid only when the Record2.a check passes on it, so a cleared
+		// The default id is cast to Guid only when the DataRecord.a check passes on it, so a cleared
 		// default leaves the field untouched.
-		if(Record2.a(DefaultProjectId))
+		if(DataRecord.a(DefaultProjectId))
 		{
 			risk.ProjectId=(System.Guid)DefaultProjectId;
 		}
 		
-		if(Record2.a(DefaultParentRiskId))
+		if(DataRecord.a(DefaultParentRiskId))
 		{
 			risk.ParentRiskId=(System.Guid)DefaultParentRiskId;
 		}

@@ -19,7 +19,7 @@ public class RiskRecord : ScheduleRecordBase
         // row the table supplies.
         database.ProjectData().Risks().AddRecord(this);
         // a unique ID needs to be created for each element
-        if (!Record2.DataIsValid(RiskId))
+        if (!DataRecord.DataIsValid(RiskId))
         {
             RiskId = Guid.NewGuid();
         }
@@ -34,7 +34,7 @@ public class RiskRecord : ScheduleRecordBase
         {
             manager.ProjectData().Risks().CopyRecord(record, this);
             // a unique ID needs to be created for each element
-            if (!Record2.DataIsValid(RiskId))
+            if (!DataRecord.DataIsValid(RiskId))
             {
                 RiskId = Guid.NewGuid();
             }
@@ -48,7 +48,7 @@ public class RiskRecord : ScheduleRecordBase
     public RiskRecord(DataRowView row, LimitedRiskRecord owner)
         : base(row, owner)
     {
-        if (!Record2.DataIsValid(RiskId))
+        if (!DataRecord.DataIsValid(RiskId))
         {
             RiskId = Guid.NewGuid();
         }
@@ -57,7 +57,7 @@ public class RiskRecord : ScheduleRecordBase
     public RiskRecord(DataRow row)
         : base(row)
     {
-        if (!Record2.DataIsValid(RiskId))
+        if (!DataRecord.DataIsValid(RiskId))
         {
             RiskId = Guid.NewGuid();
         }
@@ -66,7 +66,7 @@ public class RiskRecord : ScheduleRecordBase
 
     #region	"Copy and Search"
 
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         // This cast holds only when the record is a LimitedRiskRecord; a plain RiskRecord makes it
         // throw InvalidCastException.
@@ -74,7 +74,7 @@ public class RiskRecord : ScheduleRecordBase
         return copy;
     }
 
-    public override Record2 CopyDeep(Hashtable copies)
+    public override DataRecord CopyDeep(Hashtable copies)
     {
         // The map of copies made so far is created when the caller passes none, and it is shared
         // by the child copies so a record is not copied twice.
@@ -82,7 +82,7 @@ public class RiskRecord : ScheduleRecordBase
         {
             copies = new Hashtable();
         }
-        Record2 copy = CopyShallow();
+        DataRecord copy = CopyShallow();
         // The child risks are copied after the parent copy exists, so that each child copy can
         // point at it.
         CopyChildRisks((LimitedRiskRecord)copy, copies);
@@ -172,7 +172,7 @@ public class RiskRecord : ScheduleRecordBase
 
     public override bool HasPotentialParentInCollection()
     {
-        return Record2.DataIsValid(ParentRiskId);
+        return DataRecord.DataIsValid(ParentRiskId);
     }
 
     protected override ArrayList GetIDFieldNames()
@@ -228,7 +228,7 @@ public class RiskRecord : ScheduleRecordBase
         return IsExpanded;
     }
 
-    public override void PropagateValues(Record2 record)
+    public override void PropagateValues(DataRecord record)
     {
         RiskRecord risk = record as RiskRecord;
         if (risk == null)
@@ -242,7 +242,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    public override void PropagateRelatedProperties(Record2 record)
+    public override void PropagateRelatedProperties(DataRecord record)
     {
         RiskRecord risk = record as RiskRecord;
         if (risk != null)
@@ -320,7 +320,7 @@ public class RiskRecord : ScheduleRecordBase
     /// <summary>
     /// RecordId provides generic access to the Risk ID field
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get { return RiskId; }
@@ -335,7 +335,7 @@ public class RiskRecord : ScheduleRecordBase
     {
         get
         {
-            Record2 result = null;
+            DataRecord result = null;
 
             // The parent is looked for first in the owning collection and then in the database
             // table, and only when a valid parent id is set.
@@ -357,7 +357,7 @@ public class RiskRecord : ScheduleRecordBase
         set {SetParent (value);}
     }
 
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
         get { return ParentProjectRisk; }
     }
@@ -380,7 +380,7 @@ public class RiskRecord : ScheduleRecordBase
         {
             // An empty or invalid Guid is stored as DBNull, and the getter returns DBNull as
             // Guid.Empty, so an empty id reads back unchanged.
-            if (Record2.DataIsValid(value))
+            if (DataRecord.DataIsValid(value))
             {
                 this[0] = value;
             }
@@ -401,7 +401,7 @@ public class RiskRecord : ScheduleRecordBase
             return value is DBNull ? Guid.Empty : (Guid)value;
         }
         set {
-            if (Record2.DataIsValid(value)) {
+            if (DataRecord.DataIsValid(value)) {
                 this[1] = value;
             } else {
                 this[1] = System.DBNull.Value;
@@ -427,29 +427,29 @@ public class RiskRecord : ScheduleRecordBase
     }
 
     [Column("Title")]
-    [ContactEntity("Title", SearchableFieldType.Text)]
+    [SearchableField("Title", SearchableFieldType.Text)]
     [FieldName("Title")]
     public virtual string Title
     {
-        get { return Record2.GetSafeValue(this[2], string.Empty); }
+        get { return DataRecord.GetSafeValue(this[2], string.Empty); }
         set { this[2] = value; }
     }
 
     [FieldName("Description")]
     [Column("Description")]
-    [ContactEntity("Description", SearchableFieldType.Text)]
+    [SearchableField("Description", SearchableFieldType.Text)]
     public virtual string Description
     {
-        get { return Record2.GetSafeValue(this[3], string.Empty); }
+        get { return DataRecord.GetSafeValue(this[3], string.Empty); }
         set { this[3] = value; }
     }
 
     [Column("Owners")]
-    [ContactEntity("Owners", SearchableFieldType.Text)]
+    [SearchableField("Owners", SearchableFieldType.Text)]
     [FieldName("Owners")]
     public virtual string Owners
     {
-        get { return Record2.GetSafeValue(this[4], string.Empty); }
+        get { return DataRecord.GetSafeValue(this[4], string.Empty); }
         set { this[4] = value; }
     }
 
@@ -457,7 +457,7 @@ public class RiskRecord : ScheduleRecordBase
     [FieldName("Probability")]
     public virtual int Probability
     {
-        get { return Record2.GetSafeValue(this[5], 0); }
+        get { return DataRecord.GetSafeValue(this[5], 0); }
         set { this[5] = value; }
     }
 
@@ -465,7 +465,7 @@ public class RiskRecord : ScheduleRecordBase
     [Column("Severity")]
     public virtual int Severity
     {
-        get { return Record2.GetSafeValue(this[6], 0); }
+        get { return DataRecord.GetSafeValue(this[6], 0); }
         set { this[6] = value; }
     }
 
@@ -487,46 +487,46 @@ public class RiskRecord : ScheduleRecordBase
         set { this[7] = value; }
     }
 
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     [FieldName("PriorityText")]
     public virtual string PriorityText
     {
         get
         {
             int priority = Priority;
-            return Record2.PriorityToText(priority);
+            return DataRecord.PriorityToText(priority);
         }
 
         set
         {
-            Priority = Record2.TextToPriority (value);
+            Priority = DataRecord.TextToPriority (value);
         }
     }
 
-    [ContactEntity("Detection", SearchableFieldType.Text)]
+    [SearchableField("Detection", SearchableFieldType.Text)]
     [FieldName("Detection")]
     [Column("Detection")]
     public virtual string Detection
     {
-        get { return Record2.GetSafeValue(this[8], string.Empty); }
+        get { return DataRecord.GetSafeValue(this[8], string.Empty); }
         set { this[8] = value; }
     }
 
     [FieldName("Prevention")]
-    [ContactEntity("Prevention", SearchableFieldType.Text)]
+    [SearchableField("Prevention", SearchableFieldType.Text)]
     [Column("Prevention")]
     public virtual string Prevention
     {
-        get { return Record2.GetSafeValue(this[9], string.Empty); }
+        get { return DataRecord.GetSafeValue(this[9], string.Empty); }
         set { this[9] = value; }
     }
 
-    [ContactEntity("Mitigation", SearchableFieldType.Text)]
+    [SearchableField("Mitigation", SearchableFieldType.Text)]
     [FieldName("Mitigation")]
     [Column("Mitigation")]
     public virtual string Mitigation
     {
-        get { return Record2.GetSafeValue(this[10], string.Empty); }
+        get { return DataRecord.GetSafeValue(this[10], string.Empty); }
         set { this[10] = value; }
     }
 
@@ -543,7 +543,7 @@ public class RiskRecord : ScheduleRecordBase
             return value is DBNull ? Guid.Empty : (Guid)value;
         }
         set {
-            if (Record2.DataIsValid(value)) {
+            if (DataRecord.DataIsValid(value)) {
                 this[11] = value;
             } else {
                 this[11] = System.DBNull.Value;
@@ -555,7 +555,7 @@ public class RiskRecord : ScheduleRecordBase
     [FieldName("IsExpanded")]
     public virtual bool IsExpanded
     {
-        get { return Record2.GetSafeValue(this[12], true); }
+        get { return DataRecord.GetSafeValue(this[12], true); }
         set { this[12] = value; }
     }
 
@@ -757,7 +757,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    public class NameLevelExpansionItem : Record2.ExpansionComboBase
+    public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
     {
         public NameLevelExpansionItem(RiskRecord risk)
             : base (risk.IsExpanded, risk.Title, risk)
@@ -771,7 +771,7 @@ public class RiskRecord : ScheduleRecordBase
         {
         }
 
-        public override bool AreRelated(Record2 first, Record2 second)
+        public override bool AreRelated(DataRecord first, DataRecord second)
         {
             RiskRecord firstRisk = first as RiskRecord;
             RiskRecord secondRisk = second as RiskRecord;
@@ -793,12 +793,12 @@ public class RiskRecord : ScheduleRecordBase
             return true;
         }
 
-        protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+        protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
         {
             return ((RiskRecord)record).GetPrioritizationRelatedRecordCriteria();
         }
 
-        public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool wholeProject)
+        public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool wholeProject)
         {
             return ((RiskRecord)record).GetPrioritizationSelectCriteria(wholeProject);
         }
@@ -827,7 +827,7 @@ public class RiskRecord : ScheduleRecordBase
             return this.database.ProjectData().Risks();
         }
 
-        protected override void AssociateRecord(Record2 record)
+        protected override void AssociateRecord(DataRecord record)
         {
             LimitedRiskRecord risk = (LimitedRiskRecord)record;
             // A record added to this collection is made a child of the owning risk, and the cached

@@ -4,9 +4,9 @@ using System.Collections;
 using Dalriza.Record;
 using Dalriza.Achieve.CRM;
 
-[ClassDisplay("MiddleName")]
-[ClassDisplay("FirstName")]
-[ClassDisplay("LastName")]
+[Caption("MiddleName")]
+[Caption("FirstName")]
+[Caption("LastName")]
 public partial class Contact : ContactEntity, IInformationFormProvider
 {
 	#region Constructors and Destructors
@@ -195,7 +195,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 		}
 	}
 	
-	[AttachmentDraft("DiscussionItemCount")]
+	[Label("DiscussionItemCount")]
 	public virtual int DiscussionItemCount
 	{
 		get
@@ -211,133 +211,133 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 		}
 	}
 	
-	[AttachmentDraft("OfficePhoneNumber")]
+	[Label("OfficePhoneNumber")]
 	public virtual string OfficePhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Office); }
 		set { SetPhoneNumber(PhoneType.Office, value); }
 	}
 	
-	[AttachmentDraft("HomePhoneNumber")]
+	[Label("HomePhoneNumber")]
 	public virtual string HomePhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Home); }
 		set { SetPhoneNumber(PhoneType.Home, value); }
 	}
 	
-	[AttachmentDraft("BusinessPhoneNumber")]
+	[Label("BusinessPhoneNumber")]
 	public virtual string BusinessPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Business); }
 		set { SetPhoneNumber(PhoneType.Business, value); }
 	}
 	
-	[AttachmentDraft("AssistantPhoneNumber")]
+	[Label("AssistantPhoneNumber")]
 	public virtual string AssistantPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Assistant); }
 		set { SetPhoneNumber(PhoneType.Assistant, value); }
 	}
 	
-	[AttachmentDraft("BusinessFaxNumber")]
+	[Label("BusinessFaxNumber")]
 	public virtual string BusinessFaxNumber
 	{
 		get { return GetPhoneNumber(PhoneType.BusinessFax); }
 		set { SetPhoneNumber(PhoneType.BusinessFax, value); }
 	}
 	
-	[AttachmentDraft("CallbackPhoneNumber")]
+	[Label("CallbackPhoneNumber")]
 	public virtual string CallbackPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Callback); }
 		set { SetPhoneNumber(PhoneType.Callback, value); }
 	}
 	
-	[AttachmentDraft("CompanyPhoneNumber")]
+	[Label("CompanyPhoneNumber")]
 	public virtual string CompanyPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Company); }
 		set { SetPhoneNumber(PhoneType.Company, value); }
 	}
 	
-	[AttachmentDraft("HomeFaxNumber")]
+	[Label("HomeFaxNumber")]
 	public virtual string HomeFaxNumber
 	{
 		get { return GetPhoneNumber(PhoneType.HomeFax); }
 		set { SetPhoneNumber(PhoneType.HomeFax, value); }
 	}
 	
-	[AttachmentDraft("CarPhoneNumber")]
+	[Label("CarPhoneNumber")]
 	public virtual string CarPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Car); }
 		set { SetPhoneNumber(PhoneType.Car, value); }
 	}
 	
-	[AttachmentDraft("MobilePhoneNumber")]
+	[Label("MobilePhoneNumber")]
 	public virtual string MobilePhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Mobile); }
 		set { SetPhoneNumber(PhoneType.Mobile, value); }
 	}
 	
-	[AttachmentDraft("ISDNPhoneNumber")]
+	[Label("ISDNPhoneNumber")]
 	public virtual string ISDNPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.ISDN); }
 		set { SetPhoneNumber(PhoneType.ISDN, value); }
 	}
 	
-	[AttachmentDraft("OtherPhoneNumber")]
+	[Label("OtherPhoneNumber")]
 	public virtual string OtherPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Other); }
 		set { SetPhoneNumber(PhoneType.Other, value); }
 	}
 	
-	[AttachmentDraft("PagerNumber")]
+	[Label("PagerNumber")]
 	public virtual string PagerNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Pager); }
 		set { SetPhoneNumber(PhoneType.Pager, value); }
 	}
 	
-	[AttachmentDraft("PrimaryPhoneNumber")]
+	[Label("PrimaryPhoneNumber")]
 	public virtual string PrimaryPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Primary); }
 		set { SetPhoneNumber(PhoneType.Primary, value); }
 	}
 	
-	[AttachmentDraft("RadioPhoneNumber")]
+	[Label("RadioPhoneNumber")]
 	public virtual string RadioPhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Radio); }
 		set { SetPhoneNumber(PhoneType.Radio, value); }
 	}
 	
-	[AttachmentDraft("TelexNumber")]
+	[Label("TelexNumber")]
 	public virtual string TelexNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Telex); }
 		set { SetPhoneNumber(PhoneType.Telex, value); }
 	}
 	
-	[AttachmentDraft("TTY_TDDNumber")]
+	[Label("TTY_TDDNumber")]
 	public virtual string TTY_TDDNumber
 	{
 		get { return GetPhoneNumber(PhoneType.TTY_TDD); }
 		set { SetPhoneNumber(PhoneType.TTY_TDD, value); }
 	}
 	
-	[AttachmentDraft("Business2PhoneNumber")]
+	[Label("Business2PhoneNumber")]
 	public virtual string Business2PhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Business2); }
 		set { SetPhoneNumber(PhoneType.Business2, value); }
 	}
 	
-	[AttachmentDraft("Home2PhoneNumber")]
+	[Label("Home2PhoneNumber")]
 	public virtual string Home2PhoneNumber
 	{
 		get { return GetPhoneNumber(PhoneType.Home2); }
@@ -364,7 +364,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	public AvailabilityRecord(DatabaseContext db)
 	{
 		db.TableProvider.AvailabilityTable.InitializeRecord(this);
-		if (!Record2.IsValidId(AvailabilityId))
+		if (!DataRecord.IsValidId(AvailabilityId))
 			AvailabilityId = Guid.NewGuid();
 	}
 	
@@ -376,7 +376,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		if (db != null)
 		{
 			((DatabaseContext)db).TableProvider.AvailabilityTable.CopyRecord(orig, this);
-			if (!Record2.IsValidId(AvailabilityId))
+			if (!DataRecord.IsValidId(AvailabilityId))
 				AvailabilityId = Guid.NewGuid();
 		}
 		else
@@ -385,17 +385,17 @@ public class AvailabilityRecord : ScheduleRecordBase
 	
 	public AvailabilityRecord(System.Data.DataRowView view, LimitedRiskRecord list) : base(view, list)
 	{
-		if (!Record2.IsValidId(AvailabilityId))
+		if (!DataRecord.IsValidId(AvailabilityId))
 			AvailabilityId = Guid.NewGuid();
 	}
 	
 	public AvailabilityRecord(System.Data.DataRow dr) : base(dr)
 	{
-		if (!Record2.IsValidId(AvailabilityId))
+		if (!DataRecord.IsValidId(AvailabilityId))
 			AvailabilityId = Guid.NewGuid();
 	}
 	
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The cast throws InvalidCastException unless this instance is a SortableAvailability.
 		SortableAvailability copy = new SortableAvailability((SortableAvailability)this);
@@ -406,11 +406,11 @@ public class AvailabilityRecord : ScheduleRecordBase
 	/// A null map is replaced so callers may pass null. The shallow copy is made first, and its
 	/// members are then filled using the map.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable copies)
+	public override DataRecord CopyDeep(Hashtable copies)
 	{
 		if (copies == null)
 			copies = new Hashtable();
-		Record2 copy = CopyShallow();
+		DataRecord copy = CopyShallow();
 		CopyDeepMembers((SortableAvailability)copy, copies);
 		return copy;
 	}
@@ -491,7 +491,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		}
 	}
 	
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -517,7 +517,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		set
 		{
 			// An id that fails IsValidId is stored as DBNull rather than as the value itself.
-			if (Record2.IsValidId(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = DBNull.Value;
@@ -535,7 +535,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsValidId(value))
+			if (DataRecord.IsValidId(value))
 				this[1] = value;
 			else
 				this[1] = DBNull.Value;
@@ -557,12 +557,12 @@ public class AvailabilityRecord : ScheduleRecordBase
 	
 	[FieldName("StartDate")]
 	[Column("StartDate")]
-	[ContactEntity("StartDate", SearchableFieldType.Date)]
+	[SearchableField("StartDate", SearchableFieldType.Date)]
 	public virtual DateTime StartDate
 	{
 		get
 		{
-			return Record2.ToDateTime(this[2]);
+			return DataRecord.ToDateTime(this[2]);
 		}
 	}
 	
@@ -576,13 +576,13 @@ public class AvailabilityRecord : ScheduleRecordBase
 	}
 	
 	[Column("EndDate")]
-	[ContactEntity("EndDate", SearchableFieldType.Date)]
+	[SearchableField("EndDate", SearchableFieldType.Date)]
 	[FieldName("EndDate")]
 	public virtual DateTime EndDate
 	{
 		get
 		{
-			return Record2.ToDateTime(this[3]);
+			return DataRecord.ToDateTime(this[3]);
 		}
 	}
 	
@@ -592,7 +592,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ToInt32(this[4], 0);
+			return DataRecord.ToInt32(this[4], 0);
 		}
 		set
 		{
@@ -606,7 +606,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ToBoolean(this[5], false);
+			return DataRecord.ToBoolean(this[5], false);
 		}
 		set
 		{

@@ -62,7 +62,7 @@ public partial class AvailabilityCalculator {
 
 	public AssignmentLookup GetCalendar(object resourceId, object projectId) {
 		// Invalid project or resource ids return null and nothing is cached.
-		if (!Record2.IsValidId(resourceId) || !Record2.IsValidId(projectId)) {
+		if (!DataRecord.IsValidId(resourceId) || !DataRecord.IsValidId(projectId)) {
 			return null;
 		}
 		PairKey key = new PairKey((IComparable)projectId, (IComparable)resourceId);
@@ -79,7 +79,7 @@ public partial class AvailabilityCalculator {
 	}
 
 	public AssignmentSource GetTask(object taskId) {
-		if (Record2.IsValidId(taskId)) {
+		if (DataRecord.IsValidId(taskId)) {
 			return m_Scheduler.Leveler.GetSource(taskId);
 		}
 		return null;
@@ -194,7 +194,7 @@ public partial class AvailabilityCalculator {
 				foreach (TaskResource sworp in source.Resources) {
 					// Invalid and repeated resource ids are skipped, so each resource gets at most
 					// one allocation.
-					if (Record2.IsValidId(sworp.ResourceId) && !addedResources.ContainsKey(sworp.ResourceId)) {
+					if (DataRecord.IsValidId(sworp.ResourceId) && !addedResources.ContainsKey(sworp.ResourceId)) {
 						addedResources[sworp.ResourceId] = true;
 						candidateResource = GetResource(sworp.ResourceId);
 						resourceIndex = GetCalendar(sworp.ResourceId, source.ProjectId);

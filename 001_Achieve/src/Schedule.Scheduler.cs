@@ -132,7 +132,7 @@ public partial class ProjectScheduler {
 	}
 	public static SchedulePriorityLevel GetPriorityLevel(int priorityValue) {
 		// Medium, low and lowest ranges all collapse into the Cs level, as does any unknown range.
-		switch (Record2.DetermineRange(priorityValue)) {
+		switch (DataRecord.DetermineRange(priorityValue)) {
 			case PriorityRange.HighestRange:
 				return SchedulePriorityLevel.As;
 			case PriorityRange.HighRange:
@@ -326,10 +326,10 @@ public partial class ScheduledProject {
 		// The highest range across the whole ancestor chain decides first, e.g. ranges 1,3 against
 		// 2,2 gives 3 against 2.
 		foreach(ScheduledProject tempsp in theseResources) {
-			highestPriority = Math.Max(highestPriority,(int)Record2.DetermineRange(tempsp.Priority));
+			highestPriority = Math.Max(highestPriority,(int)DataRecord.DetermineRange(tempsp.Priority));
 		}
 		foreach(ScheduledProject tempsp in thoseResources) {
-			candidateHighestPriority = Math.Max(candidateHighestPriority,(int)Record2.DetermineRange(tempsp.Priority));
+			candidateHighestPriority = Math.Max(candidateHighestPriority,(int)DataRecord.DetermineRange(tempsp.Priority));
 		}
 		if(highestPriority!=candidateHighestPriority) {
 			compareToResult = highestPriority.CompareTo(candidateHighestPriority);
@@ -403,7 +403,7 @@ public partial class ScheduledProject {
 		}
 		m_ScheduledResources = new ArrayList();
 		Guid resourceId = GetResourceId();
-		if (Record2.IsValidId(resourceId)) {
+		if (DataRecord.IsValidId(resourceId)) {
 			m_ScheduledResources.Add(resourceId);
 		}
 		ArrayList projectAssignments = ((ContactBeliefCollection)m_Project.ProjectWorkResources).GetItems();

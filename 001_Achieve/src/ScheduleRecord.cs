@@ -1,6 +1,5 @@
 using System.Data;
 
-using Dalriza.Database;
 using Dalriza.Record;
 
 /// <summary>

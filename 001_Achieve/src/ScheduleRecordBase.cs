@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 using Dalriza.Common;
-using Dalriza.Database;
 using Dalriza.Record;
 
 #region Abstract classes
@@ -10,7 +9,7 @@ using Dalriza.Record;
 /// <summary>
 /// Represents an Achieve record.
 /// </summary>
-public abstract class ScheduleRecordBase : ScheduleView
+public abstract class ScheduleRecordBase : DataRecord
 {
 	#region Constructors
 	
@@ -73,7 +72,7 @@ public abstract class ScheduleRecordBase : ScheduleView
     /// Copies only when the new owner's RecordId is a Guid, since that value becomes each copy's
     /// OwnerId; otherwise nothing is copied.
     /// </summary>
-    protected void CopyOwnedRecords(ProjectDataSet database, Record2 owner, Hashtable copies)
+    protected void CopyOwnedRecords(ProjectDataSet database, DataRecord owner, Hashtable copies)
     {
         if (database != null && owner != null && owner.RecordId is Guid)
         {

@@ -16,7 +16,7 @@ public partial class ShortcutRecordCollection : LimitedRiskRecord {
     #endregion Constructors
 
     #region Overrides
-    protected override Record2 CreateRecord(DataRowView dataRowView) {
+    protected override DataRecord CreateRecord(DataRowView dataRowView) {
         return new ShortcutRecord(dataRowView, this);
     }
 
@@ -45,10 +45,10 @@ public partial class ShortcutRecordCollection : LimitedRiskRecord {
         ArrayList returnList = new ArrayList(loadedRecords.Count);
 
         //convert to session cached version
-        foreach (ScheduleView r in loadedRecords) {
+        foreach (DataRecord r in loadedRecords) {
             // A loaded row with no matching record in this collection is dropped, so the result
             // can be shorter than the rows loaded.
-            Record2 record = FindMatchingRecord(r.DataRow);
+            DataRecord record = FindMatchingRecord(r.DataRow);
             if (record != null) {
                 returnList.Add(record);
             }

@@ -109,7 +109,7 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 
 
 	[FieldNameAttribute("AssignmentText")]
-	[AttachmentDraft("AssignmentText")]
+	[Label("AssignmentText")]
 	public virtual string AssignmentText
 	{
 		get
@@ -123,7 +123,7 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 	}
 
 
-	[AttachmentDraft("ResourceName")]
+	[Label("ResourceName")]
 	public virtual string ResourceName
 	{
 		get

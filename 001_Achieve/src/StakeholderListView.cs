@@ -56,9 +56,9 @@ StakeholderListView
 		// returned list can be shorter than the selection.
 		ArrayList selResults = Database.GetTables().GetProjectStakeholders().SelectTyped(sc);
 		ArrayList records = new ArrayList(selResults.Count);
-		foreach (ScheduleView res in selResults)
+		foreach (DataRecord res in selResults)
 		{
-			Record2 rec = FindMatchingRecord(res.DataRow);
+			DataRecord rec = FindMatchingRecord(res.DataRow);
 			if (rec != null)
 			{
 				records.Add(rec);
@@ -66,7 +66,7 @@ StakeholderListView
 		}
 		return records;
 	}
-	protected override Record2 CreateRecord(DataRowView dataRowView)
+	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
 		return new ProjectStakeholder(dataRowView, this);
 	}
@@ -74,18 +74,18 @@ StakeholderListView
 	{
 		return typeof(ProjectStakeholder);
 	}
-	protected override void AdjustNewRecord(Record2 record)
+	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// New records are cast to Stakeholder, so this view must only create types derived from
 		// it.
 		Stakeholder stakeholder = (Stakeholder)record;
 		// Defaults are applied only when they hold a non-empty Guid; a null or empty default
 		// leaves the field as the table initialized it.
-		if (Record2.IsGuidContent(DefaultProjectId))
+		if (DataRecord.IsGuidContent(DefaultProjectId))
 		{
 			stakeholder.ProjectId = (Guid)DefaultProjectId;
 		}
-		if (Record2.IsGuidContent(DefaultParentStakeholderId))
+		if (DataRecord.IsGuidContent(DefaultParentStakeholderId))
 		{
 			stakeholder.ParentStakeholderId = (Guid)DefaultParentStakeholderId;
 		}

@@ -58,8 +58,8 @@ public class StrategyBrowser : ProjectItemsPage {
         // rows are skipped.
         ArrayList dataViewCollection = ((DatabaseContext)Database).a().a().a(selectCriteria);
         ArrayList recordCollection = new ArrayList(dataViewCollection.Count);
-        Record2 record;
-        foreach (ScheduleView dataView in dataViewCollection) {
+        DataRecord record;
+        foreach (DataRecord dataView in dataViewCollection) {
             record = FindMatchingRecord(dataView.DataRow);
             if (record != null) {
                 recordCollection.Add(record);
@@ -67,7 +67,7 @@ public class StrategyBrowser : ProjectItemsPage {
         }
         return recordCollection;
     }
-    protected override Record2 CreateRecord(DataRowView p_dataView)
+    protected override DataRecord CreateRecord(DataRowView p_dataView)
     {
         return new DecisionRecord(p_dataView, this);
     }
@@ -78,15 +78,15 @@ public class StrategyBrowser : ProjectItemsPage {
     }
 
     /// <summary>
-    /// Each default is applied only when the Record2.a check on it passes. A non-Guid default makes
+    /// Each default is applied only when the DataRecord.a check on it passes. A non-Guid default makes
     /// the cast throw.
     /// </summary>
-    protected override void AdjustNewRecord(Record2 record) {
+    protected override void AdjustNewRecord(DataRecord record) {
         StrategyItem strategy = (StrategyItem) record;
-        if (Record2.a(DefaultProjectId)) {
+        if (DataRecord.a(DefaultProjectId)) {
             strategy.ProjectId = (System.Guid) DefaultProjectId; 
         }
-        if (Record2.a(DefaultParentStrategyId)) {
+        if (DataRecord.a(DefaultParentStrategyId)) {
             strategy.ParentStrategyId = (System.Guid) DefaultParentStrategyId; 
         }
         base.AdjustNewRecord(record);

@@ -36,7 +36,7 @@ public class Task : ScheduleRecordBase
      :base()
     {
       context.GetTables().GetTaskTable().InitializeRecord(this);
-      if(Record2.IsValidId(this.TaskId) == false)
+      if(DataRecord.IsValidId(this.TaskId) == false)
       {
         this.TaskId = Guid.NewGuid();
       }
@@ -60,7 +60,7 @@ public class Task : ScheduleRecordBase
       
       // If the copied id is not valid, a fresh Guid is assigned so the copy never holds an empty
       // key.
-      if(Record2.IsValidId(this.TaskId) == false)
+      if(DataRecord.IsValidId(this.TaskId) == false)
       {
         this.TaskId = Guid.NewGuid();
       }
@@ -72,7 +72,7 @@ public class Task : ScheduleRecordBase
     /// </summary>
     public Task (DataRowView rowView, LimitedRiskRecord owner): base(rowView, owner)
     {
-      if(Record2.IsValidId(this.TaskId) == false)
+      if(DataRecord.IsValidId(this.TaskId) == false)
       {
         this.TaskId = Guid.NewGuid();
       }
@@ -84,7 +84,7 @@ public class Task : ScheduleRecordBase
     /// </summary>
     public Task (DataRow row): base(row)
     {
-      if(Record2.IsValidId(this.TaskId) == false)
+      if(DataRecord.IsValidId(this.TaskId) == false)
       {
         this.TaskId = Guid.NewGuid();
       }
@@ -94,7 +94,7 @@ public class Task : ScheduleRecordBase
     /// The copy is made through the TaskRecord copy constructor, so only this record's own fields
     /// are copied and nothing related is copied.
     /// </summary>
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
       TaskRecord copy = new TaskRecord((TaskRecord)this);
 
@@ -105,7 +105,7 @@ public class Task : ScheduleRecordBase
     /// A null table is replaced with a new one. The same table is passed down to every related
     /// copy, so one deep copy shares a single map of records already copied.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable copiedRecords)
+    public override DataRecord CopyDeep(Hashtable copiedRecords)
     {
       if(copiedRecords == null)
       {
@@ -113,7 +113,7 @@ public class Task : ScheduleRecordBase
       }
       // The shallow copy must exist before related records are copied, because each related copy
       // is repointed at it.
-      Record2 copy = this.CopyShallow();
+      DataRecord copy = this.CopyShallow();
       
       this.CopyRelatedRecords((TaskRecord)copy, copiedRecords);
       
@@ -240,7 +240,7 @@ public class Task : ScheduleRecordBase
     /// </summary>
     public override bool HasPotentialParentInCollection()
     {
-      return Record2.IsValidId(this.ParentTaskId);
+      return DataRecord.IsValidId(this.ParentTaskId);
     }
 
     /// <summary>
@@ -425,7 +425,7 @@ public class Task : ScheduleRecordBase
     /// differs, because both setters cascade to every child and may detach this task from its
     /// parent. Non-Task records are ignored.
     /// </summary>
-    public override void PropagateValues(Record2 record)
+    public override void PropagateValues(DataRecord record)
     {
       Task source = record as Task;
 
@@ -449,7 +449,7 @@ public class Task : ScheduleRecordBase
     /// Unlike PropagateValues, this assigns ProjectId even when it is unchanged, so the child
     /// cascade always runs.
     /// </summary>
-    public override void PropagateRelatedProperties(Record2 record)
+    public override void PropagateRelatedProperties(DataRecord record)
     {
       Task source = record as Task;
 
@@ -557,7 +557,7 @@ public class Task : ScheduleRecordBase
     /// Exposes TaskId as an object. The setter casts to Guid, so a value of any other type throws
     /// InvalidCastException.
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override Object RecordId
     {
       get
@@ -578,7 +578,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        Record2 parent = null;
+        DataRecord parent = null;
         if (this.HasPotentialParentInCollection() == true)
         {
           if(null != this.Collection)
@@ -603,7 +603,7 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
       get
       {
@@ -620,7 +620,7 @@ public class Task : ScheduleRecordBase
     }
 
     /// <summary>
-    /// Stored in column 0. Any id that Record2.IsValidId rejects is written as DBNull, and DBNull
+    /// Stored in column 0. Any id that DataRecord.IsValidId rejects is written as DBNull, and DBNull
     /// reads back as Guid.Empty.
     /// </summary>
     [FieldName("TaskId")]
@@ -640,7 +640,7 @@ public class Task : ScheduleRecordBase
       }
       set
       {
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
           this[0] = value;
         }
@@ -670,7 +670,7 @@ public class Task : ScheduleRecordBase
       {
         // An invalid id is stored as DBNull, but the value passed to children and compared with
         // the parent is the raw value.
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
           this[1] = value;
         }
@@ -716,7 +716,7 @@ public class Task : ScheduleRecordBase
       {
         // Same cascade as ProjectId: children get the new value first, then the task is detached
         // from a parent whose result area differs.
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
           this[2] = value;
         }
@@ -741,13 +741,13 @@ public class Task : ScheduleRecordBase
     }
 
     [Column("Name")]
-    [ContactEntity("Name", SearchableFieldType.Plain)]
+    [SearchableField("Name", SearchableFieldType.Plain)]
     [FieldName("Name")]
     public virtual string Name 
     {
       get
       {
-        return Record2.GetValue(this[3], string.Empty);
+        return DataRecord.GetValue(this[3], string.Empty);
       }
       set
       {
@@ -778,18 +778,18 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     [FieldName("PriorityText")]
     public virtual string PriorityText
     {
       get
       {
         int priority = this.Priority;
-        return Record2.PriorityToText(priority);
+        return DataRecord.PriorityToText(priority);
       }
       set
       {
-        this.Priority = Record2.PriorityFromText(value);
+        this.Priority = DataRecord.PriorityFromText(value);
       }
     }
 
@@ -820,13 +820,13 @@ public class Task : ScheduleRecordBase
     }
 
     [Column("Description")]
-    [ContactEntity("Description", SearchableFieldType.Plain)]
+    [SearchableField("Description", SearchableFieldType.Plain)]
     [FieldName("Description")]
     public virtual string Description 
     {
       get
       {
-        return Record2.GetValue(this[5], string.Empty);
+        return DataRecord.GetValue(this[5], string.Empty);
       }
       set
       {
@@ -836,7 +836,7 @@ public class Task : ScheduleRecordBase
 
     /// <summary>
     /// The date properties below are read-only. Each Has flag is the only way to tell a missing
-    /// date from the value Record2.ToDateTime returns for DBNull.
+    /// date from the value DataRecord.ToDateTime returns for DBNull.
     /// </summary>
     [FieldName("HasActualStartDate")]
     public virtual bool HasActualStartDate 
@@ -848,13 +848,13 @@ public class Task : ScheduleRecordBase
     }
 
     [FieldName("ActualStartDate")]
-    [ContactEntity("ActualStartDate", SearchableFieldType.Date)]
+    [SearchableField("ActualStartDate", SearchableFieldType.Date)]
     [Column("ActualStartDate")]
     public virtual DateTime ActualStartDate 
     {
       get
       {
-        return Record2.ToDateTime(this[6]);
+        return DataRecord.ToDateTime(this[6]);
       }
     }
 
@@ -869,12 +869,12 @@ public class Task : ScheduleRecordBase
 
     [FieldName("TargetStartDate")]
     [Column("TargetStartDate")]
-    [ContactEntity("TargetStartDate", SearchableFieldType.Date)]
+    [SearchableField("TargetStartDate", SearchableFieldType.Date)]
     public virtual DateTime TargetStartDate 
     {
       get
       {
-        return Record2.ToDateTime(this[7]);
+        return DataRecord.ToDateTime(this[7]);
       }
     }
 
@@ -887,14 +887,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("TargetEndDate", SearchableFieldType.Date)]
+    [SearchableField("TargetEndDate", SearchableFieldType.Date)]
     [FieldName("TargetEndDate")]
     [Column("TargetEndDate")]
     public virtual DateTime TargetEndDate 
     {
       get
       {
-        return Record2.ToDateTime(this[8]);
+        return DataRecord.ToDateTime(this[8]);
       }
     }
 
@@ -909,12 +909,12 @@ public class Task : ScheduleRecordBase
 
     [Column("CompletedDate")]
     [FieldName("CompletedDate")]
-    [ContactEntity("CompletedDate", SearchableFieldType.Date)]
+    [SearchableField("CompletedDate", SearchableFieldType.Date)]
     public virtual DateTime CompletedDate 
     {
       get
       {
-        return Record2.ToDateTime(this[9]);
+        return DataRecord.ToDateTime(this[9]);
       }
     }
 
@@ -928,13 +928,13 @@ public class Task : ScheduleRecordBase
     }
 
     [Column("Deadline")]
-    [ContactEntity("Deadline", SearchableFieldType.Date)]
+    [SearchableField("Deadline", SearchableFieldType.Date)]
     [FieldName("Deadline")]
     public virtual DateTime Deadline 
     {
       get
       {
-        return Record2.ToDateTime(this[10]);
+        return DataRecord.ToDateTime(this[10]);
       }
     }
 
@@ -985,7 +985,7 @@ public class Task : ScheduleRecordBase
     }
 
     [FieldName("DurationText")]
-    [AttachmentDraft("DurationText")]
+    [Label("DurationText")]
     public virtual string DurationText 
     {
       get
@@ -1043,7 +1043,7 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("ExpectedEffortLowText")]
+    [Label("ExpectedEffortLowText")]
     [FieldName("ExpectedEffortLowText")]
     public virtual string ExpectedEffortLowText 
     {
@@ -1100,7 +1100,7 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("ExpectedEffortHighText")]
+    [Label("ExpectedEffortHighText")]
     [FieldName("ExpectedEffortHighText")]
     public virtual string ExpectedEffortHighText 
     {
@@ -1157,7 +1157,7 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("ExpectedEffortBestText")]
+    [Label("ExpectedEffortBestText")]
     [FieldName("ExpectedEffortBestText")]
     public virtual string ExpectedEffortBestText 
     {
@@ -1214,7 +1214,7 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("ActualEffortText")]
+    [Label("ActualEffortText")]
     [FieldName("ActualEffortText")]
     public virtual string ActualEffortText 
     {
@@ -1271,7 +1271,7 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("EffortLeftText")]
+    [Label("EffortLeftText")]
     [FieldName("EffortLeftText")]
     public virtual string EffortLeftText 
     {
@@ -1296,7 +1296,7 @@ public class Task : ScheduleRecordBase
       {
         // A missing cost reads as 0, so a stored zero and a missing value cannot be told apart
         // here.
-        return Record2.GetValue(this[17], new decimal(0));
+        return DataRecord.GetValue(this[17], new decimal(0));
       }
       set
       {
@@ -1310,7 +1310,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[18], new decimal(0));
+        return DataRecord.GetValue(this[18], new decimal(0));
       }
       set
       {
@@ -1324,7 +1324,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[19], new decimal(0));
+        return DataRecord.GetValue(this[19], new decimal(0));
       }
       set
       {
@@ -1349,7 +1349,7 @@ public class Task : ScheduleRecordBase
       }
       set
       {
-        if(Record2.IsValidId(value))
+        if(DataRecord.IsValidId(value))
         {
           this[20] = value;
         }
@@ -1367,7 +1367,7 @@ public class Task : ScheduleRecordBase
       get
       {
         // A missing value reads as true, so tasks default to expanded.
-        return Record2.GetValue(this[21], true);
+        return DataRecord.GetValue(this[21], true);
       }
       set
       {
@@ -1382,7 +1382,7 @@ public class Task : ScheduleRecordBase
       {
         // A missing sensitivity reads as enum value 2. Status, constraint type and lead-time
         // source read as 0.
-        return (TaskSensitivity)Record2.GetValue(this[22], 2);
+        return (TaskSensitivity)DataRecord.GetValue(this[22], 2);
       }
       set
       {
@@ -1409,15 +1409,15 @@ public class Task : ScheduleRecordBase
     
     public static string SensitivityToText(TaskSensitivity sensitivity)
     {
-      return StepListForm.EnumToText(sensitivity);
+      return EnumDescription.GetName(sensitivity);
     }
 
     public static TaskSensitivity SensitivityFromText(string text)
     {
-      return (TaskSensitivity)StepListForm.EnumFromText(typeof(TaskSensitivity), text);
+      return (TaskSensitivity)EnumDescription.GetValue(typeof(TaskSensitivity), text);
     }
     
-    [AttachmentDraft("SensitivityText")]
+    [Label("SensitivityText")]
     [FieldName("SensitivityText")]
     public virtual string SensitivityText 
     {
@@ -1437,7 +1437,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[23], false);
+        return DataRecord.GetValue(this[23], false);
       }
       set
       {
@@ -1445,14 +1445,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("BillingInformation", SearchableFieldType.Plain)]
+    [SearchableField("BillingInformation", SearchableFieldType.Plain)]
     [FieldName("BillingInformation")]
     [Column("BillingInformation")]
     public virtual string BillingInformation 
     {
       get
       {
-        return Record2.GetValue(this[24], string.Empty);
+        return DataRecord.GetValue(this[24], string.Empty);
       }
       set
       {
@@ -1460,14 +1460,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("Company", SearchableFieldType.Plain)]
+    [SearchableField("Company", SearchableFieldType.Plain)]
     [Column("Company")]
     [FieldName("Company")]
     public virtual string Company 
     {
       get
       {
-        return Record2.GetValue(this[25], string.Empty);
+        return DataRecord.GetValue(this[25], string.Empty);
       }
       set
       {
@@ -1475,14 +1475,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("Mileage", SearchableFieldType.Plain)]
+    [SearchableField("Mileage", SearchableFieldType.Plain)]
     [FieldName("Mileage")]
     [Column("Mileage")]
     public virtual string Mileage 
     {
       get
       {
-        return Record2.GetValue(this[26], string.Empty);
+        return DataRecord.GetValue(this[26], string.Empty);
       }
       set
       {
@@ -1495,7 +1495,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (TaskStatus)Record2.GetValue(this[27], 0);
+        return (TaskStatus)DataRecord.GetValue(this[27], 0);
       }
       set
       {
@@ -1518,16 +1518,16 @@ public class Task : ScheduleRecordBase
     
     public static string StatusToText(TaskStatus status)
     {
-      return StepListForm.EnumToText(status);
+      return EnumDescription.GetName(status);
     }
 
     public static TaskStatus StatusFromText(string text)
     {
-      return (TaskStatus)StepListForm.EnumFromText(typeof(TaskStatus), text);
+      return (TaskStatus)EnumDescription.GetValue(typeof(TaskStatus), text);
     }
     
     [FieldName("StatusText")]
-    [AttachmentDraft("StatusText")]
+    [Label("StatusText")]
     public virtual string StatusText 
     {
       get
@@ -1546,7 +1546,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[28], 0);
+        return DataRecord.GetValue(this[28], 0);
       }
       set
       {
@@ -1563,14 +1563,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("DateCreated", SearchableFieldType.Date)]
+    [SearchableField("DateCreated", SearchableFieldType.Date)]
     [Column("DateCreated")]
     [FieldName("DateCreated")]
     public virtual DateTime DateCreated 
     {
       get
       {
-        return Record2.ToDateTime(this[29]);
+        return DataRecord.ToDateTime(this[29]);
       }
     }
 
@@ -1583,25 +1583,25 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("DateModified", SearchableFieldType.Date)]
+    [SearchableField("DateModified", SearchableFieldType.Date)]
     [Column("DateModified")]
     [FieldName("DateModified")]
     public virtual DateTime DateModified 
     {
       get
       {
-        return Record2.ToDateTime(this[30]);
+        return DataRecord.ToDateTime(this[30]);
       }
     }
 
     [Column("Notes")]
-    [ContactEntity("Notes", SearchableFieldType.PlainWithFlow)]
+    [SearchableField("Notes", SearchableFieldType.PlainWithFlow)]
     [FieldName("Notes")]
     public virtual string Notes 
     {
       get
       {
-        return Record2.GetValue(this[31], string.Empty);
+        return DataRecord.GetValue(this[31], string.Empty);
       }
       set
       {
@@ -1615,7 +1615,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[32], false);
+        return DataRecord.GetValue(this[32], false);
       }
       set
       {
@@ -1629,7 +1629,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[33], true);
+        return DataRecord.GetValue(this[33], true);
       }
       set
       {
@@ -1642,7 +1642,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (TaskConstraintType)Record2.GetValue(this[34], 0);
+        return (TaskConstraintType)DataRecord.GetValue(this[34], 0);
       }
       set
       {
@@ -1665,15 +1665,15 @@ public class Task : ScheduleRecordBase
     
     public static string ConstraintTypeToText(TaskConstraintType constraintType)
     {
-      return StepListForm.EnumToText(constraintType);
+      return EnumDescription.GetName(constraintType);
     }
 
     public static TaskConstraintType ConstraintTypeFromText(string text)
     {
-      return (TaskConstraintType)StepListForm.EnumFromText(typeof(TaskConstraintType), text);
+      return (TaskConstraintType)EnumDescription.GetValue(typeof(TaskConstraintType), text);
     }
     
-    [AttachmentDraft("ConstraintTypeText")]
+    [Label("ConstraintTypeText")]
     [FieldName("ConstraintTypeText")]
     public virtual string ConstraintTypeText 
     {
@@ -1698,12 +1698,12 @@ public class Task : ScheduleRecordBase
 
     [FieldName("ConstraintDate")]
     [Column("ConstraintDate")]
-    [ContactEntity("ConstraintDate", SearchableFieldType.Date)]
+    [SearchableField("ConstraintDate", SearchableFieldType.Date)]
     public virtual DateTime ConstraintDate 
     {
       get
       {
-        return Record2.ToDateTime(this[35]);
+        return DataRecord.ToDateTime(this[35]);
       }
     }
 
@@ -1713,7 +1713,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[36], false);
+        return DataRecord.GetValue(this[36], false);
       }
       set
       {
@@ -1727,7 +1727,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[37], false);
+        return DataRecord.GetValue(this[37], false);
       }
       set
       {
@@ -1737,12 +1737,12 @@ public class Task : ScheduleRecordBase
 
     [Column("Keywords")]
     [FieldName("Keywords")]
-    [ContactEntity("Keywords", SearchableFieldType.Plain)]
+    [SearchableField("Keywords", SearchableFieldType.Plain)]
     public virtual string Keywords 
     {
       get
       {
-        return Record2.GetValue(this[38], string.Empty);
+        return DataRecord.GetValue(this[38], string.Empty);
       }
       set
       {
@@ -1750,14 +1750,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("WBS", SearchableFieldType.Plain)]
+    [SearchableField("WBS", SearchableFieldType.Plain)]
     [Column("WBS")]
     [FieldName("WBS")]
     public virtual string WBS 
     {
       get
       {
-        return Record2.GetValue(this[39], string.Empty);
+        return DataRecord.GetValue(this[39], string.Empty);
       }
       set
       {
@@ -1765,14 +1765,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("Place", SearchableFieldType.Plain)]
+    [SearchableField("Place", SearchableFieldType.Plain)]
     [Column("Place")]
     [FieldName("Place")]
     public virtual string Place 
     {
       get
       {
-        return Record2.GetValue(this[40], string.Empty);
+        return DataRecord.GetValue(this[40], string.Empty);
       }
       set
       {
@@ -1786,7 +1786,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[41], false);
+        return DataRecord.GetValue(this[41], false);
       }
       set
       {
@@ -1835,7 +1835,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[43], -1);
+        return DataRecord.GetValue(this[43], -1);
       }
       set
       {
@@ -1849,7 +1849,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[44], -1);
+        return DataRecord.GetValue(this[44], -1);
       }
       set
       {
@@ -1863,7 +1863,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[45], false);
+        return DataRecord.GetValue(this[45], false);
       }
       set
       {
@@ -1877,7 +1877,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[46], false);
+        return DataRecord.GetValue(this[46], false);
       }
       set
       {
@@ -1896,23 +1896,23 @@ public class Task : ScheduleRecordBase
 
     [FieldName("ReminderDateTime")]
     [Column("ReminderDateTime")]
-    [ContactEntity("ReminderDateTime", SearchableFieldType.Date)]
+    [SearchableField("ReminderDateTime", SearchableFieldType.Date)]
     public virtual DateTime ReminderDateTime 
     {
       get
       {
-        return Record2.ToDateTime(this[47]);
+        return DataRecord.ToDateTime(this[47]);
       }
     }
 
     [Column("UserText1")]
     [FieldName("UserText1")]
-    [ContactEntity("UserText1", SearchableFieldType.Plain)]
+    [SearchableField("UserText1", SearchableFieldType.Plain)]
     public virtual string UserText1 
     {
       get
       {
-        return Record2.GetValue(this[48], string.Empty);
+        return DataRecord.GetValue(this[48], string.Empty);
       }
       set
       {
@@ -1922,12 +1922,12 @@ public class Task : ScheduleRecordBase
 
     [FieldName("UserText2")]
     [Column("UserText2")]
-    [ContactEntity("UserText2", SearchableFieldType.Plain)]
+    [SearchableField("UserText2", SearchableFieldType.Plain)]
     public virtual string UserText2 
     {
       get
       {
-        return Record2.GetValue(this[49], string.Empty);
+        return DataRecord.GetValue(this[49], string.Empty);
       }
       set
       {
@@ -1937,12 +1937,12 @@ public class Task : ScheduleRecordBase
 
     [FieldName("UserText3")]
     [Column("UserText3")]
-    [ContactEntity("UserText3", SearchableFieldType.Plain)]
+    [SearchableField("UserText3", SearchableFieldType.Plain)]
     public virtual string UserText3 
     {
       get
       {
-        return Record2.GetValue(this[50], string.Empty);
+        return DataRecord.GetValue(this[50], string.Empty);
       }
       set
       {
@@ -1956,7 +1956,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[51], 0);
+        return DataRecord.GetValue(this[51], 0);
       }
       set
       {
@@ -1970,7 +1970,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[52], 0d);
+        return DataRecord.GetValue(this[52], 0d);
       }
       set
       {
@@ -1984,7 +1984,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[53], false);
+        return DataRecord.GetValue(this[53], false);
       }
       set
       {
@@ -2001,14 +2001,14 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [ContactEntity("UserDate1", SearchableFieldType.Date)]
+    [SearchableField("UserDate1", SearchableFieldType.Date)]
     [FieldName("UserDate1")]
     [Column("UserDate1")]
     public virtual DateTime UserDate1 
     {
       get
       {
-        return Record2.ToDateTime(this[54]);
+        return DataRecord.ToDateTime(this[54]);
       }
     }
 
@@ -2018,7 +2018,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[55], false);
+        return DataRecord.GetValue(this[55], false);
       }
       set
       {
@@ -2032,7 +2032,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[56], 0);
+        return DataRecord.GetValue(this[56], 0);
       }
       set
       {
@@ -2045,7 +2045,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (DeadlineLeadTimeSource)Record2.GetValue(this[57], 0);
+        return (DeadlineLeadTimeSource)DataRecord.GetValue(this[57], 0);
       }
       set
       {
@@ -2068,16 +2068,16 @@ public class Task : ScheduleRecordBase
     
     public static string DeadlineLeadTimeSourceToText(DeadlineLeadTimeSource source)
     {
-      return StepListForm.EnumToText(source);
+      return EnumDescription.GetName(source);
     }
 
     public static DeadlineLeadTimeSource DeadlineLeadTimeSourceFromText(string text)
     {
-      return (DeadlineLeadTimeSource)StepListForm.EnumFromText(typeof(DeadlineLeadTimeSource), text);
+      return (DeadlineLeadTimeSource)EnumDescription.GetValue(typeof(DeadlineLeadTimeSource), text);
     }
     
     [FieldName("DeadlineLeadTimeSourceText")]
-    [AttachmentDraft("DeadlineLeadTimeSourceText")]
+    [Label("DeadlineLeadTimeSourceText")]
     public virtual string DeadlineLeadTimeSourceText 
     {
       get
@@ -2101,12 +2101,12 @@ public class Task : ScheduleRecordBase
 
     [FieldName("DeferredDate")]
     [Column("DeferredDate")]
-    [ContactEntity("DeferredDate", SearchableFieldType.Date)]
+    [SearchableField("DeferredDate", SearchableFieldType.Date)]
     public virtual DateTime DeferredDate 
     {
       get
       {
-        return Record2.ToDateTime(this[58]);
+        return DataRecord.ToDateTime(this[58]);
       }
     }
 
@@ -2116,7 +2116,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return Record2.GetValue(this[59], 0);
+        return DataRecord.GetValue(this[59], 0);
       }
       set
       {
@@ -2147,18 +2147,18 @@ public class Task : ScheduleRecordBase
       }
     }
 
-    [AttachmentDraft("TCPriorityText")]
+    [Label("TCPriorityText")]
     [FieldName("TCPriorityText")]
     public virtual string TCPriorityText
     {
       get
       {
         int priority = this.TCPriority;
-        return Record2.PriorityToText(priority);
+        return DataRecord.PriorityToText(priority);
       }
       set
       {
-        this.TCPriority = Record2.PriorityFromText(value);
+        this.TCPriority = DataRecord.PriorityFromText(value);
       }
     }
 
@@ -2483,7 +2483,7 @@ public class Task : ScheduleRecordBase
     }
 
     public class NameExpansionItem
-        : Record2.ExpansionComboBase
+        : DataRecord.ExpansionComboBase
     {
         public NameExpansionItem(Task task) :
         base(task.Expanded, task.Name, task)
@@ -2498,7 +2498,7 @@ public class Task : ScheduleRecordBase
       /// Mirrors GetPrioritizationRelatedRecordCriteria: two tasks are related only if they share
       /// both project and parent id. Any non-task argument gives false.
       /// </summary>
-      public override bool AreRelated(Record2 first, Record2 second)
+      public override bool AreRelated(DataRecord first, DataRecord second)
       {
         Task firstTask = first as Task;
         Task secondTask = second as Task;
@@ -2522,12 +2522,12 @@ public class Task : ScheduleRecordBase
         return true;
       }
       
-      protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+      protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
       {
         return ((Task)record).GetPrioritizationRelatedRecordCriteria();
       }
       
-      public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool wholeProject)
+      public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool wholeProject)
       {
         return ((Task)record).GetPrioritizationSelectCriteria(wholeProject);
       }
@@ -2565,7 +2565,7 @@ public class Task : ScheduleRecordBase
     /// Adding a record writes the owner's TaskId into its parent key, then drops the cached list so
     /// the next read queries again.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       TaskRecord task = (TaskRecord)record;
       task.ParentTaskId = this.owner.TaskId;
@@ -2602,7 +2602,7 @@ public class Task : ScheduleRecordBase
     /// Adding a record makes the owner the dependent side of that dependency, then invalidates the
     /// cache.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       TaskDependency2 dependency = (TaskDependency2)record;
       dependency.DependentTaskId = this.owner.TaskId;
@@ -2639,7 +2639,7 @@ public class Task : ScheduleRecordBase
     /// Adding a record makes the owner the provider side of that dependency, then invalidates the
     /// cache.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       TaskDependency2 dependency = (TaskDependency2)record;
       dependency.ProviderTaskId = this.owner.TaskId;
@@ -2675,7 +2675,7 @@ public class Task : ScheduleRecordBase
     /// <summary>
     /// Links the resource to the owner through TaskId, then invalidates the cache.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       TaskResource resource = (TaskResource)record;
       resource.TaskId = this.owner.TaskId;
@@ -2711,7 +2711,7 @@ public class Task : ScheduleRecordBase
     /// <summary>
     /// Links the contact to the owner through TaskId, then invalidates the cache.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       ProjectContact2 contact = (ProjectContact2)record;
       contact.TaskId = this.owner.TaskId;
@@ -2747,7 +2747,7 @@ public class Task : ScheduleRecordBase
     /// <summary>
     /// Links the attachment to the owner through TaskId, then invalidates the cache.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       Attachment2 attachment = (Attachment2)record;
       attachment.TaskId = this.owner.TaskId;

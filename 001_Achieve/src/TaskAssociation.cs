@@ -72,8 +72,8 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <summary>
 	/// Return a shallow copy of the record without adding it to the new database
 	/// </summary>
-	/// <returns>Record2 - The shallow Copy of the record</returns>
-	public override Record2 CopyShallow() {
+	/// <returns>DataRecord - The shallow Copy of the record</returns>
+	public override DataRecord CopyShallow() {
 		// The copy is a TaskResource, so the cast throws for a plain TaskAssociation.
 		TaskResource copiedRec = new TaskResource((TaskResource)this);
 	
@@ -82,13 +82,13 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <summary>
 	/// Return a deep copy of the record without adding the new record to any databases
 	/// </summary>
-	/// <returns>Record2 - The Copied Record</returns>
-	public override Record2 CopyDeep(Hashtable recMappings) {
+	/// <returns>DataRecord - The Copied Record</returns>
+	public override DataRecord CopyDeep(Hashtable recMappings) {
 		// A null mapping table is replaced so one map is shared across the copy.
 		if (recMappings == null) {
 			recMappings = new Hashtable();
 		}
-		Record2 copiedRec = this.CopyShallow();
+		DataRecord copiedRec = this.CopyShallow();
 		CopyDeep((TaskResource)copiedRec, recMappings);
 		return copiedRec;
 	}
@@ -237,7 +237,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <summary>
 	/// RecordId
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId {
 		get {
 			return AssociationId;
@@ -321,7 +321,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	public virtual int Assignment {
 		get {
 			// A missing assignment reads as -1, which counts as no specific assignment.
-			return Record2.ReadValue(this[3],-1);
+			return DataRecord.ReadValue(this[3],-1);
 		}
 		set {
 			this[3] = value;

@@ -6,7 +6,7 @@ using Dalriza.Achieve.PTA.TaskChooser;
 using Infragistics.Win.UltraWinTree;
 
 public class TaskChooserEntry :
-    Record2, IComparable, IScheduleItem, IKeywordsAccessor
+    DataRecord, IComparable, IScheduleItem, IKeywordsAccessor
 {
     /// <summary>
     /// One shared empty array is used so that asking for notifications does not allocate.
@@ -140,7 +140,7 @@ public class TaskChooserEntry :
         return ValidGuid(this.ParentId);
     }
 
-    public override void SetParent(Record2 parent)
+    public override void SetParent(DataRecord parent)
     {
     }
 
@@ -236,7 +236,7 @@ public class TaskChooserEntry :
         priorityValue = value;
     }
 
-    public virtual Record2 EntryRecord
+    public virtual DataRecord EntryRecord
     {
         get
         {
@@ -264,7 +264,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("EntryScore")]
+    [Label("EntryScore")]
     public virtual double EntryScore
     {
         get
@@ -277,7 +277,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("DeadlineStatus")]
+    [Label("DeadlineStatus")]
     public virtual string DeadlineStatus
     {
         get
@@ -335,7 +335,7 @@ public class TaskChooserEntry :
         priorityMultiplier = eval;
     }
 
-    [AttachmentDraft("LowestAncestorPriority")]
+    [Label("LowestAncestorPriority")]
     public virtual string LowestAncestorPriority
     {
         get
@@ -395,21 +395,21 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("StateText")]
+    [Label("StateText")]
     public virtual string StateText
     {
         get
         {
-            return StepListForm.EnumToString(this.AbbreviatedState);
+            return EnumDescription.GetName(this.AbbreviatedState);
         }
         set
         {
             // The last argument is true, the ignore-case flag passed to StringToEnum.
-            this.AbbreviatedState = (AbbreviatedStateEnum)StepListForm.StringToEnum(typeof(AbbreviatedStateEnum), value, true);
+            this.AbbreviatedState = (AbbreviatedStateEnum)EnumDescription.GetValue(typeof(AbbreviatedStateEnum), value, true);
         }
     }
 
-    [AttachmentDraft("AbbreviatedState")]
+    [Label("AbbreviatedState")]
     public virtual AbbreviatedStateEnum AbbreviatedState
     {
         get
@@ -421,7 +421,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("Name")]
+    [Label("Name")]
     public virtual ExpansionComboItem NameLevelExpansionCombo
     {
         get
@@ -452,7 +452,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("PriorityText")]
+    [Label("PriorityText")]
     public virtual string PriorityText
     {
         get
@@ -464,7 +464,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("TCPriorityText")]
+    [Label("TCPriorityText")]
     public virtual string TCPriorityText
     {
         get
@@ -476,7 +476,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("Focus")]
+    [Label("Focus")]
     public virtual bool Focus
     {
         get
@@ -503,7 +503,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("EffortLeftText")]
+    [Label("EffortLeftText")]
     public virtual string EffortLeftText
     {
         get
@@ -515,7 +515,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("Deadline")]
+    [Label("Deadline")]
     public override DateTime Deadline
     {
         set
@@ -523,7 +523,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("ScheduleStatusText")]
+    [Label("ScheduleStatusText")]
     public virtual string ScheduleStatusText
     {
         get
@@ -544,7 +544,7 @@ public class TaskChooserEntry :
         }
     }
 
-    public override Record2 ParentRecord
+    public override DataRecord ParentRecord
     {
         get
         {
@@ -578,7 +578,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("ScoreText")]
+    [Label("ScoreText")]
     public virtual string ScoreText
     {
         get
@@ -607,7 +607,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("Keywords")]
+    [Label("Keywords")]
     public virtual string Keywords
     {
         get
@@ -619,7 +619,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("TargetStartDate")]
+    [Label("TargetStartDate")]
     public override DateTime TargetStartDate
     {
         set
@@ -627,7 +627,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("DeferredDate")]
+    [Label("DeferredDate")]
     public override DateTime DeferredDate
     {
         set
@@ -635,7 +635,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("TargetEndDate")]
+    [Label("TargetEndDate")]
     public virtual DateTime TargetEndDate
     {
         set
@@ -643,7 +643,7 @@ public class TaskChooserEntry :
         }
     }
 
-    [AttachmentDraft("AssigneeText")]
+    [Label("AssigneeText")]
     public virtual string AssigneeText
     {
         get
@@ -693,7 +693,7 @@ public class TaskChooserEntry :
         displayLabel = value;
     }
 
-    public class ExpansionComboItem : Record2.ExpansionComboBase
+    public class ExpansionComboItem : DataRecord.ExpansionComboBase
     {
         public ExpansionComboItem(TaskChooserEntry anotherTLR)
             : base(anotherTLR.IsExpanded, anotherTLR.Name, anotherTLR)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Dalriza.Model.Persistence;
 using Dalriza.Record;
-using Dalriza.Record.PersistenceProviders;
 using Dalriza.Achieve.PTA;
 using Dalriza.Achieve.PTA.TaskChooser;
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using System.Reflection;
 
-using Dalriza.Database;
 using Dalriza.Record;
 
 
@@ -73,7 +72,7 @@ public class TaskContact : ScheduleRecordBase {
   /// continue if the original record is changed again)
   /// </summary>
   /// <returns></returns>
-  public override Record2 CopyShallow() {
+  public override DataRecord CopyShallow() {
     ProjectContact2 that = new ProjectContact2( (ProjectContact2) this );
 
     return that;
@@ -84,14 +83,14 @@ public class TaskContact : ScheduleRecordBase {
   /// can be saved at any time (with the original remaining in the database
   /// unchanged, while the new record represents all of the data in this record).
   /// </summary>
-  public override Record2 CopyDeep( System.Collections.Hashtable deepCopiedTable ) {
+  public override DataRecord CopyDeep( System.Collections.Hashtable deepCopiedTable ) {
     // The table is shared through the recursion so that records already copied are tracked in one
     // place.
     if ( deepCopiedTable == null ) {
       deepCopiedTable = new System.Collections.Hashtable();
     }
 
-    Record2 result = this.CopyShallow();
+    DataRecord result = this.CopyShallow();
 
     // Recursive portions of shallow copy go here
 
@@ -105,7 +104,7 @@ public class TaskContact : ScheduleRecordBase {
   #region Search Related
 
   /// <summary>
-  /// This method can be called on any object extended from Record2.  It performs a depth-first traversal
+  /// This method can be called on any object extended from DataRecord.  It performs a depth-first traversal
   /// based on the installed search engine on all member types that are also Records themselves.  When it encounters
   /// a searchable type, it calls the appropriate member function on the record object
   /// to perform the search.
@@ -264,7 +263,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  public override void PropagateValues( Record2 source ) {
+  public override void PropagateValues( DataRecord source ) {
     TaskContact taskContactSource = source as TaskContact;
     if ( taskContactSource == null ) {
       return;
@@ -301,7 +300,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
   /// <summary>
-  /// Overridden from Record2 to run additional business-logic in the event of re-parenting.
+  /// Overridden from DataRecord to run additional business-logic in the event of re-parenting.
   /// </summary>
   protected override void ParentChanged() {
     base.ParentChanged();
@@ -322,7 +321,7 @@ public class TaskContact : ScheduleRecordBase {
   /// Gets the field identifier for this row.  The presence of a value indicates that
   /// the associated record has been persisted in the database.
   /// </summary>
-  [AttachmentDraft("RecordId")]
+  [Label("RecordId")]
   public override object RecordId {
     get {
       return this.TaskContactId;
@@ -338,7 +337,7 @@ public class TaskContact : ScheduleRecordBase {
   /// </summary>
   public virtual ProjectContact2 ParentTaskContact {
     get {
-      Record2 record = null;
+      DataRecord record = null;
       // Tries the owning collection first and falls back to a database lookup. Without a usable
       // parent id, the result is null.
       if ( this.HasPotentialParentInCollection() ) {
@@ -356,7 +355,7 @@ public class TaskContact : ScheduleRecordBase {
       this.SetParent( value );
     }
   }
-  public override Record2 ParentRecord {
+  public override DataRecord ParentRecord {
     get {
       return this.ParentTaskContact;
     }
@@ -462,7 +461,7 @@ public class TaskContact : ScheduleRecordBase {
   public virtual bool IsExpanded {
     get {
       // With no stored value, IsExpanded reads as true.
-      return Record2.GetField( this[4], true );
+      return DataRecord.GetField( this[4], true );
     }
     set {
       this[4] = value;
@@ -471,11 +470,11 @@ public class TaskContact : ScheduleRecordBase {
 
 
   [Column("Name")]
-  [ContactEntity("Name", SearchableFieldType.GeneralText)]
+  [SearchableField("Name", SearchableFieldType.GeneralText)]
   [FieldName("Name")]
   public virtual string Name {
     get {
-      return Record2.GetField(this[5], string.Empty);
+      return DataRecord.GetField(this[5], string.Empty);
     }
     set {
       this[5] = value;
@@ -483,12 +482,12 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  [ContactEntity("Association", SearchableFieldType.GeneralText)]
+  [SearchableField("Association", SearchableFieldType.GeneralText)]
   [FieldName("Association")]
   [Column("Association")]
   public virtual string Association {
     get {
-      return Record2.GetField(this[6], string.Empty);
+      return DataRecord.GetField(this[6], string.Empty);
     }
     set {
       this[6] = value;
@@ -748,7 +747,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  public class TaskContactNameLevel : Record2.ExpansionComboBase {
+  public class TaskContactNameLevel : DataRecord.ExpansionComboBase {
     /// <summary>
     /// Default Constructor
     /// </summary>
@@ -783,7 +782,7 @@ public class TaskContact : ScheduleRecordBase {
 
 
 
-    protected override void AssociateRecord( Record2 record ) {
+    protected override void AssociateRecord( DataRecord record ) {
       ProjectContact2 projectContact = (ProjectContact2)record;
       // Linking a record here only sets its parent id. The cache is then invalidated so the next
       // read requeries the children.

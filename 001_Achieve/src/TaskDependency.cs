@@ -22,7 +22,7 @@ public class TaskDependency : ScheduleRecordBase
 		O.ProjectENT.TaskDependencyENT.AddNewTaskDependency(this);
 		// A new record gets a fresh Guid only when registration left the key empty, so a key
 		// assigned during registration is never overwritten.
-		if (!Record2.HasValue(DependencyId))
+		if (!DataRecord.HasValue(DependencyId))
 		{
 			DependencyId = Guid.NewGuid();
 		}
@@ -39,7 +39,7 @@ public class TaskDependency : ScheduleRecordBase
 			((DatabaseContext)DB).ProjectENT.TaskDependencyENT.AddNewTaskDependency(O, this);
 			// The copy keeps any key that registration gave it; a new Guid is drawn only when none
 			// was set, so the copy never ends up with an empty key.
-			if (!Record2.HasValue(DependencyId))
+			if (!DataRecord.HasValue(DependencyId))
 			    DependencyId = Guid.NewGuid();
 		}
 		else throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
@@ -51,7 +51,7 @@ public class TaskDependency : ScheduleRecordBase
 	{
 		// Rows loaded through a view can carry a null key; one is generated here so every live
 		// record can be looked up by RecordId.
-		if (!Record2.HasValue(DependencyId))
+		if (!DataRecord.HasValue(DependencyId))
 		{
 			DependencyId = Guid.NewGuid();
 		}
@@ -63,7 +63,7 @@ public class TaskDependency : ScheduleRecordBase
 	{
 		// Same rule as for a DataRowView: a row without a key gets a new Guid as soon as it is
 		// wrapped.
-		if (!Record2.HasValue(DependencyId))
+		if (!DataRecord.HasValue(DependencyId))
 		{
 			DependencyId = Guid.NewGuid();
 		}
@@ -74,7 +74,7 @@ public class TaskDependency : ScheduleRecordBase
     //------------------------------------------------------------------
     // CopyShallow function
     //------------------------------------------------------------------
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         // The shallow copy goes through the TaskDependency2 copy constructor, so this cast only
         // succeeds when the record really is a TaskDependency2.
@@ -85,7 +85,7 @@ public class TaskDependency : ScheduleRecordBase
     //------------------------------------------------------------------
     // CopyDeep function
     //------------------------------------------------------------------
-	public override Record2 CopyDeep(Hashtable CopiedObjects)
+	public override DataRecord CopyDeep(Hashtable CopiedObjects)
 	{
 		// Callers may pass null; a fresh table is created so the custom copy step always has a map
 		// of objects already copied.
@@ -93,7 +93,7 @@ public class TaskDependency : ScheduleRecordBase
 			CopiedObjects = new Hashtable();
 
 		// perform shallow copy to get the copy
-		Record2 N = this.CopyShallow();
+		DataRecord N = this.CopyShallow();
 
 
 		// do custom copy
@@ -183,7 +183,7 @@ public class TaskDependency : ScheduleRecordBase
         set
         {
             // Storing an empty Guid writes DBNull instead, so the column never holds Guid.Empty.
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
                 
                 this[0] = value;
             else
@@ -209,7 +209,7 @@ public class TaskDependency : ScheduleRecordBase
         // set function for setting DependentTaskId
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
                 this[1] = value;
             else
                 this[1] = DBNull.Value;
@@ -234,7 +234,7 @@ public class TaskDependency : ScheduleRecordBase
         // set function for setting ProviderTaskId
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
                 this[2] = value;
             else
                 this[2] = DBNull.Value;
@@ -251,7 +251,7 @@ public class TaskDependency : ScheduleRecordBase
         get
         {
             // A null or unreadable type column falls back to the enum value 0.
-            return (TaskDependencyType)Record2.Interpret(this[3], 0);
+            return (TaskDependencyType)DataRecord.Interpret(this[3], 0);
         }
         // set function for setting Type
         set 
@@ -278,7 +278,7 @@ public class TaskDependency : ScheduleRecordBase
 	//------------------------------------------------------------------
     public static string ToTypeText(TaskDependencyType Type)
     {
-        return StepListForm.GetCodeText(Type);
+        return EnumDescription.GetName(Type);
     }
 
 	//------------------------------------------------------------------
@@ -286,14 +286,14 @@ public class TaskDependency : ScheduleRecordBase
 	//------------------------------------------------------------------
     public static TaskDependencyType FromTypeText(string Text)
     {
-        return (TaskDependencyType)StepListForm.GetCode(typeof (TaskDependencyType), Text);
+        return (TaskDependencyType)EnumDescription.GetValue(typeof (TaskDependencyType), Text);
     }
 
 	//------------------------------------------------------------------
 	// get_TypeText function
 	//------------------------------------------------------------------
     // get function for accessing Type
-    [AttachmentDraft("TypeText")]
+    [Label("TypeText")]
     [FieldName("TypeText")]
     public virtual string TypeText
     {
@@ -358,7 +358,7 @@ public class TaskDependency : ScheduleRecordBase
 	//------------------------------------------------------------------
     // get function for accessing Lag
     [FieldName("LagText")]
-    [AttachmentDraft("LagText")]
+    [Label("LagText")]
     public virtual string LagText
     {
         // get function for accessing Lag
@@ -539,7 +539,7 @@ public class TaskDependency : ScheduleRecordBase
 	}
 
     // get/set for Record property RecordId
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override Object RecordId
     {
         // RecordId maps to DependencyId; setting it with anything other than a Guid throws an

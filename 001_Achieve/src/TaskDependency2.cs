@@ -68,7 +68,7 @@ public class TaskDependency2
 	{
 		// The ids are checked before the tasks are loaded, so an invalid id returns false without
 		// a task lookup.
-		if(! Record2.IsValidId(DependentTaskId) || ! Record2.IsValidId(ProviderTaskId))
+		if(! DataRecord.IsValidId(DependentTaskId) || ! DataRecord.IsValidId(ProviderTaskId))
 			return false;
 		if(DependentTask == null || ProviderTask == null)
 			return false;

@@ -53,8 +53,8 @@ public class TaskDependencyBrowser : LimitedRiskRecord {
         // record are dropped, so the result can be shorter than the query.
         ArrayList dataViewCollection = ((DatabaseContext)Database).a().a().a(selectCriteria);
         ArrayList recordCollection = new ArrayList(dataViewCollection.Count);
-        Record2 record;
-        foreach (ScheduleView dataView in dataViewCollection) {
+        DataRecord record;
+        foreach (DataRecord dataView in dataViewCollection) {
             record = FindMatchingRecord(dataView.DataRow);
             if (record != null) {
                 recordCollection.Add(record);
@@ -62,7 +62,7 @@ public class TaskDependencyBrowser : LimitedRiskRecord {
         }
         return recordCollection;
     }
-    protected override Record2 CreateRecord(DataRowView p_dataView)
+    protected override DataRecord CreateRecord(DataRowView p_dataView)
     {
         return new TaskDependency2(p_dataView, this);
     }
@@ -72,14 +72,14 @@ public class TaskDependencyBrowser : LimitedRiskRecord {
         return typeof(TaskDependency2);
     }
 
-    protected override void AdjustNewRecord(Record2 record) {
+    protected override void AdjustNewRecord(DataRecord record) {
         TaskDependency dependency = (TaskDependency) record;
-        // Each default is applied only when the Record2.a check on it passes. The value must be a
+        // Each default is applied only when the DataRecord.a check on it passes. The value must be a
         // Guid or the cast throws.
-        if (Record2.a(DefaultDependentTaskId)) {
+        if (DataRecord.a(DefaultDependentTaskId)) {
             dependency.DependentTaskId = (System.Guid) DefaultDependentTaskId; 
         }
-        if (Record2.a(DefaultProviderTaskId)) {
+        if (DataRecord.a(DefaultProviderTaskId)) {
             dependency.ProviderTaskId = (System.Guid) DefaultProviderTaskId; 
         }
         base.AdjustNewRecord(record);

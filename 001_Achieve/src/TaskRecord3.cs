@@ -48,7 +48,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		else
 		{
 			Guid parentRecordId = Task.ProjectId;
-			if (Record2.IsValidId(parentRecordId))
+			if (DataRecord.IsValidId(parentRecordId))
 			{
 				parentNode = recordNodes.GetFirstNodeForRecord(parentRecordId);
 				if (parentNode == null)
@@ -57,7 +57,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 				}
 			}
 			parentRecordId = Task.ResultAreaId;
-			if (Record2.IsValidId(parentRecordId))
+			if (DataRecord.IsValidId(parentRecordId))
 			{
 				parentNode = recordNodes.GetFirstNodeForRecord(parentRecordId);
 				if (parentNode == null)
@@ -133,7 +133,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 				ProjectRecord3 project = Task.Project;
 				if (project != null)
 				{
-					return Record2.ToObject(project.GetEffectivePriority(false, false));
+					return DataRecord.ToObject(project.GetEffectivePriority(false, false));
 				}
 				return string.Empty;
 			case 1180 :		//	Effort Driven
@@ -165,7 +165,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			case 1320 :		//	User Date 1 - Local Modification Date
 				return Task.UserDate1;
 			case 1330 :			//	User Date Spent
-				return Record2.ToObject(GetCategorySpentWork());
+				return DataRecord.ToObject(GetCategorySpentWork());
 			default :
 				return DBNull.Value ;
 		}
@@ -379,7 +379,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// Only tasks, result areas and lists can be moved under a task. Dropping into a target
 	/// requires a list or task, while other drops are allowed.
 	/// </summary>
-	protected override bool CanMakeParentForDrop(Record2  child, Record2  dropTarget, bool movingInto)
+	protected override bool CanMakeParentForDrop(DataRecord  child, DataRecord  dropTarget, bool movingInto)
 	{
 		if (!(child is TaskRecord3) && !(child is ResultAreaRecord2) && !(child is ListRecord))
 		{
@@ -392,7 +392,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		return true ;
 	}
 
-	protected override bool CanMakeParentForOutdent(Record2  child)
+	protected override bool CanMakeParentForOutdent(DataRecord  child)
 	{
 		return (child is TaskRecord3 || child is ListRecord || child is ResultAreaRecord2) ;
 	}
@@ -400,7 +400,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// <summary>
 	/// Promotion is needed only when moving into a list.
 	/// </summary>
-	protected override bool RequiresPromotion(Record2  child, Record2 parent, bool movingInto)
+	protected override bool RequiresPromotion(DataRecord  child, DataRecord parent, bool movingInto)
 	{
 		return (movingInto && (parent is ListRecord));
 	}
@@ -487,7 +487,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 				{
 					TaskDependencyInfo newDependency = TaskDependency2.ParseString(taskValue);
 					newDependency.Value = ParsePredecessorReference(newDependency.Text);
-					if (!Record2.IsValidId(newDependency.Value))
+					if (!DataRecord.IsValidId(newDependency.Value))
 					{
 						throw new RecordCollection7(string.Format(StringDecoder.Decode("ᒐᓤᒙᓦᒐᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒲᓍ"), newDependency.Value));
 					}

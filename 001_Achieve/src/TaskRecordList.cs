@@ -46,9 +46,9 @@ public class TaskRecordList : LimitedRiskRecord
 		ArrayList activity_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
 		ArrayList filter_records = new ArrayList( activity_records.Count );
 
-		foreach ( ScheduleView activity_record in activity_records )
+		foreach ( DataRecord activity_record in activity_records )
 		{
-			Record2 table_record = (Record2)FindMatchingRecord( activity_record.DataRow );
+			DataRecord table_record = (DataRecord)FindMatchingRecord( activity_record.DataRow );
 
 			if ( table_record != null )
 				filter_records.Add( table_record );
@@ -57,7 +57,7 @@ public class TaskRecordList : LimitedRiskRecord
 		return filter_records;
 	}
 
-	protected override Record2 CreateRecord( System.Data.DataRowView record_row )
+	protected override DataRecord CreateRecord( System.Data.DataRowView record_row )
 	{
 		return new Attachment2( record_row, this );
 	}
@@ -67,12 +67,12 @@ public class TaskRecordList : LimitedRiskRecord
 		return typeof(Attachment2);
 	}
 
-	protected override void AdjustNewRecord( Record2 record )
+	protected override void AdjustNewRecord( DataRecord record )
 	{
 		// A valid default task id is set before the base adjustment runs.
 		TaskRecordData activity = (TaskRecordData) record;
 
-		if ( Record2.IsValidId( DefaultTaskId ) )
+		if ( DataRecord.IsValidId( DefaultTaskId ) )
 			activity.TaskId = (Guid) DefaultTaskId;
 
 		base.AdjustNewRecord( record );

@@ -183,7 +183,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 	/// <summary>
 	/// Name of the assigned resource.  
 	/// </summary>
-	[AttachmentDraft("TIResourceName")]
+	[Label("TIResourceName")]
 	public virtual string TIResourceName {
 		get {
 			Resource res = null;
@@ -210,7 +210,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 	/// <summary>
 	/// Get/Set value of Assignment as a String
 	/// </summary>
-	[AttachmentDraft("AssignmentText")]
+	[Label("AssignmentText")]
 	public virtual string AssignmentText {
 	get {
 			return AssignmentToText ( this.Assignment ) ;

@@ -31,7 +31,7 @@ public class TeamRole : ScheduleRecordBase
 
     // Every constructor ends this way so that a record never keeps an invalid RoleId; a new Guid
     // is assigned when the loaded or copied value does not pass IsValid.
-    if (!Record2.IsValid(RoleId))
+    if (!DataRecord.IsValid(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -50,7 +50,7 @@ public class TeamRole : ScheduleRecordBase
 
     database.Tables().TeamRoles().CopyRecord(dataObject, this);
 
-    if (!Record2.IsValid(RoleId))
+    if (!DataRecord.IsValid(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -61,7 +61,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public TeamRole(DataRowView drv, LimitedRiskRecord collection) : base(drv, collection)
   {
-    if (!Record2.IsValid(RoleId))
+    if (!DataRecord.IsValid(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -72,7 +72,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public TeamRole(DataRow dr) : base(dr)
   {
-    if (!Record2.IsValid(RoleId))
+    if (!DataRecord.IsValid(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -86,7 +86,7 @@ public class TeamRole : ScheduleRecordBase
   /// Builds the copy through ProjectRecord2's copy constructor, so it carries the row values and
   /// not the cached lookups.
   /// </summary>
-  public override Record2 CopyShallow()
+  public override DataRecord CopyShallow()
   {
     ProjectRecord2 aDreamTeamRole = new ProjectRecord2((ProjectRecord2)this);
     return aDreamTeamRole;
@@ -97,12 +97,12 @@ public class TeamRole : ScheduleRecordBase
   /// shared table is created here when the caller passes null, so every recursive call works with
   /// the same table of copied records.
   /// </summary>
-  public override Record2 CopyDeep(Hashtable tableOfRecords)
+  public override DataRecord CopyDeep(Hashtable tableOfRecords)
   {
     if (tableOfRecords == null)
       tableOfRecords = new Hashtable();
 
-    Record2 copyOfMe = CopyShallow();
+    DataRecord copyOfMe = CopyShallow();
     CopyChildRoles((ProjectRecord2)copyOfMe, tableOfRecords);
 
     return copyOfMe;
@@ -184,7 +184,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public override bool HasPotentialParentInCollection()
   {
-    return Record2.IsValid(ParentRoleId);
+    return DataRecord.IsValid(ParentRoleId);
   }
 
   /// <summary>
@@ -253,7 +253,7 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// Left empty on purpose: a role has no values to push to related records.
   /// </summary>
-  public override void PropagateValues(Record2 record)
+  public override void PropagateValues(DataRecord record)
   {
   }
 
@@ -261,7 +261,7 @@ public class TeamRole : ScheduleRecordBase
   /// When a record is a TeamRole, its dream is copied to this role so that related roles stay under
   /// the same dream.
   /// </summary>
-  public override void PropagateRelatedProperties(Record2 record)
+  public override void PropagateRelatedProperties(DataRecord record)
   {
     TeamRole teamRole = record as TeamRole;
     if (teamRole != null)
@@ -336,12 +336,12 @@ public class TeamRole : ScheduleRecordBase
 
   public static string FormatRoleType(TeamRoleType type)
   {
-    return StepListForm.EnumToText(type);
+    return EnumDescription.GetName(type);
   }
 
   public static TeamRoleType ParseRoleType(string text)
   {
-    return (TeamRoleType)StepListForm.TextToEnum(typeof(TeamRoleType), text);
+    return (TeamRoleType)EnumDescription.GetValue(typeof(TeamRoleType), text);
   }
 
   /// <summary>
@@ -428,7 +428,7 @@ public class TeamRole : ScheduleRecordBase
 
   #region Properties
 
-  [AttachmentDraft("RecordId")]
+  [Label("RecordId")]
   public override object RecordId
   {
     get { return RoleId; }
@@ -444,7 +444,7 @@ public class TeamRole : ScheduleRecordBase
   {
     get
     {
-      Record2 parent = null;
+      DataRecord parent = null;
       if (HasPotentialParentInCollection())
       {
         if (Collection != null)
@@ -465,7 +465,7 @@ public class TeamRole : ScheduleRecordBase
     }
   }
 
-  public override Record2 ParentRecord
+  public override DataRecord ParentRecord
   {
     get { return ParentDreamTeamRole; }
   }
@@ -488,7 +488,7 @@ public class TeamRole : ScheduleRecordBase
     // columns follow the same rule.
     set
     {
-      if (Record2.IsValid(value))
+      if (DataRecord.IsValid(value))
       {
         this[0] = value;
         return;
@@ -508,7 +508,7 @@ public class TeamRole : ScheduleRecordBase
     }
     set
     {
-      if (Record2.IsValid(value))
+      if (DataRecord.IsValid(value))
       {
         this[1] = value;
         return;
@@ -536,18 +536,18 @@ public class TeamRole : ScheduleRecordBase
     }
   }
 
-  [AttachmentDraft("PriorityText")]
+  [Label("PriorityText")]
   [FieldName("PriorityText")]
   public virtual string PriorityText
   {
     get
     {
       int priority = Priority;
-      return Record2.FormatPriority(priority);
+      return DataRecord.FormatPriority(priority);
     }
     set
     {
-      Priority = Record2.ParsePriority(value);
+      Priority = DataRecord.ParsePriority(value);
     }
   }
 
@@ -562,7 +562,7 @@ public class TeamRole : ScheduleRecordBase
     }
     set
     {
-      if (Record2.IsValid(value))
+      if (DataRecord.IsValid(value))
       {
         this[3] = value;
         return;
@@ -576,7 +576,7 @@ public class TeamRole : ScheduleRecordBase
   public virtual bool IsExpanded
   {
     // A role with no stored value reads as expanded.
-    get { return Record2.ValueOrDefault(this[4], true); }
+    get { return DataRecord.ValueOrDefault(this[4], true); }
     set { this[4] = value; }
   }
 
@@ -584,7 +584,7 @@ public class TeamRole : ScheduleRecordBase
   public virtual TeamRoleType Type
   {
     // A missing type reads as the enum value 5.
-    get { return (TeamRoleType)Record2.ValueOrDefault(this[5], 5); }
+    get { return (TeamRoleType)DataRecord.ValueOrDefault(this[5], 5); }
     set { this[5] = (int)value; }
   }
 
@@ -599,7 +599,7 @@ public class TeamRole : ScheduleRecordBase
     set { Type = (TeamRoleType)value; }
   }
 
-  [AttachmentDraft("TypeText")]
+  [Label("TypeText")]
   [FieldName("TypeText")]
   public virtual string TypeText
   {
@@ -609,37 +609,37 @@ public class TeamRole : ScheduleRecordBase
 
   [Column("Title")]
   [FieldName("Title")]
-  [ContactEntity("Title", SearchableFieldType.Text)]
+  [SearchableField("Title", SearchableFieldType.Text)]
   public virtual string Title
   {
-    get { return Record2.ValueOrDefault(this[6], string.Empty); }
+    get { return DataRecord.ValueOrDefault(this[6], string.Empty); }
     set { this[6] = value; }
   }
 
   [FieldName("Description")]
   [Column("Description")]
-  [ContactEntity("Description", SearchableFieldType.Text)]
+  [SearchableField("Description", SearchableFieldType.Text)]
   public virtual string Description
   {
-    get { return Record2.ValueOrDefault(this[7], string.Empty); }
+    get { return DataRecord.ValueOrDefault(this[7], string.Empty); }
     set { this[7] = value; }
   }
 
   [Column("IdealCandidate")]
   [FieldName("IdealCandidate")]
-  [ContactEntity("IdealCandidate", SearchableFieldType.Text)]
+  [SearchableField("IdealCandidate", SearchableFieldType.Text)]
   public virtual string IdealCandidate
   {
-    get { return Record2.ValueOrDefault(this[8], string.Empty); }
+    get { return DataRecord.ValueOrDefault(this[8], string.Empty); }
     set { this[8] = value; }
   }
 
   [Column("Candidates")]
   [FieldName("Candidates")]
-  [ContactEntity("Candidates", SearchableFieldType.Text)]
+  [SearchableField("Candidates", SearchableFieldType.Text)]
   public virtual string Candidates
   {
-    get { return Record2.ValueOrDefault(this[9], string.Empty); }
+    get { return DataRecord.ValueOrDefault(this[9], string.Empty); }
     set { this[9] = value; }
   }
 
@@ -647,16 +647,16 @@ public class TeamRole : ScheduleRecordBase
   [Column("IsFilled")]
   public virtual bool IsFilled
   {
-    get { return Record2.ValueOrDefault(this[10], false); }
+    get { return DataRecord.ValueOrDefault(this[10], false); }
     set { this[10] = value; }
   }
 
-  [ContactEntity("PersonName", SearchableFieldType.Text)]
+  [SearchableField("PersonName", SearchableFieldType.Text)]
   [FieldName("PersonName")]
   [Column("PersonName")]
   public virtual string PersonName
   {
-    get { return Record2.ValueOrDefault(this[11], string.Empty); }
+    get { return DataRecord.ValueOrDefault(this[11], string.Empty); }
     set { this[11] = value; }
   }
 
@@ -671,7 +671,7 @@ public class TeamRole : ScheduleRecordBase
     }
     set
     {
-      if (Record2.IsValid(value))
+      if (DataRecord.IsValid(value))
       {
         this[12] = value;
         return;
@@ -774,7 +774,7 @@ public class TeamRole : ScheduleRecordBase
   {
   }
 
-  public class RoleNameLevelExpansion : Record2.ExpansionComboBase
+  public class RoleNameLevelExpansion : DataRecord.ExpansionComboBase
   {
     public RoleNameLevelExpansion(TeamRole teamRole) : base(teamRole.IsExpanded, teamRole.Title, teamRole)
     {
@@ -787,7 +787,7 @@ public class TeamRole : ScheduleRecordBase
     /// Two roles are related only when they share both the dream and the parent role. Records that
     /// are not TeamRoles are never related.
     /// </summary>
-    public override bool AreRelated(Record2 first, Record2 second)
+    public override bool AreRelated(DataRecord first, DataRecord second)
     {
       TeamRole firstRole = first as TeamRole;
       TeamRole secondRole = second as TeamRole;
@@ -804,12 +804,12 @@ public class TeamRole : ScheduleRecordBase
       return true;
     }
 
-    protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 record)
+    protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record)
     {
       return ((TeamRole)record).GetPrioritizationRelatedRecordCriteria();
     }
 
-    public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 record, bool allParents)
+    public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool allParents)
     {
       return ((TeamRole)record).GetPrioritizationSelectCriteria(allParents);
     }
@@ -845,7 +845,7 @@ public class TeamRole : ScheduleRecordBase
     /// Attaching a record sets its parent to the owning role. The cache is then cleared so that the
     /// next read reflects the change.
     /// </summary>
-    protected override void AssociateRecord(Record2 record)
+    protected override void AssociateRecord(DataRecord record)
     {
       ProjectRecord2 dreamTeam = (ProjectRecord2)record;
       dreamTeam.ParentRoleId = _DreamTeamRole.RoleId;

@@ -31,8 +31,8 @@ public class TeamRoleCollection : LimitedRiskRecord
   {
     ArrayList searchResults = Database.Tables().ActionPlans().Select(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
-    Record2 record;
-    foreach (ScheduleView u in searchResults)
+    DataRecord record;
+    foreach (DataRecord u in searchResults)
     {
       record = FindMatchingRecord(u.DataRow);
       if (record != null)
@@ -43,7 +43,7 @@ public class TeamRoleCollection : LimitedRiskRecord
     return results;
   }
 
-  protected override Record2 CreateRecord(DataRowView drv)
+  protected override DataRecord CreateRecord(DataRowView drv)
   {
     return new ActionPlanRecord(drv, this);
   }

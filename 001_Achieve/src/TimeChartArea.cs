@@ -21,7 +21,7 @@ public class TimeChartArea : ScheduleRecordBase
       database.GetSchema().GetTimeChartAreaTable().Initialize(this);
 
       // Initialize some fields to default values
-      if (!Record2.IsValidId(TimeChartAreaId))
+      if (!DataRecord.IsValidId(TimeChartAreaId))
       {
          // Gives a record without a valid id a fresh Guid so it has a key before saving.
          TimeChartAreaId = System.Guid.NewGuid();
@@ -42,7 +42,7 @@ public class TimeChartArea : ScheduleRecordBase
          database.GetSchema().GetTimeChartAreaTable().Copy(other, this);
 
          // Initialize some fields to default values
-         if (!Record2.IsValidId(TimeChartAreaId))
+         if (!DataRecord.IsValidId(TimeChartAreaId))
          {
             // Runs after the copy, so a copied valid id is kept and only an invalid one is
             // replaced.
@@ -65,7 +65,7 @@ public class TimeChartArea : ScheduleRecordBase
       : base(rowView, owner)
    {
       // Initialize some fields to default values
-      if (!Record2.IsValidId(TimeChartAreaId))
+      if (!DataRecord.IsValidId(TimeChartAreaId))
       {
          TimeChartAreaId = System.Guid.NewGuid();
       }
@@ -80,7 +80,7 @@ public class TimeChartArea : ScheduleRecordBase
       : base(row)
    {
       // Initialize some fields to default values
-      if (!Record2.IsValidId(TimeChartAreaId))
+      if (!DataRecord.IsValidId(TimeChartAreaId))
       {
          TimeChartAreaId = System.Guid.NewGuid();
       }
@@ -91,7 +91,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// Create a copy of the record that holds no references to other records.
    /// </summary>
    /// <returns>Copy of the record without record references.</returns>
-   public override Record2 CopyShallow()
+   public override DataRecord CopyShallow()
    {
       // The cast works only when this instance is a ChartItem; otherwise it throws
       // InvalidCastException.
@@ -105,7 +105,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// </summary>
    /// <param name="replacements">Hash of original records to replacements to be used when repairing.</param>
    /// <returns>Copy of this record and any referenced records.</returns>
-   public override Record2 CopyDeep(Hashtable replacements)
+   public override DataRecord CopyDeep(Hashtable replacements)
    {
       if (replacements == null)
       {
@@ -113,7 +113,7 @@ public class TimeChartArea : ScheduleRecordBase
          replacements = new Hashtable();
       }
 
-      Record2 copy = CopyShallow();
+      DataRecord copy = CopyShallow();
       // The label record is copied too and the copy is pointed at the new label, so the two areas
       // do not share one label.
       CopyDeepHelper((ChartItem)copy, replacements);
@@ -263,10 +263,10 @@ public class TimeChartArea : ScheduleRecordBase
       if (dbObj != null)
       {
          // Only a valid label id is followed; a record without a label copies with no label.
-         if (Record2.IsValidId(LabelDataId))
+         if (DataRecord.IsValidId(LabelDataId))
          {
-            Record2 referencedRecord = LabelDataRecord;
-            Record2 copiedReferencedRecord = referencedRecord.CopyDeep(replacements);
+            DataRecord referencedRecord = LabelDataRecord;
+            DataRecord copiedReferencedRecord = referencedRecord.CopyDeep(replacements);
             // The copy takes the id of the copied label, not the original's.
             copy.LabelDataId = (System.Guid) copiedReferencedRecord.RecordId;
          }
@@ -306,7 +306,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the value of time_chart_area_id.
    /// </summary>
-   [RecordId("RecordId")]
+   [Label("RecordId")]
    public override object RecordId
    {
       get
@@ -334,7 +334,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid to db
       set
       {
-         if (Record2.IsValidId(value))
+         if (DataRecord.IsValidId(value))
          {
             this[0] = value;
          }
@@ -360,7 +360,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid to db
       set
       {
-         if (Record2.IsValidId(value))
+         if (DataRecord.IsValidId(value))
          {
             this[1] = value;
          }
@@ -373,7 +373,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the value of text.
    /// </summary>
-   [SearchField("Text", SearchableFieldType.String)]
+   [SearchableField("Text", SearchableFieldType.String)]
    [Column("Text")]
    [FieldName("Text")]
    public virtual string Text
@@ -381,7 +381,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return Record2.ToText(this[2], string.Empty);
+         return DataRecord.ToText(this[2], string.Empty);
       }
 
       // No need to translate string for db
@@ -393,7 +393,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the value of description.
    /// </summary>
-   [SearchField("Description", SearchableFieldType.String)]
+   [SearchableField("Description", SearchableFieldType.String)]
    [Column("Description")]
    [FieldName("Description")]
    public virtual string Description
@@ -401,7 +401,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return Record2.ToText(this[3], string.Empty);
+         return DataRecord.ToText(this[3], string.Empty);
       }
 
       // No need to translate string for db
@@ -436,7 +436,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <summary>
    /// Gets the start time.
    /// </summary>
-   [SearchField("StartTime", SearchableFieldType.DateTime)]
+   [SearchableField("StartTime", SearchableFieldType.DateTime)]
    [Column("StartTime")]
    [FieldName("StartTime")]
    public virtual DateTime StartTime
@@ -446,7 +446,7 @@ public class TimeChartArea : ScheduleRecordBase
       {
          // Check HasStartTime first, since this reads a missing start time as whatever ToDateTime
          // gives for DBNull.
-         return Record2.ToDateTime(this[4]);
+         return DataRecord.ToDateTime(this[4]);
       }
    }
    /// <summary>
@@ -460,7 +460,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing duration reads as zero.
-         return Record2.ToTimeSpan(this[5], new TimeSpan(0L));
+         return DataRecord.ToTimeSpan(this[5], new TimeSpan(0L));
       }
 
       // No need to translate TimeSpan for db
@@ -479,7 +479,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing weekday reads as 0, which is DayOfWeek.Sunday.
-         return (DayOfWeek)Record2.ToInt32(this[6], 0);
+         return (DayOfWeek)DataRecord.ToInt32(this[6], 0);
       }
       set
       {
@@ -512,7 +512,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <returns>String the represents the weekday value.</returns>
    public static string GetWeekdayName(DayOfWeek weekday)
    {
-      return StepListForm.GetString(weekday);
+      return EnumDescription.GetName(weekday);
    }
 
    /// <summary>
@@ -522,14 +522,14 @@ public class TimeChartArea : ScheduleRecordBase
    /// <returns>Weekday enum reprenting the string.</returns>
    public static DayOfWeek ParseWeekday(string weekday)
    {
-      return (DayOfWeek)StepListForm.GetEnum(typeof(DayOfWeek), weekday);
+      return (DayOfWeek)EnumDescription.GetValue(typeof(DayOfWeek), weekday);
    }
 
    /// <summary>
    /// Gets/Sets the visual value of the weekday.
    /// </summary>
    [FieldName("WeekdayText")]
-   [RecordId("WeekdayText")]
+   [Label("WeekdayText")]
    public virtual string WeekdayText
    {
       get
@@ -558,7 +558,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid to db
       set
       {
-         if (Record2.IsValidId(value))
+         if (DataRecord.IsValidId(value))
          {
             this[7] = value;
          }
@@ -584,7 +584,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid to db
       set
       {
-		 if (Record2.IsValidId(value))
+		 if (DataRecord.IsValidId(value))
 		 {
 			 this[8] = value;
 		 }
@@ -592,7 +592,7 @@ public class TimeChartArea : ScheduleRecordBase
 		 {
 			// The old label is loaded before the id is cleared, since afterwards the lookup could
 			// no longer find it.
-			Record2 cache = LoadLabelData();
+			DataRecord cache = LoadLabelData();
 			this[8] = DBNull.Value;
 			if (cache != null)
 			{
@@ -614,7 +614,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing week offset reads as 0.
-         return Record2.ToInt32(this[9], 0);
+         return DataRecord.ToInt32(this[9], 0);
       }
 
       // No need to translate int for db

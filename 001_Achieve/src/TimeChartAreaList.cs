@@ -33,10 +33,10 @@ public class TimeChartAreaList : LimitedRiskRecord
       ArrayList locatedRecords = db.GetSchema().GetResourceCategoryTable().FindAllInDatabase(search);
       ArrayList locatedRecordViews = new ArrayList(locatedRecords.Count);
 
-      foreach (ScheduleView index in locatedRecords)
+      foreach (DataRecord index in locatedRecords)
       {
          // Found rows are mapped to this list's own records; rows not loaded here are dropped.
-         Record2 frm = FindMatchingRecord(index.DataRow);
+         DataRecord frm = FindMatchingRecord(index.DataRow);
          if (frm != null)
          {
             locatedRecordViews.Add(frm);
@@ -51,7 +51,7 @@ public class TimeChartAreaList : LimitedRiskRecord
    /// </summary>
    /// <param name="rowView">Row to wrap.</param>
    /// <returns>The new record.</returns>
-   protected override Record2 CreateRecord(System.Data.DataRowView rowView)
+   protected override DataRecord CreateRecord(System.Data.DataRowView rowView)
    {
       return new ResourceCategoryRecord(rowView, this);
    }

@@ -15,7 +15,7 @@ public class UserRecord : ScheduleRecordBase
 
 		// A new record only gets a fresh Guid when the table left the id undefined, so an id
 		// already present is kept.
-		if (!Record2.IsDefinedGuid(this.UserId))
+		if (!DataRecord.IsDefinedGuid(this.UserId))
 			this.UserId = System.Guid.NewGuid();
 	}
 
@@ -30,7 +30,7 @@ public class UserRecord : ScheduleRecordBase
 		{
 			((DatabaseContext)database).GetTables().GetUserTable().CopyInsert(sourceRecord, this);
 
-			if (!Record2.IsDefinedGuid(this.UserId))
+			if (!DataRecord.IsDefinedGuid(this.UserId))
 				this.UserId = System.Guid.NewGuid();
 		}
 		else
@@ -46,14 +46,14 @@ public class UserRecord : ScheduleRecordBase
 	public UserRecord(global::System.Data.DataRowView rowView, LimitedRiskRecord selector) 
 		: base(rowView, selector)
 	{
-		if (!Record2.IsDefinedGuid(this.UserId))
+		if (!DataRecord.IsDefinedGuid(this.UserId))
 			this.UserId = System.Guid.NewGuid();
 	}
 
 	public UserRecord(global::System.Data.DataRow dataRow) 
 		: base(dataRow)
 	{
-		if (!Record2.IsDefinedGuid(this.UserId))
+		if (!DataRecord.IsDefinedGuid(this.UserId))
 			this.UserId = System.Guid.NewGuid();
 	}
 
@@ -64,7 +64,7 @@ public class UserRecord : ScheduleRecordBase
 	/// The shallow copy is built as a UserResourceRecord, so this only works when the instance
 	/// really is a UserResourceRecord; a plain UserRecord fails the cast.
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		UserResourceRecord newUser = new UserResourceRecord((UserResourceRecord)this);
 		return newUser;
@@ -74,14 +74,14 @@ public class UserRecord : ScheduleRecordBase
 	/// A null copy table is replaced by an empty one, so callers may pass null on the first call of
 	/// a deep copy.
 	/// </summary>
-	public override Record2 CopyDeep(global::System.Collections.Hashtable copyTable)
+	public override DataRecord CopyDeep(global::System.Collections.Hashtable copyTable)
 	{
 		// Make sure the copy table is ready.
 		if (copyTable == null)
 			copyTable = new System.Collections.Hashtable();
 
 		// Copy this Record shallow.
-		Record2 newRecord = this.CopyShallow();
+		DataRecord newRecord = this.CopyShallow();
 
 		// Copy the members deep.
 		Copy((UserResourceRecord)newRecord, copyTable);
@@ -204,7 +204,7 @@ public class UserRecord : ScheduleRecordBase
 	/// RecordId is UserId under another name; assigning anything that is not a Guid throws an
 	/// InvalidCastException.
 	/// </summary>
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId 
 	{
 		get 
@@ -223,12 +223,12 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ConvertToGuid(this[0]);
+			return DataRecord.ConvertToGuid(this[0]);
 		}
 		// An undefined Guid is stored as DBNull, so the column never holds an empty Guid value.
 		set
 		{
-			if (Record2.IsDefinedGuid(value))
+			if (DataRecord.IsDefinedGuid(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -241,7 +241,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ConvertValue(this[1], false);
+			return DataRecord.ConvertValue(this[1], false);
 		}
 		set
 		{
@@ -249,14 +249,14 @@ public class UserRecord : ScheduleRecordBase
 		}
 	}
 
-	[ContactEntity("FirstName", Dalriza.Record.SearchableFieldType.FromLeft)]
+	[SearchableField("FirstName", Dalriza.Record.SearchableFieldType.FromLeft)]
 	[FieldName("FirstName")]
 	[Column("FirstName")]
 	public virtual string FirstName
 	{
 		get
 		{
-			return Record2.ConvertValue(this[2], string.Empty);
+			return DataRecord.ConvertValue(this[2], string.Empty);
 		}
 		set
 		{
@@ -265,13 +265,13 @@ public class UserRecord : ScheduleRecordBase
 	}
 
 	[Column("LastName")]
-	[ContactEntity("LastName", Dalriza.Record.SearchableFieldType.FromLeft)]
+	[SearchableField("LastName", Dalriza.Record.SearchableFieldType.FromLeft)]
 	[FieldName("LastName")]
 	public virtual string LastName
 	{
 		get
 		{
-			return Record2.ConvertValue(this[3], string.Empty);
+			return DataRecord.ConvertValue(this[3], string.Empty);
 		}
 		set
 		{
@@ -279,14 +279,14 @@ public class UserRecord : ScheduleRecordBase
 		}
 	}
 
-	[ContactEntity("ResourceName", Dalriza.Record.SearchableFieldType.FromLeft)]
+	[SearchableField("ResourceName", Dalriza.Record.SearchableFieldType.FromLeft)]
 	[FieldName("ResourceName")]
 	[Column("ResourceName")]
 	public virtual string ResourceName
 	{
 		get
 		{
-			return Record2.ConvertValue(this[4], string.Empty);
+			return DataRecord.ConvertValue(this[4], string.Empty);
 		}
 		set
 		{
@@ -300,11 +300,11 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ConvertToGuid(this[5]);
+			return DataRecord.ConvertToGuid(this[5]);
 		}
 		set
 		{
-			if (Record2.IsDefinedGuid(value))
+			if (DataRecord.IsDefinedGuid(value))
 				this[5] = value;
 			else
 				this[5] = System.DBNull.Value;
@@ -317,11 +317,11 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ConvertToGuid(this[6]);
+			return DataRecord.ConvertToGuid(this[6]);
 		}
 		set 
 		{
-			if (Record2.IsDefinedGuid(value))
+			if (DataRecord.IsDefinedGuid(value))
 				this[6] = value;
 			else
 				this[6] = System.DBNull.Value;
@@ -356,11 +356,11 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ConvertToGuid(this[8]);
+			return DataRecord.ConvertToGuid(this[8]);
 		}
 		set 
 		{
-			if (Record2.IsDefinedGuid(value))
+			if (DataRecord.IsDefinedGuid(value))
 				this[8] = value;
 			else
 				this[8] = System.DBNull.Value;
@@ -373,7 +373,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return Record2.ConvertToGuid(this[9]);
+			return DataRecord.ConvertToGuid(this[9]);
 		}
 		// Only Guid.Empty is mapped to DBNull here, unlike the other Guid setters, which go
 		// through IsDefinedGuid.

@@ -85,7 +85,7 @@ public class UserResourceRecord : UserRecord
 	/// </summary>
 	public string DetailSyncEnabled()
 	{
-		if (Record2.IsDefinedGuid(WorkResourceId))
+		if (DataRecord.IsDefinedGuid(WorkResourceId))
 			return WorkResource.ResourceName;
 		else
 			return TypedInformationForm();
@@ -113,7 +113,7 @@ public class UserResourceRecord : UserRecord
 	/// </summary>
 	public string GetPersonalResourceName()
 	{
-		if (Record2.IsDefinedGuid(PersonalResourceId))
+		if (DataRecord.IsDefinedGuid(PersonalResourceId))
 			return PersonalResource.ResourceName;
 		else
 			return CurrentRecord();

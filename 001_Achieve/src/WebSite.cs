@@ -14,7 +14,7 @@ public class WebSite : ScheduleRecordBase
 		: base()
 	{
 		database.GetTables().GetWebSiteTable().InsertRecord(this);
-		if (!Record2.IsAssigned(this.WebId))
+		if (!DataRecord.IsAssigned(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
 		}
@@ -29,7 +29,7 @@ public class WebSite : ScheduleRecordBase
 		if (database != null)
 		{
 			database.GetTables().GetWebSiteTable().InsertRecord(original, this);
-			if (!Record2.IsAssigned(this.WebId))
+			if (!DataRecord.IsAssigned(this.WebId))
 			{
 				this.WebId = Guid.NewGuid();
 			}
@@ -43,7 +43,7 @@ public class WebSite : ScheduleRecordBase
 	public WebSite(DataRowView dataRowView, LimitedRiskRecord collection) 
 		: base (dataRowView, collection)
 	{
-		if (!Record2.IsAssigned(this.WebId))
+		if (!DataRecord.IsAssigned(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
 		}
@@ -52,23 +52,23 @@ public class WebSite : ScheduleRecordBase
 		:
 		base(dataRow)
 	{
-		if (!Record2.IsAssigned(this.WebId))
+		if (!DataRecord.IsAssigned(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
 		}
 	}
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		ResultRecord copy = new ResultRecord((ResultRecord) this);
 		return copy;
 	}
 
-	public override Record2 CopyDeep(System.Collections.Hashtable copyHash)
+	public override DataRecord CopyDeep(System.Collections.Hashtable copyHash)
 	{
 		if (copyHash == null)
 			copyHash = new Hashtable();
 		
-		Record2 copy = this.CopyShallow();
+		DataRecord copy = this.CopyShallow();
 		SafeDeepCopy((ResultRecord) copy, copyHash);
 		
 		return copy;
@@ -153,7 +153,7 @@ public class WebSite : ScheduleRecordBase
 
 	#region Database fields expressed as properties
 
-	[AttachmentDraft("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get{return WebId;}
@@ -170,7 +170,7 @@ public class WebSite : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsAssigned(value))
+			if (DataRecord.IsAssigned(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -187,34 +187,34 @@ public class WebSite : ScheduleRecordBase
 		}
 		set
 		{
-			if (Record2.IsAssigned(value))
+			if (DataRecord.IsAssigned(value))
 				this[1] = value;
 			else
 				this[1] = System.DBNull.Value;
 		}
 	}
 	[Column("Name")]
-	[ContactEntity("Name", SearchableFieldType.Text)]
+	[SearchableField("Name", SearchableFieldType.Text)]
 	[FieldName("Name")]
 	public virtual System.String Name
 	{
-		get{return Record2.ToStringOrDefault(this[2], System.String.Empty);}
+		get{return DataRecord.ToStringOrDefault(this[2], System.String.Empty);}
 		set{this[2] = value;}
 	}
 	[Column("Address")]
-	[ContactEntity("Address", SearchableFieldType.Text)]
+	[SearchableField("Address", SearchableFieldType.Text)]
 	[FieldName("Address")]
 	public virtual System.String Address
 	{
-		get{return Record2.ToStringOrDefault(this[3], System.String.Empty);}
+		get{return DataRecord.ToStringOrDefault(this[3], System.String.Empty);}
 		set{this[3] = value;}
 	}
 	[Column("Notes")]
-	[ContactEntity("Notes", SearchableFieldType.Text)]
+	[SearchableField("Notes", SearchableFieldType.Text)]
 	[FieldName("Notes")]
 	public virtual System.String Notes
 	{
-		get{return Record2.ToStringOrDefault(this[4], System.String.Empty);}
+		get{return DataRecord.ToStringOrDefault(this[4], System.String.Empty);}
 		set{this[4] = value;}
 	}
 

@@ -56,17 +56,17 @@ public partial class Wish : ScheduleRecordBase
 	/// This function returns a copy of this record making a shallow copy of this record.
 	/// </summary>
 	/// <returns></returns>
-	public override Record2 CopyShallow ()
+	public override DataRecord CopyShallow ()
 	{MotivationWish record = new MotivationWish((MotivationWish)this);return record;}
 
 	/// <summary>
 	/// A null map of copied objects is replaced with an empty one. The map is handed down to the
 	/// child copies, so one map serves the whole copy.
 	/// </summary>
-	public override Record2 CopyDeep(Hashtable pCopiedObjects)
+	public override DataRecord CopyDeep(Hashtable pCopiedObjects)
 	{
 		if(pCopiedObjects == null){pCopiedObjects = new Hashtable();}
-		Record2 record;
+		DataRecord record;
 		record = CopyShallow();
 		// Children are copied only after the shallow copy exists, so each child copy can be linked
 		// to it as its parent.
@@ -230,7 +230,7 @@ public partial class Wish : ScheduleRecordBase
 	/// Copies the result area from another wish. The assignment is skipped when the value is
 	/// unchanged, because the ResultAreaId setter walks every child and may detach the parent.
 	/// </summary>
-	public override void PropagateValues(Record2 record)
+	public override void PropagateValues(DataRecord record)
 	{
 		Wish wish = record as Wish;
 		if(wish == null)
@@ -243,7 +243,7 @@ public partial class Wish : ScheduleRecordBase
 	/// Assigns the result area even when it is unchanged, so the setter always runs and cascades to
 	/// the children.
 	/// </summary>
-	public override void PropagateRelatedProperties(Record2 record)
+	public override void PropagateRelatedProperties(DataRecord record)
 	{
 		Wish wish = record as Wish;
 		if(wish != null)
@@ -323,7 +323,7 @@ public partial class Wish : ScheduleRecordBase
 
 	#region Parent accessors
 
-	[Settable("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get {return WishId;}
@@ -338,7 +338,7 @@ public partial class Wish : ScheduleRecordBase
 	{
 		get
 		{
-			Record2 parent = null;
+			DataRecord parent = null;
 			if(HasPotentialParentInCollection())
 			{
 				if(Collection != null)
@@ -352,7 +352,7 @@ public partial class Wish : ScheduleRecordBase
 		set {SetParent(value);}
 	}
 
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get {return ParentWish;}
 	}
@@ -449,7 +449,7 @@ public partial class Wish : ScheduleRecordBase
 
 	[FieldName("Title")]
 	[Column("Title")]
-	[Searchable("Title", SearchableFieldType.Text)]
+	[SearchableField("Title", SearchableFieldType.Text)]
 	public virtual string Title
 	{
 		get 
@@ -460,7 +460,7 @@ public partial class Wish : ScheduleRecordBase
 
 	[Column("Description")]
 	[FieldName("Description")]
-	[Searchable("Description", SearchableFieldType.Text)]
+	[SearchableField("Description", SearchableFieldType.Text)]
 	public virtual string Description
 	{
 		get 
@@ -486,7 +486,7 @@ public partial class Wish : ScheduleRecordBase
 		{this[5] = value;}
 	}
 
-	[Settable("PriorityText")]
+	[Label("PriorityText")]
 	[FieldName("PriorityText")]
 	public virtual string PriorityText
 	{
@@ -503,7 +503,7 @@ public partial class Wish : ScheduleRecordBase
 	
 	[FieldName("Purpose")]
 	[Column("Purpose")]
-	[Searchable("Purpose", SearchableFieldType.Text)]
+	[SearchableField("Purpose", SearchableFieldType.Text)]
 	public virtual string Purpose
 	{
 		get 
@@ -530,12 +530,12 @@ public partial class Wish : ScheduleRecordBase
 	}
 
 	public static string GetShortMotivationLabel(MotivationType type)
-	{return StepListForm.GetEnumText(type);}
+	{return EnumDescription.GetName(type);}
 
 	public static MotivationType TypeToValue(string text)
-	{return (MotivationType) StepListForm.ParseEnum(typeof(MotivationType),text);}
+	{return (MotivationType) EnumDescription.GetValue(typeof(MotivationType),text);}
 
-	[Settable("TypeText")]
+	[Label("TypeText")]
 	[FieldName("TypeText")]
 	public virtual string TypeText
 	{
@@ -743,7 +743,7 @@ public partial class Wish : ScheduleRecordBase
 	/// <summary>
 	/// Describes the expansion state and name of a wish.
 	/// </summary>
-	public class NameLevelExpansionItem : Record2.ExpansionComboBase
+	public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
 	{
 		public NameLevelExpansionItem(Wish wish) : base(wish.IsExpanded, wish.Title, wish)
 		{ }
@@ -759,7 +759,7 @@ public partial class Wish : ScheduleRecordBase
 		/// Two wishes are related only when both are wishes with equal result areas and equal
 		/// parent ids.
 		/// </summary>
-		public override  bool AreRelated(Record2 objX, Record2 objY)
+		public override  bool AreRelated(DataRecord objX, DataRecord objY)
 		{
 			Wish X = objX as Wish;
 			Wish Y = objY as Wish;
@@ -773,12 +773,12 @@ public partial class Wish : ScheduleRecordBase
 			return true;
 		}
 
-		protected override RecordSelectCriteria GetRelatedRecordCriteria(Record2 rec)
+		protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord rec)
 		{
 			return ((Wish) rec).GetPrioritizationRelatedRecordCriteria();
 		}
 
-		public override RecordSelectCriteria GetPrioritizationSelectCriteria(Record2 rec,bool isLocalPrioritization)
+		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord rec,bool isLocalPrioritization)
 		{
 			return ((Wish) rec).GetPrioritizationSelectCriteria(isLocalPrioritization);
 		}
@@ -807,7 +807,7 @@ public partial class Wish : ScheduleRecordBase
 		/// Adding a record to this collection makes it a child by setting its ParentWishId. The
 		/// cache is then cleared so the next read queries the table again.
 		/// </summary>
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			MotivationWish wish = (MotivationWish) record;
 			wish.ParentWishId = parentWish.WishId;
@@ -885,7 +885,7 @@ public class MotivationWish : Wish
 	#region Accessor property overrides
 
 	[FieldName("MotivationTypeText")]
-	[Settable("MotivationTypeText")]
+	[Label("MotivationTypeText")]
 	public virtual string MotivationTypeText
 	{
 		get	{return GetShortMotivationLabel(Type);}
@@ -918,7 +918,7 @@ public class MotivationWish : Wish
 		}
 	}
 
-	[Settable("ResultAreaName")]
+	[Label("ResultAreaName")]
 	public virtual string ResultAreaName
 	{
 		get

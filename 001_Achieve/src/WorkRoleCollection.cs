@@ -30,8 +30,8 @@ public class WorkRoleCollection : LimitedRiskRecord
   {
     ArrayList searchResults = Database.Tables().WorkRoles().Select(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
-    Record2 record;
-    foreach (ScheduleView u in searchResults)
+    DataRecord record;
+    foreach (DataRecord u in searchResults)
     {
       record = FindMatchingRecord(u.DataRow);
       if (record != null)
@@ -42,7 +42,7 @@ public class WorkRoleCollection : LimitedRiskRecord
     return results;
   }
 
-  protected override Record2 CreateRecord(DataRowView drv)
+  protected override DataRecord CreateRecord(DataRowView drv)
   {
     return new TimeChart(drv, this);
   }

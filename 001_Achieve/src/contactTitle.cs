@@ -21,7 +21,7 @@ public class ContactRecord : ScheduleRecordBase
     public ContactRecord(DatabaseContext database)
     {
         database.GetTables().GetContactDates().InitializeRecord(this);
-        if (!Record2.IsValidId(DateId))
+        if (!DataRecord.IsValidId(DateId))
         {
             this.DateId = Guid.NewGuid();
         }
@@ -39,7 +39,7 @@ public class ContactRecord : ScheduleRecordBase
 
             // An invalid copied id is replaced with a new Guid, so the copy never keeps an empty
             // key.
-            if (!Record2.IsValidId(DateId))
+            if (!DataRecord.IsValidId(DateId))
             {
                 this.DateId = Guid.NewGuid();
             }
@@ -53,7 +53,7 @@ public class ContactRecord : ScheduleRecordBase
     public ContactRecord(DataRowView inputRow, LimitedRiskRecord source)
         : base(inputRow, source)
     {
-        if (!Record2.IsValidId(DateId))
+        if (!DataRecord.IsValidId(DateId))
         {
             this.DateId = Guid.NewGuid();
         }
@@ -61,13 +61,13 @@ public class ContactRecord : ScheduleRecordBase
     public ContactRecord(System.Data.DataRow inputRow)
         : base(inputRow)
     {
-        if (!Record2.IsValidId(DateId))
+        if (!DataRecord.IsValidId(DateId))
         {
             this.DateId = Guid.NewGuid();
         }
     }
 
-    public override Record2 CopyShallow()
+    public override DataRecord CopyShallow()
     {
         ContactRecordClone copy = new ContactRecordClone((ContactRecordClone)this);
         return copy;
@@ -75,12 +75,12 @@ public class ContactRecord : ScheduleRecordBase
     /// <summary>
     /// A null symbol table is replaced with an empty one so callers may pass null.
     /// </summary>
-    public override Record2 CopyDeep(Hashtable symbolTable)
+    public override DataRecord CopyDeep(Hashtable symbolTable)
     {
         if (symbolTable == null)
             symbolTable = new Hashtable();
 
-        Record2 copy = CopyShallow();
+        DataRecord copy = CopyShallow();
         CopyHookup((ContactRecordClone)copy, symbolTable);
         return copy;
     }
@@ -180,7 +180,7 @@ public class ContactRecord : ScheduleRecordBase
     }
 
     #region Properties
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get
@@ -201,14 +201,14 @@ public class ContactRecord : ScheduleRecordBase
     {
         set
         {
-            if (Record2.IsValidId(value))
+            if (DataRecord.IsValidId(value))
                 this[0] = value;
             else
                 this[0] = System.DBNull.Value;
         }
         get
         {
-            return Record2.GuidValue(this[0], Guid.Empty);
+            return DataRecord.GuidValue(this[0], Guid.Empty);
         }
     }
     /// <summary>
@@ -220,24 +220,24 @@ public class ContactRecord : ScheduleRecordBase
     {
         set
         {
-            if (Record2.IsValidId(value))
+            if (DataRecord.IsValidId(value))
                 this[1] = value;
             else
                 this[1] = System.DBNull.Value;
         }
         get
         {
-            return Record2.GuidValue(this[1], Guid.Empty);
+            return DataRecord.GuidValue(this[1], Guid.Empty);
         }
     }
     [FieldName("Name")]
     [Column("Name")]
-    [ContactEntity("Name", SearchableFieldType.StringMatch)]
+    [SearchableField("Name", SearchableFieldType.StringMatch)]
     public virtual string Name
     {
         get
         {
-            return Record2.StringValue(this[2], string.Empty);
+            return DataRecord.StringValue(this[2], string.Empty);
         }
         set
         {
@@ -260,12 +260,12 @@ public class ContactRecord : ScheduleRecordBase
     /// </summary>
     [FieldName("Date")]
     [Column("Date")]
-    [ContactEntity("Date", SearchableFieldType.DateRange)]
+    [SearchableField("Date", SearchableFieldType.DateRange)]
     public virtual System.DateTime Date
     {
         get
         {
-            return Record2.DateValue(this[3]);
+            return DataRecord.DateValue(this[3]);
         }
     }
     [Column("Remind")]
@@ -274,7 +274,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.BooleanValue(this[4], false);
+            return DataRecord.BooleanValue(this[4], false);
         }
         set
         {
@@ -287,7 +287,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.IntegerValue(this[5], 0);
+            return DataRecord.IntegerValue(this[5], 0);
         }
         set
         {
@@ -300,7 +300,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.BooleanValue(this[6], false);
+            return DataRecord.BooleanValue(this[6], false);
         }
         set
         {
@@ -313,7 +313,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.IntegerValue(this[7], 0);
+            return DataRecord.IntegerValue(this[7], 0);
         }
         set
         {
@@ -326,21 +326,21 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return Record2.BooleanValue(this[8], false);
+            return DataRecord.BooleanValue(this[8], false);
         }
         set
         {
             this[8] = value;
         }
     }
-    [ContactEntity("Notes", SearchableFieldType.StringMatch)]
+    [SearchableField("Notes", SearchableFieldType.StringMatch)]
     [FieldName("Notes")]
     [Column("Notes")]
     public virtual string Notes
     {
         get
         {
-            return Record2.StringValue(this[9], string.Empty);
+            return DataRecord.StringValue(this[9], string.Empty);
         }
         set
         {

@@ -104,8 +104,8 @@ public class StepRecordList : ProjectItemsPage
 		ArrayList tables = Database.GetTableSet().GetTable().FindRecords(selectCriteria);
 
 		ArrayList records = new ArrayList(tables.Count);
-		Record2 rec;
-		foreach(ScheduleView dData in tables)
+		DataRecord rec;
+		foreach(DataRecord dData in tables)
 		{
 			rec = FindMatchingRecord(dData.DataRow);
 			if (rec != null)
@@ -121,7 +121,7 @@ public class StepRecordList : ProjectItemsPage
 	/// </summary>
 	/// <param name="rowView">The row view.</param>
 	/// <returns></returns>
-	protected override Record2 CreateRecord (DataRowView rowView)
+	protected override DataRecord CreateRecord (DataRowView rowView)
 	{
 		return new StepRecord (rowView, this);
 	}
@@ -132,24 +132,24 @@ public class StepRecordList : ProjectItemsPage
 		return typeof (StepRecord);
 	}
 
-	protected override void AdjustNewRecord (Record2 rec)
+	protected override void AdjustNewRecord (DataRecord rec)
 	{
 		// Throws if the new record is not a GoalStep.
 		GoalStep irec = (GoalStep)rec;
 
 		// Each default is applied only if it is a valid id, and a valid id must be a boxed Guid or
 		// the cast throws.
-		if (Record2.IsValidId(DefaultGoalId))
+		if (DataRecord.IsValidId(DefaultGoalId))
 		{
 			irec.GoalId = (Guid)DefaultGoalId;
 		}
 
-		if (Record2.IsValidId(DefaultParentStepId))
+		if (DataRecord.IsValidId(DefaultParentStepId))
 		{
 			irec.ParentStepId = (Guid)DefaultParentStepId;
 		}
 
-		if (Record2.IsValidId(DefaultProjectId))
+		if (DataRecord.IsValidId(DefaultProjectId))
 		{
 			irec.ProjectId = (Guid)DefaultProjectId;
 		}

@@ -22,7 +22,7 @@ public class Objective : ScheduleRecordBase
 		
 		// Registration in the objective table happens first, so a record that already carries an
 		// id keeps it; a fresh GUID is only assigned when the id is still empty.
-		if (!Record2.HasValue(ObjectiveId))
+		if (!DataRecord.HasValue(ObjectiveId))
 		{
 			ObjectiveId = Guid.NewGuid();
 		}
@@ -44,7 +44,7 @@ public class Objective : ScheduleRecordBase
 			((DatabaseContext) database).GetTables().GetObjectiveTable().AddRecord(objective, this);
 			// The table may fill this record from the source objective, so a new id is only
 			// generated if none came across.
-			if (!Record2.HasValue(ObjectiveId))
+			if (!DataRecord.HasValue(ObjectiveId))
 			{
 				ObjectiveId = Guid.NewGuid();
 			}
@@ -65,7 +65,7 @@ public class Objective : ScheduleRecordBase
 	{
 		// Records built from an existing row keep the id stored in that row; only rows without an
 		// id get a new GUID.
-		if (!Record2.HasValue(ObjectiveId))
+		if (!DataRecord.HasValue(ObjectiveId))
 		{
 			ObjectiveId = Guid.NewGuid();
 		}
@@ -79,7 +79,7 @@ public class Objective : ScheduleRecordBase
 	/// <param name="dataRow">data row from which the data will be populated</param>
 	public Objective(DataRow dataRow) : base(dataRow)
 	{
-		if (!Record2.HasValue(ObjectiveId))
+		if (!DataRecord.HasValue(ObjectiveId))
 		{
 			ObjectiveId = Guid.NewGuid();
 		}
@@ -93,7 +93,7 @@ public class Objective : ScheduleRecordBase
 	/// i.e. data fields are simply copied, and no searches are spawned to explore the
 	/// whole tree from this object and make copies of all entities
 	/// </summary>
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy is registered through the copy constructor, so it already belongs to the same
 		// table as this objective.
@@ -108,7 +108,7 @@ public class Objective : ScheduleRecordBase
 	/// </summary>
 	/// <param name="referenceMap">contains information that keeps track of copied objects to avoid infinite loops; 
 	/// this could be passed in-empty table in the beginning of a deep copy tree-search</param>
-	public override Record2 CopyDeep (Hashtable referenceMap)
+	public override DataRecord CopyDeep (Hashtable referenceMap)
 	{
 		// A null map starts a fresh deep copy; nested calls should pass the same map so records
 		// copied earlier are reused rather than copied again.
@@ -116,7 +116,7 @@ public class Objective : ScheduleRecordBase
 		{
 			referenceMap = new Hashtable();
 		}
-		Record2 record = CopyShallow();
+		DataRecord record = CopyShallow();
 		// The shallow copy has to exist before propagation, because copied children are
 		// re-parented onto it.
 		PostCopyPropagate((ProjectObjective) record, referenceMap);
@@ -322,7 +322,7 @@ public class Objective : ScheduleRecordBase
 	/// <returns>true if a parent objective id is set</returns>
 	public override bool HasPotentialParentInCollection()
 	{
-		return Record2.HasValue(ParentObjectiveId);
+		return DataRecord.HasValue(ParentObjectiveId);
 	}
 
 
@@ -412,7 +412,7 @@ public class Objective : ScheduleRecordBase
 	/// propagate values from a parent to this record
 	/// </summary>
 	/// <param name="parentRecord">parent from which the values to be taken</param>
-	public override void PropagateValues (Record2 parentRecord)
+	public override void PropagateValues (DataRecord parentRecord)
 	{
 		Objective parentObjective = parentRecord as Objective;
 		if (parentObjective == null)
@@ -432,7 +432,7 @@ public class Objective : ScheduleRecordBase
 	/// propagate only the value needed to support an active relationship to the parent
 	/// </summary>
 	/// <param name="parentRecord">parent to establish relationship with</param>
-	public override void PropagateRelatedProperties (Record2 parentRecord)
+	public override void PropagateRelatedProperties (DataRecord parentRecord)
 	{
 		Objective parentObjective = parentRecord as Objective;
 		if (parentObjective != null)
@@ -567,7 +567,7 @@ public class Objective : ScheduleRecordBase
         }
 
 
-        public override bool AreRelated (Record2 record1, Record2 record2)
+        public override bool AreRelated (DataRecord record1, DataRecord record2)
         {
             Objective objective1 = record1 as Objective;
             Objective objective2 = record2 as Objective;
@@ -592,13 +592,13 @@ public class Objective : ScheduleRecordBase
         }
 
 
-        protected override RecordSelectCriteria GetRelatedRecordCriteria (Record2 record)
+        protected override RecordSelectCriteria GetRelatedRecordCriteria (DataRecord record)
         {
             return ((Objective) record).GetPrioritizationRelatedRecordCriteria();
         }
 
 
-        public override RecordSelectCriteria GetPrioritizationSelectCriteria (Record2 record, bool ignoreCurrentParent)
+        public override RecordSelectCriteria GetPrioritizationSelectCriteria (DataRecord record, bool ignoreCurrentParent)
         {
             return ((Objective) record).GetPrioritizationSelectCriteria(ignoreCurrentParent);
         }
@@ -610,7 +610,7 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// property to gte or set a record's id
     /// </summary>
-    [AttachmentDraft("RecordId")]
+    [Label("RecordId")]
     public override object RecordId
     {
         get
@@ -631,7 +631,7 @@ public class Objective : ScheduleRecordBase
 	{
 		get
 		{
-			Record2 parent = null;
+			DataRecord parent = null;
 			// The owning collection is checked first and the database table is the fallback; with
 			// an empty parent id no lookup is done and null is returned.
 			if (HasPotentialParentInCollection())
@@ -658,7 +658,7 @@ public class Objective : ScheduleRecordBase
 	/// <summary>
 	/// parent record of this objective
 	/// </summary>
-	public override Record2 ParentRecord
+	public override DataRecord ParentRecord
 	{
 		get { return ParentProjectObjective; }
 	}
@@ -689,7 +689,7 @@ public class Objective : ScheduleRecordBase
         }
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
             {
                 this[0] = value;
             }
@@ -715,7 +715,7 @@ public class Objective : ScheduleRecordBase
         }
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
             {
                 this[1] = value;
             }
@@ -750,12 +750,12 @@ public class Objective : ScheduleRecordBase
     /// </summary>
     [FieldName("Title")]
     [Column("Title")]
-    [ContactEntity("Title", SearchableFieldType.Normal)]
+    [SearchableField("Title", SearchableFieldType.Normal)]
     public virtual string Title
 	{
 		get 
 		{
-			return Record2.ReadValue(this[2], string.Empty);
+			return DataRecord.ReadValue(this[2], string.Empty);
 		}
 		set
 		{
@@ -767,14 +767,14 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// changeable text description by user
     /// </summary>
-    [ContactEntity("Description", SearchableFieldType.Normal)]
+    [SearchableField("Description", SearchableFieldType.Normal)]
     [Column("Description")]
     [FieldName("Description")]
     public virtual string Description
 	{
 		get 
         {
-            return Record2.ReadValue(this[3], string.Empty);
+            return DataRecord.ReadValue(this[3], string.Empty);
 		}
 		set
 		{
@@ -814,17 +814,17 @@ public class Objective : ScheduleRecordBase
 	/// textual version of <see cref="Priority"/>
 	/// </summary>
 	[FieldName("PriorityText")]
-	[AttachmentDraft("PriorityText")]
+	[Label("PriorityText")]
 	public virtual string PriorityText
 	{
 		get
 		{
 			int priority = Priority;
-			return Record2.PriorityToText(priority);
+			return DataRecord.PriorityToText(priority);
 		}
 		set
 		{
-			Priority = Record2.TextToPriority(value);
+			Priority = DataRecord.TextToPriority(value);
 		}
 	}
     
@@ -833,13 +833,13 @@ public class Objective : ScheduleRecordBase
     /// criteria by which the objective is measured
     /// </summary>
     [FieldName("Criteria")]
-    [ContactEntity("Criteria", SearchableFieldType.Normal)]
+    [SearchableField("Criteria", SearchableFieldType.Normal)]
     [Column("Criteria")]
     public virtual string Criteria
 	{
 		get
 		{
-			return Record2.ReadValue(this[5], string.Empty);
+			return DataRecord.ReadValue(this[5], string.Empty);
 		}
 		set
 		{
@@ -851,14 +851,14 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// changeable text description by user indicating people in the project
     /// </summary>
-    [ContactEntity("Stakeholders", SearchableFieldType.Normal)]
+    [SearchableField("Stakeholders", SearchableFieldType.Normal)]
     [FieldName("Stakeholders")]
     [Column("Stakeholders")]
     public virtual string Stakeholders
 	{
 		get
 		{
-			return Record2.ReadValue(this[6], string.Empty);
+			return DataRecord.ReadValue(this[6], string.Empty);
 		}
 		set
 		{
@@ -881,7 +881,7 @@ public class Objective : ScheduleRecordBase
         }
         set
         {
-            if (Record2.HasValue(value))
+            if (DataRecord.HasValue(value))
             {
                 this[7] = value;
             }
@@ -903,7 +903,7 @@ public class Objective : ScheduleRecordBase
 		get
 		{
 			// An objective with no stored expansion state is shown expanded.
-			return Record2.ReadValue(this[8], true);
+			return DataRecord.ReadValue(this[8], true);
 		}
 		set
 		{
@@ -1146,7 +1146,7 @@ public class Objective : ScheduleRecordBase
 	/// <summary>
 	/// title and expansion state of an objective
 	/// </summary>
-	public class ObjectiveNameItem : Record2.ExpansionComboBase
+	public class ObjectiveNameItem : DataRecord.ExpansionComboBase
 	{
 		public ObjectiveNameItem(Objective objective) : base(objective.IsExpanded, objective.Title, objective)
 		{
@@ -1182,7 +1182,7 @@ public class Objective : ScheduleRecordBase
 		}
 
 
-		protected override void AssociateRecord(Record2 record)
+		protected override void AssociateRecord(DataRecord record)
 		{
 			ProjectObjective objective = (ProjectObjective) record;
 			// Adding a record sets its parent id to this objective, and the cached contents are

@@ -7,12 +7,12 @@ using Dalriza.Achieve;
 /// <summary>
 /// Outline row that sorts by name.
 /// </summary>
-public class OutlineItem : Record2.ExpansionComboBase, IComparable
+public class OutlineItem : DataRecord.ExpansionComboBase, IComparable
 {
 	public OutlineItem(
 		bool isExpanded, 
 		string projName,
-		Record2 project) 
+		DataRecord project) 
 		: base(isExpanded,projName,project) 
 
 	{}

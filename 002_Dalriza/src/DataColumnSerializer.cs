@@ -29,9 +29,9 @@ using Dalriza.Model.Persistence;
 			 {	
 			 // The store's own field type code decides what can be stored. The codes listed are
 			 // accepted, and any other code falls through to the byte array check below.
-			 StoreFieldType nativeType = StoreFieldType.a( type );
+			 StoreFieldType nativeType = StoreFieldType.FromType( type );
 
-			 switch( nativeType.a() )
+			 switch( nativeType.RawCode )
 				 {
 				 case 0:
 				 case 1:
@@ -70,8 +70,8 @@ using Dalriza.Model.Persistence;
 			 // The field order written here is the stored format. ReadColumn reads the same fields
 			 // in the same order, so change both methods together.
 			 writer.Write( column.ColumnName );
-			 StoreFieldType nativeType = StoreFieldType.a( column.DataType );
-			 writer.Write( nativeType.a() );
+			 StoreFieldType nativeType = StoreFieldType.FromType( column.DataType );
+			 writer.Write( nativeType.RawCode );
 			 writer.Write( column.AllowDBNull );
 			 writer.Write( column.AutoIncrement );
 			 writer.Write( column.AutoIncrementSeed );
@@ -119,13 +119,13 @@ using Dalriza.Model.Persistence;
 			 StoreFieldType nativeType = new StoreFieldType( lnativeType );
 			 // Byte stream columns always come back as byte[], whatever element type passed
 			 // IsStorableType.
-			 if( nativeType.d() )
+			 if( nativeType.IsArray )
 				 {
 				 type = typeof( System.Byte[] );
 				 }
 			 else
 				 {
-				 type = StoreFieldType.cuu( nativeType.a() );
+				 type = StoreFieldType.ToSystemType( nativeType.RawCode );
 				 }
 			 // The column is created with its type first, because the default value below is read
 			 // as that type.

@@ -281,7 +281,7 @@ public class DataRowSerializer
 			// The numeric codes come from StoreFieldType. Each case has to match the reader's
 			// TypeCode case for the same CLR type.
 			StoreFieldType fieldType = StoreFieldType.FromType(type);
-			switch (fieldType.GetCode())
+			switch (fieldType.RawCode)
 			{
 				case 0:
 					binaryWriter.Write((bool)value);

@@ -263,7 +263,7 @@ public abstract class DataViewRecordList : RecordCollection2
 	{
 		// The record is unlinked from every cache when it cannot be rebound, so a failed add
 		// leaves InnerList, IndexHashtable and dataRowRecords as they were before.
-		DataRecord2 newRecord = null;
+		DataRecord newRecord = null;
 		DataRowView NewDataView = null;
 		bool recordAdded = false;
 		// Must be set before dataView.AddNew, because AddNew and EndEdit raise ListChanged events
@@ -415,7 +415,7 @@ public abstract class DataViewRecordList : RecordCollection2
 			Type RowType = GetRecordComponentType();
 			for(int index = 0; index < columnCount; index++)
 			{
-				result[index] = new DataRecord2.ColumnPropertyDescriptor(RowType, data.Columns[index]);
+				result[index] = new DataRecord.ColumnPropertyDescriptor(RowType, data.Columns[index]);
 			}
 			return new PropertyDescriptorCollection(result);
 		}
@@ -637,7 +637,7 @@ public abstract class DataViewRecordList : RecordCollection2
 		// We use a separate list, so as to limit the number of list changed 
 		// events that we must process (ie, batch sort comparisons.)
 		ArrayList workspace = GetUngroupedList(ref OrderSlotsAssigned);
-		DataRecord2 matchingRecord;
+		DataRecord matchingRecord;
 		for(a = 0; a < DataViewCount; a++)
 		{
 			matchingRecord = FindMatchingRecord(dataView[a], true);
@@ -704,7 +704,7 @@ public abstract class DataViewRecordList : RecordCollection2
 
 		// Every record's row-view index is cleared first, so records that the rebuilt view no
 		// longer contains keep no stale position.
-		foreach(DataRecord2 record in this.InnerList)
+		foreach(DataRecord record in this.InnerList)
 		{
 			record.ClearDataRowViewIndex();
 		}
@@ -743,7 +743,7 @@ public abstract class DataViewRecordList : RecordCollection2
 
 		// Entries are dropped from the caches as the old list is walked. Once an invalid record is
 		// found the walk stops, and the whole row cache is rebuilt below instead.
-		foreach(DataRecord2 cacheItem in InnerList)
+		foreach(DataRecord cacheItem in InnerList)
 		{
 			if (cacheItem.IsValid == false)
 			{
@@ -886,7 +886,7 @@ public abstract class DataViewRecordList : RecordCollection2
 						DataRowView RowView = dataView[e.NewIndex];
 						if(RowView != null)
 						{
-							DataRecord2 pair = FindMatchingRecord(RowView, false);
+							DataRecord pair = FindMatchingRecord(RowView, false);
 							if(pair != null)
 							{
 								recordExisted = true;
@@ -915,7 +915,7 @@ public abstract class DataViewRecordList : RecordCollection2
 				case ListChangedType.ItemChanged:
 					if(this.IsVisibilityCacheActive())
 					{
-						DataRecord2 dR = FindMatchingRecord(dataView[e.NewIndex], true);
+						DataRecord dR = FindMatchingRecord(dataView[e.NewIndex], true);
 						if (dR != null)
 						{
 							if(this.ClearVisibilityCache(dR))
@@ -997,9 +997,9 @@ public abstract class DataViewRecordList : RecordCollection2
 	/// <param name="dataRow">The DataRowView.</param>
 	/// <param name="assumeNew">True if we should not lookup in the hashtable 
 	/// defined in the base class.</param>
-	protected virtual DataRecord2 InitializeRecordFromRow(DataRowView dataRow, bool assumeNew)
+	protected virtual DataRecord InitializeRecordFromRow(DataRowView dataRow, bool assumeNew)
 	{
-		DataRecord2 pair = null;
+		DataRecord pair = null;
 		if(assumeNew == false)
 		{
 			// Reuses an existing wrapper when possible, so records bound to controls keep their
@@ -1018,7 +1018,7 @@ public abstract class DataViewRecordList : RecordCollection2
 			// Not a matching record, create one.
 			if (dataRow.Row != null && dataRow.Row.Table != null && dataRow.Row.Table.DataSet != null) 
 			{
-				pair = (DataRecord2)CreateRecord(dataRow,assumeNew);
+				pair = (DataRecord)CreateRecord(dataRow,assumeNew);
 			}
 			else 
 			{
@@ -1106,21 +1106,21 @@ public abstract class DataViewRecordList : RecordCollection2
 	/// performed in the list which is O(n).</param>
 	/// <returns>A managed object wrapper on this row, or null if it is not in 
 	/// our list.</returns>
-	protected virtual DataRecord2 FindMatchingRecord(DataRowView DataRow, bool scanList)
+	protected virtual DataRecord FindMatchingRecord(DataRowView DataRow, bool scanList)
 	{
 		if(DataRow == null || DataRow.Row == null)
 		{
 			return null;
 		}
 
-		DataRecord2 rV = (DataRecord2)dataRowRecords[DataRow.Row];
+		DataRecord rV = (DataRecord)dataRowRecords[DataRow.Row];
 		if(rV == null)
 		{
 			// Try the lookup by primary key first.
 			object recordId = GetRecordId(DataRow);
 			if(recordId != null)
 			{
-				rV = (DataRecord2)IndexHashtable[recordId];
+				rV = (DataRecord)IndexHashtable[recordId];
 			}
 
 			// A key hit is trusted only if the record still matches the row and has the same id,
@@ -1136,7 +1136,7 @@ public abstract class DataViewRecordList : RecordCollection2
 			if(scanList || rV != null)
 			{
 				// Linear search through our list.
-				foreach(DataRecord2 record in InnerList)
+				foreach(DataRecord record in InnerList)
 				{
 					if(record.Matches(DataRow))
 					{
@@ -1161,14 +1161,14 @@ public abstract class DataViewRecordList : RecordCollection2
 	/// <returns>The record associated with a match.</returns>
 	protected virtual DataRecord FindMatchingRecord(DataRow dataRow)
 	{
-		DataRecord2 rV = (DataRecord2)dataRowRecords[dataRow];
+		DataRecord rV = (DataRecord)dataRowRecords[dataRow];
 		if(rV == null)
 		{
 			// Try the lookup by primary key first.
 			object recordId = GetRecordId(dataRow);
 			if(DataRecord.s_ObjectHasValue(recordId))
 			{
-				rV = (DataRecord2)IndexHashtable[recordId];
+				rV = (DataRecord)IndexHashtable[recordId];
 			}
 
 			if (rV != null && rV.Matches(dataRow) && rV.RecordId.Equals(recordId))
@@ -1179,7 +1179,7 @@ public abstract class DataViewRecordList : RecordCollection2
 				
 			// Unlike the overload for DataRowView, this one always falls back to a full scan of
 			// the list when the key lookup fails.
-			foreach(DataRecord2 record in InnerList)
+			foreach(DataRecord record in InnerList)
 			{
 				if(record.Matches(dataRow))
 				{
@@ -1201,7 +1201,7 @@ public abstract class DataViewRecordList : RecordCollection2
 	/// <returns>An ordinal position, or -1 if undetected.</returns>
 	protected virtual int FindMatchingRecordIndex(DataRowView DataRow)
 	{
-		DataRecord2 rM = FindMatchingRecord(DataRow, true);
+		DataRecord rM = FindMatchingRecord(DataRow, true);
 
 		if(rM != null)
 		{
@@ -1237,7 +1237,7 @@ public abstract class DataViewRecordList : RecordCollection2
 
 		if(SetAllDirty)
 		{
-			foreach(DataRecord2 record in InnerList)
+			foreach(DataRecord record in InnerList)
 			{
 				record.DataViewChanged(dataView);
 			}
@@ -1247,7 +1247,7 @@ public abstract class DataViewRecordList : RecordCollection2
 			// Notify the records associated with the indexes.
 			if(index >= 0 && index < dataView.Count)
 			{
-				DataRecord2 ls1 = FindMatchingRecord(dataView[index], false);
+				DataRecord ls1 = FindMatchingRecord(dataView[index], false);
 				if(ls1 != null)
 				{
 					ls1.DataViewChanged(dataView);
@@ -1256,7 +1256,7 @@ public abstract class DataViewRecordList : RecordCollection2
 
 			if(reindex >= 0 && reindex < dataView.Count)
 			{
-				DataRecord2 ls1 = FindMatchingRecord(dataView[reindex], false);
+				DataRecord ls1 = FindMatchingRecord(dataView[reindex], false);
 				if(ls1 != null)
 				{
 					ls1.DataViewChanged(dataView);

@@ -3,7 +3,7 @@ using System;
 	 /// <summary>
 	 /// Attribute that gives a field a title and a description.
 	 /// </summary>
-	 [AttributeUsage( AttributeTargets.Field, AllowMultiple = false )]
+	 [AttributeUsage( AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false )]
 	 public class FieldNameAttribute : System.Attribute
 		 {
 		 object mObject;

@@ -154,7 +154,7 @@ public abstract class ParentChildGrid : DataViewRecordList
         ArrayList hookInList = this.GetUngroupedList(ref fListOrderModified);
         for (i = 0; i < currentCount; i++)
         {
-            DataRecord2 rec = this.FindMatchingRecord(this.dataView[i], true);
+            DataRecord rec = this.FindMatchingRecord(this.dataView[i], true);
             if (rec != null)
             {
                 // Child records are skipped here because AddChildRecords places them right after
@@ -261,7 +261,7 @@ public abstract class ParentChildGrid : DataViewRecordList
 		
         for (i = 0; i < count; i++)
         {
-            DataRecord2 rec = this.FindMatchingRecord(this.dataView[i], true);
+            DataRecord rec = this.FindMatchingRecord(this.dataView[i], true);
             if (rec != null && rec.HasPotentialParentInCollection())
             {
                 DataRecord parent = this.FindParentRecord(rec);
@@ -275,7 +275,7 @@ public abstract class ParentChildGrid : DataViewRecordList
         // Incremented after the rebuild so the first call (count 0) always does a full clear.
         this.RebuildCount++;
     }
-    protected virtual DataRecord FindParentRecord(DataRecord2 rec)
+    protected virtual DataRecord FindParentRecord(DataRecord rec)
     {
         return this.FindRecordMatchingId(rec.ParentId);
     }

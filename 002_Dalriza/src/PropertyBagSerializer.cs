@@ -27,8 +27,8 @@ public class PropertyBagSerializer
 			if (key is string)		// We can only make use of string-keyed values
 			{
 				Object value = pc[key];
-				StoreFieldType sh = StoreFieldType.ForType(value.GetType());
-				if (sh.IsPrimitive() || sh.IsByteArray() || (value is byte[]))
+				StoreFieldType sh = StoreFieldType.FromType(value.GetType());
+				if (sh.IsPrimitive || sh.IsArray || (value is byte[]))
 				{
 					nameList.Add(key);
 				}
@@ -44,8 +44,8 @@ public class PropertyBagSerializer
 			bw.Write(propName);
 			
 			Object value = pc[propName];
-			StoreFieldType sh = StoreFieldType.ForType(value.GetType());
-			bw.Write(sh.ToCode());
+			StoreFieldType sh = StoreFieldType.FromType(value.GetType());
+			bw.Write(sh.RawCode);
 			DataRowSerializer.WriteValue(bw, value, value.GetType());
 		}
 	}
@@ -72,7 +72,7 @@ public class PropertyBagSerializer
 
 			// Read the data
 			byte code = br.ReadByte();
-			Type type = StoreFieldType.TypeForCode(code);
+			Type type = StoreFieldType.ToSystemType(code);
 			if (type == typeof(object))
 			{
 				type = typeof(byte[]);

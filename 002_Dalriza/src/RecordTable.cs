@@ -171,7 +171,7 @@ public class RecordTable : IRecordTable
 			// (as during a load) and the caller asks for it.
 			if (load_current_value && rowIndex != null && rowIndex.HasTable() == false)
 			{
-				DataRecord2 ir = ret as DataRecord2;
+				DataRecord ir = ret as DataRecord;
 				if (ir != null)
 				{
 					if (ir.DataRow != null)
@@ -269,7 +269,7 @@ public class RecordTable : IRecordTable
 		// Inside a bulk load the per-record parent notifications are suppressed.
 		if (!inTableOperation)
 		{
-			record.ParentChanged();
+			record.RaiseParentChanged();
 			this.OnParentChildChanged(System.EventArgs.Empty);
 		}
 	}
@@ -973,7 +973,7 @@ public class RecordTable : IRecordTable
 				DataRecord record = this.GetBaseRecord(e.Row, false);
 				if (record != null)
 				{
-					record.ParentChanged();
+					record.RaiseParentChanged();
 				}
 				this.NotifyParentChanged(record);
 			}

@@ -39,8 +39,8 @@ public class StoreHeader {
   static public bool IsPersistable(object o) { return IsPersistable(o, null); }
   static public bool IsPersistable(object o, IStreamSerializer f) {
      if (o == null) { return true; }
-     StoreFieldType t = StoreFieldType.a(o);
-     if (t.a() || t.d() || t.i()) { return true; }
+     StoreFieldType t = StoreFieldType.FromValue(o);
+     if (t.IsPrimitive || t.IsArray || t.IsString) { return true; }
      PersistentClass pa = ObjectSerializer.FindStoreAttribute(o);
      if (pa != null) { return true; }
      if (f == null) { return mDefaultFormatter.HasSurrogate(o.GetType()); }

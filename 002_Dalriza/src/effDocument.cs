@@ -249,7 +249,7 @@ public class DataSetCacheFile
 
 	public static long ComputeFileHash(string loadPath, string usagePassword)
 	{
-		return AppInfo.CalculatePassTotal(loadPath);
+		return AppInfo.CalculatePassTotal(usagePassword);
 	}
 	
 	/// <summary>
@@ -427,9 +427,9 @@ public class TypeRegistry
 				{
 					StoreClassAttribute dt = (StoreClassAttribute)attributes[0];
 
-					if (dt.HasName)
+					if (dt.HasRecordID)
 					{
-						lookup[dt.Name] = docType;
+						lookup[dt.RecordID] = docType;
 					}
 					else if (type != null)
 					{

@@ -704,7 +704,7 @@ public class RowIndex
 
 	public void UpdateRecord( DataRecord bdi )
 	{
-		DataRecord2 rs = bdi as DataRecord2;
+		DataRecord rs = bdi as DataRecord;
 		if ( rs != null )
 		{
 			System.Data.DataRow row = rs.DataRow;

@@ -1,5 +1,3 @@
-using Dalriza.Data.SQL;
-using Dalriza.Data;
 using Dalriza.Achieve.DGP;
 using Dalriza.Achieve;
 using Dalriza.Achieve.CRM;
@@ -24,17 +22,17 @@ namespace Dalriza.Achieve
 	/// </summary>
 	public enum TeamRoleType
 	{
-		[DisplayText("Mentor")]
+		[FieldName("Mentor")]
 		Mentor,
-		[DisplayText("Worker")]
+		[FieldName("Worker")]
 		Worker,
-		[DisplayText("Talent")]
+		[FieldName("Talent")]
 		Talent,
-		[DisplayText("Support")]
+		[FieldName("Support")]
 		Support,
-		[DisplayText("Partner")]
+		[FieldName("Partner")]
 		Partner,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other
 	}
 

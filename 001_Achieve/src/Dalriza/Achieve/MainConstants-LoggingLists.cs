@@ -1,4 +1,3 @@
-using Dalriza.Data;
 
 namespace Dalriza.Achieve
 {

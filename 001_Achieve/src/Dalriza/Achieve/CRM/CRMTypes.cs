@@ -5,13 +5,13 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum AddressType
 	{
-		[DisplayText("Business")]
+		[FieldName("Business")]
 		Business = 0,
-		[DisplayText("Home")]
+		[FieldName("Home")]
 		Home = 1,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 2,
-		[DisplayText("Mailing")]
+		[FieldName("Mailing")]
 		Mailing = 3
 	}
 
@@ -21,27 +21,27 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum ContactDiscussContext
 	{
-		[DisplayText("Any")]
+		[FieldName("Any")]
 		Any = 0,
-		[DisplayText("Their Office")]
+		[FieldName("Their Office")]
 		TheirOffice = 1,
-		[DisplayText("Your Office")]
+		[FieldName("Your Office")]
 		YourOffice = 2,
-		[DisplayText("Meeting")]
+		[FieldName("Meeting")]
 		Meeting = 3,
-		[DisplayText("Phone")]
+		[FieldName("Phone")]
 		Phone = 4,
-		[DisplayText("Home")]
+		[FieldName("Home")]
 		Home = 5,
-		[DisplayText("Email")]
+		[FieldName("Email")]
 		Email = 6,
-		[DisplayText("Memo")]
+		[FieldName("Memo")]
 		Memo = 7,
-		[DisplayText("Mail")]
+		[FieldName("Mail")]
 		Mail = 8,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 9,
-		[DisplayText("In Person")]
+		[FieldName("In Person")]
 		InPerson = 10
 	}
 
@@ -50,49 +50,49 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum ContactDiscussType
 	{
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 0,
-		[DisplayText("Ask for Input")]
+		[FieldName("Ask for Input")]
 		AskForInput = 1,
-		[DisplayText("Return Call")]
+		[FieldName("Return Call")]
 		ReturnCall = 2,
-		[DisplayText("Follow-Up Call")]
+		[FieldName("Follow-Up Call")]
 		FollowUpCall = 3,
-		[DisplayText("Interview")]
+		[FieldName("Interview")]
 		Interview = 4,
-		[DisplayText("Update Status")]
+		[FieldName("Update Status")]
 		UpdateStatus = 5,
-		[DisplayText("Review Details")]
+		[FieldName("Review Details")]
 		ReviewDetails = 6,
-		[DisplayText("Give Suggestions")]
+		[FieldName("Give Suggestions")]
 		GiveSuggestions = 7,
-		[DisplayText("Planning")]
+		[FieldName("Planning")]
 		Planning = 8,
-		[DisplayText("Negotiation")]
+		[FieldName("Negotiation")]
 		Negotiation = 9,
-		[DisplayText("Support")]
+		[FieldName("Support")]
 		Support = 10,
-		[DisplayText("Encouragement")]
+		[FieldName("Encouragement")]
 		Encouragement = 11,
-		[DisplayText("Give Reward")]
+		[FieldName("Give Reward")]
 		GiveReward = 12,
-		[DisplayText("Social Call")]
+		[FieldName("Social Call")]
 		SocialCall = 13,
-		[DisplayText("Invite")]
+		[FieldName("Invite")]
 		Invite = 14,
-		[DisplayText("Notify")]
+		[FieldName("Notify")]
 		Notify = 15,
-		[DisplayText("Answer Questions")]
+		[FieldName("Answer Questions")]
 		AnswerQuestions = 16,
-		[DisplayText("Discuss Options")]
+		[FieldName("Discuss Options")]
 		DiscussOptions = 17,
-		[DisplayText("Presentation")]
+		[FieldName("Presentation")]
 		Presentation = 18,
-		[DisplayText("Get Suggestions")]
+		[FieldName("Get Suggestions")]
 		GetSuggestions = 19,
-		[DisplayText("Get Information")]
+		[FieldName("Get Information")]
 		GetInformation = 20,
-		[DisplayText("Get Clarification")]
+		[FieldName("Get Clarification")]
 		GetClarification = 21
 	}
 
@@ -101,25 +101,25 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum ContactHistoryContext
 	{
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 0,
-		[DisplayText("Their Office")]
+		[FieldName("Their Office")]
 		TheirOffice = 1,
-		[DisplayText("Your Office")]
+		[FieldName("Your Office")]
 		YourOffice = 2,
-		[DisplayText("Meeting")]
+		[FieldName("Meeting")]
 		Meeting = 3,
-		[DisplayText("Phone")]
+		[FieldName("Phone")]
 		Phone = 4,
-		[DisplayText("Home")]
+		[FieldName("Home")]
 		Home = 5,
-		[DisplayText("Email")]
+		[FieldName("Email")]
 		Email = 6,
-		[DisplayText("Memo")]
+		[FieldName("Memo")]
 		Memo = 7,
-		[DisplayText("Mail")]
+		[FieldName("Mail")]
 		Mail = 8,
-		[DisplayText("In Person")]
+		[FieldName("In Person")]
 		InPerson = 9
 	}
 
@@ -128,49 +128,49 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum ContactHistoryType
 	{
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 0,
-		[DisplayText("Ask for Input")]
+		[FieldName("Ask for Input")]
 		AskForInput = 1,
-		[DisplayText("Return Call")]
+		[FieldName("Return Call")]
 		ReturnCall = 2,
-		[DisplayText("Follow-Up Call")]
+		[FieldName("Follow-Up Call")]
 		FollowUpCall = 3,
-		[DisplayText("Interview")]
+		[FieldName("Interview")]
 		Interview = 4,
-		[DisplayText("Update Status")]
+		[FieldName("Update Status")]
 		UpdateStatus = 5,
-		[DisplayText("Review Details")]
+		[FieldName("Review Details")]
 		ReviewDetails = 6,
-		[DisplayText("Give Suggestions")]
+		[FieldName("Give Suggestions")]
 		GiveSuggestions = 7,
-		[DisplayText("Planning")]
+		[FieldName("Planning")]
 		Planning = 8,
-		[DisplayText("Negotiation")]
+		[FieldName("Negotiation")]
 		Negotiation = 9,
-		[DisplayText("Support")]
+		[FieldName("Support")]
 		Support = 10,
-		[DisplayText("Encouragement")]
+		[FieldName("Encouragement")]
 		Encouragement = 11,
-		[DisplayText("Give Reward")]
+		[FieldName("Give Reward")]
 		GiveReward = 12,
-		[DisplayText("Social Call")]
+		[FieldName("Social Call")]
 		SocialCall = 13,
-		[DisplayText("Invite")]
+		[FieldName("Invite")]
 		Invite = 14,
-		[DisplayText("Notify")]
+		[FieldName("Notify")]
 		Notify = 15,
-		[DisplayText("Answer Questions")]
+		[FieldName("Answer Questions")]
 		AnswerQuestions = 16,
-		[DisplayText("Discuss Options")]
+		[FieldName("Discuss Options")]
 		DiscussOptions = 17,
-		[DisplayText("Presentation")]
+		[FieldName("Presentation")]
 		Presentation = 18,
-		[DisplayText("Get Suggestions")]
+		[FieldName("Get Suggestions")]
 		GetSuggestions = 19,
-		[DisplayText("Get Information")]
+		[FieldName("Get Information")]
 		GetInformation = 20,
-		[DisplayText("Get Clarification")]
+		[FieldName("Get Clarification")]
 		GetClarification = 21
 	}
 
@@ -179,11 +179,11 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum ContactType
 	{
-		[DisplayText("Person")]
+		[FieldName("Person")]
 		Person = 0,
-		[DisplayText("Business")]
+		[FieldName("Business")]
 		Business = 1,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 2
 	}
 
@@ -192,15 +192,15 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum EmailType
 	{
-		[DisplayText("Business")]
+		[FieldName("Business")]
 		Business = 0,
-		[DisplayText("Home")]
+		[FieldName("Home")]
 		Home = 1,
-		[DisplayText("Personal")]
+		[FieldName("Personal")]
 		Personal = 2,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 3,
-		[DisplayText("Instant Messaging")]
+		[FieldName("Instant Messaging")]
 		InstantMessaging = 4
 	}
 
@@ -210,45 +210,45 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum PhoneType
 	{
-		[DisplayText("Office")]
+		[FieldName("Office")]
 		Office = 0,
-		[DisplayText("Home")]
+		[FieldName("Home")]
 		Home = 1,
-		[DisplayText("Business")]
+		[FieldName("Business")]
 		Business = 2,
-		[DisplayText("Assistant")]
+		[FieldName("Assistant")]
 		Assistant = 3,
-		[DisplayText("Business Fax")]
+		[FieldName("Business Fax")]
 		BusinessFax = 4,
-		[DisplayText("Callback")]
+		[FieldName("Callback")]
 		Callback = 5,
-		[DisplayText("Company")]
+		[FieldName("Company")]
 		Company = 6,
-		[DisplayText("Home Fax")]
+		[FieldName("Home Fax")]
 		HomeFax = 7,
-		[DisplayText("Car")]
+		[FieldName("Car")]
 		Car = 8,
-		[DisplayText("Mobile")]
+		[FieldName("Mobile")]
 		Mobile = 9,
-		[DisplayText("ISDN")]
+		[FieldName("ISDN")]
 		ISDN = 10,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 11,
-		[DisplayText("Other Fax")]
+		[FieldName("Other Fax")]
 		OtherFax = 12,
-		[DisplayText("Pager")]
+		[FieldName("Pager")]
 		Pager = 13,
-		[DisplayText("Primary")]
+		[FieldName("Primary")]
 		Primary = 14,
-		[DisplayText("Radio")]
+		[FieldName("Radio")]
 		Radio = 15,
-		[DisplayText("Telex")]
+		[FieldName("Telex")]
 		Telex = 16,
-		[DisplayText("TTY/TDD")]
+		[FieldName("TTY/TDD")]
 		TTY_TDD = 17,
-		[DisplayText("Business2")]
+		[FieldName("Business2")]
 		Business2 = 18,
-		[DisplayText("Home2")]
+		[FieldName("Home2")]
 		Home2 = 19
 	}
 
@@ -257,11 +257,11 @@ namespace Dalriza.Achieve.CRM
 	/// </summary>
 	public enum SpecialDateType
 	{
-		[DisplayText("Non-Default Hours")]
+		[FieldName("Non-Default Hours")]
 		NonDefault = 0,
-		[DisplayText("Holiday")]
+		[FieldName("Holiday")]
 		Holiday = 1,
-		[DisplayText("Vacation")]
+		[FieldName("Vacation")]
 		Vacation = 2
 	}
 }

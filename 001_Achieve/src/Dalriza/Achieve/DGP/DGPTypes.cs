@@ -7,17 +7,17 @@ namespace Dalriza.Achieve.DGP
 	/// </summary>
 	public enum ActionTrackVariable
 	{
-		[DisplayText("Number")]
+		[FieldName("Number")]
 		Number = 0,
-		[DisplayText("Currency")]
+		[FieldName("Currency")]
 		Currency = 1,
-		[DisplayText("Weight")]
+		[FieldName("Weight")]
 		Weight = 2,
-		[DisplayText("Days")]
+		[FieldName("Days")]
 		Days = 3,
-		[DisplayText("Hours")]
+		[FieldName("Hours")]
 		Hours = 4,
-		[DisplayText("Minutes")]
+		[FieldName("Minutes")]
 		Minutes = 5
 	}
 
@@ -26,9 +26,9 @@ namespace Dalriza.Achieve.DGP
 	/// </summary>
 	public enum AutoContributionTargetIncreaseFrom
 	{
-		[DisplayText("Last Contribution Target")]
+		[FieldName("Last Contribution Target")]
 		LastContributionTarget = 0,
-		[DisplayText("Last Actual Contribution")]
+		[FieldName("Last Actual Contribution")]
 		LastActualContribution = 1
 	}
 
@@ -37,29 +37,29 @@ namespace Dalriza.Achieve.DGP
 	/// </summary>
 	public enum DreamGoalStatus
 	{
-		[DisplayText("New")]
+		[FieldName("New")]
 		New = 0,
-		[DisplayText("Pending")]
+		[FieldName("Pending")]
 		Pending = 1,
-		[DisplayText("Active")]
+		[FieldName("Active")]
 		Active = 2,
-		[DisplayText("Postponed")]
+		[FieldName("Postponed")]
 		Postponed = 3,
-		[DisplayText("Completed")]
+		[FieldName("Completed")]
 		Completed = 4,
-		[DisplayText("Cancelled")]
+		[FieldName("Cancelled")]
 		Cancelled = 5
 	}
 
 	public enum GoalActionTrackingStyle
 	{
-		[DisplayText("Performed")]
+		[FieldName("Performed")]
 		Performed = 0,
-		[DisplayText("Cumulative Contribution")]
+		[FieldName("Cumulative Contribution")]
 		CumulativeContribution = 1,
-		[DisplayText("Total Contribution")]
+		[FieldName("Total Contribution")]
 		TotalContribution = 2,
-		[DisplayText("Instance Contribution")]
+		[FieldName("Instance Contribution")]
 		InstanceContribution = 3
 	}
 
@@ -68,15 +68,15 @@ namespace Dalriza.Achieve.DGP
 	/// </summary>
 	public enum GoalActionType
 	{
-		[DisplayText("Skill Development")]
+		[FieldName("Skill Development")]
 		SkillDevelopment = 0,
-		[DisplayText("Trait Development")]
+		[FieldName("Trait Development")]
 		TraitDevelopment = 1,
-		[DisplayText("Habit Development")]
+		[FieldName("Habit Development")]
 		HabitDevelopment = 2,
-		[DisplayText("Habit Change")]
+		[FieldName("Habit Change")]
 		HabitChange = 3,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 100
 	}
 
@@ -86,27 +86,27 @@ namespace Dalriza.Achieve.DGP
 	/// </summary>
 	public enum GoalObstacleType
 	{
-		[DisplayText("Lack of Money")]
+		[FieldName("Lack of Money")]
 		LackOfMoney = 0,
-		[DisplayText("Lack of Time")]
+		[FieldName("Lack of Time")]
 		LackOfTime = 1,
-		[DisplayText("Lack of Knowledge")]
+		[FieldName("Lack of Knowledge")]
 		LackOfKnowledge = 2,
-		[DisplayText("Lack of Skill")]
+		[FieldName("Lack of Skill")]
 		LackOfSkill = 3,
-		[DisplayText("Lack of Talent")]
+		[FieldName("Lack of Talent")]
 		LackOfTalent = 4,
-		[DisplayText("Lack of Trait")]
+		[FieldName("Lack of Trait")]
 		LackOfTrait = 5,
-		[DisplayText("Weak Area")]
+		[FieldName("Weak Area")]
 		WeakArea = 6,
-		[DisplayText("Bad Habit")]
+		[FieldName("Bad Habit")]
 		BadHabit = 7,
-		[DisplayText("Limiting Belief")]
+		[FieldName("Limiting Belief")]
 		LimitingBelief = 10,
-		[DisplayText("External")]
+		[FieldName("External")]
 		External = 8,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 100
 	}
 
@@ -115,27 +115,27 @@ namespace Dalriza.Achieve.DGP
 	/// </summary>
 	public enum GoalResourceType
 	{
-		[DisplayText("Mentor")]
+		[FieldName("Mentor")]
 		Mentor = 0,
-		[DisplayText("Worker")]
+		[FieldName("Worker")]
 		Worker = 1,
-		[DisplayText("Talent")]
+		[FieldName("Talent")]
 		Talent = 2,
-		[DisplayText("Support")]
+		[FieldName("Support")]
 		Support = 3,
-		[DisplayText("Partner")]
+		[FieldName("Partner")]
 		Partner = 4,
-		[DisplayText("Strong Area")]
+		[FieldName("Strong Area")]
 		StrongArea = 5,
-		[DisplayText("Skill")]
+		[FieldName("Skill")]
 		Skill = 6,
-		[DisplayText("Trait")]
+		[FieldName("Trait")]
 		Trait = 7,
-		[DisplayText("Habit")]
+		[FieldName("Habit")]
 		Habit = 8,
-		[DisplayText("Knowledge")]
+		[FieldName("Knowledge")]
 		Knowledge = 9,
-		[DisplayText("Other")]
+		[FieldName("Other")]
 		Other = 100
 	}
 
@@ -151,36 +151,36 @@ namespace Dalriza.Achieve.DGP
 
 	public enum GoalRewardFrequency
 	{
-		[DisplayText("Normal")]
+		[FieldName("Normal")]
 		Normal = 0,
-		[DisplayText("Frequent")]
+		[FieldName("Frequent")]
 		Frequent = 1,
-		[DisplayText("Infrequent")]
+		[FieldName("Infrequent")]
 		Infrequent = 2
 	}
 
 	public enum GoalRewardType
 	{
-		[DisplayText("Step Completion")]
+		[FieldName("Step Completion")]
 		StepCompletion = 0,
-		[DisplayText("Action")]
+		[FieldName("Action")]
 		Action = 1,
-		[DisplayText("Bonus")]
+		[FieldName("Bonus")]
 		Bonus = 2,
 		/// <summary>
 		/// Display text has no space, unlike the other entries.
 		/// </summary>
-		[DisplayText("GoalCompletion")]
+		[FieldName("GoalCompletion")]
 		GoalCompletion = 3
 	}
 
 	public enum ImprovementOpportunityStatus
 	{
-		[DisplayText("Not Started")]
+		[FieldName("Not Started")]
 		NotStarted = 0,
-		[DisplayText("Ongoing")]
+		[FieldName("Ongoing")]
 		Ongoing = 1,
-		[DisplayText("Completed")]
+		[FieldName("Completed")]
 		Completed = 2
 	}
 
@@ -201,7 +201,7 @@ namespace Dalriza.Achieve.DGP
 	{
 		None = 0,
 		Default = 1,
-		[DisplayText("By Weekday")]
+		[FieldName("By Weekday")]
 		ByWeekday = 2,
 		Automatic = 3
 	}
@@ -218,9 +218,52 @@ namespace Dalriza.Achieve.DGP
 
 	public enum MetricScheduleStatus
 	{
-		[DisplayText("On Schedule")]
+		[FieldName("On Schedule")]
 		OnSchedule = 0,
-		[DisplayText("Overdue")]
+		[FieldName("Overdue")]
 		Overdue = 1
+	}
+
+	/// <summary>
+	/// How a metric's tracking entries add up.
+	/// </summary>
+	public enum MetricType
+	{
+		[FieldName("Total")]
+		Total = 0,
+		[FieldName("Instance")]
+		Instance = 1,
+		[FieldName("Cumulative")]
+		Cumulative = 2
+	}
+
+	/// <summary>
+	/// What one tracking entry of a metric records. Reset starts the count again.
+	/// </summary>
+	public enum MetricTrackingEntryType
+	{
+		[FieldName("New Total")]
+		NewTotal = 0,
+		[FieldName("Instance")]
+		Instance = 1,
+		[FieldName("Cumulative")]
+		Cumulative = 2,
+		[FieldName("Reset")]
+		Reset = 3
+	}
+
+	/// <summary>
+	/// Quadrant of a wish: want or don't want, have or don't have.
+	/// </summary>
+	public enum MotivationType
+	{
+		[FieldName("Want and Don't Have")]
+		WantAndDontHave = 0,
+		[FieldName("Want and Have")]
+		WantAndHave = 1,
+		[FieldName("Don't Want and Have")]
+		DontWantAndHave = 2,
+		[FieldName("Don't Want and Don't Have")]
+		DontWantAndDontHave = 3
 	}
 }

@@ -1,0 +1,485 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Reflection;
+using Dalriza.Record;
+
+/// <summary>
+/// Base of the records kept in a RecordTable: one DataRow of the table, with its id, edit
+/// bracket, ordering, priority and outline state.
+/// </summary>
+public class DataRecord
+{
+	/// <summary>
+	/// The date that stands for "no date".
+	/// </summary>
+	public static readonly DateTime MinDateTime = DateTime.MinValue;
+	public static readonly DateTime MinimalTime = MinDateTime;
+	public static readonly DateTime EmptyDate = MinDateTime;
+
+	protected DataRow dataRow;
+	protected IRecordTable recordTable;
+
+	private object[] valuesBeforeEdit;
+	private int editLevel;
+	private int collectionIndex = -1;
+	private bool expanded = true;
+
+	public DataRecord()
+	{
+	}
+
+	public DataRecord(DataRow row, IRecordTable table)
+	{
+		this.dataRow = row;
+		this.recordTable = table;
+	}
+
+	public DataRow DataRow
+	{
+		get { return dataRow; }
+	}
+
+	internal void Attach(DataRow row, IRecordTable table)
+	{
+		this.dataRow = row;
+		this.recordTable = table;
+	}
+
+	public virtual IRecordTable DatabaseTable
+	{
+		get { return recordTable; }
+	}
+
+	/// <summary>
+	/// The value of the table's single primary key column.
+	/// </summary>
+	public virtual object RecordId
+	{
+		get
+		{
+			if (dataRow == null || dataRow.Table.PrimaryKey.Length != 1)
+			{
+				return null;
+			}
+			return dataRow[dataRow.Table.PrimaryKey[0]];
+		}
+		set
+		{
+			dataRow[dataRow.Table.PrimaryKey[0]] = value;
+		}
+	}
+
+	public virtual object ParentId
+	{
+		get { return null; }
+	}
+
+	/// <summary>
+	/// A record is valid while its row is in its table.
+	/// </summary>
+	public virtual bool IsValid
+	{
+		get
+		{
+			return dataRow != null && dataRow.RowState != DataRowState.Detached && dataRow.RowState != DataRowState.Deleted;
+		}
+	}
+
+	/// <summary>
+	/// A new record's row is not yet added to its table.
+	/// </summary>
+	public bool IsNew
+	{
+		get { return dataRow != null && dataRow.RowState == DataRowState.Detached; }
+	}
+
+	public bool IsEdit
+	{
+		get { return editLevel > 0; }
+	}
+
+	/// <summary>
+	/// The record that holds the data; a record shown in several places answers its main one.
+	/// </summary>
+	public virtual DataRecord MainInstance
+	{
+		get { return this; }
+	}
+
+	public virtual bool Matches(DataRecord other)
+	{
+		return EqualId(other);
+	}
+
+	public bool EqualId(DataRecord other)
+	{
+		return other != null && object.Equals(RecordId, other.RecordId);
+	}
+
+	/// <summary>
+	/// Opens an edit; the values at the outer BeginEdit are kept for CreateUndoAction.
+	/// </summary>
+	public virtual void BeginEdit()
+	{
+		if (editLevel == 0 && dataRow != null)
+		{
+			valuesBeforeEdit = (object[])dataRow.ItemArray.Clone();
+			dataRow.BeginEdit();
+		}
+		editLevel++;
+	}
+
+	public virtual void EndEdit()
+	{
+		EndEdit(true);
+	}
+
+	/// <summary>
+	/// Closes an edit, keeping the changes when accept is true and dropping them otherwise.
+	/// </summary>
+	public virtual void EndEdit(bool accept)
+	{
+		if (editLevel == 0)
+		{
+			return;
+		}
+		editLevel--;
+		if (editLevel == 0 && dataRow != null)
+		{
+			if (accept)
+			{
+				dataRow.EndEdit();
+			}
+			else
+			{
+				dataRow.CancelEdit();
+				if (recordTable != null)
+				{
+					recordTable.EditCancelled(this);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Makes an action that puts the record back to its values before the last edit; with
+	/// applyNow the values are put back at once and the action's Undo restores the edit.
+	/// </summary>
+	public virtual IUndoableAction CreateUndoAction(bool applyNow)
+	{
+		RecordValuesAction action = new RecordValuesAction(this, valuesBeforeEdit);
+		if (applyNow)
+		{
+			action.Redo();
+		}
+		return action;
+	}
+
+	internal void SetValues(object[] values)
+	{
+		if (values == null || dataRow == null)
+		{
+			return;
+		}
+		dataRow.BeginEdit();
+		for (int i = 0; i < values.Length && i < dataRow.Table.Columns.Count; i++)
+		{
+			if (!dataRow.Table.Columns[i].ReadOnly)
+			{
+				dataRow[i] = values[i];
+			}
+		}
+		dataRow.EndEdit();
+	}
+
+	/// <summary>
+	/// Tells the record that its parent changed.
+	/// </summary>
+	protected virtual void ParentChanged()
+	{
+	}
+
+	public void RaiseParentChanged()
+	{
+		ParentChanged();
+	}
+
+	/// <summary>
+	/// Called when a field of the record changed.
+	/// </summary>
+	public virtual void cvt()
+	{
+	}
+
+	public virtual object SaveParentState()
+	{
+		return ParentId;
+	}
+
+	public virtual void RestoreParentState(object state)
+	{
+	}
+
+	public virtual bool GetExpansionState()
+	{
+		return expanded;
+	}
+
+	public virtual void SetExpansionState(bool expanded)
+	{
+		this.expanded = expanded;
+	}
+
+	public virtual void ClearVisibilityCache()
+	{
+	}
+
+	public void SetCollectionIndex(int index)
+	{
+		collectionIndex = index;
+	}
+
+	public int GetCollectionIndex()
+	{
+		return collectionIndex;
+	}
+
+	/// <summary>
+	/// The ordinal of the record in its table's ordinal column, or -1 without one.
+	/// </summary>
+	public virtual int GetOrdinal()
+	{
+		DataColumn column = recordTable != null ? recordTable.GetOrdinalColumn() : null;
+		if (column == null || dataRow == null || dataRow[column] is DBNull)
+		{
+			return -1;
+		}
+		return Convert.ToInt32(dataRow[column]);
+	}
+
+	public virtual IUndoableAction SetOrdinal(int ordinal, bool doUpdate)
+	{
+		OrdinalAction action = new OrdinalAction(StringDecryptor.Decrypt(""), this);
+		DataColumn column = recordTable != null ? recordTable.GetOrdinalColumn() : null;
+		if (column != null && dataRow != null)
+		{
+			dataRow[column] = ordinal;
+		}
+		return action;
+	}
+
+	/// <summary>
+	/// The position of the record among the rows of its table ordered by ordinal.
+	/// </summary>
+	public virtual int GetOrdinalIndex()
+	{
+		DataColumn column = recordTable != null ? recordTable.GetOrdinalColumn() : null;
+		if (column == null || dataRow == null)
+		{
+			return -1;
+		}
+		DataRow[] rows = dataRow.Table.Select(null, "[" + column.ColumnName + "] ASC");
+		return Array.IndexOf(rows, dataRow);
+	}
+
+	public virtual int GetPriority()
+	{
+		return UnrankedPriority;
+	}
+
+	public virtual IUndoableAction SetPriority(int priority, bool doUpdate)
+	{
+		return new PriorityAction(StringDecryptor.Decrypt(""), this);
+	}
+
+	public virtual bool GetPriorityCompleted()
+	{
+		return false;
+	}
+
+	public const int UnrankedPriority = 0;
+
+	public static bool IsUnrankedPriority(int priority)
+	{
+		return priority == UnrankedPriority;
+	}
+
+	/// <summary>
+	/// Priorities run in bands of 100: 1-99 A, 100-199 B, 200-299 C, 300 and above D.
+	/// </summary>
+	public static PriorityRange GetPriorityRange(int priority)
+	{
+		if (IsUnrankedPriority(priority))
+		{
+			return PriorityRange.None;
+		}
+		if (priority < 100)
+		{
+			return PriorityRange.A;
+		}
+		if (priority < 200)
+		{
+			return PriorityRange.B;
+		}
+		if (priority < 300)
+		{
+			return PriorityRange.C;
+		}
+		return PriorityRange.D;
+	}
+
+	public virtual void PerformSearch(SearchContext search, ArrayList searchProperties, string recordName,
+		string recordType, string searchId, object searchArg, object partId, object context)
+	{
+		if (searchProperties == null || !search.ContinueSearch)
+		{
+			return;
+		}
+		foreach (SearchableField field in searchProperties)
+		{
+			if (!field.IsSearchable())
+			{
+				continue;
+			}
+			string text;
+			if (field.GetFieldType() == SearchableFieldType.Date || field.GetFieldType() == SearchableFieldType.DateTime)
+			{
+				DateTime date = field.GetDate(this);
+				if (!search.SearchDateFields || date == MinDateTime)
+				{
+					continue;
+				}
+				text = date.ToString();
+			}
+			else
+			{
+				if (field.GetFieldType() == SearchableFieldType.MultiLineString ? !search.SearchNoteFields : !search.SearchTextFields)
+				{
+					continue;
+				}
+				text = field.GetNormalizedText(this);
+			}
+			search.FindMatches(text, recordName, recordType, field.GetFieldName(), searchId, this, field, context);
+		}
+	}
+
+	/// <summary>
+	/// True for an id that names a record: not null, not DBNull and not an empty Guid.
+	/// </summary>
+	public static bool a(object id)
+	{
+		if (id == null || id is DBNull)
+		{
+			return false;
+		}
+		if (id is Guid)
+		{
+			return !Guid.Empty.Equals(id);
+		}
+		return true;
+	}
+
+	public static bool IsValidId(object id)
+	{
+		return a(id);
+	}
+
+	public static bool s_ObjectHasValue(object id)
+	{
+		return a(id);
+	}
+
+	public static bool IsValidRecord(object record)
+	{
+		DataRecord dataRecord = record as DataRecord;
+		return dataRecord != null && dataRecord.IsValid;
+	}
+
+	/// <summary>
+	/// The searchable fields of a record class, from its [SearchableField] properties.
+	/// </summary>
+	public static ArrayList a(Type recordClass)
+	{
+		ArrayList list = new ArrayList();
+		if (recordClass == null)
+		{
+			return list;
+		}
+		foreach (PropertyInfo property in recordClass.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+		{
+			foreach (SearchableFieldAttribute attribute in property.GetCustomAttributes(typeof(SearchableFieldAttribute), true))
+			{
+				list.Add(new SearchableField(attribute.MemberName, attribute.FieldType, property, true));
+			}
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Fills the cache with the record class's properties by their column name ([Column]) and
+	/// by their own name.
+	/// </summary>
+	public static void a(Hashtable propertyCache, Type recordClass)
+	{
+		if (propertyCache == null || recordClass == null)
+		{
+			return;
+		}
+		foreach (PropertyInfo property in recordClass.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+		{
+			propertyCache[property.Name] = property;
+			foreach (ColumnAttributeAttribute attribute in property.GetCustomAttributes(typeof(ColumnAttributeAttribute), true))
+			{
+				propertyCache[attribute.Name] = property;
+			}
+		}
+	}
+}
+
+/// <summary>
+/// Puts a record's values back to a saved set; Undo and Redo swap the saved and current values.
+/// </summary>
+public class RecordValuesAction : UndoAction
+{
+	private DataRecord record;
+	private object[] values;
+
+	public RecordValuesAction(DataRecord record, object[] values)
+	{
+		this.record = record;
+		this.values = values;
+	}
+
+	public override bool CanUndo()
+	{
+		return record.IsValid && values != null;
+	}
+
+	public override bool CanRedo()
+	{
+		return CanUndo();
+	}
+
+	public override bool Undo()
+	{
+		return Swap();
+	}
+
+	public override bool Redo()
+	{
+		return Swap();
+	}
+
+	private bool Swap()
+	{
+		if (!CanUndo())
+		{
+			return false;
+		}
+		object[] current = (object[])record.DataRow.ItemArray.Clone();
+		record.SetValues(values);
+		values = current;
+		return true;
+	}
+}
