@@ -1,4 +1,4 @@
-public class MasterSelectionCommand : DateRangeForm {
+public class MasterSelectionCommand : UndoAction {
 	private ChildViewBase m_Schedule;
 
 	/// <summary>

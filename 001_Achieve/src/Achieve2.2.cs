@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 
-public class ObjectiveList : ProjectItemsPage
+public class ObjectiveList : DataViewRecordList
 {
     private object _m_DefaultProjectId;
     private object _m_DefaultParentObjectiveId;
@@ -212,7 +212,7 @@ public class ObjectiveList : ProjectItemsPage
     /// <summary>
     /// This strongly typed property returns the table object associated with this collection.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {
@@ -263,7 +263,7 @@ public ProjectContact(ProjectContact record)
     }
 }
 
-public ProjectContact(DataRowView record, LimitedRiskRecord collection) : base(record, collection)
+public ProjectContact(DataRowView record, DataViewRecordList collection) : base(record, collection)
 {
     // Set the Id if it's still null
     if (!DataRecord.IsValidId(AssociationId))
@@ -1201,7 +1201,7 @@ public class ExpansionCombo : DataRecord.ExpansionComboBase
 /// the capability of retrieving the child project contact records
 /// that are related to another record.
 /// </summary>
-public class ChildProjectContactCollection : ContactBeliefCollection
+public class ChildProjectContactCollection : RecordCollection
 {
     private ProjectDataSet database;
     private ProjectContact parentRecord;
@@ -1229,7 +1229,7 @@ public class ChildProjectContactCollection : ContactBeliefCollection
     /// Returns the table from the database.
     /// </summary>
     /// <returns>Returns the table of the database.</returns>
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
         return database.ProjectContactTable;
     }
@@ -1285,7 +1285,7 @@ public ProjectCategory(ProjectCategory record)
     }
 }
 
-public ProjectCategory(DataRowView record, LimitedRiskRecord collection) : base(record, collection)
+public ProjectCategory(DataRowView record, DataViewRecordList collection) : base(record, collection)
 {
     // Set the Id if it's still null
     if (!DataRecord.IsValidId(CategoryId))
@@ -1688,7 +1688,7 @@ public class EmptyCategoryState
 }
 }
 
-public class MetricList : LimitedRiskRecord
+public class MetricList : DataViewRecordList
 {
     private object _m_DefaultMetricId;
     private ProjectDataSet _m_Database;
@@ -1823,7 +1823,7 @@ public class MetricList : LimitedRiskRecord
     /// <summary>
     /// This strongly typed property returns the table object associated with this collection.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

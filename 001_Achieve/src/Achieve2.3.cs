@@ -60,7 +60,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// Wraps an existing row view owned by a collection; a new Guid is written only when the row
     /// has no valid id.
     /// </summary>
-    public MetricTrackingEntry(System.Data.DataRowView dataRowView, LimitedRiskRecord collection) : base(dataRowView, collection) {
+    public MetricTrackingEntry(System.Data.DataRowView dataRowView, DataViewRecordList collection) : base(dataRowView, collection) {
         if (!DataRecord.IsValidId(TrackingId)) {
             TrackingId = System.Guid.NewGuid();
         }
@@ -191,7 +191,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
             ProjectDataSet associatedDatabase = (ProjectDataSet) (associatedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
 
             if (associatedDatabase != null) {
-                this.SetDatabaseTable((AppointmentCollection) ((DatabaseContext) associatedDatabase).GetTable());
+                this.SetDatabaseTable((IRecordTable) ((DatabaseContext) associatedDatabase).GetTable());
             }
         }
     }
@@ -410,7 +410,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     }
 }
 
-public partial class MetricTrackingEntryCollection : LimitedRiskRecord {
+public partial class MetricTrackingEntryCollection : DataViewRecordList {
     public MetricTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
         ((DatabaseContext) database).GetTable().AddNewCollection(this, criteria);
         Initialize();
@@ -452,7 +452,7 @@ public partial class MetricTrackingEntryCollection : LimitedRiskRecord {
         }
     }
     
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             return ((DatabaseContext) this.m_Database).GetTable();
         }

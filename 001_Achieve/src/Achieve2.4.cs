@@ -33,7 +33,7 @@ public class StrategyItem
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 	}
 
-	public StrategyItem(System.Data.DataRowView view, LimitedRiskRecord databaseTable)
+	public StrategyItem(System.Data.DataRowView view, DataViewRecordList databaseTable)
 		: base(view, databaseTable)
 	{
 		if (!DataRecord.IsValidGuid(this.StrategyId))
@@ -256,7 +256,7 @@ public class StrategyItem
 			// DataSet or that entry is missing, no table is set.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).AchieveBaseTableCol);
+				this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).AchieveBaseTableCol);
 		}
 	}
 
@@ -668,7 +668,7 @@ public class StrategyItem
 		}
 	}
 
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -736,7 +736,7 @@ public class StrategyItem
 
 	#endregion
 
-	protected class StrategyPrioritizer : RecordDetailForm2
+	protected class StrategyPrioritizer : RecordPriorityManager
 	{
 		public StrategyPrioritizer()
 		{
@@ -774,7 +774,7 @@ public class StrategyItem
 	}
 
 	#region Collections
-	public class ChildStrategyCollection : ContactBeliefCollection
+	public class ChildStrategyCollection : RecordCollection
 	{
 		private StrategyItem ownerStrategy;
 
@@ -792,7 +792,7 @@ public class StrategyItem
 			return criteria;
 		}//GetSelectCriteria
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return this.Database.AchieveBaseTableCol;
 		}//GetTable
@@ -814,7 +814,7 @@ public class StrategyItem
 /// <summary>
 /// Represents a set of project records.
 /// </summary>
-public class ResultAreaRecordSet : ProjectItemsPage
+public class ResultAreaRecordSet : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultResultAreaId;
@@ -947,7 +947,7 @@ public class ResultAreaRecordSet : ProjectItemsPage
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
-		return new ProjectRecord3(aView, (LimitedRiskRecord)this);
+		return new ProjectRecord3(aView, (DataViewRecordList)this);
 	}
 
 	protected override System.Type GetRecordComponentType()
@@ -1054,7 +1054,7 @@ public class ResultAreaRecordSet : ProjectItemsPage
 		}
 	}//Database
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{
@@ -1064,7 +1064,7 @@ public class ResultAreaRecordSet : ProjectItemsPage
 }//class ResultAreaRecordSet
 
 #region Collection
-public class ContactRecordSet2 : LimitedRiskRecord
+public class ContactRecordSet2 : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultContactId;
@@ -1112,7 +1112,7 @@ public class ContactRecordSet2 : LimitedRiskRecord
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
-		return new ResultRecord(aView, (LimitedRiskRecord)this);
+		return new ResultRecord(aView, (DataViewRecordList)this);
 	}//CreateRecord
 
 	protected override System.Type GetRecordComponentType()
@@ -1160,7 +1160,7 @@ public class ContactRecordSet2 : LimitedRiskRecord
 		}
 	}//Database
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

@@ -51,7 +51,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Create the Time Chart given a database table row.
 	/// </summary>
-	public TimeChartRecord(System.Data.DataRowView row, LimitedRiskRecord dbCommand)
+	public TimeChartRecord(System.Data.DataRowView row, DataViewRecordList dbCommand)
 		: base(row, dbCommand)
 	{
 		// Rows read from the database with a null or invalid id get a new Guid, so they gain an id
@@ -487,7 +487,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Collection with the areas of the Time Chart.
 	/// </summary>
-	public class TimeChartAreaCollection : ContactBeliefCollection
+	public class TimeChartAreaCollection : RecordCollection
 	{
 		/// <summary>
 		/// The database of the owning time chart.
@@ -528,7 +528,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		/// <summary>
 		/// Returns the database table that these records are derived from.
 		/// </summary>
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return ((DatabaseContext)database).GetRecordFactory().GetChartItemTable();
 		}

@@ -32,7 +32,7 @@ public partial class ActionPlanRecord : MappingRecord
     /// </summary>
     /// <param name="r">DataRowView to use as prototype.</param>
     /// <param name="record">Record to pass on.</param>
-    public ActionPlanRecord(DataRowView r, LimitedRiskRecord record) : base(r, record)
+    public ActionPlanRecord(DataRowView r, DataViewRecordList record) : base(r, record)
     {
         Initialize();
     }
@@ -59,7 +59,7 @@ public partial class ActionPlanRecord : MappingRecord
     /// <summary>
     /// Put the action plan id of the record back when we hit undo.
     /// </summary>
-    public partial class ActionPlanIdUndoCommand : DateRangeForm
+    public partial class ActionPlanIdUndoCommand : UndoAction
     {
         /// <summary>
         /// Remember the record and its current action plan id.

@@ -47,7 +47,7 @@ public class ActionRecord : ScheduleRecordBase
 			throw new ArgumentException( StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ") );
 		}
 	}
-	public ActionRecord( DataRowView source , LimitedRiskRecord collection )
+	public ActionRecord( DataRowView source , DataViewRecordList collection )
 		: base( source , collection )
 	{
 		if (!DataRecord.IsValidTrackingId(TrackingId))
@@ -187,7 +187,7 @@ public class ActionRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).Tables.ActionPlans);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables.ActionPlans);
 			}
 		}
 	}

@@ -50,7 +50,7 @@ public class Address : ScheduleRecordBase {
   }
 
 
-  public Address(System.Data.DataRowView source, LimitedRiskRecord MasterTable) : base(source, MasterTable) {
+  public Address(System.Data.DataRowView source, DataViewRecordList MasterTable) : base(source, MasterTable) {
 
     if (!DataRecord.IsValid(AddressId)) {
       AddressId = System.Guid.NewGuid();

@@ -4,7 +4,7 @@ using System.Data;
 using Dalriza.Record;
 
 
-public class AddressCollection : LimitedRiskRecord {
+public class AddressCollection : DataViewRecordList {
 
   private ProjectDataSet _database;
 
@@ -68,7 +68,7 @@ public class AddressCollection : LimitedRiskRecord {
   /// <summary>
   /// Resolves the table through the backing field, so it needs Database to have been set.
   /// </summary>
-  public override AppointmentCollection DatabaseTable {
+  public override IRecordTable DatabaseTable {
     get {
       return ((DatabaseContext)_database).Schema.AddressTable;
     }

@@ -54,7 +54,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">The DataRowView to be wrapped by the Appointment component.</param>
 	/// <param name="list">The list containing the Appointment component.</param>
-	public Appointment2( DataRowView dataRowView, LimitedRiskRecord list ) : base( dataRowView, list )
+	public Appointment2( DataRowView dataRowView, DataViewRecordList list ) : base( dataRowView, list )
 	{
 		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
 		{
@@ -234,7 +234,7 @@ public partial class Appointment2 : ScheduleRecordBase
 			
 			if( database != null )
 			{
-				SetDatabaseTable( (AppointmentCollection)((DatabaseContext)database).DatabaseTable.Appointments );
+				SetDatabaseTable( (IRecordTable)((DatabaseContext)database).DatabaseTable.Appointments );
 			}
 		}
 	}

@@ -26,7 +26,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	// ------------------------------------------------------------------------------
 	// Public Methods
 	// ------------------------------------------------------------------------------
-	public Appointment3(DataRowView rowView, LimitedRiskRecord recordContext)
+	public Appointment3(DataRowView rowView, DataViewRecordList recordContext)
 		: base(rowView, recordContext) { }
 	public Appointment3(DataRow row)
 		: base(row) { }

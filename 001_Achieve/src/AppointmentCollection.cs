@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Collection of appointment records.
 /// </summary>
-public partial class AppointmentCollection : LimitedRiskRecord
+public partial class AppointmentCollection : DataViewRecordList
 {
 	/// <summary>
 	/// </summary>
@@ -73,7 +73,7 @@ public partial class AppointmentCollection : LimitedRiskRecord
 	/// Gets the database table that the component list contains.
 	/// </summary>
 	/// <value>An instance of the database table.</value>
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

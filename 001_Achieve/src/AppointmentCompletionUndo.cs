@@ -2,7 +2,7 @@ using System;
 
 using Dalriza.Achieve.DWP;
 
-public class AppointmentCompletionUndo : DateRangeForm
+public class AppointmentCompletionUndo : UndoAction
 {
     /// <summary>
     /// Captured when the step is built, so later changes before Undo do not alter what Undo

@@ -8,7 +8,7 @@ using Dalriza.Achieve.Model;
 /// Records start, end and subject at construction so undo can restore them, and captures the values
 /// current at undo time so redo can reapply them.
 /// </summary>
-public class AppointmentEditCommand : DateRangeForm
+public class AppointmentEditCommand : UndoAction
 {
     DateTime start;
     DateTime end;

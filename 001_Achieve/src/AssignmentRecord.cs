@@ -15,7 +15,7 @@ public class AssignmentRecord : ResourcePool {
     Init();
   }
 
-  public AssignmentRecord( DataRowView rowView, LimitedRiskRecord collection ) : base( rowView, collection ) {
+  public AssignmentRecord( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
     Init();
   }
 

@@ -40,7 +40,7 @@ public class AssociationRecord : ScheduleRecordBase
 	}
 
 
-	public AssociationRecord(DataRowView view, LimitedRiskRecord recordCollection) : base(view, recordCollection)
+	public AssociationRecord(DataRowView view, DataViewRecordList recordCollection) : base(view, recordCollection)
 	{
 		if (!IdIsSet(AssociationId))
 			AssociationId = Guid.NewGuid();

@@ -63,7 +63,7 @@ public class Attachment3 : ScheduleRecordBase
    /// </summary>
    /// <param name="rowView">DataRowView containing the data.</param>
    /// <param name="owner">The collection from which this record comes.</param>
-   public Attachment3(DataRowView rowView, LimitedRiskRecord owner)
+   public Attachment3(DataRowView rowView, DataViewRecordList owner)
       : base(rowView, owner)
    {
       // Initialize some fields to default values
@@ -598,7 +598,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Creates the prioritizer that relates attachments of the same project.
    /// </summary>
-   public override TaskEditForm2 RecordPrioritizer
+   public override ITaskPriorityRules RecordPrioritizer
    {
       get
       {
@@ -641,7 +641,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Prioritizer that treats attachments of the same project as related.
    /// </summary>
-   protected class AttachmentPrioritizer : RecordDetailForm2
+   protected class AttachmentPrioritizer : RecordPriorityManager
    {
       public AttachmentPrioritizer()
          : base()

@@ -32,7 +32,7 @@ public class AttachmentDraft : Attachment3
    /// </summary>
    /// <param name="rowView">DataRowView containing the data.</param>
    /// <param name="owner">The collection from which this record comes.</param>
-   public AttachmentDraft(DataRowView rowView, LimitedRiskRecord owner)
+   public AttachmentDraft(DataRowView rowView, DataViewRecordList owner)
       : base(rowView, owner)
    {
    }

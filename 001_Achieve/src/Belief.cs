@@ -45,7 +45,7 @@ public class Belief : ScheduleRecordBase
 			(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
 	}
-	public Belief(DataRowView dataRowView, LimitedRiskRecord collection) 
+	public Belief(DataRowView dataRowView, DataViewRecordList collection) 
 		: base (dataRowView, collection)
 	{
 		if (!DataRecord.IsAssigned(this.BeliefId))
@@ -296,7 +296,7 @@ public class Belief : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((AppointmentCollection) database.GetTables().GetBeliefTable());
+				this.SetDatabaseTable((IRecordTable) database.GetTables().GetBeliefTable());
 			}
 		}
 	}
@@ -651,7 +651,7 @@ public class Belief : ScheduleRecordBase
 	{
 		get { return (ProjectDataSet) this.DatabaseBase; }
 	}
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -672,7 +672,7 @@ public class Belief : ScheduleRecordBase
 	/// <summary>
 	/// Two beliefs are related only when both are beliefs with the same goal and the same parent.
 	/// </summary>
-	protected class BeliefPrioritizer : RecordDetailForm2
+	protected class BeliefPrioritizer : RecordPriorityManager
 	{
 		public override bool AreRelated(DataRecord record1, DataRecord record2)
 		{
@@ -710,7 +710,7 @@ public class Belief : ScheduleRecordBase
 	/// The child collection's contents are defined entirely by GetSelectCriteria; the empty
 	/// criteria given to the base constructor only satisfy its signature.
 	/// </summary>
-	public class ChildBeliefCollection : ContactBeliefCollection
+	public class ChildBeliefCollection : RecordCollection
 	{
 		public ChildBeliefCollection(Belief belief)
 			: base(belief.Database, new RecordSelectCriteria(true))
@@ -727,7 +727,7 @@ public class Belief : ScheduleRecordBase
 			return criteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return this.Database.GetTables().GetBeliefTable();
 		}

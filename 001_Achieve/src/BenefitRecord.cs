@@ -43,7 +43,7 @@ public partial class BenefitRecord
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
 	}
-	public BenefitRecord(DataRowView dataRowView, LimitedRiskRecord collection)
+	public BenefitRecord(DataRowView dataRowView, DataViewRecordList collection)
 		: base(dataRowView, collection)
 	{
 		// Rows loaded with a null key get a fresh Guid, so every benefit has a non-empty id after
@@ -744,7 +744,7 @@ public partial class BenefitRecord
 	#endregion
 
 	#region Record Prioritizer
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -804,7 +804,7 @@ public partial class BenefitRecord
 			payload.GoalId = savedGoalId;
 		}
 	}
-	protected class BenefitRecordPrioritizer : RecordDetailForm2
+	protected class BenefitRecordPrioritizer : RecordPriorityManager
 	{
 		public BenefitRecordPrioritizer()
 		{
@@ -840,7 +840,7 @@ public partial class BenefitRecord
 			return ((BenefitRecord)record).GetPrioritizationSelectCriteria(isParent);
 		}
 	}
-	public partial class BenefitChildCollection : ContactBeliefCollection
+	public partial class BenefitChildCollection : RecordCollection
 	{
 		public BenefitChildCollection(BenefitRecord parent)
 		{
@@ -853,7 +853,7 @@ public partial class BenefitRecord
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), RecordFilterOperator.Equal, ownerBenefit.RecordId);
 			return sc;
 		}
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return database.GetTables().GetBenefits();
 		}

@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// Type-safe collection of task records
 /// </summary>
-public class TaskCollection : ProjectItemsPage
+public class TaskCollection : DataViewRecordList
 {
     /// <summary>
     /// Constructor
@@ -199,7 +199,7 @@ public class TaskCollection : ProjectItemsPage
     
 
 	// get associated database table
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         // Throws when no database has been assigned to the collection.
         get { return ((DatabaseContext)(db_Database)).ProjectENT.TaskDependencyTE; }
@@ -210,7 +210,7 @@ public class TaskCollection : ProjectItemsPage
 /// <summary>
 /// Type-safe collection of sync records
 /// </summary>
-public class ResourceCollection2 : LimitedRiskRecord
+public class ResourceCollection2 : DataViewRecordList
 {
     /// <summary>
     /// Constructor
@@ -271,7 +271,7 @@ public class ResourceCollection2 : LimitedRiskRecord
     
 
 	// get associated database table
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get { return ((DatabaseContext)(db_Database)).ProjectENT.TaskDependencyTE; }
     }

@@ -60,7 +60,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">DataRowView object.</param>
 	/// <param name="parentCollection">Parent collection.</param>
-	public Calendar2(System.Data.DataRowView dataRowView, LimitedRiskRecord parentCollection) : 
+	public Calendar2(System.Data.DataRowView dataRowView, DataViewRecordList parentCollection) : 
 		base(dataRowView, parentCollection)
 	{
 		// Every constructor guarantees a non-null CalendarId, so the child filters keyed on it
@@ -393,7 +393,7 @@ public class Calendar2 : ScheduleRecordBase
 			                        DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).Tables.Calendar);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables.Calendar);
 			}
 		}
 	}
@@ -645,7 +645,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// <summary>
 	/// Type specific collection of SpecialDates.
 	/// </summary>
-	public class SpecialDatesCollection : ContactBeliefCollection
+	public class SpecialDatesCollection : RecordCollection
 	{
 		private Calendar2 specialDates;
 
@@ -678,7 +678,7 @@ public class Calendar2 : ScheduleRecordBase
 		/// Gets the table object for this collection.
 		/// </summary>
 		/// <returns>CalendarSpecialDateTable object.</returns>
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return database.Tables.CalendarSpecialDate;
 		}

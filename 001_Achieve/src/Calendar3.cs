@@ -29,7 +29,7 @@ public class Calendar3 : Calendar2 {
   /// </summary>
   /// <param name="rowView"></param>
   /// <param name="collection"></param>
-  public Calendar3( DataRowView rowView, LimitedRiskRecord collection )
+  public Calendar3( DataRowView rowView, DataViewRecordList collection )
     : base( rowView, collection ) {
     Init();
   }

@@ -3,7 +3,7 @@ using System.Collections;
 
 using Dalriza.Record;
 
-public partial class CalendarCollection : LimitedRiskRecord
+public partial class CalendarCollection : DataViewRecordList
 {
 	public CalendarCollection(ProjectDataSet project_, RecordSelectCriteria selectCriteria_)
 	{
@@ -95,7 +95,7 @@ public partial class CalendarCollection : LimitedRiskRecord
 		}
 	}
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

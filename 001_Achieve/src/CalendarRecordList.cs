@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// <summary>
 /// Provides queries and update services for the record set.
 /// </summary>
-public class CalendarRecordList : LimitedRiskRecord {
+public class CalendarRecordList : DataViewRecordList {
 
   /// <summary>
   /// Constructor from database
@@ -92,7 +92,7 @@ public class CalendarRecordList : LimitedRiskRecord {
       fDatabase = value;
     }
   }
-  public override AppointmentCollection DatabaseTable {
+  public override IRecordTable DatabaseTable {
     get {
       return fDatabase.DatabaseTables.ProjectProgressEntry;
     }

@@ -64,7 +64,7 @@ public class CategoryRecord : ScheduleRecordBase
     /// </summary>
     /// <param name="dataView">A data view listing the record's fields.</param>
     /// <param name="recordDataView">The collection the record belongs to.</param>
-    public CategoryRecord( DataRowView dataView, LimitedRiskRecord recordDataView )
+    public CategoryRecord( DataRowView dataView, DataViewRecordList recordDataView )
         : base( dataView, recordDataView )
     {
         // Rows loaded without a valid id get a fresh Guid, so every instance leaves its
@@ -256,7 +256,7 @@ public class CategoryRecord : ScheduleRecordBase
             ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if ( database != null )
             {
-                this.SetDatabaseTable( (AppointmentCollection)((DatabaseContext)database).GetTables().GetCategoryTable() );
+                this.SetDatabaseTable( (IRecordTable)((DatabaseContext)database).GetTables().GetCategoryTable() );
             }
         }
     }
@@ -438,7 +438,7 @@ public class CategoryRecord : ScheduleRecordBase
         }
     }
 
-    public class ResultAreaCollection : ContactBeliefCollection
+    public class ResultAreaCollection : RecordCollection
     {
         private DatabaseContext m_database;
         private CategoryRecord _parentRecord;
@@ -460,7 +460,7 @@ public class CategoryRecord : ScheduleRecordBase
             return selectCriteria;
         }
 
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return m_database.GetTables().GetResultAreaTable();
         }

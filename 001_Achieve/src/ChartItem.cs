@@ -20,7 +20,7 @@ public class ChartItem : TimeChartArea
 		InitializeMembers();
 	}
 
-	public ChartItem(DataRowView dataRowView, LimitedRiskRecord schemaProvider)
+	public ChartItem(DataRowView dataRowView, DataViewRecordList schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
 		InitializeMembers();

@@ -24,7 +24,7 @@ public class ColorRecord : LabelDataRecord
     /// <summary>
     /// Constructor for ColorRecord.
     /// </summary>
-    public ColorRecord(System.Data.DataRowView dataRowView, LimitedRiskRecord collection) : 
+    public ColorRecord(System.Data.DataRowView dataRowView, DataViewRecordList collection) : 
             base(dataRowView, collection)
     {
         this.Init();

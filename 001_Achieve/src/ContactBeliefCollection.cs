@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// Contact-linked records that can be narrowed to a single contact; the filter also sets the
 /// contact given to new records.
 /// </summary>
-public class ContactBeliefCollection : LimitedRiskRecord
+public class ContactBeliefCollection : DataViewRecordList
 {
 	public ContactBeliefCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
@@ -92,7 +92,7 @@ public class ContactBeliefCollection : LimitedRiskRecord
         set { this.database = value;}
     }
 
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get { return this.database.GetTables().GetContactBeliefTable(); }
     }

@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// Collection of task association records that can be filtered by contact and by calendar, and that
 /// seeds new records with the current filter values.
 /// </summary>
-public class ContactCalendarRecordSet : LimitedRiskRecord
+public class ContactCalendarRecordSet : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultContactId;
@@ -159,7 +159,7 @@ public class ContactCalendarRecordSet : LimitedRiskRecord
 	}
 
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

@@ -16,7 +16,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// rejected before anything is copied.
     /// </summary>
     public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); ((DatabaseContext)db).a().a().a(source, this); if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
-    public ContactDiscussion(DataRowView rowView, LimitedRiskRecord dac) : base(rowView, dac) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DataRowView rowView, DataViewRecordList dac) : base(rowView, dac) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
     public ContactDiscussion(DataRow row) : base(row) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
 
     // Copying
@@ -248,7 +248,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     protected DataRowRecordView LoadMasterParent() { Object id = ParentContactDiscussionId; if (cachedMasterParent != null) { if (id != null && id.Equals(this.cachedMasterParentId)) return cachedMasterParent; cachedMasterParent = null; this.cachedMasterParentId = id; } ProjectDataSet db = Database; if (db != null) { cachedMasterParent = ((DatabaseContext)db).a().a().a(id); this.cachedMasterParentId = id; } return cachedMasterParent; }
     public virtual DataRowRecordView MasterParentDiscussion { get { return LoadMasterParent(); } }
 
-    protected class ContactDiscussionPrioritizer : RecordDetailForm2 {
+    protected class ContactDiscussionPrioritizer : RecordPriorityManager {
         public ContactDiscussionPrioritizer() {
         }
         /// <summary>
@@ -287,19 +287,19 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public virtual ProjectDataSet Database { get { return (ProjectDataSet)DatabaseBase; } }
 
-    public override TaskEditForm2 RecordPrioritizer { get { ContactDiscussionPrioritizer result = new ContactDiscussionPrioritizer(); return result; } }
+    public override ITaskPriorityRules RecordPrioritizer { get { ContactDiscussionPrioritizer result = new ContactDiscussionPrioritizer(); return result; } }
 
     public override String RecordTypeDisplayName { get { return StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗ"); } }
     public override String RecordDisplayName { get { return NameLevelExpansionCombo.Name; } }
 
-    public class ChildrenCollection : ContactBeliefCollection {
+    public class ChildrenCollection : RecordCollection {
         private ContactDiscussion parentDiscussion;
         public ChildrenCollection(ContactDiscussion parent) {
             this.a = parent.Database;
             parentDiscussion = parent;
         }
         public override RecordSelectCriteria GetSelectCriteria() { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, parentDiscussion.RecordId); return criteria; }
-        public override AppointmentCollection GetTable() { return this.a.a().a(); }
+        public override IRecordTable GetTable() { return this.a.a().a(); }
         /// <summary>
         /// Adding a record to this collection reparents it under the owning discussion and drops
         /// the cached list, so the next read reselects from the database.

@@ -8,7 +8,7 @@ using Infragistics.Win.UltraWinDataSource;
 /// Record list of contact discussions, filtered by contact and by parent discussion; each filter
 /// also sets the default for new records.
 /// </summary>
-public class ContactDiscussionList : ProjectItemsPage
+public class ContactDiscussionList : DataViewRecordList
 {
 	protected object contactId = null;
 	protected object parentContactDiscussionId = null;
@@ -134,7 +134,7 @@ public class ContactDiscussionList : ProjectItemsPage
 		set { database = value; }
 	}
 	
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

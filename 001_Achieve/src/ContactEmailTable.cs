@@ -1,5 +1,4 @@
 using Dalriza.Record;
-using OQL;
 
 /// <summary>
 /// Adds no members; all loading and selection behaviour comes from ContactBeliefCollection.

@@ -46,7 +46,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// Wraps an existing row view; a contact read with an empty key still gets a new Guid so
 	/// RecordId and child filters are never built on an empty id.
 	/// </summary>
-	public ContactEntity(DataRowView row, LimitedRiskRecord collection) : base(row, collection)
+	public ContactEntity(DataRowView row, DataViewRecordList collection) : base(row, collection)
 	{
 		if (!DataRecord.IsObjectTrue(ContactId))
 		{
@@ -1452,7 +1452,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// the collection is built, rows are selected by the owner's current RecordId, and adding a row
 	/// writes the owner's ContactId into it.
 	/// </summary>
-	public class ProjectContactCollection : ContactBeliefCollection
+	public class ProjectContactCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1471,7 +1471,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.ProjectContactTable;
 		}
@@ -1487,7 +1487,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class WorkResourceCollection : ContactBeliefCollection
+	public class WorkResourceCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1504,7 +1504,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.WorkResourceTable;
 		}
@@ -1518,7 +1518,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class TaskContactCollection : ContactBeliefCollection
+	public class TaskContactCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1535,7 +1535,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.TaskContactTable;
 		}
@@ -1553,7 +1553,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// Holds the contacts that sit under this one in the outline; they link through
 	/// ParentContactId.
 	/// </summary>
-	public class ChildContactCollection : ContactBeliefCollection
+	public class ChildContactCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1570,7 +1570,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.ContactTable;
 		}
@@ -1586,7 +1586,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class AddressCollection : ContactBeliefCollection
+	public class AddressCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1603,7 +1603,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.AddressTable;
 		}
@@ -1617,7 +1617,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class EmailAddressCollection : ContactBeliefCollection
+	public class EmailAddressCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1634,7 +1634,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.EmailAddressTable;
 		}
@@ -1648,7 +1648,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class PhoneNumberCollection : ContactBeliefCollection
+	public class PhoneNumberCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1665,7 +1665,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.PhoneNumberTable;
 		}
@@ -1679,7 +1679,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class WebAddressCollection : ContactBeliefCollection
+	public class WebAddressCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1696,7 +1696,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.WebAddressTable;
 		}
@@ -1710,7 +1710,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class ImportantDateCollection : ContactBeliefCollection
+	public class ImportantDateCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1727,7 +1727,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.ImportantDateTable;
 		}
@@ -1741,7 +1741,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class DiscussionItemCollection : ContactBeliefCollection
+	public class DiscussionItemCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1758,7 +1758,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.DiscussionItemTable;
 		}
@@ -1772,7 +1772,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	}
 
 
-	public class ContactHistoryEntryCollection : ContactBeliefCollection
+	public class ContactHistoryEntryCollection : RecordCollection
 	{
 		private ContactEntity m_owner;
 
@@ -1789,7 +1789,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			return searchCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return m_database.ContactHistoryTable;
 		}

@@ -52,7 +52,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// </summary>
 	/// <param name="view">DataRowView - data from a DataSet that represents a ContactHistory</param>
 	/// <param name="database">LimitedRiskRecord - This is the value to use for the underlying database for this record</param>
-	public ContactHistory (DataRowView view, LimitedRiskRecord database) : base (view, database)
+	public ContactHistory (DataRowView view, DataViewRecordList database) : base (view, database)
 	{
 		// Rows loaded from a view may lack a key; one is generated so RecordId is never empty
 		// after construction.
@@ -359,7 +359,7 @@ public partial class ContactHistory : ScheduleRecordBase
 			// it the table binding is left unset.
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( db != null ) {
-				SetDatabaseTable ( (AppointmentCollection)((DatabaseContext)db).Tables().ContactHistories() );
+				SetDatabaseTable ( (IRecordTable)((DatabaseContext)db).Tables().ContactHistories() );
 			}
 		}
 	}
@@ -943,7 +943,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// Children Collection for this record
 	/// </summary>
-	public partial class ChildRecordCollection : ContactBeliefCollection {
+	public partial class ChildRecordCollection : RecordCollection {
 
 		/// <summary>
 		/// Constructor for ChildRecordCollection
@@ -968,8 +968,8 @@ public partial class ContactHistory : ScheduleRecordBase
 		/// <summary>
 		/// Get the table associated with this collection
 		/// </summary>
-		/// <returns>AppointmentCollection - The table to use to retrieve records</returns>
-		public override AppointmentCollection GetTable ( ) {
+		/// <returns>IRecordTable - The table to use to retrieve records</returns>
+		public override IRecordTable GetTable ( ) {
 			return database.Tables().ContactHistories();
 		}
 

@@ -32,7 +32,7 @@ public class ContactHistoryEntry : ContactHistory, IInformationFormProvider
 	/// </summary>
 	/// <param name="view">DataRowView - data from a DataSet that represents a ContactHistoryEntry</param>
 	/// <param name="database">LimitedRiskRecord - This is the value to use for the underlying database for this record</param>
-	public ContactHistoryEntry (DataRowView view, LimitedRiskRecord database) : base (view, database)
+	public ContactHistoryEntry (DataRowView view, DataViewRecordList database) : base (view, database)
 	{
 		InitializeNewRecord();
 	}

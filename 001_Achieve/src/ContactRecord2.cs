@@ -7,7 +7,7 @@ public class ContactRecord2 : ContactBaseRecord {
     public ContactRecord2(ContactRecord2 source) : base (source) {
         InitializeRecord();
     }
-    public ContactRecord2(DataRowView dataView, LimitedRiskRecord recordSet) : base(dataView, recordSet) {
+    public ContactRecord2(DataRowView dataView, DataViewRecordList recordSet) : base(dataView, recordSet) {
         InitializeRecord();
     }
     /// <summary>

@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// Record list of contacts that can be narrowed by contact id; the filter also sets the default for
 /// new records.
 /// </summary>
-public class ContactRecordList2 : LimitedRiskRecord
+public class ContactRecordList2 : DataViewRecordList
 {
 	public ContactRecordList2(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
@@ -129,7 +129,7 @@ public class ContactRecordList2 : LimitedRiskRecord
 	#endregion
 
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

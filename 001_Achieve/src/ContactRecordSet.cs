@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// <summary>
 /// Task collection that can be filtered by contact and seeds new records with the contact filter.
 /// </summary>
-public class ContactRecordSet : LimitedRiskRecord
+public class ContactRecordSet : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultContactId;
@@ -113,7 +113,7 @@ public class ContactRecordSet : LimitedRiskRecord
 	}
 
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

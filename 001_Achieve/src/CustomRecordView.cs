@@ -42,7 +42,7 @@ public class CustomRecordView : ScheduleRecordBase
 	/// Rows loaded from storage keep their stored id. A new Guid is made only when the key column
 	/// holds no defined value.
 	/// </summary>
-	public CustomRecordView(DataRowView p_dataRowView, LimitedRiskRecord p_recordDatabase)
+	public CustomRecordView(DataRowView p_dataRowView, DataViewRecordList p_recordDatabase)
 		: base( p_dataRowView, p_recordDatabase )
 	{
 		// initialize writeOnce
@@ -181,7 +181,7 @@ public class CustomRecordView : ScheduleRecordBase
 		{
 			ProjectDataSet recordDatabase	 = (ProjectDataSet) recordDataSet.ExtendedProperties[ "DatabaseKey" ] ;
 			if( recordDatabase != null )
-				SetDatabaseTable( (AppointmentCollection) ((DatabaseContext) recordDatabase).DatabaseTableSet.CustomRecordViewDatabaseTable );
+				SetDatabaseTable( (IRecordTable) ((DatabaseContext) recordDatabase).DatabaseTableSet.CustomRecordViewDatabaseTable );
 		}					
 	}
 

@@ -30,7 +30,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// </summary>
 		/// <param name="view">Data row view from which to initialize attributes</param>
 		/// <param name="parent">Parent collection to which the entry belongs</param>
-		public MetricTrackingEntry2 ( System.Data.DataRowView view , LimitedRiskRecord parent ) : base ( view , parent )
+		public MetricTrackingEntry2 ( System.Data.DataRowView view , DataViewRecordList parent ) : base ( view , parent )
 		{
 			Initialize();
 		}
@@ -266,7 +266,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// </summary>
 		/// <param name="view">Data to use for initializing attributes.</param>
 		/// <param name="parent">Parent collection that this instance will belong to</param>
-		public MetricTrackingGroup( System.Data.DataRowView view , LimitedRiskRecord parent ) : base ( view , parent )
+		public MetricTrackingGroup( System.Data.DataRowView view , DataViewRecordList parent ) : base ( view , parent )
 		{
 			Initialize();
 		}

@@ -16,7 +16,7 @@ public partial class DeletionRecord : DeletionRecordBase
 		Initialize();
 	}
 
-	public DeletionRecord(DataRowView rowView, LimitedRiskRecord sc) : base(rowView, sc)
+	public DeletionRecord(DataRowView rowView, DataViewRecordList sc) : base(rowView, sc)
 	{
 		Initialize();
 	}

@@ -41,7 +41,7 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 
 	/// Construct an instance of this recordtype from an existing DataSet
 	/// row and de-serializer collection
-	public DeletionRecordBase(DataRowView rowView, LimitedRiskRecord sc)
+	public DeletionRecordBase(DataRowView rowView, DataViewRecordList sc)
 		: base(rowView, sc)
 	{
 		if ( !IsValid( DeletionId ) ) DeletionId = Guid.NewGuid();
@@ -162,7 +162,7 @@ public partial class DeletionRecordBase
 			ProjectDataSet dal = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (dal != null)
 			{
-				this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)dal).RecordCollection.Deletions);
+				this.SetDatabaseTable((IRecordTable)((DatabaseContext)dal).RecordCollection.Deletions);
 			}
 		}
 	}

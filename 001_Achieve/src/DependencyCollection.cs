@@ -1,5 +1,4 @@
 using Dalriza.Record;
-using OQL;
 
 /// <summary>
 /// Adds nothing of its own; constructor hands both arguments straight to TaskDependencyBrowser.

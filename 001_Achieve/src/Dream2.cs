@@ -46,7 +46,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Initial object construction from DataRowView.
   //************************************************************************
-  public Dream2(DataRowView pvcDataRowView, LimitedRiskRecord pvcCollection) : base(pvcDataRowView, pvcCollection) {
+  public Dream2(DataRowView pvcDataRowView, DataViewRecordList pvcCollection) : base(pvcDataRowView, pvcCollection) {
 		// Records loaded from a row without an id get a fresh one, so every Dream2 has a non-empty
 		// DreamId after construction.
 		if (!DataRecord.HasValue(DreamId)) {
@@ -443,7 +443,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			// nothing is set when the record has no DataSet or that entry is missing.
 			ProjectDataSet database = (ProjectDataSet)set.ExtendedProperties["Database"];
 			if (database != null) {
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).GetTables().GetDreamTable());
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).GetTables().GetDreamTable());
 			}
 		}
 	}
@@ -504,7 +504,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		return criteria;
 	}
 
-	protected class DreamPrioritizer : RecordDetailForm2 {
+	protected class DreamPrioritizer : RecordPriorityManager {
     public DreamPrioritizer()
       : base() {
     }
@@ -1283,7 +1283,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	Returns a instance of the RecordPrioritizer class, if one exists,
   //*	that provides goal related magic for this class.
   //************************************************************************
-	public override TaskEditForm2 RecordPrioritizer {
+	public override ITaskPriorityRules RecordPrioritizer {
 		get {
 			// A new prioritizer is returned on every read.
 			return new DreamPrioritizer();
@@ -1316,7 +1316,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	//*	Collection of the dreams subordinate to a dream.
 	//************************************************************************
-	public partial class ChildDreamCollection : ContactBeliefCollection {
+	public partial class ChildDreamCollection : RecordCollection {
 		public ChildDreamCollection(Dream2 dream) {
 			// The database is captured when the collection is created, so it is the one the dream
 			// had at that time.
@@ -1334,7 +1334,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			return criteria;
 		}
 
-		public override AppointmentCollection GetTable() {
+		public override IRecordTable GetTable() {
 			return this.m_Database.GetTables().GetDreamTable();
 		}
 
@@ -1352,7 +1352,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	//*	Collection of the impacts belonging to a dream.
 	//************************************************************************
-	public partial class DreamImpactCollection : ContactBeliefCollection {
+	public partial class DreamImpactCollection : RecordCollection {
 		public DreamImpactCollection(Dream2 dream) {
 			this.m_Database = dream.Database;
 			m_Dream = dream;
@@ -1368,7 +1368,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			return criteria;
 		}
 
-		public override AppointmentCollection GetTable() {
+		public override IRecordTable GetTable() {
 			return this.m_Database.GetTables().GetDreamImpactTable();
 		}
 
@@ -1382,7 +1382,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	//*	Collection of the team members belonging to a dream.
 	//************************************************************************
-	public partial class DreamTeamCollection : ContactBeliefCollection {
+	public partial class DreamTeamCollection : RecordCollection {
 		public DreamTeamCollection(Dream2 dream) {
 			this.m_Database = dream.Database;
 			m_Dream = dream;
@@ -1398,7 +1398,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			return criteria;
 		}
 
-		public override AppointmentCollection GetTable() {
+		public override IRecordTable GetTable() {
 			return this.m_Database.GetTables().GetDreamTeamTable();
 		}
 

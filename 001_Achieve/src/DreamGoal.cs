@@ -45,7 +45,7 @@ public partial class DreamGoal
 	/// <summary>
 	/// Wraps an existing row view. The id is generated only when the row has none.
 	/// </summary>
-	public DreamGoal( DataRowView newView , LimitedRiskRecord newDatabase ) : base( newView , newDatabase )
+	public DreamGoal( DataRowView newView , DataViewRecordList newDatabase ) : base( newView , newDatabase )
 	{
 		if( !DataRecord.IsNotEmpty( GoalId ) )
 			GoalId = Guid.NewGuid();
@@ -398,7 +398,7 @@ public partial class DreamGoal
 		{
 			ProjectDataSet database = ( ProjectDataSet ) dataSet.ExtendedProperties[ StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ") ];
 			if ( database != null )
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).Tables().GoalTable());
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables().GoalTable());
 		}
 	}
 
@@ -1571,7 +1571,7 @@ public partial class DreamGoal
     ///     objects of type Obstacle
     /// </summary>
 	public partial class ObstacleCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		/// <summary>
 		/// The collection captures the goal's database at construction. A collection made while the
@@ -1592,7 +1592,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().ObstacleTable();
 		}
@@ -1612,7 +1612,7 @@ public partial class DreamGoal
     ///     objects of type GoalResource
     /// </summary>
 	public partial class GoalResourceCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public GoalResourceCollection( DreamGoal owningObject )
 		{
@@ -1627,7 +1627,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().GoalResourceTable();
 		}
@@ -1645,7 +1645,7 @@ public partial class DreamGoal
     ///     of type GoalTeamMember
     /// </summary>
 	public partial class GoalTeamCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public GoalTeamCollection( DreamGoal owningObject )
 		{
@@ -1660,7 +1660,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().GoalTeamTable();
 		}
@@ -1678,7 +1678,7 @@ public partial class DreamGoal
     ///     class for objects of type GoalEnvironmentChange
     /// </summary>
 	public partial class GoalEnvironmentChangeCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public GoalEnvironmentChangeCollection( DreamGoal owningObject )
 		{
@@ -1693,7 +1693,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().GoalEnvironmentChangeTable();
 		}
@@ -1711,7 +1711,7 @@ public partial class DreamGoal
     ///     of type GoalStep
     /// </summary>
 	public partial class StepCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public StepCollection( DreamGoal owningObject )
 		{
@@ -1726,7 +1726,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().StepTable();
 		}
@@ -1744,7 +1744,7 @@ public partial class DreamGoal
     ///     of type GoalAction
     /// </summary>
 	public partial class ActionCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public ActionCollection( DreamGoal owningObject )
 		{
@@ -1759,7 +1759,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().ActionTable();
 		}
@@ -1777,7 +1777,7 @@ public partial class DreamGoal
     ///     for objects of type EmpoweringBelief
     /// </summary>
 	public partial class EmpoweringBeliefCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public EmpoweringBeliefCollection( DreamGoal owningObject )
 		{
@@ -1792,7 +1792,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().EmpoweringBeliefTable();
 		}
@@ -1810,7 +1810,7 @@ public partial class DreamGoal
     ///     objects of type LimitingBelief
     /// </summary>
 	public partial class LimitingBeliefCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public LimitingBeliefCollection( DreamGoal owningObject )
 		{
@@ -1825,7 +1825,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().LimitingBeliefTable();
 		}
@@ -1844,7 +1844,7 @@ public partial class DreamGoal
     ///     of type GoalReward
     /// </summary>
 	public partial class RewardCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public RewardCollection( DreamGoal owningObject )
 		{
@@ -1859,7 +1859,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().RewardTable();
 		}
@@ -1877,7 +1877,7 @@ public partial class DreamGoal
     ///     of type GoalBenefit
     /// </summary>
 	public partial class BenefitCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public BenefitCollection( DreamGoal owningObject )
 		{
@@ -1892,7 +1892,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().BenefitTable();
 		}
@@ -1910,7 +1910,7 @@ public partial class DreamGoal
     ///     objects of type ProgressEntry
     /// </summary>
 	public partial class ProgressEntryCollection
-		: ContactBeliefCollection
+		: RecordCollection
 	{
 		public ProgressEntryCollection( DreamGoal owningObject )
 		{
@@ -1925,7 +1925,7 @@ public partial class DreamGoal
 			return selectCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables().ProgressEntryTable();
 		}

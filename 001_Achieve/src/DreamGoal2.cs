@@ -15,7 +15,7 @@ public class DreamGoal2 : Dream2
 		InitializeCustomFields();
 	}
 	 
-	public DreamGoal2( DataRowView p_dataRowView, LimitedRiskRecord recordDatabaseTable ) : base( p_dataRowView, recordDatabaseTable )
+	public DreamGoal2( DataRowView p_dataRowView, DataViewRecordList recordDatabaseTable ) : base( p_dataRowView, recordDatabaseTable )
 	{
 		InitializeCustomFields();
 	}

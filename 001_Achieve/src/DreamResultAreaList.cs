@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// <summary>
 /// A record list of impact records filtered by dream and result area.
 /// </summary>
-public class DreamResultAreaList : LimitedRiskRecord {
+public class DreamResultAreaList : DataViewRecordList {
 
     private object _defaultDreamId;
     private object _defaultResultAreaId;
@@ -77,7 +77,7 @@ public class DreamResultAreaList : LimitedRiskRecord {
     /// <param name="itemRow">A row. The row is expected to match the GetRecordComponentType() method for this object.</param>
     /// <returns>An object resulting from the mapping of the row to GetRecordComponentType().</returns>
     protected override DataRecord CreateRecord(DataRowView itemRow) {
-        return new ImpactSummaryRecord(itemRow, (LimitedRiskRecord)this);
+        return new ImpactSummaryRecord(itemRow, (DataViewRecordList)this);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public class DreamResultAreaList : LimitedRiskRecord {
     /// <summary>
     /// Gets the table instance corresponding to our record type.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

@@ -8,7 +8,7 @@ using Infragistics.Win.UltraWinDataSource;
 /// Record list of dream roles, narrowed by any mix of dream, parent role and work resource filters;
 /// each filter also sets the default stamped on new records.
 /// </summary>
-public class DreamRoleList : ProjectItemsPage
+public class DreamRoleList : DataViewRecordList
 {
 	protected object dreamId = null;
 	protected object parentRoleId = null;
@@ -164,7 +164,7 @@ public class DreamRoleList : ProjectItemsPage
 		set { database = value; }
 	}
 	
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

@@ -1,5 +1,3 @@
-using Achieve2;
-using Achieve2.BusinessLogic;
 using Dalriza.Record;
 
 /// <summary>

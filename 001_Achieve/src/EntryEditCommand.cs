@@ -1,6 +1,6 @@
 using System;
 
-public class EntryEditCommand : DateRangeForm
+public class EntryEditCommand : UndoAction
 {
     private DateTime m_startTime;
     private TimeSpan m_duration;

@@ -47,7 +47,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// Every constructor ends with a valid FileItemId, generating a new Guid when the row carries
     /// none.
     /// </summary>
-    public FileItemRecord(DataRowView dataRowView, LimitedRiskRecord sourceComponent) : base(dataRowView, (LimitedRiskRecord)sourceComponent)
+    public FileItemRecord(DataRowView dataRowView, DataViewRecordList sourceComponent) : base(dataRowView, (DataViewRecordList)sourceComponent)
     {
         if (!DataRecord.IsValidId(FileItemId))
         {
@@ -206,7 +206,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
             ProjectDataSet database1 = (ProjectDataSet)dataSet1.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database1 != null)
             {
-                this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)database1).Tables().FileItems());
+                this.SetDatabaseTable((IRecordTable)((DatabaseContext)database1).Tables().FileItems());
             }
         }
     }

@@ -14,7 +14,7 @@ public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvid
     {
         this.InitializeDates();
     }
-    public FileItemRecordWithDefaults(System.Data.DataRowView dataRowView, LimitedRiskRecord sourceComponent) : base(dataRowView, (LimitedRiskRecord)sourceComponent)
+    public FileItemRecordWithDefaults(System.Data.DataRowView dataRowView, DataViewRecordList sourceComponent) : base(dataRowView, (DataViewRecordList)sourceComponent)
     {
         this.InitializeDates();
     }

@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// <summary>
 /// List class for beliefs
 /// </summary>
-public partial class BeliefRecordCollection : ProjectItemsPage
+public partial class BeliefRecordCollection : DataViewRecordList
 {
 	#region BeliefRecordCollection class initialization
 
@@ -224,7 +224,7 @@ public partial class BeliefRecordCollection : ProjectItemsPage
 	/// <summary>
 	/// Database table for this list
 	/// </summary>
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{
@@ -266,7 +266,7 @@ public class StrategyRecord : GoalRecord
 	/// </summary>
 	/// <param name="row">Database row this object represents</param>
 	/// <param name="entityList">List this object is part of</param>
-	public StrategyRecord(DataRowView row, LimitedRiskRecord entityList) : base(row, entityList)
+	public StrategyRecord(DataRowView row, DataViewRecordList entityList) : base(row, entityList)
 	{
 		Initialize();
 	}

@@ -61,7 +61,7 @@ public class GoalAction : ScheduleRecordBase
     }
 
     public GoalAction(DataRowView a_view,
-        LimitedRiskRecord a_db_table) :
+        DataViewRecordList a_db_table) :
         base(a_view, a_db_table)
     {
         if (!DataRecord.IsValid(ActionId))
@@ -1266,7 +1266,7 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    public override TaskEditForm2 RecordPrioritizer
+    public override ITaskPriorityRules RecordPrioritizer
     {
         get
         {
@@ -1346,7 +1346,7 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    protected class GoalActionPrioritizer : RecordDetailForm2
+    protected class GoalActionPrioritizer : RecordPriorityManager
     {
         public GoalActionPrioritizer()
         {
@@ -1420,7 +1420,7 @@ public class GoalAction : ScheduleRecordBase
     /// Class used to manage the collection of child goal actions.
     /// </summary>
     public class ChildActionCollection :
-        ContactBeliefCollection
+        RecordCollection
     {
         private GoalAction m_parent_goal_action;
 
@@ -1442,7 +1442,7 @@ public class GoalAction : ScheduleRecordBase
             return select_criteria;
         }
 
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return Database.GoalActionDataTable;
         }
@@ -1462,7 +1462,7 @@ public class GoalAction : ScheduleRecordBase
     /// Class used to manage the collection of child tracking records.
     /// </summary>
     public class TrackingRecordCollection :
-        ContactBeliefCollection
+        RecordCollection
     {
         private GoalAction m_parent_goal_action;
 
@@ -1484,7 +1484,7 @@ public class GoalAction : ScheduleRecordBase
             return select_criteria;
         }
 
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return Database.GoalTrackingRecordDataTable;
         }

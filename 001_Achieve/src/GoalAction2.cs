@@ -12,7 +12,7 @@ public class GoalAction2 : GoalAction
 		SetupData();
 	}
 
-	public GoalAction2(DataRowView drv, LimitedRiskRecord rr) : base(drv, rr)
+	public GoalAction2(DataRowView drv, DataViewRecordList rr) : base(drv, rr)
 	{
 		SetupData();
 	}

@@ -2,7 +2,7 @@
 /// Record list of a goal's benefits. It can be narrowed by goal and by parent benefit, and both
 /// filters can be active together.
 /// </summary>
-public class GoalBenefitRecordList : ProjectItemsPage {
+public class GoalBenefitRecordList : DataViewRecordList {
 	private ProjectDataSet database;
 	private object defaultGoalIdValue;
 	private object defaultParentBenefitIdValue;
@@ -54,7 +54,7 @@ public class GoalBenefitRecordList : ProjectItemsPage {
 		return records;
 	}
 	protected override DataRecord CreateRecord(System.Data.DataRowView view) {
-		return new ActivityRecord(view, (LimitedRiskRecord)this);
+		return new ActivityRecord(view, (DataViewRecordList)this);
 	}
 	protected override System.Type GetRecordComponentType() {
 		return typeof(ActivityRecord);
@@ -107,7 +107,7 @@ public class GoalBenefitRecordList : ProjectItemsPage {
 			this.database = value;
 		}
 	}
-	public override AppointmentCollection DatabaseTable {
+	public override IRecordTable DatabaseTable {
 		get {
 			return ((DatabaseContext)this.database).a().a();
 		}

@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// GoalFilteredPrincipleList is the view implementation for a collection
 /// of records that can be filtered on a goal.
 /// </summary>
-public class GoalFilteredPrincipleList : LimitedRiskRecord
+public class GoalFilteredPrincipleList : DataViewRecordList
 {
     private object defaultGoalId;
     private ProjectDataSet database;
@@ -132,7 +132,7 @@ public class GoalFilteredPrincipleList : LimitedRiskRecord
     /// <summary>
     /// This reads the backing field directly and throws if no database has been assigned.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get { return database.ReferencedTableCache.GuidingPrinciple; }
     }

@@ -28,7 +28,7 @@ public class GoalRecord : ScheduleRecordBase
     if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
-  public GoalRecord(DataRowView p_RowView, LimitedRiskRecord p_Collection): base(p_RowView, p_Collection)
+  public GoalRecord(DataRowView p_RowView, DataViewRecordList p_Collection): base(p_RowView, p_Collection)
   {
     if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
@@ -93,13 +93,13 @@ public class GoalRecord : ScheduleRecordBase
   #region Static
   static public GoalRecord LoadById(DatabaseContext p_Parent, Guid p_Id)
   {
-    AppointmentCollection l_Table = (AppointmentCollection) p_Parent.i_Plugin().DbProvider();
+    IRecordTable l_Table = (IRecordTable) p_Parent.i_Plugin().DbProvider();
     return (GoalRecord) l_Table.Collection(p_Id);
   }
 
   static public ArrayList LoadByCriteria(DatabaseContext p_Parent, RecordSelectCriteria p_Search)
   {
-    AppointmentCollection l_Table = (AppointmentCollection) p_Parent.i_Plugin().DbProvider();
+    IRecordTable l_Table = (IRecordTable) p_Parent.i_Plugin().DbProvider();
     return l_Table.FindRecords(p_Search);
   }
 

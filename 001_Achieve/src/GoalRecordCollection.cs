@@ -3,7 +3,7 @@ using System.Data;
 using System.Collections;
 using Dalriza.Record;
 
-public class GoalRecordCollection : LimitedRiskRecord
+public class GoalRecordCollection : DataViewRecordList
 {
   ProjectDataSet m_Database = null;
 
@@ -57,6 +57,6 @@ public class GoalRecordCollection : LimitedRiskRecord
   /// <summary>
   /// This reads m_Database directly, so it fails until Database has been set.
   /// </summary>
-  public override AppointmentCollection DatabaseTable { get { return m_Database.i_Plugin().DbProvider(); } }
+  public override IRecordTable DatabaseTable { get { return m_Database.i_Plugin().DbProvider(); } }
   #endregion
 }

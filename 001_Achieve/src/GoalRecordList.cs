@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 ///A list of goal records that can be filtered by goal.
 /// </summary>
-public class GoalRecordList : LimitedRiskRecord
+public class GoalRecordList : DataViewRecordList
 {
 	private object m_defaultGoalId;
 	private ProjectDataSet m_database;
@@ -122,7 +122,7 @@ public class GoalRecordList : LimitedRiskRecord
 	}
 
 	//************************************************************
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get{return this.m_database.Goals.TableLogic;}
 	}

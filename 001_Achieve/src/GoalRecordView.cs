@@ -12,7 +12,7 @@ public class GoalRecordView : Belief
 		SetupData();
 	}
 
-	public GoalRecordView( DataRowView drv, LimitedRiskRecord rr) : base(drv,rr)
+	public GoalRecordView( DataRowView drv, DataViewRecordList rr) : base(drv,rr)
 	{
 		SetupData();
 	}

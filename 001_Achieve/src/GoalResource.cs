@@ -42,7 +42,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		}
 
 		///<nodoc>
-		public GoalResourceRecord (System.Data.DataRowView pDataRowView, LimitedRiskRecord pCollectionView) : base (pDataRowView, pCollectionView)
+		public GoalResourceRecord (System.Data.DataRowView pDataRowView, DataViewRecordList pCollectionView) : base (pDataRowView, pCollectionView)
 		{
 			if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
 		}
@@ -169,7 +169,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		{
 			ProjectDataSet lDatabase = (ProjectDataSet)lDataSet.ExtendedProperties [DatabaseTable.cDatabaseTable];
 			if (lDatabase != null)
-			SetDatabaseTable ((AppointmentCollection)((DatabaseContext)lDatabase).Schema().GoalResourceTable());
+			SetDatabaseTable ((IRecordTable)((DatabaseContext)lDatabase).Schema().GoalResourceTable());
 		}
 	}
 
@@ -415,7 +415,7 @@ public class GoalResourceCopy : GoalResourceRecord
 	}
 
 	///<nodoc>
-	public GoalResourceCopy (System.Data.DataRowView pDataRowView, LimitedRiskRecord pCollectionView) : base (pDataRowView, pCollectionView)
+	public GoalResourceCopy (System.Data.DataRowView pDataRowView, DataViewRecordList pCollectionView) : base (pDataRowView, pCollectionView)
 	{
 		InitializeCopy();
 	}

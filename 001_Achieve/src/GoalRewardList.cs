@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// <summary>
 /// A record list of rewards filtered by goal and parent reward.
 /// </summary>
-public class GoalRewardList : ProjectItemsPage
+public class GoalRewardList : DataViewRecordList
 {
     private object _defaultGoalId;
     private object _defaultParentRewardId;
@@ -96,7 +96,7 @@ public class GoalRewardList : ProjectItemsPage
     /// <returns>An object resulting from the mapping of the row to GetRecordComponentType().</returns>
     protected override DataRecord CreateRecord(DataRowView itemRow)
     {
-        return new MetricTrackingGroup(itemRow, (LimitedRiskRecord)this);
+        return new MetricTrackingGroup(itemRow, (DataViewRecordList)this);
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ public class GoalRewardList : ProjectItemsPage
     /// <summary>
     /// Gets the table instance corresponding to our record type.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

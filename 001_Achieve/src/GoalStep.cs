@@ -70,7 +70,7 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">The underlying DataRowView object for the new record being constructed.</param>
 	/// <param name="collection">The collection that the new record is associated with.</param>
-	public GoalStep(System.Data.DataRowView dataRowView, LimitedRiskRecord collection)
+	public GoalStep(System.Data.DataRowView dataRowView, DataViewRecordList collection)
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a StepId get a new Guid here, which writes into the row itself.
@@ -401,7 +401,7 @@ public class GoalStep : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).RecordManager.Step);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).RecordManager.Step);
 			}
 		}
 	}
@@ -1001,7 +1001,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// Gets a new prioritizer for steps.
 	/// </summary>
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -1058,7 +1058,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// A record comparator for prioritization.
 	/// </summary>
-	protected class GoalStepPrioritizer : RecordDetailForm2
+	protected class GoalStepPrioritizer : RecordPriorityManager
 	{
 		public GoalStepPrioritizer() :base() {}
 
@@ -1129,7 +1129,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// A collection of the child steps of a step.
 	/// </summary>
-	public class GoalStepChildList : ContactBeliefCollection
+	public class GoalStepChildList : RecordCollection
 	{
 		private DatabaseContext innerParentOwner;
 		private GoalStep innerStep;
@@ -1150,7 +1150,7 @@ public class GoalStep : ScheduleRecordBase
 			return result;
 	}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return innerParentOwner.RecordManager.Step;
 		}

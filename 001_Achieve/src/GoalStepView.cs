@@ -10,7 +10,7 @@ using Dalriza.Record;
 /// A collection of goal resource records, which can have a separate filter, sort specification, and
 /// cache from the underlying database.
 /// </summary>
-public class GoalStepView : LimitedRiskRecord
+public class GoalStepView : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultGoalId;
@@ -122,7 +122,7 @@ public class GoalStepView : LimitedRiskRecord
 	/// <summary>
 	/// Gets the DatabaseTable associated with this collection's Database.
 	/// </summary>
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

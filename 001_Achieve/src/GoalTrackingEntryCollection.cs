@@ -23,7 +23,7 @@ using System.Linq;
 using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 
-public partial class GoalTrackingEntryCollection : ProjectItemsPage {
+public partial class GoalTrackingEntryCollection : DataViewRecordList {
     
     public GoalTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
         ((DatabaseContext) database).GetTable().AddNewCollection(this, criteria);
@@ -160,7 +160,7 @@ public partial class GoalTrackingEntryCollection : ProjectItemsPage {
         }
     }
     
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             return ((DatabaseContext) this.m_Database).GetTable();
         }

@@ -12,7 +12,7 @@ public class ImageEntry : ImageRecord {
     }
 
 
-    public ImageEntry(System.Data.DataRowView sourceDataRowView, LimitedRiskRecord ownerCollection) : base(sourceDataRowView, ownerCollection) {
+    public ImageEntry(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
         InitializeEntry();
     }
 

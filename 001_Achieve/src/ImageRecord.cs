@@ -35,7 +35,7 @@ public class ImageRecord : ScheduleRecordBase {
     }
 
 
-    public ImageRecord(System.Data.DataRowView sourceDataRowView, LimitedRiskRecord ownerCollection) : base(sourceDataRowView, ownerCollection) {
+    public ImageRecord(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
         if (!RecordHasValue(ImageId)) {
             ImageId = Guid.NewGuid();
         }

@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// <summary>
 /// Collection of impact records registered against the impact table under the given criteria.
 /// </summary>
-public class ImpactCollection : LimitedRiskRecord {
+public class ImpactCollection : DataViewRecordList {
     private ProjectDataSet database;
 
     public ImpactCollection(ProjectDataSet Database, RecordSelectCriteria SelectCriteria) {
@@ -58,7 +58,7 @@ public class ImpactCollection : LimitedRiskRecord {
 
 
 
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             return database.ImpactService.DatabaseTable;
         }

@@ -46,7 +46,7 @@ public class ImpactRecord : ScheduleRecordBase {
     }
 
 
-    public ImpactRecord(System.Data.DataRowView sourceDataRowView, LimitedRiskRecord ownerCollection) : base(sourceDataRowView, ownerCollection) {
+    public ImpactRecord(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
         if (!RecordHasValue(ImpactId)) {
             ImpactId = Guid.NewGuid();
         }

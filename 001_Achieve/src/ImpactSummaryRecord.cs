@@ -34,7 +34,7 @@ public class ImpactSummaryRecord : ImpactRecord
 	/// </summary>
 	/// <param name="rv">Row from a particular table in the database</param>
 	/// <param name="cList">List object that this record belongs to</param>
-	public ImpactSummaryRecord(DataRowView rv, LimitedRiskRecord cList) : base(rv, cList)
+	public ImpactSummaryRecord(DataRowView rv, DataViewRecordList cList) : base(rv, cList)
 	{
 		Initialize();
 	}

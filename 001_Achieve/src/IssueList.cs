@@ -3,7 +3,7 @@ using System.Data;
 
 using Dalriza.Record;
 
-public partial class IssueList : LimitedRiskRecord
+public partial class IssueList : DataViewRecordList
 {
 	///
 	/// Constructors
@@ -101,7 +101,7 @@ public partial class IssueList : LimitedRiskRecord
 			}
 	}
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{	get
 		{	return database.Tables.PjIssue;
 		}

@@ -32,7 +32,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 	}
 
-	public IssueRecord(DataRowView rowView, LimitedRiskRecord collection) : base(rowView, collection)
+	public IssueRecord(DataRowView rowView, DataViewRecordList collection) : base(rowView, collection)
 	{	if (!DataRecord.IsInitializedGuid(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
@@ -242,7 +242,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		if (dataSet != null)
 		{	ProjectDataSet databaseObject = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (databaseObject != null)
-			{	SetDatabaseTable((AppointmentCollection)databaseObject.Tables.PjIssue);
+			{	SetDatabaseTable((IRecordTable)databaseObject.Tables.PjIssue);
 			}
 		}
 	}
@@ -715,7 +715,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Prioritizer
 
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{	get
 		{	IssuePrioritizer prioritizer = new IssuePrioritizer();
 			return prioritizer;
@@ -775,7 +775,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// IssuePrioritizer
 
-	protected class IssuePrioritizer : RecordDetailForm2
+	protected class IssuePrioritizer : RecordPriorityManager
 	{	public IssuePrioritizer() : base()
 		{
 		}
@@ -811,7 +811,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		}
 	}
 
-	public partial class ChildIssuesCollection : ContactBeliefCollection
+	public partial class ChildIssuesCollection : RecordCollection
 	{	public ChildIssuesCollection(IssueRecord projectIssue)
 		{
 			database = projectIssue.Database;
@@ -832,7 +832,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		///
 		/// Table abstraction methods
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{	return database.Tables.PjIssue;
 		}
 

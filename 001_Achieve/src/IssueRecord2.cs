@@ -6,7 +6,7 @@ IssueRecord2
 : IssueRecord
 {
 	// Constructors
-	public IssueRecord2(DataRowView dataRowView, LimitedRiskRecord collection)
+	public IssueRecord2(DataRowView dataRowView, DataViewRecordList collection)
 		: base(dataRowView, collection)
 	{
 	}

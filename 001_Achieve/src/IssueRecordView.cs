@@ -1,6 +1,6 @@
 using System;
 
-public partial class IssueRecordView:ProjectItemsPage
+public partial class IssueRecordView:DataViewRecordList
 {
 	/// <summary>
 	/// Registers this view with the given selection criteria before Initialize runs, so the initial
@@ -135,7 +135,7 @@ public partial class IssueRecordView:ProjectItemsPage
 		{fki=value;}
 	}
 	
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

@@ -57,7 +57,7 @@ public class KeywordRecord : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">The underlying DataRowView object for the new record being constructed.</param>
 	/// <param name="collection">The collection that the new record is associated with.</param>
-	public KeywordRecord(System.Data.DataRowView dataRowView, LimitedRiskRecord collection)
+	public KeywordRecord(System.Data.DataRowView dataRowView, DataViewRecordList collection)
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a KeywordId get a new Guid here, which writes into the row itself.
@@ -273,7 +273,7 @@ public class KeywordRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).RecordManager.Keyword);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).RecordManager.Keyword);
 			}
 		}
 	}

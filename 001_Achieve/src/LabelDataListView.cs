@@ -6,7 +6,7 @@ using System.Data;
 // A collection of records filtered by label data
 public partial class
 LabelDataListView
-: LimitedRiskRecord
+: DataViewRecordList
 {
 	// Constructors
 	public LabelDataListView(ProjectDataSet database, RecordSelectCriteria selectCriteria)
@@ -87,7 +87,7 @@ LabelDataListView
 			this.databaseHost = value;
 		}
 	}
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

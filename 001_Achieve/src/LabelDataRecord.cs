@@ -57,7 +57,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">The underlying DataRowView object for the new record being constructed.</param>
 	/// <param name="collection">The collection that the new record is associated with.</param>
-	public LabelDataRecord(System.Data.DataRowView dataRowView, LimitedRiskRecord collection)
+	public LabelDataRecord(System.Data.DataRowView dataRowView, DataViewRecordList collection)
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a LabelDataId get a new Guid here, which writes into the row itself.
@@ -286,7 +286,7 @@ public class LabelDataRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).RecordManager.LabelData);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).RecordManager.LabelData);
 			}
 		}
 	}

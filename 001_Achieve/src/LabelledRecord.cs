@@ -44,7 +44,7 @@ public class LabelledRecord : ScheduleRecordBase
 		throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 	}
 
-	public LabelledRecord(DataRowView dataRowView, LimitedRiskRecord schemaProvider)
+	public LabelledRecord(DataRowView dataRowView, DataViewRecordList schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
 		if (!DataRecord.a(LabelId))
@@ -176,7 +176,7 @@ public class LabelledRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).a().a());
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).a().a());
 			}
 		}
 	}

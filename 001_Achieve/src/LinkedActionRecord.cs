@@ -22,7 +22,7 @@ public class LinkedActionRecord : ActionRecord
 		InitializeRecord();
 	}
 	
-	public LinkedActionRecord( DataRowView source , LimitedRiskRecord collection )
+	public LinkedActionRecord( DataRowView source , DataViewRecordList collection )
 		: base( source , collection )
 	{
 		InitializeRecord();

@@ -54,7 +54,7 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 
 	// Constructor
-	public Metric2(DataRowView v, LimitedRiskRecord dbt)
+	public Metric2(DataRowView v, DataViewRecordList dbt)
 		: base(v,dbt)
 	{
 		// Assign a metric id, if we haven't already been assigned one
@@ -287,7 +287,7 @@ public partial class Metric2 : ScheduleRecordBase
 			ProjectDataSet db = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (db != null)
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)db).Tables.Metrics);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)db).Tables.Metrics);
 			}
 		}
 	}
@@ -1259,7 +1259,7 @@ public partial class Metric2 : ScheduleRecordBase
 	#endregion
 
 	#region Display
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -1299,7 +1299,7 @@ public partial class Metric2 : ScheduleRecordBase
 	/// <summary>
 	/// Class MetricPrioritizer defines logic for prioritizing a metric.
 	/// </summary>
-	protected class MetricPrioritizer : RecordDetailForm2
+	protected class MetricPrioritizer : RecordPriorityManager
 	{
 		/// <summary>
 		/// Any two Metric2 instances count as related. A null argument or a record of another type
@@ -1348,7 +1348,7 @@ public partial class Metric2 : ScheduleRecordBase
 	 * Class MetricTrackingEntries
 	 *  extends ContactBeliefCollection
 	 */
-	public partial class MetricTrackingEntries : ContactBeliefCollection
+	public partial class MetricTrackingEntries : RecordCollection
 	{
 		/// <summary>
 		/// The database is taken from the metric once, when the collection is created.
@@ -1371,7 +1371,7 @@ public partial class Metric2 : ScheduleRecordBase
 			return outVal;
 		}
 		
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return Database.Tables.MetricTrackingEntries;
 		}

@@ -20,7 +20,7 @@ public class Metric3 : Metric2
   emptyId = Int32.MinValue;
   InitializeMetric();
  }
- public Metric3(DataRowView rowView, LimitedRiskRecord collection) : base(rowView, collection)
+ public Metric3(DataRowView rowView, DataViewRecordList collection) : base(rowView, collection)
  {
   lastExpiredReminderDate = DateTime.MinValue;
   emptyId = Int32.MinValue;
@@ -422,7 +422,7 @@ public class Metric3 : Metric2
  private static TimeSpan zeroInterval;
  private static DateTime baseDate;
 }
-public class RecordCollection7 : LimitedRiskRecord
+public class RecordCollection7 : DataViewRecordList
 {
  public RecordCollection7(ProjectDataSet dataSet, RecordSelectCriteria criteria)
  {
@@ -464,7 +464,7 @@ public class RecordCollection7 : LimitedRiskRecord
    database = value;
   }
  }
- public override AppointmentCollection DatabaseTable
+ public override IRecordTable DatabaseTable
  {
   get
   {

@@ -51,7 +51,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	public Note(DataRowView dataRowView, LimitedRiskRecord baseCollection) : base(dataRowView, baseCollection)
+	public Note(DataRowView dataRowView, DataViewRecordList baseCollection) : base(dataRowView, baseCollection)
 	{
 		if (!DataRecord.a(NoteItemId))
 		{
@@ -238,7 +238,7 @@ public class Note : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)guarded.ExtendedProperties["Database"];
 			if (database != null)
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).a().a());
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).a().a());
 			}
 		}
 	}
@@ -687,7 +687,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -725,7 +725,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	protected class NotePrioritizer : RecordDetailForm2
+	protected class NotePrioritizer : RecordPriorityManager
 	{
 		public NotePrioritizer()
 		{
@@ -759,7 +759,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	public class ChildNoteCollection : ContactBeliefCollection
+	public class ChildNoteCollection : RecordCollection
 	{
 		private Note note;
 
@@ -777,7 +777,7 @@ public class Note : ScheduleRecordBase
 			return childNotesCriteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return ((DatabaseContext)this.a).a().a();
 		}

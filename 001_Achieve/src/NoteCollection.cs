@@ -3,7 +3,7 @@ using System.Collections;
 using System.Data;
 using Dalriza.Record;
 
-public class NoteCollection : ProjectItemsPage
+public class NoteCollection : DataViewRecordList
 {
 	private object defaultTaskId;
 	private object defaultContactId;
@@ -178,7 +178,7 @@ public class NoteCollection : ProjectItemsPage
 		}
 	}
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

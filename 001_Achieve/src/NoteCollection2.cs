@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Notes, arranged as a parent/child tree. New notes default to the parent set by the current
 /// filter.
 /// </summary>
-public class NoteCollection2 : ProjectItemsPage
+public class NoteCollection2 : DataViewRecordList
 {
   private ProjectDataSet _database;
   private object _defaultParentNoteId;
@@ -113,7 +113,7 @@ public class NoteCollection2 : ProjectItemsPage
     set { _database = value; }
   }
 
-  public override AppointmentCollection DatabaseTable
+  public override IRecordTable DatabaseTable
   {
     get { return _database.Tables().Notes(); }
   }

@@ -23,7 +23,7 @@ public class NoteItem : Note, IInformationFormProvider
 		DetailSyncEnabled();
 	}
 
-	public NoteItem(DataRowView dataRowView, LimitedRiskRecord schemaProvider)
+	public NoteItem(DataRowView dataRowView, DataViewRecordList schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
 		DetailSyncEnabled();

@@ -23,7 +23,7 @@ public class ColoredLabelRecord : LabelledRecord
 		InitializeMembers();
 	}
 
-	public ColoredLabelRecord(DataRowView dataRowView, LimitedRiskRecord schemaProvider)
+	public ColoredLabelRecord(DataRowView dataRowView, DataViewRecordList schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
 		InitializeMembers();

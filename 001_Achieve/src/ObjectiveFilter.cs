@@ -1,5 +1,4 @@
 using Dalriza.Record;
-using OQL;
 
 /// <summary>
 /// Only forwards its constructor arguments; every other behaviour is inherited from RiskRecordView.

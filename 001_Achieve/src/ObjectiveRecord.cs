@@ -33,7 +33,7 @@ public class ObjectiveRecord : RecordBase
 	/// </summary>
 	/// <param name="rv">Row from a particular table in the database</param>
 	/// <param name="cList">List object that this record belongs to</param>
-	public ObjectiveRecord(DataRowView rv, LimitedRiskRecord cList) : base(rv, cList)
+	public ObjectiveRecord(DataRowView rv, DataViewRecordList cList) : base(rv, cList)
 	{
 		Initialize();
 	}

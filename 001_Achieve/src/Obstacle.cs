@@ -61,7 +61,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// </summary>
 	/// <param name="view">The DataView this Obstacle is being created from.</param>
 	/// <param name="recordSet">The RecordSet this Obstacle will be a part of.</param>
-	public Obstacle(System.Data.DataRowView view, LimitedRiskRecord recordSet): base(view, recordSet)
+	public Obstacle(System.Data.DataRowView view, DataViewRecordList recordSet): base(view, recordSet)
 	{
 		if (!DataRecord.IsValidId(ObstacleId))
 		{
@@ -1051,7 +1051,7 @@ public partial class Obstacle: ScheduleRecordBase
 		}
 	}
 
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -1089,7 +1089,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <summary>
 	/// Used to prioritize Obstacles.
 	/// </summary>
-	protected class ObstaclePrioritizer : RecordDetailForm2
+	protected class ObstaclePrioritizer : RecordPriorityManager
 	{
 		public ObstaclePrioritizer()
 		{
@@ -1152,7 +1152,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <summary>
 	/// Lets us access the child Obstacles of an Obstacle.
 	/// </summary>
-	public partial class ChildObstacleCollection : ContactBeliefCollection
+	public partial class ChildObstacleCollection : RecordCollection
 	{
 		public ChildObstacleCollection(Obstacle master)
 		{
@@ -1168,7 +1168,7 @@ public partial class Obstacle: ScheduleRecordBase
 			return selectCriteria;
 		}
 		
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return this.Database.Tables.Obstacle;
 		}

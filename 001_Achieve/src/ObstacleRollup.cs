@@ -29,7 +29,7 @@ public class ObstacleRollup : Obstacle
 	/// Creates a new ObstacleRollup based on the specified record.
 	/// </summary>
 	/// <param name="record"></param>
-	public ObstacleRollup(System.Data.DataRowView record, LimitedRiskRecord recordSet) : base(record, recordSet)
+	public ObstacleRollup(System.Data.DataRowView record, DataViewRecordList recordSet) : base(record, recordSet)
 	{
 		InitializeInstance();
 	}

@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// Collection of Metric3 records from the metrics table.
 /// </summary>
-public class PlainRecordCollection : LimitedRiskRecord
+public class PlainRecordCollection : DataViewRecordList
 {
     private ProjectDataSet m_database;
 
@@ -53,7 +53,7 @@ public class PlainRecordCollection : LimitedRiskRecord
     /// <summary>
     /// Uses m_database, which stays null until the Database property is set.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

@@ -55,7 +55,7 @@ public class PrincipleRecord : ScheduleRecordBase
     /// </summary>
     /// <param name="row">The data row that contains the record.</param>
     /// <param name="database">The collection handler for the table</param>
-    public PrincipleRecord(DataRowView row, LimitedRiskRecord database)
+    public PrincipleRecord(DataRowView row, DataViewRecordList database)
         : base(row, database)
     {
         // Initialize the principle Id if we not set by SetupRecord.
@@ -436,7 +436,7 @@ public class PrincipleRecord : ScheduleRecordBase
         return rsc;
     }
 
-    protected class PrincipleRecordPrioritizer : RecordDetailForm2
+    protected class PrincipleRecordPrioritizer : RecordPriorityManager
     {
         /// <summary>
         /// Determines whether a guiding principle can be compared to an
@@ -775,7 +775,7 @@ public class PrincipleRecord : ScheduleRecordBase
         get { return (ProjectDataSet)DatabaseBase; }
     }
 
-    public override TaskEditForm2 RecordPrioritizer
+    public override ITaskPriorityRules RecordPrioritizer
     {
         get { return new PrincipleRecordPrioritizer(); }
     }
@@ -800,7 +800,7 @@ public class PrincipleRecord : ScheduleRecordBase
         : base(gp.IsExpanded, gp.Title, gp) { }
     }
 
-    public class ChildPrincipleCollection : ContactBeliefCollection
+    public class ChildPrincipleCollection : RecordCollection
     {
         private PrincipleRecord parentPrinciple;
 
@@ -820,7 +820,7 @@ public class PrincipleRecord : ScheduleRecordBase
             return rsc;
         }
 
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return Database.ReferencedTableCache.GuidingPrinciple;
         }

@@ -39,7 +39,7 @@ public class PriorityRecord : ScheduleRecordBase
 	}
 
 
-	public PriorityRecord(DataRowView view, LimitedRiskRecord recordCollection) : base(view, recordCollection)
+	public PriorityRecord(DataRowView view, DataViewRecordList recordCollection) : base(view, recordCollection)
 	{
 		if (!IdIsSet(PriorityId))
 			PriorityId = Guid.NewGuid();

@@ -12,7 +12,7 @@ public class PriorityRecordLite : PriorityRecord
 	{
 	}
 
-	public PriorityRecordLite(DataRowView view, LimitedRiskRecord recordCollection) : base(view, recordCollection)
+	public PriorityRecordLite(DataRowView view, DataViewRecordList recordCollection) : base(view, recordCollection)
 	{
 	}
 

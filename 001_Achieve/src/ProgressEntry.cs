@@ -36,7 +36,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		}
 	}
 
-	public ProgressEntry(System.Data.DataRowView rowView_, LimitedRiskRecord collectionView_) : base (rowView_,collectionView_)
+	public ProgressEntry(System.Data.DataRowView rowView_, DataViewRecordList collectionView_) : base (rowView_,collectionView_)
 	{
 		if (!DataRecord.NotNull(EntryId))
 			EntryId = System.Guid.NewGuid();

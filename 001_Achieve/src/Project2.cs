@@ -47,7 +47,7 @@ public class Project2 : ScheduleRecordBase
     /// These constructors wrap an existing row. A fresh Guid is generated only when the row has no
     /// usable ProjectId, so loaded ids are never replaced.
     /// </summary>
-    public Project2(DataRowView dataRowView, LimitedRiskRecord dbTable) :
+    public Project2(DataRowView dataRowView, DataViewRecordList dbTable) :
         base(dataRowView, dbTable)
     {
         if (!DataRecord.IsNonEmptyRecordId(ProjectId))
@@ -685,7 +685,7 @@ public class Project2 : ScheduleRecordBase
             goalsDatabase = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (goalsDatabase != null)
             {
-                SetDatabaseTable((AppointmentCollection) goalsDatabase.Tables.ProjectsTable);
+                SetDatabaseTable((IRecordTable) goalsDatabase.Tables.ProjectsTable);
             }
         }
     }
@@ -2815,7 +2815,7 @@ public class Project2 : ScheduleRecordBase
     /// <summary>
     /// A new prioritizer is created on each read. It carries no state tied to this record.
     /// </summary>
-    public override TaskEditForm2 RecordPrioritizer
+    public override ITaskPriorityRules RecordPrioritizer
     {
         get
         {
@@ -2880,7 +2880,7 @@ public class Project2 : ScheduleRecordBase
         {
         }
     }
-    protected class ProjectPrioritizer : RecordDetailForm2
+    protected class ProjectPrioritizer : RecordPriorityManager
     {
         public ProjectPrioritizer()
         {
@@ -2932,7 +2932,7 @@ public class Project2 : ScheduleRecordBase
     /// The child-project collection selects and links through ParentProjectId. Every collection
     /// below uses ProjectId.
     /// </summary>
-    public class ChildProjectCollection : ContactBeliefCollection
+    public class ChildProjectCollection : RecordCollection
     {
         private Project2 ThisParent;
         /// <summary>
@@ -2952,7 +2952,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ParentProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectsTable;
         }
@@ -2968,7 +2968,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class ObjectiveCollection : ContactBeliefCollection
+    public class ObjectiveCollection : RecordCollection
     {
         private Project2 ThisParent;
         public ObjectiveCollection(Project2 parentProject)
@@ -2984,7 +2984,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectObjectives;
         }
@@ -2999,7 +2999,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class PriorityCollection : ContactBeliefCollection
+    public class PriorityCollection : RecordCollection
     {
         private Project2 ThisParent;
         public PriorityCollection(Project2 parentProject)
@@ -3015,7 +3015,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectPriorities;
         }
@@ -3027,7 +3027,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class RiskCollection : ContactBeliefCollection
+    public class RiskCollection : RecordCollection
     {
         private Project2 ThisParent;
         public RiskCollection(Project2 parentProject)
@@ -3043,7 +3043,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectRisks;
         }
@@ -3055,7 +3055,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class WorkResourceCollection : ContactBeliefCollection
+    public class WorkResourceCollection : RecordCollection
     {
         private Project2 ThisParent;
         public WorkResourceCollection(Project2 parentProject)
@@ -3071,7 +3071,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectWorkResources;
         }
@@ -3083,7 +3083,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class StakeholderCollection : ContactBeliefCollection
+    public class StakeholderCollection : RecordCollection
     {
         private Project2 ThisParent;
         public StakeholderCollection(Project2 parentProject)
@@ -3099,7 +3099,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectStakeholders;
         }
@@ -3111,7 +3111,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class IssueCollection : ContactBeliefCollection
+    public class IssueCollection : RecordCollection
     {
         private Project2 ThisParent;
         public IssueCollection(Project2 parentProject)
@@ -3127,7 +3127,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectIssues;
         }
@@ -3139,7 +3139,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class CategoryCollection : ContactBeliefCollection
+    public class CategoryCollection : RecordCollection
     {
         private Project2 ThisParent;
         public CategoryCollection(Project2 parentProject)
@@ -3155,7 +3155,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.ProjectCategories;
         }
@@ -3167,7 +3167,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class StrategyCollection : ContactBeliefCollection
+    public class StrategyCollection : RecordCollection
     {
         private Project2 ThisParent;
         public StrategyCollection(Project2 parentProject)
@@ -3183,7 +3183,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.Strategies;
         }
@@ -3195,7 +3195,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class TeamRoleCollection : ContactBeliefCollection
+    public class TeamRoleCollection : RecordCollection
     {
         private Project2 ThisParent;
         public TeamRoleCollection(Project2 parentProject)
@@ -3211,7 +3211,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.TeamRoles;
         }
@@ -3223,7 +3223,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class ContactCollection : ContactBeliefCollection
+    public class ContactCollection : RecordCollection
     {
         private Project2 ThisParent;
         public ContactCollection(Project2 parentProject)
@@ -3239,7 +3239,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.Contacts;
         }
@@ -3251,7 +3251,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class AttachmentCollection : ContactBeliefCollection
+    public class AttachmentCollection : RecordCollection
     {
         private Project2 ThisParent;
         public AttachmentCollection(Project2 parentProject)
@@ -3267,7 +3267,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.Attachments;
         }
@@ -3279,7 +3279,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class TaskCollection : ContactBeliefCollection
+    public class TaskCollection : RecordCollection
     {
         private Project2 ThisParent;
         public TaskCollection(Project2 parentProject)
@@ -3295,7 +3295,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.LinkedTasks;
         }
@@ -3307,7 +3307,7 @@ public class Project2 : ScheduleRecordBase
             InvalidateCache();
         }
     }
-    public class GoalCollection : ContactBeliefCollection
+    public class GoalCollection : RecordCollection
     {
         private Project2 ThisParent;
         public GoalCollection(Project2 parentProject)
@@ -3323,7 +3323,7 @@ public class Project2 : ScheduleRecordBase
             selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ThisParent.RecordId);
             return selectCriteria;
         }
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return ThisDatabase.Tables.Goals;
         }

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Undoable change of a task's project, result area and parent task.
 /// </summary>
-public class TaskFieldsUndoCommand : DateRangeForm
+public class TaskFieldsUndoCommand : UndoAction
 {
 	#region Locals and Ctor
 

@@ -20,7 +20,7 @@ public class ProjectContact2 : TaskContact {
   }
 
 
-  public ProjectContact2( DataRowView rowView, LimitedRiskRecord collection ) : base( rowView, collection ) {
+  public ProjectContact2( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
     this.Init();
   }
 

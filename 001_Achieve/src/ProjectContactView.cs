@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// Collection of project-contact records backed by the shared project-contact table; each FilterOn
 /// call narrows it and records a default to be stamped onto new records.
 /// </summary>
-public class ProjectContactView : ProjectItemsPage {
+public class ProjectContactView : DataViewRecordList {
     private object defaultProjectId;
     private object defaultContactId;
     private object defaultParentProjectContactId;
@@ -196,7 +196,7 @@ public class ProjectContactView : ProjectItemsPage {
 
 
 
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             return database.ProjectContactService.DatabaseTable;
         }

@@ -24,7 +24,7 @@ public class ProjectRecord : DreamGoal {
   }
 
 
-  public ProjectRecord( DataRowView drvSource, LimitedRiskRecord recordCollection ) : base( drvSource, recordCollection ) {
+  public ProjectRecord( DataRowView drvSource, DataViewRecordList recordCollection ) : base( drvSource, recordCollection ) {
     Init();
   }
 

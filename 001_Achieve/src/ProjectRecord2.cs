@@ -19,7 +19,7 @@ public class ProjectRecord2 : TeamRole
 	}
 
 
-	public ProjectRecord2 (System.Data.DataRowView view, LimitedRiskRecord list) : base (view, list)
+	public ProjectRecord2 (System.Data.DataRowView view, DataViewRecordList list) : base (view, list)
 	{
 		InitializeRecord();
 	}

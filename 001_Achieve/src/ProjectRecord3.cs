@@ -24,7 +24,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		InternalConstruct();
 	}
 
-	public ProjectRecord3(DataRowView rv, LimitedRiskRecord a)
+	public ProjectRecord3(DataRowView rv, DataViewRecordList a)
 		: base(rv, a)
 	{
 		InternalConstruct();

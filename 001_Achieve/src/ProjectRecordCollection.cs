@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Provides methods for working with a collection of attachment records.
 /// </summary>
-public class ProjectRecordCollection : LimitedRiskRecord
+public class ProjectRecordCollection : DataViewRecordList
 {
     /// <summary>
     /// Stored by FilterOnProjectId and stamped onto each record added afterwards; null means new
@@ -105,7 +105,7 @@ public class ProjectRecordCollection : LimitedRiskRecord
         get { return _database; }
         set {_database = value;}
     }
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

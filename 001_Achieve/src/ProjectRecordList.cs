@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Record list that can be filtered on a project.
 /// </summary>
-public class ProjectRecordList : LimitedRiskRecord
+public class ProjectRecordList : DataViewRecordList
 {
   /// <summary>
 	/// Default public constructor
@@ -103,7 +103,7 @@ public class ProjectRecordList : LimitedRiskRecord
 
   public virtual ProjectDataSet Database { get { return m_database; } set { m_database = value; } }
 	#region Implementation Overrides
-  public override AppointmentCollection DatabaseTable { get { return m_database.Tables.ProjectHistory; } }
+  public override IRecordTable DatabaseTable { get { return m_database.Tables.ProjectHistory; } }
 	#endregion // Implementation Overrides
 
   private object m_defaultProjectId;

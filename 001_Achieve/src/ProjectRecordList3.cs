@@ -6,7 +6,7 @@ using System.Collections;
 /// <summary>
 /// Provides querying and update services for the record set.
 /// </summary>
-public class ProjectRecordList3 : ProjectItemsPage {
+public class ProjectRecordList3 : DataViewRecordList {
 
   #region Construction
   /// <summary>
@@ -156,7 +156,7 @@ public class ProjectRecordList3 : ProjectItemsPage {
       fDatabase = value;
     }
   }
-  public override AppointmentCollection DatabaseTable {
+  public override IRecordTable DatabaseTable {
     get {
       return fDatabase.DatabaseTables.Project;
     }

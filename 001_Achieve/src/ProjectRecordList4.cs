@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Record list of projects that can be narrowed by project id; the filter also sets the default for
 /// new records.
 /// </summary>
-public class ProjectRecordList4 : LimitedRiskRecord
+public class ProjectRecordList4 : DataViewRecordList
 {
 	public ProjectRecordList4(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
@@ -130,7 +130,7 @@ public class ProjectRecordList4 : LimitedRiskRecord
 	#endregion
 
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

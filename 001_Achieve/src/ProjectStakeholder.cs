@@ -63,7 +63,7 @@ public class Stakeholder : ScheduleRecordBase
     /// Every constructor ends by making sure StakeholderId is valid, so no stakeholder is left with
     /// an empty key.
     /// </summary>
-    public Stakeholder(System.Data.DataRowView dbRecord, LimitedRiskRecord collection) : base(dbRecord, collection)
+    public Stakeholder(System.Data.DataRowView dbRecord, DataViewRecordList collection) : base(dbRecord, collection)
     {
         if (!IsValid(StakeholderId))
         {
@@ -386,7 +386,7 @@ public class Stakeholder : ScheduleRecordBase
 
             if (database != null)
             {
-                SetDatabaseTable((AppointmentCollection) ((DatabaseContext) database).Tables.ProjectStakeholder);
+                SetDatabaseTable((IRecordTable) ((DatabaseContext) database).Tables.ProjectStakeholder);
             }
         }
     }
@@ -1023,7 +1023,7 @@ public class Stakeholder : ScheduleRecordBase
     /// ProjectStakeholder - RecordPrioritizer
     /// Access part of this object with the prioritization interface
     /// </summary>
-    public override TaskEditForm2 RecordPrioritizer
+    public override ITaskPriorityRules RecordPrioritizer
     {
         // A new prioritizer on every read; it holds no state.
         get 
@@ -1108,7 +1108,7 @@ public class Stakeholder : ScheduleRecordBase
     }
 
 
-    protected class StakeholderPrioritizer : RecordDetailForm2
+    protected class StakeholderPrioritizer : RecordPriorityManager
     {
         public StakeholderPrioritizer()
         {
@@ -1159,7 +1159,7 @@ public class Stakeholder : ScheduleRecordBase
     /// <summary>
     /// Contains the child <see cref="ProjectStakeholder"/> records of a stakeholder.
     /// </summary>
-    public class ChildStakeholderCollection : ContactBeliefCollection
+    public class ChildStakeholderCollection : RecordCollection
     {
         private Stakeholder guaranteedParentRecord;
 
@@ -1180,7 +1180,7 @@ public class Stakeholder : ScheduleRecordBase
         }
 
 
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return MyDatabase.Tables.ProjectStakeholder;
         }
@@ -1203,7 +1203,7 @@ public class Stakeholder : ScheduleRecordBase
 /// </summary>
 public class ProjectStakeholder : Stakeholder
 {
-    public ProjectStakeholder(System.Data.DataRowView dbRecord, LimitedRiskRecord collection) : base(dbRecord, collection)
+    public ProjectStakeholder(System.Data.DataRowView dbRecord, DataViewRecordList collection) : base(dbRecord, collection)
     {
     }
 
@@ -1245,7 +1245,7 @@ public class TaskContact2 : ProjectContact
     }
 
 
-    public TaskContact2(System.Data.DataRowView dbRecord, LimitedRiskRecord collection) : base(dbRecord, collection)
+    public TaskContact2(System.Data.DataRowView dbRecord, DataViewRecordList collection) : base(dbRecord, collection)
     {
         Initialize();
     }

@@ -6,7 +6,7 @@ using Dalriza.Achieve.PTA;
 /// Undo step for a project's status, completion date, remaining effort, percent completed and
 /// reminder; the old values are its fields, and Undo records the current ones for Redo.
 /// </summary>
-public class ProjectStatusUndoEdit : DateRangeForm
+public class ProjectStatusUndoEdit : UndoAction
 {
 	private bool captured;
 

@@ -10,7 +10,7 @@ using Dalriza.Record;
 /// contact and on their parent history entry.
 /// </summary>
 public class ProjectTaskList
-	: ProjectItemsPage
+	: DataViewRecordList
 {
 #region Construction
 
@@ -104,7 +104,7 @@ public class ProjectTaskList
 		set { _database = value; }
 	}
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get { return _database.GetTables().GetHistoryEntries(); }
 	}
@@ -145,7 +145,7 @@ public class ProjectTaskList
 	/// <returns></returns>
 	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
-		return new ContactHistoryEntry(dataRowView, (LimitedRiskRecord)this);
+		return new ContactHistoryEntry(dataRowView, (DataViewRecordList)this);
 	}
 
 	protected override Type GetRecordComponentType()

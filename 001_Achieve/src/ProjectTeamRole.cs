@@ -37,7 +37,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// </summary>
     /// <param name="p_DataRowView"></param>
     /// <param name="p_Database"></param>
-    public ProjectTeamRole(DataRowView p_DataRowView, LimitedRiskRecord p_Database)
+    public ProjectTeamRole(DataRowView p_DataRowView, DataViewRecordList p_Database)
         : base(p_DataRowView, p_Database) {
         if (!DataRecord.a(RoleId)) {
             RoleId = Guid.NewGuid();
@@ -769,7 +769,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         get { return (ProjectDataSet)base.DatabaseBase; }
     }
 
-    public override TaskEditForm2 RecordPrioritizer {
+    public override ITaskPriorityRules RecordPrioritizer {
         get { return new ProjectTeamRole.RoleRelationPrioritizer(); }
     }
 
@@ -823,7 +823,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <summary>
     /// dbo_ProjectTeamRole Order Manager Record
     /// </summary>
-    protected class RoleRelationPrioritizer : RecordDetailForm2 {
+    protected class RoleRelationPrioritizer : RecordPriorityManager {
         public RoleRelationPrioritizer() {
         }
 
@@ -863,7 +863,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <summary>
     /// dbo_ProjectTeamRole Child Record Searcher
     /// </summary>
-    public class ChildRoleCollection : ContactBeliefCollection {
+    public class ChildRoleCollection : RecordCollection {
         public ChildRoleCollection(ProjectTeamRole p_RecordOwner) {
             this.a = p_RecordOwner.Database;
             all = p_RecordOwner;
@@ -875,7 +875,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return selectCriteria;
         }
 
-        public override AppointmentCollection GetTable() {
+        public override IRecordTable GetTable() {
             return this.a.TableInformation().SettingFunctionsTable().ProjectTeamRole;
         }
 

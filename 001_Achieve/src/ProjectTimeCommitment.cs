@@ -42,7 +42,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	}
 
 	// create a new ProjectTimeCommitment object for a specified DataRowView
-	public ProjectTimeCommitment(DataRowView R, LimitedRiskRecord AP)
+	public ProjectTimeCommitment(DataRowView R, DataViewRecordList AP)
 		: base(R, AP)
 	{
 		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
@@ -484,7 +484,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = (ProjectDataSet)(DS.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
             if (DB != null) 
             { 
-                SetDatabaseTable((AppointmentCollection)(((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentTE)); 
+                SetDatabaseTable((IRecordTable)(((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentTE)); 
             } 
         } 
     }

@@ -1,5 +1,4 @@
 using Dalriza.Record;
-using OQL;
 
 public class RecordCollection6 : StrategyBrowser {
     /// <summary>

@@ -76,7 +76,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <param name="collection">
     /// The collection that holds this record.
     /// </param>
-    public RecordGridFilter(System.Data.DataRowView recordRow, LimitedRiskRecord collection)
+    public RecordGridFilter(System.Data.DataRowView recordRow, DataViewRecordList collection)
         : base(recordRow, collection)  {
         // Rows read through a view may have a null FilterId column. The getter reports that as
         // Guid.Empty, so the row receives a new id at this point.
@@ -290,7 +290,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         if (dataSet != null) {
             ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null) {
-                this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).a().a());
+                this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).a().a());
             }
         }
     }
@@ -832,7 +832,7 @@ public class RecordGridFilterRecord : RecordGridFilter {
 	/// <param name="collection">
 	/// The collection that holds this record.
 	/// </param>
-	public RecordGridFilterRecord(System.Data.DataRowView recordRow, LimitedRiskRecord collection)
+	public RecordGridFilterRecord(System.Data.DataRowView recordRow, DataViewRecordList collection)
 		: base(recordRow, collection) {
 		InitializeInstance();
 	}
@@ -901,7 +901,7 @@ public class RecordGridFilterRecord : RecordGridFilter {
 /// after manipulating the collection independently of
 /// the data.</para>  
 /// </remarks>
-public class RecordViewCustomizationCollection : LimitedRiskRecord {
+public class RecordViewCustomizationCollection : DataViewRecordList {
 
     private object defaultRecordViewCustomizationEntryId;
     private ProjectDataSet database;
@@ -1016,7 +1016,7 @@ public class RecordViewCustomizationCollection : LimitedRiskRecord {
     }
      
     /// <summary>Get the Database table for this collection.</summary>
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             // This reads the field directly. With no database set, it throws
             // NullReferenceException.
@@ -1039,7 +1039,7 @@ public class RecordViewCustomizationCollection : LimitedRiskRecord {
 /// after manipulating the collection independently of
 /// the data.</para>  
 /// </remarks>
-public class WishResultAreaCollection : ProjectItemsPage {
+public class WishResultAreaCollection : DataViewRecordList {
 
     private object defaultResultAreaId;
     private object defaultParentWishId;
@@ -1198,7 +1198,7 @@ public class WishResultAreaCollection : ProjectItemsPage {
     }
      
     /// <summary>Get the Database table for this collection.</summary>
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             return ((DatabaseContext)this.database).a().a();
         }

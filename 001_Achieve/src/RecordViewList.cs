@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// List of record grid filters, optionally limited to one record view.
 /// </summary>
-public class RecordViewList : LimitedRiskRecord
+public class RecordViewList : DataViewRecordList
 {
    private object _defaultRecordViewId;
    private ProjectDataSet _db;
@@ -131,7 +131,7 @@ public class RecordViewList : LimitedRiskRecord
    }
 
    /// <summary> Return the related database table </summary>
-   public override AppointmentCollection DatabaseTable
+   public override IRecordTable DatabaseTable
    {
       // Throws NullReferenceException if Database has not been set.
       get { return _db.GetSchema().GetRecordGridFilterTable(); }

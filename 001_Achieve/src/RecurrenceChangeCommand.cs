@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// An undo item for remembering what the old recurrence state was.
 /// </summary>
-public class RecurrenceChangeCommand : DateRangeForm {
+public class RecurrenceChangeCommand : UndoAction {
     #region INITIALIZATION
     /// <summary>
     /// Remembers the recurrence state of the given appointment.

@@ -9,7 +9,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 {
 	public RecurrenceOccurrence(ProjectDataSet database ) : base( (DatabaseContext)database) { }
 	public RecurrenceOccurrence(RecurrenceOccurrence baseRecord) : base((RecurrenceRecord)baseRecord) { }
-	public RecurrenceOccurrence(DataRowView dataView, LimitedRiskRecord columns) : base( dataView, columns) { }
+	public RecurrenceOccurrence(DataRowView dataView, DataViewRecordList columns) : base( dataView, columns) { }
 	public RecurrenceOccurrence(DataRow record) : base( record) {}
 
 	#region StartCalculator

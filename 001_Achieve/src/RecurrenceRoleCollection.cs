@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Recurrence roles, with an optional filter on recurrence id. New records take the current
 /// recurrence id as their default.
 /// </summary>
-public class RecurrenceRoleCollection : LimitedRiskRecord
+public class RecurrenceRoleCollection : DataViewRecordList
 {
   private ProjectDataSet _database;
   private object _defaultRecurrenceId;
@@ -99,7 +99,7 @@ public class RecurrenceRoleCollection : LimitedRiskRecord
     set { _database = value; }
   }
 
-  public override AppointmentCollection DatabaseTable
+  public override IRecordTable DatabaseTable
   {
     get { return _database.Tables().RecurrenceRoles(); }
   }

@@ -376,7 +376,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 			throw new ArgumentException("The database property needs to be set on the recurrence being copied before CopyDeep is called.");
 	}
 
-	public RecurrenceRecord(DataRowView dataView, LimitedRiskRecord columns) : base(dataView, columns) 
+	public RecurrenceRecord(DataRowView dataView, DataViewRecordList columns) : base(dataView, columns) 
 	{
 		if (!DataRecord.IsValid(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
@@ -588,7 +588,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties["~ActiveDatabase~"];
 			if (db != null)
 			{
-				this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)db).RecurringRecords);
+				this.SetDatabaseTable((IRecordTable)((DatabaseContext)db).RecurringRecords);
 			}
 		}
 	}
@@ -1037,7 +1037,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// Child appointments are selected by this rule's RecurrenceId and take that id as their
 	/// foreign key when added.
 	/// </summary>
-	public class RecurrenceAppointmentList : ContactBeliefCollection
+	public class RecurrenceAppointmentList : RecordCollection
 	{
 		private RecurrenceRecord m_recordParentObject;
 
@@ -1060,7 +1060,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 		#region GetTable
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return this.m_database.RecurrenceAppointments;
 		}
@@ -1090,7 +1090,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// Deletions are the dates removed from the rule; they are selected and linked by RecurrenceId
 	/// the same way as appointments.
 	/// </summary>
-	public class RecurrenceDeletionList : ContactBeliefCollection
+	public class RecurrenceDeletionList : RecordCollection
 	{
 		private RecurrenceRecord m_recordParentObject;
 
@@ -1113,7 +1113,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 		#region GetTable
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return this.m_database.RecurrenceDeletions;
 		}

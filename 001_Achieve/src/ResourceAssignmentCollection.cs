@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Provides methods for working with a collection of team role records.
 /// </summary>
-public class ResourceAssignmentCollection : ProjectItemsPage
+public class ResourceAssignmentCollection : DataViewRecordList
 {
     /// <summary>
     /// Each default is set by its matching Filter method and copied onto records added later; null
@@ -179,7 +179,7 @@ public class ResourceAssignmentCollection : ProjectItemsPage
         get { return _database; }
         set {_database = value;}
     }
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

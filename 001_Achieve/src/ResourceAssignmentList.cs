@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 ///A list of objective records that can be filtered by goal, parent role and work resource.
 /// </summary>
-public class ResourceAssignmentList : ProjectItemsPage
+public class ResourceAssignmentList : DataViewRecordList
 {
 	private object m_defaultGoalId;
 	private object m_defaultParentRoleId;
@@ -216,7 +216,7 @@ public class ResourceAssignmentList : ProjectItemsPage
 	}
 
 	//************************************************************
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		// Reads the field directly; the constructor never assigns it, so this depends on Database
 		// being set first.

@@ -36,7 +36,7 @@ public class ResourceCategoryRecord : CategoryRecord
     /// </summary>
     /// <param name="dataView">A data view listing the record's fields.</param>
     /// <param name="recordDataView">The collection the record belongs to.</param>
-    public ResourceCategoryRecord( DataRowView dataView, LimitedRiskRecord recordDataView )
+    public ResourceCategoryRecord( DataRowView dataView, DataViewRecordList recordDataView )
         : base( dataView, recordDataView )
     {
         this.InitializeRelationshipFilters();

@@ -1,4 +1,4 @@
-public class ResourceFilteredView : LimitedRiskRecord {
+public class ResourceFilteredView : DataViewRecordList {
     private object defaultWorkResourceId;
     private object defaultPersonalResourceId;
     private object defaultContactId;
@@ -122,7 +122,7 @@ public class ResourceFilteredView : LimitedRiskRecord {
             database = value;
         }
     }
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get {
             return ((DatabaseContext)database).a().a();
         }

@@ -62,7 +62,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">DataRowView object.</param>
 	/// <param name="parentCollection">Parent collection.</param>
-	public ResourcePool(System.Data.DataRowView dataRowView, LimitedRiskRecord parentCollection) : 
+	public ResourcePool(System.Data.DataRowView dataRowView, DataViewRecordList parentCollection) : 
 		base(dataRowView, parentCollection)
 	{
 		// Rows read from a view can carry a null key. A Guid is assigned here so RecordId and the
@@ -385,7 +385,7 @@ public class ResourcePool : ScheduleRecordBase
 			                        DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).Tables.ResourcePool);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables.ResourcePool);
 			}
 		}
 	}
@@ -587,7 +587,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// <summary>
 	/// Type specific collection of ProjectsUsingPool.
 	/// </summary>
-	public class ProjectsUsingPoolCollection : ContactBeliefCollection
+	public class ProjectsUsingPoolCollection : RecordCollection
 	{
 		private ResourcePool projectsUsingPool;
 
@@ -620,7 +620,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// Gets the table object for this collection.
 		/// </summary>
 		/// <returns>Table object.</returns>
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return database.Tables.ResourcePoolProject;
 		}
@@ -643,7 +643,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// <summary>
 	/// Type specific collection of Resources.
 	/// </summary>
-	public class ResourcesCollection : ContactBeliefCollection
+	public class ResourcesCollection : RecordCollection
 	{
 		private ResourcePool resourcesUsingPool;
 		private RecordSelectCriteria selectCriteria;
@@ -679,7 +679,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// Gets the table object for this collection.
 		/// </summary>
 		/// <returns>ResourceTable object.</returns>
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return database.Tables.Resource;
 		}

@@ -100,7 +100,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		/// <param name="rowView"><see cref="DataRowView"></see> for this database table object.</param>
 		/// <param name="owner">Record this object belongs to.</param>
-		public ResourceRecordBase ( DataRowView rowView , LimitedRiskRecord owner ) : base (rowView, owner)
+		public ResourceRecordBase ( DataRowView rowView , DataViewRecordList owner ) : base (rowView, owner)
 		{
 			// Rows loaded without a usable id get a fresh Guid, which keeps RecordId usable for
 			// the related-table filters below.
@@ -421,7 +421,7 @@ using Dalriza.Achieve.PTA;
 				ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties [StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 				if (null != database)
 				{
-					SetDatabaseTable ((AppointmentCollection) ((DatabaseContext) database).DatabaseImplementation.Resources);
+					SetDatabaseTable ((IRecordTable) ((DatabaseContext) database).DatabaseImplementation.Resources);
 				}
 			}
 		}
@@ -861,7 +861,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Team roles of a resource.
 		/// </summary>
-		public partial class ProjectTeamRoleCollection : ContactBeliefCollection
+		public partial class ProjectTeamRoleCollection : RecordCollection
 		{
 			public ProjectTeamRoleCollection(ResourceRecordBase resource)
 			{
@@ -878,7 +878,7 @@ using Dalriza.Achieve.PTA;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return this._database.DatabaseImplementation.TeamRoles;
 			}
@@ -896,7 +896,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Availability records of a resource.
 		/// </summary>
-		public partial class ResourceAvailabilityCollection : ContactBeliefCollection
+		public partial class ResourceAvailabilityCollection : RecordCollection
 		{
 			public ResourceAvailabilityCollection(ResourceRecordBase resource)
 			{
@@ -911,7 +911,7 @@ using Dalriza.Achieve.PTA;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return this._database.DatabaseImplementation.ResourceAvailabilities;
 			}
@@ -927,7 +927,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Resource pools a resource belongs to.
 		/// </summary>
-		public partial class ResourcePoolCollection : ContactBeliefCollection
+		public partial class ResourcePoolCollection : RecordCollection
 		{
 			public ResourcePoolCollection(ResourceRecordBase resource)
 			{
@@ -944,7 +944,7 @@ using Dalriza.Achieve.PTA;
 				return _selectCriteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return this._database.DatabaseImplementation.ResourcePools;
 			}
@@ -977,7 +977,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Task work resources of a resource.
 		/// </summary>
-		public partial class TaskWorkResourceCollection : ContactBeliefCollection
+		public partial class TaskWorkResourceCollection : RecordCollection
 		{
 			public TaskWorkResourceCollection(ResourceRecordBase resource)
 			{
@@ -992,7 +992,7 @@ using Dalriza.Achieve.PTA;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return this._database.DatabaseImplementation.TaskResources;
 			}
@@ -1048,7 +1048,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		/// <param name="rowView"><see cref="DataRowView"></see> for this database table object.</param>
 		/// <param name="owner">Record this object belongs to.</param>
-		public Resource ( DataRowView rowView , LimitedRiskRecord owner ) : base (rowView, owner)
+		public Resource ( DataRowView rowView , DataViewRecordList owner ) : base (rowView, owner)
 		{
 		}
 

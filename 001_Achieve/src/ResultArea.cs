@@ -22,7 +22,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 		this.Init();
 	}
 
-	public ResultArea( DataRowView dataView, LimitedRiskRecord columns )
+	public ResultArea( DataRowView dataView, DataViewRecordList columns )
 		: base( dataView, columns )
 	{
 		this.Init();

@@ -42,7 +42,7 @@ using System.Xml.Serialization;
 		/// </summary>
 		/// <param name="rowView">The row view containing the data.</param>
 		/// <param name="table">The table the row comes from.</param>
-		public ResultAreaRecord( DataRowView rowView, LimitedRiskRecord table ) : base( rowView, table )
+		public ResultAreaRecord( DataRowView rowView, DataViewRecordList table ) : base( rowView, table )
 		{
 			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
@@ -426,7 +426,7 @@ using System.Xml.Serialization;
 					dataSet.ExtendedProperties[ "ClearProcessDatabase" ];
 				if ( database != null )
 				{
-					SetDatabaseTable( (AppointmentCollection) database.RecordDatabase.ResultAreaTable );
+					SetDatabaseTable( (IRecordTable) database.RecordDatabase.ResultAreaTable );
 				}
 			}
 
@@ -1058,7 +1058,7 @@ using System.Xml.Serialization;
 
 
 
-		protected class Prioritizer : RecordDetailForm2
+		protected class Prioritizer : RecordPriorityManager
 		{
 			public Prioritizer() : base()
 			{
@@ -1098,7 +1098,7 @@ using System.Xml.Serialization;
 
 		#region Recursive Type Classes ---------------------------------------------------
 
-		public partial class ProjectCollection : ContactBeliefCollection
+		public partial class ProjectCollection : RecordCollection
 		{
 			public ProjectCollection( ResultAreaRecord rec )
 			{
@@ -1113,7 +1113,7 @@ using System.Xml.Serialization;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return database.RecordDatabase.ProjectTable;
 			}
@@ -1126,7 +1126,7 @@ using System.Xml.Serialization;
 			}
 		}
 		
-		public partial class TaskCollection : ContactBeliefCollection
+		public partial class TaskCollection : RecordCollection
 		{
 			public TaskCollection( ResultAreaRecord rec )
 			{
@@ -1141,7 +1141,7 @@ using System.Xml.Serialization;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return database.RecordDatabase.TaskTable;
 			}
@@ -1154,7 +1154,7 @@ using System.Xml.Serialization;
 			}
 		}
 		
-		public partial class ChildResultAreaCollection : ContactBeliefCollection
+		public partial class ChildResultAreaCollection : RecordCollection
 		{
 			public ChildResultAreaCollection( ResultAreaRecord rec )
 			{
@@ -1169,7 +1169,7 @@ using System.Xml.Serialization;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return database.RecordDatabase.ResultAreaTable;
 			}
@@ -1182,7 +1182,7 @@ using System.Xml.Serialization;
 			}
 		}
 		
-		public partial class WishCollection : ContactBeliefCollection
+		public partial class WishCollection : RecordCollection
 		{
 			public WishCollection( ResultAreaRecord rec )
 			{
@@ -1197,7 +1197,7 @@ using System.Xml.Serialization;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return database.RecordDatabase.WishTable;
 			}
@@ -1210,7 +1210,7 @@ using System.Xml.Serialization;
 			}
 		}
 		
-		public partial class DreamCollection : ContactBeliefCollection
+		public partial class DreamCollection : RecordCollection
 		{
 			public DreamCollection( ResultAreaRecord rec )
 			{
@@ -1225,7 +1225,7 @@ using System.Xml.Serialization;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return database.RecordDatabase.DreamTable;
 			}
@@ -1238,7 +1238,7 @@ using System.Xml.Serialization;
 			}
 		}
 		
-		public partial class GuidingPrincipleCollection : ContactBeliefCollection
+		public partial class GuidingPrincipleCollection : RecordCollection
 		{
 			public GuidingPrincipleCollection( ResultAreaRecord rec )
 			{
@@ -1253,7 +1253,7 @@ using System.Xml.Serialization;
 				return criteria;
 			}
 
-			public override AppointmentCollection GetTable()
+			public override IRecordTable GetTable()
 			{
 				return database.RecordDatabase.GuidingPrincipleTable;
 			}
@@ -1300,7 +1300,7 @@ using System.Xml.Serialization;
 		/// Returns a prioritizer that can build and run prioritization lists.
 		/// </summary>
 		/// <value></value>
-		public override TaskEditForm2 RecordPrioritizer
+		public override ITaskPriorityRules RecordPrioritizer
 		{
 			get
 			{	ResultAreaRecord.Prioritizer prior = new ResultAreaRecord.Prioritizer();

@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// Result area collection with optional filters on category, parent, label data and default
 /// resource; each filter value also becomes the default for new records.
 /// </summary>
-public class ResultAreaRecordCollection : ProjectItemsPage
+public class ResultAreaRecordCollection : DataViewRecordList
 {
     private object m_defaultCategoryId;
     private object m_defaultParentResultAreaId;
@@ -171,7 +171,7 @@ public class ResultAreaRecordCollection : ProjectItemsPage
     /// <summary>
     /// Depends on m_database being set; the constructor does not assign it.
     /// </summary>
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

@@ -7,7 +7,7 @@ using Dalriza.Achieve.DGP ;
 
 #region Class ResultAreaRecordList
 
-public class ResultAreaRecordList : ProjectItemsPage
+public class ResultAreaRecordList : DataViewRecordList
 	{
 		/// <summary>
 		/// The view is registered with the principle table before Initialize runs.
@@ -90,7 +90,7 @@ public class ResultAreaRecordList : ProjectItemsPage
 	//---------------------- \\\\\\\\\\\\\\\\\\\\\\\\\\ Begin Protected 
 		protected override DataRecord CreateRecord (DataRowView pDataRowView)
 		{
-		    return new GridRecord (pDataRowView, (LimitedRiskRecord)this) ;
+		    return new GridRecord (pDataRowView, (DataViewRecordList)this) ;
 		}
 		
 		protected override System.Type GetRecordComponentType ()
@@ -188,7 +188,7 @@ public virtual ProjectDataSet Database
 # region Method DatabaseTable
 
 /// <summary>The required DatabaseTable for this RecordCollection.</summary>
-public override AppointmentCollection DatabaseTable
+public override IRecordTable DatabaseTable
 		{
 			get
 			{

@@ -33,7 +33,7 @@ public class ResultRecord : WebSite
     /// </summary>
     /// <param name="dr">DataRowView to use as prototype.</param>
     /// <param name="record">Record to pass on.</param>
-    public ResultRecord(DataRowView dr, LimitedRiskRecord record) : base(dr, record)
+    public ResultRecord(DataRowView dr, DataViewRecordList record) : base(dr, record)
     {
         // The prototype view and the record are passed to the base unchanged.
         Initialize();

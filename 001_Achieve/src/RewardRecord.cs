@@ -38,7 +38,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         } else throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
     }
 
-    public RewardRecord(DataRowView dataRowView, LimitedRiskRecord recordCollection) : base(dataRowView, recordCollection) {
+    public RewardRecord(DataRowView dataRowView, DataViewRecordList recordCollection) : base(dataRowView, recordCollection) {
         if (!RewardId.IsValid()) {
             RewardId = Guid.NewGuid();
         }
@@ -231,7 +231,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     #endregion
 
     public override ArrayList GetChildRecords() {
-        AppointmentCollection table = DatabaseTable;
+        IRecordTable table = DatabaseTable;
         if (table != null) {
             RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), RecordFilterOperator.Equal, RewardId);
@@ -608,7 +608,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         get { return (ProjectDataSet) DatabaseBase; }
     }
 
-    public override TaskEditForm2 RecordPrioritizer {
+    public override ITaskPriorityRules RecordPrioritizer {
         get {
             RewardPrioritizer prioritizer = new RewardPrioritizer();
             return prioritizer;
@@ -650,7 +650,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     #region Prioritization
-    protected class RewardPrioritizer : RecordDetailForm2 {
+    protected class RewardPrioritizer : RecordPriorityManager {
         public RewardPrioritizer() {
         }
 
@@ -688,7 +688,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     }
 
-    public partial class ChildRewardCollection : ContactBeliefCollection {
+    public partial class ChildRewardCollection : RecordCollection {
         public ChildRewardCollection(RewardRecord p) {
             Database = p.Database;
             parent = p;
@@ -700,7 +700,7 @@ public partial class RewardRecord : ScheduleRecordBase {
             return selectCriteria;
         }
 
-        public override AppointmentCollection GetTable() {
+        public override IRecordTable GetTable() {
             return Database.RewardsSnP.Value;
         }
 

@@ -1,6 +1,6 @@
 using System;
 
-public partial class RiskRecordView:ProjectItemsPage
+public partial class RiskRecordView:DataViewRecordList
 {
 	/// <summary>
 	/// Registers this view with the given selection criteria before Initialize runs, so the initial
@@ -136,7 +136,7 @@ public partial class RiskRecordView:ProjectItemsPage
 		{fkg=value;}
 	}
 	
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

@@ -45,7 +45,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    public RiskRecord(DataRowView row, LimitedRiskRecord owner)
+    public RiskRecord(DataRowView row, DataViewRecordList owner)
         : base(row, owner)
     {
         if (!DataRecord.DataIsValid(RiskId))
@@ -70,7 +70,7 @@ public class RiskRecord : ScheduleRecordBase
     {
         // This cast holds only when the record is a LimitedRiskRecord; a plain RiskRecord makes it
         // throw InvalidCastException.
-        LimitedRiskRecord copy = new LimitedRiskRecord((LimitedRiskRecord)this);
+        LimitedRiskRecord copy = new LimitedRiskRecord((DataViewRecordList)this);
         return copy;
     }
 
@@ -699,7 +699,7 @@ public class RiskRecord : ScheduleRecordBase
     /// <summary>
     /// Gets the prioritizer to use to calculate risk priorities.
     /// </summary>
-    public override TaskEditForm2 RecordPrioritizer
+    public override ITaskPriorityRules RecordPrioritizer
     {
         get
         {
@@ -765,7 +765,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    protected class RiskPrioritizer : RecordDetailForm2
+    protected class RiskPrioritizer : RecordPriorityManager
     {
         public RiskPrioritizer()
         {
@@ -804,7 +804,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    public class ChildRiskCollection : ContactBeliefCollection
+    public class ChildRiskCollection : RecordCollection
     {
         private ProjectDataSet database;
         private RiskRecord parentRecordGrid;
@@ -822,7 +822,7 @@ public class RiskRecord : ScheduleRecordBase
             return criteria;
         }
 
-        public override AppointmentCollection GetTable()
+        public override IRecordTable GetTable()
         {
             return this.database.ProjectData().Risks();
         }
@@ -842,7 +842,7 @@ public class RiskRecord : ScheduleRecordBase
 
 public class LimitedRiskRecord : RiskRecord
 {
-    public LimitedRiskRecord(DataRowView row, LimitedRiskRecord owner)
+    public LimitedRiskRecord(DataRowView row, DataViewRecordList owner)
         : base(row, owner)
     {
     }

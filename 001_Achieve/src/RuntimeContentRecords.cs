@@ -30,7 +30,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	/// <summary>
 	/// Creates a new instance from a DataRowView and a collection.
 	/// </summary>
-	public Contact(System.Data.DataRowView view, LimitedRiskRecord list) : base(view, list)
+	public Contact(System.Data.DataRowView view, DataViewRecordList list) : base(view, list)
 	{
 		Initialize();
 	}
@@ -383,7 +383,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 			throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 	}
 	
-	public AvailabilityRecord(System.Data.DataRowView view, LimitedRiskRecord list) : base(view, list)
+	public AvailabilityRecord(System.Data.DataRowView view, DataViewRecordList list) : base(view, list)
 	{
 		if (!DataRecord.IsValidId(AvailabilityId))
 			AvailabilityId = Guid.NewGuid();
@@ -487,7 +487,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		{
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).TableProvider.AvailabilityTable);
+				SetDatabaseTable((IRecordTable)((DatabaseContext)database).TableProvider.AvailabilityTable);
 		}
 	}
 	
@@ -713,7 +713,7 @@ public class SortableAvailability : AvailabilityRecord, IComparable
 	public SortableAvailability(SortableAvailability orig) : base(orig)
 	{
 	}
-	public SortableAvailability(System.Data.DataRowView view, LimitedRiskRecord list) : base(view, list)
+	public SortableAvailability(System.Data.DataRowView view, DataViewRecordList list) : base(view, list)
 	{
 	}
 	/// <summary>

@@ -14,7 +14,7 @@ public class ScheduleRecord : ProjectTimeCommitment {
     Init();
   }
 
-  public ScheduleRecord( DataRowView rowView, LimitedRiskRecord collection ) : base( rowView, collection ) {
+  public ScheduleRecord( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
     Init();
   }
 

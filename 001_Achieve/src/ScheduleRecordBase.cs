@@ -19,7 +19,7 @@ public abstract class ScheduleRecordBase : DataRecord
 	}
 
 	// Saved Record
-	public ScheduleRecordBase(DataRowView row, LimitedRiskRecord mode) : base(row, mode)
+	public ScheduleRecordBase(DataRowView row, DataViewRecordList mode) : base(row, mode)
 	{
 	}
 	

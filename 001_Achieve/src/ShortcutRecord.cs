@@ -19,7 +19,7 @@ public class ShortcutRecord : gU {
         Initialize();
     }
 
-    public ShortcutRecord(DataRowView dataRowView, LimitedRiskRecord recordCollection) : base(dataRowView, recordCollection) {
+    public ShortcutRecord(DataRowView dataRowView, DataViewRecordList recordCollection) : base(dataRowView, recordCollection) {
         Initialize();
     }
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Data;
 using Dalriza.Record;
 
-public partial class ShortcutRecordCollection : LimitedRiskRecord {
+public partial class ShortcutRecordCollection : DataViewRecordList {
     #region Constructors
     /// <summary>
     /// Loads the rows matching selectCriteria into this collection before Initialize runs, so
@@ -29,7 +29,7 @@ public partial class ShortcutRecordCollection : LimitedRiskRecord {
         set { database = value; }
     }
 
-    public override AppointmentCollection DatabaseTable {
+    public override IRecordTable DatabaseTable {
         get { return Database.KnowledgeAndExperience.Value; }
     }
     #endregion Overrides

@@ -18,7 +18,7 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 	{
 	}
 
-	public SortableAssociationRecord(DataRowView view, LimitedRiskRecord recordCollection) : base(view, recordCollection)
+	public SortableAssociationRecord(DataRowView view, DataViewRecordList recordCollection) : base(view, recordCollection)
 	{
 	}
 

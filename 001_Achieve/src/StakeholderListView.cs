@@ -6,7 +6,7 @@ using System.Data;
 // A collection of project stakeholder records
 public partial class
 StakeholderListView
-: ProjectItemsPage
+: DataViewRecordList
 {
 	// Constructors
 	public StakeholderListView(ProjectDataSet database, RecordSelectCriteria selectCriteria)
@@ -140,7 +140,7 @@ StakeholderListView
 			this.databaseHost = value;
 		}
 	}
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Record collection of strategies. It supports parent/child nesting and can be narrowed by project
 /// or parent strategy.
 /// </summary>
-public class StrategyBrowser : ProjectItemsPage {
+public class StrategyBrowser : DataViewRecordList {
     private object defaultProjectIdValue;
     private object defaultParentStrategyIdValue;
     private ProjectDataSet database;
@@ -118,7 +118,7 @@ public class StrategyBrowser : ProjectItemsPage {
         get { return this.database; }
         set { this.database = value; }
     }
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get { return ((DatabaseContext)database).a().a(); }
     }

@@ -70,7 +70,7 @@ public class Task : ScheduleRecordBase
     /// Wraps an existing row view. A missing or invalid id is replaced with a new Guid, which
     /// writes into that row.
     /// </summary>
-    public Task (DataRowView rowView, LimitedRiskRecord owner): base(rowView, owner)
+    public Task (DataRowView rowView, DataViewRecordList owner): base(rowView, owner)
     {
       if(DataRecord.IsValidId(this.TaskId) == false)
       {
@@ -502,7 +502,7 @@ public class Task : ScheduleRecordBase
 
         if (null != database)
         {
-          this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).GetTables().GetTaskTable());
+          this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).GetTables().GetTaskTable());
         }
       }
     }
@@ -2404,7 +2404,7 @@ public class Task : ScheduleRecordBase
   /// <summary>
   /// Each read returns a new TaskPrioritizer, so no state is shared between uses.
   /// </summary>
-  public override TaskEditForm2 RecordPrioritizer
+  public override ITaskPriorityRules RecordPrioritizer
   {
     get
     {
@@ -2492,7 +2492,7 @@ public class Task : ScheduleRecordBase
     }
 
   protected class TaskPrioritizer
-    : RecordDetailForm2
+    : RecordPriorityManager
     {
       /// <summary>
       /// Mirrors GetPrioritizationRelatedRecordCriteria: two tasks are related only if they share
@@ -2537,7 +2537,7 @@ public class Task : ScheduleRecordBase
   /// Child tasks are tasks whose parent-task key equals the owner's RecordId.
   /// </summary>
   public class ChildTaskCollection
-    : ContactBeliefCollection
+    : RecordCollection
   {
     private DatabaseContext database;
     private Task owner;
@@ -2556,7 +2556,7 @@ public class Task : ScheduleRecordBase
       return criteria;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return this.database.GetTables().GetTaskTable();
     }
@@ -2574,7 +2574,7 @@ public class Task : ScheduleRecordBase
   }
 
   public class DependentTaskDependencyCollection
-    : ContactBeliefCollection
+    : RecordCollection
   {
     private DatabaseContext database;
     private Task owner;
@@ -2593,7 +2593,7 @@ public class Task : ScheduleRecordBase
       return criteria;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return this.database.GetTables().GetTaskDependencyTable();
     }
@@ -2611,7 +2611,7 @@ public class Task : ScheduleRecordBase
   }
 
   public class ProviderTaskDependencyCollection
-    : ContactBeliefCollection
+    : RecordCollection
   {
     private DatabaseContext database;
     private Task owner;
@@ -2630,7 +2630,7 @@ public class Task : ScheduleRecordBase
       return criteria;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return this.database.GetTables().GetTaskDependencyTable();
     }
@@ -2648,7 +2648,7 @@ public class Task : ScheduleRecordBase
   }
 
   public class TaskWorkResourceCollection
-    : ContactBeliefCollection
+    : RecordCollection
   {
     private DatabaseContext database;
     private Task owner;
@@ -2667,7 +2667,7 @@ public class Task : ScheduleRecordBase
       return criteria;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return this.database.GetTables().GetTaskResourceTable();
     }
@@ -2684,7 +2684,7 @@ public class Task : ScheduleRecordBase
   }
 
   public class TaskContactCollection
-    : ContactBeliefCollection
+    : RecordCollection
   {
     private DatabaseContext database;
     private Task owner;
@@ -2703,7 +2703,7 @@ public class Task : ScheduleRecordBase
       return criteria;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return this.database.GetTables().GetTaskContactTable();
     }
@@ -2720,7 +2720,7 @@ public class Task : ScheduleRecordBase
   }
 
   public class AttachmentCollection
-    : ContactBeliefCollection
+    : RecordCollection
   {
     private DatabaseContext database;
     private Task owner;
@@ -2739,7 +2739,7 @@ public class Task : ScheduleRecordBase
       return criteria;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return this.database.GetTables().GetAttachmentTable();
     }

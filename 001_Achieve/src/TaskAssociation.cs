@@ -48,7 +48,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// </summary>
 	/// <param name="view">DataRowView - data from a DataSet that represents a TaskAssociation</param>
 	/// <param name="database">LimitedRiskRecord - This is the value to use for the underlying database for this record</param>
-	public TaskAssociation (DataRowView view, LimitedRiskRecord database) : base (view, database)
+	public TaskAssociation (DataRowView view, DataViewRecordList database) : base (view, database)
 	{
 		// Loaded rows without a key get a fresh Guid, so RecordId is never empty.
 		if (AssociationId.Equals(System.Guid.Empty)){
@@ -228,7 +228,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 			// table is bound.
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( db != null ) {
-				SetDatabaseTable ( (AppointmentCollection)((DatabaseContext)db).Tables().TaskAssociations() );
+				SetDatabaseTable ( (IRecordTable)((DatabaseContext)db).Tables().TaskAssociations() );
 			}
 		}
 	}

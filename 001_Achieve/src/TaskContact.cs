@@ -49,7 +49,7 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Constructs from a DataRowView
   /// </summary>
-  public TaskContact( DataRowView rowView, LimitedRiskRecord collection ) : base( rowView, collection ) {
+  public TaskContact( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
     if ( !IsUseableIdentity( TaskContactId ) ) {
       TaskContactId = System.Guid.NewGuid();
     }
@@ -760,7 +760,7 @@ public class TaskContact : ScheduleRecordBase {
 
 
   #region Public/Protected Collections
-  public class TaskContactChildren : ContactBeliefCollection {
+  public class TaskContactChildren : RecordCollection {
     public TaskContactChildren( TaskContact owner ) {
       this.Database = owner.Database;
       fTaskContactOwner = owner;
@@ -776,7 +776,7 @@ public class TaskContact : ScheduleRecordBase {
       return criteria;
     }
 
-    public override AppointmentCollection GetTable() {
+    public override IRecordTable GetTable() {
       return this.Database.DatabaseTables.TaskContact;
     }
 

@@ -46,7 +46,7 @@ public class TaskDependency : ScheduleRecordBase
 	}
 
 	// create a new TaskDependency object for a specified DataRowView
-	public TaskDependency(DataRowView R, LimitedRiskRecord AP)
+	public TaskDependency(DataRowView R, DataViewRecordList AP)
 		: base(R, AP)
 	{
 		// Rows loaded through a view can carry a null key; one is generated here so every live
@@ -519,7 +519,7 @@ public class TaskDependency : ScheduleRecordBase
         ProjectDataSet DB = (ProjectDataSet)(DS.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
             if (DB != null) 
             { 
-                SetDatabaseTable((AppointmentCollection)(((DatabaseContext)DB).ProjectENT.TaskDependencyTE)); 
+                SetDatabaseTable((IRecordTable)(((DatabaseContext)DB).ProjectENT.TaskDependencyTE)); 
             } 
         } 
     }

@@ -30,7 +30,7 @@ public class TaskDependency2
 	/// </summary>
 	/// <param name="dataRow"></param>
 	/// <param name="collection"></param>
-	public TaskDependency2(DataRowView dataRow, LimitedRiskRecord collection)
+	public TaskDependency2(DataRowView dataRow, DataViewRecordList collection)
 		: base(dataRow, collection)
 	{
 		InitializeDependency();

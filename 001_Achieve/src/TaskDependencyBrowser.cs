@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Record collection of task dependencies. It can be narrowed by dependent or provider task, and
 /// new records are seeded from the active filters.
 /// </summary>
-public class TaskDependencyBrowser : LimitedRiskRecord {
+public class TaskDependencyBrowser : DataViewRecordList {
     private object defaultDependentTaskIdValue;
     private object defaultProviderTaskIdValue;
     private ProjectDataSet database;
@@ -97,7 +97,7 @@ public class TaskDependencyBrowser : LimitedRiskRecord {
         get { return database; }
         set { database = value; }
     }
-    public override AppointmentCollection DatabaseTable
+    public override IRecordTable DatabaseTable
     {
         get
         {

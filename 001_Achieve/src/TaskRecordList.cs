@@ -7,7 +7,7 @@ using Infragistics.Win.UltraWinDataSource;
 /// <summary>
 /// Record list of task attachments filtered by task id, with no parent-child rows.
 /// </summary>
-public class TaskRecordList : LimitedRiskRecord
+public class TaskRecordList : DataViewRecordList
 {
 	protected object taskId = null;
 
@@ -90,7 +90,7 @@ public class TaskRecordList : LimitedRiskRecord
 		set { database = value; }
 	}
 	
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{

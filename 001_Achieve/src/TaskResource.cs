@@ -32,7 +32,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 	/// </summary>
 	/// <param name="view">DataRowView - data from a DataSet that represents a TaskResource</param>
 	/// <param name="database">LimitedRiskRecord - This is the value to use for the underlying database for this record</param>
-	public TaskResource (DataRowView view, LimitedRiskRecord database) : base (view, database)
+	public TaskResource (DataRowView view, DataViewRecordList database) : base (view, database)
 	{
 	}
 

@@ -59,7 +59,7 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// Wraps a row seen through a view that belongs to a collection.
   /// </summary>
-  public TeamRole(DataRowView drv, LimitedRiskRecord collection) : base(drv, collection)
+  public TeamRole(DataRowView drv, DataViewRecordList collection) : base(drv, collection)
   {
     if (!DataRecord.IsValid(RoleId))
     {
@@ -747,7 +747,7 @@ public class TeamRole : ScheduleRecordBase
     get { return (ProjectDataSet)DatabaseBase; }
   }
 
-  public override TaskEditForm2 RecordPrioritizer
+  public override ITaskPriorityRules RecordPrioritizer
   {
     get
     {
@@ -781,7 +781,7 @@ public class TeamRole : ScheduleRecordBase
     }
   }
 
-  protected class RoleRecordPrioritizer : RecordDetailForm2
+  protected class RoleRecordPrioritizer : RecordPriorityManager
   {
     /// <summary>
     /// Two roles are related only when they share both the dream and the parent role. Records that
@@ -818,7 +818,7 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// The children of one role. The database is captured when the collection is created.
   /// </summary>
-  public class RoleChildRoleCollection : ContactBeliefCollection
+  public class RoleChildRoleCollection : RecordCollection
   {
     private ProjectDataSet _Database;
     private TeamRole _DreamTeamRole;
@@ -836,7 +836,7 @@ public class TeamRole : ScheduleRecordBase
       return rsc;
     }
 
-    public override AppointmentCollection GetTable()
+    public override IRecordTable GetTable()
     {
       return _Database.Tables().TeamRoles();
     }

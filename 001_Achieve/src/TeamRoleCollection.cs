@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Despite its name, this collection is filled from the action plans table and holds
 /// ActionPlanRecord items.
 /// </summary>
-public class TeamRoleCollection : LimitedRiskRecord
+public class TeamRoleCollection : DataViewRecordList
 {
   private ProjectDataSet _database;
 
@@ -63,7 +63,7 @@ public class TeamRoleCollection : LimitedRiskRecord
     set { _database = value; }
   }
 
-  public override AppointmentCollection DatabaseTable
+  public override IRecordTable DatabaseTable
   {
     get { return _database.Tables().ActionPlans(); }
   }

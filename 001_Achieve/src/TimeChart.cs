@@ -28,7 +28,7 @@ public partial class TimeChart : TimeChartRecord
 	/// <summary>
 	/// Create the TimeChart given a database table row.
 	/// </summary>
-	public TimeChart(System.Data.DataRowView row, LimitedRiskRecord dbCommand)
+	public TimeChart(System.Data.DataRowView row, DataViewRecordList dbCommand)
 		: base(row, dbCommand)
 	{
 		InitializeDefaults();

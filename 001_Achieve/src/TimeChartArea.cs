@@ -61,7 +61,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// </summary>
    /// <param name="rowView">DataRowView containing the data.</param>
    /// <param name="owner">The collection from which this record comes.</param>
-   public TimeChartArea(DataRowView rowView, LimitedRiskRecord owner)
+   public TimeChartArea(DataRowView rowView, DataViewRecordList owner)
       : base(rowView, owner)
    {
       // Initialize some fields to default values

@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// Record list used with the project database for resource categories.
 /// </summary>
-public class TimeChartAreaList : LimitedRiskRecord
+public class TimeChartAreaList : DataViewRecordList
 {
    private ProjectDataSet m_database;
 
@@ -83,7 +83,7 @@ public class TimeChartAreaList : LimitedRiskRecord
    }
 
    /// <summary> Return the related database table </summary>
-   public override AppointmentCollection DatabaseTable
+   public override IRecordTable DatabaseTable
    {
       // Throws NullReferenceException if Database has not been set.
       get { return m_database.GetSchema().GetResourceCategoryTable(); }

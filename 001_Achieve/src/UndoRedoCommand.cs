@@ -1,7 +1,7 @@
 /// <summary>
 /// Undo state hangs off the appointment passed in; redo state hangs off redoIxvirix.
 /// </summary>
-public class UndoRedoCommand : DateRangeForm
+public class UndoRedoCommand : UndoAction
 {
 	public UndoRedoCommand(string instrGuid, Appointment3 eapplication) : base(instrGuid)
 	{

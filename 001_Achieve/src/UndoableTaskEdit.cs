@@ -4,7 +4,7 @@ using Dalriza.Achieve.PTA;
 
 #region UndoableTaskEdit class
 
-public class UndoableTaskEdit : DateRangeForm
+public class UndoableTaskEdit : UndoAction
 {
 	#region UndoItem Overrides
 	public override bool CanUndo()

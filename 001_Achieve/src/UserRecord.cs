@@ -43,7 +43,7 @@ public class UserRecord : ScheduleRecordBase
 	/// Records built from an existing row or row view still get a Guid when the stored id is
 	/// undefined, so every instance leaves construction with a defined UserId.
 	/// </summary>
-	public UserRecord(global::System.Data.DataRowView rowView, LimitedRiskRecord selector) 
+	public UserRecord(global::System.Data.DataRowView rowView, DataViewRecordList selector) 
 		: base(rowView, selector)
 	{
 		if (!DataRecord.IsDefinedGuid(this.UserId))
@@ -196,7 +196,7 @@ public class UserRecord : ScheduleRecordBase
 			// entry is missing the database table stays unset.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null) 
-				this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)database).GetTables().GetUserTable());
+				this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).GetTables().GetUserTable());
 		}
 	}
 

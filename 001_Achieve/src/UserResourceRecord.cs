@@ -12,7 +12,7 @@ public class UserResourceRecord : UserRecord
 		this.Initialize();
 	}
 
-	public UserResourceRecord(global::System.Data.DataRowView rowView, LimitedRiskRecord selector)
+	public UserResourceRecord(global::System.Data.DataRowView rowView, DataViewRecordList selector)
 		: base(rowView, selector)
 	{
 		this.Initialize();

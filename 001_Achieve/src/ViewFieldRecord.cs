@@ -47,7 +47,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     /// <summary>
     /// Constructor for ViewFieldRecord.
     /// </summary>
-    public ViewFieldRecord(System.Data.DataRowView dataRowView, LimitedRiskRecord collection) : 
+    public ViewFieldRecord(System.Data.DataRowView dataRowView, DataViewRecordList collection) : 
             base(dataRowView, collection)
     {
         if (!DataRecord.IsKeyAssigned(this.EntryId))

@@ -40,7 +40,7 @@ public class WebSite : ScheduleRecordBase
 			(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
 	}
-	public WebSite(DataRowView dataRowView, LimitedRiskRecord collection) 
+	public WebSite(DataRowView dataRowView, DataViewRecordList collection) 
 		: base (dataRowView, collection)
 	{
 		if (!DataRecord.IsAssigned(this.WebId))
@@ -145,7 +145,7 @@ public class WebSite : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((AppointmentCollection) database.GetTables().GetWebSiteTable());
+				this.SetDatabaseTable((IRecordTable) database.GetTables().GetWebSiteTable());
 			}
 		}
 	}

@@ -43,7 +43,7 @@ public partial class Wish : ScheduleRecordBase
 	/// Each row-backed constructor also makes sure the wish ends with a valid WishId, even when the
 	/// row held none.
 	/// </summary>
-	public Wish(System.Data.DataRowView rowView, LimitedRiskRecord table) : base (rowView,table){if(!IsGuidValid(WishId)){WishId = Guid.NewGuid();}}
+	public Wish(System.Data.DataRowView rowView, DataViewRecordList table) : base (rowView,table){if(!IsGuidValid(WishId)){WishId = Guid.NewGuid();}}
 
 	public Wish(System.Data.DataRow row):base(row)
 	{
@@ -694,7 +694,7 @@ public partial class Wish : ScheduleRecordBase
 
 	#region Prioritization
 
-	public override TaskEditForm2 RecordPrioritizer
+	public override ITaskPriorityRules RecordPrioritizer
 	{
 		get
 		{
@@ -749,7 +749,7 @@ public partial class Wish : ScheduleRecordBase
 		{ }
 	}
 
-	protected class WishPrioritizer: RecordDetailForm2
+	protected class WishPrioritizer: RecordPriorityManager
 	{
 		public WishPrioritizer()
 		{
@@ -785,7 +785,7 @@ public partial class Wish : ScheduleRecordBase
 	}
 
 	#region Child Wishes Associated type member functions.
-	public partial class ChildWishCollection : ContactBeliefCollection
+	public partial class ChildWishCollection : RecordCollection
 	{
 		public ChildWishCollection(Wish wish)
 		{
@@ -800,7 +800,7 @@ public partial class Wish : ScheduleRecordBase
 			return criteria;
 		}
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{return database.GetTables().GetWishTable();}
 
 		/// <summary>
@@ -827,7 +827,7 @@ public class MotivationWish : Wish
 
 	public MotivationWish (MotivationWish proto):base(proto){InitializeObject();}
 
-	public MotivationWish(System.Data.DataRowView dataRow, LimitedRiskRecord table) : base(dataRow,table){InitializeObject();}
+	public MotivationWish(System.Data.DataRowView dataRow, DataViewRecordList table) : base(dataRow,table){InitializeObject();}
 
 	public MotivationWish(System.Data.DataRow row):base(row){}
 	#endregion

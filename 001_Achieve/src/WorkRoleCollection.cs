@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// Work roles, with each row wrapped as a TimeChart record.
 /// </summary>
-public class WorkRoleCollection : LimitedRiskRecord
+public class WorkRoleCollection : DataViewRecordList
 {
   private ProjectDataSet _database;
 
@@ -62,7 +62,7 @@ public class WorkRoleCollection : LimitedRiskRecord
     set { _database = value; }
   }
 
-  public override AppointmentCollection DatabaseTable
+  public override IRecordTable DatabaseTable
   {
     get { return _database.Tables().WorkRoles(); }
   }

@@ -50,7 +50,7 @@ public class ContactRecord : ScheduleRecordBase
     /// <summary>
     /// Rows read from data get a new Guid only when their stored id is invalid; valid ids are kept.
     /// </summary>
-    public ContactRecord(DataRowView inputRow, LimitedRiskRecord source)
+    public ContactRecord(DataRowView inputRow, DataViewRecordList source)
         : base(inputRow, source)
     {
         if (!DataRecord.IsValidId(DateId))
@@ -175,7 +175,7 @@ public class ContactRecord : ScheduleRecordBase
         {
             DatabaseContext database = (DatabaseContext)cachedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null)
-                SetDatabaseTable((AppointmentCollection)database.GetTables().GetContactDates());
+                SetDatabaseTable((IRecordTable)database.GetTables().GetContactDates());
         }
     }
 
@@ -451,7 +451,7 @@ public class ContactRecordClone : ContactRecord
         InitializeClone();
     }
 
-    public ContactRecordClone(DataRowView inputRow, LimitedRiskRecord source)
+    public ContactRecordClone(DataRowView inputRow, DataViewRecordList source)
         : base(inputRow, source)
     {
         InitializeClone();

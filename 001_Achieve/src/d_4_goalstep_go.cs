@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Record list of goal steps that can be narrowed by goal, parent step and project; each filter
 /// also sets the default for new records.
 /// </summary>
-public class StepRecordList : ProjectItemsPage
+public class StepRecordList : DataViewRecordList
 {
 	public StepRecordList(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
@@ -265,7 +265,7 @@ public class StepRecordList : ProjectItemsPage
 	#endregion
 
 
-	public override AppointmentCollection DatabaseTable
+	public override IRecordTable DatabaseTable
 	{
 		get
 		{
@@ -291,7 +291,7 @@ public class StepRecord : GoalStep
 	}
 
 
-	public StepRecord (DataRowView view, LimitedRiskRecord list) : base (view, list)
+	public StepRecord (DataRowView view, DataViewRecordList list) : base (view, list)
 	{
 		InitializeRecord();
 	}

@@ -29,7 +29,7 @@ public class ActivityRecord : BenefitRecord
     /// </summary>
     /// <param name="rv">Row to initialize object from</param>
     /// <param name="cList">List to create object for</param>
-    public ActivityRecord(DataRowView rv, LimitedRiskRecord cList) : base(rv, cList)
+    public ActivityRecord(DataRowView rv, DataViewRecordList cList) : base(rv, cList)
     {
         Initialize();
     }
@@ -89,7 +89,7 @@ public class TaskRecord2 : Address
     /// </summary>
     /// <param name="rv">Row to initialize object from</param>
     /// <param name="cList">List to create object for</param>
-    public TaskRecord2(DataRowView rv, LimitedRiskRecord cList) : base(rv, cList)
+    public TaskRecord2(DataRowView rv, DataViewRecordList cList) : base(rv, cList)
     {
         Initialize();
     }

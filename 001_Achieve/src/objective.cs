@@ -61,7 +61,7 @@ public class Objective : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">data row view from which the data will be populated</param>
     /// <param name="dbView">view the data row view belongs to</param>
-	public Objective(DataRowView dataRowView, LimitedRiskRecord dbView) : base(dataRowView, dbView)
+	public Objective(DataRowView dataRowView, DataViewRecordList dbView) : base(dataRowView, dbView)
 	{
 		// Records built from an existing row keep the id stored in that row; only rows without an
 		// id get a new GUID.
@@ -485,7 +485,7 @@ public class Objective : ScheduleRecordBase
             ProjectDataSet db = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (db != null)
             {
-                SetDatabaseTable((AppointmentCollection) ((DatabaseContext) db).GetTables().GetObjectiveTable());
+                SetDatabaseTable((IRecordTable) ((DatabaseContext) db).GetTables().GetObjectiveTable());
             }
         }
     }
@@ -547,7 +547,7 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// choser of a prioritizer logic object based on context 
     /// </summary>
-    public override TaskEditForm2 RecordPrioritizer
+    public override ITaskPriorityRules RecordPrioritizer
     {
         get
         {
@@ -560,7 +560,7 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// priotirizer object encapsulating the logic of relationship checks and select criteria setting
     /// </summary>
-    protected class ObjectivePrioritizer : RecordDetailForm2
+    protected class ObjectivePrioritizer : RecordPriorityManager
     {
         public ObjectivePrioritizer ()
         {
@@ -1157,7 +1157,7 @@ public class Objective : ScheduleRecordBase
 	/// <summary>
 	/// collection of the child objectives of an objective
 	/// </summary>
-	public class ChildObjectiveCollection : ContactBeliefCollection
+	public class ChildObjectiveCollection : RecordCollection
 	{
 		public ChildObjectiveCollection(Objective parentObjective)
 		{
@@ -1176,7 +1176,7 @@ public class Objective : ScheduleRecordBase
 		}
 
 
-		public override AppointmentCollection GetTable()
+		public override IRecordTable GetTable()
 		{
 			return database.GetTables().GetObjectiveTable();
 		}

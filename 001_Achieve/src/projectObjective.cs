@@ -11,7 +11,7 @@ public class ProjectObjective : Objective
 	/// </summary>
 	/// <param name="dataRowView">data row view from which the data will be populated</param>
 	/// <param name="dbView">view the data row view belongs to</param>
-	public ProjectObjective(DataRowView dataRowView, LimitedRiskRecord dbView) : base(dataRowView, dbView)
+	public ProjectObjective(DataRowView dataRowView, DataViewRecordList dbView) : base(dataRowView, dbView)
 	{
 	}
 

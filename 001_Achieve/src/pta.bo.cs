@@ -216,7 +216,7 @@ public class ConstrainedDate
 /// Snapshots a task's expected effort and cost values when it is built, so Undo can restore them
 /// and Redo can put back the values captured at Undo time.
 /// </summary>
-public	class ExpectedEffortUndoCommand : DateRangeForm
+public	class ExpectedEffortUndoCommand : UndoAction
 {
 	private TaskRecord m_MainInstance;
 
@@ -333,7 +333,7 @@ public	class ExpectedEffortUndoCommand : DateRangeForm
 /// Undoes a change to a project's result area together with its parent project, since both are
 /// captured and restored as one step.
 /// </summary>
-public class ResultAreaUndoCommand : DateRangeForm
+public class ResultAreaUndoCommand : UndoAction
 {
 	private ProjectRecord3 m_MainInstance;
 	private object m_OldResultAreaId;
@@ -398,7 +398,7 @@ public class ResultAreaUndoCommand : DateRangeForm
 /// <summary>
 /// Undoes a change to a project's actuals: status, cost, effort, dates and effort remaining.
 /// </summary>
-public class ActualsUndoCommand : DateRangeForm
+public class ActualsUndoCommand : UndoAction
 {
 	private ProjectRecord3 m_MainInstance;
 	private WebSite m_AdjOldEffortLeft;

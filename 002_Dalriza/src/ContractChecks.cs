@@ -27,7 +27,7 @@ public sealed class ContractChecks
 		if (!condition)
 		{
 			string s = string.Format(StringDecryptor.Decrypt("ᒲᒪᒻᒰᒑᓤᒙᓦᒕᓤᒚᓦᒒᒖᓤᒛᓦ"), argumentName ?? StringDecryptor.Decrypt(""), value?.ToString() ?? StringDecryptor.Decrypt("ᓗᓞᓕᓕ"), message);
-			ErrorHandler.ThrowWithContext(-1, new ArgumentException(ErrorHandler.GetErrorCode()), s);
+			ErrorHandler.ThrowWithContext(-1, new ArgumentException(ErrorHandler.GetErrorCode().ToString()), s);
 			return;
 		}
 	}
@@ -37,7 +37,7 @@ public sealed class ContractChecks
 		if (!condition)
 		{
 			string message = string.Format(StringDecryptor.Decrypt("ᒲᒪᒻᒰᒑᓤᒙᓦᒕᓤᒚᓦᒒ"), argumentName ?? StringDecryptor.Decrypt(""), value?.ToString() ?? StringDecryptor.Decrypt("ᓗᓞᓕᓕ"));
-			ErrorHandler.ThrowWithContext(-1, new ArgumentException(ErrorHandler.GetErrorCode()), message);
+			ErrorHandler.ThrowWithContext(-1, new ArgumentException(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -47,7 +47,7 @@ public sealed class ContractChecks
 		if (value == null)
 		{
 			string text = string.Format(StringDecryptor.Decrypt("ᒷᓞᓕᓕᒪᒻᒰᒑᓤᒙᓦᒒᒖᓤᒚᓦ"), argumentName ?? StringDecryptor.Decrypt(""), message);
-			ErrorHandler.ThrowWithContext(-1, new ArgumentNullException(ErrorHandler.GetErrorCode()), text);
+			ErrorHandler.ThrowWithContext(-1, new ArgumentNullException(ErrorHandler.GetErrorCode().ToString()), text);
 			return;
 		}
 	}
@@ -57,7 +57,7 @@ public sealed class ContractChecks
 		if (value == null)
 		{
 			string text = string.Format(StringDecryptor.Decrypt("ᒷᓞᓕᓕᒪᒻᒰᒑᓤᒙᓦᒒ"), argumentName ?? StringDecryptor.Decrypt(""));
-			ErrorHandler.ThrowWithContext(-1, new ArgumentNullException(ErrorHandler.GetErrorCode()), text);
+			ErrorHandler.ThrowWithContext(-1, new ArgumentNullException(ErrorHandler.GetErrorCode().ToString()), text);
 			return;
 		}
 	}
@@ -90,7 +90,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode()), message);
+			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -120,7 +120,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode(), cause), message);
+			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode().ToString(), cause), message);
 			return;
 		}
 	}
@@ -146,7 +146,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode()), StringDecryptor.Decrypt("ᒹᓛᓎᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒹᓛᓎᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}
@@ -172,7 +172,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode()), message);
+			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -198,7 +198,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode(), cause), message);
+			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode().ToString(), cause), message);
 			return;
 		}
 	}
@@ -224,7 +224,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode()), StringDecryptor.Decrypt("ᒹᓘᓜᓝᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒹᓘᓜᓝᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}
@@ -250,7 +250,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantFailure(ErrorHandler.GetErrorCode()), message);
+			ErrorHandler.ThrowWithContext(-1, new InvariantFailure(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -276,7 +276,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantFailure(ErrorHandler.GetErrorCode(), cause), message);
+			ErrorHandler.ThrowWithContext(-1, new InvariantFailure(ErrorHandler.GetErrorCode().ToString(), cause), message);
 			return;
 		}
 	}
@@ -302,7 +302,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantFailure(ErrorHandler.GetErrorCode()), StringDecryptor.Decrypt("ᒲᓗᓟᓊᓛᓒᓊᓗᓝᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new InvariantFailure(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒲᓗᓟᓊᓛᓒᓊᓗᓝᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}
@@ -328,7 +328,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode()), message);
+			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -354,7 +354,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode(), cause), message);
+			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode().ToString(), cause), message);
 			return;
 		}
 	}
@@ -380,7 +380,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode()), StringDecryptor.Decrypt("ᒼᓝᓛᓘᓗᓐᒉᓊᓜᓜᓎᓛᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒼᓝᓛᓘᓗᓐᒉᓊᓜᓜᓎᓛᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}
@@ -410,7 +410,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode()), message);
+			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -436,7 +436,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode()), StringDecryptor.Decrypt("ᒪᓜᓜᓎᓛᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new AssertionFailure(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒪᓜᓜᓎᓛᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}

@@ -111,7 +111,7 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 	public virtual StoreFieldType GetStoreFieldType()
 	{
-		return StoreFieldType.z;
+		return StoreFieldType.Object;
 	}
 
 	#endregion
@@ -145,7 +145,7 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 	public virtual StoreFieldType GetSaveObjectFieldType()
 	{
-		return StoreFieldType.z;
+		return StoreFieldType.Object;
 	}
 
 	#endregion

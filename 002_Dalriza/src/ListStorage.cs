@@ -20,13 +20,13 @@ public class ListStorage : IFieldDataStore, IFieldDataLoader {
   }
 
   virtual public StoreFieldType GetStoreFieldType() {
-    StoreFieldType storeFieldType = StoreFieldType.z;
-    storeFieldType.a(true);
+    StoreFieldType storeFieldType = StoreFieldType.Object;
+    storeFieldType.IsArray = true;
     return storeFieldType;
   }
 
   virtual public object GetFieldData(String name, int fieldTitle, StoreFieldType fieldType) {
-    if (fieldType.d() && StoreFieldType.a(fieldType.a(), StoreFieldType.z)) {
+    if (fieldType.IsArray && fieldType.BaseType == StoreFieldType.Object) {
       if (mValue == null) {
         return null;
       }
@@ -48,7 +48,7 @@ public class ListStorage : IFieldDataStore, IFieldDataLoader {
       list = new ArrayList();
     }
     list.Clear();
-    if (fieldType.d() && StoreFieldType.a(fieldType.a(), StoreFieldType.z)) {
+    if (fieldType.IsArray && fieldType.BaseType == StoreFieldType.Object) {
       object[] usedData = (object[])fieldData;
       foreach(object value in usedData) {
         list.Add(value);

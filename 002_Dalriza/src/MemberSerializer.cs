@@ -66,8 +66,8 @@ public class MemberSerializer {
             curVal = this.GetValue(obj);
             object storedData = ObjectSerializer.ReadFieldValue(column, parserInfo, null);
 
-            val = alternativeDeserializer.LoadFieldData(storedData, column.Key, column.UniqueKey, column.Unid, curVal,
-                this.doesHaveStateData,
+            val = alternativeDeserializer.LoadFieldData(storedData, column.Name, column.Version, column.FieldType, curVal,
+                this.GetStoreType(),
                 this.hasOldValue);
         } else if (this.hasOldValue) {
             // Numeric fields are read with the current value passed in; other types report an
@@ -93,7 +93,7 @@ public class MemberSerializer {
         // Check to see if we're setting the raw version or a different version...
         bool fSet = true;
         if (obj is IExtraFieldHandler) {
-            fSet = ((IExtraFieldHandler)obj).SetMismatchedFieldVersionData(column.Key, column.FieldType, ref val);
+            fSet = ((IExtraFieldHandler)obj).SetMismatchedFieldVersionData(column.Name, column.Version, ref val);
         }
 
         if (fSet) {

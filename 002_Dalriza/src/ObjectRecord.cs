@@ -44,7 +44,7 @@ public class ObjectRecord
         _load = true;
     }
 
-    public virtual void Save(IStoreStructureSerializer storage, StoreFieldType layout)
+    public virtual void Save(IStoreStructureSerializer storage, StoreRecordOptions layout)
     {
         if (this.GetInstance() == null)
         {
@@ -122,7 +122,7 @@ public class ObjectRecord
         }
     }
 
-    public virtual object Load(IStoreStructureSerializer storage, StoreFieldType layout)
+    public virtual object Load(IStoreStructureSerializer storage, StoreRecordOptions layout)
     {
         // The descriptor must be read first, because creating the object and reading its fields
         // both depend on it.
@@ -224,7 +224,7 @@ public class ObjectRecord
         PersistentClass sid = ObjectSerializer.FindStoreAttribute(orig);
         if (sid!=null)
         {
-            this.SetValue(sid.StoreStructureInstanceId);
+            this.SetStoreStructure(sid.StorageTypeId);
         }
         else
         {
@@ -254,7 +254,7 @@ public class ObjectRecord
             storage.RegisterStoreStructureDescriptor(this.GetDescriptor(), true);
         }
 
-        this.SetValue(this.GetDescriptor().StoreStructureInstanceId);
+        this.SetStoreStructure(this.GetDescriptor());
     }
 
     protected virtual StoreStructureDescriptor CreateStoreStructureDescriptor(ObjectId2 id, IStoreStructureSerializer storage)

@@ -52,7 +52,7 @@ public class ObjectSerializer {
     public static void RestoreField(object o, StoreField f, ObjectRecord p, IStoreStructureSerializer sc, ref object state) {
         bool performAutomaticBinding = true;
         if (o is IObjectDataBinder) {
-            performAutomaticBinding = ((IObjectDataBinder) o).PerformAutomaticBinding(p.GetDescriptor(), f.Name, f.FieldType);
+            performAutomaticBinding = ((IObjectDataBinder) o).PerformAutomaticBinding(p.GetDescriptor(), f.Name, f.Version);
         }
         if (performAutomaticBinding) {
             Hashtable t = (Hashtable) state;
@@ -66,7 +66,7 @@ public class ObjectSerializer {
             } else {
                 object s = ReadFieldValue(f, sc, null);
                 if (o is IExtraFieldHandler) {
-                    ((IExtraFieldHandler) o).SetExtraFieldData(f.Name, f.FieldType, s);
+                    ((IExtraFieldHandler) o).SetExtraFieldData(f.Name, f.Version, s);
                 }
             }
         } else {
@@ -76,7 +76,7 @@ public class ObjectSerializer {
             // With an in-place load, the binder hands over an existing instance, and class fields
             // are filled into that instance instead of a new one being created.
             if (bo is IInPlaceLoader) {
-                performInPlaceLoad = ((IInPlaceLoader) bo).PerformInPlaceLoad(f.Name, f.FieldType, out data);
+                performInPlaceLoad = ((IInPlaceLoader) bo).PerformInPlaceLoad(f.Name, f.Version, out data);
             }
             object v = null;
             if (performInPlaceLoad) {
@@ -84,7 +84,7 @@ public class ObjectSerializer {
             } else {
                 v = ReadFieldValue(f, sc, null);
             }
-            bo.SetObjectData(p.GetDescriptor(), f.Name, f.FieldType, v, performInPlaceLoad);
+            bo.SetObjectData(p.GetDescriptor(), f.Name, f.Version, v, performInPlaceLoad);
         }
     }
     /// <summary>
@@ -100,7 +100,7 @@ public class ObjectSerializer {
         foreach (MemberSerializer mi in t.Values) {
             if (!l.ContainsKey(mi.Owner.Name)) {
                 if (ei != null) {
-                    hasValue = ei.InitializeMissingField(mi.Owner.Name, mi.Owner.FieldType, mi.IsPersisted);
+                    hasValue = ei.InitializeMissingField(mi.Owner.Name, mi.Owner.Version, mi.IsPersisted);
                     if (!hasValue) {
                         sc.GenerateException(new PersistenceException(
                             String.Format(StringDecryptor.Decrypt("ᒾᓗᓊᓋᓕᓎᒉᓝᓘᒉᓒᓗᓒᓝᓒᓊᓕᓒᓣᓎᒉᓖᓒᓜᓜᓒᓗᓐᒉᓏᓒᓎᓕᓍᒉᒐᓤᒙᓦᒐᒉᓏᓘᓛᒉᓝᓢᓙᓎᒉᒐᓤᒚᓦᒐ"), mi.Owner.Name, o.GetType().Name)), false);
@@ -119,24 +119,24 @@ public class ObjectSerializer {
     /// </summary>
     public static object ReadFieldValue(StoreField f, IStoreStructureSerializer sc, object state) {
         StoreFieldType t = f.FieldType;
-        if (t.IsPrimitive()) {
+        if (t.IsPrimitive) {
             StoreFieldType tbInt64 = f.FieldType;
-            return tbInt64.ReadPrimitive(sc);
+            return tbInt64.ReadValue(sc);
         }
         StoreFieldType tbString = f.FieldType;
-        if (tbString.IsDataTable()) {
+        if (tbString.IsString) {
             StoreFieldType tbDataTable = f.FieldType;
-            return tbDataTable.ReadDataTable(sc);
+            return tbDataTable.ReadString(sc);
         }
         StoreFieldType tbClass = f.FieldType;
-        if (tbClass.IsClass()) {
+        if (tbClass.IsObject) {
             if (state != null) {
                 sc.LoadExistingObject(state);
                 return state;
             } else {
                 return sc.LoadObject();
             }
-        } else if (f.FieldType.IsReference()) {
+        } else if (f.FieldType.IsNullable || f.FieldType.IsCustom) {
             return sc.LoadObject();
         }
         return null;
@@ -161,7 +161,7 @@ public class ObjectSerializer {
                 object[] att = t.GetCustomAttributes(typeof(PersistentClass), false);
                 foreach (object atb in att) {
                     PersistentClass attribute = (PersistentClass) atb;
-                    if (attribute.HasRecordId) {
+                    if (attribute.StorageTypeId != null) {
                         result = attribute;
                         break;
                     }
@@ -178,7 +178,7 @@ public class ObjectSerializer {
         ArrayList result = new ArrayList(attributes.Length);
 
         foreach (PersistentClass ra in attributes) {
-            if (ra.IsStored) {
+            if (ra.StoreInSubclass) {
                 result.Add(ra);
             }
         }
@@ -288,7 +288,7 @@ public class ObjectSerializer {
                     PersistedField fieldAttr = GetFieldAttribute(field);
                     if (fieldAttr != null) {
                         StoreField md = new StoreField(fieldAttr.Name);
-                        md.SetType(field.FieldType, fieldAttr.Size);
+                        md.SetType(field.FieldType, fieldAttr.Version);
                         ElementType elementAttr = GetReferenceAttribute(field);
                         // Only an ElementType target that implements IFieldDataStore changes the
                         // stored type. Any target type is still passed to MemberSerializer as the
@@ -299,7 +299,7 @@ public class ObjectSerializer {
                         }
                         System.Type converterType = elementAttr != null ? elementAttr.TargetType : null;
                         PersistedAttribute persistedAttr = GetPersistedAttribute(field);
-                        MemberSerializer mi = new MemberSerializer(md, field, converterType, persistedAttr != null, fieldAttr.IsOptional);
+                        MemberSerializer mi = new MemberSerializer(md, field, converterType, fieldAttr.IsOptional, persistedAttr != null);
                         // A stored name must be unique across the whole inheritance chain; a
                         // duplicate name throws instead of one member overriding the other.
                         if (members.ContainsKey(md.Name)) {
@@ -313,7 +313,7 @@ public class ObjectSerializer {
                     PersistedField fieldAttr = GetFieldAttribute(property);
                     if (fieldAttr != null) {
                         StoreField md = new StoreField(fieldAttr.Name);
-                        md.SetType(property.PropertyType, fieldAttr.Size);
+                        md.SetType(property.PropertyType, fieldAttr.Version);
                         ElementType elementAttr = GetReferenceAttribute(property);
                         if (elementAttr != null && typeof(IFieldDataStore).IsAssignableFrom(elementAttr.TargetType)) {
                             IFieldDataStore sf = (IFieldDataStore) Activator.CreateInstance(elementAttr.TargetType, true);
@@ -321,7 +321,7 @@ public class ObjectSerializer {
                         }
                         System.Type converterType = elementAttr != null ? elementAttr.TargetType : null;
                         PersistedAttribute persistedAttr = GetPersistedAttribute(property);
-                        MemberSerializer mi = new MemberSerializer(md, property, converterType, persistedAttr != null, fieldAttr.IsOptional);
+                        MemberSerializer mi = new MemberSerializer(md, property, converterType, fieldAttr.IsOptional, persistedAttr != null);
                         if (members.ContainsKey(md.Name)) {
                             throw new PersistenceException(String.Format(StringDecryptor.Decrypt("ᒯᓒᓎᓕᓍᒉᒐᓤᒙᓦᒐᒉᓒᓜᒉᓍᓎᓏᓒᓗᓎᓍᒉᓖᓞᓕᓝᓒᓙᓕᓎᒉᓝᓒᓖᓎᓜᒉᓒᓗᒉᓝᓢᓙᓎᒉᒐᓤᒚᓦᒐ"), md.Name, t.Name));
                         }

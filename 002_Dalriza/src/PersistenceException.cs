@@ -19,7 +19,7 @@ public class PersistenceException : ApplicationException
     {
     }
 
-    public static PersistenceException WithStreamContext(PersistenceException inner, FileStream stream)
+    public static PersistenceException WithStreamContext(PersistenceException inner, Stream stream)
     {
         PersistenceException result;
         try

@@ -68,7 +68,7 @@ public class PersistentArrayList : ISaveObjectSurrogate, IRealObjectProvider, IF
 
     public virtual StoreFieldType GetStoreFieldType()
     {
-        return StoreFieldType.Dynamic;
+        return StoreFieldType.Object;
     }
 
     public virtual object GetFieldData(string fieldName, int index, StoreFieldType type)
@@ -88,7 +88,7 @@ public class PersistentArrayList : ISaveObjectSurrogate, IRealObjectProvider, IF
 
     public virtual StoreFieldType GetSaveObjectFieldType()
     {
-        return StoreFieldType.Dynamic;
+        return StoreFieldType.Object;
     }
 
     public virtual object GetRealObject()

@@ -169,7 +169,7 @@ public class RecordTable : IRecordTable
 		{
 			// Indexes the imported row by hand only when the row index is detached from its table
 			// (as during a load) and the caller asks for it.
-			if (load_current_value && rowIndex != null && rowIndex.HasTable() == false)
+			if (load_current_value && rowIndex != null && rowIndex.HasTable == false)
 			{
 				DataRecord ir = ret as DataRecord;
 				if (ir != null)
@@ -308,7 +308,7 @@ public class RecordTable : IRecordTable
 
 			if (record != null)
 			{
-				record.PerformSearch(finder, searchProperties, null, null, search_id, search_arg,
+				record.PerformSearch((SearchContext)finder, searchProperties, null, null, search_id, search_arg,
 					part_id, context);
 			}
 		}

@@ -709,6 +709,26 @@ public struct StoreFieldType {
         }
     }
 
+    /// <summary>
+    /// A non-array integer, floating point or decimal type code.
+    /// </summary>
+    public bool IsNumeric {
+        get {
+            switch (this.rawCode & 127) {
+                case 1: case 5: case 6: case 9: case 10: case 11: case 12: case 13: case 15: case 16: case 17:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+    }
+
+    public bool IsBoolean {
+        get {
+            return (this.rawCode & 127) == 0;
+        }
+    }
+
     public bool IsDbNull {
         get {
             return (this.rawCode == 4);

@@ -23,12 +23,12 @@ namespace Dalriza.Model {
 
     [Persisted]
     [PersistedField("Values", 0)]
-    [ElementType(typeof(PreferenceItem))]
+    [ElementType(typeof(HashtableObjectStore))]
       private System.Collections.Hashtable mNameValuePairs
         = new System.Collections.Hashtable();
     [Persisted]
     [PersistedField("SubPreferences", 0)]
-    [ElementType(typeof(PreferenceItem))]
+    [ElementType(typeof(HashtableObjectStore))]
       private System.Collections.Hashtable mSubPreferences
         = new System.Collections.Hashtable();
 
@@ -121,7 +121,7 @@ namespace Dalriza.Model {
   	  	  LoadBinary(memStream, null);
   	  	  memStream.Close();
   		} catch(PersistenceException e) {
-  	  	  throw PersistenceException.a(e, memStream);
+  	  	  throw PersistenceException.WithStreamContext(e, memStream);
   		}
   	  }
      }
@@ -194,7 +194,7 @@ namespace Dalriza.Model {
             try {
                 LoadBinary(fs, binder);
             } catch(PersistenceException e) {
-                throw PersistenceException.a(e, fs);
+                throw PersistenceException.WithStreamContext(e, fs);
             } finally { fs.Close();}
          }
          else {
@@ -215,7 +215,7 @@ namespace Dalriza.Model {
       }
       
       public void Save(string file, bool binary){
-  	   String tmpFile=TempFileNamer.a();
+  	   String tmpFile=System.IO.Path.GetTempFileName();
   	   if (binary) {
   		System.IO.FileStream fs=new System.IO.FileStream(tmpFile,
   			System.IO.FileMode.Create,
@@ -283,7 +283,7 @@ namespace Dalriza.Model {
             mNameValuePairs[nvp.Name] = nvp;
           } catch (SerializationException) {
             mReadException=true;
-          } catch (v) {
+          } catch (ReportErrorBase) {
             mReadException=true;
           } catch (System.FormatException) {
             mReadException=true;

@@ -9,7 +9,7 @@ using lib = Dalriza.Record;
 namespace Dalriza.Achieve.Model
 {
 	[Serializable]
-	[ContactForm("{16B348BA-BF4F-4a4e-825C-3BED79BE4422}", 1, StoreStructureLayout.Text)]
+	[PersistentClass("{16B348BA-BF4F-4a4e-825C-3BED79BE4422}", 1, StoreStructureLayout.Text)]
 	public class AutomatedBackupSettings 
 	{
 		[SortableAvailability("BackupPath", SortableAvailability.AttacherSemantic.Text)]

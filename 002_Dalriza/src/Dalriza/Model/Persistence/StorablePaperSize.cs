@@ -4,7 +4,7 @@ using Dalriza.Model;
 
 namespace Dalriza.Model.Persistence
 {
-	[StoreClass("{5D303C8E-0E5A-4e98-9D75-B6AB65DFF353}", 1, StoreStructureLayout.Fixed)]
+	[PersistentClass("{5D303C8E-0E5A-4e98-9D75-B6AB65DFF353}", 1, StoreStructureLayout.Fixed)]
 	[Serializable]																				   
     public class StorablePaperSize 
 	{

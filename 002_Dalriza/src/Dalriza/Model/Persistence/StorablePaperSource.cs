@@ -11,7 +11,7 @@ namespace Dalriza.Model.Persistence
 	 /// <summary>
 	 /// The layout is fixed, so the persisted fields below must keep their order and tags.
 	 /// </summary>
-	 [StoreClassAttribute("{F2C670AE-26A7-4054-A00D-BBD68D9911F4}",1,StoreStructureLayout.Fixed)]
+	 [PersistentClass("{F2C670AE-26A7-4054-A00D-BBD68D9911F4}",1,StoreStructureLayout.Fixed)]
 	 [Serializable]
 	 public class StorablePaperSource
 		 {
