@@ -5,9 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Dalriza.Common;
 
-public partial class AchieveApplication : WishCollectionView
+public partial class AchieveApplication : ModelApplication
 {
-    private static FormattedLinkHost commandHandler;
+    private static AttributeCommandRouter commandHandler;
     private static string settingsFile;
     private static int launchCount;
     static bool mIsThreadExceptionSent;
@@ -23,22 +23,27 @@ public partial class AchieveApplication : WishCollectionView
     /// </summary>
     private string declinedDefaultFile = string.Empty;
 
+    static AchieveApplication()
+    {
+        commandHandler = new AttributeCommandRouter(typeof(AchieveApplication), null, null);
+    }
+
     /// <summary>
     /// Wires the lifecycle events to their handlers and sets the content path. The application is
     /// marked single-instance.
     /// </summary>
     public AchieveApplication()
     {
-        this.FirstUseStartUp += new WishCollectionView.QueryHandler(this.OnFirstUseStartUp);
-        this.CreateNewModel += new WishCollectionView.ActionHandler(this.OnCreateNewModel);
-        this.HelpRequested += new WishCollectionView.ActionHandler(this.ShowHelp);
-        this.TopicsRequested += new WishCollectionView.ActionHandler(this.ShowTopics);
-        this.SettingsRequested += new WishCollectionView.ActionHandler(this.OpenSettings);
-        this.StartupDocumentRequested += new WishCollectionView.QueryHandler(this.TryOpenStartupDocument);
-        this.SplashRequested += new WishCollectionView.QueryHandler(this.ShowSplash);
-        this.GetAllFormSettings += new WishCollectionView.ActionHandler(this.LoadFormSettings);
-        this.SaveAllFormSettings += new WishCollectionView.ActionHandler(this.SaveFormSettings);
-        this.MainFormRequested += new WishCollectionView.ActionHandler(this.EnsureHiddenForm);
+        this.FirstUseStartUp += new ModelApplication.QueryHandler(this.OnFirstUseStartUp);
+        this.CreateNewModel += new ModelApplication.ActionHandler(this.OnCreateNewModel);
+        this.HelpRequested += new ModelApplication.ActionHandler(this.ShowHelp);
+        this.TopicsRequested += new ModelApplication.ActionHandler(this.ShowTopics);
+        this.SettingsRequested += new ModelApplication.ActionHandler(this.OpenSettings);
+        this.StartupDocumentRequested += new ModelApplication.QueryHandler(this.TryOpenStartupDocument);
+        this.SplashRequested += new ModelApplication.QueryHandler(this.ShowSplash);
+        this.GetAllFormSettings += new ModelApplication.ActionHandler(this.LoadFormSettings);
+        this.SaveAllFormSettings += new ModelApplication.ActionHandler(this.SaveFormSettings);
+        this.MainFormRequested += new ModelApplication.ActionHandler(this.EnsureHiddenForm);
         base.SetContentPath(Path.Combine(Application.StartupPath, StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒱᓎᓕᓙᒗᓌᓑᓖ")));
         base.SetSingleInstance(true);
     }
@@ -47,9 +52,9 @@ public partial class AchieveApplication : WishCollectionView
     /// The static handler gets the first chance at a command. The base class routes it only when
     /// that handler does not handle it.
     /// </summary>
-    public override bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode code, object data)
+    public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode code, object data)
     {
-        bool handled = commandHandler.HandleCommand(this, command, code, data);
+        bool handled = commandHandler.Handle(this, command, code, data);
         if (!handled)
         {
             handled = base.RouteCommand(command, code, data);
@@ -57,9 +62,31 @@ public partial class AchieveApplication : WishCollectionView
         return handled;
     }
 
+    /// <summary>
+    /// A new user without a stored registration gets a temporary one for this build. A stored one,
+    /// expired or not, is kept, so the checks after this refuse an expired copy.
+    /// </summary>
+    private bool OnFirstUseStartUp()
+    {
+        if (!base.IsRegistered())
+        {
+            PreferenceSet registration = PreferenceSet.CreateTemporary(ViewFactory.CreateKey(516, 13400));
+            if (registration != null)
+            {
+                base.SetRegistration(registration);
+            }
+        }
+        return true;
+    }
+
+    private void OnCreateNewModel()
+    {
+        CreateNewDocument();
+    }
+
     public static void InitializeEngine() 
     {
-        ContactRecord2.Initialize(true, true);
+        BaseDocumentForm.RegisterCommandBindings(true, true);
     }
 
     public virtual bool CreateNewDocument()
@@ -87,7 +114,7 @@ public partial class AchieveApplication : WishCollectionView
             string defaultFile = base.Preferences.String(StringDecoder.Decode("ᒼᓝᓊᓛᓝᓞᓙᒘᒭᓎᓏᓊᓞᓕᓝᒯᓒᓕᓎᒵᓘᓌᓊᓝᓒᓘᓗᒛ"));
             if (defaultFile != path && path != declinedDefaultFile)
             {
-                DialogResult result = DialogHelper.ShowMessage(string.Format(StringDecoder.Decode("ᓀᓘᓞᓕᓍᒉᓢᓘᓞᒉᓕᓒᓔᓎᒉᓝᓘᒉᓞᓜᓎᒉᓤᒙᓦᒉᓊᓜᒉᓢᓘᓞᓛᒉᓍᓎᓏᓊᓞᓕᓝᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓍᓊᓝᓊᒉᓏᓒᓕᓎᒉᓝᓘᒉᓘᓙᓎᓗᒉᓠᓑᓎᓗᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓒᓜᒉᓕᓊᓞᓗᓌᓑᓎᓍᒨ"), path), StringDecoder.Decode("ᒾᓜᓎᒉᒪᓜᒉᒭᓎᓏᓊᓞᓕᓝᒉᒭᓊᓝᓊᒉᒯᓒᓕᓎᒨ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                DialogResult result = AppInfo.ShowMessage(string.Format(StringDecoder.Decode("ᓀᓘᓞᓕᓍᒉᓢᓘᓞᒉᓕᓒᓔᓎᒉᓝᓘᒉᓞᓜᓎᒉᓤᒙᓦᒉᓊᓜᒉᓢᓘᓞᓛᒉᓍᓎᓏᓊᓞᓕᓝᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓍᓊᓝᓊᒉᓏᓒᓕᓎᒉᓝᓘᒉᓘᓙᓎᓗᒉᓠᓑᓎᓗᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓒᓜᒉᓕᓊᓞᓗᓌᓑᓎᓍᒨ"), path), StringDecoder.Decode("ᒾᓜᓎᒉᒪᓜᒉᒭᓎᓏᓊᓞᓕᓝᒉᒭᓊᓝᓊᒉᒯᓒᓕᓎᒨ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 if (result == DialogResult.Yes)
                 {
                     base.Preferences.SetProperty(StringDecoder.Decode("ᒼᓝᓊᓛᓝᓞᓙᒘᒭᓎᓏᓊᓞᓕᓝᒯᓒᓕᓎᒵᓘᓌᓊᓝᓒᓘᓗᒛ"), path);
@@ -117,7 +144,7 @@ public partial class AchieveApplication : WishCollectionView
     {
         try
         {
-            DialogHelper.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓕᓒᓌᓎᓗᓜᓎᒖᓎᓡᓙᓒᓛᓎᓍᒗᓑᓝᓖ"));
+            AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓕᓒᓌᓎᓗᓜᓎᒖᓎᓡᓙᓒᓛᓎᓍᒗᓑᓝᓖ"));
         }
         catch
         {
@@ -126,12 +153,12 @@ public partial class AchieveApplication : WishCollectionView
 
     public static void ConfirmResetSettings()
     {
-        DialogResult result = DialogHelper.ShowMessage(StringDecoder.Decode("ᒽᓑᓊᓝᒉᓏᓎᓊᓝᓞᓛᓎᒉᓒᓜᒉᓘᓗᓕᓢᒉᓊᓟᓊᓒᓕᓊᓋᓕᓎᒉᓒᓗᒉᓝᓑᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒹᓛᓘᓍᓞᓌᓝᓒᓟᓒᓝᓢᒉᒼᓞᓒᓝᓎᒉᓎᓍᓒᓝᓒᓘᓗᒗᑳᓀᓘᓞᓕᓍᒉᓢᓘᓞᒉᓕᓒᓔᓎᒉᓝᓘᒉᓟᓒᓜᓒᓝᒉᓝᓑᓎᒉᓞᓙᓐᓛᓊᓍᓎᒉᓛᓎᓚᓞᓎᓜᓝᒉᓏᓘᓛᓖᒨ"), StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒹᓛᓘᓍᓞᓌᓝᓒᓟᓒᓝᓢᒉᒼᓞᓒᓝᓎ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+        DialogResult result = AppInfo.ShowMessage(StringDecoder.Decode("ᒽᓑᓊᓝᒉᓏᓎᓊᓝᓞᓛᓎᒉᓒᓜᒉᓘᓗᓕᓢᒉᓊᓟᓊᓒᓕᓊᓋᓕᓎᒉᓒᓗᒉᓝᓑᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒹᓛᓘᓍᓞᓌᓝᓒᓟᓒᓝᓢᒉᒼᓞᓒᓝᓎᒉᓎᓍᓒᓝᓒᓘᓗᒗᑳᓀᓘᓞᓕᓍᒉᓢᓘᓞᒉᓕᓒᓔᓎᒉᓝᓘᒉᓟᓒᓜᓒᓝᒉᓝᓑᓎᒉᓞᓙᓐᓛᓊᓍᓎᒉᓛᓎᓚᓞᓎᓜᓝᒉᓏᓘᓛᓖᒨ"), StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒹᓛᓘᓍᓞᓌᓝᓒᓟᓒᓝᓢᒉᒼᓞᓒᓝᓎ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
         if (result == DialogResult.Yes)
         {
             try
             {
-                DialogHelper.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓞᓙᓐᓛᓊᓍᓎᒖᓛᓎᓚᓞᓎᓜᓝᒖᓏᓘᓛᓖᒗᓑᓝᓖ"));
+                AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓞᓙᓐᓛᓊᓍᓎᒖᓛᓎᓚᓞᓎᓜᓝᒖᓏᓘᓛᓖᒗᓑᓝᓖ"));
             }
             catch
             {
@@ -159,7 +186,7 @@ public partial class AchieveApplication : WishCollectionView
 
     public void SaveStorage()
     {
-        base.Preferences.Save();
+        base.SavePreferences();
     }
 
     /// <summary>
@@ -228,7 +255,7 @@ public partial class AchieveApplication : WishCollectionView
 
     protected void OpenSettings()
     {
-        PreferenceSet model = new PreferenceSet(RecordViewList.GetText(settingsFile));
+        PreferenceSet model = new PreferenceSet(AppInfo.GetText(settingsFile));
         base.ShowModelDialog(model);
     }
 
@@ -253,13 +280,13 @@ public partial class AchieveApplication : WishCollectionView
             // give no warning.
             if (daysLeft > 0 && daysLeft < 10)
             {
-                DialogHelper.ShowMessage(string.Format(StringDecoder.Decode("ᓂᓘᓞᓛᒉᓝᓎᓖᓙᓘᓛᓊᓛᓢᒉᓛᓎᓐᓒᓜᓝᓛᓊᓝᓒᓘᓗᒉᓌᓘᓍᓎᒉᓠᓒᓕᓕᒉᓎᓡᓙᓒᓛᓎᒉᓒᓗᒉᓤᒙᓦᒉᓍᓊᓢᓜᒗᑳᒹᓕᓎᓊᓜᓎᒉᓛᓎᓐᓒᓜᓝᓎᓛᒉᓠᓒᓝᓑᒉᓢᓘᓞᓛᒉᓙᓎᓛᓖᓊᓗᓎᓗᓝᒉᓌᓘᓍᓎᒉᒑᓛᓎᓌᓎᓒᓟᓎᓍᒉᓟᓒᓊᒉᓎᓖᓊᓒᓕᒒᒉᓝᓘᒉᓊᓟᓘᓒᓍᒉᓍᓎᓕᓊᓢᓜᒗᑳᒲᓏᒉᓢᓘᓞᒉᓌᓊᓗᒐᓝᒉᓏᓒᓗᓍᒉᓢᓘᓞᓛᒉᓙᓎᓛᓖᓊᓗᓎᓗᓝᒉᓌᓘᓍᓎᒉᓙᓕᓎᓊᓜᓎᒉᓌᓘᓗᓝᓊᓌᓝᒉᒮᓏᓏᓎᓡᓒᓜᒉᒼᓞᓙᓙᓘᓛᓝᒉᓊᓝᒉᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓜᓞᓙᓙᓘᓛᓝ"), daysLeft), StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒽᓎᓖᓙᓘᓛᓊᓛᓢᒉᒻᓎᓐᓒᓜᓝᓛᓊᓝᓒᓘᓗᒉᒬᓘᓍᓎᒉᓀᓒᓕᓕᒉᒮᓡᓙᓒᓛᓎᒉᒼᓘᓘᓗ"));
+                AppInfo.ShowMessage(string.Format(StringDecoder.Decode("ᓂᓘᓞᓛᒉᓝᓎᓖᓙᓘᓛᓊᓛᓢᒉᓛᓎᓐᓒᓜᓝᓛᓊᓝᓒᓘᓗᒉᓌᓘᓍᓎᒉᓠᓒᓕᓕᒉᓎᓡᓙᓒᓛᓎᒉᓒᓗᒉᓤᒙᓦᒉᓍᓊᓢᓜᒗᑳᒹᓕᓎᓊᓜᓎᒉᓛᓎᓐᓒᓜᓝᓎᓛᒉᓠᓒᓝᓑᒉᓢᓘᓞᓛᒉᓙᓎᓛᓖᓊᓗᓎᓗᓝᒉᓌᓘᓍᓎᒉᒑᓛᓎᓌᓎᓒᓟᓎᓍᒉᓟᓒᓊᒉᓎᓖᓊᓒᓕᒒᒉᓝᓘᒉᓊᓟᓘᓒᓍᒉᓍᓎᓕᓊᓢᓜᒗᑳᒲᓏᒉᓢᓘᓞᒉᓌᓊᓗᒐᓝᒉᓏᓒᓗᓍᒉᓢᓘᓞᓛᒉᓙᓎᓛᓖᓊᓗᓎᓗᓝᒉᓌᓘᓍᓎᒉᓙᓕᓎᓊᓜᓎᒉᓌᓘᓗᓝᓊᓌᓝᒉᒮᓏᓏᓎᓡᓒᓜᒉᒼᓞᓙᓙᓘᓛᓝᒉᓊᓝᒉᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓜᓞᓙᓙᓘᓛᓝ"), daysLeft), StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒽᓎᓖᓙᓘᓛᓊᓛᓢᒉᒻᓎᓐᓒᓜᓝᓛᓊᓝᓒᓘᓗᒉᒬᓘᓍᓎᒉᓀᓒᓕᓕᒉᒮᓡᓙᓒᓛᓎᒉᒼᓘᓘᓗ"));
             }
             // Creates a marker file in the data folder once. Any I/O failure is ignored so startup
             // carries on.
             try
             {
-                string markerPath = Path.Combine(MetricSettingsPanel.GetDataFolder(), StringDecoder.Decode("ᓊᓛᓎᓐᒗᓍᓊᓝ"));
+                string markerPath = Path.Combine(GetDataFolder(), StringDecoder.Decode("ᓊᓛᓎᓐᒗᓍᓊᓝ"));
                 if (!File.Exists(markerPath))
                 {
                     FileStream stream = File.Create(markerPath);
@@ -367,7 +394,7 @@ public partial class AchieveApplication : WishCollectionView
 
     public static AchieveApplication DetailSyncEnabled
     {
-        get { return (AchieveApplication)WishCollectionView.Instance; }
+        get { return (AchieveApplication)ModelApplication.Instance; }
     }
 
     public MRUItemList RecentFiles

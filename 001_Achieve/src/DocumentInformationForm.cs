@@ -301,7 +301,7 @@ public class DocumentInformationForm : ContactRecord2
                     {
                         // Errors are reported rather than thrown, so savedSuccessful stays
                         // unchanged and the document bracket is still closed in the finally block.
-                        WishCollectionView.GetInstance().ReportException(e, true);
+                        ModelApplication.GetInstance().ReportException(e, true);
                     }
                 }
 				finally
@@ -325,7 +325,7 @@ public class DocumentInformationForm : ContactRecord2
 			}
 			catch (System.Exception ex)
 			{
-				WishCollectionView.GetInstance().ReportException(ex, true);
+				ModelApplication.GetInstance().ReportException(ex, true);
 			}
 		}
 		finally
@@ -496,7 +496,7 @@ public class DocumentInformationForm : ContactRecord2
 
 		if (helpTitle != null)
 		{
-			WishCollectionView.GetInstance().ShowApplicationHelp(helpTitle);
+			ModelApplication.GetInstance().ShowApplicationHelp(helpTitle);
 			return true;
 		}
 		

@@ -339,7 +339,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
 
     protected void LoadPreferences()
     {
-        Dalriza.Model.Preferences prefs = ((WishCollectionView)AchieveApplication.getInstance()).getPreferences();
+        Dalriza.Model.Preferences prefs = ModelApplication.GetInstance().Preferences;
         if (prefs.HasProperty(Dalriza.Common.FormLayout.KEY_DEFAULT_FIND_LAYOUT))
         {
             Dalriza.Common.FormLayout layout = (Dalriza.Common.FormLayout)prefs.GetProperty(Dalriza.Common.FormLayout.KEY_DEFAULT_FIND_LAYOUT);
@@ -421,7 +421,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     protected void SavePreferences()
     {
         // Save window and search settings.
-        Dalriza.Model.Preferences prefs = ((WishCollectionView)AchieveApplication.getInstance()).getPreferences();
+        Dalriza.Model.Preferences prefs = ModelApplication.GetInstance().Preferences;
         Dalriza.Common.FormLayout layout = new Dalriza.Common.FormLayout(0, this, LayoutDefaults.SettingChanging, LayoutDefaults.SettingChanged, LayoutDefaults.SetIfNotBound);
         prefs.SetProperty(Dalriza.Common.FormLayout.KEY_DEFAULT_FIND_LAYOUT, layout);
 

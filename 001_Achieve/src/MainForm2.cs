@@ -81,7 +81,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     private DockableWindow dockableWindow2;
 
     DocumentModel model;
-    WishCollectionView application;
+    ModelApplication application;
     bool wasMinimized;
     SchedulerView hotKeyPrimary;
     SchedulerView hotKeySecondary;
@@ -439,7 +439,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
         base.SetStatusBar(statusBar);
         RegisterCommands();
         SetUiModel(uiModel);
-        application = WishCollectionView.GetInstance();
+        application = ModelApplication.GetInstance();
 
         // The placeholder in the caption and customizer caption is swapped for the model's goal
         // word. A toolbar without this tool is left alone.
@@ -1002,7 +1002,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
                 return;
             }
         }
-        WishCollectionView.GetInstance().OpenMainForm(GetViewHours(), null, layout);
+        ModelApplication.GetInstance().OpenMainForm(GetViewHours(), null, layout);
     }
 
 

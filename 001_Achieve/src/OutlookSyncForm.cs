@@ -98,7 +98,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
         }
         catch (System.Exception exception)
         {
-            WishCollectionView.b(exception, false);
+            ModelApplication.GetInstance().ReportException(exception, false);
         }
 
         return string.Empty;
@@ -480,12 +480,12 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
     private void helpButton_Click(object obj, System.EventArgs ea)
     {
-        WishCollectionView.a().ShowApplicationHelp(StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᓑᓛᓘᓗᓒᓣᓊᓝᓒᓘᓗ"));
+        ModelApplication.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᓑᓛᓘᓗᓒᓣᓊᓝᓒᓘᓗ"));
     }
 
     private void form_HelpRequested(object obj, System.Windows.Forms.HelpEventArgs hlpevent)
     {
-        WishCollectionView.a().ShowApplicationHelp(StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᓑᓛᓘᓗᓒᓣᓊᓝᓒᓘᓗ"));
+        ModelApplication.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᓑᓛᓘᓗᓒᓣᓊᓝᓒᓘᓗ"));
     }
 
     private void viewLogLinkLabel_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

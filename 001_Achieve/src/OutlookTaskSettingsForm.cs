@@ -678,7 +678,7 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
 	/// </summary>
 	private void btnHelp_Click(object sender, System.EventArgs e)
 	{
-		WishCollectionView.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒪᓍᓟᓊᓗᓌᓎᓍᒸᓞᓝᓕᓘᓘᓔᒽᓊᓜᓔᒼᓢᓗᓌᒼᓎᓝ"));
+		ModelApplication.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒪᓍᓟᓊᓗᓌᓎᓍᒸᓞᓝᓕᓘᓘᓔᒽᓊᓜᓔᒼᓢᓗᓌᒼᓎᓝ"));
 	}
 
 	/// <summary>
@@ -687,6 +687,6 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
 	/// </summary>
 	private void btnHelp_HelpRequested(object sender, HelpEventArgs hlpevent)
 	{
-		WishCollectionView.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒪᓍᓟᓊᓗᓌᓎᓍᒸᓞᓝᓕᓘᓘᓔᒽᓊᓜᓔᒼᓢᓗᓌᒼᓎᓝ"));
+		ModelApplication.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒪᓍᓟᓊᓗᓌᓎᓍᒸᓞᓝᓕᓘᓘᓔᒽᓊᓜᓔᒼᓢᓗᓌᒼᓎᓝ"));
 	}
 }

@@ -5,8 +5,16 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 /// <summary>
-/// Empty marker type with no members.
+/// Starts the program: the object store's types and the commands, then the application on DocumentModel documents shown in
+/// MainForm2 windows.
 /// </summary>
 public class PlaceholderMarker
 {
+    public static void Run(string[] args)
+    {
+        TypeRegistry.RegisterAssembly(typeof(PlaceholderMarker).Assembly, null);
+        AchieveApplication.InitializeEngine();
+        AchieveApplication application = new AchieveApplication();
+        application.Run(args, typeof(DocumentModel), typeof(MainForm2));
+    }
 }

@@ -124,7 +124,7 @@ public partial class ProfileSelectionDialog : ProjectDetailForm3 {
     /// form event
     /// </summary>
     private void MainHelp_Click(object sender, HelpEventArgs e) {
-        WishCollectionView.GetInstance().ShowHelp();
+        ModelApplication.GetInstance().ShowHelp();
     }
 
     /// <summary>

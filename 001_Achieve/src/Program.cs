@@ -10,13 +10,13 @@ public class Program
         // ending the process unhandled.
         try
         {
-            DialogHelper.InitCommonControls();
+            AppInfo.InitCommonControls();
 
             PlaceholderMarker.Run(args);
         }
         catch (Exception e)
         {
-            RecordViewList.ShowMessageBox(Application.ProductName, Application.CompanyName, RecordViewList.FormatExceptionMessage(e), e, true);
+            AppInfo.ShowMessageBox(Application.ProductName, Application.CompanyName, AppInfo.FormatExceptionMessage(e), e, true);
         }
     }
 }

@@ -838,7 +838,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     {
       // Idle runs on the UI message loop, so exceptions are logged here instead of being allowed
       // to propagate.
-      WishCollectionView.Instance.LogException(objEx, true);
+      ModelApplication.Instance.LogException(objEx, true);
     }
   }
 

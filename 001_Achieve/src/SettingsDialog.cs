@@ -307,10 +307,10 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         }
     }
     private void OnHelpShowHelp(object sender, HelpEventArgs hlpevent) {
-        WishCollectionView.Instance.ShowApplicationHelp("options.htm");
+        ModelApplication.Instance.ShowApplicationHelp("options.htm");
     }
     private void OnHelpClick(object sender, System.EventArgs e) {
-        WishCollectionView.Instance.ShowApplicationHelp("options.htm");
+        ModelApplication.Instance.ShowApplicationHelp("options.htm");
     }
     private void turnEnabledCheck_CheckedChanged(object sender, System.EventArgs e) {
         if (turnEnabledCheck.Checked) {

@@ -229,7 +229,7 @@ public partial class TaskChooserForm : Form
 
 	private void OnHelpClick(object sender, EventArgs e)
 	{
-		WishCollectionView.a().ShowApplicationHelp(StringDecoder.Decode("ᒽᓊᓜᓔᒬᓑᓘᓘᓜᓎᓛᒼᓎᓝᓝᓒᓗᓐᓜ"));
+		ModelApplication.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒽᓊᓜᓔᒬᓑᓘᓘᓜᓎᓛᒼᓎᓝᓝᓒᓗᓐᓜ"));
 	}
 
 	private void OnResultAreasClick(object sender, EventArgs e)
@@ -248,7 +248,7 @@ public partial class TaskChooserForm : Form
 
 	private void OnHelpRequested(object sender, HelpEventArgs e)
 	{
-		WishCollectionView.a().ShowApplicationHelp(StringDecoder.Decode("ᒽᓊᓜᓔᒬᓑᓘᓘᓜᓎᓛᒼᓎᓝᓝᓒᓗᓐᓜ"));
+		ModelApplication.GetInstance().ShowApplicationHelp(StringDecoder.Decode("ᒽᓊᓜᓔᒬᓑᓘᓘᓜᓎᓛᒼᓎᓝᓝᓒᓗᓐᓜ"));
 	}
 
 	/// <summary>

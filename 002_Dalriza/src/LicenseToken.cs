@@ -102,7 +102,7 @@ sealed class LicenseToken
 						SetStatusCode(9);
 						return;
 					}
-					byte[] cbuf = AppInfo.a(iBuf, cklen, true, 9);
+					byte[] cbuf = AppInfo.ReverseFillRight(iBuf, cklen, true, 9);
 					if (cbuf == null) 
 					{
 						// 復号エラー
@@ -189,7 +189,7 @@ sealed class LicenseToken
 
 						if (IsActivated)
 						{
-							if (Support.b() < DateTime.Now)
+							if (Support.DateTime < DateTime.Now)
 							{
 								SetStatusCode(14);
 								return;
@@ -205,7 +205,7 @@ sealed class LicenseToken
 						}
 						if (IsActivated)
 						{
-							if (Support.b() < DateTime.Now)
+							if (Support.DateTime < DateTime.Now)
 							{
 								SetStatusCode(14);
 								return;
@@ -240,11 +240,11 @@ sealed class LicenseToken
 
 		bw.Write((int)FormatVersion);
 		bw.Write((byte)LicenseType);
-		bw.Write((long)Activation.a());
+		bw.Write((long)Activation.MSec);
 		bw.Write((bool)IsAvailable);
 		bw.Write((int)Nonce);
 		bw.Write((ushort)SizeLimit);
-		bw.Write((long)Maintenance.a());
+		bw.Write((long)Maintenance.MSec);
 		bw.Write((long)CreatedTicks);
 		bw.Write((long)IssuedTicks);
 		bw.Write((long)ExpiryTicks);
@@ -256,7 +256,7 @@ sealed class LicenseToken
 		bw.Write((byte[])Payload);
 		bw.Write((bool)IsActivated);
 
-		bw.Write((long)Support.a());
+		bw.Write((long)Support.MSec);
 		bw.Write((int)statusCode);
 		bw.Write((string)owner);
 		bw.Write((string)organization);
@@ -268,7 +268,7 @@ sealed class LicenseToken
 		// Deserialize reads it back from byte 8.
 		byte cksumvl = (byte)((Math.Abs(FormatInfo.a(255))) % 255);
 		dataHash = AppInfo.a(mBuf);
-		byte[] ckbuf = AppInfo.a(mBuf, cksumvl, true);
+		byte[] ckbuf = AppInfo.ReverseFillRight(mBuf, cksumvl, true);
 		long cksum = AppInfo.a(cksumvl, ckbuf);
 		// Final layout: 8-byte checksum, 1-byte value, then the encoded body, all Base64-encoded.
 		mStream = new MemoryStream();
@@ -429,10 +429,10 @@ sealed class LicenseToken
 	internal void ExtendExpiry(System.DateTime value)
 	{
 		IsActivated = true;
-		Support.b(value);
+		Support.DateTime = value;
 		// The new date is stored even if it is already past; in that case the token is also marked
 		// failed with status 14.
-		if (DateUtil.a() > value)
+		if (DateUtil.Now > value)
 		{
 			SetStatusCode(14);
 		}

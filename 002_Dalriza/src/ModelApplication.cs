@@ -1,0 +1,538 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Dalriza.Common;
+
+/// <summary>
+/// The application: one instance per process. It loads the preferences and the registration,
+/// raises the start-up events the program answers, opens a main form for each model through a
+/// ModelFormManager, routes the file commands and runs the message loop until the last model is
+/// gone.
+/// </summary>
+public class ModelApplication
+{
+    public delegate bool QueryHandler();
+    public delegate void ActionHandler();
+
+    /// <summary>
+    /// Raised after the preferences of a first start are loaded; false stops the start.
+    /// </summary>
+    public event QueryHandler FirstUseStartUp;
+    public event ActionHandler CreateNewModel;
+    public event ActionHandler HelpRequested;
+    public event ActionHandler TopicsRequested;
+    public event ActionHandler SettingsRequested;
+    /// <summary>
+    /// Opens the first document; false means no document could be opened, and the start stops.
+    /// </summary>
+    public event QueryHandler StartupDocumentRequested;
+    /// <summary>
+    /// False means the registration does not allow the program to run.
+    /// </summary>
+    public event QueryHandler SplashRequested;
+    public event ActionHandler GetAllFormSettings;
+    public event ActionHandler SaveAllFormSettings;
+    public event ActionHandler MainFormRequested;
+
+    private static ModelApplication instance;
+
+    private ModelFormManager formManager;
+    private Dalriza.Model.Preferences preferences = new Dalriza.Model.Preferences();
+    private string preferencesFile;
+    private bool firstTimeUse;
+    private PreferenceSet registration;
+    private CommandLineOptions startupOptions = new CommandLineOptions(new string[0]);
+    private string contentPath;
+    private bool singleInstance;
+    private Mutex instanceMutex;
+    private Form hiddenForm;
+    private EventHandler changed;
+
+    public ModelApplication()
+    {
+        instance = this;
+    }
+
+    public static ModelApplication Instance
+    {
+        get { return instance; }
+    }
+
+    public static ModelApplication GetInstance()
+    {
+        return instance;
+    }
+
+    /// <summary>
+    /// The folder of the user's preferences, registration and layouts; it is created when missing.
+    /// </summary>
+    public static string GetDataFolder()
+    {
+        string folder = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), Application.ProductName);
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    public void SetContentPath(string path)
+    {
+        contentPath = path;
+    }
+
+    public void SetSingleInstance(bool value)
+    {
+        singleInstance = value;
+    }
+
+    /// <summary>
+    /// Start-up, message loop and shut-down. Models are created as modelType and shown in forms
+    /// of mainFormType.
+    /// </summary>
+    public virtual void Run(string[] args, Type modelType, Type mainFormType)
+    {
+        Application.ThreadException += new ThreadExceptionEventHandler(OnThreadException);
+        startupOptions = new CommandLineOptions(args);
+        if (singleInstance)
+        {
+            bool created;
+            instanceMutex = new Mutex(true, Application.CompanyName + "." + Application.ProductName, out created);
+            if (!created)
+            {
+                // Another copy runs already; this one stops.
+                return;
+            }
+        }
+        try
+        {
+            string file = Path.Combine(GetDataFolder(), Application.ProductName + ".prefs");
+            firstTimeUse = !File.Exists(file);
+            LoadPreferences(file, false);
+            registration = new PreferenceSet(LicenseToken.LoadFromDisk(PreferenceSet.StorageId));
+            if (firstTimeUse && FirstUseStartUp != null && !FirstUseStartUp())
+            {
+                return;
+            }
+            if (GetAllFormSettings != null)
+            {
+                GetAllFormSettings();
+            }
+            if (SplashRequested != null && !SplashRequested())
+            {
+                ShowNotRegistered();
+                return;
+            }
+            if (MainFormRequested != null)
+            {
+                MainFormRequested();
+            }
+            formManager = new ModelFormManager(hiddenForm, modelType, mainFormType);
+            formManager.AddModelRemovedHandler(new ModelFormManager.ModelRemovedHandler(OnModelRemoved));
+            if (StartupDocumentRequested != null && !StartupDocumentRequested())
+            {
+                ShowNotRegistered();
+                return;
+            }
+            foreach (string fileName in startupOptions.Files())
+            {
+                OpenDocument(fileName, null, null);
+            }
+            if (formManager.ModelCount > 0)
+            {
+                Application.Run();
+            }
+        }
+        catch (Exception e)
+        {
+            HandleMainException(e);
+        }
+        finally
+        {
+            if (SaveAllFormSettings != null)
+            {
+                SaveAllFormSettings();
+            }
+            SavePreferences();
+            if (instanceMutex != null)
+            {
+                instanceMutex.ReleaseMutex();
+            }
+        }
+    }
+
+    private void ShowNotRegistered()
+    {
+        AppInfo.ShowMessage("The registration of this copy is missing, not valid or has expired. The program stops.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+    }
+
+    private void OnModelRemoved(object sender, ModelFormManager.ModelRemovedEventArgs e)
+    {
+        if (formManager.ModelCount == 0)
+        {
+            Application.ExitThread();
+        }
+    }
+
+    #region Models and documents
+
+    public IModel CreateModel(Type modelType)
+    {
+        return Activator.CreateInstance(modelType) as IModel;
+    }
+
+    /// <summary>
+    /// Opens a main form of formType (the default main form when null) on the model.
+    /// </summary>
+    public void AddModel(IModel model, Type formType)
+    {
+        OpenMainForm(model, formType, 0);
+    }
+
+    public Form OpenMainForm(IModel model, Type formType, int layout)
+    {
+        Form form = formManager.CreateModelForm(model, formType);
+        if (form != null)
+        {
+            form.Show();
+            form.Activate();
+        }
+        return form;
+    }
+
+    /// <summary>
+    /// A file that is open already gets its form activated; otherwise a new model opens it.
+    /// </summary>
+    public bool OpenDocument(string fileName, Type modelType, Type formType)
+    {
+        IModel model = formManager.FindModelAssociatedWithFile(fileName);
+        if (model != null)
+        {
+            ArrayList forms = new ArrayList();
+            formManager.GetFormList(model, forms);
+            if (forms.Count > 0)
+            {
+                ((Form)forms[0]).Activate();
+            }
+            return true;
+        }
+        model = modelType != null ? CreateModel(modelType) : formManager.CreateModel();
+        IModelFile file = model as IModelFile;
+        if (file == null || !file.OpenModel(fileName))
+        {
+            formManager.RemoveModelIfNotDisplayed(model);
+            return false;
+        }
+        AddModel(model, formType);
+        return true;
+    }
+
+    /// <summary>
+    /// File New, Open, Save, Save As and Exit, and the help and options commands.
+    /// </summary>
+    public virtual bool RouteCommand(CommandInfo command, CommandHandleCode code, object data)
+    {
+        long id = command.GetId();
+        if (id != (long)StandardCommands.FileNew && id != (long)StandardCommands.FileOpen && id != (long)StandardCommands.FileSave
+            && id != (long)StandardCommands.FileSaveAs && id != (long)StandardCommands.FileExit && id != (long)StandardCommands.HelpContents
+            && id != (long)StandardCommands.HelpIndex && id != (long)StandardCommands.ToolsOptions)
+        {
+            return false;
+        }
+        if (code != CommandHandleCode.Execute)
+        {
+            return true;
+        }
+        IModelFile active = ActiveModel() as IModelFile;
+        if (id == (long)StandardCommands.FileNew)
+        {
+            if (CreateNewModel != null)
+            {
+                CreateNewModel();
+            }
+        }
+        else if (id == (long)StandardCommands.FileOpen)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                if (dialog.ShowDialog() == DialogResult.OK && !OpenDocument(dialog.FileName, null, null))
+                {
+                    AppInfo.ShowMessage(dialog.FileName + " could not be opened.", Application.ProductName);
+                }
+            }
+        }
+        else if (id == (long)StandardCommands.FileSave || id == (long)StandardCommands.FileSaveAs)
+        {
+            IDocumentFile document = active as IDocumentFile;
+            if (document != null)
+            {
+                string fileName = document.FileName;
+                if (fileName == null || id == (long)StandardCommands.FileSaveAs)
+                {
+                    using (SaveFileDialog dialog = new SaveFileDialog())
+                    {
+                        fileName = dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : null;
+                    }
+                }
+                if (fileName != null)
+                {
+                    document.SaveModel(fileName);
+                }
+            }
+        }
+        else if (id == (long)StandardCommands.FileExit)
+        {
+            foreach (Form form in new ArrayList(Application.OpenForms))
+            {
+                if (form != hiddenForm)
+                {
+                    form.Close();
+                }
+            }
+        }
+        else if (id == (long)StandardCommands.HelpContents && HelpRequested != null)
+        {
+            HelpRequested();
+        }
+        else if (id == (long)StandardCommands.HelpIndex && TopicsRequested != null)
+        {
+            TopicsRequested();
+        }
+        else if (id == (long)StandardCommands.ToolsOptions && SettingsRequested != null)
+        {
+            SettingsRequested();
+        }
+        return true;
+    }
+
+    private IModel ActiveModel()
+    {
+        Form form = Form.ActiveForm;
+        IModel model = form != null ? formManager.GetFormModel(form) : null;
+        if (model == null && formManager.ModelCount > 0)
+        {
+            model = (IModel)formManager.Models[0];
+        }
+        return model;
+    }
+
+    #endregion
+
+    #region Preferences
+
+    public Dalriza.Model.Preferences Preferences
+    {
+        get { return preferences; }
+    }
+
+    public bool FirstTimeUse
+    {
+        get { return firstTimeUse; }
+    }
+
+    /// <summary>
+    /// Loads the preferences from the file; with zap, or when the file is missing, they start
+    /// empty. Later saves go to the same file.
+    /// </summary>
+    public virtual void LoadPreferences(string szFileName, bool bZap)
+    {
+        preferencesFile = szFileName;
+        if (bZap || !File.Exists(szFileName))
+        {
+            preferences.Clear();
+            return;
+        }
+        preferences.Load(szFileName, true, null);
+    }
+
+    public void SavePreferences()
+    {
+        if (preferencesFile != null)
+        {
+            preferences.Save(preferencesFile, true);
+        }
+    }
+
+    public CommandLineOptions StartupOptions
+    {
+        get { return startupOptions; }
+    }
+
+    public string GetLayoutFileName()
+    {
+        return Path.Combine(GetDataFolder(), Application.ProductName + ".layout");
+    }
+
+    #endregion
+
+    #region Registration
+
+    /// <summary>
+    /// The registration stored for this user; it is never null after Run has loaded it.
+    /// </summary>
+    public PreferenceSet Registration
+    {
+        get { return registration; }
+    }
+
+    public PreferenceSet Settings
+    {
+        get { return registration; }
+    }
+
+    /// <summary>
+    /// Replaces the stored registration and tells the changed handlers.
+    /// </summary>
+    public void SetRegistration(PreferenceSet value)
+    {
+        registration = value;
+        if (changed != null)
+        {
+            changed(this, EventArgs.Empty);
+        }
+    }
+
+    public void AddChangedHandler(EventHandler handler)
+    {
+        changed += handler;
+    }
+
+    public bool IsRegistered()
+    {
+        return registration != null && registration.IsValid();
+    }
+
+    /// <summary>
+    /// A purchased registration restricts the program to its edition; a temporary one shows all
+    /// of it.
+    /// </summary>
+    public bool IsEditionRestricted()
+    {
+        return registration != null && !registration.IsTemporary();
+    }
+
+    /// <summary>
+    /// The build key the registration was issued for; 0 without one.
+    /// </summary>
+    public int GetBuildKey()
+    {
+        return registration != null ? registration.GetBuildKey() : 0;
+    }
+
+    #endregion
+
+    #region Forms, dialogs and help
+
+    public Form HiddenForm
+    {
+        get { return hiddenForm; }
+        set { hiddenForm = value; }
+    }
+
+    /// <summary>
+    /// Shows the model's values in a modal property dialog.
+    /// </summary>
+    public void ShowModelDialog(object model)
+    {
+        using (Form dialog = new Form())
+        {
+            PropertyGrid grid = new PropertyGrid();
+            grid.Dock = DockStyle.Fill;
+            grid.SelectedObject = model;
+            dialog.Controls.Add(grid);
+            dialog.Text = Application.ProductName;
+            dialog.StartPosition = FormStartPosition.CenterParent;
+            dialog.ShowDialog();
+        }
+    }
+
+    public void ShowApplicationHelp(string topic)
+    {
+        if (contentPath != null && File.Exists(contentPath))
+        {
+            Help.ShowHelp(Form.ActiveForm, contentPath, HelpNavigator.Topic, topic);
+        }
+    }
+
+    #endregion
+
+    #region Exceptions
+
+    private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+    {
+        HandleThreadException(sender, e);
+    }
+
+    /// <summary>
+    /// Reports an exception of the message loop; true when it was reported.
+    /// </summary>
+    protected virtual bool HandleThreadException(object sender, ThreadExceptionEventArgs e)
+    {
+        ReportException(e.Exception, true);
+        return true;
+    }
+
+    protected virtual void HandleMainException(Exception e)
+    {
+        ReportException(e, false);
+    }
+
+    /// <summary>
+    /// Logs the exception and shows the exception dialog; canContinue shows its details.
+    /// </summary>
+    public void ReportException(Exception e, bool canContinue)
+    {
+        LogException(e, canContinue);
+        AppInfo.ShowMessageBox(Application.ProductName, Application.CompanyName, AppInfo.FormatExceptionMessage(e), e, canContinue);
+    }
+
+    public void LogException(Exception e, bool canContinue)
+    {
+        ErrorHandler.RecordFailure(e);
+    }
+
+    #endregion
+
+    /// <summary>
+    /// The command line: "/new" asks for a new document; other arguments are files to open.
+    /// </summary>
+    public class CommandLineOptions
+    {
+        private bool createNew;
+        private ArrayList files = new ArrayList();
+
+        public CommandLineOptions(string[] args)
+        {
+            foreach (string arg in args)
+            {
+                if (string.Compare(arg, "/new", true) == 0 || string.Compare(arg, "-new", true) == 0)
+                {
+                    createNew = true;
+                }
+                else
+                {
+                    files.Add(arg);
+                }
+            }
+        }
+
+        public bool CreateNew()
+        {
+            return createNew;
+        }
+
+        public string[] Files()
+        {
+            return (string[])files.ToArray(typeof(string));
+        }
+    }
+}
+
+/// <summary>
+/// A model whose file can be saved: the application's File Save and Save As use it.
+/// </summary>
+public interface IDocumentFile
+{
+    string FileName { get; }
+    bool SaveModel(string fileName);
+}
