@@ -215,12 +215,12 @@ public class SplashForm : ep
     public SplashForm()
     {
         // Called before the controls are built.
-        DialogHelper.h();
+        AppInfo.InitCommonControls();
 
         InitializeComponent();
 
         // Called after InitializeComponent so the components it uses already exist.
-        this.a(500);
+        this.CloseAfter(500);
     }
 
     protected override void Dispose(bool disposing)

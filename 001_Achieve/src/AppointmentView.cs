@@ -14,8 +14,13 @@ using Dalriza.Achieve.Model;
 
 public partial class AppointmentView : ChildViewBase
 {
+	public AppointmentView(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
 	private System.Windows.Forms.Panel panel1;
-	private ResultAreaRecordCollection grdItems;
+	private RecordGrid grdItems;
 	private System.Windows.Forms.Label lblFilter;
 	private GoalFilteredPrincipleList cboFilter;
 	private ResultAreaRecordList resultList;
@@ -30,12 +35,12 @@ public partial class AppointmentView : ChildViewBase
 	private bool filterChecked;
 	private double splitterPosition;
 
-	protected static FormattedLinkHost router = new FormattedLinkHost(typeof(AppointmentView), null, ChildViewBase.DefaultRoute);
+	protected static AttributeCommandRouter router = new AttributeCommandRouter(typeof(AppointmentView), null, ChildViewBase.DefaultRoute);
 	/// <summary>
 	/// All commands for this view go through the shared static router.
 	/// </summary>
-	public override bool RouteCommand(ProjectContact2 cmd, CommandHandleCode handleCode, object data) {
-		return router.RouteCommand(this, cmd, handleCode, data);
+	public override bool RouteCommand(CommandInfo cmd, CommandHandleCode handleCode, object data) {
+		return router.Handle(this, cmd, handleCode, data);
 	}
 
 	public override long GetCommandContextId() {
@@ -118,7 +123,7 @@ public partial class AppointmentView : ChildViewBase
 		}
 	}
 
-	protected override void UpdateDocumentViews(TaskSchedulePage refObj, DocumentChangeLevel level) {
+	protected override void UpdateDocumentViews(IView refObj, DocumentChangeLevel level) {
 		base.UpdateDocumentViews (refObj, level);
 		if(GetModel() != null) {
 			GetModel().UpdateDocumentViews(refObj, level);
@@ -154,7 +159,7 @@ public partial class AppointmentView : ChildViewBase
 			grdSchedule.Focus();
 	}
 
-	protected override ContactRecord2 CreateInformationForm(object handle, Record2 parent, bool allowEditing) {
+	protected override DocumentInformationForm CreateInformationForm(object handle, DataRecord parent, bool allowEditing) {
 		return new AppointmentInfoForm(GetModel(), (Guid)handle, allowEditing);
 	}
 
@@ -163,14 +168,14 @@ public partial class AppointmentView : ChildViewBase
 		GetModel().GetEnvironment().ApplyToPanel(panel1);
 	}
 
-    protected override void RowCellAppearanceHandler(object senders, ResultAreaRecordCollection.CellAppearanceArgs e)
+    protected override void RowCellAppearanceHandler(object senders, RecordGrid.RecordInsertEventArgs e)
     {
         base.RowCellAppearanceHandler(senders, e);
-        Metric3 item = e.GetListObject() as Metric3;
+        Metric3 item = e.Position as Metric3;
         // Colour is applied only when the row has that cell and the base view allows it.
-        if(item != null && e.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) && AllowColorInRowCellAppearance)
+        if(item != null && e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) && AllowColorInRowCellAppearance)
         {
-            e.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = Metric3.GetScheduleColor(item.ScheduleStatus, GetModel());
+            e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = Metric3.GetScheduleColor(item.ScheduleStatus, GetModel());
         }
     }
 
@@ -195,7 +200,7 @@ public partial class AppointmentView : ChildViewBase
 		this.cboFilter = new GoalFilteredPrincipleList();
 		this.lblFilter = new System.Windows.Forms.Label();
 		this.chkDraggableAppointments = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
-		this.grdItems = new ResultAreaRecordCollection();
+		this.grdItems = new RecordGrid();
 		this.sampleSchedule = new MetricChart();
 		this.pnlSplitTop = new System.Windows.Forms.Panel();
 		this.splitter1 = new System.Windows.Forms.Splitter();

@@ -7,18 +7,23 @@ using Infragistics.Win.UltraWinGrid;
 
 public class AvailabilityListForm : ChildViewBase
 {
-	private static FormattedLinkHost commandRouter;
+	public AvailabilityListForm(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
+	private static AttributeCommandRouter commandRouter;
 	private System.Windows.Forms.Panel headerPanel;
-	private ResultAreaRecordCollection detailGrid;
+	private RecordGrid detailGrid;
 	private System.Windows.Forms.Label titleLabel;
 	private GoalFilteredPrincipleList typeCombo;
 
 	static AvailabilityListForm()
 	{
-		commandRouter = new FormattedLinkHost(typeof(AvailabilityListForm), (CommandBinding)null, ChildViewBase.DefaultRoute);
+		commandRouter = new AttributeCommandRouter(typeof(AvailabilityListForm), (MethodInvokeHandler)null, ChildViewBase.DefaultRoute);
 	}
 
-	public override bool RouteCommand(ProjectContact2 handle, Dalriza.Command.CommandHandleCode route, object param)
+	public override bool RouteCommand(CommandInfo handle, Dalriza.Command.CommandHandleCode route, object param)
 	{
 		return commandRouter.Route(this, handle, route, param);
 	}
@@ -41,7 +46,7 @@ public class AvailabilityListForm : ChildViewBase
 		base.RefreshFilters();
 	}
 	
-	protected override void UpdateDocumentViews(TaskSchedulePage entities, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
+	protected override void UpdateDocumentViews(IView entities, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
 	{
 		base.UpdateDocumentViews(entities, changeLevel);
 		// TopParent can be null, so the change is forwarded to it only when present. The base
@@ -50,7 +55,7 @@ public class AvailabilityListForm : ChildViewBase
 			TopParent.OnDocumentChanged(entities, changeLevel);
 	}
 	
-	protected override ContactRecord2 CreateInformationForm(object recordId, Record2 record, bool newRecord) 
+	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool newRecord) 
 	{
 		// recordId must be a boxed Guid, otherwise the cast throws.
 		return new RecordDetailForm2(TopParent, (Guid)recordId, newRecord);
@@ -80,7 +85,7 @@ public class AvailabilityListForm : ChildViewBase
 		this.headerPanel = new System.Windows.Forms.Panel();
 		this.typeCombo = new GoalFilteredPrincipleList();
 		this.titleLabel = new System.Windows.Forms.Label();
-		this.detailGrid = new ResultAreaRecordCollection();
+		this.detailGrid = new RecordGrid();
 		this.headerPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.typeCombo)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.detailGrid)).BeginInit();

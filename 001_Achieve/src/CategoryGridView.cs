@@ -20,7 +20,7 @@ public partial class CategoryGridView : ChildViewBase
     /// <summary>
     /// Child view listing categorized records in a grid with a filter bar.
     /// </summary>
-    public CategoryGridView()
+    public CategoryGridView(DocumentModel document) : base(document)
     {
         InitializeComponent();
 
@@ -31,9 +31,9 @@ public partial class CategoryGridView : ChildViewBase
     /// </summary>
     static CategoryGridView()
     {
-        m_RouterObject = new FormattedLinkHost(typeof(CategoryGridView), null, ChildViewBase.DefaultRoute);
+        m_RouterObject = new AttributeCommandRouter(typeof(CategoryGridView), null, ChildViewBase.DefaultRoute);
     }
-    public override bool RouteCommand(ProjectContact2 _Message, Dalriza.Command.CommandHandleCode _HandleProcedure, object _State)
+    public override bool RouteCommand(CommandInfo _Message, Dalriza.Command.CommandHandleCode _HandleProcedure, object _State)
     {
         return m_RouterObject.Route(this, _Message, _HandleProcedure, _State);
     }
@@ -78,7 +78,7 @@ public partial class CategoryGridView : ChildViewBase
     /// <summary>
     /// Appointment changes are forwarded only when an app runtime is attached.
     /// </summary>
-    protected override void UpdateDocumentViews(TaskSchedulePage _Source, DocumentChangeLevel _ChangeLevel)
+    protected override void UpdateDocumentViews(IView _Source, DocumentChangeLevel _ChangeLevel)
     {
         base.UpdateDocumentViews(_Source, _ChangeLevel);
 
@@ -91,7 +91,7 @@ public partial class CategoryGridView : ChildViewBase
     /// Factory method to create a custom form.
     /// </summary>
     /// <returns>nether null</returns>
-    protected override ContactRecord2 CreateInformationForm(object _RecordGUID, Record2 _ParentForm, bool _Creation)
+    protected override DocumentInformationForm CreateInformationForm(object _RecordGUID, DataRecord _ParentForm, bool _Creation)
     {
         // The record id passed in must be a Guid, or the cast throws.
         return new RecordDetailForm(GetAppRuntime(), (Guid)_RecordGUID, _Creation);
@@ -101,9 +101,9 @@ public partial class CategoryGridView : ChildViewBase
     /// otherwise the global defaults' category, otherwise the current database. This runs before
     /// the base handler.
     /// </summary>
-    protected override void RecordInsertedHandler(object _Sender, RecordDetailForm4 _Args)
+    protected override void RecordInsertedHandler(object _Sender, RecordInsertedEventArgs _Args)
     {
-        ResultArea SourceApt = _Args.Record as ResultArea;
+        ResultArea SourceApt = _Args.GetRecord() as ResultArea;
         if ((SourceApt != null) 
             && !Record2.IsExistent(SourceApt.CategoryId))
         {
@@ -151,7 +151,7 @@ public partial class CategoryGridView : ChildViewBase
     #region Component Designer generated code
     private void InitializeComponent()
     {
-        this.m_Grid = new ResultAreaRecordCollection();
+        this.m_Grid = new RecordGrid();
         this.m_TopPanel = new System.Windows.Forms.Panel();
         this.m_FilterCombo = new GoalFilteredPrincipleList();
         this.m_FilterLabel = new System.Windows.Forms.Label();
@@ -224,8 +224,8 @@ public partial class CategoryGridView : ChildViewBase
     }
     #endregion
 
-    private static FormattedLinkHost m_RouterObject;
-    private ResultAreaRecordCollection m_Grid;
+    private static AttributeCommandRouter m_RouterObject;
+    private RecordGrid m_Grid;
     private System.Windows.Forms.Panel m_TopPanel;
     private System.Windows.Forms.Label m_FilterLabel;
     private GoalFilteredPrincipleList m_FilterCombo;

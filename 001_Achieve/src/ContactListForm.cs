@@ -10,8 +10,13 @@ using Dalriza.Command;
 /// </summary>
 public class ContactListForm : ChildViewBase
 {
+	public ContactListForm(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
 	private System.Windows.Forms.Panel m_panToolbar;
-	private ResultAreaRecordCollection m_dsTable;
+	private RecordGrid m_dsTable;
 	private System.Windows.Forms.Label m_lblShowOptions;
 	private GoalFilteredPrincipleList m_cboShowingOptions;
 	private ResultAreaRecordList m_lstRecords;
@@ -35,7 +40,7 @@ public class ContactListForm : ChildViewBase
 		base.RefreshFilters();
 	}
 	
-	protected override void UpdateDocumentViews (TaskSchedulePage objDocument, DocumentChangeLevel eLevel)
+	protected override void UpdateDocumentViews (IView objDocument, DocumentChangeLevel eLevel)
 	{
 		base.UpdateDocumentViews (objDocument, eLevel);
 		// Task lists are refreshed only when the view is hosted in a container.
@@ -43,8 +48,8 @@ public class ContactListForm : ChildViewBase
 			this.Container.UpdateTaskLists(objDocument, eLevel);
 	}
 
-	protected override ContactRecord2 CreateInformationForm(
-		object aKey, Record2 objRecord, bool create)
+	protected override DocumentInformationForm CreateInformationForm(
+		object aKey, DataRecord objRecord, bool create)
 	{
 		// aKey must be a boxed Guid, or the cast throws InvalidCastException; objRecord is not
 		// used.
@@ -102,9 +107,9 @@ public class ContactListForm : ChildViewBase
     /// <summary>
     /// Routes the command.
     /// </summary>
-	public override bool RouteCommand(ProjectContact2 objCommand, Dalriza.Command.CommandHandleCode eAction, object o)
+	public override bool RouteCommand(CommandInfo objCommand, Dalriza.Command.CommandHandleCode eAction, object o)
 	{
-        return commandRouter.HandleCommand(this, objCommand, eAction, o);
+        return commandRouter.Handle(this, objCommand, eAction, o);
 	}
 
 	public override long GetCommandContextId()
@@ -123,7 +128,7 @@ public class ContactListForm : ChildViewBase
 		this.m_panToolbar = new System.Windows.Forms.Panel();
 		this.m_cboShowingOptions = new GoalFilteredPrincipleList();
 		this.m_lblShowOptions = new System.Windows.Forms.Label();
-		this.m_dsTable = new ResultAreaRecordCollection();
+		this.m_dsTable = new RecordGrid();
 		this.m_panToolbar.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.m_cboShowingOptions)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.m_dsTable)).BeginInit();
@@ -191,7 +196,7 @@ public class ContactListForm : ChildViewBase
 	/// One static router is shared by every ContactListForm instance; RouteCommand passes itself as
 	/// the target.
 	/// </summary>
-	protected static FormattedLinkHost commandRouter = new FormattedLinkHost(typeof(ContactListForm)
+	protected static AttributeCommandRouter commandRouter = new AttributeCommandRouter(typeof(ContactListForm)
 		, null
 		, ChildViewBase.DefaultRoute
 		);

@@ -1,6 +1,6 @@
-public class DocumentInformationForm : ContactRecord2
+public class DocumentInformationForm : BaseDocumentForm
 {
-	private static FormattedLinkHost ClientCommandTable;
+	private static AttributeCommandRouter ClientCommandTable;
 
 	private System.Collections.ArrayList SubFormInformationCollection;
 	private System.ComponentModel.Container components;
@@ -20,16 +20,16 @@ public class DocumentInformationForm : ContactRecord2
 
 	static DocumentInformationForm()
 	{
-		ClientCommandTable = new FormattedLinkHost(typeof(DocumentInformationForm), null, null);
+		ClientCommandTable = new AttributeCommandRouter(typeof(DocumentInformationForm), null, null);
 	}
 
 	/// <summary>
 	/// The class-level command table gets the first chance at a command; the base routing runs only
 	/// when the table does not handle it.
 	/// </summary>
-	protected override bool RouteFormCommand(ProjectContact2 commandTarget, Dalriza.Command.CommandHandleCode handleCode, object data)
+	protected override bool RouteFormCommand(CommandInfo commandTarget, Dalriza.Command.CommandHandleCode handleCode, object data)
 	{			
-		bool handled = ClientCommandTable.RouteCommand(this, commandTarget, handleCode, data);
+		bool handled = ClientCommandTable.Handle(this, commandTarget, handleCode, data);
 		if (!handled)
 			handled = base.RouteFormCommand(commandTarget, handleCode, data);
 		return handled;
@@ -120,7 +120,7 @@ public class DocumentInformationForm : ContactRecord2
 	}
 	#endregion
 
-	public override void RegisterRecordGrid(ResultAreaRecordCollection recordGrid)
+	public override void RegisterRecordGrid(RecordGrid recordGrid)
 	{
 		base.RegisterRecordGrid(recordGrid);
 		recordGrid.DisplaysRelatedRecordsWhenActivated(Document.GetDisplaysRelatedRecords());

@@ -11,8 +11,13 @@ using Dalriza.Command;
 /// this type goes through one shared static router.
 /// </summary>
 public class DocumentInformationView : ChildViewBase {
+	public DocumentInformationView(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
 	private System.Windows.Forms.Panel panel1;
-	private ResultAreaRecordCollection panel2;
+	private RecordGrid panel2;
 	private System.Windows.Forms.Label label1;
 	private GoalFilteredPrincipleList atSearchInput;
 	private ResultAreaRecordList resultAreaList;
@@ -22,12 +27,12 @@ public class DocumentInformationView : ChildViewBase {
 	/// Shared by every instance, so routes are set up once per type, falling back to the base
 	/// view's default route.
 	/// </summary>
-	protected static FormattedLinkHost CommandRouter = new FormattedLinkHost(typeof(DocumentInformationView), null, ChildViewBase.DefaultRoute);
+	protected static AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(DocumentInformationView), null, ChildViewBase.DefaultRoute);
 
 	protected override int InformationFormId {get { return 170; } }
 
-	public override bool RouteCommand(ProjectContact2 command, CommandHandleCode handleCode, Object state) {
-		return CommandRouter.a(this, command, handleCode, state);
+	public override bool RouteCommand(CommandInfo command, CommandHandleCode handleCode, Object state) {
+		return CommandRouter.Handle(this, command, handleCode, state);
 	}
 
 	protected override void RefreshFilters() {
@@ -37,7 +42,7 @@ public class DocumentInformationView : ChildViewBase {
 	/// <summary>
 	/// The base update runs first; the extra update is skipped while n() returns null.
 	/// </summary>
-	protected override void UpdateDocumentViews(TaskSchedulePage item, DocumentChangeLevel changeLevel) {
+	protected override void UpdateDocumentViews(IView item, DocumentChangeLevel changeLevel) {
 		base.UpdateDocumentViews(item, changeLevel);
 
 		if(n()!=null) {
@@ -45,7 +50,7 @@ public class DocumentInformationView : ChildViewBase {
 		}
 	}
 
-	protected override ContactRecord2 CreateInformationForm(Object key, Record2 mode, bool newWin) {
+	protected override DocumentInformationForm CreateInformationForm(Object key, DataRecord mode, bool newWin) {
 		// The key must be a boxed Guid, or the cast throws InvalidCastException.
 		return new RecordEditorForm(n(), (Guid)key, newWin);
 	}
@@ -64,7 +69,7 @@ public class DocumentInformationView : ChildViewBase {
         this.panel1 = new System.Windows.Forms.Panel();
         this.atSearchInput = new GoalFilteredPrincipleList();
         this.label1 = new System.Windows.Forms.Label();
-        this.panel2 = new ResultAreaRecordCollection();
+        this.panel2 = new RecordGrid();
         this.panel1.SuspendLayout();
         ((System.ComponentModel.ISupportInitialize)(this.atSearchInput)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.panel2)).BeginInit();

@@ -58,7 +58,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 		return true;
 	}
 
-	protected override void OnGridRowOpen(ResultAreaRecordCollection sender, Infragistics.Win.UltraWinGrid.UltraGridRow row)
+	protected override void OnGridRowOpen(RecordGrid sender, Infragistics.Win.UltraWinGrid.UltraGridRow row)
 	{
 		// Only double-opened rows from this view's own grid are handled; other grids are ignored.
 		if(sender == this.recordGrid)
@@ -97,7 +97,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 	#region Windows Form Designer generated code
 	private void InitializeComponent()
 	{
-		this.recordGrid = new ResultAreaRecordCollection();
+		this.recordGrid = new RecordGrid();
 		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
 		this.SuspendLayout();
 
@@ -133,7 +133,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 	#endregion
 
 	#region Private Data Members
-	ResultAreaRecordCollection recordGrid;
+	RecordGrid recordGrid;
 	GoalRecordSource goalRecordSource;
 	System.ComponentModel.IContainer components4;
 	#endregion

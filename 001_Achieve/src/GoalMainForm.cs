@@ -6,18 +6,18 @@ using Dalriza.Record;
 
 #region Main GoalMainForm
 public class GoalMainForm: DocumentInformationForm, AssociationRecord
-{   private static FormattedLinkHost commandHost;
+{   private static AttributeCommandRouter commandHost;
 
     //---------------------------------------------------------------------------
     //   Local Members
     //---------------------------------------------------------------------------
     protected override bool RouteFormCommand(
-		ProjectContact2 recipientForm,
+		CommandInfo recipientForm,
 		CommandHandleCode commandCode,
 		object commandParametersObject)
 	{			
 		// check for my strictly-local commands first!
-		bool bCommandHandled = commandHost.RouteFormCommand(
+		bool bCommandHandled = commandHost.Handle(
 			this, recipientForm, commandCode, commandParametersObject);
 		if (!bCommandHandled)
 			bCommandHandled = base.RouteFormCommand(recipientForm, commandCode, commandParametersObject);
@@ -31,7 +31,7 @@ public class GoalMainForm: DocumentInformationForm, AssociationRecord
     //   Construction / Destruction / Initialization
     //---------------------------------------------------------------------------
     static GoalMainForm()
-    {   commandHost = new FormattedLinkHost(typeof(GoalMainForm), (CommandBinding)null, (FormattedLinkHost)null);
+    {   commandHost = new AttributeCommandRouter(typeof(GoalMainForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
     }
     public GoalMainForm (
 		DocumentModel p_baseWindowInfo

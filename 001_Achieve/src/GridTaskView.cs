@@ -22,17 +22,22 @@ using Infragistics.Win.UltraWinTree;
 
 public partial class GridTaskView : ChildViewBase
 {
+	public GridTaskView(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
 	static GridTaskView()
 	{
 		classId = new Guid(StringDecoder.Decode("ᓤᒯᒯᒫᒫᒛᒬᒢᒙᒖᒪᒜᒜᒭᒖᒝᒜᒚᒛᒖᒢᒟᒭᒝᒖᒜᒟᒯᒡᒜᒭᒞᒫᒟᒞᒯᒝᓦ"));
 	
-		GridTaskView.typeDescriptor = new FormattedLinkHost(typeof(GridTaskView),null,ChildViewBase.DefaultRoute );
+		GridTaskView.typeDescriptor = new AttributeCommandRouter(typeof(GridTaskView),null,ChildViewBase.DefaultRoute );
 	}
 
-	public override bool RouteCommand(ProjectContact2 a_oCommand, Dalriza.Command.CommandHandleCode a_eHandleCode,
+	public override bool RouteCommand(CommandInfo a_oCommand, Dalriza.Command.CommandHandleCode a_eHandleCode,
 		object param)
 	{
-		return GridTaskView.typeDescriptor.RouteCommand(this,a_oCommand,a_eHandleCode,param);
+		return GridTaskView.typeDescriptor.Handle(this,a_oCommand,a_eHandleCode,param);
 	}
 
 	public override long GetCommandContextId()
@@ -324,7 +329,7 @@ public partial class GridTaskView : ChildViewBase
 		}
 	}
 
-	public override void SaveRecordViewFilterSnapshot(ContactDiscussion sv)
+	public override void SaveRecordViewFilterSnapshot(RecordGridFilter sv)
 	{
 		base.SaveRecordViewFilterSnapshot (sv);
 		
@@ -351,7 +356,7 @@ public partial class GridTaskView : ChildViewBase
 		base.RefreshFilters ();
 	}
 
-	protected override void UpdateDocumentViews(TaskSchedulePage on, DocumentChangeLevel or)
+	protected override void UpdateDocumentViews(IView on, DocumentChangeLevel or)
 	{
 		base.UpdateDocumentViews (on, or);
 
@@ -362,18 +367,18 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 
-	protected override ContactRecord2 CreateInformationForm(Object a_oData, Record2 a_oForm,
+	protected override DocumentInformationForm CreateInformationForm(Object a_oData, DataRecord a_oForm,
 		bool a_bModeSwith)
 	{
 		return new RecordDetailForm3(GetDocument(), (Guid)a_oData, a_bModeSwith);
 	}
 
 
-	protected override void RowCellAppearanceHandler(object on, ResultAreaRecordCollection.CellAppearanceArgs or)
+	protected override void RowCellAppearanceHandler(object on, RecordGrid.RecordInsertEventArgs or)
 	{
 		base.RowCellAppearanceHandler (on, or);
 
-		TaskRecord task				= (TaskRecord) or.GetData();
+		TaskRecord task				= (TaskRecord) or.Position;
 		if(task != null)
 		{
 			try
@@ -382,9 +387,9 @@ public partial class GridTaskView : ChildViewBase
 				// the next call looks it up again instead of using a stale index.
 				if(descriptionColumnIndex < 0)
 				{
-					descriptionColumnIndex	= or.GetRow().Band.Columns[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Index;
+					descriptionColumnIndex	= or.Row.Band.Columns[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Index;
 				}
-				InitStatusColumn(GetDocument(), task, or.GetRow().Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
+				InitStatusColumn(GetDocument(), task, or.Row.Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
 			}
 			catch
 			{
@@ -395,7 +400,7 @@ public partial class GridTaskView : ChildViewBase
 
 	protected override void GetRecordCellAppearancePriorityInfo(
 										bool calcSeg, 
-										Record2 rec, 
+										DataRecord rec, 
 										long appieid,
 										ref int pri,
 										ref bool com,
@@ -438,7 +443,7 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 
-	protected override void InitializeGridIconImages(ResultAreaRecordCollection a_oGrid)
+	protected override void InitializeGridIconImages(RecordGrid a_oGrid)
 	{
 		MainForm2 m		= GetParentForm() as MainForm2;
 		if(m == null)
@@ -457,7 +462,7 @@ public partial class GridTaskView : ChildViewBase
 	/// A task counts as having children if it has any child tasks. Other record types use the base
 	/// rule.
 	/// </summary>
-	protected override bool IsDeletingRecordWithChildren(Record2 a_oRec)
+	protected override bool IsDeletingRecordWithChildren(DataRecord a_oRec)
 	{
 		TaskRecord r		= a_oRec as TaskRecord;
 		if(r != null)
@@ -495,7 +500,7 @@ public partial class GridTaskView : ChildViewBase
 		// Only band 0 is scanned, so only top-level columns get the resource name list.
 		foreach(UltraGridColumn c in recordGrid.DisplayLayout.Bands[0].Columns)
 		{
-			ProjectGoalsForm k			= ResultAreaRecordCollection.GetColKey(c);
+			ProjectGoalsForm k			= RecordGrid.GetColKey(c);
 			if(k != null )
 			{
 				if(k.GetName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
@@ -507,7 +512,7 @@ public partial class GridTaskView : ChildViewBase
 		}
 	}
 
-	protected override void ApplyRecordViewFilter(ContactDiscussion fs)
+	protected override void ApplyRecordViewFilter(RecordGridFilter fs)
 	{
 		base.ApplyRecordViewFilter (fs);
 
@@ -584,7 +589,7 @@ public partial class GridTaskView : ChildViewBase
 		this.secondCheckBox = new UltraCheckEditor();
 		this.helpLabel = new System.Windows.Forms.Label();
 		this.thirdCheckBox = new UltraCheckEditor();
-		this.taskGrid = new ResultAreaRecordCollection();
+		this.taskGrid = new RecordGrid();
 		this.columnDropDown = new Infragistics.Win.UltraWinGrid.UltraDropDown();
 		this.dataSource = new Infragistics.Win.UltraWinDataSource.UltraDataSource(this.components2);
 		this.toolTip = new System.Windows.Forms.ToolTip(this.components2);
@@ -874,7 +879,7 @@ public partial class GridTaskView : ChildViewBase
 	/// </summary>
 	private void OnClosing(object a_oSender, System.ComponentModel.CancelEventArgs a_oArgs)
 	{
-		this.OnSetFocus(new ProjectContact2(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), 4083));
+		this.OnSetFocus(new CommandInfo(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), 4083));
 		a_oArgs.Cancel		= true;
 		recordGrid.Focus();
 	}
@@ -889,7 +894,7 @@ public partial class GridTaskView : ChildViewBase
 
 	private void param_querySet_InitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e)
 	{
-		ResultAreaRecordCollection grid				= (ResultAreaRecordCollection)sender;
+		RecordGrid grid				= (RecordGrid)sender;
 		// The drop-down is attached only if the grid layout actually contains that column, so
 		// layouts without it are left unchanged.
 		if(grid.DisplayLayout.Bands[0].Columns.Exists( StringDecoder.Decode("ᒪᓋᓋᓛᓎᓟᓒᓊᓝᓎᓍᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ") ))
@@ -980,12 +985,12 @@ public partial class GridTaskView : ChildViewBase
 	private UltraCheckEditor secondCheckBox;
 	private System.Windows.Forms.Label helpLabel;
 	private UltraCheckEditor thirdCheckBox;
-	private ResultAreaRecordCollection taskGrid;
+	private RecordGrid taskGrid;
 	private Infragistics.Win.UltraWinGrid.UltraDropDown columnDropDown;
 	private Infragistics.Win.UltraWinDataSource.UltraDataSource dataSource;
 	private System.Windows.Forms.ToolTip toolTip;
 
 	public static Guid classId;
-	public static FormattedLinkHost	typeDescriptor; 
+	public static AttributeCommandRouter	typeDescriptor; 
 	#endregion
 }

@@ -18,7 +18,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
 {
     #region ICommandHandler -----
 
-    public override bool RouteCommand(ProjectContact2 info, CommandHandleCode cmdAction, 
+    public override bool RouteCommand(CommandInfo info, CommandHandleCode cmdAction, 
         object cmdParam)
     {
         // The shared routing helper gets the command first, and the base class sees it only if the
@@ -168,7 +168,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     /// </summary>
     public void DetailSyncEnabled()
     {
-        ProjectContact2 ci = new ProjectContact2( StringDecoder.Decode("ᒷᓎᓠᒉᒹᓛᓘᓓᓎᓌᓝ"), 7L );
+        CommandInfo ci = new CommandInfo( StringDecoder.Decode("ᒷᓎᓠᒉᒹᓛᓘᓓᓎᓌᓝ"), 7L );
         ExecuteCommand( ci );
     }
 

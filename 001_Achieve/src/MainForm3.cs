@@ -12,7 +12,7 @@ using Infragistics.Win.UltraWinToolbars;
 
 #endregion
 
-public class MainForm3 : ColumnAttribute
+public class MainForm3 : ViewContainerForm
 {
 	// Construction
 
@@ -140,7 +140,7 @@ public class MainForm3 : ColumnAttribute
 		// 
 		this.theToolbarsManager.DesignerFlags = 1;
 		this.theToolbarsManager.DockWithinContainer = this;
-		this.theToolbarsManager.DockWithinContainerBaseType = typeof(ColumnAttribute);
+		this.theToolbarsManager.DockWithinContainerBaseType = typeof(ViewContainerForm);
 		this.theToolbarsManager.ShowFullMenusDelay = 500;
 		// 
 		// MainMenuBar

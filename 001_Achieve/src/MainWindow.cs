@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
 
-public class MainWindow : ColumnAttribute, IFindObjectDisplay {
+public class MainWindow : ViewContainerForm, IFindObjectDisplay {
 	private System.ComponentModel.IContainer components;
 	private UltraToolbarsManager _toolbarsManager;
 	private UltraToolbarsDockArea leftDockArea;
@@ -292,7 +292,7 @@ public class MainWindow : ColumnAttribute, IFindObjectDisplay {
             // 
             this._toolbarsManager.DesignerFlags = 1;
             this._toolbarsManager.DockWithinContainer = this;
-            this._toolbarsManager.DockWithinContainerBaseType = typeof(ColumnAttribute);
+            this._toolbarsManager.DockWithinContainerBaseType = typeof(ViewContainerForm);
             this._toolbarsManager.ShowFullMenusDelay = 500;
             ultraToolbar1.DockedColumn = 0;
             ultraToolbar1.DockedRow = 0;

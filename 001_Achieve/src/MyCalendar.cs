@@ -7,7 +7,7 @@ using Infragistics.Win.UltraWinToolbars;
 using Dalriza.Common.Layout;
 
 /// <summary> Child form with a main menu toolbar that hosts an appointment view. </summary>
-public class ToolbarHostForm : ColumnAttribute
+public class ToolbarHostForm : ViewContainerForm
 {
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarsManager;
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea leftDockArea;
@@ -176,7 +176,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 {
 	private System.Windows.Forms.Panel outerPanel;
 	private System.Windows.Forms.Panel gridPanel;
-	private ResultAreaRecordCollection recordGrid;
+	private RecordGrid recordGrid;
 	private System.ComponentModel.IContainer components;
 	private ResourceFilteredView springerLayout;
 	private BeliefCollection recordSource;
@@ -234,7 +234,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 		return true;
 	}
 
-	protected override void OnGridRowOpen( ResultAreaRecordCollection gridControl, UltraGridRow gridRow )
+	protected override void OnGridRowOpen( RecordGrid gridControl, UltraGridRow gridRow )
 	{
 		if( gridControl == recordGrid )
 		{
@@ -271,7 +271,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 	{
 		this.outerPanel = new System.Windows.Forms.Panel();
 		this.gridPanel = new System.Windows.Forms.Panel();
-		this.recordGrid = new ResultAreaRecordCollection();
+		this.recordGrid = new RecordGrid();
 		this.outerPanel.SuspendLayout();
 		this.gridPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();

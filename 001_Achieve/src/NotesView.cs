@@ -5,8 +5,13 @@ using System.Windows.Forms;
 using Dalriza.Achieve.EFL;
 using Dalriza.Achieve.Model;
 public partial class NotesView : ChildViewBase{
-protected static FormattedLinkHost Descriptor = new FormattedLinkHost(typeof(NotesView), null, global::ChildViewBase.DefaultRoute);public override bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handleCode, object parameter) {
-return Descriptor.a(this, command, handleCode, parameter);}public override long GetCommandContextId() {
+	public NotesView(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
+protected static AttributeCommandRouter Descriptor = new AttributeCommandRouter(typeof(NotesView), null, global::ChildViewBase.DefaultRoute);public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handleCode, object parameter) {
+return Descriptor.Handle(this, command, handleCode, parameter);}public override long GetCommandContextId() {
 return 10;}public override void NewItem() {
 NoteItem note=new NoteItem(n().a());
 CreateItemCommand command=new CreateItemCommand("使用以下模板插入笔记/Notes with Note Template", note);
@@ -81,7 +86,7 @@ base.ModelUpdated(level);
 koy=null;
 a();
 }
-protected override void UpdateDocumentViews(TaskSchedulePage view, Dalriza.Achieve.Model.DocumentChangeLevel level) {
+protected override void UpdateDocumentViews(IView view, Dalriza.Achieve.Model.DocumentChangeLevel level) {
 base.UpdateDocumentViews(view, level);
 if(n()!=null) {
 n().k(view, level);
@@ -109,8 +114,8 @@ else {
 SetSideBySide(false);
 }
 }
-protected override ContactRecord2 CreateInformationForm(object owner, Record2 record, bool isNew) {
-return new NoteRecordForm(n(), owner, isNew);}protected override void LoadLayoutData(PropertyBag settings) {
+protected override DocumentInformationForm CreateInformationForm(object owner, DataRecord record, bool isNew) {
+return new NoteRecordForm(n(), owner, isNew);}protected override void LoadLayoutData(Preferences settings) {
 base.LoadLayoutData(settings);
 if(settings.HasProperty("MyToDoFilter")) {
 noteFilter=(NoteItemFilter)settings.GetProperty("MyToDoFilter");
@@ -191,7 +196,7 @@ spltSpace.SplitPosition=height;
 }
 }
 }
-protected override void RowCellAppearanceHandler(object sender, ResultAreaRecordCollection.CellAppearanceArgs e) {
+protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e) {
 base.RowCellAppearanceHandler(sender, e);
 NoteItem note=e.a() as NoteItem;
 // Flag colouring applies only to note rows and only when colour is allowed.
@@ -233,7 +238,7 @@ ComboBinder.a(action.a().a(), action, rtbNote);
 }
 }
 [Resource(4294997296L, 4294997326L)]
-protected void FocusEditorForCommand(ProjectContact2 command) {
+protected void FocusEditorForCommand(CommandInfo command) {
 if(koy!=null) {
 ComboBinder.a(command.a(), rtbNote);
 }
@@ -252,7 +257,7 @@ UpdateNoteItemFilter();
 } } gridNotes.Focus();
 }
 private void OnGridInitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e) {
-ResultAreaRecordCollection grid=sender as ResultAreaRecordCollection;
+RecordGrid grid=sender as RecordGrid;
 if(grid.DisplayLayout.Bands[0].Columns.Exists("ToDoFilterString")) {
 grid.DisplayLayout.Bands[0].Columns["ToDoFilterString"].ValueList=cbxIsTodo;
 } }private void OnDropDownInitializeRow(object sender, Infragistics.Win.UltraWinGrid.InitializeRowEventArgs e) {
@@ -338,7 +343,7 @@ private Infragistics.Win.UltraWinGrid.UltraDropDown cbxIsTodo;
 private Infragistics.Win.UltraWinDataSource.UltraDataSource todoFlagDataSource;
 private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkDisplayBottomTextArea;
 private System.Windows.Forms.Panel panelNoteCategoryContainer;
-private ResultAreaRecordCollection gridNotes;
+private RecordGrid gridNotes;
 private System.Windows.Forms.Label lblCategory;
 private GoalFilteredPrincipleList cbxCategory;
 private System.Windows.Forms.Label lblTodoFilter;
@@ -379,7 +384,7 @@ lblTodoFilter=new System.Windows.Forms.Label();
 cbxCategory=new GoalFilteredPrincipleList();
 lblCategory=new System.Windows.Forms.Label();
 btnShowAllMemberNotes=new Infragistics.Win.Misc.UltraButton();
-gridNotes=new ResultAreaRecordCollection();
+gridNotes=new RecordGrid();
 panelTopMain=new System.Windows.Forms.Panel();
 panelBottomMain=new System.Windows.Forms.Panel();
 rtbNote=new ProjectTeamRole();

@@ -114,7 +114,7 @@ public class ProjectDetailForm3
 	/// <param name="grid"></param>
 	/// <param name="args"></param>
 	protected override void UpdateRowCellAppearance(
-		ResultAreaRecordCollection grid, ResultAreaRecordCollection.CellAppearanceArgs args)
+		RecordGrid grid, RecordGrid.RecordInsertEventArgs args)
 	{
 		base.UpdateRowCellAppearance(grid, args);
 		// Grids are matched by reference, so a grid that is neither of these two gets only the
@@ -199,10 +199,10 @@ public class ProjectDetailForm3
 	private void InitializeComponent()
 	{
 		_descriptionLabel = new System.Windows.Forms.Label();
-		_projectsGrid = new ResultAreaRecordCollection();
+		_projectsGrid = new RecordGrid();
 		_panelContainer = new System.Windows.Forms.Panel();
 		_tasksPanel = new System.Windows.Forms.Panel();
-		_tasksGrid = new ResultAreaRecordCollection();
+		_tasksGrid = new RecordGrid();
 		_tasksLabel = new System.Windows.Forms.Label();
 		_projectsPanel = new System.Windows.Forms.Panel();
 		_projectsLabel = new System.Windows.Forms.Label();
@@ -335,10 +335,10 @@ public class ProjectDetailForm3
 
 // Fields.
 	private System.Windows.Forms.Label _descriptionLabel;
-	private ResultAreaRecordCollection _projectsGrid;
+	private RecordGrid _projectsGrid;
 	private System.Windows.Forms.Panel _panelContainer;
 	private System.Windows.Forms.Panel _tasksPanel;
-	private ResultAreaRecordCollection _tasksGrid;
+	private RecordGrid _tasksGrid;
 	private System.Windows.Forms.Panel _projectsPanel;
 	private System.Windows.Forms.Label _projectsLabel;
 	private System.Windows.Forms.Label _tasksLabel;

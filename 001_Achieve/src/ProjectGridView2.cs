@@ -63,7 +63,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		return true;
 	}
 
-	protected override void OnGridRowOpen(ResultAreaRecordCollection sender, Infragistics.Win.UltraWinGrid.UltraGridRow row)
+	protected override void OnGridRowOpen(RecordGrid sender, Infragistics.Win.UltraWinGrid.UltraGridRow row)
 	{
 		// Rows that are not a Metric3 are ignored, so opening them does nothing.
 		if (sender == this.projectGrid)
@@ -95,7 +95,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 	#region Windows Form Designer generated code
 	private void InitializeComponent()
 	{
-		this.projectGrid = new ResultAreaRecordCollection();
+		this.projectGrid = new RecordGrid();
 		((System.ComponentModel.ISupportInitialize)(this.projectGrid)).BeginInit();
 		this.SuspendLayout();
 		// 
@@ -130,7 +130,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 	#endregion
 
 	#region Private Data Members
-	ResultAreaRecordCollection projectGrid;
+	RecordGrid projectGrid;
 
 	MetricCollection projectRecordSource;
 	#endregion

@@ -11,7 +11,7 @@ partial class Record2
     private System.Windows.Forms.Label thirdLabel;
     private GoalFilteredPrincipleList operatorCombo;
     private Infragistics.Win.Misc.UltraButton applyButton;
-    private ResultAreaRecordCollection grid;
+    private RecordGrid grid;
 
     /// <summary>
     /// This method is required for Windows Forms designer support.
@@ -35,7 +35,7 @@ partial class Record2
         this.thirdLabel = new System.Windows.Forms.Label();
         this.operatorCombo = new GoalFilteredPrincipleList();
         this.applyButton = new Infragistics.Win.Misc.UltraButton();
-        this.grid = new ResultAreaRecordCollection();
+        this.grid = new RecordGrid();
         this.headerPanel.SuspendLayout();
         this.toolbarPanel.SuspendLayout();
         ((System.ComponentModel.ISupportInitialize)(this.fieldCombo)).BeginInit();

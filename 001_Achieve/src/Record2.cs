@@ -7,17 +7,22 @@ using System.Windows.Forms;
 
 public partial class Record2 : ChildViewBase
 {
-    private static FormattedLinkHost formRegistry;
+	public Record2(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
+    private static AttributeCommandRouter formRegistry;
     private SearchCriteria currentFilter;
 
     static Record2()
     {
-        formRegistry = new FormattedLinkHost(typeof(Record2), null, ChildViewBase.DefaultRoute);
+        formRegistry = new AttributeCommandRouter(typeof(Record2), null, ChildViewBase.DefaultRoute);
     }
 
-    public override bool RouteCommand(ProjectContact2 hndlr, Dalriza.Command.CommandHandleCode code, Object parameter)
+    public override bool RouteCommand(CommandInfo hndlr, Dalriza.Command.CommandHandleCode code, Object parameter)
     {
-        return formRegistry.a(this, hndlr, code, parameter);
+        return formRegistry.Handle(this, hndlr, code, parameter);
     }
     public override long GetCommandContextId()
     {
@@ -49,7 +54,7 @@ public partial class Record2 : ChildViewBase
         this.OpenRecordForm(newFile, true);
     }
 
-    protected override void UpdateDocumentViews(TaskSchedulePage doc, DocumentChangeLevel level)
+    protected override void UpdateDocumentViews(IView doc, DocumentChangeLevel level)
     {
         base.UpdateDocumentViews(doc, level);
         if (this.n() != null)
@@ -89,12 +94,12 @@ public partial class Record2 : ChildViewBase
         }
     }
 
-    protected override ContactRecord2 CreateInformationForm(object item, Record2 parent, bool createNew)
+    protected override DocumentInformationForm CreateInformationForm(object item, DataRecord parent, bool createNew)
     {
         return new InformationForm(this.n(), item, createNew);
     }
 
-    protected override void LoadLayoutData(PropertyBag windowLayout)
+    protected override void LoadLayoutData(Preferences windowLayout)
     {
         base.LoadLayoutData(windowLayout);
 
@@ -107,7 +112,7 @@ public partial class Record2 : ChildViewBase
         }
     }
 
-    protected override void RowCellAppearanceHandler(object sender, ResultAreaRecordCollection.CellAppearanceArgs e)
+    protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e)
     {
         base.RowCellAppearanceHandler(sender, e);
         FileItemRecordWithDefaults file = e.a() as FileItemRecordWithDefaults;

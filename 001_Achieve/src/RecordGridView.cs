@@ -23,14 +23,14 @@ using Infragistics.Win.UltraWinDataSource;
 /// </summary>
 public partial class RecordGridView : ChildViewBase
 {
-	private static FormattedLinkHost commandHost;
+	private static AttributeCommandRouter commandHost;
 
 	static RecordGridView()
 	{
-		commandHost = new FormattedLinkHost(typeof(RecordGridView), (CommandBinding) null, ChildViewBase.DefaultRoute);
+		commandHost = new AttributeCommandRouter(typeof(RecordGridView), (CommandBinding) null, ChildViewBase.DefaultRoute);
 	}
 
-	public RecordGridView()
+	public RecordGridView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
 	}
@@ -41,9 +41,9 @@ public partial class RecordGridView : ChildViewBase
 	/// When implemented in a derived class this method should route a command
 	/// to the right place in the model.
 	/// </summary>
-	public override bool RouteCommand(ProjectContact2 view, Dalriza.Command.CommandHandleCode mode, object arg)
+	public override bool RouteCommand(CommandInfo view, Dalriza.Command.CommandHandleCode mode, object arg)
 	{
-		return commandHost.RouteCommand(this, view, mode, arg);
+		return commandHost.Handle(this, view, mode, arg);
 	}
 
 	/// <summary>
@@ -272,7 +272,7 @@ public partial class RecordGridView : ChildViewBase
 	/// <param name="record"></param>
 	/// <param name="forceNew"></param>
 	/// <returns></returns>
-	public override ContactRecord2 OpenRecordForm(Record2 record, bool forceNew)
+	public override DocumentInformationForm OpenRecordForm(DataRecord record, bool forceNew)
 	{
 		InformationRecord airec = record as InformationRecord;
 		if (airec != null)
@@ -366,7 +366,7 @@ public partial class RecordGridView : ChildViewBase
 	/// <param name="doc"></param>
 	/// <param name="changeLevel"></param>
 	[SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-	protected override void UpdateDocumentViews(TaskSchedulePage doc, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
+	protected override void UpdateDocumentViews(IView doc, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
 	{
 		base.UpdateDocumentViews(doc, changeLevel);
 
@@ -403,7 +403,7 @@ public partial class RecordGridView : ChildViewBase
 	/// </summary>
 	/// <param name="rec"></param>
 	/// <returns></returns>
-	protected override object GetIFRecordId(Record2 rec)
+	protected override object GetIFRecordId(DataRecord rec)
 	{
 		InformationRecord info = rec as InformationRecord;
 		if (info != null)
@@ -442,7 +442,7 @@ public partial class RecordGridView : ChildViewBase
 	/// or -1 if the user canceled the request
 	/// </summary>
 	/// <returns></returns>
-	protected int ChooseChildRecordType(ResultAreaDetailForm cmd, OutlineRecord parent, OutlineRecord record, ResultAreaRecordCollection tsm)
+	protected int ChooseChildRecordType(ResultAreaDetailForm cmd, OutlineRecord parent, OutlineRecord record, RecordGrid tsm)
 	{
 		int[] childTypes = null;
 
@@ -504,7 +504,7 @@ public partial class RecordGridView : ChildViewBase
 	/// </summary>
 	/// <param name="sender"></param>
 	/// <param name="e"></param>
-	protected override void RecordInsertedHandler(object sender, RecordDetailForm4 e)
+	protected override void RecordInsertedHandler(object sender, RecordInsertedEventArgs e)
 	{
 		// find the parent, if no parent, set a default.
 		OutlineRecord record = e.GetRecord() as OutlineRecord;
@@ -557,7 +557,7 @@ public partial class RecordGridView : ChildViewBase
 	/// </summary>
 	/// <param name="sender"></param>
 	/// <param name="e"></param>
-	protected override void RowCellAppearanceHandler(object sender, ResultAreaRecordCollection.CellAppearanceArgs e)
+	protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e)
 	{
 		// Base formatting comes first, so the schedule status colouring below replaces it for that
 		// cell.
@@ -566,18 +566,18 @@ public partial class RecordGridView : ChildViewBase
 		ListRecord task = e.GetRecord() as ListRecord;
 		if (task != null)
 		{
-			if (e.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
+			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				ProjectGridView.ApplyScheduleStatusAppearance( GetDocument(), task.GetProject(), e.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+				ProjectGridView.ApplyScheduleStatusAppearance( GetDocument(), task.GetProject(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
 			}
 		}
 
 		TaskRecord3 activity = e.GetRecord() as TaskRecord3;
 		if (activity != null)
 		{
-			if (e.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
+			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				GridTaskView.ApplyScheduleStatusAppearance( GetDocument(), activity.GetTask(), e.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+				GridTaskView.ApplyScheduleStatusAppearance( GetDocument(), activity.GetTask(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
 			}
 		}
 	}
@@ -649,7 +649,7 @@ public partial class RecordGridView : ChildViewBase
 
 	#endregion
 
-	protected override ContactRecord2 CreateInformationForm(object formId, Record2 record, bool forceNew)
+	protected override DocumentInformationForm CreateInformationForm(object formId, DataRecord record, bool forceNew)
 	{
 		InformationRecord info = record as InformationRecord;
 		if (info != null)
@@ -678,7 +678,7 @@ public partial class RecordGridView : ChildViewBase
 		}
 	}
 
-	protected override void GetRecordCellAppearancePriorityInfo(bool selected, Record2 record, long columnFlags, ref int priority, ref bool completed, ref bool highlighted, ref bool inactive, ref bool cancelled)
+	protected override void GetRecordCellAppearancePriorityInfo(bool selected, DataRecord record, long columnFlags, ref int priority, ref bool completed, ref bool highlighted, ref bool inactive, ref bool cancelled)
 	{
 		// For information records, completed is replaced by IsCompleted. Cancelled is set only for
 		// them and is otherwise left as the caller passed it.
@@ -898,7 +898,7 @@ public partial class RecordGridView : ChildViewBase
 		// auto-complete. The list is read once for each such column.
 		foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn col in recordGrid.DisplayLayout.Bands[0].Columns )
 		{
-			ProjectGoalsForm prop = ResultAreaRecordCollection.GetColumnProperty( col );
+			ProjectGoalsForm prop = RecordGrid.GetColumnProperty( col );
 			
 			if (prop != null && prop.GetValueType() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
 			{

@@ -18,7 +18,7 @@ partial class RecordGridView
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcNotActiveCheckBox;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcActiveCheckBox;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcRecoveryCheckBox;
-	private ResultAreaRecordCollection rdGrid;
+	private RecordGrid rdGrid;
 	private Infragistics.Win.UltraWinGrid.UltraDropDown dsDataSource;
 	private Infragistics.Win.UltraWinDataSource.UltraDataSource ultraDataSource;
 	private System.Windows.Forms.ToolTip gcTooltips;
@@ -51,7 +51,7 @@ partial class RecordGridView
 		this.gcNotActiveCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.gcActiveCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.gcRecoveryCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
-		this.rdGrid = new ResultAreaRecordCollection();
+		this.rdGrid = new RecordGrid();
 		this.dsDataSource = new Infragistics.Win.UltraWinGrid.UltraDropDown();
 		this.ultraDataSource = new Infragistics.Win.UltraWinDataSource.UltraDataSource(this.components);
 		this.gcTooltips = new System.Windows.Forms.ToolTip(this.components);
@@ -299,7 +299,7 @@ partial class RecordGridView
 	/// a grid column 
 	/// </summary>
 	/// <param name="grid"></param>
-	protected override void InitializeGridIconImages(ResultAreaRecordCollection grid)
+	protected override void InitializeGridIconImages(RecordGrid grid)
 	{
 		MainForm2 main = ApplicationMainWindow() as MainForm2;
 		if (main == null)
@@ -329,7 +329,7 @@ partial class RecordGridView
 	/// Configure the image for the "Completed" column. Use specific
 	/// images so that the text can also be centered between the images
 	/// </summary>
-	private void ConfigureCompletedColumn(ResultAreaRecordCollection grid)
+	private void ConfigureCompletedColumn(RecordGrid grid)
 	{
 		if (m_ImageList != null)
 		{
@@ -384,7 +384,7 @@ partial class RecordGridView
 	/// <param name="e"></param>
 	private void OnGridInitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e)
 	{
-		ResultAreaRecordCollection grid = (ResultAreaRecordCollection) sender;
+		RecordGrid grid = (RecordGrid) sender;
 
 		// Set the completed editor dropdown to a list that has images for importance
 		if (grid.DisplayLayout.Bands[0].Columns.Exists("ActualCommitmentStatus"))

@@ -5,7 +5,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
     /// commandHost gets the first chance at each command; the base form sees it only when
     /// commandHost reports it unhandled.
     /// </summary>
-    protected override bool RouteFormCommand(ProjectContact2 target, Dalriza.Command.CommandHandleCode code, System.Object parameter) {
+    protected override bool RouteFormCommand(CommandInfo target, Dalriza.Command.CommandHandleCode code, System.Object parameter) {
         bool handled = commandHost.a(this, target, code, parameter);
         if (handled == false) {
             return base.RouteFormCommand(target, code, parameter);
@@ -238,10 +238,10 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         this.ResumeLayout(false);
     }
     /// <summary>
-    /// One FormattedLinkHost is shared by every instance of this form.
+    /// One AttributeCommandRouter is shared by every instance of this form.
     /// </summary>
     static RecordMainForm2() {
-        commandHost = new FormattedLinkHost(typeof(RecordMainForm2), null, null);
+        commandHost = new AttributeCommandRouter(typeof(RecordMainForm2), null, null);
     }
 
     public class ChildFormContext : DetailRecordController {

@@ -9,7 +9,7 @@ using Dalriza.Model.Persistence;
 
 public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGridPage, AssociationRecord, IFindObjectDisplay
 {
-	public virtual bool RouteCommand( ProjectContact2 sender, Dalriza.Command.CommandHandleCode flags, object parameter )
+	public virtual bool RouteCommand( CommandInfo sender, Dalriza.Command.CommandHandleCode flags, object parameter )
 	{
 		return Router.RouteCommand( this, sender, flags, parameter );
 	}
@@ -1390,6 +1390,6 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	{
 		// The router is static and shared by every ScheduleView instance. RouteCommand relies on
 		// it being set before any command arrives.
-		Router	= new FormattedLinkHost( typeof( ScheduleView ), ( CommandBinding )null, ( FormattedLinkHost )null );
+		Router	= new AttributeCommandRouter( typeof( ScheduleView ), ( CommandBinding )null, ( AttributeCommandRouter )null );
 	}
 }

@@ -17,11 +17,16 @@ using Dalriza.Achieve.Model;
 
 public partial class StepListForm : ChildViewBase
 {
+	public StepListForm(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
 	/// <summary>
 	/// One command router per form type, built once and shared by every instance through
 	/// RouteCommand.
 	/// </summary>
-	private static FormattedLinkHost commandHandler;
+	private static AttributeCommandRouter commandHandler;
 
 	private System.ComponentModel.Container components;
 	private System.Windows.Forms.Panel toolbarControlPanel;
@@ -31,11 +36,11 @@ public partial class StepListForm : ChildViewBase
 	private UltraPopupControlContainer popupControlContainer1;
 	private UltraTree explorerBarContainer;
 	private System.Windows.Forms.Label optionsLabel;
-	private ResultAreaRecordCollection contentView;
+	private RecordGrid contentView;
 
 	static StepListForm()
 	{
-		commandHandler = new FormattedLinkHost(typeof(StepListForm), null, ChildViewBase.DefaultRoute);
+		commandHandler = new AttributeCommandRouter(typeof(StepListForm), null, ChildViewBase.DefaultRoute);
 	}
 
 	#region DataActionsInterface
@@ -47,7 +52,7 @@ public partial class StepListForm : ChildViewBase
 	/// <param name="handleCode">The handle code.</param>
 	/// <param name="state">The state.</param>
 	/// <returns></returns>
-	public override bool RouteCommand(ProjectContact2 cmd, CommandHandleCode handleCode, object state)
+	public override bool RouteCommand(CommandInfo cmd, CommandHandleCode handleCode, object state)
 	{
 		return commandHandler.DoRouteCommand(this, cmd, handleCode, state);
 	}
@@ -142,7 +147,7 @@ public partial class StepListForm : ChildViewBase
 	/// Initializes the grid icon images.
 	/// </summary>
 	/// <param name="gridIcons">The grid icons.</param>
-	protected override void InitializeGridIconImages(ResultAreaRecordCollection gridIcons)
+	protected override void InitializeGridIconImages(RecordGrid gridIcons)
 	{
 		MainForm2 mainForm = GetMainForm() as MainForm2;
 
@@ -170,7 +175,7 @@ public partial class StepListForm : ChildViewBase
         base.RefreshFilters();
     }
 
-	protected override void UpdateDocumentViews(TaskSchedulePage change, DocumentChangeLevel level)
+	protected override void UpdateDocumentViews(IView change, DocumentChangeLevel level)
 	{
 		base.UpdateDocumentViews(change, level);
 
@@ -191,7 +196,7 @@ public partial class StepListForm : ChildViewBase
         }
 	}
 
-	protected override void GetRecordCellAppearancePriorityInfo(bool forRow, Record2 rec, long columnId, ref int prio, ref bool done, ref bool deleted, ref bool multiple, ref bool open)
+	protected override void GetRecordCellAppearancePriorityInfo(bool forRow, DataRecord rec, long columnId, ref int prio, ref bool done, ref bool deleted, ref bool multiple, ref bool open)
 	{
 		ProjectRecord3 rinf = rec as ProjectRecord3;
 		// Column 460 and records that are not ProjectRecord3 keep the values passed in by the
@@ -213,7 +218,7 @@ public partial class StepListForm : ChildViewBase
 		}
 	}
 
-	protected override ContactRecord2 CreateInformationForm(object id, Record2 record, bool addToContainer)
+	protected override DocumentInformationForm CreateInformationForm(object id, DataRecord record, bool addToContainer)
 	{
 		// Throws if id is not a boxed Guid.
 		return new GoalMainForm(GetDocument(), (Guid)id, addToContainer);
@@ -255,7 +260,7 @@ public partial class StepListForm : ChildViewBase
 		GetDocument().GetContext().ApplyVisualStyles(toolbarControlPanel);
 	}
 
-    protected override bool IsDeletingRecordWithChildren(Record2 rec)
+    protected override bool IsDeletingRecordWithChildren(DataRecord rec)
     {
         ProjectRecord3 prj = rec as ProjectRecord3;
         if (prj != null)
@@ -313,7 +318,7 @@ public partial class StepListForm : ChildViewBase
 		popupControlContainer1 = new UltraPopupControlContainer(components);
 		explorerBarContainer = new UltraTree();
 		optionsLabel = new System.Windows.Forms.Label();
-		contentView = new ResultAreaRecordCollection();
+		contentView = new RecordGrid();
 		this.toolbarControlPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)this.selectionComboBox).BeginInit();
 		((System.ComponentModel.ISupportInitialize)this.explorerBarContainer).BeginInit();

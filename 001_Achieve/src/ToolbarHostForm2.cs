@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class ToolbarHostForm2 : ColumnAttribute
+public class ToolbarHostForm2 : ViewContainerForm
 {
 	public override object ModelViewContainerId
 	{
@@ -115,7 +115,7 @@ public class ToolbarHostForm2 : ColumnAttribute
 		this.projectTreeView.TabStop = false;
 		this.toolbarsManager.DesignerFlags = 1;
 		this.toolbarsManager.DockWithinContainer = this;
-		this.toolbarsManager.DockWithinContainerBaseType = typeof(ColumnAttribute);
+		this.toolbarsManager.DockWithinContainerBaseType = typeof(ViewContainerForm);
 		this.toolbarsManager.ShowFullMenusDelay = 500;
 		ultraToolbar.DockedColumn = 0;
 		ultraToolbar.DockedRow = 0;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Hosts the notes view inside a toolbar dock frame and answers find requests for note items.
 /// </summary>
-public class ToolbarHostForm3 : ColumnAttribute, IFindObjectDisplay
+public class ToolbarHostForm3 : ViewContainerForm, IFindObjectDisplay
 {
 	private System.ComponentModel.Container components;
 

@@ -6,7 +6,7 @@ using Infragistics.Win.UltraWinGrid;
 /// <summary>
 /// Hosts a StepListForm under a toolbar manager that docks on all four sides of this view.
 /// </summary>
-public class ToolbarHostView: ColumnAttribute 
+public class ToolbarHostView: ViewContainerForm 
 {
 	public ToolbarHostView(DocumentModel neuron, bool executive) : base(neuron, executive)
 	{
@@ -38,8 +38,8 @@ public class ToolbarHostView: ColumnAttribute
 	#region Properties
 	public override object ModelViewContainerId
 	{
-		// Every instance reports the same container id, ModelViewContainers.Log.
-		get { return ModelViewContainers.Log; }
+		// Every instance reports the same container id, Goals.
+		get { return (int)DocumentViewContainerId.Goals; }
 	}
 	#endregion
 

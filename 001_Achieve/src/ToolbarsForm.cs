@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 
 /// MDI form class
-public partial class ToolbarsForm : ColumnAttribute
+public partial class ToolbarsForm : ViewContainerForm
 {
     #region Construction
 
@@ -170,7 +170,7 @@ public partial class ToolbarsForm : ColumnAttribute
         // 
         this.toolbarsManager.DesignerFlags = 1;
         this.toolbarsManager.DockWithinContainer = this;
-        this.toolbarsManager.DockWithinContainerBaseType = typeof(ColumnAttribute);
+        this.toolbarsManager.DockWithinContainerBaseType = typeof(ViewContainerForm);
         this.toolbarsManager.ShowFullMenusDelay = 500;
         // 
         // ultraToolbar1
@@ -525,5 +525,13 @@ public partial class ToolbarsForm : ColumnAttribute
         this.ResumeLayout(false);
 
     } // InitializeComponent()
+
+    private System.ComponentModel.IContainer components;
+    private UltraToolbarsManager toolbarsManager;
+    private UltraToolbarsDockArea leftDockArea;
+    private UltraToolbarsDockArea rightDockArea;
+    private UltraToolbarsDockArea topDockArea;
+    private UltraToolbarsDockArea bottomDockArea;
+    private GridTaskView childView;
     #endregion Private Code
 }//class ToolbarsForm

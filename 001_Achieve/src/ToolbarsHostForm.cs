@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Infragistics.Win.UltraWinToolbars;
 
-public class ToolbarsHostForm : RecordListSpec
+public class ToolbarsHostForm : ViewContainerForm
 {
 	private IContainer components;
 	private UltraToolbarsManager ultraToolbarsManager;

@@ -12,10 +12,10 @@ public class WishGridPage : ChildViewBase
     /// Unlike the picker, this table is given the default child-view route, so RouteCommand does
     /// not call the base class itself.
     /// </summary>
-    private static readonly FormattedLinkHost CommandRouter = new FormattedLinkHost(typeof(WishGridPage), (CommandBinding)null, ChildViewBase.DefaultRoute);
+    private static readonly AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(WishGridPage), (MethodInvokeHandler)null, ChildViewBase.DefaultRoute);
 
     private System.Windows.Forms.Panel headerPanel;
-    private ResultAreaRecordCollection dataGrid;
+    private RecordGrid dataGrid;
     private System.Windows.Forms.Label headerLabel;
     private ProjectTaskList dropDownButton;
     private Infragistics.Win.Misc.UltraPopupControlContainer popupContainer;
@@ -24,9 +24,9 @@ public class WishGridPage : ChildViewBase
 
     #region RouteCommand
     /// <summary>Overridden to provide additional routing of commands.</summary>
-    public override bool RouteCommand(ProjectContact2 source, Dalriza.Command.CommandHandleCode handleCode, object commandData)
+    public override bool RouteCommand(CommandInfo source, Dalriza.Command.CommandHandleCode handleCode, object commandData)
     {
-        return CommandRouter.RouteCommand(this, source, handleCode, commandData);
+        return CommandRouter.Handle(this, source, handleCode, commandData);
     }
     #endregion RouteCommand
 
@@ -35,7 +35,7 @@ public class WishGridPage : ChildViewBase
         return 6;
     }
 
-	public WishGridPage()
+	public WishGridPage(DocumentModel document) : base(document)
 	{
         InitializeComponent();
 
@@ -77,7 +77,7 @@ public class WishGridPage : ChildViewBase
 		base.RefreshFilters();
 	}
 
-    protected override void UpdateDocumentViews(TaskSchedulePage documentRecord, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
+    protected override void UpdateDocumentViews(IView documentRecord, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
     {
         base.UpdateDocumentViews(documentRecord, changeLevel);
         // Pages are not always attached; without one, only the base update runs.
@@ -86,14 +86,14 @@ public class WishGridPage : ChildViewBase
     }
 
     #region CreateInformationForm
-    protected override ContactRecord2 CreateInformationForm(object objBusRec, Record2 writeChecker, bool copy)
+    protected override DocumentInformationForm CreateInformationForm(object objBusRec, DataRecord writeChecker, bool copy)
     {
         // The record argument is expected to be a boxed Guid; any other type makes the cast throw.
         return new MotivationForm(this.GetPage(), (Guid)objBusRec, copy);
     }
     #endregion
 
-    protected override void GetRecordCellAppearancePriorityInfo(bool forTopLevelWidget, Record2 writeChecker, long parentId, ref int appearancePriority, ref bool showSortedColumnBackColorOverride, ref bool showSortedColumnForeColorOverride, ref bool showAlternateRowAppearance, ref bool useDimmedAppearance)
+    protected override void GetRecordCellAppearancePriorityInfo(bool forTopLevelWidget, DataRecord writeChecker, long parentId, ref int appearancePriority, ref bool showSortedColumnBackColorOverride, ref bool showSortedColumnForeColorOverride, ref bool showAlternateRowAppearance, ref bool useDimmedAppearance)
 	{
         // We can assume that we'll always be asked about rows for Wish objects.
         MotivationWish wish = writeChecker as MotivationWish;
@@ -132,7 +132,7 @@ public class WishGridPage : ChildViewBase
         this.popupContainer = new Infragistics.Win.Misc.UltraPopupControlContainer(this.components);
         this.popupTree = new Infragistics.Win.UltraWinTree.UltraTree();
         this.headerLabel = new System.Windows.Forms.Label();
-        this.dataGrid = new ResultAreaRecordCollection();
+        this.dataGrid = new RecordGrid();
         this.headerPanel.SuspendLayout();
         ((System.ComponentModel.ISupportInitialize)(this.popupTree)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.dataGrid)).BeginInit();

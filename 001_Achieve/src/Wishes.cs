@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Dalriza.Achieve.DGP;
 using Infragistics.Win.UltraWinToolbars;
 
-public partial class ToolbarHostForm4 : ControllerView
+public partial class ToolbarHostForm4 : ViewContainerForm
 {
     #region Public Constructors
 

@@ -12,7 +12,7 @@ WizardMainForm
 	/// The static router gets first chance; the base form only handles commands the router
 	/// declines.
 	/// </summary>
-	protected override bool RouteFormCommand(ProjectContact2 command, CommandHandleCode handleCode, object data)
+	protected override bool RouteFormCommand(CommandInfo command, CommandHandleCode handleCode, object data)
 	{
 		bool handled = commandRouter.RouteCommand(this, command, handleCode, data);
 		if (!handled)
@@ -124,7 +124,7 @@ WizardMainForm
 	{
 		// One router is shared by every instance of the form and is built once, when the type is
 		// first used.
-		commandRouter = new FormattedLinkHost(typeof(WizardMainForm), null, null);
+		commandRouter = new AttributeCommandRouter(typeof(WizardMainForm), null, null);
 	}
 
 	public class WizardFormAccessor : WizardForm.WizardPage

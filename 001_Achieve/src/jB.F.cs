@@ -14,14 +14,14 @@ public partial class RecordMainForm : DocumentInformationForm {
   /// <summary>
   /// One command table shared by every instance of this form, keyed by its type.
   /// </summary>
-  private static readonly FormattedLinkHost formCommands = new FormattedLinkHost(typeof(RecordMainForm), (CommandBinding)null, (FormattedLinkHost)null);
+  private static readonly AttributeCommandRouter formCommands = new AttributeCommandRouter(typeof(RecordMainForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
 
   /// <summary>
   /// Commands try this form's table first and reach the base routing only when the table leaves
   /// them unhandled.
   /// </summary>
-  protected override bool RouteFormCommand(ProjectContact2 form, CommandHandleCode code, object parameter) {
-    bool handled = formCommands.RouteFormCommand(this, form, code, parameter);
+  protected override bool RouteFormCommand(CommandInfo form, CommandHandleCode code, object parameter) {
+    bool handled = formCommands.Handle(this, form, code, parameter);
     if (!handled) {
       handled = base.RouteFormCommand(form, code, parameter);
     }

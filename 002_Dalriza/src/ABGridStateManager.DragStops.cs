@@ -11,7 +11,7 @@ public class DateRangeDragHandler : AppointmentDragHandler
 	{
 		// Grabbing the ResizeDown handle drags the end time, and any other handle drags the start
 		// time.
-		if (hi.GetElement() == AppointmentRenderer.HitTestResult.ResizeDown)
+		if (hi.GetHitTestResult() == AppointmentRenderer.HitTestResult.ResizeDown)
 		{
 			_resizeStart = true;
 		} 

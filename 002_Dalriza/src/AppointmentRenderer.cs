@@ -78,7 +78,7 @@ public class AppointmentRenderer
                 // stale draw gives stale hits.
                 foreach (ClipEntry item in iconRects)
                 {
-                    Rectangle iconRect = item.GetBounds();
+                    Rectangle iconRect = item.Box;
                     iconRect.Offset(rect.Location);
                     if (iconRect.Contains(point)) return HitTestResult.Icon;
                 }
@@ -101,9 +101,9 @@ public class AppointmentRenderer
             {
                 foreach (ClipEntry item in iconRects)
                 {
-                    Rectangle iconRect = item.GetBounds();
+                    Rectangle iconRect = item.Box;
                     iconRect.Offset(rect.Location);
-                    if (iconRect.Contains(point)) return item.GetId();
+                    if (iconRect.Contains(point)) return item.DocId;
                 }
             }
         }
@@ -181,8 +181,8 @@ public class AppointmentRenderer
         {
             foreach (ImageEntry icon in icons)
             {
-                iconsWidth = Math.Max(iconsWidth, icon.GetImage().Width);
-                iconHeightTotal += timeBarMargin + icon.GetImage().Height;
+                iconsWidth = Math.Max(iconsWidth, icon.Icon.Width);
+                iconHeightTotal += timeBarMargin + icon.Icon.Height;
             }
         }
         // Icons that do not fit stacked in the height are laid out in a row, so their widths and
@@ -190,7 +190,7 @@ public class AppointmentRenderer
         if (icons != null && iconHeightTotal > rect.Height)
         {
             iconsWidth = 0;
-            foreach (ImageEntry icon in icons) { iconsWidth += icon.GetImage().Width; }
+            foreach (ImageEntry icon in icons) { iconsWidth += icon.Icon.Width; }
             iconsWidth += timeBarMargin * icons.Count;
         }
 
@@ -296,7 +296,7 @@ public class AppointmentRenderer
         int iconsHeightTotal = 0;
         if (icons != null)
         {
-            foreach (ImageEntry icon in icons) { iconsHeightTotal += timeBarMargin + icon.GetImage().Height; }
+            foreach (ImageEntry icon in icons) { iconsHeightTotal += timeBarMargin + icon.Icon.Height; }
         }
         // Same rule as the text layout: icons too tall to stack go in a row instead.
         if (iconsHeightTotal > rectangle.Height) { heightExceeded = true; }
@@ -315,11 +315,11 @@ public class AppointmentRenderer
                 foreach (ImageEntry icon in icons)
                 {
                     ImageEntry item = icon;
-                    Image image = item.GetImage();
+                    Image image = item.Icon;
                     // Stored relative to the block's top left so hit tests can offset it into any
                     // column.
                     Rectangle iconRect = new Rectangle(location.X - rectangle.Left, location.Y - rectangle.Top, image.Width, image.Height);
-                    ClipEntry apptIcon = new ClipEntry(iconRect, item.GetId());
+                    ClipEntry apptIcon = new ClipEntry(iconRect, item.DocId);
                     iconRects.Add(apptIcon);
                     viewGfx.DrawImage(image, location);
                     if (heightExceeded) location.Offset(image.Width + timeBarMargin, 0);

@@ -179,7 +179,7 @@ public class CalendarEventBlock
 			{
 				// Stored icon bounds are relative to the event's top-left corner; the offset turns
 				// them back into view coordinates for the event's current position.
-				Rectangle iconRect = dninfo.Bounds;
+				Rectangle iconRect = dninfo.Box;
 				iconRect.Offset(rect.Location);
 				if (iconRect.Contains(pt))
 					return HitTestResult.Icon;
@@ -208,10 +208,10 @@ public class CalendarEventBlock
 			// check Icons first
 			foreach (ClipEntry iconInfo in _iconBounds)
 			{
-				Rectangle iconRect = iconInfo.Bounds;
+				Rectangle iconRect = iconInfo.Box;
 				iconRect.Offset(rect.Location);
 				if (iconRect.Contains(pt))
-					return iconInfo.IconId;
+					return iconInfo.DocId;
 
 			}
 		}
@@ -259,7 +259,7 @@ public class CalendarEventBlock
 		if (icons != null)
 		{
 			foreach (ImageEntry ci in icons)
-				iconWidth += ci.Image.Width;
+				iconWidth += ci.Icon.Width;
 			// Example: width 8 gives leftOffset 4 and space 2. Two 16 pixel icons give iconWidth
 			// 32 + 2*2 = 36. In a 100 pixel rect the text starts 40 pixels in and is 56 wide.
 			iconWidth += space*icons.Count;
@@ -371,7 +371,7 @@ public class CalendarEventBlock
 			{
 				foreach (ImageEntry iconInfo in _icons)
 				{
-					Image img = iconInfo.Image;
+					Image img = iconInfo.Icon;
 
 					// Icons are only shrunk, never enlarged, to fit the height minus a 2 pixel
 					// margin at top and bottom. Example: height 20 and a 32 pixel image give a
@@ -383,7 +383,7 @@ public class CalendarEventBlock
 					Rectangle iconRect = new Rectangle(pt.X-rect.Left, pt.Y-rect.Top,
 						(int)(img.Width*ratio), (int)(img.Height*ratio));
 
-					ClipEntry dninfo = new ClipEntry(iconRect, iconInfo.IconId);
+					ClipEntry dninfo = new ClipEntry(iconRect, iconInfo.DocId);
 					_iconBounds.Add(dninfo);
 
 					g.DrawImage(img, new Rectangle(pt, new Size((int)(ratio*img.Width), 

@@ -55,7 +55,7 @@ public class ControllerDispatcher : ControllerBase
 
         if (hittest)
         {
-            currentItem = Client.HitTest(e.ControlPoint);
+            currentItem = Client.HitTest(e.Point);
         }
         else
         {
@@ -114,7 +114,7 @@ public class ControllerDispatcher : ControllerBase
 
         if (hittest)
         {
-            currentItem = Client.HitTest(e.ControlPoint);
+            currentItem = Client.HitTest(e.Point);
         }
         else
         {
@@ -150,7 +150,7 @@ public class ControllerDispatcher : ControllerBase
 
         if (hittest)
         {
-            currentItem = Client.HitTest(e.ControlPoint);
+            currentItem = Client.HitTest(e.Point);
         }
         else
         {

@@ -23,7 +23,7 @@ public class CursorController : ControllerBase
 		// Hit-tests only when no earlier controller has already supplied an item for this move.
 		if (hitItem == null && hitTestPerformed == false)
 		{
-			hitItem = ControllerClient.HitTest(args.a());
+			hitItem = ControllerClient.HitTest(args.Point);
 		}
 
 		if (hitItem == null || (hitItem is ICursorProvider) == false)
@@ -32,7 +32,7 @@ public class CursorController : ControllerBase
 		}
 		else
 		{
-			GetDataTipClient().SetCursor(((ICursorProvider)hitItem).GetCursor(args.a(),
+			GetDataTipClient().SetCursor(((ICursorProvider)hitItem).GetCursor(args.Point,
 				ControllerClient));
 		}
 

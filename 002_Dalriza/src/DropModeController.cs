@@ -148,17 +148,17 @@ public class DropModeController : DragController
 			return false;
 		}
 		// A held Ctrl key is passed as the flag, and a right-button drag never starts.
-		return GetDragKeyClient().OnDragItemStart(mouseActionData.ControlPostion, (Control.ModifierKeys & Keys.Control) != 0);
+		return GetDragKeyClient().OnDragItemStart(mouseActionData.Point, (Control.ModifierKeys & Keys.Control) != 0);
 	}
 
 	protected override void DragMove(ref ControllerMouseEvent mouseActionData)
 	{
-		GetDragKeyClient().OnDragItemMove(mouseActionData.ControlPostion, (Control.ModifierKeys & Keys.Control) != 0);
+		GetDragKeyClient().OnDragItemMove(mouseActionData.Point, (Control.ModifierKeys & Keys.Control) != 0);
 	}
 
 	protected override void EndDrag(ref ControllerMouseEvent mouseActionData)
 	{
-		GetDragKeyClient().OnDragItemEnd(mouseActionData.ControlPostion, (Control.ModifierKeys & Keys.Control) != 0, false);
+		GetDragKeyClient().OnDragItemEnd(mouseActionData.Point, (Control.ModifierKeys & Keys.Control) != 0, false);
 		mouseActionData.Handled = true;
 	}
 

@@ -17,7 +17,7 @@ public class GridFilterState {
     private ColumnSettings2 engine;
     private ArrayList filters = new ArrayList();
     private RGFilterLogicalOperator logicalOperator;
-    private NestedFilterState nestedState;
+    private Dalriza.Model.Preferences nestedState;
     private string firstOperand;
     private bool firstFlag;
     private string secondOperand;
@@ -114,7 +114,7 @@ public class GridFilterState {
         } catch (Exception Exc) {
             // On failure the partial stream is discarded and a valid empty payload (version 0,
             // count 0) is returned instead, so the result can always be read back.
-            ErrorReporter.Report(Exc, StringDecryptor.Decrypt("ᒹᓛᓘᓋᓕᓎᓖᒉᓜᓊᓟᓒᓗᓐᒉᓌᓘᓕᓞᓖᓗᒉᓏᓒᓕᓝᓎᓛ"));
+            ErrorReporter.Log(Exc, StringDecryptor.Decrypt("ᒹᓛᓘᓋᓕᓎᓖᒉᓜᓊᓟᓒᓗᓐᒉᓌᓘᓕᓞᓖᓗᒉᓏᓒᓕᓝᓎᓛ"));
             ms = new MemoryStream();
             bw = new BinaryWriter(ms);
             bw.Write(0);
@@ -144,7 +144,7 @@ public class GridFilterState {
             }
             br.Close();
         } catch (Exception Exc) {
-            ErrorReporter.Handle(Exc, false);
+            ErrorReporter.LogTransientPseudoException(Exc, false);
         }
     }
 
@@ -210,7 +210,7 @@ public class GridFilterState {
     /// false.
     /// </summary>
     public bool IsFlagPersisted() {
-        return this.GetNestedState().HasProperty(StringDecryptor.Decrypt("ᒲᓜᒯᓊᓟᓘᓛᓒᓝᓎ")) && this.GetNestedState().GetBoolProperty(StringDecryptor.Decrypt("ᒲᓜᒯᓊᓟᓘᓛᓒᓝᓎ"));
+        return this.GetNestedState().HasProperty(StringDecryptor.Decrypt("ᒲᓜᒯᓊᓟᓘᓛᓒᓝᓎ")) && this.GetNestedState().Boolean(StringDecryptor.Decrypt("ᒲᓜᒯᓊᓟᓘᓛᓒᓝᓎ"));
     }
 
     public void SetFlagPersisted(bool value) {
@@ -237,14 +237,14 @@ public class GridFilterState {
     /// <summary>
     /// Created lazily, so this never returns null.
     /// </summary>
-    public NestedFilterState GetNestedState() {
+    public Dalriza.Model.Preferences GetNestedState() {
         if (nestedState == null) {
-            nestedState = new NestedFilterState();
+            nestedState = new Dalriza.Model.Preferences();
         }
         return nestedState;
     }
 
-    public void SetNestedState(NestedFilterState value) {
+    public void SetNestedState(Dalriza.Model.Preferences value) {
         nestedState = value;
     }
     #endregion

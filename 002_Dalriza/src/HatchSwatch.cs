@@ -28,12 +28,12 @@ public class HatchSwatch : Control
 	/// Replaces fore, back, hatched and style in one step and raises a single change notification.
 	/// The border colour is left as it is.
 	/// </summary>
-	public virtual void FromLabelPickerEntry(LabelPickerEntry entry)
+	public virtual void FromLabelPickerEntry(ColorRecord entry)
 	{
-		this.m_foreColor = entry.a();
-		this.m_hatched = entry.a();
-		this.m_backColor = entry.b();
-		this.m_hatchStyle = entry.a();
+		this.m_foreColor = entry.ForeColor;
+		this.m_hatched = entry.IsHatch;
+		this.m_backColor = entry.BackColor;
+		this.m_hatchStyle = entry.HatchStyle;
 		base.Invalidate();
 		this.OnValueChanged(EventArgs.Empty);
 	}

@@ -47,7 +47,7 @@ using System.Windows.Forms;
             {
                 // The explicit item from SetCurrentControllerItem wins over a hit test for exactly
                 // one move; an explicit null also skips the hit test.
-                _hitItem = ControllerClient.HitTest(e.ClientMousePosition);
+                _hitItem = ControllerClient.HitTest(e.Point);
             }
 
             if (_hitItem == null)
@@ -63,7 +63,7 @@ using System.Windows.Forms;
                 // gives a move rather than a leave and enter.
                 if (_hitItem.Matches(_hoverItem))
                 {
-                    MouseOver(_hoverItem, e.ClientMousePosition);
+                    MouseOver(_hoverItem, e.Point);
                 }
                 else
                 {

@@ -21,7 +21,7 @@ public class ItemDragController : DragController
     /// </summary>
     protected override bool OnLeftMouseButtonDown(ref ControllerMouseEvent state)
     {
-        if (state.IsDoubleClick())
+        if (state.IsDoubleClick)
         {
             return false;
         }
@@ -31,7 +31,7 @@ public class ItemDragController : DragController
         // disabled controller therefore needs an item set by other means.
         if (mControllerEnabled && item == null)
         {
-            item = Client.HitTest(state.Position);
+            item = Client.HitTest(state.Point);
 
             this.SetCurrentControllerItem(item);
         }
@@ -65,7 +65,7 @@ public class ItemDragController : DragController
         Keys keyData = Control.ModifierKeys;
         bool ctrlKey = ((keyData & Keys.Control) != 0);
 
-        return this.GetDragKeyClient().OnDragItemStart(state.Position, ctrlKey);
+        return this.GetDragKeyClient().OnDragItemStart(state.Point, ctrlKey);
     }
 
 
@@ -74,7 +74,7 @@ public class ItemDragController : DragController
         Keys keyData = Control.ModifierKeys;
         bool ctrlKey = ((keyData & Keys.Control) != 0);
 
-        this.GetDragKeyClient().OnDragItemMove(state.Position, ctrlKey);
+        this.GetDragKeyClient().OnDragItemMove(state.Point, ctrlKey);
     }
 
 
@@ -83,7 +83,7 @@ public class ItemDragController : DragController
         Keys keyData = Control.ModifierKeys;
         bool ctrlKey = ((keyData & Keys.Control) != 0);
 
-        this.GetDragKeyClient().OnDragItemEnd(state.Position, ctrlKey, false);
+        this.GetDragKeyClient().OnDragItemEnd(state.Point, ctrlKey, false);
 
         // Marks the gesture as a completed drag, so the base sees it as handled rather than as a
         // click.

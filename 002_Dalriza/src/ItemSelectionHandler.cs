@@ -106,7 +106,7 @@ using System.Windows.Forms;
 
 			// The current item is passed to the hit test, so a subclass overriding CurrentItem
 			// changes what a click lands on.
-			IElementInteraction hitItem = viewClient.SelectItemHitTest(e.ClientMousePosition, currentItem);
+			IElementInteraction hitItem = viewClient.SelectItemHitTest(e.Point, currentItem);
 
 			// Translate the item just in case we are in special display
 			// mode such as showing the search
@@ -332,7 +332,7 @@ using System.Windows.Forms;
 
             ISelectionManager2 viewClient = GetSelectionClient();
 
-            IElementInteraction hitItem = viewClient.SelectItemHitTest(e.ClientMousePosition, currentItem);
+            IElementInteraction hitItem = viewClient.SelectItemHitTest(e.Point, currentItem);
 
             // Translate the item just in case we are in special display
             // mode such as showing the search
@@ -448,10 +448,10 @@ using System.Windows.Forms;
 				// null after a click on empty space.
 				if ( CurrentItem2 != null && CurrentItem2 is IContextMenuProvider )
 				{
-					preview = ((IContextMenuProvider) CurrentItem2).GetContextMenuMemento( e.ClientMousePosition, this.Client );
+					preview = ((IContextMenuProvider) CurrentItem2).GetContextMenuMemento( e.Point, this.Client );
 				}
 
-				GetScrollClient().ShowContextMenu (e.ClientMousePosition, CurrentItem2, preview);
+				GetScrollClient().ShowContextMenu (e.Point, CurrentItem2, preview);
 			}
 		}
 
@@ -502,7 +502,7 @@ using System.Windows.Forms;
 			}
 
             // Let the view client do the drag work
-            return GetDragKeyClient().OnDragItemStart(e.ClientMousePosition,((Control.ModifierKeys & Keys.Control) != 0));
+            return GetDragKeyClient().OnDragItemStart(e.Point,((Control.ModifierKeys & Keys.Control) != 0));
 		}
 
 		/// <summary>
@@ -512,7 +512,7 @@ using System.Windows.Forms;
 		protected override void DragMove(ref ControllerMouseEvent e)
 		{
             // Let the view client do the drag work
-            GetDragKeyClient().OnDragItemMove (e.ClientMousePosition,((Control.ModifierKeys & Keys.Control) != 0));
+            GetDragKeyClient().OnDragItemMove (e.Point,((Control.ModifierKeys & Keys.Control) != 0));
 		}
 
 		/// <summary>
@@ -525,13 +525,13 @@ using System.Windows.Forms;
 			if ( this._showContextMenu && this.Client is IItemContextMenu )
 			{
 				// Let the controller display the selection options...
-                GetScrollClient().ContextDragEnd(e.ClientMousePosition, ((Control.ModifierKeys & Keys.Control) != 0));
+                GetScrollClient().ContextDragEnd(e.Point, ((Control.ModifierKeys & Keys.Control) != 0));
 			}
 			else
 			{
                 // Call OnDragEnd at the view client level for both right-drag
                 // and left-drag... we want to know if it was valida move in either case.
-                GetDragKeyClient().OnDragItemEnd(e.ClientMousePosition,((Control.ModifierKeys & Keys.Control) != 0), false);
+                GetDragKeyClient().OnDragItemEnd(e.Point,((Control.ModifierKeys & Keys.Control) != 0), false);
 			}
 			// Marked handled so that OnLeftMouseButtonUp skips the deferred single-item selection
 			// after a drag.

@@ -22,9 +22,9 @@ using Dalriza.Model.Persistence;
 		 public override void OnMouseMove( ref ControllerMouseEvent args )
 			 {
 			 // Hover movement is reported to the item only while no drag is in progress.
-			 if( this.DragState == DragStates.Normal )
+			 if( this.DragState == DragControllerState.Ready )
 				 {
-				 this.GetItemToolClient().ItemToolMouseMove( args.a() );
+				 this.GetItemToolClient().ItemToolMouseMove( args.Point );
 				 }
 			 base.OnMouseMove( ref args );
 			 }
@@ -41,7 +41,7 @@ using Dalriza.Model.Persistence;
 			 // The release counts as a click only if no drag was accepted since the press.
 			 if( !this.dragStarted )
 				 {
-				 this.GetItemToolClient().ItemToolClick( args.a() );
+				 this.GetItemToolClient().ItemToolClick( args.Point );
 				 }
 			 base.OnLeftMouseButtonUp( ref args );
 			 }
@@ -50,7 +50,7 @@ using Dalriza.Model.Persistence;
 			 {
 			 // The Ctrl state is read at the moment the drag starts. If the item refuses the drag,
 			 // dragStarted stays false and the release is still treated as a click.
-			 bool accept = this.GetItemToolClient().ItemToolDragStart( args.a(), ( Control.ModifierKeys & Keys.Control ) != 0 );
+			 bool accept = this.GetItemToolClient().ItemToolDragStart( args.Point, ( Control.ModifierKeys & Keys.Control ) != 0 );
 			 if( accept == true )
 				 {
 				 this.dragStarted = true;
@@ -60,13 +60,13 @@ using Dalriza.Model.Persistence;
 
 		 protected override void DragMove( ref ControllerMouseEvent args )
 			 {
-			 this.GetItemToolClient().ItemToolDragMove( args.a(), ( Control.ModifierKeys & Keys.Control ) != 0 );
+			 this.GetItemToolClient().ItemToolDragMove( args.Point, ( Control.ModifierKeys & Keys.Control ) != 0 );
 			 }
 
 		 protected override void EndDrag( ref ControllerMouseEvent args )
 			 {
-			 this.GetItemToolClient().ItemToolDragEnd( args.a(), ( Control.ModifierKeys & Keys.Control ) != 0, false );
-			 args.a( true );
+			 this.GetItemToolClient().ItemToolDragEnd( args.Point, ( Control.ModifierKeys & Keys.Control ) != 0, false );
+			 args.DragPerformed = true;
 			 }
 
 		 protected override void CancelDrag()

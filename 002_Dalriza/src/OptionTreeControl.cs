@@ -19,7 +19,7 @@ public class OptionTreeControl : ExtendedTreeBase {
     public OptionTreeControl() {
         base.Override.LabelEdit = DefaultableBoolean.False;
         base.Override.ReserveImageSpace = DefaultableBoolean.True;
-        base.Override.ShowExpansionIndicator = ShowExpansionIndicator.Never;
+        base.Override.ShowExpansionIndicator = Infragistics.Win.UltraWinTree.ShowExpansionIndicator.Never;
         base.Override.NodeDoubleClickAction = NodeDoubleClickAction.None;
         this.AllowDrop = false;
         this.AllowAutoDragScrolling = false;
@@ -62,12 +62,12 @@ public class OptionTreeControl : ExtendedTreeBase {
 
     #endregion
     /// <summary>
-    /// Option elements are keyed by the value of a(); other tags fall back to the base key.
+    /// Option elements are keyed by their guid; other tags fall back to the base key.
     /// </summary>
     protected override string GetTagKey(object element) {
         OptionElement optionTreeNode = element as OptionElement;
         if (optionTreeNode != null) {
-            return optionTreeNode.a().ToString();
+            return optionTreeNode.GetGuid().ToString();
         }
         return base.GetTagKey(element);
     }
@@ -75,7 +75,7 @@ public class OptionTreeControl : ExtendedTreeBase {
     protected override void OnHandleCreated(EventArgs e) {
         base.OnHandleCreated(e);
 
-        base.Override.SelectionType = SelectType.None;
+        base.Override.SelectionType = Infragistics.Win.UltraWinTree.SelectType.None;
         base.Override.TipStyleNode = TipStyleNode.Show;
         base.Override.Sort = SortType.Default;
         base.Nodes.Override.Sort = SortType.Default;
@@ -90,7 +90,7 @@ public class OptionTreeControl : ExtendedTreeBase {
         Nodes.Clear();
         if (optionTree == null)
             return;
-        foreach (OptionElement element in optionTree.a()) {
+        foreach (OptionElement element in optionTree.GetElements()) {
             LoadOptionElement(null, element);
         }
         if (this.Nodes.Count > 0) {
@@ -128,7 +128,7 @@ public class OptionTreeControl : ExtendedTreeBase {
         UltraTreeNode node = base.AddChildNode(parent, element, deferred);
         if (node != null) {
             OptionElement optionTreeNode = (OptionElement)element;
-            node.Text = optionTreeNode.a();
+            node.Text = optionTreeNode.GetTitle();
             if (optionTreeNode.IsFolder){
                 if ((ImageList != null) && (ImageList.Images.Count > 1)) {
                     node.Override.NodeAppearance.Image = 1;

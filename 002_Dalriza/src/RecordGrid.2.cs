@@ -192,7 +192,7 @@ public partial class RecordGrid : UltraGrid {
     }
 
     protected void HandleRefreshRequest(object sender, EventArgs e) {
-        RefreshRows (false);
+        RefreshDisplay (false);
     }
 
     //----------------------------------------------------------------------------------------------------
@@ -307,7 +307,7 @@ public partial class RecordGrid : UltraGrid {
                                 break;
                         }
                     } else {
-                        RebuildRows (false, true, true, true, false);
+                        RefreshDisplay (false, true, true, true, false);
                     }
                     break;
             }
@@ -419,7 +419,7 @@ public partial class RecordGrid : UltraGrid {
                             // The parent is applied only when the store supports parent-child
                             // relationships. Otherwise the parent argument has no effect on the
                             // new record.
-                            if (Store.SupportsParentChildRelationships) {
+                            if (GetRecordSource().SupportsParentChildRelationships) {
                                 newRecord.SetParent (parent);
                                 newRecord.ExpandAllParents (true);
                                 newRecord.SetExpansionState (true);
@@ -478,18 +478,18 @@ public partial class RecordGrid : UltraGrid {
                             pendingRecord = null;
                             completed = true;
                         }
-                        this.RefreshLayout (false);
-                        this.RebuildRows (false, true, false, true, false);
+                        this.RefreshDisplay (false);
+                        this.RefreshDisplay (false, true, false, true, false);
 
                         // Reset to forward insert
                         InsertMode = RecordGridInsertMode.InsertAfter;
-                        row = FindRow (newRecord, base.Rows, true);
+                        row = FindRecordRow (newRecord, base.Rows, true);
                         // When sorted columns are present and sibling order is kept, the new row
                         // takes the sibling's group-by values so it lands in the same group. The
                         // expansion state is saved and restored around this because the regrouping
                         // can collapse groups.
                         if (row != null && sibling != null && HasSortedColumns () && KeepsSiblingOrder ()) {
-                            UltraGridRow siblingRow = FindRow (sibling, base.Rows, true);
+                            UltraGridRow siblingRow = FindRecordRow (sibling, base.Rows, true);
                             if (siblingRow != null) {
                                 ExpansionSnapshot snapshot = SaveExpansionState (false, true, true, true);
                                 CopyGroupByValues (siblingRow, row);
@@ -551,7 +551,7 @@ public partial class RecordGrid : UltraGrid {
                             }
                         } catch (Exception) {
                         }
-                        RefreshRows (false);
+                        RefreshDisplay (false);
                         RaiseActivated ();
                     } else {
                         // When validation cancels, the inserted record is reported as validated
@@ -581,7 +581,7 @@ public partial class RecordGrid : UltraGrid {
                         // before the row is committed.
                         cell.Value = gridRecord;
                         CommitRow (row, true);
-                        RefreshRows (false);
+                        RefreshDisplay (false);
                     }
                 }
             } catch { }
@@ -782,10 +782,10 @@ public partial class RecordGrid : UltraGrid {
                         }
 
                         layout.Bands [0].ColumnFilters [settings.GetKey ()].FilterConditions.Clear ();
-                        foreach (ColumnSettings.ColumnFilterCondition condition in settings.GetFilterConditions ()) {
-                            layout.Bands [0].ColumnFilters [settings.GetKey ()].FilterConditions.Add (condition.GetOperator (), condition.GetValue ());
+                        foreach (ColumnSettings.ColumnFilterCondition condition in settings.Conditions) {
+                            layout.Bands [0].ColumnFilters [settings.GetKey ()].FilterConditions.Add (condition.Operator, condition.CompareValue);
                         }
-                        layout.Bands [0].ColumnFilters [settings.GetKey ()].LogicalOperator = settings.GetFilterLogicalOperator ();
+                        layout.Bands [0].ColumnFilters [settings.GetKey ()].LogicalOperator = settings.LogicalOperator;
 
                         column.AllowRowFiltering = settings.GetAllowRowFiltering ();
                         column.MinValue = settings.GetMinValue ();

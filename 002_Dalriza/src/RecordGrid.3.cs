@@ -5,6 +5,7 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Infragistics.Shared;
 using System.ComponentModel;
+using Dalriza.Record;
 
 public partial class RecordGrid : UltraGrid {
 
@@ -31,7 +32,7 @@ public partial class RecordGrid : UltraGrid {
 
 		switch (e.KeyCode) {
 		case Keys.Back:
-			if (M()) {
+			if (HasActiveCell()) {
 				if (base.ActiveCell.IsInEditMode) {
 					break;
 				}
@@ -48,8 +49,8 @@ public partial class RecordGrid : UltraGrid {
 			// Tab on the last cell, moving forward, while a record is pending inserts a new row
 			// instead of leaving the grid. suppressKeyPress stops the matching KeyPress from
 			// reaching the new row.
-			if (al() && pendingRecord != null && !e.Shift && (CurrentState & UltraGridState.CellLast) != 0) {
-				if (Store != null && Store.SupportsParentChildRelationships) {
+			if (AllowsDirectInsert() && pendingRecord != null && !e.Shift && (CurrentState & UltraGridState.CellLast) != 0) {
+				if (GetRecordSource() != null && GetRecordSource().SupportsParentChildRelationships) {
 					InsertRecordRow(pendingRecord.ParentRecord, null, true);
 				} else {
 					GetGridRow((DataRecord)null);
@@ -59,7 +60,7 @@ public partial class RecordGrid : UltraGrid {
 			}
 			// Otherwise Tab moves between cells only while a cell is being edited, and not when
 			// the grid is set to leave the control from its last cell.
-			if (!(e.Handled || DisplayLayout.TabNavigation == TabNavigation.NextControlOnLastCell && ((CurrentState & UltraGridState.CellLast) != 0) || !M()) && (base.ActiveCell.IsInEditMode)) {
+			if (!(e.Handled || DisplayLayout.TabNavigation == TabNavigation.NextControlOnLastCell && ((CurrentState & UltraGridState.CellLast) != 0) || !HasActiveCell()) && (base.ActiveCell.IsInEditMode)) {
 				e.Handled = true;
 				if (e.Shift) {
 					PerformAction(UltraGridAction.PrevCell);
@@ -74,15 +75,15 @@ public partial class RecordGrid : UltraGrid {
 			DataRecord lastRecord = null;
 			// lastRecord is set only when the active row is the last row of its own collection, so
 			// Enter on that row can also insert a new record.
-			if (al() && base.ActiveRow != null) {
-				DataRecord rowRecord = a(base.ActiveRow);
+			if (AllowsDirectInsert() && base.ActiveRow != null) {
+				DataRecord rowRecord = GetRecord(base.ActiveRow);
 				RowsCollection rows = base.ActiveRow.ParentCollection;
 				int index = rows.IndexOf(base.ActiveRow);
 				if (lastRecord == null && index == rows.Count - 1) {
 					lastRecord = rowRecord;
 				}
 			}
-			if (al()) {
+			if (AllowsDirectInsert()) {
 				if (pendingRecord != null || lastRecord != null) {
 					if (!(e.Shift || e.Control || e.Alt)) {
 						DataRecord record;
@@ -91,7 +92,7 @@ public partial class RecordGrid : UltraGrid {
 						// Editing must end before the insert. If ExitEditMode leaves the cell in
 						// edit mode (for example a value that fails validation), editEnded stays
 						// false and no row is inserted.
-						if (M()) {
+						if (HasActiveCell()) {
 							if (base.ActiveCell.IsInEditMode) {
 								PerformAction(UltraGridAction.ExitEditMode);
 								if (base.ActiveCell.IsInEditMode) {
@@ -107,7 +108,7 @@ public partial class RecordGrid : UltraGrid {
 								// as the pending or last record; otherwise it is added at the top
 								// level. The active column key is passed so the new row opens in
 								// that column.
-								if (Store != null && Store.SupportsParentChildRelationships && record != null) {
+								if (GetRecordSource() != null && GetRecordSource().SupportsParentChildRelationships && record != null) {
 									InsertRecordRow(record.ParentRecord, base.ActiveCell.Column.Key, true);
 								} else {
 									InsertRecordRow((DataRecord)null, base.ActiveCell.Column.Key, true);
@@ -119,7 +120,7 @@ public partial class RecordGrid : UltraGrid {
 			}
 			// Plain Enter that did not insert commits the cell and moves down one cell, but only
 			// once the edit has actually ended.
-			if (!e.Control && !e.Shift && !e.Handled && M()) {
+			if (!e.Control && !e.Shift && !e.Handled && HasActiveCell()) {
 				if (base.ActiveCell.IsInEditMode) {
 					PerformAction(UltraGridAction.ExitEditMode);
 				}
@@ -134,7 +135,7 @@ public partial class RecordGrid : UltraGrid {
 				break;
 			}
 			e.Handled = true;
-			if (M()) {
+			if (HasActiveCell()) {
 				if (base.ActiveCell.IsInEditMode) {
 					PerformAction(UltraGridAction.ExitEditMode);
 					if (base.ActiveCell.IsInEditMode) {
@@ -154,7 +155,7 @@ public partial class RecordGrid : UltraGrid {
 			UltraGridRow previousRow;
 			previousRow = base.ActiveRow;
 			if (e.Shift) {
-				if (M()) {
+				if (HasActiveCell()) {
 					if (base.ActiveCell.IsInEditMode) {
 						PerformAction(UltraGridAction.ExitEditMode);
 					}
@@ -165,12 +166,12 @@ public partial class RecordGrid : UltraGrid {
 					PerformAction(UltraGridAction.AboveRow, true, false);
 				}
 				e.Handled = true;
-			} else if (M()) {
+			} else if (HasActiveCell()) {
 				// Alt+Up moves even while editing; without Alt an editing cell receives the key
 				// through HandleCellUpKey.
 				if (!base.ActiveCell.IsInEditMode || e.Alt) {
 					PerformAction(UltraGridAction.AboveCell);
-					a();
+					SelectActiveRow();
 					e.Handled = true;
 				} else {
 					HandleCellUpKey(base.ActiveCell, e);
@@ -178,9 +179,9 @@ public partial class RecordGrid : UltraGrid {
 			} else if (base.ActiveRow != null) {
 				// When the active row is not a group-by row, the first cell is activated before
 				// moving up, so the grid moves cell by cell instead of selecting whole rows.
-				if (!c(base.ActiveRow)) {
+				if (!IsGroupByRow(base.ActiveRow)) {
 					PerformAction(UltraGridAction.FirstCellInRow);
-					a();
+					SelectActiveRow();
 					PerformAction(UltraGridAction.AboveCell);
 					e.Handled = true;
 				} else {
@@ -201,7 +202,7 @@ public partial class RecordGrid : UltraGrid {
 			UltraGridRow previousActiveRow;
 			previousActiveRow = base.ActiveRow;
 			if (e.Shift) {
-				if (M()) {
+				if (HasActiveCell()) {
 					if (base.ActiveCell.IsInEditMode) {
 						PerformAction(UltraGridAction.ExitEditMode);
 					}
@@ -212,7 +213,7 @@ public partial class RecordGrid : UltraGrid {
 					PerformAction(UltraGridAction.BelowRow, true, false);
 				}
 				e.Handled = true;
-			} else if (M()) {
+			} else if (HasActiveCell()) {
 				if (!base.ActiveCell.IsInEditMode || e.Alt) {
 					PerformAction(UltraGridAction.BelowCell);
 					e.Handled = true;
@@ -220,9 +221,9 @@ public partial class RecordGrid : UltraGrid {
 					HandleCellDownKey(base.ActiveCell, e);
 				}
 			} else if (base.ActiveRow != null) {
-				if (!c(base.ActiveRow)) {
+				if (!IsGroupByRow(base.ActiveRow)) {
 					PerformAction(UltraGridAction.FirstCellInRow);
-					a();
+					SelectActiveRow();
 					PerformAction(UltraGridAction.BelowCell);
 				} else {
 					PerformAction(UltraGridAction.BelowRow);
@@ -245,7 +246,7 @@ public partial class RecordGrid : UltraGrid {
 			if ((CurrentState & UltraGridState.CellFirst) != 0) {
 				atFirstCell = true;
 			}
-			if (M()) {
+			if (HasActiveCell()) {
 				if (e.Alt) {
 					if (!atFirstCell) {
 						PerformAction(UltraGridAction.PrevCell);
@@ -268,7 +269,7 @@ public partial class RecordGrid : UltraGrid {
 						}
 					}
 					e.Handled = true;
-				} else if (base.ActiveCell.IsInEditMode && !atFirstCell && (base.ActiveCell.Column.Style == ColumnStyle.DropDownList)) {
+				} else if (base.ActiveCell.IsInEditMode && !atFirstCell && (base.ActiveCell.Column.Style == Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList)) {
 					PerformAction(UltraGridAction.PrevCell);
 					e.Handled = true;
 				}
@@ -291,7 +292,7 @@ public partial class RecordGrid : UltraGrid {
 			if ((CurrentState & UltraGridState.CellLast) != 0) {
 				atLastCell = true;
 			}
-			if (M()) {
+			if (HasActiveCell()) {
 				if (e.Alt) {
 					if (!atLastCell) {
 						PerformAction(UltraGridAction.NextCell);
@@ -307,15 +308,15 @@ public partial class RecordGrid : UltraGrid {
 				}
 				// Right in an editing drop-down list cell moves to the next cell; other editors
 				// keep the key for caret movement.
-				if (!base.ActiveCell.IsInEditMode || atLastCell || (base.ActiveCell.Column.Style != ColumnStyle.DropDownList)) {
+				if (!base.ActiveCell.IsInEditMode || atLastCell || (base.ActiveCell.Column.Style != Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList)) {
 					break;
 				}
 				PerformAction(UltraGridAction.NextCell);
 				e.Handled = true;
 			} else if (base.ActiveRow != null) {
-				if (!c(base.ActiveRow)) {
+				if (!IsGroupByRow(base.ActiveRow)) {
 					PerformAction(UltraGridAction.FirstCellInRow);
-					a();
+					SelectActiveRow();
 					PerformAction(UltraGridAction.NextCell);
 				} else {
 					PerformAction(UltraGridAction.ExpandRow);
@@ -327,7 +328,7 @@ public partial class RecordGrid : UltraGrid {
 			}
 			break;
 		case Keys.Space:
-			if (M() && !base.ActiveCell.IsInEditMode) {
+			if (HasActiveCell() && !base.ActiveCell.IsInEditMode) {
 				// Space on a nested-record cell toggles its expansion; on a group-by row it flips
 				// Expanded. The cast is covered by the c(ActiveRow) check above.
 				if (base.ActiveCell.Value is DataRecord.GridRecord) {
@@ -336,7 +337,7 @@ public partial class RecordGrid : UltraGrid {
 				e.Handled = true;
 				break;
 			}
-			if (base.ActiveRow == null || !c(base.ActiveRow)) {
+			if (base.ActiveRow == null || !IsGroupByRow(base.ActiveRow)) {
 				break;
 			}
 			UltraGridGroupByRow groupByRow = (UltraGridGroupByRow)base.ActiveRow;
@@ -345,7 +346,7 @@ public partial class RecordGrid : UltraGrid {
 		case Keys.Insert:
 			bool allowInsert = true;
 			// Shift+Insert while editing is left to the editor, so text paste keeps working.
-			if (M() && base.ActiveCell.IsInEditMode && e.Shift && !e.Control) {
+			if (HasActiveCell() && base.ActiveCell.IsInEditMode && e.Shift && !e.Control) {
 				allowInsert = false;
 			}
 			if (!allowInsert) {
@@ -353,16 +354,16 @@ public partial class RecordGrid : UltraGrid {
 			}
 			if (e.Control) {
 				if (e.Shift) {
-					f();
+					ProcessInsert(false, RecordGridInsertMode.InsertAtEnd, false, true);
 				} else {
-					c(false);
+					ProcessInsert(true, RecordGridInsertMode.InsertAsChild, false, false);
 				}
 			} else if (e.Alt) {
-				c(true);
+				ProcessInsert(true, RecordGridInsertMode.InsertAsChild, false, true);
 			} else if (e.Shift) {
-				a(true, false);
+				ProcessInsert(true, RecordGridInsertMode.InsertAfter, false, false);
 			} else {
-				b(true, false);
+				ProcessInsert(true, RecordGridInsertMode.InsertBefore, false, false);
 			}
 			suppressKeyPress = true;
 			e.Handled = true;
@@ -371,11 +372,11 @@ public partial class RecordGrid : UltraGrid {
 			if (pendingRecord != null) {
 				DataRecord escapeRecord = null;
 				UltraGridRow escapeRow = null;
-				if (M()) {
-					escapeRecord = a(base.ActiveCell.Row);
+				if (HasActiveCell()) {
+					escapeRecord = GetRecord(base.ActiveCell.Row);
 					escapeRow = base.ActiveCell.Row;
-				} else if (base.ActiveRow != null && !c(base.ActiveRow)) {
-					escapeRecord = a(base.ActiveRow);
+				} else if (base.ActiveRow != null && !IsGroupByRow(base.ActiveRow)) {
+					escapeRecord = GetRecord(base.ActiveRow);
 					escapeRow = base.ActiveRow;
 				}
 				// Escape cancels the pending new record only when the active row holds that same
@@ -383,7 +384,7 @@ public partial class RecordGrid : UltraGrid {
 				// Escape is marked handled only when no cell is being edited.
 				if (escapeRecord != null && escapeRow != null && pendingRecord.Matches(escapeRecord)) {
 					if (!escapeRow.DataChanged) {
-						if (M() && base.ActiveCell.IsInEditMode) {
+						if (HasActiveCell() && base.ActiveCell.IsInEditMode) {
 							PerformAction(UltraGridAction.ExitEditMode);
 						}
 						// The validation event, CancelEdit and the clearing of pendingRecord run
@@ -405,8 +406,8 @@ public partial class RecordGrid : UltraGrid {
 					}
 				}
 			}
-			if (ai()) {
-				this.e();
+			if (ReloadPending) {
+				RefreshDisplay(false);
 			}
 			break;
 		case Keys.Delete:
@@ -419,7 +420,7 @@ public partial class RecordGrid : UltraGrid {
 			if (base.ActiveRow != null && base.ActiveRow.Selected && !base.ActiveRow.Hidden) {
 				rowSelected = true;
 			}
-			if (M()) {
+			if (HasActiveCell()) {
 				if (base.ActiveCell.IsInEditMode) {
 					cellEditing = true;
 				} else {
@@ -433,7 +434,7 @@ public partial class RecordGrid : UltraGrid {
 					break;
 				}
 				e.Handled = true;
-				h(EventArgs.Empty);
+				OnDeleteRequested(EventArgs.Empty);
 			} else if (cellActive) {
 				ClearCellValue(base.ActiveCell, true);
 				e.Handled = true;
@@ -443,7 +444,7 @@ public partial class RecordGrid : UltraGrid {
 			}
 			break;
 		case Keys.Apps:
-			g(EventArgs.Empty);
+			OnContextMenuRequested(EventArgs.Empty);
 			e.Handled = true;
 			break;
 		case Keys.Home:
@@ -451,7 +452,7 @@ public partial class RecordGrid : UltraGrid {
 				break;
 			}
 			PerformAction(UltraGridAction.FirstRowInGrid);
-			a();
+			SelectActiveRow();
 			RestoreScrollPosition();
 			e.Handled = true;
 			break;
@@ -460,7 +461,7 @@ public partial class RecordGrid : UltraGrid {
 				break;
 			}
 			PerformAction(UltraGridAction.LastRowInGrid);
-			a();
+			SelectActiveRow();
 			e.Handled = true;
 			break;
 		case Keys.Prior:
@@ -477,7 +478,7 @@ public partial class RecordGrid : UltraGrid {
 			break;
 		default:
 			if (e.KeyCode == Keys.F2 && e.Control && e.Shift) {
-				g(true);
+				RefreshDisplay(true);
 				Refresh();
 				this.Update();
 				e.Handled = true;
@@ -502,7 +503,7 @@ public partial class RecordGrid : UltraGrid {
 	/// </summary>
 	protected bool MoveActiveRowUp() {
 		UltraGridColumn column = null;
-		if (M()) {
+		if (HasActiveCell()) {
 			column = base.ActiveCell.Column;
 		}
 		if (base.ActiveRow != null) {
@@ -540,7 +541,7 @@ public partial class RecordGrid : UltraGrid {
 
 	protected bool MoveActiveRowDown() {
 		UltraGridColumn column = null;
-		if (M()) {
+		if (HasActiveCell()) {
 			column = base.ActiveCell.Column;
 		}
 		if (base.ActiveRow != null) {
@@ -584,14 +585,14 @@ public partial class RecordGrid : UltraGrid {
 		// row does not receive it. The flag is reset in OnKeyUp.
 		if (e.KeyChar == '\r' && suppressKeyPress) {
 			e.Handled = true;
-		} else if (M() && base.ActiveCell.IsInEditMode == false && !(base.ActiveCell.Column.IsReadOnly) && !(char.IsControl(e.KeyChar))) {
-			if (e.KeyChar == ' ' && M() && !base.ActiveCell.IsInEditMode) {
+		} else if (HasActiveCell() && base.ActiveCell.IsInEditMode == false && !(base.ActiveCell.Column.IsReadOnly) && !(char.IsControl(e.KeyChar))) {
+			if (e.KeyChar == ' ' && HasActiveCell() && !base.ActiveCell.IsInEditMode) {
 				if (base.ActiveCell.Value is DataRecord.GridRecord) {
 					e.Handled = true;
 				} else if ((base.ActiveCell.Value is bool)) {
 					base.ActiveCell.Value = !((bool)base.ActiveCell.Value);
 					e.Handled = true;
-				} else if ((base.ActiveCell.Column.Style == ColumnStyle.DropDownList)) {
+				} else if ((base.ActiveCell.Column.Style == Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList)) {
 					PerformAction(UltraGridAction.EnterEditModeAndDropdown);
 					e.Handled = true;
 				}
@@ -600,12 +601,12 @@ public partial class RecordGrid : UltraGrid {
 				// Any exception thrown while entering edit mode is discarded; the keystroke then
 				// falls through to the base class.
 				try {
-					if (M()) {
+					if (HasActiveCell()) {
 						PerformAction(UltraGridAction.EnterEditMode);
 					}
 				} catch (Exception) {
 				}
-				if (M() && base.ActiveCell.IsInEditMode) {
+				if (HasActiveCell() && base.ActiveCell.IsInEditMode) {
 					EmbeddableEditorBase editor = base.ActiveCell.Column.Editor;
 					if (editor == null && base.ActiveCell.Column.EditorComponent is IProvidesEmbeddableEditor) {
 						editor = ((IProvidesEmbeddableEditor)base.ActiveCell.Column.EditorComponent).Editor;
@@ -690,7 +691,7 @@ public partial class RecordGrid : UltraGrid {
 			} catch {
 			}
 			if (portable) {
-				g(EventArgs.Empty);
+				OnContextMenuRequested(EventArgs.Empty);
 			}
 		}
 	}
@@ -785,7 +786,7 @@ public partial class RecordGrid : UltraGrid {
 			if (rowDoubleClickOpens && rowUIElement != null && rowUIElement.Row != null) {
 				OnRecordCommitting(new RowOpenEventArgs(rowUIElement.Row, RowOpenEventArgs.RowOpenAction.DoubleClick));
 			} else if (elemHit is RowColRegionIntersectionUIElement) {
-				f();
+				ProcessInsert(false, RecordGridInsertMode.InsertAtEnd, false, true);
 			}
 		}
 	}
@@ -794,19 +795,19 @@ public partial class RecordGrid : UltraGrid {
 		base.OnInitializeRow(e);
 		FormatRow(e.Row);
 
-		DataRecord record = a(e.Row);
+		DataRecord record = GetRecord(e.Row);
 		if (record != null) {
 			// Tracks the highest record index seen; when it grows, the row selector width is
 			// recalculated so larger numbers fit.
-			int index = Math.Max(ay(), record.Index);
-			if (index != ay()) {
-				c(index);
+			int index = Math.Max(maxRecordIndex, record.Index);
+			if (index != maxRecordIndex) {
+				maxRecordIndex = index;
 				base.DisplayLayout.Override.RowSelectorWidth = GetRowSelectorWidth();
 			}
 		}
 		// Value-list items are gathered only on the first initialization of a row, not while
 		// printing.
-		if (!ao() && !IsPrinting && !(e.ReInitialize) && columnKeys.Count > 0) {
+		if (!IsSuspended() && !IsPrinting && !(e.ReInitialize) && columnKeys.Count > 0) {
 			foreach (string s in columnKeys) {
 				if (e.Row.Cells.Exists(s)) {
 					UltraGridCell cell = e.Row.Cells[s];
@@ -826,10 +827,10 @@ public partial class RecordGrid : UltraGrid {
 		if (c(e.Row) || e.Row.IsFilterRow) {
 			return;
 		}
-		if (ColumnSettingsSet != null && ColumnSettingsSet.e()) {
-			if (ColumnSettingsSet.a() == RowSizing.AutoFree || ColumnSettingsSet.a() == RowSizing.AutoFixed) {
-				foreach (ColumnSettings column in ColumnSettingsSet.b()) {
-					if ((column.c() && e.Row.Cells.HasCell(column.b()) && e.Row.Cells[column.b()].DataChanged)) {
+		if (ColumnSettingsSet != null && ColumnSettingsSet.HasRowSizing()) {
+			if (ColumnSettingsSet.GetRowSizing() == RowSizing.AutoFree || ColumnSettingsSet.GetRowSizing() == RowSizing.AutoFixed) {
+				foreach (ColumnSettings column in ColumnSettingsSet.GetColumns()) {
+					if ((column.IsMultiLine() && e.Row.Cells.HasCell(column.GetKey()) && e.Row.Cells[column.GetKey()].DataChanged)) {
 						ListChangedPending = true;
 						break;
 					}
@@ -858,7 +859,7 @@ public partial class RecordGrid : UltraGrid {
 				RaiseActivated();
 			}
 		}
-		DataRecord row = a(e.Row);
+		DataRecord row = GetRecord(e.Row);
 		if (row != null && columnKeys.Count > 0) {
 			foreach (string s in columnKeys) {
 				if (e.Row.Cells.Exists(s)) {

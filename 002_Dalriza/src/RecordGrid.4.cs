@@ -74,7 +74,7 @@ public partial class RecordGrid : UltraGrid
         {
             // * Determine if row is to be made visible or hidden and assign correct value to UltraGridRow.Hidden property
 
-            DataRecord currentSSARecord = this.getSSARecord(e.Row);
+            DataRecord currentSSARecord = this.GetRecord(e.Row);
 
             if (currentSSARecord != null) // valid record - continue
             {
@@ -86,13 +86,13 @@ public partial class RecordGrid : UltraGrid
                 // The store's visibility filter is applied on top of the grid's filter conditions.
                 // Hiding a record here also marks it fully filtered for the collapse and ancestor
                 // steps below.
-                if (this.Store.HasVisibilityFilter()
-                    && (!this.Store.IsRecordVisible(currentSSARecord)))
+                if (this.GetRecordSource().HasVisibilityFilter()
+                    && (!this.GetRecordSource().IsRecordVisible(currentSSARecord)))
                 {
                     e.Row.Hidden = true;
                     this.filteredOutRecords[currentSSARecord.RecordId] = true;
                     isFullyFiltered = true;
-                } // if (this.Store.HasVisibilityFilter()...
+                } // if (this.GetRecordSource().HasVisibilityFilter()...
 
                 #endregion
 
@@ -102,7 +102,7 @@ public partial class RecordGrid : UltraGrid
                 // says. It goes into HiddenRecordIds only when collapsing is the sole reason, so
                 // that expanding the parent later does not bring back a record the filter
                 // rejected.
-                if (!this.GetRecordTree().AreAllParentsExpanded(currentSSARecord)) // if any one ancestor is collapsed then investigate
+                if (!this.GetRecordSource().AreAllParentsExpanded(currentSSARecord)) // if any one ancestor is collapsed then investigate
                 {
                     if (!e.Row.Hidden) // make sure that this record is hidden
                     {
@@ -171,12 +171,12 @@ public partial class RecordGrid : UltraGrid
                     {
                         bool isParentHiddenDueToCollapsedStateChanged = false;
 
-                        for (DataRecord parentRecord = this.GetRecordTree().GetParentRecord(currentSSARecord);
+                        for (DataRecord parentRecord = this.GetRecordSource().GetParentRecord(currentSSARecord);
                             parentRecord != null;
-                            parentRecord = this.GetRecordTree().GetParentRecord(parentRecord))
+                            parentRecord = this.GetRecordSource().GetParentRecord(parentRecord))
                         {
                             // find UltraGridRow
-                            UltraGridRow parentRow = this.searchForRow(parentRecord.RecordId, this.Rows, false);
+                            UltraGridRow parentRow = this.FindRowById(parentRecord.RecordId, this.Rows, false);
 
                             // A parent with no grid row under this.Rows is skipped, but the walk
                             // still goes on to its own parent.
@@ -189,7 +189,7 @@ public partial class RecordGrid : UltraGrid
 
                             // A parent under a collapsed ancestor keeps its Hidden state. Only
                             // parents whose whole chain is expanded are made visible.
-                            if (this.GetRecordTree().AreAllParentsExpanded(parentRecord))
+                            if (this.GetRecordSource().AreAllParentsExpanded(parentRecord))
                             {
                                 if (parentRow.Hidden)
                                 {
@@ -570,7 +570,7 @@ public partial class RecordGrid : UltraGrid
 
         if (this.ActiveRow != null)
         {
-            DataRecord tmpPSSARec = this.getSSARecord(this.ActiveRow);
+            DataRecord tmpPSSARec = this.GetRecord(this.ActiveRow);
 
             if (tmpPSSARec != null)
             {
@@ -723,7 +723,7 @@ public partial class RecordGrid : UltraGrid
 
     protected void ResetLayout()
     {
-        this.RefreshLayout(false, true, true, true, false);
+        this.RefreshDisplay(false, true, true, true, false);
     } // end of function ResetLayout
 
 } // end of class RecordGrid

@@ -123,7 +123,7 @@ public partial class RecordGrid : UltraGrid
 						// Group rows are walked down through their first child until a data row is
 						// found. An empty group yields null and the loop goes on to the next
 						// top-level row.
-						while (IsGroupRow(row)) {
+						while (IsGroupByRow(row)) {
 							UltraGridGroupByRow rowGrouped=(UltraGridGroupByRow)row;
 							if (rowGrouped.Rows.Count>0) {
 								row=rowGrouped.Rows[0];
@@ -296,8 +296,8 @@ public partial class RecordGrid : UltraGrid
 				// MakeLast gives the record the next ordinal after the store's largest and then
 				// bumps the largest, for example 41 to 42. It returns null, so this step cannot be
 				// undone.
-				fr.SetOrdinal(Store.LargestOrdinal+1,false);
-				Store.LargestOrdinal=Store.LargestOrdinal+1;
+				fr.SetOrdinal(GetRecordSource().LargestOrdinal+1,false);
+				GetRecordSource().LargestOrdinal=GetRecordSource().LargestOrdinal+1;
 			}
 		}
 		return null;
@@ -459,7 +459,7 @@ public partial class RecordGrid : UltraGrid
 	{
 		UltraGridCell rtncolfound;
 		while (showme!=null) {
-			if (!IsGroupRow(showme)) {
+			if (!IsGroupByRow(showme)) {
 				foreach (string colname in alFields) {
 					if (showme.Cells.Exists(colname)) {
 						rtncolfound=showme.Cells[colname];
@@ -531,8 +531,8 @@ public partial class RecordGrid : UltraGrid
 			keyColumnIndex=bnd.Columns[StringDecryptor.Decrypt("ᒻᓎᓌᓘᓛᓍ")].Index;
 		else
 			keyColumnIndex=-1;
-		if (Store!=null && Store.HasNameLevelExpansionColumn) {
-			string str=Store.GetNameLevelExpansionColumn();
+		if (GetRecordSource()!=null && GetRecordSource().HasNameLevelExpansionColumn) {
+			string str=GetRecordSource().GetNameLevelExpansionColumn();
 			if (bnd.Columns.Exists(str))
 				ExpansionColumnIndex=bnd.Columns[str].Index;
 			else
@@ -561,7 +561,7 @@ public partial class RecordGrid : UltraGrid
 		bool bFilteredOut=false;
 		bool bNameLevel=false;
 		foreach (UltraGridRow iter in rc) {
-			if (IsGroupRow(iter)) {
+			if (IsGroupByRow(iter)) {
 				bNameLevel=true;
 				break;
 			}
@@ -685,9 +685,9 @@ public partial class RecordGrid : UltraGrid
 				RemoveColumnSort(fourthColumn);
 				RemoveColumnSort(thirdColumn);
 				RemoveColumnSort(secondColumn);
-				RemoveColumnSort(arg);
+				RemoveColumnSort(firstColumn);
 			}
-			arg=FindColumnByKey(s1);
+			firstColumn=FindColumnByKey(s1);
 			firstColumnActive=b1;
 			secondColumn=FindColumnByKey(s2);
 			secondColumnActive=b2;
@@ -696,7 +696,7 @@ public partial class RecordGrid : UltraGrid
 			fourthColumn=FindColumnByKey(s4);
 			fourthColumnActive=b4;
 			if (!isBatchUpdating) {
-				AddColumnSort(arg,firstColumnActive);
+				AddColumnSort(firstColumn,firstColumnActive);
 				AddColumnSort(secondColumn,secondColumnActive);
 				AddColumnSort(thirdColumn,thirdColumnActive);
 				AddColumnSort(fourthColumn,fourthColumnActive);

@@ -285,7 +285,7 @@ public partial class RecordGrid : UltraGrid
 
 	public RecordGridInsertMode GetInsertMode()
 	{
-		return apw;
+		return InsertMode;
 	}
 
 	public bool IsEditable()
@@ -325,12 +325,12 @@ public partial class RecordGrid : UltraGrid
 
 	public RecordCollection2 GetParentChildSupport()
 	{
-		return apf;
+		return recordSource;
 	}
 
 	public Infragistics.Win.ISelectionManager GetSelectionManager()
 	{
-		return aow;
+		return selectionManager;
 	}
 
 	public bool IsSuspended()
@@ -674,12 +674,12 @@ public partial class RecordGrid : UltraGrid
 	{
 		// Hierarchy needs both a parent-child source and that source reporting support for
 		// parent-child relationships.
-		return null != apf && apf.SupportsParentChildRelationships;
+		return null != recordSource && recordSource.SupportsParentChildRelationships;
 	}
 
 	public ColumnSettings2 GetRowStateSource()
 	{
-		return aoy;
+		return ColumnSettingsSet;
 	}
 
 	public void SetRowStateSource(ColumnSettings2 source)
@@ -785,7 +785,7 @@ public partial class RecordGrid : UltraGrid
 		// a SetDragController(null) the next call builds a new one.
 		if (null == aox)
 		{
-			aox = new DragSelectionController(this, aow);
+			aox = new DragSelectionController(this, selectionManager);
 		}
 		return aox;
 	}

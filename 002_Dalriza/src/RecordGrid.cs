@@ -57,7 +57,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 			// For a leaf at the top level the parent lookup can return null; the null check below
 			// skips such rows.
 			if (lobjRecord.HasChildren() == false)
-				drow = this.GetRecords().GetParentRecord(lobjRecord);
+				drow = this.GetRecordSource().GetParentRecord(lobjRecord);
 
 			// Only records that are currently expanded get an undo entry, so undoing restores just
 			// the rows this call changed.
@@ -89,7 +89,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		{
 			// Copying the records into a new list guards the loop against the collection changing
 			// while rows are expanded.
-			System.Collections.ArrayList lcsRows = new System.Collections.ArrayList((System.Collections.ICollection)GetRecords());
+			System.Collections.ArrayList lcsRows = new System.Collections.ArrayList((System.Collections.ICollection)GetRecordSource());
 
 			foreach (DataRecord lRow in lcsRows)
 			{
@@ -127,11 +127,11 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 			pobjAction = new CompositeAction(StringDecryptor.Decrypt("ᒮᓡᓙᓊᓗᓍᒉᓝᓘᒉᓕᓎᓟᓎᓕᒉ") + pnLevel.ToString());
 
 		// The null check comes first, so GetRecords is never copied when it is null.
-		if (GetRecords() != null && this.IsOutlineMode() == true)
+		if (GetRecordSource() != null && this.IsOutlineMode() == true)
 		{
 			// Copying into a separate list keeps the loop stable while expansion changes the
 			// visible rows.
-			System.Collections.ArrayList arows = new System.Collections.ArrayList((System.Collections.ICollection)GetRecords());
+			System.Collections.ArrayList arows = new System.Collections.ArrayList((System.Collections.ICollection)GetRecordSource());
 
 			foreach (DataRecord lobjRecord in arows)
 			{
@@ -1145,8 +1145,8 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 			}
 			catch (System.Exception) { }
 
-			if (GetRecords() != null)
-				GetRecords().CommitChanges();
+			if (GetRecordSource() != null)
+				GetRecordSource().CommitChanges();
 		}
 		finally
 		{
@@ -1188,7 +1188,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		{
 			// The store's sort cache is reset before RefreshSort so the new sort does not use
 			// stale keys.
-			if (Store != null) Store.ResetSortCache(true);
+			if (GetRecordSource() != null) GetRecordSource().ResetSortCache(true);
 
 			this.DisplayLayout.Bands[0].SortedColumns.RefreshSort(true);
 			
@@ -1680,9 +1680,9 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		if (this.IsSortable())
 		{
 			// let the store sort the underlying data, if it supports that
-			if (Store != null && Store.SupportsCustomSorting == true)
+			if (GetRecordSource() != null && GetRecordSource().SupportsCustomSorting == true)
 			{
-				Store.SetCustomSorting(psKey1, pbKey1Ascending, psKey2, 
+				GetRecordSource().SetCustomSorting(psKey1, pbKey1Ascending, psKey2, 
 					pbKey2Ascending, psKey3, pbKey3Ascending, psKey4, pbKey4Ascending,
 					lcsGrouped);
 			}
@@ -1692,9 +1692,9 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		}
 		else
 		{
-			if (Store != null)
+			if (GetRecordSource() != null)
 			{
-				Store.SetGroupBySortKeys(lcsGrouped, false);
+				GetRecordSource().SetGroupBySortKeys(lcsGrouped, false);
 			}
 		}
 	}
@@ -1815,12 +1815,12 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		isGroupByPending = false;
 
 		// reset the sort
-		if (Store != null)
+		if (GetRecordSource() != null)
 		{
 			System.Collections.ArrayList lcsGrouped =
 				this.GetSortSelections();
 
-			Store.SetGroupBySortKeys(
+			GetRecordSource().SetGroupBySortKeys(
 				(System.Collections.ArrayList) lcsGrouped,
 				false);
 		}

@@ -2026,7 +2026,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			string text = shortcutText;
 			if (shortcut != null)
 			{
-				text = shortcut.a();
+				text = shortcut.ToString();
 			}
 
 			if (text == null)

@@ -11,7 +11,7 @@ using Infragistics.Win.UltraWinTabbedMdi.Serialization;
 /// Resolves layout types by their full name. The tabbed-MDI and appearance types are registered in
 /// advance, so saved layouts bind to the loaded types.
 /// </summary>
-public class TabbedMdiSerializationBinder : Binder
+public class TabbedMdiSerializationBinder : System.Runtime.Serialization.SerializationBinder
 {
     Hashtable _typecache = new Hashtable();
 
@@ -66,17 +66,17 @@ public class TabbedMdiSerializationBinder : Binder
             Type t = (Type) _typecache[typeName];
             if (t == null)
             {
-                t = base.BindToType(assemblyName, typeName);
-                // Whatever the base binder returns is cached, null included. A later lookup of
-                // that name that found null asks the base binder again.
+                t = Type.GetType(typeName + ", " + assemblyName);
+                // Whatever the type lookup returns is cached, null included. A later lookup of
+                // that name that found null looks the type up again.
                 _typecache[typeName] = t;
             }
             return t;
         }
         else
         {
-            // A null type name cannot be a Hashtable key, so it goes straight to the base binder.
-            return base.BindToType(assemblyName, typeName);
+            // A null type name cannot be a Hashtable key, so it goes straight to the type lookup.
+            return Type.GetType(typeName + ", " + assemblyName);
         }
     }
 

@@ -5,6 +5,15 @@ using Dalriza.Controller;
 
 public class ItemClickTracker : ControllerBase	// ItemClickController
 {
+	// Object enumerating controller states.
+	protected enum ItemClickControllerState
+	{
+		Ready,
+		PotentialClick,
+		Clicked,
+		PotentialDoubleClick
+	}
+
 	protected ItemClickControllerState ClickState;
 	private IElementInteraction _CurrentControllerItem = null;
 	private IClickableRegion _ClickRegion = null;
@@ -52,7 +61,7 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 		// An item set from outside takes precedence over hit testing; Reset clears it, so after a
 		// reset the next press hit-tests again.
 		if (_CurrentControllerItem == null)
-			_CurrentControllerItem = Client.HitTest(e.getPoint());
+			_CurrentControllerItem = Client.HitTest(e.Point);
 
 		bool holdCtrl = ((Control.ModifierKeys & Keys.Control) != 0);
 
@@ -62,7 +71,7 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 
 			if (_CurrentControllerItem.IsClickable)
 			{
-				if (region == null || region.IsClickRegion(e.getPoint(), holdCtrl, Client))
+				if (region == null || region.IsClickRegion(e.Point, holdCtrl, Client))
 				{
 					if (_CurrentControllerItem.IsDoubleClickable &&
 						IsLeftButtonDown() == ItemClickControllerState.Clicked &&
@@ -71,13 +80,13 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 						// Do DOUBLE click
 						System.Drawing.Size doubleClickSize = SystemInformation.DoubleClickSize;
 
-						System.Drawing.Point testPoint = e.getPoint();
+						System.Drawing.Point testPoint = e.Point;
 
 						// Both offsets must be strictly below the system double-click size; with a
 						// 4x4 size, a second press 3 pixels away in X and Y qualifies but one 4
 						// pixels away is handled as a new single click.
 						if (Math.Abs(testPoint.X - _ClickPos.X) < doubleClickSize.Width &&
-							Math.Abs(e.getPoint().Y - _ClickPos.Y) < doubleClickSize.Height)
+							Math.Abs(e.Point.Y - _ClickPos.Y) < doubleClickSize.Height)
 						{
 							SetState(ItemClickControllerState.PotentialDoubleClick);
 
@@ -102,7 +111,7 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 
 					// The position is recorded on every accepted press, so the next press is
 					// measured against the latest one, not the first.
-					_ClickPos = e.getPoint();
+					_ClickPos = e.Point;
 				}
 				else
 				{
@@ -135,14 +144,14 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 			{
 				if (_ClickRegion != null)
 				{
-					_ClickRegion.ItemClicked(e.getPoint(), holdCtrl, Client);
+					_ClickRegion.ItemClicked(e.Point, holdCtrl, Client);
 				}
 
 				if (Client is IItemClickHandler)
 				{
 					// Notifications go to the client only when it implements IItemClickHandler;
 					// the region is notified first.
-					this.GetResizeClient().ItemClicked(_ClickedItem, e.getPoint(), holdCtrl);
+					this.GetResizeClient().ItemClicked(_ClickedItem, e.Point, holdCtrl);
 				}
 			}
 
@@ -156,12 +165,12 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 			{
 				if (_ClickRegion != null)
 				{
-					_ClickRegion.ItemDoubleClicked(e.getPoint(), holdCtrl, Client);
+					_ClickRegion.ItemDoubleClicked(e.Point, holdCtrl, Client);
 				}
 
 				if (Client is IItemClickHandler)
 				{
-					this.GetResizeClient().ItemDoubleClicked(_ClickedItem, e.getPoint(), holdCtrl);
+					this.GetResizeClient().ItemDoubleClicked(_ClickedItem, e.Point, holdCtrl);
 				}
 			}
 

@@ -174,6 +174,17 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
     {
         SetDisplayText(string.Empty);
     }
+    /// <summary>
+    /// The text in the editor: the edited text in edit mode, else the text shown.
+    /// </summary>
+    private string GetText()
+    {
+        return base.EditorWithCombo.CurrentEditText;
+    }
+    private void SetText(string txt)
+    {
+        base.EditorWithCombo.SetText(txt);
+    }
     public void ExitEditModeIfActive()
     {
         if (base.EditorWithCombo.IsInEditMode)
@@ -578,7 +589,7 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
         if (this.SelectionLength == 0)
         {
             bHandled = true;
-            int start = StringUtil.FindWordBoundary(textValue, base.SelectionStart, true);
+            int start = StringUtil.FindWordBoundary(GetText(), base.SelectionStart, true);
             if (!shift)
             {
                 base.SelectionStart = start;
@@ -594,7 +605,7 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
             bHandled = true;
             if (bShiftLeft)
             {
-                int newStart = StringUtil.FindWordBoundary(textValue, base.SelectionStart, true);
+                int newStart = StringUtil.FindWordBoundary(GetText(), base.SelectionStart, true);
                 if (!shift)
                 {
                     SelectionLength = 0;
@@ -613,7 +624,7 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
             else
             {
                 int end = SelectionStart + SelectionLength;
-                int start = StringUtil.FindWordBoundary(textValue, end, true);
+                int start = StringUtil.FindWordBoundary(GetText(), end, true);
                 if (!shift)
                 {
                     SelectionLength = 0;
@@ -644,7 +655,7 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
     {
         if (this.SelectionLength == 0)
         {
-            int end = StringUtil.FindWordBoundary(textValue, base.SelectionStart, false);
+            int end = StringUtil.FindWordBoundary(GetText(), base.SelectionStart, false);
             if (!shift)
             {
                 SelectionLength = 0;
@@ -659,7 +670,7 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
         {
             if (bShiftLeft)
             {
-                int newEnd = StringUtil.FindWordBoundary(textValue, base.SelectionStart, false);
+                int newEnd = StringUtil.FindWordBoundary(GetText(), base.SelectionStart, false);
 
                 if (!shift)
                 {
@@ -687,7 +698,7 @@ public class AutoCompleteCombo : Infragistics.Win.UltraWinEditors.UltraComboEdit
             else
             {
                 int start = base.SelectionStart + base.SelectionLength;
-                int end = StringUtil.FindWordBoundary(textValue, start, false);
+                int end = StringUtil.FindWordBoundary(GetText(), start, false);
                 if (!shift)
                 {
                     SelectionLength = 0;

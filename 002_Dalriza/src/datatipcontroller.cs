@@ -1,15 +1,16 @@
 using System;
 using System.Windows.Forms;
 using Dalriza.Controller;
+using Dalriza.Common;
 
 /// <summary>
-/// Hover-tip state machine. Ready leads to PotentialHover after the hover delay, then to
-/// DisplayingDataTip. Leaving a shown tip opens a ReshowAllowed window in which another item shows
+/// Hover-tip state machine. Ready leads to Hovering after the hover delay, then to
+/// DisplayDataTip. Leaving a shown tip opens a ReshowAllowed window in which another item shows
 /// after the short reshow delay.
 /// </summary>
 public class DataTipController : ControllerBase
 {
-	protected DataTipControllerState dataTipState;
+	protected DataTipManagerState dataTipState;
 
 	private bool forceMatch;
 
@@ -56,7 +57,7 @@ public class DataTipController : ControllerBase
 		// both fields are cleared afterwards.
 		if (itemForDataTip == null && !forceMatch)
 		{
-			itemForDataTip = ControllerClient.HitTest(mouseActionData.ControlPostion);
+			itemForDataTip = ControllerClient.HitTest(mouseActionData.Point);
 		}
 		ProcessDataTipItem(ref mouseActionData, itemForDataTip as IDataTipProvider);
 		itemForDataTip = null;
@@ -67,10 +68,10 @@ public class DataTipController : ControllerBase
 	{
 		base.GetTimelineClient().HideDataTip();
 		// Any key hides the tip, but Escape is consumed only when a tip was actually showing.
-		if (dataTipState == DataTipControllerState.DisplayingDataTip)
+		if (dataTipState == DataTipManagerState.DisplayDataTip)
 		{
 			GetDragKeyClient();
-			State = DataTipControllerState.Popped;
+			State = DataTipManagerState.Popped;
 			if (e.KeyCode == Keys.Escape)
 			{
 				e.Handled = true;
@@ -93,7 +94,7 @@ public class DataTipController : ControllerBase
 		GetHitTestClient();
 		GetKeyboardClient();
 		GetSelectionClient();
-		State = DataTipControllerState.Ready;
+		State = DataTipManagerState.Ready;
 		itemForDataTip = null;
 		forceMatch = false;
 		dataTipItem = null;
@@ -164,25 +165,25 @@ public class DataTipController : ControllerBase
 	{
 		switch (dataTipState)
 		{
-		case DataTipControllerState.Ready:
+		case DataTipManagerState.Ready:
 			// NeedsDataTip is asked on every move. An item that stops needing a tip counts the
 			// same as no item.
-			if (item != null && item.NeedsDataTip(mouseActionData.ControlPostion, Client))
+			if (item != null && item.NeedsDataTip(mouseActionData.Point, Client))
 			{
 				dataTipItem = item;
 				IsLeftButtonDown();
-				State = DataTipControllerState.PotentialHover;
+				State = DataTipManagerState.Hovering;
 			}
 			else
 			{
 				dataTipItem = null;
 			}
 			break;
-		case DataTipControllerState.PotentialHover:
-			if (item == null || !item.NeedsDataTip(mouseActionData.ControlPostion, Client))
+		case DataTipManagerState.Hovering:
+			if (item == null || !item.NeedsDataTip(mouseActionData.Point, Client))
 			{
 				GetKeyboardClient();
-				State = DataTipControllerState.Ready;
+				State = DataTipManagerState.Ready;
 				dataTipItem = null;
 			}
 			else if (!dataTipItem.MatchesDataTipItem(item))
@@ -191,15 +192,15 @@ public class DataTipController : ControllerBase
 				dataTipItem = item;
 			}
 			break;
-		case DataTipControllerState.DisplayingDataTip:
+		case DataTipManagerState.DisplayDataTip:
 			// Leaving a shown tip hides it and opens the reshow window. Moving straight to a
 			// different item uses the short reshow delay instead of the full hover delay.
-			if (item == null || !item.NeedsDataTip(mouseActionData.ControlPostion, Client))
+			if (item == null || !item.NeedsDataTip(mouseActionData.Point, Client))
 			{
 				base.GetTimelineClient().HideDataTip();
 				GetDragKeyClient();
 				StartPopTimer();
-				State = DataTipControllerState.ReshowAllowed;
+				State = DataTipManagerState.ReshowAllowed;
 				dataTipItem = null;
 			}
 			else if (!dataTipItem.MatchesDataTipItem(item))
@@ -207,41 +208,41 @@ public class DataTipController : ControllerBase
 				base.GetTimelineClient().HideDataTip();
 				GetDragKeyClient();
 				GetMouseClient();
-				State = DataTipControllerState.PotentialReshow;
+				State = DataTipManagerState.PotentialReshow;
 				dataTipItem = item;
 			}
 			break;
-		case DataTipControllerState.Popped:
-			if (item == null || !item.NeedsDataTip(mouseActionData.ControlPostion, Client))
+		case DataTipManagerState.Popped:
+			if (item == null || !item.NeedsDataTip(mouseActionData.Point, Client))
 			{
 				StartPopTimer();
-				State = DataTipControllerState.ReshowAllowed;
+				State = DataTipManagerState.ReshowAllowed;
 				dataTipItem = null;
 			}
 			else if (!dataTipItem.MatchesDataTipItem(item))
 			{
 				GetMouseClient();
-				State = DataTipControllerState.PotentialReshow;
+				State = DataTipManagerState.PotentialReshow;
 				dataTipItem = item;
 			}
 			break;
-		case DataTipControllerState.ReshowAllowed:
-			if (item == null || !item.NeedsDataTip(mouseActionData.ControlPostion, Client))
+		case DataTipManagerState.ReshowAllowed:
+			if (item == null || !item.NeedsDataTip(mouseActionData.Point, Client))
 			{
 				dataTipItem = null;
 				break;
 			}
 			GetHitTestClient();
 			GetMouseClient();
-			State = DataTipControllerState.PotentialReshow;
+			State = DataTipManagerState.PotentialReshow;
 			dataTipItem = item;
 			break;
-		case DataTipControllerState.PotentialReshow:
-			if (item == null || !item.NeedsDataTip(mouseActionData.ControlPostion, Client))
+		case DataTipManagerState.PotentialReshow:
+			if (item == null || !item.NeedsDataTip(mouseActionData.Point, Client))
 			{
 				GetSelectionClient();
 				StartPopTimer();
-				State = DataTipControllerState.ReshowAllowed;
+				State = DataTipManagerState.ReshowAllowed;
 				dataTipItem = null;
 			}
 			else if (!dataTipItem.MatchesDataTipItem(item))
@@ -365,13 +366,13 @@ public class DataTipController : ControllerBase
 	protected void HandleDoubleClick(object sender, EventArgs e)
 	{
 		GetKeyboardClient();
-		if (dataTipState == DataTipControllerState.PotentialHover)
+		if (dataTipState == DataTipManagerState.Hovering)
 		{
 			if (dataTipItem != null)
 			{
 				if (base.GetTimelineClient().ShowDataTip(dataTipItem))
 				{
-					State = DataTipControllerState.DisplayingDataTip;
+					State = DataTipManagerState.DisplayDataTip;
 					HasBeenDisposed();
 				}
 				else
@@ -389,10 +390,10 @@ public class DataTipController : ControllerBase
 	protected void HandleLostFocus(object sender, EventArgs e)
 	{
 		GetDragKeyClient();
-		if (dataTipState == DataTipControllerState.DisplayingDataTip)
+		if (dataTipState == DataTipManagerState.DisplayDataTip)
 		{
 			base.GetTimelineClient().HideDataTip();
-			State = DataTipControllerState.Popped;
+			State = DataTipManagerState.Popped;
 		}
 	}
 
@@ -403,13 +404,13 @@ public class DataTipController : ControllerBase
 	protected void HandleMouseLeave(object sender, EventArgs e)
 	{
 		GetSelectionClient();
-		if (dataTipState == DataTipControllerState.PotentialReshow)
+		if (dataTipState == DataTipManagerState.PotentialReshow)
 		{
 			if (dataTipItem != null)
 			{
 				if (base.GetTimelineClient().ShowDataTip(dataTipItem))
 				{
-					State = DataTipControllerState.DisplayingDataTip;
+					State = DataTipManagerState.DisplayDataTip;
 					HasBeenDisposed();
 				}
 				else
@@ -430,7 +431,7 @@ public class DataTipController : ControllerBase
 	protected void OnPopTimerTick(object sender, EventArgs e)
 	{
 		GetHitTestClient();
-		if (dataTipState == DataTipControllerState.ReshowAllowed)
+		if (dataTipState == DataTipManagerState.ReshowAllowed)
 		{
 			ResetDataTip();
 		}
@@ -511,7 +512,7 @@ public class DataTipController : ControllerBase
 		}
 	}
 
-	protected DataTipControllerState State
+	protected DataTipManagerState State
 	{
 		get
 		{

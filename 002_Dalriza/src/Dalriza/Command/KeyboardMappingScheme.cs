@@ -22,14 +22,14 @@ namespace Dalriza.Command
 		[PersistedField("Name", 0)] string mName;
 		[PersistedField("IsCustom", 0)] bool mIsCustom = true;
 		[Persisted]
-		[ElementType(typeof(PreferenceItem))]
+		[ElementType(typeof(HashtableObjectStore))]
 		[PersistedField("CommandIdMap", 0)]
 		Hashtable mCommandIdMap = new Hashtable();
 		[Persisted]
-		[ElementType(typeof(PreferenceItem))]
+		[ElementType(typeof(HashtableObjectStore))]
 		[PersistedField("ShortcutMap", 0)]
 		Hashtable mShortcutMap = new Hashtable();
-		[ElementType(typeof(PreferenceItem))]
+		[ElementType(typeof(HashtableObjectStore))]
 		[Persisted]
 		[PersistedField("Shortcuts", 0)]
 		Hashtable mShortcuts = new Hashtable();

@@ -1,0 +1,61 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// A document window that holds one record view. The derived window builds its toolbars in its
+/// constructor and creates its view in CreateChildView, which runs when the window is first shown
+/// (or its view first asked for), so the view fills the space the toolbar dock areas leave.
+/// </summary>
+public abstract class ViewContainerForm : DocumentFormBase
+{
+	private ChildViewBase childView;
+	private bool isInDialog;
+
+	protected ViewContainerForm(DocumentModel document, bool isInDialog) : base(document)
+	{
+		this.isInDialog = isInDialog;
+	}
+
+	protected abstract ChildViewBase CreateChildView(DocumentModel document);
+
+	/// <summary>
+	/// True when the window was made to be shown inside a dialog rather than as a main window tab.
+	/// </summary>
+	public bool IsInDialog
+	{
+		get { return isInDialog; }
+	}
+
+	public ChildViewBase ChildView
+	{
+		get
+		{
+			EnsureChildView();
+			return childView;
+		}
+	}
+
+	public void EnsureChildView()
+	{
+		if (childView == null)
+		{
+			childView = CreateChildView(FrameDoc());
+			AddChildView(childView);
+			OnClientViewLoaded(childView);
+			childView.BringToFront();
+		}
+	}
+
+	protected override void OnLoad(EventArgs e)
+	{
+		EnsureChildView();
+		base.OnLoad(e);
+	}
+
+	protected override void OnViewContainerDataLoaded(bool loadingSucceeded)
+	{
+		base.OnViewContainerDataLoaded(loadingSucceeded);
+		if (childView != null)
+			childView.OnViewContainerDataLoaded(loadingSucceeded);
+	}
+}

@@ -1,0 +1,13 @@
+namespace Dalriza.Record
+{
+	/// <summary>Where a record grid puts a new record relative to the active record.</summary>
+	public enum RecordGridInsertMode
+	{
+		InsertBefore,
+		InsertAfter,
+		InsertAsChild,
+		InsertAtEnd,
+		MakeLast,
+		NewItem
+	}
+}

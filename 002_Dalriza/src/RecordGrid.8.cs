@@ -1,0 +1,400 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Dalriza.Record;
+
+/// <summary>RecordGrid's state and the members its other parts call: the record source it
+/// shows, the row to record lookups, the pending new record and the display refresh.</summary>
+public partial class RecordGrid : UltraGrid
+{
+	#region State
+
+	private RecordCollection2 recordSource;
+	protected ColumnSettings2 ColumnSettingsSet;
+	protected RecordGridInsertMode InsertMode = RecordGridInsertMode.InsertAfter;
+	protected DataRecord pendingRecord;
+	protected object PendingRecordId;
+	protected SizeF CharSize = SizeF.Empty;
+	protected int NestingLevel = 5;
+	protected int ExpansionColumnIndex = -1;
+	protected int keyColumnIndex = -1;
+	private int maxRecordIndex;
+	protected ArrayList HighlightRecords;
+	protected Hashtable HiddenRecordIds = new Hashtable();
+	protected Hashtable UnhighlightedRecordIds = new Hashtable();
+	protected Hashtable processedRows = new Hashtable();
+	protected Hashtable filteredOutRecords = new Hashtable();
+	protected ArrayList AutoCompleteColumns = new ArrayList();
+	protected ArrayList columnKeys = new ArrayList();
+	protected Hashtable rowIcons;
+	protected ExpansionSnapshot expansionSnapshot;
+	protected Timer doubleClickTimer;
+	protected Point lastClickLocation;
+	protected UltraGridColumn firstColumn, secondColumn, thirdColumn, fourthColumn;
+	protected bool firstColumnActive = true, secondColumnActive = true, thirdColumnActive = true, fourthColumnActive = true;
+	protected string focusedCaption = string.Empty;
+	protected string alternateCaption = string.Empty;
+	protected bool app, clickPending, cellErrorPending, cancelPending, errorSuppressed, suppressKeyPress, suppressRowChange;
+	protected bool isBatchUpdating, isRefreshing, isCommitting, isGroupByPending, hiddenChanged, pendingRowSelection;
+	protected bool ListChangedPending, DeferListChanges, ReloadPending, HasMultiLineColumns, InsertFailed, KeepScrollPosition;
+	protected bool IsPrinting, rowDoubleClickOpens = true;
+	protected Infragistics.Win.ISelectionManager selectionManager;
+	private DragSelectionController aox;
+	private string aph = string.Empty, api = string.Empty;
+	private bool aov, aou = true, apj, apn = true, apx, apy, apz, aqk = true, aqs, aqp = true, aqo = true, aqw = true, ara, aqv;
+	private int aqx, aqy = 5, aqn, aqa, ape;
+	private ExpansionSnapshot aqb;
+	private ArrayList ard = new ArrayList();
+
+	public static Infragistics.Win.Appearance DefaultRowSelectorAppearance = new Infragistics.Win.Appearance();
+	public static Infragistics.Win.Appearance HighlightRowSelectorAppearance = new Infragistics.Win.Appearance();
+	public static Infragistics.Win.Appearance PlainRowSelectorAppearance = new Infragistics.Win.Appearance();
+
+	private event EventHandler aod, aoi, aoj, aok, aol, aom, aon, aoo, aoq;
+	private event RecordInsertEventHandler aoe;
+	private event CancelEventHandler aof, aos;
+	private event ContextEventHandler aog, aoh;
+	private event ExceptionEventHandler aop;
+	private event ItemEventHandler aor;
+	private event InitializeLayoutEventHandler aot;
+	private event BeforeRowFilterDropDownPopulateEventHandler beforeRowFilterDropDownPopulateHandler;
+	private event RecordLoadEventHandler recordLoadHandler;
+	private event DataSourceChangedEventHandler dataSourceChangedHandler;
+	private event EventHandler activatedHandler, refreshedHandler, recordInsertCompletedHandler, insertRequestedHandler, deleteRequestedHandler, contextMenuRequestedHandler, recordMovingHandler, recordMovedHandler;
+	private event RecordCommittingEventHandler recordCommittingHandler;
+	private event RecordChangedEventHandler recordChangedHandler;
+	private event RecordInsertEventHandler recordInsertHandler;
+	private event CancelEventHandler recordClosingHandler;
+	private event ContextEventHandler recordValidatingHandler, recordValidatedHandler;
+	private event ItemEventHandler beforeRecordInsertHandler;
+
+	#endregion
+
+	public RecordGrid()
+	{
+		selectionManager = new SelectionManager(this);
+	}
+
+	#region Record source
+
+	/// <summary>Shows the records of the collection, with the column settings given (or the ones set before).</summary>
+	public void SetDataSource(RecordCollection2 source)
+	{
+		SetDataSource(source, ColumnSettingsSet);
+	}
+
+	public void SetDataSource(RecordCollection2 source, ColumnSettings2 settings)
+	{
+		CancelEventArgs cancel = new CancelEventArgs();
+		OnResettingRecordCollection(cancel);
+		if (cancel.Cancel)
+			return;
+		if (recordSource != null)
+			((IBindingList)recordSource).ListChanged -= new ListChangedEventHandler(HandleListChanged);
+		recordSource = source;
+		ColumnSettingsSet = settings;
+		app = true;
+		try
+		{
+			DataSource = source;
+		}
+		finally
+		{
+			app = false;
+		}
+		if (recordSource != null)
+			((IBindingList)recordSource).ListChanged += new ListChangedEventHandler(HandleListChanged);
+		ResolveColumnIndexes();
+		OnDataSourceReset(EventArgs.Empty);
+	}
+
+	protected RecordCollection2 GetRecordSource()
+	{
+		return recordSource;
+	}
+
+	/// <summary>Takes the column settings and lays the columns out again.</summary>
+	protected void ApplyRowStateSource(ColumnSettings2 source)
+	{
+		ColumnSettingsSet = source;
+		ConfigureLayout(DisplayLayout, false);
+	}
+
+	protected void ResetCollection(RecordCollection2 source)
+	{
+		SetDataSource(source != null ? source : recordSource);
+	}
+
+	#endregion
+
+	#region Rows and records
+
+	/// <summary>The record a row shows; null for group-by, filter and template rows.</summary>
+	public DataRecord GetRecord(UltraGridRow row)
+	{
+		if (row == null || IsGroupByRow(row))
+			return null;
+		return row.ListObject as DataRecord;
+	}
+
+	protected DataRecord GetDataRecord(object recordId)
+	{
+		UltraGridRow row = FindRowById(recordId, Rows, true);
+		return GetRecord(row);
+	}
+
+	protected bool IsGroupByRow(UltraGridRow row)
+	{
+		return row is UltraGridGroupByRow;
+	}
+
+	/// <summary>The records of the selected rows (or of the active row when none is selected).</summary>
+	public ArrayList GetSelectedRecords(bool includeActive)
+	{
+		ArrayList records = new ArrayList();
+		foreach (UltraGridRow row in Selected.Rows)
+		{
+			DataRecord record = GetRecord(row);
+			if (record != null && !records.Contains(record))
+				records.Add(record);
+		}
+		foreach (UltraGridCell cell in Selected.Cells)
+		{
+			DataRecord record = GetRecord(cell.Row);
+			if (record != null && !records.Contains(record))
+				records.Add(record);
+		}
+		if (records.Count == 0 && includeActive && ActiveRow != null && !ActiveRow.Hidden)
+		{
+			DataRecord record = GetRecord(ActiveRow);
+			if (record != null)
+				records.Add(record);
+		}
+		return records;
+	}
+
+	public UltraGridRow FindRecordRow(DataRecord record, RowsCollection rows, bool recursive)
+	{
+		if (record == null)
+			return null;
+		return FindRowById(record.RecordId, rows, recursive);
+	}
+
+	public UltraGridRow FindRowById(object recordId, RowsCollection rows, bool recursive)
+	{
+		if (rows == null || !DataRecord.IsValidId(recordId))
+			return null;
+		foreach (UltraGridRow row in rows)
+		{
+			DataRecord record = GetRecord(row);
+			if (record != null && recordId.Equals(record.RecordId))
+				return row;
+			if (recursive)
+			{
+				UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
+				if (groupByRow != null)
+				{
+					UltraGridRow found = FindRowById(recordId, groupByRow.Rows, true);
+					if (found != null)
+						return found;
+				}
+				if (row.ChildBands != null)
+				{
+					foreach (UltraGridChildBand childBand in row.ChildBands)
+					{
+						UltraGridRow found = FindRowById(recordId, childBand.Rows, true);
+						if (found != null)
+							return found;
+					}
+				}
+			}
+		}
+		return null;
+	}
+
+	public int GetRowCount()
+	{
+		return Rows.Count;
+	}
+
+	public bool IsOutlineMode()
+	{
+		return recordSource != null && recordSource.SupportsParentChildRelationships;
+	}
+
+	protected bool IsHierarchical()
+	{
+		return IsOutlineMode();
+	}
+
+	public bool CanMoveRecords()
+	{
+		return IsOutlineMode() && !HasSortedColumns();
+	}
+
+	protected bool CanEditRecords()
+	{
+		return IsEditable();
+	}
+
+	protected bool HasSortedColumns()
+	{
+		return DisplayLayout.Bands.Count > 0 && DisplayLayout.Bands[0].SortedColumns.Count > 0;
+	}
+
+	public bool HasSortKeys()
+	{
+		return firstColumn != null || secondColumn != null || thirdColumn != null || fourthColumn != null;
+	}
+
+	protected bool IsEditingCell()
+	{
+		return HasActiveCell() && ActiveCell.IsInEditMode;
+	}
+
+	public bool IsEditMode()
+	{
+		return HasActiveCell();
+	}
+
+	protected bool AllowsDirectInsert()
+	{
+		return IsEditable() && recordSource != null && ((IBindingList)recordSource).AllowNew;
+	}
+
+	protected bool IsHighlightEnabled()
+	{
+		return HighlightRecords != null && HighlightRecords.Count > 0;
+	}
+
+	#endregion
+
+	#region Editing
+
+	/// <summary>Ends the row's edit so its cell values reach the record; false when the record refuses them.</summary>
+	public bool ValidateRow(UltraGridRow row, bool notify)
+	{
+		if (row == null)
+			return true;
+		DataRecord record = GetRecord(row);
+		if (notify && record != null)
+			OnRecordValidating(new ContextArgs(record));
+		bool updated = row.Update();
+		if (notify && record != null)
+			OnRecordValidated(new ContextArgs(record));
+		return updated;
+	}
+
+	protected void CommitRow(UltraGridRow row, bool notify)
+	{
+		ValidateRow(row, notify);
+	}
+
+	protected bool AcceptChangesAllowed()
+	{
+		return !errorSuppressed && IsEditable();
+	}
+
+	protected void RevertChanges()
+	{
+		if (ActiveRow != null)
+			ActiveRow.CancelUpdate();
+	}
+
+	protected void SetEndingEdit(bool ending)
+	{
+		isCommitting = ending;
+	}
+
+	/// <summary>Puts text into the cell being edited, or into the active cell.</summary>
+	protected void InsertText(string text)
+	{
+		if (HasActiveCell())
+			SetCellValue(ActiveCell, text);
+	}
+
+	#endregion
+
+	#region Display
+
+	/// <summary>Rebuilds the rows from the record source and formats them; keeps the active record in view.</summary>
+	public void RefreshDisplay(bool resetScroll, bool keepActive = true, bool format = true, bool reapplySorts = true, bool expandAll = false)
+	{
+		DataRecord active = GetRecord(ActiveRow);
+		isRefreshing = true;
+		BeginUpdate();
+		try
+		{
+			ReloadPending = false;
+			ListChangedPending = false;
+			processedRows.Clear();
+			Rows.Refresh(RefreshRow.ReloadData);
+			if (reapplySorts && DisplayLayout.Bands.Count > 0)
+				DisplayLayout.Bands[0].SortedColumns.RefreshSort(true);
+			if (format)
+				FormatRows(Rows);
+			if (expandAll)
+				Rows.ExpandAll(true);
+		}
+		finally
+		{
+			EndUpdate();
+			isRefreshing = false;
+		}
+		if (keepActive && active != null)
+			ScrollToRecord(active);
+		else if (resetScroll)
+			ScrollToFirstRow();
+		OnRefreshed(EventArgs.Empty);
+	}
+
+	protected void Recalculate(bool resetScroll)
+	{
+		RefreshDisplay(resetScroll, true, true, false, false);
+	}
+
+	public void SetHeaderCaption(string caption) { focusedCaption = caption; UpdateCaptionText(false, false); }
+	public string GetHeaderCaption() { return focusedCaption; }
+	public void SetFooterCaption(string caption) { alternateCaption = caption; }
+	public string GetFooterCaption() { return alternateCaption; }
+
+	protected void SelectActiveRow()
+	{
+		if (ActiveRow != null && !IsGroupByRow(ActiveRow) && !ActiveRow.Hidden)
+		{
+			Selected.Rows.Clear();
+			ActiveRow.Selected = true;
+		}
+	}
+
+	#endregion
+
+	#region Events raised to the owners
+
+	public void AddInsertRequestedHandler(EventHandler handler) { insertRequestedHandler += handler; }
+	public void RemoveInsertRequestedHandler(EventHandler handler) { insertRequestedHandler -= handler; }
+	protected void OnInsertRequested(EventArgs e) { if (insertRequestedHandler != null) insertRequestedHandler(this, e); }
+
+	public void AddDeleteRequestedHandler(EventHandler handler) { deleteRequestedHandler += handler; }
+	public void RemoveDeleteRequestedHandler(EventHandler handler) { deleteRequestedHandler -= handler; }
+	protected void OnDeleteRequested(EventArgs e) { if (deleteRequestedHandler != null) deleteRequestedHandler(this, e); }
+
+	public void AddContextMenuRequestedHandler(EventHandler handler) { contextMenuRequestedHandler += handler; }
+	public void RemoveContextMenuRequestedHandler(EventHandler handler) { contextMenuRequestedHandler -= handler; }
+	protected void OnContextMenuRequested(EventArgs e) { if (contextMenuRequestedHandler != null) contextMenuRequestedHandler(this, e); }
+
+	protected void OnRecordMoving(EventArgs e) { if (recordMovingHandler != null) recordMovingHandler(this, e); }
+	protected void OnRecordMoved(EventArgs e) { if (recordMovedHandler != null) recordMovedHandler(this, e); }
+
+	public void AddBeforeRecordInsertHandler(ItemEventHandler handler) { beforeRecordInsertHandler += handler; }
+	public void RemoveBeforeRecordInsertHandler(ItemEventHandler handler) { beforeRecordInsertHandler -= handler; }
+	protected void OnBeforeRecordInsert(ItemView e) { if (beforeRecordInsertHandler != null) beforeRecordInsertHandler(this, e); }
+
+	protected void OnRecordError(ExceptionEventArgs e) { OnRowSelectionChanged(e); }
+
+	#endregion
+}
