@@ -844,7 +844,7 @@ public virtual bool IsExpanded
     get
     {
         // An unset value reads as expanded.
-        return DataRecord.ToBoolean(this[4], true);
+        return ScheduleRecordBase.ValueOrDefault(this[4], true);
     }
     set
     {
@@ -862,7 +862,7 @@ public virtual string Name
 {
     get
     {
-        return DataRecord.ToText(this[5], String.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[5], String.Empty);
     }
     set
     {
@@ -880,7 +880,7 @@ public virtual string Association
 {
     get
     {
-        return DataRecord.ToText(this[6], String.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[6], String.Empty);
     }
     set
     {
@@ -1563,7 +1563,7 @@ public virtual string Text
 {
     get
     {
-        return DataRecord.ToText(this[2], String.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[2], String.Empty);
     }
     set
     {

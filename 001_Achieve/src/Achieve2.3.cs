@@ -257,7 +257,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     [FieldNameAttribute("EntryDateTime")]
     public virtual System.DateTime EntryDateTime {
         get {
-            return DataRecord.ToDateTime(this[2]);
+            return ScheduleRecordBase.ToDateTime(this[2]);
         }
     }
     
@@ -267,7 +267,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         get {
             // An empty target reads as 0.0, so a missing target and a zero target look the same to
             // callers.
-            return DataRecord.ToDouble(this[3], 0.0);
+            return ScheduleRecordBase.ValueOrDefault(this[3], 0.0);
         }
 
         set {
@@ -279,7 +279,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     [FieldNameAttribute("Value")]
     public virtual double Value {
         get {
-            return DataRecord.ToDouble(this[4], 0.0);
+            return ScheduleRecordBase.ValueOrDefault(this[4], 0.0);
         }
 
         set {
@@ -292,7 +292,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         get {
             // A null type reads as 0 and is cast to the enum, so it maps to the member whose value
             // is 0.
-            return (MetricTrackingEntryType) DataRecord.ToInt32(this[5], 0);
+            return (MetricTrackingEntryType) ScheduleRecordBase.ValueOrDefault(this[5], 0);
         }
 
         set {

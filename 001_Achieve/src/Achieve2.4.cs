@@ -12,7 +12,7 @@ public class StrategyItem
 		database.AchieveBaseTableCol.AddToCollection(this);
 		// A record that joins the collection without a valid id gets a new GUID, so every strategy
 		// ends up with a usable key.
-		if (!DataRecord.IsValidGuid(this.StrategyId))
+		if (!DataRecord.IsValidId(this.StrategyId))
 			this.StrategyId = System.Guid.NewGuid();
 	}
 
@@ -26,7 +26,7 @@ public class StrategyItem
 		if (database != null)
 		{
 			((DatabaseContext)database).AchieveBaseTableCol.AddToCollection(source, this);
-			if (!DataRecord.IsValidGuid(this.StrategyId))
+			if (!DataRecord.IsValidId(this.StrategyId))
 				this.StrategyId = System.Guid.NewGuid();
 		}
 		else
@@ -36,14 +36,14 @@ public class StrategyItem
 	public StrategyItem(System.Data.DataRowView view, DataViewRecordList databaseTable)
 		: base(view, databaseTable)
 	{
-		if (!DataRecord.IsValidGuid(this.StrategyId))
+		if (!DataRecord.IsValidId(this.StrategyId))
 			this.StrategyId = System.Guid.NewGuid();
 	}
 
 	public StrategyItem(System.Data.DataRow row)
 		: base(row)
 	{
-		if (!DataRecord.IsValidGuid(this.StrategyId))
+		if (!DataRecord.IsValidId(this.StrategyId))
 			this.StrategyId = System.Guid.NewGuid();
 	}
 
@@ -147,7 +147,7 @@ public class StrategyItem
 	/// </summary>
 	public override bool HasPotentialParentInCollection()
 	{
-		return DataRecord.IsValidGuid(this.ParentStrategyId);
+		return DataRecord.IsValidId(this.ParentStrategyId);
 	}
 
 	protected override System.Collections.ArrayList GetIDFieldNames()
@@ -358,7 +358,7 @@ public class StrategyItem
 		{
 			// An invalid GUID is stored as DBNull rather than as a value. The constructors assign
 			// a fresh GUID whenever the current id is not valid.
-			if (DataRecord.IsValidGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -372,7 +372,7 @@ public class StrategyItem
 		get { return ((System.Guid)this[1]); }
 		set
 		{
-			if (DataRecord.IsValidGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[1] = value;
 			else
 				this[1] = System.DBNull.Value;
@@ -427,11 +427,11 @@ public class StrategyItem
 		get
 		{
 			int temp = this.Priority;
-			return DataRecord.GetStringValue(temp);
+			return ScheduleRecordBase.PriorityToText(temp);
 		}//get
 		set
 		{
-			this.Priority = DataRecord.GetIntValue(value);
+			this.Priority = ScheduleRecordBase.PriorityFromText(value);
 		}//set
 	}//PriorityText
 
@@ -442,7 +442,7 @@ public class StrategyItem
 		get { return ((System.Guid)this[3]); }
 		set
 		{
-			if (DataRecord.IsValidGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[3] = value;
 			else
 				this[3] = System.DBNull.Value;
@@ -454,7 +454,7 @@ public class StrategyItem
 	public virtual bool IsExpanded
 	{
 		// An unset value is passed to GetBoolValue with true as the fallback.
-		get { return DataRecord.GetBoolValue((object)this[4], true); }
+		get { return ScheduleRecordBase.ValueOrDefault((object)this[4], true); }
 		set { this[4] = value; }
 	}//IsExpanded
 
@@ -463,7 +463,7 @@ public class StrategyItem
 	[SearchableField("Title", Dalriza.Record.SearchableFieldType.RegularSearchable)]
 	public virtual string Title
 	{
-		get { return DataRecord.GetStringValue(this[5], string.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty); }
 		set { this[5] = value; }
 	}//Title
 
@@ -472,7 +472,7 @@ public class StrategyItem
 	[Column("Description")]
 	public virtual string Description
 	{
-		get { return DataRecord.GetStringValue(this[6], string.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty); }
 		set { this[6] = value; }
 	}//Description
 
@@ -481,7 +481,7 @@ public class StrategyItem
 	[Column("Advantages")]
 	public virtual string Advantages
 	{
-		get { return DataRecord.GetStringValue(this[7], string.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[7], string.Empty); }
 		set { this[7] = value; }
 	}//Advantages
 
@@ -490,7 +490,7 @@ public class StrategyItem
 	[Column("Disadvantages")]
 	public virtual string Disadvantages
 	{
-		get { return DataRecord.GetStringValue(this[8], string.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[8], string.Empty); }
 		set { this[8] = value; }
 	}//Disadvantages
 
@@ -499,7 +499,7 @@ public class StrategyItem
 	[FieldName("Decision")]
 	public virtual string Decision
 	{
-		get { return DataRecord.GetStringValue(this[9], string.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty); }
 		set { this[9] = value; }
 	}//Decision
 
@@ -962,15 +962,15 @@ public class ResultAreaRecordSet : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord rec)
 	{
 		Project2 record = (Project2)rec;
-		if (DataRecord.IsValidGuid(this.DefaultResultAreaId))
+		if (DataRecord.IsValidId(this.DefaultResultAreaId))
 			record.ResultAreaId = (System.Guid)this.DefaultResultAreaId;
-		if (DataRecord.IsValidGuid(this.DefaultParentProjectId))
+		if (DataRecord.IsValidId(this.DefaultParentProjectId))
 			record.ParentProjectId = (System.Guid)this.DefaultParentProjectId;
-		if (DataRecord.IsValidGuid(this.DefaultDefaultResourceId))
+		if (DataRecord.IsValidId(this.DefaultDefaultResourceId))
 			record.DefaultResourceId = (System.Guid)this.DefaultDefaultResourceId;
-		if (DataRecord.IsValidGuid(this.DefaultResourcePoolId))
+		if (DataRecord.IsValidId(this.DefaultResourcePoolId))
 			record.ResourcePoolId = (System.Guid)this.DefaultResourcePoolId;
-		if (DataRecord.IsValidGuid(this.DefaultLabelDataId))
+		if (DataRecord.IsValidId(this.DefaultLabelDataId))
 			record.LabelDataId = (System.Guid)this.DefaultLabelDataId;
 		base.AdjustNewRecord(rec);
 	}
@@ -1126,7 +1126,7 @@ public class ContactRecordSet2 : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord rec)
 	{
 		WebSite record = (WebSite)rec;
-		if (DataRecord.IsValidGuid(this.DefaultContactId))
+		if (DataRecord.IsValidId(this.DefaultContactId))
 			record.ContactId = (System.Guid)this.DefaultContactId;
 		base.AdjustNewRecord(rec);
 	}//AdjustNewRecord

@@ -21,7 +21,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		database.GetRecordFactory().GetTimeChartFactory().Create(this);
 		
 		// Every constructor keeps the rule that a record never stays without a valid id.
-		if(!DataRecord.IsValidGuid(this.TimeChartId))
+		if(!DataRecord.IsValidId(this.TimeChartId))
 			this.TimeChartId = System.Guid.NewGuid();
 	}
 	
@@ -39,7 +39,7 @@ public class TimeChartRecord : ScheduleRecordBase
 
 			// The factory copy may carry no valid id, so a fresh Guid is issued to keep the copy
 			// distinct.
-			if(!DataRecord.IsValidGuid(this.TimeChartId))
+			if(!DataRecord.IsValidId(this.TimeChartId))
 				this.TimeChartId = System.Guid.NewGuid();
 		}
 		else
@@ -56,7 +56,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	{
 		// Rows read from the database with a null or invalid id get a new Guid, so they gain an id
 		// in memory.
-		if(!DataRecord.IsValidGuid(this.TimeChartId))
+		if(!DataRecord.IsValidId(this.TimeChartId))
 			this.TimeChartId = System.Guid.NewGuid();
 	}
 	
@@ -65,7 +65,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// </summary>
 	public TimeChartRecord(System.Data.DataRow row) : base(row)
 	{
-		if(!DataRecord.IsValidGuid(this.TimeChartId))
+		if(!DataRecord.IsValidId(this.TimeChartId))
 			this.TimeChartId = System.Guid.NewGuid();
 	}
 	#endregion
@@ -303,7 +303,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		set
 		{
 			// An invalid Guid is stored as DBNull, so reading it back gives Guid.Empty.
-			if (DataRecord.IsValidGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -323,7 +323,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as an empty string, never null.
-			return DataRecord.CastToString(this[1], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
 		}
 		
 		set
@@ -344,7 +344,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.CastToString(this[2], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
 		}
 		
 		set

@@ -171,7 +171,7 @@ class ResultAreaAssigner
 		foreach(ResultArea objResult in arrResults)
 		{
 			//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
-			if(!DataRecord.a(objResult.ParentId))
+			if(!DataRecord.IsValidId(objResult.ParentId))
 			{
 				// These ids are collected but not reparented by PropagateResultArea.
 				this.arrWorkPackagesRemovedIds.Add(objResult.RecordId);
@@ -184,7 +184,7 @@ class ResultAreaAssigner
 			foreach(ProjectRecord3 objProject in arrProjects)
 			{
 				//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
-				if((!DataRecord.a(objProject.ParentId)) && !(DataRecord.a(objProject.ResultAreaId)))
+				if((!DataRecord.IsValidId(objProject.ParentId)) && !(DataRecord.IsValidId(objProject.ResultAreaId)))
 				{
 					this.arrProjectsRemovedIds.Add(objProject.ProjectId);
 				}
@@ -197,7 +197,7 @@ class ResultAreaAssigner
 				foreach(TaskRecord objTask in arrTasks)
 				{
 					//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
-					if(objTask.lol() && !(DataRecord.a(objTask.ProjectId)) && !(DataRecord.a(objTask.ResultAreaId)))
+					if(objTask.lol() && !(DataRecord.IsValidId(objTask.ProjectId)) && !(DataRecord.IsValidId(objTask.ResultAreaId)))
 					{
 						this.arrTasksRemovedIds.Add(objTask.TaskId);
 					}

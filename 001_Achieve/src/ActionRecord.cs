@@ -21,7 +21,7 @@ public class ActionRecord : ScheduleRecordBase
 	public ActionRecord( DatabaseContext database )
 	{
 		database.Functionality.RecordManipulationServer.LoadInstantiator( this );
-		if (!DataRecord.IsValidTrackingId(TrackingId))
+		if (!DataRecord.IsValidId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
 			
@@ -37,7 +37,7 @@ public class ActionRecord : ScheduleRecordBase
 		if ( database != null )
 		{
 			((DatabaseContext)database).Functionality.RecordManipulationServer.LoadCopier( source , this );
-			if (!DataRecord.IsValidTrackingId(TrackingId))
+			if (!DataRecord.IsValidId(TrackingId))
 			{
 				TrackingId =Guid.NewGuid();
 			}					
@@ -50,7 +50,7 @@ public class ActionRecord : ScheduleRecordBase
 	public ActionRecord( DataRowView source , DataViewRecordList collection )
 		: base( source , collection )
 	{
-		if (!DataRecord.IsValidTrackingId(TrackingId))
+		if (!DataRecord.IsValidId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
 		}			
@@ -58,7 +58,7 @@ public class ActionRecord : ScheduleRecordBase
 	public ActionRecord( DataRow targetRow )
 		: base( targetRow )
 	{
-		if (!DataRecord.IsValidTrackingId(TrackingId))
+		if (!DataRecord.IsValidId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
 		}			
@@ -228,7 +228,7 @@ public class ActionRecord : ScheduleRecordBase
 		// on the cast.
 		set
 		{
-			if (DataRecord.IsValidTrackingId(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -251,7 +251,7 @@ public class ActionRecord : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsValidTrackingId(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[1] = value;
 			}
@@ -283,7 +283,7 @@ public class ActionRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ToDateTime(this[2]);
+			return ScheduleRecordBase.ToDateTime(this[2]);
 		}
 	}	// Date
 	#endregion ----
@@ -296,7 +296,7 @@ public class ActionRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as false.
-			return DataRecord.ToBoolean(this[3], false);
+			return ScheduleRecordBase.ValueOrDefault(this[3], false);
 		}
 		set
 		{
@@ -313,7 +313,7 @@ public class ActionRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as 0.
-			return DataRecord.ToDouble(this[4], 0d);
+			return ScheduleRecordBase.ValueOrDefault(this[4], 0d);
 		}
 		set
 		{

@@ -19,7 +19,7 @@ public class Address : ScheduleRecordBase {
 
     // A new record without a usable key gets a fresh Guid, so every constructed record has a
     // non-empty AddressId.
-    if (!DataRecord.IsValid(AddressId)) {
+    if (!DataRecord.IsValidId(AddressId)) {
       AddressId = System.Guid.NewGuid();
     }
   }
@@ -38,7 +38,7 @@ public class Address : ScheduleRecordBase {
 
       // When the copied row brings no valid id, a new one is assigned so the copy does not end up
       // keyless.
-      if (!DataRecord.IsValid(AddressId)) {
+      if (!DataRecord.IsValidId(AddressId)) {
         AddressId = System.Guid.NewGuid();
       }
     }
@@ -52,7 +52,7 @@ public class Address : ScheduleRecordBase {
 
   public Address(System.Data.DataRowView source, DataViewRecordList MasterTable) : base(source, MasterTable) {
 
-    if (!DataRecord.IsValid(AddressId)) {
+    if (!DataRecord.IsValidId(AddressId)) {
       AddressId = System.Guid.NewGuid();
     }
   }
@@ -60,7 +60,7 @@ public class Address : ScheduleRecordBase {
 
   public Address(System.Data.DataRow source) : base(source) {
 
-    if (!DataRecord.IsValid(AddressId)) {
+    if (!DataRecord.IsValidId(AddressId)) {
       AddressId = System.Guid.NewGuid();
     }
   }
@@ -232,12 +232,12 @@ public class Address : ScheduleRecordBase {
   public virtual System.Guid AddressId {
     get {
 
-      return DataRecord.ConvertToType(this[0], System.Guid.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[0], System.Guid.Empty);
       }
     set {
 
       // An invalid Guid is stored as DBNull, and the getter then returns Guid.Empty.
-      if(DataRecord.IsValid(value)) {
+      if(DataRecord.IsValidId(value)) {
         this[0] = value;
         }
       else {
@@ -251,11 +251,11 @@ public class Address : ScheduleRecordBase {
   public virtual System.Guid ContactId {
     get {
 
-      return DataRecord.ConvertToType(this[1], System.Guid.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[1], System.Guid.Empty);
       }
     set {
 
-      if(DataRecord.IsValid(value)) {
+      if(DataRecord.IsValidId(value)) {
         this[1] = value;
         }
       else {
@@ -268,7 +268,7 @@ public class Address : ScheduleRecordBase {
   public virtual Dalriza.Achieve.CRM.AddressType Type {
     get {
       // A null Type column reads as enum value 0.
-      return (Dalriza.Achieve.CRM.AddressType)DataRecord.ConvertToType(this[2], 0);
+      return (Dalriza.Achieve.CRM.AddressType)ScheduleRecordBase.ValueOrDefault(this[2], 0);
       }
     set {
       this[2] = (int)value;
@@ -318,7 +318,7 @@ public class Address : ScheduleRecordBase {
   public virtual string Name {
     get {
 
-      return DataRecord.ConvertToType(this[3], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
       }
     set {
 
@@ -332,7 +332,7 @@ public class Address : ScheduleRecordBase {
   public virtual string City {
     get {
 
-      return DataRecord.ConvertToType(this[4], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
       }
     set {
 
@@ -346,7 +346,7 @@ public class Address : ScheduleRecordBase {
   public virtual string State {
     get {
 
-      return DataRecord.ConvertToType(this[5], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty);
       }
     set {
 
@@ -360,7 +360,7 @@ public class Address : ScheduleRecordBase {
   public virtual string Country {
     get {
 
-      return DataRecord.ConvertToType(this[6], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty);
       }
     set {
 
@@ -374,7 +374,7 @@ public class Address : ScheduleRecordBase {
   public virtual string PostalCode {
     get {
 
-      return DataRecord.ConvertToType(this[7], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[7], string.Empty);
       }
     set {
 
@@ -388,7 +388,7 @@ public class Address : ScheduleRecordBase {
   public virtual string Street {
     get {
 
-      return DataRecord.ConvertToType(this[8], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[8], string.Empty);
       }
     set {
 
@@ -402,7 +402,7 @@ public class Address : ScheduleRecordBase {
   public virtual string Notes {
     get {
 
-      return DataRecord.ConvertToType(this[9], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty);
       }
     set {
 

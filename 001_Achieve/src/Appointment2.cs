@@ -20,7 +20,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 		// Every constructor ends with this check, so a wrapped record always carries a usable id
 		// even when its row held none.
-		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
+		if( !DataRecord.IsValidId( this.AppointmentId ) )
 		{
 			this.AppointmentId = System.Guid.NewGuid();
 		}
@@ -40,7 +40,7 @@ public partial class Appointment2 : ScheduleRecordBase
 			
 			// The copied row may bring the original's id or none; a fresh one is assigned only
 			// when it is missing or invalid.
-			if( !DataRecord.IsValidGuid( this.AppointmentId ) )
+			if( !DataRecord.IsValidId( this.AppointmentId ) )
 			{
 				this.AppointmentId = System.Guid.NewGuid();
 			}			
@@ -56,7 +56,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <param name="list">The list containing the Appointment component.</param>
 	public Appointment2( DataRowView dataRowView, DataViewRecordList list ) : base( dataRowView, list )
 	{
-		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
+		if( !DataRecord.IsValidId( this.AppointmentId ) )
 		{
 			this.AppointmentId = System.Guid.NewGuid();
 		}
@@ -68,7 +68,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <param name="dataRow">The DataRow to be wrapped by the Appointment component.</param>
 	public Appointment2( DataRow dataRow ) : base( dataRow )
 	{
-		if( !DataRecord.IsValidGuid( this.AppointmentId ) )
+		if( !DataRecord.IsValidId( this.AppointmentId ) )
 		{
 			this.AppointmentId = System.Guid.NewGuid();
 		}
@@ -273,12 +273,12 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsGuid( this[ 0 ] );
+			return ScheduleRecordBase.ToGuid( this[ 0 ] );
 		}
 		set
 		{
 			// Invalid Guids are stored as DBNull, so the column holds either a real id or null.
-			if( DataRecord.IsValidGuid( value ) )
+			if( DataRecord.IsValidId( value ) )
 				this[ 0 ] = value;
 			else
 				this[ 0 ] = System.DBNull.Value;
@@ -297,7 +297,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 1 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 1 ], string.Empty); ;
 		}
 		set
 		{
@@ -317,7 +317,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 2 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 2 ], string.Empty); ;
 		}
 		set
 		{
@@ -337,7 +337,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 3 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 3 ], string.Empty); ;
 		}
 		set
 		{
@@ -356,7 +356,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 4 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 4 ], false) ; 
 		}
 		set
 		{
@@ -392,7 +392,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsDateTime( this[ 5 ] );
+			return ScheduleRecordBase.ToDateTime( this[ 5 ] );
 		}
 	}
 	#endregion
@@ -422,7 +422,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsDateTime( this[ 6 ] );
+			return ScheduleRecordBase.ToDateTime( this[ 6 ] );
 		}
 	}
 	#endregion
@@ -465,12 +465,12 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			int field = Priority;
 
-			return DataRecord.FormatAsString( field );
+			return ScheduleRecordBase.PriorityToText( field );
 		}
 		set
 		{
 			// Text set here goes through the integer parser and then the ordinary Priority setter.
-			Priority = DataRecord.FormatAsInteger( value );
+			Priority = ScheduleRecordBase.PriorityFromText( value );
 		}
 	}
 	#endregion
@@ -485,11 +485,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsGuid( this[ 8 ] );
+			return ScheduleRecordBase.ToGuid( this[ 8 ] );
 		}
 		set
 		{
-			if( DataRecord.IsValidGuid( value ) )
+			if( DataRecord.IsValidId( value ) )
 				this[ 8 ] = value;
 			else
 				this[ 8 ] = System.DBNull.Value;
@@ -507,7 +507,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsInteger(this[ 9 ], 0) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 9 ], 0) ; 
 		}
 		set
 		{
@@ -526,7 +526,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 10 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 10 ], false) ; 
 		}
 		set
 		{
@@ -545,7 +545,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsInteger(this[ 11 ], 0) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 11 ], 0) ; 
 		}
 		set
 		{
@@ -565,7 +565,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 12 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 12 ], string.Empty); ;
 		}
 		set
 		{
@@ -597,7 +597,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			// A null column reads as 1, not 0, so the default display state differs from the
 			// enum's zero value.
-			return (Dalriza.Achieve.DWP.ShowTimeAs)DataRecord.FormatAsInteger(this[13], 1); 
+			return (Dalriza.Achieve.DWP.ShowTimeAs)ScheduleRecordBase.ValueOrDefault(this[13], 1); 
 		}
 		set
 		{
@@ -663,7 +663,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 14 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 14 ], string.Empty); ;
 		}
 		set
 		{
@@ -683,7 +683,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 15 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 15 ], string.Empty); ;
 		}
 		set
 		{
@@ -703,7 +703,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 16 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 16 ], string.Empty); ;
 		}
 		set
 		{
@@ -723,7 +723,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 17 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 17 ], string.Empty); ;
 		}
 		set
 		{
@@ -742,11 +742,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsGuid( this[ 18 ] );
+			return ScheduleRecordBase.ToGuid( this[ 18 ] );
 		}
 		set
 		{
-			if( DataRecord.IsValidGuid( value ) )
+			if( DataRecord.IsValidId( value ) )
 				this[ 18 ] = value;
 			else
 				this[ 18 ] = System.DBNull.Value;
@@ -764,11 +764,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsGuid( this[ 19 ] );
+			return ScheduleRecordBase.ToGuid( this[ 19 ] );
 		}
 		set
 		{
-			if( DataRecord.IsValidGuid( value ) )
+			if( DataRecord.IsValidId( value ) )
 				this[ 19 ] = value;
 			else
 				this[ 19 ] = System.DBNull.Value;
@@ -786,7 +786,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsInteger(this[ 20 ], 0) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 20 ], 0) ; 
 		}
 		set
 		{
@@ -805,7 +805,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsInteger(this[ 21 ], 0) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 21 ], 0) ; 
 		}
 		set
 		{
@@ -825,7 +825,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsString(this[ 22 ], string.Empty); ;
+			return ScheduleRecordBase.ValueOrDefault(this[ 22 ], string.Empty); ;
 		}
 		set
 		{
@@ -844,7 +844,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 23 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 23 ], false) ; 
 		}
 		set
 		{
@@ -863,7 +863,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 24 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 24 ], false) ; 
 		}
 		set
 		{
@@ -882,7 +882,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 25 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 25 ], false) ; 
 		}
 		set
 		{
@@ -901,11 +901,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsGuid( this[ 26 ] );
+			return ScheduleRecordBase.ToGuid( this[ 26 ] );
 		}
 		set
 		{
-			if( DataRecord.IsValidGuid( value ) )
+			if( DataRecord.IsValidId( value ) )
 				this[ 26 ] = value;
 			else
 				this[ 26 ] = System.DBNull.Value;
@@ -938,7 +938,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsDateTime( this[ 27 ] );
+			return ScheduleRecordBase.ToDateTime( this[ 27 ] );
 		}
 	}
 	#endregion
@@ -953,7 +953,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 28 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 28 ], false) ; 
 		}
 		set
 		{
@@ -972,7 +972,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsBoolean(this[ 29 ], false) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 29 ], false) ; 
 		}
 		set
 		{
@@ -991,7 +991,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsGuid(this[ 30 ]); 
+			return ScheduleRecordBase.ToGuid(this[ 30 ]); 
 		}
 		set
 		{
@@ -1032,7 +1032,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsDateTime( this[ 31 ] );
+			return ScheduleRecordBase.ToDateTime( this[ 31 ] );
 		}
 	}
 	#endregion
@@ -1062,7 +1062,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsDateTime( this[ 32 ] );
+			return ScheduleRecordBase.ToDateTime( this[ 32 ] );
 		}
 	}
 	#endregion
@@ -1089,7 +1089,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		get
 		{
 			// A null column reads as state 0.
-			return (Dalriza.Achieve.DWP.AppointmentCompletionState)DataRecord.FormatAsInteger(this[33], 0); 
+			return (Dalriza.Achieve.DWP.AppointmentCompletionState)ScheduleRecordBase.ValueOrDefault(this[33], 0); 
 		}
 		set
 		{
@@ -1151,7 +1151,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsInteger(this[ 34 ], 0) ; 
+			return ScheduleRecordBase.ValueOrDefault(this[ 34 ], 0) ; 
 		}
 		set
 		{
@@ -1184,7 +1184,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.FormatAsDateTime( this[ 35 ] );
+			return ScheduleRecordBase.ToDateTime( this[ 35 ] );
 		}
 	}
 	#endregion

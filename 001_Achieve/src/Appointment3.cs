@@ -373,7 +373,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 			
 			// An invalid start or end gives zero. A reversed range still gives a positive length:
 			// start 10:00 and end 09:30 make 30 minutes.
-			if (DataRecord.IsValidTime(start) && DataRecord.IsValidTime(end)){
+			if (ScheduleRecordBase.HasDate(start) && ScheduleRecordBase.HasDate(end)){
 				if (end >= start){
 					return end - start;
 				}
@@ -455,7 +455,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	}
 
 	public bool IsTaskOrProject(){
-		return DataRecord.IsValidRecordId(ProjectId) || DataRecord.IsValidRecordId(TaskId);
+		return DataRecord.IsValidId(ProjectId) || DataRecord.IsValidId(TaskId);
 	}
 	
 	public override string RecordDisplayName{

@@ -240,11 +240,11 @@ public class AppointmentItem3 : AppointmentItem2
 	/// </summary>
 	public override bool IsForProject(Guid _GUID)
 	{
-		return DataRecord.IsExistent(_GUID) && m_Apt.IsValid && _GUID.Equals(m_Apt.ProjectId);
+		return DataRecord.IsValidId(_GUID) && m_Apt.IsValid && _GUID.Equals(m_Apt.ProjectId);
 	}
 	public override bool IsForTask(Guid _GUID)
 	{
-		return DataRecord.IsExistent(_GUID) && m_Apt.IsValid && _GUID.Equals(m_Apt.TaskId);
+		return DataRecord.IsValidId(_GUID) && m_Apt.IsValid && _GUID.Equals(m_Apt.TaskId);
 	}
 
 	public override bool HasProject
@@ -255,7 +255,7 @@ public class AppointmentItem3 : AppointmentItem2
 			{
 				return false;
 			}
-			return DataRecord.IsExistent(m_Apt.ProjectId);
+			return DataRecord.IsValidId(m_Apt.ProjectId);
 		}
 	}
 
@@ -267,7 +267,7 @@ public class AppointmentItem3 : AppointmentItem2
 			{
 				return false;
 			}
-			return DataRecord.IsExistent(m_Apt.TaskId);
+			return DataRecord.IsValidId(m_Apt.TaskId);
 		}
 	}
 	/// <summary>

@@ -188,7 +188,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetGuidValue(this[0]);
+			return ToGuid(this[0]);
 		}
 		set
 		{
@@ -207,7 +207,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetGuidValue(this[1]);
+			return ToGuid(this[1]);
 		}
 		set
 		{
@@ -225,7 +225,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetGuidValue(this[2]);
+			return ToGuid(this[2]);
 		}
 		set
 		{
@@ -244,7 +244,7 @@ public class AssociationRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as 0.
-			return GetFieldOrDefault(this[3], 0);
+			return ValueOrDefault(this[3], 0);
 		}
 		set
 		{
@@ -259,7 +259,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetFieldOrDefault(this[4], false);
+			return ValueOrDefault(this[4], false);
 		}
 		set
 		{
@@ -287,7 +287,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetDateTimeValue(this[5]);
+			return ToDateTime(this[5]);
 		}
 	}
 
@@ -309,7 +309,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetDateTimeValue(this[6]);
+			return ToDateTime(this[6]);
 		}
 	}
 
@@ -320,7 +320,7 @@ public class AssociationRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetFieldOrDefault(this[7], false);
+			return ValueOrDefault(this[7], false);
 		}
 		set
 		{

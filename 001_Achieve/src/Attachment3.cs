@@ -405,7 +405,7 @@ public class Attachment3 : ScheduleRecordBase
       get
       {
          // A DBNull name reads as an empty string, never null.
-         return DataRecord.ToText(this[2], string.Empty);
+         return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
       }
 
       // No need to translate string for db
@@ -425,7 +425,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return DataRecord.ToText(this[3], string.Empty);
+         return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
       }
 
       // No need to translate string for db
@@ -445,7 +445,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return DataRecord.ToText(this[4], string.Empty);
+         return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
       }
 
       // No need to translate string for db
@@ -491,13 +491,13 @@ public class Attachment3 : ScheduleRecordBase
       get
       {
          int priority = this.Priority;
-         return DataRecord.PriorityToText(priority);
+         return ScheduleRecordBase.PriorityToText(priority);
       }
       set
       {
          // Round-trips through the text form, so the priority stored is what PriorityFromText
          // makes of the text.
-         Priority = DataRecord.PriorityFromText(value);
+         Priority = ScheduleRecordBase.PriorityFromText(value);
       }
    }
    #endregion // Fields

@@ -19,7 +19,7 @@ public class Belief : ScheduleRecordBase
 		: base()
 	{
 		database.GetTables().GetBeliefTable().InsertRecord(this);
-		if (!DataRecord.IsAssigned(this.BeliefId))
+		if (!DataRecord.IsValidId(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
 		}
@@ -34,7 +34,7 @@ public class Belief : ScheduleRecordBase
 		if (database != null)
 		{
 			database.GetTables().GetBeliefTable().InsertRecord(original, this);
-			if (!DataRecord.IsAssigned(this.BeliefId))
+			if (!DataRecord.IsValidId(this.BeliefId))
 			{
 				this.BeliefId = Guid.NewGuid();
 			}
@@ -48,7 +48,7 @@ public class Belief : ScheduleRecordBase
 	public Belief(DataRowView dataRowView, DataViewRecordList collection) 
 		: base (dataRowView, collection)
 	{
-		if (!DataRecord.IsAssigned(this.BeliefId))
+		if (!DataRecord.IsValidId(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
 		}
@@ -57,7 +57,7 @@ public class Belief : ScheduleRecordBase
 		:
 		base(dataRow)
 	{
-		if (!DataRecord.IsAssigned(this.BeliefId))
+		if (!DataRecord.IsValidId(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
 		}
@@ -183,7 +183,7 @@ public class Belief : ScheduleRecordBase
 
 	public override bool HasPotentialParentInCollection()
 	{
-		return DataRecord.IsAssigned(ParentBeliefId);
+		return DataRecord.IsValidId(ParentBeliefId);
 	}
 
 	 protected override System.Collections.ArrayList GetIDFieldNames()
@@ -390,7 +390,7 @@ public class Belief : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsAssigned(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -407,7 +407,7 @@ public class Belief : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsAssigned(value))
+			if (DataRecord.IsValidId(value))
                 this[1] = value;
             else
                 this[1] = System.DBNull.Value;
@@ -439,7 +439,7 @@ public class Belief : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsAssigned(value))
+			if (DataRecord.IsValidId(value))
 				this[2] = value;
 			else
 				this[2] = System.DBNull.Value;
@@ -471,11 +471,11 @@ public class Belief : ScheduleRecordBase
 		get
 		{
 			int priority = Priority;
-			return DataRecord.ToStringDB(priority);
+			return ScheduleRecordBase.PriorityToText(priority);
 		}
 		set
 		{
-			Priority = DataRecord.ToInt(value);
+			Priority = ScheduleRecordBase.PriorityFromText(value);
 		}
 	}
 	[SearchableField("Title", SearchableFieldType.Text)]
@@ -483,7 +483,7 @@ public class Belief : ScheduleRecordBase
 	[Column("Title")]
 	public virtual System.String Title
 	{
-		get{return DataRecord.ToStringOrDefault(this[4], System.String.Empty);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[4], System.String.Empty);}
 		set{this[4] = value;}
 	}
 	[SearchableField("Description", SearchableFieldType.Text)]
@@ -491,7 +491,7 @@ public class Belief : ScheduleRecordBase
 	[Column("Description")]
 	public virtual System.String Description
 	{
-		get{return DataRecord.ToStringOrDefault(this[5], System.String.Empty);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[5], System.String.Empty);}
 		set{this[5] = value;}
 	}
 	[SearchableField("Evidence", SearchableFieldType.Text)]
@@ -499,7 +499,7 @@ public class Belief : ScheduleRecordBase
 	[FieldName("Evidence")]
 	public virtual System.String Evidence
 	{
-		get{return DataRecord.ToStringOrDefault(this[6], System.String.Empty);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[6], System.String.Empty);}
 		set{this[6] = value;}
 	}
 	[FieldName("IsExpanded")]
@@ -507,7 +507,7 @@ public class Belief : ScheduleRecordBase
 	public virtual bool IsExpanded
 	{
 		// A missing value reads as expanded.
-		get{return DataRecord.ToBool(this[7], true);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[7], true);}
 		set{this[7] = value;}
 	}
 

@@ -477,7 +477,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			return GetStringValue(this[3], string.Empty);
+			return ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -494,7 +494,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			return GetStringValue(this[4], string.Empty);
+			return ValueOrDefault(this[4], string.Empty);
 		}
 		set
 		{
@@ -535,7 +535,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			return GetBooleanValue(this[6], true);
+			return ValueOrDefault(this[6], true);
 		}
 		set
 		{
@@ -551,7 +551,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			return GetBooleanValue(this[7], false);
+			return ValueOrDefault(this[7], false);
 		}
 		set
 		{
@@ -580,7 +580,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			return GetDateTimeValue(this[8]);
+			return ToDateTime(this[8]);
 		}
 	}
 	#endregion

@@ -131,15 +131,15 @@ public class TaskCollection : DataViewRecordList
 	    Task T = (Task)R;
         // Each default that is set is copied onto a new task before the base adjustment, so a
         // record added to a filtered list matches that list's filters.
-        if (DataRecord.HasValue(DefaultProjectId))
+        if (DataRecord.IsValidId(DefaultProjectId))
         {
             T.ProjectId = (Guid)DefaultProjectId;
         }
-        if (DataRecord.HasValue(DefaultResultAreaId))
+        if (DataRecord.IsValidId(DefaultResultAreaId))
         {
             T.ResultAreaId = (Guid)DefaultResultAreaId;
         }
-        if (DataRecord.HasValue(DefaultParentTaskId))
+        if (DataRecord.IsValidId(DefaultParentTaskId))
         {
             T.ParentTaskId = (Guid)DefaultParentTaskId;
         }

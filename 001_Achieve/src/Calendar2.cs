@@ -25,7 +25,7 @@ public class Calendar2 : ScheduleRecordBase
 		// null afterwards.
 		database.Tables.Calendar.InitNewRecord(this);
 
-		if (!DataRecord.IsNotNull(this.CalendarId))
+		if (!DataRecord.IsValidId(this.CalendarId))
 		{
 			this.CalendarId = Guid.NewGuid();
 		}
@@ -44,7 +44,7 @@ public class Calendar2 : ScheduleRecordBase
 		{
 			((DatabaseContext)database).Tables.Calendar.InitNewRecord(other, this);
 
-			if (!DataRecord.IsNotNull(this.CalendarId))
+			if (!DataRecord.IsValidId(this.CalendarId))
 			{
 				this.CalendarId = Guid.NewGuid();
 			}
@@ -65,7 +65,7 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		// Every constructor guarantees a non-null CalendarId, so the child filters keyed on it
 		// always have a value.
-		if (!DataRecord.IsNotNull(this.CalendarId))
+		if (!DataRecord.IsValidId(this.CalendarId))
 		{
 			this.CalendarId = Guid.NewGuid();
 		}
@@ -78,7 +78,7 @@ public class Calendar2 : ScheduleRecordBase
 	public Calendar2(System.Data.DataRow dataRow) : 
 		base(dataRow)
 	{
-		if (!DataRecord.IsNotNull(this.CalendarId))
+		if (!DataRecord.IsValidId(this.CalendarId))
 		{
 			this.CalendarId = Guid.NewGuid();
 		}
@@ -426,11 +426,11 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetFieldValue(this[0], Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[0], Guid.Empty);
 		}
 		set
 		{
-			if (DataRecord.IsNotNull(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 				return;
@@ -449,7 +449,7 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetFieldValue(this[1], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
 		}
 		set
 		{
@@ -466,7 +466,7 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetFieldValue(this[2], false);
+			return ScheduleRecordBase.ValueOrDefault(this[2], false);
 		}
 		set
 		{
@@ -484,11 +484,11 @@ public class Calendar2 : ScheduleRecordBase
 		get
 		{
 			// An unset base calendar reads as Guid.Empty, not null.
-			return DataRecord.GetFieldValue(this[3], Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[3], Guid.Empty);
 		}
 		set
 		{
-			if (DataRecord.IsNotNull(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[3] = value;
 				return;

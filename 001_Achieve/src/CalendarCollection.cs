@@ -64,7 +64,7 @@ public partial class CalendarCollection : DataViewRecordList
 		Calendar2 calendar = (Calendar2)record_;
 		// A default is cast to Guid and applied only when one is set. Otherwise the new calendar
 		// keeps its own base id.
-		if (DataRecord.NotNull(DefaultBaseCalendarId))
+		if (DataRecord.IsValidId(DefaultBaseCalendarId))
 		{
 			calendar.BaseCalendarId = (System.Guid)DefaultBaseCalendarId;
 		}

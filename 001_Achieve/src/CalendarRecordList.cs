@@ -69,7 +69,7 @@ public class CalendarRecordList : DataViewRecordList {
     // Applied only when the default is a usable identity. A non-Guid default would fail the cast.
     CalendarRecord newRecord = (CalendarRecord) record;
 
-    if ( DataRecord.IsUseableIdentity( DefaultCalendarId ) ) {
+    if ( DataRecord.IsValidId( DefaultCalendarId ) ) {
       newRecord.CalendarId = (Guid) DefaultCalendarId;
     }
 

@@ -28,7 +28,7 @@ public class CategoryRecord : ScheduleRecordBase
     
         // once the record is inserted, check to see if there is an Id.
         // if there is no valid CategoryId then create one ourselves.
-        if ( !DataRecord.IsValid( this.CategoryId ) )
+        if ( !DataRecord.IsValidId( this.CategoryId ) )
         {
             this.CategoryId = Guid.NewGuid();
         }
@@ -48,7 +48,7 @@ public class CategoryRecord : ScheduleRecordBase
             ((DatabaseContext)database_).GetTables().GetCategoryTable().CopyRecord( record, this );
 
             // now create a new CategoryId for this
-            if ( !DataRecord.IsValid( this.CategoryId ) )
+            if ( !DataRecord.IsValidId( this.CategoryId ) )
             {
                 this.CategoryId = Guid.NewGuid();
             }
@@ -69,7 +69,7 @@ public class CategoryRecord : ScheduleRecordBase
     {
         // Rows loaded without a valid id get a fresh Guid, so every instance leaves its
         // constructor with a valid CategoryId.
-        if ( !DataRecord.IsValid( this.CategoryId ) )
+        if ( !DataRecord.IsValidId( this.CategoryId ) )
         {
             this.CategoryId = Guid.NewGuid();
         }
@@ -82,7 +82,7 @@ public class CategoryRecord : ScheduleRecordBase
     public CategoryRecord( DataRow dataRow )
         : base( dataRow )
     {
-        if ( !DataRecord.IsValid( this.CategoryId ) )
+        if ( !DataRecord.IsValidId( this.CategoryId ) )
         {
             this.CategoryId = Guid.NewGuid();
         }
@@ -284,11 +284,11 @@ public class CategoryRecord : ScheduleRecordBase
         get
         {
             // Slot 0 holds the id; invalid Guids are stored as DBNull rather than as a value.
-            return DataRecord.GetGuid( this[0] );
+            return ScheduleRecordBase.ToGuid( this[0] );
         }
         set
         {
-            if ( DataRecord.IsValid( value ) )
+            if ( DataRecord.IsValidId( value ) )
             {
                 this[0] = ( object )value;
             }
@@ -306,7 +306,7 @@ public class CategoryRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString( this[1], string.Empty );
+            return ScheduleRecordBase.ValueOrDefault( this[1], string.Empty );
         }
         set
         {
@@ -320,7 +320,7 @@ public class CategoryRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetGuid( this[2] );
+            return ScheduleRecordBase.ToGuid( this[2] );
         }
         set
         {
@@ -345,7 +345,7 @@ public class CategoryRecord : ScheduleRecordBase
         {
             // A null flag reads as false, which sends the category down the personal-resource
             // branch of SyncResources.
-            return DataRecord.GetBoolean( this[3], false );
+            return ScheduleRecordBase.ValueOrDefault( this[3], false );
         }
         set
         {

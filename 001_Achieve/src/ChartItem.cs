@@ -113,7 +113,7 @@ public class ChartItem : TimeChartArea
 		}
 	}
 
-	public virtual bool HasLabel => DataRecord.a(LabelDataId);
+	public virtual bool HasLabel => DataRecord.IsValidId(LabelDataId);
 
 	public override ColorRecord LabelDataRecord
 	{

@@ -72,7 +72,7 @@ public class ContactBeliefCollection : DataViewRecordList
     protected override void AdjustNewRecord(DataRecord newRecord)
     {
         ContactBaseRecord newContactRecord = (ContactBaseRecord)newRecord;
-        if (DataRecord.IsAssigned(this.DefaultContactId))
+        if (DataRecord.IsValidId(this.DefaultContactId))
         {
             newContactRecord.ContactId = (System.Guid)this.DefaultContactId;
         }

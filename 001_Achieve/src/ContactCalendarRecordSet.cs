@@ -111,9 +111,9 @@ public class ContactCalendarRecordSet : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord record)
 	{
 		ResourceRecordBase resourceRecord = (ResourceRecordBase) record;
-		if (DataRecord.IsNonEmptyValue(DefaultContactId))
+		if (DataRecord.IsValidId(DefaultContactId))
 			resourceRecord.ContactId = (System.Guid) DefaultContactId;
-		if (DataRecord.IsNonEmptyValue(DefaultCalendarId))
+		if (DataRecord.IsValidId(DefaultCalendarId))
 			resourceRecord.CalendarId = (System.Guid) DefaultCalendarId;
 
 		base.AdjustNewRecord(record);

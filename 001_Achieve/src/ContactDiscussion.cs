@@ -5,19 +5,19 @@ using Dalriza.Achieve.CRM;
 using Dalriza.Record;
 
 /// <summary>
-/// Every constructor ends by giving the record a new Guid when DataRecord.a rejects the current
+/// Every constructor ends by giving the record a new Guid when DataRecord.IsValidId rejects the current
 /// DiscussionId, so a record always leaves construction with an id.
 /// </summary>
 public class ContactDiscussion : ScheduleRecordBase {
     // Constructors
-    public ContactDiscussion(DatabaseContext db) { db.a().a().a(this); if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DatabaseContext db) { db.a().a().a(this); if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
     /// <summary>
     /// The copy is made through the source's database, so a source that is not in a database is
     /// rejected before anything is copied.
     /// </summary>
-    public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); ((DatabaseContext)db).a().a().a(source, this); if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
-    public ContactDiscussion(DataRowView rowView, DataViewRecordList dac) : base(rowView, dac) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
-    public ContactDiscussion(DataRow row) : base(row) { if (!DataRecord.a(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); ((DatabaseContext)db).a().a().a(source, this); if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DataRowView rowView, DataViewRecordList dac) : base(rowView, dac) { if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(DataRow row) : base(row) { if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
 
     // Copying
     public override DataRecord CopyShallow() { DataRowRecordView result = new DataRowRecordView((DataRowRecordView)this); return result; }
@@ -71,7 +71,7 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public static object ReadNullableVersionedValue(DataRow row, DataRowVersion version) { object value = row["DiscussionId", version]; if (value is DBNull) value = null; return value; }
 
-    public override bool HasPotentialParentInCollection() { return DataRecord.a(ParentContactDiscussionId); }
+    public override bool HasPotentialParentInCollection() { return DataRecord.IsValidId(ParentContactDiscussionId); }
 
     // Virtual methods
     protected override ArrayList GetIDFieldNames() { String[] names = { "DiscussionId", "ContactId", "ParentContactDiscussionId" }; return new ArrayList(names); }
@@ -155,25 +155,25 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     /* Field: DiscussionId: This field holds the ID for this record. */
     [FieldNameAttribute("DiscussionId"), ColumnAttribute("DiscussionId")]
-    public virtual Guid DiscussionId { get { object value = this[0]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.a(value)) this[0] = value; else this[0] = DBNull.Value; } }
+    public virtual Guid DiscussionId { get { object value = this[0]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.IsValidId(value)) this[0] = value; else this[0] = DBNull.Value; } }
 
     /* Field: ContactId: This field holds the ID for the Contact associated with this discussion */
     [ColumnAttribute("ContactId"), FieldNameAttribute("ContactId")]
-    public virtual Guid ContactId { get { object value = this[1]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.a(value)) this[1] = value; else this[1] = DBNull.Value; ArrayList children = GetChildRecords(); if (children != null) foreach (ContactDiscussion child in children) child.ContactId = value; { ContactDiscussion p = (ContactDiscussion)ParentRecord; if (p != null && !value.Equals(p.ContactId)) SetParent(null); } } }
+    public virtual Guid ContactId { get { object value = this[1]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.IsValidId(value)) this[1] = value; else this[1] = DBNull.Value; ArrayList children = GetChildRecords(); if (children != null) foreach (ContactDiscussion child in children) child.ContactId = value; { ContactDiscussion p = (ContactDiscussion)ParentRecord; if (p != null && !value.Equals(p.ContactId)) SetParent(null); } } }
 
     /* Field: Priority: This field indicates the relative priority of this discussion. */
     [ColumnAttribute("Priority"), FieldNameAttribute("Priority")]
     public virtual Int32 Priority { get { object value = this[2]; if (value is DBNull) return 100000; return Math.Min((int)value, 100000); } set { this[2] = value; } }
     [FieldNameAttribute("PriorityText"), Label("PriorityText")]
-    public virtual String PriorityText { get { int priority = Priority; return DataRecord.a(priority); } set { Priority = DataRecord.a(value); } }
+    public virtual String PriorityText { get { int priority = Priority; return DataRecord.IsValidId(priority); } set { Priority = DataRecord.IsValidId(value); } }
 
     /* Field: Title: The title of this discussion */
     [SearchableField("Title", SearchableFieldType.String), ColumnAttribute("Title"), FieldNameAttribute("Title")]
-    public virtual String Title { get { return DataRecord.a(this[3], String.Empty); } set { this[3] = value; } }
+    public virtual String Title { get { return ScheduleRecordBase.ValueOrDefault(this[3], String.Empty); } set { this[3] = value; } }
 
     /* Field: Type: This field indicates the Type of this discussion. */
     [FieldNameAttribute("Type")]
-    public virtual ContactDiscussType Type { get { return (ContactDiscussType)DataRecord.a(this[4], 0); } set { this[4] = (int)value; } }
+    public virtual ContactDiscussType Type { get { return (ContactDiscussType)ScheduleRecordBase.ValueOrDefault(this[4], 0); } set { this[4] = (int)value; } }
     [ColumnAttribute("Type")]
     public virtual int TypeAsint { get { return (int)Type; } set { Type = (ContactDiscussType)value; } }
     public static String TypeToText(ContactDiscussType value) { return EnumDescription.GetName(value); }
@@ -185,7 +185,7 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     /* Field: Context: This field indicates the Context of this discussion. */
     [FieldNameAttribute("Context")]
-    public virtual ContactDiscussContext Context { get { return (ContactDiscussContext)DataRecord.a(this[5], 0); } set { this[5] = (int)value; } }
+    public virtual ContactDiscussContext Context { get { return (ContactDiscussContext)ScheduleRecordBase.ValueOrDefault(this[5], 0); } set { this[5] = (int)value; } }
     [ColumnAttribute("Context")]
     public virtual int ContextAsint { get { return (int)Context; } set { Context = (ContactDiscussContext)value; } }
     public static String ContextToText(ContactDiscussContext value) { return EnumDescription.GetName(value); }
@@ -197,11 +197,11 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     /* Field: Description: The description of the discussion */
     [SearchableField("Description", SearchableFieldType.String), FieldNameAttribute("Description"), ColumnAttribute("Description")]
-    public virtual String Description { get { return DataRecord.a(this[6], String.Empty); } set { this[6] = value; } }
+    public virtual String Description { get { return ScheduleRecordBase.ValueOrDefault(this[6], String.Empty); } set { this[6] = value; } }
 
     /* Field: Resolved: This field indicates whether the discussion has been resolved. */
     [ColumnAttribute("Resolved"), FieldNameAttribute("Resolved")]
-    public virtual Boolean Resolved { get { return DataRecord.a(this[7], false); } set { this[7] = value; } }
+    public virtual Boolean Resolved { get { return ScheduleRecordBase.ValueOrDefault(this[7], false); } set { this[7] = value; } }
 
     /* Field: HasDeadline: This field indicates whether the discussion has Deadline. */
     [FieldNameAttribute("HasDeadline")]
@@ -209,19 +209,19 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     /* Field: Deadline: The deadline of this discussion. */
     [ColumnAttribute("Deadline"), SearchableField("Deadline", SearchableFieldType.DateTime), FieldNameAttribute("Deadline")]
-    public virtual System.DateTime Deadline { get { return DataRecord.a(this[8]); } }
+    public virtual System.DateTime Deadline { get { return ScheduleRecordBase.ToDateTime(this[8]); } }
 
     /* Field: Resolution: This field holds a description of the resolution of this discussion. */
     [SearchableField("Resolution", SearchableFieldType.String), FieldNameAttribute("Resolution"), ColumnAttribute("Resolution")]
-    public virtual String Resolution { get { return DataRecord.a(this[9], String.Empty); } set { this[9] = value; } }
+    public virtual String Resolution { get { return ScheduleRecordBase.ValueOrDefault(this[9], String.Empty); } set { this[9] = value; } }
 
     /* Field: ParentContactDiscussionId: This is the Id of the parent discussion of this Record */
     [FieldNameAttribute("ParentContactDiscussionId"), ColumnAttribute("ParentContactDiscussionId")]
-    public virtual Guid ParentContactDiscussionId { get { object value = this[10]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.a(value)) this[10] = value; else this[10] = DBNull.Value; } }
+    public virtual Guid ParentContactDiscussionId { get { object value = this[10]; if (value is DBNull) return Guid.Empty; return (Guid)value; } set { if (DataRecord.IsValidId(value)) this[10] = value; else this[10] = DBNull.Value; } }
 
     /* Field: IsExpanded: This flag indicates whether the outline item is expanded */
     [ColumnAttribute("IsExpanded"), FieldNameAttribute("IsExpanded")]
-    public virtual Boolean IsExpanded { get { return DataRecord.a(this[11], true); } set { this[11] = value; } }
+    public virtual Boolean IsExpanded { get { return ScheduleRecordBase.ValueOrDefault(this[11], true); } set { this[11] = value; } }
 
     // One-to-one relations
 

@@ -13,7 +13,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	public ContactEntity(DatabaseContext database)
 	{
 		database.ContactTable.InitializeRecord(this);
-		if (!DataRecord.IsObjectTrue(ContactId))
+		if (!DataRecord.IsValidId(ContactId))
 		{
 			ContactId = Guid.NewGuid();
 		}
@@ -31,7 +31,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			db.ContactTable.CopyRecord(item, this);
 			// The copy keeps the source key when one exists; a new Guid is only assigned when the
 			// copied key is empty.
-			if (!DataRecord.IsObjectTrue(ContactId))
+			if (!DataRecord.IsValidId(ContactId))
 			{
 				ContactId = Guid.NewGuid();
 			}
@@ -48,7 +48,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public ContactEntity(DataRowView row, DataViewRecordList collection) : base(row, collection)
 	{
-		if (!DataRecord.IsObjectTrue(ContactId))
+		if (!DataRecord.IsValidId(ContactId))
 		{
 			ContactId = Guid.NewGuid();
 		}
@@ -56,7 +56,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public ContactEntity(DataRow row) : base(row)
 	{
-		if (!DataRecord.IsObjectTrue(ContactId))
+		if (!DataRecord.IsValidId(ContactId))
 		{
 			ContactId = Guid.NewGuid();
 		}
@@ -154,7 +154,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public override bool HasPotentialParentInCollection()
 	{
-		return DataRecord.IsObjectTrue(ParentContactId);
+		return DataRecord.IsValidId(ParentContactId);
 	}
 
     /// <summary>
@@ -533,7 +533,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// reads back as unset.
 		set
 		{
-			if (DataRecord.IsObjectTrue(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -551,7 +551,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-		    return (Dalriza.Achieve.CRM.ContactType)DataRecord.Cast(this[1], 0);
+		    return (Dalriza.Achieve.CRM.ContactType)ScheduleRecordBase.ValueOrDefault(this[1], 0);
 		}
 		set
 		{
@@ -611,7 +611,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// receive null.
 		get
 		{
-			return DataRecord.Cast( this[2], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[2], "" );
 		}
 		set
 		{
@@ -628,7 +628,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[3], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[3], "" );
 		}
 		set
 		{
@@ -645,7 +645,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[4], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[4], "" );
 		}
 		set
 		{
@@ -662,7 +662,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[5], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[5], "" );
 		}
 		set
 		{
@@ -679,7 +679,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[6], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[6], "" );
 		}
 		set
 		{
@@ -696,7 +696,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[7], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[7], "" );
 		}
 		set
 		{
@@ -713,7 +713,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[8], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[8], "" );
 		}
 		set
 		{
@@ -730,7 +730,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[9], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[9], "" );
 		}
 		set
 		{
@@ -747,7 +747,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[10], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[10], "" );
 		}
 		set
 		{
@@ -764,7 +764,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[11], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[11], "" );
 		}
 		set
 		{
@@ -781,7 +781,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[12], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[12], "" );
 		}
 		set
 		{
@@ -798,7 +798,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[13], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[13], "" );
 		}
 		set
 		{
@@ -815,7 +815,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[14], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[14], "" );
 		}
 		set
 		{
@@ -832,7 +832,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[15], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[15], "" );
 		}
 		set
 		{
@@ -849,7 +849,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[16], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[16], "" );
 		}
 		set
 		{
@@ -866,7 +866,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[17], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[17], "" );
 		}
 		set
 		{
@@ -883,7 +883,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// A missing value reads as false.
 		get
 		{
-			return DataRecord.Cast( this[18], false );
+			return ScheduleRecordBase.ValueOrDefault( this[18], false );
 		}
 		set
 		{
@@ -900,7 +900,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[19], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[19], "" );
 		}
 		set
 		{
@@ -917,7 +917,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[20], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[20], "" );
 		}
 		set
 		{
@@ -934,7 +934,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[21], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[21], "" );
 		}
 		set
 		{
@@ -951,7 +951,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[22], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[22], "" );
 		}
 		set
 		{
@@ -968,7 +968,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[23], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[23], "" );
 		}
 		set
 		{
@@ -992,7 +992,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsObjectTrue(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[24] = value;
 			}
@@ -1013,7 +1013,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		// explicitly.
 		get
 		{
-			return DataRecord.Cast( this[25], true );
+			return ScheduleRecordBase.ValueOrDefault( this[25], true );
 		}
 		set
 		{
@@ -1030,7 +1030,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[26], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[26], "" );
 		}
 		set
 		{
@@ -1061,7 +1061,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return Cast( this[27] );
+			return ToDateTime( this[27] );
 		}
 	}
 
@@ -1074,7 +1074,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Cast( this[28], "" );
+			return ScheduleRecordBase.ValueOrDefault( this[28], "" );
 		}
 		set
 		{

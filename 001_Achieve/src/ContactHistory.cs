@@ -513,7 +513,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[FieldNameAttribute("StartDateTime")]
 	public virtual System.DateTime StartDateTime {
 		get {
-			return DataRecord.ReadValue(this[2]);
+			return ScheduleRecordBase.ToDateTime(this[2]);
 		}
 	}
 
@@ -527,7 +527,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual System.TimeSpan Duration {
 		get {
 			// A missing duration reads as zero.
-			return DataRecord.ReadValue(this[3],new System.TimeSpan(0));
+			return ScheduleRecordBase.ValueOrDefault(this[3],new System.TimeSpan(0));
 		}
 		set {
 			this[3] = value;
@@ -544,7 +544,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[ColumnAttribute("Subject")]
 	public virtual string Subject {
 		get {
-			return DataRecord.ReadValue(this[4],string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[4],string.Empty);
 		}
 		set {
 			this[4] = value;
@@ -561,7 +561,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[FieldNameAttribute("Notes")]
 	public virtual string Notes {
 		get {
-			return DataRecord.ReadValue(this[5],string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[5],string.Empty);
 		}
 		set {
 			this[5] = value;
@@ -599,7 +599,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual bool IsExpanded {
 		get {
 			// Entries with no stored state read as expanded.
-			return DataRecord.ReadValue(this[7],true);
+			return ScheduleRecordBase.ValueOrDefault(this[7],true);
 		}
 		set {
 			this[7] = value;
@@ -615,7 +615,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual Dalriza.Achieve.CRM.ContactHistoryType Type {
 		get {
 			// A missing value reads as the enum member with value 0.
-			return (Dalriza.Achieve.CRM.ContactHistoryType)DataRecord.ReadValue(this[8],0);
+			return (Dalriza.Achieve.CRM.ContactHistoryType)ScheduleRecordBase.ValueOrDefault(this[8],0);
 		}
 		set {
 			this[8] = (int)value;
@@ -673,7 +673,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[FieldNameAttribute("Context")]
 	public virtual Dalriza.Achieve.CRM.ContactHistoryContext Context {
 		get {
-			return (Dalriza.Achieve.CRM.ContactHistoryContext)DataRecord.ReadValue(this[9],0);
+			return (Dalriza.Achieve.CRM.ContactHistoryContext)ScheduleRecordBase.ValueOrDefault(this[9],0);
 		}
 		set {
 			this[9] = (int)value;

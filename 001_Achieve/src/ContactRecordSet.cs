@@ -80,7 +80,7 @@ public class ContactRecordSet : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord record)
 	{
 		Address address = (Address) record;
-		if (DataRecord.IsNonEmptyValue(DefaultContactId))
+		if (DataRecord.IsValidId(DefaultContactId))
 			address.ContactId = (System.Guid) DefaultContactId;
 
 		base.AdjustNewRecord(record);

@@ -14,7 +14,7 @@ public class CustomRecordView : ScheduleRecordBase
 		p_database.DatabaseTableSet.CustomRecordViewDatabaseTable.Register( this );
 
 		// initialize writeOnce
-		if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
+		if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
 			CustomRecordViewEntryId = Guid.NewGuid();			
 	}
 	
@@ -31,7 +31,7 @@ public class CustomRecordView : ScheduleRecordBase
 			((DatabaseContext) database).DatabaseTableSet.CustomRecordViewDatabaseTable.Register( p_record, this );	
 
 			// initialize writeOnce
-			if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
+			if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
 				CustomRecordViewEntryId = Guid.NewGuid();		
 		}
 		else
@@ -46,7 +46,7 @@ public class CustomRecordView : ScheduleRecordBase
 		: base( p_dataRowView, p_recordDatabase )
 	{
 		// initialize writeOnce
-		if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
+		if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
 			CustomRecordViewEntryId = Guid.NewGuid();					
 	}
 
@@ -54,7 +54,7 @@ public class CustomRecordView : ScheduleRecordBase
 		: base( p_dataRow )
 	{
 		// initialize writeOnce
-		if( !DataRecord.IsDefined( CustomRecordViewEntryId ) )
+		if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
 			CustomRecordViewEntryId = Guid.NewGuid();			
 	}
 
@@ -217,7 +217,7 @@ public class CustomRecordView : ScheduleRecordBase
 		}
 		set 
 		{
-			if( DataRecord.IsDefined( value ) )			  
+			if( DataRecord.IsValidId( value ) )			  
 				this[ 0 ] = value;				
 			else
 				this[ 0 ] = DBNull.Value;
@@ -231,7 +231,7 @@ public class CustomRecordView : ScheduleRecordBase
 	{
 		// Returns -1 when the column holds no value, so -1 means "not set" rather than a real view
 		// id.
-		get { return DataRecord.ValueOrDefault( this[ 1 ], -1L ); }
+		get { return ScheduleRecordBase.ValueOrDefault( this[ 1 ], -1L ); }
 		set { this[ 1 ] = value; }
 	}
 	
@@ -239,7 +239,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ FieldName( "ViewCategory" ) ]
 	public virtual int ViewCategory
 	{
-		get { return DataRecord.ValueOrDefault( this[ 2 ], -1 ); }
+		get { return ScheduleRecordBase.ValueOrDefault( this[ 2 ], -1 ); }
 		set { this[ 2 ] = value; }
 	}
 	
@@ -248,7 +248,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ SearchableField( "Name", SearchableFieldType.DisplayName ) ]
 	public virtual  string Name
 	{
-		get { return DataRecord.ValueOrDefault( this[ 3 ], String.Empty ); }
+		get { return ScheduleRecordBase.ValueOrDefault( this[ 3 ], String.Empty ); }
 		set { this[ 3 ] = value; }
 	}
 	
@@ -256,7 +256,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ Column( "Untitled" ) ]
 	public virtual  bool Untitled
 	{
-		get { return DataRecord.ValueOrDefault( this[ 4 ], false ); }
+		get { return ScheduleRecordBase.ValueOrDefault( this[ 4 ], false ); }
 		set { this[ 4 ] = value; }
 	}
 	
@@ -267,7 +267,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ FieldName( "ViewType" ) ]
 	public virtual  RecordViewType ViewType
 	{
-		get { return (RecordViewType) DataRecord.ValueOrDefault( this[ 5 ], 0 ); }
+		get { return (RecordViewType) ScheduleRecordBase.ValueOrDefault( this[ 5 ], 0 ); }
 		set { this[ 5 ] = (int) value; }
 	}
 	

@@ -188,7 +188,7 @@ public partial class DeletionRecordBase
 	{
 		get
 		{
-			return DataRecord.ToGuid(this[0]);
+			return ScheduleRecordBase.ToGuid(this[0]);
 		}
 		set
 		{
@@ -210,7 +210,7 @@ public partial class DeletionRecordBase
 	{
 		get
 		{
-			return DataRecord.ToGuid(this[1]);
+			return ScheduleRecordBase.ToGuid(this[1]);
 		}
 		set
 		{
@@ -242,7 +242,7 @@ public partial class DeletionRecordBase
 	{
 		get
 		{
-			return DataRecord.ToDateTime(this[2]);
+			return ScheduleRecordBase.ToDateTime(this[2]);
 		}
 	}
 

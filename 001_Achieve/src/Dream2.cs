@@ -14,7 +14,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     // The table fills in the column defaults first; an id is generated only if none was set, so a
     // default id from the table is kept.
     pvcDatabase.GetTables().GetDreamTable().InitializeRecord(this);
-		if (!DataRecord.HasValue(DreamId)) {
+		if (!DataRecord.IsValidId(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
   }
@@ -32,7 +32,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     if (pvcDatabase != null) {
       ((DatabaseContext)pvcDatabase).GetTables()
         .GetDreamTable().InitializeRecord(pvcDream, this);
-			if (!DataRecord.HasValue(DreamId)) {
+			if (!DataRecord.IsValidId(DreamId)) {
 				DreamId = System.Guid.NewGuid();
 			}
     }
@@ -49,7 +49,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public Dream2(DataRowView pvcDataRowView, DataViewRecordList pvcCollection) : base(pvcDataRowView, pvcCollection) {
 		// Records loaded from a row without an id get a fresh one, so every Dream2 has a non-empty
 		// DreamId after construction.
-		if (!DataRecord.HasValue(DreamId)) {
+		if (!DataRecord.IsValidId(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
   }
@@ -59,7 +59,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   public Dream2(DataRow pvcDataRow)
     : base(pvcDataRow) {
-		if (!DataRecord.HasValue(DreamId)) {
+		if (!DataRecord.IsValidId(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
   }
@@ -245,7 +245,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   }
 
 	public override bool HasPotentialParentInCollection() {
-		return DataRecord.HasValue(ParentDreamId);
+		return DataRecord.IsValidId(ParentDreamId);
 	}
   //************************************************************************
   //*	Returns the collection of names of fields that comprise the natural 
@@ -594,12 +594,12 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	FieldName("DreamId")]
   public virtual Guid DreamId {
     get {
-      return DataRecord.ToGuid(this[0]);
+      return ScheduleRecordBase.ToGuid(this[0]);
     }
     // An empty Guid is stored as DBNull rather than as a zero Guid; ResultAreaId and ParentDreamId
     // follow the same rule.
     set {
-      if (DataRecord.HasValue(value)) {
+      if (DataRecord.IsValidId(value)) {
         this[0] = value;
       }
       else {
@@ -615,7 +615,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   FieldName("UserId")]
   public virtual Guid UserId {
     get {
-      return DataRecord.ToGuid(this[1]);
+      return ScheduleRecordBase.ToGuid(this[1]);
     }
     set {
 			Guid emptyId =
@@ -636,10 +636,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	Column("ResultAreaId")]
   public virtual Guid ResultAreaId {
     get {
-      return DataRecord.ToGuid(this[2]);
+      return ScheduleRecordBase.ToGuid(this[2]);
     }
     set { 
-      if (DataRecord.HasValue(value)) {
+      if (DataRecord.IsValidId(value)) {
         this[2] = value;
       }
       else {
@@ -677,7 +677,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   Column("Title")]
   public virtual string Title {
     get {
-      return DataRecord.GetString(this[3], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
     }
     set { 
       this[3] = value;
@@ -693,7 +693,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string Definition {
     get {
-      return DataRecord.GetString(this[4], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
     }
     set { 
       this[4] = value;
@@ -731,11 +731,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     get {
       int iPriority =
       Priority;
-      return DataRecord.GetPriorityText(iPriority);
+      return ScheduleRecordBase.PriorityToText(iPriority);
     }
     set { 
       Priority =
-        DataRecord.GetPriorityValue(value);
+        ScheduleRecordBase.PriorityFromText(value);
     }
   }
 
@@ -746,10 +746,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	Column("ParentDreamId")]
   public virtual Guid ParentDreamId {
     get {
-      return DataRecord.ToGuid(this[6]);
+      return ScheduleRecordBase.ToGuid(this[6]);
     }
     set {
-      if (DataRecord.HasValue(value)) {
+      if (DataRecord.IsValidId(value)) {
         this[6] = value;
       }
       else {
@@ -767,7 +767,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public virtual bool IsExpanded {
     get {
       // An unset expansion flag reads as expanded.
-      return DataRecord.GetBoolean(this[7], true);
+      return ScheduleRecordBase.ValueOrDefault(this[7], true);
     }
     set {
       this[7] = value;
@@ -783,7 +783,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string Purpose {
     get {
-      return DataRecord.GetString(this[8], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[8], string.Empty);
     }
     set { 
       this[8] = value;
@@ -811,7 +811,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.Date)]
   public virtual System.DateTime DefinitionDate {
     get {
-      return DataRecord.ToDateTime(this[9]);
+      return ScheduleRecordBase.ToDateTime(this[9]);
     }
   }
 	//************************************************************************
@@ -824,7 +824,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string OuterExperienceVision {
 		get {
-			return DataRecord.GetString(this[10], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[10], string.Empty);
 		}
 		set {
 			this[10] = value;
@@ -840,7 +840,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string InnerExperienceVision {
 		get {
-			return DataRecord.GetString(this[11], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[11], string.Empty);
 		}
 		set {
 			this[11] = value;
@@ -856,7 +856,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string OuterExperienceBenefits {
 		get {
-			return DataRecord.GetString(this[12], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[12], string.Empty);
 		}
 		set {
 			this[12] = value;
@@ -872,7 +872,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string InnerExperienceBenefits {
 		get {
-			return DataRecord.GetString(this[13], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[13], string.Empty);
 		}
 		set {
 			this[13] = value;
@@ -888,7 +888,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string IdealizedDefinition {
     get {
-      return DataRecord.GetString(this[14], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[14], string.Empty);
     }
     set { 
       this[14] = value;
@@ -903,7 +903,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string PriceGeneral {
 		get {
-			return DataRecord.GetString(this[15], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[15], string.Empty);
 		}
 		set {
 			this[15] = value;
@@ -918,7 +918,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string PriceSacrifices {
     get {
-      return DataRecord.GetString(this[16], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[16], string.Empty);
     }
     set { 
       this[16] = value;
@@ -934,7 +934,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string PriceCommitment {
     get {
-      return DataRecord.GetString(this[17], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[17], string.Empty);
     }
     set { 
       this[17] = value;
@@ -951,7 +951,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string PriceReason {
 		get {
-			return DataRecord.GetString(this[18], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[18], string.Empty);
 		}
 		set {
 			this[18] = value;
@@ -967,7 +967,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.GeneralizedString)]
 	public virtual string Strategy {
 		get {
-			return DataRecord.GetString(this[19], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[19], string.Empty);
 		}
 		set {
 			this[19] = value;
@@ -993,7 +993,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	SearchableFieldType.Date)]
 	public virtual System.DateTime DateCompleted {
 		get {
-			return DataRecord.ToDateTime(this[20]);
+			return ScheduleRecordBase.ToDateTime(this[20]);
 		}
 	}
 	//************************************************************************
@@ -1004,7 +1004,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public virtual DreamGoalStatus Status {
     get {
       // An unset status reads as the zero value of DreamGoalStatus.
-      return (DreamGoalStatus)DataRecord.GetInt32(this[21], 0);
+      return (DreamGoalStatus)ScheduleRecordBase.ValueOrDefault(this[21], 0);
     }
     set {
       this[21] =
@@ -1066,7 +1066,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string PostponementReason {
     get {
-      return DataRecord.GetString(this[22], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[22], string.Empty);
     }
     set { 
       this[22] = value;
@@ -1082,7 +1082,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     SearchableFieldType.GeneralizedString)]
   public virtual string CancellationReason {
     get {
-      return DataRecord.GetString(this[23], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[23], string.Empty);
     }
     set { 
       this[23] = value;
@@ -1094,7 +1094,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	[FieldName("IsCompleted"), Column("IsCompleted")]
 	public virtual bool IsCompleted {
 		get {
-			return DataRecord.GetBoolean(this[24], false);
+			return ScheduleRecordBase.ValueOrDefault(this[24], false);
 		}
 		set {
 			this[24] = value;
@@ -1265,9 +1265,9 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   }
   //************************************************************************
   //************************************************************************
-  public virtual PropertyBag Collection {
+  public virtual DreamRecordList Collection {
     get {
-      return (PropertyBag)ParentCollection;
+      return (DreamRecordList)ParentCollection;
     }
     set {
       ParentCollection = value;

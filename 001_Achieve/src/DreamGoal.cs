@@ -15,7 +15,7 @@ public partial class DreamGoal
 		database.Tables().GoalTable().InitializeRecord( this );
 		// A record that comes back from initialization without an id gets a new Guid. This means
 		// every goal has a usable key before children are attached to it.
-		if( !DataRecord.IsNotEmpty( GoalId ) )
+		if( !DataRecord.IsValidId( GoalId ) )
 			GoalId = Guid.NewGuid();
 	}
 
@@ -31,7 +31,7 @@ public partial class DreamGoal
 			((DatabaseContext)database).Tables().GoalTable().InitializeRecord( original , this );
 			// The id may be carried over from the original. A new Guid is assigned only when none
 			// was set.
-			if( !DataRecord.IsNotEmpty( GoalId ) )
+			if( !DataRecord.IsValidId( GoalId ) )
 				GoalId = Guid.NewGuid();
 		}
 		else
@@ -47,13 +47,13 @@ public partial class DreamGoal
 	/// </summary>
 	public DreamGoal( DataRowView newView , DataViewRecordList newDatabase ) : base( newView , newDatabase )
 	{
-		if( !DataRecord.IsNotEmpty( GoalId ) )
+		if( !DataRecord.IsValidId( GoalId ) )
 			GoalId = Guid.NewGuid();
 	}
 
 	public DreamGoal( DataRow newRow ) : base( newRow )
 	{
-		if( !DataRecord.IsNotEmpty( GoalId ) )
+		if( !DataRecord.IsValidId( GoalId ) )
 			GoalId = Guid.NewGuid();
 	}
 
@@ -432,13 +432,13 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToGuid( this[0] );
+			return ScheduleRecordBase.ToGuid( this[0] );
 		}
 		set
 		{
 			// An empty Guid is stored as DBNull rather than as a zero Guid. Every constructor
 			// relies on this: it sees an empty id and assigns a fresh one.
-			if ( DataRecord.IsNotEmpty( value ) )
+			if ( DataRecord.IsValidId( value ) )
 			{
 				this[0] = value;
 			}
@@ -460,7 +460,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToGuid( this[1] );
+			return ScheduleRecordBase.ToGuid( this[1] );
 		}
 		set
 		{
@@ -488,7 +488,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToGuid( this[2] );
+			return ScheduleRecordBase.ToGuid( this[2] );
 		}
 		set
 		{
@@ -514,7 +514,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToGuid( this[3] );
+			return ScheduleRecordBase.ToGuid( this[3] );
 		}
 		set
 		{
@@ -540,7 +540,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToGuid( this[4] );
+			return ScheduleRecordBase.ToGuid( this[4] );
 		}
 		set
 		{
@@ -567,7 +567,7 @@ public partial class DreamGoal
 		get
 		{
 			// An empty column reads as expanded.
-			return DataRecord.ToBoolean( this[5] , true );
+			return ScheduleRecordBase.ValueOrDefault( this[5] , true );
 		}
 		set
 		{
@@ -585,7 +585,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[6] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[6] , string.Empty);
 		}
 		set
 		{
@@ -604,7 +604,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[7] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[7] , string.Empty);
 		}
 		set
 		{
@@ -649,12 +649,12 @@ public partial class DreamGoal
 		{
 			// Goes through Priority, so the text follows the same cap and empty-column default.
 			int temp = this.Priority;
-			return DataRecord.IntToText( temp );
+			return ScheduleRecordBase.PriorityToText( temp );
 		}
 		set
 		{
 			// Writes through Priority, so the text must be something TextToInt accepts.
-			this.Priority = DataRecord.TextToInt( value );
+			this.Priority = ScheduleRecordBase.PriorityFromText( value );
 		}
 	}
 
@@ -683,7 +683,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToDateTime( this[9] );
+			return ScheduleRecordBase.ToDateTime( this[9] );
 		}
 	}		
 
@@ -710,7 +710,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToDateTime( this[10] );
+			return ScheduleRecordBase.ToDateTime( this[10] );
 		}
 	}		
 
@@ -737,7 +737,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToDateTime( this[11] );
+			return ScheduleRecordBase.ToDateTime( this[11] );
 		}
 	}		
 
@@ -764,7 +764,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToDateTime( this[12] );
+			return ScheduleRecordBase.ToDateTime( this[12] );
 		}
 	}		
 
@@ -778,7 +778,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[13] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[13] , string.Empty);
 		}
 		set
 		{
@@ -797,7 +797,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[14] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[14] , string.Empty);
 		}
 		set
 		{
@@ -815,7 +815,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[15] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[15] , string.Empty);
 		}
 		set
 		{
@@ -834,7 +834,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[16] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[16] , string.Empty);
 		}
 		set
 		{
@@ -853,7 +853,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[17] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[17] , string.Empty);
 		}
 		set
 		{
@@ -884,7 +884,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToDateTime( this[18] );
+			return ScheduleRecordBase.ToDateTime( this[18] );
 		}
 	}		
 
@@ -898,7 +898,7 @@ public partial class DreamGoal
 		get
 		{
 			// An empty column reads as DreamGoalStatus.None.
-			return (DreamGoalStatus) DataRecord.ToInt32( this[19] , (int) DreamGoalStatus.None );
+			return (DreamGoalStatus) ScheduleRecordBase.ValueOrDefault( this[19] , (int) DreamGoalStatus.None );
 		}
 		set
 		{
@@ -965,7 +965,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[20] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[20] , string.Empty);
 		}
 		set
 		{
@@ -984,7 +984,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[21] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[21] , string.Empty);
 		}
 		set
 		{
@@ -1002,7 +1002,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToBoolean( this[22] , false );
+			return ScheduleRecordBase.ValueOrDefault( this[22] , false );
 		}
 		set
 		{
@@ -1020,11 +1020,11 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToGuid( this[23] );
+			return ScheduleRecordBase.ToGuid( this[23] );
 		}
 		set
 		{
-			if ( DataRecord.IsNotEmpty( value ) )
+			if ( DataRecord.IsValidId( value ) )
 			{
 				this[23] = value;
 			}
@@ -1046,7 +1046,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[24] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[24] , string.Empty);
 		}
 		set
 		{
@@ -1065,7 +1065,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[25] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[25] , string.Empty);
 		}
 		set
 		{
@@ -1084,7 +1084,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[26] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[26] , string.Empty);
 		}
 		set
 		{
@@ -1102,7 +1102,7 @@ public partial class DreamGoal
 		get
 		{
 			// An empty column reads as GoalReviewSchedule.Daily.
-			return (GoalReviewSchedule) DataRecord.ToInt32( this[27] , (int) GoalReviewSchedule.Daily );
+			return (GoalReviewSchedule) ScheduleRecordBase.ValueOrDefault( this[27] , (int) GoalReviewSchedule.Daily );
 		}
 		set
 		{
@@ -1168,7 +1168,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[28] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[28] , string.Empty);
 		}
 		set
 		{
@@ -1187,7 +1187,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[29] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[29] , string.Empty);
 		}
 		set
 		{
@@ -1206,7 +1206,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToText( this[30] , string.Empty);
+			return ScheduleRecordBase.ValueOrDefault( this[30] , string.Empty);
 		}
 		set
 		{
@@ -1224,7 +1224,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			return DataRecord.ToBoolean( this[31] , false );
+			return ScheduleRecordBase.ValueOrDefault( this[31] , false );
 		}
 		set
 		{

@@ -92,11 +92,11 @@ public class DreamResultAreaList : DataViewRecordList {
         ImpactRecord impact = (ImpactRecord)newRecord;
         // Each default is copied to the new impact only when it is a valid id; the cast requires a
         // Guid.
-        if (DataRecord.IsValid(DefaultDreamId))
+        if (DataRecord.IsValidId(DefaultDreamId))
         {
             impact.DreamId = (Guid)DefaultDreamId;
         }
-        if (DataRecord.IsValid(DefaultResultAreaId))
+        if (DataRecord.IsValidId(DefaultResultAreaId))
         {
             impact.ResultAreaId = (Guid)DefaultResultAreaId;
         }

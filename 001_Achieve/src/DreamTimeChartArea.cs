@@ -75,9 +75,9 @@ public class DreamTimeChartArea : AppointmentItem2
 	/// <returns>TRUE if this time chart area is for the given project id; otherwise, FALSE.</returns>
 	public override bool IsForProject(Guid pfProjectId)
 	{
-		// True only when the id passes DataRecord.IsProject and matches this entry's project id. A
+		// True only when the id passes DataRecord.IsValidId and matches this entry's project id. A
 		// null entry gives false.
-		return (DataRecord.IsProject(pfProjectId) == true && dreamInfo != null && pfProjectId.Equals(dreamInfo.GetProjectId()) == true);
+		return (DataRecord.IsValidId(pfProjectId) == true && dreamInfo != null && pfProjectId.Equals(dreamInfo.GetProjectId()) == true);
 	}
 
 

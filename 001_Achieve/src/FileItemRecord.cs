@@ -230,7 +230,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetGuid(this[0]);
+            return ScheduleRecordBase.ToGuid(this[0]);
         }
         // An invalid id is stored as DBNull rather than as the value itself, so the column never
         // holds an invalid Guid.
@@ -254,7 +254,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[1], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
         }
         set
         {
@@ -269,7 +269,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[2], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
         }
         set
         {
@@ -284,7 +284,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[3], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
         }
         set
         {
@@ -312,7 +312,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDateTime(this[4]);
+            return ScheduleRecordBase.ToDateTime(this[4]);
         }
         set
         {
@@ -339,7 +339,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDateTime(this[5]);
+            return ScheduleRecordBase.ToDateTime(this[5]);
         }
     }
 
@@ -350,7 +350,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[6], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty);
         }
         set
         {
@@ -364,7 +364,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         // A null or missing folder type reads as 3 cast to FolderType.
         get
         {
-            return (FolderType)DataRecord.GetInt(this[7], 3);
+            return (FolderType)ScheduleRecordBase.ValueOrDefault(this[7], 3);
         }
         set
         {
@@ -433,7 +433,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDateTime(this[8]);
+            return ScheduleRecordBase.ToDateTime(this[8]);
         }
         set
         {
@@ -448,7 +448,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[9], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty);
         }
         set
         {
@@ -462,7 +462,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBool(this[10], false);
+            return ScheduleRecordBase.ValueOrDefault(this[10], false);
         }
         set
         {
@@ -477,7 +477,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[11], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[11], string.Empty);
         }
         set
         {
@@ -492,7 +492,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[12], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[12], string.Empty);
         }
         set
         {

@@ -7,7 +7,7 @@ using Dalriza.Model.Persistence;
 /// Persisted as a record store; the field names in each RecordStoreData attribute are the stored
 /// keys, so renaming one orphans data saved under the old name.
 /// </summary>
-[PersistentClass("{0AA75BAB-2BFA-4d4a-A7CD-6ED9012A134B}", 1, StoreStructureLayout.Unknown)]
+[PersistentClass("{0AA75BAB-2BFA-4d4a-A7CD-6ED9012A134B}", 1, StoreStructureLayout.Fixed)]
 public class SearchCriteria
 {
     [PersistedField("MatchAll", 0)]

@@ -143,7 +143,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 		Belief beliefRecord = (Belief)(object)record;
 
 		//Should the record have the goal id
-		if(DataRecord.IsNotNull(DefaultGoalId) == true)
+		if(DataRecord.IsValidId(DefaultGoalId) == true)
 		{
 			// The default ids are held as object and unboxed to Guid here, so they must hold a
 			// boxed Guid; any other non-null type throws InvalidCastException.
@@ -151,7 +151,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 		}
 
 		//Should the record have the parent belief id
-		if(DataRecord.IsNotNull(DefaultParentBeliefId) == true)
+		if(DataRecord.IsValidId(DefaultParentBeliefId) == true)
 		{
 			beliefRecord.ParentBeliefId = (Guid)DefaultParentBeliefId;
 		}

@@ -28,7 +28,7 @@ public class GoalAction : ScheduleRecordBase
         a_database.RecordRegistry.Register(this);
         // Registering binds this object to its data row, so ActionId can only be read after it.
         // Rows that arrive with no valid id get a new Guid.
-        if (!DataRecord.IsValid(ActionId))
+        if (!DataRecord.IsValidId(ActionId))
         {
             // Assign a new Id
             ActionId = Guid.NewGuid();
@@ -47,7 +47,7 @@ public class GoalAction : ScheduleRecordBase
         {
             // Register this instance so that we know what its data row is.
             database.RecordRegistry.Register(a_action, this);
-            if (!DataRecord.IsValid(ActionId))
+            if (!DataRecord.IsValidId(ActionId))
             {
                 // Assign a new Id
                 ActionId = Guid.NewGuid();
@@ -64,7 +64,7 @@ public class GoalAction : ScheduleRecordBase
         DataViewRecordList a_db_table) :
         base(a_view, a_db_table)
     {
-        if (!DataRecord.IsValid(ActionId))
+        if (!DataRecord.IsValidId(ActionId))
         {
             // Assign a new Id
             ActionId = Guid.NewGuid();
@@ -74,7 +74,7 @@ public class GoalAction : ScheduleRecordBase
     public GoalAction(DataRow a_row) :
         base(a_row)
     {
-        if (!DataRecord.IsValid(ActionId))
+        if (!DataRecord.IsValidId(ActionId))
         {
             // Assign a new Id
             ActionId = Guid.NewGuid();
@@ -254,7 +254,7 @@ public class GoalAction : ScheduleRecordBase
     /// <returns></returns>
     public override bool HasPotentialParentInCollection()
     {
-        return DataRecord.IsValid(ParentActionId);
+        return DataRecord.IsValidId(ParentActionId);
     }
 
     /// <summary>
@@ -631,7 +631,7 @@ public class GoalAction : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -655,7 +655,7 @@ public class GoalAction : ScheduleRecordBase
         {
             // Invalid ids are stored as DBNull rather than as a Guid, and the getter turns DBNull
             // back into Guid.Empty. So Empty round-trips as "no goal".
-            if (DataRecord.IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[1] = value;
             }
@@ -697,7 +697,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.Trim(this[2], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
         }
         set
         {
@@ -712,7 +712,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.Trim(this[3], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
         }
         set
         {
@@ -727,7 +727,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.Trim(this[4], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
         }
         set
         {
@@ -767,12 +767,12 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             Int32 priority = Priority;
-            return DataRecord.FromInt32(priority);
+            return ScheduleRecordBase.PriorityToText(priority);
         }
         set
         {
             Priority =
-                DataRecord.ToInt32(value);
+                ScheduleRecordBase.PriorityFromText(value);
         }
     }
 
@@ -787,7 +787,7 @@ public class GoalAction : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[6] = value;
             }
@@ -805,7 +805,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             // Missing expansion state defaults to expanded.
-            return DataRecord.GetBool(this[7], true);
+            return ScheduleRecordBase.ValueOrDefault(this[7], true);
         }
         set
         {
@@ -819,7 +819,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             // A missing type reads as 100. Missing tracking style and track variable read as 0.
-            return (GoalActionType)DataRecord.GetInt32(
+            return (GoalActionType)ScheduleRecordBase.ValueOrDefault(
                 this[8], 100);
         }
         set
@@ -871,7 +871,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBool(this[9], false);
+            return ScheduleRecordBase.ValueOrDefault(this[9], false);
         }
         set
         {
@@ -885,7 +885,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             return (GoalActionTrackingStyle)
-                DataRecord.GetInt32(this[10], 0);
+                ScheduleRecordBase.ValueOrDefault(this[10], 0);
         }
         set
         {
@@ -941,7 +941,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.Trim(this[11], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[11], string.Empty);
         }
         set
         {
@@ -955,7 +955,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBool(this[12], false);
+            return ScheduleRecordBase.ValueOrDefault(this[12], false);
         }
         set
         {
@@ -969,7 +969,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDouble(this[13], 0d);
+            return ScheduleRecordBase.ValueOrDefault(this[13], 0d);
         }
         set
         {
@@ -983,7 +983,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             return (ActionTrackVariable)
-                DataRecord.GetInt32(this[14], 0);
+                ScheduleRecordBase.ValueOrDefault(this[14], 0);
         }
         set
         {
@@ -1038,7 +1038,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBool(this[15], false);
+            return ScheduleRecordBase.ValueOrDefault(this[15], false);
         }
         set
         {
@@ -1052,7 +1052,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBool(this[16], false);
+            return ScheduleRecordBase.ValueOrDefault(this[16], false);
         }
         set
         {
@@ -1078,7 +1078,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDateTime(this[17]);
+            return ScheduleRecordBase.ToDateTime(this[17]);
         }
     }
     #endregion

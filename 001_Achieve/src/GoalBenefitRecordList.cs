@@ -60,15 +60,15 @@ public class GoalBenefitRecordList : DataViewRecordList {
 		return typeof(ActivityRecord);
 	}
 	/// <summary>
-	/// A stored default is applied only when DataRecord.a accepts it. The value is cast to Guid, so
+	/// A stored default is applied only when DataRecord.IsValidId accepts it. The value is cast to Guid, so
 	/// the filter ids must be Guids. The base adjustment runs last.
 	/// </summary>
 	protected override void AdjustNewRecord(DataRecord e) {
 		BenefitRecord benefit = (BenefitRecord)e;
-		if (DataRecord.a(this.DefaultGoalId)) {
+		if (DataRecord.IsValidId(this.DefaultGoalId)) {
 			benefit.GoalId = (System.Guid)this.DefaultGoalId;
 		}
-		if (DataRecord.a(this.DefaultParentBenefitId)) {
+		if (DataRecord.IsValidId(this.DefaultParentBenefitId)) {
 			benefit.ParentBenefitId = (System.Guid)this.DefaultParentBenefitId;
 		}
 		base.AdjustNewRecord(e);

@@ -108,7 +108,7 @@ public class GoalFilteredPrincipleList : DataViewRecordList
         GoalRecord goalRecord = (GoalRecord)record;
 
         // Set the default goal.
-        if (DataRecord.IsNotEmpty(DefaultGoalId))
+        if (DataRecord.IsValidId(DefaultGoalId))
         {
             goalRecord.GoalId = (Guid)DefaultGoalId;
         }

@@ -13,7 +13,7 @@ public class GoalRecord : ScheduleRecordBase
 
     // Binding may or may not supply a key; when none is set, a new Guid is generated so every
     // constructed record has a non-empty EnvironmentId.
-    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsValidId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
   public GoalRecord(GoalRecord p_Copy)
@@ -25,17 +25,17 @@ public class GoalRecord : ScheduleRecordBase
 
     l_Database.i_Plugin().SqlRecordServices().Bind(p_Copy, this);
 
-    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsValidId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
   public GoalRecord(DataRowView p_RowView, DataViewRecordList p_Collection): base(p_RowView, p_Collection)
   {
-    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsValidId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
 
   public GoalRecord(DataRow p_DataRow): base(p_DataRow)
   {
-    if(! DataRecord.IsId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
+    if(! DataRecord.IsValidId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
   #endregion
 
@@ -177,7 +177,7 @@ public class GoalRecord : ScheduleRecordBase
     }
     set 
     {
-      if(DataRecord.IsId(value))
+      if(DataRecord.IsValidId(value))
         this[0] = value;
       else
         this[0] = DBNull.Value; 
@@ -195,7 +195,7 @@ public class GoalRecord : ScheduleRecordBase
     }
     set 
     {
-      if(DataRecord.IsId(value))
+      if(DataRecord.IsValidId(value))
         this[1] = value;
       else
         this[1] = DBNull.Value; 
@@ -211,7 +211,7 @@ public class GoalRecord : ScheduleRecordBase
   public  virtual System.String Title
   {
     // Null or DBNull text reads as an empty string, so Title is never null to callers.
-    get { return DataRecord.Coalesce(this[2], String.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[2], String.Empty); }
     set { this[2] = value; }
   }
 
@@ -220,7 +220,7 @@ public class GoalRecord : ScheduleRecordBase
   [SearchableField("Description", SearchableFieldType.ShortString)]
   public  virtual System.String Description
   {
-    get { return DataRecord.Coalesce(this[3], String.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[3], String.Empty); }
     set { this[3] = value; }
   }
 
@@ -229,7 +229,7 @@ public class GoalRecord : ScheduleRecordBase
   [SearchableField("Reason", SearchableFieldType.ShortString)]
   public  virtual System.String Reason
   {
-    get { return DataRecord.Coalesce(this[4], String.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[4], String.Empty); }
     set { this[4] = value; }
   }
 

@@ -99,7 +99,7 @@ public class GoalRecordList : DataViewRecordList
 
 		// Only a value that passes IsRecordId is cast to Guid, so a null or foreign default never
 		// reaches the cast.
-		if(DataRecord.IsRecordId(this.DefaultGoalId))
+		if(DataRecord.IsValidId(this.DefaultGoalId))
 		{
 			goal.GoalId = (Guid)this.DefaultGoalId;
 		}

@@ -227,7 +227,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return  (System.String) IfNull (this [2], string.Empty);
+			return  (System.String) ValueOrDefault (this [2], string.Empty);
 		}
 		set
 		{
@@ -242,7 +242,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return  (System.String) IfNull (this [3], string.Empty);
+			return  (System.String) ValueOrDefault (this [3], string.Empty);
 		}
 		set
 		{
@@ -256,7 +256,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as Unknown.
-			return (GoalResourceType) IfNull(this[4], (int)GoalResourceType.Unknown);
+			return (GoalResourceType) ValueOrDefault(this[4], (int)GoalResourceType.Unknown);
 		}
 		set
 		{

@@ -112,11 +112,11 @@ public class GoalRewardList : DataViewRecordList
         RewardRecord dr = (RewardRecord)newRecord;
         // Defaults are applied only when valid and are cast to Guid, so a non-Guid default throws
         // here.
-        if (DataRecord.IsValid(DefaultGoalId))
+        if (DataRecord.IsValidId(DefaultGoalId))
         {
             dr.GoalId = (Guid)DefaultGoalId;
         }
-        if (DataRecord.IsValid(DefaultParentRewardId))
+        if (DataRecord.IsValidId(DefaultParentRewardId))
         {
             dr.ParentRewardId = (Guid)DefaultParentRewardId;
         }

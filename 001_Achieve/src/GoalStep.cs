@@ -36,7 +36,7 @@ public class GoalStep : ScheduleRecordBase
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
 		database.RecordManager.Step.InitializeRecord(this);
-		if ( !DataRecord.IsPopulated(StepId) )
+		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -58,7 +58,7 @@ public class GoalStep : ScheduleRecordBase
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
 		((DatabaseContext)database).RecordManager.Step.InitializeRecord(record, this);
-		if ( !DataRecord.IsPopulated(StepId) )
+		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -74,7 +74,7 @@ public class GoalStep : ScheduleRecordBase
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a StepId get a new Guid here, which writes into the row itself.
-		if ( !DataRecord.IsPopulated(StepId) )
+		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -88,7 +88,7 @@ public class GoalStep : ScheduleRecordBase
 	public GoalStep(System.Data.DataRow dataRow)
 		: base(dataRow)
 	{
-		if ( !DataRecord.IsPopulated(StepId) )
+		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
 		}
@@ -254,7 +254,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		// Only checks that a parent identifier is stored; the parent itself may be missing from
 		// the collection and the database.
-		return DataRecord.IsPopulated(ParentStepId);
+		return DataRecord.IsValidId(ParentStepId);
 	}
 
 	/// <summary>
@@ -514,12 +514,12 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// An empty column reads as Guid.Empty.
-			return DataRecord.GetField(this[0], System.Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[0], System.Guid.Empty);
 		}
 		set
 		{
 			// An unpopulated Guid is stored as DBNull, so reading it back gives Guid.Empty again.
-			if (DataRecord.IsPopulated(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -539,13 +539,13 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetField(this[1], System.Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], System.Guid.Empty);
 		}
 		set
 		{
 			// An empty GoalId is stored as DBNull, which prioritisation then compares as
 			// Guid.Empty.
-			if (DataRecord.IsPopulated(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[1] = value;
 			}
@@ -568,7 +568,7 @@ public class GoalStep : ScheduleRecordBase
 		{
 			// A null column reads as an empty string; the setter stores whatever it is given, null
 			// included.
-			return DataRecord.GetField(this[2], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{
@@ -586,7 +586,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetField(this[3], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -630,12 +630,12 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			int priority = Priority;
-			return DataRecord.FormatPriority(priority);
+			return ScheduleRecordBase.PriorityToText(priority);
 		}
 		set
 		{
 			// Text goes through ParsePriority before being stored in the Priority column.
-			Priority = DataRecord.ParsePriority(value);
+			Priority = ScheduleRecordBase.PriorityFromText(value);
 		}
 	}
 
@@ -648,12 +648,12 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetField(this[5], System.Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[5], System.Guid.Empty);
 		}
 		set
 		{
 			// A Guid.Empty parent is stored as DBNull, making the step top level.
-			if (DataRecord.IsPopulated(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[5] = value;
 			}
@@ -674,7 +674,7 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// A missing value reads as true, so steps without a stored state are shown expanded.
-			return DataRecord.GetField(this[6], true);
+			return ScheduleRecordBase.ValueOrDefault(this[6], true);
 		}
 		set
 		{
@@ -691,11 +691,11 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetField(this[7], System.Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[7], System.Guid.Empty);
 		}
 		set
 		{
-			if (DataRecord.IsPopulated(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[7] = value;
 			}
@@ -715,7 +715,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetField(this[8], false);
+			return ScheduleRecordBase.ValueOrDefault(this[8], false);
 		}
 		set
 		{
@@ -747,7 +747,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetDateField(this[9]);
+			return ScheduleRecordBase.ToDateTime(this[9]);
 		}
 	}
 
@@ -775,7 +775,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetDateField(this[10]);
+			return ScheduleRecordBase.ToDateTime(this[10]);
 		}
 	}
 
@@ -789,7 +789,7 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// A missing value reads as false, so such a step counts as open when prioritising.
-			return DataRecord.GetField(this[11], false);
+			return ScheduleRecordBase.ValueOrDefault(this[11], false);
 		}
 		set
 		{

@@ -82,7 +82,7 @@ public class GoalStepView : DataViewRecordList
 
 		// New records get the default goal only when one is set; otherwise their GoalId is left as
 		// is.
-		if (DataRecord.IsPopulated(DefaultGoalId))
+		if (DataRecord.IsValidId(DefaultGoalId))
 		{
 			castRecord.GoalId = (System.Guid)DefaultGoalId;
 		}

@@ -179,7 +179,7 @@ public class ImageRecord : ScheduleRecordBase {
     [FieldName("ImageId")]
     public virtual Guid ImageId {
         get {
-            return GetGuidValue(this[0]);
+            return ToGuid(this[0]);
         }
         set {
             if (RecordHasValue(value)) {
@@ -195,7 +195,7 @@ public class ImageRecord : ScheduleRecordBase {
     [Column("OwnerId")]
     public virtual Guid OwnerId {
         get {
-            return GetGuidValue(this[1]);
+            return ToGuid(this[1]);
         }
         set {
             // Guid.Empty is stored as DBNull so an image without an owner has a null link rather
@@ -214,7 +214,7 @@ public class ImageRecord : ScheduleRecordBase {
     [SearchableField("StaticPath", SearchableFieldType.StringField)]
     public virtual string StaticPath {
         get {
-            return GetStringValue(this[2], String.Empty);
+            return ValueOrDefault(this[2], String.Empty);
         }
         set {
             this[2] = value;
@@ -227,7 +227,7 @@ public class ImageRecord : ScheduleRecordBase {
     [Column("RelativePath")]
     public virtual string RelativePath {
         get {
-            return GetStringValue(this[3], String.Empty);
+            return ValueOrDefault(this[3], String.Empty);
         }
         set {
             this[3] = value;
@@ -240,7 +240,7 @@ public class ImageRecord : ScheduleRecordBase {
     [Column("Caption")]
     public virtual string Caption {
         get {
-            return GetStringValue(this[4], String.Empty);
+            return ValueOrDefault(this[4], String.Empty);
         }
         set {
             this[4] = value;
@@ -255,7 +255,7 @@ public class ImageRecord : ScheduleRecordBase {
     [FieldName("Order")]
     public virtual int Order {
         get {
-            return GetIntValue(this[5], 0);
+            return ValueOrDefault(this[5], 0);
         }
         set {
             this[5] = value;

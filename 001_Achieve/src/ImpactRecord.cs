@@ -204,7 +204,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [FieldName("ImpactId")]
     public virtual Guid ImpactId {
         get {
-            return GetGuidValue(this[0]);
+            return ToGuid(this[0]);
         }
         set {
             if (RecordHasValue(value)) {
@@ -219,7 +219,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [FieldName("DreamId")]
     public virtual Guid DreamId {
         get {
-            return GetGuidValue(this[1]);
+            return ToGuid(this[1]);
         }
         set {
             if (RecordHasValue(value)) {
@@ -235,7 +235,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [FieldName("ResultAreaId")]
     public virtual Guid ResultAreaId {
         get {
-            return GetGuidValue(this[2]);
+            return ToGuid(this[2]);
         }
         set {
             if (RecordHasValue(value)) {
@@ -254,7 +254,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [FieldName("Value")]
     public virtual int Value {
         get {
-            return GetIntValue(this[3], 0);
+            return ValueOrDefault(this[3], 0);
         }
         set {
             this[3] = value;
@@ -269,7 +269,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [Column("Positive")]
     public virtual bool Positive {
         get {
-            return GetBoolValue(this[4], false);
+            return ValueOrDefault(this[4], false);
         }
         set {
             this[4] = value;
@@ -282,7 +282,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [Column("Impact")]
     public virtual string Impact {
         get {
-            return GetStringValue(this[5], System.String.Empty);
+            return ValueOrDefault(this[5], System.String.Empty);
         }
         set {
             this[5] = value;
@@ -295,7 +295,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [Column("Reason")]
     public virtual string Reason {
         get {
-            return GetStringValue(this[6], System.String.Empty);
+            return ValueOrDefault(this[6], System.String.Empty);
         }
         set {
             this[6] = value;
@@ -308,7 +308,7 @@ public class ImpactRecord : ScheduleRecordBase {
     [Column("Mitigation")]
     public virtual string Mitigation {
         get {
-            return GetStringValue(this[7], System.String.Empty);
+            return ValueOrDefault(this[7], System.String.Empty);
         }
         set {
             this[7] = value;

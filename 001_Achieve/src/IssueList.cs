@@ -70,7 +70,7 @@ public partial class IssueList : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord pjRecord)
 	{	ActionRecord issueRecord = (ActionRecord)pjRecord;
 		// An empty or unset default action leaves the new record's ActionId as it is.
-		if (DataRecord.IsInitializedGuid(DefaultActionId))
+		if (DataRecord.IsValidId(DefaultActionId))
 		{	issueRecord.ActionId = (System.Guid)DefaultActionId;
 		}
 

@@ -10,7 +10,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		// the row is kept and only a missing one gets a new Guid.
 		database.Tables.PjIssue.AddRecord(this);
 
-		if (!DataRecord.IsInitializedGuid(IssueId))
+		if (!DataRecord.IsValidId(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
 	}
@@ -23,7 +23,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	{	ProjectDataSet databaseObject = (ProjectDataSet)pjIssueRecord.Database;
 		if (databaseObject != null) 
 		{	databaseObject.Tables.PjIssue.AddRecord(pjIssueRecord, this);
-			if (!DataRecord.IsInitializedGuid(IssueId))
+			if (!DataRecord.IsValidId(IssueId))
 			{	IssueId = System.Guid.NewGuid();
 			}
 			return;
@@ -33,13 +33,13 @@ public partial class IssueRecord : ScheduleRecordBase
 	}
 
 	public IssueRecord(DataRowView rowView, DataViewRecordList collection) : base(rowView, collection)
-	{	if (!DataRecord.IsInitializedGuid(IssueId))
+	{	if (!DataRecord.IsValidId(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
 	}
 
 	public IssueRecord(DataRow dataRow) : base(dataRow)
-	{	if (!DataRecord.IsInitializedGuid(IssueId))
+	{	if (!DataRecord.IsValidId(IssueId))
 		{	IssueId = System.Guid.NewGuid();
 		}
 	}
@@ -168,7 +168,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	/// Parent issue
 
 	public override bool HasPotentialParentInCollection()
-	{	return DataRecord.IsInitializedGuid(ParentIssueId);
+	{	return DataRecord.IsValidId(ParentIssueId);
 	}
 
 	///
@@ -419,7 +419,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				return issueId is System.Guid ? (System.Guid)issueId : System.Guid.Empty;
 			}
 		set
-			{	this[0] = DataRecord.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
+			{	this[0] = DataRecord.IsValidId(value) ? (object)value : (System.DBNull.Value);
 			}
 	}
 
@@ -431,7 +431,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				return projectId is System.Guid ? (System.Guid)projectId : System.Guid.Empty;
 			}
 		set
-			{	this[1] = DataRecord.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
+			{	this[1] = DataRecord.IsValidId(value) ? (object)value : (System.DBNull.Value);
 
 				// Propagate to child
 
@@ -458,7 +458,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[Column("Summary")]
 	public virtual string Summary
 	{	get
-		{	return DataRecord.ForceString(this[2], string.Empty);
+		{	return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{	this[2] = value;
@@ -470,7 +470,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[Column("Description")]
 	public virtual string Description
 	{	get
-		{	return DataRecord.ForceString(this[3], string.Empty);
+		{	return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{	this[3] = value;
@@ -481,7 +481,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[Column("Resolved")]
 	public virtual bool Resolved
 	{	get
-		{	return DataRecord.ForceBool(this[4], false);
+		{	return ScheduleRecordBase.ValueOrDefault(this[4], false);
 		}
 		set
 		{	this[4] = value;
@@ -514,10 +514,10 @@ public partial class IssueRecord : ScheduleRecordBase
 	public virtual string PriorityText
 	{	get
 			{	int priority = Priority;
-				return DataRecord.FormatPriority(priority);
+				return ScheduleRecordBase.PriorityToText(priority);
 			}
 		set
-			{	Priority = DataRecord.ParsePriority(value);
+			{	Priority = ScheduleRecordBase.PriorityFromText(value);
 			}
 	}
 
@@ -526,7 +526,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[SearchableField("Resolution", SearchableFieldType.String)]
 	public virtual string Resolution
 	{	get
-		{	return DataRecord.ForceString(this[6], string.Empty);
+		{	return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty);
 		}
 		set
 		{	this[6] = value;
@@ -541,7 +541,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				return parentIssueId is System.Guid ? (System.Guid)parentIssueId : System.Guid.Empty;
 			}
 		set
-			{	this[7] = DataRecord.IsInitializedGuid(value) ? (object)value : (System.DBNull.Value);
+			{	this[7] = DataRecord.IsValidId(value) ? (object)value : (System.DBNull.Value);
 			}
 	}
 
@@ -549,7 +549,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[Column("IsExpanded")]
 	public virtual bool IsExpanded
 	{	get
-		{	return DataRecord.ForceBool(this[8], true);
+		{	return ScheduleRecordBase.ValueOrDefault(this[8], true);
 		}
 		set
 		{	this[8] = value;
@@ -561,7 +561,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	[SearchableField("Source", SearchableFieldType.String)]
 	public virtual string Source
 	{	get
-		{	return DataRecord.ForceString(this[9], string.Empty);
+		{	return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty);
 		}
 		set
 		{	this[9] = value;

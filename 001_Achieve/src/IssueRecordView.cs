@@ -80,14 +80,14 @@ public partial class IssueRecordView:DataViewRecordList
 	{
 		IssueRecord issue=(IssueRecord)newRecord;
 		
-		// The cast to Guid happens only when DataRecord.a accepts the default, so a cleared default
+		// The cast to Guid happens only when DataRecord.IsValidId accepts the default, so a cleared default
 		// leaves the field as created.
-		if(DataRecord.a(DefaultProjectId))
+		if(DataRecord.IsValidId(DefaultProjectId))
 		{
 			issue.ProjectId=(System.Guid)DefaultProjectId;
 		}
 		
-		if(DataRecord.a(DefaultParentIssueId))
+		if(DataRecord.IsValidId(DefaultParentIssueId))
 		{
 			issue.ParentIssueId=(System.Guid)DefaultParentIssueId;
 		}

@@ -22,7 +22,7 @@ public class KeywordRecord : ScheduleRecordBase
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
 		database.RecordManager.Keyword.InitializeRecord(this);
-		if ( !DataRecord.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsValidId(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -45,7 +45,7 @@ public class KeywordRecord : ScheduleRecordBase
 		}
 		((DatabaseContext)database).RecordManager.Keyword.InitializeRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
-		if ( !DataRecord.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsValidId(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -61,7 +61,7 @@ public class KeywordRecord : ScheduleRecordBase
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a KeywordId get a new Guid here, which writes into the row itself.
-		if ( !DataRecord.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsValidId(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -75,7 +75,7 @@ public class KeywordRecord : ScheduleRecordBase
 	public KeywordRecord(System.Data.DataRow dataRow)
 		: base(dataRow)
 	{
-		if ( !DataRecord.IsPopulated(KeywordId) )
+		if ( !DataRecord.IsValidId(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
 		}
@@ -306,12 +306,12 @@ public class KeywordRecord : ScheduleRecordBase
 		get
 		{
 			// An empty column reads as Guid.Empty.
-			return DataRecord.GetField(this[0], System.Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[0], System.Guid.Empty);
 		}
 		set
 		{
 			// An unpopulated Guid is stored as DBNull, so reading it back gives Guid.Empty again.
-			if (DataRecord.IsPopulated(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -334,7 +334,7 @@ public class KeywordRecord : ScheduleRecordBase
 		{
 			// A null column reads as an empty string; the setter stores whatever it is given, null
 			// included.
-			return DataRecord.GetField(this[1], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
 		}
 		set
 		{

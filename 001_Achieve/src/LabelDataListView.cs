@@ -58,7 +58,7 @@ LabelDataListView
 		// LabelledRecord.
 		LabelledRecord labelledRecord = (LabelledRecord)record;
 		// Only a non-empty Guid default is copied onto the new record.
-		if (DataRecord.IsGuidContent(DefaultLabelDataId))
+		if (DataRecord.IsValidId(DefaultLabelDataId))
 		{
 			labelledRecord.LabelDataId = (Guid)DefaultLabelDataId;
 		}

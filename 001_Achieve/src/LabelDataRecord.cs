@@ -22,7 +22,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
 		database.RecordManager.LabelData.InitializeRecord(this);
-		if ( !DataRecord.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -45,7 +45,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		}
 		((DatabaseContext)database).RecordManager.LabelData.InitializeRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
-		if ( !DataRecord.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -61,7 +61,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		: base(dataRowView, collection)
 	{
 		// Rows loaded without a LabelDataId get a new Guid here, which writes into the row itself.
-		if ( !DataRecord.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -76,7 +76,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		: base(dataRow)
 	{
 		// A bare DataRow without an identifier is given a new Guid as well.
-		if ( !DataRecord.IsPopulated(LabelDataId) )
+		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
 		}
@@ -323,12 +323,12 @@ public class LabelDataRecord : ScheduleRecordBase
 		get
 		{
 			// An empty column reads as Guid.Empty.
-			return DataRecord.GetField(this[0], System.Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[0], System.Guid.Empty);
 		}
 		set
 		{
 			// An unpopulated Guid is stored as DBNull, so reading it back gives Guid.Empty again.
-			if (DataRecord.IsPopulated(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -354,7 +354,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		{
 			// A null column reads as an empty string; the setter stores whatever it is given, null
 			// included.
-			return DataRecord.GetField(this[1], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
 		}
 		set
 		{
@@ -375,7 +375,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		get
 		{
 			// A missing value reads as false, so a label without the field is drawn unhatched.
-			return DataRecord.GetField(this[2], false);
+			return ScheduleRecordBase.ValueOrDefault(this[2], false);
 		}
 		set
 		{
@@ -397,7 +397,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		get
 		{
 			// A null column reads as an empty string.
-			return DataRecord.GetField(this[3], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -419,7 +419,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		get
 		{
 			// The hatch style is kept as text; a null column reads as an empty string.
-			return DataRecord.GetField(this[4], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
 		}
 		set
 		{

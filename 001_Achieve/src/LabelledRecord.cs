@@ -22,7 +22,7 @@ public class LabelledRecord : ScheduleRecordBase
 		database.a().a().a(this);
 		// Every construction path assigns a fresh id when none is set, so a record always has a
 		// key.
-		if (!DataRecord.a(LabelId))
+		if (!DataRecord.IsValidId(LabelId))
 		{
 			LabelId = Guid.NewGuid();
 		}
@@ -34,7 +34,7 @@ public class LabelledRecord : ScheduleRecordBase
 		if (database != null)
 		{
 			((DatabaseContext)database).a().a().a(record, this);
-			if (!DataRecord.a(LabelId))
+			if (!DataRecord.IsValidId(LabelId))
 			{
 				LabelId = Guid.NewGuid();
 			}
@@ -47,7 +47,7 @@ public class LabelledRecord : ScheduleRecordBase
 	public LabelledRecord(DataRowView dataRowView, DataViewRecordList schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
-		if (!DataRecord.a(LabelId))
+		if (!DataRecord.IsValidId(LabelId))
 		{
 			LabelId = Guid.NewGuid();
 		}
@@ -56,7 +56,7 @@ public class LabelledRecord : ScheduleRecordBase
 	public LabelledRecord(DataRow dataRow)
 		: base(dataRow)
 	{
-		if (!DataRecord.a(LabelId))
+		if (!DataRecord.IsValidId(LabelId))
 		{
 			LabelId = Guid.NewGuid();
 		}
@@ -156,7 +156,7 @@ public class LabelledRecord : ScheduleRecordBase
 	private void CopyDeepRelatedRecords(ColoredLabelRecord newRecord, Hashtable copiedRecordTable)
 	{
 		ProjectDataSet database = Database;
-		if (database != null && DataRecord.a(LabelDataId))
+		if (database != null && DataRecord.IsValidId(LabelDataId))
 		{
 			DataRecord labelDataRecord = LabelDataRecord;
 			DataRecord fqRecord = labelDataRecord.CopyDeep(copiedRecordTable);
@@ -205,8 +205,8 @@ public class LabelledRecord : ScheduleRecordBase
 		}
 		set
 		{
-			// Values that DataRecord.a rejects are stored as DBNull rather than as a Guid.
-			if (DataRecord.a(value))
+			// Values that DataRecord.IsValidId rejects are stored as DBNull rather than as a Guid.
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -224,7 +224,7 @@ public class LabelledRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[1], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
 		}
 		set
 		{
@@ -245,7 +245,7 @@ public class LabelledRecord : ScheduleRecordBase
 		{
 			// Clearing the link also deletes the colour record it pointed to; it is fetched before
 			// the column is nulled, since afterwards it could no longer be found.
-			if (DataRecord.a(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[2] = value;
 				return;

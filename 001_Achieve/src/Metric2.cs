@@ -336,7 +336,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ToGuid(this[0]);
+			return ScheduleRecordBase.ToGuid(this[0]);
 		}
 
 		set
@@ -361,7 +361,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return DataRecord.ToGuid(this[1]);
+			return ScheduleRecordBase.ToGuid(this[1]);
 		}
 		
 		set
@@ -385,7 +385,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return DataRecord.ToGuid(this[2]);
+			return ScheduleRecordBase.ToGuid(this[2]);
 		}
 		
 		set
@@ -408,7 +408,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricOwnerType)DataRecord.ToEnum(this[3], 0);
+			return (MetricOwnerType)ScheduleRecordBase.ValueOrDefault(this[3], 0);
 		}
 		
 		set
@@ -493,12 +493,12 @@ public partial class Metric2 : ScheduleRecordBase
 		get 
 		{
 			int priorityVal = this.Priority;
-			return DataRecord.ToString(priorityVal);
+			return ScheduleRecordBase.PriorityToText(priorityVal);
 		}
 		
 		set
 		{
-			this.Priority = DataRecord.ToInt32(value);
+			this.Priority = ScheduleRecordBase.PriorityFromText(value);
 		}
 	}
 
@@ -510,7 +510,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		// A null text column reads as an empty string, so callers never see null from these
 		// getters.
-		get { return DataRecord.ToString(this[5], String.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[5], String.Empty); }
 		set { this[5] = value; }
 	}
 
@@ -520,7 +520,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("Description")]
 	public virtual string Description
 	{
-		get { return DataRecord.ToString(this[6], String.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[6], String.Empty); }
 		set { this[6] = value; }
 	}
 
@@ -530,7 +530,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("Reason")]
 	public virtual string Reason
 	{
-		get { return DataRecord.ToString(this[7], String.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[7], String.Empty); }
 		set { this[7] = value; }
 	}
 
@@ -540,7 +540,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("Category")]
 	public virtual string Category
 	{
-		get { return DataRecord.ToString(this[8], String.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[8], String.Empty); }
 		set { this[8] = value; }
 	}
 
@@ -550,7 +550,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[SearchableField("Question", SearchableFieldType.Text)]
 	public virtual string Question
 	{
-		get { return DataRecord.ToString(this[9], String.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[9], String.Empty); }
 		set { this[9] = value; }
 	}
 
@@ -560,7 +560,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[SearchableField("Units", SearchableFieldType.Text)]
 	public virtual string Units
 	{
-		get { return DataRecord.ToString(this[10], String.Empty); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[10], String.Empty); }
 		set { this[10] = value; }
 	}
 
@@ -570,7 +570,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricType)DataRecord.ToEnum(this[11], 0);
+			return (MetricType)ScheduleRecordBase.ValueOrDefault(this[11], 0);
 		}
 		
 		set
@@ -619,7 +619,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("HasObjectiveTarget")]
 	public virtual bool HasObjectiveTarget
 	{
-		get { return DataRecord.ToBoolean(this[12], false); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[12], false); }
 		set { this[12] = value; }
 	}
 
@@ -628,7 +628,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("ObjectiveTarget")]
 	public virtual double ObjectiveTarget
 	{
-		get { return DataRecord.ToDouble(this[13], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[13], (double)0); }
 		set { this[13] = value; }
 	}
 
@@ -638,7 +638,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricContributionTargetType)DataRecord.ToEnum(this[14], 0);
+			return (MetricContributionTargetType)ScheduleRecordBase.ValueOrDefault(this[14], 0);
 		}
 		
 		set
@@ -687,7 +687,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultContributionTarget")]
 	public virtual double DefaultContributionTarget
 	{
-		get { return DataRecord.ToDouble(this[15], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[15], (double)0); }
 		set { this[15] = value; }
 	}
 
@@ -696,7 +696,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("DefaultCTMonday")]
 	public virtual double DefaultCTMonday
 	{
-		get { return DataRecord.ToDouble(this[16], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[16], (double)0); }
 		set { this[16] = value; }
 	}
 
@@ -705,7 +705,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTTuesday")]
 	public virtual double DefaultCTTuesday
 	{
-		get { return DataRecord.ToDouble(this[17], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[17], (double)0); }
 		set { this[17] = value; }
 	}
 
@@ -714,7 +714,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTWednesday")]
 	public virtual double DefaultCTWednesday
 	{
-		get { return DataRecord.ToDouble(this[18], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[18], (double)0); }
 		set { this[18] = value; }
 	}
 
@@ -723,7 +723,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTThursday")]
 	public virtual double DefaultCTThursday
 	{
-		get { return DataRecord.ToDouble(this[19], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[19], (double)0); }
 		set { this[19] = value; }
 	}
 
@@ -732,7 +732,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTFriday")]
 	public virtual double DefaultCTFriday
 	{
-		get { return DataRecord.ToDouble(this[20], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[20], (double)0); }
 		set { this[20] = value; }
 	}
 
@@ -741,7 +741,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTSaturday")]
 	public virtual double DefaultCTSaturday
 	{
-		get { return DataRecord.ToDouble(this[21], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[21], (double)0); }
 		set { this[21] = value; }
 	}
 
@@ -750,7 +750,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("DefaultCTSunday")]
 	public virtual double DefaultCTSunday
 	{
-		get { return DataRecord.ToDouble(this[22], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[22], (double)0); }
 		set { this[22] = value; }
 	}
 
@@ -760,7 +760,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricContributionTargetAutoIncreaseType)DataRecord.ToEnum(this[23], 0);
+			return (MetricContributionTargetAutoIncreaseType)ScheduleRecordBase.ValueOrDefault(this[23], 0);
 		}
 		
 		set
@@ -809,7 +809,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("AutoCTIncreaseAmount")]
 	public virtual double AutoCTIncreaseAmount
 	{
-		get { return DataRecord.ToDouble(this[24], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[24], (double)0); }
 		set { this[24] = value; }
 	}
 
@@ -819,7 +819,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (AutoContributionTargetIncreaseFrom)DataRecord.ToEnum(this[25], 0);
+			return (AutoContributionTargetIncreaseFrom)ScheduleRecordBase.ValueOrDefault(this[25], 0);
 		}
 		
 		set
@@ -868,7 +868,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("AutoCTIncreaseMax")]
 	public virtual double AutoCTIncreaseMax
 	{
-		get { return DataRecord.ToDouble(this[26], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[26], (double)0); }
 		set { this[26] = value; }
 	}
 
@@ -877,7 +877,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("AutoCTIncreaseMin")]
 	public virtual double AutoCTIncreaseMin
 	{
-		get { return DataRecord.ToDouble(this[27], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[27], (double)0); }
 		set { this[27] = value; }
 	}
 
@@ -887,7 +887,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual bool Active
 	{
 		// A null Active column reads as true, so a row with the column unset is treated as active.
-		get { return DataRecord.ToBoolean(this[28], true); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[28], true); }
 		set { this[28] = value; }
 	}
 
@@ -896,7 +896,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("HasReminder")]
 	public virtual bool HasReminder
 	{
-		get { return DataRecord.ToBoolean(this[29], false); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[29], false); }
 		set { this[29] = value; }
 	}
 
@@ -914,7 +914,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[SearchableField("ReminderTime", SearchableFieldType.Date)]
 	public virtual DateTime ReminderTime
 	{
-		get { return DataRecord.ToDateTime(this[30]); }
+		get { return ScheduleRecordBase.ToDateTime(this[30]); }
 	}
 
 	// Date of last expired reminder sent?
@@ -929,7 +929,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("LastExpiredReminderDateTime")]
 	public virtual DateTime LastExpiredReminderDateTime
 	{
-		get { return DataRecord.ToDateTime(this[31]); }
+		get { return ScheduleRecordBase.ToDateTime(this[31]); }
 	}
 
 	// Flag for whether the messages should occur automatically.
@@ -937,7 +937,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("HasRecurrence")]
 	public virtual bool HasRecurrence
 	{
-		get { return DataRecord.ToBoolean(this[32], false); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[32], false); }
 		set { this[32] = value; }
 	}
 
@@ -954,7 +954,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[SearchableField("RecurrenceStart", SearchableFieldType.Date)]
 	public virtual DateTime RecurrenceStart
 	{
-		get { return DataRecord.ToDateTime(this[33]); }
+		get { return ScheduleRecordBase.ToDateTime(this[33]); }
 	}
 
 	// This is the record that can be set, and the view will map this to which value, depending upon what was selected in RecurrencePatternText.
@@ -965,7 +965,7 @@ public partial class Metric2 : ScheduleRecordBase
 		{ 
 			// A null pattern reads as enum value 3, unlike the other enum columns here, which read
 			// as 0.
-			return (RecurrencePattern)DataRecord.ToEnum(this[34], 3);
+			return (RecurrencePattern)ScheduleRecordBase.ValueOrDefault(this[34], 3);
 		}
 		
 		set
@@ -1014,7 +1014,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("RecurrencePeriod")]
 	public virtual int RecurrencePeriod
 	{
-		get { return DataRecord.ToInt32(this[35], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[35], (int)0); }
 		set { this[35] = value; }
 	}
 
@@ -1022,7 +1022,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("RecurrenceData1")]
 	public virtual int RecurrenceData1
 	{
-		get { return DataRecord.ToInt32(this[36], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[36], (int)0); }
 		set { this[36] = value; }
 	}
 
@@ -1030,7 +1030,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("RecurrenceData2")]
 	public virtual int RecurrenceData2
 	{
-		get { return DataRecord.ToInt32(this[37], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[37], (int)0); }
 		set { this[37] = value; }
 	}
 
@@ -1040,7 +1040,7 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (RecurrenceRange)DataRecord.ToEnum(this[38], 0);
+			return (RecurrenceRange)ScheduleRecordBase.ValueOrDefault(this[38], 0);
 		}
 		
 		set
@@ -1088,7 +1088,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("RecurrenceRangePeriod")]
 	public virtual int RecurrenceRangePeriod
 	{
-		get { return DataRecord.ToInt32(this[39], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[39], (int)0); }
 		set { this[39] = value; }
 	}
 
@@ -1104,7 +1104,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[SearchableField("RecurrenceRangeEnd", SearchableFieldType.Date)]
 	public virtual DateTime RecurrenceRangeEnd
 	{
-		get { return DataRecord.ToDateTime(this[40]); }
+		get { return ScheduleRecordBase.ToDateTime(this[40]); }
 	}
 
 	// Whether or not this has an objective target date
@@ -1119,7 +1119,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("ObjectiveTargetDate")]
 	public virtual DateTime ObjectiveTargetDate
 	{
-		get { return DataRecord.ToDateTime(this[41]); }
+		get { return ScheduleRecordBase.ToDateTime(this[41]); }
 	}
 
 	// Calculate objective target based upon start point?
@@ -1127,7 +1127,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("ObjectiveAutoTarget")]
 	public virtual bool ObjectiveAutoTarget
 	{
-		get { return DataRecord.ToBoolean(this[42], false); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[42], false); }
 		set { this[42] = value; }
 	}
 
@@ -1136,7 +1136,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("ObjectiveStartValue")]
 	public virtual double ObjectiveStartValue
 	{
-		get { return DataRecord.ToDouble(this[43], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[43], (double)0); }
 		set { this[43] = value; }
 	}
 
@@ -1152,7 +1152,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("ObjectiveStartDate")]
 	public virtual DateTime ObjectiveStartDate
 	{
-		get { return DataRecord.ToDateTime(this[44]); }
+		get { return ScheduleRecordBase.ToDateTime(this[44]); }
 	}
 
 	[FieldName("GraphXScale")]
@@ -1160,7 +1160,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual double GraphXScale
 	{
 		// The scales default to 1 and the scrolls default to 0 when the column is null.
-		get { return DataRecord.ToDouble(this[45], (double)1); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[45], (double)1); }
 		set { this[45] = value; }
 	}
 
@@ -1168,7 +1168,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[Column("GraphYScale")]
 	public virtual double GraphYScale
 	{
-		get { return DataRecord.ToDouble(this[46], (double)1); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[46], (double)1); }
 		set { this[46] = value; }
 	}
 
@@ -1176,7 +1176,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("GraphXScroll")]
 	public virtual double GraphXScroll
 	{
-		get { return DataRecord.ToDouble(this[47], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[47], (double)0); }
 		set { this[47] = value; }
 	}
 
@@ -1184,7 +1184,7 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("GraphYScroll")]
 	public virtual double GraphYScroll
 	{
-		get { return DataRecord.ToDouble(this[48], (double)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[48], (double)0); }
 		set { this[48] = value; }
 	}
 

@@ -44,7 +44,7 @@ public class MetricCollection : PlainRecordCollection
     protected override void AdjustNewRecord(DataRecord newRecord)
     {
         Metric3 metric = (Metric3)(Object)newRecord;
-        if (DataRecord.Exists(this.GetOwner()))
+        if (DataRecord.IsValidId(this.GetOwner()))
         {
             // An existing stored owner is cast to Guid, so owners passed to SetOwnerFilter must be
             // Guids.

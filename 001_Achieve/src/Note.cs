@@ -25,7 +25,7 @@ public class Note : ScheduleRecordBase
 
 		// Every constructor ends with the same check, so a note is never left without an id once
 		// built.
-		if (!DataRecord.a(NoteItemId))
+		if (!DataRecord.IsValidId(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
 		}
@@ -38,7 +38,7 @@ public class Note : ScheduleRecordBase
 		{
 			((DatabaseContext)database).a().a().a(copy, this);
 
-			if (!DataRecord.a(NoteItemId))
+			if (!DataRecord.IsValidId(NoteItemId))
 			{
 				NoteItemId = Guid.NewGuid();
 			}
@@ -53,7 +53,7 @@ public class Note : ScheduleRecordBase
 
 	public Note(DataRowView dataRowView, DataViewRecordList baseCollection) : base(dataRowView, baseCollection)
 	{
-		if (!DataRecord.a(NoteItemId))
+		if (!DataRecord.IsValidId(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
 		}
@@ -61,7 +61,7 @@ public class Note : ScheduleRecordBase
 
 	public Note(DataRow dataRow) : base(dataRow)
 	{
-		if (!DataRecord.a(NoteItemId))
+		if (!DataRecord.IsValidId(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
 		}
@@ -150,9 +150,9 @@ public class Note : ScheduleRecordBase
 
 	public override bool HasPotentialParentInCollection()
 	{
-		// A note counts as possibly having a parent only when ParentNoteId passes the DataRecord.a
+		// A note counts as possibly having a parent only when ParentNoteId passes the DataRecord.IsValidId
 		// check; the ParentNoteItem getter relies on this to skip lookups for top-level notes.
-		return DataRecord.a(ParentNoteId);
+		return DataRecord.IsValidId(ParentNoteId);
 	}
 
 	protected override ArrayList GetIDFieldNames()
@@ -323,7 +323,7 @@ public class Note : ScheduleRecordBase
 			object value = this[0];
 			if (value is DBNull)
 			{
-				// A DBNull id reads as Guid.Empty, and a value that fails the DataRecord.a check is
+				// A DBNull id reads as Guid.Empty, and a value that fails the DataRecord.IsValidId check is
 				// written back as DBNull, so the two forms map onto each other.
 				return Guid.Empty;
 			}
@@ -331,7 +331,7 @@ public class Note : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.a(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = DBNull.Value;
@@ -353,7 +353,7 @@ public class Note : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.a(value))
+			if (DataRecord.IsValidId(value))
 				this[1] = value;
 			else
 				this[1] = DBNull.Value;
@@ -367,7 +367,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[2], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{
@@ -381,7 +381,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[3], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -396,7 +396,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[4], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
 		}
 		set
 		{
@@ -411,7 +411,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[5], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty);
 		}
 		set
 		{
@@ -435,7 +435,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[6]);
+			return ScheduleRecordBase.ToDateTime(this[6]);
 		}
 	}
 
@@ -446,7 +446,7 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			// A note with no stored Expanded value shows as expanded.
-			return DataRecord.a(this[7], true);
+			return ScheduleRecordBase.ValueOrDefault(this[7], true);
 		}
 		set
 		{
@@ -460,7 +460,7 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			// A missing flag reads as the NoteFlag value 0.
-			return (NoteFlag)DataRecord.a(this[8], 0);
+			return (NoteFlag)ScheduleRecordBase.ValueOrDefault(this[8], 0);
 		}
 		set
 		{
@@ -515,7 +515,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[9], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty);
 		}
 		set
 		{
@@ -530,7 +530,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.a(this[10], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[10], string.Empty);
 		}
 		set
 		{
@@ -566,11 +566,11 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			int value = Priority;
-			return DataRecord.a(value);
+			return DataRecord.IsValidId(value);
 		}
 		set
 		{
-			Priority = DataRecord.a(value);
+			Priority = DataRecord.IsValidId(value);
 		}
 	}
 

@@ -97,17 +97,17 @@ public class NoteCollection : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord record)
 	{
 		TaskContact taskContact = (TaskContact)record;
-		// Each stored default is applied only when it passes the DataRecord.a check, and before the
+		// Each stored default is applied only when it passes the DataRecord.IsValidId check, and before the
 		// base adjustment runs.
-		if (DataRecord.a(DefaultTaskId))
+		if (DataRecord.IsValidId(DefaultTaskId))
 		{
 			taskContact.TaskId = (Guid)DefaultTaskId;
 		}
-		if (DataRecord.a(DefaultContactId))
+		if (DataRecord.IsValidId(DefaultContactId))
 		{
 			taskContact.ContactId = (Guid)DefaultContactId;
 		}
-		if (DataRecord.a(DefaultParentTaskContactId))
+		if (DataRecord.IsValidId(DefaultParentTaskContactId))
 		{
 			taskContact.ParentTaskContactId = (Guid)DefaultParentTaskContactId;
 		}

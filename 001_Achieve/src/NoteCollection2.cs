@@ -80,7 +80,7 @@ public class NoteCollection2 : DataViewRecordList
   {
     Note note = (Note)record;
     // The parent is applied only when the default id is a valid Guid.
-    if (DataRecord.IsValid(DefaultParentNoteId))
+    if (DataRecord.IsValidId(DefaultParentNoteId))
     {
       note.ParentNoteId = (Guid)DefaultParentNoteId;
     }

@@ -705,12 +705,12 @@ public partial class Obstacle: ScheduleRecordBase
 		get
 		{
 			int priority = Priority;
-			return DataRecord.PriorityToString(priority);
+			return ScheduleRecordBase.PriorityToText(priority);
 		}
 		
 		set
 		{
-			Priority = DataRecord.PriorityFromString(value);
+			Priority = ScheduleRecordBase.PriorityFromText(value);
 		}
 	}
 	/// <summary>

@@ -105,7 +105,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 	{
 		get { return (System.Guid)this[0]; }
 		// Guids that fail IsValidGuid are stored as DBNull.
-		set { if (DataRecord.IsValidGuid(value)) this[0] = value; else this[0] = DBNull.Value; }
+		set { if (DataRecord.IsValidId(value)) this[0] = value; else this[0] = DBNull.Value; }
 	}
 
 	[FieldName("ResourceId")]
@@ -113,7 +113,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 	public virtual System.Guid ResourceId
 	{
 		get { return (System.Guid)this[1]; }
-		set { if (DataRecord.IsValidGuid(value)) this[1] = value; else this[1] = DBNull.Value; }
+		set { if (DataRecord.IsValidId(value)) this[1] = value; else this[1] = DBNull.Value; }
 	}
 
 	object oldPoolId;

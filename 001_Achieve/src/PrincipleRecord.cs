@@ -390,7 +390,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         if (parentGuidingPrinciple != null)
         {
-            ((DataRecord)this).PropagateValues(parentGuidingPrinciple);
+            ((ScheduleRecordBase)this).PropagateValues(parentGuidingPrinciple);
         }
     }
 
@@ -582,7 +582,7 @@ public class PrincipleRecord : ScheduleRecordBase
     [ColumnAttribute("Title")]
     public virtual string Title
     {
-        get { return GetStringValue(this[2], string.Empty); }
+        get { return ValueOrDefault(this[2], string.Empty); }
         set { this[2] = value; }
     }
 
@@ -591,7 +591,7 @@ public class PrincipleRecord : ScheduleRecordBase
     [FieldNameAttribute("Description")]
     public virtual string Description
     {
-        get { return GetStringValue(this[3], string.Empty); }
+        get { return ValueOrDefault(this[3], string.Empty); }
         set { this[3] = value; }
     }
 
@@ -629,7 +629,7 @@ public class PrincipleRecord : ScheduleRecordBase
     public virtual bool IsExpanded
     {
         // A missing value reads as expanded.
-        get { return GetBooleanValue(this[5], true); }
+        get { return ValueOrDefault(this[5], true); }
         set { this[5] = value; }
     }
 

@@ -184,7 +184,7 @@ public class PriorityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetGuidValue(this[0]);
+			return ToGuid(this[0]);
 		}
 		set
 		{
@@ -203,7 +203,7 @@ public class PriorityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetGuidValue(this[1]);
+			return ToGuid(this[1]);
 		}
 		set
 		{
@@ -222,7 +222,7 @@ public class PriorityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetFieldOrDefault(this[2], string.Empty);
+			return ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{
@@ -238,7 +238,7 @@ public class PriorityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return GetFieldOrDefault(this[3], string.Empty);
+			return ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{

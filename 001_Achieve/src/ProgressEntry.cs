@@ -13,7 +13,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 		// A new Guid is assigned only when construction left the id empty, so an id that is
 		// already set is kept.
-		if (!DataRecord.NotNull(EntryId))
+		if (!DataRecord.IsValidId(EntryId))
 			EntryId = System.Guid.NewGuid();
 	}
 	
@@ -27,7 +27,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 			((DatabaseContext)database).TableGlossary().ClassGlossary().Construct(original_, this);
 			
 			// The copy gets a fresh id only if none was carried over from the original.
-			if (!DataRecord.NotNull(EntryId))
+			if (!DataRecord.IsValidId(EntryId))
 				EntryId = System.Guid.NewGuid();
 		}
 		else
@@ -38,13 +38,13 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 	public ProgressEntry(System.Data.DataRowView rowView_, DataViewRecordList collectionView_) : base (rowView_,collectionView_)
 	{
-		if (!DataRecord.NotNull(EntryId))
+		if (!DataRecord.IsValidId(EntryId))
 			EntryId = System.Guid.NewGuid();
 	}
 
 	public ProgressEntry(System.Data.DataRow row_) : base (row_)
 	{	
-		if (!DataRecord.NotNull(EntryId))
+		if (!DataRecord.IsValidId(EntryId))
 			EntryId = System.Guid.NewGuid();
 	}
 
@@ -170,7 +170,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		get
 		{
 			// Column 0 holds the id, and DBNull reads as Guid.Empty. On write, a value that
-			// DataRecord.NotNull rejects is stored as DBNull.
+			// DataRecord.IsValidId rejects is stored as DBNull.
 			object value = this[0];
 			if (value is System.DBNull)
 				return System.Guid.Empty;
@@ -179,7 +179,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.NotNull(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -208,7 +208,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.NonNullDateTime(this[1]);
+			return ScheduleRecordBase.ToDateTime(this[1]);
 		}
 	}
 #endregion
@@ -230,7 +230,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.NotNull(value))
+			if (DataRecord.IsValidId(value))
 				this[2] = value;
 			else
 				this[2] = System.DBNull.Value;
@@ -248,7 +248,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		get
 		{
 			// Missing text reads as an empty string.
-			return DataRecord.NonNullString(this[3],"");
+			return ScheduleRecordBase.ValueOrDefault(this[3],"");
 		}
 		set
 		{
@@ -266,7 +266,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		get
 		{
 			// A missing score reads as 0.
-			return DataRecord.NonNullByte(this[4], (byte)0);
+			return ScheduleRecordBase.ValueOrDefault(this[4], (byte)0);
 		}
 		set
 		{

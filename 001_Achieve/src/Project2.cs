@@ -17,7 +17,7 @@ public class Project2 : ScheduleRecordBase
     {
         database.Tables.ProjectsTable.AddRecord(this);
 
-        if (!DataRecord.IsNonEmptyRecordId(ProjectId))
+        if (!DataRecord.IsValidId(ProjectId))
         {
             ProjectId = System.Guid.NewGuid();
         }
@@ -33,7 +33,7 @@ public class Project2 : ScheduleRecordBase
         if (database != null)
         {
             database.Tables.ProjectsTable.AddRecord(record, this);
-            if (!DataRecord.IsNonEmptyRecordId(ProjectId))
+            if (!DataRecord.IsValidId(ProjectId))
             {
                 ProjectId = System.Guid.NewGuid();
             }
@@ -50,7 +50,7 @@ public class Project2 : ScheduleRecordBase
     public Project2(DataRowView dataRowView, DataViewRecordList dbTable) :
         base(dataRowView, dbTable)
     {
-        if (!DataRecord.IsNonEmptyRecordId(ProjectId))
+        if (!DataRecord.IsValidId(ProjectId))
         {
             ProjectId = System.Guid.NewGuid();
         }
@@ -58,7 +58,7 @@ public class Project2 : ScheduleRecordBase
     public Project2(DataRow dataRow) :
         base(dataRow)
     {
-        if (!DataRecord.IsNonEmptyRecordId(ProjectId))
+        if (!DataRecord.IsValidId(ProjectId))
         {
             ProjectId = System.Guid.NewGuid();
         }
@@ -177,7 +177,7 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public override bool HasPotentialParentInCollection()
     {
-        return DataRecord.IsNonEmptyRecordId(ParentProjectId);
+        return DataRecord.IsValidId(ParentProjectId);
     }
     #endregion
     /// <summary>
@@ -446,7 +446,7 @@ public class Project2 : ScheduleRecordBase
                 // non-empty LabelDataId.
                 DataRecord labelDataRecord;
                 DataRecord labelDataRecordCopy;
-                if (DataRecord.IsNonEmptyRecordId(this.LabelDataId))
+                if (DataRecord.IsValidId(this.LabelDataId))
                 {
                     labelDataRecord = this.LabelDataRecord;
                     labelDataRecordCopy = labelDataRecord.CopyDeep(copiedRecords);
@@ -814,7 +814,7 @@ public class Project2 : ScheduleRecordBase
         {
             // Guid.Empty is never stored. It is written as DBNull, so "no id" has a single stored
             // form.
-            if (DataRecord.IsNonEmptyRecordId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -843,7 +843,7 @@ public class Project2 : ScheduleRecordBase
         // stored as DBNull, like the other id columns.
         set
         {
-            if (DataRecord.IsNonEmptyRecordId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[1] = value;
             }
@@ -881,7 +881,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[2], string.Empty);
+            return ValueOrDefault(this[2], string.Empty);
         }
         set
         {
@@ -936,7 +936,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[4], string.Empty);
+            return ValueOrDefault(this[4], string.Empty);
         }
         set
         {
@@ -950,7 +950,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[5], string.Empty);
+            return ValueOrDefault(this[5], string.Empty);
         }
         set
         {
@@ -964,7 +964,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[6], string.Empty);
+            return ValueOrDefault(this[6], string.Empty);
         }
         set
         {
@@ -986,7 +986,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[7]);
+            return ToDateTime(this[7]);
         }
     }
     [FieldNameAttribute("HasPlannedStartDate")]
@@ -1004,7 +1004,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[8]);
+            return ToDateTime(this[8]);
         }
     }
     [FieldNameAttribute("HasScheduledStartDate")]
@@ -1022,7 +1022,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[9]);
+            return ToDateTime(this[9]);
         }
     }
     [FieldNameAttribute("HasTargetEndDate")]
@@ -1040,7 +1040,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[10]);
+            return ToDateTime(this[10]);
         }
     }
     [FieldNameAttribute("HasCompletedDate")]
@@ -1058,7 +1058,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[11]);
+            return ToDateTime(this[11]);
         }
     }
     [FieldNameAttribute("HasDeadline")]
@@ -1076,7 +1076,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[12]);
+            return ToDateTime(this[12]);
         }
     }
     /// <summary>
@@ -1316,7 +1316,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[17], 0m);
+            return ValueOrDefault(this[17], 0m);
         }
         set
         {
@@ -1329,7 +1329,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[18], 0m);
+            return ValueOrDefault(this[18], 0m);
         }
         set
         {
@@ -1342,7 +1342,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[19], 0m);
+            return ValueOrDefault(this[19], 0m);
         }
         set
         {
@@ -1356,7 +1356,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[20], string.Empty);
+            return ValueOrDefault(this[20], string.Empty);
         }
         set
         {
@@ -1370,7 +1370,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[21], string.Empty);
+            return ValueOrDefault(this[21], string.Empty);
         }
         set
         {
@@ -1393,7 +1393,7 @@ public class Project2 : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.IsNonEmptyRecordId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[22] = value;
             }
@@ -1412,7 +1412,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[23], true);
+            return ValueOrDefault(this[23], true);
         }
         set
         {
@@ -1428,7 +1428,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return (ProjectSensitivity) GetFieldValue(this[24], 2);
+            return (ProjectSensitivity) ValueOrDefault(this[24], 2);
         }
         set
         {
@@ -1481,7 +1481,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[25], false);
+            return ValueOrDefault(this[25], false);
         }
         set
         {
@@ -1495,7 +1495,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[26], string.Empty);
+            return ValueOrDefault(this[26], string.Empty);
         }
         set
         {
@@ -1509,7 +1509,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[27], string.Empty);
+            return ValueOrDefault(this[27], string.Empty);
         }
         set
         {
@@ -1523,7 +1523,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[28], string.Empty);
+            return ValueOrDefault(this[28], string.Empty);
         }
         set
         {
@@ -1538,7 +1538,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return (ProjectStatus) GetFieldValue(this[29], 0);
+            return (ProjectStatus) ValueOrDefault(this[29], 0);
         }
         set
         {
@@ -1588,7 +1588,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[30], 0);
+            return ValueOrDefault(this[30], 0);
         }
         set
         {
@@ -1610,7 +1610,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[31]);
+            return ToDateTime(this[31]);
         }
     }
     [FieldNameAttribute("HasDateModified")]
@@ -1628,7 +1628,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[32]);
+            return ToDateTime(this[32]);
         }
     }
     [FieldNameAttribute("Notes")]
@@ -1638,7 +1638,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[33], string.Empty);
+            return ValueOrDefault(this[33], string.Empty);
         }
         set
         {
@@ -1654,7 +1654,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[34], true);
+            return ValueOrDefault(this[34], true);
         }
         set
         {
@@ -1669,7 +1669,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return (ProjectConstraintType) GetFieldValue(this[35], 1);
+            return (ProjectConstraintType) ValueOrDefault(this[35], 1);
         }
         set
         {
@@ -1724,7 +1724,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[36]);
+            return ToDateTime(this[36]);
         }
     }
     [ColumnAttribute("DefaultResourceId")]
@@ -1743,7 +1743,7 @@ public class Project2 : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.IsNonEmptyRecordId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[37] = value;
             }
@@ -1769,7 +1769,7 @@ public class Project2 : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.IsNonEmptyRecordId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[38] = value;
             }
@@ -1785,7 +1785,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[39], false);
+            return ValueOrDefault(this[39], false);
         }
         set
         {
@@ -1798,7 +1798,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[40], false);
+            return ValueOrDefault(this[40], false);
         }
         set
         {
@@ -1812,7 +1812,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[41], string.Empty);
+            return ValueOrDefault(this[41], string.Empty);
         }
         set
         {
@@ -1840,7 +1840,7 @@ public class Project2 : ScheduleRecordBase
         // deletes nothing.
         set
         {
-            if (DataRecord.IsNonEmptyRecordId(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[42] = value;
             }
@@ -1865,7 +1865,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[43], string.Empty);
+            return ValueOrDefault(this[43], string.Empty);
         }
         set
         {
@@ -1879,7 +1879,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[44], string.Empty);
+            return ValueOrDefault(this[44], string.Empty);
         }
         set
         {
@@ -1895,7 +1895,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[45], 4);
+            return ValueOrDefault(this[45], 4);
         }
         set
         {
@@ -1908,7 +1908,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[46], false);
+            return ValueOrDefault(this[46], false);
         }
         set
         {
@@ -1953,7 +1953,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[48], -1);
+            return ValueOrDefault(this[48], -1);
         }
         set
         {
@@ -1966,7 +1966,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[49], -1);
+            return ValueOrDefault(this[49], -1);
         }
         set
         {
@@ -1979,7 +1979,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[50], false);
+            return ValueOrDefault(this[50], false);
         }
         set
         {
@@ -1992,7 +1992,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[51], false);
+            return ValueOrDefault(this[51], false);
         }
         set
         {
@@ -2014,7 +2014,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[52]);
+            return ToDateTime(this[52]);
         }
     }
     [FieldNameAttribute("ReminderSetUO")]
@@ -2023,7 +2023,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[53], false);
+            return ValueOrDefault(this[53], false);
         }
         set
         {
@@ -2036,7 +2036,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[54], 0);
+            return ValueOrDefault(this[54], 0);
         }
         set
         {
@@ -2050,7 +2050,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[55], string.Empty);
+            return ValueOrDefault(this[55], string.Empty);
         }
         set
         {
@@ -2064,7 +2064,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[56], string.Empty);
+            return ValueOrDefault(this[56], string.Empty);
         }
         set
         {
@@ -2078,7 +2078,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[57], string.Empty);
+            return ValueOrDefault(this[57], string.Empty);
         }
         set
         {
@@ -2091,7 +2091,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[58], 0);
+            return ValueOrDefault(this[58], 0);
         }
         set
         {
@@ -2104,7 +2104,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[59], 0d);
+            return ValueOrDefault(this[59], 0d);
         }
         set
         {
@@ -2117,7 +2117,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[60], false);
+            return ValueOrDefault(this[60], false);
         }
         set
         {
@@ -2139,7 +2139,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldDate(this[61]);
+            return ToDateTime(this[61]);
         }
     }
     [FieldNameAttribute("ProjectType")]
@@ -2147,7 +2147,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return (ProjectGoalType) GetFieldValue(this[62], 0);
+            return (ProjectGoalType) ValueOrDefault(this[62], 0);
         }
         set
         {
@@ -2198,7 +2198,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return (GoalRange) GetFieldValue(this[63], 4);
+            return (GoalRange) ValueOrDefault(this[63], 4);
         }
         set
         {
@@ -2249,7 +2249,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return (DefaultableBoolean) GetFieldValue(this[64], 0);
+            return (DefaultableBoolean) ValueOrDefault(this[64], 0);
         }
         set
         {
@@ -2295,7 +2295,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[65], false);
+            return ValueOrDefault(this[65], false);
         }
         set
         {
@@ -2344,7 +2344,7 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return GetFieldValue(this[67], -1);
+            return ValueOrDefault(this[67], -1);
         }
         set
         {

@@ -115,13 +115,13 @@ public class ProjectContactView : DataViewRecordList {
     /// </summary>
     protected override void AdjustNewRecord(DataRecord Record) {
         ProjectContact projectContact = (ProjectContact) Record;
-        if (DataRecord.RecordHasValue(DefaultProjectId)) {
+        if (DataRecord.IsValidId(DefaultProjectId)) {
             projectContact.ProjectId = (Guid) DefaultProjectId;
         }
-        if (DataRecord.RecordHasValue(DefaultContactId)) {
+        if (DataRecord.IsValidId(DefaultContactId)) {
             projectContact.ContactId = (Guid) DefaultContactId;
         }
-        if (DataRecord.RecordHasValue(DefaultParentProjectContactId)) {
+        if (DataRecord.IsValidId(DefaultParentProjectContactId)) {
             projectContact.ParentProjectContactId = (Guid) DefaultParentProjectContactId;
         }
         // The base adjustment runs after the defaults, so it sees the filled-in ids.

@@ -355,7 +355,7 @@ public partial class ProjectDataSet : DatabaseContext
 
             // The consistency check runs after the merge has ended but before constraints are
             // enforced again.
-            foreach (DataRecord check in columnMap.Values)
+            foreach (ScheduleRecordBase check in columnMap.Values)
             {
                 check.PerformMergeConsistencyCheck();
             }

@@ -262,7 +262,7 @@ public class ProjectRecord : DreamGoal {
     // Reads through Deadline, so the answer follows the same DetailSyncEnabled routing as that
     // property.
     get {
-      return DataRecord.IsUseableDate( this.Deadline );
+      return ScheduleRecordBase.HasDate( this.Deadline );
     }
   }
 
@@ -289,7 +289,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public override bool HasTargetStartDate {
     get {
-      return DataRecord.IsUseableDate( this.TargetStartDate );
+      return ScheduleRecordBase.HasDate( this.TargetStartDate );
     }
   }
 
@@ -316,7 +316,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public override bool HasActualStartDate {
     get {
-      return DataRecord.IsUseableDate( this.ActualStartDate );
+      return ScheduleRecordBase.HasDate( this.ActualStartDate );
     }
   }
 
@@ -396,7 +396,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public override bool HasDateCompleted {
     get {
-      return DataRecord.IsUseableDate( this.DateCompleted );
+      return ScheduleRecordBase.HasDate( this.DateCompleted );
     }
   }
 

@@ -365,7 +365,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	public int GetEffectivePriority(bool goalAndResultAreaScope, bool priority4FollowsScope)
 	{
 		int p = this.Priority;
-		if (priority4FollowsScope && (DataRecord.GetPriorityRange(p) == PriorityRange.Priority4))
+		if (priority4FollowsScope && (DataRecord.GetPriorityRange(p) == PriorityRange.D))
 		{
 			p = 1;
 		}
@@ -373,7 +373,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		for (ProjectRecord3 proj = this.ParentProject; proj != null; proj = proj.ParentProject)
 		{
 			int pri = proj.Priority;
-			if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.Priority4))
+			if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.D))
 			{
 				p = Math.Max(p, pri);
 			}
@@ -384,7 +384,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 			for (ResultArea area = this.ResultArea; area != null; area = area.ParentResultArea)
 			{
 				int pri = area.Priority;
-				if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.Priority4))
+				if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.D))
 				{
 					p = Math.Max(p, pri);
 				}
@@ -848,7 +848,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	public Guid GetEffectiveResourceId()
 	{
 		Guid resourceId = DefaultResourceId;
-		if (!DataRecord.IsValidGuid(resourceId)
+		if (!DataRecord.IsValidId(resourceId)
 			&& !IsDelegated
 			&& ProjectWorkResources.Count == 0)
 		{
@@ -1153,7 +1153,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 
 		// if within the deferral period for deadline, then false
 		DateTime deadline = this.Deadline;
-		if (DataRecord.HasDate(deadline))
+		if (ScheduleRecordBase.HasDate(deadline))
 		{
 			TimeSpan ts = deadline - today;
 			// Rounded whole days. For example, 2.6 days ahead counts as 3, and a past deadline
@@ -1185,7 +1185,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 				return false;
 			default:
 				int priority = this.Priority;
-				if ((PriorityRange.Priority4 != DataRecord.GetPriorityRange(priority)) && (priority >= d.Deferral.ForPriority))
+				if ((PriorityRange.D != DataRecord.GetPriorityRange(priority)) && (priority >= d.Deferral.ForPriority))
 					def = true;
 
 				if (!def)
@@ -1216,7 +1216,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 						// A period of 0 or less turns this rule off. Example: with a period of 7,
 						// a target start 7 or more days away defers the item.
 						int days = d.Deferral.ForTargetStartPeriod;
-						if ((days > 0) && DataRecord.HasDate(targetStart))
+						if ((days > 0) && ScheduleRecordBase.HasDate(targetStart))
 						{
 							TimeSpan ts = targetStart - today;
 							int diffDays = (int) Math.Round(ts.TotalDays);
@@ -1602,7 +1602,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		get
 		{
 			int priority = GetEffectivePriority(false, true);
-			return DataRecord.GetPriorityText(priority);
+			return ScheduleRecordBase.PriorityToText(priority);
 		}
 	} // LAPPriorityText
 
@@ -1617,7 +1617,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return DataRecord.HasDate(TargetStartDate);
+			return ScheduleRecordBase.HasDate(TargetStartDate);
 		}
 	}
 
@@ -1637,7 +1637,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		// empty date clears both.
 		set
 		{
-			if (DataRecord.HasDate(value))
+			if (ScheduleRecordBase.HasDate(value))
 			{
 				if (HasPlannedStartDate || (value != ScheduledStartDate))
 				{
@@ -1919,7 +1919,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			if (DataRecord.GetPriorityRange(Priority) == PriorityRange.Priority3)
+			if (DataRecord.GetPriorityRange(Priority) == PriorityRange.C)
 				return false;
 			if (!EffortDriven)
 				return false;
@@ -1941,7 +1941,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		get
 		{
 			PriorityRange pr = DataRecord.GetPriorityRange(Priority);
-			return ((pr == PriorityRange.Priority2) || (pr == PriorityRange.Priority4));
+			return ((pr == PriorityRange.B) || (pr == PriorityRange.D));
 		}
 	} // IsDelayedScheduled
 
@@ -1960,7 +1960,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return DataRecord.IsValidGuid(LabelDataId);
+			return DataRecord.IsValidId(LabelDataId);
 		}
 	}
 
@@ -2352,13 +2352,13 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 			base.CompletedDate = value;
 
 			if (!IsCompleted && (Status != ProjectStatus.Completed)
-				&& !DataRecord.HasDate(old)
-				&& DataRecord.HasDate(value))
+				&& !ScheduleRecordBase.HasDate(old)
+				&& ScheduleRecordBase.HasDate(value))
 			{
 				// mark it completed without changing status attribute
 				SetCompletedFlag(true);
 			}
-			else if (IsCompleted && !DataRecord.HasDate(value))
+			else if (IsCompleted && !ScheduleRecordBase.HasDate(value))
 			{
 				SetCompletedFlag(false);
 			}
@@ -2459,7 +2459,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return (DataRecord.GetPriorityRange(Priority) == PriorityRange.Priority3);
+			return (DataRecord.GetPriorityRange(Priority) == PriorityRange.C);
 		}
 	}
 
@@ -2498,7 +2498,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		set
 		{
 			DateTime current_date = base.Deadline;
-			if (DataRecord.HasDate(value))
+			if (ScheduleRecordBase.HasDate(value))
 			{
 				// Update recurrence deadline
 				if (IsRecurring)
@@ -2522,7 +2522,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 				}
 
 				DateTime oldRem = ReminderDateTime;
-				if (doReset || DataRecord.HasDate(oldRem))
+				if (doReset || ScheduleRecordBase.HasDate(oldRem))
 					ReminderDateTime = TaskRecord.Shift(value, current_date, oldRem, cp);
 			}
 			base.Deadline = value;

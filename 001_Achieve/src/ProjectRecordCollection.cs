@@ -80,7 +80,7 @@ public class ProjectRecordCollection : DataViewRecordList
         Attachment3 attachment = ((Attachment3)(object)(record));
         // A null or unassigned default leaves the new record's project untouched; the cast below
         // assumes any assigned default is a Guid.
-        if (DataRecord.IsKeyAssigned(DefaultProjectId))
+        if (DataRecord.IsValidId(DefaultProjectId))
         {
             attachment.ProjectId = ((System.Guid)(DefaultProjectId));
         }

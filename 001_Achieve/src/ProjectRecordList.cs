@@ -94,7 +94,7 @@ public class ProjectRecordList : DataViewRecordList
 
     // The project is copied only when the default id is valid; the cast assumes the stored id is a
     // Guid.
-    if ( DataRecord.IsValid ( DefaultProjectId ) ) newRecord.ProjectId = (Guid) DefaultProjectId;
+    if ( DataRecord.IsValidId ( DefaultProjectId ) ) newRecord.ProjectId = (Guid) DefaultProjectId;
 
     base.AdjustNewRecord(record);
   }

@@ -103,11 +103,11 @@ public class ProjectRecordList3 : DataViewRecordList {
     // value stored as a default throws here.
     Dream2 newRecord = (Dream2) record;
 
-    if ( DataRecord.IsUseableIdentity( DefaultResultAreaId ) ) {
+    if ( DataRecord.IsValidId( DefaultResultAreaId ) ) {
       newRecord.ResultAreaId = (Guid) DefaultResultAreaId;
     }
 
-    if ( DataRecord.IsUseableIdentity( DefaultParentDreamId ) ) {
+    if ( DataRecord.IsValidId( DefaultParentDreamId ) ) {
       newRecord.ParentDreamId = (Guid) DefaultParentDreamId;
     }
 

@@ -208,7 +208,7 @@ public partial class ProjectScheduleEntry : DataRecord
 	{
 		get
 		{
-			return DataRecord.GetPriorityString(GetPriority());
+			return ScheduleRecordBase.PriorityToText(GetPriority());
 		}
 		set
 		{
@@ -231,7 +231,7 @@ public partial class ProjectScheduleEntry : DataRecord
 			{
 				if (_project.Focus)
 				{
-					return DataRecord.GetPriorityString(_project.GetPriority());
+					return ScheduleRecordBase.PriorityToText(_project.GetPriority());
 				}
 				// Values below 1 mean the effective priority has not been computed yet. Focus
 				// projects skip this cache and use their own priority.
@@ -239,7 +239,7 @@ public partial class ProjectScheduleEntry : DataRecord
 				{
 					_lapPriority = _project.GetEffectivePriority(true, true);
 				}
-				return DataRecord.GetPriorityString(_lapPriority);
+				return ScheduleRecordBase.PriorityToText(_lapPriority);
 			}
 			else
 			{

@@ -598,7 +598,7 @@ public class Stakeholder : ScheduleRecordBase
     {
         get
         {
-            return GetNonNullValue(this[2], string.Empty);
+            return ValueOrDefault(this[2], string.Empty);
         }
         set
         {
@@ -614,7 +614,7 @@ public class Stakeholder : ScheduleRecordBase
     {
         get
         {
-            return GetNonNullValue(this[3], string.Empty);
+            return ValueOrDefault(this[3], string.Empty);
         }
         set
         {
@@ -630,7 +630,7 @@ public class Stakeholder : ScheduleRecordBase
     {
         get
         {
-            return GetNonNullValue(this[4], string.Empty);
+            return ValueOrDefault(this[4], string.Empty);
         }
         set
         {
@@ -649,7 +649,7 @@ public class Stakeholder : ScheduleRecordBase
         get
         {
             // A null column reads as type 0.
-            return (Dalriza.Achieve.PTA.ProjectStakeholderType) GetNonNullValue(this[5], 0);
+            return (Dalriza.Achieve.PTA.ProjectStakeholderType) ValueOrDefault(this[5], 0);
         }
         set
         {
@@ -756,7 +756,7 @@ public class Stakeholder : ScheduleRecordBase
         get
         {
             // A null column reads as expanded, so new rows show open.
-            return GetNonNullValue(this[7], true);
+            return ValueOrDefault(this[7], true);
         }
         set
         {

@@ -10,8 +10,8 @@ public class ProjectTeamRole : ScheduleRecordBase {
         p_Database.TableInformation().SettingFunctionsTable().ProjectTeamRole.AddNewRecord(this);
 
         // The base registration may already fill RoleId; a new Guid is only generated when the
-        // stored id is not accepted by DataRecord.a, so an existing id is never overwritten.
-        if (!DataRecord.a(RoleId)) {
+        // stored id is not accepted by DataRecord.IsValidId, so an existing id is never overwritten.
+        if (!DataRecord.IsValidId(RoleId)) {
             RoleId = Guid.NewGuid();
         }
     }
@@ -23,7 +23,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         if (database != null) {
             database.TableInformation().SettingFunctionsTable().ProjectTeamRole.AddNewRecord(p_CopyFromRecord, this);
 
-            if (!DataRecord.a(RoleId)) {
+            if (!DataRecord.IsValidId(RoleId)) {
                 RoleId = Guid.NewGuid();
             }
         }
@@ -39,7 +39,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <param name="p_Database"></param>
     public ProjectTeamRole(DataRowView p_DataRowView, DataViewRecordList p_Database)
         : base(p_DataRowView, p_Database) {
-        if (!DataRecord.a(RoleId)) {
+        if (!DataRecord.IsValidId(RoleId)) {
             RoleId = Guid.NewGuid();
         }
     }
@@ -50,7 +50,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <param name="p_DataRow"></param>
     public ProjectTeamRole(DataRow p_DataRow)
         : base(p_DataRow) {
-        if (!DataRecord.a(RoleId)) {
+        if (!DataRecord.IsValidId(RoleId)) {
             RoleId = Guid.NewGuid();
         }
     }
@@ -176,9 +176,9 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// </summary>
     /// <returns></returns>
     public override bool HasPotentialParentInCollection() {
-        // A role has a potential parent only when its ParentRoleId is accepted by DataRecord.a; this
+        // A role has a potential parent only when its ParentRoleId is accepted by DataRecord.IsValidId; this
         // gates both lookups in ParentProjectTeamRole.
-        return DataRecord.a(this.ParentRoleId);
+        return DataRecord.IsValidId(this.ParentRoleId);
     }
 
     /// <summary>
@@ -391,7 +391,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            if (DataRecord.a(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[0] = value;
             }
             else {
@@ -411,9 +411,9 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            // Guid.Empty and any value DataRecord.a rejects are stored as DBNull, and the getter maps
+            // Guid.Empty and any value DataRecord.IsValidId rejects are stored as DBNull, and the getter maps
             // DBNull back to Guid.Empty.
-            if (DataRecord.a(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[1] = value;
             }
             else {
@@ -464,10 +464,10 @@ public class ProjectTeamRole : ScheduleRecordBase {
     public virtual string PriorityText {
         get {
             int prior = this.Priority;
-            return DataRecord.a(prior);
+            return DataRecord.IsValidId(prior);
         }
         set {
-            this.Priority = DataRecord.a(value);
+            this.Priority = DataRecord.IsValidId(value);
         }
     }
 
@@ -482,7 +482,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            if (DataRecord.a(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[3] = value;
             }
             else {
@@ -495,7 +495,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [FieldName("IsExpanded")]
     public virtual bool IsExpanded {
         // A null expansion flag reads as expanded.
-        get { return DataRecord.a(this[4], true); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[4], true); }
         set { this[4] = value; }
     }
 
@@ -503,7 +503,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [SearchableField("Title", Dalriza.Record.SearchableFieldType.String)]
     [Column("Title")]
     public virtual String Title {
-        get { return DataRecord.a(this[5], String.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[5], String.Empty); }
         set { this[5] = value; }
     }
 
@@ -511,7 +511,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [SearchableField("Description", Dalriza.Record.SearchableFieldType.String)]
     [Column("Description")]
     public virtual String Description {
-        get { return DataRecord.a(this[6], String.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[6], String.Empty); }
         set { this[6] = value; }
     }
 
@@ -519,7 +519,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     public virtual Dalriza.Achieve.TeamRoleType Type {
         // A null type reads as Unspecified; the enum round-trips through its int value in the
         // column.
-        get { return (Dalriza.Achieve.TeamRoleType)DataRecord.a(this[7], (int)Dalriza.Achieve.TeamRoleType.Unspecified); }
+        get { return (Dalriza.Achieve.TeamRoleType)ScheduleRecordBase.ValueOrDefault(this[7], (int)Dalriza.Achieve.TeamRoleType.Unspecified); }
         set { this[7] = (int)value; }
     }
 
@@ -551,7 +551,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [Column("IdealCandidate")]
     [SearchableField("IdealCandidate", Dalriza.Record.SearchableFieldType.String)]
     public virtual String IdealCandidate {
-        get { return DataRecord.a(this[8], String.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[8], String.Empty); }
         set { this[8] = value; }
     }
 
@@ -559,14 +559,14 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [FieldName("Candidates")]
     [Column("Candidates")]
     public virtual String Candidates {
-        get { return DataRecord.a(this[9], String.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[9], String.Empty); }
         set { this[9] = value; }
     }
 
     [FieldName("IsFilled")]
     [Column("IsFilled")]
     public virtual Boolean IsFilled {
-        get { return DataRecord.a(this[10], false); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[10], false); }
         set { this[10] = value; }
     }
 
@@ -574,7 +574,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [SearchableField("PersonName", Dalriza.Record.SearchableFieldType.String)]
     [FieldName("PersonName")]
     public virtual String PersonName {
-        get { return DataRecord.a(this[11], String.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[11], String.Empty); }
         set { this[11] = value; }
     }
 
@@ -589,7 +589,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             return (Guid)obj;
         }
         set {
-            if (DataRecord.a(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[12] = value;
             }
             else {

@@ -20,7 +20,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 		// a key set during registration is kept.
 		O.ProjectENT.ProjectTimeCommitmentENT.AddNewProjectTimeCommitment(this);
 		// A fresh Guid is drawn only when the key is still empty.
-		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
+		if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 		{
 			ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -35,7 +35,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 		if (DB != null)
 		{
 			((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentENT.AddNewProjectTimeCommitment(O, this);
-			if (!DataRecord.HasValue(ProjectTimeCommitmentId))
+			if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 			    ProjectTimeCommitmentId = Guid.NewGuid();
 		}
 		else throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
@@ -45,7 +45,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public ProjectTimeCommitment(DataRowView R, DataViewRecordList AP)
 		: base(R, AP)
 	{
-		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
+		if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 		{
 			ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -57,7 +57,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	{
 		// A row wrapped without a key gets a new Guid straight away, so RecordId is never empty
 		// for a live record.
-		if (!DataRecord.HasValue(ProjectTimeCommitmentId))
+		if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 		{
 			ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -173,7 +173,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         set
         {
             // Storing an empty Guid writes DBNull, keeping Guid.Empty out of the key column.
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
                 
                 this[0] = value;
             else
@@ -199,7 +199,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // set function for setting ProjectId
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
                 this[1] = value;
             else
                 this[1] = DBNull.Value;
@@ -224,7 +224,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // set function for setting ResourceId
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
                 this[2] = value;
             else
                 this[2] = DBNull.Value;
@@ -237,7 +237,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public virtual bool HasWeekStart
 	{
 		// WeekStart has no setter here; read this first, because a null week start still reads
-		// through DataRecord.ToDateTime.
+		// through ScheduleRecordBase.ToDateTime.
 		get { return !(this[3] is DBNull); }
 	}
 
@@ -253,7 +253,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // get function for accessing WeekStart
         get
         {
-            return DataRecord.ToDateTime(this[3]);
+            return ScheduleRecordBase.ToDateTime(this[3]);
         }
     }
 	//------------------------------------------------------------------
@@ -336,7 +336,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         get
         {
             // A null or unreadable flag reads as false.
-            return DataRecord.Interpret(this[5], false);
+            return ScheduleRecordBase.ValueOrDefault(this[5], false);
         }
         // set function for setting IsMVP
         set 

@@ -4,7 +4,7 @@ using Dalriza.Record;
 /// <summary>
 /// Adds no members, so every behavior comes from ProjectRecordList3.
 /// </summary>
-public class PropertyBag : ProjectRecordList3
+public class DreamRecordList : ProjectRecordList3
 {
-    public PropertyBag(ProjectDataSet hm, RecordSelectCriteria rsc) : base(hm, rsc) { }
+    public DreamRecordList(ProjectDataSet hm, RecordSelectCriteria rsc) : base(hm, rsc) { }
 }

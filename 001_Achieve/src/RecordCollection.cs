@@ -3,10 +3,10 @@ using Dalriza.Record;
 /// <summary>
 /// Adds no members of its own; all behaviour comes from the base collection.
 /// </summary>
-public class RecordCollection : RecordViewCustomizationCollection {
+public class RecordViewCustomizationList : RecordViewCustomizationCollection {
     /// <summary>
     /// Both arguments go to the base constructor unchanged, with no checks here.
     /// </summary>
-    public RecordCollection(ProjectDataSet r, Dalriza.Record.RecordSelectCriteria c) : base(r, c) {
+    public RecordViewCustomizationList(ProjectDataSet r, Dalriza.Record.RecordSelectCriteria c) : base(r, c) {
     }
 }

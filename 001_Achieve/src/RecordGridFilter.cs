@@ -364,7 +364,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     public virtual System.String Name {
             // String.Empty is the fallback passed for this text field, as for the other text
             // fields below.
-            get { return DataRecord.a(this[1], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[1], System.String.Empty); }
         set { this[1] = value; }
     }
     
@@ -417,7 +417,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [ColumnAttribute("ColumnFilter")]
     [SearchableField("ColumnFilter", SearchableFieldType.Single)]
     public virtual System.String ColumnFilter {
-            get { return DataRecord.a(this[3], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[3], System.String.Empty); }
         set { this[3] = value; }
     }
     
@@ -440,7 +440,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [ColumnAttribute("Sort1Name")]
     [SearchableField("Sort1Name", SearchableFieldType.Single)]
     public virtual System.String Sort1Name {
-            get { return DataRecord.a(this[4], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[4], System.String.Empty); }
         set { this[4] = value; }
     }
     
@@ -461,7 +461,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     public virtual System.Boolean Sort1Ascending {
             // The fallback passed here is true, which matches the documented meaning that only
             // false sorts descending. The same holds for the other three direction fields.
-            get { return DataRecord.a(this[5], true); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[5], true); }
         set { this[5] = value; }
     }
     
@@ -484,7 +484,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [ColumnAttribute("Sort2Name")]
     [SearchableField("Sort2Name", SearchableFieldType.Single)]
     public virtual System.String Sort2Name {
-            get { return DataRecord.a(this[6], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[6], System.String.Empty); }
         set { this[6] = value; }
     }
     
@@ -503,7 +503,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [FieldNameAttribute("Sort2Ascending")]
     [ColumnAttribute("Sort2Ascending")]
     public virtual System.Boolean Sort2Ascending {
-            get { return DataRecord.a(this[7], true); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[7], true); }
         set { this[7] = value; }
     }
     
@@ -526,7 +526,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [ColumnAttribute("Sort3Name")]
     [SearchableField("Sort3Name", SearchableFieldType.Single)]
     public virtual System.String Sort3Name {
-            get { return DataRecord.a(this[8], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[8], System.String.Empty); }
         set { this[8] = value; }
     }
     
@@ -545,7 +545,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [FieldNameAttribute("Sort3Ascending")]
     [ColumnAttribute("Sort3Ascending")]
     public virtual System.Boolean Sort3Ascending {
-            get { return DataRecord.a(this[9], true); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[9], true); }
         set { this[9] = value; }
     }
     
@@ -568,7 +568,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [ColumnAttribute("Sort4Name")]
     [SearchableField("Sort4Name", SearchableFieldType.Single)]
     public virtual System.String Sort4Name {
-            get { return DataRecord.a(this[10], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[10], System.String.Empty); }
         set { this[10] = value; }
     }
     
@@ -587,7 +587,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [FieldNameAttribute("Sort4Ascending")]
     [ColumnAttribute("Sort4Ascending")]
     public virtual System.Boolean Sort4Ascending {
-            get { return DataRecord.a(this[11], true); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[11], true); }
         set { this[11] = value; }
     }
     
@@ -599,7 +599,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         // The operator is stored as an int with 0 as the fallback. Casting an int to an enum never
         // checks that the value is defined, so an unknown stored number comes back as a raw enum
         // value.
-        get { return (Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator)(DataRecord.a(this[12], 0)); }
+        get { return (Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator)(ScheduleRecordBase.ValueOrDefault(this[12], 0)); }
         set { this[12] = (int)value; }
     }
     
@@ -679,7 +679,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     [ColumnAttribute("CustomData")]
     [SearchableField("CustomData", SearchableFieldType.Single)]
     public virtual System.String CustomData {
-            get { return DataRecord.a(this[13], System.String.Empty); }
+            get { return ScheduleRecordBase.ValueOrDefault(this[13], System.String.Empty); }
         set { this[13] = value; }
     }
 
@@ -989,9 +989,9 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     protected override void AdjustNewRecord(DataRecord record) {
         // New records must be ViewFieldRecord instances, or this cast throws.
         ViewFieldRecord realRecord = (ViewFieldRecord)record;
-        // The default is applied only when DataRecord.a accepts it. The value is then unboxed as a
+        // The default is applied only when DataRecord.IsValidId accepts it. The value is then unboxed as a
         // Guid, so a default of any other boxed type throws.
-        if (DataRecord.a(DefaultRecordViewCustomizationEntryId)) {
+        if (DataRecord.IsValidId(DefaultRecordViewCustomizationEntryId)) {
             realRecord.RecordViewCustomizationEntryId = (System.Guid)DefaultRecordViewCustomizationEntryId;
         }
         // Collection defaults are set before the base adjustments, so the base runs last on the
@@ -1149,10 +1149,10 @@ public class WishResultAreaCollection : DataViewRecordList {
         Wish realRecord = (Wish)record;
         // Each default is applied independently. A wish may receive a result area, a parent, both,
         // or neither.
-        if (DataRecord.a(DefaultResultAreaId)) {
+        if (DataRecord.IsValidId(DefaultResultAreaId)) {
             realRecord.ResultAreaId = (System.Guid)DefaultResultAreaId;
         }
-        if (DataRecord.a(DefaultParentWishId)) {
+        if (DataRecord.IsValidId(DefaultParentWishId)) {
             realRecord.ParentWishId = (System.Guid)DefaultParentWishId;
         }
         base.AdjustNewRecord(record);

@@ -76,7 +76,7 @@ public class RecurrenceRoleCollection : DataViewRecordList
   {
     DeletionRecordBase newRecord = (DeletionRecordBase)record;
     // New records are given the default id only when it is a valid Guid.
-    if (DataRecord.IsValid(DefaultRecurrenceId))
+    if (DataRecord.IsValidId(DefaultRecurrenceId))
     {
       newRecord.RecurrenceId = (Guid)DefaultRecurrenceId;
     }

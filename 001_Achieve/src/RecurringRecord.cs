@@ -118,7 +118,7 @@ public partial class SchedulerView : CalendarSource
 		start = start.Date;
 		end = end.Date;
 
-		if (DataRecord.IsValid(m_activeTimeChartId) && m_timeChartAreaManager != null)
+		if (DataRecord.IsValidId(m_activeTimeChartId) && m_timeChartAreaManager != null)
 		{
 			return m_timeChartAreaManager.GetTimeChartAreasInRange(start, end);
 		}
@@ -144,7 +144,7 @@ public partial class SchedulerView : CalendarSource
 
 				// An id that is not valid is still stored as active, but the collection is neither
 				// refiltered nor refreshed, and range queries then fall back to the base.
-				if (DataRecord.IsValid(timeChartId))
+				if (DataRecord.IsValidId(timeChartId))
 				{
 					m_sourceCollection.FilterOnTimeChartId(timeChartId);
 					m_timeChartAreaManager.RefreshInstances();
@@ -354,7 +354,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		database.RecurringRecords.InitializeNew(this);
 
-		if (!DataRecord.IsValid(this.RecurrenceId))
+		if (!DataRecord.IsValidId(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
 	}
 
@@ -369,7 +369,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		{
 			((DatabaseContext)db).RecurringRecords.InitializeCopy(baseRecord, this);
 
-			if (!DataRecord.IsValid(this.RecurrenceId))
+			if (!DataRecord.IsValidId(this.RecurrenceId))
 				this.RecurrenceId = Guid.NewGuid();
 		}
 		else
@@ -378,13 +378,13 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	public RecurrenceRecord(DataRowView dataView, DataViewRecordList columns) : base(dataView, columns) 
 	{
-		if (!DataRecord.IsValid(this.RecurrenceId))
+		if (!DataRecord.IsValidId(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
 	}
 
 	public RecurrenceRecord(DataRow record) : base(record) 
 	{
-		if (!DataRecord.IsValid(this.RecurrenceId))
+		if (!DataRecord.IsValidId(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
 	}
 
@@ -629,7 +629,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		// An empty Guid is written as DBNull, so the getter returns Guid.Empty for both.
 		set
 		{
-			if (DataRecord.IsValid(value))
+			if (DataRecord.IsValidId(value))
 				this[RecurrenceIdColumn] = value;
 			else
 				this[RecurrenceIdColumn] = System.DBNull.Value;
@@ -646,7 +646,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		get
 		{
 			// An unset pattern reads as enum value 3 rather than 0.
-			return (RecurrencePattern)DataRecord.Value(this[RecurrencePatternColumn], 3);
+			return (RecurrencePattern)ScheduleRecordBase.ValueOrDefault(this[RecurrencePatternColumn], 3);
 		}
 
 		set
@@ -699,7 +699,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[PeriodColumn], 0);
+			return ScheduleRecordBase.ValueOrDefault(this[PeriodColumn], 0);
 		}
 		set
 		{
@@ -716,7 +716,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[Data1Column], 0);
+			return ScheduleRecordBase.ValueOrDefault(this[Data1Column], 0);
 		}
 		set
 		{
@@ -733,7 +733,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[Data2Column], 0);
+			return ScheduleRecordBase.ValueOrDefault(this[Data2Column], 0);
 		}
 		set
 		{
@@ -758,7 +758,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	#region RangeStart
 
 	/// <summary>
-	/// No setter; HasRangeStart tells an unset start apart from the value DataRecord.Value returns for
+	/// No setter; HasRangeStart tells an unset start apart from the value ScheduleRecordBase.ToDateTime returns for
 	/// DBNull.
 	/// </summary>
 	[ColumnAttribute("RangeStart"), FieldNameAttribute("RangeStart"), SearchableField("RangeStart", SearchableFieldType.DateTime)]
@@ -766,7 +766,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[RangeStartColumn]);
+			return ScheduleRecordBase.ToDateTime(this[RangeStartColumn]);
 		}
 	}
 	#endregion
@@ -778,7 +778,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return (RecurrenceRange)DataRecord.Value(this[RangeTypeColumn], 0);
+			return (RecurrenceRange)ScheduleRecordBase.ValueOrDefault(this[RangeTypeColumn], 0);
 		}
 		set
 		{
@@ -830,7 +830,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[RangePeriodColumn], 0);
+			return ScheduleRecordBase.ValueOrDefault(this[RangePeriodColumn], 0);
 		}
 		set
 		{
@@ -862,7 +862,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[RangeEndColumn]);
+			return ScheduleRecordBase.ToDateTime(this[RangeEndColumn]);
 		}
 	}
 
@@ -887,7 +887,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.Value(this[DateModifiedColumn]);
+			return ScheduleRecordBase.ToDateTime(this[DateModifiedColumn]);
 		}
 		set
 		{

@@ -109,15 +109,15 @@ public class ResourceAssignmentCollection : DataViewRecordList
         ProjectTeamRole teamRole = ((ProjectTeamRole)(object)(record));
         // Each default is applied independently; only assigned ones overwrite the record, and each
         // is cast to Guid.
-        if (DataRecord.IsKeyAssigned(DefaultProjectId))
+        if (DataRecord.IsValidId(DefaultProjectId))
         {
             teamRole.ProjectId = ((System.Guid)(DefaultProjectId));
         }
-        if (DataRecord.IsKeyAssigned(DefaultParentRoleId))
+        if (DataRecord.IsValidId(DefaultParentRoleId))
         {
             teamRole.ParentRoleId = ((System.Guid)(DefaultParentRoleId));
         }
-        if (DataRecord.IsKeyAssigned(DefaultWorkResourceId))
+        if (DataRecord.IsValidId(DefaultWorkResourceId))
         {
             teamRole.WorkResourceId = ((System.Guid)(DefaultWorkResourceId));
         }

@@ -157,17 +157,17 @@ public class ResourceAssignmentList : DataViewRecordList
 		// A filter value that is not a record id, including null after a filter is cleared, is not
 		// copied, so the new record keeps whatever base.AdjustNewRecord and the record itself give
 		// it.
-		if(DataRecord.IsRecordId(this.DefaultGoalId))
+		if(DataRecord.IsValidId(this.DefaultGoalId))
 		{
 			objective.GoalId = (Guid)this.DefaultGoalId;
 		}
 
-		if(DataRecord.IsRecordId(this.DefaultParentRoleId))
+		if(DataRecord.IsValidId(this.DefaultParentRoleId))
 		{
 			objective.ParentRoleId = (Guid)this.DefaultParentRoleId;
 		}
 
-		if(DataRecord.IsRecordId(this.DefaultWorkResourceId))
+		if(DataRecord.IsValidId(this.DefaultWorkResourceId))
 		{
 			objective.WorkResourceId = (Guid)this.DefaultWorkResourceId;
 		}

@@ -116,7 +116,7 @@ public class ResourceCategoryRecord : CategoryRecord
             {
                 // Only top-level result areas, those without a valid parent id, lose their
                 // category; child areas keep theirs.
-                if (!DataRecord.IsValid(r.ParentResultAreaId))
+                if (!DataRecord.IsValidId(r.ParentResultAreaId))
                 {
                     r.Category = null;
                 }

@@ -79,13 +79,13 @@ public class ResourceFilteredView : DataViewRecordList {
     protected override void AdjustNewRecord(DataRecord record) {
         UserRecord userRecord = (UserRecord)(object)record;
         // The value is cast to Guid only when this check passes.
-        if (DataRecord.a(DefaultWorkResourceId)) {
+        if (DataRecord.IsValidId(DefaultWorkResourceId)) {
             userRecord.WorkResourceId = (System.Guid)DefaultWorkResourceId;
         }
-        if (DataRecord.a(DefaultPersonalResourceId)) {
+        if (DataRecord.IsValidId(DefaultPersonalResourceId)) {
             userRecord.PersonalResourceId = (System.Guid)DefaultPersonalResourceId;
         }
-        if (DataRecord.a(DefaultContactId)) {
+        if (DataRecord.IsValidId(DefaultContactId)) {
             userRecord.ContactId = (System.Guid)DefaultContactId;
         }
         base.AdjustNewRecord(record);

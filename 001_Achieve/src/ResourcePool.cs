@@ -25,7 +25,7 @@ public class ResourcePool : ScheduleRecordBase
 
 		// Every constructor ends with this check, so no ResourcePool object leaves construction
 		// without a pool ID, whichever path created it.
-		if (!DataRecord.IsNotNull(this.PoolId))
+		if (!DataRecord.IsValidId(this.PoolId))
 		{
 			this.PoolId = Guid.NewGuid();
 		}
@@ -46,7 +46,7 @@ public class ResourcePool : ScheduleRecordBase
 
 			// If the copied fields brought no pool ID, a fresh one is issued so the new record
 			// still has a key.
-			if (!DataRecord.IsNotNull(this.PoolId))
+			if (!DataRecord.IsValidId(this.PoolId))
 			{
 				this.PoolId = Guid.NewGuid();
 			}
@@ -67,7 +67,7 @@ public class ResourcePool : ScheduleRecordBase
 	{
 		// Rows read from a view can carry a null key. A Guid is assigned here so RecordId and the
 		// child filters built from it always have a value.
-		if (!DataRecord.IsNotNull(this.PoolId))
+		if (!DataRecord.IsValidId(this.PoolId))
 		{
 			this.PoolId = Guid.NewGuid();
 		}
@@ -82,7 +82,7 @@ public class ResourcePool : ScheduleRecordBase
 	{
 		// The same guarantee applies for a raw DataRow: a null PoolId is replaced with a new Guid
 		// during construction.
-		if (!DataRecord.IsNotNull(this.PoolId))
+		if (!DataRecord.IsValidId(this.PoolId))
 		{
 			this.PoolId = Guid.NewGuid();
 		}
@@ -421,12 +421,12 @@ public class ResourcePool : ScheduleRecordBase
 		get
 		{
 			// A DBNull in the column reads as Guid.Empty, not null.
-			return DataRecord.GetFieldValue(this[0], Guid.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[0], Guid.Empty);
 		}
 		set
 		{
 			// Values that IsNotNull rejects are stored as DBNull rather than as the value itself.
-			if (DataRecord.IsNotNull(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 				return;
@@ -445,7 +445,7 @@ public class ResourcePool : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.GetFieldValue(this[1], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[1], string.Empty);
 		}
 		set
 		{

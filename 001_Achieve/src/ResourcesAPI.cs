@@ -70,7 +70,7 @@ using Dalriza.Achieve.PTA;
 
 			// Every record needs an id. If initialization left ResourceId without a valid Guid, a
 			// new one is generated here.
-			if (false == DataRecord.IsAGuid(ResourceId))
+			if (false == DataRecord.IsValidId(ResourceId))
 				ResourceId = Guid.NewGuid();
 		}
 
@@ -88,7 +88,7 @@ using Dalriza.Achieve.PTA;
                 ((DatabaseContext) database).DatabaseImplementation.Resources.Initialize(resource, this);
                 // The copy gets its own Guid when initialization did not supply one, so the copy
                 // never shares the source's id through this path.
-                if (false == DataRecord.IsAGuid(ResourceId))
+                if (false == DataRecord.IsValidId(ResourceId))
                     ResourceId = Guid.NewGuid();
             }
             else
@@ -104,7 +104,7 @@ using Dalriza.Achieve.PTA;
 		{
 			// Rows loaded without a usable id get a fresh Guid, which keeps RecordId usable for
 			// the related-table filters below.
-			if ( ! DataRecord.IsAGuid(ResourceId))
+			if ( ! DataRecord.IsValidId(ResourceId))
 				ResourceId = Guid.NewGuid();
 		}
 
@@ -114,7 +114,7 @@ using Dalriza.Achieve.PTA;
 		/// <param name="row"><see cref="DataRow"></see> for this database table object.</param>
 		public ResourceRecordBase ( DataRow row ) : base (row)
 		{
-			if ( ! DataRecord.IsAGuid(ResourceId))
+			if ( ! DataRecord.IsValidId(ResourceId))
 				ResourceId = Guid.NewGuid();
 		}
 
@@ -474,7 +474,7 @@ using Dalriza.Achieve.PTA;
 			}
 			set
 			{
-				if (DataRecord.IsAGuid(value))
+				if (DataRecord.IsValidId(value))
 				{
 					base [0] = value;
 				}
@@ -499,7 +499,7 @@ using Dalriza.Achieve.PTA;
 			}
 			set
 			{
-				if (DataRecord.IsAGuid(value))
+				if (DataRecord.IsValidId(value))
 				{
 					base [1] = value;
 				}
@@ -518,7 +518,7 @@ using Dalriza.Achieve.PTA;
 		[SearchableField("ResourceName", SearchableFieldType.Text)]
 		public virtual string ResourceName
 		{
-			get { return DataRecord.AssignIf(base [2], String.Empty); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [2], String.Empty); }
 			set { base [2] = value; }
 		}
 
@@ -530,7 +530,7 @@ using Dalriza.Achieve.PTA;
 		public virtual int MaxUnits
 		{
 			// An empty field reads as 10000, the same full value that Overhead subtracts from.
-			get { return DataRecord.AssignIf(base [3], 10000); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [3], 10000); }
 			set { base [3] = value; }
 		}
 
@@ -541,7 +541,7 @@ using Dalriza.Achieve.PTA;
 		[Column("Effectiveness")]
 		public virtual int Effectiveness
 		{
-			get { return DataRecord.AssignIf(base [4], 10000); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [4], 10000); }
 			set { base [4] = value; }
 		}
 
@@ -553,7 +553,7 @@ using Dalriza.Achieve.PTA;
 		public virtual int WorkHoursMonday
 		{
 			// An empty weekday field reads as 480. Saturday and Sunday read as 0 instead.
-			get { return DataRecord.AssignIf(base [5], 480); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [5], 480); }
 			set { base [5] = value; }
 		}
 
@@ -564,7 +564,7 @@ using Dalriza.Achieve.PTA;
 		[Column("WorkHoursTuesday")]
 		public virtual int WorkHoursTuesday
 		{
-			get { return DataRecord.AssignIf(base [6], 480); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [6], 480); }
 			set { base [6] = value; }
 		}
 
@@ -575,7 +575,7 @@ using Dalriza.Achieve.PTA;
 		[Column("WorkHoursWednesday")]
 		public virtual int WorkHoursWednesday
 		{
-			get { return DataRecord.AssignIf(base [7], 480); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [7], 480); }
 			set { base [7] = value; }
 		}
 
@@ -586,7 +586,7 @@ using Dalriza.Achieve.PTA;
 		[FieldName("WorkHoursThursday")]
 		public virtual int WorkHoursThursday
 		{
-			get { return DataRecord.AssignIf(base [8], 480); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [8], 480); }
 			set { base [8] = value; }
 		}
 
@@ -597,7 +597,7 @@ using Dalriza.Achieve.PTA;
 		[Column("WorkHoursFriday")]
 		public virtual int WorkHoursFriday
 		{
-			get { return DataRecord.AssignIf(base [9], 480); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [9], 480); }
 			set { base [9] = value; }
 		}
 
@@ -609,7 +609,7 @@ using Dalriza.Achieve.PTA;
 		public virtual int WorkHoursSaturday
 		{
 			// Weekend days default to 0 when the field is empty.
-			get { return DataRecord.AssignIf(base [10], 0); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [10], 0); }
 			set { base [10] = value; }
 		}
 
@@ -620,7 +620,7 @@ using Dalriza.Achieve.PTA;
 		[FieldName("WorkHoursSunday")]
 		public virtual int WorkHoursSunday
 		{
-			get { return DataRecord.AssignIf(base [11], 0); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [11], 0); }
 			set { base [11] = value; }
 		}
 
@@ -632,7 +632,7 @@ using Dalriza.Achieve.PTA;
 		[Column("Description")]
 		public virtual string Description
 		{
-			get { return DataRecord.AssignIf(base [12], String.Empty); }
+			get { return ScheduleRecordBase.ValueOrDefault(base [12], String.Empty); }
 			set { base [12] = value; }
 		}
 
@@ -650,7 +650,7 @@ using Dalriza.Achieve.PTA;
 			}
 			set
 			{
-				if (DataRecord.IsAGuid(value))
+				if (DataRecord.IsValidId(value))
 				{
 					base [13] = value;
 				}

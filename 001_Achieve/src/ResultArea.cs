@@ -111,7 +111,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 		{
 			// Tasks that belong to a project are skipped because the project tree already includes
 			// them.
-			if (!DataRecord.IsValid(task.ProjectId))
+			if (!DataRecord.IsValidId(task.ProjectId))
 				result.Add(task);
 		}
 
@@ -151,7 +151,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 	{
 		// If the result area does not have a default resource, we'll
 		// see if its category has one.
-		if (!DataRecord.IsValid(this.DefaultResourceId))
+		if (!DataRecord.IsValidId(this.DefaultResourceId))
 		{
 			ResourceCategoryRecord category = this.Category;
 			if (category != null)
@@ -325,7 +325,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 	{
 		get
 		{
-			return DataRecord.IsValid(this.LabelDataId);
+			return DataRecord.IsValidId(this.LabelDataId);
 		}
 	}
 	#endregion
@@ -369,7 +369,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 			DateTime result = base.ModifiedDate;
 
 			// An invalid date reads as 1 Jan 2005, which sorts such records as the oldest.
-			if (!DataRecord.IsValid(result))
+			if (!DataRecord.IsValidId(result))
 			{
 				// force any empty DateModified fields to be treated
 				// as old as possible.  

@@ -20,7 +20,7 @@ using System.Xml.Serialization;
 		public ResultAreaRecord( DatabaseContext database ) : base()
 		{
 			database.RecordDatabase.Implementation.LoadEmpty( this );
-			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 
@@ -34,7 +34,7 @@ using System.Xml.Serialization;
 			ProjectDataSet db = resultArea.Database;
 			if ( db == null ) throw new ArgumentException( StringDecoder.Decode( "ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ" ) );
 			db.RecordDatabase.Implementation.LoadFromRecord( resultArea, this );
-			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ using System.Xml.Serialization;
 		/// <param name="table">The table the row comes from.</param>
 		public ResultAreaRecord( DataRowView rowView, DataViewRecordList table ) : base( rowView, table )
 		{
-			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ using System.Xml.Serialization;
 		/// <param name="row">The row containing the data.</param>
 		public ResultAreaRecord( DataRow row ) : base( row )
 		{
-			if ( !DataRecord.IsNotEmpty( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
+			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
 
@@ -216,7 +216,7 @@ using System.Xml.Serialization;
 
 		public override bool HasPotentialParentInCollection()
 		{
-			return DataRecord.IsNotEmpty( ParentResultAreaId );
+			return DataRecord.IsValidId( ParentResultAreaId );
 		}
 
 		
@@ -297,7 +297,7 @@ using System.Xml.Serialization;
 				}
 
 				// Label Data -- special case because It doesn't link the other way
-				if ( DataRecord.IsNotEmpty( LabelDataId ) )
+				if ( DataRecord.IsValidId( LabelDataId ) )
 				{
 					DataRecord innerRecord = LabelDataRecord;
 					DataRecord copy2 = innerRecord.CopyDeep( swizzleList );
@@ -528,10 +528,10 @@ using System.Xml.Serialization;
 		[FieldName("ResultAreaId"),Column("ResultAreaId")]
 		public virtual Guid ResultAreaId
 		{
-			get { return DataRecord.ToGuid( this[0] ); }
+			get { return ScheduleRecordBase.ToGuid( this[0] ); }
 			set
 			{
-				if ( DataRecord.IsNotEmpty( value ) ) this[0] = value;
+				if ( DataRecord.IsValidId( value ) ) this[0] = value;
 				else this[0] = System.DBNull.Value;
 				
 			}
@@ -543,7 +543,7 @@ using System.Xml.Serialization;
 		[Column("UserId"),FieldName("UserId")]
 		public virtual Guid UserId
 		{
-			get { return DataRecord.ToGuid( this[1] ); }
+			get { return ScheduleRecordBase.ToGuid( this[1] ); }
 			set 
 			{
 				Guid empty = Guid.Empty;
@@ -560,10 +560,10 @@ using System.Xml.Serialization;
 		[Column("CategoryId"),FieldName("CategoryId")]
 		public virtual Guid CategoryId
 		{
-			get { return DataRecord.ToGuid( this[2] ); }
+			get { return ScheduleRecordBase.ToGuid( this[2] ); }
 			set
 			{
-				if ( DataRecord.IsNotEmpty( value ) ) 
+				if ( DataRecord.IsValidId( value ) ) 
 					this[2] = value; 
 				else 
 					this[2] = System.DBNull.Value;
@@ -592,7 +592,7 @@ using System.Xml.Serialization;
 		[Column("Name")]
 		public virtual String Name
 		{
-			get { return DataRecord.ValueOrDefault( this[3], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[3], string.Empty ); }
 			set { this[3] = value; }
 		}
 		/// <summary>
@@ -603,7 +603,7 @@ using System.Xml.Serialization;
 		[Column("Description")]
 		public virtual String Description
 		{
-			get { return DataRecord.ValueOrDefault( this[4], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[4], string.Empty ); }
 			set { this[4] = value; }
 		}
 		/// <summary>
@@ -613,10 +613,10 @@ using System.Xml.Serialization;
 		[Column("ParentResultAreaId"),FieldName("ParentResultAreaId")]
 		public virtual Guid ParentResultAreaId
 		{
-			get { return DataRecord.ToGuid( this[5] ); }
+			get { return ScheduleRecordBase.ToGuid( this[5] ); }
 			set
 			{
-				if ( DataRecord.IsNotEmpty( value ) ) this[5] = value;
+				if ( DataRecord.IsValidId( value ) ) this[5] = value;
 				else this[5] = System.DBNull.Value;
 				
 			}
@@ -628,7 +628,7 @@ using System.Xml.Serialization;
 		[FieldName("IsExpanded"),Column("IsExpanded")]
 		public virtual Boolean IsExpanded
 		{
-			get { return DataRecord.ValueOrDefault( this[6], true ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[6], true ); }
 			set { this[6] = value; }
 		}
 		/// <summary>
@@ -638,7 +638,7 @@ using System.Xml.Serialization;
 		[FieldName("Importance"),Column("Importance")]
 		public virtual Int32 Importance
 		{
-			get { return DataRecord.ValueOrDefault( this[7], 70 ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[7], 70 ); }
 			set { this[7] = value; }
 		}
 		/// <summary>
@@ -648,7 +648,7 @@ using System.Xml.Serialization;
 		[FieldName("ImportanceReason"),SearchableField( "ImportanceReason" , SearchableFieldType.String ),Column("ImportanceReason")]
 		public virtual String ImportanceReason
 		{
-			get { return DataRecord.ValueOrDefault( this[8], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[8], string.Empty ); }
 			set { this[8] = value; }
 		}
 		/// <summary>
@@ -658,7 +658,7 @@ using System.Xml.Serialization;
 		[Column("MissionStatement"),SearchableField( "MissionStatement" , SearchableFieldType.MultiLineString ),FieldName("MissionStatement")]
 		public virtual String MissionStatement
 		{
-			get { return DataRecord.ValueOrDefault( this[9], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[9], string.Empty ); }
 			set { this[9] = value; }
 		}
 		/// <summary>
@@ -668,7 +668,7 @@ using System.Xml.Serialization;
 		[Column("IdealVisionOuterExperience"),SearchableField( "IdealVisionOuterExperience" , SearchableFieldType.String ),FieldName("IdealVisionOuterExperience")]
 		public virtual String IdealVisionOuterExperience
 		{
-			get { return DataRecord.ValueOrDefault( this[10], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[10], string.Empty ); }
 			set { this[10] = value; }
 		}
 		/// <summary>
@@ -678,7 +678,7 @@ using System.Xml.Serialization;
 		[SearchableField( "IdealVisionInnerExperience" , SearchableFieldType.String ),FieldName("IdealVisionInnerExperience"),Column("IdealVisionInnerExperience")]
 		public virtual String IdealVisionInnerExperience
 		{
-			get { return DataRecord.ValueOrDefault( this[11], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[11], string.Empty ); }
 			set { this[11] = value; }
 		}
 		/// <summary>
@@ -688,10 +688,10 @@ using System.Xml.Serialization;
 		[FieldName("LabelDataId"),Column("LabelDataId")]
 		public virtual Guid LabelDataId
 		{
-			get { return DataRecord.ToGuid( this[12] ); }
+			get { return ScheduleRecordBase.ToGuid( this[12] ); }
 			set
 			{
-				if ( DataRecord.IsNotEmpty( value ) ) this[12] = value;
+				if ( DataRecord.IsValidId( value ) ) this[12] = value;
 				else {
 					DataRecord record = LoadLabelDataRecord();
 					this[12] = System.DBNull.Value;
@@ -708,7 +708,7 @@ using System.Xml.Serialization;
 		[Column("")]
 		public virtual String Strengths
 		{
-			get { return DataRecord.ValueOrDefault( this[13], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[13], string.Empty ); }
 			set { this[13] = value; }
 		}
 		/// <summary>
@@ -718,7 +718,7 @@ using System.Xml.Serialization;
 		[FieldName("Weaknesses"),SearchableField( "Weaknesses" , SearchableFieldType.String ),Column("Weaknesses")]
 		public virtual String Weaknesses
 		{
-			get { return DataRecord.ValueOrDefault( this[14], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[14], string.Empty ); }
 			set { this[14] = value; }
 		}
 		/// <summary>
@@ -728,7 +728,7 @@ using System.Xml.Serialization;
 		[Column("Opportunities"),SearchableField( "Opportunities" , SearchableFieldType.String ),FieldName("Opportunities")]
 		public virtual String Opportunities
 		{
-			get { return DataRecord.ValueOrDefault( this[15], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[15], string.Empty ); }
 			set { this[15] = value; }
 		}
 		/// <summary>
@@ -738,7 +738,7 @@ using System.Xml.Serialization;
 		[Column("Threats"),FieldName("Threats"),SearchableField( "Threats" , SearchableFieldType.String )]
 		public virtual String Threats
 		{
-			get { return DataRecord.ValueOrDefault( this[16], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[16], string.Empty ); }
 			set { this[16] = value; }
 		}
 		/// <summary>
@@ -748,7 +748,7 @@ using System.Xml.Serialization;
 		[Column("Baseline"),SearchableField( "Baseline" , SearchableFieldType.String ),FieldName("Baseline")]
 		public virtual String Baseline
 		{
-			get { return DataRecord.ValueOrDefault( this[17], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[17], string.Empty ); }
 			set { this[17] = value; }
 		}
 		/// <summary>
@@ -758,10 +758,10 @@ using System.Xml.Serialization;
 		[FieldName("DefaultResourceId"),Column("DefaultResourceId")]
 		public virtual Guid DefaultResourceId
 		{
-			get { return DataRecord.ToGuid( this[18] ); }
+			get { return ScheduleRecordBase.ToGuid( this[18] ); }
 			set
 			{
-				if ( DataRecord.IsNotEmpty( value ) ) this[18] = value;
+				if ( DataRecord.IsValidId( value ) ) this[18] = value;
 				else this[18] = System.DBNull.Value;
 				
 			}
@@ -790,9 +790,9 @@ using System.Xml.Serialization;
 		{
 			get 
 			{	int priority = Priority;
-				return DataRecord.PriorityToText(priority); 
+				return ScheduleRecordBase.PriorityToText(priority); 
 			}
-			set { Priority = DataRecord.PriorityFromText(value); }
+			set { Priority = ScheduleRecordBase.PriorityFromText(value); }
 		}
 
 		/// <summary>
@@ -812,7 +812,7 @@ using System.Xml.Serialization;
 		[Column("ModifiedDate"),SearchableField( "ModifiedDate" , SearchableFieldType.Date ),FieldName("ModifiedDate")]
 		public virtual DateTime ModifiedDate
 		{
-			get { return DataRecord.ToDateTime( this[20] ); }
+			get { return ScheduleRecordBase.ToDateTime( this[20] ); }
 			
 		}
 		/// <summary>
@@ -822,7 +822,7 @@ using System.Xml.Serialization;
 		[FieldName("Notes"),SearchableField( "Notes" , SearchableFieldType.MultiLineString ),Column("Notes")]
 		public virtual String Notes
 		{
-			get { return DataRecord.ValueOrDefault( this[21], string.Empty ); }
+			get { return ScheduleRecordBase.ValueOrDefault( this[21], string.Empty ); }
 			set { this[21] = value; }
 		}
 

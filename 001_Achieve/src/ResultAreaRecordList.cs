@@ -106,9 +106,9 @@ public class ResultAreaRecordList : DataViewRecordList
 		{
 		    PrincipleRecord lRecord = (PrincipleRecord)(object)pRecord;
 		    
-		    if (DataRecord.IsValid(DefaultResultAreaId))
+		    if (DataRecord.IsValidId(DefaultResultAreaId))
 		       lRecord.ResultAreaId = (System.Guid)DefaultResultAreaId;
-		    if (DataRecord.IsValid(DefaultParentPrincipleId))
+		    if (DataRecord.IsValidId(DefaultParentPrincipleId))
 		       lRecord.ParentPrincipleId = (System.Guid)DefaultParentPrincipleId;
 		
 		    base.AdjustNewRecord (pRecord);

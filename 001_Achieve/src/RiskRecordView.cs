@@ -81,14 +81,14 @@ public partial class RiskRecordView:DataViewRecordList
 	{
 		RiskRecord risk=(RiskRecord)newRecord;
 		
-		// The default id is cast to Guid only when the DataRecord.a check passes on it, so a cleared
+		// The default id is cast to Guid only when the DataRecord.IsValidId check passes on it, so a cleared
 		// default leaves the field untouched.
-		if(DataRecord.a(DefaultProjectId))
+		if(DataRecord.IsValidId(DefaultProjectId))
 		{
 			risk.ProjectId=(System.Guid)DefaultProjectId;
 		}
 		
-		if(DataRecord.a(DefaultParentRiskId))
+		if(DataRecord.IsValidId(DefaultParentRiskId))
 		{
 			risk.ParentRiskId=(System.Guid)DefaultParentRiskId;
 		}

@@ -19,7 +19,7 @@ public class RiskRecord : ScheduleRecordBase
         // row the table supplies.
         database.ProjectData().Risks().AddRecord(this);
         // a unique ID needs to be created for each element
-        if (!DataRecord.DataIsValid(RiskId))
+        if (!DataRecord.IsValidId(RiskId))
         {
             RiskId = Guid.NewGuid();
         }
@@ -34,7 +34,7 @@ public class RiskRecord : ScheduleRecordBase
         {
             manager.ProjectData().Risks().CopyRecord(record, this);
             // a unique ID needs to be created for each element
-            if (!DataRecord.DataIsValid(RiskId))
+            if (!DataRecord.IsValidId(RiskId))
             {
                 RiskId = Guid.NewGuid();
             }
@@ -48,7 +48,7 @@ public class RiskRecord : ScheduleRecordBase
     public RiskRecord(DataRowView row, DataViewRecordList owner)
         : base(row, owner)
     {
-        if (!DataRecord.DataIsValid(RiskId))
+        if (!DataRecord.IsValidId(RiskId))
         {
             RiskId = Guid.NewGuid();
         }
@@ -57,7 +57,7 @@ public class RiskRecord : ScheduleRecordBase
     public RiskRecord(DataRow row)
         : base(row)
     {
-        if (!DataRecord.DataIsValid(RiskId))
+        if (!DataRecord.IsValidId(RiskId))
         {
             RiskId = Guid.NewGuid();
         }
@@ -172,7 +172,7 @@ public class RiskRecord : ScheduleRecordBase
 
     public override bool HasPotentialParentInCollection()
     {
-        return DataRecord.DataIsValid(ParentRiskId);
+        return DataRecord.IsValidId(ParentRiskId);
     }
 
     protected override ArrayList GetIDFieldNames()
@@ -380,7 +380,7 @@ public class RiskRecord : ScheduleRecordBase
         {
             // An empty or invalid Guid is stored as DBNull, and the getter returns DBNull as
             // Guid.Empty, so an empty id reads back unchanged.
-            if (DataRecord.DataIsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -401,7 +401,7 @@ public class RiskRecord : ScheduleRecordBase
             return value is DBNull ? Guid.Empty : (Guid)value;
         }
         set {
-            if (DataRecord.DataIsValid(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[1] = value;
             } else {
                 this[1] = System.DBNull.Value;
@@ -431,7 +431,7 @@ public class RiskRecord : ScheduleRecordBase
     [FieldName("Title")]
     public virtual string Title
     {
-        get { return DataRecord.GetSafeValue(this[2], string.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty); }
         set { this[2] = value; }
     }
 
@@ -440,7 +440,7 @@ public class RiskRecord : ScheduleRecordBase
     [SearchableField("Description", SearchableFieldType.Text)]
     public virtual string Description
     {
-        get { return DataRecord.GetSafeValue(this[3], string.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty); }
         set { this[3] = value; }
     }
 
@@ -449,7 +449,7 @@ public class RiskRecord : ScheduleRecordBase
     [FieldName("Owners")]
     public virtual string Owners
     {
-        get { return DataRecord.GetSafeValue(this[4], string.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty); }
         set { this[4] = value; }
     }
 
@@ -457,7 +457,7 @@ public class RiskRecord : ScheduleRecordBase
     [FieldName("Probability")]
     public virtual int Probability
     {
-        get { return DataRecord.GetSafeValue(this[5], 0); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[5], 0); }
         set { this[5] = value; }
     }
 
@@ -465,7 +465,7 @@ public class RiskRecord : ScheduleRecordBase
     [Column("Severity")]
     public virtual int Severity
     {
-        get { return DataRecord.GetSafeValue(this[6], 0); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[6], 0); }
         set { this[6] = value; }
     }
 
@@ -494,12 +494,12 @@ public class RiskRecord : ScheduleRecordBase
         get
         {
             int priority = Priority;
-            return DataRecord.PriorityToText(priority);
+            return ScheduleRecordBase.PriorityToText(priority);
         }
 
         set
         {
-            Priority = DataRecord.TextToPriority (value);
+            Priority = ScheduleRecordBase.PriorityFromText (value);
         }
     }
 
@@ -508,7 +508,7 @@ public class RiskRecord : ScheduleRecordBase
     [Column("Detection")]
     public virtual string Detection
     {
-        get { return DataRecord.GetSafeValue(this[8], string.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[8], string.Empty); }
         set { this[8] = value; }
     }
 
@@ -517,7 +517,7 @@ public class RiskRecord : ScheduleRecordBase
     [Column("Prevention")]
     public virtual string Prevention
     {
-        get { return DataRecord.GetSafeValue(this[9], string.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty); }
         set { this[9] = value; }
     }
 
@@ -526,7 +526,7 @@ public class RiskRecord : ScheduleRecordBase
     [Column("Mitigation")]
     public virtual string Mitigation
     {
-        get { return DataRecord.GetSafeValue(this[10], string.Empty); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[10], string.Empty); }
         set { this[10] = value; }
     }
 
@@ -543,7 +543,7 @@ public class RiskRecord : ScheduleRecordBase
             return value is DBNull ? Guid.Empty : (Guid)value;
         }
         set {
-            if (DataRecord.DataIsValid(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[11] = value;
             } else {
                 this[11] = System.DBNull.Value;
@@ -555,7 +555,7 @@ public class RiskRecord : ScheduleRecordBase
     [FieldName("IsExpanded")]
     public virtual bool IsExpanded
     {
-        get { return DataRecord.GetSafeValue(this[12], true); }
+        get { return ScheduleRecordBase.ValueOrDefault(this[12], true); }
         set { this[12] = value; }
     }
 

@@ -562,7 +562,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ToDateTime(this[2]);
+			return ScheduleRecordBase.ToDateTime(this[2]);
 		}
 	}
 	
@@ -582,7 +582,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ToDateTime(this[3]);
+			return ScheduleRecordBase.ToDateTime(this[3]);
 		}
 	}
 	
@@ -592,7 +592,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ToInt32(this[4], 0);
+			return ScheduleRecordBase.ValueOrDefault(this[4], 0);
 		}
 		set
 		{
@@ -606,7 +606,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ToBoolean(this[5], false);
+			return ScheduleRecordBase.ValueOrDefault(this[5], false);
 		}
 		set
 		{

@@ -131,15 +131,15 @@ public partial class ProjectScheduler {
 		}
 	}
 	public static SchedulePriorityLevel GetPriorityLevel(int priorityValue) {
-		// Medium, low and lowest ranges all collapse into the Cs level, as does any unknown range.
-		switch (DataRecord.DetermineRange(priorityValue)) {
-			case PriorityRange.HighestRange:
+		// C, D and unranked priorities all collapse into the Cs level, as does any unknown range.
+		switch (DataRecord.GetPriorityRange(priorityValue)) {
+			case PriorityRange.A:
 				return SchedulePriorityLevel.As;
-			case PriorityRange.HighRange:
+			case PriorityRange.B:
 				return SchedulePriorityLevel.Bs;
-			case PriorityRange.MediumRange:
-			case PriorityRange.LowRange:
-			case PriorityRange.LowestRange:
+			case PriorityRange.C:
+			case PriorityRange.D:
+			case PriorityRange.None:
 				return SchedulePriorityLevel.Cs;
 			default:
 				return SchedulePriorityLevel.Cs;
@@ -326,10 +326,10 @@ public partial class ScheduledProject {
 		// The highest range across the whole ancestor chain decides first, e.g. ranges 1,3 against
 		// 2,2 gives 3 against 2.
 		foreach(ScheduledProject tempsp in theseResources) {
-			highestPriority = Math.Max(highestPriority,(int)DataRecord.DetermineRange(tempsp.Priority));
+			highestPriority = Math.Max(highestPriority,(int)DataRecord.GetPriorityRange(tempsp.Priority));
 		}
 		foreach(ScheduledProject tempsp in thoseResources) {
-			candidateHighestPriority = Math.Max(candidateHighestPriority,(int)DataRecord.DetermineRange(tempsp.Priority));
+			candidateHighestPriority = Math.Max(candidateHighestPriority,(int)DataRecord.GetPriorityRange(tempsp.Priority));
 		}
 		if(highestPriority!=candidateHighestPriority) {
 			compareToResult = highestPriority.CompareTo(candidateHighestPriority);

@@ -19,13 +19,15 @@ public abstract class ScheduleRecordBase : DataRecord
 	}
 
 	// Saved Record
-	public ScheduleRecordBase(DataRowView row, DataViewRecordList mode) : base(row, mode)
+	public ScheduleRecordBase(DataRowView row, DataViewRecordList mode) : base(row.Row, mode == null ? null : mode.DatabaseTable)
 	{
 	}
 	
 	// Saved Record (by Id)
-	public ScheduleRecordBase(DataRow row) : base(row)
+	public ScheduleRecordBase(DataRow row) : base(row, null)
 	{
+		// Only the row is known: the record finds its table through the row's data set.
+		this.InitializeDatabaseTable();
 	}
 	
 	#endregion
@@ -94,6 +96,244 @@ public abstract class ScheduleRecordBase : DataRecord
 
 
     #endregion
+	#region Columns
+
+	/// <summary>
+	/// The value of the column at the record's ordinal; the table maps each ordinal to its
+	/// DataColumn. A null value is stored as DBNull.
+	/// </summary>
+	public object this[int ordinal]
+	{
+		get { return this.DataRow[this.DatabaseTable.GetDataColumn(ordinal)]; }
+		set { this.DataRow[this.DatabaseTable.GetDataColumn(ordinal)] = (value == null) ? DBNull.Value : value; }
+	}
+
+	/// <summary>
+	/// The value of the named column. A null value is stored as DBNull.
+	/// </summary>
+	public object this[string columnName]
+	{
+		get { return this.DataRow[columnName]; }
+		set { this.DataRow[columnName] = (value == null) ? DBNull.Value : value; }
+	}
+
+	/// <summary>
+	/// The data set of the record's row, or null for a record without a row.
+	/// </summary>
+	public DataSet DataSet
+	{
+		get
+		{
+			if (this.DataRow == null || this.DataRow.Table == null)
+			{
+				return null;
+			}
+			return this.DataRow.Table.DataSet;
+		}
+	}
+
+	/// <summary>
+	/// The database that holds the record's table.
+	/// </summary>
+	public IDataTableSet DatabaseBase
+	{
+		get { return (this.DatabaseTable == null) ? null : this.DatabaseTable.Database; }
+	}
+
+	/// <summary>
+	/// Records override this to look their table up in the database of their row.
+	/// </summary>
+	protected virtual void InitializeDatabaseTable()
+	{
+	}
+
+	protected void SetDatabaseTable(IRecordTable table)
+	{
+		this.recordTable = table;
+	}
+
+	/// <summary>
+	/// Number of the record's kind; each record class returns its own.
+	/// </summary>
+	public virtual int RecordType
+	{
+		get { return 0; }
+	}
+
+	/// <summary>
+	/// Name of the record's kind as the user sees it (in search results, for one).
+	/// </summary>
+	public virtual string RecordTypeDisplayName
+	{
+		get { return String.Empty; }
+	}
+
+	/// <summary>
+	/// Name of this record as the user sees it.
+	/// </summary>
+	public virtual string RecordDisplayName
+	{
+		get { return String.Empty; }
+	}
+
+	/// <summary>
+	/// Names of the id columns of the record: its own key first, then the keys it refers to.
+	/// </summary>
+	protected virtual ArrayList GetIDFieldNames()
+	{
+		return new ArrayList();
+	}
+
+	/// <summary>
+	/// The record's property bound to the given column or property name.
+	/// </summary>
+	public virtual System.Reflection.PropertyInfo GetProperty(string name)
+	{
+		return this.GetType().GetProperty(name);
+	}
+
+	public virtual System.Reflection.PropertyInfo[] GetProperties(params string[] names)
+	{
+		System.Reflection.PropertyInfo[] properties = new System.Reflection.PropertyInfo[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			properties[i] = this.GetProperty(names[i]);
+		}
+		return properties;
+	}
+
+	/// <summary>
+	/// A copy of the record's own fields in a new row; related records are not copied.
+	/// </summary>
+	public virtual DataRecord CopyShallow()
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// Searches the records that belong to this one; records with child tables override it.
+	/// </summary>
+	protected virtual void DeepSearchHelper(SearchContext context, string path, object owner, object state)
+	{
+	}
+
+	/// <summary>
+	/// The records directly below this one.
+	/// </summary>
+	public virtual ArrayList GetChildRecords()
+	{
+		return new ArrayList();
+	}
+
+	/// <summary>
+	/// Takes over from the given record (a new parent or sibling) the values a child shares with it.
+	/// </summary>
+	public virtual void PropagateValues(DataRecord record)
+	{
+	}
+
+	/// <summary>
+	/// Repairs the record's links after records were merged in from another data set.
+	/// </summary>
+	public virtual void PerformMergeConsistencyCheck()
+	{
+	}
+
+	/// <summary>
+	/// Repairs the record's links after an edit.
+	/// </summary>
+	public virtual void PerformConsistencyCheck()
+	{
+	}
+
+	#endregion
+
+	#region Row values
+
+	/// <summary>
+	/// The column value, or defaultValue where the row holds DBNull or null. A value stored as
+	/// another type is converted to the default's type (an int column read with a byte default).
+	/// </summary>
+	public static T ValueOrDefault<T>(object value, T defaultValue)
+	{
+		if (value == null || value is DBNull)
+		{
+			return defaultValue;
+		}
+		if (value is T)
+		{
+			return (T)value;
+		}
+		return (T)Convert.ChangeType(value, typeof(T));
+	}
+
+	/// <summary>
+	/// A date column; DBNull reads as DataRecord.MinDateTime.
+	/// </summary>
+	public static DateTime ToDateTime(object value)
+	{
+		return ValueOrDefault(value, DataRecord.MinDateTime);
+	}
+
+	/// <summary>
+	/// An id column; DBNull reads as Guid.Empty.
+	/// </summary>
+	public static Guid ToGuid(object value)
+	{
+		return ValueOrDefault(value, Guid.Empty);
+	}
+
+	/// <summary>
+	/// True for a date that is set, that is not DataRecord.MinDateTime.
+	/// </summary>
+	public static bool HasDate(DateTime value)
+	{
+		return value != DataRecord.MinDateTime;
+	}
+
+	/// <summary>
+	/// A priority as its band letter and its place in the band: 1 is "A1", 105 is "B5", 300 is
+	/// "D0"; an unranked priority is empty.
+	/// </summary>
+	public static string PriorityToText(int priority)
+	{
+		PriorityRange range = DataRecord.GetPriorityRange(priority);
+		if (range == PriorityRange.None)
+		{
+			return String.Empty;
+		}
+		int band = (int)range - (int)PriorityRange.A;
+		return range.ToString() + (priority - band * 100).ToString();
+	}
+
+	/// <summary>
+	/// The reverse of PriorityToText. Empty or unreadable text gives the unranked priority; a
+	/// letter alone gives the top of its band.
+	/// </summary>
+	public static int PriorityFromText(string text)
+	{
+		if (text == null || text.Trim().Length == 0)
+		{
+			return DataRecord.UnrankedPriority;
+		}
+		text = text.Trim().ToUpper();
+		int band = text[0] - 'A';
+		if (band < 0 || band > (int)PriorityRange.D - (int)PriorityRange.A)
+		{
+			return DataRecord.UnrankedPriority;
+		}
+		int place = 0;
+		if (text.Length > 1 && !Int32.TryParse(text.Substring(1), out place))
+		{
+			return DataRecord.UnrankedPriority;
+		}
+		place = Math.Max(0, Math.Min(place, 99));
+		int priority = band * 100 + place;
+		return priority == DataRecord.UnrankedPriority ? 1 : priority;
+	}
+
+	#endregion
+
 	#region Database
 
 	#region Database (Instance)

@@ -81,11 +81,11 @@ StakeholderListView
 		Stakeholder stakeholder = (Stakeholder)record;
 		// Defaults are applied only when they hold a non-empty Guid; a null or empty default
 		// leaves the field as the table initialized it.
-		if (DataRecord.IsGuidContent(DefaultProjectId))
+		if (DataRecord.IsValidId(DefaultProjectId))
 		{
 			stakeholder.ProjectId = (Guid)DefaultProjectId;
 		}
-		if (DataRecord.IsGuidContent(DefaultParentStakeholderId))
+		if (DataRecord.IsValidId(DefaultParentStakeholderId))
 		{
 			stakeholder.ParentStakeholderId = (Guid)DefaultParentStakeholderId;
 		}

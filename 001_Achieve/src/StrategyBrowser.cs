@@ -78,15 +78,15 @@ public class StrategyBrowser : DataViewRecordList {
     }
 
     /// <summary>
-    /// Each default is applied only when the DataRecord.a check on it passes. A non-Guid default makes
+    /// Each default is applied only when the DataRecord.IsValidId check on it passes. A non-Guid default makes
     /// the cast throw.
     /// </summary>
     protected override void AdjustNewRecord(DataRecord record) {
         StrategyItem strategy = (StrategyItem) record;
-        if (DataRecord.a(DefaultProjectId)) {
+        if (DataRecord.IsValidId(DefaultProjectId)) {
             strategy.ProjectId = (System.Guid) DefaultProjectId; 
         }
-        if (DataRecord.a(DefaultParentStrategyId)) {
+        if (DataRecord.IsValidId(DefaultParentStrategyId)) {
             strategy.ParentStrategyId = (System.Guid) DefaultParentStrategyId; 
         }
         base.AdjustNewRecord(record);

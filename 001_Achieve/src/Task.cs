@@ -747,7 +747,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[3], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
       }
       set
       {
@@ -785,11 +785,11 @@ public class Task : ScheduleRecordBase
       get
       {
         int priority = this.Priority;
-        return DataRecord.PriorityToText(priority);
+        return ScheduleRecordBase.PriorityToText(priority);
       }
       set
       {
-        this.Priority = DataRecord.PriorityFromText(value);
+        this.Priority = ScheduleRecordBase.PriorityFromText(value);
       }
     }
 
@@ -826,7 +826,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[5], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty);
       }
       set
       {
@@ -836,7 +836,7 @@ public class Task : ScheduleRecordBase
 
     /// <summary>
     /// The date properties below are read-only. Each Has flag is the only way to tell a missing
-    /// date from the value DataRecord.ToDateTime returns for DBNull.
+    /// date from the value ScheduleRecordBase.ToDateTime returns for DBNull.
     /// </summary>
     [FieldName("HasActualStartDate")]
     public virtual bool HasActualStartDate 
@@ -854,7 +854,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[6]);
+        return ScheduleRecordBase.ToDateTime(this[6]);
       }
     }
 
@@ -874,7 +874,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[7]);
+        return ScheduleRecordBase.ToDateTime(this[7]);
       }
     }
 
@@ -894,7 +894,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[8]);
+        return ScheduleRecordBase.ToDateTime(this[8]);
       }
     }
 
@@ -914,7 +914,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[9]);
+        return ScheduleRecordBase.ToDateTime(this[9]);
       }
     }
 
@@ -934,7 +934,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[10]);
+        return ScheduleRecordBase.ToDateTime(this[10]);
       }
     }
 
@@ -1296,7 +1296,7 @@ public class Task : ScheduleRecordBase
       {
         // A missing cost reads as 0, so a stored zero and a missing value cannot be told apart
         // here.
-        return DataRecord.GetValue(this[17], new decimal(0));
+        return ScheduleRecordBase.ValueOrDefault(this[17], new decimal(0));
       }
       set
       {
@@ -1310,7 +1310,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[18], new decimal(0));
+        return ScheduleRecordBase.ValueOrDefault(this[18], new decimal(0));
       }
       set
       {
@@ -1324,7 +1324,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[19], new decimal(0));
+        return ScheduleRecordBase.ValueOrDefault(this[19], new decimal(0));
       }
       set
       {
@@ -1367,7 +1367,7 @@ public class Task : ScheduleRecordBase
       get
       {
         // A missing value reads as true, so tasks default to expanded.
-        return DataRecord.GetValue(this[21], true);
+        return ScheduleRecordBase.ValueOrDefault(this[21], true);
       }
       set
       {
@@ -1382,7 +1382,7 @@ public class Task : ScheduleRecordBase
       {
         // A missing sensitivity reads as enum value 2. Status, constraint type and lead-time
         // source read as 0.
-        return (TaskSensitivity)DataRecord.GetValue(this[22], 2);
+        return (TaskSensitivity)ScheduleRecordBase.ValueOrDefault(this[22], 2);
       }
       set
       {
@@ -1437,7 +1437,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[23], false);
+        return ScheduleRecordBase.ValueOrDefault(this[23], false);
       }
       set
       {
@@ -1452,7 +1452,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[24], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[24], string.Empty);
       }
       set
       {
@@ -1467,7 +1467,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[25], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[25], string.Empty);
       }
       set
       {
@@ -1482,7 +1482,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[26], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[26], string.Empty);
       }
       set
       {
@@ -1495,7 +1495,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (TaskStatus)DataRecord.GetValue(this[27], 0);
+        return (TaskStatus)ScheduleRecordBase.ValueOrDefault(this[27], 0);
       }
       set
       {
@@ -1546,7 +1546,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[28], 0);
+        return ScheduleRecordBase.ValueOrDefault(this[28], 0);
       }
       set
       {
@@ -1570,7 +1570,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[29]);
+        return ScheduleRecordBase.ToDateTime(this[29]);
       }
     }
 
@@ -1590,7 +1590,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[30]);
+        return ScheduleRecordBase.ToDateTime(this[30]);
       }
     }
 
@@ -1601,7 +1601,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[31], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[31], string.Empty);
       }
       set
       {
@@ -1615,7 +1615,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[32], false);
+        return ScheduleRecordBase.ValueOrDefault(this[32], false);
       }
       set
       {
@@ -1629,7 +1629,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[33], true);
+        return ScheduleRecordBase.ValueOrDefault(this[33], true);
       }
       set
       {
@@ -1642,7 +1642,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (TaskConstraintType)DataRecord.GetValue(this[34], 0);
+        return (TaskConstraintType)ScheduleRecordBase.ValueOrDefault(this[34], 0);
       }
       set
       {
@@ -1703,7 +1703,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[35]);
+        return ScheduleRecordBase.ToDateTime(this[35]);
       }
     }
 
@@ -1713,7 +1713,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[36], false);
+        return ScheduleRecordBase.ValueOrDefault(this[36], false);
       }
       set
       {
@@ -1727,7 +1727,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[37], false);
+        return ScheduleRecordBase.ValueOrDefault(this[37], false);
       }
       set
       {
@@ -1742,7 +1742,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[38], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[38], string.Empty);
       }
       set
       {
@@ -1757,7 +1757,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[39], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[39], string.Empty);
       }
       set
       {
@@ -1772,7 +1772,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[40], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[40], string.Empty);
       }
       set
       {
@@ -1786,7 +1786,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[41], false);
+        return ScheduleRecordBase.ValueOrDefault(this[41], false);
       }
       set
       {
@@ -1835,7 +1835,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[43], -1);
+        return ScheduleRecordBase.ValueOrDefault(this[43], -1);
       }
       set
       {
@@ -1849,7 +1849,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[44], -1);
+        return ScheduleRecordBase.ValueOrDefault(this[44], -1);
       }
       set
       {
@@ -1863,7 +1863,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[45], false);
+        return ScheduleRecordBase.ValueOrDefault(this[45], false);
       }
       set
       {
@@ -1877,7 +1877,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[46], false);
+        return ScheduleRecordBase.ValueOrDefault(this[46], false);
       }
       set
       {
@@ -1901,7 +1901,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[47]);
+        return ScheduleRecordBase.ToDateTime(this[47]);
       }
     }
 
@@ -1912,7 +1912,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[48], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[48], string.Empty);
       }
       set
       {
@@ -1927,7 +1927,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[49], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[49], string.Empty);
       }
       set
       {
@@ -1942,7 +1942,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[50], string.Empty);
+        return ScheduleRecordBase.ValueOrDefault(this[50], string.Empty);
       }
       set
       {
@@ -1956,7 +1956,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[51], 0);
+        return ScheduleRecordBase.ValueOrDefault(this[51], 0);
       }
       set
       {
@@ -1970,7 +1970,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[52], 0d);
+        return ScheduleRecordBase.ValueOrDefault(this[52], 0d);
       }
       set
       {
@@ -1984,7 +1984,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[53], false);
+        return ScheduleRecordBase.ValueOrDefault(this[53], false);
       }
       set
       {
@@ -2008,7 +2008,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[54]);
+        return ScheduleRecordBase.ToDateTime(this[54]);
       }
     }
 
@@ -2018,7 +2018,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[55], false);
+        return ScheduleRecordBase.ValueOrDefault(this[55], false);
       }
       set
       {
@@ -2032,7 +2032,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[56], 0);
+        return ScheduleRecordBase.ValueOrDefault(this[56], 0);
       }
       set
       {
@@ -2045,7 +2045,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (DeadlineLeadTimeSource)DataRecord.GetValue(this[57], 0);
+        return (DeadlineLeadTimeSource)ScheduleRecordBase.ValueOrDefault(this[57], 0);
       }
       set
       {
@@ -2106,7 +2106,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.ToDateTime(this[58]);
+        return ScheduleRecordBase.ToDateTime(this[58]);
       }
     }
 
@@ -2116,7 +2116,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return DataRecord.GetValue(this[59], 0);
+        return ScheduleRecordBase.ValueOrDefault(this[59], 0);
       }
       set
       {
@@ -2154,11 +2154,11 @@ public class Task : ScheduleRecordBase
       get
       {
         int priority = this.TCPriority;
-        return DataRecord.PriorityToText(priority);
+        return ScheduleRecordBase.PriorityToText(priority);
       }
       set
       {
-        this.TCPriority = DataRecord.PriorityFromText(value);
+        this.TCPriority = ScheduleRecordBase.PriorityFromText(value);
       }
     }
 

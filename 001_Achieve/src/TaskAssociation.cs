@@ -321,7 +321,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	public virtual int Assignment {
 		get {
 			// A missing assignment reads as -1, which counts as no specific assignment.
-			return DataRecord.ReadValue(this[3],-1);
+			return ScheduleRecordBase.ValueOrDefault(this[3],-1);
 		}
 		set {
 			this[3] = value;

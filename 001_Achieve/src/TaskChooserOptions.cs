@@ -8,10 +8,10 @@ using Dalriza.Achieve.PTA.TaskChooser;
 /// <summary>
 /// Represents the options associated with the task chooser.
 /// </summary>
-[Dalriza.Model.Persistence.DBExposed(
+[PersistentClass(
 	 "{30FE5540-DABC-4313-A7AD-ECD07CE3CB32}", 1,
-	 StoreStructureLayout.HierarchicalArrangement)]
-public class TaskChooserOptions : RecordBase, IRecordBase
+	 StoreStructureLayout.Variable)]
+public class TaskChooserOptions : ISaveHooks
 {
 	#region Fields
 
@@ -212,16 +212,16 @@ public class TaskChooserOptions : RecordBase, IRecordBase
 	}
 
 
-	#region IRecordBase Members
+	#region ISaveHooks Members
 
 	/// <summary>
 	/// Called prior to saving the object's data to the data source. Subclasses wishing 
 	/// to perform pre-processing prior to the save must override this method.
 	/// </summary>
-	/// <param name="pStore">A reference to the StorageKeyManager.StorePersister that is preparing to secure
+	/// <param name="pStore">A reference to the SaveContext that is preparing to secure
 	/// the objects data.</param>
 	/// <returns>True if the subclass successfully processed this call. False otherwise.</returns>
-	public bool PreSaveObjectData(StorageKeyManager.StorePersister pStore)
+	public bool PreSaveObjectData(SaveContext pStore)
 	{
 		// Every value is written with the same second argument of 0. Enum values are stored as int
 		// casts, so the underlying numbers of those enums become part of the stored data.
@@ -300,9 +300,9 @@ public class TaskChooserOptions : RecordBase, IRecordBase
 	/// Called after to saving the object's data to the data source. Subclasses wishing 
 	/// to perform post-processing after the save must override this method.
 	/// </summary>
-	/// <param name="pStore">A reference to the StorageKeyManager.StorePersister that is securing
+	/// <param name="pStore">A reference to the SaveContext that is securing
 	/// the objects data.</param>
-	public void PostSaveObjectData(StorageKeyManager.StorePersister pStore)
+	public void PostSaveObjectData(SaveContext pStore)
 	{
 	}
 
@@ -325,7 +325,7 @@ public class TaskChooserOptions : RecordBase, IRecordBase
 			case Dalriza.Record.PriorityRange.B: return this.mPriorityMultiplierB;
 			case Dalriza.Record.PriorityRange.C: return this.mPriorityMultiplierC;
 			case Dalriza.Record.PriorityRange.D: return this.mPriorityMultiplierD;
-			case Dalriza.Record.PriorityRange.NA: return this.mPriorityMultiplierNA;
+			case Dalriza.Record.PriorityRange.None: return this.mPriorityMultiplierNA;
 			// Priorities with no configured multiplier are left neutral at 1.0 instead of being
 			// dropped. Note that D defaults to 0, so a D-priority task scores 0 unless
 			// PriorityMultiplierD is set.

@@ -461,7 +461,7 @@ public class TaskContact : ScheduleRecordBase {
   public virtual bool IsExpanded {
     get {
       // With no stored value, IsExpanded reads as true.
-      return DataRecord.GetField( this[4], true );
+      return ScheduleRecordBase.ValueOrDefault( this[4], true );
     }
     set {
       this[4] = value;
@@ -474,7 +474,7 @@ public class TaskContact : ScheduleRecordBase {
   [FieldName("Name")]
   public virtual string Name {
     get {
-      return DataRecord.GetField(this[5], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty);
     }
     set {
       this[5] = value;
@@ -487,7 +487,7 @@ public class TaskContact : ScheduleRecordBase {
   [Column("Association")]
   public virtual string Association {
     get {
-      return DataRecord.GetField(this[6], string.Empty);
+      return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty);
     }
     set {
       this[6] = value;

@@ -22,7 +22,7 @@ public class TaskDependency : ScheduleRecordBase
 		O.ProjectENT.TaskDependencyENT.AddNewTaskDependency(this);
 		// A new record gets a fresh Guid only when registration left the key empty, so a key
 		// assigned during registration is never overwritten.
-		if (!DataRecord.HasValue(DependencyId))
+		if (!DataRecord.IsValidId(DependencyId))
 		{
 			DependencyId = Guid.NewGuid();
 		}
@@ -39,7 +39,7 @@ public class TaskDependency : ScheduleRecordBase
 			((DatabaseContext)DB).ProjectENT.TaskDependencyENT.AddNewTaskDependency(O, this);
 			// The copy keeps any key that registration gave it; a new Guid is drawn only when none
 			// was set, so the copy never ends up with an empty key.
-			if (!DataRecord.HasValue(DependencyId))
+			if (!DataRecord.IsValidId(DependencyId))
 			    DependencyId = Guid.NewGuid();
 		}
 		else throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
@@ -51,7 +51,7 @@ public class TaskDependency : ScheduleRecordBase
 	{
 		// Rows loaded through a view can carry a null key; one is generated here so every live
 		// record can be looked up by RecordId.
-		if (!DataRecord.HasValue(DependencyId))
+		if (!DataRecord.IsValidId(DependencyId))
 		{
 			DependencyId = Guid.NewGuid();
 		}
@@ -63,7 +63,7 @@ public class TaskDependency : ScheduleRecordBase
 	{
 		// Same rule as for a DataRowView: a row without a key gets a new Guid as soon as it is
 		// wrapped.
-		if (!DataRecord.HasValue(DependencyId))
+		if (!DataRecord.IsValidId(DependencyId))
 		{
 			DependencyId = Guid.NewGuid();
 		}
@@ -183,7 +183,7 @@ public class TaskDependency : ScheduleRecordBase
         set
         {
             // Storing an empty Guid writes DBNull instead, so the column never holds Guid.Empty.
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
                 
                 this[0] = value;
             else
@@ -209,7 +209,7 @@ public class TaskDependency : ScheduleRecordBase
         // set function for setting DependentTaskId
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
                 this[1] = value;
             else
                 this[1] = DBNull.Value;
@@ -234,7 +234,7 @@ public class TaskDependency : ScheduleRecordBase
         // set function for setting ProviderTaskId
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
                 this[2] = value;
             else
                 this[2] = DBNull.Value;
@@ -251,7 +251,7 @@ public class TaskDependency : ScheduleRecordBase
         get
         {
             // A null or unreadable type column falls back to the enum value 0.
-            return (TaskDependencyType)DataRecord.Interpret(this[3], 0);
+            return (TaskDependencyType)ScheduleRecordBase.ValueOrDefault(this[3], 0);
         }
         // set function for setting Type
         set 

@@ -74,12 +74,12 @@ public class TaskDependencyBrowser : DataViewRecordList {
 
     protected override void AdjustNewRecord(DataRecord record) {
         TaskDependency dependency = (TaskDependency) record;
-        // Each default is applied only when the DataRecord.a check on it passes. The value must be a
+        // Each default is applied only when the DataRecord.IsValidId check on it passes. The value must be a
         // Guid or the cast throws.
-        if (DataRecord.a(DefaultDependentTaskId)) {
+        if (DataRecord.IsValidId(DefaultDependentTaskId)) {
             dependency.DependentTaskId = (System.Guid) DefaultDependentTaskId; 
         }
-        if (DataRecord.a(DefaultProviderTaskId)) {
+        if (DataRecord.IsValidId(DefaultProviderTaskId)) {
             dependency.ProviderTaskId = (System.Guid) DefaultProviderTaskId; 
         }
         base.AdjustNewRecord(record);

@@ -31,7 +31,7 @@ public class TeamRole : ScheduleRecordBase
 
     // Every constructor ends this way so that a record never keeps an invalid RoleId; a new Guid
     // is assigned when the loaded or copied value does not pass IsValid.
-    if (!DataRecord.IsValid(RoleId))
+    if (!DataRecord.IsValidId(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -50,7 +50,7 @@ public class TeamRole : ScheduleRecordBase
 
     database.Tables().TeamRoles().CopyRecord(dataObject, this);
 
-    if (!DataRecord.IsValid(RoleId))
+    if (!DataRecord.IsValidId(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -61,7 +61,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public TeamRole(DataRowView drv, DataViewRecordList collection) : base(drv, collection)
   {
-    if (!DataRecord.IsValid(RoleId))
+    if (!DataRecord.IsValidId(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -72,7 +72,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public TeamRole(DataRow dr) : base(dr)
   {
-    if (!DataRecord.IsValid(RoleId))
+    if (!DataRecord.IsValidId(RoleId))
     {
       RoleId = Guid.NewGuid();
     }
@@ -184,7 +184,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public override bool HasPotentialParentInCollection()
   {
-    return DataRecord.IsValid(ParentRoleId);
+    return DataRecord.IsValidId(ParentRoleId);
   }
 
   /// <summary>
@@ -488,7 +488,7 @@ public class TeamRole : ScheduleRecordBase
     // columns follow the same rule.
     set
     {
-      if (DataRecord.IsValid(value))
+      if (DataRecord.IsValidId(value))
       {
         this[0] = value;
         return;
@@ -508,7 +508,7 @@ public class TeamRole : ScheduleRecordBase
     }
     set
     {
-      if (DataRecord.IsValid(value))
+      if (DataRecord.IsValidId(value))
       {
         this[1] = value;
         return;
@@ -543,11 +543,11 @@ public class TeamRole : ScheduleRecordBase
     get
     {
       int priority = Priority;
-      return DataRecord.FormatPriority(priority);
+      return ScheduleRecordBase.PriorityToText(priority);
     }
     set
     {
-      Priority = DataRecord.ParsePriority(value);
+      Priority = ScheduleRecordBase.PriorityFromText(value);
     }
   }
 
@@ -562,7 +562,7 @@ public class TeamRole : ScheduleRecordBase
     }
     set
     {
-      if (DataRecord.IsValid(value))
+      if (DataRecord.IsValidId(value))
       {
         this[3] = value;
         return;
@@ -576,7 +576,7 @@ public class TeamRole : ScheduleRecordBase
   public virtual bool IsExpanded
   {
     // A role with no stored value reads as expanded.
-    get { return DataRecord.ValueOrDefault(this[4], true); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[4], true); }
     set { this[4] = value; }
   }
 
@@ -584,7 +584,7 @@ public class TeamRole : ScheduleRecordBase
   public virtual TeamRoleType Type
   {
     // A missing type reads as the enum value 5.
-    get { return (TeamRoleType)DataRecord.ValueOrDefault(this[5], 5); }
+    get { return (TeamRoleType)ScheduleRecordBase.ValueOrDefault(this[5], 5); }
     set { this[5] = (int)value; }
   }
 
@@ -612,7 +612,7 @@ public class TeamRole : ScheduleRecordBase
   [SearchableField("Title", SearchableFieldType.Text)]
   public virtual string Title
   {
-    get { return DataRecord.ValueOrDefault(this[6], string.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty); }
     set { this[6] = value; }
   }
 
@@ -621,7 +621,7 @@ public class TeamRole : ScheduleRecordBase
   [SearchableField("Description", SearchableFieldType.Text)]
   public virtual string Description
   {
-    get { return DataRecord.ValueOrDefault(this[7], string.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[7], string.Empty); }
     set { this[7] = value; }
   }
 
@@ -630,7 +630,7 @@ public class TeamRole : ScheduleRecordBase
   [SearchableField("IdealCandidate", SearchableFieldType.Text)]
   public virtual string IdealCandidate
   {
-    get { return DataRecord.ValueOrDefault(this[8], string.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[8], string.Empty); }
     set { this[8] = value; }
   }
 
@@ -639,7 +639,7 @@ public class TeamRole : ScheduleRecordBase
   [SearchableField("Candidates", SearchableFieldType.Text)]
   public virtual string Candidates
   {
-    get { return DataRecord.ValueOrDefault(this[9], string.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty); }
     set { this[9] = value; }
   }
 
@@ -647,7 +647,7 @@ public class TeamRole : ScheduleRecordBase
   [Column("IsFilled")]
   public virtual bool IsFilled
   {
-    get { return DataRecord.ValueOrDefault(this[10], false); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[10], false); }
     set { this[10] = value; }
   }
 
@@ -656,7 +656,7 @@ public class TeamRole : ScheduleRecordBase
   [Column("PersonName")]
   public virtual string PersonName
   {
-    get { return DataRecord.ValueOrDefault(this[11], string.Empty); }
+    get { return ScheduleRecordBase.ValueOrDefault(this[11], string.Empty); }
     set { this[11] = value; }
   }
 
@@ -671,7 +671,7 @@ public class TeamRole : ScheduleRecordBase
     }
     set
     {
-      if (DataRecord.IsValid(value))
+      if (DataRecord.IsValidId(value))
       {
         this[12] = value;
         return;

@@ -381,7 +381,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return DataRecord.ToText(this[2], string.Empty);
+         return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
       }
 
       // No need to translate string for db
@@ -401,7 +401,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat string from db
       get
       {
-         return DataRecord.ToText(this[3], string.Empty);
+         return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
       }
 
       // No need to translate string for db
@@ -446,7 +446,7 @@ public class TimeChartArea : ScheduleRecordBase
       {
          // Check HasStartTime first, since this reads a missing start time as whatever ToDateTime
          // gives for DBNull.
-         return DataRecord.ToDateTime(this[4]);
+         return ScheduleRecordBase.ToDateTime(this[4]);
       }
    }
    /// <summary>
@@ -460,7 +460,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing duration reads as zero.
-         return DataRecord.ToTimeSpan(this[5], new TimeSpan(0L));
+         return ScheduleRecordBase.ValueOrDefault(this[5], new TimeSpan(0L));
       }
 
       // No need to translate TimeSpan for db
@@ -479,7 +479,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing weekday reads as 0, which is DayOfWeek.Sunday.
-         return (DayOfWeek)DataRecord.ToInt32(this[6], 0);
+         return (DayOfWeek)ScheduleRecordBase.ValueOrDefault(this[6], 0);
       }
       set
       {
@@ -614,7 +614,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing week offset reads as 0.
-         return DataRecord.ToInt32(this[9], 0);
+         return ScheduleRecordBase.ValueOrDefault(this[9], 0);
       }
 
       // No need to translate int for db

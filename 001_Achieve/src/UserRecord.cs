@@ -15,7 +15,7 @@ public class UserRecord : ScheduleRecordBase
 
 		// A new record only gets a fresh Guid when the table left the id undefined, so an id
 		// already present is kept.
-		if (!DataRecord.IsDefinedGuid(this.UserId))
+		if (!DataRecord.IsValidId(this.UserId))
 			this.UserId = System.Guid.NewGuid();
 	}
 
@@ -30,7 +30,7 @@ public class UserRecord : ScheduleRecordBase
 		{
 			((DatabaseContext)database).GetTables().GetUserTable().CopyInsert(sourceRecord, this);
 
-			if (!DataRecord.IsDefinedGuid(this.UserId))
+			if (!DataRecord.IsValidId(this.UserId))
 				this.UserId = System.Guid.NewGuid();
 		}
 		else
@@ -46,14 +46,14 @@ public class UserRecord : ScheduleRecordBase
 	public UserRecord(global::System.Data.DataRowView rowView, DataViewRecordList selector) 
 		: base(rowView, selector)
 	{
-		if (!DataRecord.IsDefinedGuid(this.UserId))
+		if (!DataRecord.IsValidId(this.UserId))
 			this.UserId = System.Guid.NewGuid();
 	}
 
 	public UserRecord(global::System.Data.DataRow dataRow) 
 		: base(dataRow)
 	{
-		if (!DataRecord.IsDefinedGuid(this.UserId))
+		if (!DataRecord.IsValidId(this.UserId))
 			this.UserId = System.Guid.NewGuid();
 	}
 
@@ -223,12 +223,12 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertToGuid(this[0]);
+			return ScheduleRecordBase.ToGuid(this[0]);
 		}
 		// An undefined Guid is stored as DBNull, so the column never holds an empty Guid value.
 		set
 		{
-			if (DataRecord.IsDefinedGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -241,7 +241,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertValue(this[1], false);
+			return ScheduleRecordBase.ValueOrDefault(this[1], false);
 		}
 		set
 		{
@@ -256,7 +256,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertValue(this[2], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{
@@ -271,7 +271,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertValue(this[3], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -286,7 +286,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertValue(this[4], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[4], string.Empty);
 		}
 		set
 		{
@@ -300,11 +300,11 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertToGuid(this[5]);
+			return ScheduleRecordBase.ToGuid(this[5]);
 		}
 		set
 		{
-			if (DataRecord.IsDefinedGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[5] = value;
 			else
 				this[5] = System.DBNull.Value;
@@ -317,11 +317,11 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertToGuid(this[6]);
+			return ScheduleRecordBase.ToGuid(this[6]);
 		}
 		set 
 		{
-			if (DataRecord.IsDefinedGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[6] = value;
 			else
 				this[6] = System.DBNull.Value;
@@ -356,11 +356,11 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertToGuid(this[8]);
+			return ScheduleRecordBase.ToGuid(this[8]);
 		}
 		set 
 		{
-			if (DataRecord.IsDefinedGuid(value))
+			if (DataRecord.IsValidId(value))
 				this[8] = value;
 			else
 				this[8] = System.DBNull.Value;
@@ -373,7 +373,7 @@ public class UserRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ConvertToGuid(this[9]);
+			return ScheduleRecordBase.ToGuid(this[9]);
 		}
 		// Only Guid.Empty is mapped to DBNull here, unlike the other Guid setters, which go
 		// through IsDefinedGuid.

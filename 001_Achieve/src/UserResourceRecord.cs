@@ -85,7 +85,7 @@ public class UserResourceRecord : UserRecord
 	/// </summary>
 	public string DetailSyncEnabled()
 	{
-		if (DataRecord.IsDefinedGuid(WorkResourceId))
+		if (DataRecord.IsValidId(WorkResourceId))
 			return WorkResource.ResourceName;
 		else
 			return TypedInformationForm();
@@ -113,7 +113,7 @@ public class UserResourceRecord : UserRecord
 	/// </summary>
 	public string GetPersonalResourceName()
 	{
-		if (DataRecord.IsDefinedGuid(PersonalResourceId))
+		if (DataRecord.IsValidId(PersonalResourceId))
 			return PersonalResource.ResourceName;
 		else
 			return CurrentRecord();

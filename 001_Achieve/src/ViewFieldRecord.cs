@@ -20,7 +20,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         db.Tables.RecordViewFieldsTable.InitializeRecord(this);
         // Each constructor ends by ensuring a key, so every instance carries a fresh Guid when the
         // source row had none.
-        if (!DataRecord.IsKeyAssigned(this.EntryId))
+        if (!DataRecord.IsValidId(this.EntryId))
         {
             this.EntryId = System.Guid.NewGuid();
         }
@@ -36,7 +36,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         if (db != null)
         {
             ((DatabaseContext)db).Tables.RecordViewFieldsTable.CopyRecord(record, this);
-            if (!DataRecord.IsKeyAssigned(this.EntryId))
+            if (!DataRecord.IsValidId(this.EntryId))
             {
                 this.EntryId = System.Guid.NewGuid();
             }
@@ -50,7 +50,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     public ViewFieldRecord(System.Data.DataRowView dataRowView, DataViewRecordList collection) : 
             base(dataRowView, collection)
     {
-        if (!DataRecord.IsKeyAssigned(this.EntryId))
+        if (!DataRecord.IsValidId(this.EntryId))
         {
             this.EntryId = System.Guid.NewGuid();
         }
@@ -61,7 +61,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     public ViewFieldRecord(System.Data.DataRow dataRow) : 
             base(dataRow)
     {
-        if (!DataRecord.IsKeyAssigned(this.EntryId))
+        if (!DataRecord.IsValidId(this.EntryId))
         {
             this.EntryId = System.Guid.NewGuid();
         }
@@ -205,13 +205,13 @@ public class ViewFieldRecord : ScheduleRecordBase
         {
             // Fields are read by column position, so the indexes 0 to 12 must match the table's
             // column order.
-            return DataRecord.GetIdentifier(this[0]);
+            return ScheduleRecordBase.ToGuid(this[0]);
         }
         set
         {
             // An unassigned key is stored as DBNull rather than an empty Guid, keeping the column
             // null in the database.
-            if (DataRecord.IsKeyAssigned(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -228,11 +228,11 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetIdentifier(this[1]);
+            return ScheduleRecordBase.ToGuid(this[1]);
         }
         set
         {
-            if (DataRecord.IsKeyAssigned(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[1] = value;
             }
@@ -249,7 +249,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetIdentifier(this[2]);
+            return ScheduleRecordBase.ToGuid(this[2]);
         }
         set
         {
@@ -275,7 +275,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         {
             // A missing value reads as visible; AllowRowFiltering uses the same default, while the
             // multiline flags default to false.
-            return DataRecord.GetBoolean(this[3], true);
+            return ScheduleRecordBase.ValueOrDefault(this[3], true);
         }
         set
         {
@@ -291,7 +291,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         {
             // Null widths and positions read as 0, so 0 cannot tell an unset value from a stored
             // zero.
-            return DataRecord.GetInteger(this[4], 0);
+            return ScheduleRecordBase.ValueOrDefault(this[4], 0);
         }
         set
         {
@@ -306,7 +306,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[5], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty);
         }
         set
         {
@@ -321,7 +321,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetString(this[6], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty);
         }
         set
         {
@@ -335,7 +335,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDouble(this[7], 0d);
+            return ScheduleRecordBase.ValueOrDefault(this[7], 0d);
         }
         set
         {
@@ -349,7 +349,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDouble(this[8], 0d);
+            return ScheduleRecordBase.ValueOrDefault(this[8], 0d);
         }
         set
         {
@@ -363,7 +363,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetDouble(this[9], 0d);
+            return ScheduleRecordBase.ValueOrDefault(this[9], 0d);
         }
         set
         {
@@ -377,7 +377,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBoolean(this[10], true);
+            return ScheduleRecordBase.ValueOrDefault(this[10], true);
         }
         set
         {
@@ -391,7 +391,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBoolean(this[11], false);
+            return ScheduleRecordBase.ValueOrDefault(this[11], false);
         }
         set
         {
@@ -405,7 +405,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.GetBoolean(this[12], false);
+            return ScheduleRecordBase.ValueOrDefault(this[12], false);
         }
         set
         {

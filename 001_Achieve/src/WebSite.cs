@@ -14,7 +14,7 @@ public class WebSite : ScheduleRecordBase
 		: base()
 	{
 		database.GetTables().GetWebSiteTable().InsertRecord(this);
-		if (!DataRecord.IsAssigned(this.WebId))
+		if (!DataRecord.IsValidId(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
 		}
@@ -29,7 +29,7 @@ public class WebSite : ScheduleRecordBase
 		if (database != null)
 		{
 			database.GetTables().GetWebSiteTable().InsertRecord(original, this);
-			if (!DataRecord.IsAssigned(this.WebId))
+			if (!DataRecord.IsValidId(this.WebId))
 			{
 				this.WebId = Guid.NewGuid();
 			}
@@ -43,7 +43,7 @@ public class WebSite : ScheduleRecordBase
 	public WebSite(DataRowView dataRowView, DataViewRecordList collection) 
 		: base (dataRowView, collection)
 	{
-		if (!DataRecord.IsAssigned(this.WebId))
+		if (!DataRecord.IsValidId(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
 		}
@@ -52,7 +52,7 @@ public class WebSite : ScheduleRecordBase
 		:
 		base(dataRow)
 	{
-		if (!DataRecord.IsAssigned(this.WebId))
+		if (!DataRecord.IsValidId(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
 		}
@@ -170,7 +170,7 @@ public class WebSite : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsAssigned(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -187,7 +187,7 @@ public class WebSite : ScheduleRecordBase
 		}
 		set
 		{
-			if (DataRecord.IsAssigned(value))
+			if (DataRecord.IsValidId(value))
 				this[1] = value;
 			else
 				this[1] = System.DBNull.Value;
@@ -198,7 +198,7 @@ public class WebSite : ScheduleRecordBase
 	[FieldName("Name")]
 	public virtual System.String Name
 	{
-		get{return DataRecord.ToStringOrDefault(this[2], System.String.Empty);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[2], System.String.Empty);}
 		set{this[2] = value;}
 	}
 	[Column("Address")]
@@ -206,7 +206,7 @@ public class WebSite : ScheduleRecordBase
 	[FieldName("Address")]
 	public virtual System.String Address
 	{
-		get{return DataRecord.ToStringOrDefault(this[3], System.String.Empty);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[3], System.String.Empty);}
 		set{this[3] = value;}
 	}
 	[Column("Notes")]
@@ -214,7 +214,7 @@ public class WebSite : ScheduleRecordBase
 	[FieldName("Notes")]
 	public virtual System.String Notes
 	{
-		get{return DataRecord.ToStringOrDefault(this[4], System.String.Empty);}
+		get{return ScheduleRecordBase.ValueOrDefault(this[4], System.String.Empty);}
 		set{this[4] = value;}
 	}
 

@@ -208,7 +208,7 @@ public class ContactRecord : ScheduleRecordBase
         }
         get
         {
-            return DataRecord.GuidValue(this[0], Guid.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[0], Guid.Empty);
         }
     }
     /// <summary>
@@ -227,7 +227,7 @@ public class ContactRecord : ScheduleRecordBase
         }
         get
         {
-            return DataRecord.GuidValue(this[1], Guid.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[1], Guid.Empty);
         }
     }
     [FieldName("Name")]
@@ -237,7 +237,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.StringValue(this[2], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
         }
         set
         {
@@ -265,7 +265,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.DateValue(this[3]);
+            return ScheduleRecordBase.ToDateTime(this[3]);
         }
     }
     [Column("Remind")]
@@ -274,7 +274,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.BooleanValue(this[4], false);
+            return ScheduleRecordBase.ValueOrDefault(this[4], false);
         }
         set
         {
@@ -287,7 +287,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.IntegerValue(this[5], 0);
+            return ScheduleRecordBase.ValueOrDefault(this[5], 0);
         }
         set
         {
@@ -300,7 +300,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.BooleanValue(this[6], false);
+            return ScheduleRecordBase.ValueOrDefault(this[6], false);
         }
         set
         {
@@ -313,7 +313,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.IntegerValue(this[7], 0);
+            return ScheduleRecordBase.ValueOrDefault(this[7], 0);
         }
         set
         {
@@ -326,7 +326,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.BooleanValue(this[8], false);
+            return ScheduleRecordBase.ValueOrDefault(this[8], false);
         }
         set
         {
@@ -340,7 +340,7 @@ public class ContactRecord : ScheduleRecordBase
     {
         get
         {
-            return DataRecord.StringValue(this[9], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[9], string.Empty);
         }
         set
         {

@@ -22,7 +22,7 @@ public class Objective : ScheduleRecordBase
 		
 		// Registration in the objective table happens first, so a record that already carries an
 		// id keeps it; a fresh GUID is only assigned when the id is still empty.
-		if (!DataRecord.HasValue(ObjectiveId))
+		if (!DataRecord.IsValidId(ObjectiveId))
 		{
 			ObjectiveId = Guid.NewGuid();
 		}
@@ -44,7 +44,7 @@ public class Objective : ScheduleRecordBase
 			((DatabaseContext) database).GetTables().GetObjectiveTable().AddRecord(objective, this);
 			// The table may fill this record from the source objective, so a new id is only
 			// generated if none came across.
-			if (!DataRecord.HasValue(ObjectiveId))
+			if (!DataRecord.IsValidId(ObjectiveId))
 			{
 				ObjectiveId = Guid.NewGuid();
 			}
@@ -65,7 +65,7 @@ public class Objective : ScheduleRecordBase
 	{
 		// Records built from an existing row keep the id stored in that row; only rows without an
 		// id get a new GUID.
-		if (!DataRecord.HasValue(ObjectiveId))
+		if (!DataRecord.IsValidId(ObjectiveId))
 		{
 			ObjectiveId = Guid.NewGuid();
 		}
@@ -79,7 +79,7 @@ public class Objective : ScheduleRecordBase
 	/// <param name="dataRow">data row from which the data will be populated</param>
 	public Objective(DataRow dataRow) : base(dataRow)
 	{
-		if (!DataRecord.HasValue(ObjectiveId))
+		if (!DataRecord.IsValidId(ObjectiveId))
 		{
 			ObjectiveId = Guid.NewGuid();
 		}
@@ -322,7 +322,7 @@ public class Objective : ScheduleRecordBase
 	/// <returns>true if a parent objective id is set</returns>
 	public override bool HasPotentialParentInCollection()
 	{
-		return DataRecord.HasValue(ParentObjectiveId);
+		return DataRecord.IsValidId(ParentObjectiveId);
 	}
 
 
@@ -689,7 +689,7 @@ public class Objective : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -715,7 +715,7 @@ public class Objective : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[1] = value;
             }
@@ -755,7 +755,7 @@ public class Objective : ScheduleRecordBase
 	{
 		get 
 		{
-			return DataRecord.ReadValue(this[2], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{
@@ -774,7 +774,7 @@ public class Objective : ScheduleRecordBase
 	{
 		get 
         {
-            return DataRecord.ReadValue(this[3], string.Empty);
+            return ScheduleRecordBase.ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -820,11 +820,11 @@ public class Objective : ScheduleRecordBase
 		get
 		{
 			int priority = Priority;
-			return DataRecord.PriorityToText(priority);
+			return ScheduleRecordBase.PriorityToText(priority);
 		}
 		set
 		{
-			Priority = DataRecord.TextToPriority(value);
+			Priority = ScheduleRecordBase.PriorityFromText(value);
 		}
 	}
     
@@ -839,7 +839,7 @@ public class Objective : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ReadValue(this[5], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[5], string.Empty);
 		}
 		set
 		{
@@ -858,7 +858,7 @@ public class Objective : ScheduleRecordBase
 	{
 		get
 		{
-			return DataRecord.ReadValue(this[6], string.Empty);
+			return ScheduleRecordBase.ValueOrDefault(this[6], string.Empty);
 		}
 		set
 		{
@@ -881,7 +881,7 @@ public class Objective : ScheduleRecordBase
         }
         set
         {
-            if (DataRecord.HasValue(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[7] = value;
             }
@@ -903,7 +903,7 @@ public class Objective : ScheduleRecordBase
 		get
 		{
 			// An objective with no stored expansion state is shown expanded.
-			return DataRecord.ReadValue(this[8], true);
+			return ScheduleRecordBase.ValueOrDefault(this[8], true);
 		}
 		set
 		{

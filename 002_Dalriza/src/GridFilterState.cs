@@ -332,29 +332,6 @@ public class GridFilterState {
     #endregion
 }
 
-[AttributeUsage(AttributeTargets.Property)]
-public class SearchableFieldAttribute : System.Attribute {
-    private string memberName;
-    private Dalriza.Record.SearchableFieldType fieldType;
-
-    public SearchableFieldAttribute(string newMemberName, Dalriza.Record.SearchableFieldType type) {
-        memberName = newMemberName;
-        fieldType = type;
-    }
-
-    public string MemberName {
-        get {
-            return memberName;
-        }
-    }
-
-    public Dalriza.Record.SearchableFieldType FieldType {
-        get {
-            return fieldType;
-        }
-    }
-}
-
 /// <summary>
 /// Orders cells by their displayed text with culture-sensitive string comparison. If either
 /// argument is not a cell, the result is -1 whichever way round they are, so that ordering is not

@@ -9,19 +9,19 @@ using lib = Dalriza.Record;
 namespace Dalriza.Achieve.Model
 {
 	[Serializable]
-	[PersistentClass("{16B348BA-BF4F-4a4e-825C-3BED79BE4422}", 1, StoreStructureLayout.Text)]
+	[PersistentClass("{16B348BA-BF4F-4a4e-825C-3BED79BE4422}", 1, StoreStructureLayout.Fixed)]
 	public class AutomatedBackupSettings 
 	{
-		[SortableAvailability("BackupPath", SortableAvailability.AttacherSemantic.Text)]
+		[PersistedField("BackupPath", 0)]
 		private string mBackupPath;
 			
-		[SortableAvailability("Enabled", SortableAvailability.AttacherSemantic.Text)]
+		[PersistedField("Enabled", 0)]
 		private bool mEnabled = true;
 			
-		[SortableAvailability("BackupFileCountWarning", SortableAvailability.AttacherSemantic.Text)]
+		[PersistedField("BackupFileCountWarning", 0)]
 		private int mBackupFileCountWarning = 25;
 			
-		[SortableAvailability("DailyBackupRotation", SortableAvailability.AttacherSemantic.Text)]
+		[PersistedField("DailyBackupRotation", 0)]
 		private int mDailyBackupRotation = 10;
 		
         public AutomatedBackupSettings()
