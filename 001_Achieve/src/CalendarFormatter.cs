@@ -17,9 +17,9 @@ internal class CalendarFormatter
 	public static DateTime ParseICalStart(String text)
 	{
 		StringBuilder sb = new StringBuilder();
-		// Wraps the bare DTSTART value in a minimal VEVENT so the DDay.iCal event serializer can
-		// parse it.
-		sb.Append("BEGIN:VEVENT\nDTSTART:");
+		// Wraps the recurrence text (its DTSTART, DTEND and RRULE lines) in a minimal VEVENT so the
+		// DDay.iCal event serializer can parse it.
+		sb.Append("BEGIN:VEVENT\n");
 		sb.Append(text);
 		sb.Append("\nEND:VEVENT");
 
@@ -39,7 +39,7 @@ internal class CalendarFormatter
 	public static When ParseICalWhen(String text)
 	{
 		StringBuilder sb = new StringBuilder();
-		sb.Append("BEGIN:VEVENT\nDTSTART:");
+		sb.Append("BEGIN:VEVENT\n");
 		sb.Append(text);
 		sb.Append("\nEND:VEVENT");
 
@@ -48,8 +48,8 @@ internal class CalendarFormatter
 		Event evt = es.Deserialize(sr) as Event;
 		if (evt != null)
 		{
-			// End and all-day come from the same one-line VEVENT, so they are whatever DDay.iCal
-			// derives when only DTSTART is given.
+			// End and all-day come from the DTEND (or DURATION) of the text; without either, they
+			// are whatever DDay.iCal derives from DTSTART alone.
 			return new When(evt.Start.Value, evt.End.Value, evt.IsAllDay);
 		}
 
@@ -87,7 +87,7 @@ internal class CalendarFormatter
 				return 2;
 			case RecurrenceWeek.Third:
 				return 3;
-			case RecurrenceWeek.Forth:
+			case RecurrenceWeek.Fourth:
 				return 4;
 			case RecurrenceWeek.Last:
 				return -1;
@@ -108,7 +108,7 @@ internal class CalendarFormatter
 				return FrequencyOccurrence.Second;
 			case RecurrenceWeek.Third:
 				return FrequencyOccurrence.Third;
-			case RecurrenceWeek.Forth:
+			case RecurrenceWeek.Fourth:
 				return FrequencyOccurrence.Fourth;
 			case RecurrenceWeek.Last:
 				return FrequencyOccurrence.Last;
@@ -201,7 +201,7 @@ internal class CalendarFormatter
 	{
 		// Hours and minutes are written as absolute values, for example 5 hours 30 minutes becomes
 		// 0530.
-		builder.AppendFormat("{0}{1:00}{2:00}", offset.Ticks >= 0 ? "" : "", Math.Abs(offset.Hours), Math.Abs(offset.Minutes));
+		builder.AppendFormat("{0}{1:00}{2:00}", offset.Ticks >= 0 ? "+" : "-", Math.Abs(offset.Hours), Math.Abs(offset.Minutes));
 	}
 
 	protected static String ToDayAbbreviation(DayOfWeek day)
@@ -225,5 +225,155 @@ internal class CalendarFormatter
 			default:
 				return "MO";
 		}
+	}
+
+	/// <summary>
+	/// The recurrence text of a series: its first start and end, and the rule (frequency,
+	/// interval, weekdays of a weekly rule, and the end by date or count).
+	/// </summary>
+	public static String FormatRecurrence(DateTime start, DateTime end, Boolean allDay, RecurrenceOccurrence recurrence)
+	{
+		StringBuilder builder = new StringBuilder();
+		if (allDay)
+		{
+			builder.Append("DTSTART;VALUE=DATE:");
+			AppendDate(builder, start);
+			builder.Append("\r\nDTEND;VALUE=DATE:");
+			AppendDate(builder, end.Date.AddDays(1));
+		}
+		else
+		{
+			builder.Append("DTSTART:");
+			AppendDateTime(builder, start);
+			builder.Append("\r\nDTEND:");
+			AppendDateTime(builder, end);
+		}
+		builder.Append("\r\nRRULE:FREQ=");
+		switch (recurrence.RecurrencePattern)
+		{
+			case RecurrencePattern.Daily:
+			case RecurrencePattern.RegenerateDaily:
+				builder.Append("DAILY");
+				break;
+			case RecurrencePattern.DailyOnWeekdays:
+				builder.Append("WEEKLY;BYDAY=MO,TU,WE,TH,FR");
+				break;
+			case RecurrencePattern.DailyOnWeekends:
+				builder.Append("WEEKLY;BYDAY=SA,SU");
+				break;
+			case RecurrencePattern.Weekly:
+			case RecurrencePattern.RegenerateWeekly:
+				builder.Append("WEEKLY");
+				AppendWeekdays(builder, recurrence.Data1);
+				break;
+			case RecurrencePattern.MonthlyDate:
+			case RecurrencePattern.MonthlyFloating:
+			case RecurrencePattern.RegenerateMonthly:
+				builder.Append("MONTHLY");
+				break;
+			default:
+				builder.Append("YEARLY");
+				break;
+		}
+		if (recurrence.Period > 1)
+		{
+			builder.AppendFormat(";INTERVAL={0}", recurrence.Period);
+		}
+		if (recurrence.RangeType == RecurrenceRange.AfterDate && IsYearAfterMinimum(recurrence.RangeEnd))
+		{
+			builder.Append(";UNTIL=");
+			AppendDate(builder, recurrence.RangeEnd);
+		}
+		else if (recurrence.RangeType == RecurrenceRange.AfterOccurrences && recurrence.RangePeriod > 0)
+		{
+			builder.AppendFormat(";COUNT={0}", recurrence.RangePeriod);
+		}
+		builder.Append("\r\n");
+		return builder.ToString();
+	}
+
+	/// <summary>
+	/// Reads the RRULE line of recurrence text into the recurrence: frequency, interval, weekdays
+	/// and the end of the series.
+	/// </summary>
+	public static void ApplyRecurrenceRule(String text, RecurrenceOccurrence recurrence)
+	{
+		recurrence["RangeStart"] = ParseICalStart(text).Date;
+		recurrence.RecurrencePattern = RecurrencePattern.Daily;
+		recurrence.Period = 1;
+		recurrence.RangeType = RecurrenceRange.NoEnd;
+		foreach (String line in text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (!line.StartsWith("RRULE:", StringComparison.OrdinalIgnoreCase))
+			{
+				continue;
+			}
+			foreach (String part in line.Substring(6).Split(';'))
+			{
+				String[] pair = part.Split('=');
+				if (pair.Length != 2)
+				{
+					continue;
+				}
+				String value = pair[1].Trim().ToUpperInvariant();
+				switch (pair[0].Trim().ToUpperInvariant())
+				{
+					case "FREQ":
+						recurrence.RecurrencePattern = value == "WEEKLY" ? RecurrencePattern.Weekly : value == "MONTHLY" ? RecurrencePattern.MonthlyDate : value == "YEARLY" ? RecurrencePattern.YearlyDate : RecurrencePattern.Daily;
+						break;
+					case "INTERVAL":
+						recurrence.Period = Int32.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+						break;
+					case "BYDAY":
+						recurrence.Data1 = ParseWeekdays(value);
+						break;
+					case "COUNT":
+						recurrence.RangeType = RecurrenceRange.AfterOccurrences;
+						recurrence.RangePeriod = Int32.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+						break;
+					case "UNTIL":
+						recurrence.RangeType = RecurrenceRange.AfterDate;
+						recurrence["RangeEnd"] = ParseICalStart("DTSTART:" + value).Date;
+						break;
+				}
+			}
+		}
+	}
+
+	protected static void AppendWeekdays(StringBuilder builder, Int32 weekdays)
+	{
+		String separator = ";BYDAY=";
+		for (Int32 day = 0; day < 7; day++)
+		{
+			// The bitmap keeps Sunday in its lowest bit, in the order of DayOfWeek.
+			if ((weekdays & (1 << day)) != 0)
+			{
+				builder.Append(separator);
+				builder.Append(ToDayAbbreviation((DayOfWeek)day));
+				separator = ",";
+			}
+		}
+	}
+
+	protected static Int32 ParseWeekdays(String value)
+	{
+		Int32 weekdays = 0;
+		foreach (String item in value.Split(','))
+		{
+			String day = item.Trim();
+			if (day.Length < 2)
+			{
+				continue;
+			}
+			day = day.Substring(day.Length - 2);
+			for (Int32 i = 0; i < 7; i++)
+			{
+				if (ToDayAbbreviation((DayOfWeek)i) == day)
+				{
+					weekdays |= 1 << i;
+				}
+			}
+		}
+		return weekdays;
 	}
 }

@@ -76,7 +76,7 @@ public partial class ContactItem : IDisposable
         // keep the previous values for the checks below.
         syncRecord.LastExternalItemModificationDate=modifiedTime;
 
-        if(syncRecord.IsImport)
+        if(syncRecord.IsImport())
         {
             if(record!=null)
             {

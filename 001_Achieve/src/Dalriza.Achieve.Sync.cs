@@ -15,7 +15,7 @@ using Dalriza.Achieve.Sync;
 			Initialize();
 		}
 
-		public SyncRecord( System.Data.DataRowView view , LimitedRiskRecord parent ) : base ( view , parent )
+		public SyncRecord( System.Data.DataRowView view , DataViewRecordList parent ) : base ( view , parent )
 		{
 			Initialize();
 		}

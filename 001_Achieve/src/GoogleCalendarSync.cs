@@ -1064,10 +1064,10 @@ internal partial class GoogleCalendarSync
 								}
 							}
 						}
-						else if (record.IsStale && appointment == null)
+						else if (record.IsStale() && appointment == null)
 						{
 							LogInfo(StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᓎᓡᓙᓒᓛᓎᓍᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉ") + record.ExternalItemId);
-							((Record2)record).DetailSyncEnabled = false;
+							record.SkipSynchronization = true;
 						}
 					}
 				}
@@ -1138,14 +1138,14 @@ internal partial class GoogleCalendarSync
 			// have detail sync turned off.
 			foreach (SyncRecord record in records)
 			{
-				if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent && record.ReadyForSyncCleanup && !record.SkipSynchronization && record.IsStale)
+				if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent && record.ReadyForSyncCleanup && !record.SkipSynchronization && record.IsStale())
 				{
 					LogInfo(StringDecoder.Decode("ᒰᒬᒪᒵᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉᓛᓎᓊᓍᓢᒉᓏᓘᓛᒉᓗᓘᓗᒖᓍᓎᓕᓎᓝᓒᓘᓗᒉᓌᓕᓎᓊᓗᓞᓙᒉ") + record.ExternalItemId);
 					Appointment3 appointment = ((DatabaseContext)document.Database).Data.Appointments.Find(record.InternalItemId);
 					if (appointment == null)
 					{
 						LogInfo(StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᓎᓡᓙᓒᓛᓎᓍᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉ") + record.ExternalItemId);
-						((Record2)record).DetailSyncEnabled = false;
+						record.SkipSynchronization = true;
 					}
 				}
 			}

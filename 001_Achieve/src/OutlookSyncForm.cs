@@ -10,7 +10,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
         this.reminderCheckBox.Checked = outlookPreferences.ReminderToStartOutlook;
 
-        outlookPreferences.Logger.a(executor.a());
+        outlookPreferences.Logger.SetDocument(executor);
 
         // In auto-sync mode every control except Stop is disabled, so the user can only stop the
         // run; the primary sync mode is forced.
@@ -86,13 +86,13 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
         try
         {
-            using (SyncSession session = this.syncEngine.ljk())
+            using (SyncSession session = this.syncEngine.GetTaskFolder())
             {
                 // The session may be null, and so may its folder; either case falls through to the
                 // empty-string result.
-                if (session != null && (object)session.a() != null)
+                if (session != null && (object)session.MAPIFolder != null)
                 {
-                    return session.a().FullFolderPath;
+                    return session.MAPIFolder.FolderPath;
                 }
             }
         }
@@ -111,7 +111,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
             return false;
         }
 
-        return this.syncEngine.ljq(path);
+        return this.syncEngine.IsTaskFolder(path);
     }
 
     protected override void OnLoad(System.EventArgs e)
@@ -165,7 +165,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
     {
         this.statusTextBox.Text = statusMessage;
 
-        this.preferences.Logger.b(StringDecoder.Decode("ᒼᓝᓊᓝᓞᓜᒣᒉ") + statusMessage);
+        this.preferences.Logger.Info(StringDecoder.Decode("ᒼᓝᓊᓝᓞᓜᒣᒉ") + statusMessage);
 
         System.Windows.Forms.Application.DoEvents();
     }
@@ -185,7 +185,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
         }
         catch (System.Exception exception)
         {
-            this.preferences.Logger.a(StringDecoder.Decode("ᒹᓛᓘᓌᓎᓜᓜᒉᓒᓖᓙᓘᓛᓝᒉᓎᓖᓊᓒᓕᓜ"), exception);
+            this.preferences.Logger.LogException(StringDecoder.Decode("ᒹᓛᓘᓌᓎᓜᓜᒉᓒᓖᓙᓘᓛᓝᒉᓎᓖᓊᓒᓕᓜ"), exception);
         }
 
         return true;
@@ -492,7 +492,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
     {
         if (this.preferences != null && this.preferences.Logger != null)
         {
-            string text = this.preferences.Logger.a();
+            string text = this.preferences.Logger.LogFilePath;
 
             if (text != null && System.IO.File.Exists(text))
             {

@@ -34,14 +34,14 @@ public partial class SyncSettings : Form {
         if (model != null) {
             // The logger is given its source before the profile loads, so the log link works even
             // when no help is shown.
-            logger.a(model.a());
+            logger.SetDocument(model);
             LoadFromProfile();
 
             // Show the help page on first use
-            if (!model.a().a().EnableDeltaSync) {
+            if (!model.Settings.Sync.EnableDeltaSync) {
                 // The flag is set before ShowHelp, so later dialogs built on the same settings
                 // skip the help.
-                model.a().a().EnableDeltaSync = true;
+                model.Settings.Sync.EnableDeltaSync = true;
                 ShowHelp();
             }
         }
@@ -63,21 +63,21 @@ public partial class SyncSettings : Form {
     /// </summary>
     protected void LoadFromProfile() {
         if (document != null) {
-            tbCalendarDescription.Text = document.a().a().ClientId;
-            tbCalendarName.Text = document.a().a().RedirectUri;
-            chkSyncPriority.Checked = document.a().a().EnableSso;
-            chkSyncStatus.Checked = document.a().a().EnableOAuth;
-            chkSyncResources.Checked = document.a().a().EnableConflictChecks;
-            chkSyncResourcesColor.Checked = document.a().a().EnableMerge;
-            chkSyncAttendees.Checked = document.a().a().EnableAutoResolve;
-            chkSyncResourceTypes.Checked = document.a().a().EnableConflictNotify;
-            chkSyncTaskList.Checked = document.a().a().EnableVerbose;
+            tbCalendarDescription.Text = document.Settings.Sync.ClientId;
+            tbCalendarName.Text = document.Settings.Sync.RedirectUri;
+            chkSyncPriority.Checked = document.Settings.Sync.EnableSso;
+            chkSyncStatus.Checked = document.Settings.Sync.EnableOAuth;
+            chkSyncResources.Checked = document.Settings.Sync.EnableConflictChecks;
+            chkSyncResourcesColor.Checked = document.Settings.Sync.EnableMerge;
+            chkSyncAttendees.Checked = document.Settings.Sync.EnableAutoResolve;
+            chkSyncResourceTypes.Checked = document.Settings.Sync.EnableConflictNotify;
+            chkSyncTaskList.Checked = document.Settings.Sync.EnableVerbose;
             // When task list sync is off, the stored secret is blanked. Otherwise it is cached in
             // the static password so SaveToProfile can write it back.
             if (!chkSyncTaskList.Checked) {
-                document.a().a().ClientSecret = string.Empty;
+                document.Settings.Sync.ClientSecret = string.Empty;
             } else {
-                password = document.a().a().ClientSecret;
+                password = document.Settings.Sync.ClientSecret;
             }
             // All three are cleared first, so a policy value not listed below leaves no button
             // checked. ConflictMode then falls back to UseLatestData, and SaveToProfile keeps the
@@ -85,7 +85,7 @@ public partial class SyncSettings : Form {
             rbSyncConflictResolutionAchieve.Checked = false;
             rbSyncConflictResolutionLatest.Checked = false;
             rbSyncConflictResolutionGoogle.Checked = false;
-            switch (document.a().a().ConflictPolicy) {
+            switch (document.Settings.Sync.ConflictPolicy) {
                 case AppSettings.SyncSettings.ConflictResolution.UseAchievePlannerData:
                     rbSyncConflictResolutionAchieve.Checked = true;
                     break;
@@ -104,47 +104,47 @@ public partial class SyncSettings : Form {
     /// </summary>
     protected void SaveToProfile() {
         if (document != null) {
-            document.a().a().ClientId = tbCalendarDescription.Text;
+            document.Settings.Sync.ClientId = tbCalendarDescription.Text;
 
             if (chkSyncTaskList.Checked) {
-                document.a().a().EnableVerbose = true;
+                document.Settings.Sync.EnableVerbose = true;
                 // The cached password is stored only when h() is true. Otherwise the secret is
                 // blanked.
                 if (document.h()) {
-                    document.a().a().ClientSecret = password;
+                    document.Settings.Sync.ClientSecret = password;
                 } else {
                     // EnableSyncAll marks the notice as already shown, so it appears at most once
                     // for these settings.
-                    if (!document.a().a().EnableSyncAll) {
-                        document.a().a().EnableSyncAll = true;
+                    if (!document.Settings.Sync.EnableSyncAll) {
+                        document.Settings.Sync.EnableSyncAll = true;
                         DialogHelper.a("Tasksync will only synchronize tasks with due dates within the displayed gantt chart\n" +
                             "date range.  You can reset the gantt chart start date (Start) and the number of weeks (Wks.)\n" +
                             "displayed in the 'Date Range' panel in the zalderex Planner screen to control which Achieve Planner tasks\n" +
                             "are synchronized. Next time, you login to Achieve Planner please select the Task Group\n" +
                             "you would like to synchronize with the Google Calendar.", "Google Calendar Synchronization");
                     }
-                    document.a().a().ClientSecret = string.Empty;
+                    document.Settings.Sync.ClientSecret = string.Empty;
                 }
             } else {
-                document.a().a().EnableVerbose = false;
-                document.a().a().ClientSecret = string.Empty;
+                document.Settings.Sync.EnableVerbose = false;
+                document.Settings.Sync.ClientSecret = string.Empty;
             }
 
-            document.a().a().RedirectUri = tbCalendarName.Text;
-            document.a().a().EnableSso = chkSyncPriority.Checked;
-            document.a().a().EnableOAuth = chkSyncStatus.Checked;
-            document.a().a().EnableMerge = chkSyncResourcesColor.Checked;
-            document.a().a().EnableConflictChecks = chkSyncResources.Checked;
-            document.a().a().EnableAutoResolve = chkSyncAttendees.Checked;
-            document.a().a().EnableConflictNotify = chkSyncResourceTypes.Checked;
+            document.Settings.Sync.RedirectUri = tbCalendarName.Text;
+            document.Settings.Sync.EnableSso = chkSyncPriority.Checked;
+            document.Settings.Sync.EnableOAuth = chkSyncStatus.Checked;
+            document.Settings.Sync.EnableMerge = chkSyncResourcesColor.Checked;
+            document.Settings.Sync.EnableConflictChecks = chkSyncResources.Checked;
+            document.Settings.Sync.EnableAutoResolve = chkSyncAttendees.Checked;
+            document.Settings.Sync.EnableConflictNotify = chkSyncResourceTypes.Checked;
             
             // If no button is checked, ConflictPolicy keeps its previous value.
             if (rbSyncConflictResolutionAchieve.Checked) {
-                document.a().a().ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseAchievePlannerData;
+                document.Settings.Sync.ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseAchievePlannerData;
             } else if (rbSyncConflictResolutionLatest.Checked) {
-                document.a().a().ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseLatestData;
+                document.Settings.Sync.ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseLatestData;
             } else if (rbSyncConflictResolutionGoogle.Checked) {
-                document.a().a().ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseGoogleData;
+                document.Settings.Sync.ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseGoogleData;
             }
         }
     }
@@ -236,7 +236,7 @@ public partial class SyncSettings : Form {
     /// <param name="e">The <see cref="System.Windows.Forms.LinkLabelLinkClickedEventArgs"/> instance containing the event data.</param>
     private void OnLogLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
         if (logger != null) {
-            string s = logger.a();
+            string s = logger.LogFilePath;
             if (s != null) {
                 // Any failure to start the file's associated program is ignored, and nothing opens
                 // if the logger has no path or the file is missing.
