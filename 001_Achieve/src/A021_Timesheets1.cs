@@ -7,7 +7,7 @@ using Infragistics.Win.Misc;
 
 public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTarget
 {
-    private static FormattedLinkHost commandHandlers;
+    private static AttributeCommandRouter commandHandlers;
 
     protected ProjectCalendarView _calnProjects;
     protected GivenSelectableTimesheetGridDataManager _gsttimsTimesheetGridDataManager;
@@ -17,7 +17,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     /// </summary>
     static TimeChartPlannerView()
     {
-        commandHandlers = new FormattedLinkHost(typeof(TimeChartPlannerView), null, null);
+        commandHandlers = new AttributeCommandRouter(typeof(TimeChartPlannerView), null, null);
     }
 
     public virtual bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
@@ -174,7 +174,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
 
     #region Variable declaration
 
-    private static FormattedLinkHost commandHandlers;
+    private static AttributeCommandRouter commandHandlers;
 
     private Container components = null;  //'Required by the Windows Form Designer 
 
@@ -199,7 +199,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
 
     static TimeChartPlannerEditor()
     {
-        commandHandlers = new FormattedLinkHost(typeof(TimeChartPlannerEditor), null, null);
+        commandHandlers = new AttributeCommandRouter(typeof(TimeChartPlannerEditor), null, null);
     }
 
     /// <summary>

@@ -62,18 +62,18 @@ class ResultAreaAssigner
 
 			// When the dialog is cancelled or neither choice is made, the defaults set above are
 			// kept.
-			if(DialogHelper.a(frmResultAreaRemove, null) == DialogResult.OK)
+			if(AppInfo.ShowDialog(frmResultAreaRemove, null) == DialogResult.OK)
 			{
 				if(frmResultAreaRemove.i())
 				{
-					objNewProject = ((DatabaseContext)this.objProfile.a()).a().am.a((object)frmResultAreaRemove.m());
+					objNewProject = ((DatabaseContext)this.objProfile.GetDatabase()).a().am.a((object)frmResultAreaRemove.m());
 				}
 				else if(frmResultAreaRemove.k())
 				{
 					// Choosing an area clears the project so that PropagateResultArea assigns the
 					// area rather than a parent project.
 					objNewProject = null;
-					objNewArea = ((DatabaseContext)this.objProfile.a()).a().an.a((object)frmResultAreaRemove.o());
+					objNewArea = ((DatabaseContext)this.objProfile.GetDatabase()).a().an.a((object)frmResultAreaRemove.o());
 				}
 			}
 		}
@@ -123,7 +123,7 @@ class ResultAreaAssigner
         //Projects
         foreach (object objProjectId in arrProjectsRemovedIds)
         {
-            ProjectRecord3 objProject = ((DatabaseContext)objProfile.a()).a().am.a(objProjectId);
+            ProjectRecord3 objProject = ((DatabaseContext)objProfile.GetDatabase()).a().am.a(objProjectId);
 
             if (objProject != null)
             {
@@ -143,7 +143,7 @@ class ResultAreaAssigner
 		//Tasks
 		foreach(object objTaskId in arrTasksRemovedIds)
 		{
-			TaskRecord objTask = ((DatabaseContext)objProfile.a()).a().ap.a(objTaskId);
+			TaskRecord objTask = ((DatabaseContext)objProfile.GetDatabase()).a().ap.a(objTaskId);
 
 			if(objTask != null)
 			{

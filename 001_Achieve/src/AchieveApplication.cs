@@ -392,9 +392,9 @@ public partial class AchieveApplication : ModelApplication
         return base.IsRegistered();
     }
 
-    public static AchieveApplication DetailSyncEnabled
+    public static AchieveApplication DetailSyncEnabled()
     {
-        get { return (AchieveApplication)ModelApplication.Instance; }
+        return (AchieveApplication)ModelApplication.Instance;
     }
 
     public MRUItemList RecentFiles

@@ -69,7 +69,7 @@ public partial class AddressEditorPanel : AddressForm.AddressFormAccessors {
 
       ExpandedTextWindow.FormatText(Street);
 
-      if (DialogHelper.ShowDialog(ExpandedTextWindow, null) == DialogResult.OK) {
+      if (AppInfo.ShowDialog(ExpandedTextWindow, null) == DialogResult.OK) {
 
         Street.CopyFrom(ExpandedTextWindow.Text);
       }

@@ -11,7 +11,7 @@ using Infragistics.Win.UltraWinToolbars;
 /// </summary>
 public class AddressForm : DocumentInformationForm {
 
-  private static FormattedLinkHost CommandRouter;
+  private static AttributeCommandRouter CommandRouter;
 
   private System.ComponentModel.IContainer components;
   private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
@@ -28,7 +28,7 @@ public class AddressForm : DocumentInformationForm {
 
   static AddressForm() {
     // A single command router built once for the type and shared by every instance.
-    CommandRouter = new FormattedLinkHost(typeof(AddressForm), (CommandBinding)null, (FormattedLinkHost)null);
+    CommandRouter = new AttributeCommandRouter(typeof(AddressForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
   }
 
 

@@ -28,7 +28,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	//==========================================================================
 	// Fields
 	//
-	private static readonly FormattedLinkHost commandRouter;
+	private static readonly AttributeCommandRouter commandRouter;
 
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarsManagerControl;
 	private System.Windows.Forms.Panel mainPanel;
@@ -226,7 +226,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 		// A form without a document has no views to refresh, so the update is skipped rather than
 		// failing.
 		if (Document != null)
-			Document.UpdateViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+			Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
 	}
 
 	//------------------------------------------------------------------------------
@@ -405,7 +405,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	{
 		// Built once for the whole type and shared by every instance of the form through
 		// RouteFormCommand.
-		commandRouter = new FormattedLinkHost(typeof(AppointmentForm), (CommandBinding)null, (FormattedLinkHost)null);
+		commandRouter = new AttributeCommandRouter(typeof(AppointmentForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
 	}
 
 

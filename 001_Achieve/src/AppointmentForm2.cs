@@ -229,7 +229,7 @@ public partial class AppointmentForm2 : WizardForm
 	static AppointmentForm2()
 	{
 		// One router is shared by all instances of this form.
-		commandRouter = new FormattedLinkHost( typeof(AppointmentForm2), null, null );
+		commandRouter = new AttributeCommandRouter( typeof(AppointmentForm2), null, null );
 	}
 
 	public class FormAccessor : WizardForm.WizardPage

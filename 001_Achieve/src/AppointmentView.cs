@@ -57,7 +57,7 @@ public partial class AppointmentView : ChildViewBase
 					
 		Metric3 item = new Metric3(GetModel().GetEnvironment());
 		CreateItemCommand uCom = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒶᓎᓝᓛᓒᓌ"), item);
-		AddCommand(uCom);					
+		ExecuteCommand(uCom);					
 		MarkFormAsChanged();
 		OpenRecordForm(item, true);
     }

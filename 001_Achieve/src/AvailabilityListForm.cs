@@ -34,10 +34,10 @@ public class AvailabilityListForm : ChildViewBase
 	/// </summary>
 	public override void NewItem()
 	{
-		Resource resource = new Resource(TopParent.MainDatabase);
+		Resource resource = new Resource(GetModel().MainDatabase);
 		CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒻᓎᓜᓘᓞᓛᓌᓎ"), resource);
 		base.ExecuteCommand(command);
-		RefreshItems();
+		RefreshView();
 		OpenRecordForm(resource, true);
 	}
 	
@@ -49,22 +49,22 @@ public class AvailabilityListForm : ChildViewBase
 	protected override void UpdateDocumentViews(IView entities, Dalriza.Achieve.Model.DocumentChangeLevel changeLevel)
 	{
 		base.UpdateDocumentViews(entities, changeLevel);
-		// TopParent can be null, so the change is forwarded to it only when present. The base
+		// GetModel() can be null, so the change is forwarded to it only when present. The base
 		// views are updated in either case.
-		if (TopParent != null)
-			TopParent.OnDocumentChanged(entities, changeLevel);
+		if (GetModel() != null)
+			GetModel().OnDocumentChanged(entities, changeLevel);
 	}
 	
 	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool newRecord) 
 	{
 		// recordId must be a boxed Guid, otherwise the cast throws.
-		return new RecordDetailForm2(TopParent, (Guid)recordId, newRecord);
+		return new RecordDetailForm2(GetModel(), (Guid)recordId, newRecord);
 	}
 	
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		this.TopParent.VisualStyles.UpdateControl(headerPanel);
+		this.GetModel().VisualStyles.UpdateControl(headerPanel);
 	}
 	
 	protected override int InformationFormId

@@ -109,7 +109,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 					f.ShowItem(bc);
 					// Changes go back to the row only on OK; a cancelled dialog leaves the record
 					// untouched.
-					if(DialogHelper.ShowDialog(f, null)==DialogResult.OK)
+					if(AppInfo.ShowDialog(f, null)==DialogResult.OK)
 					{
 						f.ApplyItem(bc);
 						actionPlanGrid.Refresh();

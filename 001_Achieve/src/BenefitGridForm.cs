@@ -45,7 +45,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 					d.CopyTaskToForm(k);
 					// The form is copied back to the record only on OK, and the grid is then
 					// refreshed to show the new values.
-					if (DialogHelper.a(d, null) == System.Windows.Forms.DialogResult.OK) {
+					if (AppInfo.ShowDialog(d, null) == System.Windows.Forms.DialogResult.OK) {
 						d.CopyFormToTask(k);
 						this.recordGrid.Refresh();
 					}

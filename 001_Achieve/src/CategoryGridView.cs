@@ -52,7 +52,7 @@ public partial class CategoryGridView : ChildViewBase
             SourceApt = (ResultArea)AptSel[0];
         }
 
-        ResultArea Apt = new ResultArea(this.GetAppRuntime().GetDataRuntimeGroup());
+        ResultArea Apt = new ResultArea(this.GetModel().GetDataRuntimeGroup());
         CreateItemCommand EditFilter = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊ"), Apt);
 
         if (SourceApt != null)
@@ -63,7 +63,7 @@ public partial class CategoryGridView : ChildViewBase
 
         QueueNextEditFilter(EditFilter);
 
-        RefreshDisplay();
+        RefreshView();
 
         OpenRecordForm(Apt, true);
     }
@@ -82,9 +82,9 @@ public partial class CategoryGridView : ChildViewBase
     {
         base.UpdateDocumentViews(_Source, _ChangeLevel);
 
-        if (GetAppRuntime() != null)
+        if (GetModel() != null)
         {
-            GetAppRuntime().NotifyAppointmentChange(_Source, _ChangeLevel);
+            GetModel().NotifyAppointmentChange(_Source, _ChangeLevel);
         }
     }
     /// <summary>
@@ -94,7 +94,7 @@ public partial class CategoryGridView : ChildViewBase
     protected override DocumentInformationForm CreateInformationForm(object _RecordGUID, DataRecord _ParentForm, bool _Creation)
     {
         // The record id passed in must be a Guid, or the cast throws.
-        return new RecordDetailForm(GetAppRuntime(), (Guid)_RecordGUID, _Creation);
+        return new RecordDetailForm(GetModel(), (Guid)_RecordGUID, _Creation);
     }
     /// <summary>
     /// A record inserted without a category gets one in this order: the user default if set,
@@ -118,7 +118,7 @@ public partial class CategoryGridView : ChildViewBase
                 }
                 else
                 {
-                    SourceApt.Category = GetAppRuntime().AppHost.CurrentDatabase;
+                    SourceApt.Category = GetModel().AppHost.CurrentDatabase;
                 }
             }
             else
@@ -131,7 +131,7 @@ public partial class CategoryGridView : ChildViewBase
     protected override void UpdateVisualStyles()
     {
         base.UpdateVisualStyles();
-        GetAppRuntime().AppHost.UpdateVisualStyles(m_TopPanel);
+        GetModel().AppHost.UpdateVisualStyles(m_TopPanel);
     }
     protected override int InformationFormId
     {

@@ -19,6 +19,16 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	/// </summary>
 	public static readonly AttributeCommandRouter DefaultRoute = new AttributeCommandRouter(typeof(ChildViewBase), null, null);
 
+	/// <summary>
+	/// Shared appearances of a schedule status cell; the views set their colours.
+	/// </summary>
+	public static readonly Infragistics.Win.Appearance OnScheduleAppearance = new Infragistics.Win.Appearance();
+	public static readonly Infragistics.Win.Appearance CloseToDeadlineAppearance = new Infragistics.Win.Appearance();
+	public static readonly Infragistics.Win.Appearance BehindScheduleAppearance = new Infragistics.Win.Appearance();
+	public static readonly Infragistics.Win.Appearance ScheduledAppearance = new Infragistics.Win.Appearance();
+	public static readonly Infragistics.Win.Appearance CompletedAppearance = new Infragistics.Win.Appearance();
+	public static readonly Infragistics.Win.Appearance NotScheduledAppearance = new Infragistics.Win.Appearance();
+
 	private DocumentModel document;
 	private IView parentView;
 	private IViewContainer viewContainer;
@@ -26,7 +36,6 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	private string viewName;
 	private string viewPreferencePath;
 	private string itemName;
-	private string itemNamePlural;
 	private string collectionName;
 	private Preferences filterState = new Preferences();
 	private bool allowColorInRowCellAppearance = true;
@@ -144,13 +153,14 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	}
 
 	/// <summary>
-	/// Carries out an edit as an undoable action of the document.
+	/// Carries out an edit as an undoable action of the document, which then tells the other views.
 	/// </summary>
 	protected void ExecuteCommand(IUndoableAction action)
 	{
-		action.Execute();
 		if (document != null)
-			document.UndoManager.RecordAction(action);
+			document.ExecuteCommand(action, true, this);
+		else
+			action.Execute();
 	}
 
 	#endregion
@@ -213,14 +223,23 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		return recordGrid.GetSelectedRecords(true);
 	}
 
+	/// <summary>
+	/// Selects the record of the given id in the grid; false when the grid does not show it.
+	/// </summary>
+	public bool SelectById(object recordId)
+	{
+		if (recordGrid == null)
+			return false;
+		Infragistics.Win.UltraWinGrid.UltraGridRow row = recordGrid.FindRowById(recordId, recordGrid.Rows, true);
+		if (row == null)
+			return false;
+		recordGrid.ActivateRow(row);
+		return true;
+	}
+
 	protected void SetItemName(string name)
 	{
 		itemName = name;
-	}
-
-	protected void SetItemNamePlural(string name)
-	{
-		itemNamePlural = name;
 	}
 
 	protected void SetCollectionName(string name)
@@ -233,9 +252,9 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		get { return itemName; }
 	}
 
-	public string ItemNamePlural
+	public string CollectionName
 	{
-		get { return itemNamePlural != null ? itemNamePlural : collectionName; }
+		get { return collectionName; }
 	}
 
 	#endregion

@@ -150,7 +150,7 @@ public partial class ContactItem : IDisposable
         builder.AddFilter(StringDecoder.Decode("ᒯᓒᓛᓜᓝᒷᓊᓖᓎ"),RecordFilterOperator.Equal,_contact.FirstName);
         builder.AddFilter(StringDecoder.Decode("ᒵᓊᓜᓝᒷᓊᓖᓎ"),RecordFilterOperator.Equal,_contact.LastName);
         builder.AddFilter(StringDecoder.Decode("ᒶᓒᓍᓍᓕᓎᒷᓊᓖᓎ"),RecordFilterOperator.Equal,_contact.MiddleName);
-        ArrayList records=((DatabaseContext)document.a()).a().a().a(builder);
+        ArrayList records=((DatabaseContext)document.GetDatabase()).a().a().a(builder);
         // The first candidate the document accepts ends the search. No candidates gives false.
         foreach(Contact record in records)
             if(document.a(this,record))

@@ -44,8 +44,8 @@ public class ContactListForm : ChildViewBase
 	{
 		base.UpdateDocumentViews (objDocument, eLevel);
 		// Task lists are refreshed only when the view is hosted in a container.
-		if (this.Container != null)
-			this.Container.UpdateTaskLists(objDocument, eLevel);
+		if (this.GetModel() != null)
+			this.GetModel().UpdateTaskLists(objDocument, eLevel);
 	}
 
 	protected override DocumentInformationForm CreateInformationForm(
@@ -53,13 +53,13 @@ public class ContactListForm : ChildViewBase
 	{
 		// aKey must be a boxed Guid, or the cast throws InvalidCastException; objRecord is not
 		// used.
-		return new ContactForm(this.Container, (Guid)aKey, create);
+		return new ContactForm(this.GetModel(), (Guid)aKey, create);
 	}
 
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles ();
-		this.Container.AppTheme.ApplyTo(m_panToolbar);
+		this.GetModel().AppTheme.ApplyTo(m_panToolbar);
 	}
 
 	#endregion // Protected Instance Methods
@@ -89,7 +89,7 @@ public class ContactListForm : ChildViewBase
 			objContact.Group = oDefContact.Group;
 			objContact.ParentContactId = oDefContact.ParentContactId;
 		}
-		this.AddCommand(objCommand);
+		this.ExecuteCommand(objCommand);
 
 		// The view is refreshed before the form opens so the new contact appears in the list
 		// first.

@@ -53,7 +53,7 @@ public class DocumentInformationForm : BaseDocumentForm
 			throw new System.ArgumentException(StringDecoder.Decode("ᒭᓘᓌᓞᓖᓎᓗᓝᒉᓌᓊᓗᓗᓘᓝᒉᓋᓎᒉᓗᓞᓕᓕ"), StringDecoder.Decode("ᓍᓘᓌᓞᓖᓎᓗᓝ"));
 
 		this.Document = informationViewerDocument;
-		this.mainDatabase = this.Document.GetMainDatabase();
+		this.mainDatabase = this.Document.GetDatabase();
 		this.isMasterInformationForm = isMasterType;
 	}
 
@@ -89,7 +89,7 @@ public class DocumentInformationForm : BaseDocumentForm
 	{
 		// Opening a form that is already registered for this id and record activates it instead of
 		// creating a second copy.
-		ContactRecord2 informationForm = document.GetInformationForm(formId, recordId);
+		DocumentInformationForm informationForm = document.GetInformationForm(formId, recordId);
 		if (informationForm != null) 
 		{
 			informationForm.Activate();
@@ -100,7 +100,7 @@ public class DocumentInformationForm : BaseDocumentForm
 		{
 			// formType needs a constructor that takes exactly these five arguments in this order;
 			// otherwise a MissingMethodException is raised again to the caller.
-			informationForm = (ContactRecord2)System.Activator.CreateInstance(
+			informationForm = (DocumentInformationForm)System.Activator.CreateInstance(
 				formType, 
 				new object[] {displayingForm, document, database, recordId, isMasterType});
 			informationForm.Show();

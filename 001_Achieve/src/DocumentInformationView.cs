@@ -40,24 +40,24 @@ public class DocumentInformationView : ChildViewBase {
 	}
 
 	/// <summary>
-	/// The base update runs first; the extra update is skipped while n() returns null.
+	/// The base update runs first; the extra update is skipped while GetModel() returns null.
 	/// </summary>
 	protected override void UpdateDocumentViews(IView item, DocumentChangeLevel changeLevel) {
 		base.UpdateDocumentViews(item, changeLevel);
 
-		if(n()!=null) {
-			n().c(item, changeLevel);
+		if(GetModel()!=null) {
+			GetModel().c(item, changeLevel);
 		}
 	}
 
 	protected override DocumentInformationForm CreateInformationForm(Object key, DataRecord mode, bool newWin) {
 		// The key must be a boxed Guid, or the cast throws InvalidCastException.
-		return new RecordEditorForm(n(), (Guid)key, newWin);
+		return new RecordEditorForm(GetModel(), (Guid)key, newWin);
 	}
 	protected override void UpdateVisualStyles() {
 		base.UpdateVisualStyles();
-		// Runs after the base styles are applied and does not check n() for null.
-		n().a().a(panel1);
+		// Runs after the base styles are applied and does not check GetModel() for null.
+		GetModel().a().a(panel1);
 	}
 	#region Designer generated code
 	/// <summary> 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using Dalriza.Command;
+using Dalriza.Achieve.Model;
 
 /// <summary>
 /// The open document: one ProjectDataSet, the file it was read from and written to, and the
@@ -19,6 +21,14 @@ public class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, ICommand
     public event EventHandler SaveViewDataRequested;
     public event EventHandler DocumentNameChanged;
     private EventHandler hotKeyChanged;
+    private UndoManager undoManager = new UndoManager();
+    private int updateDepth;
+    private bool updatePending;
+    private object pendingSource;
+    private DocumentChangeLevel pendingLevel;
+    private int quietDepth;
+    private bool editing;
+    private Hashtable informationForms = new Hashtable();
 
     public DocumentModel()
     {
@@ -101,9 +111,269 @@ public class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, ICommand
         return StringDecoder.Decode("ᒭᓛᓎᓊᓖ");
     }
 
+    /// <summary>
+    /// The layout a form saved under its id, kept in the preferences; null when none was saved.
+    /// </summary>
     public Dalriza.Common.FormLayout GetFormLayout(object token)
     {
-        return null;
+        Dalriza.Model.Preferences preferences = ModelApplication.Instance != null ? ModelApplication.Instance.Preferences : null;
+        string key = FormLayoutKey(token);
+        if (preferences == null || !preferences.HasProperty(key))
+        {
+            return null;
+        }
+        return preferences.GetProperty(key) as Dalriza.Common.FormLayout;
+    }
+
+    public void SaveFormLayout(Dalriza.Common.FormLayout layout)
+    {
+        if (ModelApplication.Instance != null && layout != null)
+        {
+            ModelApplication.Instance.Preferences.SetProperty(FormLayoutKey(layout.Id), layout);
+        }
+    }
+
+    private static string FormLayoutKey(object token)
+    {
+        return "FormLayouts/" + Convert.ToString(token);
+    }
+
+    public UndoManager UndoManager
+    {
+        get { return undoManager; }
+    }
+
+    /// <summary>
+    /// Carries out an edit of the document, keeps it for Undo when asked, and tells the views
+    /// other than source.
+    /// </summary>
+    public void ExecuteCommand(IUndoableAction action, bool recordUndo, object source)
+    {
+        action.Execute();
+        if (recordUndo)
+        {
+            undoManager.RecordAction(action);
+        }
+        UpdateDocumentViews(source, DocumentChangeLevel.Database);
+    }
+
+    /// <summary>
+    /// Holds back the views' updates until the matching EndUpdate, which sends one update at the
+    /// highest level asked for meanwhile.
+    /// </summary>
+    public void BeginUpdate()
+    {
+        updateDepth++;
+    }
+
+    public void EndUpdate()
+    {
+        if (updateDepth > 0 && --updateDepth == 0 && updatePending)
+        {
+            updatePending = false;
+            UpdateDocumentViews(pendingSource, pendingLevel);
+        }
+    }
+
+    /// <summary>
+    /// Tells every view of this document but source (the view that made the change) that the
+    /// document changed at the given level.
+    /// </summary>
+    public void UpdateDocumentViews(object source, DocumentChangeLevel level)
+    {
+        if (updateDepth > 0)
+        {
+            if (!updatePending || level > pendingLevel)
+            {
+                pendingLevel = level;
+            }
+            pendingSource = !updatePending || pendingSource == source ? source : null;
+            updatePending = true;
+            return;
+        }
+        foreach (Form form in new ArrayList(Application.OpenForms))
+        {
+            NotifyViews(form, source, level);
+        }
+        UpdateAllViews();
+    }
+
+    private void NotifyViews(Control parent, object source, DocumentChangeLevel level)
+    {
+        foreach (Control control in parent.Controls)
+        {
+            if (control is Form)
+            {
+                // An MDI child is reached as an open form of its own.
+                continue;
+            }
+            ChildViewBase view = control as ChildViewBase;
+            if (view != null && view != source && view.GetModel() == this)
+            {
+                view.NotifyModelUpdated(level);
+            }
+            NotifyViews(control, source, level);
+        }
+    }
+
+    /// <summary>
+    /// Saves of information forms run inside a quiet operation: the document's Modified event
+    /// waits until the outermost one ends.
+    /// </summary>
+    public void BeginQuietDatabaseOperation()
+    {
+        quietDepth++;
+    }
+
+    public void EndQuietDatabaseOperation()
+    {
+        if (quietDepth > 0 && --quietDepth == 0 && database.IsDirty && Modified != null)
+        {
+            Modified(this, EventArgs.Empty);
+        }
+    }
+
+    public void BeginEditing()
+    {
+        SetEditing(true);
+    }
+
+    public void SetEditing(bool value)
+    {
+        editing = value;
+    }
+
+    public bool IsEditing
+    {
+        get { return editing; }
+    }
+
+    /// <summary>
+    /// The information form open on the record under the form id; null when none is.
+    /// </summary>
+    public DocumentInformationForm GetInformationForm(object formId, object recordId)
+    {
+        return informationForms[InformationFormKey(formId, recordId)] as DocumentInformationForm;
+    }
+
+    /// <summary>
+    /// Keeps the form until it closes, so opening the same record again activates it.
+    /// </summary>
+    public void RegisterInformationForm(object formId, object recordId, DocumentInformationForm form)
+    {
+        string key = InformationFormKey(formId, recordId);
+        informationForms[key] = form;
+        form.Closed += delegate(object sender, EventArgs e)
+        {
+            if (informationForms[key] == sender)
+            {
+                informationForms.Remove(key);
+            }
+        };
+    }
+
+    private static string InformationFormKey(object formId, object recordId)
+    {
+        return Convert.ToString(formId) + "/" + Convert.ToString(recordId);
+    }
+
+    /// <summary>
+    /// The document is initialized once its main form has started it.
+    /// </summary>
+    public bool IsInitialized()
+    {
+        return loaded;
+    }
+
+    public void Initialize()
+    {
+        Start();
+    }
+
+    /// <summary>
+    /// Default managers (toolbars and panes lent by a host window) exist only in embedded mode.
+    /// </summary>
+    public bool UsesDefaultManagers()
+    {
+        return IsInEmbeddedMode();
+    }
+
+    public bool RestoreDefaultManagers()
+    {
+        return !UsesDefaultManagers() || IsInitialized();
+    }
+
+    public void DisplayDefaultManagersOnParent(Form parent)
+    {
+    }
+
+    public void HideDefaultManagersOnParent()
+    {
+    }
+
+    /// <summary>
+    /// Which view containers the main form may open: 0 allows all of them.
+    /// </summary>
+    public int GetApplicationDesignability()
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// The system-wide hot key that brings up the program (key code and HotKeyModifiers), kept
+    /// in the preferences; 0 means none.
+    /// </summary>
+    public int GetHotKeyCode()
+    {
+        return GetHotKey(PrimaryHotKey).EIHKeyCode;
+    }
+
+    public int GetHotKeyModifiers()
+    {
+        return GetHotKey(PrimaryHotKey).EIHModifiers;
+    }
+
+    /// <summary>
+    /// The hot key of quick entry.
+    /// </summary>
+    public HotKeySetting GetSecondaryHotKey()
+    {
+        return GetHotKey(SecondaryHotKey);
+    }
+
+    private const string PrimaryHotKey = "HotKeys/Primary";
+    private const string SecondaryHotKey = "HotKeys/QuickEntry";
+
+    private static HotKeySetting GetHotKey(string key)
+    {
+        Dalriza.Model.Preferences preferences = ModelApplication.Instance != null ? ModelApplication.Instance.Preferences : null;
+        HotKeySetting setting = preferences != null && preferences.HasProperty(key) ? preferences.GetProperty(key) as HotKeySetting : null;
+        return setting != null ? setting : new HotKeySetting();
+    }
+
+    /// <summary>
+    /// A hot key: the key code and the modifiers.
+    /// </summary>
+    [PersistentClass("{3E8D5C21-7A4B-4F90-B6D2-1C9E0A7F4B35}", 0, Dalriza.Model.Persistence.StoreStructureLayout.Fixed)]
+    [Serializable]
+    public class HotKeySetting
+    {
+        [PersistedField("KeyCode", 0)]
+        private int keyCode;
+        [PersistedField("Modifiers", 0)]
+        private int modifiers;
+
+        public int EIHKeyCode
+        {
+            get { return keyCode; }
+            set { keyCode = value; }
+        }
+
+        public int EIHModifiers
+        {
+            get { return modifiers; }
+            set { modifiers = value; }
+        }
     }
 
     public void UpdateAllViews()

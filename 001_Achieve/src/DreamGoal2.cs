@@ -60,8 +60,8 @@ public class DreamGoal2 : Dream2
 		foreach( ImpactSummaryRecord impact in DreamImpacts )
 		{
 			text.Append( impact.BuildSummaryText() );
-			text.Append( DialogHelper.LineBreak );
-			text.Append( DialogHelper.LineBreak );
+			text.Append( AppInfo.LineSeparator );
+			text.Append( AppInfo.LineSeparator );
 		}
 		return text.ToString();
 	}

@@ -214,7 +214,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
 
         // Must be set before the dream loader runs, because the loader returns an empty list when
         // this is false.
-        canLoadItems = ciGlobal.AllowsNoteCommands();
+        canLoadItems = ciGlobal.AllowsNoteCommands;
         base.DetailSyncEnabled();
 
         // If initializing....

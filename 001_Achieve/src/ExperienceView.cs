@@ -218,7 +218,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 		// The detail form is disposed as soon as the modal dialog closes.
 		using(DetailForm frm = new DetailForm(ClonedDatabaseConnection(), TypedInformationForm().ResultAreaId))
 		{
-			DialogHelper.ShowModalDialog(frm, null);
+			AppInfo.ShowDialog(frm, null);
 		}
 	}
 

@@ -16,7 +16,7 @@ public partial class DateRangeForm : WizardForm {
 
   #region Variable declaration
 
-  private static FormattedLinkHost commandHandlers;
+  private static AttributeCommandRouter commandHandlers;
 
   private Container components;
   private UltraToolbarsManager _tmgrUltraToolbarsManager;
@@ -36,7 +36,7 @@ public partial class DateRangeForm : WizardForm {
   /// One handler host per type, shared by every instance of this form.
   /// </summary>
   static DateRangeForm() {
-    commandHandlers = new FormattedLinkHost(typeof(DateRangeForm), null, null);
+    commandHandlers = new AttributeCommandRouter(typeof(DateRangeForm), null, null);
   }
 
   /// <summary>
@@ -107,8 +107,8 @@ public partial class DateRangeForm : WizardForm {
     if (Document != null) {
       Document.BeginUpdate();
       try {
-        Document.NotifyProjectsChanged((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
-        Document.NotifyResourcesChanged((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
       } finally {
         Document.EndUpdate();
       }
@@ -147,13 +147,13 @@ public partial class DateRangeForm : WizardForm {
 /// week-change hook.
 /// </summary>
 public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
-  private static FormattedLinkHost commandHandlers;
+  private static AttributeCommandRouter commandHandlers;
 
   protected ProjectCalendarView _calnProjects;
   protected GivenSelectableTimesheetGridDataManager _gsttimsTimesheetGridDataManager;
 
   static DateRangeView() {
-    commandHandlers = new FormattedLinkHost(typeof(DateRangeView), null, null);
+    commandHandlers = new AttributeCommandRouter(typeof(DateRangeView), null, null);
   }
 
   public virtual bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {

@@ -71,7 +71,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 					objForm.LoadItem(item);
 					// The item changes only when the dialog returns OK; on cancel it is left as it
 					// was.
-					if(DialogHelper.ShowModalDialog(objForm, null) == System.Windows.Forms.DialogResult.OK)
+					if(AppInfo.ShowDialog(objForm, null) == System.Windows.Forms.DialogResult.OK)
 					{
 						objForm.SaveItem(item);
 						recordGrid.Refresh();

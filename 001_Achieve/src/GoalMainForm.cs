@@ -104,14 +104,14 @@ public class GoalMainForm: DocumentInformationForm, AssociationRecord
             achDataModel.BeginUpdate();
             try
             {
-                achDataModel.FullRefreshModelGoals(null, DocumentChangeLevel.Model);
-                achDataModel.RefreshModelCurrentGoals(null, DocumentChangeLevel.Model);
+                achDataModel.UpdateDocumentViews(null, DocumentChangeLevel.Model);
+                achDataModel.UpdateDocumentViews(null, DocumentChangeLevel.Model);
             }
             finally
             {
                 achDataModel.EndUpdate();
             }
-			achDataModel.FullRefreshModelGoalsComplete(null, DocumentChangeLevel.Model);
+			achDataModel.UpdateDocumentViews(null, DocumentChangeLevel.Model);
         }
     }
     //---------------------------------------------------------------------------

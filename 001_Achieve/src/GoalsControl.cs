@@ -65,7 +65,7 @@ public class GoalsControl : DateRangeInfo
 	/// </summary>
 	protected new void DetailSyncEnabled()
 	{
-		if ( AchieveApplication.DetailSyncEnabled().AllowsNoteCommands() )
+		if ( AchieveApplication.DetailSyncEnabled().AllowsNoteCommands )
 		{
 			RecordSelectCriteria factory = new RecordSelectCriteria(true);
 			factory.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);

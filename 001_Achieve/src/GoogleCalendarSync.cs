@@ -192,7 +192,7 @@ internal partial class GoogleCalendarSync
 		DialogHelper.SetPrompt(prompt);
 		using (AuthForm form = new AuthForm())
 		{
-			DialogHelper.ShowDialog(form, null);
+			AppInfo.ShowDialog(form, null);
 			return form.EnteredText;
 		}
 	}
@@ -1079,7 +1079,7 @@ internal partial class GoogleCalendarSync
 			{
 				if (document.Settings.Sync.EnableConflictNotify)
 				{
-					System.Windows.Forms.DialogResult answer = DialogHelper.ShowMessage(System.String.Format(StringDecoder.Decode("ᒹᓛᓎᓙᓊᓛᓒᓗᓐᒉᓝᓘᒉᓍᓎᓕᓎᓝᓎᒉᓤᒙᓦᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᓜᒉᓊᓗᓍᒉᓤᒚᓦᒉᒰᓘᓘᓐᓕᓎᒉᒬᓊᓕᓎᓗᓍᓊᓛᒉᓎᓗᓝᓛᓒᓎᓜᒗᒉᒶᓊᓔᓎᒉᓜᓞᓛᓎᒉᓝᓑᓒᓜᒉᓒᓜᒉᓎᓡᓙᓎᓌᓝᓎᓍᒉᓊᓗᓍᒉᓙᓛᓎᓜᓜᒉᒸᒴᒉᓝᓘᒉᒭᓎᓕᓎᓝᓎᒉᓝᓑᓎᓖᒕᒉᓘᓛᒉᒬᓊᓗᓌᓎᓕᒉᓝᓘᒉᓌᓘᓗᓝᓒᓗᓞᓎᒉᓠᓒᓝᓑᓘᓞᓝᒉᓍᓎᓕᓎᓝᓒᓗᓐᒉᓝᓑᓎᓖᒗ"), appointmentsToDelete.Count, eventsToDelete.Count), StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᓜᒉᒏᒉᒮᓗᓝᓛᓒᓎᓜ"), System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+					System.Windows.Forms.DialogResult answer = AppInfo.ShowMessage(System.String.Format(StringDecoder.Decode("ᒹᓛᓎᓙᓊᓛᓒᓗᓐᒉᓝᓘᒉᓍᓎᓕᓎᓝᓎᒉᓤᒙᓦᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᓜᒉᓊᓗᓍᒉᓤᒚᓦᒉᒰᓘᓘᓐᓕᓎᒉᒬᓊᓕᓎᓗᓍᓊᓛᒉᓎᓗᓝᓛᓒᓎᓜᒗᒉᒶᓊᓔᓎᒉᓜᓞᓛᓎᒉᓝᓑᓒᓜᒉᓒᓜᒉᓎᓡᓙᓎᓌᓝᓎᓍᒉᓊᓗᓍᒉᓙᓛᓎᓜᓜᒉᒸᒴᒉᓝᓘᒉᒭᓎᓕᓎᓝᓎᒉᓝᓑᓎᓖᒕᒉᓘᓛᒉᒬᓊᓗᓌᓎᓕᒉᓝᓘᒉᓌᓘᓗᓝᓒᓗᓞᓎᒉᓠᓒᓝᓑᓘᓞᓝᒉᓍᓎᓕᓎᓝᓒᓗᓐᒉᓝᓑᓎᓖᒗ"), appointmentsToDelete.Count, eventsToDelete.Count), StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᓜᒉᒏᒉᒮᓗᓝᓛᓒᓎᓜ"), System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 					if (answer == System.Windows.Forms.DialogResult.Cancel)
 					{
 						proceed = false;

@@ -71,7 +71,7 @@ public partial class GridTaskView : ChildViewBase
 		task.EndEdit(false);
 		// A structural change is reported so views holding task lists rebuild to include the new
 		// record.
-		container.OnDatabaseRecordsModified(null, DocumentChangeLevel.Structural);
+		container.UpdateDocumentViews(null, DocumentChangeLevel.Structural);
 
 		// Form id 120 is the same id InformationFormId returns, so this opens the same detail form
 		// as the grid does.
@@ -139,7 +139,7 @@ public partial class GridTaskView : ChildViewBase
 			parentTask				=(TaskRecord)tasks[0];
 		}
 
-		TaskRecord task				= new TaskRecord(GetDocument().GetDatabase());
+		TaskRecord task				= new TaskRecord(GetModel().GetDatabase());
 		CreateItemCommand command	= new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓊᓜᓔ"), task);
 
 		task.BeginEdit();
@@ -150,14 +150,14 @@ public partial class GridTaskView : ChildViewBase
 			task.ParentTaskId	=parentTask.ParentTaskId;
 		}
 
-		SetInheritedTaskData(GetDocument(),task, true);
+		SetInheritedTaskData(GetModel(),task, true);
 
 		// The edit must close before registering and refreshing so the grid shows the finished
 		// record. It is then focused and its form is opened.
 		task.EndEdit(true);
 
-		base.RegisterNewItem(command);
-		RefreshData();
+		base.ExecuteCommand(command);
+		RefreshView();
 		FocusRecord(task.TaskId);
 		OpenRecordForm(task, true);
 	}
@@ -345,7 +345,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		base.ModelUpdated (msg);
 
-		toolTip.Active	= GetDocument().AreToolTipsEnabled();
+		toolTip.Active	= GetModel().AreToolTipsEnabled();
 	}
 
 
@@ -360,9 +360,9 @@ public partial class GridTaskView : ChildViewBase
 	{
 		base.UpdateDocumentViews (on, or);
 
-		if(GetDocument() != null)
+		if(GetModel() != null)
 		{
-			GetDocument().OnDatabaseRecordsModified(on, or);
+			GetModel().OnDatabaseRecordsModified(on, or);
 		}
 	}
 
@@ -370,7 +370,7 @@ public partial class GridTaskView : ChildViewBase
 	protected override DocumentInformationForm CreateInformationForm(Object a_oData, DataRecord a_oForm,
 		bool a_bModeSwith)
 	{
-		return new RecordDetailForm3(GetDocument(), (Guid)a_oData, a_bModeSwith);
+		return new RecordDetailForm3(GetModel(), (Guid)a_oData, a_bModeSwith);
 	}
 
 
@@ -389,7 +389,7 @@ public partial class GridTaskView : ChildViewBase
 				{
 					descriptionColumnIndex	= or.Row.Band.Columns[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Index;
 				}
-				InitStatusColumn(GetDocument(), task, or.Row.Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
+				InitStatusColumn(GetModel(), task, or.Row.Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
 			}
 			catch
 			{
@@ -439,13 +439,13 @@ public partial class GridTaskView : ChildViewBase
 	{
 		base.UpdateVisualStyles ();
 
-		GetDocument().GetDatabase().SetVisualStyles(topPanel);
+		GetModel().GetDatabase().SetVisualStyles(topPanel);
 	}
 
 
 	protected override void InitializeGridIconImages(RecordGrid a_oGrid)
 	{
-		MainForm2 m		= GetParentForm() as MainForm2;
+		MainForm2 m		= GetMainForm() as MainForm2;
 		if(m == null)
 		{
 			return;
@@ -505,7 +505,7 @@ public partial class GridTaskView : ChildViewBase
 			{
 				if(k.GetName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
 				{
-					ArrayList al		= Resource.GetResourceNames(GetDocument());
+					ArrayList al		= Resource.GetResourceNames(GetModel());
 					recordGrid.SetColumnAutoCompleteList(c, al);
 				}
 			}
@@ -920,7 +920,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		if(Record2.IsValid(selectedTaskId))
 		{
-			RecordDetailForm4 projdata = ViewFactory.GetObject(GetDocument(),
+			RecordDetailForm4 projdata = ViewFactory.GetObject(GetModel(),
 				20,
 				selectedTaskId, typeof(RecordDetailForm4), false) as RecordDetailForm4;
 			if(projdata != null)

@@ -56,14 +56,14 @@ public class ImpactSummaryRecord : ImpactRecord
 	#endregion
 
     /// <summary>
-    /// Formats the impact fields into one line of text, with DialogHelper.Delimiter passed between
+    /// Formats the impact fields into one line of text, with AppInfo.GetListSeparator() passed between
     /// consecutive values, eleven arguments in all in a fixed order; adding or reordering fields
     /// requires matching changes to the decoded format string.
     /// </summary>
     public string BuildSummaryText()
     {
         return (String.Format(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊᒣᓤᒙᓦᓤᒚᓦᒲᓖᓙᓊᓌᓝᒣᒉᓤᒛᓦᓤᒜᓦᒿᓊᓕᓞᓎᒣᒉᓤᒝᓦᓤᒞᓦᒹᓘᓜᓒᓝᓒᓟᓎᒣᒉᓤᒟᓦᓤᒠᓦᒻᓎᓊᓜᓘᓗᒣᒉᓤᒡᓦᓤᒢᓦᒶᓒᓝᓒᓐᓊᓝᓒᓘᓗᒣᓤᒚᒙᓦ"),
-            ResultAreaName, DialogHelper.Delimiter, Impact, DialogHelper.Delimiter, Value, DialogHelper.Delimiter, Positive, DialogHelper.Delimiter, Reason, DialogHelper.Delimiter, Mitigation));
+            ResultAreaName, AppInfo.GetListSeparator(), Impact, AppInfo.GetListSeparator(), Value, AppInfo.GetListSeparator(), Positive, AppInfo.GetListSeparator(), Reason, AppInfo.GetListSeparator(), Mitigation));
     }
 
 	/// <summary>

@@ -137,7 +137,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		Hashtable htPolicies = new Hashtable();
 		if (m_AreaCheck.Checked)
 		{
-			ArrayList recordList = ((DatabaseContext)m_app.a()).a().a().a((RecordSelectCriteria)null);
+			ArrayList recordList = ((DatabaseContext)m_app.GetDatabase()).a().a().a((RecordSelectCriteria)null);
 			foreach (ResultArea aComponent in recordList)
 			{
 				htPolicies[aComponent.ResultAreaId] = aComponent.DetailSyncEnabled();
@@ -145,7 +145,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		}
 		if (m_GoalsCheck.Checked || m_ProjectsCheck.Checked)
 		{
-			ArrayList recordList = ((DatabaseContext)m_app.a()).a().a().a((RecordSelectCriteria)null);
+			ArrayList recordList = ((DatabaseContext)m_app.GetDatabase()).a().a().a((RecordSelectCriteria)null);
 			foreach (ProjectRecord3 aProject in recordList)
 			{
 				// Records that fail this check are skipped, as are records whose priority maps to
@@ -169,7 +169,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		
 		RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 		selectCriteria.AddSort(StringDecoder.Decode("ᒸᓛᓍᓎᓛ"),true);
-		ArrayList recordList2 = ((DatabaseContext)m_app.a()).a().a().a(selectCriteria);
+		ArrayList recordList2 = ((DatabaseContext)m_app.GetDatabase()).a().a().a(selectCriteria);
 		foreach(ImageEntry calendar in recordList2)
 		{
 			// The "as string" cast yields null both for owners missing from the table and for

@@ -92,7 +92,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
             {
                objectListProps.LoadItem(objectListRecord);
                // Changes are written back only on OK; Cancel leaves the record untouched.
-               if (DialogHelper.ShowModal(objectListProps, null) == DialogResult.OK)
+               if (AppInfo.ShowDialog(objectListProps, null) == DialogResult.OK)
                {
                   objectListProps.SaveItem(objectListRecord);
                   // Refresh makes the grid show the values the dialog wrote into the record.

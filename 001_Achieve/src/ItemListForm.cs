@@ -382,7 +382,7 @@ public partial class ItemListForm : System.Windows.Forms.Form
             // The model's modified flag is cleared before the message is shown, and the list is
             // then reset from the saved items and redrawn.
             m_quoteMgr.Modified = false;
-            DialogHelper.Show(StringDecoder.Decode("ᒬᓕᓒᓌᓔᒉᒸᒴᒉᓘᓗᓌᓎᒉᓢᓘᓞᒐᓟᓎᒉᓏᓒᓗᓒᓜᓑᓎᓍᒉᓎᓍᓒᓝᓒᓗᓐᒉᓝᓑᓎᒉᓏᓒᓕᓎᒉᓊᓗᓍᒉᓜᓊᓟᓎᓍᒉᓊᓕᓕᒉᓝᓑᓎᒉᓌᓑᓊᓗᓐᓎᓜ"), StringDecoder.Decode("ᓀᓊᓒᓝᓒᓗᓐᒉᓏᓘᓛᒉᒮᓍᓒᓝᒉᒬᓑᓊᓗᓐᓎᓜ"));
+            AppInfo.ShowMessage(StringDecoder.Decode("ᒬᓕᓒᓌᓔᒉᒸᒴᒉᓘᓗᓌᓎᒉᓢᓘᓞᒐᓟᓎᒉᓏᓒᓗᓒᓜᓑᓎᓍᒉᓎᓍᓒᓝᓒᓗᓐᒉᓝᓑᓎᒉᓏᓒᓕᓎᒉᓊᓗᓍᒉᓜᓊᓟᓎᓍᒉᓊᓕᓕᒉᓝᓑᓎᒉᓌᓑᓊᓗᓐᓎᓜ"), StringDecoder.Decode("ᓀᓊᓒᓝᓒᓗᓐᒉᓏᓘᓛᒉᒮᓍᓒᓝᒉᒬᓑᓊᓗᓐᓎᓜ"));
             m_quoteMgr.Reset(m_quoteMgr.GetSavedItems());
             ReloadItems(-1);
         }

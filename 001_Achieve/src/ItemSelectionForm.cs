@@ -517,7 +517,7 @@ public partial class ItemSelectionForm : Form
 				dialog.SetMaximumEffort(item.b());
 				dialog.SetLikelyEffort(item.c());
 				dialog.SetCheckState(item.c() ? CheckState.Checked : CheckState.Unchecked);
-				if (DialogHelper.a(dialog, null) == System.Windows.Forms.DialogResult.OK)
+				if (AppInfo.ShowDialog(dialog, null) == System.Windows.Forms.DialogResult.OK)
 				{
 					item.d(dialog.GetTitle());
 					item.c(dialog.GetDescription());

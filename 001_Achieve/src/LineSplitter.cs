@@ -18,7 +18,7 @@ public class LineSplitter
 		{
 			// Known line breaks are replaced before splitting on '\r', so each break yields
 			// exactly one entry.
-			string normalized = text.Replace(DialogHelper.LineBreak, StringDecoder.Decode("ᑶ"));
+			string normalized = text.Replace(AppInfo.LineSeparator, StringDecoder.Decode("ᑶ"));
 			_lines = normalized.Split(new char[] { '\r' });
 			return;
 		}

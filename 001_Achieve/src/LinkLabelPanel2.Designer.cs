@@ -9,7 +9,7 @@ public class LinkLabelPanel2 : AppointmentForm2.FormAccessor
 
     public LinkLabelPanel2()
     {
-        DialogHelper.h();
+        AppInfo.InitCommonControls();
         InitializeComponent();
     }
 

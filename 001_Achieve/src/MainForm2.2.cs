@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy, ResourceCategoryRecord, AssociationRecord, IReminderDisplay, IFindObjectHandler
+public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivationListener, IModelFormHost, ICommandContext, IReminderDisplay, IFindObjectHandler
 {
     private static int primaryHotKeyId;
     private static int secondaryHotKeyId;
@@ -63,7 +63,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
         {
             // The title, highlight colour and layout reset are applied before any view is closed,
             // so they follow the edition and do not depend on which windows survive.
-            AchieveApplication app = AchieveApplication.DetailSyncEnabled;
+            AchieveApplication app = AchieveApplication.DetailSyncEnabled();
             base.SetProductTitle(app.ProductTitle);
             this.ApplyHighlightColor();
             base.OnLayoutReset(null, EventArgs.Empty);
@@ -74,7 +74,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
             // child form stays open.
             foreach (Form form in this.MdiChildren)
             {
-                ProjectTimeCommitment view = form as ProjectTimeCommitment;
+                DocumentFormBase view = form as DocumentFormBase;
                 if (view == null)
                 {
                     continue;
@@ -136,7 +136,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     /// </summary>
     private void UpdateCommandStates()
     {
-        AchieveApplication app = AchieveApplication.DetailSyncEnabled;
+        AchieveApplication app = AchieveApplication.DetailSyncEnabled();
         bool enabled = app.AllowsTaskCommands;
         this.UpdateAppCommand(Dalriza.Achieve.Commands.ViewGotoProjects, enabled);
         this.UpdateAppCommand(Dalriza.Achieve.Commands.FileNewProject, enabled);
@@ -220,11 +220,11 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
         int keyCode = model.GetHotKeyCode();
         if (hotKeyPrimary != null)
         {
-            if ((int)hotKeyPrimary.ViewKey() != keyCode)
+            if ((int)hotKeyPrimary.Key != keyCode)
             {
                 changed = true;
             }
-            else if ((int)hotKeyPrimary.ViewModifiers() != model.GetHotKeyModifiers())
+            else if ((int)hotKeyPrimary.Modifiers != model.GetHotKeyModifiers())
             {
                 changed = true;
             }
@@ -247,12 +247,12 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
                 {
                     // The static id counter moves on with each new hot key object, so an id is
                     // never reused within the process.
-                    hotKeyPrimary = new SchedulerView(primaryHotKeyId++, (Keys)keyCode, (SchedulerView.HotKeyModifiers)model.GetHotKeyModifiers());
+                    hotKeyPrimary = new HotKey(primaryHotKeyId++, (Keys)keyCode, (HotKey.HotKeyModifiers)model.GetHotKeyModifiers());
                 }
                 else
                 {
-                    hotKeyPrimary.SetKey((Keys)keyCode);
-                    hotKeyPrimary.SetModifiers((SchedulerView.HotKeyModifiers)model.GetHotKeyModifiers());
+                    hotKeyPrimary.Key = (Keys)keyCode;
+                    hotKeyPrimary.Modifiers = (HotKey.HotKeyModifiers)model.GetHotKeyModifiers();
                 }
                 // Register is called after an update as well as after a creation, so a changed key
                 // or modifier takes effect.
@@ -264,11 +264,11 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
         int secondaryKeyCode = model.GetSecondaryHotKey().EIHKeyCode;
         if (hotKeySecondary != null)
         {
-            if ((int)hotKeySecondary.ViewKey() != secondaryKeyCode)
+            if ((int)hotKeySecondary.Key != secondaryKeyCode)
             {
                 changed = true;
             }
-            else if ((int)hotKeySecondary.ViewModifiers() != model.GetSecondaryHotKey().EIHModifiers)
+            else if ((int)hotKeySecondary.Modifiers != model.GetSecondaryHotKey().EIHModifiers)
             {
                 changed = true;
             }
@@ -287,12 +287,12 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
             {
                 if (hotKeySecondary == null)
                 {
-                    hotKeySecondary = new SchedulerView(secondaryHotKeyId++, (Keys)secondaryKeyCode, (SchedulerView.HotKeyModifiers)model.GetSecondaryHotKey().EIHModifiers);
+                    hotKeySecondary = new HotKey(secondaryHotKeyId++, (Keys)secondaryKeyCode, (HotKey.HotKeyModifiers)model.GetSecondaryHotKey().EIHModifiers);
                 }
                 else
                 {
-                    hotKeySecondary.SetKey((Keys)secondaryKeyCode);
-                    hotKeySecondary.SetModifiers((SchedulerView.HotKeyModifiers)model.GetSecondaryHotKey().EIHModifiers);
+                    hotKeySecondary.Key = (Keys)secondaryKeyCode;
+                    hotKeySecondary.Modifiers = (HotKey.HotKeyModifiers)model.GetSecondaryHotKey().EIHModifiers;
                 }
                 hotKeySecondary.Register(this);
             }

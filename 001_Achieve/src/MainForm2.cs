@@ -14,7 +14,7 @@ using Infragistics.Win.UltraWinDock;
 /// <summary>
 /// Main application form.
 /// </summary>
-public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy, ResourceCategoryRecord, AssociationRecord, IReminderDisplay, IFindObjectHandler
+public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivationListener, IModelFormHost, ICommandContext, IReminderDisplay, IFindObjectHandler
 {
     #region ICommandHandler -----
 
@@ -83,8 +83,8 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     DocumentModel model;
     ModelApplication application;
     bool wasMinimized;
-    SchedulerView hotKeyPrimary;
-    SchedulerView hotKeySecondary;
+    HotKey hotKeyPrimary;
+    HotKey hotKeySecondary;
     bool isShuttingDown;
     FormWindowState lastWindowState = FormWindowState.Maximized;
     FindForm activeView;
@@ -205,7 +205,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     public void OpenItemById(Guid itemId)
     {
         // An invalid id still opens the task view, with nothing selected.
-        if (Record2.IsValidId(itemId))
+        if (DataRecord.IsValidId(itemId))
         {
             ProjectRecord3 task = ((DatabaseContext)GetViewHours().GetDatabase()).GetTables().GetProjects().FindById(itemId);
             SelectTaskInView(task);
@@ -287,7 +287,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     /// <param name="udr">The id of the task.</param>
     public virtual void DisplayReminderTasks(Object udr)
     {
-        if (Record2.IsValidId(udr))
+        if (DataRecord.IsValidId(udr))
         {
             // An unknown id leaves the task view untouched and does not open it.
             ProjectRecord3 task = ((DatabaseContext)model.GetDatabase()).GetTables().GetProjects().FindById(udr);
@@ -378,7 +378,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
                 GetViewHours().Initialize();
                 if (hotKeySecondary != null)
                 {
-                    hotKeySecondary.HandleHotKey(this);
+                    hotKeySecondary.Register(this);
                 }
             }
         }
@@ -394,7 +394,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     /// OnViewActivated Implementation.
     /// </summary>
     /// <param name="viewBase"></param>
-    protected override void ViewActivationProcessing(TaskSchedulePage viewBase)
+    protected override void ViewActivationProcessing(IView viewBase)
     {
         base.ViewActivationProcessing(viewBase);
         activationHandler.ViewActivationProcessing(viewBase as IRecordViewSelector);
@@ -487,7 +487,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
 
             // The about form opens every time the form becomes visible while this setting returns
             // true.
-            if (AchieveApplication.DetailSyncEnabled().CurrentDocument())
+            if (AchieveApplication.DetailSyncEnabled().CurrentDocument)
             {
                 AboutForm2 ws = new AboutForm2();
                 ws.Show();
@@ -505,7 +505,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
     {
         // A user close while a model is loaded hides the form to the tray and cancels the close.
         // The flag is reset in every case, so a shutdown request covers just one close attempt.
-        if (!isShuttingDown && model != null && model.IsLoaded())
+        if (!isShuttingDown && model != null && model.IsLoaded)
         {
             CurrentRecordId();
             e.Cancel = true;
@@ -633,9 +633,9 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
 
         // Which views can be created depends on these three settings, as the switch below shows.
         AchieveApplication uiSettings = AchieveApplication.DetailSyncEnabled();
-        bool boundToParent    = uiSettings.AllowsTaskCommands();
-        bool separateInMemory = uiSettings.AllowsContactCommands();
-        bool separateAsFile   = uiSettings.AllowsNoteCommands();
+        bool boundToParent    = uiSettings.AllowsTaskCommands;
+        bool separateInMemory = uiSettings.AllowsContactCommands;
+        bool separateAsFile   = uiSettings.AllowsNoteCommands;
    
         Form viewForm = null;
         bool viewActive = false;
@@ -827,12 +827,12 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
             }
             if (hotKeyPrimary != null)
             {
-                hotKeyPrimary.OnDestroy(this);
+                hotKeyPrimary.Unregister(this);
                 hotKeyPrimary = null;
             }
             if (hotKeySecondary != null)
             {
-                hotKeySecondary.OnDestroy(this);
+                hotKeySecondary.Unregister(this);
                 hotKeySecondary = null;
             }
             if (application != null)
@@ -856,7 +856,7 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
         if (application.IsTitleInfoEnabled())
         {
             // The registration info is added to the title only when title info is enabled.
-            base.SetTitleSuffix(StringDecoder.Decode("ᒉᓄ") + AchieveApplication.DetailSyncEnabled().TypedInformationForm() + StringDecoder.Decode("ᓆ"));
+            base.SetTitleSuffix(StringDecoder.Decode("ᒉᓄ") + AchieveApplication.DetailSyncEnabled().TypedInformationForm + StringDecoder.Decode("ᓆ"));
         }
     }
 
@@ -899,11 +899,11 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
         if (m.Msg == WM_HOTKEY)
         {
             int WParam = m.WParam.ToInt32();
-            if ((hotKeyPrimary != null) && hotKeyPrimary.ViewKey() == WParam)
+            if ((hotKeyPrimary != null) && hotKeyPrimary.ID == WParam)
             {
                 QuickentryHandler();
             }
-            else if ((hotKeySecondary != null) && hotKeySecondary.ViewKey() == WParam)
+            else if ((hotKeySecondary != null) && hotKeySecondary.ID == WParam)
             {
                 MainDatabaseConnection();
             }
@@ -954,29 +954,29 @@ public partial class MainForm2 : RecordMainForm, WishGridPage, GoalResourceCopy,
             int quickEntryHotkeyCode = model.GetHotKeyCode();
             if (quickEntryHotkeyCode != 0)
             {
-                // The SchedulerView is built only once, so the id counter goes up only when one is
+                // The HotKey is built only once, so the id counter goes up only when one is
                 // created. A later call reuses the existing instance with the key and modifiers it
                 // was built with, and only calls HandleHotKey again.
                 if (hotKeyPrimary == null)
                 {
-                    hotKeyPrimary = new SchedulerView(primaryHotKeyId,
-                        (Keys) quickEntryHotkeyCode, (SchedulerView.HotKeyModifiers) model.GetHotKeyModifiers());
+                    hotKeyPrimary = new HotKey(primaryHotKeyId,
+                        (Keys) quickEntryHotkeyCode, (HotKey.HotKeyModifiers) model.GetHotKeyModifiers());
                     primaryHotKeyId++;
                 }
-                hotKeyPrimary.HandleHotKey(this);
+                hotKeyPrimary.Register(this);
             }
 
             // update hotkey2 with the values from the model
-            int hotkeyValue2 = model.GetDatabase().EIHKeyCode;
+            int hotkeyValue2 = model.GetSecondaryHotKey().EIHKeyCode;
             if (hotkeyValue2 != 0)
             {
                 if (hotKeySecondary == null)
                 {
-                    hotKeySecondary = new SchedulerView(secondaryHotKeyId,
-                        (Keys)hotkeyValue2, (SchedulerView.HotKeyModifiers)model.GetDatabase().EIHModifiers);
+                    hotKeySecondary = new HotKey(secondaryHotKeyId,
+                        (Keys)hotkeyValue2, (HotKey.HotKeyModifiers)model.GetSecondaryHotKey().EIHModifiers);
                     secondaryHotKeyId++;
                 }
-                hotKeySecondary.HandleHotKey(this);
+                hotKeySecondary.Register(this);
             }
         }
     }

@@ -36,9 +36,9 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
 		// The pane is opened at construction only when a model exists and its setting is false; a
 		// null editor leaves the pane as the designer laid it out.
 		if (editor != null && !editor.Settings.CmplDocAutoHidden) {
-			TimeChartPlannerEditor.AddAndOpenPane(
+			DockPaneHelper.ShowPane(
 				this._dockArea,
-				_explorerBarPanel);
+				_explorerBarPanel, true, true);
 		}
 	} // End of constructor
 
@@ -79,7 +79,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
                    this.Model.Settings.CmplDocAutoHidden = true;
                }
                
-               TimeChartPlannerEditor.ShowPane(this._dockArea,
+               DockPaneHelper.ShowPane(this._dockArea,
                    this._explorerBarPanel,
                    true,
                    true);
@@ -93,14 +93,14 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
 		/// the container layout is returned.
 		/// </summary>
 		/// <returns>Container layout information.</returns>
-		public override ResourceCollection2 GetContainerLayoutData() {
+		public override ContainerRecord GetContainerLayoutData() {
             // The docking layout is written into the container data before the base builds the
             // layout, so the base result includes it.
             if (this.ViewContainerData != null) {
                 // Save dockings
                 this.ViewContainerData.SetProperty(
                     StringDecoder.Decode("ᒭᓘᓌᓔᒶᓊᓗᓊᓐᓎᓛᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ"),
-                    TimeChartPlannerEditor.SaveLayoutAsBinary(_dockArea));
+                    DockPaneHelper.SaveLayout(_dockArea));
             }
 
 			return base.GetContainerLayoutData(); // Return the current layout
@@ -121,13 +121,13 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             {
                 // This key must match the one written in GetContainerLayoutData; if either
                 // changes, saved layouts stop being restored.
-                byte[] rawData = ViewContainerData.HasProperty(StringDecoder.Decode("ᒭᓘᓌᓔᒶᓊᓗᓊᓐᓎᓛᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ"))
-                    ? this.ViewContainerData.GetProperty(StringDecoder.Decode("ᒭᓘᓌᓔᒶᓊᓗᓊᓐᓎᓛᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ")) as byte[]
+                string rawData = ViewContainerData.HasProperty(StringDecoder.Decode("ᒭᓘᓌᓔᒶᓊᓗᓊᓐᓎᓛᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ"))
+                    ? this.ViewContainerData.GetProperty(StringDecoder.Decode("ᒭᓘᓌᓔᒶᓊᓗᓊᓐᓎᓛᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ")) as string
                     : null;
                 // Only load dockings if docking data present
                 if (rawData != null)
                 {
-                    TimeChartPlannerEditor.LoadLayoutFromBinary(_dockArea, rawData);
+                    DockPaneHelper.LoadLayout(_dockArea, rawData);
                 }
             }
         }

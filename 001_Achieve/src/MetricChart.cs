@@ -355,10 +355,10 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
                     pageSetupDialog.Document = document;
                     // Printing goes ahead only if both page setup and the print dialog return OK.
                     // Cancelling either ends the handler silently.
-                    if (DialogHelper.a(pageSetupDialog, null) == System.Windows.Forms.DialogResult.OK) {
+                    if (AppInfo.ShowDialog(pageSetupDialog, null) == System.Windows.Forms.DialogResult.OK) {
                         using (System.Windows.Forms.PrintDialog printDialog = new System.Windows.Forms.PrintDialog()) {
                             printDialog.Document = document;
-                            if (DialogHelper.a(printDialog, null) == System.Windows.Forms.DialogResult.OK) {
+                            if (AppInfo.ShowDialog(printDialog, null) == System.Windows.Forms.DialogResult.OK) {
                                 // The scrollbars are hidden only for the printout. The finally
                                 // block restores their earlier visibility even if PrintChart
                                 // throws.
@@ -380,7 +380,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         } catch (System.Exception ex) {
             // Any failure in the dialogs or printing is shown to the user instead of propagating
             // out of the click handler.
-            DialogHelper.a(ex.Message, StringDecoder.Decode("ᒹᓛᓒᓗᓝᒉᒮᓛᓛᓘᓛ"));
+            AppInfo.ShowMessage(ex.Message, StringDecoder.Decode("ᒹᓛᓒᓗᓝᒉᒮᓛᓛᓘᓛ"));
         }
     }
 

@@ -435,18 +435,18 @@ public partial class MetricTargetDialog : Form
   {
     if (!this.typeCombo.HasSelection())
     {
-      DialogHelper.ShowMessage("You must pick a type before saving.", "Missed Info!");
+      AppInfo.ShowMessage("You must pick a type before saving.", "Missed Info!");
       this.typeCombo.Focus();
     }
     else if (!Metric3.ParseOwnerType(this.amountTextBox.Text))
     {
-      DialogHelper.ShowMessage("You must enter a valid point amount for the entry.", "Missed Info!");
+      AppInfo.ShowMessage("You must enter a valid point amount for the entry.", "Missed Info!");
       this.amountTextBox.Focus();
       this.amountTextBox.SelectAll();
     }
     else if (!Metric3.ParseOwnerType(this.pointsTextBox.Text))
     {
-      DialogHelper.ShowMessage("You must enter a valid amount adjustment for the entry.", "Missed Info!");
+      AppInfo.ShowMessage("You must enter a valid amount adjustment for the entry.", "Missed Info!");
       this.pointsTextBox.Focus();
       this.pointsTextBox.SelectAll();
     }

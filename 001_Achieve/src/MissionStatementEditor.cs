@@ -103,7 +103,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
             if ( record != null ) {
                 using ( ItemEditDialog dialog = new ItemEditDialog() ) {
                     dialog.PopulateFields( record );
-                    if ( DialogHelper.ShowDialog( dialog, null ) == DialogResult.OK ) {
+                    if ( AppInfo.ShowDialog( dialog, null ) == DialogResult.OK ) {
                         dialog.ApplyToItem( record );
                         m_resultAreaGrid.Refresh();
                     }

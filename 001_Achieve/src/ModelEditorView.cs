@@ -97,7 +97,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
         // data context of the model current at that first call.
         if (modelProvider == null)
         {
-            modelProvider = new ProjectCollection(GetModel().GetDataGatheringContext(), null);
+            modelProvider = new ProjectCollection(GetModel().GetDatabase(), null);
         }
 
         using (ItemPickerForm2 dlg = new ItemPickerForm2())
@@ -113,7 +113,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
             dlg.AddPane(modelProvider, true);
 
             // Show the Dialog
-            if (DialogHelper.ShowFormDialog(dlg, null) == DialogResult.OK)
+            if (AppInfo.ShowDialog(dlg, null) == DialogResult.OK)
             {
                 // Null when the dialog closes with OK but the active pane is not a ProjectRecord3;
                 // cancel also yields null below.
@@ -616,7 +616,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
 		using (StringListEditorForm editor = new StringListEditorForm())
 		{
 			editor.SetItems(items);
-			if (DialogHelper.ShowFormDialog(editor, null) == DialogResult.OK)
+			if (AppInfo.ShowDialog(editor, null) == DialogResult.OK)
 			{
 				// Replaces the whole stored list with the edited items; on cancel the model keeps
 				// its previous entries.
@@ -638,7 +638,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
 
 	private void OpenWebLink(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		DialogHelper.Open(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓝᓛᓊᓒᓗᓒᓗᓐᒘᒹᓛᓘᓍᓞᓌᓝᓒᓟᓒᓝᓢᒹᓛᓘᓌᓎᓜᓜᒘ"));
+		AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓝᓛᓊᓒᓗᓒᓗᓐᒘᒹᓛᓘᓍᓞᓌᓝᓒᓟᓒᓝᓢᒹᓛᓘᓌᓎᓜᓜᒘ"));
 	}
 
 	private void LaunchReaderView3(object sender, LinkLabelLinkClickedEventArgs e)

@@ -247,7 +247,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 					dialog.LoadIssue( record );
 					// Changes are written back only on OK; cancelling leaves the record untouched,
 					// and the dialog is disposed either way.
-					if ( DialogResult.OK == DialogHelper.ShowDialog( dialog, null ))
+					if ( DialogResult.OK == AppInfo.ShowDialog( dialog, null ))
 					{
 						dialog.SaveIssue( record );
 						// Redraws the grid so it shows the values the dialog just saved.

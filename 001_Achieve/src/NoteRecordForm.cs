@@ -26,7 +26,7 @@ public class NoteRecordForm : DocumentInformationForm{
         RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
         selectCriteria.AddFilter("NoteId", RecordFilterOperator.EqualTo, id);
         DetailRecordCriteria = selectCriteria;
-        RegisterMainRecordTable(((DatabaseContext)epl.a()).a().a(), id);
+        RegisterMainRecordTable(((DatabaseContext)epl.GetDatabase()).a().a(), id);
         // This form edits the record without a cloned database.
         RequiresDatabaseClone = false;
         CommonInitialization();
@@ -54,7 +54,7 @@ public class NoteRecordForm : DocumentInformationForm{
         // Document can be null, so the model-level change notice is sent only when a document is
         // attached.
         if (Document != null){
-            Document.k((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
         }
     }
     protected override void Dispose(bool disposing) {
@@ -202,7 +202,7 @@ public class NoteRecordForm : DocumentInformationForm{
     /// The router is built once per type and shared by every instance of this form.
     /// </summary>
     static NoteRecordForm() {
-        CommandRouter = new FormattedLinkHost(typeof(NoteRecordForm), (CommandBinding)null, (FormattedLinkHost)null);
+        CommandRouter = new AttributeCommandRouter(typeof(NoteRecordForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
     }
     public class NoteRecordFormPageBase : DetailRecordController {
         /// <summary>
@@ -218,7 +218,7 @@ public class NoteRecordForm : DocumentInformationForm{
         public NoteRecordFormPageBase() {
         }
     }
-    private static FormattedLinkHost CommandRouter;
+    private static AttributeCommandRouter CommandRouter;
     private System.ComponentModel.IContainer components;
     private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBarControl;
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarManager;

@@ -13,10 +13,10 @@ public partial class NotesView : ChildViewBase{
 protected static AttributeCommandRouter Descriptor = new AttributeCommandRouter(typeof(NotesView), null, global::ChildViewBase.DefaultRoute);public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handleCode, object parameter) {
 return Descriptor.Handle(this, command, handleCode, parameter);}public override long GetCommandContextId() {
 return 10;}public override void NewItem() {
-NoteItem note=new NoteItem(n().a());
+NoteItem note=new NoteItem(GetModel().a());
 CreateItemCommand command=new CreateItemCommand("使用以下模板插入笔记/Notes with Note Template", note);
-base.a(command);
-base.d();
+base.ExecuteCommand(command);
+base.RefreshView();
 OpenRecordForm(note, true);
 }public override void OnViewContainerDataLoaded(bool loaded) {
 base.OnViewContainerDataLoaded(loaded);
@@ -88,8 +88,8 @@ a();
 }
 protected override void UpdateDocumentViews(IView view, Dalriza.Achieve.Model.DocumentChangeLevel level) {
 base.UpdateDocumentViews(view, level);
-if(n()!=null) {
-n().k(view, level);
+if(GetModel()!=null) {
+GetModel().k(view, level);
 }
 }
 protected override void ChangeGridView() {
@@ -115,7 +115,7 @@ SetSideBySide(false);
 }
 }
 protected override DocumentInformationForm CreateInformationForm(object owner, DataRecord record, bool isNew) {
-return new NoteRecordForm(n(), owner, isNew);}protected override void LoadLayoutData(Preferences settings) {
+return new NoteRecordForm(GetModel(), owner, isNew);}protected override void LoadLayoutData(Preferences settings) {
 base.LoadLayoutData(settings);
 if(settings.HasProperty("MyToDoFilter")) {
 noteFilter=(NoteItemFilter)settings.GetProperty("MyToDoFilter");
@@ -222,7 +222,7 @@ rtbNote.BackColor=SystemColors.Control;
 }
 protected override void UpdateVisualStyles() {
 base.UpdateVisualStyles();
-n().a().a(panelNoteCategoryContainer);
+GetModel().a().a(panelNoteCategoryContainer);
 }
 [TaskRecordList(4294997311L)]
 [TaskRecordList(4294997308L)]
@@ -250,7 +250,7 @@ return 220;
 }
 private void OnTodoFilterClick(object sender, EventArgs e) {
 using (SettingsForm3 dialog=new SettingsForm3()) {
-dialog.LoadSettings(noteFilter, n());
+dialog.LoadSettings(noteFilter, GetModel());
 if(dialog.ShowDialog()==DialogResult.OK) {
 dialog.SaveSettings(noteFilter);
 UpdateNoteItemFilter();
@@ -303,7 +303,7 @@ string entries=noteFilter.b();
 // The hide-done setting is read before the entries are replaced and re-applied afterwards, so it
 // survives the update.
 bool hideDone=noteFilter.g();
-noteFilter.b(n().kvg(entries));
+noteFilter.b(GetModel().kvg(entries));
 noteFilter.f(hideDone);
 UpdateNoteItemFilter();
 gridNotes.Focus();
@@ -327,7 +327,7 @@ private void OnEditorChanged(object sender, EventArgs e) {
 noteTextDirty=true;
 // The text is always marked dirty for saving, even while change notification is suppressed.
 if(!suppressChangeNotification) {
-n().kwm();
+GetModel().kwm();
 } }
 private Infragistics.Win.Misc.UltraButton btnShowAllMemberNotes;
 private System.Windows.Forms.Panel panelTopMain;

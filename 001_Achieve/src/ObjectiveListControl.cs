@@ -96,7 +96,7 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
                     dlg.LoadRisk(risk);
                     // Changes are saved to the risk and the grid refreshed only when the editor
                     // closes with OK; cancelling leaves the risk unchanged.
-                    if (DialogHelper.ShowDialog(dlg, null) == DialogResult.OK)
+                    if (AppInfo.ShowDialog(dlg, null) == DialogResult.OK)
                     {
                         dlg.SaveRisk(risk);
                         this.riskGrid.Refresh();

@@ -46,7 +46,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
             if (executor != null && !executor.a().m())
             {
                 executor.a().m(true);
-                DialogHelper.a(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᒘ"));
+                AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᒘ"));
             }
         }
     }
@@ -152,7 +152,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
         {
             if (!this.documentModel.kvm())
             {
-                DialogHelper.a(StringDecoder.Decode("ᓂᓘᓞᓛᒉᓍᓊᓝᓊᒉᓏᓒᓕᓎᒉᓍᓘᓎᓜᓗᒐᓝᒉᓑᓊᓟᓎᒉᓊᓗᓢᒉᓗᓘᓝᓎᒉᓋᓕᓊᓗᓔᒉᓕᓒᓗᓎᒉᓍᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᓜᒗᑳᑳᒬᓕᓎᓊᓗᓞᓙᒉᓒᓜᒉᓌᓘᓖᓙᓕᓎᓝᓎ"), StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒉᒼᓢᓗᓌᒉᒷᓘᓝᓎᒉᒭᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᒉᒬᓕᓎᓊᓗᓞᓙ"));
+                AppInfo.ShowMessage(StringDecoder.Decode("ᓂᓘᓞᓛᒉᓍᓊᓝᓊᒉᓏᓒᓕᓎᒉᓍᓘᓎᓜᓗᒐᓝᒉᓑᓊᓟᓎᒉᓊᓗᓢᒉᓗᓘᓝᓎᒉᓋᓕᓊᓗᓔᒉᓕᓒᓗᓎᒉᓍᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᓜᒗᑳᑳᒬᓕᓎᓊᓗᓞᓙᒉᓒᓜᒉᓌᓘᓖᓙᓕᓎᓝᓎ"), StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒉᒼᓢᓗᓌᒉᒷᓘᓝᓎᒉᒭᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᒉᒬᓕᓎᓊᓗᓞᓙ"));
             }
 
             return true;
@@ -457,7 +457,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
             // Preferences are written back and the document updated only when the options dialog
             // returns OK; optionsChanged stays set for the rest of the form's life.
-            if (DialogHelper.a((System.Windows.Forms.Form)outlookPreferencesForm, null) == System.Windows.Forms.DialogResult.OK)
+            if (AppInfo.ShowDialog((System.Windows.Forms.Form)outlookPreferencesForm, null) == System.Windows.Forms.DialogResult.OK)
             {
                 outlookPreferencesForm.b(this.preferences);
 

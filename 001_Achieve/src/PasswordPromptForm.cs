@@ -23,7 +23,7 @@ public class PasswordPromptForm : Form {
 		// The designer text is kept as a template so SetFileMessage can be called again with a
 		// different file name.
 		messageTemplate = messageLabel.Text;
-		this.Text = string.Format(StringDecoder.Lookup("ᓤᒙᓦᒉᒹᓊᓜᓜᓠᓘᓛᓍ"), AchieveApplication.GetInstance().AchieveTitle);
+		this.Text = string.Format(StringDecoder.Lookup("ᓤᒙᓦᒉᒹᓊᓜᓜᓠᓘᓛᓍ"), AchieveApplication.DetailSyncEnabled().ProductTitle);
 	}
 
 	public void SetFileMessage(string filename) {

@@ -988,13 +988,13 @@ public partial class ProgressChartForm : Form
 				{
 					setup.Document = doc;
 
-					if (DialogHelper.ShowModalDialog(setup, null) == System.Windows.Forms.DialogResult.OK)
+					if (AppInfo.ShowDialog(setup, null) == System.Windows.Forms.DialogResult.OK)
 					{
 						using (System.Windows.Forms.PrintDialog printDialog = new PrintDialog())
 						{
 							printDialog.Document = doc;
 
-							if (DialogHelper.ShowModalDialog(printDialog, null) == System.Windows.Forms.DialogResult.OK)
+							if (AppInfo.ShowDialog(printDialog, null) == System.Windows.Forms.DialogResult.OK)
 							{
 								// Scroll bars are hidden so they don't print. Their previous
 								// visibility is restored in the finally block even if printing
@@ -1022,7 +1022,7 @@ public partial class ProgressChartForm : Form
 		}
 		catch (System.Exception exp)
 		{
-			DialogHelper.ShowMessage(exp.Message, "Exception while printing");
+			AppInfo.ShowMessage(exp.Message, "Exception while printing");
 		}
 	}
 
@@ -1064,7 +1064,7 @@ public partial class ProgressChartForm : Form
 
 		using (RewardListForm form = new RewardListForm(m_context.MasterContext.SelectProjectReferences(criteria)))
 		{
-			DialogHelper.ShowModalDialog(form, null);
+			AppInfo.ShowDialog(form, null);
 		}//using
 	}//ExportProjects_Click
 
@@ -1079,7 +1079,7 @@ public partial class ProgressChartForm : Form
 		
 		using (form)
 		{
-			DialogHelper.ShowModalDialog(form, null);
+			AppInfo.ShowDialog(form, null);
 		}
 	}//ProjectNameFilter_Clicked
 
@@ -1088,7 +1088,7 @@ public partial class ProgressChartForm : Form
 	/// </summary>
 	void HideNameFilterButton_Clicked(object sender, System.EventArgs e)
 	{
-		DialogResult result = DialogHelper.ShowMessage(StringDecoder.Decode("ᓀᓘᓞᓕᓍᒉᓢᓘᓞᒉᓕᓒᓔᓎᒉᓝᓘᒉᓒᓗᓌᓕᓞᓍᓎᒉᓠᓒᓗᓜᒉᓏᓛᓘᓖᒉᓌᓘᓖᓙᓕᓎᓝᓎᓍᒉᓐᓘᓊᓕᓜᒨ"), StringDecoder.Decode("ᒲᓗᓌᓕᓞᓍᓎᒉᒬᓘᓖᓙᓕᓎᓝᓎᓍᒉᒰᓘᓊᓕᓜ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+		DialogResult result = AppInfo.ShowMessage(StringDecoder.Decode("ᓀᓘᓞᓕᓍᒉᓢᓘᓞᒉᓕᓒᓔᓎᒉᓝᓘᒉᓒᓗᓌᓕᓞᓍᓎᒉᓠᓒᓗᓜᒉᓏᓛᓘᓖᒉᓌᓘᓖᓙᓕᓎᓝᓎᓍᒉᓐᓘᓊᓕᓜᒨ"), StringDecoder.Decode("ᒲᓗᓌᓕᓞᓍᓎᒉᒬᓘᓖᓙᓕᓎᓝᓎᓍᒉᒰᓘᓊᓕᓜ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.NotEquals, 0);
@@ -1118,7 +1118,7 @@ public partial class ProgressChartForm : Form
 		{
 			xdlg.Text = "Export by Folder";
 			xdlg.SetTextContent(exportableText.ToString());
-			DialogHelper.ShowModalDialog(xdlg, null);
+			AppInfo.ShowDialog(xdlg, null);
 		}
 	}//HideNameFilterButton_Clicked
 	

@@ -61,7 +61,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
 	private ProjectScheduleEntry selectedProject;
 
 	private bool dropModePending;
-    private static readonly FormattedLinkHost commandRoutes;
+    private static readonly AttributeCommandRouter commandRoutes;
 
     private static readonly Guid controlGuid;
     public override bool RouteCommand(ProjectContact2 command, CommandHandleCode code, object parameter)
@@ -736,7 +736,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
 
     static ProjectCommitmentPanel()
     {
-        ProjectCommitmentPanel.commandRoutes = new FormattedLinkHost(typeof(ProjectCommitmentPanel), null, null);
+        ProjectCommitmentPanel.commandRoutes = new AttributeCommandRouter(typeof(ProjectCommitmentPanel), null, null);
         ProjectCommitmentPanel.controlGuid = new Guid(StringDecoder.Decode("ᓤᒚᒛᒫᒯᒭᒙᒜᒬᒖᒪᒟᒢᒬᒖᒝᒞᒞᓊᒖᒫᒚᒟᒚᒖᒚᒞᒢᒚᒚᒯᒜᒞᒜᒙᒮᒝᓦ"));
     }
 }

@@ -197,7 +197,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 	private void openButton_Click(object sender, System.EventArgs e) {
 		// The dialog works on a cloned connection, and the using block disposes it once it closes.
 		using (DetailForm form = new DetailForm(this.ClonedDatabaseConnection(), this.TypedInformationForm().ProjectId)) {
-			DialogHelper.a(form, null);
+			AppInfo.ShowDialog(form, null);
 		}
 	}
 	private void reportButton_Click(object sender, System.EventArgs e) {

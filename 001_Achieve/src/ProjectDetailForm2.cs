@@ -95,7 +95,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 				{
 					editForm.LoadScope( record );
 
-					if ( DialogHelper.ShowDialog( editForm, null ) == DialogResult.OK )
+					if ( AppInfo.ShowDialog( editForm, null ) == DialogResult.OK )
 					{
 						editForm.SaveScope( record );
 						itemGrid.Refresh();

@@ -74,9 +74,9 @@ public partial class ProjectForm : WizardForm {
         if (Document != null) {
             Document.kxe();
             try {
-                Document.a((TaskSchedulePage)null, 
+                Document.UpdateDocumentViews((TaskSchedulePage)null, 
                         DocumentChangeLevel.Model);
-                Document.b((TaskSchedulePage)null, DocumentChangeLevel.Model);
+                Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
             } finally {
                 Document.kxf();
             }
@@ -121,7 +121,7 @@ public partial class ProjectForm : WizardForm {
     }
 
     static ProjectForm() {
-        hdn = new FormattedLinkHost(typeof(ProjectForm), (CommandBinding)null, (FormattedLinkHost)null);
+        hdn = new AttributeCommandRouter(typeof(ProjectForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
     }
 
     /// <summary>

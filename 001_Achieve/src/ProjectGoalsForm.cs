@@ -78,7 +78,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 					d.LoadItem(k);
 					// The record and grid are changed only when the dialog returns OK. A cancel
 					// leaves the record untouched.
-					if (DialogHelper.a(d, null) == System.Windows.Forms.DialogResult.OK) {
+					if (AppInfo.ShowDialog(d, null) == System.Windows.Forms.DialogResult.OK) {
 						d.SaveItem(k);
 						this.outcomeGrid.Refresh();
 					}
@@ -90,7 +90,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 			if (o != null) {
 				using (GoalEditDialog3 l = new GoalEditDialog3()) {
 					l.LoadGoal(o);
-					if (DialogHelper.a(l, null) == System.Windows.Forms.DialogResult.OK) {
+					if (AppInfo.ShowDialog(l, null) == System.Windows.Forms.DialogResult.OK) {
 						l.SaveGoal(o);
 						this.benefitGrid.Refresh();
 					}

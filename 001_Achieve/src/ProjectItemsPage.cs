@@ -65,7 +65,7 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 				using (ItemEditorForm editor = new ItemEditorForm())
 				{
 					editor.PopulateFields(issue);
-					if (DialogHelper.ShowModal(editor, null) == DialogResult.OK)
+					if (AppInfo.ShowDialog(editor, null) == DialogResult.OK)
 					{
 						editor.ApplyToItem(issue);
 						projectItemsGrid.Refresh();

@@ -150,20 +150,20 @@ public class ProjectRecord : DreamGoal {
 
     if ( isAnyPointOkay ) {
       //  Add header with name
-      stb.AppendFormat( StringDecoder.Decode( "ᓀᓒᓗᓜᒉᓏᓘᓛᒉᓤᒙᓦᓤᒚᓦ" ), this.Title, DialogHelper.CrLf );
+      stb.AppendFormat( StringDecoder.Decode( "ᓀᓒᓗᓜᒉᓏᓘᓛᒉᓤᒙᓦᓤᒚᓦ" ), this.Title, AppInfo.LineSeparator );
 
       // The entries are already ordered by the sort added to the criteria, and only flagged
       // entries are written.
       for ( int i = 0; i < al.Count; i++ ) {
         ScoredRecord utilPlan = (ScoredRecord) al[i];
         if ( utilPlan.DetailSyncEnabled ) {
-          stb.AppendFormat( StringDecoder.Decode( "ᒉᒉᒉᒉᓤᒙᓦᒉᒖᒉᓤᒚᓦᓤᒛᓦ" ), utilPlan.Date.ToShortDateString(), utilPlan.Text, DialogHelper.CrLf );
+          stb.AppendFormat( StringDecoder.Decode( "ᒉᒉᒉᒉᓤᒙᓦᒉᒖᒉᓤᒚᓦᓤᒛᓦ" ), utilPlan.Date.ToShortDateString(), utilPlan.Text, AppInfo.LineSeparator );
         }
       }
 
       // Two line breaks leave a blank line before the next record's block.
-      stb.Append( DialogHelper.CrLf ); //  Add separator between dreams
-      stb.Append( DialogHelper.CrLf ); //  Add separator between dreams
+      stb.Append( AppInfo.LineSeparator ); //  Add separator between dreams
+      stb.Append( AppInfo.LineSeparator ); //  Add separator between dreams
     }
   }
   #endregion

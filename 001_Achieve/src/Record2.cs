@@ -49,7 +49,7 @@ public partial class Record2 : ChildViewBase
             newFile.Folder = templateFile.Folder;
         }
 
-        base.a(newItem);
+        base.ExecuteCommand(newItem);
         this.d();
         this.OpenRecordForm(newFile, true);
     }

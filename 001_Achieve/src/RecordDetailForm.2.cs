@@ -8,13 +8,13 @@ using Infragistics.Win.UltraWinToolbars;
 #region RecordDetailForm
 public partial class RecordDetailForm : DocumentInformationForm
 {
-    private static readonly FormattedLinkHost commandHost;
+    private static readonly AttributeCommandRouter commandHost;
 
     #region Constructors (etc.)
     static RecordDetailForm()
     {
         // One shared host per form type handles command routing for every instance.
-        commandHost = new FormattedLinkHost(typeof(RecordDetailForm), (CommandBinding)null, (FormattedLinkHost)null);
+        commandHost = new AttributeCommandRouter(typeof(RecordDetailForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
 	}
 
     #endregion Constructors (etc.)

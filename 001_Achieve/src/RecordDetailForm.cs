@@ -98,7 +98,7 @@ public partial class RecordDetailForm : DocumentInformationForm
         // A null document means there are no views to notify; otherwise every view refreshes at
         // model level.
         if (Document != null)
-            Document.OnModelChanged(null,DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews(null,DocumentChangeLevel.Model);
     }
     #endregion Initialization
 

@@ -60,7 +60,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	{
 		// One router serves every instance of this form type, so it is built once in the static
 		// constructor.
-		CommandRouter2 = new FormattedLinkHost ( typeof(RecordDetailForm2), null, null );
+		CommandRouter2 = new AttributeCommandRouter ( typeof(RecordDetailForm2), null, null );
 	}
 	#endregion // Construction and Initialization
 
@@ -104,7 +104,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	protected override void UpdateDocumentViews()
 	{
 	  // Without a document there is nothing to refresh, so the call is skipped.
-	  if ( Document != null ) Document.UpdateViews ( null, DocumentChangeLevel.Model );
+	  if ( Document != null ) Document.UpdateDocumentViews ( null, DocumentChangeLevel.Model );
 	}
 	#endregion // Implementation Overrides
 
@@ -161,7 +161,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	/// <summary>
 	/// Static and shared by all instances; assigned in the static constructor.
 	/// </summary>
-	private static FormattedLinkHost CommandRouter2;
+	private static AttributeCommandRouter CommandRouter2;
 	#endregion // Implementation Fields
 
 	#region Designer code

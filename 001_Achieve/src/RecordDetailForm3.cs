@@ -39,7 +39,7 @@ public class RecordDetailForm3 : DocumentInformationForm
     private TabStripPage tabStripPage1;
     private AttachmentsView taskAttachmentsUserControl1;
     
-    private static FormattedLinkHost ms_inheritedFormCommandRoutes;
+    private static AttributeCommandRouter ms_inheritedFormCommandRoutes;
     private object m_currentStatus;
     
     // Creates the Component container for the form
@@ -377,7 +377,7 @@ public class RecordDetailForm3 : DocumentInformationForm
     static RecordDetailForm3()
     {
         // Setup inherited shortcut command routes for this class.
-        ms_inheritedFormCommandRoutes = new FormattedLinkHost(typeof(RecordDetailForm3), null, null);
+        ms_inheritedFormCommandRoutes = new AttributeCommandRouter(typeof(RecordDetailForm3), null, null);
     }
     
     public RecordDetailForm3(DocumentModel dbConnection, object id, bool isNew) : base(dbConnection, isNew)
@@ -394,7 +394,7 @@ public class RecordDetailForm3 : DocumentInformationForm
 
         // Registers the main table for this id; RequiresDatabaseClone is set after so the form
         // edits a cloned database.
-        RegisterMainRecordTable(((DatabaseContext)dbConnection.a()).a().a(), id);
+        RegisterMainRecordTable(((DatabaseContext)dbConnection.GetDatabase()).a().a(), id);
         this.RequiresDatabaseClone = true;
         
         CommonInitialization();
@@ -474,7 +474,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         {
             // Passes a null page with change level Model, so the change is not tied to any one
             // page.
-            Document.b((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
         }
     
     }

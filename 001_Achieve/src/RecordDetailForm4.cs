@@ -4,7 +4,7 @@ using Dalriza.Record;
 using Dalriza.Achieve.Model;
 
 public partial class RecordDetailForm4 : DocumentInformationForm {
-	private static FormattedLinkHost commandHandler;
+	private static AttributeCommandRouter commandHandler;
 
 	protected override Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager {
 		get {
@@ -58,7 +58,7 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 	/// One handler is shared by every instance of this form.
 	/// </summary>
 	static RecordDetailForm4() {
-		commandHandler = new FormattedLinkHost(typeof(RecordDetailForm4), null, null);
+		commandHandler = new AttributeCommandRouter(typeof(RecordDetailForm4), null, null);
 	}
 
 	protected override bool RouteFormCommand(ProjectContact2 source, CommandHandleCode command, object p) {
@@ -141,9 +141,9 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 			// Read-only views are told of a database-level change, editable ones of a model-level
 			// change.
 			if (this.viewsReadOnly) {
-				Document.NotifyAllViews(null, DocumentChangeLevel.Database);
+				Document.UpdateDocumentViews(null, DocumentChangeLevel.Database);
 			} else {
-				Document.NotifyAllViews(null, DocumentChangeLevel.Model);
+				Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
 			}
 		}
 	}

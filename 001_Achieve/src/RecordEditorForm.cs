@@ -8,7 +8,7 @@ using ActiproSoftware.UIStudio.TabStrip;
 
 public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 {
-	private static FormattedLinkHost commandRouter;
+	private static AttributeCommandRouter commandRouter;
 
 	private System.ComponentModel.IContainer components;
 	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
@@ -27,7 +27,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 	static RecordEditorForm()
 	{
 		// Built once per type, so every editor window shares the same command router.
-		commandRouter = new FormattedLinkHost(typeof(RecordEditorForm), (CommandBinding)null, (FormattedLinkHost)null);
+		commandRouter = new AttributeCommandRouter(typeof(RecordEditorForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
 	}
 
 	protected override bool RouteFormCommand(ProjectContact2 fromForm,Dalriza.Command.CommandHandleCode fromHandler,Object fromParameter)
@@ -57,7 +57,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 		detailRecordCriteria.AddFilter(StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, record);
 		DetailRecordCriteria = detailRecordCriteria;
 
-		RegisterMainRecordTable(((DatabaseContext)application.a()).a().a(), record);
+		RegisterMainRecordTable(((DatabaseContext)application.GetDatabase()).a().a(), record);
 
 		// Makes this window edit a working copy; the CloneDatabase override below fills that copy.
 		RequiresDatabaseClone = true;
@@ -101,7 +101,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 	{
 		// With no document attached there is nothing to refresh.
 		if (Document != null)
-			Document.c((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+			Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
 	}
 
 	protected override ProjectDataSet CloneDatabase() 

@@ -102,12 +102,12 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
         try
         {
             m_lstResultAreas.Items.Clear();
-            ArrayList values = ((DatabaseContext)m_resultAreaList.DataAccessor).DataAccessors.ResultAreaDataAccessors.GetRecords((Dalriza.Record.RecordSelectCriteria)null);
+            ArrayList values = ((DatabaseContext)m_resultAreaList.GetDatabase()).DataAccessors.ResultAreaDataAccessors.GetRecords((Dalriza.Record.RecordSelectCriteria)null);
             RecordItem o;
             foreach(ResourceCategoryRecord r in values)
             {
                 o = new RecordItem(r);
-                if(m_resultAreaList.DataAccessor.IsReferenced(r))
+                if(m_resultAreaList.GetDatabase().IsReferenced(r))
                 {
                     o.SetIsFlagged(true);
                 }
@@ -175,7 +175,7 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
         // Pending edits are saved before the reload, otherwise rebuilding the list would discard
         // them.
         UpdateSelected();
-        ResourceCategoryRecord area = new ResourceCategoryRecord(m_resultAreaList.DataAccessor);
+        ResourceCategoryRecord area = new ResourceCategoryRecord(m_resultAreaList.GetDatabase());
         area.Name = StringDecoder.Decode("ᒷᓎᓠᒉᒬᓊᓝᓎᓐᓘᓛᓢ");
         area.WorkRelated = false;
         ReloadRecords();
@@ -201,7 +201,7 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
             // left unchanged.
             if (dlgProxy.GetIsFlagged())
             {
-                DialogHelper.Show(StringDecoder.Decode("ᒬᓊᓗᒐᓝᒉᓍᓎᓕᓎᓝᓎᒉᓍᓎᓏᓊᓞᓕᓝᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊᒉᓌᓊᓝᓎᓐᓘᓛᓒᓎᓜ"), StringDecoder.Decode("ᒭᓎᓕᓎᓝᓎᒉᒬᓊᓝᓎᓐᓘᓛᓢ"));
+                AppInfo.ShowMessage(StringDecoder.Decode("ᒬᓊᓗᒐᓝᒉᓍᓎᓕᓎᓝᓎᒉᓍᓎᓏᓊᓞᓕᓝᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊᒉᓌᓊᓝᓎᓐᓘᓛᓒᓎᓜ"), StringDecoder.Decode("ᒭᓎᓕᓎᓝᓎᒉᒬᓊᓝᓎᓐᓘᓛᓢ"));
                 return;
             }
             else
@@ -211,7 +211,7 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
                 // pressing Enter does not confirm a delete that cannot be undone.
                 if(dlgProxy.ResultArea.ResultAreas.Count > 0)
                 {
-                    dres = DialogHelper.Show(
+                    dres = AppInfo.ShowMessage(
                             // Message
                             StringDecoder.Decode("ᒽᓑᓎᓛᓎᒉᓊᓛᓎᒉᓊᓌᓝᓒᓟᓎᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊᓜᒉᓒᓗᒉᓝᓑᓒᓜᒉᓌᓊᓝᓎᓐᓘᓛᓢᒗᒉᒪᓛᓎᒉᓢᓘᓞᒉᓜᓞᓛᓎᒉᓢᓘᓞᒉᓠᓊᓗᓝᒉᓝᓘᒉᓍᓎᓕᓎᓝᓎᒉᓒᓝᒉᒑᓌᓊᓗᓗᓘᓝᒉᓋᓎᒉᓞᓗᓍᓘᓗᓎᒒᒨ"),
                             // Title
@@ -223,7 +223,7 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
                 }
                 else
                 {
-                    dres = DialogHelper.Show(
+                    dres = AppInfo.ShowMessage(
                             // Message
                             StringDecoder.Decode("ᒪᓛᓎᒉᓢᓘᓞᒉᓜᓞᓛᓎᒉᓢᓘᓞᒉᓠᓊᓗᓝᒉᓝᓘᒉᓍᓎᓕᓎᓝᓎᒉᓝᓑᓎᒉᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊᒉᒬᓊᓝᓎᓐᓘᓛᓢᒉᒑᓌᓊᓗᓗᓘᓝᒉᓋᓎᒉᓞᓗᓍᓘᓗᓎᒒᒨ"),
                             // Title

@@ -133,7 +133,7 @@ public partial class RecordGridView : ChildViewBase
 		// Each filter setter below only marks updateFilter when the view's state actually changes,
 		// so ApplyFilters runs at most once, at the end.
 		bool updateFilter = false;
-		PropertyBag viewProps = GetRecordFilterProperties();
+		PropertyBag viewProps = GetFilterState();
 
 		#region Update filter UI State
 
@@ -354,7 +354,7 @@ public partial class RecordGridView : ChildViewBase
 			break;
 		}
 
-		gcTooltips.Active = GetDocument().ShowToolTips();
+		gcTooltips.Active = GetModel().ShowToolTips();
 	}
 
 
@@ -370,7 +370,7 @@ public partial class RecordGridView : ChildViewBase
 	{
 		base.UpdateDocumentViews(doc, changeLevel);
 
-		if (GetDocument() != null)
+		if (GetModel() != null)
 		{
             // During these batch updates, every information form has to update itself. Let
             // them all know that we are in the middle of this. Typically, the sync subroutines
@@ -378,20 +378,20 @@ public partial class RecordGridView : ChildViewBase
             // is no reason for that to happen in this case. We want to force them all to update 
             // before we reshow the folders
 
-            GetDocument().BeginSyncInforms();
+            GetModel().BeginSyncInforms();
 
             // The finally block keeps every BeginSyncInforms paired with EndSyncInforms, even if
             // one of the sync calls throws.
             try
             {                    
-			    GetDocument().SyncInformationForms(doc, changeLevel);
-			    GetDocument().SyncDetailForms(doc, changeLevel);
-			    GetDocument().SyncListForms(doc, changeLevel);
-                GetDocument().SyncScheduleForms( doc, changeLevel );
+			    GetModel().SyncInformationForms(doc, changeLevel);
+			    GetModel().SyncDetailForms(doc, changeLevel);
+			    GetModel().SyncListForms(doc, changeLevel);
+                GetModel().SyncScheduleForms( doc, changeLevel );
             }
             finally
             {
-                GetDocument().EndSyncInforms();
+                GetModel().EndSyncInforms();
             }
         }
 	}
@@ -433,7 +433,7 @@ public partial class RecordGridView : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		GetDocument().GetSettings().ApplyVisualStyle( pnFilterControls );	
+		GetModel().GetSettings().ApplyVisualStyle( pnFilterControls );	
 	}
 
 	/// <summary>
@@ -470,7 +470,7 @@ public partial class RecordGridView : ChildViewBase
 		}
 
 		System.Windows.Forms.ImageList il = null;
-		MainForm2 iform = ApplicationMainWindow() as MainForm2;
+		MainForm2 iform = GetMainForm() as MainForm2;
 
 		if ( iform != null)
 		{
@@ -480,7 +480,7 @@ public partial class RecordGridView : ChildViewBase
 		using ( ItemPickerForm type = new ItemPickerForm( il, childTypes ) )
 		{
 			// formats the string and displays the child types menu
-			if (DialogResult.OK == DialogHelper.ShowModalDialog(type, null ) )
+			if (DialogResult.OK == AppInfo.ShowDialog(type, null ) )
 			{
 				return type.SelectedItemId();
 			}
@@ -527,7 +527,7 @@ public partial class RecordGridView : ChildViewBase
 
 					// only used for new chils records, sets the priority to a value
 					// higher than the parents
-					record.SetDefaultChildPriority(GetDocument());
+					record.SetDefaultChildPriority(GetModel());
 
 					// The operation name is set only while it is still empty, so the first name
 					// assigned wins, and the general one below does not overwrite it.
@@ -538,7 +538,7 @@ public partial class RecordGridView : ChildViewBase
 				}
 			}
 
-			record.InitializeDefaultsForNewRecord(GetDocument());
+			record.InitializeDefaultsForNewRecord(GetModel());
 			
 			if (e.GetOperation() == null)
 			{
@@ -568,7 +568,7 @@ public partial class RecordGridView : ChildViewBase
 		{
 			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				ProjectGridView.ApplyScheduleStatusAppearance( GetDocument(), task.GetProject(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+				ProjectGridView.ApplyScheduleStatusAppearance( GetModel(), task.GetProject(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
 			}
 		}
 
@@ -577,7 +577,7 @@ public partial class RecordGridView : ChildViewBase
 		{
 			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				GridTaskView.ApplyScheduleStatusAppearance( GetDocument(), activity.GetTask(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+				GridTaskView.ApplyScheduleStatusAppearance( GetModel(), activity.GetTask(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
 			}
 		}
 	}
@@ -592,7 +592,7 @@ public partial class RecordGridView : ChildViewBase
 	{
 		// The completed switch is saved before the layout checks, so it persists even when no grid
 		// layout exists yet.
-		PropertyBag viewProps = GetRecordFilterProperties();
+		PropertyBag viewProps = GetFilterState();
 		if (viewProps != null)
 		{
 			viewProps.SetProperty( "hideCompletedState", gcCompletedCheckBox.Checked, true );
@@ -654,7 +654,7 @@ public partial class RecordGridView : ChildViewBase
 		InformationRecord info = record as InformationRecord;
 		if (info != null)
 		{
-			return info.CreateInformationForm(GetDocument(), (Guid) formId, forceNew);
+			return info.CreateInformationForm(GetModel(), (Guid) formId, forceNew);
 		}
 		return null;
 	}
@@ -705,7 +705,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetHideCanceled( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetRecordFilterProperties();
+			PropertyBag viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "showCanceledState", bShow, true);
@@ -720,7 +720,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetHideInactive( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetRecordFilterProperties();
+			PropertyBag viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "showInactiveState", bShow, true);
@@ -735,7 +735,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.AutoRefresh( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetRecordFilterProperties();
+			PropertyBag viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ"), bShow, true);
@@ -750,7 +750,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetHideNotActive( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetRecordFilterProperties();
+			PropertyBag viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "showNotActiveState", bShow, true);
@@ -767,7 +767,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetFilterCurrent(bShow);
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetRecordFilterProperties();
+			PropertyBag viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "filterCurrentState", bShow, true);
@@ -780,7 +780,7 @@ public partial class RecordGridView : ChildViewBase
 
             // The column filter on the status column is touched only when recovery is enabled.
             // Otherwise only the view flag changes.
-            if ( GetDocument().GetSettings().GetOptions().IsRecoveryEnabled())
+            if ( GetModel().GetSettings().GetOptions().IsRecoveryEnabled())
 			{
 				if (bShow)
 				{
@@ -902,7 +902,7 @@ public partial class RecordGridView : ChildViewBase
 			
 			if (prop != null && prop.GetValueType() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
 			{
-				System.Collections.ArrayList ar = Resource.GetResourceNames( GetDocument() );
+				System.Collections.ArrayList ar = Resource.GetResourceNames( GetModel() );
 				recordGrid.SetAutoCompleteValues( col, ar );
 			}
 		}

@@ -301,7 +301,7 @@ partial class RecordGridView
 	/// <param name="grid"></param>
 	protected override void InitializeGridIconImages(RecordGrid grid)
 	{
-		MainForm2 main = ApplicationMainWindow() as MainForm2;
+		MainForm2 main = GetMainForm() as MainForm2;
 		if (main == null)
 		{
 			return;
@@ -455,7 +455,7 @@ partial class RecordGridView
 						}
 						catch (RecordCollection7 ex)
 						{
-							DialogHelper.ShowMessage(ex.GetMessage(), "Unable to Set the Specified Predecessor",
+							AppInfo.ShowMessage(ex.GetMessage(), "Unable to Set the Specified Predecessor",
 							MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						}
 						// Refresh the Dependency Column

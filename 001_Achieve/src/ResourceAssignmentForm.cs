@@ -268,7 +268,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	{
 		if (guo == null)
 		{
-			guo = new ProjectCollection(document.a(), null);
+			guo = new ProjectCollection(document.GetDatabase(), null);
 		}
 		using (ItemPickerForm2 picker = new ItemPickerForm2())
 		{
@@ -278,7 +278,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 			picker.e(false);
 			picker.h(false);
 			picker.a(false);
-			if (DialogHelper.a(picker, (System.Windows.Forms.IWin32Window)null) == System.Windows.Forms.DialogResult.OK)
+			if (AppInfo.ShowDialog(picker, (System.Windows.Forms.IWin32Window)null) == System.Windows.Forms.DialogResult.OK)
 			{
 				// A picked item that is not a ProjectRecord3 clears the template; a cancelled
 				// dialog leaves the previous choice as it was.

@@ -94,7 +94,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			{
 				// A failure shows the exception's own message, then focuses and selects the
 				// offending box so the user can retype it straight away.
-				DialogHelper.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				AppInfo.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				ResourceNameBox.Focus();
 				ResourceNameBox.SelectAll();
 				return false;
@@ -109,7 +109,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			}
 			catch (RecordCollection7 uEx)
 			{
-				DialogHelper.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				AppInfo.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				OverheadBox.Focus();
 				OverheadBox.SelectAll();
 				return false;
@@ -122,7 +122,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			}
 			catch (RecordCollection7 uEx)
 			{
-				DialogHelper.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				AppInfo.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				EffectivenessBox.Focus();
 				EffectivenessBox.SelectAll();
 				return false;
@@ -481,7 +481,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
                 // if the user cancels.
                 Calendar3 calendar = resource.EnsureCalendar();
                 dlg.SetCalendar(calendar);
-                if (DialogHelper.ShowModal(dlg, null) == System.Windows.Forms.DialogResult.OK)
+                if (AppInfo.ShowDialog(dlg, null) == System.Windows.Forms.DialogResult.OK)
                     dlg.ApplyBaseCalendar(calendar);
             }
         }

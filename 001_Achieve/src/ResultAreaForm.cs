@@ -69,7 +69,7 @@ using Dalriza.Achieve.DGP;
 			// With no result areas there is nothing to show, so the form refuses to load.
 			if (((DatabaseContext)MainDatabase).ProjectData.ResultAreas.Count == 0)
 			{
-				DialogHelper.ShowError(
+				AppInfo.ShowMessage(
 					"This form displays a view of all of the results and requires at least 1 employee (osit) with" +
 					"\r\nresults and one results summary observation to be setup.\r\n" +
 					"\r\nFor additional information refer to the User Guide.",

@@ -70,34 +70,34 @@ public class ReviewForm : System.Windows.Forms.Form
 		// load records into ArrayLists
 		//
 
-		ArrayList recs = ((DatabaseContext)Application.DataLayer).Tables.TaskTable.SelectRecords(null);
+		ArrayList recs = ((DatabaseContext)Application.GetDatabase()).Tables.TaskTable.SelectRecords(null);
 		tasks.Clear();
 		foreach (TaskRecord record in recs)
 		{
 			string n = record.Notes;
-			if (Application.DataLayer.FilterDataObject(n))
+			if (Application.GetDatabase().FilterDataObject(n))
 			{
 				tasks.Add(record);
 			}
 		}
 
-		recs = ((DatabaseContext)Application.DataLayer).Tables.ProjectTable.SelectRecords(null);
+		recs = ((DatabaseContext)Application.GetDatabase()).Tables.ProjectTable.SelectRecords(null);
 		projects.Clear();
 		foreach (ProjectRecord3 record in recs)
 		{
 			string aType = record.Notes;
-			if (Application.DataLayer.FilterDataObject(aType))
+			if (Application.GetDatabase().FilterDataObject(aType))
 			{
 				projects.Add(record);
 			}
 		}
 
-		recs = ((DatabaseContext)Application.DataLayer).Tables.ContactTable.SelectRecords(null);
+		recs = ((DatabaseContext)Application.GetDatabase()).Tables.ContactTable.SelectRecords(null);
 		contacts.Clear();
 		foreach (Contact record in recs)
 		{
 			string aType = record.Notes;
-			if (Application.DataLayer.FilterDataObject(aType))
+			if (Application.GetDatabase().FilterDataObject(aType))
 			{
 				contacts.Add(record);
 			}
@@ -209,7 +209,7 @@ public class ReviewForm : System.Windows.Forms.Form
 		int index = int.MaxValue;
 		int notesLength = notes.Length;
 
-		string spaces = "   " + DialogHelper.NewLine;
+		string spaces = "   " + AppInfo.LineSeparator;
 		Char[] spaceChars = spaces.ToCharArray();
 
 		// With no unit in the text there is nothing to collapse, and the text is returned
@@ -261,7 +261,7 @@ public class ReviewForm : System.Windows.Forms.Form
 				newString.Append(spaces);
 			}
 
-			string retVal = notes.Replace (newString.ToString(), DialogHelper.NewLine);
+			string retVal = notes.Replace (newString.ToString(), AppInfo.LineSeparator);
 			return retVal;
 		}
 

@@ -74,7 +74,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 0);
 		criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
-		ProjectCollection projects = new ProjectCollection(_controller.CoreConnection(), criteria);
+		ProjectCollection projects = new ProjectCollection(_controller.GetDatabase(), criteria);
 		_goals.Clear();
 		ProjectStatus status;
 		ProjectRecord progressNote;
@@ -128,7 +128,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 			StringBuilder actionPlan = new StringBuilder();
 			foreach (GoalAction2 act in actionItems)
 				{
-				actionPlan.AppendFormat(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉᓤᒚᓦᓤᒛᓦ"), act.PriorityText, act.Title, DialogHelper.NewLine);
+				actionPlan.AppendFormat(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉᓤᒚᓦᓤᒛᓦ"), act.PriorityText, act.Title, AppInfo.LineSeparator);
 				}
 			projectActionsText.Text = actionPlan.ToString();
 			ScoredRecord result = GetResult(goal, false);
@@ -250,7 +250,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 		{
 		using	(ScheduleSettingsDialog frm = new ScheduleSettingsDialog(_controller))
 			{
-			DialogHelper.ShowDialog(frm, null);
+			AppInfo.ShowDialog(frm, null);
 			}
 		}
 	private void changeDataButton_Click(object sender, System.EventArgs e)
@@ -258,12 +258,12 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 		using	(TaskDependencyBrowser picker = new TaskDependencyBrowser())
 			{
 			picker.SetDate(_reviewDate);
-			if (DialogHelper.ShowDialog(picker, null) == DialogResult.OK)
+			if (AppInfo.ShowDialog(picker, null) == DialogResult.OK)
 				{
 				if (_reviewDate != picker.SelectedDate())
 					{
 					SetReviewDate(picker.SelectedDate());
-					bool weekly = (picker.SelectedDate().DayOfWeek == _controller.CoreConnection().ReviewSettings().WeeklyReviewDay());
+					bool weekly = (picker.SelectedDate().DayOfWeek == _controller.GetDatabase().ReviewSettings().WeeklyReviewDay());
 					if (weekly != weeklyCheck.Checked)
 						{
 						weeklyCheck.Checked = weekly;

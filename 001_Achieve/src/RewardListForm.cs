@@ -247,7 +247,7 @@ public class RewardListForm : Form
 	}
 	private void awardButton_Click(object sender, EventArgs e)
 	{
-		DialogHelper.ShowMessage(
+		AppInfo.ShowMessage(
 		"Are you sure you want to award this reward? This will mark as awarded all selected rewards. If your selection includes range or formula names, then it may mark other rewards as awarded.",
 		"Mark Awarded");
 		// The list is reloaded only when at least one selected item carried a reward.

@@ -172,7 +172,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 					// cloned connection, so rows added but not yet saved are counted too.
 					if (TaskResource.AssignmentExists (ClonedDatabaseConnection(), TypedInformationForm().TaskId, resourceSelect.SelectedResourceId()))
 					{
-						DialogHelper.ShowError (StringDecoder.Decode("ᒽᓑᓊᓝᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓝᓊᓜᓔ"), 
+						AppInfo.ShowMessage(StringDecoder.Decode("ᒽᓑᓊᓝᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓝᓊᓜᓔ"), 
 							StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					else
@@ -205,7 +205,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 			{
 				if (TaskResource.AssignmentExists (ClonedDatabaseConnection(), TypedInformationForm().TaskId, resourceSelect.SelectedResourceId()))
 				{
-					DialogHelper.ShowError (StringDecoder.Decode("ᒽᓑᓊᓝᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓝᓊᓜᓔ"), StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					AppInfo.ShowMessage(StringDecoder.Decode("ᒽᓑᓊᓝᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓝᓊᓜᓔ"), StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 				else
 				{

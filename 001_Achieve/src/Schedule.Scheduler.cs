@@ -56,14 +56,14 @@ public partial class ProjectScheduler {
 		// The trace text is only written when IsLoggingEnabled is true, which it never is here;
 		// Verify still runs.
 		WizardForm.Verify(IsLoggingEnabled && WizardForm.WriteTrace(StringDecoder.Decode("ᒼᓝᓊᓛᓝᓒᓗᓐᒉᓝᓊᓜᓔᒉᓜᓌᓑᓎᓍᓞᓕᓒᓗᓐᒉᓊᓕᓐᓘᓛᓒᓝᓑᓖ")));
-		m_ReservationList = new AvailabilityCalculator(this, m_Document.DataSet);
+		m_ReservationList = new AvailabilityCalculator(this, m_Document.GetDatabase());
 		// Invalid dependencies are deactivated before the leveler and project list are built, so
 		// neither sees them.
-		TaskDependency2.DeactivateInvalidDependencies(m_Document.DataSet);
+		TaskDependency2.DeactivateInvalidDependencies(m_Document.GetDatabase());
 		m_ResourceConflictSchedule = new ResourceLeveler(this);
-		m_ResourceConflictSchedule.SetProjects(((DatabaseContext)m_Document.DataSet).Tables.Projects.SelectRecords((RecordSelectCriteria)null));
+		m_ResourceConflictSchedule.SetProjects(((DatabaseContext)m_Document.GetDatabase()).Tables.Projects.SelectRecords((RecordSelectCriteria)null));
 		m_ProjectSchedulingList = new PrioritizedProjectList(this);
-		m_ProjectSchedulingList.Initialize(m_Document.DataSet);
+		m_ProjectSchedulingList.Initialize(m_Document.GetDatabase());
 		m_ProjectSchedulingList.UpdateEffortDriven(m_Document.EffortDriven);
 		m_ResourceConflictSchedule.SetEffortDriven(m_Document.EffortDriven);
 		// Each pass runs every group at one level before the next level starts: all As, then all
@@ -107,12 +107,12 @@ public partial class ProjectScheduler {
 		m_RemainingTasks.Clear();
 		// Only leaf projects (not summary) with ProjectType 0, AreAllScheduled true and remaining
 		// effort above zero minutes get a task record.
-		ArrayList tasks = ((DatabaseContext)m_Document.DataSet).Tables.Projects.SelectRecords((RecordSelectCriteria)null);
+		ArrayList tasks = ((DatabaseContext)m_Document.GetDatabase()).Tables.Projects.SelectRecords((RecordSelectCriteria)null);
 		TaskRecord jct;
 		foreach (ProjectRecord3 por in tasks) {
 			if (!por.IsSummary && por.AreAllScheduled(null) && por.ProjectType == 0) {
 				if (por.EffortLeft.GetValueInMinutes() > 0) {
-					jct = new TaskRecord(m_Document.DataSet);
+					jct = new TaskRecord(m_Document.GetDatabase());
 					jct.BeginEdit();
 					// Edit is opened and closed around SetSourceProject so the record is filled as
 					// one edit.

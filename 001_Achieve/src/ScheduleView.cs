@@ -1382,7 +1382,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 		// The dock layout is saved every time it changes, so each view restores its own
 		// arrangement.
 		if ( colData != null )
-			colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒭᓘᓌᓔᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ"), TimeChartPlannerEditor.SaveLayout( dockManager ) );
+			colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒭᓘᓌᓔᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ"), DockPaneHelper.SaveLayout( dockManager ) );
 	}
 	#endregion
 

@@ -322,7 +322,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private void responsibleAreaButton_Click(object sender, System.EventArgs e) {
         using (ScheduleSettingsDialog dialog = new ScheduleSettingsDialog(preferences))
         {
-            DialogHelper.ShowDialog(dialog, null);
+            AppInfo.ShowDialog(dialog, null);
         }
     }
     /// <summary>
@@ -334,7 +334,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         using (StringListEditorForm traverseList = new StringListEditorForm())
         {
             traverseList.SetItems(preferencesList);
-            if (DialogHelper.ShowDialog(traverseList, null) == System.Windows.Forms.DialogResult.OK)
+            if (AppInfo.ShowDialog(traverseList, null) == System.Windows.Forms.DialogResult.OK)
             {
                 preferencesList.Clear();
                 preferencesList.AddRange(traverseList.Items);
@@ -343,7 +343,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     }
     private void textNoLongerUsedButton_Click(object sender, System.EventArgs e) {
         using (RecordEditorForm2 keepTxt = new RecordEditorForm2(preferences)) {
-            DialogHelper.ShowDialog(keepTxt, null);
+            AppInfo.ShowDialog(keepTxt, null);
         }
     }
     private void keywordsButton_Click(object sender, System.EventArgs e) {
@@ -356,6 +356,6 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     }
     private void helpLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-        DialogHelper.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓎᓏᓏᓎᓡᓒᓜᒛᒗᓌᓘᓖᒘᓋᓕᓘᓐᒘᓜᓎᓝᓝᓒᓗᓐᒖᓞᓙᒖᓊᓗᓍᒖᓘᓛᓐᓊᓗᓒᓣᓒᓗᓐᒖᓢᓘᓞᓛᒖᓘᓞᓝᓕᓒᓗᓎᓑᓒᓎᓛᓊᓛᓌᓑᓢᒘ"));
+        AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓎᓏᓏᓎᓡᓒᓜᒛᒗᓌᓘᓖᒘᓋᓕᓘᓐᒘᓜᓎᓝᓝᓒᓗᓐᒖᓞᓙᒖᓊᓗᓍᒖᓘᓛᓐᓊᓗᓒᓣᓒᓗᓐᒖᓢᓘᓞᓛᒖᓘᓞᓝᓕᓒᓗᓎᓑᓒᓎᓛᓊᓛᓌᓑᓢᒘ"));
     }
 }

@@ -44,7 +44,7 @@ public partial class SpecialDatesForm : Form {
             RecordSelectCriteria criteria = new RecordSelectCriteria(true);
             criteria.AddFilter(StringDecoder.Decode("ᒲᓜᒫᓊᓜᓎᒬᓊᓕᓎᓗᓍᓊᓛ"), RecordFilterOperator.Equal, true);
             criteria.AddSort(new RecordSelectSort(StringDecoder.Decode("ᒷᓊᓖᓎ"), true));
-            ArrayList bigList = ((DatabaseContext)this.module.ModuleModel).PersistenceManager.Cache.ExecuteRecordClassSelect(criteria);
+            ArrayList bigList = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.ExecuteRecordClassSelect(criteria);
 
             // Now shove it into the control.
             this.baseCalendarEdit.Items.Clear();
@@ -127,7 +127,7 @@ public partial class SpecialDatesForm : Form {
                 // marked-removed one is deactivated, and any other gets its edits copied over. If
                 // the key is not in the cache, nothing happens.
                 if (Record2.IsSpecialTimeType(entry.DateType)) {
-                    entryAlreadyThere = ((DatabaseContext)this.module.ModuleModel).PersistenceManager.Cache.GetCachedObject(entry.Key) as SpecialDate;
+                    entryAlreadyThere = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.GetCachedObject(entry.Key) as SpecialDate;
                     if (entryAlreadyThere != null) {
                         // Mark removed items here.
                         if (entry.IsSelected) {
@@ -139,7 +139,7 @@ public partial class SpecialDatesForm : Form {
                     }
                 } else if (!entry.IsSelected) {
                     // A new date.
-                    sp = new SpecialDate(this.module.ModuleModel);
+                    sp = new SpecialDate(this.module.GetDatabase());
                     // Only entries not marked removed become new dates, so an entry added and then
                     // removed is never stored.
                     sp.Calendar = ical;
@@ -371,7 +371,7 @@ public partial class SpecialDatesForm : Form {
             // SelectedValue is cast straight to Guid, which matches the calendar keys used in
             // ApplyBaseCalendar.
             Guid calendarId = (Guid)this.baseCalendarEdit.SelectedValue;
-            Calendar3 ical = ((DatabaseContext)this.module.ModuleModel).PersistenceManager.Cache.GetCachedObject(calendarId) as Calendar3;
+            Calendar3 ical = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.GetCachedObject(calendarId) as Calendar3;
             if (ical != null) {
                 this.RefreshSpecialDates(ical);
                 this.RefreshList();
@@ -386,7 +386,7 @@ public partial class SpecialDatesForm : Form {
         SpecialDateEntry entry = new SpecialDateEntry();
         using (SpecialDateEditorDialog dateEdit = new SpecialDateEditorDialog()) {
             dateEdit.SetSpecificDateEntry(entry);
-            if (DialogHelper.ShowDialog(dateEdit, null) == DialogResult.OK) {
+            if (AppInfo.ShowDialog(dateEdit, null) == DialogResult.OK) {
                 // The entry reaches the list only on OK. A cancelled dialog discards it.
                 dateEdit.GetSpecificDateEntry(entry);
 
@@ -424,7 +424,7 @@ public partial class SpecialDatesForm : Form {
             SpecialDateEntry entry = (SpecialDateEntry)this.specificDateBox.Items[this.specificDateBox.SelectedIndices[0]].Tag;
             using (SpecialDateEditorDialog dateEdit = new SpecialDateEditorDialog()) {
                 dateEdit.SetSpecificDateEntry(entry);
-                if (DialogHelper.ShowDialog(dateEdit, null) == DialogResult.OK) {
+                if (AppInfo.ShowDialog(dateEdit, null) == DialogResult.OK) {
                     dateEdit.GetSpecificDateEntry(entry);
 
                     // An edit may change the dates, so the list is sorted again.
@@ -457,7 +457,7 @@ public partial class SpecialDatesForm : Form {
         Calendar3 ical = this.module.CreateCalendar();
         using (SpecialDatesForm dialog = new SpecialDatesForm(this.module)) {
             dialog.DisplayCalendar(ical);
-            if (DialogHelper.ShowDialog(dialog, null) == DialogResult.OK) {
+            if (AppInfo.ShowDialog(dialog, null) == DialogResult.OK) {
                 dialog.ApplyBaseCalendar(ical);
                 // The new calendar's dates replace the locked entries, as if it had been picked as
                 // the base.

@@ -89,7 +89,7 @@ public partial class StepListForm : ChildViewBase
 			parent = (ProjectRecord3)selection[0];
 		}
 
-		ProjectRecord3 newRecord = new ProjectRecord3(GetDocument().GetContext());
+		ProjectRecord3 newRecord = new ProjectRecord3(GetModel().GetContext());
 
 		// Cleared before the command runs so the new record can be edited in the form opened
 		// below.
@@ -123,7 +123,7 @@ public partial class StepListForm : ChildViewBase
 		// Only on the first load, not on reload, is the stored view id checked.
 		if (reLoad == false)
 		{
-			PropertyBag selectedView = GetViewIndicator();
+			PropertyBag selectedView = GetFilterState();
 			if (selectedView != null)
 			{
 				if (selectedView.HasProperty(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ")))
@@ -179,19 +179,19 @@ public partial class StepListForm : ChildViewBase
 	{
 		base.UpdateDocumentViews(change, level);
 
-        if (GetDocument() != null)
+        if (GetModel() != null)
         {
             // The preview is always reset in the finally block, even when an update throws.
-            GetDocument().PreviewChanges();
+            GetModel().PreviewChanges();
             try
             {
-                GetDocument().UpdateData(change, level);
+                GetModel().UpdateData(change, level);
 
-                GetDocument().UpdateDocumentViews(change, level);
+                GetModel().UpdateDocumentViews(change, level);
             }
             finally
             {
-                GetDocument().ResetPreview();
+                GetModel().ResetPreview();
             }
         }
 	}
@@ -221,12 +221,12 @@ public partial class StepListForm : ChildViewBase
 	protected override DocumentInformationForm CreateInformationForm(object id, DataRecord record, bool addToContainer)
 	{
 		// Throws if id is not a boxed Guid.
-		return new GoalMainForm(GetDocument(), (Guid)id, addToContainer);
+		return new GoalMainForm(GetModel(), (Guid)id, addToContainer);
 	}
 
 	protected void RefreshTimekeeperFilter()
 	{
-		string timekeeper = GetDocument().GetCurrentMemberPersonId();
+		string timekeeper = GetModel().GetCurrentMemberPersonId();
 
 		// With time committed, rows are grouped by the current member's value; otherwise that
 		// grouping is removed and the vertical band style is restored.
@@ -257,7 +257,7 @@ public partial class StepListForm : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		GetDocument().GetContext().ApplyVisualStyles(toolbarControlPanel);
+		GetModel().GetContext().ApplyVisualStyles(toolbarControlPanel);
 	}
 
     protected override bool IsDeletingRecordWithChildren(DataRecord rec)
@@ -429,8 +429,8 @@ public partial class StepListForm : ChildViewBase
 		this.Controls.Add(this.contentView);
 		this.Controls.Add(this.toolbarControlPanel);
 		this.Name = StringDecoder.Decode("ᒰᓘᓊᓕᓜᒿᓒᓎᓠ");
-		this.InitializeNode(StringDecoder.Decode("ᒰᓘᓊᓕᓜ"));
-		base.LinkImages(StringDecoder.Decode("ᒰᓘᓊᓕ"));
+		this.SetCollectionName(StringDecoder.Decode("ᒰᓘᓊᓕᓜ"));
+		base.SetItemName(StringDecoder.Decode("ᒰᓘᓊᓕ"));
 		this.Size = new System.Drawing.Size(608, 424);
 		this.toolbarControlPanel.ResumeLayout(false);
 		((System.ComponentModel.ISupportInitialize)this.selectionComboBox).EndInit();

@@ -144,6 +144,6 @@ public class SyncPromptForm : System.Windows.Forms.Form
 	/// </summary>
 	void btnHelp_Click(object sender, System.EventArgs e)
 	{
-		DialogHelper.a(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓜᓞᓙᓙᓘᓛᓝᒘᒷᓘᓝᓎᒵᓒᓗᓎᒭᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᒘ"));
+		AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓜᓞᓙᓙᓘᓛᓝᒘᒷᓘᓝᓎᒵᓒᓗᓎᒭᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᒘ"));
 	}
 }

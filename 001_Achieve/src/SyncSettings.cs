@@ -117,7 +117,7 @@ public partial class SyncSettings : Form {
                     // for these settings.
                     if (!document.a().a().EnableSyncAll) {
                         document.a().a().EnableSyncAll = true;
-                        DialogHelper.a("Tasksync will only synchronize tasks with due dates within the displayed gantt chart\n" +
+                        AppInfo.ShowMessage("Tasksync will only synchronize tasks with due dates within the displayed gantt chart\n" +
                             "date range.  You can reset the gantt chart start date (Start) and the number of weeks (Wks.)\n" +
                             "displayed in the 'Date Range' panel in the zalderex Planner screen to control which Achieve Planner tasks\n" +
                             "are synchronized. Next time, you login to Achieve Planner please select the Task Group\n" +
@@ -162,7 +162,7 @@ public partial class SyncSettings : Form {
     /// Opens the online help page.
     /// </summary>
     protected void ShowHelp() {
-        DialogHelper.a("http://www.google.com/calendar/hosted/zalderex.com/channel/createevent?gsessionid=984ohHnqHZ8MC2h0jcg0UQ&pli=1");
+        AppInfo.OpenUrl("http://www.google.com/calendar/hosted/zalderex.com/channel/createevent?gsessionid=984ohHnqHZ8MC2h0jcg0UQ&pli=1");
     }
 
     /// <summary>
@@ -173,7 +173,7 @@ public partial class SyncSettings : Form {
             dlg.Text = "Synchronization - Select Google Calendar";
             dlg.SetMessage("Please make selection from list of Google Calendars");
             dlg.SetHelpVisible(false);
-            System.Windows.Forms.DialogResult result = DialogHelper.a(dlg, null);
+            System.Windows.Forms.DialogResult result = AppInfo.ShowDialog(dlg, null);
             if (result == System.Windows.Forms.DialogResult.OK) {
                 // The password changes only on OK. Cancelling keeps the earlier value.
                 password = dlg.Password;
@@ -215,7 +215,7 @@ public partial class SyncSettings : Form {
     }
 
     private void OnRemoveAuthenticationClick(object sender, System.EventArgs e) {
-        DialogResult drRet = DialogHelper.a("This will remove authentication between AchieveX and the\n" +
+        DialogResult drRet = AppInfo.ShowMessage("This will remove authentication between AchieveX and the\n" +
             "    Google Online calendars for all the Google Calendars\n" +
             "    synchronized with Achieve Planner and the Google calendar\n" +
             "    assigned to the user name used to validate. This includes \n" +

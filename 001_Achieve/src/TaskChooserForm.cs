@@ -239,7 +239,7 @@ public partial class TaskChooserForm : Form
 		using (ResultAreaEditor2 editor = new ResultAreaEditor2())
 		{
 			editor.a(settingsId, document, settings);
-			if (DialogHelper.a(editor, null) == DialogResult.OK)
+			if (AppInfo.ShowDialog(editor, null) == DialogResult.OK)
 			{
 				editor.a();
 			}
@@ -305,7 +305,7 @@ public partial class TaskChooserForm : Form
 			}
 			// The sort choice is written straight into the working settings on OK, before
 			// SaveSettings; the summary refreshes whether OK or cancel was chosen.
-			if (DialogHelper.a(sortOrderSelectionDialog, null) == DialogResult.OK)
+			if (AppInfo.ShowDialog(sortOrderSelectionDialog, null) == DialogResult.OK)
 			{
 				settings.SetPrimarySortSource((TaskChooserSortSource)sortOrderSelectionDialog.b());
 				settings.SetSecondarySortSource((TaskChooserSortSource)sortOrderSelectionDialog.d());

@@ -107,7 +107,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		// either way.
 		if(!this.reminderTimeEditor.IsValueValid())
 		{
-			DialogHelper.ShowMessage(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓒᓖᓎᒉᓟᓊᓕᓞᓎ"), StringDecoder.Decode("ᒽᓒᓖᓎᒉᒿᓊᓕᓞᓎ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			AppInfo.ShowMessage(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓒᓖᓎᒉᓟᓊᓕᓞᓎ"), StringDecoder.Decode("ᒽᓒᓖᓎᒉᒿᓊᓕᓞᓎ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			this.reminderTimeEditor.Focus();
 			// Focus and select the bad value so the user can retype it at once.
 			this.reminderTimeEditor.SelectAll();

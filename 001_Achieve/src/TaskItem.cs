@@ -427,9 +427,9 @@ public partial class TaskItem : IDisposable
       // Format arguments in order: task name, project name, planner modification time, separator,
       // Outlook subject, Outlook modification time.
       lclMessage = string.Format(StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒽᓊᓜᓔᒣᒉᓤᒙᓦᒉᒑᓤᒚᓦᒒᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒛᓦᓤᒜᓦᒸᓞᓝᓕᓘᓘᓔᒉᒽᓊᓜᓔᒣᒉᓤᒝᓦᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒞᓦ"),
-        npcTask.Name, npcTask.FullProjectName, npcTask.LastModificationDate, DialogHelper.Separator, outlookItem.Subject, outlookItem.LastModificationTime);
+        npcTask.Name, npcTask.FullProjectName, npcTask.LastModificationDate, AppInfo.LineSeparator, outlookItem.Subject, outlookItem.LastModificationTime);
       lclForm.DetailsText = lclMessage;
-      DialogHelper.ShowDialog(lclForm, null);
+      AppInfo.ShowDialog(lclForm, null);
       if (lclForm.IsConfirmChecked)
       {
         // A confirmed choice replaces the stored preference. Later records in the same run get it
@@ -453,9 +453,9 @@ public partial class TaskItem : IDisposable
       // Same layout as the task dialog, with the project name and result area name in the first
       // two slots.
       lclMessage = string.Format(StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒹᓛᓘᓓᓎᓌᓝᒣᒉᓤᒙᓦᒉᒑᓤᒚᓦᒒᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒛᓦᓤᒜᓦᒸᓞᓝᓕᓘᓘᓔᒉᒽᓊᓜᓔᒣᒉᓤᒝᓦᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒞᓦ"),
-        npcProject.FullProjectName, npcProject.ResultAreaName, npcProject.ModificationDateTime, DialogHelper.Separator, outlookItem.Subject, outlookItem.LastModificationTime);
+        npcProject.FullProjectName, npcProject.ResultAreaName, npcProject.ModificationDateTime, AppInfo.LineSeparator, outlookItem.Subject, outlookItem.LastModificationTime);
       lclForm.DetailsText = lclMessage;
-      DialogHelper.ShowDialog(lclForm, null);
+      AppInfo.ShowDialog(lclForm, null);
       if (lclForm.IsConfirmChecked)
       {
         robPreferences.TaskConflictResolution = lclForm.ConflictResolution;

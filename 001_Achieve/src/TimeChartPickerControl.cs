@@ -14,7 +14,7 @@ public partial class TimeChartPickerControl : DateRangeView
     /// Routing table for this control alone; no default route is given, so anything it leaves
     /// unhandled falls through to the base class in RouteCommand.
     /// </summary>
-    private static readonly FormattedLinkHost CommandRouter = new FormattedLinkHost(typeof(TimeChartPickerControl), (CommandBinding)null, (FormattedLinkHost)null);
+    private static readonly AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(TimeChartPickerControl), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
 
     private System.Windows.Forms.Label titleLabel;
     private System.Windows.Forms.Panel contentPanel;

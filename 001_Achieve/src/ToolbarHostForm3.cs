@@ -25,7 +25,7 @@ public class ToolbarHostForm3 : ViewContainerForm, IFindObjectDisplay
 		InitializeComponent();
 		// The manager must be built by InitializeComponent before it can be registered here.
 		RegisterToolbarsManager(achieveToolbarsManager);
-		a(true);
+		OnDocumentChanged(true);
 	}
 
 	public bool ShowFindObject(object recordDisplay)

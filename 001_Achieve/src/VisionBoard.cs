@@ -13,7 +13,7 @@ using Dalriza.Achieve.Reports;
 
 public class MotivationForm : DocumentInformationForm, AssociationRecord
 {
-	private static FormattedLinkHost commandRouter;
+	private static AttributeCommandRouter commandRouter;
 
 	private System.ComponentModel.IContainer components;
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarsManager;
@@ -30,7 +30,7 @@ public class MotivationForm : DocumentInformationForm, AssociationRecord
 	#region Static Code
 	static MotivationForm()
 	{
-		commandRouter = new FormattedLinkHost(typeof(MotivationForm),null,null);
+		commandRouter = new AttributeCommandRouter(typeof(MotivationForm),null,null);
 	}
 	#endregion
 
@@ -128,7 +128,7 @@ public class MotivationForm : DocumentInformationForm, AssociationRecord
 		// Document can be null during teardown, so views are refreshed only while it exists.
 		if(Document != null)
 		{
-			Document.UpdateViews(null,DocumentChangeLevel.Model);
+			Document.UpdateDocumentViews(null,DocumentChangeLevel.Model);
 		}
 	}
 

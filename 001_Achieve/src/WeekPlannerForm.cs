@@ -26,7 +26,7 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
 
   #region Variable declaration
 
-  private static FormattedLinkHost commandHandlers;
+  private static AttributeCommandRouter commandHandlers;
 
   private Container components;
   private UltraToolbarsManager _tmgrUltraToolbarsManager;
@@ -56,7 +56,7 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   /// One handler host per type, shared by every instance of this form.
   /// </summary>
   static WeekPlannerForm() {
-    commandHandlers = new FormattedLinkHost(typeof(WeekPlannerForm), null, null);
+    commandHandlers = new AttributeCommandRouter(typeof(WeekPlannerForm), null, null);
   }
 
   #endregion
@@ -159,8 +159,8 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     if (Document != null) {
       Document.BeginUpdate();
       try {
-        Document.NotifyProjectsChanged((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
-        Document.NotifyResourcesChanged((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
       } finally {
         Document.EndUpdate();
       }

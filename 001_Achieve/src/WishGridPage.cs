@@ -217,7 +217,7 @@ public class WishGridPage : ChildViewBase
         this.Controls.Add(this.dataGrid);
         this.Controls.Add(this.headerPanel);
         this.Name = StringDecoder.Decode("ᓀᓒᓜᓑᒵᓒᓜᓝᒿᓒᓎᓠ");
-        base.SetItemNamePlural(StringDecoder.Decode("ᓀᓒᓜᓑᓎᓜ"));
+        base.SetCollectionName(StringDecoder.Decode("ᓀᓒᓜᓑᓎᓜ"));
         base.SetItemName(StringDecoder.Decode("ᓀᓒᓜᓑ"));
         this.Size = new System.Drawing.Size(560, 240);
         this.headerPanel.ResumeLayout(false);

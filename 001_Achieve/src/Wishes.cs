@@ -134,6 +134,14 @@ public partial class ToolbarHostForm4 : ViewContainerForm
         this.ResumeLayout(false);
     }
 
+    private System.ComponentModel.IContainer components;
+    private UltraToolbarsManager udockManager;
+    private UltraToolbarsDockArea leftDockArea;
+    private UltraToolbarsDockArea rightDockArea;
+    private UltraToolbarsDockArea topDockArea;
+    private UltraToolbarsDockArea bottomDockArea;
+    private CategoryGridView proactiveViewCore;
+
     #endregion Private Methods
 }
 

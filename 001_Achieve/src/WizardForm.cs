@@ -10,7 +10,7 @@ using Dalriza.Achieve.Model;
 
 		public partial class WizardForm : DocumentInformationForm
 		{
-			private static FormattedLinkHost commandRouter;
+			private static AttributeCommandRouter commandRouter;
 			private static bool commandsInitialized;
 
 			#region template protected override member functions
@@ -543,7 +543,7 @@ using Dalriza.Achieve.Model;
 
 			static WizardForm()
 			{
-				commandRouter = new FormattedLinkHost(typeof (WizardForm), null, null);
+				commandRouter = new AttributeCommandRouter(typeof (WizardForm), null, null);
 				commandsInitialized = false;
 			}
 

@@ -58,8 +58,8 @@ WizardMainForm
 			Document.BeginUpdate();
 			try
 			{
-				Document.UpdateViews(null, DocumentChangeLevel.Model);
-				Document.UpdateControllers(null, DocumentChangeLevel.Model);
+				Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
+				Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
 			}
 			finally
 			{

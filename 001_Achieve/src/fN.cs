@@ -17,7 +17,7 @@ public class ContactForm : DocumentInformationForm
     /// Shared by every ContactForm and built once in the static constructor, so command bindings
     /// are per type, not per window.
     /// </summary>
-    private static FormattedLinkHost commandHost;
+    private static AttributeCommandRouter commandHost;
 
     private Container ContainerComponent;
     private UltraStatusBar m_statusBar;
@@ -114,7 +114,7 @@ public class ContactForm : DocumentInformationForm
     protected override void UpdateDocumentViews()
     {
         if (Document != null)
-            Document.NotifyChanged((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
     }
 
     /// <summary>
@@ -428,7 +428,7 @@ public class ContactForm : DocumentInformationForm
     /// </summary>
     static ContactForm()
     {
-        commandHost = new FormattedLinkHost(typeof(ContactForm), (CommandBinding)null, (FormattedLinkHost)null);
+        commandHost = new AttributeCommandRouter(typeof(ContactForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
     }
 
     /// <summary>

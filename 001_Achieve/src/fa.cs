@@ -449,7 +449,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// </summary>
     private void OnMainFormClosing( object on, System.ComponentModel.CancelEventArgs @or)
     {
-        DialogResult cancelinitialise = DialogHelper.a( StringDecoder.Decode("ᒺᓞᓒᓌᓔᒉᒽᓊᓜᓔᒉᒮᓗᓝᓛᓢᒉᓏᓘᓛᓖᒉᓒᓜᒉᓘᓙᓎᓗᒗᒉᒬᓕᓘᓜᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓊᓗᓢᓠᓊᓢᒨ"), StringDecoder.Decode("ᒬᓕᓘᓜᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒨ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 );
+        DialogResult cancelinitialise = AppInfo.ShowMessage( StringDecoder.Decode("ᒺᓞᓒᓌᓔᒉᒽᓊᓜᓔᒉᒮᓗᓝᓛᓢᒉᓏᓘᓛᓖᒉᓒᓜᒉᓘᓙᓎᓗᒗᒉᒬᓕᓘᓜᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓊᓗᓢᓠᓊᓢᒨ"), StringDecoder.Decode("ᒬᓕᓘᓜᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒨ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 );
 
         // Answering No cancels the owner's close, so this form and the owner both stay open.
         if( cancelinitialise == DialogResult.No )

@@ -19,6 +19,27 @@ public partial class AppInfo
 		Application.EnableVisualStyles();
 	}
 
+	/// <summary>
+	/// Shows the form as a modal dialog over owner, or over the active window when owner is null.
+	/// </summary>
+	public static DialogResult ShowDialog(Form form, IWin32Window owner)
+	{
+		return owner != null ? form.ShowDialog(owner) : form.ShowDialog();
+	}
+
+	public static DialogResult ShowDialog(CommonDialog dialog, IWin32Window owner)
+	{
+		return owner != null ? dialog.ShowDialog(owner) : dialog.ShowDialog();
+	}
+
+	/// <summary>
+	/// Tells the user of a failure.
+	/// </summary>
+	public static DialogResult ShowError(string text, string caption)
+	{
+		return ShowMessage(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+	}
+
 	public static DialogResult ShowMessage(string text, string caption)
 	{
 		return MessageBox.Show(text, caption);

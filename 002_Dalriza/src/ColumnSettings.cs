@@ -52,6 +52,9 @@ public class ColumnSettings
 	private object maxValue;
 	private Infragistics.Win.UltraWinGrid.Nullable nullable = Infragistics.Win.UltraWinGrid.Nullable.Automatic;
 	private string nullText = string.Empty;
+	private string invalidMessage;
+	private bool advisorEnabled;
+	private bool builtinFilterCondEnabled;
 	private ArrayList conditions = new ArrayList();
 	private FilterLogicalOperator logicalOperator = FilterLogicalOperator.And;
 
@@ -105,6 +108,19 @@ public class ColumnSettings
 	public void SetNullable(Infragistics.Win.UltraWinGrid.Nullable value) { nullable = value; }
 	public string GetNullText() { return nullText; }
 	public void SetNullText(string value) { nullText = value; }
+	/// <summary>Whether activating a cell of the column tells the grid's listeners the column's key.</summary>
+	public bool IsAdvisorEnabled() { return advisorEnabled; }
+	public void SetAdvisorEnabled(bool value) { advisorEnabled = value; }
+	/// <summary>Whether the column's filter list is the grid's ready-made one.</summary>
+	public bool IsBuiltinFilterCondEnabled() { return builtinFilterCondEnabled; }
+	public void SetBuiltinFilterCondEnabled(bool value) { builtinFilterCondEnabled = value; }
+
+	/// <summary>The message shown when a value typed into the column is not valid; null for the grid's own.</summary>
+	public string InvalidMessage
+	{
+		get { return invalidMessage; }
+		set { invalidMessage = value; }
+	}
 
 	/// <summary>The filter conditions kept for the column.</summary>
 	public ArrayList Conditions

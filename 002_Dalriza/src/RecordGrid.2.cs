@@ -370,7 +370,7 @@ public partial class RecordGrid : UltraGrid {
                         CommitData ();
                         GetRecordSource ().EndCurrentEdit ();
                     } catch (Exception ex) {
-                        ErrorReporter.GetInstance().Report(ex, false);
+                        ErrorReporter.LogTransientPseudoException(ex, false);
                     }
 
                     // See if client wants to do stuff before we commit the record
@@ -488,12 +488,12 @@ public partial class RecordGrid : UltraGrid {
                         // takes the sibling's group-by values so it lands in the same group. The
                         // expansion state is saved and restored around this because the regrouping
                         // can collapse groups.
-                        if (row != null && sibling != null && HasSortedColumns () && KeepsSiblingOrder ()) {
+                        if (row != null && sibling != null && HasSortedColumns () && IsBandedStyle ()) {
                             UltraGridRow siblingRow = FindRecordRow (sibling, base.Rows, true);
                             if (siblingRow != null) {
-                                ExpansionSnapshot snapshot = SaveExpansionState (false, true, true, true);
+                                ExpansionSnapshot snapshot = CaptureExpansionSnapshot (true);
                                 CopyGroupByValues (siblingRow, row);
-                                RestoreExpansionState (snapshot, false);
+                                ApplyGroupBy (false, snapshot);
                             }
                         }
 
@@ -692,7 +692,7 @@ public partial class RecordGrid : UltraGrid {
         layout.Override.RowSelectorAppearance.FontData.Name = StringDecryptor.Decrypt ("ᒪᓛᓒᓊᓕ");
         layout.Override.RowSelectorAppearance.FontData.SizeInPoints = 7.25f;
 
-        SetColumnCount (0);
+        SetMaxRecordNumber (0);
         ClearColumnKeys();
         HasMultiLineColumns = false;
         if (ColumnSettingsSet != null) {
@@ -820,7 +820,7 @@ public partial class RecordGrid : UltraGrid {
                             layout.Bands [0].SortedColumns.Add(groupByKey, false, true);
                         }
                     }
-                    ApplyGroupByState ();
+                    RestoreGroupBy (false);
                 } catch { // Fail silently
                 }
             } else {

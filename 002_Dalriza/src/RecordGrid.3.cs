@@ -146,7 +146,7 @@ public partial class RecordGrid : UltraGrid {
 					break;
 				}
 				if (base.ActiveCell.Row != null && base.ActiveCell.Row.DataChanged) {
-					a(base.ActiveCell.Row, true);
+					ValidateRow(base.ActiveCell.Row, true);
 				}
 				OnRecordCommitting(new RowOpenEventArgs(base.ActiveCell.Row, RowOpenEventArgs.RowOpenAction.Keyboard));
 			}
@@ -192,10 +192,10 @@ public partial class RecordGrid : UltraGrid {
 				SelectFirstEditableCell();
 				e.Handled = true;
 			}
-			// When the move did not change rows (already at the top), a(row, true) is still called
+			// When the move did not change rows (already at the top), ValidateRow(row, true) is still called
 			// on the same row.
 			if (e.Handled && base.ActiveRow == previousRow && base.ActiveRow != null) {
-				a(base.ActiveRow, true);
+				ValidateRow(base.ActiveRow, true);
 			}
 			break;
 		case Keys.Down:
@@ -233,9 +233,9 @@ public partial class RecordGrid : UltraGrid {
 				SelectFirstEditableCell();
 				e.Handled = true;
 			}
-			// Same as Up: a move that stays on the same row still calls a(row, true) for it.
+			// Same as Up: a move that stays on the same row still calls ValidateRow(row, true) for it.
 			if (e.Handled && base.ActiveRow == previousActiveRow && base.ActiveRow != null) {
-				a(base.ActiveRow, true);
+				ValidateRow(base.ActiveRow, true);
 			}
 			break;
 		case Keys.Left:
@@ -821,16 +821,16 @@ public partial class RecordGrid : UltraGrid {
 
 	protected override void OnBeforeRowUpdate(CancelableRowEventArgs e) {
 		// List changes are deferred until OnAfterRowUpdate clears the flag. A full reformat is
-		// flagged only for auto row sizing, when a changed cell is in a column that passes c().
+		// flagged only for auto row sizing, when a changed cell is in a column of a record row.
 		DeferListChanges = true;
 		base.OnBeforeRowUpdate(e);
-		if (c(e.Row) || e.Row.IsFilterRow) {
+		if (IsGroupByRow(e.Row) || e.Row.IsFilterRow) {
 			return;
 		}
 		if (ColumnSettingsSet != null && ColumnSettingsSet.HasRowSizing()) {
 			if (ColumnSettingsSet.GetRowSizing() == RowSizing.AutoFree || ColumnSettingsSet.GetRowSizing() == RowSizing.AutoFixed) {
 				foreach (ColumnSettings column in ColumnSettingsSet.GetColumns()) {
-					if ((column.IsMultiLine() && e.Row.Cells.HasCell(column.GetKey()) && e.Row.Cells[column.GetKey()].DataChanged)) {
+					if ((column.IsMultiLine() && e.Row.Cells.Exists(column.GetKey()) && e.Row.Cells[column.GetKey()].DataChanged)) {
 						ListChangedPending = true;
 						break;
 					}
@@ -873,7 +873,7 @@ public partial class RecordGrid : UltraGrid {
 				}
 			}
 		}
-		f(false);
+		FlushPendingRowSelection(false);
 	}
 
 	protected override void OnAfterCellUpdate(CellEventArgs e) {

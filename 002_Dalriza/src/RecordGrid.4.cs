@@ -23,13 +23,13 @@ public partial class RecordGrid : UltraGrid
             this.ResetLayout();
         }
 
-        ColumnSettings activeGridColumn = this.isColumnReady() ? this.ActiveCell.Column.Tag as ColumnSettings : null;
+        ColumnSettings activeGridColumn = this.HasActiveCell() ? this.ActiveCell.Column.Tag as ColumnSettings : null;
 
         // Columns with the advisor enabled raise OnRecordChanged with their id. Any other column,
         // or no ready column, raises OnRecordsRefreshed instead.
-        if ((activeGridColumn != null) && (activeGridColumn.isAdvisorEnabled()))
+        if ((activeGridColumn != null) && (activeGridColumn.IsAdvisorEnabled()))
         {
-            this.OnRecordChanged(new CellActivateEventArgs(activeGridColumn.getColumnId()));
+            this.OnRecordChanged(new CellActivateEventArgs(activeGridColumn.GetKey()));
         }
         else
         {
@@ -63,9 +63,9 @@ public partial class RecordGrid : UltraGrid
 
         #endregion
 
-        // Filter rows, and rows for which isFilterRowOrReady holds, keep whatever base.OnFilterRow
+        // Filter rows and group-by rows keep whatever base.OnFilterRow
         // decided.
-        if (this.isFilterRowOrReady(e.Row) || e.Row.IsFilterRow)
+        if (this.IsGroupByRow(e.Row) || e.Row.IsFilterRow)
             return; // EXIT
 
         #region try; do some filtering if row's id is valid
@@ -156,7 +156,7 @@ public partial class RecordGrid : UltraGrid
 
                 #region visualKeys: set parent rows visible and processedRows false
 
-                if (this.isVisualKeysOrReady())
+                if (this.IsOutlineMode())
                 {
                     // A record hidden earlier by the visibility filter stays in
                     // filteredOutRecords, so it counts as filtered here even when the grid's own
@@ -209,7 +209,7 @@ public partial class RecordGrid : UltraGrid
                         } // end if
                     } // end if not isFilteredOut
 
-                } // end if isVisualKeysOrReady
+                } // end if IsOutlineMode
 
                 #endregion
 
@@ -259,13 +259,13 @@ public partial class RecordGrid : UltraGrid
 
     protected override void OnBeforeRowFilterDropDownPopulate(BeforeRowFilterDropDownPopulateEventArgs e)
     {
-        if (this.isIsBuiltinFilterCondEnabled())
+        if (this.IsBuiltinFilterCondEnabled())
         {
             if (e.Column.Tag is ColumnSettings)
             {
                 ColumnSettings theColumn = ((ColumnSettings)(e.Column.Tag));
 
-                if (theColumn.isBuiltinFilterCondEnabled())
+                if (theColumn.IsBuiltinFilterCondEnabled())
                 {
                     // Handled is set and the list is cleared, so these ready-made items replace
                     // the grid's default list. The base call below still runs with this list.
@@ -669,9 +669,9 @@ public partial class RecordGrid : UltraGrid
 
                 int colCnt = col.Length;
 
-                // When isColumnInSortedOrder is false, all four slots stay empty, so the applied
+                // When UsesExternalSort is false, all four slots stay empty, so the applied
                 // sort keys are cleared.
-                if (this.isColumnInSortedOrder())
+                if (this.UsesExternalSort())
                 {
                     int colIndex = 0;
                     foreach (UltraGridColumn tmpGridColumn in e.Band.SortedColumns) // this is in order of sorting
@@ -684,11 +684,11 @@ public partial class RecordGrid : UltraGrid
 
                         ColumnSettings tmpCustColumn = GetColumnSettings(tmpGridColumn);
 
-                        if (tmpCustColumn != null && tmpCustColumn.isSortableInGrid())
+                        if (tmpCustColumn != null && tmpCustColumn.IsSortable())
                         {
                             if (colIndex < colCnt)
                             {
-                                col[colIndex] = tmpCustColumn.getColumnName();
+                                col[colIndex] = tmpCustColumn.GetFieldName();
                                 asc[colIndex] = (tmpGridColumn.SortIndicator == SortIndicator.Ascending);
                             }
                             colIndex++;

@@ -18,11 +18,11 @@ public partial class RecordGrid : UltraGrid
 			try {
 				if (AcceptChangesAllowed())
 					PerformAction(UltraGridAction.ExitEditMode);
-				if (e.RowId!=null) {
+				if (e.Row!=null) {
 					// Failures while ending the edit are swallowed, so the committing listeners
 					// are always notified.
-					ForceNewRow(e.RowId,false);
-					DataRecord row=GetDataRecord(e.RowId);
+					ValidateRow(e.Row,false);
+					DataRecord row=GetRecord(e.Row);
 					if (row!=null) {
 						if (row.IsNew||row.IsEdit) 
 							row.EndEdit();
@@ -136,8 +136,8 @@ public partial class RecordGrid : UltraGrid
 						// settings, not the first visible column.
 						if (row!=null && ColumnSettingsSet!=null && ColumnSettingsSet.Columns.Count>0) {
 							ColumnSettings first=(ColumnSettings)ColumnSettingsSet.Columns[0];
-							if (row.Cells.Exists(first.Key)) {
-								UltraGridCell cell=row.Cells[first.Key];
+							if (row.Cells.Exists(first.GetKey())) {
+								UltraGridCell cell=row.Cells[first.GetKey()];
 								ActiveCell=cell;
 								cell.Selected=true;
 								return;
@@ -207,7 +207,7 @@ public partial class RecordGrid : UltraGrid
 		// the next cell error to be reported, and Handled stops later grid errors from being
 		// cancelled.
 		if (dea.Continue) {
-			AppInfo.ShowMessage(se.Description,StringDecryptor.Decrypt("ᒭᓊᓝᓊᒉᒮᓛᓛᓘᓛ"),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+			AppInfo.ShowMessage(se.Message,StringDecryptor.Decrypt("ᒭᓊᓝᓊᒉᒮᓛᓛᓘᓛ"),MessageBoxButtons.OK,MessageBoxIcon.Hand);
 		}
 		if (dea.Retry) {
 			cellErrorPending=false;
@@ -623,7 +623,7 @@ public partial class RecordGrid : UltraGrid
 		base.OnBeforeCellListDropDown(e);
 		if (e.Cell!=null && e.Cell.Column!=null) {
 			ColumnSettings ftgInterpreted=e.Cell.Column.Tag as ColumnSettings;
-			if (ftgInterpreted!=null && ftgInterpreted.UsesAutoComplete) {
+			if (ftgInterpreted!=null && ftgInterpreted.UsesAutoComplete()) {
 				PopulateValueList(e.Cell.Column,AutoCompleteColumns);
 			}
 		}
@@ -713,7 +713,7 @@ public partial class RecordGrid : UltraGrid
 		UltraGridColumn ugcRv;
 		foreach (UltraGridColumn uigc in DisplayLayout.Bands[0].Columns) {
 			ColumnSettings ftgReg=uigc.Tag as ColumnSettings;
-			if (ftgReg!=null && ftgReg.SortEquivalentName==sh) {
+			if (ftgReg!=null && ftgReg.GetFieldName()==sh) {
 				ugcRv=uigc;
 				return ugcRv;
 			}
@@ -742,7 +742,7 @@ public partial class RecordGrid : UltraGrid
 			if (ugc.IsGroupByColumn) {
 				ColumnSettings ftgReg=GetColumnSettings(ugc);
 				if (ftgReg!=null) {
-					RecordSelectSort ied=new RecordSelectSort(ftgReg.SortEquivalentName,ugc.SortIndicator==SortIndicator.Ascending);
+					RecordSelectSort ied=new RecordSelectSort(ftgReg.GetFieldName(),ugc.SortIndicator==SortIndicator.Ascending);
 					al.Add(ied);
 				} else {
 					RecordSelectSort ied=new RecordSelectSort(ugc.Key,ugc.SortIndicator==SortIndicator.Ascending);

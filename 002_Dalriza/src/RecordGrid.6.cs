@@ -328,11 +328,6 @@ public partial class RecordGrid : UltraGrid
 		return recordSource;
 	}
 
-	public Infragistics.Win.ISelectionManager GetSelectionManager()
-	{
-		return selectionManager;
-	}
-
 	public bool IsSuspended()
 	{
 		// The counter allows nested suspends. The grid stays suspended until every one has been
@@ -548,7 +543,7 @@ public partial class RecordGrid : UltraGrid
 				// Rows in the specified collection, the filter row and hidden rows are skipped.
 				// The first visible row that maps to a record gives true.
 				foreach (UltraGridRow row in this.Selected.Rows)
-					if (!IsInSpecifiedCollection(row) && ! row.IsFilterRow && ! row.Hidden)
+					if (!IsGroupByRow(row) && ! row.IsFilterRow && ! row.Hidden)
 					{
 						record = this.GetRecord(row);
 						if (null != record) 
@@ -565,7 +560,7 @@ public partial class RecordGrid : UltraGrid
 						if (null != record) return true;
 					}
 			} 
-			else if (null != this.ActiveRow && ! IsInSpecifiedCollection(ActiveRow) && ! ActiveRow.Hidden)
+			else if (null != this.ActiveRow && ! IsGroupByRow(ActiveRow) && ! ActiveRow.Hidden)
 			{
 				record = this.GetRecord(ActiveRow);
 				if (null != record) 
@@ -641,7 +636,7 @@ public partial class RecordGrid : UltraGrid
 		if (0 < this.Selected.Rows.Count) 
 		{
 			foreach (UltraGridRow row in this.Selected.Rows)
-				if (! IsInSpecifiedCollection(row) && !row.IsFilterRow && ! row.Hidden)
+				if (! IsGroupByRow(row) && !row.IsFilterRow && ! row.Hidden)
 				{
 					record = this.GetRecord(row);
 					if (null != record) return true;
@@ -656,7 +651,7 @@ public partial class RecordGrid : UltraGrid
 					if (null != record) return true;
 				}
 		} 
-		else if (null != this.ActiveRow && ! IsInSpecifiedCollection(ActiveRow) && ! ActiveRow.Hidden)
+		else if (null != this.ActiveRow && ! IsGroupByRow(ActiveRow) && ! ActiveRow.Hidden)
 		{
 			record = this.GetRecord(this.ActiveRow);
 			if (null != record) return true;
@@ -864,7 +859,7 @@ public partial class RecordGrid : UltraGrid
 				// The extended auto-drag strategy applies only to rows outside the specified
 				// collection that are not the filter row. Returning null for every other item
 				// leaves the grid's default strategy in place.
-				if (! myrecugrd.IsInSpecifiedCollection(row) && ! row.IsFilterRow)
+				if (! myrecugrd.IsGroupByRow(row) && ! row.IsFilterRow)
 				{
 					// A single strategy instance is created on first need and reused for every
 					// qualifying row.

@@ -10,15 +10,15 @@ public partial class RecordGrid : UltraGrid
   {
     public bool BeforeCreateChildElements(UIElement parent)
     {
-      if (this.grid.ShowRecordNumbers() && parent is RowSelectorUIElement) {
+      if (this.recordGrid.ShowRecordNumbers() && parent is RowSelectorUIElement) {
         RowSelectorUIElement rowSelectorUIElement = (RowSelectorUIElement)parent;
         UltraGridRow row = (UltraGridRow)rowSelectorUIElement.GetContext(typeof(UltraGridRow));
-        DataRecord rec = this.grid.GetRecord(row);
+        DataRecord rec = this.recordGrid.GetRecord(row);
         int num = 0;
         if (rec != null) {
           num = rec.Index;
         }
-        this.grid.SetMaxRecordNumber(Math.Max(num, this.grid.GetMaxRecordNumber()));
+        this.recordGrid.SetMaxRecordNumber(Math.Max(num, this.recordGrid.GetMaxRecordNumber()));
         if (num > 0) {
           TextUIElement textUIElement;
           if (parent.ChildElements.Count == 0) {
@@ -30,8 +30,8 @@ public partial class RecordGrid : UltraGrid
           }
           textUIElement.Rect = parent.RectInsideBorders;
         }
-        int width = this.grid.GetRowSelectorWidth();
-        this.grid.DisplayLayout.Override.RowSelectorWidth = Math.Max(this.grid.DisplayLayout.Override.RowSelectorWidth, width);
+        int width = this.recordGrid.GetRowSelectorWidth();
+        this.recordGrid.DisplayLayout.Override.RowSelectorWidth = Math.Max(this.recordGrid.DisplayLayout.Override.RowSelectorWidth, width);
         return true;
       }
       return false;

@@ -23,6 +23,7 @@ public partial class RecordGrid : UltraGrid
 	protected int ExpansionColumnIndex = -1;
 	protected int keyColumnIndex = -1;
 	private int maxRecordIndex;
+	protected bool showRecordNumbers, propagatesToSiblings = true, builtinFilterCondEnabled;
 	protected ArrayList HighlightRecords;
 	protected Hashtable HiddenRecordIds = new Hashtable();
 	protected Hashtable UnhighlightedRecordIds = new Hashtable();
@@ -31,7 +32,6 @@ public partial class RecordGrid : UltraGrid
 	protected ArrayList AutoCompleteColumns = new ArrayList();
 	protected ArrayList columnKeys = new ArrayList();
 	protected Hashtable rowIcons;
-	protected ExpansionSnapshot expansionSnapshot;
 	protected Timer doubleClickTimer;
 	protected Point lastClickLocation;
 	protected UltraGridColumn firstColumn, secondColumn, thirdColumn, fourthColumn;
@@ -45,7 +45,7 @@ public partial class RecordGrid : UltraGrid
 	protected Infragistics.Win.ISelectionManager selectionManager;
 	private DragSelectionController aox;
 	private string aph = string.Empty, api = string.Empty;
-	private bool aov, aou = true, apj, apn = true, apx, apy, apz, aqk = true, aqs, aqp = true, aqo = true, aqw = true, ara, aqv;
+	private bool aov, aou = true, aqu = true, apj, apn = true, apx, apy, apz, aqk = true, aqs, aqp = true, aqo = true, aqw = true, ara, aqv;
 	private int aqx, aqy = 5, aqn, aqa, ape;
 	private ExpansionSnapshot aqb;
 	private ArrayList ard = new ArrayList();
@@ -54,7 +54,7 @@ public partial class RecordGrid : UltraGrid
 	public static Infragistics.Win.Appearance HighlightRowSelectorAppearance = new Infragistics.Win.Appearance();
 	public static Infragistics.Win.Appearance PlainRowSelectorAppearance = new Infragistics.Win.Appearance();
 
-	private event EventHandler aod, aoi, aoj, aok, aol, aom, aon, aoo, aoq;
+	private event EventHandler any, aod, aoi, aoj, aok, aol, aom, aon, aoo, aoq;
 	private event RecordInsertEventHandler aoe;
 	private event CancelEventHandler aof, aos;
 	private event ContextEventHandler aog, aoh;
@@ -221,6 +221,26 @@ public partial class RecordGrid : UltraGrid
 		return Rows.Count;
 	}
 
+	/// <summary>Whether the row selectors show each record's number.</summary>
+	public bool ShowRecordNumbers() { return showRecordNumbers; }
+	public void SetShowRecordNumbers(bool setting) { showRecordNumbers = setting; Invalidate(); }
+	public int GetMaxRecordNumber() { return maxRecordIndex; }
+	public void SetMaxRecordNumber(int value) { maxRecordIndex = value; }
+
+	/// <summary>Whether a record inserted before or after another takes over its related properties.</summary>
+	public bool PropagatesToSiblings() { return propagatesToSiblings; }
+	public void SetPropagatesToSiblings(bool setting) { propagatesToSiblings = setting; }
+
+	/// <summary>Whether columns that ask for them get the ready-made filter list.</summary>
+	public bool IsBuiltinFilterCondEnabled() { return builtinFilterCondEnabled; }
+	public void SetBuiltinFilterCondEnabled(bool setting) { builtinFilterCondEnabled = setting; }
+
+	/// <summary>Whether the record source sorts the records itself on the grid's sort keys.</summary>
+	public bool UsesExternalSort()
+	{
+		return recordSource != null && recordSource.SupportsCustomSorting;
+	}
+
 	public bool IsOutlineMode()
 	{
 		return recordSource != null && recordSource.SupportsParentChildRelationships;
@@ -350,6 +370,56 @@ public partial class RecordGrid : UltraGrid
 		else if (resetScroll)
 			ScrollToFirstRow();
 		OnRefreshed(EventArgs.Empty);
+	}
+
+	/// <summary>
+	/// Keeps the grid's column filters in the column settings; true when they were kept already,
+	/// false when they changed.
+	/// </summary>
+	protected bool SaveFilteredColumnsState()
+	{
+		if (ColumnSettingsSet == null || DisplayLayout.Bands.Count == 0)
+			return false;
+		bool unchanged = true;
+		foreach (ColumnSettings settings in ColumnSettingsSet.GetColumns())
+		{
+			ArrayList conditions = new ArrayList();
+			FilterLogicalOperator logicalOperator = FilterLogicalOperator.And;
+			if (DisplayLayout.Bands[0].ColumnFilters.Exists(settings.GetKey()))
+			{
+				ColumnFilter filter = DisplayLayout.Bands[0].ColumnFilters[settings.GetKey()];
+				foreach (FilterCondition condition in filter.FilterConditions)
+					conditions.Add(new ColumnSettings.ColumnFilterCondition(condition.ComparisionOperator, condition.CompareValue));
+				logicalOperator = filter.LogicalOperator;
+			}
+			bool same = conditions.Count == settings.Conditions.Count && logicalOperator == settings.LogicalOperator;
+			for (int i = 0; same && i < conditions.Count; i++)
+			{
+				ColumnSettings.ColumnFilterCondition kept = (ColumnSettings.ColumnFilterCondition)settings.Conditions[i];
+				ColumnSettings.ColumnFilterCondition now = (ColumnSettings.ColumnFilterCondition)conditions[i];
+				same = kept.Operator == now.Operator && object.Equals(kept.CompareValue, now.CompareValue);
+			}
+			if (!same)
+			{
+				settings.Conditions.Clear();
+				settings.Conditions.AddRange(conditions);
+				settings.LogicalOperator = logicalOperator;
+				unchanged = false;
+			}
+		}
+		return unchanged;
+	}
+
+	/// <summary>Keeps the rows' expansion state (see CaptureExpansionSnapshot(bool)).</summary>
+	public ExpansionSnapshot CaptureExpansionSnapshot()
+	{
+		return CaptureExpansionSnapshot(true);
+	}
+
+	/// <summary>Regroups the rows and gives them back the expansion state kept in the snapshot.</summary>
+	public void RestoreExpansionSnapshot(ExpansionSnapshot snapshot, bool resetScroll)
+	{
+		ApplyGroupBy(resetScroll, snapshot);
 	}
 
 	protected void Recalculate(bool resetScroll)

@@ -825,7 +825,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 				lobjRecord.ExpandAllParents(true);
 
 				// re-position the grid
-				this.RepositionGrid(false);
+				this.RefreshDisplay(false);
 			}
 		}
 	}
@@ -844,9 +844,9 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 
 		// The snapshot is restored after scrolling to the first row, so the restored expansion
 		// applies to the reset view.
-		if (expansionSnapshot != null)
+		if (aqb != null)
 		{
-			expansionSnapshot.Restore(true);
+			aqb.Apply(base.Rows);
 		}
 	}
 	
@@ -971,7 +971,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 	{
 		// Width grows with the number of digits in the row count: 20 up to 99 rows, 30 up to 999,
 		// 40 up to 9999, and 50 above that. For example, 1500 rows gives 40.
-		if (this.ShowsRowNumbers())
+		if (this.ShowRecordNumbers())
 		{
 			if (this.GetRowCount() > 9999)
 				return 50;
@@ -1161,7 +1161,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 	public void ExpandAllRows(bool pbExpand)
 	{
 		// While expansion is suppressed, this call has no effect.
-		if (!this.IsExpansionSuppressed())
+		if (this.AllowsExpand())
 		{
 			base.Rows.ExpandAll(pbExpand);
 		}
@@ -1197,7 +1197,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 			if (poRowInfo != null)
 				poRowInfo.Apply(this.Rows);
 			else if (pbResetScrollbarPtr == true)
-				this.ResetScrollPointer();
+				this.ScrollToFirstRow();
 		}
 	}
 
@@ -1461,20 +1461,20 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		{
 			// Only columns that have saved conditions and an existing filter are changed; any
 			// other filters stay as they are.
-			if (cvGrid.GetFilterConditions().Count > 0 && this.DisplayLayout.Bands[0].ColumnFilters.Exists(cvGrid.GetColumnKey()))
+			if (cvGrid.Conditions.Count > 0 && this.DisplayLayout.Bands[0].ColumnFilters.Exists(cvGrid.GetKey()))
 			{
-				ColumnFilter colFilter = this.DisplayLayout.Bands[0].ColumnFilters[cvGrid.GetColumnKey()];
+				ColumnFilter colFilter = this.DisplayLayout.Bands[0].ColumnFilters[cvGrid.GetKey()];
 
 				// manually apply
 				colFilter.FilterConditions.Clear();
 
-				foreach (ColumnSettings.ColumnFilterCondition f in cvGrid.GetFilterConditions())
+				foreach (ColumnSettings.ColumnFilterCondition f in cvGrid.Conditions)
 				{
 					colFilter.FilterConditions.Add(
-						f.GetOperator(), 
-						f.GetValue());
+						f.Operator, 
+						f.CompareValue);
 				}
-				colFilter.LogicalOperator = cvGrid.GetLogicalOperator();
+				colFilter.LogicalOperator = cvGrid.LogicalOperator;
 			}
 		}
 	}
@@ -1677,7 +1677,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		var lcsGrouped = this.GetSortSelections();
 
 		// Grids that cannot sort only reapply the group-by keys to the store.
-		if (this.IsSortable())
+		if (this.AllowsSort())
 		{
 			// let the store sort the underlying data, if it supports that
 			if (GetRecordSource() != null && GetRecordSource().SupportsCustomSorting == true)

@@ -136,7 +136,7 @@ public class RecordGridEditor : Infragistics.Win.EditorWithText,
         RecordGrid calendar = uiElement.Control as RecordGrid;
 
         if (calendar != null)
-            return calendar.MinimumVerticalGroupByLevels;
+            return calendar.GetMaximumDepth();
 
         return 1;
     }
@@ -363,7 +363,7 @@ public class RecordGridEditor : Infragistics.Win.EditorWithText,
         int maxGroupByLevels = 1;
 
         if (calendar != null)
-            maxGroupByLevels = calendar.MinimumVerticalGroupByLevels;
+            maxGroupByLevels = calendar.GetMaximumDepth();
 
         Object val = owner.GetValue( ownerContext );
         int currentGroupByLevel = this.GetOutlineLevel(val);

@@ -678,6 +678,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public object Tag { get; set; }
 		public Activation Activation { get; set; }
 		public bool DataChanged { get { return dataChanged; } }
+		/// <summary>A cell is disposed with its row.</summary>
+		public bool Disposed { get { return row.Disposed; } }
 		public bool Hidden { get { return column.Hidden || row.HiddenResolved; } }
 		public IValueList ValueList { get { return column.ValueList; } set { column.ValueList = value; } }
 		public Appearance Appearance
@@ -687,6 +689,13 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		internal Appearance AppearanceIfSet { get { return appearance; } }
 		internal UltraGridBase Grid { get { return row.Grid; } }
+
+		/// <summary>Throws when the cell's row has been disposed.</summary>
+		public void VerifyNotDisposed()
+		{
+			if (Disposed)
+				throw new ObjectDisposedException(GetType().Name);
+		}
 
 		/// <summary>The value of the row's item in this column.</summary>
 		public object Value

@@ -30,6 +30,25 @@ namespace Infragistics.Win.UltraWinGrid
 		public void ScrollRowIntoView(UltraGridRow row) { grid.ScrollRowIntoView(row); }
 	}
 
+	/// <summary>Turns the grid's events off and on as a whole; while off, the grid raises none of its sort events.</summary>
+	public class GridEventManager
+	{
+		private bool allEventsEnabled = true;
+
+		public bool AllEventsEnabled
+		{
+			get { return allEventsEnabled; }
+			set { allEventsEnabled = value; }
+		}
+	}
+
+	/// <summary>The grid's one column scroll region: all its columns scroll together.</summary>
+	public class ColScrollRegion
+	{
+		private UltraGridBase grid;
+		internal ColScrollRegion(UltraGridBase grid) { this.grid = grid; }
+	}
+
 	/// <summary>The grid control common to UltraGrid and UltraDropDown.</summary>
 	public abstract class UltraGridBase : UltraControlBase, ISupportInitialize
 	{
@@ -42,6 +61,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridCell activeCell;
 		private Selected selected;
 		private RowScrollRegion scrollRegion;
+		private ColScrollRegion colScrollRegion;
+		private GridEventManager eventManager = new GridEventManager();
 		private int updateDepth;
 		private bool inInitializeLayout;
 		private bool rowsDirty;
@@ -274,6 +295,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public Selected Selected { get { return selected; } }
 		public RowScrollRegion ActiveRowScrollRegion { get { return scrollRegion; } }
+		public GridEventManager EventManager { get { return eventManager; } }
+		public ColScrollRegion ActiveColScrollRegion { get { if (colScrollRegion == null) colScrollRegion = new ColScrollRegion(this); return colScrollRegion; } }
 		/// <summary>True while InitializeLayout runs.</summary>
 		public bool InInitializeLayout { get { return inInitializeLayout; } }
 		public bool IsUpdating { get { return updateDepth > 0; } }
@@ -1749,8 +1772,8 @@ namespace Infragistics.Win.UltraWinGrid
 		protected virtual void OnBeforeRowFilterDropDownPopulate(BeforeRowFilterDropDownPopulateEventArgs e) { if (BeforeRowFilterDropDownPopulate != null) BeforeRowFilterDropDownPopulate(this, e); }
 		protected virtual void OnAfterRowFilterChanged(AfterRowFilterChangedEventArgs e) { if (AfterRowFilterChanged != null) AfterRowFilterChanged(this, e); }
 		protected virtual void OnAfterColPosChanged(AfterColPosChangedEventArgs e) { if (AfterColPosChanged != null) AfterColPosChanged(this, e); }
-		protected virtual void OnBeforeSortChange(BandEventArgs e) { if (BeforeSortChange != null) BeforeSortChange(this, e); }
-		protected virtual void OnAfterSortChange(BandEventArgs e) { if (AfterSortChange != null) AfterSortChange(this, e); }
+		protected virtual void OnBeforeSortChange(BandEventArgs e) { if (BeforeSortChange != null && eventManager.AllEventsEnabled) BeforeSortChange(this, e); }
+		protected virtual void OnAfterSortChange(BandEventArgs e) { if (AfterSortChange != null && eventManager.AllEventsEnabled) AfterSortChange(this, e); }
 		protected virtual void OnAfterSelectChange(EventArgs e) { if (AfterSelectChange != null) AfterSelectChange(this, e); }
 		protected virtual void OnError(ErrorEventArgs e) { if (Error != null) Error(this, e); }
 		protected virtual void OnCellDataError(CellDataErrorEventArgs e) { if (CellDataError != null) CellDataError(this, e); }

@@ -92,6 +92,16 @@ namespace Infragistics.Win
         public virtual bool CanProcessMouseWheel(object context) { return true; }
         public virtual CharacterCasing GetCharacterCasing(object context) { return CharacterCasing.Normal; }
 
+        /// <summary>The input mask for context and how its value is read, shown and copied; false when there is none.</summary>
+        public virtual bool GetMaskInfo(object context, out string mask, out Infragistics.Win.UltraWinMaskedEdit.MaskMode dataMode, out Infragistics.Win.UltraWinMaskedEdit.MaskMode displayMode, out Infragistics.Win.UltraWinMaskedEdit.MaskMode clipMode)
+        {
+            mask = null;
+            dataMode = Infragistics.Win.UltraWinMaskedEdit.MaskMode.Raw;
+            displayMode = Infragistics.Win.UltraWinMaskedEdit.MaskMode.IncludeLiterals;
+            clipMode = Infragistics.Win.UltraWinMaskedEdit.MaskMode.Raw;
+            return false;
+        }
+
         public virtual bool GetMaxLength(object context, out int maxLength)
         {
             maxLength = 0;

@@ -1,0 +1,81 @@
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Command;
+
+namespace Dalriza.Achieve.MainForm
+{
+    /// <summary>
+    /// The main window's own commands: View > Go To opens or shows a view window, and File > New
+    /// opens the view of the new item's kind and lets that view create the item.
+    /// </summary>
+    public sealed class CommandRoutingHelper
+    {
+        private static readonly Hashtable gotoViews = new Hashtable();
+        private static readonly Hashtable newItemViews = new Hashtable();
+
+        static CommandRoutingHelper()
+        {
+            gotoViews[(long)Commands.ViewGotoResultAreas] = DocumentViewContainerId.ResultAreas;
+            gotoViews[(long)Commands.ViewGotoWishList] = DocumentViewContainerId.WishList;
+            gotoViews[(long)Commands.ViewGotoGoals] = DocumentViewContainerId.Goals;
+            gotoViews[(long)Commands.ViewGotoProjects] = DocumentViewContainerId.Projects;
+            gotoViews[(long)Commands.ViewGotoTasks] = DocumentViewContainerId.Tasks;
+            gotoViews[(long)Commands.ViewGotoWeeklySchedule] = DocumentViewContainerId.WeekSchedule;
+            gotoViews[(long)Commands.ViewGotoTimeCharts] = DocumentViewContainerId.TimeCharts;
+            gotoViews[(long)Commands.ViewGotoContacts] = DocumentViewContainerId.Contacts;
+            gotoViews[(long)Commands.ViewGotoResources] = DocumentViewContainerId.Resources;
+            gotoViews[(long)Commands.ViewGotoFileOrganizer] = DocumentViewContainerId.FileOrganizer;
+            gotoViews[(long)Commands.ViewGotoNotes] = DocumentViewContainerId.Notes;
+            gotoViews[(long)Commands.ViewGotoMetrics] = DocumentViewContainerId.Metrics;
+            gotoViews[(long)Commands.ViewGotoTaskChooser] = DocumentViewContainerId.TaskChooser;
+            gotoViews[(long)Commands.ViewGotoMasterOutline] = DocumentViewContainerId.MasterOutline;
+            gotoViews[(long)Commands.ViewGotoLifePlan] = DocumentViewContainerId.LifePlan;
+            gotoViews[(long)Commands.ViewGotoHomeOverview] = DocumentViewContainerId.HomeOverview;
+
+            newItemViews[(long)Commands.FileNewTask] = DocumentViewContainerId.Tasks;
+            newItemViews[(long)Commands.FileNewProject] = DocumentViewContainerId.Projects;
+            newItemViews[(long)Commands.FileNewGoal] = DocumentViewContainerId.Goals;
+            newItemViews[(long)Commands.FileNewWish] = DocumentViewContainerId.WishList;
+            newItemViews[(long)Commands.FileNewResultArea] = DocumentViewContainerId.ResultAreas;
+            newItemViews[(long)Commands.FileNewContact] = DocumentViewContainerId.Contacts;
+            newItemViews[(long)Commands.FileNewNote] = DocumentViewContainerId.Notes;
+            newItemViews[(long)Commands.FileNewFileItem] = DocumentViewContainerId.FileOrganizer;
+            newItemViews[(long)Commands.FileNewResource] = DocumentViewContainerId.Resources;
+            newItemViews[(long)Commands.FileNewMetric] = DocumentViewContainerId.Metrics;
+        }
+
+        private CommandRoutingHelper()
+        {
+        }
+
+        /// <summary>
+        /// Returns true when the command is one of the main window's own; it is carried out only
+        /// for CommandHandleCode.Execute.
+        /// </summary>
+        public static bool RouteCommand(object sender, MainForm2 form, DocumentModel model,
+            CommandInfo command, CommandHandleCode handleCode, object parameter)
+        {
+            if (command == null || form == null)
+                return false;
+            long id = command.GetId();
+            if (gotoViews.Contains(id))
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    form.DisplayViewContainer((int)(DocumentViewContainerId)gotoViews[id]);
+                return true;
+            }
+            if (newItemViews.Contains(id))
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                {
+                    ViewContainerForm container = form.DisplayViewContainer((int)(DocumentViewContainerId)newItemViews[id]) as ViewContainerForm;
+                    if (container == null)
+                        return false;
+                    container.ChildView.NewItem();
+                }
+                return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Dalriza.Achieve.MainForm
+{
+	/// <summary>
+	/// The small images a grid cell shows for what its record carries; MainForm2.GetNotificationIcon
+	/// gives the image of each.
+	/// </summary>
+	public enum GridCellNotificationImages
+	{
+		Attachment,
+		Recurrence,
+		Notes,
+		Email,
+		Goal,
+		Dream
+	}
+}

@@ -1,0 +1,383 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinDock;
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinTabbedMdi;
+using Infragistics.Win.UltraWinToolbars;
+
+/// <summary>
+/// Base of the main window: an MDI container that opens the document's view windows by their
+/// container id, routes commands to the active view, its window and then the document, and keeps
+/// the title and the command states.
+/// </summary>
+public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActivationListener, IModelFormHost
+{
+	private DocumentModel uiModel;
+	private UltraStatusBar statusBar;
+	private string productTitle;
+	private string titleSuffix;
+	private IView activeView;
+	private string layoutFileName;
+
+	public DocumentMainForm()
+	{
+		IsMdiContainer = true;
+	}
+
+	#region Form identity
+
+	protected virtual int FormId
+	{
+		get { return 0; }
+	}
+
+	/// <summary>
+	/// The id the window's layout is saved under.
+	/// </summary>
+	protected virtual int LayoutFormId
+	{
+		get { return FormId; }
+	}
+
+	protected virtual Type ModelType
+	{
+		get { return typeof(DocumentModel); }
+	}
+
+	public virtual UltraTabbedMdiManager TabbedMdiManager
+	{
+		get { return null; }
+	}
+
+	protected virtual UltraToolbarsManager ToolbarsManager
+	{
+		get { return null; }
+	}
+
+	protected virtual UltraDockManager DockManager
+	{
+		get { return null; }
+	}
+
+	#endregion
+
+	#region Document and title
+
+	protected void SetUiModel(DocumentModel model)
+	{
+		if (uiModel != null)
+			uiModel.DocumentNameChanged -= new EventHandler(OnDocumentNameChanged);
+		uiModel = model;
+		if (uiModel != null)
+			uiModel.DocumentNameChanged += new EventHandler(OnDocumentNameChanged);
+		UpdateTitle();
+	}
+
+	public IModel GetModel()
+	{
+		return uiModel;
+	}
+
+	public void ModelFormListChanged(ArrayList formList)
+	{
+		UpdateTitle();
+	}
+
+	private void OnDocumentNameChanged(object sender, EventArgs e)
+	{
+		UpdateTitle();
+	}
+
+	protected void SetProductTitle(string title)
+	{
+		productTitle = title;
+		UpdateTitle();
+	}
+
+	protected void SetTitleSuffix(string suffix)
+	{
+		titleSuffix = suffix;
+		UpdateTitle();
+	}
+
+	/// <summary>
+	/// The title reads "document - product" and the suffix, if any.
+	/// </summary>
+	private void UpdateTitle()
+	{
+		string title = uiModel != null ? uiModel.DocumentName : null;
+		if (productTitle != null)
+			title = title != null ? title + " - " + productTitle : productTitle;
+		Text = title + titleSuffix;
+	}
+
+	protected void SetStatusBar(UltraStatusBar bar)
+	{
+		statusBar = bar;
+	}
+
+	protected UltraStatusBar StatusBar
+	{
+		get { return statusBar; }
+	}
+
+	#endregion
+
+	#region View containers
+
+	/// <summary>
+	/// Shows the view window of the given id, opening it when it is not open yet.
+	/// </summary>
+	public virtual Form DisplayViewContainer(object viewContainerId)
+	{
+		Form form = FindViewContainer(viewContainerId);
+		if (form == null)
+			form = OpenViewContainer(viewContainerId, true);
+		if (form != null)
+		{
+			form.Show();
+			form.Activate();
+		}
+		return form;
+	}
+
+	public Form FindViewContainer(object viewContainerId)
+	{
+		foreach (Form form in MdiChildren)
+		{
+			IContainerLayout container = form as IContainerLayout;
+			if (container != null && Equals(container.ModelViewContainerId, viewContainerId))
+				return form;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Creates the view window of the given id as a child of this window; it starts hidden.
+	/// </summary>
+	protected Form OpenViewContainer(object viewContainerId, bool active)
+	{
+		Form form = CreateViewContainerForm(viewContainerId, active, false);
+		if (form != null)
+		{
+			form.MdiParent = this;
+			IViewContainer container = form as IViewContainer;
+			if (container != null)
+			{
+				container.ViewActivated += new ViewEventHandler(OnContainerViewActivated);
+				container.ViewDeactivated += new ViewEventHandler(OnContainerViewDeactivated);
+			}
+		}
+		return form;
+	}
+
+	protected virtual Form CreateViewContainerForm(object viewContainerId, bool active, bool boundToPrincipal)
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// Opens the view windows a new main window starts with.
+	/// </summary>
+	protected virtual void CreateDefaultChildLayout()
+	{
+	}
+
+	protected override void OnLoad(EventArgs e)
+	{
+		base.OnLoad(e);
+		if (MdiChildren.Length == 0 && !RestoreLayout())
+			CreateDefaultChildLayout();
+	}
+
+	/// <summary>
+	/// Names the file the window keeps its layout in: which view windows are open, each with its
+	/// view data.
+	/// </summary>
+	protected void LoadFormLayoutOperation(string fileName)
+	{
+		layoutFileName = fileName;
+	}
+
+	private string LayoutKey
+	{
+		get { return "MainFormLayout" + LayoutFormId; }
+	}
+
+	/// <summary>
+	/// Opens the view windows the layout file names; false when it names none.
+	/// </summary>
+	private bool RestoreLayout()
+	{
+		if (layoutFileName == null || !System.IO.File.Exists(layoutFileName))
+			return false;
+		Dalriza.Model.Preferences layout = new Dalriza.Model.Preferences();
+		try
+		{
+			layout.Load(layoutFileName, true, null);
+		}
+		catch (Exception)
+		{
+			return false;
+		}
+		byte[][] containers = layout.HasProperty(LayoutKey) ? layout.GetProperty(LayoutKey) as byte[][] : null;
+		if (containers == null || containers.Length == 0)
+			return false;
+		Form active = null;
+		foreach (byte[] data in containers)
+		{
+			ContainerRecord record = ContainerRecord.Load(data);
+			Form form = record != null ? OpenViewContainer(record.ContainerId, false) : null;
+			if (form == null)
+				continue;
+			((IContainerLayout)form).RestoreLayout(record);
+			form.Show();
+			if (record.IsActive)
+				active = form;
+		}
+		if (active != null)
+			active.Activate();
+		return MdiChildren.Length > 0;
+	}
+
+	/// <summary>
+	/// Writes the open view windows to the layout file.
+	/// </summary>
+	protected void SaveLayout()
+	{
+		if (layoutFileName == null)
+			return;
+		ArrayList containers = new ArrayList();
+		foreach (Form form in MdiChildren)
+		{
+			IContainerLayout container = form as IContainerLayout;
+			if (container != null && container.ModelViewContainerId != null)
+				containers.Add(container.GetContainerLayoutData().Save());
+		}
+		Dalriza.Model.Preferences layout = new Dalriza.Model.Preferences();
+		if (System.IO.File.Exists(layoutFileName))
+			layout.Load(layoutFileName, true, null);
+		layout.SetProperty(LayoutKey, (byte[][])containers.ToArray(typeof(byte[])));
+		layout.Save(layoutFileName, true);
+	}
+
+	protected override void OnFormClosing(FormClosingEventArgs e)
+	{
+		base.OnFormClosing(e);
+		if (!e.Cancel)
+			SaveLayout();
+	}
+
+	/// <summary>
+	/// Closes every view window and opens the default ones again.
+	/// </summary>
+	public void ResetWindows()
+	{
+		foreach (Form form in MdiChildren)
+			form.Close();
+		CreateDefaultChildLayout();
+	}
+
+	protected void OnLayoutReset(object sender, EventArgs e)
+	{
+		ResetWindows();
+	}
+
+	public virtual void SetLayout(int layout)
+	{
+	}
+
+	/// <summary>
+	/// Closes the window; shutdown tells a derived window that this is no close to the tray.
+	/// </summary>
+	public virtual void Close(bool shutdown)
+	{
+		Close();
+	}
+
+	#endregion
+
+	#region Active view
+
+	private void OnContainerViewActivated(object sender, ItemEventArgs e)
+	{
+		ViewActivated(sender as IViewContainer, e.Value);
+	}
+
+	private void OnContainerViewDeactivated(object sender, ItemEventArgs e)
+	{
+		ViewDeactivated(sender as IViewContainer, e.Value);
+	}
+
+	public void ViewActivated(IViewContainer container, IView view)
+	{
+		activeView = view;
+		ViewActivationProcessing(view);
+	}
+
+	public void ViewDeactivated(IViewContainer container, IView view)
+	{
+		if (activeView == view)
+			activeView = null;
+	}
+
+	public IView ActiveView
+	{
+		get { return activeView; }
+	}
+
+	protected virtual void ViewActivationProcessing(IView view)
+	{
+	}
+
+	#endregion
+
+	#region Commands
+
+	protected virtual long DefaultCommandContext
+	{
+		get { return 0L; }
+	}
+
+	public long GetCommandContextId()
+	{
+		ICommandContext context = activeView as ICommandContext;
+		if (context == null)
+			context = ActiveMdiChild as ICommandContext;
+		return context != null ? context.GetCommandContextId() : DefaultCommandContext;
+	}
+
+	/// <summary>
+	/// The active view gets a command first, then its window, then the document.
+	/// </summary>
+	public virtual bool RouteCommand(CommandInfo command, CommandHandleCode handleCode, object parameter)
+	{
+		ICommandRouter router = activeView as ICommandRouter;
+		if (router != null && router.RouteCommand(command, handleCode, parameter))
+			return true;
+		router = ActiveMdiChild as ICommandRouter;
+		if (router != null && router.RouteCommand(command, handleCode, parameter))
+			return true;
+		return uiModel != null && uiModel.RouteCommand(command, handleCode, parameter);
+	}
+
+	protected bool ExecuteCommand(CommandInfo command)
+	{
+		return RouteCommand(command, CommandHandleCode.Execute, null);
+	}
+
+	/// <summary>
+	/// Enables or disables the tool of a command in the window's menus and toolbars.
+	/// </summary>
+	protected void UpdateAppCommand(Dalriza.Achieve.Commands command, bool enabled)
+	{
+		UltraToolbarsManager manager = ToolbarsManager;
+		string key = ViewFactory.CommandIdString(command);
+		if (manager != null && manager.Tools.Exists(key))
+			manager.Tools[key].SharedProps.Enabled = enabled;
+	}
+
+	#endregion
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.MainForm;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinDock;
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinTabbedMdi;
+using Infragistics.Win.UltraWinToolbars;
+
+public partial class MainForm2
+{
+    /// <summary>
+    /// The main menu: each menu lists the commands whose names start with its prefix; a tool's key
+    /// is its command's name, so the shortcut router finds the command of every tool.
+    /// </summary>
+    private static readonly string[][] mainMenus = new string[][] {
+        new string[] { "File", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
+            "FileNewResultArea", "FileNewAppointment", "FileNewCalendarEvent", "FileNewContact", "FileNewNote",
+            "FileNewFileItem", "FileNewResource", "FileNewMetric" },
+        new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
+            "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",
+            "ViewGotoWeeklySchedule", "ViewGotoTimeCharts", "ViewGotoContacts", "ViewGotoResources",
+            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics" },
+        new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
+            "ToolsWishBrainstormingWizard", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
+            "ToolsOutlookSynchronization" } };
+
+    /// <summary>
+    /// Creates the window's controls: the tabbed MDI area, the menu bar, the status bar, the dock
+    /// areas, the grid notification images and the tray icon with its menu.
+    /// </summary>
+    private void InitializeComponent()
+    {
+        this.components2 = new System.ComponentModel.Container();
+        this.statusBar = new UltraStatusBar();
+        this.mdiManager = new UltraTabbedMdiManager(this.components2);
+        this.toolbarsManager2 = new UltraToolbarsManager(this.components2);
+        this.toolbarDockAreaFirst = new UltraToolbarsDockArea();
+        this.toolbarDockAreaSecond = new UltraToolbarsDockArea();
+        this.toolbarDockAreaThird = new UltraToolbarsDockArea();
+        this.toolbarDockAreaFourth = new UltraToolbarsDockArea();
+        this.imageList2 = new ImageList(this.components2);
+        this.gridNotificationImages = new ImageList(this.components2);
+        this.trayIcon = new NotifyIcon(this.components2);
+        this.contextMenu = new ContextMenu();
+        this.trayMenuItemFirst = new MenuItem();
+        this.trayMenuItemSecond = new MenuItem();
+        this.trayMenuItemThird = new MenuItem();
+        this.trayMenuItemFourth = new MenuItem();
+        this.trayMenuItemFifth = new MenuItem();
+        this.dockManager2 = new UltraDockManager(this.components2);
+        this.unpinnedTabAreaFirst = new UnpinnedTabArea();
+        this.unpinnedTabAreaSecond = new UnpinnedTabArea();
+        this.unpinnedTabAreaThird = new UnpinnedTabArea();
+        this.unpinnedTabAreaFourth = new UnpinnedTabArea();
+        this.autoHideControl2 = new AutoHideControl();
+        this.windowDockingArea2 = new WindowDockingArea();
+        this.dockableWindow2 = new DockableWindow();
+        this.activationHandler = new ActivationHandler();
+        ((System.ComponentModel.ISupportInitialize)(this.toolbarsManager2)).BeginInit();
+        this.SuspendLayout();
+
+        this.IsMdiContainer = true;
+        this.mdiManager.MdiParent = this;
+
+        this.toolbarsManager2.DockWithinContainer = this;
+        UltraToolbar menuBar = new UltraToolbar("MainMenuBar");
+        menuBar.IsMainMenuBar = true;
+        menuBar.Text = "Main Menu";
+        foreach (string[] menu in mainMenus)
+        {
+            PopupMenuTool popup = new PopupMenuTool(menu[0] + "Menu");
+            popup.SharedProps.Caption = "&" + menu[0];
+            this.toolbarsManager2.Tools.Add(popup);
+            for (int i = 1; i < menu.Length; i++)
+            {
+                ButtonTool tool = new ButtonTool(menu[i]);
+                tool.SharedProps.Caption = GetMenuCaption(menu[0], menu[i]);
+                this.toolbarsManager2.Tools.Add(tool);
+                popup.Tools.AddTool(menu[i]);
+            }
+            menuBar.Tools.AddTool(popup.Key);
+        }
+        this.toolbarsManager2.Toolbars.AddRange(new UltraToolbar[] { menuBar });
+
+        this.toolbarDockAreaFirst.DockedPosition = DockedPosition.Left;
+        this.toolbarDockAreaFirst.ToolbarsManager = this.toolbarsManager2;
+        this.toolbarDockAreaSecond.DockedPosition = DockedPosition.Right;
+        this.toolbarDockAreaSecond.ToolbarsManager = this.toolbarsManager2;
+        this.toolbarDockAreaThird.DockedPosition = DockedPosition.Top;
+        this.toolbarDockAreaThird.ToolbarsManager = this.toolbarsManager2;
+        this.toolbarDockAreaFourth.DockedPosition = DockedPosition.Bottom;
+        this.toolbarDockAreaFourth.ToolbarsManager = this.toolbarsManager2;
+
+        // One image a notification type, in the order of GridCellNotificationImages.
+        this.gridNotificationImages.ImageSize = new Size(16, 16);
+        foreach (GridCellNotificationImages type in Enum.GetValues(typeof(GridCellNotificationImages)))
+        {
+            this.gridNotificationImages.Images.Add(type.ToString(), new Bitmap(16, 16));
+        }
+
+        this.dockManager2.HostControl = this;
+
+        this.trayMenuItemFirst.Text = "&Open";
+        this.trayMenuItemFirst.Click += new EventHandler(this.OnTrayOpen);
+        this.trayMenuItemSecond.Text = "&Help";
+        this.trayMenuItemSecond.Click += new EventHandler(this.OnHelpRequested);
+        this.trayMenuItemThird.Text = "&Reset Windows";
+        this.trayMenuItemThird.Click += new EventHandler(this.OnWindowsReset);
+        this.trayMenuItemFourth.Text = "-";
+        this.trayMenuItemFifth.Text = "E&xit";
+        this.trayMenuItemFifth.Click += new EventHandler(this.OnExitRequested);
+        this.contextMenu.MenuItems.AddRange(new MenuItem[] {
+            this.trayMenuItemFirst, this.trayMenuItemSecond, this.trayMenuItemThird,
+            this.trayMenuItemFourth, this.trayMenuItemFifth });
+        this.trayIcon.ContextMenu = this.contextMenu;
+        this.trayIcon.DoubleClick += new EventHandler(this.OnTrayOpen);
+        this.trayIcon.Visible = false;
+
+        this.ClientSize = new Size(1000, 700);
+        this.Controls.Add(this.toolbarDockAreaFirst);
+        this.Controls.Add(this.toolbarDockAreaSecond);
+        this.Controls.Add(this.toolbarDockAreaThird);
+        this.Controls.Add(this.toolbarDockAreaFourth);
+        this.Controls.Add(this.statusBar);
+        this.Name = "MainForm2";
+        ((System.ComponentModel.ISupportInitialize)(this.toolbarsManager2)).EndInit();
+        this.ResumeLayout(false);
+    }
+
+    /// <summary>
+    /// The caption of a menu's command: the words of its name after the menu's prefix, e.g.
+    /// "Master Outline" for ViewGotoMasterOutline.
+    /// </summary>
+    private static string GetMenuCaption(string menu, string commandName)
+    {
+        string name = commandName.Substring(menu.Length);
+        if (name.StartsWith("Goto"))
+            name = name.Substring(4);
+        System.Text.StringBuilder caption = new System.Text.StringBuilder();
+        foreach (char c in name)
+        {
+            if (char.IsUpper(c) && caption.Length > 0)
+                caption.Append(' ');
+            caption.Append(c);
+        }
+        return caption.ToString();
+    }
+
+    /// <summary>
+    /// Makes the program's commands known to the shortcut router and joins the menu tools to
+    /// them, with this window as their handler.
+    /// </summary>
+    private void RegisterCommands()
+    {
+        ShortcutRouter router = ShortcutRouter.GetInstance();
+        foreach (Commands command in Enum.GetValues(typeof(Commands)))
+        {
+            string name = command.ToString();
+            if (router.FindCommand((long)command) == null)
+                router.AddCommand(name, (long)command, GetMenuCaption(string.Empty, name));
+        }
+        router.RegisterManagerWithHandler(this.toolbarsManager2, this);
+        foreach (ToolBase tool in this.toolbarsManager2.Tools)
+        {
+            if (Enum.IsDefined(typeof(Commands), tool.Key))
+                router.RegisterToolCommand((long)(Commands)Enum.Parse(typeof(Commands), tool.Key), this.toolbarsManager2, tool.Key);
+        }
+    }
+
+    private void OnTrayOpen(object sender, EventArgs e)
+    {
+        MinimizeHandler();
+    }
+
+    /// <summary>
+    /// Brings the window back from the tray in the state it had before it was hidden.
+    /// </summary>
+    public void MinimizeHandler()
+    {
+        Show();
+        if (WindowState == FormWindowState.Minimized)
+            WindowState = lastWindowState;
+        trayIcon.Visible = false;
+        Activate();
+    }
+
+    /// <summary>
+    /// The quick-entry hot key: the window comes up with a new task.
+    /// </summary>
+    private void QuickentryHandler()
+    {
+        MinimizeHandler();
+        CommandRoutingHelper.RouteCommand(this, this, model,
+            new CommandInfo(Commands.FileNewTask.ToString(), (long)Commands.FileNewTask),
+            CommandHandleCode.Execute, null);
+    }
+
+    private void ShowHelpTopics()
+    {
+        application.ShowApplicationHelp(null);
+    }
+
+    protected static void UnregisterForm(MainForm2 form)
+    {
+        if (formList != null)
+            formList.Remove(form);
+    }
+}
