@@ -109,7 +109,7 @@ public partial class ProjectDataSet : DatabaseContext
     /// The table set is built once on the first call and cached; a component whose table is not
     /// listed gives true.
     /// </summary>
-    public virtual bool IsNotTopSearchableTable(PropertyResolver component)
+    public virtual bool IsNotTopSearchableTable(IRecordTable component)
     {
         if (topTables == null)
         {
@@ -381,6 +381,7 @@ public partial class ProjectDataSet : DatabaseContext
     protected override void SetDataSet(DataSet value)
     {
         base.SetDataSet(value);
+        BuildTables(value);
         DisableCaseSensitivity();
 
     }
@@ -660,7 +661,7 @@ public partial class ProjectDataSet : DatabaseContext
     /// Tasks that are added or rolled back recompute their schedule, and any task change clears its
     /// project's cache; listeners are notified even when the record is not a task.
     /// </summary>
-    private void OnTaskRecordChanged(object obj, Contact P_1)
+    private void OnTaskRecordChanged(object obj, RecordChangeArgs P_1)
     {
         if (loading)
         {
@@ -692,7 +693,7 @@ public partial class ProjectDataSet : DatabaseContext
     /// Projects that are added or rolled back are only flagged for a later schedule update here,
     /// not recalculated.
     /// </summary>
-    private void OnProjectRecordChanged(object obj, Contact P_1)
+    private void OnProjectRecordChanged(object obj, RecordChangeArgs P_1)
     {
         if (loading)
         {

@@ -32,10 +32,10 @@ public class Task : ScheduleRecordBase
     /// Lets the task table fill in the row defaults first. A new Guid is assigned only if
     /// initialization left no valid id, so a table-supplied id is kept.
     /// </summary>
-    public Task(DatabaseContext context)
+    public Task(ProjectDataSet context)
      :base()
     {
-      context.GetTables().GetTaskTable().InitializeRecord(this);
+      context.Tasks.InitializeRecord(this);
       if(DataRecord.IsValidId(this.TaskId) == false)
       {
         this.TaskId = Guid.NewGuid();
@@ -56,7 +56,7 @@ public class Task : ScheduleRecordBase
       {
         throw new ArgumentException(StringDecoder.Decode(@"ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
       }
-      ((DatabaseContext)database).GetTables().GetTaskTable().CopyRecord(source, this);
+      ((ProjectDataSet)database).Tasks.CopyRecord(source, this);
       
       // If the copied id is not valid, a fresh Guid is assigned so the copy never holds an empty
       // key.
@@ -176,30 +176,30 @@ public class Task : ScheduleRecordBase
     /// <summary>
     /// Returns whatever the task table's FindById yields for this id.
     /// </summary>
-    public static TaskRecord LoadById(DatabaseContext context, Guid id)
+    public static TaskRecord LoadById(ProjectDataSet context, Guid id)
     {
-      return context.GetTables().GetTaskTable().FindById(id);
+      return context.Tasks.FindById(id);
     }
     
-    public static ArrayList LoadByCriteria(DatabaseContext context, RecordSelectCriteria criteria)
+    public static ArrayList LoadByCriteria(ProjectDataSet context, RecordSelectCriteria criteria)
     {
-      return context.GetTables().GetTaskTable().FindRecords(criteria);
+      return context.Tasks.SelectBase(criteria);
     }
 
     /// <summary>
-    /// Casts this record's Database to DatabaseContext and reads the task table, so the record must
+    /// Reads the task table, so the record must
     /// be attached to a database.
     /// </summary>
     public override PropertyInfo GetProperty(string name)
     {
       ProjectDataSet database = this.Database;
-      return ((PropertyResolver)((DatabaseContext)database).GetTables().GetTaskTable()).GetProperty(name);
+      return ((ProjectDataSet)database).Tasks.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
       ProjectDataSet database = this.Database;
-      return ((PropertyResolver)((DatabaseContext)database).GetTables().GetTaskTable()).GetProperties(names);
+      return ((ProjectDataSet)database).Tasks.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -272,7 +272,7 @@ public class Task : ScheduleRecordBase
         // Children are found by their parent-task key equal to this task's RecordId.
         RecordSelectCriteria childCriteria = new RecordSelectCriteria(true);
         childCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList children = ((DatabaseContext)database).GetTables().GetTaskTable().FindRecords(childCriteria);
+        ArrayList children = ((ProjectDataSet)database).Tasks.SelectBase(childCriteria);
         foreach(TaskRecord child in children)
         {
           // CopyRelatedRecord can return null. Only non-null copies are repointed, so a record the
@@ -281,7 +281,7 @@ public class Task : ScheduleRecordBase
           
           if (childCopy != null)
           {
-            childCopy.MasterParentTask = copy;
+            childCopy.ParentTaskId = copy.TaskId;
           }
         }
         
@@ -289,59 +289,59 @@ public class Task : ScheduleRecordBase
         // side. A dependency that names this task on both sides is visited once per side.
         RecordSelectCriteria dependentCriteria = new RecordSelectCriteria(true);
         dependentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList dependentDependencies = ((DatabaseContext)database).GetTables().GetTaskDependencyTable().FindRecords(dependentCriteria);
+        ArrayList dependentDependencies = ((ProjectDataSet)database).TaskDependencies.SelectBase(dependentCriteria);
         foreach(TaskDependency2 dependency in dependentDependencies)
         {
           TaskDependency2 dependencyCopy = (TaskDependency2)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (dependencyCopy != null)
           {
-            dependencyCopy.DependentTask = copy;
+            dependencyCopy.DependentTaskId = copy.TaskId;
           }
         }
 
         RecordSelectCriteria providerCriteria = new RecordSelectCriteria(true);
         providerCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList providerDependencies = ((DatabaseContext)database).GetTables().GetTaskDependencyTable().FindRecords(providerCriteria);
+        ArrayList providerDependencies = ((ProjectDataSet)database).TaskDependencies.SelectBase(providerCriteria);
         foreach(TaskDependency2 dependency in providerDependencies)
         {
           TaskDependency2 dependencyCopy = (TaskDependency2)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (dependencyCopy != null)
           {
-            dependencyCopy.ProviderTask = copy;
+            dependencyCopy.ProviderTaskId = copy.TaskId;
           }
         }
 
         RecordSelectCriteria resourceCriteria = new RecordSelectCriteria(true);
         resourceCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList resources = ((DatabaseContext)database).GetTables().GetTaskResourceTable().FindRecords(resourceCriteria);
+        ArrayList resources = ((ProjectDataSet)database).TaskResources.SelectBase(resourceCriteria);
         foreach(TaskResource resource in resources)
         {
           TaskResource resourceCopy = (TaskResource)base.CopyRelatedRecord(resource, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (resourceCopy != null)
           {
-            resourceCopy.MasterTask = copy;
+            resourceCopy.TaskId = copy.TaskId;
           }
         }
         
         RecordSelectCriteria contactCriteria = new RecordSelectCriteria(true);
         contactCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList contacts = ((DatabaseContext)database).GetTables().GetTaskContactTable().FindRecords(contactCriteria);
+        ArrayList contacts = ((ProjectDataSet)database).TaskContacts.SelectBase(contactCriteria);
         foreach(ProjectContact2 contact in contacts)
         {
           ProjectContact2 contactCopy = (ProjectContact2)base.CopyRelatedRecord(contact, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (contactCopy != null)
           {
-            contactCopy.Task = copy;
+            contactCopy.TaskId = copy.TaskId;
           }
         }
 
         RecordSelectCriteria attachmentCriteria = new RecordSelectCriteria(true);
         attachmentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList attachmentRecords = ((DatabaseContext)database).GetTables().GetAttachmentTable().FindRecords(attachmentCriteria);
+        ArrayList attachmentRecords = ((ProjectDataSet)database).Attachments.SelectBase(attachmentCriteria);
         foreach(Attachment2 attachment in attachmentRecords)
         {
           Attachment2 attachmentCopy = (Attachment2)base.CopyRelatedRecord(attachment, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
@@ -366,46 +366,46 @@ public class Task : ScheduleRecordBase
         // ContinueSearch is checked again before every table, so a search that stops partway
         // through skips all remaining tables. Tables for which IsNotTopSearchableTable is false
         // are skipped here.
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetTaskTable())==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).Tasks)==true)
         {
           RecordSelectCriteria childCriteria = new RecordSelectCriteria(true);
           childCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((DatabaseContext)database).GetTables().GetTaskTable().Search(childCriteria, context, path, this, owner, state);
+          ((ProjectDataSet)database).Tasks.Search(childCriteria, context, path, this, owner, state);
         }
         
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetTaskDependencyTable())==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskDependencies)==true)
         {
           RecordSelectCriteria dependentCriteria = new RecordSelectCriteria(true);
           dependentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((DatabaseContext)database).GetTables().GetTaskDependencyTable().Search(dependentCriteria, context, path, this, owner, state);
+          ((ProjectDataSet)database).TaskDependencies.Search(dependentCriteria, context, path, this, owner, state);
         }
                 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetTaskDependencyTable())==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskDependencies)==true)
         {
           RecordSelectCriteria providerCriteria = new RecordSelectCriteria(true);
           providerCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((DatabaseContext)database).GetTables().GetTaskDependencyTable().Search(providerCriteria, context, path, this, owner, state);
+          ((ProjectDataSet)database).TaskDependencies.Search(providerCriteria, context, path, this, owner, state);
         }
                 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetTaskResourceTable())==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskResources)==true)
         {
           RecordSelectCriteria resourceCriteria = new RecordSelectCriteria(true);
           resourceCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((DatabaseContext)database).GetTables().GetTaskResourceTable().Search(resourceCriteria, context, path, this, owner, state);
+          ((ProjectDataSet)database).TaskResources.Search(resourceCriteria, context, path, this, owner, state);
         }
                 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetTaskContactTable())==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskContacts)==true)
         {
           RecordSelectCriteria contactCriteria = new RecordSelectCriteria(true);
           contactCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((DatabaseContext)database).GetTables().GetTaskContactTable().Search(contactCriteria, context, path, this, owner, state);
+          ((ProjectDataSet)database).TaskContacts.Search(contactCriteria, context, path, this, owner, state);
         }
 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetAttachmentTable())==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).Attachments)==true)
         {
           RecordSelectCriteria attachmentCriteria = new RecordSelectCriteria(true);
           attachmentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((DatabaseContext)database).GetTables().GetAttachmentTable().Search(attachmentCriteria, context, path, this, owner, state);
+          ((ProjectDataSet)database).Attachments.Search(attachmentCriteria, context, path, this, owner, state);
         }
       }
     }
@@ -502,7 +502,7 @@ public class Task : ScheduleRecordBase
 
         if (null != database)
         {
-          this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).GetTables().GetTaskTable());
+          this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Tasks);
         }
       }
     }
@@ -586,10 +586,10 @@ public class Task : ScheduleRecordBase
             parent = this.Collection.GetParentRecord(this);
           }
 
-          DatabaseContext context = this.Database;
+          ProjectDataSet context = this.Database;
           if (null == parent && null != context)
           {
-            parent = context.GetTables().GetTaskTable().FindById(this.ParentId);
+            parent = context.Tasks.FindById(this.ParentId);
           }
         }
         
@@ -2186,7 +2186,7 @@ public class Task : ScheduleRecordBase
       ProjectDataSet database = this.Database;
       if(null != database)
       {
-        this.cachedProject = ((DatabaseContext)database).GetTables().GetProjectTable().FindById(key);
+        this.cachedProject = ((ProjectDataSet)database).Projects.FindById(key);
         this.cachedProjectKey = key;
       }
 
@@ -2223,7 +2223,7 @@ public class Task : ScheduleRecordBase
       ProjectDataSet database = this.Database;
       if(null != database)
       {
-        this.cachedResultArea = ((DatabaseContext)database).GetTables().GetResultAreaTable().FindById(key);
+        this.cachedResultArea = ((ProjectDataSet)database).ResultAreas.FindById(key);
         this.cachedResultAreaKey = key;
       }
 
@@ -2261,7 +2261,7 @@ public class Task : ScheduleRecordBase
       ProjectDataSet database = this.Database;
       if(null != database)
       {
-        this.cachedParentTask = ((DatabaseContext)database).GetTables().GetTaskTable().FindById(key);
+        this.cachedParentTask = ((ProjectDataSet)database).Tasks.FindById(key);
         this.cachedParentTaskKey = key;
       }
 
@@ -2539,7 +2539,7 @@ public class Task : ScheduleRecordBase
   public class ChildTaskCollection
     : RecordCollection
   {
-    private DatabaseContext database;
+    private ProjectDataSet database;
     private Task owner;
 
     public ChildTaskCollection(Task owner)
@@ -2558,7 +2558,7 @@ public class Task : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return this.database.GetTables().GetTaskTable();
+      return this.database.Tasks;
     }
 
     /// <summary>
@@ -2576,7 +2576,7 @@ public class Task : ScheduleRecordBase
   public class DependentTaskDependencyCollection
     : RecordCollection
   {
-    private DatabaseContext database;
+    private ProjectDataSet database;
     private Task owner;
 
     public DependentTaskDependencyCollection(Task owner)
@@ -2595,7 +2595,7 @@ public class Task : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return this.database.GetTables().GetTaskDependencyTable();
+      return this.database.TaskDependencies;
     }
 
     /// <summary>
@@ -2613,7 +2613,7 @@ public class Task : ScheduleRecordBase
   public class ProviderTaskDependencyCollection
     : RecordCollection
   {
-    private DatabaseContext database;
+    private ProjectDataSet database;
     private Task owner;
 
     public ProviderTaskDependencyCollection(Task owner)
@@ -2632,7 +2632,7 @@ public class Task : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return this.database.GetTables().GetTaskDependencyTable();
+      return this.database.TaskDependencies;
     }
 
     /// <summary>
@@ -2650,7 +2650,7 @@ public class Task : ScheduleRecordBase
   public class TaskWorkResourceCollection
     : RecordCollection
   {
-    private DatabaseContext database;
+    private ProjectDataSet database;
     private Task owner;
 
     public TaskWorkResourceCollection(Task owner)
@@ -2669,7 +2669,7 @@ public class Task : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return this.database.GetTables().GetTaskResourceTable();
+      return this.database.TaskResources;
     }
 
     /// <summary>
@@ -2686,7 +2686,7 @@ public class Task : ScheduleRecordBase
   public class TaskContactCollection
     : RecordCollection
   {
-    private DatabaseContext database;
+    private ProjectDataSet database;
     private Task owner;
 
     public TaskContactCollection(Task owner)
@@ -2705,7 +2705,7 @@ public class Task : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return this.database.GetTables().GetTaskContactTable();
+      return this.database.TaskContacts;
     }
 
     /// <summary>
@@ -2722,7 +2722,7 @@ public class Task : ScheduleRecordBase
   public class AttachmentCollection
     : RecordCollection
   {
-    private DatabaseContext database;
+    private ProjectDataSet database;
     private Task owner;
 
     public AttachmentCollection(Task owner)
@@ -2741,7 +2741,7 @@ public class Task : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return this.database.GetTables().GetAttachmentTable();
+      return this.database.Attachments;
     }
 
     /// <summary>

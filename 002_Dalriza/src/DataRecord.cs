@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Data;
 using System.Reflection;
 using Dalriza.Record;
@@ -8,7 +9,7 @@ using Dalriza.Record;
 /// Base of the records kept in a RecordTable: one DataRow of the table, with its id, edit
 /// bracket, ordering, priority and outline state.
 /// </summary>
-public class DataRecord
+public partial class DataRecord
 {
 	/// <summary>
 	/// The date that stands for "no date".
@@ -20,10 +21,14 @@ public class DataRecord
 	protected DataRow dataRow;
 	protected IRecordTable recordTable;
 
+	protected DataRowView dataRowView;
+	private RecordCollection2 parentCollection;
+
 	private object[] valuesBeforeEdit;
 	private int editLevel;
 	private int collectionIndex = -1;
 	private bool expanded = true;
+	private bool cacheExpired;
 
 	public DataRecord()
 	{
@@ -35,9 +40,104 @@ public class DataRecord
 		this.recordTable = table;
 	}
 
+	public DataRecord(DataRow row)
+	{
+		this.dataRow = row;
+	}
+
+	/// <summary>
+	/// A record shown in a record list, over one row of the list's data view.
+	/// </summary>
+	public DataRecord(DataRowView row, DataViewRecordList owner)
+	{
+		this.dataRowView = row;
+		this.dataRow = row.Row;
+		this.parentCollection = owner;
+		this.recordTable = owner.DatabaseTable;
+	}
+
 	public DataRow DataRow
 	{
 		get { return dataRow; }
+	}
+
+	/// <summary>
+	/// The record list that shows this record, if any.
+	/// </summary>
+	public RecordCollection2 ParentCollection
+	{
+		get { return parentCollection; }
+		set { parentCollection = value; }
+	}
+
+	/// <summary>
+	/// Binds the record to a new view of its row; the values it cached from the old one have
+	/// expired.
+	/// </summary>
+	public void ResetDataRowView(DataRowView row)
+	{
+		this.dataRowView = row;
+		this.dataRow = row.Row;
+		this.cacheExpired = true;
+	}
+
+	/// <summary>
+	/// Forgets the record's view of its row, before its list is built again.
+	/// </summary>
+	public void ClearDataRowViewIndex()
+	{
+		this.dataRowView = null;
+		this.cacheExpired = false;
+	}
+
+	/// <summary>
+	/// True once the record was bound to a new row view since ClearDataRowViewIndex.
+	/// </summary>
+	public bool CacheExpired()
+	{
+		return cacheExpired;
+	}
+
+	/// <summary>
+	/// Finds the record's row in the view; false when the view does not show it.
+	/// </summary>
+	public bool RebindToDataView(DataView view)
+	{
+		if (view != null && dataRow != null)
+		{
+			for (int i = 0; i < view.Count; i++)
+			{
+				if (view[i].Row == dataRow)
+				{
+					ResetDataRowView(view[i]);
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Called when the rows of the view that shows the record moved.
+	/// </summary>
+	public virtual void DataViewChanged(DataView view)
+	{
+		RebindToDataView(view);
+	}
+
+	/// <summary>
+	/// Brings the record's values in line with each other; records override it.
+	/// </summary>
+	public virtual void PerformConsistencyCheck()
+	{
+	}
+
+	/// <summary>
+	/// True when the record names a parent, which may be in the same list.
+	/// </summary>
+	public virtual bool HasPotentialParentInCollection()
+	{
+		return a(ParentId);
 	}
 
 	internal void Attach(DataRow row, IRecordTable table)
@@ -110,6 +210,16 @@ public class DataRecord
 	public virtual bool Matches(DataRecord other)
 	{
 		return EqualId(other);
+	}
+
+	public bool Matches(DataRow row)
+	{
+		return row != null && row == dataRow;
+	}
+
+	public bool Matches(DataRowView row)
+	{
+		return row != null && Matches(row.Row);
 	}
 
 	public bool EqualId(DataRecord other)
@@ -433,6 +543,66 @@ public class DataRecord
 			{
 				propertyCache[attribute.Name] = property;
 			}
+		}
+	}
+
+	/// <summary>
+	/// Shows a column of the record's row as a property of the record to bound controls.
+	/// </summary>
+	public class ColumnPropertyDescriptor : PropertyDescriptor
+	{
+		private Type componentType;
+		private DataColumn column;
+
+		public ColumnPropertyDescriptor(Type componentType, DataColumn column) : base(column.ColumnName, null)
+		{
+			this.componentType = componentType;
+			this.column = column;
+		}
+
+		public override Type ComponentType
+		{
+			get { return componentType; }
+		}
+
+		public override Type PropertyType
+		{
+			get { return column.DataType; }
+		}
+
+		public override bool IsReadOnly
+		{
+			get { return column.ReadOnly; }
+		}
+
+		public override object GetValue(object component)
+		{
+			DataRow row = ((DataRecord)component).DataRow;
+			if (row == null || row.RowState == DataRowState.Deleted)
+			{
+				return DBNull.Value;
+			}
+			return row[column.ColumnName];
+		}
+
+		public override void SetValue(object component, object value)
+		{
+			((DataRecord)component).DataRow[column.ColumnName] = value == null ? DBNull.Value : value;
+			OnValueChanged(component, EventArgs.Empty);
+		}
+
+		public override bool CanResetValue(object component)
+		{
+			return false;
+		}
+
+		public override void ResetValue(object component)
+		{
+		}
+
+		public override bool ShouldSerializeValue(object component)
+		{
+			return false;
 		}
 	}
 }

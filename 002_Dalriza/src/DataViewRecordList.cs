@@ -649,7 +649,7 @@ public abstract class DataViewRecordList : RecordCollection2
 					workspace[NextDataViewIndex] = matchingRecord;
 					SortChanged = true;
 				}
-				matchingRecord.SetOrdinal(NextDataViewIndex);
+				matchingRecord.SetCollectionIndex(NextDataViewIndex);
 			
 				++NextDataViewIndex;
 			}
@@ -1266,6 +1266,28 @@ public abstract class DataViewRecordList : RecordCollection2
 	}
 
 	/// <summary>
+	/// Drops the cache entries of records that no longer stand for a row of the table.
+	/// </summary>
+	protected void CleanUpOldDataViewRows()
+	{
+		foreach (DataRow row in new ArrayList(dataRowRecords.Keys))
+		{
+			DataRecord record = (DataRecord)dataRowRecords[row];
+			if (!record.IsValid || !record.Matches(row))
+			{
+				dataRowRecords.Remove(row);
+			}
+		}
+		foreach (object id in new ArrayList(IndexHashtable.Keys))
+		{
+			if (!((DataRecord)IndexHashtable[id]).IsValid)
+			{
+				IndexHashtable.Remove(id);
+			}
+		}
+	}
+
+	/// <summary>
 	/// Hook for clearing cached data in derived classes.
 	/// </summary>
 	protected virtual void InvalidateCache()
@@ -1438,6 +1460,12 @@ public abstract class DataViewRecordList : RecordCollection2
 	public override int LargestOrdinal
 	{
 		get { return largestOrdinal; }
+		set { largestOrdinal = value; }
+	}
+
+	public override bool SupportsCustomSorting
+	{
+		get { return true; }
 	}
 
 	/// <summary>

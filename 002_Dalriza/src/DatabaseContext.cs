@@ -6,7 +6,7 @@ using System.Data;
 /// Base of a document's database: holds its DataSet, the record tables over its DataTables and
 /// the record store, and loads a DataSet with the file's format version.
 /// </summary>
-public class DatabaseContext : IDataTableSet
+public partial class DatabaseContext : IDataTableSet
 {
 	/// <summary>
 	/// The format version written by this program.

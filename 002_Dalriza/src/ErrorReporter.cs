@@ -23,4 +23,12 @@ public partial class ErrorReporter
 	{
 		TraceLog.PushMessage(e.ToString());
 	}
+
+	/// <summary>
+	/// Logs an error; show tells whether the caller wants it shown at once (this part only logs).
+	/// </summary>
+	public static void LogException(Exception e, bool show)
+	{
+		LogException(e);
+	}
 }

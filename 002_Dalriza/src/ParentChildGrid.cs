@@ -59,7 +59,7 @@ public abstract class ParentChildGrid : DataViewRecordList
         {
             // The error is reported, not rethrown, so a failing sort never reaches the table's
             // event raiser.
-            ErrorReporter.Instance.ReportException(ex, false);
+            ModelApplication.Instance.ReportException(ex, false);
         }
         finally
         {

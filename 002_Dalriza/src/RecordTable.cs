@@ -11,7 +11,7 @@ using Dalriza.Record;
 /// RecordStrategy; keeps a primary-key row index and secondary indexes in step with the table and
 /// turns row changes into record events.
 /// </summary>
-public class RecordTable : IRecordTable
+public partial class RecordTable : IRecordTable
 {
 	private EventHandler parentChildChanged;
 	private RecordChangeHandler recordChanged;

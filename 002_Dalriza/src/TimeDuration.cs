@@ -237,7 +237,7 @@ public struct TimeDuration {
 	/// </summary>
 	public string FormatWithUnitName( Dalriza.TimeDurationUnits unit, int precision ) {
 		double r = GetTimeValueForDisplayUnit( totalMinutes, unit );
-		return DecimalFormatter.FormatFraction( r, precision ) + StringDecryptor.Decrypt("ᒉ") + EnumNameResolver.GetDescription( unit );
+		return DecimalFormatter.FormatFraction( r, precision ) + StringDecryptor.Decrypt("ᒉ") + EnumDescription.GetName( unit );
 	}
 	
 	public string FormatOptionalRaw( Dalriza.TimeDurationUnits unit, bool asMinutes ) {

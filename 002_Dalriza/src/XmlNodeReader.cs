@@ -313,7 +313,7 @@ public class XmlNodeReader : IModelReader
 	{
 		try
 		{
-			return EnumNameResolver.a(enumType, GetText(element), true);
+			return EnumDescription.GetValue(enumType, GetText(element), true);
 		}
 		catch (ArgumentException ae)
 		{
@@ -587,7 +587,7 @@ public class XmlNodeReader : IModelReader
 
 		try
 		{
-			return EnumNameResolver.a(enumType, GetText(element), true);
+			return EnumDescription.GetValue(enumType, GetText(element), true);
 		}
 		catch (FormatException fe)
 		{
