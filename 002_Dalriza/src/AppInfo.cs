@@ -33,7 +33,7 @@ public partial class AppInfo
 		for (int i = 0; i < length; i++)
 		{
 			byte b = data[offset + length - 1 - i];
-			result[i] = mix ? (byte)(b ^ (byte)(key + length - 1 - i)) : b;
+			result[i] = mix ? (byte)(b ^ (byte)(key + i * (length - 1 - i))) : b;
 		}
 		return result;
 	}

@@ -1,0 +1,27 @@
+using System;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    public class P1RecurrenceTests
+    {
+        [Fact]
+        public void WeeklyRuleGivesItsOccurrences()
+        {
+            RecurrenceRule rule = new RecurrenceRule(new DateTime(2024, 1, 1));
+            rule.SetWeekly(new DateTime(2024, 1, 1), 1, false, true, false, true, false, false, false);
+            rule.SetEndAfterOccurrences(4);
+
+            DateTime occurrence = DateTime.MinValue;
+            Assert.True(rule.TryGetNthOccurrence(0, ref occurrence));
+            Assert.Equal(new DateTime(2024, 1, 1), occurrence.Date);
+            Assert.True(rule.TryGetNthOccurrence(1, ref occurrence));
+            Assert.Equal(new DateTime(2024, 1, 3), occurrence.Date);
+            Assert.True(rule.TryGetNthOccurrence(3, ref occurrence));
+            Assert.Equal(new DateTime(2024, 1, 10), occurrence.Date);
+            // The rule ends after four occurrences; CountOccurrences counts the pattern's days between two dates.
+            Assert.False(rule.TryGetNthOccurrence(4, ref occurrence));
+            Assert.Equal(4, rule.CountOccurrences(new DateTime(2024, 1, 1), new DateTime(2024, 1, 10)));
+        }
+    }
+}
