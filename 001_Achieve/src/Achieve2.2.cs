@@ -1151,7 +1151,7 @@ public class EmptyProjectContactState
 /// This class helps maintain the state parent relationship of the record
 /// in the event the record is reverted for edit cancellation or such.
 /// </summary>
-public class ParentStateSnapshot : StrategyItem
+public class ParentStateSnapshot : RecordParentState
 {
     private Guid projectId;
 
@@ -1167,7 +1167,7 @@ public class ParentStateSnapshot : StrategyItem
     {
         // The parent id goes to the base store and ProjectId to a field; RestoreState reads both
         // back in that split.
-        base.StoreValue(record.ParentProjectContactId);
+        base.SetParentId(record.ParentProjectContactId);
         this.projectId = record.ProjectId;
     }
 
@@ -1178,7 +1178,7 @@ public class ParentStateSnapshot : StrategyItem
     {
         // The parent id is restored before ProjectId, whose setter cascades to the children and
         // detaches the parent if its project differs from the restored one.
-        record.ParentProjectContactId = (Guid)base.DetailSyncEnabled();
+        record.ParentProjectContactId = (Guid)base.ParentId;
         record.ProjectId = this.projectId;
     }
 }

@@ -695,7 +695,7 @@ public class StrategyItem
 
 	#region Specialized SavedState Class
 
-	public class ParentStateSnapshot : StrategyItem
+	public class ParentStateSnapshot : RecordParentState
 	{
 		private System.Guid savedProjectId;
 

@@ -131,7 +131,7 @@ public class Belief : ScheduleRecordBase
 	/// The snapshot keeps the goal as well as the parent, because changing one can change the other
 	/// through the GoalId setter.
 	/// </summary>
-	public class ParentStateSnapshot : StrategyItem
+	public class ParentStateSnapshot : RecordParentState
 	{
 		public ParentStateSnapshot(object oldParentId, Belief belief)
 			:
@@ -142,14 +142,14 @@ public class Belief : ScheduleRecordBase
 
 		public virtual void SaveState(Belief node)
 		{
-			base.SetStoredValue(node.ParentBeliefId);
+			base.SetParentId(node.ParentBeliefId);
 			this.GoalId = node.GoalId;
 		}
 
 		public virtual void RestoreState(Belief node)
 		{
 			// The stored value is unboxed as a Guid, so the snapshot must hold a Guid parent id.
-			node.ParentBeliefId = (Guid) base.DetailSyncEnabled();
+			node.ParentBeliefId = (Guid) base.ParentId;
 			node.GoalId = this.GoalId;
 		}
 		protected System.Guid GoalId;

@@ -783,7 +783,7 @@ public partial class BenefitRecord
 	}
 	#endregion
 	#region Helpers
-	public partial class BenefitParentState : StrategyItem
+	public partial class BenefitParentState : RecordParentState
 	{
 		public BenefitParentState(object id, BenefitRecord benefit)
 			: base(id)

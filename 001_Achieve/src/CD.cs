@@ -13,7 +13,7 @@ public class TaskCollection : DataViewRecordList
     /// </summary>
     public TaskCollection(ProjectDataSet DB, RecordSelectCriteria C)
     {
-        ((DatabaseContext)DB).ProjectENT.TaskDependencyTE.Initialize(this, C);
+        ((ProjectDataSet)DB).Tasks.InitializeCollection(this, C);
         // Initialize runs after the table has set up the selection criteria so that it works on
         // those criteria.
         Initialize();
@@ -94,10 +94,10 @@ public class TaskCollection : DataViewRecordList
 	// get objects in collection for keys
     public ArrayList FindMatchingRecords(RecordSelectCriteria SC)
     {
-        DatabaseContext DB = (DatabaseContext)this.Database;
+        ProjectDataSet DB = this.Database;
 		// The rows are read from the table, but only records this collection already holds are
 		// returned; rows without a match are skipped, so the result can be shorter than the query.
-		ArrayList InitialR = DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
+		ArrayList InitialR = DB.Tasks.SelectBase(SC);
 		ArrayList R = new ArrayList(InitialR.Count);
 		foreach (DataRecord K in InitialR)
 		{
@@ -202,7 +202,7 @@ public class TaskCollection : DataViewRecordList
     public override IRecordTable DatabaseTable
     {
         // Throws when no database has been assigned to the collection.
-        get { return ((DatabaseContext)(db_Database)).ProjectENT.TaskDependencyTE; }
+        get { return db_Database.Tasks; }
     }
 }
 

@@ -44,7 +44,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// </summary>
     public override void RestoreParentState(object state) { ParentState pState = state as ParentState; if (pState != null) { pState.RestoreState(this); return; } base.RestoreParentState(state); }
 
-    public class ParentState : StrategyItem {
+    public class ParentState : RecordParentState {
         private Guid contactId;
         public ParentState(object id, ContactDiscussion record) : base(id) { SaveState(record); }
         public virtual void SaveState(ContactDiscussion parent) { this.a(parent.ParentContactDiscussionId); this.contactId = parent.ContactId; }
@@ -52,7 +52,7 @@ public class ContactDiscussion : ScheduleRecordBase {
         /// The contact is written after the parent id. The ContactId setter then checks the
         /// restored parent and keeps it when its contact matches.
         /// </summary>
-        public virtual void RestoreState(ContactDiscussion parent) { parent.ParentContactDiscussionId = (Guid)(object)this.DetailSyncEnabled(); parent.ContactId = this.contactId; }
+        public virtual void RestoreState(ContactDiscussion parent) { parent.ParentContactDiscussionId = (Guid)(object)this.ParentId; parent.ContactId = this.contactId; }
     }
 
     public static DataRowRecordView LoadById(DatabaseContext db, Guid id) { return db.a().a().a((object)id); }

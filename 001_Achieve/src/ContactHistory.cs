@@ -898,7 +898,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// State Preservation class that facilitates undoable actions.
 	/// </summary>
-	public partial class ParentStateSnapshot : StrategyItem
+	public partial class ParentStateSnapshot : RecordParentState
 	{
 		/// <summary>
 		/// Constructor that saves the state of the record
@@ -923,7 +923,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		public virtual void RestoreState(ContactHistory record) {
 			// The parent id saved in SaveState is read back through the base class and cast to
 			// Guid.
-			record.ParentHistoryEntryId = (System.Guid)base.DetailSyncEnabled();
+			record.ParentHistoryEntryId = (System.Guid)base.ParentId;
 			// ContactId is restored after the parent id; its setter also pushes the contact down
 			// to any children.
 			record.ContactId = savedContactId;

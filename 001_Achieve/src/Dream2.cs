@@ -142,7 +142,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		return new ParentStateSnapshot(ParentDreamId, this);
 	}
 
-	public class ParentStateSnapshot : StrategyItem {
+	public class ParentStateSnapshot : RecordParentState {
 		public ParentStateSnapshot(object oldId, Dream2 dream) : base(oldId) {
 			SaveState(dream);
 		}

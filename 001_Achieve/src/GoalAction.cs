@@ -1305,7 +1305,7 @@ public class GoalAction : ScheduleRecordBase
     /// state.
     /// </summary>
     public class GoalActionState :
-        StrategyItem
+        RecordParentState
     {
         private Guid goalId;
 

@@ -746,7 +746,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		}
 	}
 
-	public partial class ParentStateSnapshot : StrategyItem
+	public partial class ParentStateSnapshot : RecordParentState
 	{	public ParentStateSnapshot(object parentId, IssueRecord pjRecord) : base(parentId)
 		{	SaveState(pjRecord);
 		}

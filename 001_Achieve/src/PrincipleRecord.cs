@@ -146,7 +146,7 @@ public class PrincipleRecord : ScheduleRecordBase
             base.RestoreParentState(parentState);
     }
 
-    public class ParentStateSnapshot : StrategyItem
+    public class ParentStateSnapshot : RecordParentState
     {
         private Guid resultAreaId;
 

@@ -2848,7 +2848,7 @@ public class Project2 : ScheduleRecordBase
     /// This holds the parent id and the result area of a child project so both can be put back
     /// together later.
     /// </summary>
-    public class ParentStateSnapshot : StrategyItem
+    public class ParentStateSnapshot : RecordParentState
     {
         protected System.Guid ResultAreaId;
         public ParentStateSnapshot(object oldParentKey, Project2 childProject) :

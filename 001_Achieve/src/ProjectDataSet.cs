@@ -95,14 +95,14 @@ public partial class ProjectDataSet : DatabaseContext
         RecordSelectCriteria crit = new RecordSelectCriteria(true);
         crit.AddFilter(StringDecoder.Decode("ᒲᓗᓝᓎᓛᓗᓊᓕᒲᓝᓎᓖᒽᓊᓋᓕᓎᒲᓍ"), RecordFilterOperator.Equals, projectId);
         crit.AddRecordIdFilter(StringDecoder.Decode("ᒲᓗᓝᓎᓛᓗᓊᓕᒲᓝᓎᓖᒲᓍ"), RecordFilterOperator.Equals, text);
-        return this.Tasks.Search(crit);
+        return this.Tasks.SelectBase(crit);
     }
 
     public ArrayList FindRecordById(Guid projectId)
     {
         RecordSelectCriteria crit = new RecordSelectCriteria(true);
         crit.AddRecordIdFilter(StringDecoder.Decode("ᒪᒹᒲᓍ"), RecordFilterOperator.Equals, projectId);
-        return this.Projects.Search(crit);
+        return this.Projects.SelectBase(crit);
     }
 
     /// <summary>
@@ -182,7 +182,7 @@ public partial class ProjectDataSet : DatabaseContext
                 }
                 crit.AddFilter(StringDecoder.Decode("ᒲᓜᒻᓎᓌᓞᓛᓛᓒᓗᓐ"), RecordFilterOperator.Equals, false);
                 crit.AddFilter(StringDecoder.Decode("ᒼᓝᓊᓛᓝᒭᓊᓝᓎᒽᓒᓖᓎ"), RecordFilterOperator.GreaterThanOrEquals, DateTime.Today);
-                Activities.Search(crit, component, null, null, null, null);
+                Appointments.Search(crit, component, null, null, null, null);
 
                 crit = new RecordSelectCriteria(true);
                 if (!component.SearchCompleted)
@@ -190,7 +190,7 @@ public partial class ProjectDataSet : DatabaseContext
                     crit.AddFilter(StringDecoder.Decode("ᒬᓘᓖᓙᓕᓎᓝᓒᓘᓗᒼᓝᓊᓝᓎ"), RecordFilterOperator.NotEquals, 1);
                 }
                 crit.AddFilter(StringDecoder.Decode("ᒲᓜᒻᓎᓌᓞᓛᓛᓒᓗᓐ"), RecordFilterOperator.Equals, true);
-                Activities.Search(crit, component, null, null, null, null);
+                Appointments.Search(crit, component, null, null, null, null);
             }
             else
             {
@@ -205,7 +205,7 @@ public partial class ProjectDataSet : DatabaseContext
                     }
                     crit.AddFilter(StringDecoder.Decode("ᒬᓘᓖᓙᓕᓎᓝᓒᓘᓗᒼᓝᓊᓝᓎ"), RecordFilterOperator.NotEquals, 1);
                 }
-                Activities.Search(crit, component, null, null, null, null);
+                Appointments.Search(crit, component, null, null, null, null);
             }
         }
     }
@@ -214,7 +214,7 @@ public partial class ProjectDataSet : DatabaseContext
     {
         if (component.ContinueSearch)
         {
-            Activities.Search(component, null);
+            Appointments.Search(component, null);
         }
     }
 
@@ -222,7 +222,7 @@ public partial class ProjectDataSet : DatabaseContext
     {
         if (component.ContinueSearch)
         {
-            Activities.Search(component, null);
+            Appointments.Search(component, null);
         }
     }
 
@@ -230,7 +230,7 @@ public partial class ProjectDataSet : DatabaseContext
     {
         if (component.ContinueSearch)
         {
-            Activities.Search(component, null);
+            Appointments.Search(component, null);
             Contacts.Search(component, null);
             ContactGroups.Search(component, null);
             Categories.Search(component, null);
@@ -268,7 +268,7 @@ public partial class ProjectDataSet : DatabaseContext
     /// </summary>
     public bool HasMatchingNotes()
     {
-        foreach (TaskRecord task in Tasks.Search(null))
+        foreach (TaskRecord task in Tasks.SelectBase(null))
         {
             string notes = task.Notes;
             if (IsMatchingNote(notes))
@@ -277,7 +277,7 @@ public partial class ProjectDataSet : DatabaseContext
             }
         }
 
-        foreach (ProjectRecord3 project in Projects.Search(null))
+        foreach (ProjectRecord3 project in Projects.SelectBase(null))
         {
             string notes = project.Notes;
             if (IsMatchingNote(notes))
@@ -286,7 +286,7 @@ public partial class ProjectDataSet : DatabaseContext
             }
         }
 
-        foreach (Contact contact in Contacts.Search(null))
+        foreach (Contact contact in Contacts.SelectBase(null))
         {
             string notes = contact.Notes;
             if (IsMatchingNote(notes))
@@ -402,7 +402,7 @@ public partial class ProjectDataSet : DatabaseContext
     public void RemoveOrphanTasks()
     {
         ArrayList PA = new ArrayList();
-        foreach (TaskDependency2 p in TaskDependencies.Search(null))
+        foreach (TaskDependency2 p in TaskDependencies.SelectBase(null))
         {
             if (!DataRecord.IsValidId(p.ProviderTaskId) || !DataRecord.IsValidId(p.DependentTaskId))
             {
@@ -419,7 +419,7 @@ public partial class ProjectDataSet : DatabaseContext
 
     protected void MigrateCategories(bool mergeCategories)
     {
-        ArrayList categories = ResourceCategories.Search(null);
+        ArrayList categories = ResourceCategories.SelectBase(null);
 
         foreach (ResourceCategoryRecord T in categories)
         {
@@ -459,7 +459,7 @@ public partial class ProjectDataSet : DatabaseContext
                         SC.AddRecordIdFilter(StringDecoder.Decode("ᒬᓊᓝᓎᓐᓘᓛᓢᒲᓍ"), RecordFilterOperator.Equals, catToMove);
 
 
-                        foreach (ResultArea T_ in ResultAreas.Search(SC))
+                        foreach (ResultArea T_ in ResultAreas.SelectBase(SC))
                         {
                             T_.CategoryId = WorkCategoryId;
                         }
@@ -481,7 +481,7 @@ public partial class ProjectDataSet : DatabaseContext
                         RecordSelectCriteria SC = new RecordSelectCriteria(false);
                         SC.AddRecordIdFilter(StringDecoder.Decode("ᒬᓊᓝᓎᓐᓘᓛᓢᒲᓍ"), RecordFilterOperator.Equals, catToMove);
 
-                        foreach (ResultArea T_ in ResultAreas.Search(SC))
+                        foreach (ResultArea T_ in ResultAreas.SelectBase(SC))
                         {
                             T_.CategoryId = NonWorkCategoryId;
                         }
@@ -577,7 +577,7 @@ public partial class ProjectDataSet : DatabaseContext
         get
         {
             ResourceCategoryRecord f = null;
-            foreach (ResourceCategoryRecord category in DataSetCloner.ResourceCategories.Search(null))
+            foreach (ResourceCategoryRecord category in ResourceCategories.SelectBase(null))
             {
                 if (f == null)
                 {
@@ -602,7 +602,7 @@ public partial class ProjectDataSet : DatabaseContext
         get
         {
             ResourceCategoryRecord f = null;
-            foreach (ResourceCategoryRecord category in DataSetCloner.ResourceCategories.Search(null))
+            foreach (ResourceCategoryRecord category in ResourceCategories.SelectBase(null))
             {
                 if (f == null)
                 {
@@ -668,10 +668,10 @@ public partial class ProjectDataSet : DatabaseContext
             return;
         }
 
-        TaskRecord T = P_1.Record as TaskRecord;
+        TaskRecord T = P_1.GetRecord() as TaskRecord;
         if (T != null)
         {
-            if (P_1.Action == DataRowAction.Add || P_1.Action == DataRowAction.Rollback)
+            if (P_1.GetAction() == DataRowAction.Add || P_1.GetAction() == DataRowAction.Rollback)
             {
                 if (T.IsValid)
                 {
@@ -700,10 +700,10 @@ public partial class ProjectDataSet : DatabaseContext
             return;
         }
 
-        ProjectRecord3 P = P_1.Record as ProjectRecord3;
+        ProjectRecord3 P = P_1.GetRecord() as ProjectRecord3;
         if (P != null)
         {
-            if (P_1.Action == DataRowAction.Add || P_1.Action == DataRowAction.Rollback)
+            if (P_1.GetAction() == DataRowAction.Add || P_1.GetAction() == DataRowAction.Rollback)
             {
                 if (P.IsValid)
                 {

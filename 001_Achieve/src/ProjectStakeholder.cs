@@ -1074,7 +1074,7 @@ public class Stakeholder : ScheduleRecordBase
     /// <summary>
     /// Contains the parameters obtained after a restore operation on a <see cref="Stakeholder"/> record.
     /// </summary>
-    public class StakeholderParentState : StrategyItem
+    public class StakeholderParentState : RecordParentState
     {
         private System.Guid projectId;
 

@@ -793,7 +793,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <summary>
     /// Used to save and restore parent state
     /// </summary>
-    public class ParentStateSnapshot : StrategyItem {
+    public class ParentStateSnapshot : RecordParentState {
         private Guid ProjectId;
 
         public ParentStateSnapshot(object p_ParentIdentifier, ProjectTeamRole p_ParentRecord) : base(p_ParentIdentifier) {
@@ -803,14 +803,14 @@ public class ProjectTeamRole : ScheduleRecordBase {
         public virtual void SaveState(ProjectTeamRole p_ParentRecord) {
             // The parent role id is held by the base item and the project id locally, so both can
             // be written back together.
-            base.SaveValue(p_ParentRecord.ParentRoleId);
+            base.SetParentId(p_ParentRecord.ParentRoleId);
             ProjectId = p_ParentRecord.ProjectId;
         }
 
         public virtual void RestoreState(ProjectTeamRole p_ParentRecord) {
             // The parent id is restored before the project id, so the ProjectId setter's parent
             // check sees the restored parent.
-            p_ParentRecord.ParentRoleId = (Guid)base.DetailSyncEnabled();
+            p_ParentRecord.ParentRoleId = (Guid)base.ParentId;
             p_ParentRecord.ProjectId = ProjectId;
         }
     }

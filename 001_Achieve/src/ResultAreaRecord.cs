@@ -1027,7 +1027,7 @@ using System.Xml.Serialization;
 	
 		#region Nested Classes
 
-		public class ParentStateSnapshot : StrategyItem
+		public class ParentStateSnapshot : RecordParentState
 		{
 			public ParentStateSnapshot( object value , ResultAreaRecord record ) : base( value )
 			{

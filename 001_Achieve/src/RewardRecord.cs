@@ -624,7 +624,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
     #endregion Properties
 
-    public partial class RewardParentState : StrategyItem {
+    public partial class RewardParentState : RecordParentState {
         public RewardParentState(object originalParentId, RewardRecord record) : base(originalParentId) {
             SaveState(record);
         }
@@ -639,7 +639,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         }
 
         public virtual void RestoreState(RewardRecord record) {
-            record.ParentRewardId = (Guid) base.DetailSyncEnabled();
+            record.ParentRewardId = (Guid) base.ParentId;
             record.GoalId = this.goalId;
         }
     }

@@ -732,7 +732,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    public class ParentStateSnapshot : StrategyItem
+    public class ParentStateSnapshot : RecordParentState
     {
         private Guid savedProjectId;
 
@@ -752,7 +752,7 @@ public class RiskRecord : ScheduleRecordBase
 
         public virtual void RestoreState(RiskRecord risk)
         {
-            risk.ParentRiskId = (Guid)base.DetailSyncEnabled();
+            risk.ParentRiskId = (Guid)base.ParentId;
             risk.ProjectId = savedProjectId;
         }
     }

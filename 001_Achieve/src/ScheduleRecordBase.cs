@@ -65,7 +65,7 @@ public abstract class ScheduleRecordBase : DataRecord
         }
         else
         {
-            return database.Assistant;
+            return database.Document;
         }
     }
 
@@ -82,7 +82,7 @@ public abstract class ScheduleRecordBase : DataRecord
             // Matches entries owned by this record, not by the new owner.
             filter.AddRecordIdFilter("OwnerId", RecordFilterOperator.Equal, this.RecordId);
 
-            foreach (ImageEntry nv in database.Db.NameValue.SelectRecords(filter))
+            foreach (ImageEntry nv in database.Images.SelectBase(filter))
             {
                 // The same copies table is passed to every CopyDeep call, so one table serves the
                 // whole copy.
@@ -153,14 +153,6 @@ public abstract class ScheduleRecordBase : DataRecord
 	}
 
 	/// <summary>
-	/// Number of the record's kind; each record class returns its own.
-	/// </summary>
-	public virtual int RecordType
-	{
-		get { return 0; }
-	}
-
-	/// <summary>
 	/// Name of the record's kind as the user sees it (in search results, for one).
 	/// </summary>
 	public virtual string RecordTypeDisplayName
@@ -203,11 +195,19 @@ public abstract class ScheduleRecordBase : DataRecord
 	}
 
 	/// <summary>
-	/// A copy of the record's own fields in a new row; related records are not copied.
+	/// Deep-copies a record that belongs to this one (keyName is its column that points here; the
+	/// caller points the copy at this record's copy). A record already copied in this copy
+	/// operation is not copied again and gives null.
 	/// </summary>
-	public virtual DataRecord CopyShallow()
+	protected DataRecord CopyRelatedRecord(DataRecord record, string keyName, Hashtable copiedRecords)
 	{
-		return null;
+		if (copiedRecords.ContainsKey(record))
+		{
+			return null;
+		}
+		DataRecord copy = record.CopyDeep(copiedRecords);
+		copiedRecords[record] = copy;
+		return copy;
 	}
 
 	/// <summary>
@@ -236,13 +236,6 @@ public abstract class ScheduleRecordBase : DataRecord
 	/// Repairs the record's links after records were merged in from another data set.
 	/// </summary>
 	public virtual void PerformMergeConsistencyCheck()
-	{
-	}
-
-	/// <summary>
-	/// Repairs the record's links after an edit.
-	/// </summary>
-	public virtual void PerformConsistencyCheck()
 	{
 	}
 
@@ -349,7 +342,7 @@ public abstract class ScheduleRecordBase : DataRecord
 			
 			if (database != null)
 			{
-				return database.Assistant;
+				return database.Document;
 			}
 			else
 			{

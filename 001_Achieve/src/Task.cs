@@ -348,7 +348,7 @@ public class Task : ScheduleRecordBase
           
           if (attachmentCopy != null)
           {
-            attachmentCopy.Task = copy;
+            attachmentCopy.TaskId = copy.TaskId;
           }
         }
       }
@@ -939,7 +939,7 @@ public class Task : ScheduleRecordBase
     }
 
     [FieldName("Duration")]
-    public virtual WebSite Duration 
+    public virtual TimeDuration Duration 
     {
       // Durations are stored as whole minutes in an int column. DBNull reads as 0 minutes, not as
       // missing.
@@ -953,11 +953,11 @@ public class Task : ScheduleRecordBase
           minutes = (int)value;
         }
         
-        return new WebSite(minutes);
+        return new TimeDuration(minutes);
       }
       set
       {
-        this[11] = value.DetailSyncEnabled();
+        this[11] = value.TotalMinutes;
       }
     }
 
@@ -973,7 +973,7 @@ public class Task : ScheduleRecordBase
 
         if (value is DBNull)
         {
-          return TimeDurationUnits.Unknown;
+          return TimeDurationUnits.Hours;
         }
 
         return (TimeDurationUnits)(byte)value;
@@ -990,21 +990,21 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return this.Duration.ToString(this.DurationUnits);
+        return this.Duration.FormatWithUnitNameDefault(this.DurationUnits);
       }
       // Parsing yields both the amount and the units. Units are written first, then the amount, so
       // both columns are always updated from the same text.
       set
       {
         TimeDurationUnits units;
-        WebSite duration = WebSite.Parse(value, out units);
+        TimeDuration duration = TimeDuration.Parse(value, out units);
         this.DurationUnits = units;
         this.Duration = duration;
       }
     }
 
     [FieldName("ExpectedEffortLow")]
-    public virtual WebSite ExpectedEffortLow 
+    public virtual TimeDuration ExpectedEffortLow 
     {
       get
       {
@@ -1016,11 +1016,11 @@ public class Task : ScheduleRecordBase
           minutes = (int)value;
         }
         
-        return new WebSite(minutes);
+        return new TimeDuration(minutes);
       }
       set
       {
-        this[12] = value.DetailSyncEnabled();
+        this[12] = value.TotalMinutes;
       }
     }
 
@@ -1032,7 +1032,7 @@ public class Task : ScheduleRecordBase
 
         if (value is DBNull)
         {
-          return TimeDurationUnits.Unknown;
+          return TimeDurationUnits.Hours;
         }
 
         return (TimeDurationUnits)(byte)value;
@@ -1049,19 +1049,19 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return this.ExpectedEffortLow.ToString(this.ExpectedEffortLowUnits);
+        return this.ExpectedEffortLow.FormatWithUnitNameDefault(this.ExpectedEffortLowUnits);
       }
       set
       {
         TimeDurationUnits units;
-        WebSite duration = WebSite.Parse(value, out units);
+        TimeDuration duration = TimeDuration.Parse(value, out units);
         this.ExpectedEffortLowUnits = units;
         this.ExpectedEffortLow = duration;
       }
     }
 
     [FieldName("ExpectedEffortHigh")]
-    public virtual WebSite ExpectedEffortHigh 
+    public virtual TimeDuration ExpectedEffortHigh 
     {
       get
       {
@@ -1073,11 +1073,11 @@ public class Task : ScheduleRecordBase
           minutes = (int)value;
         }
         
-        return new WebSite(minutes);
+        return new TimeDuration(minutes);
       }
       set
       {
-        this[13] = value.DetailSyncEnabled();
+        this[13] = value.TotalMinutes;
       }
     }
 
@@ -1089,7 +1089,7 @@ public class Task : ScheduleRecordBase
 
         if (value is DBNull)
         {
-          return TimeDurationUnits.Unknown;
+          return TimeDurationUnits.Hours;
         }
 
         return (TimeDurationUnits)(byte)value;
@@ -1106,19 +1106,19 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return this.ExpectedEffortHigh.ToString(this.ExpectedEffortHighUnits);
+        return this.ExpectedEffortHigh.FormatWithUnitNameDefault(this.ExpectedEffortHighUnits);
       }
       set
       {
         TimeDurationUnits units;
-        WebSite duration = WebSite.Parse(value, out units);
+        TimeDuration duration = TimeDuration.Parse(value, out units);
         this.ExpectedEffortHighUnits = units;
         this.ExpectedEffortHigh = duration;
       }
     }
 
     [FieldName("ExpectedEffortBest")]
-    public virtual WebSite ExpectedEffortBest 
+    public virtual TimeDuration ExpectedEffortBest 
     {
       get
       {
@@ -1130,11 +1130,11 @@ public class Task : ScheduleRecordBase
           minutes = (int)value;
         }
         
-        return new WebSite(minutes);
+        return new TimeDuration(minutes);
       }
       set
       {
-        this[14] = value.DetailSyncEnabled();
+        this[14] = value.TotalMinutes;
       }
     }
 
@@ -1146,7 +1146,7 @@ public class Task : ScheduleRecordBase
 
         if (value is DBNull)
         {
-          return TimeDurationUnits.Unknown;
+          return TimeDurationUnits.Hours;
         }
 
         return (TimeDurationUnits)(byte)value;
@@ -1163,19 +1163,19 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return this.ExpectedEffortBest.ToString(this.ExpectedEffortBestUnits);
+        return this.ExpectedEffortBest.FormatWithUnitNameDefault(this.ExpectedEffortBestUnits);
       }
       set
       {
         TimeDurationUnits units;
-        WebSite duration = WebSite.Parse(value, out units);
+        TimeDuration duration = TimeDuration.Parse(value, out units);
         this.ExpectedEffortBestUnits = units;
         this.ExpectedEffortBest = duration;
       }
     }
 
     [FieldName("ActualEffort")]
-    public virtual WebSite ActualEffort 
+    public virtual TimeDuration ActualEffort 
     {
       get
       {
@@ -1187,11 +1187,11 @@ public class Task : ScheduleRecordBase
           minutes = (int)value;
         }
         
-        return new WebSite(minutes);
+        return new TimeDuration(minutes);
       }
       set
       {
-        this[15] = value.DetailSyncEnabled();
+        this[15] = value.TotalMinutes;
       }
     }
 
@@ -1203,7 +1203,7 @@ public class Task : ScheduleRecordBase
 
         if (value is DBNull)
         {
-          return TimeDurationUnits.Unknown;
+          return TimeDurationUnits.Hours;
         }
 
         return (TimeDurationUnits)(byte)value;
@@ -1220,19 +1220,19 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return this.ActualEffort.ToString(this.ActualEffortUnits);
+        return this.ActualEffort.FormatWithUnitNameDefault(this.ActualEffortUnits);
       }
       set
       {
         TimeDurationUnits units;
-        WebSite duration = WebSite.Parse(value, out units);
+        TimeDuration duration = TimeDuration.Parse(value, out units);
         this.ActualEffortUnits = units;
         this.ActualEffort = duration;
       }
     }
 
     [FieldName("EffortLeft")]
-    public virtual WebSite EffortLeft 
+    public virtual TimeDuration EffortLeft 
     {
       get
       {
@@ -1244,11 +1244,11 @@ public class Task : ScheduleRecordBase
           minutes = (int)value;
         }
         
-        return new WebSite(minutes);
+        return new TimeDuration(minutes);
       }
       set
       {
-        this[16] = value.DetailSyncEnabled();
+        this[16] = value.TotalMinutes;
       }
     }
 
@@ -1260,7 +1260,7 @@ public class Task : ScheduleRecordBase
 
         if (value is DBNull)
         {
-          return TimeDurationUnits.Unknown;
+          return TimeDurationUnits.Hours;
         }
 
         return (TimeDurationUnits)(byte)value;
@@ -1277,12 +1277,12 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return this.EffortLeft.ToString(this.EffortLeftUnits);
+        return this.EffortLeft.FormatWithUnitNameDefault(this.EffortLeftUnits);
       }
       set
       {
         TimeDurationUnits units;
-        WebSite duration = WebSite.Parse(value, out units);
+        TimeDuration duration = TimeDuration.Parse(value, out units);
         this.EffortLeftUnits = units;
         this.EffortLeft = duration;
       }
@@ -2381,11 +2381,11 @@ public class Task : ScheduleRecordBase
       return new AttachmentCollection(this);
     }
 
-  public virtual ProjectItemSource Collection
+  public virtual TaskCollection Collection
   {
     get
     {
-      return (ProjectItemSource)this.ParentCollection;
+      return (TaskCollection)this.ParentCollection;
     }
     set
     {
@@ -2452,7 +2452,7 @@ public class Task : ScheduleRecordBase
     /// Holds a task's parent id, project and result area so that all three can be put back
     /// together.
     /// </summary>
-    public class ParentStateSnapshot : StrategyItem
+    public class ParentStateSnapshot : RecordParentState
     {
         private Guid projectId;
         private Guid resultAreaId;
@@ -2465,7 +2465,7 @@ public class Task : ScheduleRecordBase
 
         public virtual void SaveState(Task task)
         {
-            base.StoreParentId(task.ParentTaskId);
+            base.SetParentId(task.ParentTaskId);
             this.projectId = task.ProjectId;
             this.resultAreaId = task.ResultAreaId;
         }
@@ -2476,7 +2476,7 @@ public class Task : ScheduleRecordBase
         /// </summary>
         public virtual void RestoreState(Task task)
         {
-            task.ParentTaskId = (Guid)base.DetailSyncEnabled();
+            task.ParentTaskId = (Guid)base.ParentId;
             task.ProjectId = this.projectId;
             task.ResultAreaId = this.resultAreaId;
         }

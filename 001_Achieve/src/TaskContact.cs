@@ -723,7 +723,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  public class TaskContactParentState : StrategyItem {
+  public class TaskContactParentState : RecordParentState {
     public TaskContactParentState( object fieldToSaveState, TaskContact source ) : base( fieldToSaveState ) {
       this.SaveState( source );
     }

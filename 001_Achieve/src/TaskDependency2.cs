@@ -75,7 +75,7 @@ public class TaskDependency2
 		return true;
 	}
 
-	public string GetProviderTaskName(ProjectItemSource tasks, bool always)
+	public string GetProviderTaskName(TaskCollection tasks, bool always)
 	{
 		int index = -1;
 		if(tasks != null)

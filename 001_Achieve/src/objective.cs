@@ -199,7 +199,7 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// state holding an objective's previous parent objective and project
     /// </summary>
-    public class ObjectiveParentState : StrategyItem
+    public class ObjectiveParentState : RecordParentState
     {
         public ObjectiveParentState (object previousParentId, Objective objective) : base(previousParentId)
         {
@@ -208,7 +208,7 @@ public class Objective : ScheduleRecordBase
 
         public virtual void SaveState (Objective objective)
         {
-            base.SetPreviousParentId(objective.ParentObjectiveId);
+            base.SetParentId(objective.ParentObjectiveId);
             previousProjectId = objective.ProjectId;
         }
 
@@ -216,7 +216,7 @@ public class Objective : ScheduleRecordBase
         {
             // The parent id is restored before the project id, because setting the project id can
             // detach the objective from a parent in a different project.
-            objective.ParentObjectiveId = (Guid) base.DetailSyncEnabled();
+            objective.ParentObjectiveId = (Guid) base.ParentId;
             objective.ProjectId = previousProjectId;
         }
 

@@ -19,7 +19,7 @@ public partial class AppInfo
 
 	/// <summary>
 	/// Gives the bytes from offset on in reverse order, each mixed with the key when mix is
-	/// set. Doing it twice gives the bytes back.
+	/// set. Doing it twice gives the bytes back (a byte and its mirror get the same mix).
 	/// </summary>
 	public static byte[] ReverseFillRight(byte[] data, int key, bool mix)
 	{
@@ -33,7 +33,7 @@ public partial class AppInfo
 		for (int i = 0; i < length; i++)
 		{
 			byte b = data[offset + length - 1 - i];
-			result[i] = mix ? (byte)(b ^ (byte)(key + length - 1 - i)) : b;
+			result[i] = mix ? (byte)(b ^ (byte)(key + i * (length - 1 - i))) : b;
 		}
 		return result;
 	}

@@ -64,7 +64,7 @@ public partial class DataRecord
 	/// <summary>
 	/// The record list that shows this record, if any.
 	/// </summary>
-	public RecordCollection2 ParentCollection
+	public virtual RecordCollection2 ParentCollection
 	{
 		get { return parentCollection; }
 		set { parentCollection = value; }
@@ -170,9 +170,79 @@ public partial class DataRecord
 		}
 	}
 
+	/// <summary>
+	/// The id of the record's parent; records without parents have none and cannot take one.
+	/// </summary>
 	public virtual object ParentId
 	{
 		get { return null; }
+		set { throw new NotSupportedException(); }
+	}
+
+	/// <summary>
+	/// The parent record: the one its list puts above it, else the one its table holds under
+	/// ParentId.
+	/// </summary>
+	public virtual DataRecord ParentRecord
+	{
+		get
+		{
+			if (parentCollection != null)
+			{
+				return parentCollection.GetParentRecord(this);
+			}
+			return (recordTable != null && a(ParentId)) ? recordTable.GetBaseRecordWithId(ParentId) : null;
+		}
+		set
+		{
+			ParentId = value != null ? value.RecordId : null;
+		}
+	}
+
+	/// <summary>
+	/// The kind of record, as its table knows it.
+	/// </summary>
+	public virtual int RecordType
+	{
+		get { return recordTable != null ? recordTable.RecordType : 0; }
+	}
+
+	/// <summary>
+	/// The rules that rank records of this kind, or null when they are not ranked.
+	/// </summary>
+	public virtual ITaskPriorityRules RecordPrioritizer
+	{
+		get { return null; }
+	}
+
+	/// <summary>
+	/// Takes over from the given record the values that records related to each other share.
+	/// </summary>
+	public virtual void PropagateRelatedProperties(DataRecord record)
+	{
+	}
+
+	/// <summary>
+	/// A copy of the record alone; each kind of record makes its own.
+	/// </summary>
+	public virtual DataRecord CopyShallow()
+	{
+		throw new NotSupportedException();
+	}
+
+	/// <summary>
+	/// A copy of the record with what it owns; copies maps the records copied so far to their
+	/// copies.
+	/// </summary>
+	public virtual DataRecord CopyDeep(Hashtable copies)
+	{
+		if (copies == null)
+		{
+			copies = new Hashtable();
+		}
+		DataRecord copy = CopyShallow();
+		copies[this] = copy;
+		return copy;
 	}
 
 	/// <summary>
@@ -194,7 +264,7 @@ public partial class DataRecord
 		get { return dataRow != null && dataRow.RowState == DataRowState.Detached; }
 	}
 
-	public bool IsEdit
+	public virtual bool IsEdit
 	{
 		get { return editLevel > 0; }
 	}

@@ -1878,6 +1878,13 @@ public class RecurrenceRule
                 weeks = index / daysPerWeek;
                 anchor = startDate.AddDays(7 * this.Interval * weeks);
                 index %= daysPerWeek;
+                if (index < 0)
+                {
+                    // The step before the first (index -1) lies in the period before the start;
+                    // integer division rounds it into the start's own period.
+                    anchor = anchor.AddDays(-7 * this.Interval);
+                    index += daysPerWeek;
+                }
                 return this.NthIncludedDay(anchor, index);
             case Dalriza.Common.Recurrence.RecurrencePattern.MonthlyDate:
                 anchor = RecurrenceRule.AddMonths(startDate, (this.Interval * index));

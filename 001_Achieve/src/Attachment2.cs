@@ -1,0 +1,39 @@
+using System;
+using System.Data;
+using Dalriza.Record;
+
+/// <summary>
+/// An attachment of a task: an attachment record of the attachment table that also names the
+/// task it belongs to.
+/// </summary>
+public class Attachment2 : Attachment3
+{
+   public Attachment2(ProjectDataSet database)
+      : base(database)
+   {
+   }
+
+   public Attachment2(DataRowView row, DataViewRecordList list)
+      : base(row, list)
+   {
+   }
+
+   public Attachment2(DataRow row)
+      : base(row)
+   {
+   }
+
+   [Column("TaskId")]
+   [FieldName("TaskId")]
+   public virtual Guid TaskId
+   {
+      get
+      {
+         return ScheduleRecordBase.ToGuid(this[6]);
+      }
+      set
+      {
+         this[6] = value;
+      }
+   }
+}
