@@ -21,7 +21,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
 
         RegisterRecordGrid(m_Roster);
 
-        m_Roster.AddRecordActivatedHandler(new ResultAreaRecordCollection.RecordActivatedHandler(StartContact));
+        m_Roster.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(StartContact));
     }
 
     /// <summary>
@@ -82,7 +82,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
     /// </summary>
     private void InitializeComponent()
     {
-        this.m_Roster = new ResultAreaRecordCollection();
+        this.m_Roster = new RecordGrid();
         ((System.ComponentModel.ISupportInitialize)(this.m_Roster)).BeginInit();
         this.SuspendLayout();
         // 
@@ -119,9 +119,9 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
     /// Opening a row shows the detail form only when the matched record is a contact history entry.
     /// Other matches are ignored.
     /// </summary>
-    private void StartContact(object _Sender, ResultAreaRecordCollection.RecordActivatedEventArgs _Args)
+    private void StartContact(object _Sender, RecordGrid.RowOpenEventArgs _Args)
     {
-        ResultAreaRecordCollection Grid = (ResultAreaRecordCollection)_Sender;
+        RecordGrid Grid = (RecordGrid)_Sender;
         Record2 Record = Grid.FindMatchingRecords(_Args.GetCriteria());
         if (Record != null)
         {
@@ -133,7 +133,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
         }
     }
 
-    private ResultAreaRecordCollection m_Roster;
+    private RecordGrid m_Roster;
     private ContactRecordSet3 m_RosterList;
 }
 #region NotesForm
@@ -152,7 +152,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
     protected override void LoadData(bool _Creation)
     {
         base.LoadData(_Creation);
-        m_TXTextControl.ParseType(TypedInformationForm().Notes);
+        m_TXTextControl.ParseType(TypedInformationForm.Notes);
     }
     /// <summary>
     /// The editor text is written back after the base save.
@@ -160,7 +160,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
     protected override void SaveData()
     {
         base.SaveData();
-        TypedInformationForm().Notes = m_TXTextControl.GetText();
+        TypedInformationForm.Notes = m_TXTextControl.GetText();
     }
     protected override void Dispose(bool _Disposing)
     {

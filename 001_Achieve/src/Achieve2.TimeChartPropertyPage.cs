@@ -37,7 +37,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 	/// <summary>
 	/// Text box for the description field.
 	/// </summary>
-	private DocumentToolbarForm descriptionTextBox;
+	private MultilineTextEditor descriptionTextBox;
 
 	/// <summary>
 	/// Container for the page's components.
@@ -54,7 +54,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		this.nameLabel = new System.Windows.Forms.Label();
 		this.nameTextBox = new System.Windows.Forms.TextBox();
 		this.descriptionLabel = new System.Windows.Forms.Label();
-		this.descriptionTextBox = new DocumentToolbarForm();
+		this.descriptionTextBox = new MultilineTextEditor();
 		((System.ComponentModel.ISupportInitialize)(this.descriptionTextBox)).BeginInit();
 		this.SuspendLayout();
 		// 
@@ -99,7 +99,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		this.descriptionTextBox.Multiline = true;
 		this.descriptionTextBox.Name = "textBoxDescription";
 		this.descriptionTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.descriptionTextBox.SetDoubleNullValue(System.Windows.Forms.ScrollBars.Vertical);
+		this.descriptionTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.descriptionTextBox.Size = new System.Drawing.Size(328, 152);
 		StatusBarHelper.SetStatusBarText(this.descriptionTextBox, "Provides a description for this Time Chart Type.");
 		this.descriptionTextBox.TabIndex = 3;
@@ -142,7 +142,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		base.LoadData(setOldValues);
 		
 		// The edited record must be a TimeChart, otherwise this cast throws InvalidCastException.
-		TimeChart timeChart = (TimeChart)TypedInformationForm();
+		TimeChart timeChart = (TimeChart)TypedInformationForm;
 		
 		nameTextBox.Text = timeChart.Name;
 		descriptionTextBox.Text = timeChart.Description;
@@ -157,7 +157,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		// before the new name and description are applied.
 		base.SaveData();
 		
-		TimeChart timeChart = (TimeChart)TypedInformationForm();
+		TimeChart timeChart = (TimeChart)TypedInformationForm;
 		// The text is stored as typed, with no trimming; an empty box stores an empty string.
 		timeChart.Name = nameTextBox.Text;
 		timeChart.Description = descriptionTextBox.Text;

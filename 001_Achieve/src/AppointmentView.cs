@@ -22,7 +22,7 @@ public partial class AppointmentView : ChildViewBase
 	private System.Windows.Forms.Panel panel1;
 	private RecordGrid grdItems;
 	private System.Windows.Forms.Label lblFilter;
-	private GoalFilteredPrincipleList cboFilter;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor cboFilter;
 	private ResultAreaRecordList resultList;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkFilter;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkShowGroupBy;
@@ -76,13 +76,13 @@ public partial class AppointmentView : ChildViewBase
         if(isModelInitializing == false) {
 		
 			// Restore saved layout information	
-			PropertyBag props = this.GetAppConfigProperties();
+			Dalriza.Model.Preferences props = GetFilterState();
 			if(props != null) {
 				if(props.HasProperty(StringDecoder.Decode("ᒼᓙᓕᓒᓝᓝᓎᓛᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎ"))) {
 					splitterPosition = props.GetDoubleProperty(StringDecoder.Decode("ᒼᓙᓕᓒᓝᓝᓎᓛᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎ"));
 				}
 				if(props.HasProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒶᓎᓝᓛᓒᓌᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎ"))) {
-					chkDraggableAppointments.Checked = props.GetBoolProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒶᓎᓝᓛᓒᓌᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎ"));
+					chkDraggableAppointments.Checked = props.Boolean(StringDecoder.Decode("ᒼᓑᓘᓠᒶᓎᓝᓛᓒᓌᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎ"));
 				}
 			}
 
@@ -116,7 +116,7 @@ public partial class AppointmentView : ChildViewBase
 
 	protected override void SaveViewDataToDocument() {
 		base.SaveViewDataToDocument ();
-		PropertyBag props = this.GetAppConfigProperties();
+		Dalriza.Model.Preferences props = GetFilterState();
 		if(props != null) {
 			props.SetProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒶᓎᓝᓛᓒᓌᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎ"), chkDraggableAppointments.Checked, true);
 			props.SetProperty(StringDecoder.Decode("ᒼᓙᓕᓒᓝᓝᓎᓛᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎ"), splitterPosition, true);
@@ -197,7 +197,7 @@ public partial class AppointmentView : ChildViewBase
 		this.panel1 = new System.Windows.Forms.Panel();
 		this.chkShowGroupBy = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.chkFilter = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
-		this.cboFilter = new GoalFilteredPrincipleList();
+		this.cboFilter = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		this.lblFilter = new System.Windows.Forms.Label();
 		this.chkDraggableAppointments = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.grdItems = new RecordGrid();

@@ -96,13 +96,13 @@ public class AppointmentWizardStep : ResultAreaForm.ResultAreaPage {
 	private void cancelButton_Click(object sender, System.EventArgs e){
 		// Cancel goes back to the first step instead of closing, so the user can pick other
 		// channels.
-		this.DetailSyncEnabled().GoToStep1();
+		this.DetailSyncEnabled.GoToStep1();
 	}
 
 	private void nextButton_Click(object sender, System.EventArgs e) {
 		// Close only after a successful save; when the save fails the page stays open.
-		if (this.DetailSyncEnabled().Save()){
-			this.DetailSyncEnabled().Close();
+		if (this.DetailSyncEnabled.Save()){
+			this.DetailSyncEnabled.Close();
 		}
 	}
 	#endregion

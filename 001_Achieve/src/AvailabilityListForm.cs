@@ -16,7 +16,7 @@ public class AvailabilityListForm : ChildViewBase
 	private System.Windows.Forms.Panel headerPanel;
 	private RecordGrid detailGrid;
 	private System.Windows.Forms.Label titleLabel;
-	private GoalFilteredPrincipleList typeCombo;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor typeCombo;
 
 	static AvailabilityListForm()
 	{
@@ -83,7 +83,7 @@ public class AvailabilityListForm : ChildViewBase
 	/// </summary>
 	private void InitializeComponent() {
 		this.headerPanel = new System.Windows.Forms.Panel();
-		this.typeCombo = new GoalFilteredPrincipleList();
+		this.typeCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		this.titleLabel = new System.Windows.Forms.Label();
 		this.detailGrid = new RecordGrid();
 		this.headerPanel.SuspendLayout();

@@ -17,9 +17,9 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 		
 		// The three sections share the vertical space in a 1:1:3 ratio, so in 296 pixels the grid
 		// gets roughly three fifths and each text panel one fifth.
-		_Springer = new ResourceFilteredView(components);
+		_Springer = new Dalriza.Common.Layout.Springer(components);
 		_Springer.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
-		_Springer.InnerControl = outerPanel;
+		_Springer.ContainerControl = outerPanel;
 		_Springer.AddControl(baselinePanel, 1d);
 		_Springer.AddControl(limitingFactorPanel, 1d);
 		_Springer.AddControl(actionPlanGridPanel, 3d);
@@ -37,7 +37,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	{
 		base.LoadData(loadRecords);
 		// Fill baseline and barrier.
-		ProjectRecord3 project = TypedInformationForm();
+		ProjectRecord3 project = TypedInformationForm;
 		// Passing true creates the goal record when it is missing, so the reads below never get a
 		// null goal.
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
@@ -74,7 +74,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	{
 		base.SaveData();
 		
-		ProjectRecord3 project = TypedInformationForm();
+		ProjectRecord3 project = TypedInformationForm;
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
 
 		goal.Baseline = baselineText.Text;
@@ -96,7 +96,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	/// Row opening only applies to the action plan grid; rows from other registered grids are
 	/// ignored.
 	/// </summary>
-	protected override void OnGridRowOpen(ResultAreaRecordCollection grid, UltraGridRow row)
+	protected override void OnGridRowOpen(RecordGrid grid, UltraGridRow row)
 	{
 		if (grid == actionPlanGrid)
 		{
@@ -144,13 +144,13 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	{
 		this.outerPanel = new System.Windows.Forms.Panel();
 		this.limitingFactorPanel = new System.Windows.Forms.Panel();
-		this.limitingFactorText = new DocumentToolbarForm();
+		this.limitingFactorText = new MultilineTextEditor();
 		this.limitingFactorLabel = new System.Windows.Forms.Label();
 		this.baselinePanel = new System.Windows.Forms.Panel();
-		this.baselineText = new DocumentToolbarForm();
+		this.baselineText = new MultilineTextEditor();
 		this.baselineLabel = new System.Windows.Forms.Label();
 		this.actionPlanGridPanel = new System.Windows.Forms.Panel();
-		this.actionPlanGrid = new ResultAreaRecordCollection();
+		this.actionPlanGrid = new RecordGrid();
 		this.outerPanel.SuspendLayout();
 		this.limitingFactorPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.limitingFactorText)).BeginInit();
@@ -192,7 +192,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 		this.limitingFactorText.Multiline = true;
 		this.limitingFactorText.Name = StringDecoder.Decode("ᓖᒵᓒᓖᓒᓝᓒᓗᓐᒯᓊᓌᓝᓘᓛᒮᓍᓒᓝᓘᓛ");
 		this.limitingFactorText.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.limitingFactorText.DocumentScrollbars = System.Windows.Forms.ScrollBars.Vertical;
+		this.limitingFactorText.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.limitingFactorText.Size = new System.Drawing.Size(496, 24);
 		StatusBarHelper.SetStatusBarText(this.limitingFactorText, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓝᓑᓎᒉᓕᓒᓖᓒᓝᓒᓗᓐᒉᓏᓊᓌᓝᓘᓛᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕᒉ"));
 		this.limitingFactorText.TabIndex = 1;
@@ -225,7 +225,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 		this.baselineText.Multiline = true;
 		this.baselineText.Name = StringDecoder.Decode("ᓖᒫᓊᓜᓎᓕᓒᓗᓎᒮᓍᓒᓝᓘᓛ");
 		this.baselineText.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.baselineText.DocumentScrollbars = System.Windows.Forms.ScrollBars.Vertical;
+		this.baselineText.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.baselineText.Size = new System.Drawing.Size(496, 24);
 		StatusBarHelper.SetStatusBarText(this.baselineText, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓝᓑᓎᒉᓌᓞᓛᓛᓎᓗᓝᒉᓜᓝᓊᓛᓝᓒᓗᓐᒉᓙᓘᓒᓗᓝᒉᓘᓛᒉᓋᓊᓜᓎᓕᓒᓗᓎᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.baselineText.TabIndex = 1;
@@ -286,17 +286,17 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	#region Member variables
 
 	private System.ComponentModel.Container components;
-	private ResourceFilteredView _Springer;
+	private Dalriza.Common.Layout.Springer _Springer;
 	private RecordCollection10 planRecords;
 	private System.Windows.Forms.Panel outerPanel;
 	private System.Windows.Forms.Panel limitingFactorPanel;
-	private DocumentToolbarForm limitingFactorText;
+	private MultilineTextEditor limitingFactorText;
 	private System.Windows.Forms.Label limitingFactorLabel;
 	private System.Windows.Forms.Panel baselinePanel;
-	private DocumentToolbarForm baselineText;
+	private MultilineTextEditor baselineText;
 	private System.Windows.Forms.Label baselineLabel;
 	private System.Windows.Forms.Panel actionPlanGridPanel;
-	private ResultAreaRecordCollection actionPlanGrid;
+	private RecordGrid actionPlanGrid;
 
 	#endregion
 

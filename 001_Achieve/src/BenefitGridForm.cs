@@ -2,7 +2,7 @@
 /// Single-grid page listing the current goal's records. Rows open in a task details dialog.
 /// </summary>
 public class BenefitGridForm : GoalMainForm.GoalInformation {
-	private ResultAreaRecordCollection recordGrid;
+	private RecordGrid recordGrid;
 	private System.ComponentModel.Container components = null;
 	private BenefitRecordList recordList;
 	public BenefitGridForm() {
@@ -37,7 +37,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 		}
 		return true;
 	}
-	protected override void OnGridRowOpen(ResultAreaRecordCollection grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
+	protected override void OnGridRowOpen(RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
 		if (grid == this.recordGrid) {
 			ActivityRecord k = (ActivityRecord)this.recordGrid.a(row);
 			if (k != null) {
@@ -60,7 +60,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 		base.Dispose(disposing);
 	}
 	private void InitializeComponent() {
-		this.recordGrid = new ResultAreaRecordCollection();
+		this.recordGrid = new RecordGrid();
 		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
 		this.SuspendLayout();
 		this.recordGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);

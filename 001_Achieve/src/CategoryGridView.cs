@@ -153,7 +153,7 @@ public partial class CategoryGridView : ChildViewBase
     {
         this.m_Grid = new RecordGrid();
         this.m_TopPanel = new System.Windows.Forms.Panel();
-        this.m_FilterCombo = new GoalFilteredPrincipleList();
+        this.m_FilterCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
         this.m_FilterLabel = new System.Windows.Forms.Label();
         ((System.ComponentModel.ISupportInitialize)(this.m_Grid)).BeginInit();
         this.m_TopPanel.SuspendLayout();
@@ -228,5 +228,5 @@ public partial class CategoryGridView : ChildViewBase
     private RecordGrid m_Grid;
     private System.Windows.Forms.Panel m_TopPanel;
     private System.Windows.Forms.Label m_FilterLabel;
-    private GoalFilteredPrincipleList m_FilterCombo;
+    private Infragistics.Win.UltraWinEditors.UltraComboEditor m_FilterCombo;
 }

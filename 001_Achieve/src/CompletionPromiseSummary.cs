@@ -49,7 +49,7 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
 		base.LoadData(change);
 
 		// Retrieve the current data object
-		ProjectRecord3 promise = base.TypedInformationForm();
+		ProjectRecord3 promise = base.TypedInformationForm;
 		
 		// Each editor is overwritten from the record on every load, so nothing typed for an
 		// earlier record stays on screen.
@@ -136,7 +136,7 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
         this.m_CompanyLabel = new System.Windows.Forms.Label();
         this.m_MileageEditor = new System.Windows.Forms.TextBox();
         this.m_MileageLabel = new System.Windows.Forms.Label();
-        this.m_DescriptionEditor = new DocumentToolbarForm();
+        this.m_DescriptionEditor = new MultilineTextEditor();
         this.m_DateCreatedLabel = new System.Windows.Forms.Label();
         this.m_DateCreatedEditor = new System.Windows.Forms.TextBox();
         this.m_DateModifiedLabel = new System.Windows.Forms.Label();
@@ -308,9 +308,9 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
         // m_CompletedDateEditor
         // 
         this.m_CompletedDateEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-        // CanClear lets the user remove a completion date. NullText "None" is what the picker
+        // AllowNull lets the user remove a completion date. NullText "None" is what the picker
         // shows when HasCompletedDate is false.
-        this.m_CompletedDateEditor.CanClear = true;
+        this.m_CompletedDateEditor.AllowNull = true;
         this.m_CompletedDateEditor.Location = new System.Drawing.Point(544, 363);
         this.m_CompletedDateEditor.Name = "m_CompletedDateEditor";
         this.m_CompletedDateEditor.NullText = "None";

@@ -49,7 +49,7 @@ public partial class ContactDetailForm2
         // only when forete is true.
         if (forete)
         {
-            ((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments().LoadFrom(((DatabaseContext)this.CurrentDocument().Database()).Records().Appointments(), this.DetailRecordSelectCriteria());
+            ((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments().LoadFrom(((DatabaseContext)this.CurrentDocument().Database).Records().Appointments(), this.DetailRecordSelectCriteria());
             RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments());
             ReceiptTable = new ContactActivityTable(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             // Limits the rows to those of the contact currently shown.
@@ -58,7 +58,7 @@ public partial class ContactDetailForm2
             // The grid layout is looked up by a fixed id.
             ReceiptGrid.SetLayout(this.CurrentDocument().GetGridLayout(4000L));
 
-            ((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments().LoadFrom(((DatabaseContext)this.CurrentDocument().Database()).Records().Appointments(), this.DetailRecordSelectCriteria());
+            ((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments().LoadFrom(((DatabaseContext)this.CurrentDocument().Database).Records().Appointments(), this.DetailRecordSelectCriteria());
             RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments());
             // Built the same way as the activity grid, but over the e-mail table and with its own
             // layout id.

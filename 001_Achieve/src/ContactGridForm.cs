@@ -21,7 +21,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 
 		RegisterRecordGrid( recordGrid );
 
-		recordGrid.AddRecordActivatedHandler( new ResultAreaRecordCollection.RecordActivatedHandler( OnRecordActivated ) );
+		recordGrid.AddRecordCommittingHandler( new RecordGrid.RecordCommittingEventHandler( OnRecordActivated ) );
 	}
 
 	protected override void LoadData( bool inLoadPrimaryDataOnly )
@@ -78,7 +78,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 
 	private void InitializeComponent()
 	{
-		this.recordGrid = new ResultAreaRecordCollection();
+		this.recordGrid = new RecordGrid();
 
 		((ISupportInitialize) this.recordGrid).BeginInit();
 		this.SuspendLayout();
@@ -110,7 +110,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 		this.ResumeLayout(false);
 	}
 
-	private void OnRecordActivated( object sender, ResultAreaRecordCollection.RecordActivatedEventArgs e )
+	private void OnRecordActivated( object sender, RecordGrid.RowOpenEventArgs e )
 	{
 		// Rows whose record is not a DataRowRecordView are ignored instead of opening the viewer.
 		DataRowRecordView record = recordGrid.GetRecordFromGridRow( e.GetRow() ) as DataRowRecordView;
@@ -124,7 +124,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 		}
 	}
 
-	private ResultAreaRecordCollection recordGrid;
+	private RecordGrid recordGrid;
 
 	private System.ComponentModel.IContainer disposableResource;
 

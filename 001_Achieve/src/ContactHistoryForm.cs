@@ -171,7 +171,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// 
 		// startDateEditor
 		// 
-		this.startDateEditor.SetStandardStyle(true);
+		this.startDateEditor.AutoSize = true;
 		this.startDateEditor.Location = new System.Drawing.Point(72, 72);
 		this.startDateEditor.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓛᓝᒭᓊᓝᓎᒮᓍᓒᓝᓘᓛ");
 		this.startDateEditor.NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");
@@ -211,7 +211,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// typeCombo
 		// 
 		this.typeCombo.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-		this.typeCombo.SetStandardStyle(true);
+		this.typeCombo.AutoSize = true;
 		this.typeCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
 		this.typeCombo.Location = new System.Drawing.Point(72, 40);
 		this.typeCombo.Name = StringDecoder.Decode("ᓖᒽᓢᓙᓎᒮᓍᓒᓝᓘᓛ");
@@ -234,7 +234,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// contextCombo
 		// 
 		this.contextCombo.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-		this.contextCombo.SetStandardStyle(true);
+		this.contextCombo.AutoSize = true;
 		this.contextCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
 		this.contextCombo.Location = new System.Drawing.Point(376, 40);
 		this.contextCombo.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓝᓎᓡᓝᒮᓍᓒᓝᓘᓛ");
@@ -255,7 +255,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// 
 		// durationEditor
 		// 
-		this.durationEditor.SetStandardStyle(true);
+		this.durationEditor.AutoSize = true;
 		this.durationEditor.Location = new System.Drawing.Point(376, 72);
 		this.durationEditor.Name = StringDecoder.Decode("ᓖᒭᓞᓛᓊᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.durationEditor.Size = new System.Drawing.Size(128, 21);

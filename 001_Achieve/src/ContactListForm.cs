@@ -18,7 +18,7 @@ public class ContactListForm : ChildViewBase
 	private System.Windows.Forms.Panel m_panToolbar;
 	private RecordGrid m_dsTable;
 	private System.Windows.Forms.Label m_lblShowOptions;
-	private GoalFilteredPrincipleList m_cboShowingOptions;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor m_cboShowingOptions;
 	private ResultAreaRecordList m_lstRecords;
 
 	#region Protected Instance Properites
@@ -126,7 +126,7 @@ public class ContactListForm : ChildViewBase
 	private void InitializeComponent()
 	{
 		this.m_panToolbar = new System.Windows.Forms.Panel();
-		this.m_cboShowingOptions = new GoalFilteredPrincipleList();
+		this.m_cboShowingOptions = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		this.m_lblShowOptions = new System.Windows.Forms.Label();
 		this.m_dsTable = new RecordGrid();
 		this.m_panToolbar.SuspendLayout();

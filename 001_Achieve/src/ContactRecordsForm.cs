@@ -20,8 +20,8 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 
 		// Layout takes the designer-created panels, so it must come after InitializeComponent or
 		// it would register null controls.
-		_layout = new ResourceFilteredView(_components);
-		_layout.SetOrientation(SpringerOrientation.Vertical);
+		_layout = new Dalriza.Common.Layout.Springer(_components);
+		_layout.Orientation = SpringerOrientation.Vertical;
 		_layout.AddFixedControl(topDockArea);
 		// Both grid panels weigh 1.0, so they split the height left over after the fixed area
 		// equally; with 300 pixels left, each gets 150.
@@ -53,7 +53,7 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 		TypedInformationForm();
 		if(on) {
 
-			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database()).Tables().Appointments(), DetailRecordSelectCriteria());
+			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database).Tables().Appointments(), DetailRecordSelectCriteria());
 			// This registers the cloned table so record switching covers it.
 			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments());
 
@@ -69,7 +69,7 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 
 			_addresses.SetLayout(CurrentDocument().GetLayout(4020L));
 
-			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database()).Tables().Appointments(), DetailRecordSelectCriteria());
+			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database).Tables().Appointments(), DetailRecordSelectCriteria());
 			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments());
 
 			_phoneList = new ContactNoteSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
@@ -123,9 +123,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 	****************************************************************************************************/
 	private void InitializeComponent() {
 		this.panel1 = new System.Windows.Forms.Panel();
-		this._phones = new ResultAreaRecordCollection();
+		this._phones = new RecordGrid();
 		this.rightDockArea = new System.Windows.Forms.Panel();
-		this._addresses = new ResultAreaRecordCollection();
+		this._addresses = new RecordGrid();
 		this.topDockArea = new System.Windows.Forms.Panel();
 		this.labelAddress = new System.Windows.Forms.Label();
 		this.labelPhone = new System.Windows.Forms.Label();
@@ -236,14 +236,14 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 	}
 
 	private System.Windows.Forms.Panel panel1;
-	private ResultAreaRecordCollection _phones;
+	private RecordGrid _phones;
 	private System.Windows.Forms.Panel rightDockArea;
-	private ResultAreaRecordCollection _addresses;
+	private RecordGrid _addresses;
 	private System.Windows.Forms.Panel topDockArea;
 	private System.Windows.Forms.Label labelAddress;
 	private System.Windows.Forms.Label labelPhone;
 	private System.ComponentModel.Container _components;
-	private ResourceFilteredView _layout;
+	private Dalriza.Common.Layout.Springer _layout;
 	private ContactRecordSource _addressList;
 	private ContactNoteSource _phoneList;
 }

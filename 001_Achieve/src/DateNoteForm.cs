@@ -10,7 +10,7 @@ public class DateNoteForm : DialogFormBase {
 
     private Label _lbl01;
     private DatePicker _dtDate;
-    private DocumentToolbarForm _txtText;
+    private MultilineTextEditor _txtText;
     private UltraButton _btnOK;
     private UltraButton _btnCancel;
 
@@ -62,7 +62,7 @@ public class DateNoteForm : DialogFormBase {
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(DateNoteForm));
         this._lbl01 = new System.Windows.Forms.Label();
         this._dtDate = new DatePicker();
-        this._txtText = new DocumentToolbarForm();
+        this._txtText = new MultilineTextEditor();
         this._btnOK = new UltraButton();
         this._btnCancel = new UltraButton();
         ((System.ComponentModel.ISupportInitialize)(this._dtDate)).BeginInit();
@@ -98,7 +98,7 @@ public class DateNoteForm : DialogFormBase {
         this._txtText.Multiline = true;
         this._txtText.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓐᓛᓎᓜᓜᒮᓍᓒᓝᓘᓛ");
         this._txtText.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this._txtText.SetOleDragDrop(System.Windows.Forms.ScrollBars.Vertical);
+        this._txtText.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this._txtText.Size = new System.Drawing.Size(432, 252);
         this._txtText.TabIndex = 2;
         // 

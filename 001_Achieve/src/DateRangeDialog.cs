@@ -117,7 +117,7 @@ public partial class DateRangeDialog : System.Windows.Forms.Form
         // 
         // csi_MoveEndOfPeriodDate
         // 
-        this.csi_MoveEndOfPeriodDate.a(true);
+        this.csi_MoveEndOfPeriodDate.AutoSize = true;
         this.csi_MoveEndOfPeriodDate.Location = new System.Drawing.Point(256, 24);
         this.csi_MoveEndOfPeriodDate.Name = StringDecoder.Decode("ᓖᒽᓘᒭᓊᓝᓎᒮᓍᓒᓝᓘᓛ");
         this.csi_MoveEndOfPeriodDate.NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");
@@ -126,7 +126,7 @@ public partial class DateRangeDialog : System.Windows.Forms.Form
         // 
         // csi_MoveStartOfPeriodDate
         // 
-        this.csi_MoveStartOfPeriodDate.a(true);
+        this.csi_MoveStartOfPeriodDate.AutoSize = true;
         this.csi_MoveStartOfPeriodDate.Location = new System.Drawing.Point(72, 24);
         this.csi_MoveStartOfPeriodDate.Name = StringDecoder.Decode("ᓖᒯᓛᓘᓖᒭᓊᓝᓎᒮᓍᓒᓝᓘᓛ");
         this.csi_MoveStartOfPeriodDate.NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");

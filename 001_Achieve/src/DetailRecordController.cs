@@ -4,8 +4,10 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using Dalriza.Record;
 
-public partial class DetailRecordController : RecordCollection2
+public partial class DetailRecordController : DataFormPage
 {
+	private System.Collections.Hashtable detailRecordCollections = new System.Collections.Hashtable();
+	private bool detailSyncEnabled;
 
 	public virtual bool UpdateData(Contact notification, bool refreshRequested, bool refreshSuppressed, bool reloadAllowed)
 	{
@@ -49,7 +51,7 @@ public partial class DetailRecordController : RecordCollection2
 		return TypedInformationForm.OpenInformationForm(recordType, recordId, options, document, database, formType, modal);
 	}
 
-	protected virtual void RegisterDetailRecordType(int recordType, AppointmentCollection collection)
+	protected virtual void RegisterDetailRecordType(int recordType, IRecordTable collection)
 	{
 		detailRecordCollections[recordType] = collection;
 	}
@@ -63,7 +65,7 @@ public partial class DetailRecordController : RecordCollection2
 	{
 		Record2 existingRecord;
 		// The collection looked up can be null, in which case the notification is dropped.
-		AppointmentCollection collection = (AppointmentCollection)detailRecordCollections[notification.UpdateType()];
+		IRecordTable collection = (IRecordTable)detailRecordCollections[notification.UpdateType()];
 		if (collection != null)
 		{
 			switch (notification.UpdateAction())
@@ -78,7 +80,7 @@ public partial class DetailRecordController : RecordCollection2
 				case DataRowAction.Add:
 					// An added record is imported only when its key equals the record this pane
 					// shows; adds for other records are ignored.
-					if (!CurrentRecordId.Equals(notification.UpdateRecord()))
+					if (!CurrentRecordId().Equals(notification.UpdateRecord()))
 					{
 						break;
 					}
@@ -98,7 +100,7 @@ public partial class DetailRecordController : RecordCollection2
 		}
 	}
 
-	protected override void UpdateRowCellAppearance(ResultAreaRecordCollection grid, ResultAreaRecordCollection.CellAppearanceArgs cellInfo)
+	protected override void UpdateRowCellAppearance(RecordGrid grid, RecordGrid.RecordInsertEventArgs cellInfo)
 	{
 		if (DetailSyncEnabled && cellInfo.ListItem() != null)
 		{
@@ -116,13 +118,13 @@ public partial class DetailRecordController : RecordCollection2
 			}
 			// Overrides may alter highlighted and enabled as well as priority and completion.
 			GetRecordCellAppearancePriorityInfo(cellInfo.ListItem(), recordKey, ref priority, ref completed, ref highlighted, ref enabled);
-			ViewFactory.Style(CurrentDocument, cellInfo.ListItem(), priority, completed, highlighted, grid.Appearance, enabled, bold);
+			ViewFactory.Style(CurrentDocument(), cellInfo.ListItem(), priority, completed, highlighted, grid.Appearance, enabled, bold);
 		}
 	}
 
 	protected virtual void GetRecordCellAppearancePriorityInfo(Record2 record, long recordKey, ref int priority, ref bool completed, ref bool highlighted, ref bool enabled)
 	{
-		bool useSchedule = CurrentDocument.HasSchedule();
+		bool useSchedule = CurrentDocument().HasSchedule();
 		priority = record.GetDisplayAppearancePriority(useSchedule, false);
 		completed = record.GetPriorityCompleted();
 	}
@@ -135,20 +137,20 @@ public partial class DetailRecordController : RecordCollection2
 	{
 		foreach (Control control in controls)
 		{
-			if ((control is DocumentToolbarForm))
+			if ((control is MultilineTextEditor))
 			{
-				DocumentToolbarForm editor = (DocumentToolbarForm)control;
+				MultilineTextEditor editor = (MultilineTextEditor)control;
 				editor.Appearance.FontData.SizeInPoints = 9f;
 			}
 			ApplyEditorFontSizes(control.Controls);
 		}
 	}
 
-	protected override bool ShouldOpenGridRow(object row, ResultAreaRecordCollection.RecordActivatedEventArgs openArgs)
+	protected override bool ShouldOpenGridRow(object row, RecordGrid.RowOpenEventArgs openArgs)
 	{
 		// A row opened by a cell click is refused when the document settings disable opening on
 		// cell click; every other open action is allowed.
-		if ((openArgs.OpenAction() == ResultAreaRecordCollection.RecordActivatedEventArgs.RowOpenAction.OnCell && !CurrentDocument.Settings().OpenRowOnCellClick()))
+		if ((openArgs.OpenAction == RecordGrid.RowOpenEventArgs.RowOpenAction.DoubleClick && !CurrentDocument().Settings().OpenRowOnCellClick()))
 		{
 			return false;
 		}
@@ -176,12 +178,9 @@ public partial class DetailRecordController : RecordCollection2
 		}
 	}
 
-	protected object CurrentRecordId
+	protected object CurrentRecordId()
 	{
-		get
-		{
-			return TypedInformationForm.RecordId;
-		}
+		return TypedInformationForm.RecordId;
 	}
 
 	protected Record2 CurrentRecord
@@ -192,35 +191,23 @@ public partial class DetailRecordController : RecordCollection2
 		}
 	}
 
-	protected Dalriza.Record.RecordSelectCriteria DetailRecordSelectCriteria
+	protected Dalriza.Record.RecordSelectCriteria DetailRecordSelectCriteria()
 	{
-		get
-		{
-			return TypedInformationForm.DetailRecordCriteria;
-		}
+		return TypedInformationForm.DetailRecordCriteria;
 	}
 
-	protected ProjectDataSet MainDatabaseConnection
+	protected ProjectDataSet MainDatabaseConnection()
 	{
-		get
-		{
-			return TypedInformationForm.MainDatabase;
-		}
+		return TypedInformationForm.MainDatabase;
 	}
 
-	protected ProjectDataSet ClonedDatabaseConnection
+	protected ProjectDataSet ClonedDatabaseConnection()
 	{
-		get
-		{
-			return TypedInformationForm.ClonedDatabase;
-		}
+		return TypedInformationForm.ClonedDatabase;
 	}
 
-	protected DocumentModel CurrentDocument
+	protected DocumentModel CurrentDocument()
 	{
-		get
-		{
-			return TypedInformationForm.Document;
-		}
+		return TypedInformationForm.Document;
 	}
 }

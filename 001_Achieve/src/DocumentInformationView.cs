@@ -19,7 +19,7 @@ public class DocumentInformationView : ChildViewBase {
 	private System.Windows.Forms.Panel panel1;
 	private RecordGrid panel2;
 	private System.Windows.Forms.Label label1;
-	private GoalFilteredPrincipleList atSearchInput;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor atSearchInput;
 	private ResultAreaRecordList resultAreaList;
 	private System.ComponentModel.IContainer components;
 
@@ -67,7 +67,7 @@ public class DocumentInformationView : ChildViewBase {
 	private void InitializeComponent()
     {
         this.panel1 = new System.Windows.Forms.Panel();
-        this.atSearchInput = new GoalFilteredPrincipleList();
+        this.atSearchInput = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
         this.label1 = new System.Windows.Forms.Label();
         this.panel2 = new RecordGrid();
         this.panel1.SuspendLayout();

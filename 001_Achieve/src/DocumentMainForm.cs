@@ -12,7 +12,7 @@ using Infragistics.Win.UltraWinToolbars;
 /// container id, routes commands to the active view, its window and then the document, and keeps
 /// the title and the command states.
 /// </summary>
-public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActivationListener, IModelFormHost
+public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActivationListener, IViewContainer
 {
 	private DocumentModel uiModel;
 	private UltraStatusBar statusBar;
@@ -78,11 +78,6 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 	public IModel GetModel()
 	{
 		return uiModel;
-	}
-
-	public void ModelFormListChanged(ArrayList formList)
-	{
-		UpdateTitle();
 	}
 
 	private void OnDocumentNameChanged(object sender, EventArgs e)
@@ -304,11 +299,15 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 	private void OnContainerViewActivated(object sender, ItemEventArgs e)
 	{
 		ViewActivated(sender as IViewContainer, e.Value);
+		if (viewActivatedHandlers != null)
+			viewActivatedHandlers(this, e);
 	}
 
 	private void OnContainerViewDeactivated(object sender, ItemEventArgs e)
 	{
 		ViewDeactivated(sender as IViewContainer, e.Value);
+		if (viewDeactivatedHandlers != null)
+			viewDeactivatedHandlers(this, e);
 	}
 
 	public void ViewActivated(IViewContainer container, IView view)
@@ -326,6 +325,40 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 	public IView ActiveView
 	{
 		get { return activeView; }
+	}
+
+	private ViewEventHandler viewActivatedHandlers;
+	private ViewEventHandler viewDeactivatedHandlers;
+	private IViewContainer parentViewContainer;
+
+	event ViewEventHandler IViewContainer.ViewActivated
+	{
+		add { viewActivatedHandlers += value; }
+		remove { viewActivatedHandlers -= value; }
+	}
+
+	event ViewEventHandler IViewContainer.ViewDeactivated
+	{
+		add { viewDeactivatedHandlers += value; }
+		remove { viewDeactivatedHandlers -= value; }
+	}
+
+	public Control Control
+	{
+		get { return this; }
+	}
+
+	public void ActivateViewContainer()
+	{
+		Activate();
+		if (activeView != null)
+			activeView.ActivateView();
+	}
+
+	public IViewContainer ParentViewContainer
+	{
+		get { return parentViewContainer; }
+		set { parentViewContainer = value; }
 	}
 
 	protected virtual void ViewActivationProcessing(IView view)

@@ -13,7 +13,7 @@ public class ExpenseEditForm:RecordDetailForm3.OwnerFormAccessor {
 	protected System.Windows.Forms.Label labelMileage;
 	protected System.Windows.Forms.TextBox textMileage;
 	protected System.Windows.Forms.Label labelDescription;
-	protected DocumentToolbarForm textDescription;
+	protected MultilineTextEditor textDescription;
 	protected System.Windows.Forms.Label labelCreatedOn;
 	protected System.Windows.Forms.TextBox textCreatedOn;
 	protected System.Windows.Forms.Label labelUpdatedOn;
@@ -82,7 +82,7 @@ public class ExpenseEditForm:RecordDetailForm3.OwnerFormAccessor {
 		this.labelMileage = new System.Windows.Forms.Label();
 		this.textMileage = new System.Windows.Forms.TextBox();
 		this.labelDescription = new System.Windows.Forms.Label();
-		this.textDescription = new DocumentToolbarForm();
+		this.textDescription = new MultilineTextEditor();
 		this.labelCreatedOn = new System.Windows.Forms.Label();
 		this.textCreatedOn = new System.Windows.Forms.TextBox();
 		this.labelUpdatedOn = new System.Windows.Forms.Label();
@@ -171,7 +171,7 @@ public class ExpenseEditForm:RecordDetailForm3.OwnerFormAccessor {
 		this.textDescription.Multiline = true;
 		this.textDescription.Name = "textDescription";
 		this.textDescription.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.textDescription.SetScrollbarsInternal(System.Windows.Forms.ScrollBars.Vertical);
+		this.textDescription.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.textDescription.Size = new System.Drawing.Size(568, 120);
 		StatusBarHelper.SetStatusBarText(this.textDescription, "Contains miscellaneous text");
 		this.textDescription.TabIndex = 7;

@@ -23,7 +23,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     private System.Windows.Forms.Label label3;
     private System.Windows.Forms.ListView lvMatches;
     private System.Windows.Forms.Label label4;
-    private DocumentToolbarForm txtMatchText;
+    private MultilineTextEditor txtMatchText;
     private Infragistics.Win.Misc.UltraButton cmdFind;
     private Infragistics.Win.Misc.UltraButton cmdClose;
     private System.Windows.Forms.ColumnHeader colField;
@@ -533,7 +533,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         this.colDate = new System.Windows.Forms.ColumnHeader();
         this.colRecord = new System.Windows.Forms.ColumnHeader();
         this.label4 = new System.Windows.Forms.Label();
-        this.txtMatchText = new DocumentToolbarForm();
+        this.txtMatchText = new MultilineTextEditor();
         this.cmdFind = new Infragistics.Win.Misc.UltraButton();
         this.cmdClose = new Infragistics.Win.Misc.UltraButton();
         this.cmdGoto = new Infragistics.Win.Misc.UltraButton();
@@ -840,7 +840,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         this.txtMatchText.Name = "txtMatchText";
         this.txtMatchText.ReadOnly = true;
         this.txtMatchText.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.txtMatchText.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.txtMatchText.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.txtMatchText.Size = new System.Drawing.Size(704, 56);
         this.txtMatchText.TabIndex = 9;
         // 

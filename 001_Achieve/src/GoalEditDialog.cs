@@ -12,22 +12,22 @@ public class GoalEditDialog : DialogFormBase
 	private System.Windows.Forms.TextBox titleTextBox;
 	private System.Windows.Forms.Panel m_mainPanel;		
     private System.Windows.Forms.Label descriptionLabel;
-    private DocumentToolbarForm descriptionTextBox;
+    private MultilineTextEditor descriptionTextBox;
 	private System.Windows.Forms.Panel descriptionPanel;
 	private System.Windows.Forms.Label strategyLabel;
     private Infragistics.Win.Misc.UltraButton okButton;
     private Infragistics.Win.Misc.UltraButton cancelButton;
 	private System.Windows.Forms.TextBox priorityTextBox;
-	private DocumentToolbarForm strategyTextBox;
+	private MultilineTextEditor strategyTextBox;
 	private System.Windows.Forms.CheckBox isCompletedCheckBox;
     private System.Windows.Forms.Label typeLabel;
     private GoalFilteredPrincipleList typeComboBox;
 	private System.Windows.Forms.Panel obstaclePanel;
-    private DocumentToolbarForm peopleTextBox;
+    private MultilineTextEditor peopleTextBox;
 	private System.Windows.Forms.Panel peoplePanel;
     private System.Windows.Forms.Label peopleLabel;
 	private System.ComponentModel.Container m_components;
-	private ResourceFilteredView m_splitManager;
+	private Dalriza.Common.Layout.Springer m_splitManager;
 
 	#region Constructor
 	/// <summary>
@@ -38,9 +38,9 @@ public class GoalEditDialog : DialogFormBase
 		InitializeComponent();
 		// The split manager is created on the designer container, so it is disposed along with the
 		// form's components.
-		m_splitManager = new ResourceFilteredView(m_components);
-		m_splitManager.a(Dalriza.Common.Layout.SpringerOrientation.Vertical);
-		m_splitManager.a(m_mainPanel);
+		m_splitManager = new Dalriza.Common.Layout.Springer(m_components);
+		m_splitManager.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
+		m_splitManager.ContainerControl = m_mainPanel;
 		// All three panels share an equal weight of 1 in the vertical split inside the main panel.
 		m_splitManager.AddControl(descriptionPanel,1);
 		m_splitManager.AddControl(obstaclePanel,1);
@@ -130,13 +130,13 @@ public class GoalEditDialog : DialogFormBase
 		this.priorityTextBox = new System.Windows.Forms.TextBox();
 		this.m_mainPanel = new System.Windows.Forms.Panel();
 		this.peoplePanel = new System.Windows.Forms.Panel();
-		this.peopleTextBox = new DocumentToolbarForm();
+		this.peopleTextBox = new MultilineTextEditor();
 		this.peopleLabel = new System.Windows.Forms.Label();
 		this.descriptionPanel = new System.Windows.Forms.Panel();
-		this.strategyTextBox = new DocumentToolbarForm();
+		this.strategyTextBox = new MultilineTextEditor();
 		this.strategyLabel = new System.Windows.Forms.Label();
 		this.descriptionLabel = new System.Windows.Forms.Label();
-		this.descriptionTextBox = new DocumentToolbarForm();
+		this.descriptionTextBox = new MultilineTextEditor();
 		this.okButton = new Infragistics.Win.Misc.UltraButton();
 		this.cancelButton = new Infragistics.Win.Misc.UltraButton();
 		this.isCompletedCheckBox = new System.Windows.Forms.CheckBox();
@@ -224,7 +224,7 @@ public class GoalEditDialog : DialogFormBase
 		this.peopleTextBox.Multiline = true;
 		this.peopleTextBox.Name = "peopleTextBox";
 		this.peopleTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.peopleTextBox.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.peopleTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.peopleTextBox.Size = new System.Drawing.Size(488, 56);
 		this.peopleTextBox.TabIndex = 1;
 		// 
@@ -255,7 +255,7 @@ public class GoalEditDialog : DialogFormBase
 		this.strategyTextBox.Multiline = true;
 		this.strategyTextBox.Name = "strategyTextBox";
 		this.strategyTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.strategyTextBox.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.strategyTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.strategyTextBox.Size = new System.Drawing.Size(488, 32);
 		this.strategyTextBox.TabIndex = 1;
 		// 
@@ -285,7 +285,7 @@ public class GoalEditDialog : DialogFormBase
 		this.descriptionTextBox.Multiline = true;
 		this.descriptionTextBox.Name = "descriptionTextBox";
 		this.descriptionTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.descriptionTextBox.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.descriptionTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.descriptionTextBox.Size = new System.Drawing.Size(488, 48);
 		this.descriptionTextBox.TabIndex = 1;
 		// 
@@ -328,7 +328,7 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		// typeComboBox
 		// 
-		this.typeComboBox.a(true);
+		this.typeComboBox.AutoSize = true;
 		this.typeComboBox.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
 		this.typeComboBox.Location = new System.Drawing.Point(48, 40);
 		this.typeComboBox.Name = "typeComboBox";

@@ -11,7 +11,7 @@ public class GoalEditDialog3 : DialogFormBase
 {
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.Label label2;
-    private DocumentToolbarForm afDescription;
+    private MultilineTextEditor afDescription;
     private UltraButton btnCommit;
     private UltraButton btnCancel;
     private System.Windows.Forms.TextBox afTitle;
@@ -80,7 +80,7 @@ public class GoalEditDialog3 : DialogFormBase
     {
         this.label1 = new System.Windows.Forms.Label();
         this.afTitle = new System.Windows.Forms.TextBox();
-        this.afDescription = new DocumentToolbarForm();
+        this.afDescription = new MultilineTextEditor();
         this.label2 = new System.Windows.Forms.Label();
         this.btnCommit = new Infragistics.Win.Misc.UltraButton();
         this.btnCancel = new Infragistics.Win.Misc.UltraButton();
@@ -120,7 +120,7 @@ public class GoalEditDialog3 : DialogFormBase
         this.afDescription.Multiline = true;
         this.afDescription.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
         this.afDescription.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.afDescription.a(System.Windows.Forms.ScrollBars.Vertical);
+        this.afDescription.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.afDescription.Size = new System.Drawing.Size(488, 160);
         this.afDescription.TabIndex = 1;
         // 

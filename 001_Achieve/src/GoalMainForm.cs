@@ -5,7 +5,7 @@ using Dalriza.Command;
 using Dalriza.Record;
 
 #region Main GoalMainForm
-public class GoalMainForm: DocumentInformationForm, AssociationRecord
+public class GoalMainForm: DocumentInformationForm, ICommandContext
 {   private static AttributeCommandRouter commandHost;
 
     //---------------------------------------------------------------------------

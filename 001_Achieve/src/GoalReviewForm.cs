@@ -3,10 +3,10 @@
 /// that resizes them vertically.
 /// </summary>
 public class GoalReviewForm : GoalMainForm.GoalInformation {
-    private ResultAreaRecordCollection upperGrid;
+    private RecordGrid upperGrid;
     private System.Windows.Forms.Panel layoutPanel;
     private System.Windows.Forms.Panel lowerGridPanel;
-    private ResultAreaRecordCollection lowerGrid;
+    private RecordGrid lowerGrid;
     private System.Windows.Forms.Panel upperGridPanel;
     private System.Windows.Forms.Label reviewLabel;
     private System.Windows.Forms.RadioButton noneOption;
@@ -15,15 +15,15 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     private Infragistics.Win.Misc.UltraButton goalActionButton;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor scorecardCheckEditor;
     private System.ComponentModel.IContainer layoutComponents;
-    private ResourceFilteredView springer;
+    private Dalriza.Common.Layout.Springer springer;
     private GoalRecordSource2 upperSource;
     private GoalRecordSource2 lowerSource;
 
     public GoalReviewForm() : base() {
         this.InitializeComponent();
-        springer = new ResourceFilteredView(layoutComponents);
-        springer.a(Dalriza.Common.Layout.SpringerOrientation.Vertical);
-        springer.a(layoutPanel);
+        springer = new Dalriza.Common.Layout.Springer(layoutComponents);
+        springer.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
+        springer.ContainerControl = layoutPanel;
         // Both grid panels get weight 1, so they split the layout panel's height equally as it
         // resizes.
         springer.AddControl(this.upperGridPanel, 1d);
@@ -40,7 +40,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     /// </summary>
     protected override void LoadData(bool on) {
         base.LoadData(on);
-        ProjectRecord3 project = this.TypedInformationForm();
+        ProjectRecord3 project = this.TypedInformationForm;
         ProjectRecord goal = project.GetOrCreateGoalRecord(true);
         // All three options are cleared first. A schedule value outside these three cases then
         // leaves no option checked instead of keeping the previous goal's choice.
@@ -86,7 +86,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     /// </summary>
     protected override void SaveData() {
         base.SaveData();
-        ProjectRecord3 project = this.TypedInformationForm();
+        ProjectRecord3 project = this.TypedInformationForm;
         ProjectRecord goal = project.GetOrCreateGoalRecord(true);
         if (dailyOption.Checked) {
             goal.ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Daily;
@@ -110,10 +110,10 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         base.Dispose( disposing );
     }
     private void InitializeComponent() {
-        upperGrid = new ResultAreaRecordCollection();
+        upperGrid = new RecordGrid();
         layoutPanel = new System.Windows.Forms.Panel();
         this.lowerGridPanel = new System.Windows.Forms.Panel();
-        lowerGrid = new ResultAreaRecordCollection();
+        lowerGrid = new RecordGrid();
         this.upperGridPanel = new System.Windows.Forms.Panel();
         reviewLabel = new System.Windows.Forms.Label();
         noneOption = new System.Windows.Forms.RadioButton();
@@ -249,7 +249,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     }
     private void goalActionButton_Click(object sender, System.EventArgs e) {
         // Passing true means a goal record is created here if the project has none yet.
-        ProjectRecord goal = this.TypedInformationForm().GetOrCreateGoalRecord(true);
+        ProjectRecord goal = this.TypedInformationForm.GetOrCreateGoalRecord(true);
         goal.a((string)null, ClonedDatabaseConnection());
     }
 }

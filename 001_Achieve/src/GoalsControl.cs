@@ -173,13 +173,13 @@ public class GoalsControl : DateRangeInfo
 	{
 		this.m_lbMyAgendaExplanation = new System.Windows.Forms.Label();
 		this.m_lbGoalName = new System.Windows.Forms.Label();
-		this.m_tbTodaysGoal = new DocumentToolbarForm();
+		this.m_tbTodaysGoal = new MultilineTextEditor();
 		this.m_lbAnswer = new System.Windows.Forms.Label();
-		this.m_tbTodaysGoalWhy = new DocumentToolbarForm();
+		this.m_tbTodaysGoalWhy = new MultilineTextEditor();
 		this.m_lbQuestion = new System.Windows.Forms.Label();
-		this.m_tbAnswer = new DocumentToolbarForm();
+		this.m_tbAnswer = new MultilineTextEditor();
 		this.m_btOpenTodaysOutcome = new Infragistics.Win.Misc.UltraButton();
-		this.m_gridChallenge = new ResultAreaRecordCollection();
+		this.m_gridChallenge = new RecordGrid();
 		this.m_lbLegend = new System.Windows.Forms.Label();
 		this.m_lbTaskInProgressTxt = new System.Windows.Forms.Label();
 		this.m_tbTaskInProgressTxt = new Infragistics.Win.UltraWinEditors.UltraTextEditor();
@@ -188,7 +188,7 @@ public class GoalsControl : DateRangeInfo
 		this.m_lbCompletedTaskTxt = new System.Windows.Forms.Label();
 		this.m_tbCompletedTaskTxt = new Infragistics.Win.UltraWinEditors.UltraTextEditor();
 		this.m_chkServerAddAgenda = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
-		this.m_tbCompletedTaskWhy = new DocumentToolbarForm();
+		this.m_tbCompletedTaskWhy = new MultilineTextEditor();
 		((System.ComponentModel.ISupportInitialize)(this.m_tbTodaysGoal)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.m_tbTodaysGoalWhy)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.m_tbAnswer)).BeginInit();
@@ -230,7 +230,7 @@ public class GoalsControl : DateRangeInfo
 		this.m_tbTodaysGoal.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒮᓍᓒᓝᓘᓛ");
 		this.m_tbTodaysGoal.ReadOnly = true;
 		this.m_tbTodaysGoal.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.m_tbTodaysGoal.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.m_tbTodaysGoal.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.m_tbTodaysGoal.Size = new System.Drawing.Size(736, 32);
         StatusBarHelper.SetStatusBarText(this.m_tbTodaysGoal, StringDecoder.Decode("ᒰᓘᓊᓕᒉᓜᓝᓊᓝᓎᓖᓎᓗᓝ"));
 		this.m_tbTodaysGoal.TabIndex = 2;
@@ -256,7 +256,7 @@ public class GoalsControl : DateRangeInfo
 		this.m_tbTodaysGoalWhy.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.m_tbTodaysGoalWhy.ReadOnly = true;
 		this.m_tbTodaysGoalWhy.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.m_tbTodaysGoalWhy.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.m_tbTodaysGoalWhy.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.m_tbTodaysGoalWhy.Size = new System.Drawing.Size(816, 40);
         StatusBarHelper.SetStatusBarText(this.m_tbTodaysGoalWhy, StringDecoder.Decode("ᒰᓘᓊᓕᒉᓍᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗ"));
 		this.m_tbTodaysGoalWhy.TabIndex = 5;
@@ -281,7 +281,7 @@ public class GoalsControl : DateRangeInfo
 		this.m_tbAnswer.Multiline = true;
 		this.m_tbAnswer.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒻᓎᓠᓛᓒᓝᓎᒮᓍᓒᓝᓘᓛ");
 		this.m_tbAnswer.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.m_tbAnswer.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.m_tbAnswer.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.m_tbAnswer.Size = new System.Drawing.Size(816, 40);
         StatusBarHelper.SetStatusBarText(this.m_tbAnswer, StringDecoder.Decode("ᒻᓎᓠᓛᓒᓝᓎᒉᓝᓑᓎᒉᓐᓘᓊᓕᒉᓜᓝᓊᓝᓎᓖᓎᓗᓝ"));
 		this.m_tbAnswer.TabIndex = 7;
@@ -419,7 +419,7 @@ public class GoalsControl : DateRangeInfo
 		this.m_tbCompletedTaskWhy.Name = StringDecoder.Decode("ᓖᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.m_tbCompletedTaskWhy.ReadOnly = true;
 		this.m_tbCompletedTaskWhy.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.m_tbCompletedTaskWhy.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.m_tbCompletedTaskWhy.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.m_tbCompletedTaskWhy.Size = new System.Drawing.Size(816, 72);
         StatusBarHelper.SetStatusBarText(this.m_tbCompletedTaskWhy, StringDecoder.Decode("ᒰᓘᓊᓕᒉᒿᓒᓜᓒᓘᓗ"));
 		this.m_tbCompletedTaskWhy.TabIndex = 30;
@@ -476,13 +476,13 @@ public class GoalsControl : DateRangeInfo
 	#region Main Members
 	private System.Windows.Forms.Label m_lbMyAgendaExplanation;
 	private System.Windows.Forms.Label m_lbGoalName;
-	private DocumentToolbarForm m_tbTodaysGoal;
+	private MultilineTextEditor m_tbTodaysGoal;
 	private System.Windows.Forms.Label m_lbAnswer;
-	private DocumentToolbarForm m_tbTodaysGoalWhy;
+	private MultilineTextEditor m_tbTodaysGoalWhy;
 	private System.Windows.Forms.Label m_lbQuestion;
-	private DocumentToolbarForm m_tbAnswer;
+	private MultilineTextEditor m_tbAnswer;
 	private Infragistics.Win.Misc.UltraButton m_btOpenTodaysOutcome;
-	private ResultAreaRecordCollection m_gridChallenge;
+	private RecordGrid m_gridChallenge;
 	private System.Windows.Forms.Label m_lbLegend;
 	private System.Windows.Forms.Label m_lbTaskInProgressTxt;
 	private Infragistics.Win.UltraWinEditors.UltraTextEditor m_tbTaskInProgressTxt;
@@ -491,7 +491,7 @@ public class GoalsControl : DateRangeInfo
 	private System.Windows.Forms.Label m_lbCompletedTaskTxt;
 	private Infragistics.Win.UltraWinEditors.UltraTextEditor m_tbCompletedTaskTxt;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor m_chkServerAddAgenda;
-	private DocumentToolbarForm m_tbCompletedTaskWhy;
+	private MultilineTextEditor m_tbCompletedTaskWhy;
 	private System.ComponentModel.IContainer components = null;
 	private ArrayList m_scedOutcomes;
 	private RecordCollection4 m_drvGoalActions;

@@ -86,7 +86,7 @@ public partial class GridTaskView : ChildViewBase
 
 		if(msg)
 		{
-			PropertyBag fs = GetFilterState();
+			Dalriza.Model.Preferences fs = GetFilterState();
 
 			if(fs != null)
 			{
@@ -94,7 +94,7 @@ public partial class GridTaskView : ChildViewBase
 				// options keep their current checkbox value.
 				if(fs.HasProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ")))
 				{
-					bool val = fs.GetBoolProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
+					bool val = fs.Boolean(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
 					// Only differing values are pushed to a checkbox. Setting Checked raises
 					// CheckedChanged, whose handler writes the value back to the filter state and
 					// re-runs filtering.
@@ -107,7 +107,7 @@ public partial class GridTaskView : ChildViewBase
 
 				if(fs.HasProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ")))
 				{
-					bool val = fs.GetBoolProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
+					bool val = fs.Boolean(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
 					if(val != lastThirdChecked)
 					{
 						lastThirdChecked		= val;
@@ -117,7 +117,7 @@ public partial class GridTaskView : ChildViewBase
 
 				if(fs.HasProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ")))
 				{
-					bool val = fs.GetBoolProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ"));
+					bool val = fs.Boolean(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ"));
 					if(val != lastSecondChecked)
 					{
 						lastSecondChecked		= val;
@@ -520,7 +520,7 @@ public partial class GridTaskView : ChildViewBase
 		{
 			if(fs.DetailSyncEnabled().HasProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ")))
 			{
-				thirdCheckBox.Checked= fs.DetailSyncEnabled().GetBoolProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
+				thirdCheckBox.Checked= fs.DetailSyncEnabled().Boolean(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
 			}
 		}
 	}
@@ -580,9 +580,9 @@ public partial class GridTaskView : ChildViewBase
 		this.topPanel = new System.Windows.Forms.Panel();
 		this.descriptionBox = new System.Windows.Forms.TextBox();
 		this.firstCheckBox = new UltraCheckEditor();
-		this.projectCombo = new GoalFilteredPrincipleList();
+		this.projectCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		this.projectLabel = new System.Windows.Forms.Label();
-		this.popupButton = new ProjectTaskList();
+		this.popupButton = new Infragistics.Win.Misc.UltraDropDownButton();
 		this.popupContainer = new Infragistics.Win.Misc.UltraPopupControlContainer(this.components2);
 		this.treeView = new Infragistics.Win.UltraWinTree.UltraTree();
 		this.titleLabel = new System.Windows.Forms.Label();
@@ -907,7 +907,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		lastFirstChecked					= firstCheckBox.Checked;
 
-		PropertyBag fs				= GetFilterState();
+		Dalriza.Model.Preferences fs				= GetFilterState();
 		if(fs != null)
 		{
 			fs.SetProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"), lastFirstChecked, true);
@@ -934,7 +934,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		lastSecondChecked		=secondCheckBox.Checked;
 
-		PropertyBag fs			= GetFilterState();
+		Dalriza.Model.Preferences fs			= GetFilterState();
 		if(fs != null)
 		{
 			fs.SetProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒹᓞᓛᓙᓘᓜᓎ"), lastSecondChecked, true);
@@ -953,7 +953,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		lastThirdChecked			= thirdCheckBox.Checked;
 
-		PropertyBag fs			= GetFilterState();
+		Dalriza.Model.Preferences fs			= GetFilterState();
 		if(fs != null)
 		{
 			fs.SetProperty(StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠᒘᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"), lastThirdChecked, true);
@@ -976,9 +976,9 @@ public partial class GridTaskView : ChildViewBase
 	private System.Windows.Forms.Panel topPanel;
 	private System.Windows.Forms.TextBox descriptionBox;
 	private UltraCheckEditor firstCheckBox;
-	private GoalFilteredPrincipleList projectCombo;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor projectCombo;
 	private System.Windows.Forms.Label projectLabel;
-	private ProjectTaskList popupButton;
+	private Infragistics.Win.Misc.UltraDropDownButton popupButton;
 	private Infragistics.Win.Misc.UltraPopupControlContainer popupContainer;
 	private Infragistics.Win.UltraWinTree.UltraTree treeView;
 	private System.Windows.Forms.Label titleLabel;

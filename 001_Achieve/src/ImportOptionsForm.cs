@@ -140,7 +140,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 			ArrayList recordList = ((DatabaseContext)m_app.GetDatabase()).a().a().a((RecordSelectCriteria)null);
 			foreach (ResultArea aComponent in recordList)
 			{
-				htPolicies[aComponent.ResultAreaId] = aComponent.DetailSyncEnabled();
+				htPolicies[aComponent.ResultAreaId] = aComponent.DetailSyncEnabled;
 			}
 		}
 		if (m_GoalsCheck.Checked || m_ProjectsCheck.Checked)

@@ -8,23 +8,23 @@ public class IssueEditForm : DialogFormBase
 	private System.Windows.Forms.TextBox m_txtPriority;
 	private System.Windows.Forms.Panel m_panMiddle;
 	private System.Windows.Forms.Label m_lblDescription;
-	private DocumentToolbarForm m_txtDescription;
+	private MultilineTextEditor m_txtDescription;
 	private System.Windows.Forms.Panel m_panDescription;
 	private System.Windows.Forms.Label m_lblEvidence;
 	private Infragistics.Win.Misc.UltraButton m_btnOk;
 	private Infragistics.Win.Misc.UltraButton m_btnCancel;
 	private System.Windows.Forms.TextBox m_txtTitle;
-	private DocumentToolbarForm m_txtEvidence;
+	private MultilineTextEditor m_txtEvidence;
 	private System.Windows.Forms.Panel m_panEvidence;
 	private System.ComponentModel.Container components;
-	private ResourceFilteredView m_springer;
+	private Dalriza.Common.Layout.Springer m_springer;
 
 	public IssueEditForm()
 	{
 		InitializeComponent();
 
 		// The view is registered with components so it is disposed together with the form.
-		m_springer = new ResourceFilteredView(components);
+		m_springer = new Dalriza.Common.Layout.Springer(components);
 		m_springer.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		m_springer.ContainerControl = m_panMiddle;
 		// Equal weights of 1 split the middle panel's height evenly between description and
@@ -41,10 +41,10 @@ public class IssueEditForm : DialogFormBase
         this.m_txtPriority = new System.Windows.Forms.TextBox();
         this.m_panMiddle = new System.Windows.Forms.Panel();
         this.m_panEvidence = new System.Windows.Forms.Panel();
-        this.m_txtEvidence = new DocumentToolbarForm();
+        this.m_txtEvidence = new MultilineTextEditor();
         this.m_lblEvidence = new System.Windows.Forms.Label();
         this.m_panDescription = new System.Windows.Forms.Panel();
-        this.m_txtDescription = new DocumentToolbarForm();
+        this.m_txtDescription = new MultilineTextEditor();
         this.m_lblDescription = new System.Windows.Forms.Label();
         this.m_btnOk = new Infragistics.Win.Misc.UltraButton();
         this.m_btnCancel = new Infragistics.Win.Misc.UltraButton();
@@ -125,7 +125,7 @@ public class IssueEditForm : DialogFormBase
         this.m_txtEvidence.Multiline = true;
         this.m_txtEvidence.Name = "m_txtEvidence";
         this.m_txtEvidence.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.m_txtEvidence.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+        this.m_txtEvidence.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.m_txtEvidence.Size = new System.Drawing.Size(488, 32);
         this.m_txtEvidence.TabIndex = 1;
         // 
@@ -157,7 +157,7 @@ public class IssueEditForm : DialogFormBase
         this.m_txtDescription.Multiline = true;
         this.m_txtDescription.Name = "m_txtDescription";
         this.m_txtDescription.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.m_txtDescription.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+        this.m_txtDescription.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.m_txtDescription.Size = new System.Drawing.Size(488, 48);
         this.m_txtDescription.TabIndex = 1;
         // 

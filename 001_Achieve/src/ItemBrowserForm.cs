@@ -50,7 +50,7 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
 	{
         foreach (ProjectRecord relGateway in this.mobjTableView)
         {
-            if (relGateway.TypedInformationForm())
+            if (relGateway.TypedInformationForm)
             {
                 this.mltActualCollection.Add(relGateway);
             }

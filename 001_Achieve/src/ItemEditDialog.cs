@@ -9,7 +9,7 @@ public class ItemEditDialog : DialogFormBase
     private Label mobjPriorityLabel;
     private TextBox mobjPriorityEdit;
     private Label mobjDescriptionLabel;
-    private DocumentToolbarForm mobjDescriptionEdit;
+    private MultilineTextEditor mobjDescriptionEdit;
     private Panel mobjDescriptionPanel;
 
     private Infragistics.Win.Misc.UltraButton mobjOKButton;
@@ -73,7 +73,7 @@ public class ItemEditDialog : DialogFormBase
         this.mobjPriorityLabel = new System.Windows.Forms.Label();
         this.mobjPriorityEdit = new System.Windows.Forms.TextBox();
         this.mobjDescriptionPanel = new System.Windows.Forms.Panel();
-        this.mobjDescriptionEdit = new DocumentToolbarForm();
+        this.mobjDescriptionEdit = new MultilineTextEditor();
         this.mobjDescriptionLabel = new System.Windows.Forms.Label();
         this.mobjOKButton = new Infragistics.Win.Misc.UltraButton();
         this.mobjCancelButton = new Infragistics.Win.Misc.UltraButton();
@@ -142,7 +142,7 @@ public class ItemEditDialog : DialogFormBase
         this.mobjDescriptionEdit.Multiline = true;
         this.mobjDescriptionEdit.Name = "mobjDescriptionEdit";
         this.mobjDescriptionEdit.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.mobjDescriptionEdit.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.mobjDescriptionEdit.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.mobjDescriptionEdit.Size = new System.Drawing.Size(488, 160);
         this.mobjDescriptionEdit.TabIndex = 1;
         // 

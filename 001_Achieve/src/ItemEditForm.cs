@@ -14,16 +14,16 @@ public class ItemEditForm : DialogFormBase {
     private TextBox _txtPriorityText;
     private Panel _pnlMain;
     private Label _lbl04;
-    private DocumentToolbarForm _txtDescription;
+    private MultilineTextEditor _txtDescription;
     private Panel _pnlLCenter;
     private Label _lbl05;
     private UltraButton _btnOK;
     private UltraButton _btnCancel;
     private TextBox _txtTitle;
     private Panel _pnlRCenter;
-    private DocumentToolbarForm _txtCondition;
+    private MultilineTextEditor _txtCondition;
     private CheckBox _chkAwarded;
-    private ResourceFilteredView _layout;
+    private Dalriza.Common.Layout.Springer _layout;
 
     #region " Windows Form Designer generated code "
 
@@ -34,11 +34,11 @@ public class ItemEditForm : DialogFormBase {
         this.InitializeComponent();
 
         //Add any initialization after the InitializeComponent() call
-        _layout = new ResourceFilteredView(components);
+        _layout = new Dalriza.Common.Layout.Springer(components);
         // The layout is built after InitializeComponent because it needs the panels to exist and
         // hands them to components, so the Dispose override disposes it along with the form.
-        _layout.SetDockingMode(SpringerOrientation.Horizontal);
-        _layout.AddControl(_pnlMain);
+        _layout.Orientation = SpringerOrientation.Horizontal;
+        _layout.AddFixedControl(_pnlMain);
         // The two text panels get equal weight 1.0, so extra height is split evenly between
         // description and condition; _pnlMain is added with no weight.
         _layout.AddControl(_pnlRCenter, 1.0f);
@@ -98,10 +98,10 @@ public class ItemEditForm : DialogFormBase {
         this._txtPriorityText = new System.Windows.Forms.TextBox();
         this._pnlMain = new System.Windows.Forms.Panel();
         this._pnlLCenter = new System.Windows.Forms.Panel();
-        this._txtCondition = new DocumentToolbarForm();
+        this._txtCondition = new MultilineTextEditor();
         this._lbl05 = new System.Windows.Forms.Label();
         this._pnlRCenter = new System.Windows.Forms.Panel();
-        this._txtDescription = new DocumentToolbarForm();
+        this._txtDescription = new MultilineTextEditor();
         this._lbl04 = new System.Windows.Forms.Label();
         this._btnOK = new UltraButton();
         this._btnCancel = new UltraButton();
@@ -183,7 +183,7 @@ public class ItemEditForm : DialogFormBase {
         this._txtCondition.Multiline = true;
         this._txtCondition.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓍᓒᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
         this._txtCondition.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this._txtCondition.SetOleDragDrop(System.Windows.Forms.ScrollBars.Vertical);
+        this._txtCondition.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this._txtCondition.Size = new System.Drawing.Size(488, 32);
         this._txtCondition.TabIndex = 1;
         // 
@@ -215,7 +215,7 @@ public class ItemEditForm : DialogFormBase {
         this._txtDescription.Multiline = true;
         this._txtDescription.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
         this._txtDescription.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this._txtDescription.SetOleDragDrop(System.Windows.Forms.ScrollBars.Vertical);
+        this._txtDescription.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this._txtDescription.Size = new System.Drawing.Size(488, 48);
         this._txtDescription.TabIndex = 1;
         // 

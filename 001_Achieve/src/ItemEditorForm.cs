@@ -13,20 +13,20 @@ public class ItemEditorForm : DialogFormBase
 	private TextBox priorityTextBox;
 	private Panel infoPanel;
 	private Label descriptionLabel;
-	private DocumentToolbarForm descriptionEditor;
+	private MultilineTextEditor descriptionEditor;
 	private Panel descriptionPanel;
 	private Label resolutionLabel;
 	private UltraButton okButton;
 	private UltraButton cancelButton;
 	private CheckBox resolvedCheckBox;
 	private Panel resolutionPanel;
-	private DocumentToolbarForm resolutionEditor;
+	private MultilineTextEditor resolutionEditor;
 	private TextBox summaryTextBox;
 	/// <summary>
 	/// Required designer variable.
 	/// </summary>
 	private System.ComponentModel.Container components;
-	private ResourceFilteredView layoutPanel;
+	private Dalriza.Common.Layout.Springer layoutPanel;
 
 	public ItemEditorForm()
 	{
@@ -38,9 +38,9 @@ public class ItemEditorForm : DialogFormBase
 		// This runs after InitializeComponent because it needs the panels created there; the
 		// description and resolution panels both have weight 1.0, so they share extra height
 		// equally.
-		layoutPanel = new ResourceFilteredView(components);
-		layoutPanel.SetOrientation(Dalriza.Common.Layout.SpringerOrientation.Vertical);
-		layoutPanel.SetControl(infoPanel);
+		layoutPanel = new Dalriza.Common.Layout.Springer(components);
+		layoutPanel.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
+		layoutPanel.ContainerControl = infoPanel;
 		layoutPanel.AddControl(descriptionPanel, 1.0);
 		layoutPanel.AddControl(resolutionPanel, 1.0);
 	}
@@ -101,10 +101,10 @@ public class ItemEditorForm : DialogFormBase
 		this.priorityTextBox = new System.Windows.Forms.TextBox();
 		this.infoPanel = new System.Windows.Forms.Panel();
 		this.resolutionPanel = new System.Windows.Forms.Panel();
-		this.resolutionEditor = new DocumentToolbarForm();
+		this.resolutionEditor = new MultilineTextEditor();
 		this.resolutionLabel = new System.Windows.Forms.Label();
 		this.descriptionPanel = new System.Windows.Forms.Panel();
-		this.descriptionEditor = new DocumentToolbarForm();
+		this.descriptionEditor = new MultilineTextEditor();
 		this.descriptionLabel = new System.Windows.Forms.Label();
 		this.okButton = new Infragistics.Win.Misc.UltraButton();
 		this.cancelButton = new Infragistics.Win.Misc.UltraButton();
@@ -181,7 +181,7 @@ public class ItemEditorForm : DialogFormBase
 		this.resolutionEditor.Multiline = true;
 		this.resolutionEditor.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓕᓞᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.resolutionEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.resolutionEditor.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		this.resolutionEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.resolutionEditor.Size = new System.Drawing.Size(488, 32);
 		this.resolutionEditor.TabIndex = 1;
 		// 
@@ -211,7 +211,7 @@ public class ItemEditorForm : DialogFormBase
 		this.descriptionEditor.Multiline = true;
 		this.descriptionEditor.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.descriptionEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.descriptionEditor.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		this.descriptionEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.descriptionEditor.Size = new System.Drawing.Size(488, 48);
 		this.descriptionEditor.TabIndex = 1;
 		// 

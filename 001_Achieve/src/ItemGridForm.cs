@@ -78,7 +78,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
    /// <summary>
    /// Opens a selected item in the grid in its properties dialog.
    /// </summary>
-   protected override void OnGridRowOpen(ResultAreaRecordCollection grid, UltraGridRow row)
+   protected override void OnGridRowOpen(RecordGrid grid, UltraGridRow row)
    {
       // Rows from any other registered grid are ignored here.
       if (grid == _RecordGrid)
@@ -123,7 +123,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
    /// </summary>
    private void InitializeComponent()
    {
-      this._RecordGrid = new ResultAreaRecordCollection();
+      this._RecordGrid = new RecordGrid();
       ((System.ComponentModel.ISupportInitialize)(this._RecordGrid)).BeginInit();
       this.SuspendLayout();
       // 

@@ -14,7 +14,7 @@ using Infragistics.Win.UltraWinDock;
 /// <summary>
 /// Main application form.
 /// </summary>
-public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivationListener, IModelFormHost, ICommandContext, IReminderDisplay, IFindObjectHandler
+public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivationListener, IViewContainer, ICommandContext, IReminderDisplay, IFindObjectHandler
 {
     #region ICommandHandler -----
 

@@ -289,7 +289,7 @@ public partial class MetricTargetDialog : Form
     //
     // datePicker
     //
-    this.datePicker.SetStyled(true);
+    this.datePicker.AutoSize = true;
     this.datePicker.Location = new System.Drawing.Point(56, 136);
     this.datePicker.Name = "datePicker";
     this.datePicker.NullText = "pick a date";
@@ -307,7 +307,7 @@ public partial class MetricTargetDialog : Form
     //
     // typeCombo
     //
-    this.typeCombo.SetStyled(true);
+    this.typeCombo.AutoSize = true;
     this.typeCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
     this.typeCombo.Location = new System.Drawing.Point(264, 136);
     this.typeCombo.Name = "typeCombo";

@@ -14,13 +14,13 @@ using Dalriza.Record;
 public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
 
     private System.ComponentModel.IContainer components = null;
-    private ResourceFilteredView m_layoutManager;
+    private Dalriza.Common.Layout.Springer m_layoutManager;
     private ProjectRecordSource m_recordSource;
     private System.Windows.Forms.Label m_missionLabel;
     private ProjectTeamRole m_contentTextBox;
     private System.Windows.Forms.Panel m_upperPanel;
     private System.Windows.Forms.Panel rightDockArea;
-    private ResultAreaRecordCollection m_resultAreaGrid;
+    private RecordGrid m_resultAreaGrid;
     private System.Windows.Forms.Label m_resultAreaLabel;
     private System.Windows.Forms.Panel topDockArea;
 
@@ -30,9 +30,9 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         InitializeComponent();
 
         // Create the Layout Manager
-        m_layoutManager = new ResourceFilteredView( components );
-        m_layoutManager.SetContainer( this );
-        m_layoutManager.SetOrientation( SpringerOrientation.Vertical );
+        m_layoutManager = new Dalriza.Common.Layout.Springer( components );
+        m_layoutManager.ContainerControl = this;
+        m_layoutManager.Orientation = SpringerOrientation.Vertical;
         // Weights 1.5 and 2.0 split the vertical space between the two panels, so the grid panel
         // gets about 57% and the statement panel about 43%.
         m_layoutManager.AddControl( m_upperPanel, 1.5 );
@@ -54,7 +54,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         base.LoadData(primary);
 
         // grab the record of this form, we'll need it
-        ResultArea resultArea = TypedInformationForm();
+        ResultArea resultArea = TypedInformationForm;
 
         // load the mission statement
         m_contentTextBox.Content = resultArea.MissionStatement;
@@ -79,7 +79,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         base.SaveData();
 
         // save our data
-        ResultArea resultArea = TypedInformationForm();
+        ResultArea resultArea = TypedInformationForm;
         resultArea.MissionStatement = m_contentTextBox.Content;
 
         // update grids 
@@ -97,7 +97,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
     /// Opens the edit dialog only for rows of this form's grid that resolve to a record; changes
     /// are applied and the grid redrawn only on OK.
     /// </summary>
-    protected override void OnGridRowOpen( ResultAreaRecordCollection grid, Infragistics.Win.UltraWinGrid.UltraGridRow row ) {
+    protected override void OnGridRowOpen( RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row ) {
         if ( grid == m_resultAreaGrid ) {
             GridRecord record = (GridRecord)m_resultAreaGrid.GetRecord( row );
             if ( record != null ) {
@@ -129,7 +129,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         this.m_contentTextBox = new ProjectTeamRole();
         this.m_upperPanel = new System.Windows.Forms.Panel();
         this.rightDockArea = new System.Windows.Forms.Panel();
-        this.m_resultAreaGrid = new ResultAreaRecordCollection();
+        this.m_resultAreaGrid = new RecordGrid();
         this.m_resultAreaLabel = new System.Windows.Forms.Label();
         this.topDockArea = new System.Windows.Forms.Panel();
         this.m_upperPanel.SuspendLayout();

@@ -7,7 +7,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;
 
-public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
+public partial class ModelEditorView : DocumentFormBase, IView
 {
 	public virtual bool IsViewValid
     {
@@ -25,7 +25,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
 
             try
             {
-                OnViewActivated(new RiskRecord(this));
+                OnViewActivated(new ItemEventArgs(this));
 
                 // Re-entrancy guard: if a handler of the activated event calls ActivateView again,
                 // the nested call returns at once instead of raising the event twice.
@@ -42,7 +42,11 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
             }
         }
     }
-    public AppointmentPanel Model
+    IModel IView.Model
+    {
+        get { return Model; }
+    }
+    public DocumentModel Model
     {
         get
         {
@@ -58,7 +62,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
 
             try
             {
-                OnViewDeactivated(new RiskRecord(this));
+                OnViewDeactivated(new ItemEventArgs(this));
             }
             finally
             {
@@ -67,7 +71,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
         }
     }
 
-    public TaskSchedulePage ParentView 
+    public IView ParentView 
     {
         get
         {
@@ -79,7 +83,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
         }
     }
 
-    public ResourceCategoryRecord ViewContainer
+    public IViewContainer ViewContainer
     {
         get
         {
@@ -134,7 +138,7 @@ public partial class ModelEditorView : DocumentFormBase, TaskSchedulePage
     }
 
 	private System.ComponentModel.IContainer components;
-	private TaskSchedulePage parentView;
+	private IView parentView;
 	private bool isActivating;
 	private bool isDeactivating;
 	private bool autoRefreshEnabled;

@@ -73,7 +73,7 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         // The base form loads first, and the quadrant grids are only set up when loading is
         // switched on.
         base.LoadData(on);
-        TypedInformationForm();
+        TypedInformationForm;
         //Have the form load its data
         //
         if (on)
@@ -166,17 +166,17 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
     {
         topPanel = new System.Windows.Forms.Panel();
         rightTopPanel = new System.Windows.Forms.Panel();
-        rightTopGrid = new ResultAreaRecordCollection();
+        rightTopGrid = new RecordGrid();
         rightTopLabel = new System.Windows.Forms.Label();
         leftTopPanel = new System.Windows.Forms.Panel();
-        leftTopGrid = new ResultAreaRecordCollection();
+        leftTopGrid = new RecordGrid();
         leftTopLabel = new System.Windows.Forms.Label();
         bottomPanel = new System.Windows.Forms.Panel();
         rightBottomPanel = new System.Windows.Forms.Panel();
-        rightBottomGrid = new ResultAreaRecordCollection();
+        rightBottomGrid = new RecordGrid();
         rightBottomLabel = new System.Windows.Forms.Label();
         leftBottomPanel = new System.Windows.Forms.Panel();
-        leftBottomGrid = new ResultAreaRecordCollection();
+        leftBottomGrid = new RecordGrid();
         leftBottomLabel = new System.Windows.Forms.Label();
         topPanel.SuspendLayout();
         rightTopPanel.SuspendLayout();

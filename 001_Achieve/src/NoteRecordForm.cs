@@ -174,7 +174,7 @@ public class NoteRecordForm : DocumentInformationForm{
         this.tabStripControl.TabIndex = 0;
         this.detailTabPage.Anchor = AnchorStyles.None;
         this.detailTabPage.Controls.Add(this.detailPage);
-        this.detailTabPage.Key = StringDecoder.Lookup("ᒰᓎᓗᓎᓛᓊᓕᒹᓊᓐᓎ");
+        this.detailTabPage.Key = StringDecoder.Decode("ᒰᓎᓗᓎᓛᓊᓕᒹᓊᓐᓎ");
         this.detailTabPage.Location = new System.Drawing.Point(0, 22);
         this.detailTabPage.Name = "noteControl1TabItem";
         this.detailTabPage.Size = new System.Drawing.Size(640, 316);

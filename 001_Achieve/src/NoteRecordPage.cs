@@ -105,7 +105,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         this.subjectLabel.Text = "Subject:";
         this.subjectLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.subjectCombo.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        this.subjectCombo.a(true);
+        this.subjectCombo.AutoSize = true;
         this.subjectCombo.Location = new System.Drawing.Point(96, 40);
         this.subjectCombo.Name = "n_UltraComboEditor_Subject";
         this.subjectCombo.Size = new System.Drawing.Size(376, 21);
@@ -126,7 +126,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         this.dateLabel.TabIndex = 6;
         this.dateLabel.Text = "Keywords:";
         this.dateLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this.dateEditor.a(true);
+        this.dateEditor.AutoSize = true;
         this.dateEditor.Location = new System.Drawing.Point(96, 104);
         this.dateEditor.Name = "n_DateEditor_Date";
         this.dateEditor.NullText = "Empty";
@@ -153,7 +153,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         this.notesHost.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.notesHost.Controls.Add(this.notesEditor);
         this.notesHost.Location = new System.Drawing.Point(8, 24);
-        this.notesHost.Name = StringDecoder.Lookup("ᓖᒷᓘᓝᓎᒮᓍᓒᓝᓘᓛᒹᓊᓗᓎᓕ");
+        this.notesHost.Name = StringDecoder.Decode("ᓖᒷᓘᓝᓎᒮᓍᓒᓝᓘᓛᒹᓊᓗᓎᓕ");
         this.notesHost.Size = new System.Drawing.Size(464, 144);
         StatusBarHelper.SetStatusBarText(this.notesHost, "");
         this.notesHost.TabIndex = 1;
@@ -187,7 +187,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         this.flagLabel.TabIndex = 8;
         this.flagLabel.Text = "Flag:";
         this.flagLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this.flagCombo.a(true);
+        this.flagCombo.AutoSize = true;
         this.flagCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
         this.flagCombo.Location = new System.Drawing.Point(256, 104);
         this.flagCombo.MaxDropDownItems = 12;

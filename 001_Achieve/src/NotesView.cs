@@ -27,7 +27,7 @@ koy=null;
 a();
 abp.Focus();
 }else {
-PropertyBag settings=v();
+Dalriza.Model.Preferences settings=GetFilterState();
 if(settings!=null) {
 if(settings.HasProperty("NotesGridSplitterDistance")) {
 gridSplitRatio=settings.a("NotesGridSplitterDistance");
@@ -115,7 +115,7 @@ SetSideBySide(false);
 }
 }
 protected override DocumentInformationForm CreateInformationForm(object owner, DataRecord record, bool isNew) {
-return new NoteRecordForm(GetModel(), owner, isNew);}protected override void LoadLayoutData(Preferences settings) {
+return new NoteRecordForm(GetModel(), owner, isNew);}protected override void LoadLayoutData(Dalriza.Model.Preferences settings) {
 base.LoadLayoutData(settings);
 if(settings.HasProperty("MyToDoFilter")) {
 noteFilter=(NoteItemFilter)settings.GetProperty("MyToDoFilter");
@@ -154,7 +154,7 @@ catch (Exception) {}
 protected override void SaveViewDataToDocument() {
 base.SaveViewDataToDocument();
 SaveNoteText();
-PropertyBag settings=v();
+Dalriza.Model.Preferences settings=GetFilterState();
 if(settings!=null) {
 settings.SetProperty("NotesGridSplitterDistance", gridSplitRatio, true);
 settings.SetProperty("NotesWindowSortNoteSplitterDistance", sideBySideSplitRatio, true);
@@ -224,10 +224,10 @@ protected override void UpdateVisualStyles() {
 base.UpdateVisualStyles();
 GetModel().a().a(panelNoteCategoryContainer);
 }
-[TaskRecordList(4294997311L)]
-[TaskRecordList(4294997308L)]
-[TaskRecordList(4294997312L)]
-protected void ProcessRowAction(RowActionArgs action) {
+[Notify(4294997311L)]
+[Notify(4294997308L)]
+[Notify(4294997312L)]
+protected void ProcessRowAction(ActionEventArgs action) {
 // Each row action is handled once. It is marked handled before forwarding, and only when a note is
 // loaded.
 if(!action.a()) {
@@ -237,7 +237,7 @@ ComboBinder.a(action.a().a(), action, rtbNote);
 }
 }
 }
-[Resource(4294997296L, 4294997326L)]
+[RangeAttribute2(4294997296L, 4294997326L)]
 protected void FocusEditorForCommand(CommandInfo command) {
 if(koy!=null) {
 ComboBinder.a(command.a(), rtbNote);
@@ -345,7 +345,7 @@ private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkDisplayBottomTextAr
 private System.Windows.Forms.Panel panelNoteCategoryContainer;
 private RecordGrid gridNotes;
 private System.Windows.Forms.Label lblCategory;
-private GoalFilteredPrincipleList cbxCategory;
+private Infragistics.Win.UltraWinEditors.UltraComboEditor cbxCategory;
 private System.Windows.Forms.Label lblTodoFilter;
 private Infragistics.Win.Misc.UltraButton btnTodoFilter;
 private System.ComponentModel.IContainer components;
@@ -381,7 +381,7 @@ panelNoteButtonsAndFilter=new System.Windows.Forms.Panel();
 chkDisplayBottomTextArea=new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 btnTodoFilter=new Infragistics.Win.Misc.UltraButton();
 lblTodoFilter=new System.Windows.Forms.Label();
-cbxCategory=new GoalFilteredPrincipleList();
+cbxCategory=new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 lblCategory=new System.Windows.Forms.Label();
 btnShowAllMemberNotes=new Infragistics.Win.Misc.UltraButton();
 gridNotes=new RecordGrid();

@@ -59,28 +59,28 @@ public class NoticeDialog : System.Windows.Forms.Form {
 		this.SuspendLayout();
 		this.noticeLinkLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
-		this.noticeLinkLabel.Font = new System.Drawing.Font(StringDecoder.Lookup("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.noticeLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 		this.noticeLinkLabel.LinkArea = new System.Windows.Forms.LinkArea(227, 31);
 		this.noticeLinkLabel.Location = new System.Drawing.Point(8, 8);
-		this.noticeLinkLabel.Name = StringDecoder.Lookup("ᓖᒯᓎᓎᓍᓋᓊᓌᓔᒵᓊᓋᓎᓕ");
+		this.noticeLinkLabel.Name = StringDecoder.Decode("ᓖᒯᓎᓎᓍᓋᓊᓌᓔᒵᓊᓋᓎᓕ");
 		this.noticeLinkLabel.Size = new System.Drawing.Size(594, 88);
 		this.noticeLinkLabel.TabIndex = 0;
 		this.noticeLinkLabel.TabStop = true;
-		this.noticeLinkLabel.Text = StringDecoder.Lookup("ᒷᓘᓠᒉᓝᓑᓊᓝᒉᓢᓘᓞᒐᓟᓎᒉᓋᓎᓎᓗᒉᓎᓟᓊᓕᓞᓊᓝᓒᓗᓐᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓏᓘᓛᒉᓊᒉᓠᓑᓒᓕᓎᒕᒉᓠᓎᒉᓠᓊᓗᓝᒉᓝᓘᒉᓑᓎᓊᓛᒉᓏᓛᓘᓖᒉᓢᓘᓞᒊᒉᒉᓀᓎᒉᓠᓘᓞᓕᓍᒉᓊᓙᓙᓛᓎᓌᓒᓊᓝᓎᒉᓊᓗᓢᒉᓏᓎᓎᓍᓋᓊᓌᓔᒉᓢᓘᓞᒉᓌᓊᓗᒉᓐᓒᓟᓎᒉᓞᓜᒗᒉᒲᓝᒉᓠᓒᓕᓕᒉᓘᓗᓕᓢᒉᓝᓊᓔᓎᒉᓊᒉᓌᓘᓞᓙᓕᓎᒉᓘᓏᒉᓖᓒᓗᓞᓝᓎᓜᒕᒉᓓᓞᓜᓝᒉᓏᓒᓕᓕᒉᓘᓞᓝᒉᓊᒉᓜᓖᓊᓕᓕᒉᓜᓞᓛᓟᓎᓢᒉᓘᓗᓕᓒᓗᓎᒗᒉᒹᓕᓎᓊᓜᓎᒉᓟᓒᓜᓒᓝᒉᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓜᓞᓛᓟᓎᓢᒘᒉᓝᓘᒉᓐᓎᓝᒉᓜᓝᓊᓛᓝᓎᓍᒗ");
+		this.noticeLinkLabel.Text = StringDecoder.Decode("ᒷᓘᓠᒉᓝᓑᓊᓝᒉᓢᓘᓞᒐᓟᓎᒉᓋᓎᓎᓗᒉᓎᓟᓊᓕᓞᓊᓝᓒᓗᓐᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓏᓘᓛᒉᓊᒉᓠᓑᓒᓕᓎᒕᒉᓠᓎᒉᓠᓊᓗᓝᒉᓝᓘᒉᓑᓎᓊᓛᒉᓏᓛᓘᓖᒉᓢᓘᓞᒊᒉᒉᓀᓎᒉᓠᓘᓞᓕᓍᒉᓊᓙᓙᓛᓎᓌᓒᓊᓝᓎᒉᓊᓗᓢᒉᓏᓎᓎᓍᓋᓊᓌᓔᒉᓢᓘᓞᒉᓌᓊᓗᒉᓐᓒᓟᓎᒉᓞᓜᒗᒉᒲᓝᒉᓠᓒᓕᓕᒉᓘᓗᓕᓢᒉᓝᓊᓔᓎᒉᓊᒉᓌᓘᓞᓙᓕᓎᒉᓘᓏᒉᓖᓒᓗᓞᓝᓎᓜᒕᒉᓓᓞᓜᓝᒉᓏᓒᓕᓕᒉᓘᓞᓝᒉᓊᒉᓜᓖᓊᓕᓕᒉᓜᓞᓛᓟᓎᓢᒉᓘᓗᓕᓒᓗᓎᒗᒉᒹᓕᓎᓊᓜᓎᒉᓟᓒᓜᓒᓝᒉᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓜᓞᓛᓟᓎᓢᒘᒉᓝᓘᒉᓐᓎᓝᒉᓜᓝᓊᓛᓝᓎᓍᒗ");
 		this.noticeLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
 		this.confirmCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 		this.confirmCheckBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.confirmCheckBox.Location = new System.Drawing.Point(8, 113);
-		this.confirmCheckBox.Name = StringDecoder.Lookup("ᓖᒭᓘᓗᓝᒼᓑᓘᓠᒽᓑᓒᓜᒪᓐᓊᓒᓗᒫᓘᓡ");
+		this.confirmCheckBox.Name = StringDecoder.Decode("ᓖᒭᓘᓗᓝᒼᓑᓘᓠᒽᓑᓒᓜᒪᓐᓊᓒᓗᒫᓘᓡ");
 		this.confirmCheckBox.Size = new System.Drawing.Size(152, 24);
 		this.confirmCheckBox.TabIndex = 1;
-		this.confirmCheckBox.Text = StringDecoder.Lookup("ᒏᒭᓘᓗᒐᓝᒉᒼᓑᓘᓠᒉᒽᓑᓒᓜᒉᒪᓐᓊᓒᓗ");
+		this.confirmCheckBox.Text = StringDecoder.Decode("ᒏᒭᓘᓗᒐᓝᒉᒼᓑᓘᓠᒉᒽᓑᓒᓜᒉᒪᓐᓊᓒᓗ");
 		this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 		this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.okButton.Location = new System.Drawing.Point(269, 113);
-		this.okButton.Name = StringDecoder.Lookup("ᓖᒸᒴᒫᓞᓝᓝᓘᓗ");
+		this.okButton.Name = StringDecoder.Decode("ᓖᒸᒴᒫᓞᓝᓝᓘᓗ");
 		this.okButton.TabIndex = 2;
-		this.okButton.Text = StringDecoder.Lookup("ᒸᒴ");
+		this.okButton.Text = StringDecoder.Decode("ᒸᒴ");
 		this.AcceptButton = this.okButton;
 		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 		this.BackColor = System.Drawing.SystemColors.Window;
@@ -91,9 +91,9 @@ public class NoticeDialog : System.Windows.Forms.Form {
 		this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 		this.MaximizeBox = false;
 		this.MinimizeBox = false;
-		this.Name = StringDecoder.Lookup("ᒪᓌᓑᓒᓎᓟᓎᒯᓎᓎᓍᓋᓊᓌᓔᒻᓎᓚᓞᓎᓜᓝᒭᓒᓊᓕᓘᓐ");
+		this.Name = StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒯᓎᓎᓍᓋᓊᓌᓔᒻᓎᓚᓞᓎᓜᓝᒭᓒᓊᓕᓘᓐ");
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-		this.Text = StringDecoder.Lookup("ᒪᓌᓑᓒᓎᓟᓎᒉᒯᓎᓎᓍᓋᓊᓌᓔ");
+		this.Text = StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒯᓎᓎᓍᓋᓊᓌᓔ");
 		this.ResumeLayout(false);
 
 	}

@@ -84,7 +84,7 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
     /// </summary>
     /// <param name="recordGrid">grid whose row is opened</param>
     /// <param name="row">row being opened</param>
-    protected override void OnGridRowOpen(ResultAreaRecordCollection recordGrid, UltraGridRow row)
+    protected override void OnGridRowOpen(RecordGrid recordGrid, UltraGridRow row)
     {
         if (recordGrid == this.riskGrid)
         {
@@ -128,7 +128,7 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
     #region Component Designer generated code
     private void InitializeComponent()
     {
-        riskGrid = new ResultAreaRecordCollection();
+        riskGrid = new RecordGrid();
         ((ISupportInitialize) riskGrid).BeginInit();
         SuspendLayout();
         riskGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -154,7 +154,7 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
 
 
     #region FIELDS
-    private ResultAreaRecordCollection riskGrid;
+    private RecordGrid riskGrid;
     private IContainer components;
     private ObjectiveFilter filter;
     #endregion

@@ -23,12 +23,12 @@ public class PasswordPromptForm : Form {
 		// The designer text is kept as a template so SetFileMessage can be called again with a
 		// different file name.
 		messageTemplate = messageLabel.Text;
-		this.Text = string.Format(StringDecoder.Lookup("ᓤᒙᓦᒉᒹᓊᓜᓜᓠᓘᓛᓍ"), AchieveApplication.DetailSyncEnabled().ProductTitle);
+		this.Text = string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒹᓊᓜᓜᓠᓘᓛᓍ"), AchieveApplication.DetailSyncEnabled().ProductTitle);
 	}
 
 	public void SetFileMessage(string filename) {
 		// Only the file name is shown in the message, never the directory part of the path.
-		string displayName = messageTemplate.Replace(StringDecoder.Lookup("ᓈᓈᒯᒲᒵᒮᒷᒪᒶᒮᓈᓈ"), System.IO.Path.GetFileName(filename));
+		string displayName = messageTemplate.Replace(StringDecoder.Decode("ᓈᓈᒯᒲᒵᒮᒷᒪᒶᒮᓈᓈ"), System.IO.Path.GetFileName(filename));
 		messageLabel.Text = displayName;	
 	}
 
@@ -91,37 +91,37 @@ public class PasswordPromptForm : Form {
 		this.messageLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 		this.messageLabel.Location = new System.Drawing.Point(8, 8);
-		this.messageLabel.Name = StringDecoder.Lookup("ᓖᒹᓊᓜᓜᓠᓘᓛᓍᒵᓊᓋᓎᓕ");
+		this.messageLabel.Name = StringDecoder.Decode("ᓖᒹᓊᓜᓜᓠᓘᓛᓍᒵᓊᓋᓎᓕ");
 		this.messageLabel.Size = new System.Drawing.Size(328, 40);
 		this.messageLabel.TabIndex = 0;
-		this.messageLabel.Text = StringDecoder.Lookup("ᒮᓗᓝᓎᓛᒉᓙᓊᓜᓜᓠᓘᓛᓍᒉᓝᓘᒉᓘᓙᓎᓗᒉᓏᓒᓕᓎᒉᓈᓈᒯᒲᒵᒮᒷᒪᒶᒮᓈᓈ");
+		this.messageLabel.Text = StringDecoder.Decode("ᒮᓗᓝᓎᓛᒉᓙᓊᓜᓜᓠᓘᓛᓍᒉᓝᓘᒉᓘᓙᓎᓗᒉᓏᓒᓕᓎᒉᓈᓈᒯᒲᒵᒮᒷᒪᒶᒮᓈᓈ");
 		this.passwordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 		this.passwordTextBox.Location = new System.Drawing.Point(8, 48);
-		this.passwordTextBox.Name = StringDecoder.Lookup("ᓖᒹᓊᓜᓜᓠᓘᓛᓍᒮᓍᓒᓝᓘᓛ");
+		this.passwordTextBox.Name = StringDecoder.Decode("ᓖᒹᓊᓜᓜᓠᓘᓛᓍᒮᓍᓒᓝᓘᓛ");
 		this.passwordTextBox.PasswordChar = '*';
 		this.passwordTextBox.Size = new System.Drawing.Size(328, 20);
 		this.passwordTextBox.TabIndex = 1;
 		this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 		this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.okButton.Location = new System.Drawing.Point(184, 80);
-		this.okButton.Name = StringDecoder.Lookup("ᓖᒸᒴᒫᓞᓝᓝᓘᓗ");
+		this.okButton.Name = StringDecoder.Decode("ᓖᒸᒴᒫᓞᓝᓝᓘᓗ");
 		this.okButton.Size = new System.Drawing.Size(64, 23);
 		this.okButton.TabIndex = 3;
-		this.okButton.Text = StringDecoder.Lookup("ᒸᒴ");
+		this.okButton.Text = StringDecoder.Decode("ᒸᒴ");
 		this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 		this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		this.cancelButton.Location = new System.Drawing.Point(256, 80);
-		this.cancelButton.Name = StringDecoder.Lookup("ᓖᒬᓊᓗᓌᓎᓕᒫᓞᓝᓝᓘᓗ");
+		this.cancelButton.Name = StringDecoder.Decode("ᓖᒬᓊᓗᓌᓎᓕᒫᓞᓝᓝᓘᓗ");
 		this.cancelButton.Size = new System.Drawing.Size(75, 23);
 		this.cancelButton.TabIndex = 4;
-		this.cancelButton.Text = StringDecoder.Lookup("ᒬᓊᓗᓌᓎᓕ");
+		this.cancelButton.Text = StringDecoder.Decode("ᒬᓊᓗᓌᓎᓕ");
 		this.helpButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 		this.helpButton.Location = new System.Drawing.Point(8, 80);
-		this.helpButton.Name = StringDecoder.Lookup("ᓖᒻᓎᓖᓒᓗᓍᓎᓛᒫᓞᓝᓝᓘᓗ");
+		this.helpButton.Name = StringDecoder.Decode("ᓖᒻᓎᓖᓒᓗᓍᓎᓛᒫᓞᓝᓝᓘᓗ");
 		this.helpButton.Size = new System.Drawing.Size(75, 23);
 		this.helpButton.TabIndex = 2;
-		this.helpButton.Text = StringDecoder.Lookup("ᒏᒻᓎᓖᓒᓗᓍᓎᓛᒗᒗᒗ");
+		this.helpButton.Text = StringDecoder.Decode("ᒏᒻᓎᓖᓒᓗᓍᓎᓛᒗᒗᒗ");
 		this.helpButton.Click += new System.EventHandler(this.OnHelpButtonClick);
 		this.AcceptButton = this.okButton;
 		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
@@ -133,12 +133,12 @@ public class PasswordPromptForm : Form {
 		this.Controls.Add(this.passwordTextBox);
 		this.Controls.Add(this.messageLabel);
 		this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-		this.Icon = (System.Drawing.Icon)resources.GetObject(StringDecoder.Lookup("ᒍᓝᓑᓒᓜᒗᒲᓌᓘᓗ"));
+		this.Icon = (System.Drawing.Icon)resources.GetObject(StringDecoder.Decode("ᒍᓝᓑᓒᓜᒗᒲᓌᓘᓗ"));
 		this.MaximizeBox = false;
 		this.MinimizeBox = false;
-		this.Name = StringDecoder.Lookup("ᒰᓎᓝᒹᓊᓜᓜᓠᓘᓛᓍᒭᓒᓊᓕᓘᓐ");
+		this.Name = StringDecoder.Decode("ᒰᓎᓝᒹᓊᓜᓜᓠᓘᓛᓍᒭᓒᓊᓕᓘᓐ");
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-		this.Text = StringDecoder.Lookup("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓊᓜᓜᓠᓘᓛᓍ");
+		this.Text = StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓊᓜᓜᓠᓘᓛᓍ");
 		this.ResumeLayout(false);
 		this.PerformLayout();
 
@@ -147,6 +147,6 @@ public class PasswordPromptForm : Form {
 	#endregion
 
 	private void OnHelpButtonClick(object sender, EventArgs e) {
-		DialogHelper.ShowHelp(helpTopic, StringDecoder.Lookup("ᒹᓊᓜᓜᓠᓘᓛᓍᒉᒻᓎᓖᓒᓗᓍᓎᓛ"));
+		DialogHelper.ShowHelp(helpTopic, StringDecoder.Decode("ᒹᓊᓜᓜᓠᓘᓛᓍᒉᒻᓎᓖᓒᓗᓍᓎᓛ"));
 	}
 }

@@ -255,6 +255,12 @@ public partial class PasswordPromptForm2 : System.Windows.Forms.Form
 
 	}
 
+	private void okButton_Click(object sender, EventArgs e)
+	{
+		// OK keeps the passwords without sending; Accepted stays as it is.
+		DialogResult = System.Windows.Forms.DialogResult.OK;
+	}
+
 	private void sendButton_Click(object sender, EventArgs e)
 	{
 		// Accepted is set before DialogResult, because setting DialogResult closes a modal dialog

@@ -30,7 +30,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 	/// Required designer variable.
 	/// </summary>
 	private System.ComponentModel.Container components = null;
-	private ResourceFilteredView springer;
+	private Dalriza.Common.Layout.Springer springer;
 	private DocumentModel mDocument;
 	private ProjectDataSet mDataSet;
 
@@ -41,9 +41,9 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// Required for Windows Form Designer support
 		//
 		InitializeComponent();
-		springer = new ResourceFilteredView(components);
-		springer.Organization = SpringerOrientation.Horizontal;
-		springer.ApplyLayout(panel1);
+		springer = new Dalriza.Common.Layout.Springer(components);
+		springer.Orientation = SpringerOrientation.Horizontal;
+		springer.ContainerControl = panel1;
 		springer.AddControl(panel2, 3);
 		springer.AddControl(panel3, 4);
 

@@ -5,6 +5,6 @@ public class PriorityWishList : WishesPage
 {
   protected override MotivationRecordSource WishCollection
   {
-    get { return DetailSyncEnabled().DontWantAndDontHaveFilter(); }
+    get { return DetailSyncEnabled.DontWantAndDontHaveFilter; }
   }
 }

@@ -6,7 +6,7 @@ using Infragistics.Win.FormattedLinkLabel;
 /// <summary>
 /// Dialog that lets the user choose how to proceed.
 /// </summary>
-public partial class ProfileSelectionDialog : ProjectDetailForm3 {
+public partial class ProfileSelectionDialog : Form {
     #region INITIALIZATION
     /// <summary>
     /// Basic constructor.
@@ -20,7 +20,7 @@ public partial class ProfileSelectionDialog : ProjectDetailForm3 {
     /// Shows the link label that matches the given mode.
     /// </summary>
     /// <param name="on"></param>
-    public override void DetailSyncEnabled(bool on) {
+    public virtual void DetailSyncEnabled(bool on) {
         // Exactly one of the three link labels is visible after this call; colorMoneyCalcLabel is
         // hidden in both modes.
         if (on) {
@@ -39,15 +39,15 @@ public partial class ProfileSelectionDialog : ProjectDetailForm3 {
     #endregion INITIALIZATION
 
     #region PROPERTIES
-    public override string Key {
+    public virtual string Key {
         get { return this.newTTypeValue; }
     }
 
-    public override string Label {
+    public virtual string Label {
         get { return this.createObject; }
     }
 
-    public override string Description {
+    public virtual string Description {
         get { return this.pgValue; }
     }
     #endregion PROPERTIES

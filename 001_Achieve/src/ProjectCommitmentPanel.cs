@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
+public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRouter
 {
 	private Label headerLabel;
 
@@ -64,9 +64,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     private static readonly AttributeCommandRouter commandRoutes;
 
     private static readonly Guid controlGuid;
-    public override bool RouteCommand(ProjectContact2 command, CommandHandleCode code, object parameter)
+    public override bool RouteCommand(CommandInfo command, CommandHandleCode code, object parameter)
     {
-        bool handled = commandRoutes.a(this, command, code, parameter);
+        bool handled = commandRoutes.Handle(this, command, code, parameter);
         if (!handled)
         {
             handled = base.RouteCommand(command, code, parameter);
@@ -78,7 +78,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     {
         // When no next item exists, navigation falls back to the first unscheduled commitment. It
         // returns false only if that also fails.
-        ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+        ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
         if (this.CanMoveToNextItem)
         {
             navigator.MoveNext(false);
@@ -95,7 +95,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
 
     public override bool PreviousItem()
     {
-        ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+        ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
         if (this.CanMoveToPreviousItem)
         {
             navigator.MovePrevious();
@@ -118,7 +118,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     protected override void LoadData(bool reload)
     {
         base.LoadData(reload);
-        WeekPlannerForm planner = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled();
+        WeekPlannerForm planner = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled;
         // The models and chart are created once, on the first load. Later loads only refresh the
         // chart data.
         if (this.appointmentModel == null)
@@ -159,19 +159,19 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
                 tool.SharedProps.Visible = true;
             }
         }
-        this.timeChartComboBox.SelectMatchingItem(((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetSelectedObject(), 0);
+        this.timeChartComboBox.SelectMatchingItem(((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetSelectedObject(), 0);
         // The commitment set is rebuilt on first entry, or whenever it has no current item.
         // needsInitialization stays set until a current commitment exists, so an empty set is
         // retried on the next entry.
-        if (this.needsInitialization || ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet().GetCurrent() == null)
+        if (this.needsInitialization || ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet().GetCurrent() == null)
         {
-            ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet().Initialize();
+            ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet().Initialize();
             // The timer gives focus to the drop controller once, on its first tick, after entry
             // has finished.
             this.focusTimer.Start();
-            ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet().MoveToFirstUnscheduled();
+            ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet().MoveToFirstUnscheduled();
             this.SelectedProjectCommitmentChanged();
-            if (((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet().GetCurrent() != null)
+            if (((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet().GetCurrent() != null)
             {
                 this.needsInitialization = false;
             }
@@ -219,7 +219,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     /// </summary>
     protected virtual void SelectedProjectCommitmentChanged()
     {
-        ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+        ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
         // The current entry is read before Initialize is called on the navigator, so the selection
         // survives that call.
         ProjectScheduleEntry entry = navigator.GetCurrent();
@@ -295,7 +295,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
                 this.EnterDropMode(null);
                 return;
             }
-            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
             if (!navigator.MoveNext(true))
             {
                 navigator.MoveToFirstUnscheduled();
@@ -361,9 +361,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
             {
                 this.components.Dispose();
             }
-            if (((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled() != null && ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet() != null)
+            if (((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled != null && ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet() != null)
             {
-                ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet().RemoveChangedHandler(new EventHandler(this.OnCommitmentSetChanged));
+                ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet().RemoveChangedHandler(new EventHandler(this.OnCommitmentSetChanged));
             }
             if (this.appointmentList != null)
             {
@@ -391,7 +391,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     {
         get
         {
-            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
             return navigator != null && navigator.HasNext();
         }
     }
@@ -400,7 +400,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     {
         get
         {
-            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
             return navigator.HasPrevious();
         }
     }
@@ -655,7 +655,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
             return;
         }
         this.TimeChart2.SetActiveTimeChart(this.timeChartComboBox.f());
-        ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().SetSelectedObject(this.timeChartComboBox.f());
+        ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.SetSelectedObject(this.timeChartComboBox.f());
         this.DropModeController.a(true);
     }
 
@@ -697,7 +697,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, WishGridPage
     {
         if (this.Focused)
         {
-            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled().GetCommitmentSet();
+            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
             if (navigator.GetCurrent() == null)
             {
                 navigator.MoveToFirstUnscheduled();

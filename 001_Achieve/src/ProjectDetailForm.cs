@@ -6,21 +6,21 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 	private System.Windows.Forms.Panel visionPanel;
 	private Infragistics.Win.Misc.UltraButton reportButton;
 	private Infragistics.Win.Misc.UltraButton openButton;
-	private DocumentToolbarForm idealVisionEditor;
+	private MultilineTextEditor idealVisionEditor;
 	private System.Windows.Forms.Label idealVisionLabel;
 	private System.Windows.Forms.Panel kindPanel;
-	private DocumentToolbarForm kindOfPersonEditor;
+	private MultilineTextEditor kindOfPersonEditor;
 	private System.Windows.Forms.Label kindOfPersonLabel;
 	private System.Windows.Forms.Panel changesPanel;
-	private DocumentToolbarForm changesRequiredEditor;
+	private MultilineTextEditor changesRequiredEditor;
 	private System.Windows.Forms.Label changesRequiredLabel;
 	private System.ComponentModel.Container components = null;
-	private ResourceFilteredView springLayout;
+	private Dalriza.Common.Layout.Springer springLayout;
 	public ProjectDetailForm() {
 		this.InitializeComponent();
-		this.springLayout = new ResourceFilteredView(this.components);
-		this.springLayout.a(Dalriza.Common.Layout.SpringerOrientation.Vertical);
-		this.springLayout.a(this);
+		this.springLayout = new Dalriza.Common.Layout.Springer(this.components);
+		this.springLayout.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
+		this.springLayout.ContainerControl = this;
 		// All three panels get weight 1, so the vertical spring layout splits the extra height
 		// evenly between them.
 		this.springLayout.AddControl(this.visionPanel, 1);
@@ -41,7 +41,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)this.CurrentDocument().a()).a().a(), criteria);
 			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
 		}
-		ProjectRecord3 project = this.TypedInformationForm();
+		ProjectRecord3 project = this.TypedInformationForm;
 		// The goal record is fetched with create enabled, so the two goal fields can be read and
 		// written even on a project that has none yet.
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
@@ -55,7 +55,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 	/// </summary>
 	protected override void SaveData() {
 		base.SaveData();
-		ProjectRecord3 project = this.TypedInformationForm();
+		ProjectRecord3 project = this.TypedInformationForm;
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
 		project.IdealVision = this.idealVisionEditor.Text;
 		goal.KindOfPerson = this.kindOfPersonEditor.Text;
@@ -77,13 +77,13 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		this.visionPanel = new System.Windows.Forms.Panel();
 		this.reportButton = new Infragistics.Win.Misc.UltraButton();
 		this.openButton = new Infragistics.Win.Misc.UltraButton();
-		this.idealVisionEditor = new DocumentToolbarForm();
+		this.idealVisionEditor = new MultilineTextEditor();
 		this.idealVisionLabel = new System.Windows.Forms.Label();
 		this.kindPanel = new System.Windows.Forms.Panel();
-		this.kindOfPersonEditor = new DocumentToolbarForm();
+		this.kindOfPersonEditor = new MultilineTextEditor();
 		this.kindOfPersonLabel = new System.Windows.Forms.Label();
 		this.changesPanel = new System.Windows.Forms.Panel();
-		this.changesRequiredEditor = new DocumentToolbarForm();
+		this.changesRequiredEditor = new MultilineTextEditor();
 		this.changesRequiredLabel = new System.Windows.Forms.Label();
 		this.visionPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.idealVisionEditor)).BeginInit();
@@ -196,11 +196,11 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 	}
 	private void openButton_Click(object sender, System.EventArgs e) {
 		// The dialog works on a cloned connection, and the using block disposes it once it closes.
-		using (DetailForm form = new DetailForm(this.ClonedDatabaseConnection(), this.TypedInformationForm().ProjectId)) {
+		using (DetailForm form = new DetailForm(this.ClonedDatabaseConnection(), this.TypedInformationForm.ProjectId)) {
 			AppInfo.ShowDialog(form, null);
 		}
 	}
 	private void reportButton_Click(object sender, System.EventArgs e) {
-		ImportHelpers.a(((DatabaseContext)this.ClonedDatabaseConnection()).a().a(), this.TypedInformationForm().ProjectId);
+		ImportHelpers.a(((DatabaseContext)this.ClonedDatabaseConnection()).a().a(), this.TypedInformationForm.ProjectId);
 	}
 }

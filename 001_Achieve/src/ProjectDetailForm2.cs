@@ -16,9 +16,9 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 	public ProjectDetailForm2()
 	{
 		InitializeComponent();
-		layoutManager = new ResourceFilteredView( layoutHost );
-		layoutManager.SetControl( this );
-		layoutManager.SetOrientation( SpringerOrientation.Vertical );
+		layoutManager = new Dalriza.Common.Layout.Springer( layoutHost );
+		layoutManager.ContainerControl = this;
+		layoutManager.Orientation = SpringerOrientation.Vertical;
 		layoutManager.AddControl( topPanel, 1d );
 		layoutManager.AddControl( gridPanel, 2d );
 	}
@@ -34,10 +34,10 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 	{
 		base.LoadData( inLoadPrimaryDataOnly );
 
-		TypedInformationForm();
+		TypedInformationForm;
 
 		// The purpose text is reloaded on every load, not only the primary one.
-		purposeText.Text = TypedInformationForm().Purpose;
+		purposeText.Text = TypedInformationForm.Purpose;
 
 		// Only the primary load rebuilds the cloned table and the objectives list filtered on this
 		// project.
@@ -65,7 +65,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 
 		// we need to copy the data we want saved OFF the form and INTO the store
 
-		ProjectRecord3 project = TypedInformationForm();
+		ProjectRecord3 project = TypedInformationForm;
 
 		// The purpose is copied back after the base save, then pending grid edits are committed.
 		project.Purpose = purposeText.Text;
@@ -81,7 +81,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 		return true;
 	}
 
-	protected override void OnGridRowOpen( ResultAreaRecordCollection sender, Infragistics.Win.UltraWinGrid.UltraGridRow gridRow )
+	protected override void OnGridRowOpen( RecordGrid sender, Infragistics.Win.UltraWinGrid.UltraGridRow gridRow )
 	{
 		if ( sender == itemGrid )
 		{
@@ -118,10 +118,10 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 	private void InitializeComponent()
 	{
 		this.purposeLabel = new System.Windows.Forms.Label();
-		this.purposeText = new DocumentToolbarForm();
+		this.purposeText = new MultilineTextEditor();
 		this.topPanel = new System.Windows.Forms.Panel();
 		this.gridPanel = new System.Windows.Forms.Panel();
-		this.itemGrid = new ResultAreaRecordCollection();
+		this.itemGrid = new RecordGrid();
 
 		((System.ComponentModel.ISupportInitialize)(this.purposeText)).BeginInit();
 		this.topPanel.SuspendLayout();
@@ -150,7 +150,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 		this.purposeText.Multiline = true;
 		this.purposeText.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");
 		this.purposeText.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.purposeText.SetScrollBars( System.Windows.Forms.ScrollBars.Vertical );
+		this.purposeText.ScrollBarVisibility =  System.Windows.Forms.ScrollBars.Vertical ;
 		this.purposeText.Size = new System.Drawing.Size(440, 80);
 		StatusBarHelper.SetStatusBarText(this.purposeText, StringDecoder.Decode("ᒹᓞᓛᓙᓘᓜᓎᒉᓜᓝᓊᓝᓎᓖᓎᓗᓝᒉᓏᓘᓛᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝᒉᒑᓠᓑᓢᒉᓒᓝᒐᓜᒉᓋᓎᓒᓗᓐᒉᓍᓘᓗᓎᒒ"));
 		this.purposeText.TabIndex = 1;
@@ -206,13 +206,13 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 	}
 
 	private System.Windows.Forms.Label purposeLabel;
-	private DocumentToolbarForm purposeText;
+	private MultilineTextEditor purposeText;
 	private System.Windows.Forms.Panel topPanel;
 	private System.Windows.Forms.Panel gridPanel;
-	private ResultAreaRecordCollection itemGrid;
+	private RecordGrid itemGrid;
 
 	private System.ComponentModel.IContainer layoutHost;
-	private ResourceFilteredView layoutManager;
+	private Dalriza.Common.Layout.Springer layoutManager;
 
 	private ProjectRecordList2 itemList;
 }

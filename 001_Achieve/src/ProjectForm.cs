@@ -9,7 +9,7 @@ public partial class ProjectForm : WizardForm {
     /// The static command host gets first refusal. The base form sees the command only if the host
     /// did not handle it.
     /// </summary>
-    protected override bool RouteFormCommand(ProjectContact2 subordinate, CommandHandleCode code, Object data) {
+    protected override bool RouteFormCommand(CommandInfo subordinate, CommandHandleCode code, Object data) {
         bool handled = hdn.a(this, subordinate, code, data);
         if (handled == false) {
             handled = base.RouteFormCommand(subordinate, code, data);

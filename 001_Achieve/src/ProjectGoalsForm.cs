@@ -5,20 +5,20 @@
 public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	private System.Windows.Forms.Panel gridPanel;
 	private System.Windows.Forms.Panel outcomeGridPanel;
-	private ResultAreaRecordCollection outcomeGrid;
+	private RecordGrid outcomeGrid;
 	private System.Windows.Forms.Panel benefitGridPanel;
-	private ResultAreaRecordCollection benefitGrid;
+	private RecordGrid benefitGrid;
 	private System.ComponentModel.Container components = null;
-	private ResourceFilteredView springLayout;
+	private Dalriza.Common.Layout.Springer springLayout;
 	private GoalCollection2 benefitRecordList;
 	private OutcomeRecordList outcomeRecordList;
 	public ProjectGoalsForm() {
 		this.InitializeComponent();
-		this.springLayout = new ResourceFilteredView(this.components);
-		this.springLayout.a(Dalriza.Common.Layout.SpringerOrientation.Vertical);
+		this.springLayout = new Dalriza.Common.Layout.Springer(this.components);
+		this.springLayout.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		// Unlike the detail form, this layout is rooted at gridPanel rather than the form itself.
 		// The two grid panels share its height equally.
-		this.springLayout.a(this.gridPanel);
+		this.springLayout.ContainerControl = this.gridPanel;
 		this.springLayout.AddControl(this.benefitGridPanel, 1);
 		this.springLayout.AddControl(this.outcomeGridPanel, 1);
 	}
@@ -70,7 +70,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	/// The grid argument decides which row type and edit dialog apply. A row with no record behind
 	/// it opens nothing.
 	/// </summary>
-	protected override void OnGridRowOpen(ResultAreaRecordCollection grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
+	protected override void OnGridRowOpen(RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
 		if (grid == this.outcomeGrid) {
 			StrategyRecord k = (StrategyRecord)this.outcomeGrid.a(row);
 			if (k != null) {
@@ -107,9 +107,9 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	private void InitializeComponent() {
 		this.gridPanel = new System.Windows.Forms.Panel();
 		this.outcomeGridPanel = new System.Windows.Forms.Panel();
-		this.outcomeGrid = new ResultAreaRecordCollection();
+		this.outcomeGrid = new RecordGrid();
 		this.benefitGridPanel = new System.Windows.Forms.Panel();
-		this.benefitGrid = new ResultAreaRecordCollection();
+		this.benefitGrid = new RecordGrid();
 		this.gridPanel.SuspendLayout();
 		this.outcomeGridPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.outcomeGrid)).BeginInit();

@@ -58,7 +58,7 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 	{
 		base.LoadData(bInitial);
 		// Calls the base class member, not this class's filter method of the same name.
-		base.DetailSyncEnabled();
+		base.DetailSyncEnabled;
 
 		// Table registration, data source and item type are set up once; later loads reuse
 		// m_projectItems.

@@ -32,7 +32,7 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 		{
 			// As on the schedule page, the project's issues are copied into the cloned connection
 			// only on the first load, and the grid edits them there.
-			ClonedDatabaseConnection().ProjectData().Issues().CopyRecords(CurrentDocument().Database().ProjectData().Issues(), DetailRecordSelectCriteria());
+			ClonedDatabaseConnection().ProjectData().Issues().CopyRecords(CurrentDocument().Database.ProjectData().Issues(), DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().ProjectData().Issues());
 			projectItemSource = new IssueCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			projectItemSource.FilterOnProjectId (CurrentRecordId());
@@ -53,7 +53,7 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 		return base.ValidateData ();
 	}
 
-	protected override void OnGridRowOpen(ResultAreaRecordCollection grid, UltraGridRow row)
+	protected override void OnGridRowOpen(RecordGrid grid, UltraGridRow row)
 	{
 		if (grid == projectItemsGrid)
 		{
@@ -95,7 +95,7 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 
 	private void InitializeComponent()
 	{
-		this.projectItemsGrid = new ResultAreaRecordCollection();
+		this.projectItemsGrid = new RecordGrid();
 		((System.ComponentModel.ISupportInitialize)(this.projectItemsGrid)).BeginInit();
 		this.SuspendLayout();
 		// 

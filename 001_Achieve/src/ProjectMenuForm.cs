@@ -15,7 +15,7 @@ using ActiproSoftware.UIStudio.TabStrip;
 /// <summary>
 /// Hosts the child view together with its menu.
 /// </summary>
-public class ProjectMenuForm : ColumnAttribute {
+public class ProjectMenuForm : ViewContainerForm {
     /// <summary>
     /// Default public constructor
     /// </summary>

@@ -11,7 +11,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
         base.InitializeControls();
 
         RegisterRecordGrid(this.gridRecords);
-        this.gridRecords.AddRecordActivated(new ResultAreaRecordCollection.RecordActivatedHandler(this.gridRecords_RecordActivated));
+        this.gridRecords.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(this.gridRecords_RecordActivated));
     }
 
     protected override void LoadData(bool newControl)
@@ -19,12 +19,12 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
         base.LoadData(newControl);
         // Data sources are built only on first load, so reloading does not rebuild the grid.
         if (newControl) {
-            ProjectRecord3 editedComponent = this.TypedInformationForm();
+            ProjectRecord3 editedComponent = this.TypedInformationForm;
             RecordSelectCriteria criteria1 = new RecordSelectCriteria(true);
             // Copies the matching projects from the current document's database into the cloned
             // connection, so grid edits go to the clone.
             criteria1.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.EqualTo, editedComponent.ProjectId);
-            ((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects().Fill(((DatabaseContext)this.CurrentDocument().Database()).Tables().Projects(), criteria1);
+            ((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects().Fill(((DatabaseContext)this.CurrentDocument().Database).Tables().Projects(), criteria1);
             RegisterRecordTable(((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects());
             RegisterDetailRecordType(12, ((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects());
             this.m_projectRecords = new ProjectRecordCollection2(this.ClonedDatabaseConnection(), criteria1);
@@ -61,7 +61,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
     #region Initialization
     private void InitializeComponent()
     {
-        this.gridRecords = new ResultAreaRecordCollection();
+        this.gridRecords = new RecordGrid();
         ((System.ComponentModel.ISupportInitialize)(this.gridRecords)).BeginInit();
         this.SuspendLayout();
         // 
@@ -93,14 +93,14 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
     /// <summary>
     /// Opens an information form only for TeamRoleRecord rows; other rows do nothing on activation.
     /// </summary>
-    private void gridRecords_RecordActivated(object sender, ResultAreaRecordCollection.RecordActivatedEventArgs record)
+    private void gridRecords_RecordActivated(object sender, RecordGrid.RowOpenEventArgs record)
     {
-        ResultAreaRecordCollection grid1 = (ResultAreaRecordCollection)sender;
-        Record2 currentRecord = grid1.GetRecord(record.ActivatedRow());
+        RecordGrid grid1 = (RecordGrid)sender;
+        Record2 currentRecord = grid1.GetRecord(record.Row);
 
         if ((currentRecord != null) && (currentRecord is TeamRoleRecord))
         {
-            OpenInformationForm(160, currentRecord.RecordId, base.DetailSyncEnabled(), this.CurrentDocument(), this.ClonedDatabaseConnection(),
+            OpenInformationForm(160, currentRecord.RecordId, base.DetailSyncEnabled, this.CurrentDocument(), this.ClonedDatabaseConnection(),
                 typeof(RecordMainForm), false);
         }
     }

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Dalriza.Common.Layout;
-using Dalriza.Common.ValidationRules;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
@@ -12,15 +11,15 @@ public class ReasonEditForm : DialogFormBase {
     private Label _lbl01;
     private Panel _pnlMain;
     private Label _lbl02;
-    private DocumentToolbarForm _txtDescription;
+    private MultilineTextEditor _txtDescription;
     private Panel _pnlUCenter;
     private Label _lbl05;
     private UltraButton _btnOK;
     private UltraButton _btnCancel;
     private TextBox _txtTitle;
     private Panel _pnlLCenter;
-    private DocumentToolbarForm _txtReason;
-    private ResourceFilteredView _layout;
+    private MultilineTextEditor _txtReason;
+    private Dalriza.Common.Layout.Springer _layout;
 
     #region " Windows Form Designer generated code "
 
@@ -31,11 +30,11 @@ public class ReasonEditForm : DialogFormBase {
         this.InitializeComponent();
 
         //Add any initialization after the InitializeComponent() call
-        _layout = new ResourceFilteredView(components);
+        _layout = new Dalriza.Common.Layout.Springer(components);
         // Created after InitializeComponent, once the panels exist, and owned by components so it
         // is disposed with the form.
-        _layout.SetDockingMode(SpringerOrientation.Horizontal);
-        _layout.AddControl(_pnlMain);
+        _layout.Orientation = SpringerOrientation.Horizontal;
+        _layout.ContainerControl = _pnlMain;
         // Equal weights of 1.0 split any extra height evenly between the description and reason
         // panels.
         _layout.AddControl(_pnlUCenter, 1.0f);
@@ -86,10 +85,10 @@ public class ReasonEditForm : DialogFormBase {
         this._txtTitle = new System.Windows.Forms.TextBox();
         this._pnlMain = new System.Windows.Forms.Panel();
         this._pnlLCenter = new System.Windows.Forms.Panel();
-        this._txtReason = new DocumentToolbarForm();
+        this._txtReason = new MultilineTextEditor();
         this._lbl05 = new System.Windows.Forms.Label();
         this._pnlUCenter = new System.Windows.Forms.Panel();
-        this._txtDescription = new DocumentToolbarForm();
+        this._txtDescription = new MultilineTextEditor();
         this._lbl02 = new System.Windows.Forms.Label();
         this._btnOK = new UltraButton();
         this._btnCancel = new UltraButton();
@@ -151,7 +150,7 @@ public class ReasonEditForm : DialogFormBase {
         this._txtReason.Multiline = true;
         this._txtReason.Name = StringDecoder.Decode("ᓖᒻᓎᓊᓜᓘᓗᒮᓍᓒᓝᓘᓛ");
         this._txtReason.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this._txtReason.SetOleDragDrop(System.Windows.Forms.ScrollBars.Vertical);
+        this._txtReason.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this._txtReason.Size = new System.Drawing.Size(488, 32);
         this._txtReason.TabIndex = 1;
         // 
@@ -183,7 +182,7 @@ public class ReasonEditForm : DialogFormBase {
         this._txtDescription.Multiline = true;
         this._txtDescription.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
         this._txtDescription.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this._txtDescription.SetOleDragDrop(System.Windows.Forms.ScrollBars.Vertical);
+        this._txtDescription.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this._txtDescription.Size = new System.Drawing.Size(488, 48);
         this._txtDescription.TabIndex = 1;
         // 

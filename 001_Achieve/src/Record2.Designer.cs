@@ -5,11 +5,11 @@ partial class Record2
     private Infragistics.Win.Misc.UltraButton clearButton;
     private Infragistics.Win.Misc.UltraButton filterButton;
     private System.Windows.Forms.Label secondLabel;
-    private GoalFilteredPrincipleList fieldCombo;
+    private Infragistics.Win.UltraWinEditors.UltraComboEditor fieldCombo;
     private System.Windows.Forms.Label firstLabel;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor groupByCheck;
     private System.Windows.Forms.Label thirdLabel;
-    private GoalFilteredPrincipleList operatorCombo;
+    private Infragistics.Win.UltraWinEditors.UltraComboEditor operatorCombo;
     private Infragistics.Win.Misc.UltraButton applyButton;
     private RecordGrid grid;
 
@@ -29,11 +29,11 @@ partial class Record2
         this.clearButton = new Infragistics.Win.Misc.UltraButton();
         this.filterButton = new Infragistics.Win.Misc.UltraButton();
         this.secondLabel = new System.Windows.Forms.Label();
-        this.fieldCombo = new GoalFilteredPrincipleList();
+        this.fieldCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
         this.firstLabel = new System.Windows.Forms.Label();
         this.groupByCheck = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
         this.thirdLabel = new System.Windows.Forms.Label();
-        this.operatorCombo = new GoalFilteredPrincipleList();
+        this.operatorCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
         this.applyButton = new Infragistics.Win.Misc.UltraButton();
         this.grid = new RecordGrid();
         this.headerPanel.SuspendLayout();

@@ -99,7 +99,7 @@ public partial class Record2 : ChildViewBase
         return new InformationForm(this.n(), item, createNew);
     }
 
-    protected override void LoadLayoutData(Preferences windowLayout)
+    protected override void LoadLayoutData(Dalriza.Model.Preferences windowLayout)
     {
         base.LoadLayoutData(windowLayout);
 

@@ -20,10 +20,10 @@ public partial class RecordDetailForm : DocumentInformationForm
     #endregion Constructors (etc.)
 
 
-    public override bool RouteCommand(ProjectContact2 command, CommandHandleCode commandHandleCode, Object commandResult)
+    public override bool RouteCommand(CommandInfo command, CommandHandleCode commandHandleCode, Object commandResult)
     {
 		// Commands handled by this form's host stop here; the rest fall through to the base form.
-		if (commandHost.RouteCommand(this,command,commandHandleCode,commandResult))
+		if (commandHost.Handle(this,command,commandHandleCode,commandResult))
 			return true;
         return base.RouteCommand(command, commandHandleCode, commandResult);
     }

@@ -165,11 +165,11 @@ public partial class RecordDetailForm : DocumentInformationForm
     private UltraToolbarsDockArea bottomDockArea;
     private Infragistics.Win.UltraWinStatusBar.UltraStatusBar ultraStatusBar1;
     private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStripRightDetails;
-    private SwotForm informationTabPage;
-    private SwotForm missionStatementTabPage;
-    private SwotForm experienceTabPage;
-    private SwotForm motivationTabPage;
-    private SwotForm swotTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage informationTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage missionStatementTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage experienceTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage motivationTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage swotTabPage;
     private TabStripPage notesTabPage;
     private NotesForm pageNotes;
 
@@ -219,11 +219,11 @@ public partial class RecordDetailForm : DocumentInformationForm
 		this.bottomDockArea = new UltraToolbarsDockArea();
 		this.ultraStatusBar1 = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
 		this.tabStripRightDetails = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-		this.informationTabPage = new SwotForm();
-		this.missionStatementTabPage = new SwotForm();
-		this.experienceTabPage = new SwotForm();
-		this.motivationTabPage = new SwotForm();
-		this.swotTabPage = new SwotForm();
+		this.informationTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+		this.missionStatementTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+		this.experienceTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+		this.motivationTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+		this.swotTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this.notesTabPage = new TabStripPage();
 		this.pageNotes = new NotesForm();
 		((System.ComponentModel.ISupportInitialize)(this.ultraToolbarsManager)).BeginInit();

@@ -17,11 +17,11 @@ using ActiproSoftware.UIStudio.TabStrip;
 /// </summary>
 public class RecordDetailForm2 : DocumentInformationForm
 {
-	protected override bool RouteFormCommand( ProjectContact2 aTargetForm, CommandHandleCode aCommandHandleCode, object aTarget )
+	protected override bool RouteFormCommand( CommandInfo aTargetForm, CommandHandleCode aCommandHandleCode, object aTarget )
 	{
 		// The shared router gets first chance at the command; the base class only sees commands it
 		// leaves unhandled.
-		bool result = CommandRouter2.HandleFormCommand( this, aTargetForm, aCommandHandleCode, aTarget );
+		bool result = CommandRouter2.Handle( this, aTargetForm, aCommandHandleCode, aTarget );
 
 		if ( !result ) result = base.RouteFormCommand ( aTargetForm, aCommandHandleCode, aTarget );
 
@@ -182,7 +182,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	/// The editor sits inside the single tab page, which is itself the only page in the tab strip.
 	/// </summary>
 	private ResourceEditForm recordForm;
-	private SwotForm tabPageCtl;
+	private ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPageCtl;
 
 	private void InitializeComponent()
 	{
@@ -199,7 +199,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 		this.topDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.tabStripCtl = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-		this.tabPageCtl = new SwotForm();
+		this.tabPageCtl = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		((System.ComponentModel.ISupportInitialize)(this.toolbarsMgr)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.tabStripCtl)).BeginInit();
 		this.tabStripCtl.SuspendLayout();

@@ -32,10 +32,10 @@ public class RecordDetailForm3 : DocumentInformationForm
     private UltraToolbarsDockArea m_dockArea_Bottom;
     private UltraStatusBar m_statusBar;
     private TabStrip tabStrip;
-    private SwotForm generalTabPage;
-    private SwotForm scheduleTabPage;
-    private SwotForm contactsTabPage;
-    private SwotForm expenseTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage generalTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage scheduleTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage contactsTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage expenseTabPage;
     private TabStripPage tabStripPage1;
     private AttachmentsView taskAttachmentsUserControl1;
     
@@ -73,12 +73,12 @@ public class RecordDetailForm3 : DocumentInformationForm
         this.m_dockArea_Bottom = new UltraToolbarsDockArea();
         this.m_statusBar = new UltraStatusBar();
         this.tabStrip = new TabStrip();
-        this.generalTabPage = new SwotForm();
-        this.scheduleTabPage = new SwotForm();
-        this.contactsTabPage = new SwotForm();
+        this.generalTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.scheduleTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.contactsTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         this.tabStripPage1 = new TabStripPage();
         this.taskAttachmentsUserControl1 = new AttachmentsView();
-        this.expenseTabPage = new SwotForm();
+        this.expenseTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         ((System.ComponentModel.ISupportInitialize)(this.m_appToolbarManager)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
         this.tabStrip.SuspendLayout();
@@ -169,7 +169,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         // 
         // taskBasicsTemplate
         //
-        this.taskBasicsTemplate.DetailSyncEnabled(true);
+        this.taskBasicsTemplate.DetailSyncEnabled = true;
         this.taskBasicsTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
         this.taskBasicsTemplate.InformationForm = null;
         this.taskBasicsTemplate.Location = new System.Drawing.Point(0, 0);
@@ -180,7 +180,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         // 
         // contactsTemplate
         // 
-        this.contactsTemplate.DetailSyncEnabled(true);
+        this.contactsTemplate.DetailSyncEnabled = true;
         this.contactsTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
         this.contactsTemplate.InformationForm = null;
         this.contactsTemplate.Location = new System.Drawing.Point(0, 0);
@@ -191,7 +191,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         // 
         // scheduleTemplate
         // 
-        this.scheduleTemplate.DetailSyncEnabled(true);
+        this.scheduleTemplate.DetailSyncEnabled = true;
         this.scheduleTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
         this.scheduleTemplate.InformationForm = null;
         this.scheduleTemplate.Location = new System.Drawing.Point(0, 0);
@@ -202,7 +202,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         // 
         // expenseTemplate
         // 
-        this.expenseTemplate.DetailSyncEnabled(true);
+        this.expenseTemplate.DetailSyncEnabled = true;
         this.expenseTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
         this.expenseTemplate.InformationForm = null;
         this.expenseTemplate.Location = new System.Drawing.Point(0, 0);
@@ -322,7 +322,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         // 
         // taskAttachmentsUserControl1
         // 
-        this.taskAttachmentsUserControl1.DetailSyncEnabled(true);
+        this.taskAttachmentsUserControl1.DetailSyncEnabled = true;
         this.taskAttachmentsUserControl1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.taskAttachmentsUserControl1.InformationForm = null;
         this.taskAttachmentsUserControl1.Location = new System.Drawing.Point(0, 0);
@@ -404,11 +404,11 @@ public class RecordDetailForm3 : DocumentInformationForm
         m_currentStatus = TypedInformationForm().a();
     }
     
-    protected override bool RouteFormCommand(ProjectContact2 command, CommandHandleCode handleCode, object parameter)
+    protected override bool RouteFormCommand(CommandInfo command, CommandHandleCode handleCode, object parameter)
     {
         // Routes declared for this class are tried first; the base routing runs only when none of
         // them handled the command.
-        bool handled = ms_inheritedFormCommandRoutes.a(this, command, handleCode, parameter);
+        bool handled = ms_inheritedFormCommandRoutes.Handle(this, command, handleCode, parameter);
         if (!handled)
         {
             handled = base.RouteFormCommand(command, handleCode, parameter);

@@ -61,10 +61,10 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 		commandHandler = new AttributeCommandRouter(typeof(RecordDetailForm4), null, null);
 	}
 
-	protected override bool RouteFormCommand(ProjectContact2 source, CommandHandleCode command, object p) {
+	protected override bool RouteFormCommand(CommandInfo source, CommandHandleCode command, object p) {
 		// The form's own handler gets first refusal; the base route only sees commands it leaves
 		// unhandled.
-		bool __handled = commandHandler.Dispatch(this, source, command, p);
+		bool __handled = commandHandler.Handle(this, source, command, p);
 		if (! __handled) {
 			__handled = base.RouteFormCommand(source, command, p);
 		}

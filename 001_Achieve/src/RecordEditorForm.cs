@@ -6,7 +6,7 @@ using Infragistics.Win.UltraWinToolbars;
 using ActiproSoftware.UIStudio.TabStrip;
 
 
-public class RecordEditorForm : DocumentInformationForm, AssociationRecord
+public class RecordEditorForm : DocumentInformationForm, ICommandContext
 {
 	private static AttributeCommandRouter commandRouter;
 
@@ -21,8 +21,8 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea topDock;
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDock;
 	private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
-	private SwotForm overviewTab;
-	private SwotForm detailTab;
+	private ActiproSoftware.UIStudio.TabStrip.TabStripPage overviewTab;
+	private ActiproSoftware.UIStudio.TabStrip.TabStripPage detailTab;
 
 	static RecordEditorForm()
 	{
@@ -30,9 +30,9 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 		commandRouter = new AttributeCommandRouter(typeof(RecordEditorForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
 	}
 
-	protected override bool RouteFormCommand(ProjectContact2 fromForm,Dalriza.Command.CommandHandleCode fromHandler,Object fromParameter)
+	protected override bool RouteFormCommand(CommandInfo fromForm,Dalriza.Command.CommandHandleCode fromHandler,Object fromParameter)
 	{
-	    bool result = commandRouter.a(this, fromForm, fromHandler, fromParameter);
+	    bool result = commandRouter.Handle(this, fromForm, fromHandler, fromParameter);
 	    // The base routing runs only when the shared router reports the command as unhandled, so
 	    // the router takes precedence.
 	    if (!result) result = base.RouteFormCommand(fromForm, fromHandler, fromParameter);
@@ -89,7 +89,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 	protected override void UpdateCaption() 
 	{
 		string currentCaption = CurrentCaption;
-		string formCaption = string.Concat(overviewForm.DetailSyncEnabled(), StringDecoder.Decode("ᒉᒖᒉᒽᓒᓖᓎᒬᓑᓊᓛᓝᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ"));
+		string formCaption = string.Concat(overviewForm.DetailSyncEnabled, StringDecoder.Decode("ᒉᒖᒉᒽᓒᓖᓎᒬᓑᓊᓛᓝᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ"));
 		// Text is assigned only when it changes, sparing a caption repaint on every refresh.
 		if (currentCaption != formCaption)
 			Text     = formCaption;
@@ -132,7 +132,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 
 	public string CurrentRecordId
 	{
-		get { return overviewForm.DetailSyncEnabled(); }
+		get { return overviewForm.DetailSyncEnabled; }
 	}
 	
 
@@ -224,8 +224,8 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 		this.topDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.bottomDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-		this.overviewTab = new SwotForm();
-		this.detailTab = new SwotForm();
+		this.overviewTab = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+		this.detailTab = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		((System.ComponentModel.ISupportInitialize)(this.toolbarsManager)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
 		this.tabStrip.SuspendLayout();
@@ -423,7 +423,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 		// 
 		// overviewForm
 		// 
-		this.overviewForm.a(true);
+		this.overviewForm.DetailSyncEnabled = true;
 		this.overviewForm.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.overviewForm.InformationForm = null;
 		this.overviewForm.Location = new System.Drawing.Point(0, 0);
@@ -433,7 +433,7 @@ public class RecordEditorForm : DocumentInformationForm, AssociationRecord
 		// 
 		// detailForm
 		// 
-		this.detailForm.a(true);
+		this.detailForm.DetailSyncEnabled = true;
 		this.detailForm.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.detailForm.InformationForm = null;
 		this.detailForm.Location = new System.Drawing.Point(0, 0);

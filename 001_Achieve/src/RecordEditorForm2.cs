@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Dalriza.Library;
 using System.ComponentModel;
 
 /// <summary>

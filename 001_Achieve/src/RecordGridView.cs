@@ -27,12 +27,15 @@ public partial class RecordGridView : ChildViewBase
 
 	static RecordGridView()
 	{
-		commandHost = new AttributeCommandRouter(typeof(RecordGridView), (CommandBinding) null, ChildViewBase.DefaultRoute);
+		commandHost = new AttributeCommandRouter(typeof(RecordGridView), (MethodInvokeHandler) null, ChildViewBase.DefaultRoute);
 	}
+
+	private OutlineView outlineView;
 
 	public RecordGridView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+		outlineView = new OutlineView();
 	}
 
 	#region Overridable methods for ZoomGridViewContainer
@@ -133,7 +136,7 @@ public partial class RecordGridView : ChildViewBase
 		// Each filter setter below only marks updateFilter when the view's state actually changes,
 		// so ApplyFilters runs at most once, at the end.
 		bool updateFilter = false;
-		PropertyBag viewProps = GetFilterState();
+		Dalriza.Model.Preferences viewProps = GetFilterState();
 
 		#region Update filter UI State
 
@@ -144,7 +147,7 @@ public partial class RecordGridView : ChildViewBase
 		{
 			if (viewProps.HasProperty("hideCompletedState"))
 			{
-				bool checkHideCompleted = viewProps.GetBoolean("hideCompletedState");
+				bool checkHideCompleted = viewProps.Boolean("hideCompletedState");
 				if (checkHideCompleted != gcCompletedCheckBox.Checked)
 				{
 					gcCompletedCheckBox.Checked = checkHideCompleted;
@@ -155,7 +158,7 @@ public partial class RecordGridView : ChildViewBase
 			// all" wording of the default comments does not match that.
 			if (viewProps.HasProperty("showCanceledState"))
 			{
-				bool checkShowCanceled = viewProps.GetBoolean("showCanceledState");
+				bool checkShowCanceled = viewProps.Boolean("showCanceledState");
 				if (checkShowCanceled != !gcCanceledCheckBox.Checked)
 				{
 					gcCanceledCheckBox.Checked = !checkShowCanceled;
@@ -177,7 +180,7 @@ public partial class RecordGridView : ChildViewBase
 
 			if (viewProps.HasProperty("showInactiveState"))
 			{
-				bool checkShowInactive = viewProps.GetBoolean("showInactiveState");
+				bool checkShowInactive = viewProps.Boolean("showInactiveState");
 				if (checkShowInactive != !gcInactiveCheckBox.Checked)
 				{
 					gcInactiveCheckBox.Checked = !checkShowInactive;
@@ -191,7 +194,7 @@ public partial class RecordGridView : ChildViewBase
 
 			if (viewProps.HasProperty(StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ")))
 			{
-				bool checkShowRecovery = viewProps.GetBoolean(StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ"));
+				bool checkShowRecovery = viewProps.Boolean(StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ"));
 				if (checkShowRecovery != !gcRecoveryCheckBox.Checked)
 				{
 					gcRecoveryCheckBox.Checked = !checkShowRecovery;
@@ -207,7 +210,7 @@ public partial class RecordGridView : ChildViewBase
 			// are. A true value forces a refilter even if the view already had it set.
 			if (viewProps.HasProperty("filterCurrentState"))
 			{
-				bool checkCurrent = viewProps.GetBoolean("filterCurrentState");
+				bool checkCurrent = viewProps.Boolean("filterCurrentState");
 				outlineView.SetFilterCurrent(checkCurrent);
 				if (checkCurrent != gcActiveCheckBox.Checked)
 				{
@@ -234,7 +237,7 @@ public partial class RecordGridView : ChildViewBase
 
 			if (viewProps.HasProperty("showNotActiveState"))
 			{
-				bool checkShowNotActive = viewProps.GetBoolean("showNotActiveState");
+				bool checkShowNotActive = viewProps.Boolean("showNotActiveState");
 				if (checkShowNotActive != !gcNotActiveCheckBox.Checked)
 				{
 					gcNotActiveCheckBox.Checked = !checkShowNotActive;
@@ -592,7 +595,7 @@ public partial class RecordGridView : ChildViewBase
 	{
 		// The completed switch is saved before the layout checks, so it persists even when no grid
 		// layout exists yet.
-		PropertyBag viewProps = GetFilterState();
+		Dalriza.Model.Preferences viewProps = GetFilterState();
 		if (viewProps != null)
 		{
 			viewProps.SetProperty( "hideCompletedState", gcCompletedCheckBox.Checked, true );
@@ -705,7 +708,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetHideCanceled( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetFilterState();
+			Dalriza.Model.Preferences viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "showCanceledState", bShow, true);
@@ -720,7 +723,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetHideInactive( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetFilterState();
+			Dalriza.Model.Preferences viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "showInactiveState", bShow, true);
@@ -735,7 +738,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.AutoRefresh( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetFilterState();
+			Dalriza.Model.Preferences viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( StringDecoder.Decode("ᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒘᒱᓒᓍᓎᒭᓎᓏᓎᓛᓛᓎᓍ"), bShow, true);
@@ -750,7 +753,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetHideNotActive( ! bShow );
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetFilterState();
+			Dalriza.Model.Preferences viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "showNotActiveState", bShow, true);
@@ -767,7 +770,7 @@ public partial class RecordGridView : ChildViewBase
 			outlineView.SetFilterCurrent(bShow);
 			outlineView.ApplyFilters();
 
-			PropertyBag viewProps = GetFilterState();
+			Dalriza.Model.Preferences viewProps = GetFilterState();
 			if (viewProps != null)
 			{
 				viewProps.SetProperty( "filterCurrentState", bShow, true);

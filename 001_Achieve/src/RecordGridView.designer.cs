@@ -12,7 +12,7 @@ partial class RecordGridView
 	private System.Windows.Forms.Panel pnFilterControls;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcCanceledCheckBox;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcCompletedCheckBox;
-	private GoalFilteredPrincipleList gcCurrentCheckBox;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor gcCurrentCheckBox;
 	private System.Windows.Forms.Label gcLabelNowShowing;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcInactiveCheckBox;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor gcNotActiveCheckBox;
@@ -45,7 +45,7 @@ partial class RecordGridView
 		this.pnFilterControls = new System.Windows.Forms.Panel();
 		this.gcCanceledCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.gcCompletedCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
-		this.gcCurrentCheckBox = new GoalFilteredPrincipleList();
+		this.gcCurrentCheckBox = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		this.gcLabelNowShowing = new System.Windows.Forms.Label();
 		this.gcInactiveCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.gcNotActiveCheckBox = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();

@@ -20,15 +20,11 @@ using Infragistics.Win;
 
 using ActiproSoftware.UIStudio.TabStrip;
 
-using Dalriza.Data;
 using Dalriza.Record;
 using Dalriza.Command;
-using Dalriza.Extensions;
 using Dalriza;
 
 using Dalriza.Achieve.Model;
-using Dalriza.Achieve.UITier.Report;
-using Dalriza.Achieve.UITier.Form;
 using Dalriza.Achieve.DGP;
 
 	public class ReportForm : TimeChartArea

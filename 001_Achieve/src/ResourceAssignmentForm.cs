@@ -34,7 +34,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 
 	private System.Windows.Forms.Label purposeLabel;
 
-	private DocumentToolbarForm purposeEditor;
+	private MultilineTextEditor purposeEditor;
 
 	private System.Windows.Forms.Panel detailsPanel;
 
@@ -64,7 +64,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		else if (resultArea != null)
 		{
 			resultAreaId = resultArea.ResultAreaId;
-			parentTextBox.Text = resultArea.DetailSyncEnabled();
+			parentTextBox.Text = resultArea.DetailSyncEnabled;
 		}
 		else
 		{
@@ -125,7 +125,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		parentButton = new Infragistics.Win.Misc.UltraButton();
 		parentTextBox = new System.Windows.Forms.TextBox();
 		purposeLabel = new System.Windows.Forms.Label();
-		purposeEditor = new DocumentToolbarForm();
+		purposeEditor = new MultilineTextEditor();
 		detailsPanel = new System.Windows.Forms.Panel();
 		((System.ComponentModel.ISupportInitialize)deadlinePicker).BeginInit();
 		((System.ComponentModel.ISupportInitialize)purposeEditor).BeginInit();

@@ -28,7 +28,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 	private System.Windows.Forms.Label DurationSevenLabel;
 	private System.Windows.Forms.TextBox DurationSevenBox;
 	private System.Windows.Forms.Label DescriptionLabel;
-	private DocumentToolbarForm DescriptionBox;
+	private MultilineTextEditor DescriptionBox;
 	private Infragistics.Win.Misc.UltraButton ActionButton;
 	private System.ComponentModel.IContainer components = null;
 
@@ -49,7 +49,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
             base.SaveData();
             // Works on the same Resource that base.TypedInformationForm() returns, after
             // base.SaveData() has already run for this save.
-            Resource resource = base.TypedInformationForm();
+            Resource resource = base.TypedInformationForm;
             resource.ResourceName = ResourceNameBox.Text;
             // ContactId is set only when the picker has a selection; with none, the resource keeps
             // whatever contact it already had.
@@ -88,7 +88,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
             try
             {
 					// Resource name must be unique
-					base.TypedInformationForm().CheckUniqueResourceName(ResourceNameBox.Text);
+					base.TypedInformationForm.CheckUniqueResourceName(ResourceNameBox.Text);
 			}
 			catch (RecordCollection7 uEx)
 			{
@@ -180,7 +180,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			this.DurationSevenLabel = new System.Windows.Forms.Label();
 			this.DurationSevenBox = new System.Windows.Forms.TextBox();
 			this.DescriptionLabel = new System.Windows.Forms.Label();
-			this.DescriptionBox = new DocumentToolbarForm();
+			this.DescriptionBox = new MultilineTextEditor();
 			this.ActionButton = new Infragistics.Win.Misc.UltraButton();
 			((System.ComponentModel.ISupportInitialize)(this.ContactPicker)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.DescriptionBox)).BeginInit();
@@ -416,7 +416,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			this.DescriptionBox.Multiline = true;
 			this.DescriptionBox.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 			this.DescriptionBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-			this.DescriptionBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+			this.DescriptionBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 			this.DescriptionBox.Size = new System.Drawing.Size(424, 128);
 			StatusBarHelper.SetStatusBarText(this.DescriptionBox, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒉᓘᓏᒉᓛᓎᓜᓘᓞᓛᓌᓎ"));
 			this.DescriptionBox.TabIndex = 24;
@@ -474,7 +474,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
         /// </summary>
         private void btnGeneralGetDefaults_Click(object sender, System.EventArgs e)
         {
-            Resource resource = base.TypedInformationForm();
+            Resource resource = base.TypedInformationForm;
             using(SpecialDatesForm dlg = new SpecialDatesForm(this.CurrentDocument()))
             {
                 // EnsureCalendar runs before the dialog opens, so the calendar can be created even

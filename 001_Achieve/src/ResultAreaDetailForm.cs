@@ -147,7 +147,7 @@ public partial class ResultAreaDetailForm : ResultAreaForm.ResultAreaPage
     /// </summary>
     private void comboResultArea_ValueChanged(object sender, EventArgs e)
     {
-        if (base.DetailSyncEnabled() || base.IsUpdatingData() || m_ignoreComboChangedEvent)
+        if (base.DetailSyncEnabled || base.IsUpdatingData() || m_ignoreComboChangedEvent)
         {
             return;
         }

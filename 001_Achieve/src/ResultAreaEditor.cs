@@ -44,7 +44,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	protected override void LoadData(bool isFirstLoad)
 	{
 		base.LoadData(isFirstLoad);
-		base.DetailSyncEnabled();
+		base.DetailSyncEnabled;
 		if (isFirstLoad)
 		{
 			// Table registration, filters and grid widths are set up only on first load; later
@@ -131,7 +131,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 
 	#region Event Handlers
 
-	protected override void UpdateRowCellAppearance(ResultAreaRecordCollection gridBase, ResultAreaRecordCollection.CellAppearanceArgs row)
+	protected override void UpdateRowCellAppearance(RecordGrid gridBase, RecordGrid.RecordInsertEventArgs row)
 	{
 		base.UpdateRowCellAppearance(gridBase, row);
 		// Only the sub-links grid colours its schedule status cell; other grids keep the base

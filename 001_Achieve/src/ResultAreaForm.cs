@@ -1,7 +1,6 @@
 using System;
 using Dalriza;
 using System.Windows.Forms;
-using Dalriza.Extensions;
 
 using Dalriza.Achieve.Model;
 using Infragistics.Win.UltraWinGrid;

@@ -6,13 +6,9 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Dalriza.Achieve;
 using Dalriza.Achieve.Outline;
-using Dalriza.Checking;
 using Dalriza.Record;
-using Dalriza.Windows.Forms;
-using Dalriza.Log;
 using Infragistics.Win.Misc;
 using System.Text;
-using Dalriza.Utility;
 
 
 public class ReviewForm : System.Windows.Forms.Form

@@ -18,7 +18,7 @@ public class RewardListForm : Form
 	private System.Windows.Forms.Label detailsLabel;
 	private Label titleLabel;
 	private TextBox titleTextBox;
-	private DocumentToolbarForm definitionEditor;
+	private MultilineTextEditor definitionEditor;
 	private Infragistics.Win.UltraWinListView.UltraListView rewardListView;
 	private UltraButton awardButton;
 	private UltraButton previousButton;
@@ -124,7 +124,7 @@ public class RewardListForm : Form
 		detailsLabel = new System.Windows.Forms.Label();
 		titleLabel = new Label();
 		titleTextBox = new TextBox();
-		definitionEditor = new DocumentToolbarForm();
+		definitionEditor = new MultilineTextEditor();
 		rewardListView = new UltraListView();
 		awardButton = new UltraButton();
 		previousButton = new UltraButton();
@@ -171,7 +171,7 @@ public class RewardListForm : Form
 		this.definitionEditor.Name = "xTextContent";
 		this.definitionEditor.ReadOnly = true;
 		this.definitionEditor.Scrollbars = ScrollBars.Vertical;
-		this.definitionEditor.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.definitionEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.definitionEditor.Size = new Size(686, 48);
 		this.definitionEditor.TabIndex = 3;
 		// 

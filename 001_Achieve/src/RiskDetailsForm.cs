@@ -31,7 +31,7 @@ public partial class RiskDetailsForm : DialogFormBase
 
 	private System.ComponentModel.Container components = null;
 
-	private ResourceFilteredView spring;
+	private Dalriza.Common.Layout.Springer spring;
 
 	#endregion
 
@@ -47,11 +47,11 @@ public partial class RiskDetailsForm : DialogFormBase
 
 		// The spring is created with the designer's components container, so Dispose releases it
 		// along with the other designer components.
-		spring = new ResourceFilteredView( components );
+		spring = new Dalriza.Common.Layout.Springer( components );
 		spring.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		// panel1 sets the top margin. The four detail panels below it get equal weight 1, so extra
 		// dialog height is shared evenly among them.
-		spring.TopMargin( panel1 );
+		spring.AddFixedControl( panel1 );
 		spring.AddControl( panel2, 1 );
 		spring.AddControl( panel3, 1 );
 		spring.AddControl( panel4, 1 );

@@ -84,7 +84,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 		{
 			// Only the first load copies this task's resource rows into the cloned connection;
 			// repeating the copy on a reload would duplicate them.
-			ClonedDatabaseConnection().ProjectData().TaskResources().CopyRecords(CurrentDocument().Database().ProjectData().TaskResources(), DetailRecordSelectCriteria());
+			ClonedDatabaseConnection().ProjectData().TaskResources().CopyRecords(CurrentDocument().Database.ProjectData().TaskResources(), DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().ProjectData().TaskResources());
 			// The grid edits rows in the cloned connection, not in the open document, so an
 			// assignment made here only reaches the document through the page's save.
@@ -149,9 +149,9 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 
 	#region Resource Delegates
 
-	private void OnResourceGridSelected(object sender, ResultAreaRecordCollection.RecordActivatedEventArgs e)
+	private void OnResourceGridSelected(object sender, RecordGrid.RowOpenEventArgs e)
 	{
-		TaskResource t = assignmentGrid.GetRecord (e.Row()) as TaskResource;
+		TaskResource t = assignmentGrid.GetRecord (e.Row) as TaskResource;
 		if (t != null)
 		{
 			// The pool id stays null when the task has no project; it is handed to the dialog as
@@ -309,7 +309,7 @@ public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
 
 	private void InitializeComponent()
 	{
-		this.contactsGrid = new ResultAreaRecordCollection();
+		this.contactsGrid = new RecordGrid();
 		((System.ComponentModel.ISupportInitialize)(this.contactsGrid)).BeginInit();
 		this.SuspendLayout();
 		// 

@@ -7,14 +7,14 @@ using Dalriza.Command;
 using Dalriza.Achieve.Resources;
 using Dalriza.Model.Persistence;
 
-public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGridPage, AssociationRecord, IFindObjectDisplay
+public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICommandContext, IFindObjectDisplay
 {
 	public virtual bool RouteCommand( CommandInfo sender, Dalriza.Command.CommandHandleCode flags, object parameter )
 	{
-		return Router.RouteCommand( this, sender, flags, parameter );
+		return Router.Handle( this, sender, flags, parameter );
 	}
 
-	long AssociationRecord.GetCommandContextId()
+	long ICommandContext.GetCommandContextId()
 	{
 		return 0x04L;
 	}
@@ -65,7 +65,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 			isActivating	= true;
 			try
 			{
-				OnViewActivated( new RiskRecord( this ) );
+				OnViewActivated( new ItemEventArgs( this ) );
 			}
 			finally
 			{
@@ -74,17 +74,21 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 		}
 	}
 
-	protected override void OnViewActivated(RiskRecord e)
+	protected override void OnViewActivated(ItemEventArgs e)
 	{
 		base.OnViewActivated(e);
 		
 		if ( calendar != null )
-			( ( CalendarSource )calendar ).ActiveTimeChartChangedHandler( e.DetailSyncEnabled() );
+			( ( CalendarSource )calendar ).ActiveTimeChartChangedHandler( e.Value );
 	}
 	//
 	// Model
 	//
-	public AppointmentPanel Model
+	IModel IView.Model
+	{
+		get { return Model; }
+	}
+	public DocumentModel Model
 	{
 		get { return base.GetModel(); }
 	}
@@ -100,7 +104,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 		isDeactivating	= true;
 		try
 		{
-			OnViewDeactivated( new RiskRecord( this ) );
+			OnViewDeactivated( new ItemEventArgs( this ) );
 		}
 		finally
 		{
@@ -108,19 +112,19 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 		}
 	}
 
-	protected override void OnViewDeactivated(RiskRecord e)
+	protected override void OnViewDeactivated(ItemEventArgs e)
 	{
 		base.OnViewDeactivated(e);
 		
 		// The calendar's active time chart is cleared only if this view is the one it currently
 		// tracks. Otherwise deactivating a background view would reset another view's state.
-		if ( calendar != null && ( ( CalendarSource )calendar ).ActiveView == e.DetailSyncEnabled() )
+		if ( calendar != null && ( ( CalendarSource )calendar ).ActiveView == e.Value )
 			( ( CalendarSource )calendar ).ActiveTimeChartChangedHandler( null );
 	}
 	//
 	// ParentView
 	//
-	public TaskSchedulePage ParentView
+	public IView ParentView
 	{
 		get
 		{
@@ -134,7 +138,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	//
 	// ViewContainer
 	//
-	public ResourceCategoryRecord ViewContainer
+	public IViewContainer ViewContainer
 	{
 		get
 		{
@@ -341,7 +345,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	protected System.Drawing.Printing.PageSettings GetPageSettings()
 	{
 		System.Drawing.Printing.PageSettings	settingsPage	= null;
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null && colData.HasProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓊᓐᓎᒼᓎᓝᓝᓒᓗᓐᓜ") ) )
 		{
@@ -359,7 +363,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 
 	protected void SetPageSettings( System.Drawing.Printing.PageSettings pageSettings )
 	{
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null )
 			colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓊᓐᓎᒼᓎᓝᓝᓒᓗᓐᓜ"), new StorablePageSettings( pageSettings ) );
@@ -369,10 +373,10 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	{
 		// The default start is 08:00 when nothing is stored for this view.
 		System.DateTime dtStartTime	= new System.DateTime( 2006, 1, 1, 8, 0, 0 );
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null && colData.HasProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒼᓝᓊᓛᓝᒽᓒᓖᓎ") ) )
-			dtStartTime	= colData.GetDateTime( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒼᓝᓊᓛᓝᒽᓒᓖᓎ"), null );
+			dtStartTime	= colData.DateTime( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒼᓝᓊᓛᓝᒽᓒᓖᓎ") );
 		// Only the time of day is kept. The date is pinned to a fixed day so stored values compare
 		// by time alone. Example: a stored 14:30:00 on any date comes back as 14:30:00 on the
 		// fixed day.
@@ -381,7 +385,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 
 	protected void SetStartTime( System.DateTime dtTime )
 	{
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null )
 			colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒼᓝᓊᓛᓝᒽᓒᓖᓎ"), dtTime );
@@ -391,10 +395,10 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	{
 		// The default end is 18:00 when nothing is stored.
 		System.DateTime dtStartTime	= new System.DateTime( 2006, 1, 1, 18, 0, 0 );
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null && colData.HasProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒮᓗᓍᒽᓒᓖᓎ") ) )
-			dtStartTime	= colData.GetDateTime( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒮᓗᓍᒽᓒᓖᓎ"), null );
+			dtStartTime	= colData.DateTime( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒮᓗᓍᒽᓒᓖᓎ") );
 		// The same normalisation as GetStartTime, so start and end always share one date and
 		// compare by clock time only.
 		return new System.DateTime( 2006, 1, 1, dtStartTime.Hour, dtStartTime.Minute, dtStartTime.Second );
@@ -402,7 +406,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 
 	protected void SetEndTime( System.DateTime dtTime )
 	{
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null )
 			colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒮᓗᓍᒽᓒᓖᓎ"), dtTime );
@@ -410,17 +414,17 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 
 	protected int GetViewHours()
 	{
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null && colData.HasProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒭᓊᓢᒼᓙᓊᓗ") ) )
-			return colData.GetInt( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒭᓊᓢᒼᓙᓊᓗ") );
+			return colData.Int( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒭᓊᓢᒼᓙᓊᓗ") );
 		// Five is returned when no value has been stored for this view.
 		return 5;
 	}
 
 	protected void SetViewHours( int iDayCount )
 	{
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		if ( colData != null )
 			colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓛᓒᓗᓝᒘᒭᓊᓢᒼᓙᓊᓗ"), iDayCount );
@@ -567,7 +571,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 		headerPanel = new System.Windows.Forms.Panel();
 		todayButton = new Infragistics.Win.Misc.UltraButton();
 		openButton = new Infragistics.Win.Misc.UltraButton();
-		timeChartCombo = new GoalFilteredPrincipleList();
+		timeChartCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		timeChartLabel = new System.Windows.Forms.Label();
 		newTimeChartButton = new Infragistics.Win.Misc.UltraButton();
 		dockManager = new Infragistics.Win.UltraWinDock.UltraDockManager(components);
@@ -1288,7 +1292,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 		{
 			calendar.SetActiveTimeChart( timeChartCombo.GetSelectedId() );
 
-			PropertyBag	colData	= ViewContainerData;
+			Dalriza.Model.Preferences	colData	= ViewContainerData;
 			
 			if ( colData != null )
 				colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ"), timeChartCombo.GetSelectedId(), true );
@@ -1377,7 +1381,7 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	}
 	private void OnDockLayoutChanged( object sender, System.EventArgs e )
 	{
-		PropertyBag	colData	= ViewContainerData;
+		Dalriza.Model.Preferences	colData	= ViewContainerData;
 		
 		// The dock layout is saved every time it changes, so each view restores its own
 		// arrangement.
@@ -1390,6 +1394,6 @@ public partial class ScheduleView : DocumentFormBase, TaskSchedulePage, WishGrid
 	{
 		// The router is static and shared by every ScheduleView instance. RouteCommand relies on
 		// it being set before any command arrives.
-		Router	= new AttributeCommandRouter( typeof( ScheduleView ), ( CommandBinding )null, ( AttributeCommandRouter )null );
+		Router	= new AttributeCommandRouter( typeof( ScheduleView ), ( MethodInvokeHandler )null, ( AttributeCommandRouter )null );
 	}
 }

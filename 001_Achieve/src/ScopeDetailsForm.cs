@@ -12,22 +12,22 @@ public class ScopeDetailsForm : DialogFormBase
 
 	private System.Windows.Forms.Label label3;
 	private System.Windows.Forms.Panel panel2;
-	private DocumentToolbarForm detectDescTextBox;
+	private MultilineTextEditor detectDescTextBox;
 	private UltraButton okButton;
 	private UltraButton cancelButton;
 	private System.Windows.Forms.Panel panelMitigation;
 	private System.Windows.Forms.Panel panelTitle;
 	private System.Windows.Forms.Label label1;
-	private DocumentToolbarForm descTextBox;
+	private MultilineTextEditor descTextBox;
 	private System.Windows.Forms.Label label2;
 	private System.Windows.Forms.Panel panel3;
-	private DocumentToolbarForm mitigationDescTextBox;
+	private MultilineTextEditor mitigationDescTextBox;
 	private System.Windows.Forms.TextBox _priorityTextBox;
 	private System.Windows.Forms.Label _priorityLabel;
 
 	private System.ComponentModel.Container components = null;
 
-	private ResourceFilteredView spring;
+	private Dalriza.Common.Layout.Springer spring;
 
 	#endregion
 
@@ -43,9 +43,9 @@ public class ScopeDetailsForm : DialogFormBase
 
 		// Only the three inner panels are weighted, equally at 1. panelMitigation is just the top
 		// margin and stretches through its own anchors.
-		spring = new ResourceFilteredView( components );
+		spring = new Dalriza.Common.Layout.Springer( components );
 		spring.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
-		spring.TopMargin( panelMitigation );
+		spring.AddFixedControl( panelMitigation );
 		spring.AddControl( panelTitle, 1 );
 		spring.AddControl( panel3, 1 );
 		spring.AddControl( panel2, 1 );
@@ -111,13 +111,13 @@ public class ScopeDetailsForm : DialogFormBase
 		this._priorityTextBox = new System.Windows.Forms.TextBox();
 		this.panelMitigation = new System.Windows.Forms.Panel();
 		this.panel2 = new System.Windows.Forms.Panel();
-		this.detectDescTextBox = new DocumentToolbarForm();
+		this.detectDescTextBox = new MultilineTextEditor();
 		this.label3 = new System.Windows.Forms.Label();
 		this.panel3 = new System.Windows.Forms.Panel();
-		this.mitigationDescTextBox = new DocumentToolbarForm();
+		this.mitigationDescTextBox = new MultilineTextEditor();
 		this.label1 = new System.Windows.Forms.Label();
 		this.panelTitle = new System.Windows.Forms.Panel();
-		this.descTextBox = new DocumentToolbarForm();
+		this.descTextBox = new MultilineTextEditor();
 		this.label2 = new System.Windows.Forms.Label();
 		this.okButton = new UltraButton();
 		this.cancelButton = new UltraButton();
@@ -201,7 +201,7 @@ public class ScopeDetailsForm : DialogFormBase
 		this.detectDescTextBox.Multiline = true;
 		this.detectDescTextBox.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜᒮᓍᓒᓝᓘᓛ");
 		this.detectDescTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.detectDescTextBox.SetScrollbars(System.Windows.Forms.ScrollBars.Vertical);
+		this.detectDescTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.detectDescTextBox.Size = new System.Drawing.Size(416, 56);
 		this.detectDescTextBox.TabIndex = 1;
 		// 
@@ -232,7 +232,7 @@ public class ScopeDetailsForm : DialogFormBase
 		this.mitigationDescTextBox.Multiline = true;
 		this.mitigationDescTextBox.Name = StringDecoder.Decode("ᓖᒬᓛᓒᓝᓎᓛᓒᓊᒮᓍᓒᓝᓘᓛ");
 		this.mitigationDescTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.mitigationDescTextBox.SetScrollbars(System.Windows.Forms.ScrollBars.Vertical);
+		this.mitigationDescTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.mitigationDescTextBox.Size = new System.Drawing.Size(416, 32);
 		this.mitigationDescTextBox.TabIndex = 1;
 		// 
@@ -264,7 +264,7 @@ public class ScopeDetailsForm : DialogFormBase
 		this.descTextBox.Multiline = true;
 		this.descTextBox.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.descTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.descTextBox.SetScrollbars(System.Windows.Forms.ScrollBars.Vertical);
+		this.descTextBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.descTextBox.Size = new System.Drawing.Size(416, 48);
 		this.descTextBox.TabIndex = 1;
 		// 

@@ -61,7 +61,7 @@ public partial class SettingsForm : System.Windows.Forms.Form
 	{
 		// LoadSettings and SaveSettings call different accessor names for the same control, so a
 		// change to one side must be matched on the other to keep the round trip intact.
-		searchForTextBox.Text = settings.SearchFor();
+		searchForTextBox.Text = settings.SearchFor;
 		// Each all-words and any-word pair is set from one value, so exactly one of the two is
 		// checked.
 		searchForAllWordsRadioButton.Checked = settings.f();

@@ -9,9 +9,9 @@ public class SettingsForm2 : System.Windows.Forms.Form {
 	private System.Windows.Forms.Label nameLabel;
 	private System.Windows.Forms.TextBox nameTextBox;
 	private System.Windows.Forms.Label notesLabel;
-	private DocumentToolbarForm notesEditor;
+	private MultilineTextEditor notesEditor;
 	private System.Windows.Forms.Label extraLabel;
-	private DocumentToolbarForm extraEditor;
+	private MultilineTextEditor extraEditor;
 	private UltraButton okButton;
 	private UltraButton cancelButton;
 	private System.ComponentModel.Container components;
@@ -64,9 +64,9 @@ public class SettingsForm2 : System.Windows.Forms.Form {
 		this.nameLabel = new System.Windows.Forms.Label();
 		this.nameTextBox = new System.Windows.Forms.TextBox();
 		this.notesLabel = new System.Windows.Forms.Label();
-		this.notesEditor = new DocumentToolbarForm();
+		this.notesEditor = new MultilineTextEditor();
 		this.extraLabel = new System.Windows.Forms.Label();
-		this.extraEditor = new DocumentToolbarForm();
+		this.extraEditor = new MultilineTextEditor();
 		this.okButton = new UltraButton();
 		this.cancelButton = new UltraButton();
 		((System.ComponentModel.ISupportInitialize)(this.notesEditor)).BeginInit();
@@ -115,7 +115,7 @@ public class SettingsForm2 : System.Windows.Forms.Form {
 		this.notesEditor.Multiline = true;
 		this.notesEditor.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.notesEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.notesEditor.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.notesEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.notesEditor.Size = new System.Drawing.Size(440, 88);
 		this.notesEditor.TabIndex = 4;
 		// 
@@ -135,7 +135,7 @@ public class SettingsForm2 : System.Windows.Forms.Form {
 		this.extraEditor.Multiline = true;
 		this.extraEditor.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");
 		this.extraEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.extraEditor.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.extraEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.extraEditor.Size = new System.Drawing.Size(440, 88);
 		this.extraEditor.TabIndex = 6;
 		// 

@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// </summary>
 public class StakeholderGridForm : RecordDetailForm4.FormAccessor
 {
-    private ResultAreaRecordCollection childStakeholdersGrid;
+    private RecordGrid childStakeholdersGrid;
     private System.ComponentModel.IContainer components = null;
     private ProjectStakeholders projectStakeholders;
 
@@ -78,7 +78,7 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
     /// </summary>
     /// <param name="grid">The grid.</param>
     /// <param name="row">The row.</param>
-    protected override void OnGridRowOpen(ResultAreaRecordCollection grid, Infragistics.Win.UltraWinGrid.UltraGridRow row)
+    protected override void OnGridRowOpen(RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row)
     {
         // Edits the row's stakeholder in a dialog and writes the changes back only when the user
         // confirms with OK, then refreshes the grid to show them.
@@ -122,7 +122,7 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
 
     private void InitializeComponent()
     {
-        this.childStakeholdersGrid = new ResultAreaRecordCollection();
+        this.childStakeholdersGrid = new RecordGrid();
         ((System.ComponentModel.ISupportInitialize)(this.childStakeholdersGrid)).BeginInit();
         this.SuspendLayout();
         // 

@@ -30,9 +30,9 @@ public partial class StepListForm : ChildViewBase
 
 	private System.ComponentModel.Container components;
 	private System.Windows.Forms.Panel toolbarControlPanel;
-	private GoalFilteredPrincipleList selectionComboBox;
+	private Infragistics.Win.UltraWinEditors.UltraComboEditor selectionComboBox;
 	private System.Windows.Forms.Label selectionLabel;
-	private ProjectTaskList optionsButton;
+	private Infragistics.Win.Misc.UltraDropDownButton optionsButton;
 	private UltraPopupControlContainer popupControlContainer1;
 	private UltraTree explorerBarContainer;
 	private System.Windows.Forms.Label optionsLabel;
@@ -123,7 +123,7 @@ public partial class StepListForm : ChildViewBase
 		// Only on the first load, not on reload, is the stored view id checked.
 		if (reLoad == false)
 		{
-			PropertyBag selectedView = GetFilterState();
+			Dalriza.Model.Preferences selectedView = GetFilterState();
 			if (selectedView != null)
 			{
 				if (selectedView.HasProperty(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ")))
@@ -312,9 +312,9 @@ public partial class StepListForm : ChildViewBase
 		Infragistics.Win.Appearance Appearance2 = new Infragistics.Win.Appearance();
 		Infragistics.Win.Appearance Appearance3 = new Infragistics.Win.Appearance();
 		toolbarControlPanel = new System.Windows.Forms.Panel();
-		selectionComboBox = new GoalFilteredPrincipleList();
+		selectionComboBox = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
 		selectionLabel = new System.Windows.Forms.Label();
-		optionsButton = new ProjectTaskList();
+		optionsButton = new Infragistics.Win.Misc.UltraDropDownButton();
 		popupControlContainer1 = new UltraPopupControlContainer(components);
 		explorerBarContainer = new UltraTree();
 		optionsLabel = new System.Windows.Forms.Label();

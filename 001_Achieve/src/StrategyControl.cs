@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Infragistics.Win ;
 using Infragistics.Win.UltraWinGrid;
 
-public class StrategyControl : GoalInformation
+public class StrategyControl : GoalMainForm.GoalInformation
 {
 	public StrategyControl() : base()
 	{
@@ -23,7 +23,7 @@ public class StrategyControl : GoalInformation
 		base.LoadData(bLoad);
 
 		// The strategy text is reloaded on every LoadData call, not only when bLoad is true.
-		ProjectRecord3 outcome = TypedInformationForm();
+		ProjectRecord3 outcome = TypedInformationForm;
         m_tbStrategy.Text = outcome.Strategy;
 
 		// Matching projects are copied into the cloned connection, so grid edits work on the
@@ -50,7 +50,7 @@ public class StrategyControl : GoalInformation
 		// The base save runs first. Then the strategy text is written to the record and the grid
 		// pushes its pending rows.
 		base.SaveData();
-        ProjectRecord3 outcome = TypedInformationForm();
+        ProjectRecord3 outcome = TypedInformationForm;
         outcome.Strategy = m_tbStrategy.Text;
 		m_gridTasks.UpdateData();
 	}
@@ -64,7 +64,7 @@ public class StrategyControl : GoalInformation
 		return true;
 	}
 
-	protected override void OnGridRowOpen(ResultAreaRecordCollection sender,UltraGridRow row)
+	protected override void OnGridRowOpen(RecordGrid sender,UltraGridRow row)
 	{
         // Only rows from m_gridTasks open the dialog. Row changes are applied and the grid is
         // refreshed only on OK, and the dialog is disposed on every path.
@@ -100,9 +100,9 @@ public class StrategyControl : GoalInformation
 	#region Visual Studio Designer Code
 	private void InitializeComponent()
 	{
-		this.m_gridTasks = new ResultAreaRecordCollection();
+		this.m_gridTasks = new RecordGrid();
 		this.m_lbStrategy = new System.Windows.Forms.Label();
-		this.m_tbStrategy = new DocumentToolbarForm();
+		this.m_tbStrategy = new MultilineTextEditor();
 		((System.ComponentModel.ISupportInitialize)(this.m_gridTasks)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.m_tbStrategy)).BeginInit();
 		this.SuspendLayout();
@@ -145,7 +145,7 @@ public class StrategyControl : GoalInformation
 		this.m_tbStrategy.Multiline = true;
 		this.m_tbStrategy.Name = StringDecoder.Decode("ᓖᒼᓝᓛᓊᓝᓎᓐᓢᒮᓍᓒᓝᓘᓛ");
 		this.m_tbStrategy.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.m_tbStrategy.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.m_tbStrategy.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.m_tbStrategy.Size = new System.Drawing.Size(552, 120);
         StatusBarHelper.SetStatusBarText(this.m_tbStrategy, StringDecoder.Decode("ᒼᓝᓛᓊᓝᓎᓐᓢᒉᓏᓘᓛᒉᓢᓘᓞᓛᒉᓐᓘᓊᓕ"));
 		this.m_tbStrategy.TabIndex = 1;
@@ -165,9 +165,9 @@ public class StrategyControl : GoalInformation
 	#endregion
 
 	#region Data Members
-	private ResultAreaRecordCollection m_gridTasks;
+	private RecordGrid m_gridTasks;
 	private System.Windows.Forms.Label m_lbStrategy;
-	private DocumentToolbarForm m_tbStrategy;
+	private MultilineTextEditor m_tbStrategy;
 	private System.ComponentModel.IContainer components = null;
 	private RecordCollection4 m_drvTask;
 	#endregion

@@ -20,23 +20,23 @@ public class SwotForm
 		// Components must exist before the three layout managers below are created with them.
 		InitializeComponent();
 
-		_layoutManager = new ResourceFilteredView(components);
+		_layoutManager = new Dalriza.Common.Layout.Springer(components);
 		// The outer manager stacks the two row panels vertically in halves, and each inner manager
 		// splits its row horizontally.
-		_layoutManager.SetLayout(this);
-		_layoutManager.SetOrientation(SpringerOrientation.Vertical);
+		_layoutManager.ContainerControl = this;
+		_layoutManager.Orientation = SpringerOrientation.Vertical;
 		_layoutManager.AddControl(_strengthPanel, 1.0);
 		_layoutManager.AddControl(_opportunitiesPanel, 1.0);
 
-		_topLayoutManager = new ResourceFilteredView(components);
-		_topLayoutManager.SetLayout(_strengthPanel);
-		_topLayoutManager.SetOrientation(SpringerOrientation.Horizontal);
+		_topLayoutManager = new Dalriza.Common.Layout.Springer(components);
+		_topLayoutManager.ContainerControl = _strengthPanel;
+		_topLayoutManager.Orientation = SpringerOrientation.Horizontal;
 		_topLayoutManager.AddControl(_strengthsLayoutPanel, 1.0);
 		_topLayoutManager.AddControl(_weaknessesLayoutPanel, 1.0);
 
-		_bottomLayoutManager = new ResourceFilteredView(components);
-		_bottomLayoutManager.SetLayout(_opportunitiesPanel);
-		_bottomLayoutManager.SetOrientation(SpringerOrientation.Horizontal);
+		_bottomLayoutManager = new Dalriza.Common.Layout.Springer(components);
+		_bottomLayoutManager.ContainerControl = _opportunitiesPanel;
+		_bottomLayoutManager.Orientation = SpringerOrientation.Horizontal;
 		_bottomLayoutManager.AddControl(_opportunitiesLayoutPanel, 1.0);
 		_bottomLayoutManager.AddControl(_threatsLayoutPanel, 1.0);
 	}
@@ -59,7 +59,7 @@ public class SwotForm
 	{
 		base.LoadData(on);
 
-		ResultArea risk = TypedInformationForm();
+		ResultArea risk = TypedInformationForm;
 		_strengthsBox.Text = risk.Strengths;
 		_weaknessesBox.Text = risk.Weaknesses;
 		_opportunitiesBox.Text = risk.Opportunities;
@@ -75,7 +75,7 @@ public class SwotForm
 	{
 		base.SaveData();
 
-		ResultArea risk = TypedInformationForm();
+		ResultArea risk = TypedInformationForm;
 		risk.Strengths = _strengthsBox.Text;
 		risk.Weaknesses = _weaknessesBox.Text;
 		risk.Opportunities = _opportunitiesBox.Text;
@@ -111,18 +111,18 @@ public class SwotForm
 	{
 		_strengthPanel = new System.Windows.Forms.Panel();
 		_strengthsLayoutPanel = new System.Windows.Forms.Panel();
-		_strengthsBox = new DocumentToolbarForm();
+		_strengthsBox = new MultilineTextEditor();
 		_strengthsLabel = new System.Windows.Forms.Label();
 		_weaknessesLayoutPanel = new System.Windows.Forms.Panel();
 		_weaknessesLabel = new System.Windows.Forms.Label();
-		_weaknessesBox = new DocumentToolbarForm();
+		_weaknessesBox = new MultilineTextEditor();
 		_opportunitiesPanel = new System.Windows.Forms.Panel();
 		_threatsLayoutPanel = new System.Windows.Forms.Panel();
 		_threatsLabel = new System.Windows.Forms.Label();
-		_threatsBox = new DocumentToolbarForm();
+		_threatsBox = new MultilineTextEditor();
 		_opportunitiesLayoutPanel = new System.Windows.Forms.Panel();
 		_opportunitiesLabel = new System.Windows.Forms.Label();
-		_opportunitiesBox = new DocumentToolbarForm();
+		_opportunitiesBox = new MultilineTextEditor();
 		_strengthPanel.SuspendLayout();
 		_strengthsLayoutPanel.SuspendLayout();
 		((ISupportInitialize)_strengthsBox).BeginInit();
@@ -165,7 +165,7 @@ public class SwotForm
 		_strengthsBox.Multiline = true;
 		_strengthsBox.Name = StringDecoder.Decode("ᓖᒼᓝᓛᓎᓗᓐᓝᓑᓜᒮᓍᓒᓝᓘᓛ");
 		_strengthsBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		_strengthsBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		_strengthsBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		_strengthsBox.Size = new System.Drawing.Size(216, 80);
 		StatusBarHelper.SetStatusBarText(_strengthsBox, StringDecoder.Decode("ᓂᓘᓞᓛᒉᓜᓝᓛᓎᓗᓐᓝᓑᓜᒉᓒᓗᒉᓝᓑᓒᓜᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊ"));
 		_strengthsBox.TabIndex = 1;
@@ -210,7 +210,7 @@ public class SwotForm
 		_weaknessesBox.Multiline = true;
 		_weaknessesBox.Name = StringDecoder.Decode("ᓖᓀᓎᓊᓔᓗᓎᓜᓜᓎᓜᒮᓍᓒᓝᓘᓛ");
 		_weaknessesBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		_weaknessesBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		_weaknessesBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		_weaknessesBox.Size = new System.Drawing.Size(248, 80);
 		StatusBarHelper.SetStatusBarText(_weaknessesBox, StringDecoder.Decode("ᓂᓘᓞᓛᒉᓠᓎᓊᓔᓗᓎᓜᓜᓎᓜᒉᓒᓗᒉᓝᓑᓒᓜᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊ"));
 		_weaknessesBox.TabIndex = 1;
@@ -255,7 +255,7 @@ public class SwotForm
 		_threatsBox.Multiline = true;
 		_threatsBox.Name = StringDecoder.Decode("ᓖᒽᓑᓛᓎᓊᓝᓜᒮᓍᓒᓝᓘᓛ");
 		_threatsBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		_threatsBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		_threatsBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		_threatsBox.Size = new System.Drawing.Size(248, 80);
 		StatusBarHelper.SetStatusBarText(_threatsBox, StringDecoder.Decode("ᓂᓘᓞᓛᒉᓝᓑᓛᓎᓊᓝᓜᒉᓒᓗᒉᓝᓑᓒᓜᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊ"));
 		_threatsBox.TabIndex = 1;
@@ -290,7 +290,7 @@ public class SwotForm
 		_opportunitiesBox.Multiline = true;
 		_opportunitiesBox.Name = StringDecoder.Decode("ᓖᒸᓙᓙᓘᓛᓝᓞᓗᓒᓝᓒᓎᓜᒮᓍᓒᓝᓘᓛ");
 		_opportunitiesBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		_opportunitiesBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		_opportunitiesBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		_opportunitiesBox.Size = new System.Drawing.Size(216, 80);
 		StatusBarHelper.SetStatusBarText(_opportunitiesBox, StringDecoder.Decode("ᓂᓘᓞᓛᒉᓘᓙᓙᓘᓛᓝᓞᓗᓒᓝᓒᓎᓜᒉᓒᓗᒉᓝᓑᓒᓜᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊ"));
 		_opportunitiesBox.TabIndex = 1;
@@ -327,12 +327,12 @@ public class SwotForm
 	private System.Windows.Forms.Label _weaknessesLabel;
 	private System.Windows.Forms.Label _opportunitiesLabel;
 	private System.Windows.Forms.Label _threatsLabel;
-	private DocumentToolbarForm _strengthsBox;
-	private DocumentToolbarForm _weaknessesBox;
-	private DocumentToolbarForm _opportunitiesBox;
-	private DocumentToolbarForm _threatsBox;
+	private MultilineTextEditor _strengthsBox;
+	private MultilineTextEditor _weaknessesBox;
+	private MultilineTextEditor _opportunitiesBox;
+	private MultilineTextEditor _threatsBox;
 	private IContainer components = null;
-	private ResourceFilteredView _layoutManager;
-	private ResourceFilteredView _topLayoutManager;
-	private ResourceFilteredView _bottomLayoutManager;
+	private Dalriza.Common.Layout.Springer _layoutManager;
+	private Dalriza.Common.Layout.Springer _topLayoutManager;
+	private Dalriza.Common.Layout.Springer _bottomLayoutManager;
 }

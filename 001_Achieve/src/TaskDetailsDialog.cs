@@ -11,7 +11,7 @@ public class TaskDetailsDialog : DialogFormBase
 	private System.Windows.Forms.Label label2;
 	private System.Windows.Forms.TextBox priorityText;
 	private System.Windows.Forms.Label label3;
-	private DocumentToolbarForm description;
+	private MultilineTextEditor description;
 	private System.Windows.Forms.Panel panel1;
 	private Infragistics.Win.Misc.UltraButton ok2;
 	private Infragistics.Win.Misc.UltraButton cancel;
@@ -75,7 +75,7 @@ public class TaskDetailsDialog : DialogFormBase
 		this.label2 = new System.Windows.Forms.Label();
 		this.priorityText = new System.Windows.Forms.TextBox();
 		this.panel1 = new System.Windows.Forms.Panel();
-		this.description = new DocumentToolbarForm();
+		this.description = new MultilineTextEditor();
 		this.label3 = new System.Windows.Forms.Label();
 		this.ok2 = new Infragistics.Win.Misc.UltraButton();
 		this.cancel = new Infragistics.Win.Misc.UltraButton();
@@ -145,7 +145,7 @@ public class TaskDetailsDialog : DialogFormBase
 		this.description.Multiline = true;
 		this.description.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.description.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.description.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+		this.description.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.description.Size = new System.Drawing.Size(488, 160);
 		this.description.TabIndex = 1;
 		// 

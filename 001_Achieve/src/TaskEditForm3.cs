@@ -9,7 +9,7 @@ using Dalriza.Common.Layout;
 public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 {
 	private IContainer components = new Container();
-	private ResourceFilteredView springer;
+	private Dalriza.Common.Layout.Springer springer;
 	private Guid ownerId;
 
 	private Label titleLabel;
@@ -21,17 +21,17 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 	private TextBox categoryEditor;
 	private Panel springerPanel;
 	private Panel reasonPanel;
-	private DocumentToolbarForm reasonEditor;
+	private MultilineTextEditor reasonEditor;
 	private Label reasonLabel;
 	private Panel descriptionPanel;
-	private DocumentToolbarForm descriptionEditor;
+	private MultilineTextEditor descriptionEditor;
 	private Label descriptionLabel;
 	private Label recurrenceLabel;
 	private TextBox recurrenceEditor;
 	private UltraButton setRecurrenceButton;
 	private CheckBox hasReminderCheckBox;
 	private Label reminderTimeLabel;
-	private ColumnList reminderTimeEditor;
+	private TimeOfDayComboBox reminderTimeEditor;
 
 	//************************************************************
 	public TaskEditForm3()
@@ -39,9 +39,9 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		this.InitializeComponent();
 
 		// The view takes the form's container, so disposing the form also disposes it.
-		this.springer = new ResourceFilteredView(this.components);
-		this.springer.SetHostControl(this.springerPanel);
-		this.springer.SetOrientation(SpringerOrientation.Vertical);
+		this.springer = new Dalriza.Common.Layout.Springer(this.components);
+		this.springer.ContainerControl = this.springerPanel;
+		this.springer.Orientation = SpringerOrientation.Vertical;
 		// Equal weights of 1 give description and reason the same share of the panel's height.
 		this.springer.AddControl(this.descriptionPanel, 1d);
 		this.springer.AddControl(this.reasonPanel, 1d);
@@ -70,7 +70,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		this.ownerId = metric.OwnerId;
 		this.categoryEditor.Text = metric.Category;
 		this.hasReminderCheckBox.Checked = metric.HasReminder;
-		this.reminderTimeEditor.SetValue(metric.ReminderTime);
+		this.reminderTimeEditor.SetTime(metric.ReminderTime);
 		this.recurrence = metric.GetRecurrence();
 		this.UpdateRecurrenceText(this.recurrence);
 		this.descriptionEditor.Text = metric.Description;
@@ -89,7 +89,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		metric.SetRecurrence(this.recurrence);
 		metric.Description = this.descriptionEditor.Text;
 		metric.Reason = this.reasonEditor.Text;
-		metric.ReminderTime = this.reminderTimeEditor.GetValue();
+		metric.ReminderTime = this.reminderTimeEditor.ReactivateValueListOwner();
 		metric.HasReminder = this.hasReminderCheckBox.Checked;
 		// The owner is saved from the stored id, never from the displayed text.
 		metric.OwnerId = this.ownerId;
@@ -105,7 +105,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 
 		// This check runs even when the reminder box is unchecked, so a bad time blocks saving
 		// either way.
-		if(!this.reminderTimeEditor.IsValueValid())
+		if(!this.reminderTimeEditor.ExitEditModeIfActive())
 		{
 			AppInfo.ShowMessage(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓒᓖᓎᒉᓟᓊᓕᓞᓎ"), StringDecoder.Decode("ᒽᓒᓖᓎᒉᒿᓊᓕᓞᓎ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			this.reminderTimeEditor.Focus();
@@ -146,17 +146,17 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		this.categoryEditor = new TextBox();
 		this.springerPanel = new Panel();
 		this.reasonPanel = new Panel();
-		this.reasonEditor = new DocumentToolbarForm();
+		this.reasonEditor = new MultilineTextEditor();
 		this.reasonLabel = new Label();
 		this.descriptionPanel = new Panel();
-		this.descriptionEditor = new DocumentToolbarForm();
+		this.descriptionEditor = new MultilineTextEditor();
 		this.descriptionLabel = new Label();
 		this.recurrenceLabel = new Label();
 		this.recurrenceEditor = new TextBox();
 		this.setRecurrenceButton = new UltraButton();
 		this.hasReminderCheckBox = new CheckBox();
 		this.reminderTimeLabel = new Label();
-		this.reminderTimeEditor = new ColumnList();
+		this.reminderTimeEditor = new TimeOfDayComboBox();
 		this.springerPanel.SuspendLayout();
 		this.reasonPanel.SuspendLayout();
 		((ISupportInitialize)this.reasonEditor).BeginInit();

@@ -15,8 +15,8 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 	private System.Windows.Forms.Label label3;
 	private System.Windows.Forms.TextBox item_author_label;
 	private System.Windows.Forms.Label label17;
-	private DocumentToolbarForm item_description_label;
-	private ResultAreaRecordCollection browserGridItems;
+	private MultilineTextEditor item_description_label;
+	private RecordGrid browserGridItems;
 	private System.Windows.Forms.Label label1;
 	private System.Windows.Forms.Label label33;
 	private System.Windows.Forms.Label label34;
@@ -139,7 +139,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 	{
 		base.LoadData (firstLoad);
 
-		base.DetailSyncEnabled();
+		base.DetailSyncEnabled;
 		
 		// The list and the check boxes are filled only on the first load, so later reloads do not
 		// overwrite choices the user made since. Setting Checked here can raise the CheckedChanged
@@ -224,7 +224,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 	/// <summary>
 	/// Overrides the default row formatting
 	/// </summary>
-	protected override void UpdateRowCellAppearance(ResultAreaRecordCollection grid, ResultAreaRecordCollection.CellAppearanceArgs cellDisplayParams) 
+	protected override void UpdateRowCellAppearance(RecordGrid grid, RecordGrid.RecordInsertEventArgs cellDisplayParams) 
 	{
 		base.UpdateRowCellAppearance (grid,cellDisplayParams);
 
@@ -253,8 +253,8 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		this.label3 = new System.Windows.Forms.Label();
 		this.item_author_label = new System.Windows.Forms.TextBox();
 		this.label17 = new System.Windows.Forms.Label();
-		this.item_description_label = new DocumentToolbarForm();
-		this.browserGridItems = new ResultAreaRecordCollection();
+		this.item_description_label = new MultilineTextEditor();
+		this.browserGridItems = new RecordGrid();
 		this.label1 = new System.Windows.Forms.Label();
 		this.label33 = new System.Windows.Forms.Label();
 		this.label34 = new System.Windows.Forms.Label();
@@ -348,7 +348,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		this.item_description_label.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.item_description_label.ReadOnly = true;
 		this.item_description_label.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.item_description_label.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		this.item_description_label.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.item_description_label.Size = new System.Drawing.Size(720, 24);
 		StatusBarHelper.SetStatusBarText(this.item_description_label, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒉᓘᓏᒉᓝᓑᓎᒉᓛᓎᓜᓘᓞᓛᓌᓎ"));
 		this.item_description_label.TabIndex = 6;
@@ -570,13 +570,13 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 	/// </summary>
 	private void chkMyResourceList_CheckedChanged(object sender, System.EventArgs e)
 	{
-		if ( !base.DetailSyncEnabled() ) 
+		if ( !base.DetailSyncEnabled ) 
 			this.SelectedResourceChanged ();
 	}
 
 	private void chkMyTaskList_CheckedChanged(object sender, System.EventArgs e)
 	{
-		if ( !base.DetailSyncEnabled() ) 
+		if ( !base.DetailSyncEnabled ) 
 			this.SelectedResourceChanged ();
 	}	
 	private void TaskResourceForm_Load(object sender, EventArgs e)
@@ -586,7 +586,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	private void chkMyEventList_CheckedChanged(object sender, EventArgs e)
 	{
-		if (!base.DetailSyncEnabled())
+		if (!base.DetailSyncEnabled)
 			this.SelectedResourceChanged();
 	}
 }

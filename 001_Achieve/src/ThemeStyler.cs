@@ -210,7 +210,7 @@ public class ThemeStyler
         /// Applies the current visual style to the UltraGridBase control.
         /// </summary>
         /// <param name="Grid"></param>
-        public void ApplyGridStyle(ResultAreaRecordCollection Grid, Color newBackColor, bool NewBackColorBlank)
+        public void ApplyGridStyle(RecordGrid Grid, Color newBackColor, bool NewBackColorBlank)
         {
             // Refresh is raised only when a property really changed, so repeated calls with the
             // same inputs do not repaint the grid.

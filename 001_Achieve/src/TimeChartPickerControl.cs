@@ -30,9 +30,9 @@ public partial class TimeChartPickerControl : DateRangeView
 
     #region RouteCommand
     /// <summary>Overridden to provide additional routing of commands.</summary>
-    public override bool RouteCommand(ProjectContact2 source, Dalriza.Command.CommandHandleCode handleCode, object commandData)
+    public override bool RouteCommand(CommandInfo source, Dalriza.Command.CommandHandleCode handleCode, object commandData)
     {
-        bool routingDone = CommandRouter.RouteCommand(this, source, handleCode, commandData);
+        bool routingDone = CommandRouter.Handle(this, source, handleCode, commandData);
 
         // The local table gets first refusal; the base class only sees commands it did not handle.
         if (!routingDone)

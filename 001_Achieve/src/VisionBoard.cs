@@ -4,14 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Dalriza.Common;
-using Dalriza.Common.Util;
 using Dalriza.Common.Layout;
 using Dalriza.Achieve.Model;
 using Dalriza.Achieve.DGP;
 using Dalriza.Record;
-using Dalriza.Achieve.Reports;
 
-public class MotivationForm : DocumentInformationForm, AssociationRecord
+public class MotivationForm : DocumentInformationForm, ICommandContext
 {
 	private static AttributeCommandRouter commandRouter;
 
@@ -25,7 +23,7 @@ public class MotivationForm : DocumentInformationForm, AssociationRecord
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDockArea;
 	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
 	private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
-	private SwotForm detailTab;
+	private ActiproSoftware.UIStudio.TabStrip.TabStripPage detailTab;
 
 	#region Static Code
 	static MotivationForm()
@@ -35,11 +33,11 @@ public class MotivationForm : DocumentInformationForm, AssociationRecord
 	#endregion
 
 	#region Command Routing
-	public override bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode code, object data)
+	public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode code, object data)
 	{
 		// The class-wide router gets first refusal; only unhandled commands fall through to the
 		// base form.
-		bool handled = commandRouter.RouteCommand(this, command, code, data);
+		bool handled = commandRouter.Handle(this, command, code, data);
 		if(!handled)
 		{
 			handled = base.RouteCommand(command, code, data);
@@ -196,7 +194,7 @@ public class MotivationForm : DocumentInformationForm, AssociationRecord
 		bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		statusBar = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
 		tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-		detailTab = new SwotForm();
+		detailTab = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		((System.ComponentModel.ISupportInitialize)toolbarsManager).BeginInit();
 		((System.ComponentModel.ISupportInitialize)tabStrip).BeginInit();
 		tabStrip.SuspendLayout();
@@ -385,13 +383,13 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 	private GoalFilteredPrincipleList typeCombo;
 	private System.Windows.Forms.Panel fieldsPanel;
 	private System.Windows.Forms.Panel purposePanel;
-	private DocumentToolbarForm purposeTextBox;
+	private MultilineTextEditor purposeTextBox;
 	private System.Windows.Forms.Label purposeLabel;
 	private System.Windows.Forms.Panel descriptionPanel;
-	private DocumentToolbarForm descriptionTextBox;
+	private MultilineTextEditor descriptionTextBox;
 	private System.Windows.Forms.Label descriptionLabel;
 	private System.ComponentModel.Container components = null;
-	private ResourceFilteredView springerLayout;
+	private Dalriza.Common.Layout.Springer springerLayout;
 
 	public MotivationDetailPanel()
 	{
@@ -401,9 +399,9 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 		InitializeComponent();
 		
 		// Springer
-		springerLayout = new ResourceFilteredView(components);
+		springerLayout = new Dalriza.Common.Layout.Springer(components);
 		springerLayout.Orientation = SpringerOrientation.Horizontal;
-		springerLayout.SetContainer(fieldsPanel);
+		springerLayout.ContainerControl = fieldsPanel;
 		//
 		// Sizing for Description and Purpose
 		//
@@ -503,10 +501,10 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 		typeCombo = new GoalFilteredPrincipleList();
 		fieldsPanel = new System.Windows.Forms.Panel();
 		purposePanel = new System.Windows.Forms.Panel();
-		purposeTextBox = new DocumentToolbarForm();
+		purposeTextBox = new MultilineTextEditor();
 		purposeLabel = new System.Windows.Forms.Label();
 		descriptionPanel = new System.Windows.Forms.Panel();
-		descriptionTextBox = new DocumentToolbarForm();
+		descriptionTextBox = new MultilineTextEditor();
 		descriptionLabel = new System.Windows.Forms.Label();
 		fieldsPanel.SuspendLayout();
 		purposePanel.SuspendLayout();

@@ -42,7 +42,7 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   private bool _mIsFirstLoad;
   private RecordSet _appointmentList;
   private DateTime _weekStart;
-  private ProjectCollection _projects;
+  private ResultAreaRecordSet _projects;
   private Hashtable _timeCommitments;
   private ScheduleNavigator _commitmentSet;
   private object _selectedObject;
@@ -67,8 +67,8 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   /// This form's handlers are tried first, and the base wizard handlers get the command only when
   /// none of them handled it.
   /// </summary>
-  protected override bool RouteFormCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
-    bool command_Handled = commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+  protected override bool RouteFormCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
+    bool command_Handled = commandHandlers.Handle(this, command, handlingMode, handlerArglist);
     if (!command_Handled) command_Handled = base.RouteFormCommand(command, handlingMode, handlerArglist);
     return (command_Handled);
   } // end of RouteCommand frmatform override
@@ -116,7 +116,7 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
 
     // The project list is built before commitments, because each new SearchContext takes
     // _projects.
-    _projects = new ProjectCollection(MainDatabase, null);
+    _projects = new ResultAreaRecordSet(MainDatabase, null);
     _projects.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
     _projects.Refresh();
 

@@ -17,7 +17,7 @@ public class WishGridPage : ChildViewBase
     private System.Windows.Forms.Panel headerPanel;
     private RecordGrid dataGrid;
     private System.Windows.Forms.Label headerLabel;
-    private ProjectTaskList dropDownButton;
+    private Infragistics.Win.Misc.UltraDropDownButton dropDownButton;
     private Infragistics.Win.Misc.UltraPopupControlContainer popupContainer;
     private Infragistics.Win.UltraWinTree.UltraTree popupTree;
     private System.ComponentModel.IContainer components;
@@ -128,7 +128,7 @@ public class WishGridPage : ChildViewBase
         this.components = new System.ComponentModel.Container();
         Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
         this.headerPanel = new System.Windows.Forms.Panel();
-        this.dropDownButton = new ProjectTaskList();
+        this.dropDownButton = new Infragistics.Win.Misc.UltraDropDownButton();
         this.popupContainer = new Infragistics.Win.Misc.UltraPopupControlContainer(this.components);
         this.popupTree = new Infragistics.Win.UltraWinTree.UltraTree();
         this.headerLabel = new System.Windows.Forms.Label();

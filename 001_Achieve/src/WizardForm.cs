@@ -3,7 +3,6 @@ using System.Text;
 
 using ActiproSoftware.UIStudio.TabStrip;
 using Infragistics.Win.UltraWinToolbars;
-using Dalriza.Platform;
 
 using Dalriza.Achieve.DGP;
 using Dalriza.Achieve.Model;
@@ -16,11 +15,11 @@ using Dalriza.Achieve.Model;
 			#region template protected override member functions
 
 			#region Tier 2 template override member functions
-		protected override bool RouteFormCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode how, object parms)
+		protected override bool RouteFormCommand(CommandInfo command, Dalriza.Command.CommandHandleCode how, object parms)
 		{
 			// The wizard's own command table gets the first chance at a command; only an unhandled
 			// command falls through to the base form.
-			bool ok = commandRouter.RouteCommand(this, command, how, parms);
+			bool ok = commandRouter.Handle(this, command, how, parms);
 
 			// If not handled by the wizard commands, pass to the base.
 			if (!ok)

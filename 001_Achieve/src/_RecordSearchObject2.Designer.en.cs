@@ -21,5 +21,5 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
    /// Built in InitializeComponent; it is the only grid this form registers and the only one
    /// OnGridRowOpen answers.
    /// </summary>
-   private ResultAreaRecordCollection _RecordGrid;
+   private RecordGrid _RecordGrid;
 }

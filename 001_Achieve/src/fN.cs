@@ -33,19 +33,19 @@ public class ContactForm : DocumentInformationForm
     private UltraToolbarsDockArea topDockArea;
     private UltraToolbarsDockArea bottomDockArea;
     private TabStrip m_tabStrip;
-    private SwotForm m_mainTabPage;
-    private SwotForm m_recordsTabPage;
-    private SwotForm m_detailTabPage;
-    private SwotForm m_gridTabPage;
-    private SwotForm m_secondGridTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage m_mainTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage m_recordsTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage m_detailTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage m_gridTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage m_secondGridTabPage;
 
     /// <summary>
     /// Tries the type's own command host first and falls back to the base form only when it leaves
     /// the command unhandled, so a binding here overrides any base binding for the same command.
     /// </summary>
-    protected override bool RouteFormCommand(ProjectContact2 command, CommandHandleCode handler, object info)
+    protected override bool RouteFormCommand(CommandInfo command, CommandHandleCode handler, object info)
     {
-        bool handled = commandHost.Execute(this, command, handler, info);
+        bool handled = commandHost.Handle(this, command, handler, info);
         if (!handled)
             handled = base.RouteFormCommand(command, handler, info);
         return handled;
@@ -206,11 +206,11 @@ public class ContactForm : DocumentInformationForm
         this.topDockArea = new UltraToolbarsDockArea();
         this.bottomDockArea = new UltraToolbarsDockArea();
         this.m_tabStrip = new TabStrip();
-        this.m_mainTabPage = new SwotForm();
-        this.m_recordsTabPage = new SwotForm();
-        this.m_detailTabPage = new SwotForm();
-        this.m_gridTabPage = new SwotForm();
-        this.m_secondGridTabPage = new SwotForm();
+        this.m_mainTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.m_recordsTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.m_detailTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.m_gridTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.m_secondGridTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         ((ISupportInitialize)this.m_toolbarsManager).BeginInit();
         ((ISupportInitialize)this.m_tabStrip).BeginInit();
         this.m_tabStrip.SuspendLayout();
@@ -253,7 +253,7 @@ public class ContactForm : DocumentInformationForm
 
         // Each page gets detail sync turned on and no information form yet; the owning form is
         // connected later, when tabs are registered.
-        this.m_mainPage.DetailSyncEnabled(true);
+        this.m_mainPage.DetailSyncEnabled = true;
         this.m_mainPage.Dock = DockStyle.Fill;
         this.m_mainPage.InformationForm = null;
         this.m_mainPage.Location = new Point(0, 0);
@@ -261,7 +261,7 @@ public class ContactForm : DocumentInformationForm
         this.m_mainPage.Size = new Size(672, 372);
         this.m_mainPage.TabIndex = 1;
 
-        this.m_secondGridPage.DetailSyncEnabled(true);
+        this.m_secondGridPage.DetailSyncEnabled = true;
         this.m_secondGridPage.Dock = DockStyle.Fill;
         this.m_secondGridPage.InformationForm = null;
         this.m_secondGridPage.Location = new Point(0, 0);
@@ -269,7 +269,7 @@ public class ContactForm : DocumentInformationForm
         this.m_secondGridPage.Size = new Size(672, 372);
         this.m_secondGridPage.TabIndex = 5;
 
-        this.m_gridPage.DetailSyncEnabled(true);
+        this.m_gridPage.DetailSyncEnabled = true;
         this.m_gridPage.Dock = DockStyle.Fill;
         this.m_gridPage.InformationForm = null;
         this.m_gridPage.Location = new Point(0, 0);
@@ -277,7 +277,7 @@ public class ContactForm : DocumentInformationForm
         this.m_gridPage.Size = new Size(672, 372);
         this.m_gridPage.TabIndex = 4;
 
-        this.m_detailPage.DetailSyncEnabled(true);
+        this.m_detailPage.DetailSyncEnabled = true;
         this.m_detailPage.Dock = DockStyle.Fill;
         this.m_detailPage.InformationForm = null;
         this.m_detailPage.Location = new Point(0, 0);
@@ -285,7 +285,7 @@ public class ContactForm : DocumentInformationForm
         this.m_detailPage.Size = new Size(672, 372);
         this.m_detailPage.TabIndex = 3;
 
-        this.m_recordsPage.DetailSyncEnabled(true);
+        this.m_recordsPage.DetailSyncEnabled = true;
         this.m_recordsPage.Dock = DockStyle.Fill;
         this.m_recordsPage.InformationForm = null;
         this.m_recordsPage.Location = new Point(0, 0);
@@ -455,7 +455,7 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
     /// Stacks a fixed header over the fields and grid panels, which share the remaining height
     /// equally.
     /// </summary>
-    private ResourceFilteredView m_layout;
+    private Dalriza.Common.Layout.Springer m_layout;
     private ContactRecordList3 m_historyTable;
 
     /// <summary>
@@ -465,8 +465,8 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
     {
         InitializeControl();
 
-        m_layout = new ResourceFilteredView(components);
-        m_layout.SetOrientation(SpringerOrientation.Layered);
+        m_layout = new Dalriza.Common.Layout.Springer(components);
+        m_layout.Orientation = SpringerOrientation.Layered;
         m_layout.AddFixedControl(m_headerPanel);
         // The equal weights of 1.0 split the free space evenly, so each of the two panels gets
         // half.

@@ -487,7 +487,7 @@ public class ItemPropertiesDialog : DialogFormBase
     private Infragistics.Win.Misc.UltraButton okButton;
     private Infragistics.Win.Misc.UltraButton cancelButton;
     private System.Windows.Forms.TextBox nameTextBox;
-    private DocumentToolbarForm associationEditor;
+    private MultilineTextEditor associationEditor;
     private System.Windows.Forms.Panel pagePanel;
     /// <summary>
     /// Required designer variable.
@@ -581,7 +581,7 @@ public class ItemPropertiesDialog : DialogFormBase
         this.nameLabel = new System.Windows.Forms.Label();
         this.nameTextBox = new System.Windows.Forms.TextBox();
         this.pagePanel = new System.Windows.Forms.Panel();
-        this.associationEditor = new DocumentToolbarForm();
+        this.associationEditor = new MultilineTextEditor();
         this.associationLabel = new System.Windows.Forms.Label();
         this.okButton = new Infragistics.Win.Misc.UltraButton();
         this.cancelButton = new Infragistics.Win.Misc.UltraButton();

@@ -316,7 +316,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
                     try {
                         this.SaveFormData();
                     } catch (Exception saveError) {
-                        ErrorReporter.GetInstance().Report(saveError, false);
+                        ModelApplication.GetInstance().ReportException(saveError, false);
                     }
                 } finally {
                     this.EndDataUpdate();
@@ -325,7 +325,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
             }
             return false;
         } catch (Exception error) {
-            ErrorReporter.GetInstance().Report(error, false);
+            ModelApplication.GetInstance().ReportException(error, false);
             return false;
         } finally {
             // The wait cursor is restored on every path, including validation failure and
@@ -674,7 +674,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
                     page.SaveData();
                 } catch (Exception error) {
                     // A failing page is reported and the remaining pages are still saved.
-                    ErrorReporter.GetInstance().Report(error, false);
+                    ModelApplication.GetInstance().ReportException(error, false);
                 }
             }
         } finally {

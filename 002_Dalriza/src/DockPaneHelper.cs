@@ -102,7 +102,7 @@ public class DockPaneHelper
 		}
 		catch (Exception e)
 		{
-			ErrorReporter.a().a(e, false);
+			ModelApplication.Instance.ReportException(e, false);
 			return false;
 		}
 	}

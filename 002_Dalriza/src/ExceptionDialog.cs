@@ -289,7 +289,7 @@ public class ExceptionDialog : Form
 		try
 		{
 			string message = string.Format(StringDecryptor.Decrypt("ᒮᓖᓊᓒᓕᒣᓤᒙᓦᓤᒚᓦᒬᓘᓖᓖᓎᓗᓝᓜᒣᓤᒛᓦ"), this.GetContactEmail(), AppInfo.LineSeparator, this.GetComments());
-	        ErrorReporter.a().a(this.GetReportText(), message);
+	        ModelApplication.Instance.SendReport(this.GetReportText(), message);
 		}
 		finally
 		{

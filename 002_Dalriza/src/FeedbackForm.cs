@@ -305,7 +305,7 @@ public class FeedbackForm : System.Windows.Forms.Form
 		try
 		{
 			string report = this.GetFeedbackReport();
-			ErrorReporter.GetInstance().SendReport(report);
+			ModelApplication.GetInstance().SendReport(report);
 		}
 		finally
 		{

@@ -109,7 +109,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 	/// </summary>
 	protected virtual FormLayout GetFormLayout()
 	{
-		Preferences modelPrefs = ErrorReporter.Instance.Preferences;
+		Preferences modelPrefs = ModelApplication.Instance.Preferences;
 		if (modelPrefs != null &&
 			modelPrefs.HasProperty(StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᓜᒭᓒᓊᓕᓘᓐᒭᓊᓝᓊᒘᒵᓊᓢᓘᓞᓝ")))
 		{
@@ -194,8 +194,8 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 
 		SaveChildCustomLayoutData(formLayout);
 
-		if (ErrorReporter.Instance.Preferences != null)
-			ErrorReporter.Instance.Preferences.SetProperty(
+		if (ModelApplication.Instance.Preferences != null)
+			ModelApplication.Instance.Preferences.SetProperty(
 				StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᓜᒭᓒᓊᓕᓘᓐᒭᓊᓝᓊᒘᒵᓊᓢᓘᓞᓝ"), formLayout);
 	}
 
@@ -405,9 +405,9 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 	protected virtual void ShowHelp()
 	{
 		if (activePageNode != null && activePageNode.HelpTopicID != null)
-			ErrorReporter.Instance.ShowApplicationHelp(activePageNode.HelpTopicID);
+			ModelApplication.Instance.ShowApplicationHelp(activePageNode.HelpTopicID);
 		else if (HelpTopicId != null)
-			ErrorReporter.Instance.ShowApplicationHelp(HelpTopicId);
+			ModelApplication.Instance.ShowApplicationHelp(HelpTopicId);
 	}
 
 	[CommandAttribute(4295017296L)]

@@ -294,9 +294,12 @@ public partial class RecordGrid : UltraGrid {
                 case ListChangedType.ItemAdded:
                 case ListChangedType.ItemDeleted:
                 case ListChangedType.ItemMoved:
+                    // During a bulk data update the rows are rebuilt once, when it ends.
                     // In deferred mode, a Reset or ItemDeleted is forwarded back to the source at
                     // once, while additions and moves only leave the pending flag set.
-                    if (DeferListChanges) {
+                    if (IsBatchActive ()) {
+                        ListChangedPending = true;
+                    } else if (DeferListChanges) {
                         ListChangedPending = true;
                         switch (e.ListChangedType) {
                             case ListChangedType.Reset:

@@ -347,12 +347,12 @@ public partial class RecordGrid : UltraGrid
 		this.UpdateCaptionText(false, false);
 	}
 
-	public string GetFilterValue()
+	public string GetCaption()
 	{
 		return api;
 	}
 
-	public void SetFilterValue(string text)
+	public void SetCaption(string text)
 	{
 		api = text;
 		// The caption is rebuilt here for the same reason as for the filter text.
@@ -677,7 +677,7 @@ public partial class RecordGrid : UltraGrid
 		return ColumnSettingsSet;
 	}
 
-	public void SetRowStateSource(ColumnSettings2 source)
+	public void ApplyGridLayout(ColumnSettings2 source)
 	{
 		ApplyRowStateSource(source);
 	}

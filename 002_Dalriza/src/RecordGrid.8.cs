@@ -77,6 +77,8 @@ public partial class RecordGrid : UltraGrid
 	public RecordGrid()
 	{
 		selectionManager = new SelectionManager(this);
+		SelectionStrategyFilter = new GridSelectionStrategyFilter(this);
+		CreationFilter = new RowNumberFilter(this);
 	}
 
 	#region Record source
@@ -141,7 +143,7 @@ public partial class RecordGrid : UltraGrid
 		return row.ListObject as DataRecord;
 	}
 
-	protected DataRecord GetDataRecord(object recordId)
+	public DataRecord GetDataRecord(object recordId)
 	{
 		UltraGridRow row = FindRowById(recordId, Rows, true);
 		return GetRecord(row);
@@ -283,7 +285,8 @@ public partial class RecordGrid : UltraGrid
 
 	protected bool AllowsDirectInsert()
 	{
-		return IsEditable() && recordSource != null && ((IBindingList)recordSource).AllowNew;
+		return IsEditable() && recordSource != null && ((IBindingList)recordSource).AllowNew
+			&& DisplayLayout.Override.AllowAddNew != AllowAddNew.No;
 	}
 
 	protected bool IsHighlightEnabled()
@@ -427,8 +430,9 @@ public partial class RecordGrid : UltraGrid
 		RefreshDisplay(resetScroll, true, true, false, false);
 	}
 
-	public void SetHeaderCaption(string caption) { focusedCaption = caption; UpdateCaptionText(false, false); }
-	public string GetHeaderCaption() { return focusedCaption; }
+	/// <summary>The caption shown while the grid has the focus (what the user can do in it); SetCaption gives the other.</summary>
+	public void SetHintText(string caption) { focusedCaption = caption; UpdateCaptionText(false, false); }
+	public string GetHintText() { return focusedCaption; }
 	public void SetFooterCaption(string caption) { alternateCaption = caption; }
 	public string GetFooterCaption() { return alternateCaption; }
 
@@ -439,6 +443,127 @@ public partial class RecordGrid : UltraGrid
 			Selected.Rows.Clear();
 			ActiveRow.Selected = true;
 		}
+	}
+
+	/// <summary>Drops the selection and rebuilds the rows, without keeping the active record in view.</summary>
+	public void ClearSelectionAndRefreshRecords(bool resetScroll)
+	{
+		Selected.Rows.Clear();
+		Selected.Cells.Clear();
+		RefreshDisplay(resetScroll, false);
+	}
+
+	#endregion
+
+	#region Settings, suspension and updates asked for by the grid's owners
+
+	/// <summary>The record of the first selected row (or of the active row when none is selected and includeActive).</summary>
+	public DataRecord GetSelectedRecord(bool includeActive)
+	{
+		ArrayList records = GetSelectedRecords(includeActive);
+		return records.Count > 0 ? (DataRecord)records[0] : null;
+	}
+
+	/// <summary>Whether the user may delete the grid's rows.</summary>
+	public void SetAllowDelete(bool setting)
+	{
+		DisplayLayout.Override.AllowDelete = setting ? Infragistics.Win.DefaultableBoolean.True : Infragistics.Win.DefaultableBoolean.False;
+	}
+
+	/// <summary>Whether the user may add rows to the grid.</summary>
+	public void SetAllowAddNew(bool setting)
+	{
+		DisplayLayout.Override.AllowAddNew = setting ? AllowAddNew.Yes : AllowAddNew.No;
+	}
+
+	/// <summary>Whether text of the active cell can be pasted into it.</summary>
+	public bool CanPasteText()
+	{
+		return IsEditable() && HasActiveCell() && !ActiveCell.Column.IsReadOnly;
+	}
+
+	/// <summary>
+	/// Stops the grid's edits from being recorded as undoable actions (see IsSuspended) while the owner changes
+	/// records itself, such as when it pastes or moves rows; calls nest. endEdit first ends the cell edit in progress,
+	/// so that edit is still recorded.
+	/// </summary>
+	public void SuspendActionEvents(bool endEdit)
+	{
+		if (endEdit && IsEditingCell())
+			PerformAction(UltraGridAction.ExitEditMode, false, false);
+		ape++;
+	}
+
+	/// <summary>Undoes one SuspendActionEvents; refreshRows then shows the records' new state and order.</summary>
+	public void ResumeActionEvents(bool refreshRows)
+	{
+		if (ape > 0)
+			ape--;
+		if (refreshRows)
+			RefreshRowStates();
+	}
+
+	/// <summary>Starts tracking a row drag, or ends the one in progress.</summary>
+	public void SetDragActive(bool active)
+	{
+		if (active)
+			GetDragController().BeginTrack();
+		else
+		{
+			SetDragController(null);
+			Cursor.Current = Cursors.Default;
+		}
+	}
+
+	/// <summary>
+	/// The records are about to be changed in bulk: until OnEndDataUpdate the grid only notes the record source's
+	/// changes. captureExpansion keeps the rows' expansion to give back afterwards. Calls nest.
+	/// </summary>
+	public void OnBeginDataUpdate(bool captureExpansion)
+	{
+		if (aqa == 0 && captureExpansion)
+			SetModeState(CaptureExpansionSnapshot());
+		aqa++;
+	}
+
+	/// <summary>Ends one OnBeginDataUpdate; the last one rebuilds the rows when the records changed meanwhile.</summary>
+	public void OnEndDataUpdate(bool resetScroll)
+	{
+		if (aqa > 0)
+			aqa--;
+		if (aqa > 0)
+			return;
+		ExpansionSnapshot snapshot = GetModeState();
+		SetModeState(null);
+		if (ListChangedPending)
+		{
+			RefreshDisplay(resetScroll);
+			if (snapshot != null)
+				RestoreExpansionSnapshot(snapshot, resetScroll);
+		}
+	}
+
+	/// <summary>
+	/// Puts a value into a field of the record with the id (an undo or redo of a cell edit) without recording it as a
+	/// new action; fireListChange tells the record source's listeners that the record changed.
+	/// </summary>
+	public void SetPropertyValue(object recordId, string fieldName, object value, bool fireListChange)
+	{
+		UltraGridRow row = FindRowById(recordId, Rows, true);
+		if (row == null || !row.Cells.Exists(fieldName))
+			return;
+		SuspendActionEvents(false);
+		try
+		{
+			row.Cells[fieldName].Value = value;
+			row.Update();
+		}
+		finally
+		{
+			ResumeActionEvents(false);
+		}
+		if (fireListChange && recordSource != null)
+			recordSource.ForceListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, row.ListIndex));
 	}
 
 	#endregion

@@ -443,10 +443,10 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 				((Control)this).Text = regex.Replace(((Control)this).Text, psReplaceValue);
 		}
 
-		if (!StringUtil.IsBlank(this.GetHeaderCaption()))
+		if (!StringUtil.IsBlank(this.GetHintText()))
 		{
-			if (regex.IsMatch(this.GetHeaderCaption()) == true)
-				this.SetHeaderCaption(regex.Replace(this.GetHeaderCaption(), psReplaceValue));
+			if (regex.IsMatch(this.GetHintText()) == true)
+				this.SetHintText(regex.Replace(this.GetHintText(), psReplaceValue));
 		}
 
 		if (!StringUtil.IsBlank(this.GetFooterCaption()))
@@ -1206,7 +1206,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 	/// </summary>
 	/// <param name="pnEditType">the status type of the image</param>
 	/// <param name="pImage">the image to add to the cached table</param>
-	public void SetRowIcon(short pnEditType, System.Drawing.Image pImage)
+	public void SetNotificationImage(short pnEditType, System.Drawing.Image pImage)
 	{
 		// A null image removes the icon for that edit type. The table is created on the first
 		// non-null image.

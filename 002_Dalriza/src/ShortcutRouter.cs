@@ -199,7 +199,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		}
 		catch (Exception exception)
 		{
-			ErrorReporter.a().a(exception, true);
+			ModelApplication.Instance.ReportException(exception, true);
 
 			return false;
 		}
@@ -674,10 +674,10 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			}
 
 			// The handler found on the owner form gets the first chance. The object from
-			// ErrorReporter.a() is asked only when that handler does not handle the command.
-			if (!handled && ErrorReporter.a() != null)
+			// ModelApplication.Instance is asked only when that handler does not handle the command.
+			if (!handled && ModelApplication.Instance != null)
 			{
-				handled = ErrorReporter.a().RouteCommand(command, CommandHandleCode.CanExecute, argument);
+				handled = ModelApplication.Instance.RouteCommand(command, CommandHandleCode.CanExecute, argument);
 			}
 
 			return handled;
@@ -706,9 +706,9 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 				handled = router.RouteCommand(command, CommandHandleCode.Execute, argument);
 			}
 
-			if (!handled && ErrorReporter.a() != null)
+			if (!handled && ModelApplication.Instance != null)
 			{
-				handled = ErrorReporter.a().RouteCommand(command, CommandHandleCode.Execute, argument);
+				handled = ModelApplication.Instance.RouteCommand(command, CommandHandleCode.Execute, argument);
 			}
 
 			return handled;
@@ -746,9 +746,9 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 				handled = router.RouteCommand(command, CommandHandleCode.UpdateUI, argument);
 			}
 
-			if (!handled && ErrorReporter.a() != null)
+			if (!handled && ModelApplication.Instance != null)
 			{
-				handled = ErrorReporter.a().RouteCommand(command, CommandHandleCode.UpdateUI, argument);
+				handled = ModelApplication.Instance.RouteCommand(command, CommandHandleCode.UpdateUI, argument);
 			}
 		}
 		catch (Exception exception)
@@ -794,9 +794,9 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 				handled = router.RouteCommand(command, CommandHandleCode.NotifyEvent, args);
 			}
 
-			if (!handled && ErrorReporter.a() != null)
+			if (!handled && ModelApplication.Instance != null)
 			{
-				handled = ErrorReporter.a().RouteCommand(command, CommandHandleCode.NotifyEvent, args);
+				handled = ModelApplication.Instance.RouteCommand(command, CommandHandleCode.NotifyEvent, args);
 			}
 		}
 		catch (Exception exception)
@@ -895,7 +895,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		}
 		catch (Exception e)
 		{
-			ErrorReporter.a().a(e, false);
+			ModelApplication.Instance.ReportException(e, false);
 
 			result = new byte[0];
 		}
@@ -1669,7 +1669,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			if (idleTickCount == 50)
 			{
 				AppInfo.cyb(AppInfo.a());
-				AppInfo.b(ErrorReporter.a().GetType().Assembly);
+				AppInfo.b(ModelApplication.Instance.GetType().Assembly);
 			}
 			else if ((idleTickCount % 50) == 0 && System.Diagnostics.Debugger.IsAttached)
 			{
@@ -1678,7 +1678,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		}
 		catch (Exception exception)
 		{
-			ErrorReporter.a().a(exception, true);
+			ModelApplication.Instance.ReportException(exception, true);
 		}
 	}
 

@@ -50,7 +50,7 @@ namespace Infragistics.Win.UltraWinGrid
 	}
 
 	/// <summary>The grid control common to UltraGrid and UltraDropDown.</summary>
-	public abstract class UltraGridBase : UltraControlBase, ISupportInitialize
+	public abstract partial class UltraGridBase : UltraControlBase, ISupportInitialize
 	{
 		private object dataSource;
 		private string dataMember = string.Empty;
@@ -106,6 +106,8 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		public bool SyncWithCurrencyManager { get; set; }
+		/// <summary>How the grid blends translucent colours (kept for the designer; drawing is opaque).</summary>
+		public AlphaBlendMode AlphaBlendMode { get; set; }
 		public UpdateMode UpdateMode { get; set; }
 
 		/// <summary>Binds the grid to the data source and builds its bands, columns and rows.</summary>
@@ -1542,7 +1544,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			if (activeRow != row)
 				return;
-			if (e.Button == MouseButtons.Left)
+			if (e.Button == MouseButtons.Left && RouteToSelectionStrategy(row, MouseMessageType.Down, e))
+			{
+				if (cellElement != null && !onSelector && e.Clicks == 1)
+					OnCellClicked(cellElement.Cell, wasActiveCell);
+			}
+			else if (e.Button == MouseButtons.Left)
 			{
 				if ((ModifierKeys & Keys.Control) != 0 && ResolveSelectType() == SelectType.Extended)
 					row.Selected = !row.Selected;

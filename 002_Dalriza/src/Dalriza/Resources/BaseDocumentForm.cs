@@ -99,7 +99,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
 	protected virtual bool ShowHelp()
 	{
-		ErrorReporter.GetInstance().ShowHelpTableOfContents();
+		ModelApplication.GetInstance().ShowHelpTableOfContents();
 		return true;
 	}
 
@@ -117,7 +117,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 			}
 			catch (Exception exception)
 			{
-				ErrorReporter.GetInstance().ReportException(exception, true);
+				ModelApplication.GetInstance().ReportException(exception, true);
 			}
 		}
 
@@ -129,7 +129,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 			}
 			catch (Exception exception2)
 			{
-				ErrorReporter.GetInstance().ReportException(exception2, true);
+				ModelApplication.GetInstance().ReportException(exception2, true);
 			}
 		}
 	}
