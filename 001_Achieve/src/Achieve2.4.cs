@@ -7,9 +7,9 @@ using Dalriza.Record;
 public class StrategyItem
 	: ScheduleRecordBase
 {
-	public StrategyItem(DatabaseContext database)
+	public StrategyItem(ProjectDataSet database)
 	{
-		database.AchieveBaseTableCol.AddToCollection(this);
+		database.Strategies.InitializeRecord(this);
 		// A record that joins the collection without a valid id gets a new GUID, so every strategy
 		// ends up with a usable key.
 		if (!DataRecord.IsValidId(this.StrategyId))
@@ -25,7 +25,7 @@ public class StrategyItem
 		ProjectDataSet database = source.Database;
 		if (database != null)
 		{
-			((DatabaseContext)database).AchieveBaseTableCol.AddToCollection(source, this);
+			((ProjectDataSet)database).Strategies.CopyRecord(source, this);
 			if (!DataRecord.IsValidId(this.StrategyId))
 				this.StrategyId = System.Guid.NewGuid();
 		}
@@ -100,26 +100,26 @@ public class StrategyItem
 			base.RestoreParentState(state);
 	}
 
-	public static DecisionRecord LoadById(DatabaseContext database, System.Guid rowId)
+	public static DecisionRecord LoadById(ProjectDataSet database, System.Guid rowId)
 	{
-		return database.AchieveBaseTableCol.FindSimilarInPersistence(rowId);
+		return database.Strategies.FindById(rowId);
 	}
 
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria selectCriteria)
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		return database.AchieveBaseTableCol.Select(selectCriteria);
+		return database.Strategies.SelectBase(selectCriteria);
 	}
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyPath)
 	{
 		ProjectDataSet db = this.Database;
-		return ((PropertyResolver)((DatabaseContext)db).AchieveBaseTableCol).GetProperty(propertyPath);
+		return ((ProjectDataSet)db).Strategies.GetPropertyInfo(propertyPath);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyPaths)
 	{
 		ProjectDataSet db = this.Database;
-		return ((PropertyResolver)((DatabaseContext)db).AchieveBaseTableCol).GetProperties(propertyPaths);
+		return ((ProjectDataSet)db).Strategies.GetPropertyInfos(propertyPaths);
 	}
 
 	/// <summary>
@@ -171,12 +171,12 @@ public class StrategyItem
 			RecordSelectCriteria sel = new Dalriza.Record.RecordSelectCriteria(true);
 			sel.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
 
-			foreach (DecisionRecord child in ((DatabaseContext)db).AchieveBaseTableCol.Select(sel))
+			foreach (DecisionRecord child in ((ProjectDataSet)db).Strategies.SelectBase(sel))
 			{
-				DecisionRecord newChild = (DecisionRecord)base.CopyDeepRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), refMap);
+				DecisionRecord newChild = (DecisionRecord)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), refMap);
 				if (newChild != null)
 				{
-					newChild.MasterParentStrategy = newRecordValue;
+					newChild.ParentStrategyId = newRecordValue.StrategyId;
 				}//if (newChild != null)
 			}//foreach
 		}//if (db != null)
@@ -187,11 +187,11 @@ public class StrategyItem
 		ProjectDataSet db = this.Database;
 		// Child records are searched only while the search is still running and only when the
 		// database reports this table as not top-searchable.
-		if (db != null && e.ContinueSearch && db.IsNotTopSearchableTable(((DatabaseContext)db).AchieveBaseTableCol))
+		if (db != null && e.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).Strategies))
 		{
 			Dalriza.Record.RecordSelectCriteria sel = new Dalriza.Record.RecordSelectCriteria(true);
 			sel.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.RecordId);
-			((DatabaseContext)db).AchieveBaseTableCol.Search(sel, e, parentPath, this, searchParent, tagParent);
+			((ProjectDataSet)db).Strategies.Search(sel, e, parentPath, this, searchParent, tagParent);
 		}//if (db != null && needsSearching)
 	}//DeepSearchHelper
 
@@ -256,7 +256,7 @@ public class StrategyItem
 			// DataSet or that entry is missing, no table is set.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).AchieveBaseTableCol);
+				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Strategies);
 		}
 	}
 
@@ -324,9 +324,9 @@ public class StrategyItem
 			{
 				if (this.Collection != null)
 					parent = this.Collection.GetParentRecord(this);
-				DatabaseContext database = this.Database;
+				ProjectDataSet database = this.Database;
 				if (parent == null && database != null)
-					parent = (DataRecord)database.AchieveBaseTableCol.FindSimilarInPersistence(this.ParentId);
+					parent = (DataRecord)database.Strategies.FindById(this.ParentId);
 			}
 			return (DecisionRecord)parent;
 		}
@@ -529,7 +529,7 @@ public class StrategyItem
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			this.cachedProject = (ProjectRecord3)((DatabaseContext)database).AchieveBaseTableCol.FindMatchingProjectInPersistence(projectIdField);
+			this.cachedProject = (ProjectRecord3)((ProjectDataSet)database).Projects.FindById(projectIdField);
 			this.cachedProjectId = projectIdField;
 		}
 		return this.cachedProject;
@@ -567,7 +567,7 @@ public class StrategyItem
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			this.cachedMasterParent = (DecisionRecord)((DatabaseContext)database).AchieveBaseTableCol.FindSimilarInPersistence(parentStrategyIdField);
+			this.cachedMasterParent = (DecisionRecord)((ProjectDataSet)database).Strategies.FindById(parentStrategyIdField);
 			this.cachedParentStrategyId = parentStrategyIdField;
 		}
 		return this.cachedMasterParent;
@@ -711,7 +711,7 @@ public class StrategyItem
 		/// </summary>
 		public virtual void SaveState(StrategyItem baseRecord)
 		{
-			this.ParentStrategyId = baseRecord.ParentStrategyId;
+			this.SetParentId(baseRecord.ParentStrategyId);
 			this.savedProjectId = baseRecord.ProjectId;
 		}//SaveState
 
@@ -776,6 +776,7 @@ public class StrategyItem
 	#region Collections
 	public class ChildStrategyCollection : RecordCollection
 	{
+		private ProjectDataSet Database;
 		private StrategyItem ownerStrategy;
 
 		public ChildStrategyCollection(StrategyItem source)
@@ -794,7 +795,7 @@ public class StrategyItem
 
 		public override IRecordTable GetTable()
 		{
-			return this.Database.AchieveBaseTableCol;
+			return this.Database.Strategies;
 		}//GetTable
 
 		/// <summary>
@@ -814,7 +815,7 @@ public class StrategyItem
 /// <summary>
 /// Represents a set of project records.
 /// </summary>
-public class ResultAreaRecordSet : DataViewRecordList
+public class ProjectCollection : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultResultAreaId;
@@ -823,9 +824,9 @@ public class ResultAreaRecordSet : DataViewRecordList
 	private object defaultResourcePoolId;
 	private object defaultLabelDataId;
 
-	public ResultAreaRecordSet(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
+	public ProjectCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		((DatabaseContext)database).AchieveBaseTableCol.AddToCollection(this, selectCriteria);
+		database.Projects.InitializeCollection(this, selectCriteria);
 		this.Initialize();
 	}
 
@@ -933,7 +934,7 @@ public class ResultAreaRecordSet : DataViewRecordList
 	{
 		// Rows selected from the whole table are mapped to this set's own records. Rows with no
 		// counterpart in the set are dropped.
-		System.Collections.ArrayList temp = ((DatabaseContext)Database).AchieveBaseTableCol.Select(RecordSelectCriteria);
+		System.Collections.ArrayList temp = ((ProjectDataSet)Database).Projects.SelectBase(RecordSelectCriteria);
 		System.Collections.ArrayList retval = new System.Collections.ArrayList(temp.Count);
 		DataRecord rec;
 		foreach (DataRecord row in temp)
@@ -1058,10 +1059,10 @@ public class ResultAreaRecordSet : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)this.database).AchieveBaseTableCol;
+			return ((ProjectDataSet)this.database).Projects;
 		}
 	}//DatabaseTable
-}//class ResultAreaRecordSet
+}//class ProjectCollection
 
 #region Collection
 public class ContactRecordSet2 : DataViewRecordList
@@ -1071,7 +1072,7 @@ public class ContactRecordSet2 : DataViewRecordList
 
 	public ContactRecordSet2(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		((DatabaseContext)database).AchieveBaseTableCol.AddToCollection(this, selectCriteria);
+		database.WebSites.InitializeCollection(this, selectCriteria);
 		this.Initialize();
 	}//Constructor
 
@@ -1098,7 +1099,7 @@ public class ContactRecordSet2 : DataViewRecordList
 	public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria RecordSelectCriteria)
 	{
 		// Only rows that also belong to this set are returned, as the set's own records.
-		System.Collections.ArrayList temp = ((DatabaseContext)Database).AchieveBaseTableCol.Select(RecordSelectCriteria);
+		System.Collections.ArrayList temp = ((ProjectDataSet)Database).WebSites.SelectBase(RecordSelectCriteria);
 		System.Collections.ArrayList retval = new System.Collections.ArrayList(temp.Count);
 		DataRecord rec;
 		foreach (DataRecord row in temp)
@@ -1164,7 +1165,7 @@ public class ContactRecordSet2 : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)this.database).AchieveBaseTableCol;
+			return ((ProjectDataSet)this.database).WebSites;
 		}
 	}//DatabaseTable
 }//class ContactRecordSet2

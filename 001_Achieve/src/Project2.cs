@@ -13,9 +13,9 @@ public class Project2 : ScheduleRecordBase
     /// The record is registered with the projects table before the id is checked. An id already
     /// present after registration is kept, and a new Guid is assigned only when it is empty.
     /// </summary>
-    public Project2(DatabaseContext database)
+    public Project2(ProjectDataSet database)
     {
-        database.Tables.ProjectsTable.AddRecord(this);
+        database.Projects.InitializeRecord(this);
 
         if (!DataRecord.IsValidId(ProjectId))
         {
@@ -32,7 +32,7 @@ public class Project2 : ScheduleRecordBase
         database = record.Database;
         if (database != null)
         {
-            database.Tables.ProjectsTable.AddRecord(record, this);
+            database.Projects.CopyRecord(record, this);
             if (!DataRecord.IsValidId(ProjectId))
             {
                 ProjectId = System.Guid.NewGuid();
@@ -129,27 +129,27 @@ public class Project2 : ScheduleRecordBase
         }
         base.RestoreParentState(stateData);
     }
-    public static ProjectRecord3 LoadById(DatabaseContext goalsDatabase, System.Guid id)
+    public static ProjectRecord3 LoadById(ProjectDataSet goalsDatabase, System.Guid id)
     {
         // This passes straight through to the projects table.
-        return goalsDatabase.Tables.ProjectsTable.GetRecordById(id);
+        return goalsDatabase.Projects.FindById(id);
     }
-    public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+    public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
     {
-        return database.Tables.ProjectsTable.Select(selectCriteria);
+        return database.Projects.SelectBase(selectCriteria);
     }
     public override System.Reflection.PropertyInfo GetProperty(string name)
     {
         // Property lookup is delegated to the projects table, so it needs Database to be set.
         ProjectDataSet database;
         database = Database;
-        return ((PropertyResolver) database.Tables.ProjectsTable).GetProperty(name);
+        return database.Projects.GetPropertyInfo(name);
     }
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet database;
         database = Database;
-        return ((PropertyResolver) database.Tables.ProjectsTable).GetProperties(names);
+        return database.Projects.GetPropertyInfos(names);
     }
     public static object ReadNullableValue(System.Data.DataRow row)
     {
@@ -218,15 +218,15 @@ public class Project2 : ScheduleRecordBase
                 // Sub-projects are linked through ParentProjectId, not ProjectId, and the copy is
                 // attached through MasterParentProject.
                 selectCriteria.AddRecordIdFilter("ParentProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (ProjectRecord3 projectsTableRecord in goalsDatabase.Tables.ProjectsTable.Select(selectCriteria))
+                foreach (ProjectRecord3 projectsTableRecord in goalsDatabase.Projects.SelectBase(selectCriteria))
                 {
                     ProjectRecord3 projectsTableRecordCopy;
                     // The column name tells CopyChildRecord which foreign key in the child refers
                     // to the project being copied.
-                    projectsTableRecordCopy = (ProjectRecord3) CopyChildRecord(projectsTableRecord, "ParentProjectId", copiedRecords);
+                    projectsTableRecordCopy = (ProjectRecord3) CopyRelatedRecord(projectsTableRecord, "ParentProjectId", copiedRecords);
                     if (projectsTableRecordCopy != null)
                     {
-                        projectsTableRecordCopy.MasterParentProject = copiedProject;
+                        projectsTableRecordCopy.ParentProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -235,13 +235,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (ProjectObjective projectObjective in goalsDatabase.Tables.ProjectObjectives.Select(selectCriteria))
+                foreach (ProjectObjective projectObjective in goalsDatabase.ProjectObjectives.SelectBase(selectCriteria))
                 {
                     ProjectObjective projectObjectiveCopy;
-                    projectObjectiveCopy = (ProjectObjective) CopyChildRecord(projectObjective, "ProjectId", copiedRecords);
+                    projectObjectiveCopy = (ProjectObjective) CopyRelatedRecord(projectObjective, "ProjectId", copiedRecords);
                     if (projectObjectiveCopy != null)
                     {
-                        projectObjectiveCopy.MasterProject = copiedProject;
+                        projectObjectiveCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -250,13 +250,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (PriorityRecordLite projectPriority in goalsDatabase.Tables.ProjectPriorities.Select(selectCriteria))
+                foreach (PriorityRecordLite projectPriority in goalsDatabase.ProjectPriorities.SelectBase(selectCriteria))
                 {
                     PriorityRecordLite projectPriorityCopy;
-                    projectPriorityCopy = (PriorityRecordLite) CopyChildRecord(projectPriority, "ProjectId", copiedRecords);
+                    projectPriorityCopy = (PriorityRecordLite) CopyRelatedRecord(projectPriority, "ProjectId", copiedRecords);
                     if (projectPriorityCopy != null)
                     {
-                        projectPriorityCopy.MasterProject = copiedProject;
+                        projectPriorityCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -265,13 +265,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (LimitedRiskRecord projectRisk in goalsDatabase.Tables.ProjectRisks.Select(selectCriteria))
+                foreach (LimitedRiskRecord projectRisk in goalsDatabase.ProjectRisks.SelectBase(selectCriteria))
                 {
                     LimitedRiskRecord projectRiskCopy;
-                    projectRiskCopy = (LimitedRiskRecord) CopyChildRecord(projectRisk, "ProjectId", copiedRecords);
+                    projectRiskCopy = (LimitedRiskRecord) CopyRelatedRecord(projectRisk, "ProjectId", copiedRecords);
                     if (projectRiskCopy != null)
                     {
-                        projectRiskCopy.MasterProject = copiedProject;
+                        projectRiskCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -280,13 +280,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (SortableAssociationRecord projectWorkResource in goalsDatabase.Tables.ProjectWorkResources.Select(selectCriteria))
+                foreach (SortableAssociationRecord projectWorkResource in goalsDatabase.ProjectWorkResources.SelectBase(selectCriteria))
                 {
                     SortableAssociationRecord projectWorkResourceCopy;
-                    projectWorkResourceCopy = (SortableAssociationRecord) CopyChildRecord(projectWorkResource, "ProjectId", copiedRecords);
+                    projectWorkResourceCopy = (SortableAssociationRecord) CopyRelatedRecord(projectWorkResource, "ProjectId", copiedRecords);
                     if (projectWorkResourceCopy != null)
                     {
-                        projectWorkResourceCopy.MasterProject = copiedProject;
+                        projectWorkResourceCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -295,13 +295,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (ProjectStakeholder projectStakeholder in goalsDatabase.Tables.ProjectStakeholders.Select(selectCriteria))
+                foreach (ProjectStakeholder projectStakeholder in goalsDatabase.ProjectStakeholders.SelectBase(selectCriteria))
                 {
                     ProjectStakeholder projectStakeholderCopy;
-                    projectStakeholderCopy = (ProjectStakeholder) CopyChildRecord(projectStakeholder, "ProjectId", copiedRecords);
+                    projectStakeholderCopy = (ProjectStakeholder) CopyRelatedRecord(projectStakeholder, "ProjectId", copiedRecords);
                     if (projectStakeholderCopy != null)
                     {
-                        projectStakeholderCopy.MasterProject = copiedProject;
+                        projectStakeholderCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -310,13 +310,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (IssueRecord2 projectIssue in goalsDatabase.Tables.ProjectIssues.Select(selectCriteria))
+                foreach (IssueRecord2 projectIssue in goalsDatabase.ProjectIssues.SelectBase(selectCriteria))
                 {
                     IssueRecord2 projectIssueCopy;
-                    projectIssueCopy = (IssueRecord2) CopyChildRecord(projectIssue, "ProjectId", copiedRecords);
+                    projectIssueCopy = (IssueRecord2) CopyRelatedRecord(projectIssue, "ProjectId", copiedRecords);
                     if (projectIssueCopy != null)
                     {
-                        projectIssueCopy.MasterProject = copiedProject;
+                        projectIssueCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -325,13 +325,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (WorkOrderRow projectCategory in goalsDatabase.Tables.ProjectCategories.Select(selectCriteria))
+                foreach (WorkOrderRow projectCategory in goalsDatabase.ProjectCategories.SelectBase(selectCriteria))
                 {
                     WorkOrderRow projectCategoryCopy;
-                    projectCategoryCopy = (WorkOrderRow) CopyChildRecord(projectCategory, "ProjectId", copiedRecords);
+                    projectCategoryCopy = (WorkOrderRow) CopyRelatedRecord(projectCategory, "ProjectId", copiedRecords);
                     if (projectCategoryCopy != null)
                     {
-                        projectCategoryCopy.MasterProject = copiedProject;
+                        projectCategoryCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -340,13 +340,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (DecisionRecord strategy in goalsDatabase.Tables.Strategies.Select(selectCriteria))
+                foreach (DecisionRecord strategy in goalsDatabase.Strategies.SelectBase(selectCriteria))
                 {
                     DecisionRecord strategyCopy;
-                    strategyCopy = (DecisionRecord) CopyChildRecord(strategy, "ProjectId", copiedRecords);
+                    strategyCopy = (DecisionRecord) CopyRelatedRecord(strategy, "ProjectId", copiedRecords);
                     if (strategyCopy != null)
                     {
-                        strategyCopy.Project = copiedProject;
+                        strategyCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -355,13 +355,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (TeamRoleRecord teamRole in goalsDatabase.Tables.TeamRoles.Select(selectCriteria))
+                foreach (TeamRoleRecord teamRole in goalsDatabase.ProjectTeamRoles.SelectBase(selectCriteria))
                 {
                     TeamRoleRecord teamRoleCopy;
-                    teamRoleCopy = (TeamRoleRecord) CopyChildRecord(teamRole, "ProjectId", copiedRecords);
+                    teamRoleCopy = (TeamRoleRecord) CopyRelatedRecord(teamRole, "ProjectId", copiedRecords);
                     if (teamRoleCopy != null)
                     {
-                        teamRoleCopy.Project = copiedProject;
+                        teamRoleCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -370,13 +370,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (TaskContact2 contact in goalsDatabase.Tables.Contacts.Select(selectCriteria))
+                foreach (TaskContact2 contact in goalsDatabase.ProjectContacts.SelectBase(selectCriteria))
                 {
                     TaskContact2 contactCopy;
-                    contactCopy = (TaskContact2) CopyChildRecord(contact, "ProjectId", copiedRecords);
+                    contactCopy = (TaskContact2) CopyRelatedRecord(contact, "ProjectId", copiedRecords);
                     if (contactCopy != null)
                     {
-                        contactCopy.Project = copiedProject;
+                        contactCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -385,13 +385,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (AttachmentDraft attachment in goalsDatabase.Tables.Attachments.Select(selectCriteria))
+                foreach (AttachmentDraft attachment in goalsDatabase.Attachments.SelectBase(selectCriteria))
                 {
                     AttachmentDraft attachmentCopy;
-                    attachmentCopy = (AttachmentDraft) CopyChildRecord(attachment, "ProjectId", copiedRecords);
+                    attachmentCopy = (AttachmentDraft) CopyRelatedRecord(attachment, "ProjectId", copiedRecords);
                     if (attachmentCopy != null)
                     {
-                        attachmentCopy.Project = copiedProject;
+                        attachmentCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -400,13 +400,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (ScheduleRecord scheduledItem in goalsDatabase.Tables.ScheduledItems.Select(selectCriteria))
+                foreach (ScheduleRecord scheduledItem in goalsDatabase.ProjectTimeCommitments.SelectBase(selectCriteria))
                 {
                     ScheduleRecord scheduledItemCopy;
-                    scheduledItemCopy = (ScheduleRecord) CopyChildRecord(scheduledItem, "ProjectId", copiedRecords);
+                    scheduledItemCopy = (ScheduleRecord) CopyRelatedRecord(scheduledItem, "ProjectId", copiedRecords);
                     if (scheduledItemCopy != null)
                     {
-                        scheduledItemCopy.Project = copiedProject;
+                        scheduledItemCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -415,13 +415,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (TaskRecord linkedTask in goalsDatabase.Tables.LinkedTasks.Select(selectCriteria))
+                foreach (TaskRecord linkedTask in goalsDatabase.Tasks.SelectBase(selectCriteria))
                 {
                     TaskRecord linkedTaskCopy;
-                    linkedTaskCopy = (TaskRecord) CopyChildRecord(linkedTask, "ProjectId", copiedRecords);
+                    linkedTaskCopy = (TaskRecord) CopyRelatedRecord(linkedTask, "ProjectId", copiedRecords);
                     if (linkedTaskCopy != null)
                     {
-                        linkedTaskCopy.Project = copiedProject;
+                        linkedTaskCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -430,13 +430,13 @@ public class Project2 : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (ProjectRecord goal in goalsDatabase.Tables.Goals.Select(selectCriteria))
+                foreach (ProjectRecord goal in goalsDatabase.Goals.SelectBase(selectCriteria))
                 {
                     ProjectRecord goalCopy;
-                    goalCopy = (ProjectRecord) CopyChildRecord(goal, "ProjectId", copiedRecords);
+                    goalCopy = (ProjectRecord) CopyRelatedRecord(goal, "ProjectId", copiedRecords);
                     if (goalCopy != null)
                     {
-                        goalCopy.Project = copiedProject;
+                        goalCopy.ProjectId = copiedProject.ProjectId;
                     }
                 }
             }
@@ -470,7 +470,7 @@ public class Project2 : ScheduleRecordBase
         if (goalsDatabase != null)
         {
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectsTable))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Projects))
             {
                 RecordSelectCriteria selectCriteria;
 
@@ -478,133 +478,133 @@ public class Project2 : ScheduleRecordBase
                 // Sub-projects match on ParentProjectId. Every other table below matches on
                 // ProjectId.
                 selectCriteria.AddRecordIdFilter("ParentProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectsTable.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.Projects.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectObjectives))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectObjectives))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectObjectives.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectObjectives.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectPriorities))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectPriorities))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectPriorities.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectPriorities.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectRisks))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectRisks))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectRisks.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectRisks.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectWorkResources))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectWorkResources))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectWorkResources.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectWorkResources.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectStakeholders))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectStakeholders))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectStakeholders.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectStakeholders.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectIssues))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectIssues))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectIssues.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectIssues.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ProjectCategories))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectCategories))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ProjectCategories.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectCategories.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.Strategies))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Strategies))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.Strategies.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.Strategies.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.TeamRoles))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectTeamRoles))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.TeamRoles.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectTeamRoles.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.Contacts))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectContacts))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.Contacts.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectContacts.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.Attachments))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Attachments))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.Attachments.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.Attachments.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.ScheduledItems))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.ProjectTimeCommitments))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.ScheduledItems.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.ProjectTimeCommitments.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.LinkedTasks))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tasks))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.LinkedTasks.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.Tasks.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
             if (searchInfo.ContinueSearch &&
-                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Tables.Goals))
+                goalsDatabase.IsNotTopSearchableTable(goalsDatabase.Goals))
             {
                 RecordSelectCriteria selectCriteria;
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                goalsDatabase.Tables.Goals.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
+                goalsDatabase.Goals.Search(selectCriteria, searchInfo, fieldCaption, this, fieldValue, matchingRecord);
             }
         }
     }
@@ -685,7 +685,7 @@ public class Project2 : ScheduleRecordBase
             goalsDatabase = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (goalsDatabase != null)
             {
-                SetDatabaseTable((IRecordTable) goalsDatabase.Tables.ProjectsTable);
+                SetDatabaseTable((IRecordTable) goalsDatabase.Projects);
             }
         }
     }
@@ -764,11 +764,11 @@ public class Project2 : ScheduleRecordBase
                 {
                     associatedParentProject = Collection.GetParentRecord(this);
                 }
-                DatabaseContext goalsDatabase;
+                ProjectDataSet goalsDatabase;
                 goalsDatabase = Database;
                 if (associatedParentProject == null && goalsDatabase != null)
                 {
-                    associatedParentProject = goalsDatabase.Tables.ProjectsTable.GetRecordById(ParentId);
+                    associatedParentProject = goalsDatabase.Projects.FindById(ParentId);
                 }
             }
             return (ProjectRecord3) associatedParentProject;
@@ -922,11 +922,11 @@ public class Project2 : ScheduleRecordBase
         {
             int priority;
             priority = Priority;
-            return GetPriorityExtendedDisplayText(priority);
+            return ScheduleRecordBase.PriorityToText(priority);
         }
         set
         {
-            Priority = ParsePriorityExtendedDisplayText(value);
+            Priority = ScheduleRecordBase.PriorityFromText(value);
         }
     }
     [ColumnAttribute("Description")]
@@ -1080,11 +1080,11 @@ public class Project2 : ScheduleRecordBase
         }
     }
     /// <summary>
-    /// A DBNull duration reads as 0. The value is held as an int and wrapped in a WebSite, and the
+    /// A DBNull duration reads as 0. The value is held as an int and wrapped in a TimeDuration, and the
     /// unit is kept in a separate column.
     /// </summary>
     [FieldNameAttribute("Duration")]
-    public virtual WebSite Duration
+    public virtual TimeDuration Duration
     {
         get
         {
@@ -1096,11 +1096,11 @@ public class Project2 : ScheduleRecordBase
             {
                 valueAsInt32 = (int) valueTimeDuration;
             }
-            return new WebSite(valueAsInt32);
+            return new TimeDuration(valueAsInt32);
         }
         set
         {
-            this[13] = value.DetailSyncEnabled();
+            this[13] = value.TotalMinutes;
         }
     }
     /// <summary>
@@ -1114,7 +1114,7 @@ public class Project2 : ScheduleRecordBase
             valueUnits = this["DurationUnits"];
             if (valueUnits is System.DBNull)
             {
-                return TimeDurationUnits.Hour;
+                return TimeDurationUnits.Hours;
             }
             return (TimeDurationUnits) ((System.Byte) valueUnits);
         }
@@ -1129,21 +1129,21 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return Duration.GetTextForUnits(DurationUnits);
+            return Duration.FormatWithUnitNameDefault(DurationUnits);
         }
         // The unit is stored before the amount, so the pair always matches the text that was
         // parsed.
         set
         {
             TimeDurationUnits units;
-            WebSite newDuration;
-            newDuration = WebSite.ParseTextValue(value, out units);
+            TimeDuration newDuration;
+            newDuration = TimeDuration.Parse(value, out units);
             DurationUnits = units;
             Duration = newDuration;
         }
     }
     [FieldNameAttribute("ExpectedEffort")]
-    public virtual WebSite ExpectedEffort
+    public virtual TimeDuration ExpectedEffort
     {
         get
         {
@@ -1155,11 +1155,11 @@ public class Project2 : ScheduleRecordBase
             {
                 valueAsInt32 = (int) valueTimeDuration;
             }
-            return new WebSite(valueAsInt32);
+            return new TimeDuration(valueAsInt32);
         }
         set
         {
-            this[14] = value.DetailSyncEnabled();
+            this[14] = value.TotalMinutes;
         }
     }
     /// <summary>
@@ -1173,7 +1173,7 @@ public class Project2 : ScheduleRecordBase
             valueUnits = this["ExpectedEffortUnits"];
             if (valueUnits is System.DBNull)
             {
-                return TimeDurationUnits.Hour;
+                return TimeDurationUnits.Hours;
             }
             return (TimeDurationUnits) ((System.Byte) valueUnits);
         }
@@ -1188,20 +1188,20 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return ExpectedEffort.GetTextForUnits(ExpectedEffortUnits);
+            return ExpectedEffort.FormatWithUnitNameDefault(ExpectedEffortUnits);
         }
         // The unit is set first, then the amount, as in DurationText.
         set
         {
             TimeDurationUnits units;
-            WebSite newDuration;
-            newDuration = WebSite.ParseTextValue(value, out units);
+            TimeDuration newDuration;
+            newDuration = TimeDuration.Parse(value, out units);
             ExpectedEffortUnits = units;
             ExpectedEffort = newDuration;
         }
     }
     [FieldNameAttribute("ActualEffort")]
-    public virtual WebSite ActualEffort
+    public virtual TimeDuration ActualEffort
     {
         get
         {
@@ -1213,11 +1213,11 @@ public class Project2 : ScheduleRecordBase
             {
                 valueAsInt32 = (int) valueTimeDuration;
             }
-            return new WebSite(valueAsInt32);
+            return new TimeDuration(valueAsInt32);
         }
         set
         {
-            this[15] = value.DetailSyncEnabled();
+            this[15] = value.TotalMinutes;
         }
     }
     public virtual TimeDurationUnits ActualEffortUnits
@@ -1228,7 +1228,7 @@ public class Project2 : ScheduleRecordBase
             valueUnits = this["ActualEffortUnits"];
             if (valueUnits is System.DBNull)
             {
-                return TimeDurationUnits.Hour;
+                return TimeDurationUnits.Hours;
             }
             return (TimeDurationUnits) ((System.Byte) valueUnits);
         }
@@ -1243,20 +1243,20 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return ActualEffort.GetTextForUnits(ActualEffortUnits);
+            return ActualEffort.FormatWithUnitNameDefault(ActualEffortUnits);
         }
         // Same order as above: the unit from the parsed text, then the duration value.
         set
         {
             TimeDurationUnits units;
-            WebSite newDuration;
-            newDuration = WebSite.ParseTextValue(value, out units);
+            TimeDuration newDuration;
+            newDuration = TimeDuration.Parse(value, out units);
             ActualEffortUnits = units;
             ActualEffort = newDuration;
         }
     }
     [FieldNameAttribute("EffortLeft")]
-    public virtual WebSite EffortLeft
+    public virtual TimeDuration EffortLeft
     {
         get
         {
@@ -1268,11 +1268,11 @@ public class Project2 : ScheduleRecordBase
             {
                 valueAsInt32 = (int) valueTimeDuration;
             }
-            return new WebSite(valueAsInt32);
+            return new TimeDuration(valueAsInt32);
         }
         set
         {
-            this[16] = value.DetailSyncEnabled();
+            this[16] = value.TotalMinutes;
         }
     }
     public virtual TimeDurationUnits EffortLeftUnits
@@ -1283,7 +1283,7 @@ public class Project2 : ScheduleRecordBase
             valueUnits = this["EffortLeftUnits"];
             if (valueUnits is System.DBNull)
             {
-                return TimeDurationUnits.Hour;
+                return TimeDurationUnits.Hours;
             }
             return (TimeDurationUnits) ((System.Byte) valueUnits);
         }
@@ -1298,14 +1298,14 @@ public class Project2 : ScheduleRecordBase
     {
         get
         {
-            return EffortLeft.GetTextForUnits(EffortLeftUnits);
+            return EffortLeft.FormatWithUnitNameDefault(EffortLeftUnits);
         }
         // Same order as above for the remaining effort.
         set
         {
             TimeDurationUnits units;
-            WebSite newDuration;
-            newDuration = WebSite.ParseTextValue(value, out units);
+            TimeDuration newDuration;
+            newDuration = TimeDuration.Parse(value, out units);
             EffortLeftUnits = units;
             EffortLeft = newDuration;
         }
@@ -2331,11 +2331,11 @@ public class Project2 : ScheduleRecordBase
         {
             int priority;
             priority = TCPriority;
-            return GetPriorityExtendedDisplayText(priority);
+            return ScheduleRecordBase.PriorityToText(priority);
         }
         set
         {
-            TCPriority = ParsePriorityExtendedDisplayText(value);
+            TCPriority = ScheduleRecordBase.PriorityFromText(value);
         }
     }
     [FieldNameAttribute("DefaultTimePerWeek")]
@@ -2376,7 +2376,7 @@ public class Project2 : ScheduleRecordBase
         goalsDatabase = Database;
         if (goalsDatabase != null)
         {
-            ResultAreaMasterRecord = goalsDatabase.Tables.ResultAreasTable.GetRecordById(newResult);
+            ResultAreaMasterRecord = goalsDatabase.ResultAreas.FindById(newResult);
             MasterResultAreaId = newResult;
         }
         return ResultAreaMasterRecord;
@@ -2411,7 +2411,7 @@ public class Project2 : ScheduleRecordBase
         goalsDatabase = Database;
         if (goalsDatabase != null)
         {
-            MasterParentProjectMasterRecord = goalsDatabase.Tables.ProjectsTable.GetRecordById(newResult);
+            MasterParentProjectMasterRecord = goalsDatabase.Projects.FindById(newResult);
             MasterParentProjectId = newResult;
         }
         return MasterParentProjectMasterRecord;
@@ -2446,7 +2446,7 @@ public class Project2 : ScheduleRecordBase
         goalsDatabase = Database;
         if (goalsDatabase != null)
         {
-            DefaultResourceMasterRecord = goalsDatabase.Tables.AssignableTable.GetRecordById(newResult);
+            DefaultResourceMasterRecord = goalsDatabase.Resources.FindById(newResult);
             MasterDefaultResourceId = newResult;
         }
         return DefaultResourceMasterRecord;
@@ -2480,7 +2480,7 @@ public class Project2 : ScheduleRecordBase
         goalsDatabase = Database;
         if (goalsDatabase != null)
         {
-            ResourcePoolMasterRecord = goalsDatabase.Tables.ResourcePoolsTable.GetRecordById(newResult);
+            ResourcePoolMasterRecord = goalsDatabase.ResourcePools.FindById(newResult);
             MasterResourcePoolId = newResult;
         }
         return ResourcePoolMasterRecord;
@@ -2515,7 +2515,7 @@ public class Project2 : ScheduleRecordBase
         goalsDatabase = Database;
         if (goalsDatabase != null)
         {
-            LabelDataMasterRecord = goalsDatabase.Tables.LabelDataTable.GetRecordById(newResult);
+            LabelDataMasterRecord = goalsDatabase.LabelData.FindById(newResult);
             MasterLabelDataId = newResult;
         }
         return LabelDataMasterRecord;
@@ -2861,12 +2861,12 @@ public class Project2 : ScheduleRecordBase
         /// </summary>
         public virtual void SaveState(Project2 childProject)
         {
-            SetOldParentKey(childProject.ParentProjectId);
+            SetParentId(childProject.ParentProjectId);
             ResultAreaId = childProject.ResultAreaId;
         }
         public virtual void RestoreState(Project2 childProject)
         {
-            childProject.ParentProjectId = (System.Guid) DetailSyncEnabled();
+            childProject.ParentProjectId = (System.Guid) ParentId;
             childProject.ResultAreaId = ResultAreaId;
         }
     }
@@ -2934,6 +2934,7 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public class ChildProjectCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         /// <summary>
         /// The database is taken from the parent when the collection is built. Later changes to the
@@ -2954,7 +2955,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectsTable;
+            return ThisDatabase.Projects;
         }
         /// <summary>
         /// The foreign key is set to this parent's ProjectId before the cache is cleared, so the
@@ -2970,6 +2971,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class ObjectiveCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public ObjectiveCollection(Project2 parentProject)
         {
@@ -2986,7 +2988,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectObjectives;
+            return ThisDatabase.ProjectObjectives;
         }
         /// <summary>
         /// Linking writes the parent's ProjectId into the objective and then drops the cached list.
@@ -3001,6 +3003,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class PriorityCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public PriorityCollection(Project2 parentProject)
         {
@@ -3017,7 +3020,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectPriorities;
+            return ThisDatabase.ProjectPriorities;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3029,6 +3032,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class RiskCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public RiskCollection(Project2 parentProject)
         {
@@ -3045,7 +3049,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectRisks;
+            return ThisDatabase.ProjectRisks;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3057,6 +3061,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class WorkResourceCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public WorkResourceCollection(Project2 parentProject)
         {
@@ -3073,7 +3078,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectWorkResources;
+            return ThisDatabase.ProjectWorkResources;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3085,6 +3090,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class StakeholderCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public StakeholderCollection(Project2 parentProject)
         {
@@ -3101,7 +3107,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectStakeholders;
+            return ThisDatabase.ProjectStakeholders;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3113,6 +3119,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class IssueCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public IssueCollection(Project2 parentProject)
         {
@@ -3129,7 +3136,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectIssues;
+            return ThisDatabase.ProjectIssues;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3141,6 +3148,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class CategoryCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public CategoryCollection(Project2 parentProject)
         {
@@ -3157,7 +3165,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.ProjectCategories;
+            return ThisDatabase.ProjectCategories;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3169,6 +3177,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class StrategyCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public StrategyCollection(Project2 parentProject)
         {
@@ -3185,7 +3194,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.Strategies;
+            return ThisDatabase.Strategies;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3197,6 +3206,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class TeamRoleCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public TeamRoleCollection(Project2 parentProject)
         {
@@ -3213,7 +3223,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.TeamRoles;
+            return ThisDatabase.ProjectTeamRoles;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3225,6 +3235,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class ContactCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public ContactCollection(Project2 parentProject)
         {
@@ -3241,7 +3252,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.Contacts;
+            return ThisDatabase.ProjectContacts;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3253,6 +3264,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class AttachmentCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public AttachmentCollection(Project2 parentProject)
         {
@@ -3269,7 +3281,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.Attachments;
+            return ThisDatabase.Attachments;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3281,6 +3293,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class TaskCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public TaskCollection(Project2 parentProject)
         {
@@ -3297,7 +3310,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.LinkedTasks;
+            return ThisDatabase.Tasks;
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
@@ -3309,6 +3322,7 @@ public class Project2 : ScheduleRecordBase
     }
     public class GoalCollection : RecordCollection
     {
+        private ProjectDataSet ThisDatabase;
         private Project2 ThisParent;
         public GoalCollection(Project2 parentProject)
         {
@@ -3325,7 +3339,7 @@ public class Project2 : ScheduleRecordBase
         }
         public override IRecordTable GetTable()
         {
-            return ThisDatabase.Tables.Goals;
+            return ThisDatabase.Goals;
         }
         /// <summary>
         /// Goals are linked by ProjectId, and the cache is invalidated after the key is written, as
