@@ -15,7 +15,7 @@ namespace Dalriza.Achieve.Sync
 		public SyncRecordBase(ProjectDataSet database)
 		{
 			// Registers this record with the sync table before any field is read.
-			((DatabaseContext)database).Data.SyncRecords.Construct(this);
+			database.SyncRecords.InitializeRecord(this);
 
 			if (!DataRecord.IsValidId(SyncRecordId)) SyncRecordId = Guid.NewGuid();
 		}
@@ -24,7 +24,7 @@ namespace Dalriza.Achieve.Sync
 		public SyncRecordBase(SyncRecordBase recordToCopy)
 		{
 			ProjectDataSet database = recordToCopy.Database;
-			((DatabaseContext)database).Data.SyncRecords.CopyRecord(recordToCopy, this);
+			database.SyncRecords.CopyRecord(recordToCopy, this);
 			SyncRecordId = Guid.NewGuid();
 		}
 
@@ -46,7 +46,7 @@ namespace Dalriza.Achieve.Sync
 				ProjectDataSet dal = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 				if (dal != null)
 				{
-					this.SetDatabaseTable(((DatabaseContext)dal).Data.SyncRecords);
+					this.SetDatabaseTable(dal.SyncRecords);
 				}
 			}
 		}

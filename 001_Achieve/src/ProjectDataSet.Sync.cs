@@ -1,0 +1,18 @@
+using System;
+
+/// <summary>
+/// The record tables of the synchronisation part (P5): the links between records and the items of
+/// Outlook or Google Calendar, and the mapping records.
+/// </summary>
+public partial class ProjectDataSet
+{
+	public ProjectDataSetTable<Dalriza.Achieve.Sync.SyncRecord> SyncRecords
+	{
+		get { return GetRecordTable<Dalriza.Achieve.Sync.SyncRecord>("SyncRecords"); }
+	}
+
+	public ProjectDataSetTable<ActionPlanRecord> Mappings
+	{
+		get { return GetRecordTable<ActionPlanRecord>("Mappings"); }
+	}
+}
