@@ -11,6 +11,33 @@ public partial class AppSettings
 		get { return sync; }
 	}
 
+	private Dalriza.Achieve.Outlook.OutlookPreferences outlook = new Dalriza.Achieve.Outlook.OutlookPreferences();
+	private int defaultReminderMinutes = 15;
+
+	/// <summary>
+	/// The Outlook synchronisation settings.
+	/// </summary>
+	public Dalriza.Achieve.Outlook.OutlookPreferences Outlook
+	{
+		get { return outlook; }
+	}
+
+	public int DefaultReminderMinutes
+	{
+		get { return defaultReminderMinutes; }
+		set { defaultReminderMinutes = value; }
+	}
+
+	/// <summary>
+	/// Set once the Outlook synchronisation's introduction page has been opened for this document.
+	/// </summary>
+	public bool OutlookIntroductionShown { get; set; }
+
+	/// <summary>
+	/// Set once the document's Outlook sync records have been checked for stale links.
+	/// </summary>
+	public bool OutlookSyncRecordsChecked { get; set; }
+
 	/// <summary>
 	/// The Google Calendar synchronisation settings, under the names the sync code reads them by:
 	/// EnableSso imports, EnableOAuth exports, EnableAutoResolve propagates deletions,
@@ -42,6 +69,14 @@ public partial class AppSettings
 		public bool EnableVerbose { get; set; }
 		public bool EnableDeltaSync { get; set; }
 		public bool EnableSyncAll { get; set; }
+
+		/// <summary>
+		/// A task group (the calendar description) is named, so the task list can be synchronised.
+		/// </summary>
+		public bool HasTaskGroup
+		{
+			get { return !string.IsNullOrEmpty(ClientId); }
+		}
 
 		public ConflictResolution ConflictPolicy
 		{

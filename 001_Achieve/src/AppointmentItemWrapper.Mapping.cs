@@ -143,3 +143,15 @@ public partial class AppointmentItem
 		this.SetUserProperty(outlookItem, "AchieveAppointmentId", appointment.AppointmentId.ToString());
 	}
 }
+
+public partial class AppointmentItem
+{
+	/// <summary>
+	/// Takes the Outlook item into a new planner appointment.
+	/// </summary>
+	public void ImportAppointment(OutlookPreferences outlookPreferences, Appointment3 appointment, ref bool skipNextAppCreated)
+	{
+		this.MapAppointment(outlookPreferences, appointment, this.m_appointment, ref skipNextAppCreated);
+		this.MapUserProperties(outlookPreferences, appointment, this.m_appointment, ref skipNextAppCreated);
+	}
+}

@@ -76,7 +76,7 @@ public partial class AppointmentItem : IDisposable
 	/// <param name="skipNextAppCreated">Skip next appointment created flag</param>
 	public void SyncAppointment(OutlookPreferences outlookPreferences, SyncRecord outlookData, ProjectDataSet infoAddData, ref bool skipNextAppCreated)
 	{
-		Appointment3 appointment = infoAddData.Information.Appointments.Get(outlookData.InternalItemId);
+		Appointment3 appointment = infoAddData.Appointments.FindById(outlookData.InternalItemId);
 		DateTime oldLastExternalItemModifiedDate = outlookData.LastExternalItemModificationDate;
 		DateTime oldLastSyncDate = outlookData.LastSyncDate;
 
@@ -360,7 +360,7 @@ public partial class AppointmentItem : IDisposable
 			criteria.AddFilter("IsRecurring", RecordFilterOperator.EqualTo, false);
 		}
 
-		ArrayList appointmentList = ((DatabaseContext)documentModel.Database).Information.Appointments.Select(criteria);
+		ArrayList appointmentList = documentModel.Database.Appointments.SelectBase(criteria);
 
 		foreach (Appointment3 appointment in appointmentList)
 		{
@@ -519,7 +519,7 @@ public partial class AppointmentItem : IDisposable
 							{
 								// Dates Outlook cannot hold are replaced by
 								// SyncEngine.DefaultStartDate.
-								if (!Record2.OutlookIsValidDate((DateTime)value))
+								if (!ScheduleRecordBase.HasDate((DateTime)value))
 								{
 									value = SyncEngine.DefaultStartDate;
 								}

@@ -23,7 +23,7 @@ internal class AppointmentMatcher
 	public void LoadRange(DateTime rangeStart, DateTime rangeEnd)
 	{
 		appointmentsByDate.Clear();
-		ArrayList appointments = ((DatabaseContext)document.Database).Data.Appointments.Select(null);
+		ArrayList appointments = document.Database.Appointments.SelectBase(null);
 		foreach (Appointment3 appointment in appointments)
 		{
 			DateTime start = appointment.StartDateTime;

@@ -68,7 +68,7 @@ public partial class ContactItem : IDisposable
     public void SyncContact(OutlookPreferences preferences,SyncRecord syncRecord,
         ProjectDataSet projectData,ref bool modified)
     {
-        Contact record=((DatabaseContext)projectData).a().a().a((object)syncRecord.InternalItemId);
+        Contact record=projectData.Contacts.FindById(syncRecord.InternalItemId);
         DateTime lastExternalModified=syncRecord.LastExternalItemModificationDate;
         DateTime lastSync=syncRecord.LastSyncDate;
         DateTime modifiedTime=_contact.LastModificationTime;
@@ -150,10 +150,10 @@ public partial class ContactItem : IDisposable
         builder.AddFilter(StringDecoder.Decode("ᒯᓒᓛᓜᓝᒷᓊᓖᓎ"),RecordFilterOperator.Equal,_contact.FirstName);
         builder.AddFilter(StringDecoder.Decode("ᒵᓊᓜᓝᒷᓊᓖᓎ"),RecordFilterOperator.Equal,_contact.LastName);
         builder.AddFilter(StringDecoder.Decode("ᒶᓒᓍᓍᓕᓎᒷᓊᓖᓎ"),RecordFilterOperator.Equal,_contact.MiddleName);
-        ArrayList records=((DatabaseContext)document.GetDatabase()).a().a().a(builder);
+        ArrayList records=document.GetDatabase().Contacts.SelectBase(builder);
         // The first candidate the document accepts ends the search. No candidates gives false.
         foreach(Contact record in records)
-            if(document.a(this,record))
+            if(document.RequestOutlookContactConfirmation(this,record))
                 return true;
         return false;
     }

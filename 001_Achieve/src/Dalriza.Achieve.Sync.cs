@@ -63,9 +63,9 @@ using Dalriza.Achieve.Sync;
 		{
 			System.DateTime itemLastSyncDate = this.LastSyncDate;
 
-			// The age check runs only when Record2.a accepts the last sync date. Otherwise the
+			// The age check runs only when HasDate accepts the last sync date. Otherwise the
 			// record is never stale.
-			if ( Record2.a( itemLastSyncDate ) )
+			if ( ScheduleRecordBase.HasDate( itemLastSyncDate ) )
 			{
 				// Days counts whole elapsed days, so a record becomes stale after more than 365
 				// full days. It uses local time.

@@ -9,7 +9,7 @@ using Dalriza.Achieve.Model;
 /// The open document: one ProjectDataSet, the file it was read from and written to, and the
 /// events its forms listen to. Commands its forms do not handle go on to the application.
 /// </summary>
-public class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, ICommandRouter
+public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, ICommandRouter
 {
     private ProjectDataSet database;
     private string fileName;

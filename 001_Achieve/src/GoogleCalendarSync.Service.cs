@@ -256,7 +256,7 @@ internal partial class GoogleCalendarSync
 	protected System.Collections.Generic.List<Appointment3> GetAppointmentsToExport()
 	{
 		System.Collections.Generic.List<Appointment3> result = new System.Collections.Generic.List<Appointment3>();
-		System.Collections.ArrayList appointments = ((DatabaseContext)document.Database).Data.Appointments.Select(null);
+		System.Collections.ArrayList appointments = document.Database.Appointments.SelectBase(null);
 		foreach (Appointment3 appointment in appointments)
 		{
 			if (appointment.BreaksRecurrence)

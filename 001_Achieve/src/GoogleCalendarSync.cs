@@ -50,7 +50,7 @@ internal partial class GoogleCalendarSync
 	{
 		// The caller's start date replaces the default start only when it is asked for and holds a
 		// value. Otherwise the window start stays 15 days before today.
-		if (overrideStartDate && Record2.HasValue(startDate))
+		if (overrideStartDate && ScheduleRecordBase.HasDate(startDate))
 		{
 			syncStartDate = startDate;
 		}
@@ -156,12 +156,12 @@ internal partial class GoogleCalendarSync
 	{
 		// This passes no filter and checks the item type per record. Every calendar-event sync
 		// record is deleted, and records of other types are left alone.
-		System.Collections.ArrayList records = ((DatabaseContext)document.Database).Data.SyncRecords.Select(null);
+		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(null);
 		foreach (SyncRecord record in records)
 		{
 			if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent)
 			{
-				((Record2)record).DeleteRecord(false, true);
+				((DataRecord)record).DeleteRecord(false, true);
 			}
 		}
 	}
@@ -189,11 +189,11 @@ internal partial class GoogleCalendarSync
 
 	protected System.String PromptForText(System.String prompt)
 	{
-		DialogHelper.SetPrompt(prompt);
-		using (AuthForm form = new AuthForm())
+		using (PasswordPromptForm form = new PasswordPromptForm())
 		{
+			form.SetMessage(prompt);
 			AppInfo.ShowDialog(form, null);
-			return form.EnteredText;
+			return form.Password;
 		}
 	}
 
@@ -202,7 +202,7 @@ internal partial class GoogleCalendarSync
 		LogInfo(StringDecoder.Decode("ᒹᓛᓎᓙᓊᓛᓒᓗᓐᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᓜ"));
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, (System.Int32)6);
-		System.Collections.ArrayList records = ((DatabaseContext)document.Database).Data.SyncRecords.Select(criteria);
+		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 		foreach (SyncRecord record in records)
 		{
 			record.ReadyForSyncCleanup = true;
@@ -389,7 +389,7 @@ internal partial class GoogleCalendarSync
 			if (syncRecord != null)
 			{
 				LogInfo(System.String.Format(StringDecoder.Decode("ᒹᓛᓘᓌᓎᓜᓜᓒᓗᓐᒲᓖᓙᓘᓛᓝᒉᒰᒬᒪᓕᒮᓟᓎᓗᓝᒉᒐᓤᒙᓦᒐᒉᓠᓒᓝᓑᒉᓜᓢᓗᓌᒲᓝᓎᓖᒣᒉᓤᒚᓦ"), ((Google.GData.Client.AtomEntry)entry).Title.Text, syncRecord.ExternalItemId));
-				appointment = ((DatabaseContext)document.Database).Data.Appointments.Find(syncRecord.InternalItemId);
+				appointment = document.Database.Appointments.FindById(syncRecord.InternalItemId);
 				if (!syncRecord.SkipSynchronization)
 				{
 					MergeRecord(appointment, entry, syncRecord);
@@ -430,7 +430,7 @@ internal partial class GoogleCalendarSync
 			syncRecordsByExternalId = new System.Collections.Generic.Dictionary<System.String, SyncRecord>();
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 			criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, (System.Int32)6);
-			System.Collections.ArrayList records = ((DatabaseContext)document.Database).Data.SyncRecords.Select(criteria);
+			System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 			foreach (SyncRecord record in records)
 			{
 				// If two records share an external id, the one read last wins.
@@ -532,7 +532,7 @@ internal partial class GoogleCalendarSync
 				obsolete.Add(occurrence);
 			}
 		}
-		foreach (Record2 record in obsolete)
+		foreach (DataRecord record in obsolete)
 		{
 			record.DeleteRecord(false, true);
 		}
@@ -546,7 +546,7 @@ internal partial class GoogleCalendarSync
 				obsolete.Add(deletion);
 			}
 		}
-		foreach (Record2 record in obsolete)
+		foreach (DataRecord record in obsolete)
 		{
 			record.DeleteRecord(false, true);
 		}
@@ -934,7 +934,7 @@ internal partial class GoogleCalendarSync
 			syncRecordsByInternalId = new System.Collections.Generic.Dictionary<System.Object, SyncRecord>();
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 			criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, (System.Int32)itemType);
-			System.Collections.ArrayList records = ((DatabaseContext)document.Database).Data.SyncRecords.Select(criteria);
+			System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 			foreach (SyncRecord record in records)
 			{
 				syncRecordsByInternalId[record.InternalItemId] = record;
@@ -962,7 +962,7 @@ internal partial class GoogleCalendarSync
 
 	protected void SynchronizeAll()
 	{
-		System.Collections.ArrayList records = ((DatabaseContext)document.Database).Data.SyncRecords.Select(null);
+		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(null);
 		if (IsSyncActive)
 		{
 			System.Collections.Generic.List<Appointment3> appointmentsToDelete = new System.Collections.Generic.List<Appointment3>();
@@ -980,7 +980,7 @@ internal partial class GoogleCalendarSync
 					{
 						LogInfo(StringDecoder.Decode("ᒰᒬᒪᒵᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉᓛᓎᓊᓍᓢᒉᓏᓘᓛᒉᓌᓕᓎᓊᓗᓞᓙᒉ") + record.ExternalItemId);
 						System.Boolean inScope = true;
-						Appointment3 appointment = ((DatabaseContext)document.Database).Data.Appointments.Find(record.InternalItemId);
+						Appointment3 appointment = document.Database.Appointments.FindById(record.InternalItemId);
 						// A single appointment outside the window is left alone, since its remote
 						// event could not have been fetched.
 						if (appointment != null && !appointment.IsRecurring && !IsInWindow(appointment.StartDateTime))
@@ -1021,7 +1021,7 @@ internal partial class GoogleCalendarSync
 								}
 								if (deleteLocal)
 								{
-									if (Record2.HasValue(record.InternalItemId))
+									if (DataRecord.IsValidId(record.InternalItemId))
 									{
 										if (appointment != null)
 										{
@@ -1092,7 +1092,7 @@ internal partial class GoogleCalendarSync
 				{
 					try
 					{
-						((Record2)appointment).DeleteRecord(false, true);
+						((DataRecord)appointment).DeleteRecord(false, true);
 					}
 					catch (System.Exception exception)
 					{
@@ -1123,7 +1123,7 @@ internal partial class GoogleCalendarSync
 				{
 					try
 					{
-						((Record2)record).DeleteRecord(false, true);
+						((DataRecord)record).DeleteRecord(false, true);
 					}
 					catch (System.Exception exception)
 					{
@@ -1141,7 +1141,7 @@ internal partial class GoogleCalendarSync
 				if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent && record.ReadyForSyncCleanup && !record.SkipSynchronization && record.IsStale())
 				{
 					LogInfo(StringDecoder.Decode("ᒰᒬᒪᒵᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉᓛᓎᓊᓍᓢᒉᓏᓘᓛᒉᓗᓘᓗᒖᓍᓎᓕᓎᓝᓒᓘᓗᒉᓌᓕᓎᓊᓗᓞᓙᒉ") + record.ExternalItemId);
-					Appointment3 appointment = ((DatabaseContext)document.Database).Data.Appointments.Find(record.InternalItemId);
+					Appointment3 appointment = document.Database.Appointments.FindById(record.InternalItemId);
 					if (appointment == null)
 					{
 						LogInfo(StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᓎᓡᓙᓒᓛᓎᓍᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉ") + record.ExternalItemId);
@@ -1162,7 +1162,7 @@ internal partial class GoogleCalendarSync
 	{
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒲᓗᓝᓎᓛᓗᓊᓕᒲᓝᓎᓖᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, appointment.AppointmentId);
-		System.Collections.ArrayList records = ((DatabaseContext)document.Database).Data.SyncRecords.Select(criteria);
+		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 		// Every calendar-event record of this appointment is relinked to the entry. A new record
 		// is made only when the appointment has no sync records at all.
 		if (records.Count > 0)

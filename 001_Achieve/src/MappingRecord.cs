@@ -4,9 +4,6 @@ using System.Data;
 using System.Reflection;
 
 using Dalriza;
-using Dalriza.Database;
-using Dalriza.Database.Builtin;
-using Dalriza.Reporting;
 using Dalriza.Record;
 
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -18,11 +15,11 @@ public partial class MappingRecord : ScheduleRecordBase
 	{
 		// Registers this record with the mapping table before any field is read, so the MappingID
 		// check below sees the stored value.
-		dal.RecordCollection.Mappings.Construct( this );
+		((ProjectDataSet)dal).Mappings.InitializeRecord( this );
 
 		// A new record with no key gets a fresh Guid, so every mapping has a usable primary key
 		// from construction onward.
-		if ( !IsValid( MappingID ) ) MappingID = Guid.NewGuid();
+		if ( !DataRecord.IsValidId( MappingID ) ) MappingID = Guid.NewGuid();
 	}
 
 	/// Public copy constructor
@@ -33,10 +30,10 @@ public partial class MappingRecord : ScheduleRecordBase
 		ProjectDataSet db = recordToCopy.Database;
 		if (db != null)
 		{
-			((DatabaseContext) db).RecordCollection.Mappings.CopyRecord( recordToCopy, this );
+			db.Mappings.CopyRecord( recordToCopy, this );
 
 			// The copy keeps the source key if one was copied, and otherwise receives a new Guid.
-			if ( !IsValid( MappingID ) ) MappingID = Guid.NewGuid();
+			if ( !DataRecord.IsValidId( MappingID ) ) MappingID = Guid.NewGuid();
 		}
 		else
 		{
@@ -46,23 +43,23 @@ public partial class MappingRecord : ScheduleRecordBase
 
 	/// Construct an instance of this recordtype from an existing DataSet
 	/// row and de-serializer collection
-	public MappingRecord(DataRowView rowView, LimitedRiskRecord sc)
+	public MappingRecord(DataRowView rowView, DataViewRecordList sc)
 		: base(rowView, sc)
 	{
 		// Rows loaded without a key are given one at once, so RecordId never yields an empty Guid
 		// for a loaded row.
-		if ( !IsValid( MappingID ) ) MappingID = Guid.NewGuid();
+		if ( !DataRecord.IsValidId( MappingID ) ) MappingID = Guid.NewGuid();
 	}
 
 	/// Construct a recordtype from an existing DataRow
 	public MappingRecord(DataRow primaryRow)
 		: base(primaryRow)
 	{
-		if ( !IsValid( MappingID ) ) MappingID = Guid.NewGuid();
+		if ( !DataRecord.IsValidId( MappingID ) ) MappingID = Guid.NewGuid();
 	}
 
 	/// Returns a shallow copy of this record.
-	public override Record2 CopyShallow()
+	public override DataRecord CopyShallow()
 	{
 		// The copy is built through the ActionPlanRecord copy constructor, so this cast succeeds
 		// only when the runtime instance is of that type.
@@ -72,13 +69,13 @@ public partial class MappingRecord : ScheduleRecordBase
 
 	/// Returns a copy of this record. For documentation on the idTable
 	/// parameter, see the documentation for the overriden method.
-	public override Record2 CopyDeep(Hashtable idTable)
+	public override DataRecord CopyDeep(Hashtable idTable)
 	{
 		// A null id table is replaced with an empty one so CopyFields can always record id
 		// mappings.
 		if (idTable == null) idTable = new Hashtable();
 
-		Record2 copy = this.CopyShallow();
+		DataRecord copy = this.CopyShallow();
 		CopyFields((ActionPlanRecord) copy, idTable);
 
 		return copy;
@@ -100,15 +97,15 @@ public partial class MappingRecord : ScheduleRecordBase
 	}
 
 	/// Obtain a record instance based on its primary record Id.
-	public static ActionPlanRecord LoadById(DatabaseContext dal, Guid primaryRowId)
+	public static ActionPlanRecord LoadById(ProjectDataSet dal, Guid primaryRowId)
 	{
-		return dal.RecordCollection.Mappings.FindRecordMatchingId(primaryRowId);
+		return dal.Mappings.FindById(primaryRowId);
 	}
 
 	/// Selects instances of this record based on the given criteria
-	public static ArrayList LoadByCriteria(DatabaseContext dal, RecordSelectCriteria criteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet dal, RecordSelectCriteria criteria)
 	{
-		return dal.RecordCollection.Mappings.SelectRecords(criteria);
+		return dal.Mappings.SelectBase(criteria);
 	}
 
 	/// Returns the record property of the specified name.
@@ -117,14 +114,14 @@ public partial class MappingRecord : ScheduleRecordBase
 		ProjectDataSet db = this.Database;
 		// Property lookup is delegated to the mapping table, so this record must belong to a
 		// database; with a null Database the cast result is null and the call throws.
-		return ((PropertyResolver)((DatabaseContext)db).RecordCollection.Mappings).GetProperty(tableFieldName);
+		return db.Mappings.GetPropertyInfo(tableFieldName);
 	}
 
 	/// Returns record properties for each of the specified names.
 	public override PropertyInfo[] GetProperties(params string[] tableFieldName)
 	{
 		ProjectDataSet db = this.Database;
-		return ((PropertyResolver)((DatabaseContext)db).RecordCollection.Mappings).GetProperties(tableFieldName);
+		return db.Mappings.GetPropertyInfos(tableFieldName);
 	}
 
 	/// Obtains the MappingID of the record associated with the specified
@@ -179,14 +176,14 @@ public partial class MappingRecord
 			ProjectDataSet dal = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (dal != null)
 			{
-				this.SetDatabaseTable((AppointmentCollection)((DatabaseContext)dal).RecordCollection.Mappings);
+				this.SetDatabaseTable((IRecordTable)dal.Mappings);
 			}
 		}
 	}
 
 	#region Properties
 
-	[ReportsFacadeProperty("RecordId")]
+	[Label("RecordId")]
 	public override object RecordId
 	{
 		get
@@ -205,13 +202,13 @@ public partial class MappingRecord
 	{
 		get
 		{
-			return Record2.ToGuid(this[0]);
+			return ScheduleRecordBase.ToGuid(this[0]);
 		}
 		set
 		{
 			// Invalid ids are stored as DBNull rather than kept as values, which keeps the key
 			// column null instead of holding a placeholder.
-			if (IsValid(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -229,7 +226,7 @@ public partial class MappingRecord
 		get
 		{
 			// A null column reads as false.
-			return IsValid(this[1], false);
+			return ScheduleRecordBase.ValueOrDefault(this[1], false);
 		}
 		set
 		{
@@ -243,12 +240,12 @@ public partial class MappingRecord
 	{
 		get
 		{
-			return Record2.ToGuid(this[2]);
+			return ScheduleRecordBase.ToGuid(this[2]);
 		}
 		set
 		{
 			// Guid.Empty is stored as DBNull so an unset link is a real null in the row, and the
-			// getter reads it back through Record2.ToGuid.
+			// getter reads it back through ScheduleRecordBase.ToGuid.
 			Guid emptyId = Guid.Empty;
 			if (emptyId.Equals(value))
 			{
@@ -267,7 +264,7 @@ public partial class MappingRecord
 	{
 		get
 		{
-			return Record2.ToGuid(this[3]);
+			return ScheduleRecordBase.ToGuid(this[3]);
 		}
 		set
 		{
@@ -289,7 +286,7 @@ public partial class MappingRecord
 	{
 		get
 		{
-			return IsValid(this[4], false);
+			return ScheduleRecordBase.ValueOrDefault(this[4], false);
 		}
 		set
 		{

@@ -41,11 +41,11 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
             // rather than syncing while an interactive form is open.
             OutlookSyncForm.interactiveFormOpen = true;
 
-            // The flag on the object returned by a() is set before the message is shown, so the
-            // message appears at most once for as long as that flag stays set.
-            if (executor != null && !executor.a().m())
+            // The flag is set before the page is opened, so the page appears at most once for as
+            // long as that flag stays set.
+            if (executor != null && !executor.Settings.OutlookIntroductionShown)
             {
-                executor.a().m(true);
+                executor.Settings.OutlookIntroductionShown = true;
                 AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᒘ"));
             }
         }
@@ -120,9 +120,9 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
         if (!this.autoSync)
         {
-            if (!this.documentModel.a().q())
+            if (!this.documentModel.Settings.OutlookSyncRecordsChecked)
             {
-                this.documentModel.kvm();
+                this.documentModel.CleanUpSyncRecords();
             }
 
             return;
@@ -144,13 +144,13 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
     }
 
     /// <summary>
-    /// F12 is handled here and always consumed, even when kvm succeeds and no message is shown.
+    /// F12 is handled here and always consumed, even when the cleanup succeeds and no message is shown.
     /// </summary>
     protected override bool ProcessDialogKey(System.Windows.Forms.Keys keyData)
     {
         if (keyData == System.Windows.Forms.Keys.F12)
         {
-            if (!this.documentModel.kvm())
+            if (!this.documentModel.CleanUpSyncRecords())
             {
                 AppInfo.ShowMessage(StringDecoder.Decode("ᓂᓘᓞᓛᒉᓍᓊᓝᓊᒉᓏᓒᓕᓎᒉᓍᓘᓎᓜᓗᒐᓝᒉᓑᓊᓟᓎᒉᓊᓗᓢᒉᓗᓘᓝᓎᒉᓋᓕᓊᓗᓔᒉᓕᓒᓗᓎᒉᓍᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᓜᒗᑳᑳᒬᓕᓎᓊᓗᓞᓙᒉᓒᓜᒉᓌᓘᓖᓙᓕᓎᓝᓎ"), StringDecoder.Decode("ᒸᓞᓝᓕᓘᓘᓔᒉᒼᓢᓗᓌᒉᒷᓘᓝᓎᒉᒭᓞᓙᓕᓒᓌᓊᓝᓒᓘᓗᒉᒬᓕᓎᓊᓗᓞᓙ"));
             }
@@ -174,7 +174,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
     {
         try
         {
-            this.syncEngine.a(statusMessage, translate, mailItemType, this.documentModel, this.preferences, ref promptForUserResolution, this);
+            this.syncEngine.Synchronize(statusMessage, translate, mailItemType, this.documentModel, this.preferences, ref promptForUserResolution, this);
 
             // A stop request ends the run with false; an exception is logged and still returns
             // true, so the caller carries on.
@@ -451,27 +451,27 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
     private void optionsButton_Click(object obj, System.EventArgs ea)
     {
-        using (SyncOptionsDialog outlookPreferencesForm = new SyncOptionsDialog(this))
+        using (OutlookTaskSettingsForm outlookPreferencesForm = new OutlookTaskSettingsForm(this))
         {
-            outlookPreferencesForm.a(this.preferences);
+            outlookPreferencesForm.LoadSettings(this.preferences);
 
             // Preferences are written back and the document updated only when the options dialog
             // returns OK; optionsChanged stays set for the rest of the form's life.
             if (AppInfo.ShowDialog((System.Windows.Forms.Form)outlookPreferencesForm, null) == System.Windows.Forms.DialogResult.OK)
             {
-                outlookPreferencesForm.b(this.preferences);
+                outlookPreferencesForm.SaveSettings(this.preferences);
 
-                if (outlookPreferencesForm.b())
+                if (outlookPreferencesForm.TaskFolderChanged)
                 {
-                    this.documentModel.kwt();
+                    this.documentModel.ClearSyncRecords(Dalriza.Achieve.Sync.SyncItemType.Task);
                 }
 
-                if (outlookPreferencesForm.c())
+                if (outlookPreferencesForm.TaskExportChanged)
                 {
-                    this.documentModel.kwu();
+                    this.documentModel.MarkSyncRecordsForCleanup(Dalriza.Achieve.Sync.SyncItemType.Task);
                 }
 
-                this.documentModel.kwm();
+                this.documentModel.SetSettingsModified();
 
                 this.optionsChanged = true;
             }

@@ -6,9 +6,9 @@ using System;
 /// </summary>
 public partial class ProjectDataSet
 {
-	public ProjectDataSetTable<Dalriza.Achieve.Sync.SyncRecord> SyncRecords
+	public ProjectDataSetTable<SyncRecord> SyncRecords
 	{
-		get { return GetRecordTable<Dalriza.Achieve.Sync.SyncRecord>("SyncRecords"); }
+		get { return GetRecordTable<SyncRecord>("SyncRecords"); }
 	}
 
 	public ProjectDataSetTable<ActionPlanRecord> Mappings

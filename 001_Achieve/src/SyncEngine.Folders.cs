@@ -83,4 +83,30 @@ public partial class SyncEngine
             }
         }
     }
+
+    /// <summary>
+    /// Creates a contact in the default contacts folder; the caller disposes the wrapper.
+    /// </summary>
+    public ContactItem CreateContact()
+    {
+        using (SyncSession lFolder = this.ContactsFolder)
+        {
+            if (lFolder == null)
+            {
+                return null;
+            }
+            using (ItemCollection lItems = lFolder.Items)
+            {
+                return new ContactItem((Microsoft.Office.Interop.Outlook.ContactItem)lItems.Add(Microsoft.Office.Interop.Outlook.OlItemType.olContactItem));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The byte written as two hexadecimal digits (an escaped character of a folder path).
+    /// </summary>
+    public static byte GetByteFromHexChars(char pFirstChar, char pSecondChar)
+    {
+        return Convert.ToByte(new string(new char[] { pFirstChar, pSecondChar }), 16);
+    }
 }

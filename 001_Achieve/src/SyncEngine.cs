@@ -222,7 +222,7 @@ public partial class SyncEngine : IDisposable
     /// <returns></returns>
     public static bool IsWithinSyncWindow(DateTime lDate)
     {
-        return (Record2.IsSyncableDate(lDate) &&
+        return (ScheduleRecordBase.HasDate(lDate) &&
             lDate < SyncEngine.LowerBoundDate);
     }   /* IsWithinSyncWindow(..) */
 
@@ -1406,7 +1406,7 @@ public partial class SyncEngine : IDisposable
                 char lSecondChar = pFolderOutlookPath[lCount];
 
                 // ASCII decoding turns any byte above 0x7F into '?'.
-                lChar = Encoding.ASCII.GetChars(new byte[] { ImpactRecord.GetByteFromHexChars(lFirstChar, lSecondChar) })[0];
+                lChar = Encoding.ASCII.GetChars(new byte[] { SyncEngine.GetByteFromHexChars(lFirstChar, lSecondChar) })[0];
             }
             else if (lChar == '\\')
             {

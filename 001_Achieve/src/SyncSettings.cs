@@ -108,9 +108,9 @@ public partial class SyncSettings : Form {
 
             if (chkSyncTaskList.Checked) {
                 document.Settings.Sync.EnableVerbose = true;
-                // The cached password is stored only when h() is true. Otherwise the secret is
+                // The cached password is stored only when a task group is named. Otherwise the secret is
                 // blanked.
-                if (document.h()) {
+                if (document.Settings.Sync.HasTaskGroup) {
                     document.Settings.Sync.ClientSecret = password;
                 } else {
                     // EnableSyncAll marks the notice as already shown, so it appears at most once
@@ -212,6 +212,8 @@ public partial class SyncSettings : Form {
     /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
     private void OnSyncClick(object sender, System.EventArgs e) {
         initializing = false;
+        SaveToProfile();
+        new GoogleCalendarSync(document, this, CalendarName, logger).Synchronize(false, DateTime.MinValue);
     }
 
     private void OnRemoveAuthenticationClick(object sender, System.EventArgs e) {

@@ -132,4 +132,26 @@ public partial class TaskItem
   {
     return npcDate.Year < 4501 && npcDate != SyncEngine.DefaultStartDate;
   }
+
+  /// <summary>
+  /// A priority as its band letter and place, the place written with two digits when leading
+  /// zeros are asked for ("A01" rather than "A1").
+  /// </summary>
+  private static string FormatPriority(int priority, bool useLeadingZeros)
+  {
+    string text = ScheduleRecordBase.PriorityToText(priority);
+    if (useLeadingZeros && text.Length == 2)
+    {
+      text = text.Substring(0, 1) + "0" + text.Substring(1);
+    }
+    return text;
+  }
+
+  /// <summary>
+  /// The task's percent complete as the fraction Outlook's percent is computed from.
+  /// </summary>
+  private static double ParsePercentComplete(int percentCompleted)
+  {
+    return Math.Max(0, Math.Min(100, percentCompleted)) / 100d;
+  }
 }

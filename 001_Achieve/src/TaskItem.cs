@@ -115,7 +115,7 @@ public partial class TaskItem : IDisposable
   /// <param name="rlcLocalResult">Local tracking record for the Outlook link</param>
   /// <param name="robPreferences">User preferences for handling Outlook data syncrhonization events</param>
   /// <param name="resultWasModified">Flag whether the planner data was modified</param>
-  public void SynchronizeTask(DocumentModel npcDocument, Record2 npcRecord, SyncRecord rlcLocalResult, OutlookPreferences robPreferences, ref bool resultWasModified)
+  public void SynchronizeTask(DocumentModel npcDocument, DataRecord npcRecord, SyncRecord rlcLocalResult, OutlookPreferences robPreferences, ref bool resultWasModified)
   {
     // Records that are neither a TaskRecord nor a ProjectRecord3 are skipped entirely, and the
     // sync record is not touched.
@@ -215,7 +215,7 @@ public partial class TaskItem : IDisposable
   /// <param name="rlcLocalResult">Local tracking record for the Outlook link</param>
   /// <param name="robPreferences">User preferences for handling Outlook data syncrhonization events</param>
   /// <param name="resultWasModified">Flag whether the planner data was modified</param>
-  public void SynchronizeTaskWithLog(DocumentModel npcDocument, Record2 npcRecord, SyncRecord rlcLocalResult, OutlookPreferences robPreferences, ref bool resultWasModified)
+  public void SynchronizeTaskWithLog(DocumentModel npcDocument, DataRecord npcRecord, SyncRecord rlcLocalResult, OutlookPreferences robPreferences, ref bool resultWasModified)
   {
     if (npcRecord is TaskRecord)
     {
@@ -481,7 +481,7 @@ public partial class TaskItem : IDisposable
       rcmOutlookTask.BillingInformation = npcTask.BillingInformation;
 
       // The body is exported only when enabled: the Description by default, or the Notes passed
-      // through CleanForHtml.
+      // through RtfConverter.ToPlainText.
       if (robPreferences.ExportTaskNotes)
       {
         if (robPreferences.TaskSyncNotesInsteadOfDescription == false)
@@ -490,7 +490,7 @@ public partial class TaskItem : IDisposable
         }
         else
         {
-          rcmOutlookTask.Body = ViewFactory.CleanForHtml(npcTask.Notes);
+          rcmOutlookTask.Body = RtfConverter.ToPlainText(npcTask.Notes);
         }
       }
 
@@ -505,7 +505,7 @@ public partial class TaskItem : IDisposable
       }
 
       // set importance
-      switch (Record2.GetPriorityRange(npcTask.Priority))
+      switch (DataRecord.GetPriorityRange(npcTask.Priority))
       {
         case PriorityRange.High:
           rcmOutlookTask.Importance = OlImportance.olImportanceHigh;
@@ -522,7 +522,7 @@ public partial class TaskItem : IDisposable
       rcmOutlookTask.Mileage = npcTask.Mileage;
       // The parsed value is scaled by 100 and truncated by the cast. For example, 0.425 becomes
       // 42.
-      rcmOutlookTask.PercentComplete = (int)((LinkLabelPanel.ParsePercentComplete(npcTask.PercentCompleted) * 100d));
+      rcmOutlookTask.PercentComplete = (int)((ParsePercentComplete(npcTask.PercentCompleted) * 100d));
 
       // control the status settings
       switch (npcTask.Status)
@@ -556,7 +556,7 @@ public partial class TaskItem : IDisposable
       if (robPreferences.SyncTaskDates)
       {
         DateTime lclDeadlineDateTime = npcTask.Deadline;
-        bool lclDeadlineIsValid = Record2.IsValidDate(lclDeadlineDateTime);
+        bool lclDeadlineIsValid = ScheduleRecordBase.HasDate(lclDeadlineDateTime);
         // StartDate is reset first and assigned its final value only after DueDate. The final
         // start is never later than the deadline.
         rcmOutlookTask.StartDate = SyncEngine.DefaultStartDate;
@@ -653,7 +653,7 @@ public partial class TaskItem : IDisposable
         
         // The priority is stored twice: once as formatted text and once as the raw number.
         // SetUserProperty picks the property type from the value's runtime type.
-        SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢ"), Record2.FormatPriority(npcTask.Priority, robPreferences.UseLeadingZerosInPriority));
+        SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢ"), FormatPriority(npcTask.Priority, robPreferences.UseLeadingZerosInPriority));
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒷᓞᓖᒹᓛᓒᓘᓛᓒᓝᓢ"), npcTask.Priority);
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓘᓓᓎᓌᓝ"), npcTask.FullProjectName);
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒮᓗᓍᒭᓊᓝᓎ"), npcTask.TargetEndDate);
@@ -681,7 +681,7 @@ public partial class TaskItem : IDisposable
   {
     try
     {
-      rcmOutlookTask.ActualWork = npcTask.ActualEffort.Minutes;
+      rcmOutlookTask.ActualWork = npcTask.ActualEffort.TotalMinutes;
       rcmOutlookTask.BillingInformation = npcTask.BillingInformation;
 
       if (robPreferences.ExportTaskNotes)
@@ -692,7 +692,7 @@ public partial class TaskItem : IDisposable
         }
         else
         {
-          rcmOutlookTask.Body = ViewFactory.CleanForHtml(npcTask.Notes);
+          rcmOutlookTask.Body = RtfConverter.ToPlainText(npcTask.Notes);
         }
       }
 
@@ -705,7 +705,7 @@ public partial class TaskItem : IDisposable
       }
 
       // set importance
-      switch (Record2.GetPriorityRange(npcTask.Priority))
+      switch (DataRecord.GetPriorityRange(npcTask.Priority))
       {
         case PriorityRange.High:
           rcmOutlookTask.Importance = OlImportance.olImportanceHigh;
@@ -720,7 +720,7 @@ public partial class TaskItem : IDisposable
           break;
       }
       rcmOutlookTask.Mileage = npcTask.Mileage;
-      rcmOutlookTask.PercentComplete = (int)((LinkLabelPanel.ParsePercentComplete(npcTask.PercentCompleted) * 100d));
+      rcmOutlookTask.PercentComplete = (int)((ParsePercentComplete(npcTask.PercentCompleted) * 100d));
 
       // control the status settings
       switch (npcTask.Status)
@@ -754,7 +754,7 @@ public partial class TaskItem : IDisposable
       if (robPreferences.SyncTaskDates)
       {
         DateTime lclDeadlineDateTime = npcTask.Deadline;
-        bool lclDeadlineIsValid = Record2.IsValidDate(lclDeadlineDateTime);
+        bool lclDeadlineIsValid = ScheduleRecordBase.HasDate(lclDeadlineDateTime);
         rcmOutlookTask.StartDate = SyncEngine.DefaultStartDate;
 
         try
@@ -830,11 +830,11 @@ public partial class TaskItem : IDisposable
 
       rcmOutlookTask.Subject = BuildTaskSubject(npcTask, robPreferences);
 
-      rcmOutlookTask.TotalWork = npcTask.TotalEffort.Minutes;
+      rcmOutlookTask.TotalWork = npcTask.TotalEffort.TotalMinutes;
 
       if (robPreferences.ExportTaskCustomFields)
       {
-        SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢ"), Record2.FormatPriority(npcTask.Priority, robPreferences.UseLeadingZerosInPriority));
+        SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢ"), FormatPriority(npcTask.Priority, robPreferences.UseLeadingZerosInPriority));
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒷᓞᓖᒹᓛᓒᓘᓛᓒᓝᓢ"), npcTask.Priority);
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓘᓓᓎᓌᓝ"), npcTask.FullProjectName);
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒮᓗᓍᒭᓊᓝᓎ"), npcTask.TargetEndDate);
@@ -900,24 +900,24 @@ public partial class TaskItem : IDisposable
     int lclPriority = _task.Priority;
     // Priority is added only for a known range. The Before variants insert at position 0, so the
     // priority ends up ahead of any project prefix built above.
-    if (Record2.GetPriorityRange(lclPriority) != PriorityRange.Unknown)
+    if (DataRecord.GetPriorityRange(lclPriority) != PriorityRange.None)
     {
       switch (_prefs.TaskPriorityNameEncodingType)
       {
         case PriorityNameEncodingType.AfterDash:
-          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒖᒉᓤᒙᓦ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
+          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒖᒉᓤᒙᓦ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
           break;
 
         case PriorityNameEncodingType.AfterParen:
-          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒑᓤᒙᓦᒒ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
+          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒑᓤᒙᓦᒒ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
           break;
 
         case PriorityNameEncodingType.BeforeDash:
-          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
+          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
           break;
 
         case PriorityNameEncodingType.BeforeParen:
-          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᒑᓤᒙᓦᒒᒉ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
+          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᒑᓤᒙᓦᒒᒉ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
           break;
       }
     }
@@ -939,24 +939,24 @@ public partial class TaskItem : IDisposable
 
     // attach the priority level
     int lclPriority = _task.Priority;
-    if (Record2.GetPriorityRange(lclPriority) != PriorityRange.Unknown)
+    if (DataRecord.GetPriorityRange(lclPriority) != PriorityRange.None)
     {
       switch (_prefs.TaskPriorityNameEncodingType)
       {
         case PriorityNameEncodingType.AfterDash:
-          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒖᒉᓤᒙᓦ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
+          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒖᒉᓤᒙᓦ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
           break;
 
         case PriorityNameEncodingType.AfterParen:
-          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒑᓤᒙᓦᒒ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
+          lclBuilder.AppendFormat(StringDecoder.Decode("ᒉᒑᓤᒙᓦᒒ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority));
           break;
 
         case PriorityNameEncodingType.BeforeDash:
-          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
+          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
           break;
 
         case PriorityNameEncodingType.BeforeParen:
-          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᒑᓤᒙᓦᒒᒉ"), Record2.FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
+          lclBuilder.Insert(0, string.Format(StringDecoder.Decode("ᒑᓤᒙᓦᒒᒉ"), FormatPriority(_task.Priority, _prefs.UseLeadingZerosInPriority)));
           break;
       }
     }
@@ -1020,7 +1020,7 @@ public partial class TaskItem : IDisposable
               {
                 // Invalid dates are replaced by SyncEngine.DefaultStartDate before they are
                 // stored.
-                if (npcValue is DateTime && !Record2.IsValidDate((DateTime)npcValue))
+                if (npcValue is DateTime && !ScheduleRecordBase.HasDate((DateTime)npcValue))
                 {
                   npcValue = SyncEngine.DefaultStartDate;
                 }

@@ -1,0 +1,280 @@
+using System;
+using System.Collections;
+using Dalriza.Achieve.Outlook;
+using Dalriza.Achieve.Sync;
+using Dalriza.Record;
+
+/// <summary>
+/// One Outlook synchronisation run: the Outlook items are taken in through the import processor,
+/// then the planner records not yet in Outlook are sent there, and the links whose Outlook item
+/// was not met any more are cleaned up.
+/// </summary>
+public partial class SyncEngine
+{
+    public void Synchronize(
+        string pStatusMessage,
+        bool pImportSelectedMail,
+        SyncMailItemType pMailItemType,
+        DocumentModel pDocument,
+        OutlookPreferences pPreferences,
+        ref bool pShouldContinueWithIntensiveTestsIfPossible,
+        ISyncContinuation pSyncContext)
+    {
+        pPreferences.Logger.Info(pStatusMessage);
+        this.EnsureOutlookConnected();
+
+        ProjectDataSet lDatabase = pDocument.GetDatabase();
+        OutlookImportProcessor lProcessor = new OutlookImportProcessor(this, pDocument);
+
+        // Every Outlook link is marked first; each one met during the run clears its mark.
+        foreach (SyncRecord lRecord in lDatabase.SyncRecords.SelectBase(null))
+        {
+            if (lRecord.SyncItemType != SyncItemType.GoogleCalendarEvent && lRecord.SyncItemType != SyncItemType.Email)
+            {
+                lRecord.ReadyForSyncCleanup = true;
+            }
+        }
+
+        if (pImportSelectedMail)
+        {
+            this.SyncSelectedMailItems(pMailItemType, lProcessor, pPreferences);
+        }
+
+        if (pPreferences.ImportTasks || pPreferences.ExportTasks)
+        {
+            this.SyncTasks(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
+        }
+
+        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportAppointments || pPreferences.ExportAppointments))
+        {
+            DateTime lStart = pPreferences.PerformFullSync ? DateTime.Today.AddDays(-14) : pPreferences.LastAppointmentOutlookSyncDateTime;
+            this.SyncAppointmentsFromDate(lStart, lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
+            this.SyncRecurringAppointments(lStart, lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
+        }
+
+        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportContacts || pPreferences.ExportContacts))
+        {
+            this.SyncContacts(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
+        }
+
+        // A stopped run leaves the links as they are: unmet links are not taken for deletions.
+        if (!pSyncContext.ShouldContinueWithSync())
+        {
+            return;
+        }
+
+        lProcessor.ExportNewRecords(pPreferences);
+        lProcessor.CleanUpUnmetLinks(pPreferences);
+
+        pPreferences.LastTaskOutlookSyncDateTime = DateTime.Now;
+        pPreferences.LastAppointmentOutlookSyncDateTime = DateTime.Now;
+        pDocument.SaveChanges();
+    }
+}
+
+/// <summary>
+/// Takes each Outlook item the engine meets into the document: an item already linked is
+/// synchronised through its link, a new one is imported (or linked to a matching record).
+/// </summary>
+public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportProcessor, IContactImportProcessor, IEmailImportProcessor
+{
+    private SyncEngine engine;
+    private DocumentModel document;
+    private ProjectDataSet database;
+
+    public OutlookImportProcessor(SyncEngine engine, DocumentModel document)
+    {
+        this.engine = engine;
+        this.document = document;
+        this.database = document.GetDatabase();
+    }
+
+    /// <summary>
+    /// The link of an Outlook item, or null.
+    /// </summary>
+    protected SyncRecord FindLink(string entryId)
+    {
+        RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+        criteria.AddFilter("ExternalItemId", RecordFilterOperator.Equal, entryId);
+        ArrayList records = database.SyncRecords.SelectBase(criteria);
+        return records.Count > 0 ? (SyncRecord)records[0] : null;
+    }
+
+    protected SyncRecord CreateLink(SyncItemType itemType, SyncDirection direction, Guid internalId, string entryId, DateTime outlookModified)
+    {
+        SyncRecord link = new SyncRecord(database);
+        link.SyncItemType = itemType;
+        link.SyncDirection = direction;
+        link.InternalItemId = internalId;
+        link.ExternalItemId = entryId;
+        link.LastExternalItemModificationDate = outlookModified;
+        link.LastSyncDate = DateTime.Now;
+        link.ReadyForSyncCleanup = false;
+        return link;
+    }
+
+    public void ProcessImportTask(TaskItem importTask, OutlookPreferences userOutlookPreferences, ref bool forceUpdateOutlook)
+    {
+        bool modified = false;
+        SyncRecord link = FindLink(importTask.EntryId);
+        if (link != null)
+        {
+            DataRecord record = link.SyncItemType == SyncItemType.Project
+                ? (DataRecord)database.Projects.FindById(link.InternalItemId)
+                : (DataRecord)database.Tasks.FindById(link.InternalItemId);
+            importTask.SynchronizeTaskWithLog(document, record, link, userOutlookPreferences, ref modified);
+            link.LastSyncDate = DateTime.Now;
+        }
+        else if (userOutlookPreferences.ImportTasks && (!importTask.Complete || userOutlookPreferences.ImportCompletedTasks))
+        {
+            TaskRecord task = new TaskRecord(database);
+            importTask.SyncTask(task, userOutlookPreferences, ref modified);
+            CreateLink(SyncItemType.Task, SyncDirection.Import, task.TaskId, importTask.EntryId, importTask.LastModificationTime);
+        }
+    }
+
+    public SyncItemResultStatus ProcessImportAppointment(AppointmentItem importAppointment, OutlookPreferences userOutlookPreferences, ref bool forceUpdateOutlook)
+    {
+        bool skipNextAppCreated = false;
+        SyncRecord link = FindLink(importAppointment.EntryId);
+        if (link != null)
+        {
+            importAppointment.SyncAppointment(userOutlookPreferences, link, database, ref skipNextAppCreated);
+            link.ReadyForSyncCleanup = false;
+            link.LastSyncDate = DateTime.Now;
+            return SyncItemResultStatus.Success;
+        }
+        if (!userOutlookPreferences.ImportAppointments || importAppointment.IsPrivate)
+        {
+            return SyncItemResultStatus.Skipped;
+        }
+        Appointment3 appointment = new Appointment3(database);
+        importAppointment.ImportAppointment(userOutlookPreferences, appointment, ref skipNextAppCreated);
+        CreateLink(SyncItemType.Appointment, SyncDirection.Import, appointment.AppointmentId, importAppointment.EntryId, importAppointment.Appointment.LastModificationTime);
+        return SyncItemResultStatus.Success;
+    }
+
+    public SyncItemResultStatus ProcessImportContact(ContactItem importContact, OutlookPreferences userOutlookPreferences, ref bool forceUpdateOutlook)
+    {
+        bool modified = false;
+        SyncRecord link = FindLink(importContact.EntryId);
+        if (link != null)
+        {
+            importContact.SyncContact(userOutlookPreferences, link, database, ref modified);
+            link.ReadyForSyncCleanup = false;
+            link.LastSyncDate = DateTime.Now;
+            return SyncItemResultStatus.Success;
+        }
+        if (!userOutlookPreferences.ImportContacts || importContact.IsSensitive)
+        {
+            return SyncItemResultStatus.Skipped;
+        }
+        Contact contact = importContact.CreateRecord(database, ref modified);
+        CreateLink(SyncItemType.Contact, SyncDirection.Import, contact.ContactId, importContact.EntryId, importContact.Contact.LastModificationTime);
+        return SyncItemResultStatus.Success;
+    }
+
+    /// <summary>
+    /// A selected mail becomes a task named by its subject, with its text as the description.
+    /// </summary>
+    public SyncItemResultStatus ProcessImportEmail(EmailItem importEmail, OutlookPreferences userOutlookPreferences, ref bool forceUpdateOutlook)
+    {
+        if (FindLink(importEmail.EntryId) != null)
+        {
+            return SyncItemResultStatus.Skipped;
+        }
+        TaskRecord task = new TaskRecord(database);
+        task.Name = importEmail.Subject;
+        task.Description = importEmail.Body;
+        if (importEmail.HasDeadline)
+        {
+            task.Deadline = importEmail.Deadline;
+        }
+        CreateLink(SyncItemType.Email, SyncDirection.Import, task.TaskId, importEmail.EntryId, DateTime.Now);
+        return SyncItemResultStatus.Success;
+    }
+
+    /// <summary>
+    /// Sends the planner's tasks, appointments and contacts that have no link yet to Outlook.
+    /// </summary>
+    public void ExportNewRecords(OutlookPreferences preferences)
+    {
+        Hashtable linked = new Hashtable();
+        foreach (SyncRecord link in database.SyncRecords.SelectBase(null))
+        {
+            linked[link.InternalItemId] = link;
+        }
+
+        if (preferences.ExportAppointments)
+        {
+            foreach (Appointment3 appointment in database.Appointments.SelectBase(null))
+            {
+                if (linked.ContainsKey(appointment.AppointmentId) || appointment.IsPrivate || !SyncEngine.IsWithinSyncWindow(appointment.StartDateTime))
+                {
+                    continue;
+                }
+                using (AppointmentItem item = engine.CreateAppointment())
+                {
+                    item.ExportAppointment(preferences, appointment);
+                    CreateLink(SyncItemType.Appointment, SyncDirection.Export, appointment.AppointmentId, item.EntryId, item.Appointment.LastModificationTime);
+                }
+            }
+        }
+
+        if (preferences.ExportTasks && preferences.IncludeTasksInTaskExport)
+        {
+            foreach (TaskRecord task in database.Tasks.SelectBase(null))
+            {
+                if (linked.ContainsKey(task.TaskId) || (task.IsCompleted && !preferences.ExportCompletedTasksToOutlook))
+                {
+                    continue;
+                }
+                using (TaskItem item = engine.CreateTask())
+                {
+                    item.PushTask(task, preferences);
+                    CreateLink(SyncItemType.Task, SyncDirection.Export, task.TaskId, item.EntryId, item.LastModificationTime);
+                }
+            }
+        }
+
+        if (preferences.ExportContacts)
+        {
+            foreach (Contact contact in database.Contacts.SelectBase(null))
+            {
+                if (linked.ContainsKey(contact.ContactId))
+                {
+                    continue;
+                }
+                using (ContactItem item = engine.CreateContact())
+                {
+                    item.ApplyRecord(contact);
+                    CreateLink(SyncItemType.Contact, SyncDirection.Export, contact.ContactId, item.EntryId, item.Contact.LastModificationTime);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// A link still marked after the run names an Outlook item that is gone: the planner record
+    /// it imported is deleted when deletions are passed on, and the link is removed.
+    /// </summary>
+    public void CleanUpUnmetLinks(OutlookPreferences preferences)
+    {
+        foreach (SyncRecord link in database.SyncRecords.SelectBase(null))
+        {
+            if (!link.ReadyForSyncCleanup)
+            {
+                continue;
+            }
+            if (link.SyncItemType == SyncItemType.Appointment && preferences.PropagateImportAppointmentDelete)
+            {
+                Appointment3 appointment = database.Appointments.FindById(link.InternalItemId);
+                if (appointment != null && preferences.RequestOutlookDataDeleteConfirmation("Appointment", appointment.Subject))
+                {
+                    appointment.DeleteRecord(false, true);
+                }
+            }
+            link.DeleteRecord(false, true);
+        }
+    }
+}
