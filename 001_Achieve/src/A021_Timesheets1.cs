@@ -183,7 +183,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     private Panel _pnlTimeBar;
     private UltraButton _ubtnNew;
     private UltraButton _ubtnEdit;
-    private GoalFilteredPrincipleList _ctcTimeChartPicker;
+    private AutoCompleteCombo _ctcTimeChartPicker;
     private Label _lblTimeChart;
     private ImageList _imlIcons;
 
@@ -365,7 +365,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
         _pnlTimeBar = new Panel();
         _ubtnNew = new UltraButton();
         _ubtnEdit = new UltraButton();
-        _ctcTimeChartPicker = new GoalFilteredPrincipleList();
+        _ctcTimeChartPicker = new AutoCompleteCombo();
         _lblTimeChart = new Label();
         _imlIcons = new ImageList(components);
         _pnlCalendar.SuspendLayout();
@@ -441,7 +441,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
         // 
         // _ctcTimeChartPicker
         // 
-        _ctcTimeChartPicker.SetAllowEmpty(true);
+        _ctcTimeChartPicker.AutoSize = true;
         _ctcTimeChartPicker.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
         _ctcTimeChartPicker.Location = new Point(80, 4);
         _ctcTimeChartPicker.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒹᓒᓌᓔᓎᓛ");

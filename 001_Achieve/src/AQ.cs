@@ -44,8 +44,8 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
             // Only rows for the current contact are shown.
             m_RosterList.FilterOnContactId(CurrentRecordId());
 
-            m_Roster.Initialize(m_RosterList);
-            m_Roster.RegionAction(CurrentDocument().GetBoundDispatcher(4060L));
+            m_Roster.SetDataSource(m_RosterList);
+            m_Roster.ApplyGridLayout(CurrentDocument().GetGridLayout(4060L));
         }
     }
     /// <summary>
@@ -91,11 +91,11 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
         this.m_Roster.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
         | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
-        this.m_Roster.SetAddRowPrompt(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒒ"));
+        this.m_Roster.SetHintText(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒒ"));
         this.m_Roster.Location = new System.Drawing.Point(8, 8);
         this.m_Roster.Name = StringDecoder.Decode("ᓖᒱᓒᓜᓝᓘᓛᓢᒰᓛᓒᓍ");
-        this.m_Roster.SetGridCaption(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢ"));
-        this.m_Roster.SetRowSelectors(true);
+        this.m_Roster.SetCaption(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢ"));
+        this.m_Roster.SetShowRecordNumbers(true);
         this.m_Roster.SetAllowDelete(true);
         this.m_Roster.Size = new System.Drawing.Size(432, 240);
         StatusBarHelper.SetStatusBarText(this.m_Roster, StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᓑᓒᓜᓝᓘᓛᓢᒉᓏᓘᓛᒉᓝᓑᓎᒉᓌᓘᓗᓝᓊᓌᓝ"));
@@ -122,7 +122,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
     private void StartContact(object _Sender, RecordGrid.RowOpenEventArgs _Args)
     {
         RecordGrid Grid = (RecordGrid)_Sender;
-        Record2 Record = Grid.FindMatchingRecords(_Args.GetCriteria());
+        Record2 Record = Grid.GetRecord(_Args.Row);
         if (Record != null)
         {
             ContactHistoryEntry Entry = Record as ContactHistoryEntry;
@@ -152,7 +152,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
     protected override void LoadData(bool _Creation)
     {
         base.LoadData(_Creation);
-        m_TXTextControl.ParseType(TypedInformationForm.Notes);
+        m_TXTextControl.SetRtfText(TypedInformationForm.Notes);
     }
     /// <summary>
     /// The editor text is written back after the base save.
@@ -160,7 +160,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
     protected override void SaveData()
     {
         base.SaveData();
-        TypedInformationForm.Notes = m_TXTextControl.GetText();
+        TypedInformationForm.Notes = m_TXTextControl.GetRtfText();
     }
     protected override void Dispose(bool _Disposing)
     {
@@ -172,7 +172,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
     }
     private void InitializeComponent()
     {
-        this.m_TXTextControl = new ProjectTeamRole();
+        this.m_TXTextControl = new RichNotesEditor();
         this.m_TXTextControlPanel = new System.Windows.Forms.Panel();
         this.m_TXTextControlPanel.SuspendLayout();
         this.SuspendLayout();
@@ -181,8 +181,8 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
         // 
         this.m_TXTextControl.AcceptsTab = false;
         this.m_TXTextControl.Anchor = System.Windows.Forms.AnchorStyles.Top|System.Windows.Forms.AnchorStyles.Bottom|System.Windows.Forms.AnchorStyles.Left|System.Windows.Forms.AnchorStyles.Right;
-        this.m_TXTextControl.EnableAutoSize(true);
-        this.m_TXTextControl.HideToolBars(true);
+        this.m_TXTextControl.AutoExpand = true;
+        this.m_TXTextControl.AutoScroll = true;
         this.m_TXTextControl.BorderStyle = TXTextControl.BorderStyle.FixedSingle;
         this.m_TXTextControl.Font = new System.Drawing.Font(StringDecoder.Decode("ᒪᓛᓒᓊᓕ"), 10F);
         this.m_TXTextControl.Location = new System.Drawing.Point(2, 2);
@@ -212,7 +212,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
         this.m_TXTextControlPanel.ResumeLayout(false);
         this.ResumeLayout(false);
     }
-    private ProjectTeamRole m_TXTextControl;
+    private RichNotesEditor m_TXTextControl;
     private System.Windows.Forms.Panel m_TXTextControlPanel;
 }
 #endregion

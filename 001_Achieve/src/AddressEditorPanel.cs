@@ -32,7 +32,7 @@ public partial class AddressEditorPanel : AddressForm.AddressFormAccessors {
 
     base.InitializeControls();
 
-    ComboBinder.SetEnumControlDataSource(AddressTypeComboBox, typeof(System.DayOfWeek));
+    ComboLoader.FillEnum(AddressTypeComboBox, typeof(System.DayOfWeek));
   }
 
 

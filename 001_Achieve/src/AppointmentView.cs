@@ -289,13 +289,13 @@ public partial class AppointmentView : ChildViewBase
 		// grdItems
 		// 
 		this.grdItems.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
-		this.grdItems.SetAutoFitColumns(true);
+		this.grdItems.SetAutoSizing(true);
 		this.grdItems.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.grdItems.SetCaption(null);
 		this.grdItems.Location = new System.Drawing.Point(0, 0);
 		this.grdItems.Name = StringDecoder.Decode("ᓖᒶᓎᓝᓛᓒᓌᒰᓛᓒᓍ");
-		this.grdItems.SetLayoutName(null);
-		this.grdItems.SetReadOnly(true);
+		this.grdItems.SetCaption(null);
+		this.grdItems.SetEditable(false);
 		this.grdItems.SetAllowDelete(false);
 		this.grdItems.Size = new System.Drawing.Size(656, 120);
 		this.grdItems.SyncWithCurrencyManager = false;

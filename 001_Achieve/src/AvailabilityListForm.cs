@@ -123,14 +123,14 @@ public class AvailabilityListForm : ChildViewBase
 		// 
 		// detailGrid
 		// 
-		this.detailGrid.CRMConfiguration = null;
+		this.detailGrid.SetHintText(null);
 		this.detailGrid.Location = new System.Drawing.Point(232, 56);
 		this.detailGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᒰᓛᓒᓍ");
-		this.detailGrid.SettingsCatalog = null;
-		this.detailGrid.ShowCaption = true;
-		this.detailGrid.ShowGroupIndicator = false;
+		this.detailGrid.SetCaption(null);
+		this.detailGrid.SetAllowSort(true);
+		this.detailGrid.DisplayLayout.GroupByBox.Hidden = true;
 		this.detailGrid.Size = new System.Drawing.Size(320, 120);
-		this.detailGrid.SyncSelection = true;
+		this.detailGrid.SetMultiSelect(true);
 		this.detailGrid.TabIndex = 1;
 		// 
 		// AvailabilityListForm

@@ -59,7 +59,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 			// clone until saved.
 			planRecords = new RecordCollection10(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			planRecords.FilterOnGoalId(CurrentRecordId());
-			actionPlanGrid.SetRecordSet(planRecords);
+			actionPlanGrid.SetDataSource(planRecords);
 			
 			// Load data into the data grid.
 			actionPlanGrid.SetDataSource(CurrentDocument().GetRecordView(500L));
@@ -253,12 +253,12 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 		this.actionPlanGrid.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right);
 		this.actionPlanGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.actionPlanGrid.PromptText = StringDecoder.Decode("ᒸᓋᓜᓝᓊᓌᓕᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᒸᓋᓜᓝᓊᓌᓕᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ");
+		this.actionPlanGrid.SetHintText(StringDecoder.Decode("ᒸᓋᓜᓝᓊᓌᓕᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᒸᓋᓜᓝᓊᓌᓕᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.actionPlanGrid.Location = new System.Drawing.Point(8, 0);
 		this.actionPlanGrid.Name = StringDecoder.Decode("ᓖᒸᓋᓜᓝᓊᓌᓕᓎᓜᒰᓛᓒᓍ");
-		this.actionPlanGrid.SelectedDescription = StringDecoder.Decode("ᒸᓋᓜᓝᓊᓌᓕᓎᓜ");
-		this.actionPlanGrid.AllowResize = true;
-		this.actionPlanGrid.EditableCurrent = true;
+		this.actionPlanGrid.SetCaption(StringDecoder.Decode("ᒸᓋᓜᓝᓊᓌᓕᓎᓜ"));
+		this.actionPlanGrid.SetAutoSizing(true);
+		this.actionPlanGrid.SetEditable(true);
 		this.actionPlanGrid.Size = new System.Drawing.Size(496, 72);
 		StatusBarHelper.SetStatusBarText(this.actionPlanGrid, StringDecoder.Decode("ᒵᓒᓜᓝᒉᓘᓏᒉᓘᓋᓜᓝᓊᓌᓕᓎᓜᒉᓊᓜᓜᓘᓌᓒᓊᓝᓎᓍᒉᓠᓒᓝᓑᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.actionPlanGrid.TabIndex = 0;

@@ -21,10 +21,10 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
 			this.recordList = new BenefitRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.recordList.FilterOnGoalId(base.CurrentRecordId());
-			this.recordGrid.a(this.recordList);
+			this.recordGrid.SetDataSource(this.recordList);
 			// The numeric argument picks the stored layout used for this grid.
-			var gridLayout = this.CurrentDocument().a(590L);
-			this.recordGrid.a(gridLayout);
+			var gridLayout = this.CurrentDocument().GetGridLayout(590L);
+			this.recordGrid.ApplyGridLayout(gridLayout);
 		}
 	}
 	protected override void SaveData() {
@@ -39,7 +39,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 	}
 	protected override void OnGridRowOpen(RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
 		if (grid == this.recordGrid) {
-			ActivityRecord k = (ActivityRecord)this.recordGrid.a(row);
+			ActivityRecord k = (ActivityRecord)this.recordGrid.GetRecord(row);
 			if (k != null) {
 				using (TaskDetailsDialog d = new TaskDetailsDialog()) {
 					d.CopyTaskToForm(k);
@@ -65,12 +65,12 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 		this.SuspendLayout();
 		this.recordGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.recordGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.recordGrid.h(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓋᓎᓗᓎᓏᓒᓝᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.recordGrid.SetHintText(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓋᓎᓗᓎᓏᓒᓝᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.recordGrid.Location = new System.Drawing.Point(8, 8);
 		this.recordGrid.Name = StringDecoder.Decode("ᓖᒫᓎᓗᓎᓏᓒᓝᓜᒰᓛᓒᓍ");
-		this.recordGrid.i(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜ"));
-		this.recordGrid.x(true);
-		this.recordGrid.w(true);
+		this.recordGrid.SetCaption(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜ"));
+		this.recordGrid.SetAllowSort(true);
+		this.recordGrid.SetShowRecordNumbers(true);
 		this.recordGrid.Size = new System.Drawing.Size(552, 256);
 		StatusBarHelper.SetStatusBarText(this.recordGrid, StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜᒉᓏᓘᓛᒉᓊᓌᓑᓒᓎᓟᓒᓗᓐᒉᓘᓛᒉᓖᓊᓔᓒᓗᓐᒉᓙᓛᓘᓐᓛᓎᓜᓜᒉᓝᓘᓠᓊᓛᓍᓜᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.recordGrid.TabIndex = 0;

@@ -163,13 +163,13 @@ public partial class CategoryGridView : ChildViewBase
         // m_Grid
         // 
         this.m_Grid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
-        this.m_Grid.EnableCustomLayout(true);
+        this.m_Grid.SetHeadersShown(true);
         this.m_Grid.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.m_Grid.SetAddRowPrompt(null);
+        this.m_Grid.SetHintText(null);
         this.m_Grid.Location = new System.Drawing.Point(4, 40);
         this.m_Grid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒰᓛᓒᓍ");
-        this.m_Grid.SetGridCaption(null);
-        this.m_Grid.SetRowSelectors(true);
+        this.m_Grid.SetCaption(null);
+        this.m_Grid.SetShowRecordNumbers(true);
         this.m_Grid.SetAllowAddNew(false);
         this.m_Grid.SetAllowDelete(false);
         this.m_Grid.Size = new System.Drawing.Size(624, 240);

@@ -45,7 +45,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 			// The grid shows only records for the contact being edited.
 			contactList.FilterOnContactId( base.CurrentRecordId() );
 
-			recordGrid.SetRecordTable( contactList );
+			recordGrid.SetDataSource( contactList );
 
 			recordGrid.ApplyGridLayout( CurrentDocument().GetGridLayout( 4050L ) );
 		}
@@ -92,8 +92,8 @@ public class ContactGridForm : ContactForm.ContactFormBase
 		this.recordGrid.Location = new System.Drawing.Point(8, 8);
 		this.recordGrid.Name = StringDecoder.Decode("ᓖᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒲᓝᓎᓖᓜᒰᓛᓒᓍ");
 		this.recordGrid.SetCaption( StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᒲᓝᓎᓖᓜ") );
-		this.recordGrid.EnableAdding( true );
-		this.recordGrid.EnableDeleting( true );
+		this.recordGrid.SetAllowAddNew( true );
+		this.recordGrid.SetAllowDelete( true );
 		this.recordGrid.Size = new System.Drawing.Size(432, 240);
 		StatusBarHelper.SetStatusBarText(this.recordGrid, StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᓒᓝᓎᓖᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓌᓘᓗᓝᓊᓌᓝ"));
 		this.recordGrid.TabIndex = 0;
@@ -113,7 +113,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 	private void OnRecordActivated( object sender, RecordGrid.RowOpenEventArgs e )
 	{
 		// Rows whose record is not a DataRowRecordView are ignored instead of opening the viewer.
-		DataRowRecordView record = recordGrid.GetRecordFromGridRow( e.GetRow() ) as DataRowRecordView;
+		DataRowRecordView record = recordGrid.GetRecord( e.Row ) as DataRowRecordView;
 
 		if ( record != null )
 		{

@@ -19,13 +19,13 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 	private System.Windows.Forms.Label timeLabel;
 	private ColumnList startTimeEditor;
 	private System.Windows.Forms.Label typeLabel;
-	private GoalFilteredPrincipleList typeCombo;
+	private AutoCompleteCombo typeCombo;
 	private System.Windows.Forms.Label contextLabel;
-	private GoalFilteredPrincipleList contextCombo;
+	private AutoCompleteCombo contextCombo;
 	private System.Windows.Forms.Label durationLabel;
 	private DurationComboEditor durationEditor;
 	private System.Windows.Forms.Label notesLabel;
-	private ProjectTeamRole notesEditor;
+	private RichNotesEditor notesEditor;
 	private System.Windows.Forms.Panel notesPanel;
 	private System.ComponentModel.Container components = null;
 
@@ -51,8 +51,8 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// be matched against items that already exist.
 		base.InitializeControls();
 
-		ComboBinder.BindEnum(typeCombo, typeof(Dalriza.Achieve.CRM.ContactHistoryType));
-		ComboBinder.BindEnum(contextCombo, typeof(Dalriza.Achieve.CRM.ContactHistoryContext));
+		ComboLoader.FillEnum(typeCombo, typeof(Dalriza.Achieve.CRM.ContactHistoryType));
+		ComboLoader.FillEnum(contextCombo, typeof(Dalriza.Achieve.CRM.ContactHistoryContext));
 		durationEditor.RefreshListValues();
 		startTimeEditor.RefreshListValues();
 	}
@@ -78,7 +78,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		startDateEditor.SetDate(entry.StartDateTime, entry.HasStartDateTime);
 		startTimeEditor.SetTime(entry.StartDateTime);
 		durationEditor.Text = entry.DurationText;
-		notesEditor.ParseType(entry.Notes);
+		notesEditor.SetRtfText(entry.Notes);
 	}
 	#endregion
 	#region Clean up methods
@@ -123,13 +123,13 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		this.timeLabel = new System.Windows.Forms.Label();
 		this.startTimeEditor = new ColumnList();
 		this.typeLabel = new System.Windows.Forms.Label();
-		this.typeCombo = new GoalFilteredPrincipleList();
+		this.typeCombo = new AutoCompleteCombo();
 		this.contextLabel = new System.Windows.Forms.Label();
-		this.contextCombo = new GoalFilteredPrincipleList();
+		this.contextCombo = new AutoCompleteCombo();
 		this.durationLabel = new System.Windows.Forms.Label();
 		this.durationEditor = new DurationComboEditor();
 		this.notesLabel = new System.Windows.Forms.Label();
-		this.notesEditor = new ProjectTeamRole();
+		this.notesEditor = new RichNotesEditor();
 		this.notesPanel = new System.Windows.Forms.Panel();
 		((System.ComponentModel.ISupportInitialize)(this.startDateEditor)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.startTimeEditor)).BeginInit();
@@ -191,7 +191,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// 
 		// startTimeEditor
 		// 
-		((GoalFilteredPrincipleList)this.startTimeEditor).SetStandardStyle(true);
+		((AutoCompleteCombo)this.startTimeEditor).SetStandardStyle(true);
 		this.startTimeEditor.Location = new System.Drawing.Point(216, 72);
 		this.startTimeEditor.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓛᓝᒽᓒᓖᓎᒮᓍᓒᓝᓘᓛ");
 		this.startTimeEditor.Size = new System.Drawing.Size(96, 21);
@@ -274,8 +274,8 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// notesEditor
 		// 
 		this.notesEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-		this.notesEditor.SetStandardStyle(true);
-		this.notesEditor.SetStandardBehavior(true);
+		this.notesEditor.AutoExpand = true;
+		this.notesEditor.AutoScroll = true;
 		this.notesEditor.BorderStyle = TXTextControl.BorderStyle.FixedSingle;
 		this.notesEditor.Font = new System.Drawing.Font(StringDecoder.Decode("ᒪᓛᓒᓊᓕ"), 10f);
 		this.notesEditor.Location = new System.Drawing.Point(2, 2);

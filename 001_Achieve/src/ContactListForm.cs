@@ -166,14 +166,14 @@ public class ContactListForm : ChildViewBase
 		// 
 		// m_dsTable
 		// 
-		this.m_dsTable.SortStringFull = null;
+		this.m_dsTable.SetHintText(null);
 		this.m_dsTable.Location = new System.Drawing.Point(232, 56);
 		this.m_dsTable.Name = "m_dsTable";
-		this.m_dsTable.SortStringSimple = null;
-		this.m_dsTable.UseAlternateRowStyles = true;
-		this.m_dsTable.UseFixedHeaders = true;
+		this.m_dsTable.SetCaption(null);
+		this.m_dsTable.SetAllowSort(true);
+		this.m_dsTable.SetHeadersShown(true);
 		this.m_dsTable.Size = new System.Drawing.Size(320, 120);
-		this.m_dsTable.SortMultiColumns = true;
+		this.m_dsTable.SetAllowSort(true);
 		this.m_dsTable.TabIndex = 1;
 		// 
 		// ContactListForm

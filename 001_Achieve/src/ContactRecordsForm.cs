@@ -65,9 +65,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 			// is bound to the grid.
 			_addressList.FilterOnContactId(CurrentRecordId());
 
-			_addresses.SetList(_addressList);
+			_addresses.SetDataSource(_addressList);
 
-			_addresses.SetLayout(CurrentDocument().GetLayout(4020L));
+			_addresses.ApplyGridLayout(CurrentDocument().GetGridLayout(4020L));
 
 			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database).Tables().Appointments(), DetailRecordSelectCriteria());
 			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments());
@@ -76,9 +76,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 
 			_phoneList.FilterOnContactId(CurrentRecordId());
 
-			_phones.SetList(_phoneList);
+			_phones.SetDataSource(_phoneList);
 
-			_phones.SetLayout(CurrentDocument().GetLayout(4030L));
+			_phones.ApplyGridLayout(CurrentDocument().GetGridLayout(4030L));
 		}
 	}
 	/// <summary>
@@ -152,12 +152,12 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 					| System.Windows.Forms.AnchorStyles.Left) 
 					| System.Windows.Forms.AnchorStyles.Right)));
 		this._phones.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this._phones.SetPromptText(StringDecoder.Decode("ᓀᓎᓋᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓠᓎᓋᒉᓊᓍᓍᓛᓎᓜᓜᒒ"));
+		this._phones.SetHintText(StringDecoder.Decode("ᓀᓎᓋᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓠᓎᓋᒉᓊᓍᓍᓛᓎᓜᓜᒒ"));
 		this._phones.Location = new System.Drawing.Point(8, 24);
 		this._phones.Name = StringDecoder.Decode("ᓖᓀᓎᓋᒰᓛᓒᓍ");
 		this._phones.SetCaption(StringDecoder.Decode("ᓀᓎᓋ"));
-		this._phones.SetShowLayout(true);
-		this._phones.SetShowLinkBand(true);
+		this._phones.SetAllowSort(true);
+		this._phones.SetShowRecordNumbers(true);
 		this._phones.Size = new System.Drawing.Size(664, 88);
 		StatusBarHelper.SetStatusBarText(this._phones, StringDecoder.Decode("ᓀᓎᓋᒉᓊᓍᓍᓛᓎᓜᓜᓎᓜᒉᓊᓜᓜᓘᓌᓒᓊᓝᓎᓍᒉᓠᓒᓝᓑᒉᓝᓑᓎᒉᓌᓘᓗᓝᓊᓌᓝ"));
 		this._phones.TabIndex = 1;
@@ -179,12 +179,12 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 					| System.Windows.Forms.AnchorStyles.Left) 
 					| System.Windows.Forms.AnchorStyles.Right)));
 		this._addresses.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this._addresses.SetPromptText(StringDecoder.Decode("ᒪᓍᓍᓛᓎᓜᓜᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓊᓍᓍᓛᓎᓜᓜᒒ"));
+		this._addresses.SetHintText(StringDecoder.Decode("ᒪᓍᓍᓛᓎᓜᓜᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓊᓍᓍᓛᓎᓜᓜᒒ"));
 		this._addresses.Location = new System.Drawing.Point(8, 24);
 		this._addresses.Name = StringDecoder.Decode("ᓖᒪᓍᓍᓛᓎᓜᓜᒰᓛᓒᓍ");
 		this._addresses.SetCaption(StringDecoder.Decode("ᒪᓍᓍᓛᓎᓜᓜᓎᓜ"));
-		this._addresses.SetShowLayout(true);
-		this._addresses.SetShowLinkBand(true);
+		this._addresses.SetAllowSort(true);
+		this._addresses.SetShowRecordNumbers(true);
 		this._addresses.Size = new System.Drawing.Size(664, 112);
 		StatusBarHelper.SetStatusBarText(this._addresses, StringDecoder.Decode("ᒪᓍᓍᓛᓎᓜᓜᓎᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓌᓘᓗᓝᓊᓌᓝ"));
 		this._addresses.TabIndex = 1;

@@ -118,7 +118,7 @@ public partial class DetailRecordController : DataFormPage
 			}
 			// Overrides may alter highlighted and enabled as well as priority and completion.
 			GetRecordCellAppearancePriorityInfo(cellInfo.ListItem(), recordKey, ref priority, ref completed, ref highlighted, ref enabled);
-			ViewFactory.Style(CurrentDocument(), cellInfo.ListItem(), priority, completed, highlighted, grid.Appearance, enabled, bold);
+			ViewFactory.Style(CurrentDocument(), cellInfo.ListItem(), priority, completed, highlighted, grid.DisplayLayout.Appearance, enabled, bold);
 		}
 	}
 

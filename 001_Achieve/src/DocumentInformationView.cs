@@ -106,14 +106,14 @@ public class DocumentInformationView : ChildViewBase {
         // 
         // panel2
         // 
-        this.panel2.h(null);
+        this.panel2.SetHintText(null);
         this.panel2.Location = new System.Drawing.Point(232, 56);
         this.panel2.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒰᓛᓒᓍ");
-        this.panel2.i(null);
-        this.panel2.x(true);
-        this.panel2.w(true);
+        this.panel2.SetCaption(null);
+        this.panel2.SetAllowSort(true);
+        this.panel2.SetShowRecordNumbers(true);
         this.panel2.Size = new System.Drawing.Size(320, 120);
-        this.panel2.y(true);
+        this.panel2.SetMultiSelect(true);
         this.panel2.TabIndex = 1;
         // 
         // DocumentInformationView

@@ -29,6 +29,7 @@ public class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, ICommand
     private int quietDepth;
     private bool editing;
     private Hashtable informationForms = new Hashtable();
+    private Hashtable gridLayouts = new Hashtable();
 
     public DocumentModel()
     {
@@ -131,6 +132,21 @@ public class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, ICommand
         {
             ModelApplication.Instance.Preferences.SetProperty(FormLayoutKey(layout.Id), layout);
         }
+    }
+
+    /// <summary>
+    /// The column layout of the grid with the id, made on first use and kept while the document is
+    /// open; the grid writes column size and order changes back to it.
+    /// </summary>
+    public ColumnSettings2 GetGridLayout(long gridId)
+    {
+        ColumnSettings2 layout = (ColumnSettings2)gridLayouts[gridId];
+        if (layout == null)
+        {
+            layout = new ColumnSettings2();
+            gridLayouts[gridId] = layout;
+        }
+        return layout;
     }
 
     private static string FormLayoutKey(object token)

@@ -9,7 +9,7 @@ using Infragistics.Win;
 /// <summary>
 /// A combo editor offering common durations to choose from.
 /// </summary>
-public class DurationComboEditor : GoalFilteredPrincipleList
+public class DurationComboEditor : AutoCompleteCombo
 {
 	#region Constructors
 
@@ -58,21 +58,21 @@ public class DurationComboEditor : GoalFilteredPrincipleList
 		this.Items.Add(StringDecoder.Decode("ᒚᒉᓖᓘᓗᓝᓑ"));
 	}
 
-	public virtual WebSite GetTimeDuration(out TimeDurationUnits units)
+	public virtual TimeDuration GetTimeDuration(out TimeDurationUnits units)
 	{
 		// An empty box selects the first list item, and its text is parsed in place of the blank.
 		string text = this.Text.Trim();
 		if (text == null || text.Length == 0)
 		{
-			base.SelectItem(0);
+			base.SelectItemAt(0);
 			text = this.Text.Trim();
 		}
-		return WebSite.Parse(text, out units, false, false);
+		return TimeDuration.ParseWithFlags(text, out units, false, false);
 	}
 
-	public virtual void SetTimeDuration(WebSite duration, TimeDurationUnits units)
+	public virtual void SetTimeDuration(TimeDuration duration, TimeDurationUnits units)
 	{
-		this.Text = duration.Format(units);
+		this.Text = duration.FormatWithUnitNameDefault(units);
 	}
 
 	#endregion

@@ -13,7 +13,7 @@ using Infragistics.Shared;
 public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
 {
     private System.Windows.Forms.Label label1;
-    private GoalFilteredPrincipleList txtSearchText;
+    private AutoCompleteCombo txtSearchText;
     private System.Windows.Forms.CheckBox chkSearchTextBoxes;
     private System.Windows.Forms.GroupBox groupBox1;
     private System.Windows.Forms.GroupBox groupBox2;
@@ -51,6 +51,24 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     private System.Windows.Forms.RichTextBox txtInfo;
 
     private string[] RESULTS_STRING = { "Finding", "Finding.", "Finding..", "Finding..." };
+
+    // Preference keys of the search history and the search options, kept beside the window layout.
+    public const string KEY_FS_RECENT_LIST = "FindSettings/RecentList";
+    public const string KEY_FS_SEARCH_FIELDS = "FindSettings/SearchFields";
+    public const string KEY_FS_SEARCH_DATES = "FindSettings/SearchDates";
+    public const string KEY_FS_SEARCH_NOTES = "FindSettings/SearchNotes";
+    public const string KEY_FS_SEARCH_COMPLETED = "FindSettings/SearchCompleted";
+    public const string KEY_FS_SEARCH_ARRAIGNMENTS = "FindSettings/SearchArraignments";
+    public const string KEY_FS_SEARCH_SUBRECORDS = "FindSettings/SearchSubrecords";
+    public const string KEY_FS_SEARCH_MATCH_QUICK = "FindSettings/SearchMatchQuick";
+    public const string KEY_FS_SEARCH_STATUSES = "FindSettings/SearchStatuses";
+    public const string KEY_FS_SEARCH_PRIORITIES = "FindSettings/SearchPriorities";
+    public const string KEY_FS_SEARCH_AREAS = "FindSettings/SearchAreas";
+    public const string KEY_FS_SEARCH_OFFICERS = "FindSettings/SearchOfficers";
+    public const string KEY_FS_SEARCH_NOTE_ITEMS = "FindSettings/SearchNoteItems";
+    public const string KEY_FS_SEARCH_WHOLE_WORD = "FindSettings/SearchWholeWord";
+    public const string KEY_FS_SEARCH_REGULAR_EXPRESSIONS = "FindSettings/SearchRegularExpressions";
+    public const string KEY_FS_SEARCH_CASE_SENSITIVE = "FindSettings/SearchCaseSensitive";
 
     private DocumentModel document;
     private MainForm2 mainForm;
@@ -345,76 +363,76 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
             Dalriza.Common.FormLayout layout = (Dalriza.Common.FormLayout)prefs.GetProperty(Dalriza.Common.FormLayout.KEY_DEFAULT_FIND_LAYOUT);
             layout.RestoreLayout(this);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_RECENT_LIST))
+        if (prefs.HasProperty(KEY_FS_RECENT_LIST))
         {
             // The stored list is expected to hold only strings; any other element type makes the
             // foreach cast throw.
-            ArrayList items = (ArrayList)prefs.GetProperty(GoalFilteredPrincipleList.KEY_FS_RECENT_LIST);
+            ArrayList items = (ArrayList)prefs.GetProperty(KEY_FS_RECENT_LIST);
             txtSearchText.Items.Clear();
             foreach (string item in items)
             {
                 txtSearchText.Items.Add(item);
             }
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_FIELDS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_FIELDS))
         {
-            chkSearchTextBoxes.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_FIELDS);
+            chkSearchTextBoxes.Checked = prefs.Boolean(KEY_FS_SEARCH_FIELDS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_DATES))
+        if (prefs.HasProperty(KEY_FS_SEARCH_DATES))
         {
-            chkSearchDates.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_DATES);
+            chkSearchDates.Checked = prefs.Boolean(KEY_FS_SEARCH_DATES);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_NOTES))
+        if (prefs.HasProperty(KEY_FS_SEARCH_NOTES))
         {
-            chkSearchNotes.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_NOTES);
+            chkSearchNotes.Checked = prefs.Boolean(KEY_FS_SEARCH_NOTES);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_COMPLETED))
+        if (prefs.HasProperty(KEY_FS_SEARCH_COMPLETED))
         {
-            chkSearchStatusTypes.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_COMPLETED);
+            chkSearchStatusTypes.Checked = prefs.Boolean(KEY_FS_SEARCH_COMPLETED);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_ARRAIGNMENTS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_ARRAIGNMENTS))
         {
-            chkSearchPast.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_ARRAIGNMENTS);
+            chkSearchPast.Checked = prefs.Boolean(KEY_FS_SEARCH_ARRAIGNMENTS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_SUBRECORDS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_SUBRECORDS))
         {
-            chkSeachSubrecords.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_SUBRECORDS);
+            chkSeachSubrecords.Checked = prefs.Boolean(KEY_FS_SEARCH_SUBRECORDS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_MATCH_QUICK))
+        if (prefs.HasProperty(KEY_FS_SEARCH_MATCH_QUICK))
         {
-            chkSearchQuick.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_MATCH_QUICK);
+            chkSearchQuick.Checked = prefs.Boolean(KEY_FS_SEARCH_MATCH_QUICK);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_STATUSES))
+        if (prefs.HasProperty(KEY_FS_SEARCH_STATUSES))
         {
-            chkSearchCategories.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_STATUSES);
+            chkSearchCategories.Checked = prefs.Boolean(KEY_FS_SEARCH_STATUSES);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_PRIORITIES))
+        if (prefs.HasProperty(KEY_FS_SEARCH_PRIORITIES))
         {
-            chkSearchPriorityTypes.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_PRIORITIES);
+            chkSearchPriorityTypes.Checked = prefs.Boolean(KEY_FS_SEARCH_PRIORITIES);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_AREAS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_AREAS))
         {
-            chkSearchAreaTypes.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_AREAS);
+            chkSearchAreaTypes.Checked = prefs.Boolean(KEY_FS_SEARCH_AREAS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_OFFICERS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_OFFICERS))
         {
-            chkSearchOfficers.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_OFFICERS);
+            chkSearchOfficers.Checked = prefs.Boolean(KEY_FS_SEARCH_OFFICERS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_NOTE_ITEMS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_NOTE_ITEMS))
         {
-            chkSearchNoteItems.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_NOTE_ITEMS);
+            chkSearchNoteItems.Checked = prefs.Boolean(KEY_FS_SEARCH_NOTE_ITEMS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_WHOLE_WORD))
+        if (prefs.HasProperty(KEY_FS_SEARCH_WHOLE_WORD))
         {
-            chkWholeWord.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_WHOLE_WORD);
+            chkWholeWord.Checked = prefs.Boolean(KEY_FS_SEARCH_WHOLE_WORD);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_REGULAR_EXPRESSIONS))
+        if (prefs.HasProperty(KEY_FS_SEARCH_REGULAR_EXPRESSIONS))
         {
-            chkRegularExpression.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_REGULAR_EXPRESSIONS);
+            chkRegularExpression.Checked = prefs.Boolean(KEY_FS_SEARCH_REGULAR_EXPRESSIONS);
         }
-        if (prefs.HasProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_CASE_SENSITIVE))
+        if (prefs.HasProperty(KEY_FS_SEARCH_CASE_SENSITIVE))
         {
-            chkCaseSensitive.Checked = prefs.Boolean(GoalFilteredPrincipleList.KEY_FS_SEARCH_CASE_SENSITIVE);
+            chkCaseSensitive.Checked = prefs.Boolean(KEY_FS_SEARCH_CASE_SENSITIVE);
         }
     }
 
@@ -437,23 +455,23 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
                 break;
             }
         }
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_RECENT_LIST, obj);
+        prefs.SetProperty(KEY_FS_RECENT_LIST, obj);
 
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_FIELDS, chkSearchTextBoxes.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_DATES, chkSearchDates.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_NOTES, chkSearchNotes.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_COMPLETED, chkSearchStatusTypes.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_ARRAIGNMENTS, chkSearchPast.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_SUBRECORDS, chkSeachSubrecords.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_MATCH_QUICK, chkSearchQuick.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_STATUSES, chkSearchCategories.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_PRIORITIES, chkSearchPriorityTypes.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_AREAS, chkSearchAreaTypes.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_OFFICERS, chkSearchOfficers.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_NOTE_ITEMS, chkSearchNoteItems.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_WHOLE_WORD, chkWholeWord.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_REGULAR_EXPRESSIONS, chkRegularExpression.Checked);
-        prefs.SetProperty(GoalFilteredPrincipleList.KEY_FS_SEARCH_CASE_SENSITIVE, chkCaseSensitive.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_FIELDS, chkSearchTextBoxes.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_DATES, chkSearchDates.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_NOTES, chkSearchNotes.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_COMPLETED, chkSearchStatusTypes.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_ARRAIGNMENTS, chkSearchPast.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_SUBRECORDS, chkSeachSubrecords.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_MATCH_QUICK, chkSearchQuick.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_STATUSES, chkSearchCategories.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_PRIORITIES, chkSearchPriorityTypes.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_AREAS, chkSearchAreaTypes.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_OFFICERS, chkSearchOfficers.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_NOTE_ITEMS, chkSearchNoteItems.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_WHOLE_WORD, chkWholeWord.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_REGULAR_EXPRESSIONS, chkRegularExpression.Checked);
+        prefs.SetProperty(KEY_FS_SEARCH_CASE_SENSITIVE, chkCaseSensitive.Checked);
     }
 
     protected override void OnClosing(CancelEventArgs e)
@@ -508,7 +526,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     {
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FindForm));
         this.label1 = new System.Windows.Forms.Label();
-        this.txtSearchText = new GoalFilteredPrincipleList();
+        this.txtSearchText = new AutoCompleteCombo();
         this.groupBox1 = new System.Windows.Forms.GroupBox();
         this.chkSearchTextBoxes = new System.Windows.Forms.CheckBox();
         this.chkSearchDates = new System.Windows.Forms.CheckBox();
@@ -560,7 +578,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // txtSearchText
         // 
         this.txtSearchText.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
-        this.txtSearchText.SetAutoSuggest(true);
+        this.txtSearchText.AutoSize = true;
         this.txtSearchText.Location = new System.Drawing.Point(88, 8);
         this.txtSearchText.MaxDropDownItems = 14;
         this.txtSearchText.Name = "txtSearchText";

@@ -21,7 +21,7 @@ public class GoalEditDialog : DialogFormBase
 	private MultilineTextEditor strategyTextBox;
 	private System.Windows.Forms.CheckBox isCompletedCheckBox;
     private System.Windows.Forms.Label typeLabel;
-    private GoalFilteredPrincipleList typeComboBox;
+    private AutoCompleteCombo typeComboBox;
 	private System.Windows.Forms.Panel obstaclePanel;
     private MultilineTextEditor peopleTextBox;
 	private System.Windows.Forms.Panel peoplePanel;
@@ -63,7 +63,7 @@ public class GoalEditDialog : DialogFormBase
 	public void ShowItem(ObstacleRollup aGoalObstaclde)
 	{
 		// The combo is bound to the enum values before the stored type is selected in it.
-		ComboBinder.a(typeComboBox, typeof(Dalriza.Achieve.DGP.GoalObstacleType) );
+		ComboLoader.FillEnum(typeComboBox, typeof(Dalriza.Achieve.DGP.GoalObstacleType) );
 
 		titleTextBox.Text = aGoalObstaclde.Title;
 		priorityTextBox.Text = aGoalObstaclde.PriorityText;
@@ -95,8 +95,8 @@ public class GoalEditDialog : DialogFormBase
 		aGoalObstaclde.People = peopleTextBox.Text;
 		// The type is written back only when this check on the combo passes, so otherwise the
 		// existing type is left unchanged.
-		if (typeComboBox.e())
-			aGoalObstaclde.Type = (Dalriza.Achieve.DGP.GoalObstacleType) typeComboBox.f();
+		if (typeComboBox.HasSelectedItem())
+			aGoalObstaclde.Type = (Dalriza.Achieve.DGP.GoalObstacleType) typeComboBox.GetSelectedValue();
 	}
 	#endregion
 
@@ -141,7 +141,7 @@ public class GoalEditDialog : DialogFormBase
 		this.cancelButton = new Infragistics.Win.Misc.UltraButton();
 		this.isCompletedCheckBox = new System.Windows.Forms.CheckBox();
 		this.typeLabel = new System.Windows.Forms.Label();
-		this.typeComboBox = new GoalFilteredPrincipleList();
+		this.typeComboBox = new AutoCompleteCombo();
 		this.obstaclePanel = new System.Windows.Forms.Panel();
 		this.m_mainPanel.SuspendLayout();
 		this.peoplePanel.SuspendLayout();

@@ -16,7 +16,7 @@ public class GoalEditDialog3 : DialogFormBase
     private UltraButton btnCancel;
     private System.Windows.Forms.TextBox afTitle;
     private System.Windows.Forms.Label label3;
-    private GoalFilteredPrincipleList cmbType;
+    private AutoCompleteCombo cmbType;
     private System.ComponentModel.Container components = null;
 
     public GoalEditDialog3()
@@ -29,7 +29,7 @@ public class GoalEditDialog3 : DialogFormBase
     /// </summary>
     public void LoadGoal(GoalResourceCopy appointmentResource)
     {
-        ComboBinder.a(cmbType, typeof(GoalResourceType));
+        ComboLoader.FillEnum(cmbType, typeof(GoalResourceType));
         afTitle.Text = appointmentResource.Title;
         afDescription.Text = appointmentResource.Description;
 
@@ -37,18 +37,18 @@ public class GoalEditDialog3 : DialogFormBase
         cmbType.SelectMatchingItem(appointmentResource.Type, 0);
     }
     /// <summary>
-    /// Title and description are always copied; the type is kept as is unless cmbType.e() is true.
+    /// Title and description are always copied; the type is kept as is unless cmbType.HasSelectedItem() is true.
     /// </summary>
     public void SaveGoal(GoalResourceCopy appointmentResource)
     {
         appointmentResource.Title = afTitle.Text;
         appointmentResource.Description = afDescription.Text;
 
-        if (cmbType.e())
+        if (cmbType.HasSelectedItem())
         {
             // The cast needs f() to return a GoalResourceType value, which ComboBinder put in the
             // list when loading.
-            appointmentResource.Type = (GoalResourceType)cmbType.f();
+            appointmentResource.Type = (GoalResourceType)cmbType.GetSelectedValue();
         }
     }
 
@@ -85,7 +85,7 @@ public class GoalEditDialog3 : DialogFormBase
         this.btnCommit = new Infragistics.Win.Misc.UltraButton();
         this.btnCancel = new Infragistics.Win.Misc.UltraButton();
         this.label3 = new System.Windows.Forms.Label();
-        this.cmbType = new GoalFilteredPrincipleList();
+        this.cmbType = new AutoCompleteCombo();
         ((System.ComponentModel.ISupportInitialize)(this.afDescription)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.cmbType)).BeginInit();
         this.SuspendLayout();

@@ -36,9 +36,9 @@ public class GoalGridView : GoalMainForm.GoalInformation
 			// the same criteria as the select above.
 			goalRecordSource.FilterOnGoalId(CurrentRecordId());
 
-			recordGrid.setListContext(goalRecordSource);
+			recordGrid.SetDataSource(goalRecordSource);
 			BenefitGridForm metricValue = CurrentDocument().GetMetricValue(580L);
-			recordGrid.setCurrentMetricValue(metricValue);
+			recordGrid.ApplyGridLayout(metricValue);
 		}
 	}
 
@@ -63,7 +63,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 		// Only double-opened rows from this view's own grid are handled; other grids are ignored.
 		if(sender == this.recordGrid)
 		{
-			MetricTrackingGroup item = (MetricTrackingGroup)this.recordGrid.GetClickedRecord(row);
+			MetricTrackingGroup item = (MetricTrackingGroup)this.recordGrid.GetRecord(row);
 			if(item != null)
 			{
 				using(ItemEditForm objForm = new ItemEditForm())
@@ -106,12 +106,12 @@ public class GoalGridView : GoalMainForm.GoalInformation
 		// 
 		this.recordGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.recordGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.recordGrid.setEmptyRecordsText(StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓠᓊᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.recordGrid.SetHintText(StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓠᓊᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.recordGrid.Location = new System.Drawing.Point(8, 8);
 		this.recordGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓠᓊᓛᓍᓜᒰᓛᓒᓍ");
-		this.recordGrid.setNewRowText(StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜ"));
-		this.recordGrid.setShowListNavigationButtons(true);
-		this.recordGrid.setShowRowNumbers(true);
+		this.recordGrid.SetCaption(StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜ"));
+		this.recordGrid.SetAllowSort(true);
+		this.recordGrid.SetShowRecordNumbers(true);
 		this.recordGrid.Size = new System.Drawing.Size(552, 256);
 		StatusBarHelper.SetStatusBarText(this.recordGrid, StringDecoder.Decode("ᒻᓎᓠᓊᓛᓍᓜᒉᓏᓘᓛᒉᓊᓌᓑᓒᓎᓟᓒᓗᓐᒉᓘᓛᒉᓖᓊᓔᓒᓗᓐᒉᓙᓛᓘᓐᓛᓎᓜᓜᒉᓝᓘᓠᓊᓛᓍᓜᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.recordGrid.TabIndex = 0;

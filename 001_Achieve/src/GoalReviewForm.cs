@@ -69,15 +69,15 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             upperSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             upperSource.b(true);
             upperSource.FilterOnGoalId(this.CurrentRecordId());
-            upperGrid.a(upperSource);
-            BenefitGridForm upperLayout = this.CurrentDocument().a(604L);
-            upperGrid.a(upperLayout);
+            upperGrid.SetDataSource(upperSource);
+            ColumnSettings2 upperLayout = this.CurrentDocument().GetGridLayout(604L);
+            upperGrid.ApplyGridLayout(upperLayout);
             lowerSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             lowerSource.a(true);
             lowerSource.FilterOnGoalId(this.CurrentRecordId());
-            lowerGrid.a(lowerSource);
-            BenefitGridForm lowerLayout = this.CurrentDocument().a(605L);
-            lowerGrid.a(lowerLayout);
+            lowerGrid.SetDataSource(lowerSource);
+            ColumnSettings2 lowerLayout = this.CurrentDocument().GetGridLayout(605L);
+            lowerGrid.ApplyGridLayout(lowerLayout);
         }
     }
     /// <summary>
@@ -132,14 +132,14 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
         this.upperGrid.Cursor = System.Windows.Forms.Cursors.Default;
-        this.upperGrid.E(true);
+        this.upperGrid.SetHeadersShown(true);
         this.upperGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell; 
-        this.upperGrid.h(StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒒ"));
+        this.upperGrid.SetHintText(StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒒ"));
         this.upperGrid.Location = new System.Drawing.Point(8, 8);
         this.upperGrid.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓐᓛᓎᓜᓜᒰᓛᓒᓍ");
-        this.upperGrid.i(StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜ"));
-        this.upperGrid.x(true);
-        this.upperGrid.w(true);
+        this.upperGrid.SetCaption(StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜ"));
+        this.upperGrid.SetAllowSort(true);
+        this.upperGrid.SetShowRecordNumbers(true);
         this.upperGrid.Size = new System.Drawing.Size(632, 120);
         StatusBarHelper.SetStatusBarText(this.upperGrid, StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜ"));
         this.upperGrid.SyncWithCurrencyManager = false;
@@ -167,14 +167,14 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
         this.lowerGrid.Cursor = System.Windows.Forms.Cursors.Default;
-        this.lowerGrid.E(true);
+        this.lowerGrid.SetHeadersShown(true);
         this.lowerGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell; 
-        this.lowerGrid.h(StringDecoder.Decode("ᒰᓘᓊᓕᒉᓀᓒᓗᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+        this.lowerGrid.SetHintText(StringDecoder.Decode("ᒰᓘᓊᓕᒉᓀᓒᓗᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
         this.lowerGrid.Location = new System.Drawing.Point(8, 8);
         this.lowerGrid.Name = StringDecoder.Decode("ᓖᓀᓒᓗᓜᒰᓛᓒᓍ");
-        this.lowerGrid.i(StringDecoder.Decode("ᒰᓘᓊᓕᒉᓀᓒᓗᓜ"));
-        this.lowerGrid.x(true);
-        this.lowerGrid.w(true);
+        this.lowerGrid.SetCaption(StringDecoder.Decode("ᒰᓘᓊᓕᒉᓀᓒᓗᓜ"));
+        this.lowerGrid.SetAllowSort(true);
+        this.lowerGrid.SetShowRecordNumbers(true);
         this.lowerGrid.Size = new System.Drawing.Size(632, 112);
         StatusBarHelper.SetStatusBarText(this.lowerGrid, StringDecoder.Decode("ᒰᓘᓊᓕᒉᓀᓒᓗᓜ"));
         this.lowerGrid.SyncWithCurrencyManager = false;

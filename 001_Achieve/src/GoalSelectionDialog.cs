@@ -86,7 +86,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		}
 	}
 	
-	protected void AddDreamNode(PropertyBag recordBasedDatasource, UltraTreeNode parentNode, DreamGoal2 Dream, bool searchForParents)
+	protected void AddDreamNode(RecordCollection2 recordBasedDatasource, UltraTreeNode parentNode, DreamGoal2 Dream, bool searchForParents)
 	{
 		string title = Dream.Title;
 
@@ -172,7 +172,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		Infragistics.Win.UltraWinTree.Override _override1 = new Infragistics.Win.UltraWinTree.Override();
 		System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(GoalSelectionDialog));
 		this.promptLabel = new System.Windows.Forms.Label();
-		this.treeProjects = new DecisionRecord();
+		this.treeProjects = new ExtendedTreeBase();
 		this.btnOk = new Infragistics.Win.Misc.UltraButton();
 		this.btnCancel = new Infragistics.Win.Misc.UltraButton();
 		((System.ComponentModel.ISupportInitialize)(this.treeProjects)).BeginInit();
@@ -198,7 +198,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		this.treeProjects.HideSelection = false;
 		this.treeProjects.Location = new System.Drawing.Point(8, 32);
 		this.treeProjects.Name = StringDecoder.Decode("ᓖᒶᓎᓝᓛᓒᓌᒸᓠᓗᓎᓛᒽᓛᓎᓎ");
-		this.treeProjects.NodeDragEnabled = true;
+		this.treeProjects.SetAllowDrag(true);
 		_override1.Sort = Infragistics.Win.UltraWinTree.SortType.None;
 		this.treeProjects.Override = _override1;
 		this.treeProjects.ShowLines = false;
@@ -260,7 +260,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 	}
 
 	private System.Windows.Forms.Label promptLabel;
-	private DecisionRecord treeProjects;
+	private ExtendedTreeBase treeProjects;
 	private Infragistics.Win.Misc.UltraButton btnOk;
 	private Infragistics.Win.Misc.UltraButton btnCancel;
 	private System.ComponentModel.Container components;

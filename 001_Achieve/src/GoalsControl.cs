@@ -42,8 +42,8 @@ public class GoalsControl : DateRangeInfo
 		{
 			RegisterRecordTable((AppointmentCollection)((DatabaseContext)MainDatabaseConnection()).GetData().GetProjects());
 			m_drvGoalActions = new RecordCollection4( MainDatabaseConnection(),null);
-			m_gridChallenge.SetActiveRecordTable(m_drvGoalActions);
-			m_gridChallenge.SetTrackerMenu(CurrentDocument().GetTrackerMenu(520L));
+			m_gridChallenge.SetDataSource(m_drvGoalActions);
+			m_gridChallenge.ApplyGridLayout(CurrentDocument().GetGridLayout(520L));
 		}
 
 		// The adapter wraps m_scedOutcomes once and resets CurrentItemNumber to 0. It keeps
@@ -298,20 +298,20 @@ public class GoalsControl : DateRangeInfo
 		// 
 		// m_gridChallenge
 		// 
-		this.m_gridChallenge.Allow_ExpandAll(false);
+		this.m_gridChallenge.SetAllowExpand(false);
 		this.m_gridChallenge.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Disabled;
 		this.m_gridChallenge.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
         | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
-		this.m_gridChallenge.AutoNewRowOnEnter = true;
+		this.m_gridChallenge.SetAllowAddNew(true);
 		this.m_gridChallenge.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.m_gridChallenge.ImportFieldSliceKey = null;
+		this.m_gridChallenge.SetHintText(null);
 		this.m_gridChallenge.Location = new System.Drawing.Point(8, 432);
 		this.m_gridChallenge.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᓜᒰᓛᓒᓍ");
-		this.m_gridChallenge.RecordFilter = null;
-		this.m_gridChallenge.RefreshOnLoad = true;
-		this.m_gridChallenge.ShowGroupByBox = false;
-		this.m_gridChallenge.ShowMinMaxStatusBarText = true;
+		this.m_gridChallenge.SetCaption(null);
+		this.m_gridChallenge.SetAllowSort(true);
+		this.m_gridChallenge.DisplayLayout.GroupByBox.Hidden = true;
+		this.m_gridChallenge.SetShowRecordNumbers(true);
 		this.m_gridChallenge.Size = new System.Drawing.Size(816, 104);
         StatusBarHelper.SetStatusBarText(this.m_gridChallenge, StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒉᓊᓜᓜᓘᓌᓒᓊᓝᓎᓍᒉᓠᓒᓝᓑᒉᓝᓑᓎᒉᓐᓘᓊᓕ"));
 		this.m_gridChallenge.SyncWithCurrencyManager = false;

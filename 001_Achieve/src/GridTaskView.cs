@@ -451,10 +451,10 @@ public partial class GridTaskView : ChildViewBase
 			return;
 		}
 
-		a_oGrid.AddIconItem(TaskRecord.RowIconAttachmentKey,	m.GetNotificationIcon(GridCellNotificationImages.Attachment));
-		a_oGrid.AddIconItem(TaskRecord.RowIconRecurrenceKey,	m.GetNotificationIcon(GridCellNotificationImages.Recurrence));
-		a_oGrid.AddIconItem(TaskRecord.RowIconNotesKey,			m.GetNotificationIcon(GridCellNotificationImages.Notes));
-		a_oGrid.AddIconItem(TaskRecord.RowIconEMailKey,			m.GetNotificationIcon(GridCellNotificationImages.Email));
+		a_oGrid.SetNotificationImage(TaskRecord.RowIconAttachmentKey,	m.GetNotificationIcon(GridCellNotificationImages.Attachment));
+		a_oGrid.SetNotificationImage(TaskRecord.RowIconRecurrenceKey,	m.GetNotificationIcon(GridCellNotificationImages.Recurrence));
+		a_oGrid.SetNotificationImage(TaskRecord.RowIconNotesKey,			m.GetNotificationIcon(GridCellNotificationImages.Notes));
+		a_oGrid.SetNotificationImage(TaskRecord.RowIconEMailKey,			m.GetNotificationIcon(GridCellNotificationImages.Email));
 	}
 
 
@@ -500,13 +500,13 @@ public partial class GridTaskView : ChildViewBase
 		// Only band 0 is scanned, so only top-level columns get the resource name list.
 		foreach(UltraGridColumn c in recordGrid.DisplayLayout.Bands[0].Columns)
 		{
-			ProjectGoalsForm k			= RecordGrid.GetColKey(c);
+			ProjectGoalsForm k			= RecordGrid.GetColumnSettings(c);
 			if(k != null )
 			{
 				if(k.GetName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
 				{
 					ArrayList al		= Resource.GetResourceNames(GetModel());
-					recordGrid.SetColumnAutoCompleteList(c, al);
+					recordGrid.SetColumnValueList(c, al);
 				}
 			}
 		}
@@ -763,15 +763,15 @@ public partial class GridTaskView : ChildViewBase
 		// taskGrid
 		// 
 		this.taskGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
-		this.taskGrid.SetShowRowSelectors(true);
+		this.taskGrid.SetShowRecordNumbers(true);
 		this.taskGrid.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.taskGrid.SetGridId(null);
+		this.taskGrid.SetHintText(null);
 		this.taskGrid.Location = new System.Drawing.Point(0, 80);
 		this.taskGrid.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᒰᓛᓒᓍ");
-		this.taskGrid.SetOrderedColumns(null);
-		this.taskGrid.SetAutoSizeRows(true);
-		this.taskGrid.SetSaveChangeOnLostFocus(false);
-		this.taskGrid.SetShowHeaderIcons(true);
+		this.taskGrid.SetCaption(null);
+		this.taskGrid.SetAutoSizing(true);
+		this.taskGrid.SetKeepsSelection(false);
+		this.taskGrid.SetHeadersShown(true);
 		this.taskGrid.Size = new System.Drawing.Size(776, 296);
 		this.taskGrid.SyncWithCurrencyManager = false;
 		this.taskGrid.TabIndex = 0;
@@ -965,7 +965,7 @@ public partial class GridTaskView : ChildViewBase
 		}
 		if(recordGrid != null)
 		{
-			recordGrid.RefreshRows(false);
+			recordGrid.RefreshDisplay(false);
 		}
 		ShowGridHelpTips();
 

@@ -133,12 +133,12 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
          | System.Windows.Forms.AnchorStyles.Left)
          | System.Windows.Forms.AnchorStyles.Right)));
       this._RecordGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-      this._RecordGrid.SetDynamicCheckboxColumnParentName("SearchCriteriaFilter");
+      this._RecordGrid.SetHintText("SearchCriteriaFilter");
       this._RecordGrid.Location = new System.Drawing.Point(8, 8);
       this._RecordGrid.Name = "_RecordGrid";
-      this._RecordGrid.SetRecordType("ObjectList");
-      this._RecordGrid.SetSendResultsEvents(true);
-      this._RecordGrid.SetAlwaysOpenFilter(true);
+      this._RecordGrid.SetCaption("ObjectList");
+      this._RecordGrid.SetAllowSort(true);
+      this._RecordGrid.ToggleFilterRow(true);
       this._RecordGrid.Size = new System.Drawing.Size(552, 256);
       StatusBarHelper.SetStatusBarText(this._RecordGrid, "Located per the selected search criteria");
       this._RecordGrid.TabIndex = 0;

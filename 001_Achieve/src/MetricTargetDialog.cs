@@ -60,7 +60,7 @@ public partial class MetricTargetDialog : Form
   private Label typeLabel;
 
 
-  private GoalFilteredPrincipleList typeCombo;
+  private AutoCompleteCombo typeCombo;
 
 
   private Label amountLabel;
@@ -161,7 +161,7 @@ public partial class MetricTargetDialog : Form
     this.metricTextBox.Text = this.metricName;
     this.datePicker.SetDate(this.trackingDate, true);
     this.typeCombo.Items.Clear();
-    ComboBinder.FillFromEnum(this.typeCombo, typeof(MetricTrackingEntryType));
+    ComboLoader.FillEnum(this.typeCombo, typeof(MetricTrackingEntryType));
     // This can only run after FillFromEnum, because the combo has to hold the enum items before
     // one can be selected.
     this.typeCombo.SelectMatchingItem(this.trackingEntryType, 0);
@@ -225,7 +225,7 @@ public partial class MetricTargetDialog : Form
     this.dateLabel = new System.Windows.Forms.Label();
     this.datePicker = new DatePicker();
     this.typeLabel = new System.Windows.Forms.Label();
-    this.typeCombo = new GoalFilteredPrincipleList();
+    this.typeCombo = new AutoCompleteCombo();
     this.amountLabel = new System.Windows.Forms.Label();
     this.amountTextBox = new System.Windows.Forms.TextBox();
     this.pointsLabel = new System.Windows.Forms.Label();
@@ -433,7 +433,7 @@ public partial class MetricTargetDialog : Form
   /// </summary>
   private void OnOkButtonClick(object sender, EventArgs e)
   {
-    if (!this.typeCombo.HasSelection())
+    if (!this.typeCombo.HasSelectedItem())
     {
       AppInfo.ShowMessage("You must pick a type before saving.", "Missed Info!");
       this.typeCombo.Focus();

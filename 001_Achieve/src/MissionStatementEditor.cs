@@ -17,7 +17,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
     private Dalriza.Common.Layout.Springer m_layoutManager;
     private ProjectRecordSource m_recordSource;
     private System.Windows.Forms.Label m_missionLabel;
-    private ProjectTeamRole m_contentTextBox;
+    private RichNotesEditor m_contentTextBox;
     private System.Windows.Forms.Panel m_upperPanel;
     private System.Windows.Forms.Panel rightDockArea;
     private RecordGrid m_resultAreaGrid;
@@ -68,7 +68,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
             // Narrows the source to items of the current record before it is bound to the grid.
             m_recordSource.FilterOnResultAreaId( CurrentRecordId() );
             m_resultAreaGrid.SetDataSource( m_recordSource );
-            m_resultAreaGrid.SetLayout( CurrentDocument().GetGridLayout( 210L ) );
+            m_resultAreaGrid.ApplyGridLayout( CurrentDocument().GetGridLayout( 210L ) );
         }
     }
 
@@ -126,7 +126,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
     /// </summary>
     private void InitializeComponent() {
         this.m_missionLabel = new System.Windows.Forms.Label();
-        this.m_contentTextBox = new ProjectTeamRole();
+        this.m_contentTextBox = new RichNotesEditor();
         this.m_upperPanel = new System.Windows.Forms.Panel();
         this.rightDockArea = new System.Windows.Forms.Panel();
         this.m_resultAreaGrid = new RecordGrid();
@@ -189,14 +189,14 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         this.m_resultAreaGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-        this.m_resultAreaGrid.AutoAdjustGridFormWidth = true;
+        this.m_resultAreaGrid.SetAutoSizing(true);
         this.m_resultAreaGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-        this.m_resultAreaGrid.EmptyGridMessage = StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒉᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜᒉᒥᒹᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓘᓠᒧ");
+        this.m_resultAreaGrid.SetHintText(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒉᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜᒉᒥᒹᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓘᓠᒧ"));
         this.m_resultAreaGrid.Location = new System.Drawing.Point(8, 24);
         this.m_resultAreaGrid.Name = StringDecoder.Decode("ᓖᒰᓞᓒᓍᓒᓗᓐᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜᒰᓛᓒᓍ");
-        this.m_resultAreaGrid.ObjectTypeName = StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒉᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜ");
-        this.m_resultAreaGrid.OpenRecordEnabled = true;
-        this.m_resultAreaGrid.ResetColumnWidthOnSetDataSource = true;
+        this.m_resultAreaGrid.SetCaption(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒉᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜ"));
+        this.m_resultAreaGrid.SetAllowSort(true);
+        this.m_resultAreaGrid.SetAutoSizing(true);
         this.m_resultAreaGrid.Size = new System.Drawing.Size(440, 104);
         StatusBarHelper.SetStatusBarText(this.m_resultAreaGrid, StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᓍᒉᒰᓞᓒᓍᓒᓗᓐᒉᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊ"));
         this.m_resultAreaGrid.SyncWithCurrencyManager = false;

@@ -9,6 +9,14 @@ using Infragistics.Win.FormattedLinkLabel;
 
 public partial class ModelEditorView : DocumentFormBase, IView
 {
+	/// <summary>
+	/// The home overview of the document; the main window that opens it makes it its child.
+	/// </summary>
+	public ModelEditorView(DocumentModel document, Form mainForm) : base(document)
+	{
+		InitializeComponent();
+	}
+
 	public virtual bool IsViewValid
     {
         get

@@ -212,7 +212,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 			// Limits the grid to records of the goal being edited; run before LoadRecords so the
 			// grid never shows other goals.
 			this.recordSource.FilterOnGoalId( CurrentRecordId() );
-			recordGrid.LoadRecords( this.recordSource );
+			recordGrid.SetDataSource( this.recordSource );
 			BenefitGridForm gridLayout = CurrentDocument().GetGridLayout( 530L );
 			recordGrid.ApplyGridLayout( gridLayout );
 		}
@@ -309,8 +309,8 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 		this.recordGrid.Location = new System.Drawing.Point( 8, 8 );
 		this.recordGrid.Name = StringDecoder.Decode( "ᓖᒮᓖᓙᓘᓠᓎᓛᓒᓗᓐᒫᓎᓕᓒᓎᓏᓜᒰᓛᓒᓍ" );
 		this.recordGrid.SetCaption( StringDecoder.Decode( "ᒮᓖᓙᓘᓠᓎᓛᓒᓗᓐᒉᒫᓎᓕᓒᓎᓏᓜ" ) );
-		this.recordGrid.SetShowToolbar( true );
-		this.recordGrid.SetShowCaption( true );
+		this.recordGrid.SetAllowSort( true );
+		this.recordGrid.SetShowRecordNumbers( true );
 		this.recordGrid.Size = new System.Drawing.Size( 552, 200 );
 		StatusBarHelper.SetStatusBarText( this.recordGrid, StringDecoder.Decode( "ᒻᓎᓊᓜᓘᓗᓜᒉᓠᓑᓢᒉᓢᓘᓞᒉᓋᓎᓕᓒᓎᓟᓎᒉᓢᓘᓞᒉᓌᓊᓗᒉᓊᓌᓑᓒᓎᓟᓎᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ" ) );
 		this.recordGrid.TabIndex = 0;

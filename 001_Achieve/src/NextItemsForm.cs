@@ -31,9 +31,9 @@ public partial class NextItemsForm : System.Windows.Forms.Form
 	private System.Windows.Forms.GroupBox mRemainingFormSegmentInformation;
 	private System.Windows.Forms.Label label8;
 	private System.Windows.Forms.Label label9;
-	private ProjectTeamRole mUltraRichNotes;
+	private RichNotesEditor mUltraRichNotes;
 	private System.Windows.Forms.Label label10;
-	private ProjectTeamRole mRichNotes;
+	private RichNotesEditor mRichNotes;
 	private UltraButton mProgressiveSaveBT;
 	private UltraButton mCloseBT;
 	private System.Windows.Forms.RadioButton mTaskRB;
@@ -163,8 +163,8 @@ public partial class NextItemsForm : System.Windows.Forms.Form
         mExpectedEffort.Text = pModel.ExpectedEffortText;
 
         mKeywords.Text = pModel.Keywords;
-        mUltraRichNotes.SetRTF(pModel.Notes);
-        mRichNotes.SetRTF(pModel.Notes);
+        mUltraRichNotes.SetRtfText(pModel.Notes);
+        mRichNotes.SetRtfText(pModel.Notes);
         mTaskName.Text = pModel.Name;
         mLaunchInstance.SetPlaceAtTop(false);
         mLaunchInstance.Format(); 
@@ -191,8 +191,8 @@ public partial class NextItemsForm : System.Windows.Forms.Form
         mExpectedEffort.Text = pModel.ExpectedEffortText;
 
         mKeywords.Text = pModel.Keywords;
-        mUltraRichNotes.SetRTF(pModel.Notes);
-        mRichNotes.SetRTF(pModel.Notes);
+        mUltraRichNotes.SetRtfText(pModel.Notes);
+        mRichNotes.SetRtfText(pModel.Notes);
         mTaskName.Text = pModel.Name;
         mLaunchInstance.SetPlaceAtTop(mPlaceAtTopOfContainer.Checked);
         mLaunchInstance.Format(); 
@@ -273,7 +273,7 @@ public partial class NextItemsForm : System.Windows.Forms.Form
     {
         // The combo binder gets the key first; a key it handles is not passed to the form's
         // default handling.
-        bool _proc = ComboBinder.ProcessDialogKey(this, pKey);
+        bool _proc = DialogKeyHelper.ProcessDialogKey(this, pKey);
         if (_proc)
             return _proc;
 

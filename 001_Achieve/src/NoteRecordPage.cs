@@ -11,7 +11,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
     }
     protected override void InitializeControls() {
         base.InitializeControls();
-        ComboBinder.a(flagCombo, typeof(NoteFlag));
+        ComboLoader.FillEnum(flagCombo, typeof(NoteFlag));
     }
     protected override void LoadData(bool loadDisplayCaptionOnly) {
         base.LoadData(loadDisplayCaptionOnly);
@@ -38,12 +38,12 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         dateEditor.SetDate(record.Date, record.HasDate);
         // The editor is cleared and given Arial 9 before the body is parsed, so body text with no
         // font of its own uses that default.
-        notesEditor.ResetContents();
+        notesEditor.Clear();
         notesEditor.Selection.FontName = "Arial";
-        notesEditor.Selection.FontSize = DialogHelper.c.a(9F);
+        notesEditor.Selection.FontSize = 9F;
         // The second argument is the fallback item index when the record's flag has no match.
         flagCombo.SelectMatchingItem(record.Flag, 0);
-        notesEditor.ParseType(record.Notes);
+        notesEditor.SetRtfText(record.Notes);
     }
     protected override bool ValidateData() {
         if (!base.ValidateData()) {
@@ -64,18 +64,18 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         this.titleLabel = new System.Windows.Forms.Label();
         this.titleBox = new System.Windows.Forms.TextBox();
         this.subjectLabel = new System.Windows.Forms.Label();
-        this.subjectCombo = new GoalFilteredPrincipleList();
+        this.subjectCombo = new AutoCompleteCombo();
         this.keywordsBox = new System.Windows.Forms.TextBox();
         this.dateLabel = new System.Windows.Forms.Label();
         this.dateEditor = new DatePicker();
         this.bodyPanel = new System.Windows.Forms.Panel();
         this.bodyInnerPanel = new System.Windows.Forms.Panel();
         this.notesHost = new System.Windows.Forms.Panel();
-        this.notesEditor = new ProjectTeamRole();
+        this.notesEditor = new RichNotesEditor();
         this.notesLabel = new System.Windows.Forms.Label();
         this.suggestButton = new Infragistics.Win.Misc.UltraButton();
         this.flagLabel = new System.Windows.Forms.Label();
-        this.flagCombo = new GoalFilteredPrincipleList();
+        this.flagCombo = new AutoCompleteCombo();
         ((System.ComponentModel.ISupportInitialize)(this.subjectCombo)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.dateEditor)).BeginInit();
         this.bodyPanel.SuspendLayout();
@@ -158,8 +158,8 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         StatusBarHelper.SetStatusBarText(this.notesHost, "");
         this.notesHost.TabIndex = 1;
         this.notesEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        this.notesEditor.a(true);
-        this.notesEditor.b(true);
+        this.notesEditor.AutoExpand = true;
+        this.notesEditor.AutoScroll = true;
         this.notesEditor.BorderStyle = TXTextControl.BorderStyle.FixedSingle;
         this.notesEditor.Font = new System.Drawing.Font("Arial", 8.150944F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
         this.notesEditor.Location = new System.Drawing.Point(2, 2);
@@ -225,16 +225,16 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
     private System.Windows.Forms.Label titleLabel;
     private System.Windows.Forms.TextBox titleBox;
     private System.Windows.Forms.Label subjectLabel;
-    private GoalFilteredPrincipleList subjectCombo;
+    private AutoCompleteCombo subjectCombo;
     private System.Windows.Forms.TextBox keywordsBox;
     private System.Windows.Forms.Label dateLabel;
     private DatePicker dateEditor;
     private System.Windows.Forms.Panel bodyPanel;
     private System.Windows.Forms.Panel bodyInnerPanel;
     private System.Windows.Forms.Panel notesHost;
-    private ProjectTeamRole notesEditor;
+    private RichNotesEditor notesEditor;
     private System.Windows.Forms.Label notesLabel;
     private Infragistics.Win.Misc.UltraButton suggestButton;
     private System.Windows.Forms.Label flagLabel;
-    private GoalFilteredPrincipleList flagCombo;
+    private AutoCompleteCombo flagCombo;
 }

@@ -16,7 +16,7 @@ public class NotesPage : GoalMainForm.GoalInformation
 		base.LoadData(loadRecords);
 		ProjectRecord3 project = TypedInformationForm;
 		// The stored notes are parsed into the editor so their formatting is restored.
-		textEditor.ParseType(project.Notes);
+		textEditor.SetRtfText(project.Notes);
 	}
 
 	protected override void SaveData()
@@ -24,7 +24,7 @@ public class NotesPage : GoalMainForm.GoalInformation
 		base.SaveData();
 		ProjectRecord3 project = TypedInformationForm;
 		// The formatted text replaces the stored notes as a whole.
-		project.Notes = textEditor.GetFormattedText();
+		project.Notes = textEditor.GetRtfText();
 	}
 	
 	protected override void Dispose(bool disposing)
@@ -45,7 +45,7 @@ public class NotesPage : GoalMainForm.GoalInformation
 
 	private void InitializeComponent()
 	{
-		this.textEditor = new ProjectTeamRole();
+		this.textEditor = new RichNotesEditor();
 		this.textEditorPanel = new System.Windows.Forms.Panel();
 		this.textEditorPanel.SuspendLayout();
 		this.SuspendLayout();
@@ -55,8 +55,8 @@ public class NotesPage : GoalMainForm.GoalInformation
 		this.textEditor.AcceptsTab = false;
 		this.textEditor.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) 
 								| System.Windows.Forms.AnchorStyles.Right);
-		this.textEditor.DetailSyncEnabled = true;
-		this.textEditor.AllowFormatting = true;
+		this.textEditor.AutoExpand = true;
+		this.textEditor.AutoScroll = true;
 		this.textEditor.BorderStyle = TXTextControl.BorderStyle.FixedSingle;
 		this.textEditor.Font = new System.Drawing.Font(StringDecoder.Decode("ᒪᓛᓒᓊᓕ"), 10F);
 		this.textEditor.Location = new System.Drawing.Point(2, 2);
@@ -92,7 +92,7 @@ public class NotesPage : GoalMainForm.GoalInformation
 	#region Member variables
 
 	private System.ComponentModel.Container components;
-	private ProjectTeamRole textEditor;
+	private RichNotesEditor textEditor;
 	private System.Windows.Forms.Panel textEditorPanel;
 
 	#endregion

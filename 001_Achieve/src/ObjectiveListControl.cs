@@ -47,9 +47,9 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
             filter = new ObjectiveFilter(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // The filter narrows the grid to risks of the current record id.
             filter.FilterOnProjectId(CurrentRecordId());
-            riskGrid.SetFilter(filter);
-            BenefitGridForm gridSettings = CurrentDocument().GetGridSettings(3020L);
-            riskGrid.SetGridSettings(gridSettings);
+            riskGrid.SetDataSource(filter);
+            ColumnSettings2 gridSettings = CurrentDocument().GetGridLayout(3020L);
+            riskGrid.ApplyGridLayout(gridSettings);
         }
     }
 
@@ -136,9 +136,9 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
         riskGrid.SetHintText(StringDecoder.Decode("ᒻᓒᓜᓔᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓒᓜᓔᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
         riskGrid.Location = new Point(8, 8);
         riskGrid.Name = StringDecoder.Decode("ᓖᒻᓒᓜᓔᓜᒰᓛᓒᓍ");
-        riskGrid.SetGridCaption(StringDecoder.Decode("ᒻᓒᓜᓔᓜ"));
-        riskGrid.SetAllowAddRows(true);
-        riskGrid.SetAllowDeleteRows(true);
+        riskGrid.SetCaption(StringDecoder.Decode("ᒻᓒᓜᓔᓜ"));
+        riskGrid.SetAllowAddNew(true);
+        riskGrid.SetAllowDelete(true);
         riskGrid.Size = new Size(552, 256);
         StatusBarHelper.SetStatusBarText(riskGrid, StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᓍᒉᓕᓒᓜᓝᒉᓘᓏᒉᓙᓛᓘᓓᓎᓌᓝᒉᓛᓒᓜᓔᓜ"));
         riskGrid.TabIndex = 0;

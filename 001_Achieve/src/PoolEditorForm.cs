@@ -24,7 +24,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 	private System.Windows.Forms.Button mOKButton;
 	private System.Windows.Forms.Button mCancelButton;
 	private Button cancelPoolButton;
-	private GoalFilteredPrincipleList poolComboBox;
+	private AutoCompleteCombo poolComboBox;
 	private Button renamePoolButton;
 	/// <summary>
 	/// Required designer variable.
@@ -65,11 +65,11 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 			// after reloading; with no selection, the first item is chosen when the list is not
 			// empty.
 			Guid selectedId = Guid.Empty;
-			if(poolComboBox.IsSelected)
+			if(poolComboBox.HasSelectedItem())
 				selectedId = (Guid)poolComboBox.Value;
 
 			poolComboBox.Items.Clear();
-			ComboBinder.LoadComboEditor(poolComboBox, ((DatabaseContext)mDataSet).Factories.PoolFactory.Select(null), StringDecoder.Decode("ᒷᓊᓖᓎ"));
+			ComboLoader.FillRecords(poolComboBox, ((DatabaseContext)mDataSet).Factories.PoolFactory.Select(null), StringDecoder.Decode("ᒷᓊᓖᓎ"));
 		
 			if( !selectedId.Equals(Guid.Empty) )
 			{
@@ -173,7 +173,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 	{
 		get
 		{
-			if( poolComboBox.IsSelected )
+			if( poolComboBox.HasSelectedItem() )
 			{
 				Guid poolId = (Guid) poolComboBox.Value;
 				return ((DatabaseContext)mDataSet).Factories.PoolFactory.Select((object)poolId);
@@ -200,7 +200,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		this.projectsListBox = new System.Windows.Forms.ListBox();
 		this.label1 = new System.Windows.Forms.Label();
 		this.label3 = new System.Windows.Forms.Label();
-		this.poolComboBox = new GoalFilteredPrincipleList();
+		this.poolComboBox = new AutoCompleteCombo();
 		this.addProjectButton = new System.Windows.Forms.Button();
 		this.mOKButton = new System.Windows.Forms.Button();
 		this.mCancelButton = new System.Windows.Forms.Button();
@@ -325,7 +325,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		this.poolComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
-		this.poolComboBox.AutoSelectItem = true;
+		this.poolComboBox.AutoSize = true;
 		this.poolComboBox.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.poolComboBox.Location = new System.Drawing.Point(88, 8);
 		this.poolComboBox.Name = StringDecoder.Decode("ᓖᒹᓘᓘᓕᒮᓍᓒᓝᓘᓛ");

@@ -66,8 +66,8 @@ public class ProjectDetailForm3
 			//
 			_projectsRecords = new ProjectCollection(
 				MainDatabaseConnection(), null);
-			_projectsGrid.SetRecords(_projectsRecords);
-			_projectsGrid.SetTableFieldsObject(
+			_projectsGrid.SetDataSource(_projectsRecords);
+			_projectsGrid.ApplyGridLayout(
 				CurrentDocument().GetTableFieldsObject(7000L));
 
 			//
@@ -75,8 +75,8 @@ public class ProjectDetailForm3
 			//
 			_tasksRecords = new ProjectItemSource(
 				MainDatabaseConnection(), null);
-			_tasksGrid.SetRecords(_tasksRecords);
-			_tasksGrid.SetTableFieldsObject(
+			_tasksGrid.SetDataSource(_tasksRecords);
+			_tasksGrid.ApplyGridLayout(
 				CurrentDocument().GetTableFieldsObject(7010L));
 
 			// The tasks are filtered to the selected project only after both grids have their
@@ -227,12 +227,12 @@ public class ProjectDetailForm3
 		_projectsGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
 			| System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		_projectsGrid.DisplayLayout.TabNavigation = TabNavigation.NextControlOnLastCell;
-		_projectsGrid.SetLayoutFileName(null);
+		_projectsGrid.SetHintText(null);
 		_projectsGrid.Location = new System.Drawing.Point(8, 24);
 		_projectsGrid.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᓜᒰᓛᓒᓍ");
-		_projectsGrid.SetLayoutSection(null);
-		_projectsGrid.SetAutoLoadLayout(true);
-		_projectsGrid.SetAutoSaveLayout(true);
+		_projectsGrid.SetCaption(null);
+		_projectsGrid.SetAllowSort(true);
+		_projectsGrid.SetShowRecordNumbers(true);
 		_projectsGrid.Size = new System.Drawing.Size(512, 160);
 		StatusBarHelper.SetStatusBarText(_projectsGrid, StringDecoder.Decode(""));
 		_projectsGrid.TabIndex = 1;
@@ -269,12 +269,12 @@ public class ProjectDetailForm3
 			| System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		_tasksGrid.Cursor = System.Windows.Forms.Cursors.Default;
 		_tasksGrid.DisplayLayout.TabNavigation = TabNavigation.NextControlOnLastCell;
-		_tasksGrid.SetLayoutFileName(null);
+		_tasksGrid.SetHintText(null);
 		_tasksGrid.Location = new System.Drawing.Point(8, 24);
 		_tasksGrid.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᓜᒰᓛᓒᓍ");
-		_tasksGrid.SetLayoutSection(null);
-		_tasksGrid.SetAutoLoadLayout(true);
-		_tasksGrid.SetAutoSaveLayout(true);
+		_tasksGrid.SetCaption(null);
+		_tasksGrid.SetAllowSort(true);
+		_tasksGrid.SetShowRecordNumbers(true);
 		_tasksGrid.Size = new System.Drawing.Size(512, 128);
 		StatusBarHelper.SetStatusBarText(_tasksGrid, StringDecoder.Decode("ᒽᓊᓜᓔᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓊᓌᓝᓒᓟᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		_tasksGrid.TabIndex = 1;

@@ -39,10 +39,10 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 			// rows.
 			projectRecordSource.setOwnerId(objModelObj.ProjectId);
 
-			projectGrid.setListContext(projectRecordSource);
+			projectGrid.SetDataSource(projectRecordSource);
 
 			BenefitGridForm objRow = CurrentDocument().GetMetricValue(10030L);
-			projectGrid.setCurrentMetricValue(objRow);
+			projectGrid.ApplyGridLayout(objRow);
 		}
 	}
 
@@ -68,7 +68,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		// Rows that are not a Metric3 are ignored, so opening them does nothing.
 		if (sender == this.projectGrid)
 		{
-			Record2 objResult = sender.GetClickedRecord(row);
+			Record2 objResult = sender.GetRecord(row);
 			if (objResult != null)
 			{
 				Metric3 objGoalItemMembership = objResult as Metric3;
@@ -103,12 +103,12 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		// 
 		this.projectGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.projectGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.projectGrid.setEmptyRecordsText(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓖᓎᓝᓛᓒᓌᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.projectGrid.SetHintText(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓖᓎᓝᓛᓒᓌᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.projectGrid.Location = new System.Drawing.Point(8, 8);
 		this.projectGrid.Name = StringDecoder.Decode("ᓖᒶᓎᓝᓛᓒᓌᓜᒰᓛᓒᓍ");
-		this.projectGrid.setNewRowText(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᓜ"));
-		this.projectGrid.setShowListNavigationButtons(true);
-		this.projectGrid.setShowRowNumbers(true);
+		this.projectGrid.SetCaption(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᓜ"));
+		this.projectGrid.SetAllowSort(true);
+		this.projectGrid.SetShowRecordNumbers(true);
 		this.projectGrid.Size = new System.Drawing.Size(552, 256);
 		StatusBarHelper.SetStatusBarText(this.projectGrid, StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᓜᒉᓊᓜᓜᓘᓌᓒᓊᓝᓎᓍᒉᓠᓒᓝᓑᒉᓝᓑᓎᒉᓐᓘᓊᓕᒉᓝᓘᒉᓔᓎᓎᓙᒉᓝᓛᓊᓌᓔᒉᓘᓏᒉᓙᓛᓘᓐᓛᓎᓜᓜ"));
 		this.projectGrid.TabIndex = 0;

@@ -172,14 +172,14 @@ partial class Record2
         // grid
         // 
         this.grid.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.grid.h(null);
+        this.grid.SetHintText(null);
         this.grid.Location = new System.Drawing.Point(0, 32);
         this.grid.Name = StringDecoder.Decode("ᓖᒯᓒᓕᓎᒲᓝᓎᓖᒰᓛᓒᓍ");
-        this.grid.i(null);
-        this.grid.x(true);
-        this.grid.w(true);
+        this.grid.SetCaption(null);
+        this.grid.SetAllowSort(true);
+        this.grid.SetShowRecordNumbers(true);
         this.grid.Size = new System.Drawing.Size(832, 240);
-        this.grid.y(true);
+        this.grid.SetMultiSelect(true);
         this.grid.TabIndex = 0;
         // 
         // Record2

@@ -622,11 +622,11 @@ public partial class RecordGridView : ChildViewBase
 
 				// The group is added only if it is missing, so repeat calls do not stack duplicate
 				// groupings.
-				if (!recordGrid.IsGroupedBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
+				if (!recordGrid.IsColumnSorted(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
 				{
-					recordGrid.AddGroupBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ"), false, "Percent Complete");
+					recordGrid.GroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ"), false, "Percent Complete");
 				}
-				recordGrid.ExpandGroups(true);
+				recordGrid.ExpandAllRows(true);
 			}
 		}
 		else
@@ -635,7 +635,7 @@ public partial class RecordGridView : ChildViewBase
 			// DoEvents lets the grid repaint, and it can also run other queued UI events here.
 			if (recordGrid.DisplayLayout.ViewStyleBand == ViewStyleBand.OutlookGroupBy)
 			{
-				recordGrid.ClearGroupBy();	// remove the groupby bar
+				recordGrid.ClearSorting();	// remove the groupby bar
 				// Since we are not removing all grouping now, make sure the grid is repainted more
 				// often.
 				recordGrid.Update();
@@ -643,9 +643,9 @@ public partial class RecordGridView : ChildViewBase
 			}
 			recordGrid.DisplayLayout.ViewStyleBand = ViewStyleBand.Vertical;
 
-			if (recordGrid.IsGroupedBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
+			if (recordGrid.IsColumnSorted(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ")))
 			{
-				recordGrid.RemoveGroupBy(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ"));
+				recordGrid.RemoveSortedColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒬᓊᓝᓎᓐᓘᓛᓢ"));
 			}
 		}
 	}
@@ -858,16 +858,16 @@ public partial class RecordGridView : ChildViewBase
 
 				if ((tbutn != null) && tbutn.IsChecked())
 				{
-					recordGrid.SetIncludeExpandCollapseButton( true );
+					recordGrid.SetAllowExpand( true );
 				}
 				else
 				{
-					recordGrid.SetIncludeExpandCollapseButton( false );
+					recordGrid.SetAllowExpand( false );
 				}
 			}
 			else
 			{
-				recordGrid.SetIncludeExpandCollapseButton( false );
+				recordGrid.SetAllowExpand( false );
 			}
 		}
 	}
@@ -901,12 +901,12 @@ public partial class RecordGridView : ChildViewBase
 		// auto-complete. The list is read once for each such column.
 		foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn col in recordGrid.DisplayLayout.Bands[0].Columns )
 		{
-			ProjectGoalsForm prop = RecordGrid.GetColumnProperty( col );
+			ProjectGoalsForm prop = RecordGrid.GetColumnSettings( col );
 			
 			if (prop != null && prop.GetValueType() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
 			{
 				System.Collections.ArrayList ar = Resource.GetResourceNames( GetModel() );
-				recordGrid.SetAutoCompleteValues( col, ar );
+				recordGrid.SetColumnValueList( col, ar );
 			}
 		}
 	}

@@ -187,15 +187,15 @@ partial class RecordGridView
 		// rdGrid
 		// 
 		this.rdGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Disabled;
-        this.rdGrid.SetAllowGZoom(true);
+        this.rdGrid.SetHeadersShown(true);
 		this.rdGrid.Dock = DockStyle.Fill;
-        this.rdGrid.CommitLayout(null);
+        this.rdGrid.SetHintText(null);
 		this.rdGrid.Location = new System.Drawing.Point(0, 32);
 		this.rdGrid.Name = "rdGrid";
-        this.rdGrid.SetSettingsKey(null);
-		this.rdGrid.SetAllowColoring(true);
-		this.rdGrid.SetShowFilterRow(false);
-        this.rdGrid.SetIncludeExpandCollapseButton( false );
+        this.rdGrid.SetCaption(null);
+		this.rdGrid.SetAllowSort(true);
+		this.rdGrid.ToggleFilterRow(false);
+        this.rdGrid.SetAllowExpand( false );
 		this.rdGrid.Size = new System.Drawing.Size(840, 200);
 		this.rdGrid.SyncWithCurrencyManager = false;
 		this.rdGrid.TabIndex = 0;
@@ -446,8 +446,8 @@ partial class RecordGridView
 
 					if (prTo != null)
 					{
-						InformationRecord childTask = recordGrid.GetRowRecord(mCurrentRow) as InformationRecord;
-						InformationRecord parentTask = recordGrid.GetRowRecord( prTo ) as InformationRecord;
+						InformationRecord childTask = recordGrid.GetRecord(mCurrentRow) as InformationRecord;
+						InformationRecord parentTask = recordGrid.GetRecord( prTo ) as InformationRecord;
 
 						try
 						{
@@ -463,7 +463,7 @@ partial class RecordGridView
 
 						if (childTask != null)
 						{
-							recordGrid.SelectRecord( childTask );
+							recordGrid.ScrollToRecord( childTask );
 
 							if (recordGrid.ActiveRow != null)
 							{

@@ -66,7 +66,7 @@ using Dalriza.Achieve.DGP;
         protected override bool LoadFormGeneralData()
 		{
 			// With no result areas there is nothing to show, so the form refuses to load.
-			if (((DatabaseContext)MainDatabase).ProjectData.ResultAreas.Count == 0)
+			if (MainDatabase.ResultAreas.Count == 0)
 			{
 				AppInfo.ShowMessage(
 					"This form displays a view of all of the results and requires at least 1 employee (osit) with" +
@@ -79,8 +79,8 @@ using Dalriza.Achieve.DGP;
 			}
 
 			// Clone all the result areas into this database.
-			((DatabaseContext)ClonedDatabase).ProjectData.ResultAreas.CopyFrom(((DatabaseContext)MainDatabase).ProjectData.ResultAreas, null);
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabase).ProjectData.ResultAreas);
+			ClonedDatabase.ResultAreas.CopyFrom(MainDatabase.ResultAreas, null);
+			RegisterRecordTable((IRecordTable)ClonedDatabase.ResultAreas);
 
 			// Display is predicated upon the following members and subsequent filters.
 			_wantHaveResultAreaItemCollection = new MotivationRecordSource(this.ClonedDatabase, null);
@@ -124,8 +124,8 @@ using Dalriza.Achieve.DGP;
 				this._blankSubAreaItemCollection.FilterOnResultAreaId(resultAreaId);
 				this._selectedResultAreaId = resultAreaId;
 				// An invalid id clears the selected area instead of looking it up.
-				if (Record2.IsValidId(resultAreaId))
-					this._selectedResultArea = ((DatabaseContext)this.MainDatabase).ProjectData.ResultAreas.FindById(resultAreaId);
+				if (DataRecord.IsValidId(resultAreaId))
+					this._selectedResultArea = this.MainDatabase.ResultAreas.FindById(resultAreaId);
 				else
 					this._selectedResultArea = null;
 				this.ResultAreaForItems.FilterOnResultAreaId(this._selectedResultAreaId);

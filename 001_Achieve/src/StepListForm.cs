@@ -157,12 +157,12 @@ public partial class StepListForm : ChildViewBase
 			return;
 		}
 
-		gridIcons.AddImage(ProjectRecord3.hasAttachments, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
-		gridIcons.AddImage(ProjectRecord3.hasRecurrences, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
-		gridIcons.AddImage(ProjectRecord3.hasNotes,       mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
-		gridIcons.AddImage(ProjectRecord3.isGoalCell,     mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
-		gridIcons.AddImage(ProjectRecord3.isDreamCell,    mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
-		gridIcons.AddImage(ProjectRecord3.hasEmail,       mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
+		gridIcons.SetNotificationImage(ProjectRecord3.hasAttachments, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
+		gridIcons.SetNotificationImage(ProjectRecord3.hasRecurrences, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
+		gridIcons.SetNotificationImage(ProjectRecord3.hasNotes,       mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
+		gridIcons.SetNotificationImage(ProjectRecord3.isGoalCell,     mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
+		gridIcons.SetNotificationImage(ProjectRecord3.isDreamCell,    mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
+		gridIcons.SetNotificationImage(ProjectRecord3.hasEmail,       mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
 	}
 
     /// <summary>
@@ -413,12 +413,12 @@ public partial class StepListForm : ChildViewBase
 		//
 		//contentView
 		//
-		this.contentView.SetHeaderVisible(true);
+		this.contentView.SetHeadersShown(true);
 		this.contentView.SetCaption(null);
 		this.contentView.Location = new System.Drawing.Point(232, 56);
 		this.contentView.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒰᓛᓒᓍ");
-		this.contentView.SetNavigationAreaImages(null);
-		this.contentView.SetSortable(true);
+		this.contentView.SetCaption(null);
+		this.contentView.SetAllowSort(true);
 		this.contentView.SetGroupable(true);
 		this.contentView.Size = new System.Drawing.Size(320, 120);
 		this.contentView.TabIndex = 0;

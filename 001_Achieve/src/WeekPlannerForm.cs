@@ -10,7 +10,7 @@ using Infragistics.Win.UltraWinToolbars;
 /// Wizard that plans one week of time commitments per resource, keeping shared state (week start,
 /// focus areas, selection, commitment set) for its pages.
 /// </summary>
-public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
+public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   public class WeekPlannerInfo : WizardForm.WizardPage {
     /// <summary>
     /// Called on each page when the planned week moves, so pages can rebase on the new week start;
@@ -42,7 +42,7 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   private bool _mIsFirstLoad;
   private RecordSet _appointmentList;
   private DateTime _weekStart;
-  private ResultAreaRecordSet _projects;
+  private ProjectCollection _projects;
   private Hashtable _timeCommitments;
   private ScheduleNavigator _commitmentSet;
   private object _selectedObject;
@@ -116,7 +116,7 @@ public class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
 
     // The project list is built before commitments, because each new SearchContext takes
     // _projects.
-    _projects = new ResultAreaRecordSet(MainDatabase, null);
+    _projects = new ProjectCollection(MainDatabase, null);
     _projects.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
     _projects.Refresh();
 

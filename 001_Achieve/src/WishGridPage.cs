@@ -199,14 +199,14 @@ public class WishGridPage : ChildViewBase
         // dataGrid
         // 
         this.dataGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
-        this.dataGrid.SetAutoSizeColumns(true);
-        this.dataGrid.SetLeftClickPatternMask(null);
+        this.dataGrid.SetAutoSizing(true);
+        this.dataGrid.SetHintText(null);
         this.dataGrid.Location = new System.Drawing.Point(232, 56);
         this.dataGrid.Name = StringDecoder.Decode("ᓖᓀᓒᓜᓑᒰᓛᓒᓍ");
-        this.dataGrid.SetPatternMask(null);
-        this.dataGrid.SetReadOnlyView(true);
-        this.dataGrid.SetRowDragEnabled(false);
-        this.dataGrid.SetSuppressInvalidHelpActionMessage(true);
+        this.dataGrid.SetCaption(null);
+        this.dataGrid.SetEditable(false);
+        this.dataGrid.SetDragEnabled(false);
+        this.dataGrid.SetShowRecordNumbers(true);
         this.dataGrid.Size = new System.Drawing.Size(320, 120);
         this.dataGrid.SyncWithCurrencyManager = false;
         this.dataGrid.TabIndex = 0;

@@ -44,8 +44,8 @@ using Dalriza.Achieve.Model;
 				bool singleInstance) :
 				base(mdi, singleInstance)
 			{
-				// Wizard forms never allow the meta filter, whichever constructor builds them.
-				SetAllowMetaFilter(false);
+				// Wizard forms never notify dependent forms on their own, whichever constructor builds them.
+				DetailSyncEnabled(false);
 			}
 
 			public WizardForm(
@@ -55,8 +55,8 @@ using Dalriza.Achieve.Model;
 				bool singleInstance) :
 				base(initialForm, mdi, viewUsage, singleInstance)
 			{
-				// Same rule as the other constructor: wizard forms never allow the meta filter.
-				SetAllowMetaFilter(false);
+				// Same rule as the other constructor: wizard forms never notify dependent forms on their own.
+				DetailSyncEnabled(false);
 			}
 
 			#endregion template public constructors / deconstructors
@@ -299,6 +299,9 @@ using Dalriza.Achieve.Model;
 			/// collection's range.
 			/// </summary>
 			private int itemCounter;
+			private System.Collections.IList itemCollection;
+			private System.Collections.Specialized.StringCollection itemIsLabels;
+			private System.Windows.Forms.Control itemLabel;
 			private System.Windows.Forms.Control previousItemButton;
 			private System.Windows.Forms.Control nextItemButton;
 
@@ -444,7 +447,7 @@ using Dalriza.Achieve.Model;
 					// The label shows the text stored for the current index and needs at least one
 					// entry.
 					if (itemIsLabels != null && itemIsLabels.Count > 0 && itemLabel != null)
-						itemLabel.Text = itemIsLabels.GetString(itemCounter);
+						itemLabel.Text = itemIsLabels[itemCounter];
 
 					// Make sure we have a collection to work with
 					if (ItemCollection != null)
@@ -515,6 +518,24 @@ using Dalriza.Achieve.Model;
 				/// Obtains the item name that is used in the toolbar as a starting point. Various labels
 				/// use this to initialize their text.
 				/// </summary>
+				/// <summary>
+				/// The items the page steps through; null when the page has none.
+				/// </summary>
+				protected System.Collections.IList ItemCollection
+				{
+					get { return itemCollection; }
+				}
+
+				protected System.Collections.IList GetItemList()
+				{
+					return itemCollection;
+				}
+
+				protected void SetItemList(System.Collections.IList items)
+				{
+					itemCollection = items;
+				}
+
 				protected virtual string ToolbarItemName
 				{
 					get

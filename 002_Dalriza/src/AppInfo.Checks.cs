@@ -2,24 +2,15 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Windows.Forms;
 
 /// <summary>
-/// The framework's part: its start-up checks and dialog helpers. The checks make sure the framework
+/// The framework's part: its start-up checks. The checks make sure the framework
 /// runs from its own unaltered assembly, under an application built with the same key, and with no
 /// debugger attached; a failed check ends the process, as the debugger checks of ShortcutRouter do.
 /// </summary>
 public partial class AppInfo
 {
 	static Assembly checkedAssembly;
-
-	/// <summary>
-	/// Called by every document form: records the framework's assembly for the later checks.
-	/// </summary>
-	public static void Initialize()
-	{
-		a(Assembly.GetExecutingAssembly());
-	}
 
 	/// <summary>
 	/// Records the assembly the framework runs from (the first one given is kept).
@@ -103,20 +94,11 @@ public partial class AppInfo
 	}
 
 	/// <summary>
-	/// Shows the form as a modal dialog of the owner (the active form when none is given).
+	/// True at run time; false while a designer hosts the control (where DesignMode is not yet set
+	/// on nested controls).
 	/// </summary>
-	public static DialogResult a(Form dialog, IWin32Window owner)
+	public static bool c()
 	{
-		return owner != null ? dialog.ShowDialog(owner) : dialog.ShowDialog();
-	}
-
-	public static DialogResult ShowDialog(CommonDialog dialog, IWin32Window owner)
-	{
-		return owner != null ? dialog.ShowDialog(owner) : dialog.ShowDialog();
-	}
-
-	public static void ShowError(string message, string caption)
-	{
-		MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		return System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Runtime;
 	}
 }

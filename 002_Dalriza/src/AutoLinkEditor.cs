@@ -866,7 +866,7 @@ public class AutoLinkEditor : TXTextControl.TextControl
 		{
 			straightURIDlg.a(link);
 			straightURIDlg.b(alt);
-			if (AppInfo.a(straightURIDlg, null) == DialogResult.OK)
+			if (AppInfo.ShowDialog(straightURIDlg, null) == DialogResult.OK)
 			{
 				link = straightURIDlg.a();
 				alt = straightURIDlg.b();

@@ -87,7 +87,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
     private System.Windows.Forms.Control owningControl;
 
     public BaseDocumentForm() {
-        AppInfo.Initialize();
+        AppInfo.InitCommonControls();
         undoManager = new UndoManager();
         boundsSaver = new FormBoundsTracker(this);
     }

@@ -14,6 +14,16 @@ namespace Dalriza.Controller
 		Up,
 		Leave
 	}
+
+	/// <summary>
+	/// What asks an item editor to start editing (IItemEditor.ShouldEditItem).
+	/// </summary>
+	public enum EnterEditModeReason
+	{
+		Click,
+		DoubleClick,
+		KeyPress
+	}
 }
 
 /// <summary>

@@ -32,11 +32,11 @@ public class CopyDragHandler : DragHandler
             {
                 CalendarEventBlock item = new CalendarEventBlock(event2);
                 otherEventUis.Add(item);
-                otherEvents.Add(item.Event());
+                otherEvents.Add(item.Event);
                 // Offset from the original's start, e.g. an event starting 2 hours later keeps +2h
                 // when the original moves.
-                TimeSpan span = item.Event().GetStartDate() - originalEvent.GetStartDate();
-                eventOffsets[item.Event()] = span;
+                TimeSpan span = item.Event.GetStartDate() - originalEvent.GetStartDate();
+                eventOffsets[item.Event] = span;
             }
         }
 

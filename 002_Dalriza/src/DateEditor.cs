@@ -6,6 +6,8 @@ using System.Globalization;
 public class DateEditor : UltraDateTimeEditor
 {
 	bool autoFormat = true;
+	bool allowNull = true;
+	bool escapeClosesDropDown;
 
 	public DateEditor()
 	{
@@ -104,5 +106,36 @@ public class DateEditor : UltraDateTimeEditor
 	public void SetEditorValue(object value)
 	{
 		Value = value;
+	}
+
+	/// <summary>
+	/// With false, the editor cannot be left empty: leaving it without a date is refused.
+	/// </summary>
+	public void SetAllowNull(bool value)
+	{
+		allowNull = value;
+	}
+
+	/// <summary>
+	/// With true, Escape closes the open calendar drop-down (the drop-down takes it before the
+	/// dialog's Cancel button).
+	/// </summary>
+	public void SetEscapeClosesDropDown(bool value)
+	{
+		escapeClosesDropDown = value;
+	}
+
+	public bool GetEscapeClosesDropDown()
+	{
+		return escapeClosesDropDown;
+	}
+
+	protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+	{
+		if (!allowNull && !(Value is DateTime))
+		{
+			e.Cancel = true;
+		}
+		base.OnValidating(e);
 	}
 }

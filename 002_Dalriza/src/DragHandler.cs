@@ -20,7 +20,7 @@ public class DragHandler
     /// <summary>
     /// Works on a copy of the owner's event block, so the original stays unchanged while dragging.
     /// </summary>
-    public DragHandler(SchedulerControl uiCtrl, DragContext owner) { schedulerControl = uiCtrl; originalEventUi = new CalendarEventBlock(owner.GetEventBlock()); originalEvent = originalEventUi.Event(); hitTest = owner.GetHitTestResult(); }
+    public DragHandler(SchedulerControl uiCtrl, DragContext owner) { schedulerControl = uiCtrl; originalEventUi = new CalendarEventBlock(owner.GetEventBlock()); originalEvent = originalEventUi.Event; hitTest = owner.GetHitTestResult(); }
 
     public virtual ArrayList GetDragEventUIs() { ArrayList eventList = new ArrayList(); eventList.Add(originalEventUi); return eventList; }
 

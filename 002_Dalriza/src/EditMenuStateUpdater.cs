@@ -28,8 +28,8 @@ using TXTextControl;
 			// nor a pending undo step supplies one.
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (undoManager != null) {
-				if (undoManager.a()) {
-					IUndoableAction action = undoManager.c();
+				if (undoManager.CanUndo) {
+					IUndoableAction action = undoManager.NextUndoAction;
 					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, action);
 					return;
 				} else {
@@ -54,8 +54,8 @@ using TXTextControl;
 			}
 			string caption = StringDecryptor.Decrypt("ᒏᒻᓎᓍᓘ");
 			if (undoManager != null) {
-				if (undoManager.CanRedo()) {
-					IUndoableAction action = undoManager.NextRedoAction();
+				if (undoManager.CanRedo) {
+					IUndoableAction action = undoManager.NextRedoAction;
 					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, action);
 					return;
 				} else {
@@ -80,10 +80,10 @@ using TXTextControl;
 				} else if (control is RecordGrid) {
 					RecordGrid grid = (RecordGrid) control;
 					if (commandId != ((long) 0x100002715)) {
-						if (grid.Y()) {
+						if (grid.CanCopySelectableText()) {
 							item.Enabled = true;
 						} else {
-							item.Enabled = grid.ab();
+							item.Enabled = grid.HasSelection();
 						}
 					} else item.Enabled = false;
 					return;
@@ -97,7 +97,7 @@ using TXTextControl;
 				if (control is RecordGrid) {
 					// A grid enables this entry if either its own check or the dialog helper check
 					// passes. Any other control relies only on the helper check.
-					item.Enabled = ((RecordGrid) control).ai() || DialogKeyHelper.d(control);
+					item.Enabled = ((RecordGrid) control).CanPasteText() || DialogKeyHelper.d(control);
 					return;
 				} else item.Enabled = DialogKeyHelper.d(control);
 				return;

@@ -2,14 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BICommon.UI;
 
-using BICommon.BEL;
 using Infragistics.Win.Misc;
 
 
 using TXTextControl;
-using EPR;
 
 public class ExceptionDialog : Form
 {

@@ -83,7 +83,7 @@ public class MdiTabHelper
       
       if (form != null) 
       {
-        MdiParentForm baseForm = form.TopLevelControl as MdiParentForm;
+        DocumentMainForm baseForm = form.TopLevelControl as DocumentMainForm;
         if (baseForm != null && baseForm.TabbedMdiManager != null) 
         {
           MdiTab tab = baseForm.TabbedMdiManager.TabFromForm(form);
@@ -110,7 +110,7 @@ public class MdiTabHelper
       
       if (form != null) 
       {
-        MdiParentForm baseForm = form.TopLevelControl as MdiParentForm;
+        DocumentMainForm baseForm = form.TopLevelControl as DocumentMainForm;
         if (baseForm != null && baseForm.TabbedMdiManager != null) 
         {
           MdiTab tab = baseForm.TabbedMdiManager.TabFromForm(form);

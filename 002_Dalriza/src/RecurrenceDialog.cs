@@ -195,8 +195,8 @@ public class RecurrenceDialog : Form {
                 this.RegenerateMonthlyRadioButton.Checked = false;
                 this.MonthlyPanel.Visible = true;
                 this.MonthlyDayRadioButton.Checked = true;
-                // For a monthly date, the day of month is read from InstanceIndex.
-                this.MonthlyDayEditor.Text = this.recurrence.InstanceIndex.ToString();
+                // For a monthly date, the day of month is read from DayOfMonth.
+                this.MonthlyDayEditor.Text = this.recurrence.DayOfMonth.ToString();
                 this.MonthlyIntervalEditor.Text = this.recurrence.Interval.ToString();
                 break;
 
@@ -205,8 +205,8 @@ public class RecurrenceDialog : Form {
                 this.MonthlyPanel.Visible = true;
                 this.RegenerateMonthlyRadioButton.Checked = false;
                 this.MonthlyFloatingRadioButton.Checked = true;
-                this.MonthlyWeekCombo.SelectMatchingItem(this.recurrence.FloatingInstance, 0);
-                this.MonthlyWeekdayCombo.SelectMatchingItem(this.recurrence.FloatingWeekday, 0);
+                this.MonthlyWeekCombo.SelectMatchingItem(this.recurrence.MonthlyWeek, 0);
+                this.MonthlyWeekdayCombo.SelectMatchingItem(this.recurrence.MonthlyWeekday, 0);
                 this.MonthlyFloatingIntervalEditor.Text = this.recurrence.Interval.ToString();
                 break;
 
@@ -216,7 +216,7 @@ public class RecurrenceDialog : Form {
                 this.YearlyPanel.Visible = true;
                 this.YearlyDateRadioButton.Checked = true;
                 this.YearlyDayEditor.Text = this.recurrence.YearlyDay.ToString();
-                this.YearlyMonthCombo.SelectMatchingItem(this.recurrence.Month, 0);
+                this.YearlyMonthCombo.SelectMatchingItem(this.recurrence.YearlyMonth, 0);
                 break;
 
             // Both yearly floating variants load into the same controls. Saving always goes
@@ -227,7 +227,7 @@ public class RecurrenceDialog : Form {
                 this.RegenerateYearlyRadioButton.Checked = false;
                 this.YearlyPanel.Visible = true;
                 this.YearlyFloatingRadioButton.Checked = true;
-                this.YearlyWeekCombo.SelectMatchingItem(this.recurrence.YearlyInstance, 0);
+                this.YearlyWeekCombo.SelectMatchingItem(this.recurrence.YearlyWeek, 0);
                 this.YearlyWeekdayCombo.SelectMatchingItem(this.recurrence.YearlyWeekday, 0);
                 this.YearlyFloatingMonthCombo.SelectMatchingItem(this.recurrence.YearlyMonth, 0);
                 break;

@@ -239,13 +239,13 @@ public class RecurrenceEditorForm : Form
 		weeklyPanel.Visible = false;
 		monthlyPanel.Visible = false;
 
-		switch (recurrence.GetPattern())
+		switch (recurrence.Pattern)
 		{
 			case RecurrencePattern.Daily:
 				dailyRadio.Checked = true;
 				dailyPanel.Visible = true;
 				dailyEveryRadio.Checked = true;
-				dailyIntervalTextBox.Text = (recurrence.GetInterval()).ToString();
+				dailyIntervalTextBox.Text = (recurrence.Interval).ToString();
 				break;
 			case RecurrencePattern.DailyOnWeekdays:
 				dailyRadio.Checked = true;
@@ -284,53 +284,53 @@ public class RecurrenceEditorForm : Form
 				monthlyRadio.Checked = true;
 				monthlyPanel.Visible = true;
 				monthlyDayRadio.Checked = true;
-				monthlyDayTextBox.Text = (recurrence.GetDayOfMonth()).ToString();
-				monthlyIntervalTextBox.Text = (recurrence.GetInterval()).ToString();
+				monthlyDayTextBox.Text = (recurrence.DayOfMonth).ToString();
+				monthlyIntervalTextBox.Text = (recurrence.Interval).ToString();
 				break;
 			case RecurrencePattern.MonthlyFloating:
 				monthlyRadio.Checked = true;
 				monthlyPanel.Visible = true;
 				monthlyFloatingRadio.Checked = true;
-				monthlyWeekCombo.SelectMatchingItem(recurrence.GetWeek(), 0);
-				monthlyWeekdayCombo.SelectMatchingItem(recurrence.GetWeekday(), 0);
-				monthlyFloatingIntervalTextBox.Text = (recurrence.GetInterval()).ToString();
+				monthlyWeekCombo.SelectMatchingItem(recurrence.MonthlyWeek, 0);
+				monthlyWeekdayCombo.SelectMatchingItem(recurrence.MonthlyWeekday, 0);
+				monthlyFloatingIntervalTextBox.Text = (recurrence.Interval).ToString();
 				break;
 			case RecurrencePattern.YearlyDate:
-				yearlyIntervalTextBox.Text = (recurrence.GetInterval()).ToString();
+				yearlyIntervalTextBox.Text = (recurrence.Interval).ToString();
 				yearlyRadio.Checked = true;
 				yearlyPanel.Visible = true;
 				yearlyDateRadio.Checked = true;
-				yearlyDayTextBox.Text = (recurrence.GetYearlyDay()).ToString();
-				yearlyMonthCombo.SelectMatchingItem(recurrence.GetMonthOfYear(), 0);
+				yearlyDayTextBox.Text = (recurrence.YearlyDay).ToString();
+				yearlyMonthCombo.SelectMatchingItem(recurrence.YearlyMonth, 0);
 				break;
 			// Both yearly floating variants load into the same controls. Applying always writes
 			// through SetYearlyFloating.
 			case RecurrencePattern.YearlyFloatingOld:
 			case RecurrencePattern.YearlyFloatingNew:
-				yearlyIntervalTextBox.Text = (recurrence.GetInterval()).ToString();
+				yearlyIntervalTextBox.Text = (recurrence.Interval).ToString();
 				yearlyRadio.Checked = true;
 				yearlyPanel.Visible = true;
 				yearlyFloatingRadio.Checked = true;
-				yearlyWeekCombo.SelectMatchingItem(recurrence.GetYearlyWeek(), 0);
-				yearlyWeekdayCombo.SelectMatchingItem(recurrence.GetYearlyWeekday(), 0);
-				yearlyFloatingMonthCombo.SelectMatchingItem(recurrence.GetFloatingMonthOfYear(), 0);
+				yearlyWeekCombo.SelectMatchingItem(recurrence.YearlyWeek, 0);
+				yearlyWeekdayCombo.SelectMatchingItem(recurrence.YearlyWeekday, 0);
+				yearlyFloatingMonthCombo.SelectMatchingItem(recurrence.YearlyFloatingMonth, 0);
 				break;
 		}
 
-		startDateEditor.SetDate(recurrence.GetStartDate(), DataRecord.IsValidDate(recurrence.GetStartDate()));
+		startDateEditor.SetDate(recurrence.StartDate, DataRecord.IsValidDate(recurrence.StartDate));
 
-		switch (recurrence.GetRange())
+		switch (recurrence.Range)
 		{
 			case RecurrenceRange.NoEnd:
 				noEndRadio.Checked = true;
 				break;
 			case RecurrenceRange.AfterOccurrences:
 				endAfterRadio.Checked = true;
-				occurrencesTextBox.Text = recurrence.GetOccurrences().ToString();
+				occurrencesTextBox.Text = recurrence.Occurrences.ToString();
 				break;
 			case RecurrenceRange.AfterDate:
 				endByRadio.Checked = true;
-				endDateEditor.SetDate(recurrence.GetEndDate(), DataRecord.IsValidDate(recurrence.GetEndDate()));
+				endDateEditor.SetDate(recurrence.EndDate, DataRecord.IsValidDate(recurrence.EndDate));
 				break;
 		}
 	}
@@ -616,7 +616,7 @@ public class RecurrenceEditorForm : Form
 	/// </summary>
 	protected void SetDefaults()
 	{
-		DateTime start = recurrence.GetStartDate();
+		DateTime start = recurrence.StartDate;
 
 		dailyIntervalTextBox.Text = "1";
 
@@ -684,7 +684,7 @@ public class RecurrenceEditorForm : Form
 		yearlyDateRadio.Checked = true;
 
 		occurrencesTextBox.Text = "10";
-		endDateEditor.SetDate(recurrence.GetStartDate(), DataRecord.IsValidDate(recurrence.GetStartDate()));
+		endDateEditor.SetDate(recurrence.StartDate, DataRecord.IsValidDate(recurrence.StartDate));
 		noEndRadio.Checked = true;
 	}
 
@@ -754,7 +754,7 @@ public class RecurrenceEditorForm : Form
 				{
 					DateTime startDate;
 					DateTime endDate;
-					startDate = lNewRecurrence.GetStartDate();
+					startDate = lNewRecurrence.StartDate;
 					endDate = endDateEditor.GetDate(startDate);
 					// A negative count from CountOccurrences is shown as 0.
 					int lMax = Math.Max(0, lNewRecurrence.CountOccurrences(startDate, endDate));

@@ -147,7 +147,7 @@ public virtual bool RouteCommand( CommandInfo commandObject, CommandHandleCode c
 
 		ToolCommandTranslator config = new ToolCommandTranslator(typeof(Dalriza.Common.StandardCommands), true, false);
 
-		utility.RegisterToolConfiguration(toolBar, config.GetTools());
+		utility.ForEachTool(toolBar, config.GetTools());
 
 	}
 

@@ -48,7 +48,7 @@ using System.Windows.Forms;
 			 if( value is DateTime )
 				 {
 				 DateTime time = ( DateTime )value;
-				 if( DataRecord.a( time ) )
+				 if( DataRecord.IsValidDate( time ) )
 					 {
 					 // Only dates that pass the record check are formatted, using the sub-report
 					 // template string as the format. Other dates give an empty string.

@@ -84,7 +84,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
 	protected virtual string GetMenuToolKey(StandardCommands command)
 	{
-		return EnumNameResolver.GetName(command);
+		return EnumDescription.GetName(command);
 	}
 
 	protected virtual void OnUndoRedoPerformed()

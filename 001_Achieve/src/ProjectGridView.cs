@@ -1,0 +1,180 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Dalriza.Achieve.Model;
+using Dalriza.Achieve.PTA;
+using Infragistics.Win.UltraWinGrid;
+
+/// <summary>
+/// The project list: the document's projects in a grid. A project opens in its information form
+/// (RecordDetailForm4); the schedule status cell is coloured by how the project stands against its
+/// dates.
+/// </summary>
+public class ProjectGridView : ChildViewBase
+{
+	public ProjectGridView(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
+	static ProjectGridView()
+	{
+		ProjectGridView.typeDescriptor = new AttributeCommandRouter(typeof(ProjectGridView), null, ChildViewBase.DefaultRoute);
+	}
+
+	public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handleCode, object param)
+	{
+		return ProjectGridView.typeDescriptor.Handle(this, command, handleCode, param);
+	}
+
+	public override long GetCommandContextId()
+	{
+		return 2L;
+	}
+
+	/// <summary>
+	/// The grid gets the document's projects the first time the view is shown.
+	/// </summary>
+	protected override void OnLoad(EventArgs e)
+	{
+		base.OnLoad(e);
+		if (projects == null && GetModel() != null)
+		{
+			projects = new ProjectCollection(GetModel().GetDatabase(), null);
+			projectGrid.SetDataSource(projects);
+			projectGrid.Visible = true;
+		}
+	}
+
+	/// <summary>
+	/// A new project is added to the document as an undoable action and opens in its form.
+	/// </summary>
+	public override void NewItem()
+	{
+		ProjectRecord3 project = new ProjectRecord3(GetModel().GetDatabase());
+		CreateItemCommand command = new CreateItemCommand("New Project", project);
+		ExecuteCommand(command);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+		OpenRecordForm(project, true);
+	}
+
+	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool isNew)
+	{
+		return new RecordDetailForm4(GetModel(), recordId, false);
+	}
+
+	protected override int InformationFormId
+	{
+		get
+		{
+			return 20;
+		}
+	}
+
+	protected override bool CanViewInOutline
+	{
+		get
+		{
+			return true;
+		}
+	}
+
+	protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e)
+	{
+		base.RowCellAppearanceHandler(sender, e);
+
+		ProjectRecord3 project = e.Position as ProjectRecord3;
+		if (project != null && e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
+		{
+			ApplyScheduleStatusAppearance(GetModel(), project, e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance);
+		}
+	}
+
+	/// <summary>
+	/// Gives the schedule status cell of a project the shared appearance of its status, in the
+	/// status colour of the document; with add false the cell loses its appearance. Project and
+	/// task statuses have the same members and numbers, so the task colours serve both.
+	/// </summary>
+	public static void ApplyScheduleStatusAppearance(DocumentModel container, ProjectRecord3 project, UltraGridCell cell, bool add)
+	{
+		if (!add || project == null)
+		{
+			cell.Appearance = null;
+			return;
+		}
+		ProjectScheduleStatus status = project.GetScheduleStatus();
+		Infragistics.Win.Appearance appearance = null;
+		switch (status)
+		{
+			case ProjectScheduleStatus.OnSchedule:
+				appearance = ChildViewBase.OnScheduleAppearance;
+				break;
+			case ProjectScheduleStatus.CloseToDeadline:
+			case ProjectScheduleStatus.Waiting:
+			case ProjectScheduleStatus.NoSlack:
+			case ProjectScheduleStatus.DueTomorrow:
+				appearance = ChildViewBase.CloseToDeadlineAppearance;
+				break;
+			case ProjectScheduleStatus.BehindSchedule:
+			case ProjectScheduleStatus.Overdue:
+			case ProjectScheduleStatus.DueToday:
+				appearance = ChildViewBase.BehindScheduleAppearance;
+				break;
+			case ProjectScheduleStatus.Ongoing:
+			case ProjectScheduleStatus.NeedToStart:
+			case ProjectScheduleStatus.Postponed:
+			case ProjectScheduleStatus.DueSoon:
+				appearance = ChildViewBase.ScheduledAppearance;
+				break;
+			case ProjectScheduleStatus.Completed:
+				appearance = ChildViewBase.CompletedAppearance;
+				break;
+			case ProjectScheduleStatus.NotScheduled:
+				appearance = ChildViewBase.NotScheduledAppearance;
+				break;
+		}
+		if (appearance != null)
+		{
+			Color color = TaskRecord.GetScheduleColor((TaskScheduleStatus)(int)status, container);
+			if (appearance.ForeColor != color)
+			{
+				appearance.ForeColor = color;
+			}
+		}
+		cell.Appearance = appearance;
+	}
+
+	#region Component Designer generated code
+	private void InitializeComponent()
+	{
+		this.projectGrid = new RecordGrid();
+		((System.ComponentModel.ISupportInitialize)(this.projectGrid)).BeginInit();
+		this.SuspendLayout();
+		// 
+		// projectGrid
+		// 
+		this.projectGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
+		this.projectGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.projectGrid.Location = new System.Drawing.Point(0, 0);
+		this.projectGrid.Name = "projectGrid";
+		this.projectGrid.Size = new System.Drawing.Size(776, 376);
+		this.projectGrid.SyncWithCurrencyManager = false;
+		this.projectGrid.TabIndex = 0;
+		this.projectGrid.Visible = false;
+		// 
+		// ProjectGridView
+		// 
+		this.Controls.Add(this.projectGrid);
+		this.Name = "ProjectGridView";
+		this.Size = new System.Drawing.Size(776, 376);
+		((System.ComponentModel.ISupportInitialize)(this.projectGrid)).EndInit();
+		this.ResumeLayout(false);
+	}
+	#endregion
+
+	private static AttributeCommandRouter typeDescriptor;
+	private RecordGrid projectGrid;
+	private ProjectCollection projects;
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
+using Dalriza.Achieve.Model;
+
+/// <summary>
+/// The task chooser ("what next"): the open tasks scored by the chooser options, best first, in a
+/// grid. The entry of the active row is the current entry; its window shows the entry's branch in
+/// a tree whenever it changes. A task opens in its information form.
+/// </summary>
+public class TaskChooserView : ChildViewBase
+{
+	private static AttributeCommandRouter typeDescriptor;
+	private RecordGrid entryGrid;
+	private TaskChooserOptions options = new TaskChooserOptions();
+	private TaskChooserState chooserState;
+	private TaskChooserEntry currentEntry;
+	private EventHandler activeEntryChanged;
+
+	public TaskChooserView(DocumentModel document) : base(document)
+	{
+		InitializeComponent();
+	}
+
+	static TaskChooserView()
+	{
+		TaskChooserView.typeDescriptor = new AttributeCommandRouter(typeof(TaskChooserView), null, ChildViewBase.DefaultRoute);
+	}
+
+	public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handleCode, object param)
+	{
+		return TaskChooserView.typeDescriptor.Handle(this, command, handleCode, param);
+	}
+
+	public override long GetCommandContextId()
+	{
+		return 11000L;
+	}
+
+	public void AddActiveEntryChanged(EventHandler handler)
+	{
+		activeEntryChanged += handler;
+	}
+
+	public void RemoveActiveEntryChanged(EventHandler handler)
+	{
+		activeEntryChanged -= handler;
+	}
+
+	public TaskChooserEntry GetCurrentEntry()
+	{
+		return currentEntry;
+	}
+
+	/// <summary>
+	/// The scored entries the grid shows.
+	/// </summary>
+	public new TaskChooserState GetFilterState()
+	{
+		return chooserState;
+	}
+
+	public TaskChooserOptions GetOptions()
+	{
+		return options;
+	}
+
+	protected override void OnLoad(EventArgs e)
+	{
+		base.OnLoad(e);
+		if (chooserState == null && GetModel() != null)
+		{
+			chooserState = new TaskChooserState(GetModel(), options);
+			entryGrid.SetDataSource(chooserState);
+			entryGrid.Visible = true;
+		}
+	}
+
+	/// <summary>
+	/// Any change of the document can change the scores, so the entries are scored again.
+	/// </summary>
+	protected override void ModelUpdated(DocumentChangeLevel level)
+	{
+		if (chooserState != null)
+			chooserState.Refresh();
+		base.ModelUpdated(level);
+	}
+
+	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool isNew)
+	{
+		return new RecordDetailForm3(GetModel(), (Guid)recordId, isNew);
+	}
+
+	protected override int InformationFormId
+	{
+		get
+		{
+			return 120;
+		}
+	}
+
+	private void OnEntryActivated(object sender, EventArgs e)
+	{
+		TaskChooserEntry entry = null;
+		if (entryGrid.ActiveRow != null)
+			entry = entryGrid.GetRecord(entryGrid.ActiveRow) as TaskChooserEntry;
+		if (entry != currentEntry)
+		{
+			currentEntry = entry;
+			if (activeEntryChanged != null)
+				activeEntryChanged(this, EventArgs.Empty);
+		}
+	}
+
+	#region Component Designer generated code
+	private void InitializeComponent()
+	{
+		this.entryGrid = new RecordGrid();
+		((System.ComponentModel.ISupportInitialize)(this.entryGrid)).BeginInit();
+		this.SuspendLayout();
+		// 
+		// entryGrid
+		// 
+		this.entryGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
+		this.entryGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.entryGrid.Location = new System.Drawing.Point(0, 0);
+		this.entryGrid.Name = "entryGrid";
+		this.entryGrid.Size = new System.Drawing.Size(640, 400);
+		this.entryGrid.SyncWithCurrencyManager = false;
+		this.entryGrid.TabIndex = 0;
+		this.entryGrid.Visible = false;
+		this.entryGrid.AfterRowActivate += new System.EventHandler(this.OnEntryActivated);
+		// 
+		// TaskChooserView
+		// 
+		this.Controls.Add(this.entryGrid);
+		this.Name = "TaskChooserView";
+		this.Size = new System.Drawing.Size(640, 400);
+		((System.ComponentModel.ISupportInitialize)(this.entryGrid)).EndInit();
+		this.ResumeLayout(false);
+	}
+	#endregion
+}
