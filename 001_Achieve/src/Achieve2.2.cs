@@ -20,7 +20,7 @@ public class ObjectiveList : DataViewRecordList
     public ObjectiveList(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
     {
         // The table binds this collection to the criteria before Initialize runs.
-        database.ProjectObjectiveTable.SetupTableCollection(this, criteria);
+        database.ProjectObjectives.InitializeCollection(this, criteria);
         Initialize();
     }
 
@@ -89,7 +89,7 @@ public class ObjectiveList : DataViewRecordList
     /// <returns>Returns an ArrayList with the matching records held by the collection.</returns>
     public ArrayList FindObjectives(Dalriza.Record.RecordSelectCriteria criteria)
     {
-        ArrayList records = ((DatabaseContext)Database).ProjectObjectiveTable.Select(criteria);
+        ArrayList records = ((ProjectDataSet)Database).ProjectObjectives.SelectBase(criteria);
         ArrayList memoryRecords = new ArrayList(records.Count);
 
         // Only rows already held by this collection are returned; matches that are not loaded here
@@ -216,7 +216,7 @@ public class ObjectiveList : DataViewRecordList
     {
         get
         {
-            return ((DatabaseContext)_m_Database).ProjectObjectiveTable;
+            return ((ProjectDataSet)_m_Database).ProjectObjectives;
         }
     }
 }
@@ -231,9 +231,9 @@ private TaskContact2 masterParentProjectContact;
 private object masterParentProjectContactKey;
 private ProjectContact.ChildProjectContactCollection childProjectContacts;
 
-public ProjectContact(DatabaseContext database)
+public ProjectContact(ProjectDataSet database)
 {
-    database.ProjectContactTable.InitializeRecord(this);
+    database.ProjectContacts.InitializeRecord(this);
 
     // Set the Id if it's still null
     if (!DataRecord.IsValidId(AssociationId))
@@ -249,7 +249,7 @@ public ProjectContact(ProjectContact record)
     // ArgumentException.
     if(database != null)
     {
-        database.ProjectContactTable.CopyRecord(record, this);
+        database.ProjectContacts.CopyRecord(record, this);
 
         // Set the Id if it's still null
         if (!DataRecord.IsValidId(AssociationId))
@@ -385,9 +385,9 @@ public override void RestoreParentState(object parentState)
 /// </summary>
 /// <param name="database">The specified database to use during the search.</param>
 /// <param name="associationId">Required value for the Association Id column.</param>
-public static TaskContact2 LoadById(DatabaseContext database, Guid associationId)
+public static TaskContact2 LoadById(ProjectDataSet database, Guid associationId)
 {
-    return database.ProjectContactTable.GetRecord((object)associationId);
+    return database.ProjectContacts.FindById((object)associationId);
 }
 
 /// <summary>
@@ -397,9 +397,9 @@ public static TaskContact2 LoadById(DatabaseContext database, Guid associationId
 /// <param name="database">The specified database to use during the search.</param>
 /// <param name="selectCriteria">A RecordSelectCriteria object that specifies the
 /// criteria to use during the search.</param>
-public static ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria selectCriteria)
+public static ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
 {
-    return database.ProjectContactTable.Select(selectCriteria);
+    return database.ProjectContacts.SelectBase(selectCriteria);
 }
 
 /// <summary>
@@ -413,7 +413,7 @@ public override System.Reflection.PropertyInfo GetProperty(string name)
     ProjectDataSet database = Database;
     
     // Get the table object for this record and return the property info
-    return ((PropertyResolver)database.ProjectContactTable).GetProperty(name);
+    return database.ProjectContacts.GetPropertyInfo(name);
 }
 
 /// <summary>
@@ -427,7 +427,7 @@ public override System.Reflection.PropertyInfo[] GetProperties(params string[] n
     ProjectDataSet database = Database;
     
     // Get the table object for this record and return the property info
-    return ((PropertyResolver)database.ProjectContactTable).GetProperties(names);
+    return database.ProjectContacts.GetPropertyInfos(names);
 }
 
 /// <summary>
@@ -493,7 +493,7 @@ private void CopyDeepHelper(TaskContact2 copy, Hashtable recordsToCopy)
         // Children are those whose parent column holds this record's id.
         childrenCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, RecordId);
 
-        foreach (TaskContact2 child in database.ProjectContactTable.Select(childrenCriteria))
+        foreach (TaskContact2 child in database.ProjectContacts.SelectBase(childrenCriteria))
         {
             // Related copies go through the shared map, so a record reached twice is copied once.
             TaskContact2 childCopy = (TaskContact2)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), recordsToCopy);
@@ -516,12 +516,12 @@ protected override void DeepSearchHelper(SearchContext searchResults, string rel
     ProjectDataSet database = Database;
 
     // Search the child records which are in the database
-    if (database != null && searchResults.ContinueSearch && database.IsNotTopSearchableTable(database.ProjectContactTable))
+    if (database != null && searchResults.ContinueSearch && database.IsNotTopSearchableTable(database.ProjectContacts))
     {
         Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
         criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, RecordId);
         
-        database.ProjectContactTable.Search(criteria, searchResults, relationshipName, this, sourceType, sourcePath);
+        database.ProjectContacts.Search(criteria, searchResults, relationshipName, this, sourceType, sourcePath);
     }
 }
 
@@ -544,7 +544,7 @@ protected override void InitializeDatabaseTable()
         if (database != null)
         {
             // Have the table object specified as the table to use for this record.
-            SetDatabaseTable(database.ProjectContactTable);
+            SetDatabaseTable(database.ProjectContacts);
         }
     }
 }
@@ -666,10 +666,10 @@ public virtual TaskContact2 ParentProjectContact
             }
             
             // See if not found in parent collection
-            DatabaseContext database = Database;
+            ProjectDataSet database = Database;
             if ((record == null) && (database != null))
             {
-                record = database.ProjectContactTable.GetRecord(ParentId);
+                record = database.ProjectContacts.FindById(ParentId);
             }
         }
 
@@ -917,7 +917,7 @@ protected ProjectRecord3 FetchProject()
     // With no database the cache stays cleared and null is returned, so the next call tries again.
     if (database != null)
     {
-        project = database.ProjectTable.GetRecord(keyValue);
+        project = database.Projects.FindById(keyValue);
         projectKey = keyValue;
     }
 
@@ -957,7 +957,7 @@ protected Contact FetchContact()
 
     if (database != null)
     {
-        contact = database.ContactTable.GetRecord(keyValue);
+        contact = database.Contacts.FindById(keyValue);
         contactKey = keyValue;
     }
 
@@ -1000,7 +1000,7 @@ protected TaskContact2 FetchMasterParentProjectContact()
 
     if (database != null)
     {
-        masterParentProjectContact = database.ProjectContactTable.GetRecord(keyValue);
+        masterParentProjectContact = database.ProjectContacts.FindById(keyValue);
         masterParentProjectContactKey = keyValue;
     }
 
@@ -1231,7 +1231,7 @@ public class ChildProjectContactCollection : RecordCollection
     /// <returns>Returns the table of the database.</returns>
     public override IRecordTable GetTable()
     {
-        return database.ProjectContactTable;
+        return database.ProjectContacts;
     }
 
     /// <summary>
@@ -1254,9 +1254,9 @@ public class ProjectCategory : ScheduleRecordBase
 private ProjectRecord3 masterProject;
 private object masterProjectKey;
 
-public ProjectCategory(DatabaseContext database)
+public ProjectCategory(ProjectDataSet database)
 {
-    database.ProjectCategoryTable.InitializeRecord(this);
+    database.ProjectCategories.InitializeRecord(this);
 
     // Set the Id if it's still null
     if (!DataRecord.IsValidId(CategoryId))
@@ -1271,7 +1271,7 @@ public ProjectCategory(ProjectCategory record)
     // As with ProjectContact, a source without a database raises ArgumentException.
     if(database != null)
     {
-        database.ProjectCategoryTable.CopyRecord(record, this);
+        database.ProjectCategories.CopyRecord(record, this);
 
         // Set the Id if it's still null
         if (!DataRecord.IsValidId(CategoryId))
@@ -1366,9 +1366,9 @@ public override void PerformSearch(SearchContext searchResults, ArrayList values
 /// </summary>
 /// <param name="database">The specified database to use during the search.</param>
 /// <param name="categoryId">Required value for the Category Id column.</param>
-public static WorkOrderRow LoadById(DatabaseContext database, Guid categoryId)
+public static WorkOrderRow LoadById(ProjectDataSet database, Guid categoryId)
 {
-    return database.ProjectCategoryTable.GetRecord((object)categoryId);
+    return database.ProjectCategories.FindById((object)categoryId);
 }
 
 /// <summary>
@@ -1378,9 +1378,9 @@ public static WorkOrderRow LoadById(DatabaseContext database, Guid categoryId)
 /// <param name="database">The specified database to use during the search.</param>
 /// <param name="selectCriteria">A RecordSelectCriteria object that specifies the
 /// criteria to use during the search.</param>
-public static ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria selectCriteria)
+public static ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
 {
-    return database.ProjectCategoryTable.Select(selectCriteria);
+    return database.ProjectCategories.SelectBase(selectCriteria);
 }
 
 /// <summary>
@@ -1394,7 +1394,7 @@ public override System.Reflection.PropertyInfo GetProperty(string name)
     ProjectDataSet database = Database;
     
     // Get the table object for this record and return the property info
-    return ((PropertyResolver)database.ProjectCategoryTable).GetProperty(name);
+    return database.ProjectCategories.GetPropertyInfo(name);
 }
 
 /// <summary>
@@ -1408,7 +1408,7 @@ public override System.Reflection.PropertyInfo[] GetProperties(params string[] n
     ProjectDataSet database = Database;
     
     // Get the table object for this record and return the property info
-    return ((PropertyResolver)database.ProjectCategoryTable).GetProperties(names);
+    return database.ProjectCategories.GetPropertyInfos(names);
 }
 
 /// <summary>
@@ -1474,7 +1474,7 @@ protected override void InitializeDatabaseTable()
         if (database != null)
         {
             // Have the table object specified as the table to use for this record.
-            SetDatabaseTable(database.ProjectCategoryTable);
+            SetDatabaseTable(database.ProjectCategories);
         }
     }
 }
@@ -1596,7 +1596,7 @@ protected ProjectRecord3 FetchMasterProject()
 
     if (database != null)
     {
-        masterProject = database.ProjectTable.GetRecord(keyValue);
+        masterProject = database.Projects.FindById(keyValue);
         masterProjectKey = keyValue;
     }
 
@@ -1705,7 +1705,7 @@ public class MetricList : DataViewRecordList
     public MetricList(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
     {
         // The table binds this collection to the criteria before Initialize runs.
-        database.MetricTrackingEntryTable.SetupTableCollection(this, criteria);
+        database.MetricTrackingEntries.InitializeCollection(this, criteria);
         Initialize();
     }
 
@@ -1742,7 +1742,7 @@ public class MetricList : DataViewRecordList
     /// <returns>Returns an ArrayList with the matching records held by the collection.</returns>
     public ArrayList FindMetrics(Dalriza.Record.RecordSelectCriteria criteria)
     {
-        ArrayList records = ((DatabaseContext)Database).MetricTrackingEntryTable.Select(criteria);
+        ArrayList records = ((ProjectDataSet)Database).MetricTrackingEntries.SelectBase(criteria);
         ArrayList memoryRecords = new ArrayList(records.Count);
 
         // Only rows already held by this collection are returned; matches that are not loaded here
@@ -1827,7 +1827,7 @@ public class MetricList : DataViewRecordList
     {
         get
         {
-            return ((DatabaseContext)_m_Database).MetricTrackingEntryTable;
+            return ((ProjectDataSet)_m_Database).MetricTrackingEntries;
         }
     }
 }

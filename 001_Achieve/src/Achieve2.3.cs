@@ -29,8 +29,8 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// Registers the new entry with the table first, so the TrackingId check below sees any id the
     /// table assigned; a fresh Guid is only generated when none is valid.
     /// </summary>
-    public MetricTrackingEntry(DatabaseContext dataSet) {
-        dataSet.GetTable().AddRecord(this);
+    public MetricTrackingEntry(ProjectDataSet dataSet) {
+        dataSet.MetricTrackingEntries.InitializeRecord(this);
 
         if (!DataRecord.IsValidId(TrackingId)) {
             TrackingId = System.Guid.NewGuid();
@@ -44,7 +44,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     public MetricTrackingEntry(MetricTrackingEntry source) {
         ProjectDataSet database = source.Database;
         if (database != null) {
-            ((DatabaseContext) database).GetTable().AddRecordCopy(source, this);
+            ((ProjectDataSet)database).MetricTrackingEntries.CopyRecord(source, this);
 
             // A copied row may bring no valid id, so a fresh Guid is assigned; an existing valid
             // id is kept as it is.
@@ -121,12 +121,12 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// The lookup goes by the table's enforced unique property, so at most one record matches a
     /// given Guid.
     /// </summary>
-    public static MetricTrackingEntry2 LoadById(DatabaseContext database, System.Guid guid) {
-        return (MetricTrackingEntry2) database.GetTable().FindRecordByEnforcedUniquePropertyValue(guid);
+    public static MetricTrackingEntry2 LoadById(ProjectDataSet database, System.Guid guid) {
+        return (MetricTrackingEntry2) database.MetricTrackingEntries.FindById(guid);
     }
 
-    public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria criteria) {
-        return database.GetTable().FilterRecordsByCriteria(criteria);
+    public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria criteria) {
+        return database.MetricTrackingEntries.SelectBase(criteria);
     }
 
     /// <summary>
@@ -136,12 +136,12 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     public override PropertyInfo GetProperty(string propName) {
         ProjectDataSet database = Database;
 
-        return ((PropertyResolver) ((DatabaseContext) database).GetTable()).GetProperty(propName);
+        return ((ProjectDataSet)database).MetricTrackingEntries.GetPropertyInfo(propName);
     }
     public override PropertyInfo[] GetProperties(params string[] propNames) {
         ProjectDataSet database = Database;
 
-        return ((PropertyResolver) ((DatabaseContext) database).GetTable()).GetProperties(propNames);
+        return ((ProjectDataSet)database).MetricTrackingEntries.GetPropertyInfos(propNames);
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
             ProjectDataSet associatedDatabase = (ProjectDataSet) (associatedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
 
             if (associatedDatabase != null) {
-                this.SetDatabaseTable((IRecordTable) ((DatabaseContext) associatedDatabase).GetTable());
+                this.SetDatabaseTable((IRecordTable) ((ProjectDataSet)associatedDatabase).MetricTrackingEntries);
             }
         }
     }
@@ -350,7 +350,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         ProjectDataSet database = this.Database;
 
         if (database != null) {
-            this._fnRelated = (Metric3) ((DatabaseContext) database).GetTable().FindRecordByEnforcedUniquePropertyValue(key);
+            this._fnRelated = (Metric3) ((ProjectDataSet)database).MetricTrackingEntries.FindById(key);
             this._oldkey = key;
         }
         
@@ -412,7 +412,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
 
 public partial class MetricTrackingEntryCollection : DataViewRecordList {
     public MetricTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
-        ((DatabaseContext) database).GetTable().AddNewCollection(this, criteria);
+        ((ProjectDataSet)database).MetricTrackingEntries.InitializeCollection(this, criteria);
         Initialize();
     }
 

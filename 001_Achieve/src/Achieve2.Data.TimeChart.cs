@@ -14,11 +14,11 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Construct a TimeChart object in the given database.
 	/// </summary>
-	public TimeChartRecord(DatabaseContext database)
+	public TimeChartRecord(ProjectDataSet database)
 	{
 		// The factory fills this instance, so the id check below only assigns a new Guid when the
 		// factory left none.
-		database.GetRecordFactory().GetTimeChartFactory().Create(this);
+		database.TimeCharts.InitializeRecord(this);
 		
 		// Every constructor keeps the rule that a record never stays without a valid id.
 		if(!DataRecord.IsValidId(this.TimeChartId))
@@ -35,7 +35,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		ProjectDataSet database = copyFrom.Database;
 		if(database != null)
 		{
-			((DatabaseContext)database).GetRecordFactory().GetTimeChartFactory().Create(copyFrom, this);
+			((ProjectDataSet)database).TimeCharts.CopyRecord(copyFrom, this);
 
 			// The factory copy may carry no valid id, so a fresh Guid is issued to keep the copy
 			// distinct.
@@ -115,7 +115,7 @@ public class TimeChartRecord : ScheduleRecordBase
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 			// Selects the areas that point at this chart, the source, by its record id.
 			selectCriteria.AddRecordIdFilter(nameof(ChartItem.TimeChartId), RecordFilterOperator.EqualTo, RecordId);
-			foreach(ChartItem current1 in ((DatabaseContext)database).GetRecordFactory().GetChartItemFactory().Select(selectCriteria))
+			foreach(ChartItem current1 in ((ProjectDataSet)database).TimeChartAreas.SelectBase(selectCriteria))
 			{
 				// A null result means that area was not copied, so it is not relinked.
 				ChartItem newRecord = (ChartItem)CopyDependentRecord(current1, nameof(ChartItem.TimeChartId), newRecords);
@@ -150,17 +150,17 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Loads the time chart with the given id.
 	/// </summary>
-	public static TimeChart LoadById(DatabaseContext database, System.Guid id)
+	public static TimeChart LoadById(ProjectDataSet database, System.Guid id)
 	{
-		return database.GetRecordFactory().GetTimeChartFactory().Load(id);
+		return database.TimeCharts.FindById(id);
 	}
 	
 	/// <summary>
 	/// Loads the time charts that match the given criteria.
 	/// </summary>
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.GetRecordFactory().GetTimeChartFactory().Select(selectCriteria);
+		return database.TimeCharts.SelectBase(selectCriteria);
 	}
 	
 	/// <summary>
@@ -171,7 +171,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Unlike the other members, there is no null check here, so a record outside any database
 		// fails here.
-		return ((PropertyResolver)((DatabaseContext)database).GetRecordFactory().GetTimeChartFactory()).GetProperty(name);
+		return ((PropertyResolver)((ProjectDataSet)database).TimeCharts).GetProperty(name);
 	}
 	
 	/// <summary>
@@ -180,7 +180,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).GetRecordFactory().GetTimeChartFactory()).GetProperties(names);
+		return ((PropertyResolver)((ProjectDataSet)database).TimeCharts).GetProperties(names);
 	}
 	
 	/// <summary>
@@ -237,11 +237,11 @@ public class TimeChartRecord : ScheduleRecordBase
 		{
 			// The search only runs while the context allows it to continue and while the time
 			// chart table is not a top searchable table.
-			if(traverseResult.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext)database).GetRecordFactory().GetTimeChartTable()))
+			if(traverseResult.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).TimeCharts))
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(nameof(TimeChartId), RecordFilterOperator.EqualTo, RecordId);
-				((DatabaseContext)database).GetRecordFactory().GetTimeChartFactory().Search(selectCriteria, traverseResult, path, this, current, parameter);
+				((ProjectDataSet)database).TimeCharts.Search(selectCriteria, traverseResult, path, this, current, parameter);
 			}
 		}
 	}
@@ -259,7 +259,7 @@ public class TimeChartRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[nameof(Database)];
 			if(database != null)
 			{
-				SetDatabaseTable(((DatabaseContext)database).GetRecordFactory().GetTimeChartTable());
+				SetDatabaseTable(((ProjectDataSet)database).TimeCharts);
 			}
 		}
 	}
@@ -530,7 +530,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		/// </summary>
 		public override IRecordTable GetTable()
 		{
-			return ((DatabaseContext)database).GetRecordFactory().GetChartItemTable();
+			return ((ProjectDataSet)database).TimeChartAreas;
 		}
 		
 		/// <summary>

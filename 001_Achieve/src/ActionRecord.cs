@@ -18,7 +18,7 @@ public class ActionRecord : ScheduleRecordBase
 	/// Each constructor assigns a fresh Guid when the record has no valid tracking id, so every
 	/// record ends up with one.
 	/// </summary>
-	public ActionRecord( DatabaseContext database )
+	public ActionRecord( ProjectDataSet database )
 	{
 		database.Functionality.RecordManipulationServer.LoadInstantiator( this );
 		if (!DataRecord.IsValidId(TrackingId))
@@ -106,14 +106,14 @@ public class ActionRecord : ScheduleRecordBase
 	}
 	
 	#region Find Record methods
-	public static LinkedActionRecord LoadById( DatabaseContext database , Guid actionRecordId )
+	public static LinkedActionRecord LoadById( ProjectDataSet database , Guid actionRecordId )
 	{
-		return database.Tables.ActionPlans.LookupRecordById( actionRecordId );
+		return database.GoalActionEntries.FindById(actionRecordId);
 	}
 	
-	public static ArrayList LoadByCriteria( DatabaseContext database , RecordSelectCriteria criteria )
+	public static ArrayList LoadByCriteria( ProjectDataSet database , RecordSelectCriteria criteria )
 	{
-		return database.Tables.ActionPlans.LookupRecordsBy( criteria );
+		return database.GoalActionEntries.SelectBase( criteria );
 	}
 
 	#endregion
@@ -123,13 +123,13 @@ public class ActionRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty( string name )
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables.ActionPlans).GetProperty( name );
+		return ((ProjectDataSet)database).GoalActionEntries.GetPropertyInfo( name );
 	}
 	
 	public override System.Reflection.PropertyInfo[] GetProperties( params string[] names )
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables.ActionPlans).GetProperties( names );
+		return ((ProjectDataSet)database).GoalActionEntries.GetPropertyInfos( names );
 	}
 
 	/// <summary>
@@ -187,7 +187,7 @@ public class ActionRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables.ActionPlans);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).GoalActionEntries);
 			}
 		}
 	}
@@ -350,7 +350,7 @@ public class ActionRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			actionPropertyCachedValue = ((DatabaseContext)database).Tables.GoalActions.LookupRecordById(actionId);
+			actionPropertyCachedValue = ((ProjectDataSet)database).GoalActions.FindById(actionId);
 			ActionPropertyCachedValueIndex = actionId;
 		}
 		return actionPropertyCachedValue;

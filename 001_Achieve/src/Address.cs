@@ -11,11 +11,11 @@ using Dalriza.Record;
 /// Name through 9 Notes), so changing one index moves a field to another column.
 /// </summary>
 public class Address : ScheduleRecordBase {
-  public Address(DatabaseContext database) : base() {
+  public Address(ProjectDataSet database) : base() {
 
     // The row is registered with the table before the id check, because AddressId reads and writes
     // the row through the indexer.
-    database.Schema.AddressTable.AddRecordInstance(this);
+    database.Addresses.InitializeRecord(this);
 
     // A new record without a usable key gets a fresh Guid, so every constructed record has a
     // non-empty AddressId.
@@ -34,7 +34,7 @@ public class Address : ScheduleRecordBase {
     ProjectDataSet source_database = source.Database;
     if (source_database != null) {
 
-      ((DatabaseContext)source_database).Schema.AddressTable.CopyRecord(source, this);
+      ((ProjectDataSet)source_database).Addresses.CopyRecord(source, this);
 
       // When the copied row brings no valid id, a new one is assigned so the copy does not end up
       // keyless.
@@ -126,15 +126,15 @@ public class Address : ScheduleRecordBase {
   /// Returns whatever the address table finds for the id; the lookup itself decides what comes back
   /// when there is no match.
   /// </summary>
-  public static Address LoadById(DatabaseContext database, System.Guid AddressId) {
+  public static Address LoadById(ProjectDataSet database, System.Guid AddressId) {
 
-    return database.Schema.AddressTable.FindRecordById(AddressId);
+    return database.Addresses.FindById(AddressId);
   }
 
 
-  public static ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria Criteria) {
+  public static ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria Criteria) {
 
-    return database.Schema.AddressTable.SelectRecords(Criteria);
+    return database.Addresses.SelectBase(Criteria);
   }
 
 
@@ -145,14 +145,14 @@ public class Address : ScheduleRecordBase {
   public override PropertyInfo GetProperty(string FieldName) {
     ProjectDataSet database;
     database = this.Database;
-    return ((PropertyResolver)((DatabaseContext)database).Schema.AddressTable).GetProperty(FieldName);
+    return ((ProjectDataSet)database).Addresses.GetPropertyInfo(FieldName);
   }
 
 
   public override PropertyInfo[] GetProperties(params string[] PropertyNames) {
     ProjectDataSet database;
     database = this.Database;
-    return ((PropertyResolver)((DatabaseContext)database).Schema.AddressTable).GetProperties(PropertyNames);
+    return ((ProjectDataSet)database).Addresses.GetPropertyInfos(PropertyNames);
   }
 
 
@@ -209,7 +209,7 @@ public class Address : ScheduleRecordBase {
       ProjectDataSet database = (ProjectDataSet)ThisDataSet.ExtendedProperties["Database"];
 
       if (database != null) {
-        SetDatabaseTable(((DatabaseContext)database).Schema.AddressTable);
+        SetDatabaseTable(((ProjectDataSet)database).Addresses);
       }
     }
   }
@@ -435,7 +435,7 @@ public class Address : ScheduleRecordBase {
 
     if (database != null) {
       // FindRecordById receives the boxed Guid, which is Guid.Empty when ContactId is null.
-      cachedInstance = ((DatabaseContext)database).Schema.ContactTable.FindRecordById(keyInstance);
+      cachedInstance = ((ProjectDataSet)database).Contacts.FindById(keyInstance);
       lastInstance = keyInstance;
     }
 

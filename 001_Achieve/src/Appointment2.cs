@@ -12,11 +12,11 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// Default constructor for the Appointment class.
 	/// </summary>
 	/// <param name="database">The database in which to locate the record.</param>
-	public Appointment2( DatabaseContext database )
+	public Appointment2( ProjectDataSet database )
 	{
 		// The table fills this row's columns first, so the id check below only fills in an id the
 		// table did not already supply.
-		database.DatabaseTable.Appointments.NewRow(this);
+		database.Appointments.InitializeRecord(this);
 
 		// Every constructor ends with this check, so a wrapped record always carries a usable id
 		// even when its row held none.
@@ -36,7 +36,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		// be copied and throws instead.
 		if( original.Database != null )
 		{
-			((DatabaseContext)original.Database).DatabaseTable.Appointments.NewRow( original, this );
+			((ProjectDataSet)original.Database).Appointments.CopyRecord( original, this );
 			
 			// The copied row may bring the original's id or none; a fresh one is assigned only
 			// when it is missing or invalid.
@@ -140,14 +140,14 @@ public partial class Appointment2 : ScheduleRecordBase
 		base.PerformSearch( searchContext, searchFunnel, fromString, typeString, searchString, matchedObject, parentObject, navigationUrl );
 	}
 
-	public static Appointment3 LoadById( DatabaseContext database, System.Guid AppointmentID )
+	public static Appointment3 LoadById( ProjectDataSet database, System.Guid AppointmentID )
 	{
-		return database.DatabaseTable.Appointments.GetRecordFromID( (object)AppointmentID );
+		return database.Appointments.FindById( (object)AppointmentID );
 	}
 
-	public static ArrayList LoadByCriteria( DatabaseContext database, RecordSelectCriteria searchCriteria )
+	public static ArrayList LoadByCriteria( ProjectDataSet database, RecordSelectCriteria searchCriteria )
 	{
-		return database.DatabaseTable.Appointments.SelectRecords( searchCriteria );
+		return database.Appointments.SelectBase(searchCriteria);
 	}
 
 	/// <summary>
@@ -158,7 +158,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string fieldName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).DatabaseTable.Appointments).GetProperty(fieldName);
+		return ((ProjectDataSet)database).Appointments.GetPropertyInfo(fieldName);
 	}
 
 	/// <summary>
@@ -169,7 +169,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] fieldNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).DatabaseTable.Appointments).GetProperties(fieldNames);
+		return ((ProjectDataSet)database).Appointments.GetPropertyInfos(fieldNames);
 	}
 
 	/// <summary>
@@ -234,7 +234,7 @@ public partial class Appointment2 : ScheduleRecordBase
 			
 			if( database != null )
 			{
-				SetDatabaseTable( (IRecordTable)((DatabaseContext)database).DatabaseTable.Appointments );
+				SetDatabaseTable( (IRecordTable)((ProjectDataSet)database).Appointments );
 			}
 		}
 	}
@@ -1227,7 +1227,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		if (database != null)
 		{
 			// An empty LabelId is still passed to the lookup as is.
-			this.cachedLabel = ((DatabaseContext)database).DatabaseTable.Labels.GetRecordFromID(recordUid);
+			this.cachedLabel = ((ProjectDataSet)database).Labels.FindById(recordUid);
 			this.cachedLabelId = recordUid;
 		}
 		return this.cachedLabel;
@@ -1267,7 +1267,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			this.cachedProject = ((DatabaseContext)database).DatabaseTable.MasterProjects.GetRecordFromID(recordUid);
+			this.cachedProject = ((ProjectDataSet)database).Projects.FindById(recordUid);
 			this.cachedProjectId = recordUid;
 		}
 		return this.cachedProject;
@@ -1306,7 +1306,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			this.cachedTask = ((DatabaseContext)database).DatabaseTable.Tasks.GetRecordFromID(recordUid);
+			this.cachedTask = ((ProjectDataSet)database).Tasks.FindById(recordUid);
 			this.cachedTaskId = recordUid;
 		}
 		return this.cachedTask;
@@ -1345,7 +1345,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			this.cachedRecurrence = ((DatabaseContext)database).DatabaseTable.RecurrenceRecords.GetRecordFromID(recordUid);
+			this.cachedRecurrence = ((ProjectDataSet)database).Recurrences.FindById(recordUid);
 			this.cachedRecurrenceId = recordUid;
 		}
 		return this.cachedRecurrence;

@@ -67,7 +67,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	public static ProjectDetailForm2 GetPresentationRecord(DataRow row){
 		// Get the appointment
 		ProjectDataSet dataSet = DatabaseContext.GetDataSet(row.Table.DataSet);
-		Appointment3 appointment = ((DatabaseContext)dataSet).GetAchieveRepository().AppointmentCollection.GetRecord(row);
+		Appointment3 appointment = ((ProjectDataSet)dataSet).Appointments.FindById(row);
 
 		ProjectDetailForm2 result = new ProjectDetailForm2(appointment.AppointmentId);
 		return result;

@@ -12,10 +12,10 @@ using Dalriza.Record;
 /// </summary>
 public class AssociationRecord : ScheduleRecordBase
 {
-	public AssociationRecord(DatabaseContext database)
+	public AssociationRecord(ProjectDataSet database)
 	{
-		database.DatabaseTables.TaskAssociations.AddRecord(this);
-		if (!IdIsSet(AssociationId))
+		database.ProjectWorkResources.InitializeRecord(this);
+		if (!DataRecord.IsValidId(AssociationId))
 			AssociationId = Guid.NewGuid();
 	}
 
@@ -29,8 +29,8 @@ public class AssociationRecord : ScheduleRecordBase
 		ProjectDataSet database = record.Database;
 		if (database != null)
 		{
-			database.DatabaseTables.TaskAssociations.CopyRecord(record, this);
-			if (!IdIsSet(AssociationId))
+			database.ProjectWorkResources.CopyRecord(record, this);
+			if (!DataRecord.IsValidId(AssociationId))
 				AssociationId = Guid.NewGuid();
 		}
 		else
@@ -42,13 +42,13 @@ public class AssociationRecord : ScheduleRecordBase
 
 	public AssociationRecord(DataRowView view, DataViewRecordList recordCollection) : base(view, recordCollection)
 	{
-		if (!IdIsSet(AssociationId))
+		if (!DataRecord.IsValidId(AssociationId))
 			AssociationId = Guid.NewGuid();
 	}
 
 	public AssociationRecord(DataRow row) : base(row)
 	{
-		if (!IdIsSet(AssociationId))
+		if (!DataRecord.IsValidId(AssociationId))
 			AssociationId = Guid.NewGuid();
 	}
 
@@ -96,28 +96,28 @@ public class AssociationRecord : ScheduleRecordBase
 	}
 
 
-	public static SortableAssociationRecord LoadById(DatabaseContext database, Guid recordId)
+	public static SortableAssociationRecord LoadById(ProjectDataSet database, Guid recordId)
 	{
-		return (SortableAssociationRecord) database.DatabaseTables.TaskAssociations.GetRecordById(recordId);
+		return (SortableAssociationRecord) database.ProjectWorkResources.FindById(recordId);
 	}
 
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.DatabaseTables.TaskAssociations.LoadCollection(selectCriteria);
+		return database.ProjectWorkResources.SelectBase(selectCriteria);
 	}
 
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return database.DatabaseTables.TaskAssociations.GetProperty(propertyName);
+		return database.ProjectWorkResources.GetPropertyInfo(propertyName);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return database.DatabaseTables.TaskAssociations.GetProperties(propertyNames);
+		return database.ProjectWorkResources.GetPropertyInfos(propertyNames);
 	}
 
 
@@ -162,7 +162,7 @@ public class AssociationRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) dbSet.ExtendedProperties[(object) "Database"];
 			if (database != null)
 			{
-				SetDatabaseTable(database.DatabaseTables.TaskAssociations);
+				SetDatabaseTable(database.ProjectWorkResources);
 			}
 		}
 	}
@@ -193,7 +193,7 @@ public class AssociationRecord : ScheduleRecordBase
 		set
 		{
 			// An empty Guid is stored as DBNull, so the column never holds a zero Guid.
-			if (IdIsSet(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -211,7 +211,7 @@ public class AssociationRecord : ScheduleRecordBase
 		}
 		set
 		{
-			if (IdIsSet(value))
+			if (DataRecord.IsValidId(value))
 				this[1] = value;
 			else
 				this[1] = System.DBNull.Value;
@@ -352,7 +352,7 @@ public class AssociationRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			fCachedProject = (ProjectRecord3) database.DatabaseTables.Projects.GetRecordById(projectKey);
+			fCachedProject = (ProjectRecord3) database.Projects.FindById(projectKey);
 			fCachedProjectKey = projectKey;
 		}
 		return fCachedProject;

@@ -16,10 +16,10 @@ public class Attachment3 : ScheduleRecordBase
    /// </summary>
    ///
    /// <param name="database">Database object that the record will belong to.</param>
-   public Attachment3(DatabaseContext database)
+   public Attachment3(ProjectDataSet database)
    {
       // Initialize the database table
-      database.GetSchema().GetAttachmentTable().Initialize(this);
+      database.Attachments.InitializeRecord(this);
 
       // Initialize some fields to default values
       if (!DataRecord.IsValidId(AttachmentId))
@@ -41,7 +41,7 @@ public class Attachment3 : ScheduleRecordBase
       ProjectDataSet database = other.Database;
       if (database != null)
       {
-         database.GetSchema().GetAttachmentTable().Copy(other, this);
+         database.Attachments.CopyRecord(other, this);
 
          // Initialize some fields to default values
          if (!DataRecord.IsValidId(AttachmentId))
@@ -167,10 +167,10 @@ public class Attachment3 : ScheduleRecordBase
    /// <param name="database">database to search</param>
    /// <param name="id">primary key to locate</param>
    /// <returns>Found Record or null</returns>
-   public static AttachmentDraft LoadById(DatabaseContext database,
+   public static AttachmentDraft LoadById(ProjectDataSet database,
       Guid id)
    {
-      return database.GetSchema().GetAttachmentTable().FindInDatabase((object)id);
+      return database.Attachments.FindById((object)id);
    }
 
 
@@ -181,10 +181,10 @@ public class Attachment3 : ScheduleRecordBase
    /// <param name="database">Database to search.</param>
    /// <param name="criteria">Search criteria to use.</param>
    /// <returns>ArrayList of matching Records</returns>
-   public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database,
+   public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database,
       RecordSelectCriteria criteria)
    {
-      return database.GetSchema().GetAttachmentTable().FindAllInDatabase(criteria);
+      return database.Attachments.SelectBase(criteria);
    }
 
 
@@ -196,7 +196,7 @@ public class Attachment3 : ScheduleRecordBase
    public override PropertyInfo GetProperty(string name)
    {
       ProjectDataSet database = this.Database;
-      return database.GetSchema().GetAttachmentTable().GetProperty(name);
+      return database.Attachments.GetPropertyInfo(name);
    }
 
    /// <summary>
@@ -207,7 +207,7 @@ public class Attachment3 : ScheduleRecordBase
    public override PropertyInfo[] GetProperties(params string[] names)
    {
       ProjectDataSet database = this.Database;
-      return database.GetSchema().GetAttachmentTable().GetProperties(names);
+      return database.Attachments.GetPropertyInfos(names);
    }
 
    /// <summary>
@@ -299,7 +299,7 @@ public class Attachment3 : ScheduleRecordBase
 		ProjectDataSet Db = (ProjectDataSet)db.ExtendedProperties["Database"];
 		if (Db != null)
 		{
-			SetDatabaseTable(Db.GetSchema().GetAttachmentTable());
+			SetDatabaseTable(Db.Attachments);
 		}
       }
    }
@@ -351,7 +351,7 @@ public class Attachment3 : ScheduleRecordBase
       {
          // Column 0 holds the id; the setter stores DBNull for an invalid Guid instead of keeping
          // it.
-         return GetFieldAsGuid(0);
+         return ScheduleRecordBase.ToGuid(this[0]);
       }
 
       // xlat guid to db
@@ -377,7 +377,7 @@ public class Attachment3 : ScheduleRecordBase
       // xlat guid from db
       get
       {
-         return GetFieldAsGuid(1);
+         return ScheduleRecordBase.ToGuid(this[1]);
       }
 
       // xlat guid to db
@@ -537,7 +537,7 @@ public class Attachment3 : ScheduleRecordBase
       // Without a database nothing is looked up and the cleared cache gives null.
       if (database != null)
       {
-         _ProjectCache = database.GetSchema().GetProjectTable().FindInDatabase(id);
+         _ProjectCache = database.Projects.FindById(id);
          _ProjectCacheV = id;
       }
       return _ProjectCache;

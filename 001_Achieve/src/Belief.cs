@@ -15,10 +15,10 @@ public class Belief : ScheduleRecordBase
 	/// The record is inserted into the belief table first; the id is generated only when the insert
 	/// left none assigned.
 	/// </summary>
-	public Belief(DatabaseContext database)
+	public Belief(ProjectDataSet database)
 		: base()
 	{
-		database.GetTables().GetBeliefTable().InsertRecord(this);
+		database.Beliefs.InitializeRecord(this);
 		if (!DataRecord.IsValidId(this.BeliefId))
 		{
 			this.BeliefId = Guid.NewGuid();
@@ -33,7 +33,7 @@ public class Belief : ScheduleRecordBase
 		ProjectDataSet database = original.Database;
 		if (database != null)
 		{
-			database.GetTables().GetBeliefTable().InsertRecord(original, this);
+			database.Beliefs.CopyRecord(original, this);
 			if (!DataRecord.IsValidId(this.BeliefId))
 			{
 				this.BeliefId = Guid.NewGuid();
@@ -156,17 +156,17 @@ public class Belief : ScheduleRecordBase
 	}
 	#endregion
 	#region convenience database methods
-	public static GoalRecordView LoadById(DatabaseContext database, Guid tableID)
-	{ return database.GetTables().GetBeliefTable().RetrieveOne(tableID); }
+	public static GoalRecordView LoadById(ProjectDataSet database, Guid tableID)
+	{ return database.Beliefs.FindById(tableID); }
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria criteria)
-	{ return database.GetTables().GetBeliefTable().Retrieve(criteria); }
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria criteria)
+	{ return database.Beliefs.SelectBase(criteria); }
 	#endregion	// Convenience DB methods
 
 	#region GetProperty[Info]
 
-	public override PropertyInfo GetProperty(string propertyName) { return ((PropertyResolver) Database.GetTables().GetBeliefTable()).GetPropertyInfo(propertyName); }
-	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return ((PropertyResolver) Database.GetTables().GetBeliefTable()).GetPropertyInfo(propertyNames); }
+	public override PropertyInfo GetProperty(string propertyName) { return ((PropertyResolver) Database.Beliefs).GetPropertyInfo(propertyName); }
+	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return ((PropertyResolver) Database.Beliefs).GetPropertyInfo(propertyNames); }
 	
 	#endregion
 
@@ -204,7 +204,7 @@ public class Belief : ScheduleRecordBase
 			childCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓕᓒᓎᓏᒲᓍ"), RecordFilterOperator.EqualTo,
 				this.RecordId);
 
-			foreach (GoalRecordView child in database.GetTables().GetBeliefTable().Retrieve(childCriteria))
+			foreach (GoalRecordView child in database.Beliefs.SelectBase(childCriteria))
 			{
 				GoalRecordView childCopy = (GoalRecordView) base.SafeCopy(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓕᓒᓎᓏᒲᓍ"), copyHash);
 				if (childCopy != null)
@@ -222,12 +222,12 @@ public class Belief : ScheduleRecordBase
 	{
 		ProjectDataSet database = this.Database;
 		if(database != null && searcher.ContinueSearch
-			&& database.IsNotTopSearchableTable(database.GetTables().GetBeliefTable()))
+			&& database.IsNotTopSearchableTable(database.Beliefs))
 		{
 			RecordSelectCriteria childCriteria = new RecordSelectCriteria(true);
 			childCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓕᓒᓎᓏᒲᓍ"), RecordFilterOperator.EqualTo,
 				this.RecordId);
-			database.GetTables().GetBeliefTable().Search(childCriteria, searcher, title, this, collection,
+			database.Beliefs.Search(childCriteria, searcher, title, this, collection,
 				recordCopier);
 		}
 	}
@@ -296,7 +296,7 @@ public class Belief : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable) database.GetTables().GetBeliefTable());
+				this.SetDatabaseTable((IRecordTable) database.Beliefs);
 			}
 		}
 	}
@@ -359,9 +359,9 @@ public class Belief : ScheduleRecordBase
 				if (this.Collection != null)
 					parent = this.Collection.GetParentRecord(this);
 
-				DatabaseContext database = this.Database;
+				ProjectDataSet database = this.Database;
 				if (parent == null && database != null)
-					parent = database.GetTables().GetBeliefTable().RetrieveOne(this.ParentId);
+					parent = database.Beliefs.FindById(this.ParentId);
 			}
 			return (GoalRecordView) parent;
 		}
@@ -533,7 +533,7 @@ public class Belief : ScheduleRecordBase
 		if (database != null)
 		{
 			// With no database the cache is left as it stood, which may be null.
-			_goalParentGoal = database.GetTables().GetGoalTable().RetrieveOne(goalId);
+			_goalParentGoal = database.Goals.FindById(goalId);
 			_goalParentGoal_goalIdCache = goalId;
 		}
 		return _goalParentGoal;
@@ -565,7 +565,7 @@ public class Belief : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			_goalMasterParentBelief = database.GetTables().GetBeliefTable().RetrieveOne(parentBeliefId);
+			_goalMasterParentBelief = database.Beliefs.FindById(parentBeliefId);
 			_goalParentBelief_parentBeliefIdCache = parentBeliefId;
 		}
 		return _goalMasterParentBelief;

@@ -8,15 +8,20 @@ using Dalriza.Record;
 public partial class BenefitRecord
 	: ScheduleRecordBase
 {
+	private ActivityRecord cachedParentBenefit;
+	private BenefitChildCollection childrenCollection;
+	private ProjectRecord cachedMasterGoal;
+	private object cachedGoalKey;
+	private object cachedParentBenefitKey;
 	/// <summary>
 	/// Create a new benefit record. Default fields are assigned.</summary>
 	/// <param name="database">The database that provides the benefit table.</param>
-	public BenefitRecord(DatabaseContext database)
+	public BenefitRecord(ProjectDataSet database)
 	{
 		// Table initialization runs first; a new id is generated only if it left the key empty, so
 		// a supplied key is never replaced.
-		database.GetTables().GetBenefits().InitializeRecord(this);
-		if (!IsGuidContent(BenefitId))
+		database.Benefits.InitializeRecord(this);
+		if (!DataRecord.IsValidId(BenefitId))
 		{
 			BenefitId = System.Guid.NewGuid();
 		}
@@ -32,8 +37,8 @@ public partial class BenefitRecord
 		// building a detached record.
 		if (null != database)
 		{
-			database.GetTables().GetBenefits().InitializeRecord(rd, this);
-			if (!IsGuidContent(BenefitId))
+			database.Benefits.CopyRecord(rd, this);
+			if (!DataRecord.IsValidId(BenefitId))
 			{
 				BenefitId = System.Guid.NewGuid();
 			}
@@ -48,7 +53,7 @@ public partial class BenefitRecord
 	{
 		// Rows loaded with a null key get a fresh Guid, so every benefit has a non-empty id after
 		// construction.
-		if (!IsGuidContent(BenefitId))
+		if (!DataRecord.IsValidId(BenefitId))
 		{
 			BenefitId = System.Guid.NewGuid();
 		}
@@ -56,7 +61,7 @@ public partial class BenefitRecord
 	public BenefitRecord(DataRow dataRow)
 		: base(dataRow)
 	{
-		if (!IsGuidContent(BenefitId))
+		if (!DataRecord.IsValidId(BenefitId))
 		{
 			BenefitId = System.Guid.NewGuid();
 		}
@@ -115,9 +120,9 @@ public partial class BenefitRecord
 		}
 	}
 
-	public static ActivityRecord LoadById(DatabaseContext database, System.Guid id)
+	public static ActivityRecord LoadById(ProjectDataSet database, System.Guid id)
 	{
-		return database.GetTables().GetBenefits().GetRecordById(id);
+		return database.Benefits.FindById(id);
 	}
 
 	/// <summary>
@@ -126,9 +131,9 @@ public partial class BenefitRecord
 	/// <param name="database">The database connection to load records from.</param>
 	/// <param name="selectCriteria">A description of the benefit records to load into the object collection.</param>
 	/// <returns>A collection of benefit records.</returns>
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.GetTables().GetBenefits().Select(selectCriteria);
+		return database.Benefits.SelectBase(selectCriteria);
 	}
 
 	// Statics
@@ -151,20 +156,20 @@ public partial class BenefitRecord
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet db = Database;
-		return db.GetTables().GetBenefits().GetFieldProperty(propertyName);
+		return db.Benefits.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet db = Database;
-		return db.GetTables().GetBenefits().GetFieldProperties(propertyNames);
+		return db.Benefits.GetPropertyInfos(propertyNames);
 	}
 
 	public override bool HasPotentialParentInCollection()
 	{
 		// Only a non-empty ParentBenefitId counts as a possible parent; top-level benefits have an
 		// empty one.
-		return IsGuidContent(ParentBenefitId);
+		return DataRecord.IsValidId(ParentBenefitId);
 	}
 
 	protected override ArrayList GetIDFieldNames()
@@ -184,7 +189,7 @@ public partial class BenefitRecord
 		{
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-			foreach (ActivityRecord rd in db.GetTables().GetBenefits().Select(sc))
+			foreach (ActivityRecord rd in db.Benefits.SelectBase(sc))
 			{
 				ActivityRecord child = (ActivityRecord)base.GetAssociation(rd, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), alreadyCopied);
 				if (null != child)
@@ -199,11 +204,11 @@ public partial class BenefitRecord
 		ProjectDataSet db = this.Database;
 		// Only searches when the benefit table is not the top searchable table, which keeps
 		// children from being searched twice.
-		if (null != db && searchDataObject.ContinueSearch && db.IsNotTopSearchableTable(db.GetTables().GetBenefits()))
+		if (null != db && searchDataObject.ContinueSearch && db.IsNotTopSearchableTable(db.Benefits))
 		{
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-			db.GetTables().GetBenefits().Search(sc, searchDataObject, parentTable, this, relatedRecord, alreadySearched);
+			db.Benefits.Search(sc, searchDataObject, parentTable, this, relatedRecord, alreadySearched);
 		}
 	}
 
@@ -270,7 +275,7 @@ public partial class BenefitRecord
 			ProjectDataSet db = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (null != db)
 			{
-				SetDatabaseTable(db.GetTables().GetBenefits());
+				SetDatabaseTable(db.Benefits);
 			}
 		}
 	}
@@ -328,12 +333,12 @@ public partial class BenefitRecord
 				{
 					rd = Collection.GetParentRecord(this);
 				}
-				DatabaseContext db = Database;
+				ProjectDataSet db = Database;
 				// Falls back to a table lookup when the owning collection does not hold the
 				// parent.
 				if (rd == null && null != db)
 				{
-					rd = db.GetTables().GetBenefits().GetRecordById(ParentId);
+					rd = db.Benefits.FindById(ParentId);
 				}
 			}
 			return (ActivityRecord)rd;
@@ -377,7 +382,7 @@ public partial class BenefitRecord
 		set
 		{
 			// An empty Guid is stored as DBNull, so the getter returns Guid.Empty for both.
-			if (IsGuidContent(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -402,7 +407,7 @@ public partial class BenefitRecord
 		}
 		set
 		{
-			if (IsGuidContent(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[1] = value;
 			}
@@ -516,7 +521,7 @@ public partial class BenefitRecord
 		}
 		set
 		{
-			if (IsGuidContent(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[5] = value;
 			}
@@ -608,7 +613,7 @@ public partial class BenefitRecord
 		if (null != db)
 		{
 			// Without a database the cache stays cleared and null is returned.
-			cachedMasterGoal = db.GetTables().GetGoals().GetRecordById(goalId);
+			cachedMasterGoal = db.Goals.FindById(goalId);
 			cachedGoalKey = goalId;
 		}
 		return cachedMasterGoal;
@@ -643,7 +648,7 @@ public partial class BenefitRecord
 		ProjectDataSet db = Database;
 		if (null != db)
 		{
-			cachedParentBenefit = db.GetTables().GetBenefits().GetRecordById(parentBenefitId);
+			cachedParentBenefit = db.Benefits.FindById(parentBenefitId);
 			cachedParentBenefitKey = parentBenefitId;
 		}
 		return cachedParentBenefit;
@@ -785,6 +790,7 @@ public partial class BenefitRecord
 	#region Helpers
 	public partial class BenefitParentState : RecordParentState
 	{
+		private System.Guid savedGoalId;
 		public BenefitParentState(object id, BenefitRecord benefit)
 			: base(id)
 		{
@@ -794,13 +800,13 @@ public partial class BenefitRecord
 		{
 			// Only the parent id and goal id are kept, so restoring does not touch priority or
 			// other fields.
-			DetailSyncEnabled = payload.ParentBenefitId;
+			SetParentId(payload.ParentBenefitId);
 			savedGoalId = payload.GoalId;
 		}
 		public virtual void RestoreState(BenefitRecord payload)
 		{
 			// The unboxing cast requires the stored id to be a Guid.
-			payload.ParentBenefitId = (System.Guid)DetailSyncEnabled;
+			payload.ParentBenefitId = (System.Guid)ParentId;
 			payload.GoalId = savedGoalId;
 		}
 	}
@@ -842,6 +848,8 @@ public partial class BenefitRecord
 	}
 	public partial class BenefitChildCollection : RecordCollection
 	{
+		private ActivityRecord ownerBenefit;
+		private ProjectDataSet database;
 		public BenefitChildCollection(BenefitRecord parent)
 		{
 			database = parent.Database;
@@ -855,7 +863,7 @@ public partial class BenefitRecord
 		}
 		public override IRecordTable GetTable()
 		{
-			return database.GetTables().GetBenefits();
+			return database.Benefits;
 		}
 		protected override void AssociateRecord(DataRecord record)
 		{

@@ -19,11 +19,11 @@ public class Calendar2 : ScheduleRecordBase
 	/// Constructor.
 	/// </summary>
 	/// <param name="database">Database context.</param>
-	public Calendar2(DatabaseContext database)
+	public Calendar2(ProjectDataSet database)
     {
 		// InitNewRecord may already fill CalendarId. A new Guid is issued only when it is still
 		// null afterwards.
-		database.Tables.Calendar.InitNewRecord(this);
+		database.Calendars.InitializeRecord(this);
 
 		if (!DataRecord.IsValidId(this.CalendarId))
 		{
@@ -42,7 +42,7 @@ public class Calendar2 : ScheduleRecordBase
         ProjectDataSet database = other.Database;
         if (database != null)
 		{
-			((DatabaseContext)database).Tables.Calendar.InitNewRecord(other, this);
+			((ProjectDataSet)database).Calendars.CopyRecord(other, this);
 
 			if (!DataRecord.IsValidId(this.CalendarId))
 			{
@@ -176,10 +176,10 @@ public class Calendar2 : ScheduleRecordBase
 	/// <param name="database">The database context.</param>
 	/// <param name="calendarId">The Guid.</param>
 	/// <returns>Calendar.</returns>
-	public static Calendar3 LoadById(DatabaseContext database, 
+	public static Calendar3 LoadById(ProjectDataSet database, 
 			System.Guid calendarId)
 	{
-		return database.Tables.Calendar.FindByRecordId(calendarId);
+		return database.Calendars.FindById(calendarId);
 	}
 
 	/// <summary>
@@ -188,10 +188,10 @@ public class Calendar2 : ScheduleRecordBase
 	/// <param name="database">The database context.</param>
 	/// <param name="selectCriteria">The select criteria to use.</param>
     /// <returns>Array list containing zero or more Calendar objects.</returns>
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, 
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, 
 			RecordSelectCriteria selectCriteria)
 	{
-		return database.Tables.Calendar.FindByCriteria(selectCriteria);
+		return database.Calendars.SelectBase(selectCriteria);
 	}
 
 	/// <summary>
@@ -202,7 +202,7 @@ public class Calendar2 : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables.Calendar).GetField(name);
+		return ((PropertyResolver)((ProjectDataSet)database).Calendars).GetField(name);
 	}
 	
 	/// <summary>
@@ -213,7 +213,7 @@ public class Calendar2 : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables.Calendar).GetFields(names);
+		return ((PropertyResolver)((ProjectDataSet)database).Calendars).GetFields(names);
 	}	
 
 	/// <summary>
@@ -289,7 +289,7 @@ public class Calendar2 : ScheduleRecordBase
 				    this.RecordId);
 				// Resources that use this calendar are deep-copied, and each copy is attached to
 				// the new calendar.
-				foreach (Resource businessObject in ((DatabaseContext)database).Tables.Resource.FindByCriteria(selectCriteria))
+				foreach (Resource businessObject in ((ProjectDataSet)database).Resources.SelectBase(selectCriteria))
 				{
 					Resource newBusinessObject = (Resource)this.CopyDeep(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
 					if (newBusinessObject != null)
@@ -341,7 +341,7 @@ public class Calendar2 : ScheduleRecordBase
 			// Resources are searched first and special dates second. Each step runs only while
 			// ContinueSearch is still true.
 			if (searchEngine.ContinueSearch &&
-                database.IsNotTopSearchableTable(((DatabaseContext)database).Tables.Resource))
+                database.IsNotTopSearchableTable(((ProjectDataSet)database).Resources))
             {
 	            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 	            selectCriteria.AddRecordIdFilter(
@@ -349,7 +349,7 @@ public class Calendar2 : ScheduleRecordBase
 	                RecordFilterOperator.Equals, 
 	                RecordId);
 	
-			    ((DatabaseContext)database).Tables.Resource.Search(
+			    ((ProjectDataSet)database).Resources.Search(
 			        selectCriteria, 
 			        searchEngine, 
 			        parentRecordDisplayName, 
@@ -393,7 +393,7 @@ public class Calendar2 : ScheduleRecordBase
 			                        DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables.Calendar);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Calendars);
 			}
 		}
 	}
@@ -522,7 +522,7 @@ public class Calendar2 : ScheduleRecordBase
 		// changed.
 		if (database != null)
 		{
-			baseCalendar = ((DatabaseContext)database).Tables.Calendar.FindByRecordId(baseCalendarId);
+			baseCalendar = ((ProjectDataSet)database).Calendars.FindById(baseCalendarId);
 			baseCalendarKey = baseCalendarId;
 		}
 		return baseCalendar;
@@ -647,6 +647,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// </summary>
 	public class SpecialDatesCollection : RecordCollection
 	{
+		private ProjectDataSet database;
 		private Calendar2 specialDates;
 
 		/// <summary>

@@ -20,11 +20,11 @@ public class CategoryRecord : ScheduleRecordBase
     /// Constructs a new instance.
     /// </summary>
     /// <param name="db">The database instance.</param>
-    public CategoryRecord( DatabaseContext db )
+    public CategoryRecord( ProjectDataSet db )
     {
         // Inserting first lets the table assign an id; a new Guid is made only if none valid came
         // back.
-        db.GetTables().GetCategoryTable().InsertRecord( this );
+        db.ResourceCategories.InitializeRecord(this);
     
         // once the record is inserted, check to see if there is an Id.
         // if there is no valid CategoryId then create one ourselves.
@@ -45,7 +45,7 @@ public class CategoryRecord : ScheduleRecordBase
         ProjectDataSet database_ = record.Database;
         if ( database_ != null )
         {
-            ((DatabaseContext)database_).GetTables().GetCategoryTable().CopyRecord( record, this );
+            ((ProjectDataSet)database_).ResourceCategories.CopyRecord(record, this);
 
             // now create a new CategoryId for this
             if ( !DataRecord.IsValidId( this.CategoryId ) )
@@ -158,17 +158,17 @@ public class CategoryRecord : ScheduleRecordBase
     /// <summary>
     /// Gets the Category record with a given Id.
     /// </summary>
-    static public ResourceCategoryRecord LoadById( DatabaseContext database, Guid recordId )
+    static public ResourceCategoryRecord LoadById( ProjectDataSet database, Guid recordId )
     {
-        return database.GetTables().GetCategoryTable().LookupRecord( ( object )recordId );
+        return database.ResourceCategories.FindById(( object )recordId);
     }
 
     /// <summary>
     /// Selects Category rows from the database that match a given criteria.
     /// </summary>
-    static public ArrayList LoadByCriteria( DatabaseContext database, RecordSelectCriteria selectCriteria )
+    static public ArrayList LoadByCriteria( ProjectDataSet database, RecordSelectCriteria selectCriteria )
     {
-        return database.GetTables().GetCategoryTable().SelectRows( selectCriteria );
+        return database.ResourceCategories.SelectBase( selectCriteria );
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public class CategoryRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty( string fieldName )
     {
         ProjectDataSet database = this.Database;
-        return ((PropertyResolver)((DatabaseContext)database).GetTables().GetCategoryTable()).GetRecordProperty( fieldName );
+        return ((PropertyResolver)((ProjectDataSet)database).ResourceCategories).GetRecordProperty( fieldName );
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public class CategoryRecord : ScheduleRecordBase
     public override PropertyInfo[] GetProperties( params string[] names )
     {
         ProjectDataSet database = this.Database;
-        return ((PropertyResolver)((DatabaseContext)database).GetTables().GetCategoryTable()).GetRecordProperties( names );
+        return ((PropertyResolver)((ProjectDataSet)database).ResourceCategories).GetRecordProperties( names );
     }
 
     /// <summary>Gets the object from a given field of a data row.</summary>
@@ -256,7 +256,7 @@ public class CategoryRecord : ScheduleRecordBase
             ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if ( database != null )
             {
-                this.SetDatabaseTable( (IRecordTable)((DatabaseContext)database).GetTables().GetCategoryTable() );
+                this.SetDatabaseTable( (IRecordTable)((ProjectDataSet)database).ResourceCategories );
             }
         }
     }
@@ -440,7 +440,7 @@ public class CategoryRecord : ScheduleRecordBase
 
     public class ResultAreaCollection : RecordCollection
     {
-        private DatabaseContext m_database;
+        private ProjectDataSet m_database;
         private CategoryRecord _parentRecord;
 
         public ResultAreaCollection( CategoryRecord parent )
@@ -462,7 +462,7 @@ public class CategoryRecord : ScheduleRecordBase
 
         public override IRecordTable GetTable()
         {
-            return m_database.GetTables().GetResultAreaTable();
+            return m_database.ResultAreas;
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ public class ChartItem : TimeChartArea
 	}
 
 	public ChartItem(ProjectDataSet database)
-		: base((DatabaseContext)database)
+		: base((ProjectDataSet)database)
 	{
 		InitializeMembers();
 	}

@@ -9,7 +9,7 @@ public class ColorRecord : LabelDataRecord
     /// Constructor for ColorRecord.
     /// </summary>
     public ColorRecord(ProjectDataSet db) : 
-            base((DatabaseContext)db)
+            base((ProjectDataSet)db)
     {
         this.Init();
     }

@@ -10,9 +10,9 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// Rows created through the table start from its defaults; a missing or empty ContactId is
 	/// replaced with a fresh Guid so every new contact has a usable key before it is stored.
 	/// </summary>
-	public ContactEntity(DatabaseContext database)
+	public ContactEntity(ProjectDataSet database)
 	{
-		database.ContactTable.InitializeRecord(this);
+		database.Contacts.InitializeRecord(this);
 		if (!DataRecord.IsValidId(ContactId))
 		{
 			ContactId = Guid.NewGuid();
@@ -25,10 +25,10 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public ContactEntity(ContactEntity item)
 	{
-		DatabaseContext db = item.Database;
+		ProjectDataSet db = item.Database;
 		if (db != null)
 		{
-			db.ContactTable.CopyRecord(item, this);
+			db.Contacts.CopyRecord(item, this);
 			// The copy keeps the source key when one exists; a new Guid is only assigned when the
 			// copied key is empty.
 			if (!DataRecord.IsValidId(ContactId))
@@ -106,24 +106,24 @@ public partial class ContactEntity : ScheduleRecordBase
 
 
 
-	public static Contact LoadById(DatabaseContext database, Guid id)
+	public static Contact LoadById(ProjectDataSet database, Guid id)
 	{
-	    return database.ContactTable.GetById(id);
+	    return database.Contacts.FindById(id);
 	}
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selection)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selection)
 	{
-	    return database.ContactTable.Select(selection);
+	    return database.Contacts.SelectBase(selection);
 	}
 
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{
-		return ((PropertyResolver)Database.ContactTable).GetProperty(name);
+		return Database.Contacts.GetPropertyInfo(name);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] names)
 	{
-	    return ((PropertyResolver)Database.ContactTable).GetProperties(names);
+	    return Database.Contacts.GetPropertyInfos(names);
 	}
 
 	/// <summary>
@@ -184,9 +184,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
 		
-		        foreach (Resource item in db.WorkResourceTable.Select(searchCriteria))
+		        foreach (Resource item in db.Resources.SelectBase(searchCriteria))
 		        {
-		            Resource newItem = (Resource) base.Remap(item, "ContactId", table);
+		            Resource newItem = (Resource) base.CopyRelatedRecord(item, "ContactId", table);
 		            // A null result from Remap leaves that child unattached; only remapped copies
 		            // are re-pointed.
 		            if (newItem != null)
@@ -203,9 +203,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		        // and remapped on that column and attached through MasterParentContact.
 		        searchCriteria.AddRecordIdFilter("ParentContactId", RecordFilterOperator.Equal, RecordId);
 		
-		        foreach (Contact item in db.ContactTable.Select(searchCriteria))
+		        foreach (Contact item in db.Contacts.SelectBase(searchCriteria))
 		        {
-		            Contact newItem = (Contact) base.Remap(item, "ParentContactId", table);
+		            Contact newItem = (Contact) base.CopyRelatedRecord(item, "ParentContactId", table);
 		            if (newItem != null)
 		            {
 		                newItem.MasterParentContact = thisItem;
@@ -218,9 +218,9 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		        searchCriteria.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 
-		        foreach ( TaskRecord2 item in db.AddressTable.Select( searchCriteria ) )
+		        foreach ( TaskRecord2 item in db.Addresses.SelectBase( searchCriteria ) )
 		        {
-		            TaskRecord2 newItem = (TaskRecord2)base.Remap( item, "ContactId", table );
+		            TaskRecord2 newItem = (TaskRecord2)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -235,7 +235,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        foreach ( ContactRecord2 item in db.EmailAddressTable.Select( searchCriteria ) )
 		        {
-		            ContactRecord2 newItem = (ContactRecord2)base.Remap( item, "ContactId", table );
+		            ContactRecord2 newItem = (ContactRecord2)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -250,7 +250,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        foreach ( PhoneNumber item in db.PhoneNumberTable.Select( searchCriteria2 ) )
 		        {
-		            PhoneNumber newItem = (PhoneNumber)base.Remap( item, "ContactId", table );
+		            PhoneNumber newItem = (PhoneNumber)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -263,9 +263,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria3.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( ResultRecord item in db.WebAddressTable.Select( searchCriteria3 ) )
+		        foreach ( ResultRecord item in db.WebSites.SelectBase( searchCriteria3 ) )
 		        {
-		            ResultRecord newItem = (ResultRecord)base.Remap( item, "ContactId", table );
+		            ResultRecord newItem = (ResultRecord)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -278,9 +278,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria4.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( ContactRecordClone item in db.ImportantDateTable.Select( searchCriteria4 ) )
+		        foreach ( ContactRecordClone item in db.ContactDates.SelectBase( searchCriteria4 ) )
 		        {
-		            ContactRecordClone newItem = (ContactRecordClone)base.Remap( item, "ContactId", table );
+		            ContactRecordClone newItem = (ContactRecordClone)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -293,9 +293,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria5.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( DataRowRecordView item in db.DiscussionItemTable.Select( searchCriteria5 ) )
+		        foreach ( DataRowRecordView item in db.ContactDiscussions.SelectBase( searchCriteria5 ) )
 		        {
-		            DataRowRecordView newItem = (DataRowRecordView)base.Remap( item, "ContactId", table );
+		            DataRowRecordView newItem = (DataRowRecordView)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -308,9 +308,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria6.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( ContactHistoryEntry item in db.ContactHistoryTable.Select( searchCriteria6 ) )
+		        foreach ( ContactHistoryEntry item in db.ContactHistories.SelectBase( searchCriteria6 ) )
 		        {
-		            ContactHistoryEntry newItem = (ContactHistoryEntry)base.Remap( item, "ContactId", table );
+		            ContactHistoryEntry newItem = (ContactHistoryEntry)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.Contact = thisItem;
@@ -331,26 +331,26 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		if (db != null)
 		{
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.WorkResourceTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.Resources))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.WorkResourceTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.Resources.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.ContactTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.Contacts))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				// Child contacts are matched on ParentContactId, mirroring the copy logic.
 				searchCriteria.AddRecordIdFilter("ParentContactId", RecordFilterOperator.Equal, RecordId);
-				db.ContactTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.Contacts.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.AddressTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.Addresses))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.AddressTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.Addresses.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
 			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.EmailAddressTable))
@@ -367,33 +367,33 @@ public partial class ContactEntity : ScheduleRecordBase
 				db.PhoneNumberTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.WebAddressTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.WebSites))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.WebAddressTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.WebSites.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.ImportantDateTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.ContactDates))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.ImportantDateTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.ContactDates.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.DiscussionItemTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.ContactDiscussions))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.DiscussionItemTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.ContactDiscussions.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.ContactHistoryTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.ContactHistories))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.ContactHistoryTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.ContactHistories.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 		}
 	}
@@ -445,7 +445,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties["ContactTable"];
 			if (database != null)
 			{
-				SetDatabaseTable(((DatabaseContext)database).ContactTable);
+				SetDatabaseTable(((ProjectDataSet)database).Contacts);
 			}
 		}
 	}
@@ -485,10 +485,10 @@ public partial class ContactEntity : ScheduleRecordBase
 		            thisRecord = Collection.GetParentRecord(this);
 		        }
 
-		        DatabaseContext db = Database;
+		        ProjectDataSet db = Database;
 		        if (thisRecord == null && db != null)
 		        {
-		            thisRecord = db.ContactTable.GetById(ParentId);
+		            thisRecord = db.Contacts.FindById(ParentId);
 		        }
 		    }
 		    return (Contact)thisRecord;
@@ -1106,7 +1106,7 @@ public partial class ContactEntity : ScheduleRecordBase
         ProjectDataSet db = Database;
 		if (db != null)
 		{
-			_master = db.ContactTable.GetById(id);
+			_master = db.Contacts.FindById(id);
 			_masterId = id;
     	}
 		return _master;
@@ -1454,6 +1454,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public class ProjectContactCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public ProjectContactCollection(ContactEntity owner)
@@ -1489,6 +1490,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class WorkResourceCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public WorkResourceCollection(ContactEntity owner)
@@ -1506,7 +1508,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.WorkResourceTable;
+			return m_database.Resources;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1520,6 +1522,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class TaskContactCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public TaskContactCollection(ContactEntity owner)
@@ -1572,7 +1575,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.ContactTable;
+			return m_database.Contacts;
 		}
 
 		protected override void AssociateRecord(DataRecord item)

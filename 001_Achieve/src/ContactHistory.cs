@@ -7,17 +7,22 @@ using System.Collections;
 /// </summary>
 public partial class ContactHistory : ScheduleRecordBase
 {
+	private ChildRecordCollection mChildrenCollection;
+	private Contact mContact;
+	private ContactHistoryEntry mMasterParentEntry;
+	private object mContactLastKey;
+	private object mMasterParentEntryLastKey;
 	#region Public Constructors
 
 	/// <summary>
 	/// Generic Constructor
 	/// </summary>
 	/// <param name="database">DatabaseContext - This is the value to use for the underlying database for this record</param>
-	public ContactHistory(DatabaseContext database)
+	public ContactHistory(ProjectDataSet database)
 	{
 		// Registering with the table first lets the record read any key the table assigned, so a
 		// fresh Guid is only generated when none came back.
-		database.Tables().ContactHistories().AddNewRecord(this);
+		database.ContactHistories.InitializeRecord(this);
 		// An empty Guid is stored as DBNull, so an unset key reads back as Guid.Empty and a new
 		// identifier is generated for it.
 		if (HistoryEntryId.Equals(System.Guid.Empty)){
@@ -35,7 +40,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		// record; a detached source throws instead.
 		ProjectDataSet database = recToCopy.Database;
 		if (database != null) {
-			((DatabaseContext)database).Tables().ContactHistories().CopyRecordToList(recToCopy, this);
+			((ProjectDataSet)database).ContactHistories.CopyRecord(recToCopy, this);
 			// The copied values may carry no key, so a new identifier is assigned only when the
 			// key is still empty.
 			if (HistoryEntryId.Equals(System.Guid.Empty)){
@@ -173,8 +178,8 @@ public partial class ContactHistory : ScheduleRecordBase
 		/// <param name="database">DatabaseContext - The database to query against</param>
 		/// <param name="recordId">System.Guid - The unique identifier of the record to retrieve</param>
 		/// <returns>ContactHistoryEntry - The Record with the information requested</returns>
-		public static ContactHistoryEntry LoadById(DatabaseContext database, System.Guid recordId) {
-			return database.Tables().ContactHistories().SelectForRecordId(recordId);
+		public static ContactHistoryEntry LoadById(ProjectDataSet database, System.Guid recordId) {
+			return database.ContactHistories.FindById(recordId);
 		}
 
 		/// <summary>
@@ -183,8 +188,8 @@ public partial class ContactHistory : ScheduleRecordBase
 		/// <param name="database">DatabaseContext - The database to query against</param>
 		/// <param name="searchCriteria">Dalriza.Record.RecordSelectCriteria - The criteria to use to find the records</param>
 		/// <returns>ArrayList - The Records that were found with the criteria given</returns>
-		public static System.Collections.ArrayList LoadByCriteria ( DatabaseContext database, Dalriza.Record.RecordSelectCriteria searchCriteria ) {
-			return database.Tables().ContactHistories().SelectAll(searchCriteria);
+		public static System.Collections.ArrayList LoadByCriteria ( ProjectDataSet database, Dalriza.Record.RecordSelectCriteria searchCriteria ) {
+			return database.ContactHistories.SelectBase(searchCriteria);
 		}
 	#endregion
 	#region GetProperty(ies)
@@ -197,7 +202,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Property lookup goes through the table, so the record must be attached to a database or
 		// the casts and calls fail.
-		return ((PropertyResolver)((DatabaseContext)database).Tables().ContactHistories()).GetProperty(propertyName);
+		return ((ProjectDataSet)database).ContactHistories.GetPropertyInfo(propertyName);
 	}
 	/// <summary>
 	/// Handle runtime type description access to look up the properties of the specified types
@@ -205,7 +210,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <param name="propertyNames">An array of the property names to look up</param>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)  {
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables().ContactHistories()).GetProperties(propertyNames);
+		return ((ProjectDataSet)database).ContactHistories.GetPropertyInfos(propertyNames);
 	}
 	#endregion GetProperty(ies)
 	#region Helpers
@@ -272,7 +277,7 @@ public partial class ContactHistory : ScheduleRecordBase
 			Dalriza.Record.RecordSelectCriteria search = new Dalriza.Record.RecordSelectCriteria (true);
 	        // Children are the entries whose parent column equals this record's id.
 	        search.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			foreach (ContactHistoryEntry childRec in ((DatabaseContext)database).Tables().ContactHistories().SelectAll(search)) {
+			foreach (ContactHistoryEntry childRec in ((ProjectDataSet)database).ContactHistories.SelectBase(search)) {
 				// MapCopiedRecord uses recMappings, so a child already copied in this pass can be
 				// reused rather than copied twice.
 				ContactHistoryEntry copiedChild = (ContactHistoryEntry)base.MapCopiedRecord(childRec, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"), recMappings);
@@ -293,10 +298,10 @@ public partial class ContactHistory : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Child entries are searched only when the search is still running and this table is not
 		// already searched at the top level, so nothing is reported twice.
-		if (database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext)database).Tables().ContactHistories())) {
+		if (database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).ContactHistories)) {
 			Dalriza.Record.RecordSelectCriteria search = new Dalriza.Record.RecordSelectCriteria(true);
 			search.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"),Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			((DatabaseContext)database).Tables().ContactHistories().Search(search,searcher,name,this, currentCustomRecord, parentCustomRecord);
+			((ProjectDataSet)database).ContactHistories.Search(search,searcher,name,this, currentCustomRecord, parentCustomRecord);
 		}
 	}
 	#endregion
@@ -359,7 +364,7 @@ public partial class ContactHistory : ScheduleRecordBase
 			// it the table binding is left unset.
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( db != null ) {
-				SetDatabaseTable ( (IRecordTable)((DatabaseContext)db).Tables().ContactHistories() );
+				SetDatabaseTable ( (IRecordTable)((ProjectDataSet)db).ContactHistories );
 			}
 		}
 	}
@@ -406,10 +411,10 @@ public partial class ContactHistory : ScheduleRecordBase
 				if ( Collection != null ) {
 					parentRecord = Collection.GetParentRecord(this);
 				}
-				DatabaseContext database = Database;
+				ProjectDataSet database = Database;
 				if ((parentRecord == null) && (database != null))
 				{
-					parentRecord = database.Tables().ContactHistories().SelectForRecordId(ParentId);
+					parentRecord = database.ContactHistories.FindById(ParentId);
 				}
 			}
 			return (ContactHistoryEntry)parentRecord;
@@ -745,7 +750,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		if (database != null) {
 			// When no contact matches, null is cached, and the next call queries again because the
 			// cache check needs a non-null record.
-			mContact = ((DatabaseContext)database).Tables().Contacts().SelectForRecordId(objKey);
+			mContact = ((ProjectDataSet)database).Contacts.FindById(objKey);
 			mContactLastKey = objKey;
 		}
 		return mContact; 
@@ -777,7 +782,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		}
 		ProjectDataSet database = Database;
 		if (database != null) {
-			mMasterParentEntry = ((DatabaseContext)database).Tables().ContactHistories().SelectForRecordId(objKey);
+			mMasterParentEntry = ((ProjectDataSet)database).ContactHistories.FindById(objKey);
 			mMasterParentEntryLastKey = objKey;
 		}
 		return mMasterParentEntry; 
@@ -900,6 +905,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// </summary>
 	public partial class ParentStateSnapshot : RecordParentState
 	{
+		private System.Guid savedContactId;
 		/// <summary>
 		/// Constructor that saves the state of the record
 		/// </summary>
@@ -944,6 +950,8 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// Children Collection for this record
 	/// </summary>
 	public partial class ChildRecordCollection : RecordCollection {
+	private ContactHistory myParentRecord;
+	private ProjectDataSet database;
 
 		/// <summary>
 		/// Constructor for ChildRecordCollection
@@ -970,7 +978,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		/// </summary>
 		/// <returns>IRecordTable - The table to use to retrieve records</returns>
 		public override IRecordTable GetTable ( ) {
-			return database.Tables().ContactHistories();
+			return database.ContactHistories;
 		}
 
 		/// <summary>

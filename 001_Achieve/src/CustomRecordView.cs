@@ -7,11 +7,11 @@ using Dalriza.Record;
 
 public class CustomRecordView : ScheduleRecordBase
 {
-	public CustomRecordView( DatabaseContext p_database ) 
+	public CustomRecordView( ProjectDataSet p_database ) 
 	{
 		// Registration comes before the id check, so a key the table may have filled in is kept
 		// rather than replaced by a new Guid.
-		p_database.DatabaseTableSet.CustomRecordViewDatabaseTable.Register( this );
+		p_database.CustomRecordViews.InitializeRecord(this);
 
 		// initialize writeOnce
 		if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
@@ -28,7 +28,7 @@ public class CustomRecordView : ScheduleRecordBase
 		ProjectDataSet			database				= p_record.Database;	
 		if( database != null )
 		{
-			((DatabaseContext) database).DatabaseTableSet.CustomRecordViewDatabaseTable.Register( p_record, this );	
+			((ProjectDataSet)database).CustomRecordViews.CopyRecord(p_record, this);	
 
 			// initialize writeOnce
 			if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
@@ -98,14 +98,14 @@ public class CustomRecordView : ScheduleRecordBase
 	}
 	#endregion		
 
-	public static CustomRecordViewData LoadById( DatabaseContext p_database, System.Guid p_customRecordViewEntryId )
+	public static CustomRecordViewData LoadById( ProjectDataSet p_database, System.Guid p_customRecordViewEntryId )
 	{
-		return p_database.DatabaseTableSet.CustomRecordViewDatabaseTable.LoadByPrimaryKey( p_customRecordViewEntryId );
+		return p_database.CustomRecordViews.FindById(p_customRecordViewEntryId);
 	}
 
-	public static ArrayList LoadByCriteria( DatabaseContext p_database, RecordSelectCriteria selectCriteria )
+	public static ArrayList LoadByCriteria( ProjectDataSet p_database, RecordSelectCriteria selectCriteria )
 	{
-		return p_database.DatabaseTableSet.CustomRecordViewDatabaseTable.Select( selectCriteria );
+		return p_database.CustomRecordViews.SelectBase(selectCriteria);
 	}
 
 
@@ -116,13 +116,13 @@ public class CustomRecordView : ScheduleRecordBase
 	public override PropertyInfo GetProperty( string name )
 	{
 		ProjectDataSet	recordDatabase	= Database;
-		return ((PropertyResolver) ((DatabaseContext) recordDatabase).DatabaseTableSet.CustomRecordViewDatabaseTable).GetProperty( name );
+		return ((ProjectDataSet)recordDatabase).CustomRecordViews.GetPropertyInfo( name );
 	}
 
 	public override PropertyInfo[] GetProperties( params string[] names )
 	{
 		ProjectDataSet	recordDatabase	= Database;
-		return ((PropertyResolver) ((DatabaseContext) recordDatabase).DatabaseTableSet.CustomRecordViewDatabaseTable).GetProperties( names );
+		return ((ProjectDataSet)recordDatabase).CustomRecordViews.GetPropertyInfos( names );
 	}
 
 	#region DataRow Helpers
@@ -181,7 +181,7 @@ public class CustomRecordView : ScheduleRecordBase
 		{
 			ProjectDataSet recordDatabase	 = (ProjectDataSet) recordDataSet.ExtendedProperties[ "DatabaseKey" ] ;
 			if( recordDatabase != null )
-				SetDatabaseTable( (IRecordTable) ((DatabaseContext) recordDatabase).DatabaseTableSet.CustomRecordViewDatabaseTable );
+				SetDatabaseTable( (IRecordTable) ((ProjectDataSet)recordDatabase).CustomRecordViews );
 		}					
 	}
 

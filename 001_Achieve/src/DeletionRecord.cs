@@ -5,7 +5,7 @@ using Dalriza.Record;
 
 public partial class DeletionRecord : DeletionRecordBase
 {
-	public DeletionRecord(ProjectDataSet dal) : base((DatabaseContext)dal)
+	public DeletionRecord(ProjectDataSet dal) : base((ProjectDataSet)dal)
 	{
 		Initialize();
 	}
@@ -36,7 +36,7 @@ public partial class DeletionRecord : DeletionRecordBase
 		set 
 		{ 
 			// Before the id changes, the occurrence that the old id points to is deleted.
-			if (IsValid(base.RecurrenceId))
+			if (DataRecord.IsValidId(base.RecurrenceId))
 			{
 				RecurrenceOccurrence recurrenceRecord = RecurrenceRecord;
 				if (recurrenceRecord != null)
@@ -45,7 +45,7 @@ public partial class DeletionRecord : DeletionRecordBase
 			base.RecurrenceId = value;
 			// After the new id is stored, the occurrence it points to is deleted too, so both the
 			// old and new referenced occurrences are removed.
-			if (IsValid(value))
+			if (DataRecord.IsValidId(value))
 			{
 				RecurrenceOccurrence recurrenceRecord = RecurrenceRecord;
 				if (recurrenceRecord != null)

@@ -11,14 +11,14 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 public partial class DeletionRecordBase : ScheduleRecordBase
 {
 	/// Public constructor
-	public DeletionRecordBase(DatabaseContext dal)
+	public DeletionRecordBase(ProjectDataSet dal)
 	{
 		// Registers this record with the deletion table before its key is checked.
-		dal.RecordCollection.Deletions.Construct( this );
+		dal.Deletions.InitializeRecord( this );
 
 		// Each deletion is given a Guid key if it has none, so RecordId is usable from
 		// construction onward.
-		if ( !IsValid( DeletionId ) ) DeletionId = Guid.NewGuid();
+		if ( !DataRecord.IsValidId(DeletionId ) ) DeletionId = Guid.NewGuid();
 	}
 
 	/// Public copy constructor
@@ -29,9 +29,9 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 		ProjectDataSet db = recordToCopy.Database;
 		if (db != null)
 		{
-			((DatabaseContext) db).RecordCollection.Deletions.CopyRecord( recordToCopy, this );
+			((ProjectDataSet)db).Deletions.CopyRecord(recordToCopy, this);
 
-			if ( !IsValid( DeletionId ) ) DeletionId = Guid.NewGuid();
+			if ( !DataRecord.IsValidId(DeletionId ) ) DeletionId = Guid.NewGuid();
 		}
 		else
 		{
@@ -44,14 +44,14 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 	public DeletionRecordBase(DataRowView rowView, DataViewRecordList sc)
 		: base(rowView, sc)
 	{
-		if ( !IsValid( DeletionId ) ) DeletionId = Guid.NewGuid();
+		if ( !DataRecord.IsValidId(DeletionId ) ) DeletionId = Guid.NewGuid();
 	}
 
 	/// Construct a recordtype from an existing DataRow
 	public DeletionRecordBase(DataRow primaryRow)
 		: base(primaryRow)
 	{
-		if ( !IsValid( DeletionId ) ) DeletionId = Guid.NewGuid();
+		if ( !DataRecord.IsValidId(DeletionId ) ) DeletionId = Guid.NewGuid();
 	}
 
 	/// Returns a shallow copy of this record.
@@ -89,29 +89,29 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 	}
 
 	/// Obtain a record instance based on its primary record Id.
-	public static DeletionRecord LoadById(DatabaseContext dal, Guid primaryRowId)
+	public static DeletionRecord LoadById(ProjectDataSet dal, Guid primaryRowId)
 	{
-		return dal.RecordCollection.Deletions.FindRecordMatchingId(primaryRowId);
+		return dal.Deletions.FindById(primaryRowId);
 	}
 
 	/// Selects instances of this record based on the given criteria
-	public static ArrayList LoadByCriteria(DatabaseContext dal, RecordSelectCriteria criteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet dal, RecordSelectCriteria criteria)
 	{
-		return dal.RecordCollection.Deletions.SelectRecords(criteria);
+		return dal.Deletions.SelectBase(criteria);
 	}
 
 	/// Returns the record property of the specified name.
 	public override PropertyInfo GetProperty(string tableFieldName)
 	{
 		ProjectDataSet db = this.Database;
-		return ((PropertyResolver)((DatabaseContext)db).RecordCollection.Deletions).GetProperty(tableFieldName);
+		return ((ProjectDataSet)db).Deletions.GetPropertyInfo(tableFieldName);
 	}
 
 	/// Returns record properties for each of the specified names.
 	public override PropertyInfo[] GetProperties(params string[] tableFieldName)
 	{
 		ProjectDataSet db = this.Database;
-		return ((PropertyResolver)((DatabaseContext)db).RecordCollection.Deletions).GetProperties(tableFieldName);
+		return ((ProjectDataSet)db).Deletions.GetPropertyInfos(tableFieldName);
 	}
 
 	/// Obtains the DeletionId of the record associated with the specified
@@ -162,7 +162,7 @@ public partial class DeletionRecordBase
 			ProjectDataSet dal = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (dal != null)
 			{
-				this.SetDatabaseTable((IRecordTable)((DatabaseContext)dal).RecordCollection.Deletions);
+				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)dal).Deletions);
 			}
 		}
 	}
@@ -193,7 +193,7 @@ public partial class DeletionRecordBase
 		set
 		{
 			// Invalid ids are stored as DBNull rather than as a value.
-			if (IsValid(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -214,7 +214,7 @@ public partial class DeletionRecordBase
 		}
 		set
 		{
-			if (IsValid(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[1] = value;
 			}
@@ -275,7 +275,7 @@ public partial class DeletionRecordBase
 		// it stands, which may be null.
 		if (pdb != null)
 		{
-			_recurrenceRecordRef = ((DatabaseContext)pdb).RecordCollection.Recurrences.FindRecordMatchingId(id);
+			_recurrenceRecordRef = ((ProjectDataSet)pdb).Recurrences.FindById(id);
 			_recurrenceRecordRefId = id;
 		}
 

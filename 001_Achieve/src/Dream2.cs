@@ -7,13 +7,20 @@ using Dalriza.Achieve.DGP;
 
 public partial class Dream2 : ScheduleRecordBase			//  Dream object
 {
+  private ChildDreamCollection m_ChildDreams;
+  private DreamGoal2 m_MasterDream;
+  private DreamImpactCollection m_DreamImpacts;
+  private DreamTeamCollection m_DreamTeam;
+  private ResultArea m_ResultArea;
+  private System.Guid m_ResultAreaId;
+  private object m_ParentDreamId;
   //************************************************************************
   //*	Initial object construction.
   //************************************************************************
-  public Dream2(DatabaseContext pvcDatabase) : base() {
+  public Dream2(ProjectDataSet pvcDatabase) : base() {
     // The table fills in the column defaults first; an id is generated only if none was set, so a
     // default id from the table is kept.
-    pvcDatabase.GetTables().GetDreamTable().InitializeRecord(this);
+    pvcDatabase.Dreams.InitializeRecord(this);
 		if (!DataRecord.IsValidId(DreamId)) {
 			DreamId = System.Guid.NewGuid();
 		}
@@ -30,8 +37,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     // Copying needs the source's database to set up the new row; a source that is detached from
     // one is rejected.
     if (pvcDatabase != null) {
-      ((DatabaseContext)pvcDatabase).GetTables()
-        .GetDreamTable().InitializeRecord(pvcDream, this);
+      ((ProjectDataSet)pvcDatabase).Dreams.CopyRecord(pvcDream, this);
 			if (!DataRecord.IsValidId(DreamId)) {
 				DreamId = System.Guid.NewGuid();
 			}
@@ -152,14 +158,14 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		/// other through the ResultAreaId setter.
 		/// </summary>
 		public virtual void SaveState(Dream2 dream) {
-			SetOldParentState(dream.ParentDreamId);
+			SetParentId(dream.ParentDreamId);
 			this.m_ResultAreaId = dream.ResultAreaId;
 		}
 
 		public virtual void RestoreState(Dream2 dream) {
-			// The parent id is restored from DetailSyncEnabled() cast to Guid, not from the old id
+			// The parent id is restored from ParentId cast to Guid, not from the old id
 			// passed to the base constructor; ResultAreaId is restored from the saved field.
-			dream.ParentDreamId = (Guid)DetailSyncEnabled();
+			dream.ParentDreamId = (Guid)ParentId;
 			dream.ResultAreaId = this.m_ResultAreaId;
 		}
 	}
@@ -182,17 +188,15 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	Returns a dream subrecord from the database.
   //************************************************************************
   public static DreamGoal2 LoadById(
-    DatabaseContext pvcAchieveDatabase,
+    ProjectDataSet pvcAchieveDatabase,
     Guid pvcDreamId) {
-    return pvcAchieveDatabase.GetTables()
-	    .GetDreamTable().FromDatabase(pvcDreamId);		
+    return pvcAchieveDatabase.Dreams.FindById(pvcDreamId);		
 	}
 
 	public static ArrayList LoadByCriteria(
-    DatabaseContext pvcAchieveDatabase,
+    ProjectDataSet pvcAchieveDatabase,
 		RecordSelectCriteria pvcSelectCriteria) {
-    return pvcAchieveDatabase.GetTables()
-	    .GetDreamTable().FromDatabase(pvcSelectCriteria);
+    return pvcAchieveDatabase.Dreams.SelectBase(pvcSelectCriteria);
   }
 
   //************************************************************************
@@ -202,7 +206,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	public override PropertyInfo GetProperty(string szPropertyName) {
 		ProjectDataSet pvcDatabase =
       Database;
-		return ((PropertyResolver)((DatabaseContext)pvcDatabase).GetTables().GetDreamTable()).GetProperty(szPropertyName);
+		return ((ProjectDataSet)pvcDatabase).Dreams.GetPropertyInfo(szPropertyName);
 	}
 
   //************************************************************************
@@ -212,7 +216,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   public override PropertyInfo[] GetProperties(params string[] szPropertyNames) {
     ProjectDataSet pvcDatabase =
       Database;
-    return ((PropertyResolver)((DatabaseContext)pvcDatabase).GetTables().GetDreamTable()).GetProperties(szPropertyNames);
+    return ((ProjectDataSet)pvcDatabase).Dreams.GetPropertyInfos(szPropertyNames);
   }
   //************************************************************************
   //*	Returns a value indicating that a specified field value indicates a 
@@ -279,7 +283,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				RecordId);
 			// Child dreams are found by ParentDreamId, while impacts and team members below are
 			// found by DreamId.
-			foreach (DreamGoal2 record in ((DatabaseContext)database).GetTables().GetDreamTable().FromDatabase(selectCriteria)) {
+			foreach (DreamGoal2 record in ((ProjectDataSet)database).Dreams.SelectBase(selectCriteria)) {
 				DreamGoal2 recordCopy = (DreamGoal2)ReplaceCopyObject(record, "ParentDreamId", replacements);
 				// A null result means this record was already copied earlier through the
 				// replacements table, so it is not re-parented again.
@@ -294,7 +298,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				"DreamId",
 				RecordFilterOperator.EqualTo,
 				RecordId);
-			foreach (ImpactSummaryRecord record in ((DatabaseContext)database).GetTables().GetDreamImpactTable().FromDatabase(selectCriteria)) {
+			foreach (ImpactSummaryRecord record in ((ProjectDataSet)database).Impacts.SelectBase(selectCriteria)) {
 				ImpactSummaryRecord recordCopy = (ImpactSummaryRecord)ReplaceCopyObject(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
 					recordCopy.MasterDream = copy;
@@ -307,7 +311,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				"DreamId",
 				RecordFilterOperator.EqualTo,
 				RecordId);
-			foreach (ProjectRecord2 record in ((DatabaseContext)database).GetTables().GetDreamTeamTable().FromDatabase(selectCriteria)) {
+			foreach (ProjectRecord2 record in ((ProjectDataSet)database).TeamRoles.SelectBase(selectCriteria)) {
 				ProjectRecord2 recordCopy = (ProjectRecord2)ReplaceCopyObject(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
 					recordCopy.Dream = copy;
@@ -331,38 +335,38 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
       if (psiSearchInfo.ContinueSearch) {
         // Tables that are searched from the top level are skipped here, so their records are not
         // found twice.
-        if (database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetDreamTable())) {
+        if (database.IsNotTopSearchableTable(((ProjectDataSet)database).Dreams)) {
           RecordSelectCriteria selectCriteria =
           new RecordSelectCriteria(true);	//	Sets inner joint mode.
           selectCriteria.AddRecordIdFilter(
             "ParentDreamId",
             RecordFilterOperator.EqualTo,
             RecordId);
-          ((DatabaseContext)database).GetTables().GetDreamTable().Search(
+          ((ProjectDataSet)database).Dreams.Search(
             selectCriteria, psiSearchInfo, szClientRecordType,
             this, valueContext1, valueContext2);
         }
         if (psiSearchInfo.ContinueSearch) {
-          if (database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetDreamImpactTable())) {
+          if (database.IsNotTopSearchableTable(((ProjectDataSet)database).Impacts)) {
             RecordSelectCriteria selectCriteria =
             new RecordSelectCriteria(true);	//	Sets inner joint mode.
             selectCriteria.AddRecordIdFilter(
               "DreamId",
               RecordFilterOperator.EqualTo,
               RecordId);
-            ((DatabaseContext)database).GetTables().GetDreamImpactTable().Search(
+            ((ProjectDataSet)database).Impacts.Search(
               selectCriteria, psiSearchInfo, szClientRecordType,
               this, valueContext1, valueContext2);
           }
           if (psiSearchInfo.ContinueSearch) {
-            if (database.IsNotTopSearchableTable(((DatabaseContext)database).GetTables().GetDreamTeamTable())) {
+            if (database.IsNotTopSearchableTable(((ProjectDataSet)database).TeamRoles)) {
               RecordSelectCriteria selectCriteria =
               new RecordSelectCriteria(true);	//	Sets inner joint mode.
               selectCriteria.AddRecordIdFilter(
                 "DreamId",
                 RecordFilterOperator.EqualTo,
                 RecordId);
-              ((DatabaseContext)database).GetTables().GetDreamTeamTable().Search(
+              ((ProjectDataSet)database).TeamRoles.Search(
                 selectCriteria, psiSearchInfo, szClientRecordType,
                 this, valueContext1, valueContext2);
             }
@@ -443,7 +447,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			// nothing is set when the record has no DataSet or that entry is missing.
 			ProjectDataSet database = (ProjectDataSet)set.ExtendedProperties["Database"];
 			if (database != null) {
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).GetTables().GetDreamTable());
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Dreams);
 			}
 		}
 	}
@@ -561,9 +565,9 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				if (Collection != null) {
 					parentDream = Collection.GetParentRecord(this);
 				}
-				DatabaseContext database = Database;
+				ProjectDataSet database = Database;
 				if (parentDream == null && database != null) {
-					parentDream = database.GetTables().GetDreamTable().FromDatabase(ParentId);
+					parentDream = database.Dreams.FindById(ParentId);
 				}
 			}
 			return (DreamGoal2)parentDream;
@@ -1123,7 +1127,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
       Database;
     if (pvcDatabase != null) {
       m_ResultArea =
-        ((DatabaseContext)pvcDatabase).GetTables().GetResultAreaTable().FromDatabase(pvcId);
+        ((ProjectDataSet)pvcDatabase).ResultAreas.FindById(pvcId);
 			m_ResultAreaId =
 				pvcId;
 		}
@@ -1154,7 +1158,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
       Database;
     if (pvcDatabase != null) {
       m_MasterDream =
-        ((DatabaseContext)pvcDatabase).GetTables().GetDreamTable().FromDatabase(pvcId);
+        ((ProjectDataSet)pvcDatabase).Dreams.FindById(pvcId);
 			m_ParentDreamId = 
 				pvcId;
 		}			
@@ -1317,6 +1321,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Collection of the dreams subordinate to a dream.
 	//************************************************************************
 	public partial class ChildDreamCollection : RecordCollection {
+		private Dream2 m_Dream;
 		public ChildDreamCollection(Dream2 dream) {
 			// The database is captured when the collection is created, so it is the one the dream
 			// had at that time.
@@ -1353,6 +1358,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Collection of the impacts belonging to a dream.
 	//************************************************************************
 	public partial class DreamImpactCollection : RecordCollection {
+		private Dream2 m_Dream;
 		public DreamImpactCollection(Dream2 dream) {
 			this.m_Database = dream.Database;
 			m_Dream = dream;
@@ -1383,6 +1389,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Collection of the team members belonging to a dream.
 	//************************************************************************
 	public partial class DreamTeamCollection : RecordCollection {
+		private Dream2 m_Dream;
 		public DreamTeamCollection(Dream2 dream) {
 			this.m_Database = dream.Database;
 			m_Dream = dream;

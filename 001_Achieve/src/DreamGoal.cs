@@ -10,9 +10,23 @@ using Dalriza.Achieve.DGP;
 public partial class DreamGoal
 	: ScheduleRecordBase
 {
-	public DreamGoal( DatabaseContext database )
+	private ProjectRecord3 projectCache;
+	private object projectCacheKey;
+	private ObstacleCollection obstacles;
+	private GoalResourceCollection goalResources;
+	private GoalTeamCollection goalTeam;
+	private GoalEnvironmentChangeCollection goalEnvironmentChanges;
+	private StepCollection steps;
+	private ActionCollection actions;
+	private EmpoweringBeliefCollection empoweringBeliefs;
+	private LimitingBeliefCollection limitingBeliefs;
+	private RewardCollection rewards;
+	private BenefitCollection benefits;
+	private ProgressEntryCollection progressEntries;
+
+	public DreamGoal( ProjectDataSet database )
 	{
-		database.Tables().GoalTable().InitializeRecord( this );
+		database.Goals.InitializeRecord( this );
 		// A record that comes back from initialization without an id gets a new Guid. This means
 		// every goal has a usable key before children are attached to it.
 		if( !DataRecord.IsValidId( GoalId ) )
@@ -28,7 +42,7 @@ public partial class DreamGoal
 		ProjectDataSet database = original.Database;
 		if( database != null )
 		{
-			((DatabaseContext)database).Tables().GoalTable().InitializeRecord( original , this );
+			((ProjectDataSet)database).Goals.InitializeRecord( original , this );
 			// The id may be carried over from the original. A new Guid is assigned only when none
 			// was set.
 			if( !DataRecord.IsValidId( GoalId ) )
@@ -103,14 +117,14 @@ public partial class DreamGoal
 		base.PerformSearch(criteria, arguments, displayName, recordTypeDisplayName, message, topSearchRecord, searchRecord, searchInfo);
 	}
 
-	public static ProjectRecord LoadById( DatabaseContext database , Guid id )
+	public static ProjectRecord LoadById( ProjectDataSet database , Guid id )
 	{
-		return database.Tables().GoalTable().FindById( (Object) id );
+		return database.Goals.FindById( (Object) id );
 	}
 
-	public static ArrayList LoadByCriteria( DatabaseContext database , RecordSelectCriteria selectCriteria )
+	public static ArrayList LoadByCriteria( ProjectDataSet database , RecordSelectCriteria selectCriteria )
 	{
-		return database.Tables().GoalTable().FindRecords( selectCriteria );
+		return database.Goals.SelectBase( selectCriteria );
 	}
 
 	public override System.Reflection.PropertyInfo GetProperty(string name)
@@ -118,13 +132,13 @@ public partial class DreamGoal
 		ProjectDataSet database = Database;
 		// Requires the record to be attached to a database. A detached record has nothing to
 		// resolve properties against.
-		return ((PropertyResolver)((DatabaseContext)database).Tables().GoalTable()).GetProperty(name);
+		return ((PropertyResolver)((ProjectDataSet)database).Goals).GetProperty(name);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables().GoalTable()).GetProperties(names);
+		return ((PropertyResolver)((ProjectDataSet)database).Goals).GetProperties(names);
 	}
 
 	public static object ReadNullableValue (DataRow record)
@@ -168,27 +182,27 @@ public partial class DreamGoal
 				// table.
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				foreach ( ObstacleRollup rec in ((DatabaseContext)database).Tables().ObstacleTable().FindRecords( selectCriteria ) )
+				foreach ( ObstacleRollup rec in ((ProjectDataSet)database).Obstacles.SelectBase( selectCriteria ) )
 				{
-					ObstacleRollup copy = ( ObstacleRollup ) CopyChild( rec , StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies );
+					ObstacleRollup copy = ( ObstacleRollup ) CopyRelatedRecord( rec , StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies );
 					// CopyChild may return null. Such children are skipped rather than
 					// re-parented.
 					if ( copy != null )
 					{
 						// Points the copied child at the new goal, not the original, so the copy
 						// owns its own children.
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalResourceCopy rec in ((DatabaseContext)database).Tables().GoalResourceTable().FindRecords(selectCriteria))
+				foreach (GoalResourceCopy rec in ((ProjectDataSet)database).GoalResources.SelectBase(selectCriteria))
 				{
-					GoalResourceCopy copy = (GoalResourceCopy) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					GoalResourceCopy copy = (GoalResourceCopy) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
@@ -196,57 +210,57 @@ public partial class DreamGoal
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 				foreach (ObjectiveRecord rec in ((DatabaseContext)database).Tables().GoalTeamTable().FindRecords(selectCriteria))
 				{
-					ObjectiveRecord copy = (ObjectiveRecord) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					ObjectiveRecord copy = (ObjectiveRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (StrategyRecord rec in ((DatabaseContext)database).Tables().GoalEnvironmentChangeTable().FindRecords(selectCriteria))
+				foreach (StrategyRecord rec in ((ProjectDataSet)database).GoalEnvironmentChanges.SelectBase(selectCriteria))
 				{
-					StrategyRecord copy = (StrategyRecord) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					StrategyRecord copy = (StrategyRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (StepRecord rec in ((DatabaseContext)database).Tables().StepTable().FindRecords(selectCriteria))
+				foreach (StepRecord rec in ((ProjectDataSet)database).Steps.SelectBase(selectCriteria))
 				{
-					StepRecord copy = (StepRecord) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					StepRecord copy = (StepRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalAction2 rec in ((DatabaseContext)database).Tables().ActionTable().FindRecords(selectCriteria))
+				foreach (GoalAction2 rec in ((ProjectDataSet)database).GoalActions.SelectBase(selectCriteria))
 				{
-					GoalAction2 copy = (GoalAction2) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					GoalAction2 copy = (GoalAction2) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalRecordView rec in ((DatabaseContext)database).Tables().EmpoweringBeliefTable().FindRecords(selectCriteria))
+				foreach (GoalRecordView rec in ((ProjectDataSet)database).Beliefs.SelectBase(selectCriteria))
 				{
-					GoalRecordView copy = (GoalRecordView) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					GoalRecordView copy = (GoalRecordView) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
 						// The belief, reward and benefit child types link back through ParentGoal
 						// or MasterGoal instead of Goal. Each loop must set the property its child
 						// type exposes.
-						copy.ParentGoal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
@@ -254,43 +268,43 @@ public partial class DreamGoal
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 				foreach (GoalListRecord rec in ((DatabaseContext)database).Tables().LimitingBeliefTable().FindRecords(selectCriteria))
 				{
-					GoalListRecord copy = (GoalListRecord) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					GoalListRecord copy = (GoalListRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.ParentGoal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (MetricTrackingGroup rec in ((DatabaseContext)database).Tables().RewardTable().FindRecords(selectCriteria))
+				foreach (MetricTrackingGroup rec in ((ProjectDataSet)database).Rewards.SelectBase(selectCriteria))
 				{
-					MetricTrackingGroup copy = (MetricTrackingGroup) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					MetricTrackingGroup copy = (MetricTrackingGroup) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.MasterGoal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (ActivityRecord rec in ((DatabaseContext)database).Tables().BenefitTable().FindRecords(selectCriteria))
+				foreach (ActivityRecord rec in ((ProjectDataSet)database).Benefits.SelectBase(selectCriteria))
 				{
-					ActivityRecord copy = (ActivityRecord) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					ActivityRecord copy = (ActivityRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.MasterGoal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (ScoredRecord rec in ((DatabaseContext)database).Tables().ProgressEntryTable().FindRecords(selectCriteria))
+				foreach (ScoredRecord rec in ((ProjectDataSet)database).ProgressEntries.SelectBase(selectCriteria))
 				{
-					ScoredRecord copy = (ScoredRecord) CopyChild(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					ScoredRecord copy = (ScoredRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
-						copy.Goal = newRecord;
+						copy.GoalId = newRecord.GoalId;
 					}
 				}
 				
@@ -309,18 +323,18 @@ public partial class DreamGoal
 		{
 			// Stops as soon as the criteria ask to end the search. Tables that are top-level
 			// search targets are skipped here, presumably because they are searched on their own.
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().ObstacleTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Obstacles ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().ObstacleTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).Obstacles.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().GoalResourceTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalResources ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().GoalResourceTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).GoalResources.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
 			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().GoalTeamTable() ) )
@@ -330,32 +344,32 @@ public partial class DreamGoal
 				((DatabaseContext)database).Tables().GoalTeamTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().GoalEnvironmentChangeTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalEnvironmentChanges ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().GoalEnvironmentChangeTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).GoalEnvironmentChanges.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().StepTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Steps ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().StepTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).Steps.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().ActionTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalActions ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().ActionTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).GoalActions.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().EmpoweringBeliefTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Beliefs ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().EmpoweringBeliefTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).Beliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
 			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().LimitingBeliefTable() ) )
@@ -365,25 +379,25 @@ public partial class DreamGoal
 				((DatabaseContext)database).Tables().LimitingBeliefTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().RewardTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Rewards ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().RewardTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).Rewards.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().BenefitTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Benefits ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().BenefitTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).Benefits.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().ProgressEntryTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).ProgressEntries ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().ProgressEntryTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).ProgressEntries.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
 		}
@@ -398,7 +412,7 @@ public partial class DreamGoal
 		{
 			ProjectDataSet database = ( ProjectDataSet ) dataSet.ExtendedProperties[ StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ") ];
 			if ( database != null )
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables().GoalTable());
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Goals);
 		}
 	}
 
@@ -1256,7 +1270,7 @@ public partial class DreamGoal
 		{
 			// The result is cached even when FindById finds nothing, keyed by the current
 			// ProjectId. A null result leaves the cache null, so the next call looks it up again.
-			projectCache = ((DatabaseContext)database).Tables().ProjectTable().FindById( fkValue );
+			projectCache = ((ProjectDataSet)database).Projects.FindById( fkValue );
 			projectCacheKey = fkValue;
 		}
 		return projectCache;
@@ -1573,6 +1587,9 @@ public partial class DreamGoal
 	public partial class ObstacleCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		/// <summary>
 		/// The collection captures the goal's database at construction. A collection made while the
 		/// goal is detached keeps a null database.
@@ -1594,7 +1611,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().ObstacleTable();
+			return Database.Obstacles;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1614,6 +1631,9 @@ public partial class DreamGoal
 	public partial class GoalResourceCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public GoalResourceCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1629,7 +1649,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().GoalResourceTable();
+			return Database.GoalResources;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1647,6 +1667,9 @@ public partial class DreamGoal
 	public partial class GoalTeamCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public GoalTeamCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1680,6 +1703,9 @@ public partial class DreamGoal
 	public partial class GoalEnvironmentChangeCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public GoalEnvironmentChangeCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1695,7 +1721,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().GoalEnvironmentChangeTable();
+			return Database.GoalEnvironmentChanges;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1713,6 +1739,9 @@ public partial class DreamGoal
 	public partial class StepCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public StepCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1728,7 +1757,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().StepTable();
+			return Database.Steps;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1746,6 +1775,9 @@ public partial class DreamGoal
 	public partial class ActionCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public ActionCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1761,7 +1793,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().ActionTable();
+			return Database.GoalActions;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1779,6 +1811,9 @@ public partial class DreamGoal
 	public partial class EmpoweringBeliefCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public EmpoweringBeliefCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1794,7 +1829,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().EmpoweringBeliefTable();
+			return Database.Beliefs;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1812,6 +1847,9 @@ public partial class DreamGoal
 	public partial class LimitingBeliefCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public LimitingBeliefCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1846,6 +1884,9 @@ public partial class DreamGoal
 	public partial class RewardCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public RewardCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1861,7 +1902,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().RewardTable();
+			return Database.Rewards;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1879,6 +1920,9 @@ public partial class DreamGoal
 	public partial class BenefitCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public BenefitCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1894,7 +1938,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().BenefitTable();
+			return Database.Benefits;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
@@ -1912,6 +1956,9 @@ public partial class DreamGoal
 	public partial class ProgressEntryCollection
 		: RecordCollection
 	{
+		private ProjectDataSet Database;
+		private DreamGoal parent;
+
 		public ProgressEntryCollection( DreamGoal owningObject )
 		{
 			Database = owningObject.Database;
@@ -1927,7 +1974,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().ProgressEntryTable();
+			return Database.ProgressEntries;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)

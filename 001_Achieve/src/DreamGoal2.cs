@@ -5,7 +5,7 @@ using Dalriza.Achieve.DGP;
 
 public class DreamGoal2 : Dream2
 {
-	public DreamGoal2( ProjectDataSet p_database ) : base( (DatabaseContext) p_database )
+	public DreamGoal2( ProjectDataSet p_database ) : base( (ProjectDataSet) p_database )
 	{
 		InitializeCustomFields();
 	}

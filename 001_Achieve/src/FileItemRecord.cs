@@ -11,11 +11,11 @@ using Dalriza.Achieve.EFL;
 /// </summary>
 public abstract class FileItemRecord : ScheduleRecordBase
 {
-    public FileItemRecord(DatabaseContext database)
+    public FileItemRecord(ProjectDataSet database)
     {
         // The table initializes the row first, so the id check after it sees whatever id the table
         // supplied and only generates one when that id is not valid.
-        database.Tables().FileItems().InitializeRecord(this);
+        database.FileItems.InitializeRecord(this);
         if (!DataRecord.IsValidId(FileItemId))
         {
             FileItemId = Guid.NewGuid();
@@ -31,7 +31,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         ProjectDataSet database = copyRecord.Database;
         if (database != null)
         {
-            ((DatabaseContext)database).Tables().FileItems().CopyRecord(copyRecord, this);
+            ((ProjectDataSet)database).FileItems.CopyRecord(copyRecord, this);
             if (!DataRecord.IsValidId(FileItemId))
             {
                 FileItemId = Guid.NewGuid();
@@ -63,14 +63,14 @@ public abstract class FileItemRecord : ScheduleRecordBase
         }
     }
 
-    public static FileItemRecordWithDefaults LoadById(DatabaseContext database, Guid fileItemId)
+    public static FileItemRecordWithDefaults LoadById(ProjectDataSet database, Guid fileItemId)
     {
-        return database.Tables().FileItems().FindById((object)fileItemId);
+        return database.FileItems.FindById((object)fileItemId);
     }
 
-    public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria recordSelectCriteria)
+    public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria recordSelectCriteria)
     {
-        return database.Tables().FileItems().Find(recordSelectCriteria);
+        return database.FileItems.SelectBase(recordSelectCriteria);
     }
 
     /// <summary>
@@ -133,13 +133,13 @@ public abstract class FileItemRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty(string propName)
     {
         ProjectDataSet database = this.Database;
-        return ((PropertyResolver)((DatabaseContext)database).Tables().FileItems()).GetProperty(propName);
+        return ((ProjectDataSet)database).FileItems.GetPropertyInfo(propName);
     }
 
     public override PropertyInfo[] GetProperties(params string[] propNames)
     {
         ProjectDataSet database = this.Database;
-        return ((PropertyResolver)((DatabaseContext)database).Tables().FileItems()).GetProperties(propNames);
+        return ((ProjectDataSet)database).FileItems.GetPropertyInfos(propNames);
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
             ProjectDataSet database1 = (ProjectDataSet)dataSet1.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database1 != null)
             {
-                this.SetDatabaseTable((IRecordTable)((DatabaseContext)database1).Tables().FileItems());
+                this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database1).FileItems);
             }
         }
     }

@@ -6,7 +6,7 @@ using System;
 [Caption("Title")]
 public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvider
 {
-    public FileItemRecordWithDefaults(ProjectDataSet database) : base(((DatabaseContext)database))
+    public FileItemRecordWithDefaults(ProjectDataSet database) : base(((ProjectDataSet)database))
     {
         this.InitializeDates();
     }

@@ -11,6 +11,8 @@ using Dalriza.Record;
 /// </summary>
 public partial class BeliefRecordCollection : DataViewRecordList
 {
+	private object m_eventGoalId;
+	private object m_eventParentBeliefId;
 	#region BeliefRecordCollection class initialization
 
 	/// <summary>
@@ -247,7 +249,7 @@ public class StrategyRecord : GoalRecord
 	/// Constructor
 	/// </summary>
 	/// <param name="database">Database the record belongs to</param>
-	public StrategyRecord(ProjectDataSet database) : base((DatabaseContext)database)
+	public StrategyRecord(ProjectDataSet database) : base((ProjectDataSet)database)
 	{
 		Initialize();
 	}

@@ -22,7 +22,7 @@ public class GoalAction : ScheduleRecordBase
     /// database.
     /// </summary>
     /// <param name="a_database"></param>
-    public GoalAction(DatabaseContext a_database)
+    public GoalAction(ProjectDataSet a_database)
     {
         // Register this instance so that we know what its data row is.
         a_database.RecordRegistry.Register(this);
@@ -177,10 +177,10 @@ public class GoalAction : ScheduleRecordBase
     /// <param name="a_database"></param>
     /// <param name="a_record_id"></param>
     /// <returns></returns>
-    public static GoalAction2 LoadById(DatabaseContext a_database,
+    public static GoalAction2 LoadById(ProjectDataSet a_database,
         Guid a_record_id)
     {
-        return a_database.GoalActionDataTable.Get(a_record_id);
+        return a_database.GoalActions.FindById(a_record_id);
     }
 
     /// <summary>
@@ -189,10 +189,10 @@ public class GoalAction : ScheduleRecordBase
     /// <param name="a_database"></param>
     /// <param name="a_criteria"></param>
     /// <returns></returns>
-    public static ArrayList LoadByCriteria(DatabaseContext a_database,
+    public static ArrayList LoadByCriteria(ProjectDataSet a_database,
         RecordSelectCriteria a_criteria)
     {
-        return a_database.GoalActionDataTable.Get(a_criteria);
+        return a_database.GoalActions.SelectBase(a_criteria);
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ public class GoalAction : ScheduleRecordBase
     {
         ProjectDataSet database = Database;
         // This throws if the record is not attached to a database.
-        return database.GoalActionDataTable.GetProperty(a_property);
+        return database.GoalActions.GetPropertyInfo(a_property);
     }
 
     /// <summary>
@@ -215,7 +215,7 @@ public class GoalAction : ScheduleRecordBase
     public override PropertyInfo[] GetProperties(params string[] a_fi_order)
     {
         ProjectDataSet database = Database;
-        return database.GoalActionDataTable.GetProperties(a_fi_order);
+        return database.GoalActions.GetPropertyInfos(a_fi_order);
     }
 
     /// <summary>
@@ -290,7 +290,7 @@ public class GoalAction : ScheduleRecordBase
             // copied is not copied twice. A null result means nothing new was made, and then no
             // link is set.
             foreach (GoalAction2 child_record in
-                database.GoalActionDataTable.Get(
+                database.GoalActions.SelectBase(
                 child_action_row_criteria))
             {
                 GoalAction2 clone_child_record =
@@ -314,7 +314,7 @@ public class GoalAction : ScheduleRecordBase
             // Tracking records are filtered on the action-id column and equal RecordId, which is
             // ActionId. Each copy is re-linked to the clone.
             foreach (LinkedActionRecord tracking_record in
-                database.GoalTrackingRecordDataTable.Get(
+                database.GoalActionEntries.SelectBase(
                 tracking_row_criteria))
             {
                 LinkedActionRecord clone_tracking_record =
@@ -346,21 +346,21 @@ public class GoalAction : ScheduleRecordBase
             // are scanned never goes on to tracking records.
             if (a_search.ContinueSearch &&
                 database.IsNotTopSearchableTable(
-                database.GoalActionDataTable))
+                database.GoalActions))
             {
                 RecordSelectCriteria child_action_row_criteria =
                     new RecordSelectCriteria(true);
                 child_action_row_criteria.AddRecordIdFilter(
                     StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒪᓌᓝᓒᓘᓗᒲᓍ"),
                     RecordFilterOperator.EqualTo, this.RecordId);
-                database.GoalActionDataTable.Search(
+                database.GoalActions.Search(
                     child_action_row_criteria,
                     a_search, recordName, this, tableOfInterest,
                     key);
             }
             if (a_search.ContinueSearch &&
                 database.IsNotTopSearchableTable(
-                database.GoalTrackingRecordDataTable))
+                database.GoalActionEntries))
             {
                 RecordSelectCriteria tracking_row_criteria =
                     new RecordSelectCriteria(true);
@@ -368,7 +368,7 @@ public class GoalAction : ScheduleRecordBase
                     StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᒲᓍ"),
                     RecordFilterOperator.EqualTo,
                     this.RecordId);
-                database.GoalTrackingRecordDataTable.Search(
+                database.GoalActionEntries.Search(
                     tracking_row_criteria,
                     a_search, recordName, this, tableOfInterest,
                     key);
@@ -488,7 +488,7 @@ public class GoalAction : ScheduleRecordBase
                 data_set.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null)
             {
-                SetDatabaseTable(database.GoalActionDataTable);
+                SetDatabaseTable(database.GoalActions);
             }
         }
     }
@@ -588,10 +588,10 @@ public class GoalAction : ScheduleRecordBase
                 {
                     record = Collection.GetParentRecord(this);
                 }
-                DatabaseContext database = Database;
+                ProjectDataSet database = Database;
                 if (record == null && database != null)
                 {
-                    record = database.GoalActionDataTable.Get(ParentId);
+                    record = database.GoalActions.FindById(ParentId);
                 }
             }
             return (GoalAction2)record;
@@ -1110,7 +1110,7 @@ public class GoalAction : ScheduleRecordBase
         {
             // With no database, m_goal keeps whatever it held before. After a mismatch above it is
             // null, so Goal returns null.
-            m_goal = database.GoalDataTable.Get(goal_id);
+            m_goal = database.Goals.FindById(goal_id);
             m_goal_id = goal_id;
         }
         return m_goal;
@@ -1145,7 +1145,7 @@ public class GoalAction : ScheduleRecordBase
         ProjectDataSet database = Database;
         if (database != null)
         {
-            m_parent_action = database.GoalActionDataTable.Get(parent_id);
+            m_parent_action = database.GoalActions.FindById(parent_id);
             m_parent_action_id = parent_id;
         }
         return m_parent_action;
@@ -1318,7 +1318,7 @@ public class GoalAction : ScheduleRecordBase
 
         public virtual void SaveState(GoalAction a_goal_action)
         {
-            StoreParentId(a_goal_action.ParentActionId);
+            SetParentId(a_goal_action.ParentActionId);
             goalId = a_goal_action.GoalId;
         }
 
@@ -1327,7 +1327,7 @@ public class GoalAction : ScheduleRecordBase
             // Only the goal id kept in SaveState is written back here. The parent id stored
             // through StoreParentId is not read back, so do not assume a restore puts the old
             // parent back.
-            a_goal_action.ParentActionId = (Guid)DetailSyncEnabled();
+            a_goal_action.ParentActionId = (Guid)ParentId;
             a_goal_action.GoalId = goalId;
         }
     }
@@ -1444,7 +1444,7 @@ public class GoalAction : ScheduleRecordBase
 
         public override IRecordTable GetTable()
         {
-            return Database.GoalActionDataTable;
+            return Database.GoalActions;
         }
 
         protected override void AssociateRecord(DataRecord a_record)

@@ -2,7 +2,7 @@ using System.Data;
 
 public class GoalAction2 : GoalAction
 {
-	public GoalAction2(ProjectDataSet rs) : base((DatabaseContext)rs)
+	public GoalAction2(ProjectDataSet rs) : base((ProjectDataSet)rs)
 	{
 		SetupData();
 	}

@@ -7,7 +7,7 @@ using Dalriza.Record;
 public class GoalRecord : ScheduleRecordBase
 {
   #region Constructors
-  public GoalRecord(DatabaseContext p_Parent)
+  public GoalRecord(ProjectDataSet p_Parent)
   {
     p_Parent.i_Plugin().SqlRecordServices().Bind(this);
 
@@ -80,26 +80,26 @@ public class GoalRecord : ScheduleRecordBase
   public override PropertyInfo GetProperty(string p_Name)
   {
     ProjectDataSet l_Database = Database;
-    return ((PropertyResolver) l_Database.i_Plugin().DbProvider()).GetProperty(p_Name);
+    return l_Database.GoalEnvironmentChanges.GetPropertyInfo(p_Name);
   }
 
   public override PropertyInfo[] GetProperties(params string[] p_Names)
   {
     ProjectDataSet l_Database = Database;
-    return ((PropertyResolver) l_Database.i_Plugin().DbProvider()).GetProperties(p_Names);
+    return l_Database.GoalEnvironmentChanges.GetPropertyInfos(p_Names);
   }
   #endregion
 
   #region Static
-  static public GoalRecord LoadById(DatabaseContext p_Parent, Guid p_Id)
+  static public GoalRecord LoadById(ProjectDataSet p_Parent, Guid p_Id)
   {
-    IRecordTable l_Table = (IRecordTable) p_Parent.i_Plugin().DbProvider();
+    IRecordTable l_Table = (IRecordTable) p_Parent.GoalEnvironmentChanges;
     return (GoalRecord) l_Table.Collection(p_Id);
   }
 
-  static public ArrayList LoadByCriteria(DatabaseContext p_Parent, RecordSelectCriteria p_Search)
+  static public ArrayList LoadByCriteria(ProjectDataSet p_Parent, RecordSelectCriteria p_Search)
   {
-    IRecordTable l_Table = (IRecordTable) p_Parent.i_Plugin().DbProvider();
+    IRecordTable l_Table = (IRecordTable) p_Parent.GoalEnvironmentChanges;
     return l_Table.FindRecords(p_Search);
   }
 
@@ -139,7 +139,7 @@ public class GoalRecord : ScheduleRecordBase
       ProjectDataSet l_AssociatedDatabase = (ProjectDataSet) l_AssociatedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
       if(l_AssociatedDatabase != null)
       {
-        SetDatabaseTable(l_AssociatedDatabase.i_Plugin().DbProvider());
+        SetDatabaseTable(l_AssociatedDatabase.GoalEnvironmentChanges);
         return;
       }
     }
@@ -254,7 +254,7 @@ public class GoalRecord : ScheduleRecordBase
     // With no database the cache stays cleared, so Goal returns null.
     if(l_Database != null)
     {
-      m_Goal = (ProjectRecord) l_Database.i_Plugin().DbProvider().Collection(l_Goal__Key);
+      m_Goal = (ProjectRecord) l_Database.GoalEnvironmentChanges.FindById(l_Goal__Key);
       m_Goal__Key = (Guid) l_Goal__Key;
     }
     return m_Goal;

@@ -2,7 +2,7 @@ using System.Data;
 
 public class GoalRecordView : Belief
 {
-	public GoalRecordView( ProjectDataSet rs) : base((DatabaseContext)rs)
+	public GoalRecordView( ProjectDataSet rs) : base((ProjectDataSet)rs)
 	{
 		SetupData();
 	}

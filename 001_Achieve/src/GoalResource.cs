@@ -14,13 +14,13 @@ using Dalriza.Achieve.DGP ;
 public class GoalResourceRecord : ScheduleRecordBase
 {
 		///<nodoc>
-		public GoalResourceRecord (DatabaseContext pDatabase)
+		public GoalResourceRecord (ProjectDataSet pDatabase)
 		{
 			// Defaults come first so a default id is kept, and a new Guid is made only when none
 			// is valid.
-			pDatabase.Schema().GoalResourceTable().AssignDefaultValues (this);
+			pDatabase.GoalResources.InitializeRecord (this);
 
-			if (! IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+			if (! DataRecord.IsValidId(ResourceId)) ResourceId = System.Guid.NewGuid();
 		}
 
 
@@ -33,9 +33,9 @@ public class GoalResourceRecord : ScheduleRecordBase
 			
 			if (lProdMgmtDatabase != null)
 			{
-				((DatabaseContext)lProdMgmtDatabase).Schema().GoalResourceTable().AssignSchemaAndDefaultValues (toCopy, this);
+				((ProjectDataSet)lProdMgmtDatabase).GoalResources.CopyRecord (toCopy, this);
 
-				if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+				if (!DataRecord.IsValidId(ResourceId)) ResourceId = System.Guid.NewGuid();
 			}
 			else
 				throw new System.ArgumentException ("toCopy must contain a valid DatabaseTable reference");
@@ -44,13 +44,13 @@ public class GoalResourceRecord : ScheduleRecordBase
 		///<nodoc>
 		public GoalResourceRecord (System.Data.DataRowView pDataRowView, DataViewRecordList pCollectionView) : base (pDataRowView, pCollectionView)
 		{
-			if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+			if (!DataRecord.IsValidId(ResourceId)) ResourceId = System.Guid.NewGuid();
 		}
 
 		///<nodoc>
 		public GoalResourceRecord (DataRow pDataRow) : base (pDataRow)
 		{
-			if (!IsValid (ResourceId)) ResourceId = System.Guid.NewGuid();
+			if (!DataRecord.IsValidId(ResourceId)) ResourceId = System.Guid.NewGuid();
 		}
 
 		///<nodoc>
@@ -99,15 +99,15 @@ public class GoalResourceRecord : ScheduleRecordBase
 		}
 
 		///<nodoc>
-		public static GoalResourceCopy LoadById (DatabaseContext pProdMgmtDatabase, System.Guid pResourceId)
+		public static GoalResourceCopy LoadById (ProjectDataSet pProdMgmtDatabase, System.Guid pResourceId)
 		{
-				return (GoalResourceCopy) pProdMgmtDatabase.Schema().GoalResourceTable().Find (pResourceId) ;
+				return (GoalResourceCopy) pProdMgmtDatabase.GoalResources.FindById(pResourceId) ;
 		}
 		
 		///<nodoc>
-		public static System.Collections.ArrayList LoadByCriteria (DatabaseContext pProdMgmtDatabase, RecordSelectCriteria pCriteria)
+		public static System.Collections.ArrayList LoadByCriteria (ProjectDataSet pProdMgmtDatabase, RecordSelectCriteria pCriteria)
 		{
-			return pProdMgmtDatabase.Schema().GoalResourceTable().GetSelect (pCriteria);
+			return pProdMgmtDatabase.GoalResources.SelectBase (pCriteria);
 		}
 		
 		
@@ -115,14 +115,14 @@ public class GoalResourceRecord : ScheduleRecordBase
 		public override System.Reflection.PropertyInfo GetProperty (string pName)
 		{
 			ProjectDataSet lDatabase = Database;
-			return ((PropertyResolver)((DatabaseContext)lDatabase).Schema().GoalResourceTable()).GetProperty (pName);
+			return ((ProjectDataSet)lDatabase).GoalResources.GetPropertyInfo(pName);
 		}
 
 		///<nodoc>
 		public override System.Reflection.PropertyInfo[] GetProperties (params string[] pNames)
 		{
 			ProjectDataSet lDatabase = Database;
-			return ((PropertyResolver)((DatabaseContext)lDatabase).Schema().GoalResourceTable()).GetProperties (pNames);
+			return ((ProjectDataSet)lDatabase).GoalResources.GetPropertyInfos(pNames);
 		}
 		
 		///<nodoc>
@@ -169,7 +169,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		{
 			ProjectDataSet lDatabase = (ProjectDataSet)lDataSet.ExtendedProperties [DatabaseTable.cDatabaseTable];
 			if (lDatabase != null)
-			SetDatabaseTable ((IRecordTable)((DatabaseContext)lDatabase).Schema().GoalResourceTable());
+			SetDatabaseTable ((IRecordTable)((ProjectDataSet)lDatabase).GoalResources);
 		}
 	}
 
@@ -195,7 +195,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		set
 		{
 			// Invalid ids are stored as DBNull and read back as Guid.Empty.
-			if (IsValid(value)) 
+			if (DataRecord.IsValidId(value)) 
 				this [0] = value;
 			else
 				this [0] = System.DBNull.Value;
@@ -213,7 +213,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		}
 		set
 		{
-			if (IsValid(value)) 
+			if (DataRecord.IsValidId(value)) 
 				this [1] = value;
 			else
 				this [1] = System.DBNull.Value;
@@ -326,7 +326,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		
 		if (lDatabase != null)
 		{
-			cachedGoal = ((DatabaseContext)lDatabase).Schema().GoalTable().GetMemberReference (lTableId) ; 
+			cachedGoal = ((ProjectDataSet)lDatabase).Goals.FindById (lTableId) ; 
 			cachedGoalId = lTableId;
 		}
 		
@@ -403,7 +403,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 public class GoalResourceCopy : GoalResourceRecord
 {
 	///<nodoc>
-	public GoalResourceCopy (ProjectDataSet pDatabase) : base ((DatabaseContext)pDatabase)
+	public GoalResourceCopy (ProjectDataSet pDatabase) : base ((ProjectDataSet)pDatabase)
 	{
 		InitializeCopy();
 	}

@@ -31,11 +31,11 @@ public class GoalStep : ScheduleRecordBase
 	/// Initializes a new instance of this record type.
 	/// </summary>
 	/// <param name="database">The database containing the Step table that this record should treated as belonging to.</param>
-	public GoalStep(DatabaseContext database)
+	public GoalStep(ProjectDataSet database)
 	{
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
-		database.RecordManager.Step.InitializeRecord(this);
+		database.Steps.InitializeRecord(this);
 		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
@@ -57,7 +57,7 @@ public class GoalStep : ScheduleRecordBase
 		{
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
-		((DatabaseContext)database).RecordManager.Step.InitializeRecord(record, this);
+		((ProjectDataSet)database).Steps.CopyRecord(record, this);
 		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
@@ -171,9 +171,9 @@ public class GoalStep : ScheduleRecordBase
 	/// <param name="database">The database the record is to come from.</param>
 	/// <param name="stepId">The StepId of the desired record.</param>
 	/// <returns>The Step record with the specified StepId from the specified database.</returns>
-	public static StepRecord LoadById(DatabaseContext database, System.Guid stepId)
+	public static StepRecord LoadById(ProjectDataSet database, System.Guid stepId)
 	{
-		return database.RecordManager.Step.SelectSpecific(stepId);
+		return database.Steps.FindById(stepId);
 	}
 
 	/// <summary>
@@ -183,9 +183,9 @@ public class GoalStep : ScheduleRecordBase
 	/// <param name="database">The database the records are to come from.</param>
 	/// <param name="criteria">The criteria the records must match.</param>
 	/// <returns>A collection of Step records from the specified database that match a specified RecordSelectCriteria.</returns>
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria criteria)
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		return database.RecordManager.Step.SelectBase(criteria);
+		return database.Steps.SelectBase(criteria);
 	}
 
 	/// <summary>
@@ -194,7 +194,7 @@ public class GoalStep : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).RecordManager.Step).ResolveProperty(propertyName);
+		return ((PropertyResolver)((ProjectDataSet)database).Steps).ResolveProperty(propertyName);
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ public class GoalStep : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).RecordManager.Step).ResolveProperties(propertyNames);
+		return ((PropertyResolver)((ProjectDataSet)database).Steps).ResolveProperties(propertyNames);
 	}
 
 	/// <summary>
@@ -288,7 +288,7 @@ public class GoalStep : ScheduleRecordBase
 			Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
 			// Children are the steps whose ParentStepId equals this step's identifier.
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			foreach ( StepRecord record in ((DatabaseContext)database).RecordManager.Step.SelectBase(selectCriteria) )
+			foreach ( StepRecord record in ((ProjectDataSet)database).Steps.SelectBase(selectCriteria) )
 			{
 				StepRecord newRecord = (StepRecord)CopyDeepHelper(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), existingCopies);
 				// A null result means this child was not copied, so it is not attached to the
@@ -311,11 +311,11 @@ public class GoalStep : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// The search stops when the searcher asks to, and does not descend when the Step table is
 		// the top searchable table.
-		if ( database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext)database).RecordManager.Step))
+		if ( database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).Steps))
 		{
 			Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			((DatabaseContext)database).RecordManager.Step.Search(selectCriteria, searcher, parentStringField, this, recordRowId, parentRowId);
+			((ProjectDataSet)database).Steps.Search(selectCriteria, searcher, parentStringField, this, recordRowId, parentRowId);
 		}
 	}
 
@@ -401,7 +401,7 @@ public class GoalStep : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).RecordManager.Step);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Steps);
 			}
 		}
 	}
@@ -472,12 +472,12 @@ public class GoalStep : ScheduleRecordBase
 				{
 					parent = Collection.GetParentRecord(this);
 				}
-				DatabaseContext database = (DatabaseContext)Database;
+				ProjectDataSet database = (DatabaseContext)Database;
 				// Falls back to the database only when the collection gave nothing and a database
 				// is attached; otherwise the result is null.
 				if (parent == null && database != null)
 				{
-					parent = database.RecordManager.Step.SelectSpecific(ParentId);
+					parent = database.Steps.FindById(ParentId);
 				}
 			}
 			return (StepRecord)parent;
@@ -818,7 +818,7 @@ public class GoalStep : ScheduleRecordBase
 		// Without a database, the goal just dropped stays null.
 		if (database != null)
 		{
-			cachedGoal = ((DatabaseContext)database).RecordManager.Goal.SelectSpecific(goalId);
+			cachedGoal = ((ProjectDataSet)database).Goals.FindById(goalId);
 			cachedGoalId = goalId;
 		}
 		return cachedGoal;
@@ -852,7 +852,7 @@ public class GoalStep : ScheduleRecordBase
 		// Without a database, the parent just dropped stays null.
 		if (database != null)
 		{
-			cachedParentStep = ((DatabaseContext)database).RecordManager.Step.SelectSpecific(parentStepId);
+			cachedParentStep = ((ProjectDataSet)database).Steps.FindById(parentStepId);
 			cachedParentStepId = parentStepId;
 		}
 		return cachedParentStep;
@@ -886,7 +886,7 @@ public class GoalStep : ScheduleRecordBase
 		// Without a database, the project just dropped stays null.
 		if (database != null)
 		{
-			cachedProject = ((DatabaseContext)database).RecordManager.Project.SelectSpecific(projectId);
+			cachedProject = ((ProjectDataSet)database).Projects.FindById(projectId);
 			cachedProjectId = projectId;
 		}
 		return cachedProject;
@@ -1131,7 +1131,7 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	public class GoalStepChildList : RecordCollection
 	{
-		private DatabaseContext innerParentOwner;
+		private ProjectDataSet innerParentOwner;
 		private GoalStep innerStep;
 
 		public GoalStepChildList(GoalStep step)
@@ -1152,7 +1152,7 @@ public class GoalStep : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return innerParentOwner.RecordManager.Step;
+			return innerParentOwner.Steps;
 		}
 
 		protected override void AssociateRecord(DataRecord record)

@@ -11,9 +11,9 @@ using Dalriza.Record;
 /// Picture attached to another record through OwnerId, with paths, caption and sort order.
 /// </summary>
 public class ImageRecord : ScheduleRecordBase {
-    public ImageRecord(DatabaseContext Database) {
-        Database.ImageService.DatabaseTable.AddRecord(this);
-        if (!RecordHasValue(ImageId)) {
+    public ImageRecord(ProjectDataSet Database) {
+        Database.Images.InitializeRecord(this);
+        if (!DataRecord.IsValidId(ImageId)) {
             ImageId = Guid.NewGuid();
         }
     }
@@ -25,8 +25,8 @@ public class ImageRecord : ScheduleRecordBase {
     public ImageRecord(ImageRecord Source) {
         ProjectDataSet Database = Source.Database;
         if (Database != null) {
-            Database.ImageService.DatabaseTable.CopyRecord(Source, this);
-            if (!RecordHasValue(ImageId)) {
+            Database.Images.CopyRecord(Source, this);
+            if (!DataRecord.IsValidId(ImageId)) {
                 ImageId = Guid.NewGuid();
             }
         } else {
@@ -36,14 +36,14 @@ public class ImageRecord : ScheduleRecordBase {
 
 
     public ImageRecord(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
-        if (!RecordHasValue(ImageId)) {
+        if (!DataRecord.IsValidId(ImageId)) {
             ImageId = Guid.NewGuid();
         }
     }
 
 
     public ImageRecord(System.Data.DataRow sourceCollectionRow) : base(sourceCollectionRow) {
-        if (!RecordHasValue(ImageId)) {
+        if (!DataRecord.IsValidId(ImageId)) {
             ImageId = Guid.NewGuid();
         }
     }
@@ -88,19 +88,19 @@ public class ImageRecord : ScheduleRecordBase {
     } // end of member function PerformSearch
 
 
-    public static ImageEntry LoadById(DatabaseContext Database, Guid id) {
-        return Database.ImageService.DatabaseTable.GetRecord(id);
+    public static ImageEntry LoadById(ProjectDataSet Database, Guid id) {
+        return Database.Images.FindById(id);
     } // end of member function LoadById
 
 
-    public static ArrayList LoadByCriteria(DatabaseContext Database, RecordSelectCriteria Criteria) {
-        return Database.ImageService.DatabaseTable.FindRecords(Criteria);
+    public static ArrayList LoadByCriteria(ProjectDataSet Database, RecordSelectCriteria Criteria) {
+        return Database.Images.SelectBase(Criteria);
     } // end of member function LoadByCriteria
 
 
     public override PropertyInfo GetProperty(string propertyName) {
         ProjectDataSet database = Database;
-        return database.ImageService.DatabaseTable.GetProperty(propertyName);
+        return database.Images.GetPropertyInfo(propertyName);
     } // end of GetProperty
 
     /// <summary>
@@ -110,7 +110,7 @@ public class ImageRecord : ScheduleRecordBase {
     /// <returns> Returns an array of PropertyInfo objects, one for each supplied property name. </returns>
     public override PropertyInfo[] GetProperties(params string[] propertyNames) {
         ProjectDataSet database = Database;
-        return database.ImageService.DatabaseTable.GetProperties(propertyNames);
+        return database.Images.GetPropertyInfos(propertyNames);
     } // end of GetProperties
 
 
@@ -155,7 +155,7 @@ public class ImageRecord : ScheduleRecordBase {
         if (dataSet != null) {
             ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null) {
-                SetDatabaseTable(database.ImageService.DatabaseTable);
+                SetDatabaseTable(database.Images);
             }
         }
     }
@@ -182,7 +182,7 @@ public class ImageRecord : ScheduleRecordBase {
             return ToGuid(this[0]);
         }
         set {
-            if (RecordHasValue(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[0] = value;
             } else {
                 this[0] = DBNull.Value;

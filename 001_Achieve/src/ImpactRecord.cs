@@ -21,9 +21,9 @@ public class ImpactRecord : ScheduleRecordBase {
     /// Adds the record to the impact table first, then assigns a fresh Guid only if the table left
     /// the id without a value.
     /// </summary>
-    public ImpactRecord(DatabaseContext Database) {
-        Database.ImpactService.DatabaseTable.AddRecord(this);
-        if (!RecordHasValue(ImpactId)) {
+    public ImpactRecord(ProjectDataSet Database) {
+        Database.Impacts.InitializeRecord(this);
+        if (!DataRecord.IsValidId(ImpactId)) {
             ImpactId = Guid.NewGuid();
         }
     }
@@ -36,8 +36,8 @@ public class ImpactRecord : ScheduleRecordBase {
     public ImpactRecord(ImpactRecord Source) {
         ProjectDataSet Database = Source.Database;
         if (Database != null) {
-            Database.ImpactService.DatabaseTable.CopyRecord(Source, this);
-            if (!RecordHasValue(ImpactId)) {
+            Database.Impacts.CopyRecord(Source, this);
+            if (!DataRecord.IsValidId(ImpactId)) {
                 ImpactId = Guid.NewGuid();
             }
         } else {
@@ -47,14 +47,14 @@ public class ImpactRecord : ScheduleRecordBase {
 
 
     public ImpactRecord(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
-        if (!RecordHasValue(ImpactId)) {
+        if (!DataRecord.IsValidId(ImpactId)) {
             ImpactId = Guid.NewGuid();
         }
     }
 
 
     public ImpactRecord(System.Data.DataRow sourceCollectionRow) : base(sourceCollectionRow) {
-        if (!RecordHasValue(ImpactId)) {
+        if (!DataRecord.IsValidId(ImpactId)) {
             ImpactId = Guid.NewGuid();
         }
     }
@@ -106,20 +106,20 @@ public class ImpactRecord : ScheduleRecordBase {
     } // end of member function PerformSearch
 
 
-    public static ImpactSummaryRecord LoadById(DatabaseContext Database, Guid id) {
-        return Database.ImpactService.DatabaseTable.GetRecord(id);
+    public static ImpactSummaryRecord LoadById(ProjectDataSet Database, Guid id) {
+        return Database.Impacts.FindById(id);
     } // end of member function LoadById
 
 
-    public static ArrayList LoadByCriteria(DatabaseContext Database, RecordSelectCriteria Criteria) {
-        return Database.ImpactService.DatabaseTable.FindRecords(Criteria);
+    public static ArrayList LoadByCriteria(ProjectDataSet Database, RecordSelectCriteria Criteria) {
+        return Database.Impacts.SelectBase(Criteria);
     } // end of member function LoadByCriteria
 
 
 
     public override PropertyInfo GetProperty(string propertyName) {
         ProjectDataSet database = Database;
-        return database.ImpactService.DatabaseTable.GetProperty(propertyName);
+        return database.Impacts.GetPropertyInfo(propertyName);
     } // end of GetProperty
 
     /// <summary>
@@ -129,7 +129,7 @@ public class ImpactRecord : ScheduleRecordBase {
     /// <returns> Returns an array of PropertyInfo objects, one for each supplied property name. </returns>
     public override PropertyInfo[] GetProperties(params string[] propertyNames) {
         ProjectDataSet database = Database;
-        return database.ImpactService.DatabaseTable.GetProperties(propertyNames);
+        return database.Impacts.GetPropertyInfos(propertyNames);
     } // end of GetProperties
 
 
@@ -177,7 +177,7 @@ public class ImpactRecord : ScheduleRecordBase {
         if (dataSet != null) {
             ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null) {
-                SetDatabaseTable(database.ImpactService.DatabaseTable);
+                SetDatabaseTable(database.Impacts);
             }
         }
     }
@@ -207,7 +207,7 @@ public class ImpactRecord : ScheduleRecordBase {
             return ToGuid(this[0]);
         }
         set {
-            if (RecordHasValue(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[0] = value;
             } else
                 this[0] = System.DBNull.Value;
@@ -222,7 +222,7 @@ public class ImpactRecord : ScheduleRecordBase {
             return ToGuid(this[1]);
         }
         set {
-            if (RecordHasValue(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[1] = value;
             } else {
                 this[1] = System.DBNull.Value;
@@ -238,7 +238,7 @@ public class ImpactRecord : ScheduleRecordBase {
             return ToGuid(this[2]);
         }
         set {
-            if (RecordHasValue(value)) {
+            if (DataRecord.IsValidId(value)) {
                 this[2] = value;
             } else {
                 this[2] = System.DBNull.Value;
@@ -333,7 +333,7 @@ public class ImpactRecord : ScheduleRecordBase {
 
         ProjectDataSet database = Database;
         if (database != null) {
-            masterDream = database.DreamService.DatabaseTable.GetRecord(dreamId);
+            masterDream = database.Dreams.FindById(dreamId);
             masterDreamId = dreamId;
         }
         return masterDream;
@@ -362,7 +362,7 @@ public class ImpactRecord : ScheduleRecordBase {
 
         ProjectDataSet database = Database;
         if (database != null) {
-            resultArea = database.ResultAreaService.DatabaseTable.GetRecord(areaId);
+            resultArea = database.ResultAreas.FindById(areaId);
             resultAreaId = areaId;
         }
         return resultArea;

@@ -4,11 +4,17 @@ using System.Data;
 using Dalriza.Record;
 
 public partial class IssueRecord : ScheduleRecordBase
-{	public IssueRecord(DatabaseContext database) : base()
+{
+	private ChildIssuesCollection childIssuesCollection;
+	private IssueRecord2 cachedParentIssue;
+	private ProjectRecord3 cachedProject;
+	private object cachedParentId;
+	private object cachedProjectId;
+	public IssueRecord(ProjectDataSet database) : base()
 	{
 		// Registering with the issue table happens before the id check, so an id already set on
 		// the row is kept and only a missing one gets a new Guid.
-		database.Tables.PjIssue.AddRecord(this);
+		database.ProjectIssues.InitializeRecord(this);
 
 		if (!DataRecord.IsValidId(IssueId))
 		{	IssueId = System.Guid.NewGuid();
@@ -22,7 +28,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	public IssueRecord(IssueRecord pjIssueRecord)
 	{	ProjectDataSet databaseObject = (ProjectDataSet)pjIssueRecord.Database;
 		if (databaseObject != null) 
-		{	databaseObject.Tables.PjIssue.AddRecord(pjIssueRecord, this);
+		{	databaseObject.ProjectIssues.CopyRecord(pjIssueRecord, this);
 			if (!DataRecord.IsValidId(IssueId))
 			{	IssueId = System.Guid.NewGuid();
 			}
@@ -124,24 +130,24 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Static methods - lookup
 
-	public static IssueRecord2 LoadById(DatabaseContext database, System.Guid recordId)
-	{	return (IssueRecord2)(database.Tables.PjIssue.GetByRowId(recordId));
+	public static IssueRecord2 LoadById(ProjectDataSet database, System.Guid recordId)
+	{	return (IssueRecord2)(database.ProjectIssues.FindById(recordId));
 	}
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria selectCriteria)
-	{	return database.Tables.PjIssue.SelectBaseTable(selectCriteria);
+	public static ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
+	{	return database.ProjectIssues.SelectBase(selectCriteria);
 	}
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyID)
 	{	ProjectDataSet databaseObject = Database;
 
-		return ((PropertyResolver)databaseObject.Tables.PjIssue).GetProperty(propertyID);
+		return databaseObject.ProjectIssues.GetPropertyInfo(propertyID);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyIds)
 	{	ProjectDataSet databaseObject = Database;
 
-		return ((PropertyResolver)databaseObject.Tables.PjIssue).GetProperties(propertyIds);
+		return databaseObject.ProjectIssues.GetPropertyInfos(propertyIds);
 	}
 
 	///
@@ -188,7 +194,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		{	Dalriza.Record.RecordSelectCriteria childRecordSelectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
 			childRecordSelectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒲᓜᓜᓞᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 
-			ArrayList childRecords = databaseObject.Tables.PjIssue.SelectBaseTable(childRecordSelectCriteria);
+			ArrayList childRecords = databaseObject.ProjectIssues.SelectBase(childRecordSelectCriteria);
 			IssueRecord2 childIssueRecord;
 			IssueRecord2 destChildIssue;
 			foreach (IssueRecord2 issueRecord in childRecords)
@@ -211,11 +217,11 @@ public partial class IssueRecord : ScheduleRecordBase
 	{	ProjectDataSet databaseObject = Database;
 		// Child issues are searched only while the search is still running and the issue table is
 		// not itself a top searchable table, so they are not visited twice.
-		if (databaseObject != null && search.ContinueSearch && databaseObject.IsNotTopSearchableTable(databaseObject.Tables.PjIssue))
+		if (databaseObject != null && search.ContinueSearch && databaseObject.IsNotTopSearchableTable(databaseObject.ProjectIssues))
 		{	Dalriza.Record.RecordSelectCriteria childRecordSelectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
 			childRecordSelectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒲᓜᓜᓞᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 			
-			databaseObject.Tables.PjIssue.Search(childRecordSelectCriteria, search, memberName, this, parentObject, topLevelObject);
+			databaseObject.ProjectIssues.Search(childRecordSelectCriteria, search, memberName, this, parentObject, topLevelObject);
 		}
 	}
 
@@ -242,7 +248,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		if (dataSet != null)
 		{	ProjectDataSet databaseObject = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (databaseObject != null)
-			{	SetDatabaseTable((IRecordTable)databaseObject.Tables.PjIssue);
+			{	SetDatabaseTable((IRecordTable)databaseObject.ProjectIssues);
 			}
 		}
 	}
@@ -381,9 +387,9 @@ public partial class IssueRecord : ScheduleRecordBase
 				if (HasPotentialParentInCollection())
 				{	parentPjRecord = Collection == null ? null : Collection.GetParentRecord(this);
 
-					DatabaseContext databaseObject = Database;
+					ProjectDataSet databaseObject = Database;
 					if (parentPjRecord == null && databaseObject != null)
-					{	parentPjRecord = databaseObject.Tables.PjIssue.GetByRowId(ParentId);
+					{	parentPjRecord = databaseObject.ProjectIssues.FindById(ParentId);
 					}
 				}
             
@@ -589,7 +595,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		// With no database the previous cached value is returned, which is null once the id has
 		// changed.
 		if (databaseObject != null)
-		{	cachedProject = databaseObject.Tables.PjProject.GetByRowId(id);
+		{	cachedProject = databaseObject.Projects.FindById(id);
 			cachedProjectId = id;
 		}
 		
@@ -620,7 +626,7 @@ public partial class IssueRecord : ScheduleRecordBase
 
 		ProjectDataSet databaseObject = Database;
 		if (databaseObject != null)
-		{	cachedParentIssue = databaseObject.Tables.PjIssue.GetByRowId(id);
+		{	cachedParentIssue = databaseObject.ProjectIssues.FindById(id);
 			cachedParentId = id;
 		}
 		
@@ -747,7 +753,9 @@ public partial class IssueRecord : ScheduleRecordBase
 	}
 
 	public partial class ParentStateSnapshot : RecordParentState
-	{	public ParentStateSnapshot(object parentId, IssueRecord pjRecord) : base(parentId)
+	{
+		private System.Guid projectId;
+		public ParentStateSnapshot(object parentId, IssueRecord pjRecord) : base(parentId)
 		{	SaveState(pjRecord);
 		}
 
@@ -813,6 +821,8 @@ public partial class IssueRecord : ScheduleRecordBase
 
 	public partial class ChildIssuesCollection : RecordCollection
 	{	public ChildIssuesCollection(IssueRecord projectIssue)
+		private IssueRecord issue;
+		private ProjectDataSet database;
 		{
 			database = projectIssue.Database;
 			issue = projectIssue;
@@ -833,7 +843,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		/// Table abstraction methods
 
 		public override IRecordTable GetTable()
-		{	return database.Tables.PjIssue;
+		{	return database.Issues;
 		}
 
 		///

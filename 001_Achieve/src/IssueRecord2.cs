@@ -26,7 +26,7 @@ IssueRecord2
 		{
 			// An empty Guid falls to the second text instead of being printed as zeros.
 			Guid id = IssueId;
-			if (IsGuidContent(id))
+			if (DataRecord.IsValidId(id))
 			{
 				return StringDecoder.Decode("ᒹᒲ") + id.ToString();
 			}

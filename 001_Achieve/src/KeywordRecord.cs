@@ -17,11 +17,11 @@ public class KeywordRecord : ScheduleRecordBase
 	/// Initializes a new instance of this record type.
 	/// </summary>
 	/// <param name="database">The database containing the Keyword table that this record should treated as belonging to.</param>
-	public KeywordRecord(DatabaseContext database)
+	public KeywordRecord(ProjectDataSet database)
 	{
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
-		database.RecordManager.Keyword.InitializeRecord(this);
+		database.Keywords.InitializeRecord(this);
 		if ( !DataRecord.IsValidId(KeywordId) )
 		{
 			KeywordId = System.Guid.NewGuid();
@@ -43,7 +43,7 @@ public class KeywordRecord : ScheduleRecordBase
 		{
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
-		((DatabaseContext)database).RecordManager.Keyword.InitializeRecord(record, this);
+		((ProjectDataSet)database).Keywords.CopyRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
 		if ( !DataRecord.IsValidId(KeywordId) )
 		{
@@ -159,9 +159,9 @@ public class KeywordRecord : ScheduleRecordBase
 	/// <param name="database">The database the record is to come from.</param>
 	/// <param name="keywordId">The KeywordId of the desired record.</param>
 	/// <returns>The Keyword record with the specified KeywordId from the specified database.</returns>
-	public static TrackingEntryItem LoadById(DatabaseContext database, System.Guid keywordId)
+	public static TrackingEntryItem LoadById(ProjectDataSet database, System.Guid keywordId)
 	{
-		return database.RecordManager.Keyword.SelectSpecific(keywordId);
+		return database.Keywords.FindById(keywordId);
 	}
 
 	/// <summary>
@@ -171,9 +171,9 @@ public class KeywordRecord : ScheduleRecordBase
 	/// <param name="database">The database the records are to come from.</param>
 	/// <param name="criteria">The criteria the records must match.</param>
 	/// <returns>A collection of Keyword records from the specified database that match a specified RecordSelectCriteria.</returns>
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria criteria)
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		return database.RecordManager.Keyword.SelectBase(criteria);
+		return database.Keywords.SelectBase(criteria);
 	}
 
 	/// <summary>
@@ -183,7 +183,7 @@ public class KeywordRecord : ScheduleRecordBase
 	{
 		ProjectDataSet database = Database;
 		// The cast assumes Database is set; a record with no database makes this throw.
-		return ((PropertyResolver)((DatabaseContext)database).RecordManager.Keyword).ResolveProperty(propertyName);
+		return ((PropertyResolver)((ProjectDataSet)database).Keywords).ResolveProperty(propertyName);
 	}
 
 	/// <summary>
@@ -192,7 +192,7 @@ public class KeywordRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).RecordManager.Keyword).ResolveProperties(propertyNames);
+		return ((PropertyResolver)((ProjectDataSet)database).Keywords).ResolveProperties(propertyNames);
 	}
 
 	/// <summary>
@@ -273,7 +273,7 @@ public class KeywordRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).RecordManager.Keyword);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Keywords);
 			}
 		}
 	}

@@ -17,11 +17,11 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// Initializes a new instance of this record type.
 	/// </summary>
 	/// <param name="database">The database containing the LabelData table that this record should treated as belonging to.</param>
-	public LabelDataRecord(DatabaseContext database)
+	public LabelDataRecord(ProjectDataSet database)
 	{
 		// The table fills this record's fields first, so any identifier it supplies is kept; a new
 		// Guid is assigned only when none was set.
-		database.RecordManager.LabelData.InitializeRecord(this);
+		database.LabelData.InitializeRecord(this);
 		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
 			LabelDataId = System.Guid.NewGuid();
@@ -43,7 +43,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		{
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
-		((DatabaseContext)database).RecordManager.LabelData.InitializeRecord(record, this);
+		((ProjectDataSet)database).LabelData.CopyRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
 		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
@@ -160,9 +160,9 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// <param name="database">The database the record is to come from.</param>
 	/// <param name="labelDataId">The LabelDataId of the desired record.</param>
 	/// <returns>The LabelData record with the specified LabelDataId from the specified database.</returns>
-	public static ColorRecord LoadById(DatabaseContext database, System.Guid labelDataId)
+	public static ColorRecord LoadById(ProjectDataSet database, System.Guid labelDataId)
 	{
-		return database.RecordManager.LabelData.SelectSpecific(labelDataId);
+		return database.LabelData.FindById(labelDataId);
 	}
 
 	/// <summary>
@@ -172,9 +172,9 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// <param name="database">The database the records are to come from.</param>
 	/// <param name="criteria">The criteria the records must match.</param>
 	/// <returns>A collection of LabelData records from the specified database that match a specified RecordSelectCriteria.</returns>
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria criteria)
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		return database.RecordManager.LabelData.SelectBase(criteria);
+		return database.LabelData.SelectBase(criteria);
 	}
 
 	/// <summary>
@@ -184,7 +184,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	{
 		ProjectDataSet database = Database;
 		// The cast assumes Database is set; a record with no database makes this throw.
-		return ((PropertyResolver)((DatabaseContext)database).RecordManager.LabelData).ResolveProperty(propertyName);
+		return ((PropertyResolver)((ProjectDataSet)database).LabelData).ResolveProperty(propertyName);
 	}
 
 	/// <summary>
@@ -193,7 +193,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).RecordManager.LabelData).ResolveProperties(propertyNames);
+		return ((PropertyResolver)((ProjectDataSet)database).LabelData).ResolveProperties(propertyNames);
 	}
 
 	/// <summary>
@@ -286,7 +286,7 @@ public class LabelDataRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).RecordManager.LabelData);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).LabelData);
 			}
 		}
 	}

@@ -17,9 +17,9 @@ public class LabelledRecord : ScheduleRecordBase
 
 	private object cachedLabelDataId;
 
-	public LabelledRecord(DatabaseContext database)
+	public LabelledRecord(ProjectDataSet database)
 	{
-		database.a().a().a(this);
+		database.Labels.InitializeRecord(this);
 		// Every construction path assigns a fresh id when none is set, so a record always has a
 		// key.
 		if (!DataRecord.IsValidId(LabelId))
@@ -33,7 +33,7 @@ public class LabelledRecord : ScheduleRecordBase
 		ProjectDataSet database = record.Database;
 		if (database != null)
 		{
-			((DatabaseContext)database).a().a().a(record, this);
+			((ProjectDataSet)database).Labels.CopyRecord(record, this);
 			if (!DataRecord.IsValidId(LabelId))
 			{
 				LabelId = Guid.NewGuid();
@@ -101,26 +101,26 @@ public class LabelledRecord : ScheduleRecordBase
 		base.PerformSearch(searchContext, viewRecordDataSetMapArrayList, recordDisplayNameFieldName, relatedRecordTypeDisplayName, firstRelatedRecordDisplayNameFieldName, relatedRecordIconObject, recordIconObject, relatedRecordTagObject);
 	}
 
-	public static ColoredLabelRecord LoadById(DatabaseContext database, Guid labelId)
+	public static ColoredLabelRecord LoadById(ProjectDataSet database, Guid labelId)
 	{
-		return database.a().a().a((object)labelId);
+		return database.Labels.FindById((object)labelId);
 	}
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria recordSelectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria recordSelectCriteria)
 	{
-		return database.a().a().a(recordSelectCriteria);
+		return database.Labels.SelectBase(recordSelectCriteria);
 	}
 
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).a().a()).a(propertyName);
+		return ((PropertyResolver)((ProjectDataSet)database).Labels).a(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).a().a()).a(propertyNames);
+		return ((PropertyResolver)((ProjectDataSet)database).Labels).a(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)
@@ -176,7 +176,7 @@ public class LabelledRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).a().a());
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Labels);
 			}
 		}
 	}
@@ -279,7 +279,7 @@ public class LabelledRecord : ScheduleRecordBase
 		// an id change.
 		if (database != null)
 		{
-			cachedLabelDataRecord = ((DatabaseContext)database).a().a().a(obj);
+			cachedLabelDataRecord = ((ProjectDataSet)database).Labels.FindById(obj);
 			cachedLabelDataId = obj;
 		}
 		return cachedLabelDataRecord;

@@ -13,13 +13,14 @@ using Dalriza.Record;
  */
 public partial class Metric2 : ScheduleRecordBase
 {
+	private MetricTrackingEntries TrackingEntriesInternal;
 	#region Constructors
 	// Constructor
-	public Metric2(DatabaseContext database)
+	public Metric2(ProjectDataSet database)
 	{
 		// The row must be initialized before MetricId is read below, because the getter reads
 		// column 0 of that row.
-		database.Tables.Metrics.InitializeRecord(this);
+		database.Metrics.InitializeRecord(this);
 
 		// Assign a metric id, if we haven't already been assigned one
 		if (MetricId.Equals(Guid.Empty))
@@ -38,7 +39,7 @@ public partial class Metric2 : ScheduleRecordBase
 		if (db != null)
 		{
 			// Get the initial data
-			((DatabaseContext)db).Tables.Metrics.CopyRecord(cc, this);
+			((ProjectDataSet)db).Metrics.CopyRecord(cc, this);
 			
 			// Assign a metric id, if we haven't already been assigned one
 			if (MetricId.Equals(Guid.Empty))
@@ -138,16 +139,16 @@ public partial class Metric2 : ScheduleRecordBase
 	#endregion
 
 	#region Misc Methods
-	public static Metric3 LoadById(DatabaseContext db, Guid id)
+	public static Metric3 LoadById(ProjectDataSet db, Guid id)
 	{
 		// Perform a select and return the value, if we found it...
-		return db.Tables.MetricTrackingEntries.SelectByRecordId(id);
+		return db.Metrics.FindById(id);
 	} // LoadById
 
-	public static ArrayList LoadByCriteria(DatabaseContext db, RecordSelectCriteria sc)
+	public static ArrayList LoadByCriteria(ProjectDataSet db, RecordSelectCriteria sc)
 	{
 		// Perform the select and return the value, if we found it...
-		ArrayList results = db.Tables.MetricTrackingEntries.Select(sc);
+		ArrayList results = db.Metrics.SelectBase(sc);
 
 		// Outta here
 		return results;
@@ -162,13 +163,13 @@ public partial class Metric2 : ScheduleRecordBase
 		ProjectDataSet db = Database;
 		// Property lookup is delegated to the metrics table, which must act as a PropertyResolver
 		// for the cast to succeed.
-		return ((PropertyResolver)((DatabaseContext)db).Tables.Metrics).GetProperty(name);
+		return ((ProjectDataSet)db).Metrics.GetPropertyInfo(name);
 	} // GetProperty
 	
 	public override PropertyInfo[] GetProperties(params String[] name)
 	{
 		ProjectDataSet db = Database;
-		return ((PropertyResolver)((DatabaseContext)db).Tables.Metrics).GetProperties(name);
+		return ((ProjectDataSet)db).Metrics.GetPropertyInfos(name);
 	} // GetProperties
 	#endregion
 
@@ -229,7 +230,7 @@ public partial class Metric2 : ScheduleRecordBase
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
 			
-			foreach (MetricTrackingEntry2 tmpRecord in ((DatabaseContext)db).Tables.MetricTrackingEntries.Select(sc))
+			foreach (MetricTrackingEntry2 tmpRecord in ((ProjectDataSet)db).Metrics.SelectBase(sc))
 			{
 				// The shared copy hash is passed on, so nested copies of one entry go through the
 				// same table.
@@ -256,12 +257,12 @@ public partial class Metric2 : ScheduleRecordBase
 		// and the metrics table is not the top searchable table. Otherwise the call does nothing.
 		if (db != null && 
 			parameters.ContinueSearch && 
-			db.IsNotTopSearchableTable(((DatabaseContext)db).Tables.Metrics))
+			db.IsNotTopSearchableTable(((ProjectDataSet)db).Metrics))
 		{
 			// Record's Set Related Infrastructure Searching:
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-			((DatabaseContext)db).Tables.Metrics.Search(sc, parameters,
+			((ProjectDataSet)db).Metrics.Search(sc, parameters,
 			                  hyperLink,
 			                  this,
 			                  inContext, 
@@ -287,7 +288,7 @@ public partial class Metric2 : ScheduleRecordBase
 			ProjectDataSet db = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (db != null)
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)db).Tables.Metrics);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)db).Metrics);
 			}
 		}
 	}
@@ -1350,6 +1351,7 @@ public partial class Metric2 : ScheduleRecordBase
 	 */
 	public partial class MetricTrackingEntries : RecordCollection
 	{
+		private Metric2 astMetricInternal;
 		/// <summary>
 		/// The database is taken from the metric once, when the collection is created.
 		/// </summary>

@@ -19,9 +19,9 @@ public class Note : ScheduleRecordBase
 	private object m_CachedParentNoteId;
 	private ChildNoteCollection m_ChildNotes;
 
-	public Note(DatabaseContext database)
+	public Note(ProjectDataSet database)
 	{
-		database.a().a().a(this);
+		database.Notes.InitializeRecord(this);
 
 		// Every constructor ends with the same check, so a note is never left without an id once
 		// built.
@@ -36,7 +36,7 @@ public class Note : ScheduleRecordBase
 		ProjectDataSet database = copy.Database;
 		if (database != null)
 		{
-			((DatabaseContext)database).a().a().a(copy, this);
+			((ProjectDataSet)database).Notes.CopyRecord(copy, this);
 
 			if (!DataRecord.IsValidId(NoteItemId))
 			{
@@ -106,26 +106,26 @@ public class Note : ScheduleRecordBase
 		base.PerformSearch(searchResults, searchStrings, displayName, displayType, fieldName, collection, record, fieldSource);
 	}
 
-	public static NoteItem LoadById(DatabaseContext database, Guid noteItemId)
+	public static NoteItem LoadById(ProjectDataSet database, Guid noteItemId)
 	{
-		return database.a().a().a(noteItemId);
+		return database.Notes.FindById(noteItemId);
 	}
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.a().a().a(selectCriteria);
+		return database.Notes.SelectBase(selectCriteria);
 	}
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).a().a()).a(propertyName);
+		return ((PropertyResolver)((ProjectDataSet)database).Notes).a(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).a().a()).a(propertyNames);
+		return ((PropertyResolver)((ProjectDataSet)database).Notes).a(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)
@@ -171,7 +171,7 @@ public class Note : ScheduleRecordBase
 			childNotesCriteria.AddRecordIdFilter("ParentNoteId", RecordFilterOperator.Equal, RecordId);
 			// Only direct children are selected here; deeper levels are reached when each child's
 			// own deep copy runs.
-			foreach (NoteItem childNote in ((DatabaseContext)database).a().a().a(childNotesCriteria))
+			foreach (NoteItem childNote in ((ProjectDataSet)database).Notes.SelectBase(childNotesCriteria))
 			{
 				NoteItem copyRecord = (NoteItem)base.a(childNote, "ParentNoteId", relationshipTable);
 				// A null result is skipped, so a child that is not copied keeps no link to the new
@@ -189,11 +189,11 @@ public class Note : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Child search stops once the search context asks to stop, and is skipped for the top
 		// searchable table.
-		if (database != null && searchResults.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext)database).a().a()))
+		if (database != null && searchResults.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).Notes))
 		{
 			RecordSelectCriteria childNotesCriteria = new RecordSelectCriteria(true);
 			childNotesCriteria.AddRecordIdFilter("ParentNoteId", RecordFilterOperator.Equal, RecordId);
-			((DatabaseContext)database).a().a().Search(childNotesCriteria, searchResults, propertyName, this, ancestorSourceField, ancestorRecord);
+			((ProjectDataSet)database).Notes.Search(childNotesCriteria, searchResults, propertyName, this, ancestorSourceField, ancestorRecord);
 		}
 	}
 
@@ -238,7 +238,7 @@ public class Note : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)guarded.ExtendedProperties["Database"];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).a().a());
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Notes);
 			}
 		}
 	}
@@ -287,7 +287,7 @@ public class Note : ScheduleRecordBase
 				ProjectDataSet database = Database;
 				if (parentRecord == null && database != null)
 				{
-					parentRecord = ((DatabaseContext)database).a().a().a(ParentId);
+					parentRecord = ((ProjectDataSet)database).Notes.FindById(ParentId);
 				}
 			}
 			return (NoteItem)parentRecord;
@@ -595,7 +595,7 @@ public class Note : ScheduleRecordBase
 		if (database != null)
 		{
 			// Without a database the old cached value, or null, is returned unchanged.
-			m_CachedParentNote = ((DatabaseContext)database).a().a().a(parentNoteIdRef);
+			m_CachedParentNote = ((ProjectDataSet)database).Notes.FindById(parentNoteIdRef);
 			m_CachedParentNoteId = parentNoteIdRef;
 		}
 		return m_CachedParentNote;

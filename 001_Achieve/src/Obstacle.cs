@@ -12,16 +12,20 @@ using Dalriza.Record;
 /// </summary>
 public partial class Obstacle: ScheduleRecordBase
 {
+	private Obstacle.ChildObstacleCollection childObstacles;
+	private ObstacleRollup cachedParentObstacle;
+	private ProjectRecord cachedGoal;
+	private object cachedGoalId;
 	/// <summary>
 	/// Create a new Obstacle with the current database.
 	/// </summary>
 	/// <param name="database">The current database that this Obstacle will be a part of.</param>
-	public Obstacle(DatabaseContext database)
+	public Obstacle(ProjectDataSet database)
 	{
 		// The row is added before the id check so that ObstacleId reads the new row's value. If
 		// the table left the id empty or invalid, a fresh Guid is assigned so every record gets a
 		// usable key.
-		database.Tables.Obstacle.AddNewObstacleRow(this);
+		database.Obstacles.InitializeRecord(this);
 		
 		// This id check follows every constructor, because each path can produce a row without a
 		// valid id.
@@ -47,7 +51,7 @@ public partial class Obstacle: ScheduleRecordBase
 		}
 		// The copied row comes from the original's values; a new id is assigned below only if that
 		// row has no valid id.
-		cur_database.Tables.Obstacle.AddLoadedObstacleRow(original, this);
+		cur_database.Obstacles.CopyRecord(original, this);
 		
 		if (!DataRecord.IsValidId(ObstacleId))
 		{
@@ -152,14 +156,14 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <summary>
 	/// Returns whatever the Obstacle table yields for this id; no fallback is applied here.
 	/// </summary>
-	public static ObstacleRollup LoadById(DatabaseContext database, System.Guid recordId)
+	public static ObstacleRollup LoadById(ProjectDataSet database, System.Guid recordId)
 	{
-		return database.Tables.Obstacle.GetRecord(recordId);
+		return database.Obstacles.FindById(recordId);
 	}
 	
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.Tables.Obstacle.GetRecordList(selectCriteria);
+		return database.Obstacles.SelectBase(selectCriteria);
 	}
 	
 	/// <summary>
@@ -170,7 +174,7 @@ public partial class Obstacle: ScheduleRecordBase
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return database.Tables.Obstacle.GetProperty(propertyName);
+		return database.Obstacles.GetPropertyInfo(propertyName);
 	}
 		
 	/// <summary>
@@ -181,7 +185,7 @@ public partial class Obstacle: ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return database.Tables.Obstacle.GetProperties(propertyNames);
+		return database.Obstacles.GetPropertyInfos(propertyNames);
 	}
 		
 	/// <summary>
@@ -258,7 +262,7 @@ public partial class Obstacle: ScheduleRecordBase
 			selectCriteria = new RecordSelectCriteria(true);
 			// Selects every obstacle whose parent is this record, that is, the direct children.
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-			foreach (ObstacleRollup parentObstacleRecord in database.Tables.Obstacle.GetRecordList(selectCriteria))
+			foreach (ObstacleRollup parentObstacleRecord in database.Obstacles.SelectBase(selectCriteria))
 			{
 				// FindOrCopyRecord consults copyLookup, so a child already copied in this session
 				// is reused instead of being duplicated.
@@ -278,14 +282,14 @@ public partial class Obstacle: ScheduleRecordBase
 		// The child search runs only while the search is still active and when the Obstacle table
 		// is not a top searchable table. A top table is searched directly, so searching it again
 		// through children would report records twice.
-		if (database != null && search.ContinueSearch && database.IsNotTopSearchableTable(database.Tables.Obstacle))
+		if (database != null && search.ContinueSearch && database.IsNotTopSearchableTable(database.Obstacles))
 		{
 			RecordSelectCriteria selectCriteria;
 			
 			// Search Obstacles by child search.
 			selectCriteria = new RecordSelectCriteria(true);
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-			database.Tables.Obstacle.Search(
+			database.Obstacles.Search(
 				selectCriteria,
 				search,
 				sourceTable,
@@ -365,7 +369,7 @@ public partial class Obstacle: ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable(database.Tables.Obstacle);
+				SetDatabaseTable(database.Obstacles);
 			}
 		}
 	}
@@ -435,12 +439,12 @@ public partial class Obstacle: ScheduleRecordBase
 					parent = Collection.GetParentRecord(this);
 				}
 
-				DatabaseContext database = Database;
+				ProjectDataSet database = Database;
 				if (parent == null && database != null)
 				{
 					// Falls back to the table when the collection lacks the parent, for example
 					// when this record is shown outside its tree.
-					parent = database.Tables.Obstacle.GetRecord(ParentId);
+					parent = database.Obstacles.FindById(ParentId);
 				}
 			}
 			
@@ -879,7 +883,7 @@ public partial class Obstacle: ScheduleRecordBase
 		if (database != null)
 		{
 			// Query and load related row copy.
-			cachedGoal = database.Tables.Goal.GetRecord(currentRelationshipValue);
+			cachedGoal = database.Goals.FindById(currentRelationshipValue);
 
 			// Cache relationship id.
 			cachedGoalId = currentRelationshipValue;
@@ -923,7 +927,7 @@ public partial class Obstacle: ScheduleRecordBase
 		if (database != null)
 		{
 			// Query and load related row copy.
-			cachedParentObstacle = database.Tables.Obstacle.GetRecord(currentRelationshipValue);
+			cachedParentObstacle = database.Obstacles.FindById(currentRelationshipValue);
 
 			// Cache relationship id.
 			this.cachedParentObstacleId = currentRelationshipValue;
@@ -1154,6 +1158,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// </summary>
 	public partial class ChildObstacleCollection : RecordCollection
 	{
+		private Obstacle owner;
 		public ChildObstacleCollection(Obstacle master)
 		{
 			this.Database = master.Database;

@@ -6,13 +6,13 @@ using System.Data;
 /// </summary>
 public class PooledResourceRecord : ScheduleRecordBase
 {
-	public PooledResourceRecord(DatabaseContext database, string poolIdColName, object poolIdValue, string resIdColName, object resIdValue) : base()
+	public PooledResourceRecord(ProjectDataSet database, string poolIdColName, object poolIdValue, string resIdColName, object resIdValue) : base()
 	{
 		// Key values are held here until InitializeRowPk copies them into the new row.
 		columnsAndValues = new System.Collections.Hashtable();
 		columnsAndValues[poolIdColName] = poolIdValue;
 		columnsAndValues[resIdColName] = resIdValue;
-		database.Db.SharedResourcePool.Add(this);
+		database.PooledResources.InitializeRecord(this);
 	}
 	private System.Collections.Hashtable columnsAndValues = new System.Collections.Hashtable();
 
@@ -70,7 +70,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 			ProjectDataSet dataset = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (dataset != null)
 			{
-				this.SetDatabaseTable(dataset.Db.SharedResourcePool);
+				this.SetDatabaseTable(dataset.PooledResources);
 			}
 		}
 	}
@@ -138,7 +138,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			masterResourcePoolRow = database.Db.MasterResourcePools.Find(newPoolId);
+			masterResourcePoolRow = database.ResourcePools.FindById(newPoolId);
 			oldPoolId = newPoolId;
 		}
 		return masterResourcePoolRow;
@@ -171,7 +171,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			resourceRow = database.Db.Resources.Find(newResourceId);
+			resourceRow = database.Resources.FindById(newResourceId);
 			oldResourceId = newResourceId;
 		}
 		return resourceRow;

@@ -20,13 +20,13 @@ public class PrincipleRecord : ScheduleRecordBase
     /// <summary>
     /// Creates a new guiding principle.
     /// </summary>
-    public PrincipleRecord(DatabaseContext database)
+    public PrincipleRecord(ProjectDataSet database)
     {
         // Create the record using the database table associated with the database.
-        database.ReferencedTableCache.GuidingPrinciple.SetupRecord(this);
+        database.Principles.InitializeRecord(this);
 
         // Initialize the principle Id if we not set by SetupRecord.
-        if (!IsNotEmpty(PrincipleId))
+        if (!DataRecord.IsValidId(PrincipleId))
             PrincipleId = Guid.NewGuid();
     }
 
@@ -42,10 +42,10 @@ public class PrincipleRecord : ScheduleRecordBase
             throw new ArgumentException(
                 StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 
-        database.ReferencedTableCache.GuidingPrinciple.SetupRecord(source, this);
+        database.Principles.CopyRecord(source, this);
 
         // Initialize the principle Id if we not set by SetupRecord.
-        if (!IsNotEmpty(PrincipleId))
+        if (!DataRecord.IsValidId(PrincipleId))
             PrincipleId = Guid.NewGuid();
     }
 
@@ -59,7 +59,7 @@ public class PrincipleRecord : ScheduleRecordBase
         : base(row, database)
     {
         // Initialize the principle Id if we not set by SetupRecord.
-        if (!IsNotEmpty(PrincipleId))
+        if (!DataRecord.IsValidId(PrincipleId))
             PrincipleId = Guid.NewGuid();
     }
 
@@ -70,7 +70,7 @@ public class PrincipleRecord : ScheduleRecordBase
     public PrincipleRecord(DataRow row) : base(row)
     {
         // Initialize the principle Id if we not set by SetupRecord.
-        if (!IsNotEmpty(PrincipleId))
+        if (!DataRecord.IsValidId(PrincipleId))
             PrincipleId = Guid.NewGuid();
     }
 
@@ -148,6 +148,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
     public class ParentStateSnapshot : RecordParentState
     {
+        private System.Guid ParentIdColumnValue;
         private Guid resultAreaId;
 
         public ParentStateSnapshot(object parentIdColumnValue, PrincipleRecord gp)
@@ -177,14 +178,14 @@ public class PrincipleRecord : ScheduleRecordBase
 
     #region Static Methods
 
-    public static GridRecord LoadById(DatabaseContext instance, Guid id)
+    public static GridRecord LoadById(ProjectDataSet instance, Guid id)
     {
-        return instance.ReferencedTableCache.GuidingPrinciple.LoadByRecordId(id);
+        return instance.Principles.FindById(id);
     }
 
-    public static ArrayList LoadByCriteria(DatabaseContext instance, RecordSelectCriteria selectCriteria)
+    public static ArrayList LoadByCriteria(ProjectDataSet instance, RecordSelectCriteria selectCriteria)
     {
-        return instance.ReferencedTableCache.GuidingPrinciple.FindRecords(selectCriteria);
+        return instance.Principles.SelectBase(selectCriteria);
     }
 
     #endregion Static Methods
@@ -193,12 +194,12 @@ public class PrincipleRecord : ScheduleRecordBase
 
     public override System.Reflection.PropertyInfo GetProperty(string propertyName)
     {
-        return Database.ReferencedTableCache.GuidingPrinciple.GetProperty(propertyName);
+        return Database.Principles.GetPropertyInfo(propertyName);
     }
 
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
     {
-        return Database.ReferencedTableCache.GuidingPrinciple.GetProperties(propertyNames);
+        return Database.Principles.GetPropertyInfos(propertyNames);
     }
 
     public static object ReadNullableValue(System.Data.DataRow row)
@@ -224,7 +225,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
     public override bool HasPotentialParentInCollection()
     {
-        return IsNotEmpty(ParentPrincipleId);
+        return DataRecord.IsValidId(ParentPrincipleId);
     }
 
     #endregion
@@ -272,7 +273,7 @@ public class PrincipleRecord : ScheduleRecordBase
             this.RecordId);
 
         foreach (GridRecord childOriginal in
-            db.ReferencedTableCache.GuidingPrinciple.FindRecords(rsc))
+            db.Principles.SelectBase(rsc))
         {
             GridRecord child = base.CopyDeepChild(childOriginal,
                 StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓒᓗᓌᓒᓙᓕᓎᒲᓍ"), copiedRecords) as GridRecord;
@@ -294,7 +295,7 @@ public class PrincipleRecord : ScheduleRecordBase
             return;
 
         // Children are searched only when this table is not the top searchable one.
-        if (db.IsNotTopSearchableTable(db.ReferencedTableCache.GuidingPrinciple))
+        if (db.IsNotTopSearchableTable(db.Principles))
         {
             RecordSelectCriteria rsc = new RecordSelectCriteria(true);
 
@@ -303,7 +304,7 @@ public class PrincipleRecord : ScheduleRecordBase
                 RecordFilterOperator.Equal,
                 this.RecordId);
 
-            db.ReferencedTableCache.GuidingPrinciple.Search(rsc,
+            db.Principles.Search(rsc,
                 searcher, channelSearched, this, searchableRecord, searchableField);
         }
     }
@@ -377,7 +378,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         if (database != null)
         {
-            SetDatabaseTable(database.ReferencedTableCache.GuidingPrinciple);
+            SetDatabaseTable(database.Principles);
         }
     }
 
@@ -506,10 +507,10 @@ public class PrincipleRecord : ScheduleRecordBase
                 if (Collection != null)
                     parent = Collection.GetParentRecord(this);
 
-                DatabaseContext database = Database;
+                ProjectDataSet database = Database;
 
                 if (parent == null && database != null)
-                    parent = database.ReferencedTableCache.GuidingPrinciple.LoadByRecordId(ParentId);
+                    parent = database.Principles.FindById(ParentId);
             }
 
             return (GridRecord)parent;
@@ -543,7 +544,7 @@ public class PrincipleRecord : ScheduleRecordBase
         {
             // Empty values are stored as DBNull, and the getter reads DBNull back as an empty
             // Guid.
-            if (IsNotEmpty(value))
+            if (DataRecord.IsValidId(value))
                 this[0] = value;
             else
                 this[0] = DBNull.Value;
@@ -561,7 +562,7 @@ public class PrincipleRecord : ScheduleRecordBase
         }
         set
         {
-            if (IsNotEmpty(value))
+            if (DataRecord.IsValidId(value))
                 this[1] = value;
             else
                 this[1] = DBNull.Value;
@@ -644,7 +645,7 @@ public class PrincipleRecord : ScheduleRecordBase
         }
         set
         {
-            if (IsNotEmpty(value))
+            if (DataRecord.IsValidId(value))
                 this[6] = value;
             else
                 this[6] = DBNull.Value;
@@ -672,7 +673,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         if (database != null)
         {
-            resultArea = database.ReferencedTableCache.ResultArea.LoadByRecordId(resultAreaId);
+            resultArea = database.ResultAreas.FindById(resultAreaId);
             resultAreaKey = resultAreaId;
         }
 
@@ -703,7 +704,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         if (database != null)
         {
-            masterParentPrinciple = database.ReferencedTableCache.GuidingPrinciple.LoadByRecordId(parentPrincipleId);
+            masterParentPrinciple = database.Principles.FindById(parentPrincipleId);
             masterParentPrincipleKey = parentPrincipleId;
         }
 
@@ -822,7 +823,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         public override IRecordTable GetTable()
         {
-            return Database.ReferencedTableCache.GuidingPrinciple;
+            return Database.Principles;
         }
 
         protected override void AssociateRecord(DataRecord record)

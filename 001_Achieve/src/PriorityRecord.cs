@@ -12,10 +12,10 @@ using Dalriza.Record;
 /// </summary>
 public class PriorityRecord : ScheduleRecordBase
 {
-	public PriorityRecord(DatabaseContext database)
+	public PriorityRecord(ProjectDataSet database)
 	{
-		database.DatabaseTables.Priorities.AddRecord(this);
-		if (!IdIsSet(PriorityId))
+		database.ProjectPriorities.InitializeRecord(this);
+		if (!DataRecord.IsValidId(PriorityId))
 			PriorityId = Guid.NewGuid();
 	}
 
@@ -28,8 +28,8 @@ public class PriorityRecord : ScheduleRecordBase
 		ProjectDataSet database = record.Database;
 		if (database != null)
 		{
-			database.DatabaseTables.Priorities.CopyRecord(record, this);
-			if (!IdIsSet(PriorityId))
+			database.ProjectPriorities.CopyRecord(record, this);
+			if (!DataRecord.IsValidId(PriorityId))
 				PriorityId = Guid.NewGuid();
 		}
 		else
@@ -41,13 +41,13 @@ public class PriorityRecord : ScheduleRecordBase
 
 	public PriorityRecord(DataRowView view, DataViewRecordList recordCollection) : base(view, recordCollection)
 	{
-		if (!IdIsSet(PriorityId))
+		if (!DataRecord.IsValidId(PriorityId))
 			PriorityId = Guid.NewGuid();
 	}
 
 	public PriorityRecord(DataRow row) : base(row)
 	{
-		if (!IdIsSet(PriorityId))
+		if (!DataRecord.IsValidId(PriorityId))
 			PriorityId = Guid.NewGuid();
 	}
 
@@ -92,28 +92,28 @@ public class PriorityRecord : ScheduleRecordBase
 	}
 
 
-	public static PriorityRecordLite LoadById(DatabaseContext database, Guid recordId)
+	public static PriorityRecordLite LoadById(ProjectDataSet database, Guid recordId)
 	{
-		return (PriorityRecordLite) database.DatabaseTables.Priorities.GetRecordById(recordId);
+		return (PriorityRecordLite) database.ProjectPriorities.FindById(recordId);
 	}
 
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.DatabaseTables.Priorities.LoadCollection(selectCriteria);
+		return database.ProjectPriorities.SelectBase(selectCriteria);
 	}
 
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return database.DatabaseTables.Priorities.GetProperty(propertyName);
+		return database.ProjectPriorities.GetPropertyInfo(propertyName);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return database.DatabaseTables.Priorities.GetProperties(propertyNames);
+		return database.ProjectPriorities.GetPropertyInfos(propertyNames);
 	}
 
 
@@ -158,7 +158,7 @@ public class PriorityRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) dbSet.ExtendedProperties[(object) "Database"];
 			if (database != null)
 			{
-				SetDatabaseTable(database.DatabaseTables.Priorities);
+				SetDatabaseTable(database.ProjectPriorities);
 			}
 		}
 	}
@@ -189,7 +189,7 @@ public class PriorityRecord : ScheduleRecordBase
 		set
 		{
 			// An empty Guid is stored as DBNull.
-			if (IdIsSet(value))
+			if (DataRecord.IsValidId(value))
 				this[0] = value;
 			else
 				this[0] = System.DBNull.Value;
@@ -207,7 +207,7 @@ public class PriorityRecord : ScheduleRecordBase
 		}
 		set
 		{
-			if (IdIsSet(value))
+			if (DataRecord.IsValidId(value))
 				this[1] = value;
 			else
 				this[1] = System.DBNull.Value;
@@ -307,7 +307,7 @@ public class PriorityRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			fCachedProject = (ProjectRecord3) database.DatabaseTables.Projects.GetRecordById(projectKey);
+			fCachedProject = (ProjectRecord3) database.Projects.FindById(projectKey);
 			fCachedProjectKey = projectKey;
 		}
 		return fCachedProject;

@@ -7,9 +7,9 @@ using Dalriza.Record;
 
 public partial class ProgressEntry : ScheduleRecordBase
 {
-	public ProgressEntry(DatabaseContext database_)
+	public ProgressEntry(ProjectDataSet database_)
 	{
-		database_.TableGlossary().ClassGlossary().Construct(this);
+		database_.ProgressEntries.InitializeRecord(this);
 
 		// A new Guid is assigned only when construction left the id empty, so an id that is
 		// already set is kept.
@@ -24,7 +24,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		ProjectDataSet database = original_.Database;
 		if (database != null)
 		{
-			((DatabaseContext)database).TableGlossary().ClassGlossary().Construct(original_, this);
+			((ProjectDataSet)database).ProgressEntries.CopyRecord(original_, this);
 			
 			// The copy gets a fresh id only if none was carried over from the original.
 			if (!DataRecord.IsValidId(EntryId))
@@ -83,26 +83,26 @@ public partial class ProgressEntry : ScheduleRecordBase
 		base.PerformSearch(progressMeter_, matches_, displayNameSearch_, typeSearch_, textSearch_, sender_, topSender_, parentSender_);
 	}
 
-	public static ScoredRecord LoadById(DatabaseContext database_, System.Guid entryId)
+	public static ScoredRecord LoadById(ProjectDataSet database_, System.Guid entryId)
 	{
-		return (ScoredRecord)database_.TableGlossary().ClassGlossary().SelectRecordById(entryId);
+		return (ScoredRecord)database_.ProgressEntries.FindById(entryId);
 	}
 
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database_, RecordSelectCriteria selectCriteria_)
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database_, RecordSelectCriteria selectCriteria_)
 	{
-		return database_.TableGlossary().ClassGlossary().SelectRecords(selectCriteria_);
+		return database_.ProgressEntries.SelectBase(selectCriteria_);
 	}
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName_)
 	{
 		ProjectDataSet database = Database;
-		return (((PropertyResolver)((DatabaseContext)database).TableGlossary().ClassGlossary()).GetProperty(propertyName_));
+		return (((ProjectDataSet)database).ProgressEntries.GetPropertyInfo(propertyName_));
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames__)
 	{
 		ProjectDataSet database = Database;
-		return (((PropertyResolver)((DatabaseContext)database).TableGlossary().ClassGlossary()).GetProperties(propertyNames__));
+		return (((ProjectDataSet)database).ProgressEntries.GetPropertyInfos(propertyNames__));
 	}
 
 	public static object ReadNullableValue(System.Data.DataRow row_)
@@ -144,7 +144,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 			// properties. Otherwise it stays unset.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				SetDatabaseTable(((DatabaseContext)database).TableGlossary().ClassGlossary());
+				SetDatabaseTable(((ProjectDataSet)database).ProgressEntries);
 		}
 	}
 
@@ -299,7 +299,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		// Without a database the goal stays null, and no lookup is attempted.
 		if (database != null)
 		{
-			this.goal = ((ProjectRecord)(((DatabaseContext)database).TableGlossary().ClassGlossary().SelectRecordById(goalId)));
+			this.goal = ((ProjectRecord)(((ProjectDataSet)database).ProgressEntries.FindById(goalId)));
 			this.goalId = goalId;
 		}
 

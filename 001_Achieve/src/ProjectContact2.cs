@@ -62,7 +62,7 @@ public class ProjectContact2 : TaskContact {
     base.PerformConsistencyCheck();
 
     // Reading Name here refreshes the stored name from the linked contact.
-    if ( IsUseableIdentity( ContactId ) ) {
+    if ( DataRecord.IsValidId( ContactId ) ) {
       // Force Name update.
       string name = Name;
     }
@@ -80,7 +80,7 @@ public class ProjectContact2 : TaskContact {
       base.ContactId = value;
 
       /// Implement business rules.
-      if ( IsUseableIdentity( value ) ) {
+      if ( DataRecord.IsValidId( value ) ) {
         PerformConsistencyCheck();
       }
     }
@@ -90,7 +90,7 @@ public class ProjectContact2 : TaskContact {
   public override string Name {
     get {
       // Is the name retrieved from the original contact?
-      if ( !IsUseableIdentity( ContactId ) ) {
+      if ( !DataRecord.IsValidId( ContactId ) ) {
         return base.Name; // No.
       }
 
@@ -116,7 +116,7 @@ public class ProjectContact2 : TaskContact {
     }
     set {
       // If the ContactId refers to a contact record, then don't allow Name to be set.
-      if ( !IsUseableIdentity( ContactId ) ) {
+      if ( !DataRecord.IsValidId( ContactId ) ) {
         base.Name = value;
       }
     }

@@ -102,13 +102,13 @@ public partial class ProjectDataSet
 		// RecordGridFilter (RecordGridFilter.cs)
 		new object[] { "RecordGridFilters", "FilterId", typeof(Guid), "Name", typeof(String), "RecordViewId", typeof(Guid), "ColumnFilter", typeof(String), "Sort1Name", typeof(String), "Sort1Ascending", typeof(Boolean), "Sort2Name", typeof(String), "Sort2Ascending", typeof(Boolean), "Sort3Name", typeof(String), "Sort3Ascending", typeof(Boolean), "Sort4Name", typeof(String), "Sort4Ascending", typeof(Boolean), "LogicalOperator", typeof(Int32), "CustomData", typeof(String) },
 		// RecurrenceRecord (RecurringRecord.cs)
-		new object[] { "Recurrences" },
+		new object[] { "Recurrences", "RecurrenceId", typeof(Guid), "RecurrencePattern", typeof(Int32), "Period", typeof(Int32), "Data1", typeof(Int32), "Data2", typeof(Int32), "RangeStart", typeof(DateTime), "RangeType", typeof(Int32), "RangePeriod", typeof(Int32), "RangeEnd", typeof(DateTime), "DateModified", typeof(DateTime) },
 		// ResourcePool (ResourcePool.cs)
 		new object[] { "ResourcePools", "PoolId", typeof(Guid), "Name", typeof(String) },
 		// ResourceRecordBase (ResourcesAPI.cs)
-		new object[] { "Resources" },
+		new object[] { "Resources", "ResourceId", typeof(Guid), "ContactId", typeof(Guid), "ResourceName", typeof(String), "MaxUnits", typeof(Int32), "Effectiveness", typeof(Int32), "WorkHoursMonday", typeof(Int32), "WorkHoursTuesday", typeof(Int32), "WorkHoursWednesday", typeof(Int32), "WorkHoursThursday", typeof(Int32), "WorkHoursFriday", typeof(Int32), "WorkHoursSaturday", typeof(Int32), "WorkHoursSunday", typeof(Int32), "Description", typeof(String), "CalendarId", typeof(Guid) },
 		// ResultAreaRecord (ResultAreaRecord.cs)
-		new object[] { "ResultAreas" },
+		new object[] { "ResultAreas", "ResultAreaId", typeof(Guid), "UserId", typeof(Guid), "CategoryId", typeof(Guid), "Name", typeof(String), "Description", typeof(String), "ParentResultAreaId", typeof(Guid), "IsExpanded", typeof(Boolean), "Importance", typeof(Int32), "ImportanceReason", typeof(String), "MissionStatement", typeof(String), "IdealVisionOuterExperience", typeof(String), "IdealVisionInnerExperience", typeof(String), "LabelDataId", typeof(Guid), "Strengths", typeof(String), "Weaknesses", typeof(String), "Opportunities", typeof(String), "Threats", typeof(String), "Baseline", typeof(String), "DefaultResourceId", typeof(Guid), "Priority", typeof(Int32), "ModifiedDate", typeof(DateTime), "Notes", typeof(String) },
 		// RewardRecord (RewardRecord.cs)
 		new object[] { "Rewards", "RewardId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Condition", typeof(String), "Awarded", typeof(Boolean), "Priority", typeof(Int32), "ParentRewardId", typeof(Guid), "IsExpanded", typeof(Boolean), "DateAwarded", typeof(DateTime) },
 		// RiskRecord (RiskRow.cs)
@@ -343,6 +343,186 @@ public partial class ProjectDataSet
 	public ProjectDataSetTable<ResultRecord> WebSites
 	{
 		get { return GetRecordTable<ResultRecord>("WebSites"); }
+	}
+
+	public ProjectDataSetTable<ObstacleRollup> Obstacles
+	{
+		get { return GetRecordTable<ObstacleRollup>("Obstacles"); }
+	}
+
+	public ProjectDataSetTable<GoalResourceCopy> GoalResources
+	{
+		get { return GetRecordTable<GoalResourceCopy>("GoalResources"); }
+	}
+
+	public ProjectDataSetTable<StrategyRecord> GoalEnvironmentChanges
+	{
+		get { return GetRecordTable<StrategyRecord>("GoalEnvironmentChanges"); }
+	}
+
+	public ProjectDataSetTable<StepRecord> Steps
+	{
+		get { return GetRecordTable<StepRecord>("Steps"); }
+	}
+
+	public ProjectDataSetTable<GoalAction2> GoalActions
+	{
+		get { return GetRecordTable<GoalAction2>("GoalActions"); }
+	}
+
+	public ProjectDataSetTable<MetricTrackingGroup> Rewards
+	{
+		get { return GetRecordTable<MetricTrackingGroup>("Rewards"); }
+	}
+
+	public ProjectDataSetTable<ActivityRecord> Benefits
+	{
+		get { return GetRecordTable<ActivityRecord>("Benefits"); }
+	}
+
+	public ProjectDataSetTable<ScoredRecord> ProgressEntries
+	{
+		get { return GetRecordTable<ScoredRecord>("ProgressEntries"); }
+	}
+
+	public ProjectDataSetTable<GoalRecordView> Beliefs
+	{
+		get { return GetRecordTable<GoalRecordView>("Beliefs"); }
+	}
+
+	public ProjectDataSetTable<MetricTrackingEntry2> MetricTrackingEntries
+	{
+		get { return GetRecordTable<MetricTrackingEntry2>("MetricTrackingEntries"); }
+	}
+
+	public ProjectDataSetTable<TimeChart> TimeCharts
+	{
+		get { return GetRecordTable<TimeChart>("TimeCharts"); }
+	}
+
+	public ProjectDataSetTable<LinkedActionRecord> GoalActionEntries
+	{
+		get { return GetRecordTable<LinkedActionRecord>("GoalActionEntries"); }
+	}
+
+	public ProjectDataSetTable<TaskRecord2> Addresses
+	{
+		get { return GetRecordTable<TaskRecord2>("Addresses"); }
+	}
+
+	public ProjectDataSetTable<Calendar3> Calendars
+	{
+		get { return GetRecordTable<Calendar3>("Calendars"); }
+	}
+
+	public ProjectDataSetTable<ContactDiscussion> ContactDiscussions
+	{
+		get { return GetRecordTable<ContactDiscussion>("ContactDiscussions"); }
+	}
+
+	public ProjectDataSetTable<ContactHistoryEntry> ContactHistories
+	{
+		get { return GetRecordTable<ContactHistoryEntry>("ContactHistories"); }
+	}
+
+	public ProjectDataSetTable<CustomRecordView> CustomRecordViews
+	{
+		get { return GetRecordTable<CustomRecordView>("CustomRecordViews"); }
+	}
+
+	public ProjectDataSetTable<DeletionRecord> Deletions
+	{
+		get { return GetRecordTable<DeletionRecord>("Deletions"); }
+	}
+
+	public ProjectDataSetTable<DreamGoal2> Dreams
+	{
+		get { return GetRecordTable<DreamGoal2>("Dreams"); }
+	}
+
+	public ProjectDataSetTable<FileItemRecordWithDefaults> FileItems
+	{
+		get { return GetRecordTable<FileItemRecordWithDefaults>("FileItems"); }
+	}
+
+	public ProjectDataSetTable<ImpactSummaryRecord> Impacts
+	{
+		get { return GetRecordTable<ImpactSummaryRecord>("Impacts"); }
+	}
+
+	public ProjectDataSetTable<KeywordRecord> Keywords
+	{
+		get { return GetRecordTable<KeywordRecord>("Keywords"); }
+	}
+
+	public ProjectDataSetTable<ColoredLabelRecord> Labels
+	{
+		get { return GetRecordTable<ColoredLabelRecord>("Labels"); }
+	}
+
+	public ProjectDataSetTable<Metric3> Metrics
+	{
+		get { return GetRecordTable<Metric3>("Metrics"); }
+	}
+
+	public ProjectDataSetTable<NoteItem> Notes
+	{
+		get { return GetRecordTable<NoteItem>("Notes"); }
+	}
+
+	public ProjectDataSetTable<PooledResourceRecord> PooledResources
+	{
+		get { return GetRecordTable<PooledResourceRecord>("PooledResources"); }
+	}
+
+	public ProjectDataSetTable<PrincipleRecord> Principles
+	{
+		get { return GetRecordTable<PrincipleRecord>("Principles"); }
+	}
+
+	public ProjectDataSetTable<RecordGridFilterRecord> RecordGridFilters
+	{
+		get { return GetRecordTable<RecordGridFilterRecord>("RecordGridFilters"); }
+	}
+
+	public ProjectDataSetTable<RecurrenceOccurrence> Recurrences
+	{
+		get { return GetRecordTable<RecurrenceOccurrence>("Recurrences"); }
+	}
+
+	public ProjectDataSetTable<SortableAvailability> ResourceAvailabilities
+	{
+		get { return GetRecordTable<SortableAvailability>("ResourceAvailabilities"); }
+	}
+
+	public ProjectDataSetTable<ProjectRecord2> TeamRoles
+	{
+		get { return GetRecordTable<ProjectRecord2>("TeamRoles"); }
+	}
+
+	public ProjectDataSetTable<ChartItem> TimeChartAreas
+	{
+		get { return GetRecordTable<ChartItem>("TimeChartAreas"); }
+	}
+
+	public ProjectDataSetTable<UserResourceRecord> Users
+	{
+		get { return GetRecordTable<UserResourceRecord>("Users"); }
+	}
+
+	public ProjectDataSetTable<ViewFieldRecord> RecordViewFields
+	{
+		get { return GetRecordTable<ViewFieldRecord>("RecordViewFields"); }
+	}
+
+	public ProjectDataSetTable<MotivationWish> Wishes
+	{
+		get { return GetRecordTable<MotivationWish>("Wishes"); }
+	}
+
+	public ProjectDataSetTable<ContactRecordClone> ContactDates
+	{
+		get { return GetRecordTable<ContactRecordClone>("ContactDates"); }
 	}
 
 	public ProjectDataSetTable<ImageEntry> Images

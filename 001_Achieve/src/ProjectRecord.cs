@@ -137,7 +137,7 @@ public class ProjectRecord : DreamGoal {
                         RecordFilterOperator.IsFalse,
                         0 );
     criteria.AddSort( StringDecoder.Decode( "ᒭᓊᓝᓎ" ), true );
-    ArrayList al = this.ProgressEntries.Select( criteria );
+    ArrayList al = this.ProgressEntries.SelectBase( criteria );
 
     /*  Are there any progress-points that are selected?  */
     bool isAnyPointOkay = false;

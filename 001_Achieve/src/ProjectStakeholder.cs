@@ -27,10 +27,10 @@ public class Stakeholder : ScheduleRecordBase
     /// Registers the new record with the stakeholder table first, so the id column exists before it
     /// is checked; a record that comes without a valid id gets a fresh Guid.
     /// </summary>
-    public Stakeholder(DatabaseContext database)
+    public Stakeholder(ProjectDataSet database)
     {
-        database.Tables.ProjectStakeholder.RegisterNewRecord(this);
-        if (!IsValid(StakeholderId))
+        database.ProjectStakeholders.InitializeRecord(this);
+        if (!DataRecord.IsValidId(StakeholderId))
         {
             StakeholderId = Guid.NewGuid();
         }
@@ -46,8 +46,8 @@ public class Stakeholder : ScheduleRecordBase
         ProjectDataSet currentDatabase = record.Database;
         if (currentDatabase != null)
         {
-            ((DatabaseContext) currentDatabase).Tables.ProjectStakeholder.RegisterNewRecord(record, this);
-            if (!IsValid(StakeholderId))
+            ((ProjectDataSet)currentDatabase).ProjectStakeholders.CopyRecord(record, this);
+            if (!DataRecord.IsValidId(StakeholderId))
             {
                 StakeholderId = Guid.NewGuid();
             }
@@ -65,7 +65,7 @@ public class Stakeholder : ScheduleRecordBase
     /// </summary>
     public Stakeholder(System.Data.DataRowView dbRecord, DataViewRecordList collection) : base(dbRecord, collection)
     {
-        if (!IsValid(StakeholderId))
+        if (!DataRecord.IsValidId(StakeholderId))
         {
             StakeholderId = Guid.NewGuid();
         }
@@ -74,7 +74,7 @@ public class Stakeholder : ScheduleRecordBase
 
     public Stakeholder(System.Data.DataRow dbRecord) : base(dbRecord)
     {
-        if (!IsValid(StakeholderId))
+        if (!DataRecord.IsValidId(StakeholderId))
         {
             StakeholderId = Guid.NewGuid();
         }
@@ -166,29 +166,29 @@ public class Stakeholder : ScheduleRecordBase
     }
 
 
-    public static ProjectStakeholder LoadById(DatabaseContext database, System.Guid StakeholderId)
+    public static ProjectStakeholder LoadById(ProjectDataSet database, System.Guid StakeholderId)
     {
-        return database.Tables.ProjectStakeholder.SelectProjectStakeholder(StakeholderId);
+        return database.ProjectStakeholders.FindById(StakeholderId);
     }
 
 
-    public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria criteria)
+    public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
     {
-        return database.Tables.ProjectStakeholder.Select(criteria);
+        return database.ProjectStakeholders.SelectBase(criteria);
     }
 
 
     public override PropertyInfo GetProperty(string name)
     {
         ProjectDataSet database = Database;
-        return ((PropertyResolver) ((DatabaseContext) database).Tables.ProjectStakeholder).GetProperty(name);
+        return ((ProjectDataSet)database).ProjectStakeholders.GetPropertyInfo(name);
     }
 
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet database = Database;
-        return ((PropertyResolver) ((DatabaseContext) database).Tables.ProjectStakeholder).GetProperties(names);
+        return ((ProjectDataSet)database).ProjectStakeholders.GetPropertyInfos(names);
     }
 
 
@@ -227,7 +227,7 @@ public class Stakeholder : ScheduleRecordBase
     /// </summary>
     public override bool HasPotentialParentInCollection()
     {
-        return IsValid(ParentStakeholderId);
+        return DataRecord.IsValidId(ParentStakeholderId);
     }
 
 
@@ -264,8 +264,8 @@ public class Stakeholder : ScheduleRecordBase
             
             ProjectStakeholderRelatedRecordQuery.AddRecordIdFilter("ParentStakeholderId", 
                         Dalriza.Record.RecordFilterOperator.Equal, RecordId);
-            System.Collections.ArrayList ProjectStakeholderChildren = ((DatabaseContext) currentDatabase).Tables.ProjectStakeholder.
-                        Select(ProjectStakeholderRelatedRecordQuery);
+            System.Collections.ArrayList ProjectStakeholderChildren = ((ProjectDataSet)currentDatabase).ProjectStakeholders.
+                        SelectBase(ProjectStakeholderRelatedRecordQuery);
 
             ProjectStakeholder copyProjectStakeholderChild;
 
@@ -291,12 +291,12 @@ public class Stakeholder : ScheduleRecordBase
     {
         ProjectDataSet currentDatabase = Database;
 
-        if ((currentDatabase != null) && (searchArgs.ContinueSearch) && (currentDatabase.IsNotTopSearchableTable(((DatabaseContext) currentDatabase).Tables.ProjectStakeholder)))
+        if ((currentDatabase != null) && (searchArgs.ContinueSearch) && (currentDatabase.IsNotTopSearchableTable(((ProjectDataSet)currentDatabase).ProjectStakeholders)))
         {
             Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 
             criteria.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, RecordId);
-            ((DatabaseContext) currentDatabase).Tables.ProjectStakeholder.Search(
+            ((ProjectDataSet)currentDatabase).ProjectStakeholders.Search(
                 criteria, searchArgs, fieldName, this, searchValue, recordsToPositionOn);
         }
     }
@@ -386,7 +386,7 @@ public class Stakeholder : ScheduleRecordBase
 
             if (database != null)
             {
-                SetDatabaseTable((IRecordTable) ((DatabaseContext) database).Tables.ProjectStakeholder);
+                SetDatabaseTable((IRecordTable) ((ProjectDataSet)database).ProjectStakeholders);
             }
         }
     }
@@ -475,11 +475,11 @@ public class Stakeholder : ScheduleRecordBase
                 {
                     ret = Collection.GetParentRecord(this);
                 }
-                DatabaseContext database = Database;
+                ProjectDataSet database = Database;
 
                 if (ret == null && database != null)
                 {
-                    ret = database.Tables.ProjectStakeholder.SelectProjectStakeholder(ParentId);
+                    ret = database.ProjectStakeholders.FindById(ParentId);
                 }
             }
 
@@ -528,7 +528,7 @@ public class Stakeholder : ScheduleRecordBase
         }
         set
         {
-            if (IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[0] = value;
             }
@@ -561,7 +561,7 @@ public class Stakeholder : ScheduleRecordBase
         {
             // All child records need to have compatible parent Project
 
-            if (IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[1] = value;
             }
@@ -731,7 +731,7 @@ public class Stakeholder : ScheduleRecordBase
         }
         set
         {
-            if (IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 this[6] = value;
             }
@@ -835,7 +835,7 @@ public class Stakeholder : ScheduleRecordBase
 
         if (database != null)
         {
-            cachedMasterProject = ((DatabaseContext) database).Tables.Project.SelectFromDB(masterId);
+            cachedMasterProject = ((ProjectDataSet) database).Projects.FindById(masterId);
             cachedMasterProjectId = masterId;
         }
         return cachedMasterProject;
@@ -878,7 +878,7 @@ public class Stakeholder : ScheduleRecordBase
 
         if (database != null)
         {
-            cachedMasterParentStakeholder = ((DatabaseContext) database).Tables.ProjectStakeholder.SelectProjectStakeholder(masterId);
+            cachedMasterParentStakeholder = ((ProjectDataSet)database).ProjectStakeholders.FindById(masterId);
             cachedMasterParentStakeholderId = masterId;
         }
         return cachedMasterParentStakeholder;
@@ -1161,6 +1161,7 @@ public class Stakeholder : ScheduleRecordBase
     /// </summary>
     public class ChildStakeholderCollection : RecordCollection
     {
+        private ProjectDataSet MyDatabase;
         private Stakeholder guaranteedParentRecord;
 
 
@@ -1182,7 +1183,7 @@ public class Stakeholder : ScheduleRecordBase
 
         public override IRecordTable GetTable()
         {
-            return MyDatabase.Tables.ProjectStakeholder;
+            return MyDatabase.ProjectStakeholders;
         }
 
 
@@ -1233,7 +1234,7 @@ public class ProjectStakeholder : Stakeholder
 /// </summary>
 public class TaskContact2 : ProjectContact
 {
-    public TaskContact2(ProjectDataSet database) : base((DatabaseContext) database)
+    public TaskContact2(ProjectDataSet database) : base((ProjectDataSet) database)
     {
         Initialize();
     }
@@ -1287,7 +1288,7 @@ public class TaskContact2 : ProjectContact
     public override void PerformConsistencyCheck()
     {
         base.PerformConsistencyCheck();
-        if (IsValid(ContactId))
+        if (DataRecord.IsValidId(ContactId))
         {
             // Reading the name refreshes the stored name of the linked contact.
             string currentName = Name;
@@ -1306,7 +1307,7 @@ public class TaskContact2 : ProjectContact
     {
         get
         {
-            if (!IsValid(ContactId))
+            if (!DataRecord.IsValidId(ContactId))
             {
                 return base.Name;
             }
@@ -1334,7 +1335,7 @@ public class TaskContact2 : ProjectContact
         // book.
         set
         {
-            if (!IsValid(ContactId))
+            if (!DataRecord.IsValidId(ContactId))
             {
                 base.Name = value;
             }
@@ -1352,7 +1353,7 @@ public class TaskContact2 : ProjectContact
         set
         {
             base.ContactId = value;
-            if (IsValid(value))
+            if (DataRecord.IsValidId(value))
             {
                 PerformConsistencyCheck();
             }
@@ -1367,7 +1368,7 @@ public class TaskContact2 : ProjectContact
     {
         get
         {
-            return IsValid(ContactId);
+            return DataRecord.IsValidId(ContactId);
         }
     }
 

@@ -6,8 +6,8 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <summary>
     /// Whenever we have a Table Data Adapter (of the appropriate type) and need an ProjectTeamRole
     /// </summary>
-    public ProjectTeamRole(DatabaseContext p_Database) {
-        p_Database.TableInformation().SettingFunctionsTable().ProjectTeamRole.AddNewRecord(this);
+    public ProjectTeamRole(ProjectDataSet p_Database) {
+        p_Database.ProjectTeamRoles.InitializeRecord(this);
 
         // The base registration may already fill RoleId; a new Guid is only generated when the
         // stored id is not accepted by DataRecord.IsValidId, so an existing id is never overwritten.
@@ -21,7 +21,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         // cannot be copied and raises ArgumentException.
         ProjectDataSet database = (ProjectDataSet)p_CopyFromRecord.Database;
         if (database != null) {
-            database.TableInformation().SettingFunctionsTable().ProjectTeamRole.AddNewRecord(p_CopyFromRecord, this);
+            database.ProjectTeamRoles.CopyRecord(p_CopyFromRecord, this);
 
             if (!DataRecord.IsValidId(RoleId)) {
                 RoleId = Guid.NewGuid();
@@ -129,8 +129,8 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <param name="identifier"></param>
     /// <param name="database"></param>
     /// <returns></returns>
-    public static TeamRoleRecord LoadById(DatabaseContext database, Guid identifier) {
-        return database.TableInformation().SettingFunctionsTable().ProjectTeamRole.GetRecord(identifier);
+    public static TeamRoleRecord LoadById(ProjectDataSet database, Guid identifier) {
+        return database.ProjectTeamRoles.FindById(identifier);
     }
 
     /// <summary>
@@ -139,16 +139,16 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <param name="selectCriteria"></param>
     /// <param name="database"></param>
     /// <returns></returns>
-    public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria selectCriteria) {
-        return database.TableInformation().SettingFunctionsTable().ProjectTeamRole.Select(selectCriteria);
+    public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria) {
+        return database.ProjectTeamRoles.SelectBase(selectCriteria);
     }
 
     public override System.Reflection.PropertyInfo GetProperty(string p_PropertyName) {
-        return ((DatabaseContext)Database).TableInformation().SettingFunctionsTable().ProjectTeamRole.GetProperty(p_PropertyName);
+        return ((ProjectDataSet)Database).ProjectTeamRoles.GetPropertyInfo(p_PropertyName);
     }
 
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] p_PropertyNames) {
-        return ((DatabaseContext)Database).TableInformation().SettingFunctionsTable().ProjectTeamRole.GetProperties(p_PropertyNames);
+        return ((ProjectDataSet)Database).ProjectTeamRoles.GetPropertyInfos(p_PropertyNames);
     }
 
     public static object ReadNullableValue(DataRow p_CurrentRow) {
@@ -202,7 +202,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             // children.
             Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.RecordId);
-            foreach (TeamRoleRecord record in dbase.TableInformation().SettingFunctionsTable().ProjectTeamRole.Select(selectCriteria)) {
+            foreach (TeamRoleRecord record in dbase.ProjectTeamRoles.SelectBase(selectCriteria)) {
                 TeamRoleRecord recordCopy = (TeamRoleRecord)CopyRecordHelper(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), p_VisitedRecords);
                 // A null copy is skipped, as the helper can decline to copy a record.
                 if (recordCopy != null) {
@@ -224,11 +224,11 @@ public class ProjectTeamRole : ScheduleRecordBase {
         ProjectDataSet giantRecord = this.Database;
         // Child roles are searched only while the search is still running and the role table is
         // not the top searchable table, which presumably avoids searching the same rows twice.
-        if (giantRecord != null && p_Criteria.ContinueSearch && giantRecord.IsNotTopSearchableTable(giantRecord.TableInformation().SettingFunctionsTable().ProjectTeamRole)) {
+        if (giantRecord != null && p_Criteria.ContinueSearch && giantRecord.IsNotTopSearchableTable(giantRecord.ProjectTeamRoles)) {
             // The child roles based on our id in their particular field.
             Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.RecordId);
-            giantRecord.TableInformation().SettingFunctionsTable().ProjectTeamRole.Search(
+            giantRecord.ProjectTeamRoles.Search(
                 selectCriteria, p_Criteria, p_MethodValueToSearchFor, this, p_MinimumScore, p_MaximumScore);
         }
     }
@@ -293,7 +293,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
             // set when either the DataSet or that entry is missing.
             ProjectDataSet _db = (ProjectDataSet)_this_set.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (_db != null) {
-                this.SetDatabaseTable(_db.TableInformation().SettingFunctionsTable().ProjectTeamRole);
+                this.SetDatabaseTable(_db.ProjectTeamRoles);
             }
         }
     }
@@ -363,7 +363,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
                 ProjectDataSet db = this.Database;
                 if (parentRecord == null && db != null) {
-                    parentRecord = db.TableInformation().SettingFunctionsTable().ProjectTeamRole.GetRecord(this.ParentId);
+                    parentRecord = db.ProjectTeamRoles.FindById(this.ParentId);
                 }
             }
 
@@ -657,7 +657,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         ProjectDataSet _db = Database;
         if (_db != null) {
             // We don't have a local copy, so we need to find the record, and cache it.
-            this._MasterParentRole = _db.TableInformation().SettingFunctionsTable().ProjectTeamRole.GetRecord(_key_value);
+            this._MasterParentRole = _db.ProjectTeamRoles.FindById(_key_value);
             this._ParentRoleId = _key_value;
         }
 
@@ -864,6 +864,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// dbo_ProjectTeamRole Child Record Searcher
     /// </summary>
     public class ChildRoleCollection : RecordCollection {
+        private ProjectTeamRole all;
         public ChildRoleCollection(ProjectTeamRole p_RecordOwner) {
             this.a = p_RecordOwner.Database;
             all = p_RecordOwner;

@@ -14,11 +14,11 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	#region Constructors
 
 	// new ProjectTimeCommitment object for a specified database
-	public ProjectTimeCommitment(DatabaseContext O)
+	public ProjectTimeCommitment(ProjectDataSet O)
 	{
 		// Registers the record with the project's time-commitment entity before the key check, so
 		// a key set during registration is kept.
-		O.ProjectENT.ProjectTimeCommitmentENT.AddNewProjectTimeCommitment(this);
+		O.ProjectTimeCommitments.InitializeRecord(this);
 		// A fresh Guid is drawn only when the key is still empty.
 		if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 		{
@@ -34,7 +34,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 		ProjectDataSet DB = O.Database;
 		if (DB != null)
 		{
-			((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentENT.AddNewProjectTimeCommitment(O, this);
+			((ProjectDataSet)DB).ProjectTimeCommitments.CopyRecord(O, this);
 			if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 			    ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -126,17 +126,17 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     //------------------------------------------------------------------
     // LoadById function
     //------------------------------------------------------------------
-    public static ScheduleRecord LoadById(DatabaseContext DB, Guid id)
+    public static ScheduleRecord LoadById(ProjectDataSet DB, Guid id)
     {
-        return (ScheduleRecord)(DB.ProjectENT.ProjectTimeCommitmentTE.GetRecordById((object)id));
+        return (ScheduleRecord)(DB.ProjectTimeCommitments.FindById((object)id));
     }
     
     //------------------------------------------------------------------
     // LoadByCriteria function
     //------------------------------------------------------------------
-    public static ArrayList LoadByCriteria(DatabaseContext DB, RecordSelectCriteria SC)
+    public static ArrayList LoadByCriteria(ProjectDataSet DB, RecordSelectCriteria SC)
     {
-        return DB.ProjectENT.ProjectTimeCommitmentTE.GetRecords(SC);
+        return DB.ProjectTimeCommitments.SelectBase(SC);
     }
     #endregion
     
@@ -144,14 +144,14 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentTE)).GetProperty(Name);
+		return ((PropertyResolver)(((ProjectDataSet)DB).ProjectTimeCommitments)).GetProperty(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentTE)).GetProperties(Names);
+		return ((PropertyResolver)(((ProjectDataSet)DB).ProjectTimeCommitments)).GetProperties(Names);
 	}
 	//------------------------------------------------------------------
 	// get_ProjectTimeCommitmentId function
@@ -368,7 +368,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = this.Database;
         if (DB != null)
         {
-            m_Project = ((DatabaseContext)DB).ProjectENT.ProjectTE.GetRecordById(Id);
+            m_Project = ((ProjectDataSet)DB).Projects.FindById(Id);
             m_ProjectId = Id;
         }
         return m_Project;
@@ -404,7 +404,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = this.Database;
         if (DB != null)
         {
-            m_Resource = ((DatabaseContext)DB).ProjectENT.ResourceTE.GetRecordById(Id);
+            m_Resource = ((ProjectDataSet)DB).Resources.FindById(Id);
             m_ResourceId = Id;
         }
         return m_Resource;
@@ -484,7 +484,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = (ProjectDataSet)(DS.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
             if (DB != null) 
             { 
-                SetDatabaseTable((IRecordTable)(((DatabaseContext)DB).ProjectENT.ProjectTimeCommitmentTE)); 
+                SetDatabaseTable((IRecordTable)(((ProjectDataSet)DB).ProjectTimeCommitments)); 
             } 
         } 
     }

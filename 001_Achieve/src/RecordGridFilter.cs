@@ -26,8 +26,8 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <param name="database">
     /// <para>The <see cref="Database"/> instance to use.</para>
     /// </param>
-    public RecordGridFilter(DatabaseContext database) {
-        database.a().a().a(this);
+    public RecordGridFilter(ProjectDataSet database) {
+        database.RecordGridFilters.InitializeRecord(this);
         // The doubled negation reduces to "FilterId is empty". A new record that arrives without
         // an id gets a fresh Guid, so every instance leaves this constructor with a non-empty key.
         if ((this.FilterId.Equals(System.Guid.Empty) == false) == false) {
@@ -47,7 +47,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         // failing inside the cast.
         ProjectDataSet database = (ProjectDataSet)original.Database;
         if (database != null) {
-            ((DatabaseContext)database).a().a().a(original, this);
+            ((ProjectDataSet)database).RecordGridFilters.CopyRecord(original, this);
             // The copy may carry over the source's FilterId. A fresh Guid is assigned only when
             // that copied id is empty.
             if ((this.FilterId.Equals(System.Guid.Empty) == false) == false) {
@@ -190,10 +190,10 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <param name="database">The database instance to get the record from.</param>
     /// <param name="aFilterId">FilterId of the RecordGridFilter.</param>
     /// <returns>The specified RecordGridFilter instance or null if it doesn't exist.</returns>
-    public static RecordGridFilterRecord LoadById(DatabaseContext database, System.Guid aFilterId) {
+    public static RecordGridFilterRecord LoadById(ProjectDataSet database, System.Guid aFilterId) {
         // The result is cast to RecordGridFilterRecord, so whatever the lookup returns must be
         // that type or null.
-        return (RecordGridFilterRecord)database.a().a().a(aFilterId);
+        return (RecordGridFilterRecord)database.RecordGridFilters.FindById(aFilterId);
     }
 
     /// <summary>
@@ -207,8 +207,8 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <param name="database">The database instance from which to obtain the records.</param>
     /// <param name="criteria">An intance of RecordSelectCriteria that specifies which RecordGridFilters are desired.</param>
     /// <returns>An arraylist of RecordGridFilter instances.</returns>
-    public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria criteria) {
-        return database.a().a().a(criteria);
+    public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
+        return database.RecordGridFilters.SelectBase(criteria);
     }
 
     /// <summary>
@@ -223,7 +223,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     public override System.Reflection.PropertyInfo GetProperty(string propertyName) {
         // Property lookup goes through the database's resolver. The instance must be bound to a
         // database, or the cast chain meets a null.
-        return ((PropertyResolver)((DatabaseContext)Database).a().a()).a(propertyName);
+        return ((PropertyResolver)((ProjectDataSet)Database).RecordGridFilters).a(propertyName);
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of PropertyInfo or null.
     /// </returns>
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames) {
-        return ((PropertyResolver)((DatabaseContext)Database).a().a()).a(propertyNames);
+        return ((PropertyResolver)((ProjectDataSet)Database).RecordGridFilters).a(propertyNames);
     }
 
     /// <summary>Method to retrieve an id within a DataRow.</summary>
@@ -290,7 +290,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         if (dataSet != null) {
             ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null) {
-                this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).a().a());
+                this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).RecordGridFilters);
             }
         }
     }
@@ -715,7 +715,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         if (database != null) {
             // A lookup that returns null leaves nothing cached. The next call repeats the database
             // lookup.
-            this.cachedRecordView = ((DatabaseContext)database).a().a().a(lid);
+            this.cachedRecordView = ((ProjectDataSet)database).RecordGridFilters.FindById(lid);
             this.cachedRecordViewId = lid;
         }
         return this.cachedRecordView;
@@ -808,7 +808,7 @@ public class RecordGridFilterRecord : RecordGridFilter {
 	/// <summary>
 	/// The base constructor has already assigned a FilterId when InitializeInstance runs.
 	/// </summary>
-	public RecordGridFilterRecord(ProjectDataSet database) : base((DatabaseContext)database){
+	public RecordGridFilterRecord(ProjectDataSet database) : base((ProjectDataSet)database){
 		InitializeInstance();
 	}	
 	
@@ -912,7 +912,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
     public RecordViewCustomizationCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((DatabaseContext)database).a().a().a(this, criteria);
+        ((ProjectDataSet)database).RecordGridFilters.InitializeCollection(this, criteria);
         this.Initialize();
     }
 
@@ -1051,7 +1051,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
     public WishResultAreaCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((DatabaseContext)database).a().a().a(this, criteria);
+        ((ProjectDataSet)database).RecordGridFilters.InitializeCollection(this, criteria);
         this.Initialize();
     }
 

@@ -350,9 +350,9 @@ public class RecurrenceRecord : ScheduleRecordBase
 	private const int RangeEndColumn = 8;
 	private const int DateModifiedColumn = 9;
 
-	public RecurrenceRecord(DatabaseContext database)
+	public RecurrenceRecord(ProjectDataSet database)
 	{
-		database.RecurringRecords.InitializeNew(this);
+		database.Recurrences.InitializeRecord(this);
 
 		if (!DataRecord.IsValidId(this.RecurrenceId))
 			this.RecurrenceId = Guid.NewGuid();
@@ -367,7 +367,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		ProjectDataSet db = baseRecord.Database;
 		if (db != null)
 		{
-			((DatabaseContext)db).RecurringRecords.InitializeCopy(baseRecord, this);
+			((ProjectDataSet)db).Recurrences.CopyRecord(baseRecord, this);
 
 			if (!DataRecord.IsValidId(this.RecurrenceId))
 				this.RecurrenceId = Guid.NewGuid();
@@ -448,14 +448,14 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#region LoadById
 
-	public static RecurrenceOccurrence LoadById(DatabaseContext database, Guid recordId)
+	public static RecurrenceOccurrence LoadById(ProjectDataSet database, Guid recordId)
 	{
-		return database.RecurringRecords.Get(recordId);
+		return database.Recurrences.FindById(recordId);
 	}
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.RecurringRecords.Select(selectCriteria);
+		return database.Recurrences.SelectBase(selectCriteria);
 	}
 
 	#endregion		
@@ -465,7 +465,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = this.Database;
-		return ((PropertyResolver)((DatabaseContext)database).RecurringRecords).GetProperty(propertyName);
+		return ((ProjectDataSet)database).Recurrences.GetPropertyInfo(propertyName);
 	}
 
 	#endregion
@@ -475,7 +475,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = this.Database;
-		return ((PropertyResolver)((DatabaseContext)database).RecurringRecords).GetProperties(propertyNames);
+		return ((ProjectDataSet)database).Recurrences.GetPropertyInfos(propertyNames);
 	}
 
 	#endregion
@@ -540,7 +540,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		{
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 			selectCriteria.AddRecordIdFilter("RecurrenceId", RecordFilterOperator.Equal, this.RecordId);
-			foreach (DeletionRecord recurrenceDeletion in ((DatabaseContext)db).RecurrenceDeletions.Select(selectCriteria))
+			foreach (DeletionRecord recurrenceDeletion in ((ProjectDataSet)db).Deletions.SelectBase(selectCriteria))
 			{
 				DeletionRecord recurrenceDeletionCopy = (DeletionRecord)base.CopyDeepRecordReference(recurrenceDeletion, "RecurrenceId", idMapping);
 
@@ -563,13 +563,13 @@ public class RecurrenceRecord : ScheduleRecordBase
 		ProjectDataSet db = this.Database;
 		if (db != null)
 		{
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(((DatabaseContext)db).RecurringRecords))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).Recurrences))
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 
 				selectCriteria.AddRecordIdFilter("RecurrenceId", RecordFilterOperator.Equal, this.RecordId);
 
-				((DatabaseContext)db).RecurringRecords.Search(selectCriteria, search, containerForm, this, key, searchableFieldOwner);
+				((ProjectDataSet)db).Recurrences.Search(selectCriteria, search, containerForm, this, key, searchableFieldOwner);
 			}
 		}
 	}
@@ -588,7 +588,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties["~ActiveDatabase~"];
 			if (db != null)
 			{
-				this.SetDatabaseTable((IRecordTable)((DatabaseContext)db).RecurringRecords);
+				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)db).Recurrences);
 			}
 		}
 	}

@@ -16,7 +16,7 @@ public class ResourceCategoryRecord : CategoryRecord
     /// </summary>
     /// <param name="db">The database instance.</param>
     public ResourceCategoryRecord( ProjectDataSet db ) 
-        : base((DatabaseContext)db)
+        : base((ProjectDataSet)db)
     {
         this.InitializeRelationshipFilters();
     }
@@ -73,7 +73,7 @@ public class ResourceCategoryRecord : CategoryRecord
             Resource workResource = mission.WorkResource;
             Resource personalResource = mission.PersonalResource;
 
-            ArrayList records = ((DatabaseContext)document.GetDatabase()).GetTables().GetCategoryTable().SelectRows( (RecordSelectCriteria)null );
+            ArrayList records = ((DatabaseContext)document.GetDatabase()).ResourceCategories.SelectRows( (RecordSelectCriteria)null );
 
             foreach ( ResourceCategoryRecord r in records )
             {

@@ -17,11 +17,11 @@ public class ResourcePool : ScheduleRecordBase
 	/// Constructor.
 	/// </summary>
 	/// <param name="database">Database context.</param>
-	public ResourcePool(DatabaseContext database)
+	public ResourcePool(ProjectDataSet database)
     {
 		// InitNewRecord may already fill PoolId, for example from a column default. A new Guid is
 		// issued only when that left it null, so an ID set there is kept.
-		database.Tables.ResourcePool.InitNewRecord(this);
+		database.ResourcePools.InitializeRecord(this);
 
 		// Every constructor ends with this check, so no ResourcePool object leaves construction
 		// without a pool ID, whichever path created it.
@@ -42,7 +42,7 @@ public class ResourcePool : ScheduleRecordBase
         ProjectDataSet database = other.Database;
         if (database != null)
 		{
-			((DatabaseContext)database).Tables.ResourcePool.InitNewRecord(other, this);
+			((ProjectDataSet)database).ResourcePools.CopyRecord(other, this);
 
 			// If the copied fields brought no pool ID, a fresh one is issued so the new record
 			// still has a key.
@@ -189,10 +189,10 @@ public class ResourcePool : ScheduleRecordBase
 	/// <param name="database">The database context.</param>
 	/// <param name="poolId">The Guid.</param>
 	/// <returns>ResourcePool.</returns>
-	public static AssignmentRecord LoadById(DatabaseContext database, 
+	public static AssignmentRecord LoadById(ProjectDataSet database, 
 			System.Guid poolId)
 	{
-		return database.Tables.ResourcePool.FindByRecordId(poolId);
+		return database.ResourcePools.FindById(poolId);
 	}
 
 	/// <summary>
@@ -201,10 +201,10 @@ public class ResourcePool : ScheduleRecordBase
 	/// <param name="database">The database context.</param>
 	/// <param name="selectCriteria">The select criteria to use.</param>
     /// <returns>Array list containing zero or more ResourcePool objects.</returns>
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, 
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, 
 			RecordSelectCriteria selectCriteria)
 	{
-		return database.Tables.ResourcePool.FindByCriteria(selectCriteria);
+		return database.ResourcePools.SelectBase(selectCriteria);
 	}
 
 	/// <summary>
@@ -215,7 +215,7 @@ public class ResourcePool : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables.ResourcePool).GetField(name);
+		return ((PropertyResolver)((ProjectDataSet)database).ResourcePools).GetField(name);
 	}
 	
 	/// <summary>
@@ -226,7 +226,7 @@ public class ResourcePool : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables.ResourcePool).GetFields(names);
+		return ((PropertyResolver)((ProjectDataSet)database).ResourcePools).GetFields(names);
 	}	
 
 	/// <summary>
@@ -385,7 +385,7 @@ public class ResourcePool : ScheduleRecordBase
 			                        DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).Tables.ResourcePool);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).ResourcePools);
 			}
 		}
 	}
@@ -589,6 +589,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// </summary>
 	public class ProjectsUsingPoolCollection : RecordCollection
 	{
+		private ProjectDataSet database;
 		private ResourcePool projectsUsingPool;
 
 		/// <summary>
@@ -645,6 +646,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// </summary>
 	public class ResourcesCollection : RecordCollection
 	{
+		private ProjectDataSet database;
 		private ResourcePool resourcesUsingPool;
 		private RecordSelectCriteria selectCriteria;
 
@@ -681,7 +683,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// <returns>ResourceTable object.</returns>
 		public override IRecordTable GetTable()
 		{
-			return database.Tables.Resource;
+			return database.Resources;
 		}
 		
 		/// <summary>

@@ -23,6 +23,14 @@ using Dalriza.Achieve.PTA;
 	/// </remarks>
 	public partial class ResourceRecordBase : ScheduleRecordBase
 	{
+		private Calendar3 _cachedCalendar;
+		private Contact _cachedContact;
+		private ProjectTeamRoleCollection _projectTeamRoles;
+		private ResourceAvailabilityCollection _resourceAvailabilityRecords;
+		private ResourcePoolCollection _resourcePools;
+		private TaskWorkResourceCollection _taskWorkResources;
+		private object _cachedCalendarId;
+		private object _cachedContactId;
 		#region RTTI
 
 	    /// <summary>
@@ -64,9 +72,9 @@ using Dalriza.Achieve.PTA;
 		/// Creates a Resource object that is part of the specified Database.
 		/// </summary>
 		/// <param name="database">Database this object will belong to.</param>
-        public ResourceRecordBase ( DatabaseContext database )
+        public ResourceRecordBase ( ProjectDataSet database )
 		{
-			database.DatabaseImplementation.Resources.Initialize (this);
+			database.Resources.InitializeRecord(this);
 
 			// Every record needs an id. If initialization left ResourceId without a valid Guid, a
 			// new one is generated here.
@@ -85,7 +93,7 @@ using Dalriza.Achieve.PTA;
             ProjectDataSet database = resource.Database;
             if (database != null)
             {
-                ((DatabaseContext) database).DatabaseImplementation.Resources.Initialize(resource, this);
+                ((ProjectDataSet)database).Resources.CopyRecord(resource, this);
                 // The copy gets its own Guid when initialization did not supply one, so the copy
                 // never shares the source's id through this path.
                 if (false == DataRecord.IsValidId(ResourceId))
@@ -187,9 +195,9 @@ using Dalriza.Achieve.PTA;
 		/// <param name="database">Database to look for the Resource object.</param>
 		/// <param name="resourceId">Unique ID of this row.</param>
 		/// <returns>An existing Resource if it exists, null otherwise.</returns>
-		public static Resource LoadById ( DatabaseContext database , Guid resourceId )
+		public static Resource LoadById ( ProjectDataSet database , Guid resourceId )
 		{
-			return database.DatabaseImplementation.Resources.GetRow((object) resourceId);
+			return database.Resources.FindById((object) resourceId);
 		}
 
 		/// <summary>
@@ -198,9 +206,9 @@ using Dalriza.Achieve.PTA;
 		/// <param name="database">Database to search.</param>
 		/// <param name="criteria">Selection criteria used to search for records.</param>
 		/// <returns>List of the records that match the search criteria.</returns>
-		public static ArrayList LoadByCriteria ( DatabaseContext database , RecordSelectCriteria criteria )
+		public static ArrayList LoadByCriteria ( ProjectDataSet database , RecordSelectCriteria criteria )
 		{
-			return database.DatabaseImplementation.Resources.Select(criteria);
+			return database.Resources.SelectBase(criteria);
 		}
 
         /// <summary>
@@ -211,7 +219,7 @@ using Dalriza.Achieve.PTA;
         {
             ProjectDataSet database = this.Database;
             
-            return ((PropertyResolver) ((DatabaseContext) database).DatabaseImplementation.Resources).GetProperty(name);
+            return ((ProjectDataSet)database).Resources.GetPropertyInfo(name);
 
         }
 
@@ -223,7 +231,7 @@ using Dalriza.Achieve.PTA;
         {
             ProjectDataSet database = this.Database;
             
-            return ((PropertyResolver) ((DatabaseContext) database).DatabaseImplementation.Resources).GetProperties(names);
+            return ((ProjectDataSet)database).Resources.GetPropertyInfos(names);
 
         }
 
@@ -292,7 +300,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( ProjectRecord3 object1 in ((DatabaseContext) database).DatabaseImplementation.Projects.Select(selectCriteria))
+				foreach ( ProjectRecord3 object1 in ((ProjectDataSet) database).Projects.SelectBase(selectCriteria))
 				{
 					ProjectRecord3 otherProject = (ProjectRecord3) CopyRelatedRecord (object1, StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -303,7 +311,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( ScheduleRecord object1 in ((DatabaseContext) database).DatabaseImplementation.ScheduleRecords.Select(selectCriteria))
+				foreach ( ScheduleRecord object1 in ((ProjectDataSet) database).ProjectTimeCommitments.SelectBase(selectCriteria))
 				{
 					ScheduleRecord otherScheduleRecord = (ScheduleRecord) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -314,7 +322,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( SortableAvailability object1 in ((DatabaseContext) database).DatabaseImplementation.ResourceAvailabilities.Select(selectCriteria))
+				foreach ( SortableAvailability object1 in ((ProjectDataSet) database).ResourceAvailabilities.SelectBase(selectCriteria))
 				{
 					SortableAvailability otherAvailability = (SortableAvailability) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -325,7 +333,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( PooledResourceRecord object1 in ((DatabaseContext) database).DatabaseImplementation.PooledResources.Select(selectCriteria))
+				foreach ( PooledResourceRecord object1 in ((ProjectDataSet) database).PooledResources.SelectBase(selectCriteria))
 				{
 					PooledResourceRecord otherPooledResource = (PooledResourceRecord) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -336,7 +344,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( TaskResource object1 in ((DatabaseContext) database).DatabaseImplementation.TaskResources.Select(selectCriteria))
+				foreach ( TaskResource object1 in ((ProjectDataSet) database).TaskResources.SelectBase(selectCriteria))
 				{
 					TaskResource otherTaskResource = (TaskResource) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -365,44 +373,44 @@ using Dalriza.Achieve.PTA;
 
 				// ContinueSearch is checked again before each table so a search that has been
 				// stopped skips the remaining tables.
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext) database).DatabaseImplementation.Projects) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).Projects) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((DatabaseContext) database).DatabaseImplementation.Projects.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					((ProjectDataSet) database).Projects.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext) database).DatabaseImplementation.ScheduleRecords) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).ProjectTimeCommitments) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((DatabaseContext) database).DatabaseImplementation.ScheduleRecords.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					((ProjectDataSet) database).ProjectTimeCommitments.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext) database).DatabaseImplementation.ResourceAvailabilities) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).ResourceAvailabilities) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((DatabaseContext) database).DatabaseImplementation.ResourceAvailabilities.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					((ProjectDataSet) database).ResourceAvailabilities.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext) database).DatabaseImplementation.PooledResources) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).PooledResources) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((DatabaseContext) database).DatabaseImplementation.PooledResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					((ProjectDataSet) database).PooledResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((DatabaseContext) database).DatabaseImplementation.TaskResources) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).TaskResources) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((DatabaseContext) database).DatabaseImplementation.TaskResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					((ProjectDataSet) database).TaskResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 			}
 		}
@@ -421,7 +429,7 @@ using Dalriza.Achieve.PTA;
 				ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties [StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 				if (null != database)
 				{
-					SetDatabaseTable ((IRecordTable) ((DatabaseContext) database).DatabaseImplementation.Resources);
+					SetDatabaseTable ((IRecordTable) ((ProjectDataSet)database).Resources);
 				}
 			}
 		}
@@ -688,7 +696,7 @@ using Dalriza.Achieve.PTA;
 			ProjectDataSet database = Database;
 			if (null != database)
 			{
-				_cachedContact = ((DatabaseContext) database).DatabaseImplementation.Contacts.GetCachedRecord (value);
+				_cachedContact = ((ProjectDataSet) database).Contacts.FindById (value);
 				_cachedContactId = value;
 			}
 
@@ -731,7 +739,7 @@ using Dalriza.Achieve.PTA;
 			ProjectDataSet database = Database;
 			if (null != database)
 			{
-				_cachedCalendar = ((DatabaseContext) database).DatabaseImplementation.Calendars.GetCachedRecord (value);
+				_cachedCalendar = ((ProjectDataSet) database).Calendars.FindById (value);
 				_cachedCalendarId = value;
 			}
 
@@ -863,6 +871,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class ProjectTeamRoleCollection : RecordCollection
 		{
+			private ResourceRecordBase _resource;
 			public ProjectTeamRoleCollection(ResourceRecordBase resource)
 			{
 				// The collection captures the database when it is built, so a resource must
@@ -898,6 +907,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class ResourceAvailabilityCollection : RecordCollection
 		{
+			private ResourceRecordBase _resource;
 			public ResourceAvailabilityCollection(ResourceRecordBase resource)
 			{
 				this._database = resource.Database;
@@ -929,6 +939,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class ResourcePoolCollection : RecordCollection
 		{
+			private RecordSelectCriteria _selectCriteria;
 			public ResourcePoolCollection(ResourceRecordBase resource)
 			{
 				this._database = resource.Database;
@@ -979,6 +990,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class TaskWorkResourceCollection : RecordCollection
 		{
+			private ResourceRecordBase _resource;
 			public TaskWorkResourceCollection(ResourceRecordBase resource)
 			{
 				this._database = resource.Database;
@@ -1023,7 +1035,7 @@ using Dalriza.Achieve.PTA;
 		/// Creates a Resource object that is part of the specified Database.
 		/// </summary>
 		/// <param name="database">Database this object will belong to.</param>
-		public Resource ( ProjectDataSet database ) : base ((DatabaseContext) database)
+		public Resource ( ProjectDataSet database ) : base ((ProjectDataSet) database)
 		{
 		}
 
@@ -1136,7 +1148,7 @@ using Dalriza.Achieve.PTA;
 			{
 				RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 				criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒷᓊᓖᓎ"), RecordFilterOperator.Equal, resourceName);
-				ArrayList al = ((DatabaseContext) Database).DatabaseImplementation.Resources.Select(criteria);
+				ArrayList al = ((ProjectDataSet)Database).Resources.SelectBase(criteria);
 				if (al.Count > 0)
 				{
 					foreach (Resource obj in al)
@@ -1183,7 +1195,7 @@ using Dalriza.Achieve.PTA;
 			ArrayList sa = new ArrayList();
 
             // A null criteria is passed to select all resources.
-            ArrayList objList = ((DatabaseContext) document.GetDatabase()).DatabaseImplementation.Resources.Select((RecordSelectCriteria) null);
+            ArrayList objList = ((DatabaseContext) document.GetDatabase()).Resources.Select((RecordSelectCriteria) null);
 			foreach (Resource obj in objList)
 			{
 				sa.Add(obj.ResourceName);

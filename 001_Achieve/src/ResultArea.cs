@@ -12,7 +12,7 @@ using Dalriza.Record;
 [Caption("Name")]
 public class ResultArea : ResultAreaRecord, IInformationFormProvider
 {
-	public ResultArea(ProjectDataSet database) : base((DatabaseContext)database)
+	public ResultArea(ProjectDataSet database) : base((ProjectDataSet)database)
 	{
 		this.Init();
 	}

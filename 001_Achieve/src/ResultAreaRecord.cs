@@ -17,7 +17,7 @@ using System.Xml.Serialization;
 		/// Creates a new ResultArea by reading the database for existing data
 		/// </summary>
 		/// <param name="database">The database of data to read.</param>
-		public ResultAreaRecord( DatabaseContext database ) : base()
+		public ResultAreaRecord( ProjectDataSet database ) : base()
 		{
 			database.RecordDatabase.Implementation.LoadEmpty( this );
 			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
@@ -143,9 +143,9 @@ using System.Xml.Serialization;
 		/// <param name="database">The database of data to read.</param>
 		/// <param name="resultAreaId">The recordId of the desired record to load.</param>
 		/// <returns>The ResultArea stored at the specified recordId from the database.</returns>
-		public static ResultArea LoadById( DatabaseContext database, Guid resultAreaId )
+		public static ResultArea LoadById( ProjectDataSet database, Guid resultAreaId )
 		{
-			return database.RecordDatabase.ResultAreaTable.Load( resultAreaId );
+			return database.ResultAreas.FindById(resultAreaId);
 		}
 
 		/// <summary>
@@ -155,9 +155,9 @@ using System.Xml.Serialization;
 		/// <param name="database">The database to load the ResultAreas from.</param>
 		/// <param name="criteria">The criteria to limit the selection.</param>
 		/// <returns>The ResultAreas based off the criteria.</returns>
-		public static ArrayList LoadByCriteria( DatabaseContext database , RecordSelectCriteria criteria )
+		public static ArrayList LoadByCriteria( ProjectDataSet database , RecordSelectCriteria criteria )
 		{
-			return database.RecordDatabase.ResultAreaTable.Select( criteria );
+			return database.ResultAreas.SelectBase(criteria);
 		}
 
 		#endregion
@@ -170,7 +170,7 @@ using System.Xml.Serialization;
 		/// <returns>The property info for that property or null if it doesn't exist.</returns>
 		public override PropertyInfo GetProperty( string name )
 		{
-			return ( (PropertyResolver) Database.RecordDatabase.ResultAreaTable ).GetProperty( name );
+			return Database.ResultAreas.GetPropertyInfo( name );
 		}
 
 		/// <summary>
@@ -180,7 +180,7 @@ using System.Xml.Serialization;
 		/// <returns>The property infos for those properties.</returns>
 		public override PropertyInfo[] GetProperties( params string[] names )
 		{
-			return ( (PropertyResolver) Database.RecordDatabase.ResultAreaTable ).GetProperties( names );
+			return Database.ResultAreas.GetPropertyInfos( names );
 		}
 
 		#endregion
@@ -242,57 +242,57 @@ using System.Xml.Serialization;
 			{
 				RecordSelectCriteria projectCriteria = new RecordSelectCriteria( true );
 				projectCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( ProjectRecord3 child in databaseBase.RecordDatabase.ProjectTable.Select( projectCriteria ) )
+				foreach ( ProjectRecord3 child in databaseBase.Projects.SelectBase( projectCriteria ) )
 				{
-					ProjectRecord3 copy = (ProjectRecord3) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					ProjectRecord3 copy = (ProjectRecord3) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultArea = newResultArea;
 				}
 
 				RecordSelectCriteria taskCriteria = new RecordSelectCriteria( true );
 				taskCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( TaskRecord child in databaseBase.RecordDatabase.TaskTable.Select( taskCriteria ) )
+				foreach ( TaskRecord child in databaseBase.Tasks.SelectBase( taskCriteria ) )
 				{
-					TaskRecord copy = (TaskRecord) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					TaskRecord copy = (TaskRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.DirectResultArea = newResultArea;
 				}
 
 				RecordSelectCriteria childCriteria = new RecordSelectCriteria( true );
 				childCriteria.AddRecordIdFilter( "ParentResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( ResultArea child in databaseBase.RecordDatabase.ResultAreaTable.Select( childCriteria ) )
+				foreach ( ResultArea child in databaseBase.ResultAreas.SelectBase(childCriteria) )
 				{
-					ResultArea copy = (ResultArea) base.GetCopyFromSwizzleList( child , "ParentResultAreaId" , swizzleList );
+					ResultArea copy = (ResultArea) base.CopyRelatedRecord( child , "ParentResultAreaId" , swizzleList );
 					if ( copy != null ) copy.MasterParentResultArea = newResultArea;
 				}
 
 				RecordSelectCriteria wishCriteria = new RecordSelectCriteria( true );
 				wishCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( MotivationWish child in databaseBase.RecordDatabase.WishTable.Select( wishCriteria ) )
+				foreach ( MotivationWish child in databaseBase.Wishes.SelectBase( wishCriteria ) )
 				{
-					MotivationWish copy = (MotivationWish) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					MotivationWish copy = (MotivationWish) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultArea = newResultArea;
 				}
 
 				RecordSelectCriteria dreamCriteria = new RecordSelectCriteria( true );
 				dreamCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( DreamGoal2 child in databaseBase.RecordDatabase.DreamTable.Select( dreamCriteria ) )
+				foreach ( DreamGoal2 child in databaseBase.Dreams.SelectBase( dreamCriteria ) )
 				{
-					DreamGoal2 copy = (DreamGoal2) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					DreamGoal2 copy = (DreamGoal2) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultArea = newResultArea;
 				}
 
 				RecordSelectCriteria impactCriteria = new RecordSelectCriteria( true );
 				impactCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( ImpactSummaryRecord child in databaseBase.RecordDatabase.ImpactSummaryTable.Select( impactCriteria ) )
+				foreach ( ImpactSummaryRecord child in databaseBase.Impacts.SelectBase( impactCriteria ) )
 				{
-					ImpactSummaryRecord copy = (ImpactSummaryRecord) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					ImpactSummaryRecord copy = (ImpactSummaryRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultArea = newResultArea;
 				}
 
 				RecordSelectCriteria principleCriteria = new RecordSelectCriteria( true );
 				principleCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( GridRecord child in databaseBase.RecordDatabase.GuidingPrincipleTable.Select( principleCriteria ) )
+				foreach ( GridRecord child in databaseBase.Principles.SelectBase( principleCriteria ) )
 				{
-					GridRecord copy = (GridRecord) base.GetCopyFromSwizzleList( child , "ResultAreaId" , swizzleList );
+					GridRecord copy = (GridRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultArea = newResultArea;
 				}
 
@@ -312,47 +312,47 @@ using System.Xml.Serialization;
 			ProjectDataSet databaseBase = Database;
 			if ( databaseBase != null )
 			{
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.ProjectTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.Projects) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.ProjectTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.Projects.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.TaskTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.Tasks) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.TaskTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.Tasks.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.ResultAreaTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.ResultAreas) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ParentResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.ResultAreaTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.ResultAreas.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.WishTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.Wishes) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.WishTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.Wishes.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.DreamTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.Dreams) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.DreamTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.Dreams.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.ImpactSummaryTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.Impacts) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.ImpactSummaryTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.Impacts.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
-				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.RecordDatabase.GuidingPrincipleTable) )
+				if ( searcher.ContinueSearch && databaseBase.IsNotTopSearchableTable(databaseBase.Principles) )
 				{
 					RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 					criteria.AddRecordIdFilter("ResultAreaId",RecordFilterOperator.Equals,RecordId);
-					databaseBase.RecordDatabase.GuidingPrincipleTable.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
+					databaseBase.Principles.Search(criteria,searcher,inPath,this,testObject,xpathContextOwner);
 				}
 			}
 
@@ -426,7 +426,7 @@ using System.Xml.Serialization;
 					dataSet.ExtendedProperties[ "ClearProcessDatabase" ];
 				if ( database != null )
 				{
-					SetDatabaseTable( (IRecordTable) database.RecordDatabase.ResultAreaTable );
+					SetDatabaseTable( (IRecordTable) database.ResultAreas );
 				}
 			}
 
@@ -470,6 +470,20 @@ using System.Xml.Serialization;
 	}
 	public partial class ResultAreaRecord
 	{
+		private ColorRecord _LabelDataRecord;
+		private Resource _DefaultResource;
+		private ResourceCategoryRecord _Category;
+		private ResultArea _MasterParentResultArea;
+		private ResultAreaRecord.ChildResultAreaCollection _ResultAreas;
+		private ResultAreaRecord.DreamCollection _Dreams;
+		private ResultAreaRecord.GuidingPrincipleCollection _GuidingPrinciples;
+		private ResultAreaRecord.ProjectCollection _Projs;
+		private ResultAreaRecord.TaskCollection _Tasks;
+		private ResultAreaRecord.WishCollection _Wishs;
+		private object _CategoryId;
+		private object _DefaultResourceId;
+		private object _LabelDataId;
+		private object _ParentResultAreaId;
 		/// <summary>
 		/// Represents a ResultArea's record Id.
 		/// </summary>
@@ -492,9 +506,9 @@ using System.Xml.Serialization;
 				if ( HasPotentialParentInCollection() ) 
 				{	if ( Collection != null ) 
 						rb = Collection.GetParentRecord(this);
-					DatabaseContext db = Database;
+					ProjectDataSet db = Database;
 					if ( rb == null && db != null )
-						rb = db.RecordDatabase.ResultAreaTable.Load(ParentId);
+						rb = db.ResultAreas.FindById(ParentId);
 				}
 				return (ResultArea)rb;
 			}
@@ -842,7 +856,7 @@ using System.Xml.Serialization;
 			ProjectDataSet db = Database;
 			if ( db != null )
 			{
-				_Category = db.RecordDatabase.CategoryTable.Load(value);
+				_Category = db.ResourceCategories.FindById(value);
 				_CategoryId = value;
 			}
 			return _Category;
@@ -863,7 +877,7 @@ using System.Xml.Serialization;
 			ProjectDataSet db = Database;
 			if ( db != null )
 			{
-				_MasterParentResultArea = db.RecordDatabase.ResultAreaTable.Load(value);
+				_MasterParentResultArea = db.ResultAreas.FindById(value);
 				_ParentResultAreaId = value;
 			}
 			return _MasterParentResultArea;
@@ -884,7 +898,7 @@ using System.Xml.Serialization;
 			ProjectDataSet db = Database;
 			if ( db != null )
 			{
-				_LabelDataRecord = db.RecordDatabase.LabelDataTable.Load(value);
+				_LabelDataRecord = db.LabelData.FindById(value);
 				_LabelDataId = value;
 			}
 			return _LabelDataRecord;
@@ -905,7 +919,7 @@ using System.Xml.Serialization;
 			ProjectDataSet db = Database;
 			if ( db != null )
 			{
-				_DefaultResource = db.RecordDatabase.ResourceTable.Load(value);
+				_DefaultResource = db.Resources.FindById(value);
 				_DefaultResourceId = value;
 			}
 			return _DefaultResource;
@@ -1100,6 +1114,8 @@ using System.Xml.Serialization;
 
 		public partial class ProjectCollection : RecordCollection
 		{
+			private DataRecord record;
+			private ProjectDataSet database;
 			public ProjectCollection( ResultAreaRecord rec )
 			{
 				database = rec.Database;
@@ -1115,7 +1131,7 @@ using System.Xml.Serialization;
 
 			public override IRecordTable GetTable()
 			{
-				return database.RecordDatabase.ProjectTable;
+				return database.Projects;
 			}
 						
 			protected override void AssociateRecord(DataRecord childRecord)
@@ -1128,6 +1144,8 @@ using System.Xml.Serialization;
 		
 		public partial class TaskCollection : RecordCollection
 		{
+			private DataRecord record;
+			private ProjectDataSet database;
 			public TaskCollection( ResultAreaRecord rec )
 			{
 				database = rec.Database;
@@ -1143,7 +1161,7 @@ using System.Xml.Serialization;
 
 			public override IRecordTable GetTable()
 			{
-				return database.RecordDatabase.TaskTable;
+				return database.Tasks;
 			}
 						
 			protected override void AssociateRecord(DataRecord childRecord)
@@ -1156,6 +1174,8 @@ using System.Xml.Serialization;
 		
 		public partial class ChildResultAreaCollection : RecordCollection
 		{
+			private DataRecord record;
+			private ProjectDataSet database;
 			public ChildResultAreaCollection( ResultAreaRecord rec )
 			{
 				database = rec.Database;
@@ -1171,7 +1191,7 @@ using System.Xml.Serialization;
 
 			public override IRecordTable GetTable()
 			{
-				return database.RecordDatabase.ResultAreaTable;
+				return database.ResultAreas;
 			}
 						
 			protected override void AssociateRecord(DataRecord childRecord)

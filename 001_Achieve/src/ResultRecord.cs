@@ -11,7 +11,7 @@ public class ResultRecord : WebSite
     /// Create a new Result Data Row for a particular Data Set
     /// </summary>
     /// <param name="data">Data Set</param>
-    public ResultRecord(ProjectDataSet data) : base((DatabaseContext)data)
+    public ResultRecord(ProjectDataSet data) : base((ProjectDataSet)data)
     {
         // The new-row and copy constructors both run Initialize, but the DataRow constructor does
         // not.

@@ -6,6 +6,10 @@ using Dalriza;
 using Dalriza.Record;
 
 public partial class RewardRecord : ScheduleRecordBase {
+    private ChildRewardCollection children;
+    private MetricTrackingGroup masterParentReward;
+    private ProjectRecord masterGoal;
+    private object masterGoalId;
     #region Field Filters
 
     public class RewardRecordDefaults {
@@ -19,9 +23,9 @@ public partial class RewardRecord : ScheduleRecordBase {
     /// Every constructor gives the record a new Guid when RewardId is not valid, so a new reward
     /// never keeps an invalid key.
     /// </summary>
-    public RewardRecord(DatabaseContext database) {
-        database.RewardsSnP.Value.InitializeRecord(this);
-        if (!RewardId.IsValid()) {
+    public RewardRecord(ProjectDataSet database) {
+        database.Rewards.InitializeRecord(this);
+        if (!DataRecord.IsValidId(RewardId)) {
             RewardId = Guid.NewGuid();
         }
     }
@@ -31,21 +35,21 @@ public partial class RewardRecord : ScheduleRecordBase {
         if (database != null) {
             // Fills this record from the source record through the table, then assigns a new Guid
             // only when the copied id is not valid.
-            database.RewardsSnP.Value.InitializeRecord(record, this);
-            if (!RewardId.IsValid()) {
+            database.Rewards.CopyRecord(record, this);
+            if (!DataRecord.IsValidId(RewardId)) {
                 RewardId = Guid.NewGuid();
             }
         } else throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
     }
 
     public RewardRecord(DataRowView dataRowView, DataViewRecordList recordCollection) : base(dataRowView, recordCollection) {
-        if (!RewardId.IsValid()) {
+        if (!DataRecord.IsValidId(RewardId)) {
             RewardId = Guid.NewGuid();
         }
     }
 
     public RewardRecord(DataRow dataRow) : base(dataRow) {
-        if (!RewardId.IsValid()) {
+        if (!DataRecord.IsValidId(RewardId)) {
             RewardId = Guid.NewGuid();
         }
     }
@@ -105,23 +109,23 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     #region Load/Search/Delete From DB
-    public static MetricTrackingGroup LoadById(DatabaseContext database, Guid recordId) {
-        return database.RewardsSnP.Value.LoadRecord(recordId);
+    public static MetricTrackingGroup LoadById(ProjectDataSet database, Guid recordId) {
+        return database.Rewards.FindById(recordId);
     }
 
-    public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria selectCriteria) {
-        return database.RewardsSnP.Value.LoadRecordArrayList(selectCriteria);
+    public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria selectCriteria) {
+        return database.Rewards.SelectBase(selectCriteria);
     }
     #endregion Load/Search/Delete From DB
 
    public override PropertyInfo GetProperty(string name) {
         ProjectDataSet db = Database;
-        return ((PropertyResolver) db.RewardsSnP.Value).GetProperty(name);
+        return db.Rewards.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names) {
         ProjectDataSet db = Database;
-        return ((PropertyResolver) db.RewardsSnP.Value).GetProperties(names);
+        return db.Rewards.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -147,7 +151,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     /// A record with no valid parent id is treated as top level, and no parent lookup is tried.
     /// </summary>
     public override bool HasPotentialParentInCollection() {
-        return ParentRewardId.IsValid();
+        return DataRecord.IsValidId(ParentRewardId);
     }
 
     protected override ArrayList GetIDFieldNames() {
@@ -163,7 +167,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         if (database != null) {
             RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-            foreach (MetricTrackingGroup r in database.RewardsSnP.Value.LoadRecordArrayList(selectCriteria)) {
+            foreach (MetricTrackingGroup r in database.Rewards.SelectBase(selectCriteria)) {
                 MetricTrackingGroup match = (MetricTrackingGroup) base.GetCopiedRecord(r, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), copiedRecords);
                 if (match != null) {
                     match.MasterParentReward = destination;
@@ -178,10 +182,10 @@ public partial class RewardRecord : ScheduleRecordBase {
         // rewards table is not already searched at the top level.
         if (database != null 
         && query.ContinueSearch 
-        && database.IsNotTopSearchableTable(database.RewardsSnP.Value)) {
+        && database.IsNotTopSearchableTable(database.Rewards)) {
             RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-            database.RewardsSnP.Value.Search(selectCriteria, query, loadingDescription, this, origin, owner);
+            database.Rewards.Search(selectCriteria, query, loadingDescription, this, origin, owner);
         }
     }
 
@@ -251,7 +255,7 @@ public partial class RewardRecord : ScheduleRecordBase {
             // DataSet or no entry, the table is left unset.
             ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null) {
-                SetDatabaseTable(database.RewardsSnP.Value);
+                SetDatabaseTable(database.Rewards);
             }
         }
     }
@@ -305,9 +309,9 @@ public partial class RewardRecord : ScheduleRecordBase {
                 if (Collection != null) {
                     parent = Collection.GetParentRecord(this);
                 }
-                DatabaseContext database = Database;
+                ProjectDataSet database = Database;
                 if (parent == null && database != null) {
-                    parent = database.RewardsSnP.Value.LoadRecord(ParentId);
+                    parent = database.Rewards.FindById(ParentId);
                 }
             }
             return (MetricTrackingGroup) parent;
@@ -334,7 +338,7 @@ public partial class RewardRecord : ScheduleRecordBase {
             return (this[0] as Guid?) ?? Guid.Empty;
         }
         set {
-            if (value.IsValid()) {
+            if (DataRecord.IsValidId(value)) {
                 this[0] = value;
             } else {
                 this[0] = DBNull.Value;
@@ -349,7 +353,7 @@ public partial class RewardRecord : ScheduleRecordBase {
             return (this[7] as Guid?) ?? Guid.Empty;
         }
         set {
-            if (value.IsValid()) {
+            if (DataRecord.IsValidId(value)) {
                 this[7] = value;
             } else {
                 this[7] = DBNull.Value;
@@ -366,7 +370,7 @@ public partial class RewardRecord : ScheduleRecordBase {
          // Besides storing the goal, the setter pushes it to every child and detaches this reward
          // from a parent that belongs to a different goal, so a tree never spans two goals.
          set {
-             if (value.IsValid()) {
+             if (DataRecord.IsValidId(value)) {
                   this[1] = value;
              } else {
                   this[1] = DBNull.Value;
@@ -543,7 +547,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 					ProjectDataSet db = this.Database;
 					if (db != null) 
 					{
-						masterParentReward = db.RewardsSnP.Value.LoadRecord(minid);
+						masterParentReward = db.Rewards.FindById(minid);
 						rightDockArea = minid;
 					}
 					return masterParentReward;
@@ -689,6 +693,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     public partial class ChildRewardCollection : RecordCollection {
+        private RewardRecord parent;
         public ChildRewardCollection(RewardRecord p) {
             Database = p.Database;
             parent = p;
@@ -701,7 +706,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         }
 
         public override IRecordTable GetTable() {
-            return Database.RewardsSnP.Value;
+            return Database.Rewards;
         }
 
         protected override void AssociateRecord(DataRecord r) {            

@@ -13,11 +13,11 @@ public class RiskRecord : ScheduleRecordBase
 {
     #region	"Constructors"
 
-    public RiskRecord(DatabaseContext database)
+    public RiskRecord(ProjectDataSet database)
     {
         // The record joins the risk table before its id is read, since RiskId reads through the
         // row the table supplies.
-        database.ProjectData().Risks().AddRecord(this);
+        database.ProjectRisks.InitializeRecord(this);
         // a unique ID needs to be created for each element
         if (!DataRecord.IsValidId(RiskId))
         {
@@ -32,7 +32,7 @@ public class RiskRecord : ScheduleRecordBase
         // copied and raises an ArgumentException.
         if (manager != null)
         {
-            manager.ProjectData().Risks().CopyRecord(record, this);
+            manager.ProjectRisks.CopyRecord(record, this);
             // a unique ID needs to be created for each element
             if (!DataRecord.IsValidId(RiskId))
             {
@@ -132,26 +132,26 @@ public class RiskRecord : ScheduleRecordBase
 
     #region	"Static Methods"
 
-    public static LimitedRiskRecord LoadById(DatabaseContext manager, Guid id)
+    public static LimitedRiskRecord LoadById(ProjectDataSet manager, Guid id)
     {
-        return manager.ProjectData().Risks().GetRecord(id);
+        return manager.ProjectRisks.FindById(id);
     }
 
-    public static ArrayList LoadByCriteria(DatabaseContext manager, RecordSelectCriteria criteria)
+    public static ArrayList LoadByCriteria(ProjectDataSet manager, RecordSelectCriteria criteria)
     {
-        return manager.ProjectData().Risks().SelectRecords(criteria);
+        return manager.ProjectRisks.SelectBase(criteria);
     }
 
     public override PropertyInfo GetProperty(string propertyName)
     {
         ProjectDataSet manager = Database;
-        return ((PropertyResolver)manager.ProjectData().Risks()).GetProperty (propertyName);
+        return manager.ProjectRisks.GetPropertyInfo(propertyName);
     }
 
     public override PropertyInfo[] GetProperties(params string[] propertyNames)
     {
         ProjectDataSet manager = Database;
-        return ((PropertyResolver)manager.ProjectData().Risks()).GetProperties (propertyNames);
+        return manager.ProjectRisks.GetPropertyInfos(propertyNames);
     }
 
     public static object ReadNullableValue(DataRow row)
@@ -192,7 +192,7 @@ public class RiskRecord : ScheduleRecordBase
             RecordSelectCriteria criteria = new RecordSelectCriteria(true);
             criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓒᓜᓔᒲᓍ"), RecordFilterOperator.Equal, RecordId);
             LimitedRiskRecord childCopy;
-            foreach (LimitedRiskRecord child in manager.ProjectData().Risks().SelectRecords(criteria))
+            foreach (LimitedRiskRecord child in manager.ProjectRisks.SelectBase(criteria))
             {
                 childCopy = (LimitedRiskRecord)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓒᓜᓔᒲᓍ"), copies);
                 if (childCopy != null)
@@ -210,11 +210,11 @@ public class RiskRecord : ScheduleRecordBase
         ProjectDataSet manager = Database;
         // Child risks are searched here only when the risk table is not itself searched at the top
         // level, so no risk is reached by both searches.
-        if (manager != null && context.ContinueSearch && manager.IsNotTopSearchableTable(manager.ProjectData().Risks()))
+        if (manager != null && context.ContinueSearch && manager.IsNotTopSearchableTable(manager.ProjectRisks))
         {
             RecordSelectCriteria criteria = new RecordSelectCriteria(true);
             criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓒᓜᓔᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-            manager.ProjectData().Risks().Search(criteria, context, fieldName, this, owner, target);
+            manager.ProjectRisks.Search(criteria, context, fieldName, this, owner, target);
         }
     }
 
@@ -277,7 +277,7 @@ public class RiskRecord : ScheduleRecordBase
             ProjectDataSet manager = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (manager != null)
             {
-                SetDatabaseTable(manager.ProjectData().Risks());
+                SetDatabaseTable(manager.ProjectRisks);
             }
         }
     }
@@ -345,10 +345,10 @@ public class RiskRecord : ScheduleRecordBase
                 {
                     result = Collection.GetParentRecord(this);
                 }
-                DatabaseContext manager = Database;
+                ProjectDataSet manager = Database;
                 if (result == null && manager != null)
                 {
-                    result = manager.ProjectData().Risks().GetRecord(ParentId);
+                    result = manager.ProjectRisks.FindById(ParentId);
                 }
             }
             // This cast fails when the table returns a record that is not a LimitedRiskRecord.
@@ -582,7 +582,7 @@ public class RiskRecord : ScheduleRecordBase
         if (manager != null)
         {
             // When there is no database, a stale cache is cleared and null is returned.
-            cachedMasterProject = manager.ProjectData().Projects().GetRecord (oprjid);
+            cachedMasterProject = manager.Projects.FindById (oprjid);
             cachedMasterProjectId = oprjid;
         }
         return cachedMasterProject;
@@ -613,7 +613,7 @@ public class RiskRecord : ScheduleRecordBase
         ProjectDataSet manager = Database;
         if (manager != null)
         {
-            cachedMasterParentRisk = manager.ProjectData().Risks().GetRecord (otid);
+            cachedMasterParentRisk = manager.ProjectRisks.FindById(otid);
             masterParentRiskId = otid;
         }
         return cachedMasterParentRisk;
@@ -824,7 +824,7 @@ public class RiskRecord : ScheduleRecordBase
 
         public override IRecordTable GetTable()
         {
-            return this.database.ProjectData().Risks();
+            return this.database.ProjectRisks;
         }
 
         protected override void AssociateRecord(DataRecord record)

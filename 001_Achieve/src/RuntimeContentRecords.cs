@@ -14,7 +14,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	/// <summary>
 	/// Creates a new instance and backing database object relative to a database object.
 	/// </summary>
-	public Contact(ProjectDataSet db) : base((DatabaseContext)db)
+	public Contact(ProjectDataSet db) : base((ProjectDataSet)db)
 	{
 		Initialize();
 	}
@@ -184,6 +184,25 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 		get
 		{
 			return FullName;
+		}
+	}
+
+	/// <summary>
+	/// The first, middle and last names, each one given, separated by spaces.
+	/// </summary>
+	public virtual string FullName
+	{
+		get
+		{
+			string name = FirstName;
+			foreach (string part in new string[] { MiddleName, LastName })
+			{
+				if (part.Length > 0)
+				{
+					name = (name.Length > 0) ? name + " " + part : part;
+				}
+			}
+			return name;
 		}
 	}
 	
@@ -361,9 +380,9 @@ public class AvailabilityRecord : ScheduleRecordBase
 	/// Every constructor makes sure the record ends up with a valid id by generating a new Guid
 	/// when the loaded or copied id is not valid.
 	/// </summary>
-	public AvailabilityRecord(DatabaseContext db)
+	public AvailabilityRecord(ProjectDataSet db)
 	{
-		db.TableProvider.AvailabilityTable.InitializeRecord(this);
+		db.ResourceAvailabilities.InitializeRecord(this);
 		if (!DataRecord.IsValidId(AvailabilityId))
 			AvailabilityId = Guid.NewGuid();
 	}
@@ -375,7 +394,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		ProjectDataSet db = orig.Database;
 		if (db != null)
 		{
-			((DatabaseContext)db).TableProvider.AvailabilityTable.CopyRecord(orig, this);
+			((ProjectDataSet)db).ResourceAvailabilities.CopyRecord(orig, this);
 			if (!DataRecord.IsValidId(AvailabilityId))
 				AvailabilityId = Guid.NewGuid();
 		}
@@ -429,26 +448,26 @@ public class AvailabilityRecord : ScheduleRecordBase
 		base.PerformSearch(context, results, displayName, typeName, description, target, source, tag);
 	}
 	
-	public static SortableAvailability LoadById(DatabaseContext db, Guid availabilityId)
+	public static SortableAvailability LoadById(ProjectDataSet db, Guid availabilityId)
 	{
-		return db.TableProvider.AvailabilityTable.Find(availabilityId);
+		return db.ResourceAvailabilities.FindById(availabilityId);
 	}
 	
-	public static ArrayList LoadByCriteria(DatabaseContext db, RecordSelectCriteria criteria)
+	public static ArrayList LoadByCriteria(ProjectDataSet db, RecordSelectCriteria criteria)
 	{
-		return db.TableProvider.AvailabilityTable.Select(criteria);
+		return db.ResourceAvailabilities.SelectBase(criteria);
 	}
 	
 	public override System.Reflection.PropertyInfo GetProperty(string fieldName)
 	{
 		ProjectDataSet db = Database;
-		return ((PropertyResolver)((DatabaseContext)db).TableProvider.AvailabilityTable).GetProperty(fieldName);
+		return ((ProjectDataSet)db).ResourceAvailabilities.GetPropertyInfo(fieldName);
 	}
 	
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] fieldNames)
 	{
 		ProjectDataSet db = Database;
-		return ((PropertyResolver)((DatabaseContext)db).TableProvider.AvailabilityTable).GetProperties(fieldNames);
+		return ((ProjectDataSet)db).ResourceAvailabilities.GetPropertyInfos(fieldNames);
 	}
 	
 	/// <summary>
@@ -487,7 +506,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		{
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				SetDatabaseTable((IRecordTable)((DatabaseContext)database).TableProvider.AvailabilityTable);
+				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).ResourceAvailabilities);
 		}
 	}
 	
@@ -634,7 +653,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		{
 			// Find is given Guid.Empty when no resource id is stored, because the ResourceId
 			// getter maps DBNull to Guid.Empty.
-			cachedResource = ((DatabaseContext)db).TableProvider.ResourceTable.Find(resourceId);
+			cachedResource = ((ProjectDataSet)db).Resources.FindById(resourceId);
 			cachedResourceId = resourceId;
 		}
 		return cachedResource;

@@ -129,7 +129,7 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 		get
 		{
 			Guid resourceId = ResourceId;
-			if (IdIsSet(resourceId))
+			if (DataRecord.IsValidId(resourceId))
 			{
 				// Returns an empty string when the resource id is unset or the resource is not
 				// found.

@@ -7,17 +7,21 @@ using System.Collections;
 /// </summary>
 public partial class TaskAssociation : ScheduleRecordBase
 {
+	private Resource mMasterResource;
+	private TaskRecord mMasterTask;
+	private object mMasterResourceLastKey;
+	private object mMasterTaskLastKey;
 	#region Public Constructors
 
 	/// <summary>
 	/// Generic Constructor
 	/// </summary>
 	/// <param name="database">DatabaseContext - This is the value to use for the underlying database for this record</param>
-	public TaskAssociation(DatabaseContext database)
+	public TaskAssociation(ProjectDataSet database)
 	{
 		// Registering first lets the table supply a key; a new Guid is generated only when the key
 		// is still empty.
-		database.Tables().TaskAssociations().AddNewRecord(this);
+		database.TaskResources.InitializeRecord(this);
 		if (AssociationId.Equals(System.Guid.Empty)){
 			AssociationId = System.Guid.NewGuid();
 		}
@@ -33,7 +37,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 		// throws.
 		ProjectDataSet database = recToCopy.Database;
 		if (database != null) {
-			((DatabaseContext)database).Tables().TaskAssociations().CopyRecordToList(recToCopy, this);
+			((ProjectDataSet)database).TaskResources.CopyRecord(recToCopy, this);
 			if (AssociationId.Equals(System.Guid.Empty)){
 				AssociationId = System.Guid.NewGuid();
 			}
@@ -134,8 +138,8 @@ public partial class TaskAssociation : ScheduleRecordBase
 		/// <param name="database">DatabaseContext - The database to query against</param>
 		/// <param name="recordId">System.Guid - The unique identifier of the record to retrieve</param>
 		/// <returns>TaskResource - The Record with the information requested</returns>
-		public static TaskResource LoadById(DatabaseContext database, System.Guid recordId) {
-			return database.Tables().TaskAssociations().SelectForRecordId(recordId);
+		public static TaskResource LoadById(ProjectDataSet database, System.Guid recordId) {
+			return database.TaskResources.FindById(recordId);
 		}
 
 		/// <summary>
@@ -144,8 +148,8 @@ public partial class TaskAssociation : ScheduleRecordBase
 		/// <param name="database">DatabaseContext - The database to query against</param>
 		/// <param name="searchCriteria">Dalriza.Record.RecordSelectCriteria - The criteria to use to find the records</param>
 		/// <returns>ArrayList - The Records that were found with the criteria given</returns>
-		public static System.Collections.ArrayList LoadByCriteria ( DatabaseContext database, Dalriza.Record.RecordSelectCriteria searchCriteria ) {
-			return database.Tables().TaskAssociations().SelectAll(searchCriteria);
+		public static System.Collections.ArrayList LoadByCriteria ( ProjectDataSet database, Dalriza.Record.RecordSelectCriteria searchCriteria ) {
+			return database.TaskResources.SelectBase(searchCriteria);
 		}
 	#endregion
 	#region GetProperty(ies)
@@ -157,7 +161,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)  {
 		ProjectDataSet database = Database;
 		// Needs an attached database, or the casts and table access fail.
-		return ((PropertyResolver)((DatabaseContext)database).Tables().TaskAssociations()).GetProperty(propertyName);
+		return ((ProjectDataSet)database).TaskResources.GetPropertyInfo(propertyName);
 	}
 	/// <summary>
 	/// Handle runtime type description access to look up the properties of the specified types
@@ -165,7 +169,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <param name="propertyNames">An array of the property names to look up</param>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)  {
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((DatabaseContext)database).Tables().TaskAssociations()).GetProperties(propertyNames);
+		return ((ProjectDataSet)database).TaskResources.GetPropertyInfos(propertyNames);
 	}
 	#endregion GetProperty(ies)
 	#region Helpers
@@ -228,7 +232,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 			// table is bound.
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( db != null ) {
-				SetDatabaseTable ( (IRecordTable)((DatabaseContext)db).Tables().TaskAssociations() );
+				SetDatabaseTable ( (IRecordTable)((ProjectDataSet)db).TaskResources );
 			}
 		}
 	}
@@ -348,7 +352,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 		}
 		ProjectDataSet database = Database;
 		if (database != null) {
-			mMasterTask = ((DatabaseContext)database).Tables().Tasks().SelectForRecordId(objKey);
+			mMasterTask = ((ProjectDataSet)database).Tasks.FindById(objKey);
 			mMasterTaskLastKey = objKey;
 		}
 		return mMasterTask; 
@@ -381,7 +385,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 		}
 		ProjectDataSet database = Database;
 		if (database != null) {
-			mMasterResource = ((DatabaseContext)database).Tables().Resources().SelectForRecordId(objKey);
+			mMasterResource = ((ProjectDataSet)database).Resources.FindById(objKey);
 			mMasterResourceLastKey = objKey;
 		}
 		return mMasterResource; 

@@ -15,11 +15,11 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Constructs a new instance
   /// </summary>
-  public TaskContact( DatabaseContext database ) {
-    database.DatabaseTables.TaskContact.Initialize( this );
+  public TaskContact( ProjectDataSet database ) {
+    database.TaskContacts.InitializeRecord(this);
     // Every constructor makes sure the record has an identity, generating a new Guid when the
     // stored one is not usable.
-    if ( !IsUseableIdentity( TaskContactId ) ) {
+    if ( !DataRecord.IsValidId( TaskContactId ) ) {
       TaskContactId = System.Guid.NewGuid();
     }
   }
@@ -35,9 +35,9 @@ public class TaskContact : ScheduleRecordBase {
     // The copy needs the source's database to initialise its fields. A source with no database
     // throws ArgumentException.
     if ( db != null ) {
-      db.DatabaseTables.TaskContact.Initialize( source, this );
+      db.TaskContacts.CopyRecord(source, this);
 
-      if ( !IsUseableIdentity( TaskContactId ) ) {
+      if ( !DataRecord.IsValidId( TaskContactId ) ) {
         TaskContactId = System.Guid.NewGuid();
       }
     } else {
@@ -50,7 +50,7 @@ public class TaskContact : ScheduleRecordBase {
   /// Constructs from a DataRowView
   /// </summary>
   public TaskContact( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
-    if ( !IsUseableIdentity( TaskContactId ) ) {
+    if ( !DataRecord.IsValidId( TaskContactId ) ) {
       TaskContactId = System.Guid.NewGuid();
     }
   }
@@ -60,7 +60,7 @@ public class TaskContact : ScheduleRecordBase {
   /// Constructs from a DataRow.  This method should not be used by business objects.
   /// </summary>
   public TaskContact( DataRow row ) : base( row ) {
-    if ( !IsUseableIdentity( TaskContactId ) ) {
+    if ( !DataRecord.IsValidId( TaskContactId ) ) {
       TaskContactId = System.Guid.NewGuid();
     }
   }
@@ -149,7 +149,7 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Provides a shortcut to get the parent task contact without instantiating a new object.
   /// </summary>
-  public static ProjectContact2 LoadById( DatabaseContext database, Guid parentTaskContactId ) {
+  public static ProjectContact2 LoadById( ProjectDataSet database, Guid parentTaskContactId ) {
     return database.DatabaseTables.ProjectContact.Find( parentTaskContactId );
   }
 
@@ -158,8 +158,8 @@ public class TaskContact : ScheduleRecordBase {
   /// Provides a shortcut to search for a given criteria without instantiating a new
   /// DataSet.
   /// </summary>
-  public static ArrayList LoadByCriteria( DatabaseContext database, RecordSelectCriteria criteria ) {
-    return database.DatabaseTables.TaskContact.Select( criteria );
+  public static ArrayList LoadByCriteria( ProjectDataSet database, RecordSelectCriteria criteria ) {
+    return database.TaskContacts.SelectBase(criteria);
   }
 
 
@@ -169,7 +169,7 @@ public class TaskContact : ScheduleRecordBase {
   public override PropertyInfo GetProperty( string name ) {
     ProjectDataSet database = (ProjectDataSet) this.Database;
 
-    return database.DatabaseTables.TaskContact.GetProperty( name );
+    return database.TaskContacts.GetPropertyInfo( name );
   }
 
 
@@ -179,7 +179,7 @@ public class TaskContact : ScheduleRecordBase {
   public override PropertyInfo[] GetProperties( params string[] names ) {
     ProjectDataSet database = (ProjectDataSet) this.Database;
 
-    return database.DatabaseTables.TaskContact.GetProperties( names );
+    return database.TaskContacts.GetPropertyInfos( names );
   }
   #endregion
   public static object ReadNullableValue( DataRow drow ) {
@@ -203,7 +203,7 @@ public class TaskContact : ScheduleRecordBase {
 
 
   public override bool HasPotentialParentInCollection() {
-    return IsUseableIdentity( ParentTaskContactId );
+    return DataRecord.IsValidId( ParentTaskContactId );
   }
 
 
@@ -227,7 +227,7 @@ public class TaskContact : ScheduleRecordBase {
       criteria.AddRecordIdFilter( StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), RecordFilterOperator.Equal, RecordId );
       // Each direct child is deep-copied through the base helper and re-parented onto the copy. A
       // null result from the helper leaves that child out.
-      foreach ( ProjectContact2 obj in db.DatabaseTables.TaskContact.Select( criteria ) ) {
+      foreach ( ProjectContact2 obj in db.TaskContacts.SelectBase(criteria) ) {
         ProjectContact2 item = (ProjectContact2) base.CopyDeep( obj, StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), visitedTable );
         if ( item != null ) {
           item.MasterParentTaskContact = that;
@@ -238,10 +238,10 @@ public class TaskContact : ScheduleRecordBase {
 
   protected override void DeepSearchHelper( SearchContext matcher, string location, object drv, object rCollection ) {
     ProjectDataSet db = this.Database;
-    if ( ( db != null ) && matcher.ContinueSearch && db.IsNotTopSearchableTable( db.DatabaseTables.TaskContact ) ) {
+    if ( ( db != null ) && matcher.ContinueSearch && db.IsNotTopSearchableTable( db.TaskContacts ) ) {
       RecordSelectCriteria criteria = new RecordSelectCriteria( true );
       criteria.AddRecordIdFilter( StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), RecordFilterOperator.Equal, RecordId );
-      db.DatabaseTables.TaskContact.Search( criteria, matcher, location, this, drv, rCollection );
+      db.TaskContacts.Search( criteria, matcher, location, this, drv, rCollection );
     }
   }
 
@@ -294,7 +294,7 @@ public class TaskContact : ScheduleRecordBase {
     if ( dataSet != null ) {
       ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode( "ᒭᓊᓝᓊᓋᓊᓜᓎ" )];
       if ( database != null ) {
-        this.SetDatabaseTable( database.DatabaseTables.TaskContact );
+        this.SetDatabaseTable( database.TaskContacts );
       }
     }
   }
@@ -377,7 +377,7 @@ public class TaskContact : ScheduleRecordBase {
     }
     set {
       // An unusable identity is stored as DBNull rather than as the value.
-      if ( IsUseableIdentity( value ) ) {
+      if ( DataRecord.IsValidId( value ) ) {
         this[0] = value;
       } else {
         this[0] = System.DBNull.Value;
@@ -396,7 +396,7 @@ public class TaskContact : ScheduleRecordBase {
       return (System.Guid) this[1];
     }
     set {
-      if ( IsUseableIdentity( value ) ) {
+      if ( DataRecord.IsValidId( value ) ) {
         this[1] = value;
       } else {
         this[1] = System.DBNull.Value;
@@ -431,7 +431,7 @@ public class TaskContact : ScheduleRecordBase {
       return (System.Guid) this[2];
     }
     set {
-      if ( IsUseableIdentity( value ) ) {
+      if ( DataRecord.IsValidId( value ) ) {
         this[2] = value;
       } else {
         this[2] = System.DBNull.Value;
@@ -447,7 +447,7 @@ public class TaskContact : ScheduleRecordBase {
       return (System.Guid) this[3];
     }
     set {
-      if ( IsUseableIdentity( value ) ) {
+      if ( DataRecord.IsValidId( value ) ) {
         this[3] = value;
       } else {
         this[3] = System.DBNull.Value;
@@ -516,7 +516,7 @@ public class TaskContact : ScheduleRecordBase {
 
     ProjectDataSet db = Database;
     if ( db != null ) {
-      fTask = db.DatabaseTables.Task.Find( recordId );
+      fTask = db.Tasks.FindById( recordId );
       fLastRecordIdUsed_Task = recordId;
     }
 
@@ -553,7 +553,7 @@ public class TaskContact : ScheduleRecordBase {
 
     ProjectDataSet db = Database;
     if ( db != null ) {
-      fContact = db.DatabaseTables.Contact.Find( recordId );
+      fContact = db.Contacts.FindById( recordId );
       fLastRecordIdUsed__Contact = recordId;
     }
 

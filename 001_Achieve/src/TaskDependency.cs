@@ -15,11 +15,11 @@ public class TaskDependency : ScheduleRecordBase
 	#region Constructors
 
 	// new TaskDependency object for a specified database
-	public TaskDependency(DatabaseContext O)
+	public TaskDependency(ProjectDataSet O)
 	{
 		// Registers this record with the project's dependency entity before any field is read, so
 		// the DependencyId check below sees whatever that call has already filled in.
-		O.ProjectENT.TaskDependencyENT.AddNewTaskDependency(this);
+		O.TaskDependencies.InitializeRecord(this);
 		// A new record gets a fresh Guid only when registration left the key empty, so a key
 		// assigned during registration is never overwritten.
 		if (!DataRecord.IsValidId(DependencyId))
@@ -36,7 +36,7 @@ public class TaskDependency : ScheduleRecordBase
 		ProjectDataSet DB = O.Database;
 		if (DB != null)
 		{
-			((DatabaseContext)DB).ProjectENT.TaskDependencyENT.AddNewTaskDependency(O, this);
+			((ProjectDataSet)DB).TaskDependencies.CopyRecord(O, this);
 			// The copy keeps any key that registration gave it; a new Guid is drawn only when none
 			// was set, so the copy never ends up with an empty key.
 			if (!DataRecord.IsValidId(DependencyId))
@@ -134,17 +134,17 @@ public class TaskDependency : ScheduleRecordBase
     //------------------------------------------------------------------
     // LoadById function
     //------------------------------------------------------------------
-    public static TaskDependency2 LoadById(DatabaseContext DB, Guid id)
+    public static TaskDependency2 LoadById(ProjectDataSet DB, Guid id)
     {
-        return (TaskDependency2)(DB.ProjectENT.TaskDependencyTE.GetRecordById((object)id));
+        return (TaskDependency2)(DB.TaskDependencies.FindById((object)id));
     }
     
     //------------------------------------------------------------------
     // LoadByCriteria function
     //------------------------------------------------------------------
-    public static ArrayList LoadByCriteria(DatabaseContext DB, RecordSelectCriteria SC)
+    public static ArrayList LoadByCriteria(ProjectDataSet DB, RecordSelectCriteria SC)
     {
-        return DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
+        return DB.TaskDependencies.SelectBase(SC);
     }
     #endregion
     
@@ -152,14 +152,14 @@ public class TaskDependency : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((DatabaseContext)DB).ProjectENT.TaskDependencyTE)).GetProperty(Name);
+		return ((PropertyResolver)(((ProjectDataSet)DB).TaskDependencies)).GetProperty(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((DatabaseContext)DB).ProjectENT.TaskDependencyTE)).GetProperties(Names);
+		return ((PropertyResolver)(((ProjectDataSet)DB).TaskDependencies)).GetProperties(Names);
 	}
 	//------------------------------------------------------------------
 	// get_DependencyId function
@@ -403,7 +403,7 @@ public class TaskDependency : ScheduleRecordBase
         {
             // With no database attached the old cache is kept, so the returned task can belong to
             // an earlier id.
-            m_DependentTask = ((DatabaseContext)DB).ProjectENT.TaskTE.GetRecordById(Id);
+            m_DependentTask = ((ProjectDataSet)DB).Tasks.FindById(Id);
             m_DependentTaskId = Id;
         }
         return m_DependentTask;
@@ -439,7 +439,7 @@ public class TaskDependency : ScheduleRecordBase
         ProjectDataSet DB = this.Database;
         if (DB != null)
         {
-            m_ProviderTask = ((DatabaseContext)DB).ProjectENT.TaskTE.GetRecordById(Id);
+            m_ProviderTask = ((ProjectDataSet)DB).Tasks.FindById(Id);
             m_ProviderTaskId = Id;
         }
         return m_ProviderTask;
@@ -519,7 +519,7 @@ public class TaskDependency : ScheduleRecordBase
         ProjectDataSet DB = (ProjectDataSet)(DS.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
             if (DB != null) 
             { 
-                SetDatabaseTable((IRecordTable)(((DatabaseContext)DB).ProjectENT.TaskDependencyTE)); 
+                SetDatabaseTable((IRecordTable)(((ProjectDataSet)DB).TaskDependencies)); 
             } 
         } 
     }

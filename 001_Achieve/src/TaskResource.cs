@@ -15,7 +15,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 	/// Generic Constructor
 	/// </summary>
 	/// <param name="database">ProjectDataSet - This is the value to use for the underlying database for this record</param>
-	public TaskResource(ProjectDataSet database) : base((DatabaseContext)database)
+	public TaskResource(ProjectDataSet database) : base((ProjectDataSet)database)
 	{
 	}
 
@@ -55,7 +55,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, taskId);
 		criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, resourceId);
-		ArrayList matches = ((DatabaseContext)database).Tables().TaskAssociations().SelectAll(criteria);
+		ArrayList matches = ((ProjectDataSet)database).TaskResources.SelectBase(criteria);
 		return matches.Count > 0;
 	}
 
@@ -85,7 +85,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		EntityKey result = new EntityKey();
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒷᓊᓖᓎ"), Dalriza.Record.RecordFilterOperator.EqualTo, resourceName);
-		ArrayList resources = ((DatabaseContext)database).Tables().Resources().SelectAll(criteria);
+		ArrayList resources = ((ProjectDataSet)database).Resources.SelectBase(criteria);
 		// An unknown resource name throws; when several resources share the name, the first one
 		// returned is used.
 		if (resources.Count == 0) {

@@ -25,9 +25,9 @@ public class TeamRole : ScheduleRecordBase
   /// Loads the new record's values from the team roles table and then makes sure it has a usable
   /// RoleId.
   /// </summary>
-  public TeamRole(DatabaseContext database)
+  public TeamRole(ProjectDataSet database)
   {
-    database.Tables().TeamRoles().Load(this);
+    database.TeamRoles.InitializeRecord(this);
 
     // Every constructor ends this way so that a record never keeps an invalid RoleId; a new Guid
     // is assigned when the loaded or copied value does not pass IsValid.
@@ -48,7 +48,7 @@ public class TeamRole : ScheduleRecordBase
     if (database == null)
       throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 
-    database.Tables().TeamRoles().CopyRecord(dataObject, this);
+    database.TeamRoles.CopyRecord(dataObject, this);
 
     if (!DataRecord.IsValidId(RoleId))
     {
@@ -132,29 +132,29 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// Looks up a single role by its Guid in the team roles table.
   /// </summary>
-  public static ProjectRecord2 LoadById(DatabaseContext database, Guid id)
+  public static ProjectRecord2 LoadById(ProjectDataSet database, Guid id)
   {
-    return database.Tables().TeamRoles().FindById(id);
+    return database.TeamRoles.FindById(id);
   }
 
   /// <summary>
   /// Returns every team role that matches the criteria.
   /// </summary>
-  public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria rsc)
+  public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria rsc)
   {
-    return database.Tables().TeamRoles().Select(rsc);
+    return database.TeamRoles.SelectBase(rsc);
   }
 
   public override PropertyInfo GetProperty(string name)
   {
     ProjectDataSet database = Database;
-    return ((PropertyResolver)database.Tables().TeamRoles()).GetProperty(name);
+    return database.TeamRoles.GetPropertyInfo(name);
   }
 
   public override PropertyInfo[] GetProperties(params string[] names)
   {
     ProjectDataSet database = Database;
-    return ((PropertyResolver)database.Tables().TeamRoles()).GetProperties(names);
+    return database.TeamRoles.GetPropertyInfos(names);
   }
 
   /// <summary>
@@ -214,7 +214,7 @@ public class TeamRole : ScheduleRecordBase
       RecordSelectCriteria rsc = new RecordSelectCriteria(true);
       rsc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
       ProjectRecord2 childCopy;
-      foreach (ProjectRecord2 childRole in database.Tables().TeamRoles().Select(rsc))
+      foreach (ProjectRecord2 childRole in database.TeamRoles.SelectBase(rsc))
       {
         childCopy = (ProjectRecord2)base.CopyChildRecord(childRole, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), tableOfRecords);
         if (childCopy != null)
@@ -232,11 +232,11 @@ public class TeamRole : ScheduleRecordBase
   protected override void DeepSearchHelper(SearchContext searchStatus, string displayName, object containingRecord, object cumulativeDisplayName)
   {
     ProjectDataSet database = Database;
-    if (database != null && searchStatus.ContinueSearch && database.IsNotTopSearchableTable(database.Tables().TeamRoles()))
+    if (database != null && searchStatus.ContinueSearch && database.IsNotTopSearchableTable(database.TeamRoles))
     {
       RecordSelectCriteria rsc = new RecordSelectCriteria(true);
       rsc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-      database.Tables().TeamRoles().Search(rsc, searchStatus, displayName, this, containingRecord, cumulativeDisplayName);
+      database.TeamRoles.Search(rsc, searchStatus, displayName, this, containingRecord, cumulativeDisplayName);
     }
   }
 
@@ -302,7 +302,7 @@ public class TeamRole : ScheduleRecordBase
       ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
       if (database != null)
       {
-        SetDatabaseTable(database.Tables().TeamRoles());
+        SetDatabaseTable(database.TeamRoles);
       }
     }
   }
@@ -361,7 +361,7 @@ public class TeamRole : ScheduleRecordBase
     ProjectDataSet database = Database;
     if (database != null)
     {
-      _dream = database.Tables().Dreams().FindById(key);
+      _dream = database.Dreams.FindById(key);
       _dreamKey = key;
     }
     return _dream;
@@ -383,7 +383,7 @@ public class TeamRole : ScheduleRecordBase
     ProjectDataSet database = Database;
     if (database != null)
     {
-      _masterParentRole = database.Tables().TeamRoles().FindById(key);
+      _masterParentRole = database.TeamRoles.FindById(key);
       _masterParentRoleKey = key;
     }
     return _masterParentRole;
@@ -405,7 +405,7 @@ public class TeamRole : ScheduleRecordBase
     ProjectDataSet database = Database;
     if (database != null)
     {
-      _workResource = database.Tables().Resources().FindById(key);
+      _workResource = database.Resources.FindById(key);
       _workResourceKey = key;
     }
     return _workResource;
@@ -451,10 +451,10 @@ public class TeamRole : ScheduleRecordBase
         {
           parent = Collection.GetParentRecord(this);
         }
-        DatabaseContext database = Database;
+        ProjectDataSet database = Database;
         if (parent == null && database != null)
         {
-          parent = database.Tables().TeamRoles().FindById(ParentId);
+          parent = database.TeamRoles.FindById(ParentId);
         }
       }
       return (ProjectRecord2)parent;
@@ -838,7 +838,7 @@ public class TeamRole : ScheduleRecordBase
 
     public override IRecordTable GetTable()
     {
-      return _Database.Tables().TeamRoles();
+      return _Database.TeamRoles;
     }
 
     /// <summary>

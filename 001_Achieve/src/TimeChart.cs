@@ -9,7 +9,7 @@ public partial class TimeChart : TimeChartRecord
 	/// <summary>
 	/// Constructs a record with empty values.
 	/// </summary>
-	public TimeChart(ProjectDataSet database) : base((DatabaseContext) database)
+	public TimeChart(ProjectDataSet database) : base((ProjectDataSet) database)
 	{
 		// Defaults are applied after the base constructor has set a valid id.
 		InitializeDefaults();

@@ -15,10 +15,10 @@ public class TimeChartArea : ScheduleRecordBase
    /// </summary>
    ///
    /// <param name="database">Database object that the record will belong to.</param>
-   public TimeChartArea(DatabaseContext database)
+   public TimeChartArea(ProjectDataSet database)
    {
       // Initialize the database table
-      database.GetSchema().GetTimeChartAreaTable().Initialize(this);
+      database.TimeChartAreas.InitializeRecord(this);
 
       // Initialize some fields to default values
       if (!DataRecord.IsValidId(TimeChartAreaId))
@@ -39,7 +39,7 @@ public class TimeChartArea : ScheduleRecordBase
       ProjectDataSet database = other.Database;
       if (database != null)
       {
-         database.GetSchema().GetTimeChartAreaTable().Copy(other, this);
+         database.TimeChartAreas.CopyRecord(other, this);
 
          // Initialize some fields to default values
          if (!DataRecord.IsValidId(TimeChartAreaId))
@@ -164,10 +164,10 @@ public class TimeChartArea : ScheduleRecordBase
    /// <param name="database">database to search</param>
    /// <param name="id">primary key to locate</param>
    /// <returns>Found Record or null</returns>
-   public static ChartItem LoadById(DatabaseContext database,
+   public static ChartItem LoadById(ProjectDataSet database,
       Guid id)
    {
-      return database.GetSchema().GetTimeChartAreaTable().FindInDatabase((object)id);
+      return database.TimeChartAreas.FindById((object)id);
    }
 
 
@@ -178,10 +178,10 @@ public class TimeChartArea : ScheduleRecordBase
    /// <param name="database">Database to search.</param>
    /// <param name="criteria">Search criteria to use.</param>
    /// <returns>ArrayList of matching Records</returns>
-   public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database,
+   public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database,
       RecordSelectCriteria criteria)
    {
-      return database.GetSchema().GetTimeChartAreaTable().FindAllInDatabase(criteria);
+      return database.TimeChartAreas.SelectBase(criteria);
    }
 
 
@@ -193,7 +193,7 @@ public class TimeChartArea : ScheduleRecordBase
    public override PropertyInfo GetProperty(string name)
    {
       ProjectDataSet database = this.Database;
-      return database.GetSchema().GetTimeChartAreaTable().GetProperty(name);
+      return database.TimeChartAreas.GetPropertyInfo(name);
    }
 
    /// <summary>
@@ -204,7 +204,7 @@ public class TimeChartArea : ScheduleRecordBase
    public override PropertyInfo[] GetProperties(params string[] names)
    {
       ProjectDataSet database = this.Database;
-      return database.GetSchema().GetTimeChartAreaTable().GetProperties(names);
+      return database.TimeChartAreas.GetPropertyInfos(names);
    }
 
    /// <summary>
@@ -295,7 +295,7 @@ public class TimeChartArea : ScheduleRecordBase
 		ProjectDataSet Db = (ProjectDataSet)db.ExtendedProperties["Database"];
 		if (Db != null)
 		{
-			SetDatabaseTable(Db.GetSchema().GetTimeChartAreaTable());
+			SetDatabaseTable(Db.TimeChartAreas);
 		}
       }
    }
@@ -328,7 +328,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid from db
       get
       {
-         return GetFieldAsGuid(0);
+         return ScheduleRecordBase.ToGuid(this[0]);
       }
 
       // xlat guid to db
@@ -354,7 +354,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid from db
       get
       {
-         return GetFieldAsGuid(1);
+         return ScheduleRecordBase.ToGuid(this[1]);
       }
 
       // xlat guid to db
@@ -552,7 +552,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid from db
       get
       {
-         return GetFieldAsGuid(7);
+         return ScheduleRecordBase.ToGuid(this[7]);
       }
 
       // xlat guid to db
@@ -578,7 +578,7 @@ public class TimeChartArea : ScheduleRecordBase
       // xlat guid from db
       get
       {
-         return GetFieldAsGuid(8);
+         return ScheduleRecordBase.ToGuid(this[8]);
       }
 
       // xlat guid to db
@@ -660,7 +660,7 @@ public class TimeChartArea : ScheduleRecordBase
       // Without a database nothing is looked up and the cleared cache gives null.
       if (database != null) // some systems expect null record rather than exception from the lookup
       {
-         _TimeChartCache = database.GetSchema().GetTimeChartTable().FindInDatabase(id);
+         _TimeChartCache = database.TimeCharts.FindById(id);
          _TimeChartCacheV = id;
       }
       return _TimeChartCache;
@@ -705,7 +705,7 @@ public class TimeChartArea : ScheduleRecordBase
       ProjectDataSet database = Database;
       if (database != null) // some systems expect null record rather than exception from the lookup
       {
-         _ResultAreaCache = database.GetSchema().GetResultAreaTable().FindInDatabase(id);
+         _ResultAreaCache = database.ResultAreas.FindById(id);
          _ResultAreaCacheV = id;
       }
       return _ResultAreaCache;
@@ -750,7 +750,7 @@ public class TimeChartArea : ScheduleRecordBase
       ProjectDataSet database = Database;
       if (database != null) // some systems expect null record rather than exception from the lookup
       {
-         _LabelDataCache = database.GetSchema().GetLabelDataTable().FindInDatabase(id);
+         _LabelDataCache = database.LabelData.FindById(id);
          _LabelDataCacheV = id;
       }
       return _LabelDataCache;

@@ -7,11 +7,11 @@ public class UserRecord : ScheduleRecordBase
 	private Contact contact;
 	private object cachedContactId;
 
-	public UserRecord(DatabaseContext database)
+	public UserRecord(ProjectDataSet database)
 	{
 		// Registering with the user table comes first so the record has a row behind it before
 		// UserId is read or assigned.
-		database.GetTables().GetUserTable().Insert(this);
+		database.Users.InitializeRecord(this);
 
 		// A new record only gets a fresh Guid when the table left the id undefined, so an id
 		// already present is kept.
@@ -28,7 +28,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = sourceRecord.Database;
 		if (database != null)
 		{
-			((DatabaseContext)database).GetTables().GetUserTable().CopyInsert(sourceRecord, this);
+			((ProjectDataSet)database).Users.CopyRecord(sourceRecord, this);
 
 			if (!DataRecord.IsValidId(this.UserId))
 				this.UserId = System.Guid.NewGuid();
@@ -124,26 +124,26 @@ public class UserRecord : ScheduleRecordBase
 			constructorObject);
 	}
 
-	public static UserResourceRecord LoadById(DatabaseContext database, System.Guid userId) 
+	public static UserResourceRecord LoadById(ProjectDataSet database, System.Guid userId) 
 	{
-		return database.GetTables().GetUserTable().Select(userId);
+		return database.Users.FindById(userId);
 	}
 
-	public static System.Collections.ArrayList LoadByCriteria(DatabaseContext database, Dalriza.Record.RecordSelectCriteria selectCriteria) 
+	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria) 
 	{
-		return database.GetTables().GetUserTable().Select(selectCriteria);
+		return database.Users.SelectBase(selectCriteria);
 	}
 
 	public override global::System.Reflection.PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet database = this.Database;
-		return ((PropertyResolver)((DatabaseContext)database).GetTables().GetUserTable()).GetProperty(Name);
+		return ((ProjectDataSet)database).Users.GetPropertyInfo(Name);
 	}
 
 	public override global::System.Reflection.PropertyInfo[] GetProperties(params string[] Name)
 	{
 		ProjectDataSet database = this.Database;
-		return ((PropertyResolver)((DatabaseContext)database).GetTables().GetUserTable()).GetProperties(Name);
+		return ((ProjectDataSet)database).Users.GetPropertyInfos(Name);
 	}
 
 	/// <summary>
@@ -196,7 +196,7 @@ public class UserRecord : ScheduleRecordBase
 			// entry is missing the database table stays unset.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null) 
-				this.SetDatabaseTable((IRecordTable)((DatabaseContext)database).GetTables().GetUserTable());
+				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Users);
 		}
 	}
 
@@ -409,7 +409,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			workResource = ((DatabaseContext)database).GetTables().GetResourceTable().Select(foreignKeyValue);
+			workResource = ((ProjectDataSet)database).Resources.FindById(foreignKeyValue);
 			cachedWorkResourceId = foreignKeyValue;
 		}
 		
@@ -444,7 +444,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			personalResource = ((DatabaseContext)database).GetTables().GetResourceTable().Select(foreignKeyValue);
+			personalResource = ((ProjectDataSet)database).Resources.FindById(foreignKeyValue);
 			cachedPersonalResourceId = foreignKeyValue;
 		}
 		
@@ -479,7 +479,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			contact = ((DatabaseContext)database).GetTables().GetContactTable().Select(foreignKeyValue);
+			contact = ((ProjectDataSet)database).Contacts.FindById(foreignKeyValue);
 			cachedContactId = foreignKeyValue;
 		}
 		

@@ -1,7 +1,7 @@
 public class UserResourceRecord : UserRecord
 {
 	public UserResourceRecord(ProjectDataSet database)
-		: base((DatabaseContext)database)
+		: base((ProjectDataSet)database)
 	{
 		this.Initialize();
 	}

@@ -15,9 +15,9 @@ public class ViewFieldRecord : ScheduleRecordBase
     /// <summary>
     /// Constructor for ViewFieldRecord.
     /// </summary>
-    public ViewFieldRecord(DatabaseContext db)
+    public ViewFieldRecord(ProjectDataSet db)
     {
-        db.Tables.RecordViewFieldsTable.InitializeRecord(this);
+        db.RecordViewFields.InitializeRecord(this);
         // Each constructor ends by ensuring a key, so every instance carries a fresh Guid when the
         // source row had none.
         if (!DataRecord.IsValidId(this.EntryId))
@@ -35,7 +35,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         ProjectDataSet db = record.Database;
         if (db != null)
         {
-            ((DatabaseContext)db).Tables.RecordViewFieldsTable.CopyRecord(record, this);
+            ((ProjectDataSet)db).RecordViewFields.CopyRecord(record, this);
             if (!DataRecord.IsValidId(this.EntryId))
             {
                 this.EntryId = System.Guid.NewGuid();
@@ -118,23 +118,23 @@ public class ViewFieldRecord : ScheduleRecordBase
         base.PerformSearch(visitor, results, recordName, recordType, attachmentLocation, obj1, obj2, obj3);
     }
     
-    public static RecordCopy LoadById(DatabaseContext db, System.Guid id)
+    public static RecordCopy LoadById(ProjectDataSet db, System.Guid id)
     {
-        return db.Tables.RecordViewFieldsTable.GetById(id);
+        return db.RecordViewFields.FindById(id);
     }
-    public static System.Collections.ArrayList LoadByCriteria(DatabaseContext db, RecordSelectCriteria selector)
+    public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet db, RecordSelectCriteria selector)
     {
-        return db.Tables.RecordViewFieldsTable.FindById(selector);
+        return db.RecordViewFields.FindById(selector);
     }
     public override PropertyInfo GetProperty(string name)
     {
         ProjectDataSet db = Database;
-        return ((PropertyResolver)((DatabaseContext)db).Tables.RecordViewFieldsTable).GetProperty(name);
+        return ((ProjectDataSet)db).RecordViewFields.GetPropertyInfo(name);
     }
     public override PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet db = Database;
-        return ((PropertyResolver)((DatabaseContext)db).Tables.RecordViewFieldsTable).GetProperties(names);
+        return ((ProjectDataSet)db).RecordViewFields.GetPropertyInfos(names);
     }
     public static object ReadNullableValue(System.Data.DataRow record)
     {
@@ -177,7 +177,7 @@ public class ViewFieldRecord : ScheduleRecordBase
             ProjectDataSet db = ((ProjectDataSet)(dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]));
             if ((db != null))
             {
-                this.SetDatabaseTable(((DatabaseContext)db).Tables.RecordViewFieldsTable);
+                this.SetDatabaseTable(((ProjectDataSet)db).RecordViewFields);
             }
         }
     }

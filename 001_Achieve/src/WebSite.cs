@@ -10,10 +10,10 @@ using Dalriza.Record;
 /// </summary>
 public class WebSite : ScheduleRecordBase
 {
-	public WebSite(DatabaseContext database)
+	public WebSite(ProjectDataSet database)
 		: base()
 	{
-		database.GetTables().GetWebSiteTable().InsertRecord(this);
+		database.WebSites.InitializeRecord(this);
 		if (!DataRecord.IsValidId(this.WebId))
 		{
 			this.WebId = Guid.NewGuid();
@@ -28,7 +28,7 @@ public class WebSite : ScheduleRecordBase
 		ProjectDataSet database = original.Database;
 		if (database != null)
 		{
-			database.GetTables().GetWebSiteTable().InsertRecord(original, this);
+			database.WebSites.CopyRecord(original, this);
 			if (!DataRecord.IsValidId(this.WebId))
 			{
 				this.WebId = Guid.NewGuid();
@@ -99,17 +99,17 @@ public class WebSite : ScheduleRecordBase
 		base.PerformSearch(searcher, mruRecords, title, recordTypeTitle, stringIdKey, collection, recordCopier, saveManager);
 	}
 	#region convenience database methods
-	public static ResultRecord LoadById(DatabaseContext database, Guid tableID)
-	{ return database.GetTables().GetWebSiteTable().RetrieveOne(tableID); }
+	public static ResultRecord LoadById(ProjectDataSet database, Guid tableID)
+	{ return database.WebSites.FindById(tableID); }
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria criteria)
-	{ return database.GetTables().GetWebSiteTable().Retrieve(criteria); }
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria criteria)
+	{ return database.WebSites.SelectBase(criteria); }
 	#endregion	// Convenience DB methods
 
 	#region GetProperty[Info]
 
-	public override PropertyInfo GetProperty(string propertyName) { return ((PropertyResolver) Database.GetTables().GetWebSiteTable()).GetPropertyInfo(propertyName); }
-	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return ((PropertyResolver) Database.GetTables().GetWebSiteTable()).GetPropertyInfo(propertyNames); }
+	public override PropertyInfo GetProperty(string propertyName) { return ((PropertyResolver) Database.WebSites).GetPropertyInfo(propertyName); }
+	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return ((PropertyResolver) Database.WebSites).GetPropertyInfo(propertyNames); }
 	
 	#endregion
 
@@ -145,7 +145,7 @@ public class WebSite : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable) database.GetTables().GetWebSiteTable());
+				this.SetDatabaseTable((IRecordTable) database.WebSites);
 			}
 		}
 	}
@@ -240,7 +240,7 @@ public class WebSite : ScheduleRecordBase
 		if (database != null)
 		{
 			// Without a database the previous cached value is returned, which may be null.
-			_webContact = database.GetTables().GetContactTable().RetrieveOne(contactId);
+			_webContact = database.Contacts.FindById(contactId);
 			_webContact_contactIdCache = contactId;
 		}
 		return _webContact;

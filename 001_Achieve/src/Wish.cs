@@ -8,16 +8,21 @@ using Dalriza.Achieve.DGP;
 
 public partial class Wish : ScheduleRecordBase
 {
+	private ChildWishCollection proactiveChildWishesCollection;
+	private MotivationWish lastProactiveMasterParentWish;
+	private ResultArea lastProactiveResultArea;
+	private object lastMasterParentWishId;
+	private object lastResultAreaId;
 	#region Public Constructors
 
 	/// <summary>
 	/// Gets its defaults from the wish table, then gets a fresh WishId if the table left none
 	/// valid, so a new wish always has a usable key.
 	/// </summary>
-	public Wish(DatabaseContext database)
+	public Wish(ProjectDataSet database)
 	{
-		database.GetTables().GetWishTable().InitializeRecord(this);
-		if(!IsGuidValid(WishId)){WishId = Guid.NewGuid();}
+		database.Wishes.InitializeRecord(this);
+		if(!DataRecord.IsValidId(WishId)){WishId = Guid.NewGuid();}
 	}
 
 	/// <summary>
@@ -29,10 +34,10 @@ public partial class Wish : ScheduleRecordBase
 		ProjectDataSet database = pProto.Database;
 		if(database != null)
 		{
-			database.GetTables().GetWishTable().CopyRecord(pProto,this);
+			database.Wishes.CopyRecord(pProto, this);
 			// A copy keeps the prototype's WishId when that id is valid; a new id is only made
 			// when the copied one is not valid.
-			if(!IsGuidValid(WishId))
+			if(!DataRecord.IsValidId(WishId))
 			{WishId = Guid.NewGuid();}
 		}
 		else
@@ -43,11 +48,11 @@ public partial class Wish : ScheduleRecordBase
 	/// Each row-backed constructor also makes sure the wish ends with a valid WishId, even when the
 	/// row held none.
 	/// </summary>
-	public Wish(System.Data.DataRowView rowView, DataViewRecordList table) : base (rowView,table){if(!IsGuidValid(WishId)){WishId = Guid.NewGuid();}}
+	public Wish(System.Data.DataRowView rowView, DataViewRecordList table) : base (rowView,table){if(!DataRecord.IsValidId(WishId)){WishId = Guid.NewGuid();}}
 
 	public Wish(System.Data.DataRow row):base(row)
 	{
-		if(!IsGuidValid(WishId)){WishId = Guid.NewGuid();}
+		if(!DataRecord.IsValidId(WishId)){WishId = Guid.NewGuid();}
 	}
 	#endregion
 
@@ -111,14 +116,14 @@ public partial class Wish : ScheduleRecordBase
 
 	#region Public Static Methods
 
-	public static MotivationWish LoadById(DatabaseContext database, Guid wishId)
+	public static MotivationWish LoadById(ProjectDataSet database, Guid wishId)
 	{
-		return database.GetTables().GetWishTable().SelectId(wishId);
+		return database.Wishes.FindById(wishId);
 	}
 
-	public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria rsc)
+	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria rsc)
 	{
-		return database.GetTables().GetWishTable().FindRecords(rsc);
+		return database.Wishes.SelectBase(rsc);
 	}
 	#endregion
 
@@ -127,13 +132,13 @@ public partial class Wish : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string id)
 	{
 		ProjectDataSet db = Database;
-		return db.GetTables().GetWishTable().GetProperty(id);
+		return db.Wishes.FindById(id);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] ids)
 	{
 		ProjectDataSet db = Database;
-		return db.GetTables().GetWishTable().GetProperties(ids);
+		return db.Wishes.FindById(ids);
 	}
 	#endregion
 
@@ -163,7 +168,7 @@ public partial class Wish : ScheduleRecordBase
 	/// </summary>
 	public override bool HasPotentialParentInCollection()
 	{
-		return IsGuidValid(ParentWishId);
+		return DataRecord.IsValidId(ParentWishId);
 	}
 
 	/// <summary>
@@ -192,7 +197,7 @@ public partial class Wish : ScheduleRecordBase
 			RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 			criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᓀᓒᓜᓑᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 			MotivationWish childCopy;
-			foreach(MotivationWish child in database.GetTables().GetWishTable().FindRecords(criteria))
+			foreach(MotivationWish child in database.Wishes.SelectBase(criteria))
 			{
 				childCopy = (MotivationWish)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᓀᓒᓜᓑᒲᓍ"), pCopiedObjects);
 				if(childCopy != null)
@@ -208,11 +213,11 @@ public partial class Wish : ScheduleRecordBase
 	protected override void DeepSearchHelper(SearchContext searchContext, string searchText, object sourceObject, object userData)
 	{
 		ProjectDataSet database = Database;
-		if(database != null && searchContext.ContinueSearch && database.IsNotTopSearchableTable(database.GetTables().GetWishTable()))
+		if(database != null && searchContext.ContinueSearch && database.IsNotTopSearchableTable(database.Wishes))
 		{
 			RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 			criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᓀᓒᓜᓑᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-			database.GetTables().GetWishTable().Search(criteria, searchContext, searchText, this, sourceObject, userData);
+			database.Wishes.Search(criteria, searchContext, searchText, this, sourceObject, userData);
 		}
 	}
 
@@ -277,7 +282,7 @@ public partial class Wish : ScheduleRecordBase
 		{
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if(database != null)
-			{SetDatabaseTable(database.GetTables().GetWishTable());}
+			{SetDatabaseTable(database.Wishes);}
 		}
 	}
 
@@ -343,9 +348,9 @@ public partial class Wish : ScheduleRecordBase
 			{
 				if(Collection != null)
 				{parent = Collection.GetParentRecord(this);}
-				DatabaseContext database = Database;
+				ProjectDataSet database = Database;
 				if(parent == null && database != null)
-				{parent = database.GetTables().GetWishTable().SelectId(ParentId);}
+				{parent = database.Wishes.FindById(ParentId);}
 			}
 			return (MotivationWish)parent;
 		}
@@ -376,7 +381,7 @@ public partial class Wish : ScheduleRecordBase
 		}
 		set 
 		{
-			if (IsGuidValid(value))
+			if (DataRecord.IsValidId(value))
 			{
 				this[0] = value;
 			}
@@ -418,7 +423,7 @@ public partial class Wish : ScheduleRecordBase
 		}
 		set
 		{
-			if(IsGuidValid(value))
+			if(DataRecord.IsValidId(value))
 			{
 				this[2] = value;
 			}
@@ -553,7 +558,7 @@ public partial class Wish : ScheduleRecordBase
 		}
 		set 
 		{
-			if(IsGuidValid(value))
+			if(DataRecord.IsValidId(value))
 			{
 				this[8] = value;
 			}
@@ -598,7 +603,7 @@ public partial class Wish : ScheduleRecordBase
 		ProjectDataSet db = Database;
 		if(db != null)
 		{
-			lastProactiveResultArea = db.GetTables().GetResultAreaTable().SelectId(toMatchKey);
+			lastProactiveResultArea = db.ResultAreas.FindById(toMatchKey);
 			lastResultAreaId = toMatchKey;
 		}
 		return lastProactiveResultArea;
@@ -626,7 +631,7 @@ public partial class Wish : ScheduleRecordBase
 		if(db != null)
 		{
 			lastProactiveMasterParentWish =
-				db.GetTables().GetWishTable().SelectId(toMatchKey);
+				db.Wishes.FindById(toMatchKey);
 			lastMasterParentWishId = toMatchKey;
 		}
 		return lastProactiveMasterParentWish;
@@ -719,6 +724,7 @@ public partial class Wish : ScheduleRecordBase
 	/// </summary>
 	public partial class ParentStateSnapshot : GuidStateRestorationCopyHelper
 	{
+		private System.Guid resultAreaId;
 		public ParentStateSnapshot(object sourceId, Wish destination)
 			: base(sourceId)
 		{ SaveState(destination); }
@@ -787,6 +793,8 @@ public partial class Wish : ScheduleRecordBase
 	#region Child Wishes Associated type member functions.
 	public partial class ChildWishCollection : RecordCollection
 	{
+		private ProjectDataSet database;
+		private Wish parentWish;
 		public ChildWishCollection(Wish wish)
 		{
 			database = wish.Database;
@@ -801,7 +809,7 @@ public partial class Wish : ScheduleRecordBase
 		}
 
 		public override IRecordTable GetTable()
-		{return database.GetTables().GetWishTable();}
+		{return database.Wishes;}
 
 		/// <summary>
 		/// Adding a record to this collection makes it a child by setting its ParentWishId. The

@@ -18,9 +18,9 @@ public class ContactRecord : ScheduleRecordBase
     /// Default values come from the table first; if they hold no valid id, a new Guid is assigned
     /// so every new record has its own key.
     /// </summary>
-    public ContactRecord(DatabaseContext database)
+    public ContactRecord(ProjectDataSet database)
     {
-        database.GetTables().GetContactDates().InitializeRecord(this);
+        database.ContactDates.InitializeRecord(this);
         if (!DataRecord.IsValidId(DateId))
         {
             this.DateId = Guid.NewGuid();
@@ -32,10 +32,10 @@ public class ContactRecord : ScheduleRecordBase
     /// </summary>
     public ContactRecord(ContactRecord copy)
     {
-        DatabaseContext database = (DatabaseContext)copy.Database;
+        ProjectDataSet database = (DatabaseContext)copy.Database;
         if (database != null)
         {
-            database.GetTables().GetContactDates().CopyRecord(copy, this);
+            database.ContactDates.CopyRecord(copy, this);
 
             // An invalid copied id is replaced with a new Guid, so the copy never keeps an empty
             // key.
@@ -103,25 +103,25 @@ public class ContactRecord : ScheduleRecordBase
 
         base.PerformSearch(search, map, recordName, recordType, subDisplay, recordID, recordObject, sender);
     }
-    public static ContactRecordClone LoadById(DatabaseContext database, Guid idValue)
+    public static ContactRecordClone LoadById(ProjectDataSet database, Guid idValue)
     {
-        return database.GetTables().GetContactDates().FindById(idValue);
+        return database.ContactDates.FindById(idValue);
     }
-    public static ArrayList LoadByCriteria(DatabaseContext database, RecordSelectCriteria criteria)
+    public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria criteria)
     {
-        return database.GetTables().GetContactDates().FindRecords(criteria);
+        return database.ContactDates.SelectBase(criteria);
     }
 
     public override PropertyInfo GetProperty(string name)
     {
         ProjectDataSet database = Database;
-        return ((PropertyResolver)((DatabaseContext)database).GetTables().GetContactDates()).GetProperty(name);
+        return ((ProjectDataSet)database).ContactDates.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet database = Database;
-        return ((PropertyResolver)((DatabaseContext)database).GetTables().GetContactDates()).GetProperties(names);
+        return ((ProjectDataSet)database).ContactDates.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -173,9 +173,9 @@ public class ContactRecord : ScheduleRecordBase
         System.Data.DataSet cachedDataSet = DataSet;
         if (cachedDataSet != null)
         {
-            DatabaseContext database = (DatabaseContext)cachedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
+            ProjectDataSet database = (DatabaseContext)cachedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null)
-                SetDatabaseTable((IRecordTable)database.GetTables().GetContactDates());
+                SetDatabaseTable((IRecordTable)database.ContactDates);
         }
     }
 
@@ -368,10 +368,10 @@ public class ContactRecord : ScheduleRecordBase
             this.ContactOld = contactId;
         }
 
-        DatabaseContext database = (DatabaseContext)this.Database;
+        ProjectDataSet database = (DatabaseContext)this.Database;
         if (database != null)
         {
-            this.contact = database.GetTables().GetContacts().FindById(contactId);
+            this.contact = database.Contacts.FindById(contactId);
             this.ContactOld = contactId;
         }
         return this.contact;
@@ -440,7 +440,7 @@ public class ContactRecord : ScheduleRecordBase
 public class ContactRecordClone : ContactRecord
 {
     public ContactRecordClone(ProjectDataSet database)
-        : base((DatabaseContext)database)
+        : base((ProjectDataSet)database)
     {
         InitializeClone();
     }

@@ -10,7 +10,7 @@ public class ActivityRecord : BenefitRecord
     /// Constructor
     /// </summary>
     /// <param name="database">Database the record belongs to</param>
-    public ActivityRecord(ProjectDataSet database) : base((DatabaseContext)database)
+    public ActivityRecord(ProjectDataSet database) : base((ProjectDataSet)database)
     {
         Initialize();
     }
@@ -70,7 +70,7 @@ public class TaskRecord2 : Address
     /// Constructor
     /// </summary>
     /// <param name="database">Database the record belongs to</param>
-    public TaskRecord2(ProjectDataSet database) : base((DatabaseContext)database)
+    public TaskRecord2(ProjectDataSet database) : base((ProjectDataSet)database)
     {
         Initialize();
     }

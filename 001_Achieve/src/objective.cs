@@ -16,9 +16,9 @@ public class Objective : ScheduleRecordBase
 	/// Declares a new instance of the Objective class
 	/// </summary>
 	/// <param name="database">database to which the record will belong</param>
-	public Objective (DatabaseContext database)
+	public Objective (ProjectDataSet database)
 	{
-		database.GetTables().GetObjectiveTable().AddRecord(this);
+		database.ProjectObjectives.InitializeRecord(this);
 		
 		// Registration in the objective table happens first, so a record that already carries an
 		// id keeps it; a fresh GUID is only assigned when the id is still empty.
@@ -41,7 +41,7 @@ public class Objective : ScheduleRecordBase
 		ProjectDataSet database = objective.Database;
 		if (database != null)
 		{
-			((DatabaseContext) database).GetTables().GetObjectiveTable().AddRecord(objective, this);
+			((ProjectDataSet)database).ProjectObjectives.CopyRecord(objective, this);
 			// The table may fill this record from the source objective, so a new id is only
 			// generated if none came across.
 			if (!DataRecord.IsValidId(ObjectiveId))
@@ -232,9 +232,9 @@ public class Objective : ScheduleRecordBase
 	/// <param name="database">database to search from</param>
 	/// <param name="objectiveId">value of the record id</param>
 	/// <returns>an objective</returns>
-	public static ProjectObjective LoadById (DatabaseContext database, Guid objectiveId)
+	public static ProjectObjective LoadById (ProjectDataSet database, Guid objectiveId)
 	{
-		return database.GetTables().GetObjectiveTable().GetRecord(objectiveId);
+		return database.ProjectObjectives.FindById(objectiveId);
 	}
 
 
@@ -244,9 +244,9 @@ public class Objective : ScheduleRecordBase
     /// <param name="database">database to select from</param>
     /// <param name="selectCriteria">criterian to use for select</param>
     /// <returns>an array list of objectives</returns>
-    public static ArrayList LoadByCriteria (DatabaseContext database, RecordSelectCriteria selectCriteria)
+    public static ArrayList LoadByCriteria (ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		return database.GetTables().GetObjectiveTable().FindRecords(selectCriteria);
+		return database.ProjectObjectives.SelectBase(selectCriteria);
 	}
 
 
@@ -258,7 +258,7 @@ public class Objective : ScheduleRecordBase
 	public override PropertyInfo GetProperty (string name)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver) ((DatabaseContext) database).GetTables().GetObjectiveTable()).ResolveProperty(name);
+		return ((PropertyResolver) ((ProjectDataSet)database).ProjectObjectives).ResolveProperty(name);
 	}
 
 
@@ -270,7 +270,7 @@ public class Objective : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties (params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver) ((DatabaseContext) database).GetTables().GetObjectiveTable()).ResolveProperties(names);
+		return ((PropertyResolver) ((ProjectDataSet)database).ProjectObjectives).ResolveProperties(names);
 	}
 
 
@@ -351,7 +351,7 @@ public class Objective : ScheduleRecordBase
 		{
 			RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 			searchCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), RecordFilterOperator.Equals, RecordId);
-			ArrayList objectives = ((DatabaseContext) database).GetTables().GetObjectiveTable().FindRecords(searchCriteria);
+			ArrayList objectives = ((ProjectDataSet)database).ProjectObjectives.SelectBase(searchCriteria);
 			foreach (ProjectObjective objective in objectives)
 			{
 				ProjectObjective copy = (ProjectObjective) base.GetCopyFromReferenceMap(objective, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), referenceMap);
@@ -379,11 +379,11 @@ public class Objective : ScheduleRecordBase
         // The child search only runs while the search context asks to continue and the objective
         // table is not the top searchable table, which keeps the descent from repeating a
         // top-level search.
-        if (db != null && searchContext.ContinueSearch && db.IsNotTopSearchableTable(((DatabaseContext) db).GetTables().GetObjectiveTable()))
+        if (db != null && searchContext.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).ProjectObjectives))
         {
             RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
             searchCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), RecordFilterOperator.Equals, RecordId);
-            ((DatabaseContext) db).GetTables().GetObjectiveTable().Search(searchCriteria, searchContext, stringFieldToSearch, this, destObject, sourceObject);
+            ((ProjectDataSet)db).ProjectObjectives.Search(searchCriteria, searchContext, stringFieldToSearch, this, destObject, sourceObject);
         }
     }
 
@@ -485,7 +485,7 @@ public class Objective : ScheduleRecordBase
             ProjectDataSet db = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (db != null)
             {
-                SetDatabaseTable((IRecordTable) ((DatabaseContext) db).GetTables().GetObjectiveTable());
+                SetDatabaseTable((IRecordTable) ((ProjectDataSet)db).ProjectObjectives);
             }
         }
     }
@@ -640,10 +640,10 @@ public class Objective : ScheduleRecordBase
                 {
                     parent = Collection.GetParentRecord(this);
                 }
-                DatabaseContext database = Database;
+                ProjectDataSet database = Database;
                 if (parent == null && database != null)
                 {
-                    parent = database.GetTables().GetObjectiveTable().GetRecord(ParentId);
+                    parent = database.ProjectObjectives.FindById(ParentId);
                 }
             }
             return (ProjectObjective) parent;
@@ -936,7 +936,7 @@ public class Objective : ScheduleRecordBase
 		if (database != null)
 		{
 			// Without a database the cache is cleared but not reloaded, so null is returned.
-			ourMasterProject = ((DatabaseContext) database).GetTables().GetProjectTable().GetRecord(projectId);
+			ourMasterProject = ((ProjectDataSet) database).Projects.FindById(projectId);
 			projectIdOfMastProject = projectId;
 		}
 		return ourMasterProject;
@@ -978,7 +978,7 @@ public class Objective : ScheduleRecordBase
         ProjectDataSet database = Database;
         if (database != null)
         {
-            ourMasterParentObjective = ((DatabaseContext) database).GetTables().GetObjectiveTable().GetRecord(parentObjectiveId);
+            ourMasterParentObjective = ((ProjectDataSet)database).ProjectObjectives.FindById(parentObjectiveId);
             parentIdOfMasterParent = parentObjectiveId;
         }
         return ourMasterParentObjective;
@@ -1178,7 +1178,7 @@ public class Objective : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return database.GetTables().GetObjectiveTable();
+			return database.ProjectObjectives;
 		}
 
 
