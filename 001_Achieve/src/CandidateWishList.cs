@@ -5,6 +5,6 @@ public class CandidateWishList : WishesPage
 {
   protected override MotivationRecordSource WishCollection
   {
-    get { return DetailSyncEnabled.WantAndHaveFilter(); }
+    get { return DetailSyncEnabled.WantAndHaveFilter; }
   }
 }

@@ -24,7 +24,9 @@ public partial class CategoryGridView : ChildViewBase
     {
         InitializeComponent();
 
-        EnableStateLoad(200L, false);
+        m_Grid.ApplyGridLayout(document.GetGridLayout(200L));
+        m_Shim = new ResultAreaRecordCollection(document.GetDatabase(), null);
+        SetRecordList(m_Shim);
     }
     /// <summary>
     /// One router is shared by all instances and built once per type.
@@ -35,7 +37,7 @@ public partial class CategoryGridView : ChildViewBase
     }
     public override bool RouteCommand(CommandInfo _Message, Dalriza.Command.CommandHandleCode _HandleProcedure, object _State)
     {
-        return m_RouterObject.Route(this, _Message, _HandleProcedure, _State);
+        return m_RouterObject.Handle(this, _Message, _HandleProcedure, _State);
     }
     /// <summary>
     /// A new record inherits its category and parent from the first selected record, if any. The
@@ -44,7 +46,7 @@ public partial class CategoryGridView : ChildViewBase
     /// </summary>
     public override void NewItem()
     {
-        ArrayList AptSel = SelectionService.SelectedRecords;
+        ArrayList AptSel = GetSelectedRecords();
 
         ResultArea SourceApt = null;
         if (AptSel.Count > 0)
@@ -52,7 +54,7 @@ public partial class CategoryGridView : ChildViewBase
             SourceApt = (ResultArea)AptSel[0];
         }
 
-        ResultArea Apt = new ResultArea(this.GetModel().GetDataRuntimeGroup());
+        ResultArea Apt = new ResultArea(this.GetModel().GetDatabase());
         CreateItemCommand EditFilter = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊ"), Apt);
 
         if (SourceApt != null)
@@ -61,7 +63,7 @@ public partial class CategoryGridView : ChildViewBase
             Apt.ParentResultAreaId = SourceApt.ParentResultAreaId;
         }
 
-        QueueNextEditFilter(EditFilter);
+        ExecuteCommand(EditFilter);
 
         RefreshView();
 
@@ -84,7 +86,7 @@ public partial class CategoryGridView : ChildViewBase
 
         if (GetModel() != null)
         {
-            GetModel().NotifyAppointmentChange(_Source, _ChangeLevel);
+            GetModel().UpdateDocumentViews(_Source, _ChangeLevel);
         }
     }
     /// <summary>
@@ -226,6 +228,7 @@ public partial class CategoryGridView : ChildViewBase
 
     private static AttributeCommandRouter m_RouterObject;
     private RecordGrid m_Grid;
+    private ResultAreaRecordCollection m_Shim;
     private System.Windows.Forms.Panel m_TopPanel;
     private System.Windows.Forms.Label m_FilterLabel;
     private Infragistics.Win.UltraWinEditors.UltraComboEditor m_FilterCombo;

@@ -196,18 +196,24 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	}
 
 	/// <summary>
-	/// Opens the record's information form as a window of the main window.
+	/// Opens the record's information form, or activates the one already open on it.
 	/// </summary>
 	public virtual DocumentInformationForm OpenRecordForm(DataRecord record, bool isNew)
 	{
 		if (record == null)
 			return null;
-		DocumentInformationForm form = CreateInformationForm(GetIFRecordId(record), record, isNew);
+		object recordId = GetIFRecordId(record);
+		DocumentInformationForm form = document != null ? document.GetInformationForm(InformationFormId, recordId) : null;
 		if (form != null)
 		{
-			Form main = GetMainForm();
-			if (main != null && main.IsMdiContainer)
-				form.MdiParent = main;
+			form.Activate();
+			return form;
+		}
+		form = CreateInformationForm(recordId, record, isNew);
+		if (form != null)
+		{
+			if (document != null)
+				document.RegisterInformationForm(InformationFormId, recordId, form);
 			form.Show();
 		}
 		return form;
@@ -261,15 +267,62 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 
 	#region Grid
 
+	private RecordCollection2 recordList;
+
+	/// <summary>
+	/// The records the view's grid shows.
+	/// </summary>
+	public RecordCollection2 RecordList
+	{
+		get { return recordList; }
+	}
+
+	/// <summary>
+	/// Gives the view's grid its list of the document's records; the grid is shown once it has
+	/// them. The view refreshes the list itself when its filters change (RefreshFilters).
+	/// </summary>
+	protected void SetRecordList(RecordCollection2 list)
+	{
+		recordList = list;
+		if (recordGrid == null)
+			AttachGrid(FindGrid(this));
+		if (recordGrid != null && list != null)
+		{
+			recordGrid.SetDataSource(list);
+			recordGrid.Visible = true;
+		}
+	}
+
 	protected override void OnControlAdded(ControlEventArgs e)
 	{
 		base.OnControlAdded(e);
-		if (recordGrid == null && e.Control is RecordGrid)
+		AttachGrid(e.Control as RecordGrid);
+	}
+
+	private void AttachGrid(RecordGrid grid)
+	{
+		if (recordGrid == null && grid != null)
 		{
-			recordGrid = (RecordGrid)e.Control;
+			recordGrid = grid;
 			recordGrid.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler(OnGridInitializeRow);
 			InitializeGridIconImages(recordGrid);
 		}
+	}
+
+	/// <summary>
+	/// The first grid among the control's children, also inside panels.
+	/// </summary>
+	private static RecordGrid FindGrid(Control parent)
+	{
+		foreach (Control child in parent.Controls)
+		{
+			RecordGrid grid = child as RecordGrid;
+			if (grid == null)
+				grid = FindGrid(child);
+			if (grid != null)
+				return grid;
+		}
+		return null;
 	}
 
 	protected virtual void InitializeGridIconImages(RecordGrid grid)
@@ -356,6 +409,22 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	{
 	}
 
+	/// <summary>
+	/// Shows the view's name with the tips the view gives (e.g. which records a filter hides) as
+	/// the grid's caption.
+	/// </summary>
+	protected void ShowGridHelpTips()
+	{
+		if (recordGrid == null)
+			return;
+		StringBuilder tips = new StringBuilder();
+		if (viewName != null)
+			tips.Append(viewName);
+		bool hasFilterTip = false;
+		GetGridHelpTips(tips, ref hasFilterTip);
+		recordGrid.SetCaption(tips.ToString());
+	}
+
 	protected virtual void ApplyDefaultRecordViewFilter()
 	{
 		RefreshFilters();
@@ -418,12 +487,12 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	#region Document changes
 
 	/// <summary>
-	/// Tells the document that this view changed it, so the other views follow.
+	/// The view changed the document: it shows the change itself. Each view's override then tells
+	/// the document, which updates the other views.
 	/// </summary>
 	protected virtual void UpdateDocumentViews(IView source, DocumentChangeLevel level)
 	{
-		if (document != null)
-			document.UpdateDocumentViews(source, level);
+		ModelUpdated(level);
 	}
 
 	/// <summary>

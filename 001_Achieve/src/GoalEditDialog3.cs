@@ -46,7 +46,7 @@ public class GoalEditDialog3 : DialogFormBase
 
         if (cmbType.HasSelectedItem())
         {
-            // The cast needs f() to return a GoalResourceType value, which ComboBinder put in the
+            // The cast needs GetSelectedValue() to return a GoalResourceType value, which ComboLoader put in the
             // list when loading.
             appointmentResource.Type = (GoalResourceType)cmbType.GetSelectedValue();
         }

@@ -10,6 +10,7 @@ using Dalriza.Achieve;
 using Dalriza.Achieve.MainForm;
 using Dalriza.Achieve.Model;
 using Dalriza.Achieve.PTA;
+using Dalriza.Record;
 
 using Infragistics.Win;
 using Infragistics.Win.Misc;
@@ -25,6 +26,12 @@ public partial class GridTaskView : ChildViewBase
 	public GridTaskView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		// The grid shows the document's tasks; the deferred filter starts as the box shows it.
+		filterPanel = new TaskCollection(document.GetDatabase(), null);
+		viewFilter = new DeferredTaskFilter(filterPanel);
+		viewFilter.SetEnabled(lastThirdChecked);
+		SetRecordList(filterPanel);
 	}
 
 	static GridTaskView()
@@ -75,7 +82,7 @@ public partial class GridTaskView : ChildViewBase
 
 		// Form id 120 is the same id InformationFormId returns, so this opens the same detail form
 		// as the grid does.
-		return (RecordDetailForm3) ViewFactory.GetObject(container, 120,
+		return (RecordDetailForm3) ViewFactory.OpenInformationForm(container, 120,
 				task.TaskId, typeof(RecordDetailForm3), true);
 	}
 
@@ -132,7 +139,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		// The first selected record becomes the reference. The new task takes its project and its
 		// parent, so it lands beside the selection rather than under it.
-		ArrayList tasks				=recordGrid.GetSelectedRecords();
+		ArrayList tasks				=GetSelectedRecords();
 		TaskRecord parentTask		= null;
 		if(tasks.Count > 0)
 		{
@@ -158,7 +165,7 @@ public partial class GridTaskView : ChildViewBase
 
 		base.ExecuteCommand(command);
 		RefreshView();
-		FocusRecord(task.TaskId);
+		SelectById(task.TaskId);
 		OpenRecordForm(task, true);
 	}
 
@@ -362,7 +369,7 @@ public partial class GridTaskView : ChildViewBase
 
 		if(GetModel() != null)
 		{
-			GetModel().OnDatabaseRecordsModified(on, or);
+			GetModel().UpdateDocumentViews(on, or);
 		}
 	}
 
@@ -500,10 +507,10 @@ public partial class GridTaskView : ChildViewBase
 		// Only band 0 is scanned, so only top-level columns get the resource name list.
 		foreach(UltraGridColumn c in recordGrid.DisplayLayout.Bands[0].Columns)
 		{
-			ProjectGoalsForm k			= RecordGrid.GetColumnSettings(c);
+			ColumnSettings k			= RecordGrid.GetColumnSettings(c);
 			if(k != null )
 			{
-				if(k.GetName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
+				if(k.GetFieldName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
 				{
 					ArrayList al		= Resource.GetResourceNames(GetModel());
 					recordGrid.SetColumnValueList(c, al);
@@ -860,8 +867,8 @@ public partial class GridTaskView : ChildViewBase
 		this.Controls.Add(this.topPanel);
 		this.Controls.Add(this.treeView);
 		this.Name = StringDecoder.Decode("ᒽᓊᓜᓔᒿᓒᓎᓠ");
-		this.SetWorkspaceMenu(StringDecoder.Decode("ᒽᓊᓜᓔᓜ"));
-		this.SetWorkspaceStyle(StringDecoder.Decode("ᒽᓊᓜᓔ"));
+		this.SetCollectionName(StringDecoder.Decode("ᒽᓊᓜᓔᓜ"));
+		this.SetItemName(StringDecoder.Decode("ᒽᓊᓜᓔ"));
 		this.Size = new System.Drawing.Size(776, 376);
 		this.topPanel.ResumeLayout(false);
 		((System.ComponentModel.ISupportInitialize)(this.projectCombo)).EndInit();
@@ -879,7 +886,7 @@ public partial class GridTaskView : ChildViewBase
 	/// </summary>
 	private void OnClosing(object a_oSender, System.ComponentModel.CancelEventArgs a_oArgs)
 	{
-		this.OnSetFocus(new CommandInfo(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), 4083));
+		this.RouteCommand(new CommandInfo(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), 4083), Dalriza.Command.CommandHandleCode.Execute, null);
 		a_oArgs.Cancel		= true;
 		recordGrid.Focus();
 	}
@@ -918,9 +925,9 @@ public partial class GridTaskView : ChildViewBase
 
 	private void dblclick_queryset(object sender, System.EventArgs e)
 	{
-		if(Record2.IsValid(selectedTaskId))
+		if(DataRecord.IsValidId(selectedTaskId))
 		{
-			RecordDetailForm4 projdata = ViewFactory.GetObject(GetModel(),
+			RecordDetailForm4 projdata = ViewFactory.OpenInformationForm(GetModel(),
 				20,
 				selectedTaskId, typeof(RecordDetailForm4), false) as RecordDetailForm4;
 			if(projdata != null)
@@ -992,5 +999,40 @@ public partial class GridTaskView : ChildViewBase
 
 	public static Guid classId;
 	public static AttributeCommandRouter	typeDescriptor; 
+
+	private TaskCollection filterPanel;
+	private DeferredTaskFilter viewFilter;
+	private bool lastFirstChecked;
+	private bool lastSecondChecked;
+	private bool lastThirdChecked;
+	private int descriptionColumnIndex = -1;
+	private object selectedTaskId;
+	private bool allowCompletedEdit;
 	#endregion
+
+	/// <summary>
+	/// Hides the tasks deferred to a later day from the task list; enabled, it lets them show.
+	/// </summary>
+	private class DeferredTaskFilter
+	{
+		private TaskCollection tasks;
+
+		public DeferredTaskFilter(TaskCollection tasks)
+		{
+			this.tasks = tasks;
+		}
+
+		public void SetEnabled(bool showDeferred)
+		{
+			tasks.RemoveSelectCriteria("DeferredTasks");
+			if (!showDeferred)
+			{
+				RecordSelectCriteria criteria = new RecordSelectCriteria("DeferredTasks", false);
+				criteria.AddFilter("DeferredDate", RecordFilterOperator.IsNull, null);
+				criteria.AddFilter("DeferredDate", RecordFilterOperator.LessThanOrEqual, DateTime.Today);
+				tasks.AddSelectCriteria(criteria);
+			}
+			tasks.Refresh();
+		}
+	}
 }

@@ -22,11 +22,11 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
 
 	private CheckBox avoidCollisionsCheckBox;
 
-	private GoalFilteredPrincipleList durationComboBox;
+	private AutoCompleteCombo durationComboBox;
 
 	private Label durationLabel;
 
-	private GoalFilteredPrincipleList timeChartComboBox;
+	private AutoCompleteCombo timeChartComboBox;
 
 	private Label timeChartLabel;
 
@@ -231,7 +231,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
             entry.RefreshScheduledTime(this.TimeChart2);
             if (entry.a() != null)
             {
-                this.durationComboBox.SelectMatchingItem(entry.a().b(), (this.durationComboBox.e() ? this.durationComboBox.d() : 3));
+                this.durationComboBox.SelectMatchingItem(entry.a().b(), (this.durationComboBox.HasSelectedItem() ? this.durationComboBox.GetSelectedIndex() : 3));
             }
             this.projectNameTextBox.Text = entry.a();
             this.projectInfoTextBox.Text = entry.b();
@@ -380,9 +380,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     /// </summary>
     public int DetailSyncEnabled()
     {
-        if (this.durationComboBox.e())
+        if (this.durationComboBox.HasSelectedItem())
         {
-            return (int)this.durationComboBox.f();
+            return (int)this.durationComboBox.GetSelectedValue();
         }
         return 90;
     }
@@ -425,9 +425,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         this.controlPanel = new Panel();
         this.dropButton = new Infragistics.Win.Misc.UltraButton();
         this.avoidCollisionsCheckBox = new CheckBox();
-        this.durationComboBox = new GoalFilteredPrincipleList();
+        this.durationComboBox = new AutoCompleteCombo();
         this.durationLabel = new Label();
-        this.timeChartComboBox = new GoalFilteredPrincipleList();
+        this.timeChartComboBox = new AutoCompleteCombo();
         this.timeChartLabel = new Label();
         this.iconImageList = new ImageList(this.components);
         this.projectNameLabel = new Label();
@@ -491,7 +491,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         this.StatusBarHelper.SetStatusBarText(this.avoidCollisionsCheckBox, StringDecoder.Decode("ᒬᓑᓎᓌᓔᒉᓒᓗᒉᓘᓛᓍᓎᓛᒉᓝᓘᒉᓊᓟᓘᓒᓍᒉᓌᓘᓕᓕᓒᓜᓒᓘᓗᓜᒉᓠᓒᓝᓑᒉᓎᓡᓒᓜᓝᓒᓗᓐᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᓜᒉᓘᓛᒉᓋᓕᓘᓌᓔᓜ"));
         this.avoidCollisionsCheckBox.TabIndex = 4;
         this.avoidCollisionsCheckBox.Text = StringDecoder.Decode("ᒏᒪᓟᓘᓒᓍᒉᒬᓘᓕᓕᓒᓜᓒᓘᓗᓜ");
-        this.durationComboBox.a(true);
+        this.durationComboBox.AutoSize = true;
         this.durationComboBox.DropDownStyle = DropDownStyle.DropDown;
         valueListItem.DataValue = 15;
         valueListItem.DisplayText = StringDecoder.Decode("ᒚᒞᒉᓖᓒᓗ");
@@ -544,7 +544,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         this.durationLabel.TabIndex = 2;
         this.durationLabel.Text = StringDecoder.Decode("ᒏᒫᓕᓘᓌᓔᒉᒼᓒᓣᓎᒣ");
         this.durationLabel.TextAlign = ContentAlignment.MiddleLeft;
-        this.timeChartComboBox.a(true);
+        this.timeChartComboBox.AutoSize = true;
         this.timeChartComboBox.DropDownStyle = DropDownStyle.DropDown;
         this.timeChartComboBox.Location = new Point(72, 8);
         this.timeChartComboBox.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒹᓒᓌᓔᓎᓛ");
@@ -654,8 +654,8 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         {
             return;
         }
-        this.TimeChart2.SetActiveTimeChart(this.timeChartComboBox.f());
-        ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.SetSelectedObject(this.timeChartComboBox.f());
+        this.TimeChart2.SetActiveTimeChart(this.timeChartComboBox.GetSelectedValue());
+        ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.SetSelectedObject(this.timeChartComboBox.GetSelectedValue());
         this.DropModeController.a(true);
     }
 

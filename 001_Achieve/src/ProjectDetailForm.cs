@@ -38,8 +38,8 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 			// The filter matches the current record id, so only rows for this goal are fetched.
 			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, ((DetailRecordController)this).CurrentRecordId());
-			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)this.CurrentDocument().a()).a().a(), criteria);
-			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+			this.ClonedDatabaseConnection().Goals.LoadRecords(this.CurrentDocument().GetDatabase().Goals, criteria);
+			this.RegisterRecordTable(this.ClonedDatabaseConnection().Goals);
 		}
 		ProjectRecord3 project = this.TypedInformationForm;
 		// The goal record is fetched with create enabled, so the two goal fields can be read and
@@ -122,7 +122,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		this.idealVisionEditor.Multiline = true;
 		this.idealVisionEditor.Name = StringDecoder.Decode("ᓖᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.idealVisionEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.idealVisionEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.idealVisionEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.idealVisionEditor.Size = new System.Drawing.Size(432, 48);
 		StatusBarHelper.SetStatusBarText(this.idealVisionEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓢᓘᓞᓛᒉᓟᓒᓜᓒᓘᓗᒉᓘᓏᒉᓝᓑᓎᒉᓒᓍᓎᓊᓕᒘᓋᓎᓜᓝᒉᓙᓘᓜᓜᓒᓋᓕᓎᒉᓘᓞᓝᓌᓘᓖᓎᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.idealVisionEditor.TabIndex = 1;
@@ -146,7 +146,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		this.kindOfPersonEditor.Multiline = true;
 		this.kindOfPersonEditor.Name = StringDecoder.Decode("ᓖᒴᓒᓗᓍᒸᓏᒹᓎᓛᓜᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.kindOfPersonEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.kindOfPersonEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.kindOfPersonEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.kindOfPersonEditor.Size = new System.Drawing.Size(432, 32);
 		StatusBarHelper.SetStatusBarText(this.kindOfPersonEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓝᓑᓎᒉᓔᓒᓗᓍᒉᓘᓏᒉᓙᓎᓛᓜᓘᓗᒉᓝᓑᓊᓝᒉᓌᓊᓗᒉᓛᓎᓊᓕᓒᓣᓎᒉᓝᓑᓒᓜᒉᓟᓒᓜᓒᓘᓗ"));
 		this.kindOfPersonEditor.TabIndex = 1;
@@ -170,7 +170,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		this.changesRequiredEditor.Multiline = true;
 		this.changesRequiredEditor.Name = StringDecoder.Decode("ᓖᒬᓑᓊᓗᓐᓎᓜᒮᓍᓒᓝᓘᓛ");
 		this.changesRequiredEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.changesRequiredEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		this.changesRequiredEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.changesRequiredEditor.Size = new System.Drawing.Size(432, 48);
 		StatusBarHelper.SetStatusBarText(this.changesRequiredEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓙᓎᓛᓜᓘᓗᓊᓕᒉᓌᓑᓊᓗᓐᓎᓜᒉᓢᓘᓞᒉᓠᓒᓕᓕᒉᓗᓎᓎᓍᒉᓝᓘᒉᓖᓊᓔᓎᒉᓝᓘᒉᓊᓌᓑᓒᓎᓟᓎᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.changesRequiredEditor.TabIndex = 1;

@@ -53,7 +53,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 
 			itemList.FilterOnProjectId( CurrentRecordId() );
 
-			itemGrid.SetRecordTable( itemList );
+			itemGrid.SetDataSource( itemList );
 
 			itemGrid.ApplyGridLayout( CurrentDocument().GetGridLayout( 3010L ) );
 		}
@@ -87,7 +87,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 		{
 			// Opens the objective in an edit dialog; changes are written back and the grid redrawn
 			// only when the dialog returns OK.
-			ProjectObjective record = (ProjectObjective) itemGrid.GetRecordFromGridRow( gridRow );
+			ProjectObjective record = (ProjectObjective) itemGrid.GetRecord( gridRow );
 
 			if ( record != null )
 			{
@@ -184,8 +184,8 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 		this.itemGrid.Location = new System.Drawing.Point(8, 8);
 		this.itemGrid.Name = StringDecoder.Decode("ᓖᒸᓋᓓᓎᓌᓝᓒᓟᓎᓜᒰᓛᓒᓍ");
 		this.itemGrid.SetCaption( StringDecoder.Decode("ᒸᓋᓓᓎᓌᓝᓒᓟᓎᓜ") );
-		this.itemGrid.EnableAdding( true );
-		this.itemGrid.EnableDeleting( true );
+		this.itemGrid.SetAllowAddNew( true );
+		this.itemGrid.SetAllowDelete( true );
 		this.itemGrid.Size = new System.Drawing.Size(440, 120);
 		StatusBarHelper.SetStatusBarText(this.itemGrid, StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᓍᒉᓘᓋᓓᓎᓌᓝᓒᓟᓎᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		this.itemGrid.TabIndex = 0;

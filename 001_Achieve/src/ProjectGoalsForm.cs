@@ -37,18 +37,18 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
 			this.benefitRecordList = new GoalCollection2(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.benefitRecordList.FilterOnGoalId(base.CurrentRecordId());
-			this.benefitGrid.a(this.benefitRecordList);
+			this.benefitGrid.SetDataSource(this.benefitRecordList);
 			// The numeric argument picks the stored grid layout for this grid. The outcome grid
 			// uses a different one.
 			var benefitLayout = base.CurrentDocument().a(550L);
-			this.benefitGrid.a(benefitLayout);
+			this.benefitGrid.ApplyGridLayout(benefitLayout);
 			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)base.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
 			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
 			this.outcomeRecordList = new OutcomeRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.outcomeRecordList.FilterOnGoalId(base.CurrentRecordId());
-			this.outcomeGrid.a(this.outcomeRecordList);
+			this.outcomeGrid.SetDataSource(this.outcomeRecordList);
 			var outcomeLayout = base.CurrentDocument().a(560L);
-			this.outcomeGrid.a(outcomeLayout);
+			this.outcomeGrid.ApplyGridLayout(outcomeLayout);
 		}
 	}
 	/// <summary>
@@ -72,7 +72,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	/// </summary>
 	protected override void OnGridRowOpen(RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row) {
 		if (grid == this.outcomeGrid) {
-			StrategyRecord k = (StrategyRecord)this.outcomeGrid.a(row);
+			StrategyRecord k = (StrategyRecord)this.outcomeGrid.GetRecord(row);
 			if (k != null) {
 				using (ReasonEditForm d = new ReasonEditForm()) {
 					d.LoadItem(k);
@@ -86,7 +86,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 			}
 		} else
 		if (grid == this.benefitGrid) {
-			GoalResourceCopy o = (GoalResourceCopy)this.benefitGrid.a(row);
+			GoalResourceCopy o = (GoalResourceCopy)this.benefitGrid.GetRecord(row);
 			if (o != null) {
 				using (GoalEditDialog3 l = new GoalEditDialog3()) {
 					l.LoadGoal(o);
@@ -132,12 +132,12 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		this.outcomeGridPanel.TabIndex = 1;
 		this.outcomeGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.outcomeGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.outcomeGrid.h(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓌᓘᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.outcomeGrid.SetHintText(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓌᓘᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.outcomeGrid.Location = new System.Drawing.Point(8, 8);
 		this.outcomeGrid.Name = StringDecoder.Decode("ᓖᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒰᓛᓒᓍ");
-		this.outcomeGrid.i(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎ"));
-		this.outcomeGrid.x(true);
-		this.outcomeGrid.w(true);
+		this.outcomeGrid.SetCaption(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎ"));
+		this.outcomeGrid.SetAllowSort(true);
+		this.outcomeGrid.SetShowRecordNumbers(true);
 		this.outcomeGrid.Size = new System.Drawing.Size(552, 56);
 		StatusBarHelper.SetStatusBarText(this.outcomeGrid, StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓝᓘᒉᓑᓎᓕᓙᒉᓢᓘᓞᒉᓊᓌᓌᓘᓖᓙᓕᓒᓜᓑᒉᓢᓘᓞᓛᒉᓐᓘᓊᓕ"));
 		this.outcomeGrid.TabIndex = 0;
@@ -150,12 +150,12 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		this.benefitGridPanel.TabIndex = 0;
 		this.benefitGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.benefitGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.benefitGrid.h(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓎᓜᓘᓞᓛᓌᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.benefitGrid.SetHintText(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓎᓜᓘᓞᓛᓌᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.benefitGrid.Location = new System.Drawing.Point(8, 8);
 		this.benefitGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᓜᒰᓛᓒᓍ");
-		this.benefitGrid.i(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ"));
-		this.benefitGrid.x(true);
-		this.benefitGrid.w(true);
+		this.benefitGrid.SetCaption(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ"));
+		this.benefitGrid.SetAllowSort(true);
+		this.benefitGrid.SetShowRecordNumbers(true);
 		this.benefitGrid.Size = new System.Drawing.Size(552, 40);
 		StatusBarHelper.SetStatusBarText(this.benefitGrid, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜᒉᓊᓝᒉᓢᓘᓞᓛᒉᓍᓒᓜᓙᓘᓜᓊᓕᒉᓝᓘᒉᓊᓌᓑᓒᓎᓟᓎᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.benefitGrid.TabIndex = 0;

@@ -60,6 +60,13 @@ public class ProjectGridView : ChildViewBase
 		OpenRecordForm(project, true);
 	}
 
+	protected override void UpdateDocumentViews(IView source, DocumentChangeLevel level)
+	{
+		base.UpdateDocumentViews(source, level);
+		if (GetModel() != null)
+			GetModel().UpdateDocumentViews(source, level);
+	}
+
 	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool isNew)
 	{
 		return new RecordDetailForm4(GetModel(), recordId, false);

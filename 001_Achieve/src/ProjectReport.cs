@@ -2,27 +2,27 @@
 /// Project report that registers every named subreport template, then sets the main template,
 /// portrait layout and default format.
 /// </summary>
-public class ProjectReport : TimeChartArea
+public class ProjectReport : ReportProcessor
 {
 	public ProjectReport()
 	{
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓞᓋᓙᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓞᓋᓙᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓊᓗᓍᓒᓍᓊᓝᓎᒼᓝᓛᓊᓝᓎᓐᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓊᓗᓍᓒᓍᓊᓝᓎᒼᓝᓛᓊᓝᓎᓐᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒹᓛᓒᓘᓛᓒᓝᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒹᓛᓒᓘᓛᓒᓝᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓒᓜᓔᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓒᓜᓔᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓊᓜᓔᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓊᓜᓔᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓘᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓜᓜᓞᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadReportTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓜᓜᓞᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
-		base.ParseWeekday( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ") );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓞᓋᓙᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒼᓞᓋᓙᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓊᓗᓍᓒᓍᓊᓝᓎᒼᓝᓛᓊᓝᓎᓐᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓊᓗᓍᓒᓍᓊᓝᓎᒼᓝᓛᓊᓝᓎᓐᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒹᓛᓒᓘᓛᓒᓝᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒹᓛᓒᓘᓛᓒᓝᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓒᓜᓔᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓒᓜᓔᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓊᓜᓔᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓊᓜᓔᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓘᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓜᓜᓞᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓜᓜᓞᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
+		base.SetTemplateName( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ") );
 		base.SetLandscape( false );
-		base.SetDefaultFormat( StringDecoder.Decode("ᓍ") );
+		base.SetSubReportTemplate( StringDecoder.Decode("ᓍ") );
 	}
 
-	protected override int GetRecordSubreportOutlineLevel( Record2 record )
+	protected override int GetRecordSubreportOutlineLevel( DataRecord record )
 	{
 		// Project records are placed at the top outline level; all others use the base rule.
 		if ( record is ProjectRecord3 )
@@ -33,7 +33,7 @@ public class ProjectReport : TimeChartArea
 		return base.GetRecordSubreportOutlineLevel( record );
 	}
 
-	public override AppointmentForm2 MainReport
+	public override IReport MainReport
 	{ 
 		set 
 		{

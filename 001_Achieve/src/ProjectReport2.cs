@@ -3,15 +3,15 @@ using System.Globalization;
 /// <summary>
 /// Report area that binds the project metric and this area into the report template by name.
 /// </summary>
-public class ProjectReport2 : TimeChartArea
+public class ProjectReport2 : ReportProcessor
 {
 	public ProjectReport2()
 	{
-		SetTemplate(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetLayout(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+		SetTemplate(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
 
-		SetTemplate(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒽᓛᓊᓌᓔᓒᓗᓐᒮᓗᓝᓛᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetLayout(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒽᓛᓊᓌᓔᓒᓗᓐᒮᓗᓝᓛᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+		SetTemplate(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒽᓛᓊᓌᓔᓒᓗᓐᒮᓗᓝᓛᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒽᓛᓊᓌᓔᓒᓗᓐᒮᓗᓝᓛᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
 
-		base.DefaultTemplate = StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝ");
+		base.SetTemplateName(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝ"));
 
 		base.Filterable = false;
 
@@ -19,7 +19,7 @@ public class ProjectReport2 : TimeChartArea
 		base.TitleDateFormatString = StringDecoder.Decode("ᓍᓍᓍᒕᒉ") + CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
 	}
 
-	public override AppointmentForm2 MainReport
+	public override IReport MainReport
 	{
 		set
 		{
@@ -55,4 +55,6 @@ public class ProjectReport2 : TimeChartArea
 			}
 		}
 	}
+
+	private Metric3 project;
 }

@@ -37,7 +37,7 @@ public partial class RecordDetailForm : DocumentInformationForm
         this.DetailRecordCriteria = criteria;
         // Ties this form to the primary record table row for recordId; changes to that row are
         // tracked through the base form.
-        this.RegisterMainRecordTable(((DatabaseContext)documentModel.GetDatabase()).GetDataAdapter().GetPrimaryRecordTable(), recordId);
+        this.RegisterMainRecordTable(documentModel.GetDatabase().ResultAreas, recordId);
         // Edits run against a cloned database, set before CommonInitialization so the base form
         // sees it.
         this.RequiresDatabaseClone = true;

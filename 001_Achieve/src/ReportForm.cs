@@ -27,7 +27,7 @@ using Dalriza;
 using Dalriza.Achieve.Model;
 using Dalriza.Achieve.DGP;
 
-	public class ReportForm : TimeChartArea
+	public class ReportForm : ReportProcessor
     {
 		private ProjectRecord project;
 
@@ -37,24 +37,24 @@ using Dalriza.Achieve.DGP;
         /// </summary>
         public ReportForm()
         {
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒸᓋᓜᓝᓊᓌᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒸᓋᓜᓝᓊᓌᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓗᓎᓏᓒᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓗᓎᓏᓒᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒼᓝᓎᓙᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒼᓝᓎᓙᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓕᓒᓎᓏᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓕᓒᓎᓏᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓜᓘᓞᓛᓌᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓜᓘᓞᓛᓌᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓘᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒽᓎᓊᓖᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓠᓊᓛᓍᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓠᓊᓛᓍᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒹᓛᓘᓐᓛᓎᓜᓜᒻᓎᓙᓘᓛᓝ"), ViewFactory.LoadTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒹᓛᓘᓐᓛᓎᓜᓜᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-			ParseWeekday(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝ"));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒸᓋᓜᓝᓊᓌᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒸᓋᓜᓝᓊᓌᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓗᓎᓏᓒᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓗᓎᓏᓒᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒼᓝᓎᓙᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒼᓝᓎᓙᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒪᓌᓝᓒᓘᓗᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓕᓒᓎᓏᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒫᓎᓕᓒᓎᓏᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓜᓘᓞᓛᓌᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓜᓘᓞᓛᓌᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓎᓊᓖᒻᓘᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒽᓎᓊᓖᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓠᓊᓛᓍᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓠᓊᓛᓍᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplate(StringDecoder.Decode("ᒰᓘᓊᓕᒹᓛᓘᓐᓛᓎᓜᓜᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓘᓊᓕᒹᓛᓘᓐᓛᓎᓜᓜᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+			SetTemplateName(StringDecoder.Decode("ᒰᓘᓊᓕᒻᓎᓙᓘᓛᓝ"));
 			// Report forms run with detail sync turned off.
-			DetailSyncEnabled = false;
-			SetDisplayFormat(StringDecoder.Decode("ᒭ"));
+			SetUseStringTemplate(false);
+			SetSubReportTemplate(StringDecoder.Decode("ᒭ"));
         }
 
-		public override AppointmentForm2 MainReport
+		public override IReport MainReport
 		{
 			set
 			{

@@ -221,7 +221,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		purposeEditor.Multiline = true;
 		purposeEditor.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");
 		purposeEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		purposeEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+		purposeEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		purposeEditor.Size = new System.Drawing.Size(760, 88);
 		purposeEditor.TabIndex = 9;
 		detailsPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;

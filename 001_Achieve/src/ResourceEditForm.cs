@@ -8,7 +8,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 	private System.Windows.Forms.Label ResourceNameLabel;
 	private System.Windows.Forms.TextBox ResourceNameBox;
 	private System.Windows.Forms.Label ContactLabel;
-	private GoalFilteredPrincipleList ContactPicker;
+	private AutoCompleteCombo ContactPicker;
 	private System.Windows.Forms.Label OverheadLabel;
 	private System.Windows.Forms.TextBox OverheadBox;
 	private System.Windows.Forms.Label EffectivenessLabel;
@@ -53,7 +53,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
             resource.ResourceName = ResourceNameBox.Text;
             // ContactId is set only when the picker has a selection; with none, the resource keeps
             // whatever contact it already had.
-            if (ContactPicker.HasSelection())
+            if (ContactPicker.HasSelectedItem())
             {
                 resource.ContactId = (Guid)ContactPicker.GetSelectedValue();
             }
@@ -160,7 +160,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			this.ResourceNameLabel = new System.Windows.Forms.Label();
 			this.ResourceNameBox = new System.Windows.Forms.TextBox();
 			this.ContactLabel = new System.Windows.Forms.Label();
-			this.ContactPicker = new GoalFilteredPrincipleList();
+			this.ContactPicker = new AutoCompleteCombo();
 			this.OverheadLabel = new System.Windows.Forms.Label();
 			this.OverheadBox = new System.Windows.Forms.TextBox();
 			this.EffectivenessLabel = new System.Windows.Forms.Label();
@@ -219,7 +219,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			// ContactPicker
 			//
 			this.ContactPicker.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.ContactPicker.SetAutoLoad(true);
+			this.ContactPicker.AutoSize = true;
 			this.ContactPicker.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 			this.ContactPicker.Location = new System.Drawing.Point(96, 40);
 			this.ContactPicker.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓝᓊᓌᓝᒮᓍᓒᓝᓘᓛ");

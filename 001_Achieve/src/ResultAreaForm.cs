@@ -79,7 +79,7 @@ using Dalriza.Achieve.DGP;
 			}
 
 			// Clone all the result areas into this database.
-			ClonedDatabase.ResultAreas.CopyFrom(MainDatabase.ResultAreas, null);
+			ClonedDatabase.ResultAreas.LoadRecords(MainDatabase.ResultAreas, null);
 			RegisterRecordTable((IRecordTable)ClonedDatabase.ResultAreas);
 
 			// Display is predicated upon the following members and subsequent filters.

@@ -36,14 +36,14 @@ public class RewardListForm : Form
 		items = new ArrayList();
 		foreach (ProjectRecord3 project in projects)
 		{
-			if (Record2.ToPriorityRange(project.Priority) != PriorityRange.Hidden)
+			if (DataRecord.GetPriorityRange(project.Priority) != PriorityRange.D)
 			{
 				ProjectRecord goal = project.GetOrCreateGoalRecord(false);
 				if (goal != null)
 				{
 					bool hasOpenRewards = false;
 					foreach (MetricTrackingGroup reward in goal.Rewards)
-						if (reward.Awarded == false && Record2.ToPriorityRange(reward.Priority) != PriorityRange.Hidden)
+						if (reward.Awarded == false && DataRecord.GetPriorityRange(reward.Priority) != PriorityRange.D)
 							hasOpenRewards = true;
 					if (hasOpenRewards)
 						items.Add(goal);
@@ -84,7 +84,7 @@ public class RewardListForm : Form
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒪᓠᓊᓛᓍᓎᓍ"), Dalriza.Record.RecordFilterOperator.Equal, true);
 		criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
-		ArrayList rewards = goal.Rewards.Filter(criteria);
+		ArrayList rewards = goal.Rewards.SelectRecords(criteria);
 		rewardListView.BeginUpdate();
 		try
 		{
@@ -92,7 +92,7 @@ public class RewardListForm : Form
 			foreach (MetricTrackingGroup reward in rewards)
 			{
 				// Hidden rewards are left out of the list even when they pass the filter.
-				if (Record2.ToPriorityRange(reward.Priority) != PriorityRange.Hidden)
+				if (DataRecord.GetPriorityRange(reward.Priority) != PriorityRange.D)
 				{
 					UltraListViewItem item = new UltraListViewItem(reward.RewardId.ToString());
 					rewardListView.Items.Add(item);

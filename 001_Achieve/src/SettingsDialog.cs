@@ -40,9 +40,9 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private Infragistics.Win.UltraWinEditors.UltraFontNameEditor textFontEditor;
     private Infragistics.Win.UltraWinEditors.UltraFontNameEditor tableFontEditor;
     private System.Windows.Forms.Label label9;
-    private GoalFilteredPrincipleList textFontSizeCombo;
+    private AutoCompleteCombo textFontSizeCombo;
     private System.Windows.Forms.Label label10;
-    private GoalFilteredPrincipleList tableFontSizeCombo;
+    private AutoCompleteCombo tableFontSizeCombo;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor updateCheckEdit;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor ManualUpdateCheckBtn;
     private System.Windows.Forms.Label label11;
@@ -72,12 +72,12 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private System.Windows.Forms.TextBox hotKeyBox;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor unmanagedOutlookMaterialEdit;
     private System.Windows.Forms.Label label16;
-    private GoalFilteredPrincipleList timeZoneCombo;
+    private AutoCompleteCombo timeZoneCombo;
     private Infragistics.Win.UltraWinTabControl.UltraTabPageControl calendarTabPage;
     private ColumnList colorDefaultsGrid;
     private System.Windows.Forms.Label label17;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor turnEnabledCheck;
-    private GoalFilteredPrincipleList turnValueDisplay;
+    private AutoCompleteCombo turnValueDisplay;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor calcResultAreaBtn;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor automaticResponsibleName;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor deleteEventsEdit;
@@ -96,7 +96,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor yearLimit;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor keepMyEventsOnly;
     private System.Windows.Forms.Label label19;
-    private GoalFilteredPrincipleList eventOwnerCombo;
+    private AutoCompleteCombo eventOwnerCombo;
     private Infragistics.Win.Misc.UltraButton keywordsButton;
     private System.Windows.Forms.Label label20;
     private System.Windows.Forms.TextBox keywordsBox;

@@ -25,8 +25,8 @@ public partial class SpecialDatesForm : Form {
     /// </summary>
     /// <param name="calendar"></param>
     public void ApplyBaseCalendar(Calendar3 calendar) {
-        if (this.baseCalendarEdit.HasSelectedValue) {
-            calendar.BaseCalendarId = (Guid)this.baseCalendarEdit.SelectedValue;
+        if (this.baseCalendarEdit.HasSelectedItem()) {
+            calendar.BaseCalendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
         }
         this.SaveSpecialDates(calendar);
     }
@@ -203,7 +203,7 @@ public partial class SpecialDatesForm : Form {
     private void InitializeComponent() {
         var resources = new System.Resources.ResourceManager(typeof(SpecialDatesForm));
         this.baseCalendarLabel = new System.Windows.Forms.Label();
-        this.baseCalendarEdit = new GoalFilteredPrincipleList();
+        this.baseCalendarEdit = new AutoCompleteCombo();
         this.newCalendarButton = new Infragistics.Win.Misc.UltraButton();
         this.repeatableTimeLabel = new System.Windows.Forms.Label();
         this.specificDateBox = new System.Windows.Forms.ListView();
@@ -230,7 +230,7 @@ public partial class SpecialDatesForm : Form {
         // 
         this.baseCalendarEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
-        this.baseCalendarEdit.AutoSelect = true;
+        this.baseCalendarEdit.AutoSize = true;
         this.baseCalendarEdit.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
         this.baseCalendarEdit.Location = new System.Drawing.Point(88, 8);
         this.baseCalendarEdit.Name = StringDecoder.Decode("ᓖᒫᓊᓜᓎᒬᓊᓕᓎᓗᓍᓊᓛᒮᓍᓒᓝᓘᓛ");
@@ -367,10 +367,10 @@ public partial class SpecialDatesForm : Form {
         }
 
         // Now we have to select the calendars
-        if (this.baseCalendarEdit.HasSelectedValue) {
+        if (this.baseCalendarEdit.HasSelectedItem()) {
             // SelectedValue is cast straight to Guid, which matches the calendar keys used in
             // ApplyBaseCalendar.
-            Guid calendarId = (Guid)this.baseCalendarEdit.SelectedValue;
+            Guid calendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
             Calendar3 ical = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.GetCachedObject(calendarId) as Calendar3;
             if (ical != null) {
                 this.RefreshSpecialDates(ical);
@@ -470,7 +470,7 @@ public partial class SpecialDatesForm : Form {
 
     #region INSTANCE VARIABLES
     private System.Windows.Forms.Label baseCalendarLabel;
-    private GoalFilteredPrincipleList baseCalendarEdit;
+    private AutoCompleteCombo baseCalendarEdit;
     private Infragistics.Win.Misc.UltraButton newCalendarButton;
     private System.Windows.Forms.Label repeatableTimeLabel;
     private System.Windows.Forms.ListView specificDateBox;

@@ -44,10 +44,10 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
 
             projectStakeholders = new ProjectStakeholders(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             projectStakeholders.FilterOnProjectId(CurrentRecordId());
-            childStakeholdersGrid.SetProjectStakeholders(projectStakeholders);
+            childStakeholdersGrid.SetDataSource(projectStakeholders);
 
             BenefitGridForm gridForm = CurrentDocument().CreateGridForm(3000L);
-            childStakeholdersGrid.SetGridForm(gridForm);
+            childStakeholdersGrid.ApplyGridLayout(gridForm);
         }
     }
 
@@ -84,7 +84,7 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
         // confirms with OK, then refreshes the grid to show them.
         if (grid == childStakeholdersGrid)
         {
-            ProjectStakeholder stakeholder = (ProjectStakeholder)childStakeholdersGrid.RecordForRow(row);
+            ProjectStakeholder stakeholder = (ProjectStakeholder)childStakeholdersGrid.GetRecord(row);
 
             if (stakeholder != null)
             {
@@ -135,9 +135,9 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
         this.childStakeholdersGrid.SetHintText(StringDecoder.Decode("ᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓜᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
         this.childStakeholdersGrid.Location = new System.Drawing.Point(8, 8);
         this.childStakeholdersGrid.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜᒰᓛᓒᓍ");
-        this.childStakeholdersGrid.SetTitle(StringDecoder.Decode("ᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜ"));
-        this.childStakeholdersGrid.SetShowTitle(true);
-        this.childStakeholdersGrid.SetAutoSizeColumns(true);
+        this.childStakeholdersGrid.SetCaption(StringDecoder.Decode("ᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜ"));
+        this.childStakeholdersGrid.SetAllowSort(true);
+        this.childStakeholdersGrid.SetAutoSizing(true);
         this.childStakeholdersGrid.Size = new System.Drawing.Size(552, 256);
         StatusBarHelper.SetStatusBarText(this.childStakeholdersGrid, StringDecoder.Decode("ᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜᒉᓠᓑᓘᒉᓑᓊᓟᓎᒉᓊᒉᓜᓝᓊᓔᓎᒉᓒᓗᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝᒐᓜᒉᓘᓞᓝᓌᓘᓖᓎ"));
         this.childStakeholdersGrid.TabIndex = 0;

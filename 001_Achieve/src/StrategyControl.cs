@@ -39,9 +39,9 @@ public class StrategyControl : GoalMainForm.GoalInformation
 			m_drvTask.FilterOnGoalId(CurrentRecordId());
 
 			//Register to the grid
-			m_gridTasks.SetActiveRecordTable(m_drvTask);
+			m_gridTasks.SetDataSource(m_drvTask);
 			BenefitGridForm trackerMenu = CurrentDocument().GetTrackerMenu(520L);
-			m_gridTasks.SetTrackerMenu(trackerMenu);
+			m_gridTasks.ApplyGridLayout(trackerMenu);
 		}
 	}
 
@@ -71,7 +71,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
         if (sender == m_gridTasks)
         {
 
-            GoalAction2 goalTask = (GoalAction2)m_gridTasks.GetContextRecord(row);
+            GoalAction2 goalTask = (GoalAction2)m_gridTasks.GetRecord(row);
             if (goalTask != null)
             {
                 using (GTETaskEditDlg oFrm = new GTETaskEditDlg())
@@ -112,14 +112,14 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		this.m_gridTasks.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
         | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
-		this.m_gridTasks.AutoNewRowOnEnter = true;
+		this.m_gridTasks.SetAllowAddNew(true);
 		this.m_gridTasks.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.m_gridTasks.ImportFieldSliceKey = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓊᓌᓝᓒᓘᓗᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ");
+		this.m_gridTasks.SetHintText(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓊᓌᓝᓒᓘᓗᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.m_gridTasks.Location = new System.Drawing.Point(8, 160);
 		this.m_gridTasks.Name = StringDecoder.Decode("ᓖᒪᓌᓝᓒᓘᓗᓜᒰᓛᓒᓍ");
-		this.m_gridTasks.RecordFilter = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
-		this.m_gridTasks.RefreshOnLoad = true;
-		this.m_gridTasks.ShowMinMaxStatusBarText = true;
+		this.m_gridTasks.SetCaption(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ"));
+		this.m_gridTasks.SetAllowSort(true);
+		this.m_gridTasks.SetShowRecordNumbers(true);
 		this.m_gridTasks.Size = new System.Drawing.Size(552, 176);
         StatusBarHelper.SetStatusBarText(this.m_gridTasks, StringDecoder.Decode("ᒹᓎᓛᓒᓘᓍᓒᓌᒉᓊᓌᓝᓒᓘᓗᓜᒉᓝᓑᓊᓝᒉᓗᓎᓎᓍᒉᓝᓘᒉᓋᓎᒉᓝᓊᓔᓎᓗᒉᓝᓘᒉᓊᓌᓑᓒᓎᓟᓎᒉᓐᓘᓊᓕ"));
 		this.m_gridTasks.SyncWithCurrencyManager = false;

@@ -40,7 +40,7 @@ public partial class TaskChooserForm : Form
 
 	private Label lowerScoreLabel;
 
-	private GoalFilteredPrincipleList resultAreaFilterList;
+	private AutoCompleteCombo resultAreaFilterList;
 
 	private CheckBox noTodayFilterCheckBox;
 
@@ -183,9 +183,9 @@ public partial class TaskChooserForm : Form
 		options.SetShowOwners(showOwnersCheckBox.Checked);
 		// The filter is written only when this check on the list passes; otherwise the stored
 		// filter is left as it was.
-		if (resultAreaFilterList.e())
+		if (resultAreaFilterList.HasSelectedItem())
 		{
-			options.SetResultAreaCategoryFilter((TaskChooserResultAreaCategoryFilter)resultAreaFilterList.f());
+			options.SetResultAreaCategoryFilter((TaskChooserResultAreaCategoryFilter)resultAreaFilterList.GetSelectedValue());
 		}
 		options.SetShowCategories(showCategoriesCheckBox.Checked);
 		options.SetShowTaskNames(showTaskNamesCheckBox.Checked);

@@ -361,16 +361,16 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		this.browserGridItems.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 			| System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
-		this.browserGridItems.SetAllowDrop(true);
+		this.browserGridItems.SetDragEnabled(true);
 		this.browserGridItems.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.browserGridItems.SetDefaultProperty(null);
+		this.browserGridItems.SetHintText(null);
 		this.browserGridItems.Location = new System.Drawing.Point(8, 152);
 		this.browserGridItems.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒰᓛᓒᓍ");
-		this.browserGridItems.SetPreferencesId(null);
-		this.browserGridItems.SetQuickMenus(true);
-		this.browserGridItems.SetAllowItemReorder(false);
-		this.browserGridItems.SetAllowItemResize(false);
-		this.browserGridItems.SetShowBalloonToolTips(true);
+		this.browserGridItems.SetCaption(null);
+		this.browserGridItems.SetAllowSort(true);
+		this.browserGridItems.SetDragEnabled(false);
+		this.browserGridItems.SetAutoSizing(false);
+		this.browserGridItems.SetShowRecordNumbers(true);
 		this.browserGridItems.Size = new System.Drawing.Size(720, 288);
 		StatusBarHelper.SetStatusBarText(this.browserGridItems, StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᓝᓒᓖᓎᒉᓌᓘᓖᓖᓒᓝᓖᓎᓗᓝᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓛᓎᓜᓘᓞᓛᓌᓎ"));
 		this.browserGridItems.SyncWithCurrencyManager = false;
@@ -544,7 +544,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	private void browserGridItems_AfterRowActivate(object sender, System.EventArgs e)
 	{
-		ProjectScheduleEntry pos = this.browserGridItems.GetActiveRecord(false) as ProjectScheduleEntry;
+		ProjectScheduleEntry pos = this.browserGridItems.GetRecord(browserGridItems.ActiveRow) as ProjectScheduleEntry;
 
 		// The text changes only for a valid task. For any other row, the previous row's text stays
 		// on screen.

@@ -3,11 +3,12 @@ using System;
 /// <summary>
 /// Report object driven by templates; it holds the scheduler view it was built for.
 /// </summary>
-public class TemplatedReport : TimeChartArea {
+public class TemplatedReport : ReportProcessor {
 
 	private DateTime m_startDate;
 	private DateTime m_endDate;
 	private DateTime m_currentDate;
+	private SchedulerView m_view;
 
 	/// <summary>
 	/// Registers its templates, reads the weekday setting and turns detail sync off before storing
@@ -16,16 +17,16 @@ public class TemplatedReport : TimeChartArea {
 	public TemplatedReport( SchedulerView inView ){
 		// Each template name is paired with a resource name built from that same name plus a
 		// suffix.
-		this.SetTemplate(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.a( StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ" )));
-		this.SetTemplate(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒭᓊᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.a( StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒭᓊᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ" )));
-		this.SetTemplate(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.a( StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ" )));
-		this.ParseWeekday(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒻᓎᓙᓘᓛᓝ"));
-		this.DetailSyncEnabled = false;
-		this.b(StringDecoder.Decode( "ᒭ" ));
-		this.a = inView;
+		this.SetTemplate(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ" )));
+		this.SetTemplate(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒭᓊᓢᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒭᓊᓢᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ" )));
+		this.SetTemplate(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ" )));
+		this.SetTemplateName(StringDecoder.Decode( "ᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎᒻᓎᓙᓘᓛᓝ"));
+		this.SetUseStringTemplate(false);
+		this.SetSubReportTemplate(StringDecoder.Decode( "ᒭ" ));
+		this.m_view = inView;
 	}
 
-	public override AppointmentForm2 MainReport{
+	public override IReport MainReport{
 		set{
 			base.MainReport = value;
 			if( value != null ){

@@ -20,7 +20,7 @@ public partial class TimeChartPickerControl : DateRangeView
     private System.Windows.Forms.Panel contentPanel;
     private System.Windows.Forms.Panel rightDockArea;
     private System.Windows.Forms.Label timeChartLabel;
-    private GoalFilteredPrincipleList timeChartCombo;
+    private AutoCompleteCombo timeChartCombo;
     private System.Windows.Forms.ImageList imageList;
     private System.ComponentModel.IContainer components;
     private ResultAreaRecordList layoutManager;
@@ -136,7 +136,7 @@ public partial class TimeChartPickerControl : DateRangeView
         this.titleLabel = new System.Windows.Forms.Label();
         this.contentPanel = new System.Windows.Forms.Panel();
         this.rightDockArea = new System.Windows.Forms.Panel();
-        this.timeChartCombo = new GoalFilteredPrincipleList();
+        this.timeChartCombo = new AutoCompleteCombo();
         this.timeChartLabel = new System.Windows.Forms.Label();
         this.imageList = new System.Windows.Forms.ImageList(this.components);
         this.contentPanel.SuspendLayout();

@@ -64,7 +64,7 @@ public class MotivationForm : DocumentInformationForm, ICommandContext
 		rsc.AddFilter(StringDecoder.Decode("ᓀᓒᓜᓑᒲᓍ"), RecordFilterOperator.Equal,id);			
 		DetailRecordCriteria = rsc;			
 		// The main table is registered with the same id so saves target the row that was loaded.
-		RegisterMainRecordTable(Document.Database.MotivationTable,id);
+		RegisterMainRecordTable(Document.Database.Wishes,id);
 
 		///
 		/// Common Dialog Initialization
@@ -376,11 +376,11 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 	private System.Windows.Forms.Label titleLabel;
 	private System.Windows.Forms.TextBox titleTextBox;
 	private System.Windows.Forms.Label resultAreaLabel;
-	private GoalFilteredPrincipleList resultAreaCombo;
+	private AutoCompleteCombo resultAreaCombo;
 	private System.Windows.Forms.Label priorityLabel;
 	private System.Windows.Forms.TextBox priorityTextBox;
 	private System.Windows.Forms.Label typeLabel;
-	private GoalFilteredPrincipleList typeCombo;
+	private AutoCompleteCombo typeCombo;
 	private System.Windows.Forms.Panel fieldsPanel;
 	private System.Windows.Forms.Panel purposePanel;
 	private MultilineTextEditor purposeTextBox;
@@ -424,7 +424,23 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 		
 		// Selection is applied after all items exist; calling it before the Add calls would find
 		// no matching value.
-		typeCombo.SetSelectedByValue();
+		typeCombo.SelectItemAt(0);
+	}
+
+	// Load Controls
+	protected override void LoadData(bool initializing)
+	{
+		base.LoadData(initializing);
+		MotivationWish rec = TypedInformationForm;
+		if (initializing)
+			ComboLoader.FillRecords(resultAreaCombo, CurrentDocument().GetDatabase().ResultAreas.GetAllRecords(), "Name");
+
+		titleTextBox.Text = rec.Title;
+		descriptionTextBox.Text = rec.Description;
+		purposeTextBox.Text = rec.Purpose;
+		typeCombo.SelectMatchingItem(rec.Type, 0);
+		resultAreaCombo.SelectMatchingItem(rec.ResultAreaId, -1);
+		priorityTextBox.Text = rec.PriorityText;
 	}
 
 	// Save Controls
@@ -442,16 +458,16 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 		//
 		// Type of Motivation
 		//
-		if(typeCombo.SelectedValue is MotivationType)
+		if(typeCombo.GetSelectedValue() is MotivationType)
 		{
-			rec.Type = (MotivationType)typeCombo.SelectedValue;
+			rec.Type = (MotivationType)typeCombo.GetSelectedValue();
 		}
 
 		// Result area is written only when the combo yields a Guid; an empty or free-typed entry
 		// keeps the previous ResultAreaId.
-		if(resultAreaCombo.SelectedValue is Guid)
+		if(resultAreaCombo.GetSelectedValue() is Guid)
 		{
-			rec.ResultAreaId = (Guid)resultAreaCombo.SelectedValue;
+			rec.ResultAreaId = (Guid)resultAreaCombo.GetSelectedValue();
 		}
 		
 		// Priority is kept as raw text with no parsing or range check here.
@@ -494,11 +510,11 @@ public class MotivationDetailPanel:MotivationForm.MotivationFormBase
 		titleLabel = new System.Windows.Forms.Label();
 		titleTextBox = new System.Windows.Forms.TextBox();
 		resultAreaLabel = new System.Windows.Forms.Label();
-		resultAreaCombo = new GoalFilteredPrincipleList();
+		resultAreaCombo = new AutoCompleteCombo();
 		priorityLabel = new System.Windows.Forms.Label();
 		priorityTextBox = new System.Windows.Forms.TextBox();
 		typeLabel = new System.Windows.Forms.Label();
-		typeCombo = new GoalFilteredPrincipleList();
+		typeCombo = new AutoCompleteCombo();
 		fieldsPanel = new System.Windows.Forms.Panel();
 		purposePanel = new System.Windows.Forms.Panel();
 		purposeTextBox = new MultilineTextEditor();

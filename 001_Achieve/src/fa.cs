@@ -31,7 +31,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor thirdOptionCheckEditor;
     private System.Windows.Forms.Label middleFieldLabel;
     private System.Windows.Forms.TextBox middleFieldTextBox;
-    private GoalFilteredPrincipleList principleList;
+    private AutoCompleteCombo principleList;
     private Infragistics.Win.Misc.UltraButton syncButton;
     private System.Windows.Forms.Label noteLabel;
     /// <summary>
@@ -163,7 +163,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         this.thirdOptionCheckEditor = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
         this.middleFieldLabel = new System.Windows.Forms.Label();
         this.middleFieldTextBox = new System.Windows.Forms.TextBox();
-        this.principleList = new GoalFilteredPrincipleList();
+        this.principleList = new AutoCompleteCombo();
         this.syncButton = new Infragistics.Win.Misc.UltraButton();
         this.noteLabel = new System.Windows.Forms.Label();
         ((System.ComponentModel.ISupportInitialize)(this.firstOptionCheckEditor)).BeginInit();
@@ -341,7 +341,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         this.principleList.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
         | System.Windows.Forms.AnchorStyles.Right));
         this.principleList.AutoCompleteMode = Infragistics.Win.AutoCompleteMode.SuggestAppend;
-        this.principleList.a(true);
+        this.principleList.AutoSize = true;
         this.principleList.MaxDropDownItems = 16;
         this.principleList.Location = new System.Drawing.Point(88, 268);
         this.principleList.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓝᓎᓡᓝᒮᓍᓒᓝᓘᓛ");
@@ -632,7 +632,7 @@ public class ItemPropertiesDialog : DialogFormBase
         this.associationEditor.Multiline = true;
         this.associationEditor.Name = StringDecoder.Decode("ᓖᒪᓜᓜᓘᓌᓒᓊᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
         this.associationEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.associationEditor.a(System.Windows.Forms.ScrollBars.Vertical);
+        this.associationEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.associationEditor.Size = new System.Drawing.Size(440, 136);
         this.associationEditor.TabIndex = 1;
         // 

@@ -13,8 +13,8 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 	{
 		IUndoableAction recordAction = null;
 
-		// Reordering relative to the target happens only for Replace or After placements.
-		bool rearrange = placement == Dalriza.Record.RecordDropPlacement.Replace
+		// Reordering relative to the target happens only for Before or After placements.
+		bool rearrange = placement == Dalriza.Record.RecordDropPlacement.Before
 			|| placement == Dalriza.Record.RecordDropPlacement.After;
 
 		if(copy)
@@ -69,10 +69,10 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 		{
 			grid.SuspendActionEvents(true);
 
-			DataRecord target = grid.GetRecord(args.TargetRow());
+			DataRecord target = grid.GetRecord(args.Row);
 
 			ArrayList draggedRecs = new ArrayList();
-			foreach(Infragistics.Win.UltraWinGrid.UltraGridRow row in args.DraggedRows())
+			foreach(Infragistics.Win.UltraWinGrid.UltraGridRow row in args.Rows)
 			{
 				DataRecord dragRec = grid.GetRecord(row);
 				if (dragRec != null)
@@ -117,11 +117,11 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 						{
 							// The copies are located by record, so target and new rows must be
 							// resolved after the copies exist.
-							targetRow = grid.FindRow(target, grid.Rows, true);
+							targetRow = grid.FindRecordRow(target, grid.Rows, true);
 						}
 						else
 						{
-							targetRow = args.TargetRow();
+							targetRow = args.Row;
 						}
 
 						ArrayList movedRows = new ArrayList();
@@ -129,7 +129,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 						{
 							foreach(DataRecord moved in actions)
 							{
-								UltraGridRow movedRow = grid.FindRow(moved, grid.Rows, true);
+								UltraGridRow movedRow = grid.FindRecordRow(moved, grid.Rows, true);
 								if(movedRow != null)
 								{
 									movedRows.Add(movedRow);
@@ -146,7 +146,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
 						if(grid.AreFootersShown())
 						{
-							this.DropRows(grid, targetRow, movedRows, args.Placement());
+							this.DropRows(grid, targetRow, movedRows, args.Placement);
 						}
 					}
 				}
@@ -184,11 +184,11 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 				{
 					if (grid.AllowsSort() && grid.IsBandedStyle())
 					{
-						grid.ApplyGroupByValues(args.TargetRow(), args.DraggedRows());
+						grid.ApplyGroupByValues(args.Row, args.Rows);
 					}
 					if (grid.AreFootersShown())
 					{
-						this.DropRows(grid, args.TargetRow(), args.DraggedRows(), args.Placement());
+						this.DropRows(grid, args.Row, args.Rows, args.Placement);
 					}
 				}
 				finally
@@ -260,7 +260,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
 		if(grid.IsSuspended() == false)
 		{
-			chl.SetActionLevel(10L);
+			undoManager.SetActionLevel(10L);
 		}
 	}
 

@@ -107,7 +107,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
     ///<summary>Notify the form that a keyboard chord is being watched for</summary>
     public virtual void NotifyWaitingForChordCompletion(String description, Keys key) {
         if (statusBarController != null) {
-            String message = ShortcutRouter.InvokeHostMethod(description);
+            String message = ShortcutRouter.FormatMessage(description);
             // The chord prompt stays in the status bar for 12000 ms unless NotifyChordCompleted
             // clears it sooner.
             statusBarController.ShowMessage(message, 12000);
@@ -122,7 +122,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
     public virtual void NotifyChordNotFound(string parentdescription, string keydescription, Keys parentkey, Keys key) {
         if (statusBarController != null) {
-            string message = ShortcutRouter.InvokeHostMethodPair(parentdescription, keydescription);
+            string message = ShortcutRouter.FormatMessage(parentdescription, keydescription);
             statusBarController.ShowMessage(message, 12000);
         }
     }
@@ -157,7 +157,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
         router.PushContext(4294967316L);
         // If the router has no current context after the push, no commands are applied. The
         // shortcuts are still assigned.
-        if (router.GetCurrentContext() != null) {
+        if (router.CurrentContext != null) {
             router.ApplyCurrentContext(4295007296L);
             router.ApplyCurrentContext(4295007297L);
             router.ApplyCurrentContext(4295007298L);
@@ -554,7 +554,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
         this.LoadToolbarsManagerPreferences();
         if ((this.statusBarController != null)) {
             if ((this.ToolbarsManager != null)) {
-                ShortcutRouter.GetDefault().SetManagerStatusHandler(this.ToolbarsManager, this.statusBarController);
+                ShortcutRouter.GetInstance().SetManagerStatusHandler(this.ToolbarsManager, this.statusBarController);
             }
             statusBarController.AttachTo(this);
         }

@@ -454,6 +454,43 @@ public class ModelApplication
         }
     }
 
+    public void ShowHelpTableOfContents()
+    {
+        if (contentPath != null && File.Exists(contentPath))
+        {
+            Help.ShowHelp(Form.ActiveForm, contentPath, HelpNavigator.TableOfContents);
+        }
+    }
+
+    /// <summary>
+    /// Plain stand-in for sending a report to the maker: the report server can't be had, so the
+    /// report is written to a file in the data folder and the user is told where. No address is called.
+    /// </summary>
+    public void SendReport(string report)
+    {
+        SendReport(report, null);
+    }
+
+    /// <summary>
+    /// As SendReport(report); the message (the sender's contact and comments) goes first in the file.
+    /// </summary>
+    public void SendReport(string report, string message)
+    {
+        string folder = Path.Combine(GetDataFolder(), "Reports");
+        Directory.CreateDirectory(folder);
+        string file = Path.Combine(folder, "Report-" + DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".txt");
+        using (StreamWriter writer = new StreamWriter(file, false))
+        {
+            if (message != null)
+            {
+                writer.WriteLine(message);
+                writer.WriteLine();
+            }
+            writer.Write(report);
+        }
+        AppInfo.ShowMessage("The report could not be sent; it was saved to " + file + ".", Application.ProductName);
+    }
+
     #endregion
 
     #region Exceptions

@@ -146,7 +146,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 				    if (formLayout.ChildLayoutData.HasProperty(
 				        StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᒽᓛᓎᓎᒪᓌᓝᓒᓟᓎᒮᓕᓎᓖᓎᓗᓝ")))
 					{
-						Guid activePageID = formLayout.ChildLayoutData.GetGUID(StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᒽᓛᓎᓎᒪᓌᓝᓒᓟᓎᒮᓕᓎᓖᓎᓗᓝ"));
+						Guid activePageID = formLayout.ChildLayoutData.Guid(StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᒽᓛᓎᓎᒪᓌᓝᓒᓟᓎᒮᓕᓎᓖᓎᓗᓝ"));
 
 						OptionElement activeNode = OptionsTreeControl.OptionTree.GetElement(
 							activePageID);
@@ -186,7 +186,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 			if (activeDialogNode != null)
 			{
 				formLayout.ChildLayoutData.SetProperty(StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᒽᓛᓎᓎᒪᓌᓝᓒᓟᓎᒮᓕᓎᓖᓎᓗᓝ"),
-					activeDialogNode.ID);
+					activeDialogNode.GetGuid());
 			}
 			else
 				formLayout.ChildLayoutData.RemoveProperty(StringDecryptor.Decrypt("ᒸᓙᓝᓒᓘᓗᒽᓛᓎᓎᒪᓌᓝᓒᓟᓎᒮᓕᓎᓖᓎᓗᓝ"), true);
@@ -407,7 +407,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 		if (activePageNode != null && activePageNode.HelpTopicID != null)
 			ModelApplication.Instance.ShowApplicationHelp(activePageNode.HelpTopicID);
 		else if (HelpTopicId != null)
-			ModelApplication.Instance.ShowApplicationHelp(HelpTopicId);
+			ModelApplication.Instance.ShowApplicationHelp(HelpTopicId.ToString());
 	}
 
 	[CommandAttribute(4295017296L)]

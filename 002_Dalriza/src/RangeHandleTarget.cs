@@ -53,10 +53,10 @@ public class RangeHandleTarget : IElementInteraction, ICursorProvider, IDataTipP
 
     public virtual bool NeedsDataTip(Point viewPoint, IControllerClient client) 
     {
-        // Moveable items always get a tip. Fixed items get one only when the start or end minute
-        // is off the snap grid. For example, with snap 15, a 10:15 to 10:40 range shows a tip
-        // because 40 % 15 = 10. A snap of zero throws DivideByZeroException.
-        if (!mySchedulerItem.IsTimeMoveable) 
+        // Items whose text is cut off always get a tip. The others get one only when the start or
+        // end minute is off the snap grid. For example, with snap 15, a 10:15 to 10:40 range shows
+        // a tip because 40 % 15 = 10. A snap of zero throws DivideByZeroException.
+        if (!mySchedulerItem.IsTruncated()) 
         {
             if (mySchedulerItem.GetAppointment() != null) 
             {
@@ -67,7 +67,7 @@ public class RangeHandleTarget : IElementInteraction, ICursorProvider, IDataTipP
                 }
                 return true;
             }
-            // A fixed item with no appointment shows no tip.
+            // An item with no appointment shows no tip.
             return false;
         }
         return true;

@@ -20,6 +20,9 @@ public class FormBoundsTracker
     /// </summary>
     private Point loc = new Point(int.MinValue, int.MinValue);
     private Size size = new Size(int.MinValue, int.MinValue);
+    private bool enabled = true;
+    private bool alwaysSaveSize = true;
+    private bool alwaysSaveLocation = true;
 
     /// <summary>
     /// The tracker is subscribed to the form's events and never unsubscribes, so the form keeps it
@@ -58,6 +61,34 @@ public class FormBoundsTracker
         {
             size = value;
         }
+    }
+
+    /// <summary>
+    /// Whether the form's bounds are saved with its layout at all; off, only its window state is
+    /// kept.
+    /// </summary>
+    public bool Enabled
+    {
+        get { return enabled; }
+        set { enabled = value; }
+    }
+
+    /// <summary>
+    /// Whether the saved layout gives the form back its size.
+    /// </summary>
+    public bool AlwaysSaveSize
+    {
+        get { return alwaysSaveSize; }
+        set { alwaysSaveSize = value; }
+    }
+
+    /// <summary>
+    /// Whether the saved layout gives the form back its location.
+    /// </summary>
+    public bool AlwaysSaveLocation
+    {
+        get { return alwaysSaveLocation; }
+        set { alwaysSaveLocation = value; }
     }
 
     /// <summary>

@@ -52,6 +52,7 @@ namespace Infragistics.Win.UltraWinTree
 
         public event AfterNodeChangedEventHandler AfterActivate;
         public event EventHandler SelectionDragStart;
+        public event AfterNodeChangedEventHandler AfterCheck;
 
         public UltraTree()
         {
@@ -253,6 +254,19 @@ namespace Infragistics.Win.UltraWinTree
             AfterNodeChangedEventHandler handler = AfterActivate;
             if (handler != null)
                 handler(this, e);
+        }
+
+        /// <summary>Called after a node's check state has changed.</summary>
+        protected virtual void OnAfterCheck(NodeEventArgs e)
+        {
+            AfterNodeChangedEventHandler handler = AfterCheck;
+            if (handler != null)
+                handler(this, e);
+        }
+
+        internal void RaiseAfterCheck(UltraTreeNode node)
+        {
+            OnAfterCheck(new NodeEventArgs(node));
         }
 
         /// <summary>Called when the user starts dragging the selected nodes with the mouse.</summary>

@@ -125,6 +125,8 @@ namespace Infragistics.Win.UltraWinTree
                     return;
                 checkedState = value;
                 Changed(false);
+                if (Control != null)
+                    Control.RaiseAfterCheck(this);
             }
         }
 

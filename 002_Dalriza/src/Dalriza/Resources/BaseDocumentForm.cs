@@ -189,7 +189,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 		}
 		// Expansion is captured before deleting and restored after the refresh, so the user's open
 		// rows survive the rebuild.
-		ExpansionSnapshot snapshot = recordGrid.GetExpansionSnapshot();
+		ExpansionSnapshot snapshot = recordGrid.CaptureExpansionSnapshot();
 		recordGrid.BeginUpdate();
 		try
 		{
@@ -202,8 +202,8 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 				actionGroup.AddAction(action);
 			}
 			undoManager.RecordAction(actionGroup);
-			recordGrid.RefreshRecords(false);
-			recordGrid.RestoreExpansion(snapshot, true);
+			recordGrid.RefreshDisplay(false);
+			recordGrid.RestoreExpansionSnapshot(snapshot, true);
 		}
 		finally
 		{
@@ -260,7 +260,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 		{
 			if (control is IDataForm)
 			{
-				control = ((IPageContainer)control).ActiveControl;
+				control = ((ContainerControl)control).ActiveControl;
 				continue;
 			}
 			if (control is ActiproSoftware.UIStudio.TabStrip.TabStripPage)
