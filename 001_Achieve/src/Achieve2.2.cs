@@ -1246,6 +1246,13 @@ public class ChildProjectContactCollection : RecordCollection
         record2.ParentProjectContactId = parentRecord.AssociationId;
         InvalidateCache();
     }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+        TaskContact2 record2 = (TaskContact2)record;
+        record2.ParentProjectContactId = Guid.Empty;
+        InvalidateCache();
+    }
 }
 }
 

@@ -807,6 +807,13 @@ public class StrategyItem
 			DecisionRecord aChild = (DecisionRecord)newRecord;
 			aChild.ParentStrategyId = this.ownerStrategy.StrategyId;
 			this.InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord newRecord)
+		{
+			DecisionRecord aChild = (DecisionRecord)newRecord;
+			aChild.ParentStrategyId = Guid.Empty;
+			this.InvalidateCache();
 		}//AssociateRecord
 	}//class ChildStrategyCollection
 	#endregion

@@ -546,6 +546,13 @@ public class TimeChartRecord : ScheduleRecordBase
 			
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ChartItem chartItem = (ChartItem)record;
+			chartItem.TimeChartId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 	#endregion
 }

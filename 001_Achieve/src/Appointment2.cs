@@ -394,6 +394,10 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime( this[ 5 ] );
 		}
+		set
+		{
+			this[ 5 ] = value;
+		}
 	}
 	#endregion
 
@@ -423,6 +427,10 @@ public partial class Appointment2 : ScheduleRecordBase
 		get
 		{
 			return ScheduleRecordBase.ToDateTime( this[ 6 ] );
+		}
+		set
+		{
+			this[ 6 ] = value;
 		}
 	}
 	#endregion
@@ -1064,6 +1072,10 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime( this[ 32 ] );
 		}
+		set
+		{
+			this[ 32 ] = value;
+		}
 	}
 	#endregion
 
@@ -1205,6 +1217,9 @@ public partial class Appointment2 : ScheduleRecordBase
 	}
 	#region caching mechanism
 
+	private ColoredLabelRecord cachedLabel = null;
+	private object cachedLabelId = null;
+
 	protected ColoredLabelRecord GetCachedLabel()
 	{
 		object recordUid = this.LabelId;
@@ -1249,6 +1264,9 @@ public partial class Appointment2 : ScheduleRecordBase
 	}
 	#region caching mechanism
 
+	private ProjectRecord3 cachedProject = null;
+	private object cachedProjectId = null;
+
 	protected ProjectRecord3 GetCachedMasterProject()
 	{
 		object recordUid = this.ProjectId;
@@ -1289,6 +1307,9 @@ public partial class Appointment2 : ScheduleRecordBase
 	}
 	#region caching mechanism
 
+	private TaskRecord cachedTask = null;
+	private object cachedTaskId = null;
+
 	protected TaskRecord GetCachedAssociatedTask()
 	{
 		object recordUid = this.TaskId;
@@ -1327,6 +1348,9 @@ public partial class Appointment2 : ScheduleRecordBase
 		}
 	}
 	#region caching mechanism
+
+	private RecurrenceOccurrence cachedRecurrence = null;
+	private object cachedRecurrenceId = null;
 
 	protected RecurrenceOccurrence GetCachedRecurrenceRecord()
 	{

@@ -501,7 +501,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 			if (document != null){
 				Hashtable syncItemHash = new Hashtable();
 
-				ArrayList syncItems = ((DatabaseContext)document.GetDatabase()).GetAchieveRepository().SyncItemCollection.GetRecords(null);
+				ArrayList syncItems = document.GetDatabase().SyncRecords.SelectBase(null);
 				foreach (SyncRecord syncItem in syncItems){
 					// Add throws if two matching sync items share an InternalItemId.
 					if (syncItem.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.Appointment || syncItem.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent){

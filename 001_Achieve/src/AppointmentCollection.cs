@@ -7,13 +7,16 @@ using System.Collections;
 /// </summary>
 public partial class AppointmentCollection : DataViewRecordList
 {
+	private ProjectDataSet database;
+
 	/// <summary>
 	/// </summary>
 	/// <param name="database">The Database/objspace</param>
 	/// <param name="selectCriteria">The criteria used to select the records.</param>
 	public AppointmentCollection( ProjectDataSet database, RecordSelectCriteria selectCriteria )
 	{
-		((DatabaseContext)database).DatabaseTable.Appointments.NewCollection(this, selectCriteria);
+		this.database = database;
+		database.Appointments.InitializeCollection(this, selectCriteria);
 		// Runs after the table has filled this collection for the criteria.
 		this.Initialize();
 	}
@@ -27,7 +30,7 @@ public partial class AppointmentCollection : DataViewRecordList
 	{
 		// Selection runs against the whole table; only rows that match a record already in this
 		// collection are returned, and the others are skipped.
-		System.Collections.ArrayList records = ((DatabaseContext)Database).DatabaseTable.Appointments.SelectRecords(searchCriteria);
+		System.Collections.ArrayList records = Database.Appointments.SelectBase(searchCriteria);
 		System.Collections.ArrayList components = new System.Collections.ArrayList(records.Count);
 
 		foreach (DataRecord record in records)
@@ -43,14 +46,14 @@ public partial class AppointmentCollection : DataViewRecordList
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
 	{
-		// Rows in this collection are wrapped as ImageEntry records, which must match the type
+		// Rows in this collection are wrapped as Appointment3 records, which must match the type
 		// reported below.
-		return new ImageEntry(dataRowView, this);
+		return new Appointment3(dataRowView, this);
 	}
 	
 	protected override System.Type GetRecordComponentType()
 	{
-		return typeof(ImageEntry);
+		return typeof(Appointment3);
 	}
 
 	/// <summary>
@@ -79,7 +82,7 @@ public partial class AppointmentCollection : DataViewRecordList
 		{
 			// Reads the field and not the virtual property, so an override of Database does not
 			// affect which table this returns.
-			return ((DatabaseContext)database).DatabaseTable.Appointments;
+			return database.Appointments;
 		}
 	}
 }

@@ -10,6 +10,8 @@ public class AppointmentCompletionUndo : UndoAction
     /// </summary>
     AppointmentCompletionState _oldCompletionState;
     AppointmentCompletionState _newCompletionState;
+    Appointment3 a;
+    IUndoableAction jfg;
 
     public AppointmentCompletionUndo(String bindKey, Appointment3 appointment)
         : base(bindKey)

@@ -17,6 +17,9 @@ public class AppointmentEditCommand : UndoAction
     DateTime redoStart;
     DateTime redoEnd;
     string redoSubject;
+
+    Appointment3 cal;
+    IUndoableAction undoCmd;
 	
 	public AppointmentEditCommand(string name, Appointment3 cal) : base(name)
 	{		

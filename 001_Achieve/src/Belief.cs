@@ -165,8 +165,8 @@ public class Belief : ScheduleRecordBase
 
 	#region GetProperty[Info]
 
-	public override PropertyInfo GetProperty(string propertyName) { return ((PropertyResolver) Database.Beliefs).GetPropertyInfo(propertyName); }
-	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return ((PropertyResolver) Database.Beliefs).GetPropertyInfo(propertyNames); }
+	public override PropertyInfo GetProperty(string propertyName) { return Database.Beliefs.GetPropertyInfo(propertyName); }
+	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return Database.Beliefs.GetPropertyInfos(propertyNames); }
 	
 	#endregion
 

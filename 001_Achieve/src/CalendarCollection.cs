@@ -5,9 +5,13 @@ using Dalriza.Record;
 
 public partial class CalendarCollection : DataViewRecordList
 {
+	private ProjectDataSet database;
+	private object defaultBaseCalendarId;
+
 	public CalendarCollection(ProjectDataSet project_, RecordSelectCriteria selectCriteria_)
 	{
-		((DatabaseContext)project_).TableGlossary().ClassGlossary().Construct(this,selectCriteria_);
+		this.database = project_;
+		project_.Calendars.InitializeCollection(this,selectCriteria_);
 
 		Initialize();
 	}		
@@ -35,7 +39,7 @@ public partial class CalendarCollection : DataViewRecordList
 
 	public System.Collections.ArrayList SelectRecords(Dalriza.Record.RecordSelectCriteria selectCriteria_)
 	{
-		System.Collections.ArrayList selectedRows = ((DatabaseContext)Database).TableGlossary().ClassGlossary().SelectDataRows(selectCriteria_);
+		System.Collections.ArrayList selectedRows = Database.Calendars.SelectBase(selectCriteria_);
 		System.Collections.ArrayList recordList = new System.Collections.ArrayList(selectedRows.Count);
 		DataRecord record;
 		foreach (DataRecord view in selectedRows)
@@ -99,7 +103,7 @@ public partial class CalendarCollection : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)this.database).TableGlossary().ClassGlossary();
+			return this.database.Calendars;
 		}
 	}
 }

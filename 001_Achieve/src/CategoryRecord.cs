@@ -178,7 +178,7 @@ public class CategoryRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty( string fieldName )
     {
         ProjectDataSet database = this.Database;
-        return ((PropertyResolver)((ProjectDataSet)database).ResourceCategories).GetRecordProperty( fieldName );
+        return ((ProjectDataSet)database).ResourceCategories.GetPropertyInfo(fieldName);
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public class CategoryRecord : ScheduleRecordBase
     public override PropertyInfo[] GetProperties( params string[] names )
     {
         ProjectDataSet database = this.Database;
-        return ((PropertyResolver)((ProjectDataSet)database).ResourceCategories).GetRecordProperties( names );
+        return ((ProjectDataSet)database).ResourceCategories.GetPropertyInfos(names);
     }
 
     /// <summary>Gets the object from a given field of a data row.</summary>

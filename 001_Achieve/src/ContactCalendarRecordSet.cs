@@ -22,7 +22,7 @@ public class ContactCalendarRecordSet : DataViewRecordList
 	/// </summary>
 	public ContactCalendarRecordSet(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
-		database.DatabaseTables.TaskAssociations.LoadCollection(this, criteria);
+		database.Resources.InitializeCollection(this, criteria);
 		Initialize();
 	}
 
@@ -78,7 +78,7 @@ public class ContactCalendarRecordSet : DataViewRecordList
 		// This reloads from the table with the given criteria, then keeps only rows that already
 		// have a record in this collection. Matched rows come back as this collection's own
 		// instances, and unmatched rows are dropped.
-		ArrayList allRecords = Database.DatabaseTables.TaskAssociations.LoadCollection(selectCriteria);
+		ArrayList allRecords = Database.Resources.SelectBase(selectCriteria);
 		
 		ArrayList records = new ArrayList(allRecords.Count);
 		foreach (DataRecord row in allRecords)
@@ -163,7 +163,7 @@ public class ContactCalendarRecordSet : DataViewRecordList
 	{
 		get
 		{
-			return Database.DatabaseTables.TaskAssociations;
+			return Database.Resources;
 		}
 	}
 }

@@ -59,9 +59,9 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public static ArrayList LoadByCriteria(ProjectDataSet db, RecordSelectCriteria criteria) { return db.ContactDiscussions.SelectBase(criteria); }
 
-    public override System.Reflection.PropertyInfo GetProperty(string name) { ProjectDataSet db = Database; return ((PropertyResolver)((ProjectDataSet)db).ContactDiscussions).a(name); }
+    public override System.Reflection.PropertyInfo GetProperty(string name) { ProjectDataSet db = Database; return ((ProjectDataSet)db).ContactDiscussions.GetPropertyInfo(name); }
 
-    public override System.Reflection.PropertyInfo[] GetProperties(params string[] names) { ProjectDataSet db = Database; return ((PropertyResolver)((ProjectDataSet)db).ContactDiscussions).a(names); }
+    public override System.Reflection.PropertyInfo[] GetProperties(params string[] names) { ProjectDataSet db = Database; return ((ProjectDataSet)db).ContactDiscussions.GetPropertyInfos(names); }
 
     /// <summary>
     /// DBNull is mapped to null so callers can test the id with a plain null check. The versioned

@@ -1352,6 +1352,13 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			childDream.ParentDreamId = m_Dream.DreamId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			DreamGoal2 childDream = (DreamGoal2)record;
+			childDream.ParentDreamId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
 	//************************************************************************
@@ -1383,6 +1390,13 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			impact.DreamId = m_Dream.DreamId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ImpactSummaryRecord impact = (ImpactSummaryRecord)record;
+			impact.DreamId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
 	//************************************************************************
@@ -1412,6 +1426,13 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		protected override void AssociateRecord(DataRecord record) {
 			ProjectRecord2 teamMember = (ProjectRecord2)record;
 			teamMember.DreamId = m_Dream.DreamId;
+			InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ProjectRecord2 teamMember = (ProjectRecord2)record;
+			teamMember.DreamId = Guid.Empty;
 			InvalidateCache();
 		}
 	}

@@ -1622,6 +1622,13 @@ public partial class DreamGoal
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ObstacleRollup item = (ObstacleRollup)record;
+			item.GoalId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
     /// <summary>
@@ -1656,6 +1663,13 @@ public partial class DreamGoal
 		{
 			GoalResourceCopy item = (GoalResourceCopy) record;
 			item.GoalId = parent.GoalId;
+			InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			GoalResourceCopy item = (GoalResourceCopy)record;
+			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}
 	}
@@ -1694,6 +1708,13 @@ public partial class DreamGoal
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ObjectiveRecord item = (ObjectiveRecord)record;
+			item.GoalId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
     /// <summary>
@@ -1728,6 +1749,13 @@ public partial class DreamGoal
 		{
 			StrategyRecord item = (StrategyRecord) record;
 			item.GoalId = parent.GoalId;
+			InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			StrategyRecord item = (StrategyRecord)record;
+			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}
 	}
@@ -1766,6 +1794,13 @@ public partial class DreamGoal
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			StepRecord item = (StepRecord)record;
+			item.GoalId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
     /// <summary>
@@ -1800,6 +1835,13 @@ public partial class DreamGoal
 		{
 			GoalAction2 item = (GoalAction2) record;
 			item.GoalId = parent.GoalId;
+			InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			GoalAction2 item = (GoalAction2)record;
+			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}
 	}
@@ -1838,6 +1880,13 @@ public partial class DreamGoal
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			GoalRecordView item = (GoalRecordView)record;
+			item.GoalId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
     /// <summary>
@@ -1872,6 +1921,13 @@ public partial class DreamGoal
 		{
 			GoalListRecord item = (GoalListRecord) record;
 			item.GoalId = parent.GoalId;
+			InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			GoalListRecord item = (GoalListRecord)record;
+			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}
 	}
@@ -1911,6 +1967,13 @@ public partial class DreamGoal
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			MetricTrackingGroup item = (MetricTrackingGroup)record;
+			item.GoalId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
     /// <summary>
@@ -1947,6 +2010,13 @@ public partial class DreamGoal
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ActivityRecord item = (ActivityRecord)record;
+			item.GoalId = Guid.Empty;
+			InvalidateCache();
+		}
 	}
 
     /// <summary>
@@ -1981,6 +2051,13 @@ public partial class DreamGoal
 		{
 			ScoredRecord item = (ScoredRecord) record;
 			item.GoalId = parent.GoalId;
+			InvalidateCache();
+		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			ScoredRecord item = (ScoredRecord)record;
+			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}
 	}

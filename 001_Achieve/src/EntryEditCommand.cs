@@ -2,6 +2,7 @@ using System;
 
 public class EntryEditCommand : UndoAction
 {
+    private ChartItem m_evt;
     private DateTime m_startTime;
     private TimeSpan m_duration;
     private string m_text;

@@ -13,6 +13,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 {
 	private object m_eventGoalId;
 	private object m_eventParentBeliefId;
+	private ProjectDataSet m_database;
 	#region BeliefRecordCollection class initialization
 
 	/// <summary>
@@ -22,7 +23,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 	/// <param name="criteria">Selection criterion for rows to be selected from database</param>
 	public BeliefRecordCollection(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
-		((DatabaseContext)database).GetDataStore().GetTable().AttachList(this, criteria);
+		((ProjectDataSet)database).Beliefs.InitializeCollection(this, criteria);
 		Initialize();
 	}
 
@@ -95,7 +96,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 	/// <returns>ArrayList of records matching select criteria</returns>
 	public ArrayList LoadMatchingRecords(RecordSelectCriteria criteria)
 	{
-		ArrayList arrRecords = ((DatabaseContext)Database).GetDataStore().GetTable().FindRecords(criteria);
+		ArrayList arrRecords = ((ProjectDataSet)Database).Beliefs.SelectBase(criteria);
 
 		ArrayList arrClientRecords = new ArrayList(arrRecords.Count);
 		DataRecord item;
@@ -230,7 +231,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 	{
 		get
 		{
-			return(((DatabaseContext)m_database).GetDataStore().GetTable());
+			return(((ProjectDataSet)m_database).Beliefs);
 		}
 	}
 }

@@ -1455,6 +1455,13 @@ public class GoalAction : ScheduleRecordBase
             child_action.ParentActionId = m_parent_goal_action.ActionId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord a_record)
+        {
+            GoalAction2 child_action = (GoalAction2)a_record;
+            child_action.ParentActionId = Guid.Empty;
+            InvalidateCache();
+        }
         #endregion
     }
 
@@ -1496,6 +1503,13 @@ public class GoalAction : ScheduleRecordBase
             // The tracking record is linked through its ActionId. The cache is invalidated so the
             // collection reloads.
             tracking_record.ActionId = m_parent_goal_action.ActionId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord a_record)
+        {
+            LinkedActionRecord tracking_record = (LinkedActionRecord)a_record;
+            tracking_record.ActionId = Guid.Empty;
             InvalidateCache();
         }
         #endregion

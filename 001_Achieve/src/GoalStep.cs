@@ -1163,6 +1163,13 @@ public class GoalStep : ScheduleRecordBase
 			step.ParentStepId = innerStep.StepId;
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord record)
+		{
+			StepRecord step = (StepRecord)record;
+			step.ParentStepId = Guid.Empty;
+			InvalidateCache();
+		}
 }
 
 }

@@ -1,18 +1,18 @@
 /// <summary>
 /// Concrete image record; every constructor except the DataRow one runs InitializeEntry.
 /// </summary>
-public class ImageEntry : ImageRecord {
-    public ImageEntry(ProjectDataSet Database) : base(Database) {
+public class ImageEntryRecord : ImageRecord {
+    public ImageEntryRecord(ProjectDataSet Database) : base(Database) {
         InitializeEntry();
     }
 
 
-    public ImageEntry(ImageEntry Source) : base(Source) {
+    public ImageEntryRecord(ImageEntryRecord Source) : base(Source) {
         InitializeEntry();
     }
 
 
-    public ImageEntry(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
+    public ImageEntryRecord(System.Data.DataRowView sourceDataRowView, DataViewRecordList ownerCollection) : base(sourceDataRowView, ownerCollection) {
         InitializeEntry();
     }
 
@@ -20,7 +20,7 @@ public class ImageEntry : ImageRecord {
     /// <summary>
     /// Unlike the other constructors, this one skips InitializeEntry.
     /// </summary>
-    public ImageEntry(System.Data.DataRow sourceCollectionRow) : base(sourceCollectionRow) {
+    public ImageEntryRecord(System.Data.DataRow sourceCollectionRow) : base(sourceCollectionRow) {
     }
 
 
@@ -28,6 +28,6 @@ public class ImageEntry : ImageRecord {
     }
 
 
-    public class ImageEntryMarker : ImageRecord.ImageRecordMarker {
+    public class ImageEntryRecordMarker : ImageRecord.ImageRecordMarker {
     }
-} // end of class ImageEntry
+} // end of class ImageEntryRecord

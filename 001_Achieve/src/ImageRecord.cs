@@ -53,9 +53,9 @@ public class ImageRecord : ScheduleRecordBase {
     ///     Returns a shallow copy.
     /// </summary>
     public override DataRecord CopyShallow() {
-        // The cast requires this instance to be an ImageEntry; a plain ImageRecord throws
+        // The cast requires this instance to be an ImageEntryRecord; a plain ImageRecord throws
         // InvalidCastException.
-        ImageEntry copy = new ImageEntry((ImageEntry) this);
+        ImageEntryRecord copy = new ImageEntryRecord((ImageEntryRecord) this);
         return copy;
     } // end of member function CopyShallow
 
@@ -68,7 +68,7 @@ public class ImageRecord : ScheduleRecordBase {
             copiedRecords = new Hashtable();
         }
         DataRecord copyRecord = CopyShallow();
-        CopyDeepImage((ImageEntry) copyRecord, copiedRecords);
+        CopyDeepImage((ImageEntryRecord) copyRecord, copiedRecords);
         return copyRecord;
     } // end of member function CopyDeep
 
@@ -88,7 +88,7 @@ public class ImageRecord : ScheduleRecordBase {
     } // end of member function PerformSearch
 
 
-    public static ImageEntry LoadById(ProjectDataSet Database, Guid id) {
+    public static ImageEntryRecord LoadById(ProjectDataSet Database, Guid id) {
         return Database.Images.FindById(id);
     } // end of member function LoadById
 
@@ -144,7 +144,7 @@ public class ImageRecord : ScheduleRecordBase {
     }
 
 
-    private void CopyDeepImage(ImageEntry destinationRecord, Hashtable visitedAlready) {
+    private void CopyDeepImage(ImageEntryRecord destinationRecord, Hashtable visitedAlready) {
     } // end of CopyDeepImage
 
     /// <summary>

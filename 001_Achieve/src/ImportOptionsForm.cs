@@ -170,7 +170,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 		selectCriteria.AddSort(StringDecoder.Decode("ᒸᓛᓍᓎᓛ"),true);
 		ArrayList recordList2 = ((DatabaseContext)m_app.GetDatabase()).a().a().a(selectCriteria);
-		foreach(ImageEntry calendar in recordList2)
+		foreach(ImageEntryRecord calendar in recordList2)
 		{
 			// The "as string" cast yields null both for owners missing from the table and for
 			// non-string values, and either case skips the entry.

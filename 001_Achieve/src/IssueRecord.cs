@@ -820,9 +820,10 @@ public partial class IssueRecord : ScheduleRecordBase
 	}
 
 	public partial class ChildIssuesCollection : RecordCollection
-	{	public ChildIssuesCollection(IssueRecord projectIssue)
+	{
 		private IssueRecord issue;
 		private ProjectDataSet database;
+		public ChildIssuesCollection(IssueRecord projectIssue)
 		{
 			database = projectIssue.Database;
 			issue = projectIssue;
@@ -843,7 +844,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		/// Table abstraction methods
 
 		public override IRecordTable GetTable()
-		{	return database.Issues;
+		{	return database.ProjectIssues;
 		}
 
 		///

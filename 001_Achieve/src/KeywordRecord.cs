@@ -183,7 +183,7 @@ public class KeywordRecord : ScheduleRecordBase
 	{
 		ProjectDataSet database = Database;
 		// The cast assumes Database is set; a record with no database makes this throw.
-		return ((PropertyResolver)((ProjectDataSet)database).Keywords).ResolveProperty(propertyName);
+		return ((ProjectDataSet)database).Keywords.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -192,7 +192,7 @@ public class KeywordRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Keywords).ResolveProperties(propertyNames);
+		return ((ProjectDataSet)database).Keywords.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>

@@ -184,7 +184,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	{
 		ProjectDataSet database = Database;
 		// The cast assumes Database is set; a record with no database makes this throw.
-		return ((PropertyResolver)((ProjectDataSet)database).LabelData).ResolveProperty(propertyName);
+		return ((ProjectDataSet)database).LabelData.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -193,7 +193,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).LabelData).ResolveProperties(propertyNames);
+		return ((ProjectDataSet)database).LabelData.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>
@@ -456,11 +456,11 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the collection that this Record instance associated with.  Null means no collection.
 	/// </summary>
-	public virtual CreateItemCommand Collection
+	public virtual DataViewRecordList Collection
 	{
 		get
 		{
-			return (CreateItemCommand)ParentCollection;
+			return (DataViewRecordList)ParentCollection;
 		}
 		set
 		{

@@ -114,13 +114,13 @@ public class LabelledRecord : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Labels).a(propertyName);
+		return ((ProjectDataSet)database).Labels.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Labels).a(propertyNames);
+		return ((ProjectDataSet)database).Labels.GetPropertyInfos(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)

@@ -119,13 +119,13 @@ public class Note : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Notes).a(propertyName);
+		return ((ProjectDataSet)database).Notes.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Notes).a(propertyNames);
+		return ((ProjectDataSet)database).Notes.GetPropertyInfos(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)

@@ -26,7 +26,7 @@ public class PrioritizedProjectList
         // Sorts the project selection on a single key; the prioritized list is built straight
         // after loading.
         _rsc.AddSort(new RecordSelectSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true));
-        mProjectList = ((DatabaseContext)pDataSet).GetModel().GetProjects().SelectRecords(_rsc);
+        mProjectList = pDataSet.Projects.SelectBase(_rsc);
         GeneratePrioritizedList();
     }
 

@@ -2968,6 +2968,13 @@ public class Project2 : ScheduleRecordBase
             projectRecord.ParentProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            ProjectRecord3 projectRecord = (ProjectRecord3)newRecord;
+            projectRecord.ParentProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class ObjectiveCollection : RecordCollection
     {
@@ -3000,6 +3007,13 @@ public class Project2 : ScheduleRecordBase
             objectiveRecord.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            ProjectObjective objectiveRecord = (ProjectObjective)newRecord;
+            objectiveRecord.ProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class PriorityCollection : RecordCollection
     {
@@ -3027,6 +3041,13 @@ public class Project2 : ScheduleRecordBase
             PriorityRecordLite priorityRecord;
             priorityRecord = (PriorityRecordLite) newRecord;
             priorityRecord.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            PriorityRecordLite priorityRecord = (PriorityRecordLite)newRecord;
+            priorityRecord.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }
@@ -3058,6 +3079,13 @@ public class Project2 : ScheduleRecordBase
             projectRisk.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            LimitedRiskRecord projectRisk = (LimitedRiskRecord)newRecord;
+            projectRisk.ProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class WorkResourceCollection : RecordCollection
     {
@@ -3085,6 +3113,13 @@ public class Project2 : ScheduleRecordBase
             SortableAssociationRecord projectWorkResource;
             projectWorkResource = (SortableAssociationRecord) newRecord;
             projectWorkResource.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            SortableAssociationRecord projectWorkResource = (SortableAssociationRecord)newRecord;
+            projectWorkResource.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }
@@ -3116,6 +3151,13 @@ public class Project2 : ScheduleRecordBase
             stakeholder.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            ProjectStakeholder stakeholder = (ProjectStakeholder)newRecord;
+            stakeholder.ProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class IssueCollection : RecordCollection
     {
@@ -3143,6 +3185,13 @@ public class Project2 : ScheduleRecordBase
             IssueRecord2 projectIssue;
             projectIssue = (IssueRecord2) newRecord;
             projectIssue.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            IssueRecord2 projectIssue = (IssueRecord2)newRecord;
+            projectIssue.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }
@@ -3174,6 +3223,13 @@ public class Project2 : ScheduleRecordBase
             category.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            WorkOrderRow category = (WorkOrderRow)newRecord;
+            category.ProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class StrategyCollection : RecordCollection
     {
@@ -3201,6 +3257,13 @@ public class Project2 : ScheduleRecordBase
             DecisionRecord strategy;
             strategy = (DecisionRecord) newRecord;
             strategy.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            DecisionRecord strategy = (DecisionRecord)newRecord;
+            strategy.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }
@@ -3232,6 +3295,13 @@ public class Project2 : ScheduleRecordBase
             teamRole.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            TeamRoleRecord teamRole = (TeamRoleRecord)newRecord;
+            teamRole.ProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class ContactCollection : RecordCollection
     {
@@ -3259,6 +3329,13 @@ public class Project2 : ScheduleRecordBase
             TaskContact2 sharedContact;
             sharedContact = (TaskContact2) newRecord;
             sharedContact.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            TaskContact2 sharedContact = (TaskContact2)newRecord;
+            sharedContact.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }
@@ -3290,6 +3367,13 @@ public class Project2 : ScheduleRecordBase
             attachment.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            AttachmentDraft attachment = (AttachmentDraft)newRecord;
+            attachment.ProjectId = Guid.Empty;
+            InvalidateCache();
+        }
     }
     public class TaskCollection : RecordCollection
     {
@@ -3317,6 +3401,13 @@ public class Project2 : ScheduleRecordBase
             TaskRecord task;
             task = (TaskRecord) newRecord;
             task.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            TaskRecord task = (TaskRecord)newRecord;
+            task.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }
@@ -3350,6 +3441,13 @@ public class Project2 : ScheduleRecordBase
             ProjectRecord goal;
             goal = (ProjectRecord) newRecord;
             goal.ProjectId = ThisParent.ProjectId;
+            InvalidateCache();
+        }
+
+        protected override void BreakAssociation(DataRecord newRecord)
+        {
+            ProjectRecord goal = (ProjectRecord)newRecord;
+            goal.ProjectId = Guid.Empty;
             InvalidateCache();
         }
     }

@@ -525,9 +525,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<ContactRecordClone>("ContactDates"); }
 	}
 
-	public ProjectDataSetTable<ImageEntry> Images
+	public ProjectDataSetTable<ImageEntryRecord> Images
 	{
-		get { return GetRecordTable<ImageEntry>("Images"); }
+		get { return GetRecordTable<ImageEntryRecord>("Images"); }
 	}
 
 	public ProjectDataSetTable<Attachment2> Attachments
@@ -604,6 +604,27 @@ public class ProjectDataSetTable<TRecord> : RecordTable, IRebindableTable where 
 	{
 		list.SetDataView(new DataView(table));
 		list.BaseSelectCriteria = criteria;
+	}
+
+	/// <summary>
+	/// Copies into this table the rows of the source table that the criteria selects, replacing
+	/// rows with the same key, so that a form can edit them in a copy of the document's data.
+	/// </summary>
+	public void LoadRecords(RecordTable source, RecordSelectCriteria criteria)
+	{
+		DataRow[] rows = criteria == null ? source.Table.Select() : source.Table.Select(criteria.GetFilterExpression(), criteria.GetSortExpression());
+		table.BeginLoadData();
+		try
+		{
+			foreach (DataRow row in rows)
+			{
+				table.LoadDataRow(row.ItemArray, true);
+			}
+		}
+		finally
+		{
+			table.EndLoadData();
+		}
 	}
 
 	/// <summary>

@@ -106,8 +106,8 @@ public partial class ProjectDataSet : DatabaseContext
     }
 
     /// <summary>
-    /// The table set is built once on the first call and cached; a component whose table is not
-    /// listed gives true.
+    /// The tables the search methods below search at the top level; the set is built once on the
+    /// first call and cached. A component whose table is not listed gives true.
     /// </summary>
     public virtual bool IsNotTopSearchableTable(IRecordTable component)
     {
@@ -116,40 +116,12 @@ public partial class ProjectDataSet : DatabaseContext
             topTables = new Hashtable();
             topTables[Projects.TableId] = true;
             topTables[Tasks.TableId] = true;
-            topTables[ProjectPlans.TableId] = true;
-            topTables[Activities.TableId] = true;
-            topTables[ActivityRecipients.TableId] = true;
-            topTables[ActivityDocuments.TableId] = true;
-            topTables[ActivityProjects.TableId] = true;
-            topTables[Certificates.TableId] = true;
-            topTables[AssociatedIndicators.TableId] = true;
-            topTables[ProjectInterfacePoints.TableId] = true;
-            topTables[ProjectTeamRoles.TableId] = true;
-            topTables[ProjectActivities.TableId] = true;
-            topTables[ProjectOutcomes.TableId] = true;
-            topTables[ProjectImpacts.TableId] = true;
-            topTables[ProjectReports.TableId] = true;
-            topTables[ActivityPlans.TableId] = true;
-            topTables[ProjectDocuments.TableId] = true;
-            topTables[ProjectApprovals.TableId] = true;
-            topTables[CategoryIndicators.TableId] = true;
-            topTables[CircumferenceProject.TableId] = true;
-            topTables[EmailActivities.TableId] = true;
-            topTables[TaskInterfacePoints.TableId] = true;
-            topTables[TaskTeamRoles.TableId] = true;
-            topTables[TaskActivities.TableId] = true;
-            topTables[TaskDocuments.TableId] = true;
-            topTables[TaskCertificates.TableId] = true;
-            topTables[TaskProjects.TableId] = true;
-            topTables[VoucherConfigurations.TableId] = true;
-            topTables[TaskClaims.TableId] = true;
-            topTables[WikiPages.TableId] = true;
-            topTables[Wikis.TableId] = true;
-            topTables[Videos.TableId] = true;
-            topTables[CurriculumVitaes.TableId] = true;
-            topTables[SkillCategories.TableId] = true;
-            topTables[Skills.TableId] = true;
-            topTables[Employees.TableId] = true;
+            topTables[Goals.TableId] = true;
+            topTables[Appointments.TableId] = true;
+            topTables[Contacts.TableId] = true;
+            topTables[Notes.TableId] = true;
+            topTables[ResultAreas.TableId] = true;
+            topTables[ResourceCategories.TableId] = true;
         }
         return (!topTables.ContainsKey(component.TableId));
     }
@@ -160,7 +132,7 @@ public partial class ProjectDataSet : DatabaseContext
         {
             Projects.Search(component, null);
             Tasks.Search(component, null);
-            ProjectPlans.Search(component, null);
+            Goals.Search(component, null);
         }
     }
 
@@ -232,8 +204,8 @@ public partial class ProjectDataSet : DatabaseContext
         {
             Appointments.Search(component, null);
             Contacts.Search(component, null);
-            ContactGroups.Search(component, null);
-            Categories.Search(component, null);
+            Notes.Search(component, null);
+            ResultAreas.Search(component, null);
             ResourceCategories.Search(component, null);
         }
     }

@@ -1193,6 +1193,13 @@ public class Stakeholder : ScheduleRecordBase
             ds.ParentStakeholderId = guaranteedParentRecord.StakeholderId;
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord record)
+        {
+            ProjectStakeholder ds = (ProjectStakeholder)record;
+            ds.ParentStakeholderId = Guid.Empty;
+            InvalidateCache();
+        }
     }
 
     #endregion

@@ -8,13 +8,15 @@ using Dalriza.Achieve.PTA;
 /// </summary>
 public class ProjectStatusUndoEdit : UndoAction
 {
+	private ProjectRecord3 project;
+
 	private bool captured;
 
 	private ProjectStatus oldStatus;
 
 	private DateTime oldCompletedDate;
 
-	private WebSite oldEffortLeft;
+	private TimeDuration oldEffortLeft;
 
 	private int oldPercentCompleted;
 
@@ -24,11 +26,25 @@ public class ProjectStatusUndoEdit : UndoAction
 
 	private DateTime newCompletedDate;
 
-	private WebSite newEffortLeft;
+	private TimeDuration newEffortLeft;
 
 	private int newPercentCompleted;
 
 	private bool newReminderSet;
+
+	/// <summary>
+	/// Takes the project's values as they are before the edit.
+	/// </summary>
+	public ProjectStatusUndoEdit(string name, ProjectRecord3 project) : base(name)
+	{
+		this.project = (ProjectRecord3)project.MainInstance;
+		oldStatus = project.Status;
+		oldCompletedDate = project.CompletedDate;
+		oldEffortLeft = project.EffortLeft;
+		oldPercentCompleted = project.PercentCompleted;
+		oldReminderSet = project.ReminderSet;
+		captured = true;
+	}
 
 	public override bool CanUndo()
 	{

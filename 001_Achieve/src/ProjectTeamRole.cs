@@ -888,5 +888,12 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
             InvalidateCache();
         }
+
+        protected override void BreakAssociation(DataRecord p_Record)
+        {
+            TeamRoleRecord record = (TeamRoleRecord)p_Record;
+            record.ParentRoleId = Guid.Empty;
+            InvalidateCache();
+        }
     }
 }

@@ -144,14 +144,14 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((ProjectDataSet)DB).ProjectTimeCommitments)).GetProperty(Name);
+		return ((ProjectDataSet)DB).ProjectTimeCommitments.GetPropertyInfo(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((ProjectDataSet)DB).ProjectTimeCommitments)).GetProperties(Names);
+		return ((ProjectDataSet)DB).ProjectTimeCommitments.GetPropertyInfos(Names);
 	}
 	//------------------------------------------------------------------
 	// get_ProjectTimeCommitmentId function
@@ -261,7 +261,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	//------------------------------------------------------------------
     // get function for accessing TimeCommitment
     [FieldName("TimeCommitment")]
-    public virtual WebSite TimeCommitment
+    public virtual TimeDuration TimeCommitment
     {
         // get function for accessing TimeCommitment
         get
@@ -272,7 +272,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
             int I = 0;
             if (!(V is DBNull))
                 I = (int)V;
-            return new WebSite(I);
+            return new TimeDuration(I);
         }
         // set function for setting TimeCommitment
         set
@@ -319,7 +319,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         {
             // Units are set before the amount so the text round-trips through both columns.
             TimeDurationUnits U;
-            WebSite	  TD = WebSite.Parse(value, out U);
+            TimeDuration	  TD = TimeDuration.Parse(value, out U);
             this.TimeCommitmentUnits = U;
             this.TimeCommitment = TD;
         }

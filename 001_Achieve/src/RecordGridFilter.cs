@@ -223,7 +223,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     public override System.Reflection.PropertyInfo GetProperty(string propertyName) {
         // Property lookup goes through the database's resolver. The instance must be bound to a
         // database, or the cast chain meets a null.
-        return ((PropertyResolver)((ProjectDataSet)Database).RecordGridFilters).a(propertyName);
+        return ((ProjectDataSet)Database).RecordGridFilters.GetPropertyInfo(propertyName);
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of PropertyInfo or null.
     /// </returns>
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames) {
-        return ((PropertyResolver)((ProjectDataSet)Database).RecordGridFilters).a(propertyNames);
+        return ((ProjectDataSet)Database).RecordGridFilters.GetPropertyInfos(propertyNames);
     }
 
     /// <summary>Method to retrieve an id within a DataRow.</summary>

@@ -72,5 +72,6 @@ public class RecurrenceChangeCommand : UndoAction {
     private bool breaksRecurrence;
     private Guid recurrenceId;
     private DateTime recurrenceDate;
+    private Appointment3 workload;
     #endregion INSTANCE VARIABLES
 }

@@ -14,7 +14,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 
 	#region StartCalculator
 
-	private RecurrenceMaster m_workingMaster = null;
+	private RecurrenceRule m_workingMaster = null;
 	/// <summary>
 	/// Caches a working master so several lookups can share it; each lookup creates and releases
 	/// its own when none is cached.
@@ -22,6 +22,15 @@ public class RecurrenceOccurrence : RecurrenceRecord
 	public void StartCalculator()
 	{
 		m_workingMaster = this.CreateWorkingMaster();
+	}
+
+	/// <summary>
+	/// The rule this record stores: pattern, interval, the two pattern values and the range.
+	/// </summary>
+	public RecurrenceRule CreateWorkingMaster()
+	{
+		DateTime rangeEnd = this.HasRangeEnd ? this.RangeEnd : DateTime.MaxValue;
+		return new RecurrenceRule(this.RangeStart, this.RecurrencePattern, this.Period, this.Data1, this.Data2, this.RangeType, this.RangePeriod, rangeEnd);
 	}
 
 	#endregion
@@ -52,7 +61,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 
 		try
 		{
-			bool hasNext = m_workingMaster.GetNextOccurrence(start, duration, rangeStart, rangeEnd, ref occurrenceDate);
+			bool hasNext = m_workingMaster.TryGetOccurrenceInWindow(start, duration, rangeStart, rangeEnd, ref occurrenceDate);
 
 			// Loop through the next occurrence dates 
 			while (hasNext)
@@ -63,7 +72,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 					return true;
 
 				// Get the next occurrence start time
-				hasNext = m_workingMaster.GetNextOccurrence(rangeEnd, ref occurrenceDate);
+				hasNext = m_workingMaster.TryGetNextOccurrence(rangeEnd, ref occurrenceDate);
 			}
 
 			// We have no more occurrences.
@@ -95,7 +104,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 		}
 		try
 		{
-			bool hasMore = m_workingMaster.GetNextOccurrence(rangeStart, ref occurrenceDate);
+			bool hasMore = m_workingMaster.TryGetNextOccurrence(rangeStart, ref occurrenceDate);
 
 			// Loop through the next occurrence dates 
 			while (hasMore)
@@ -104,7 +113,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 					return true;
 
 				// Get the next occurrence start time
-				hasMore = m_workingMaster.GetNextOccurrence(rangeStart, ref occurrenceDate);
+				hasMore = m_workingMaster.TryGetNextOccurrence(rangeStart, ref occurrenceDate);
 			}
 
 			// We have no more occurrences.
@@ -198,15 +207,15 @@ public class RecurrenceOccurrence : RecurrenceRecord
 		try
 		{
 			// MinValue and MaxValue stand for an open bound and skip their check.
-			if (rangeStart > DateTime.MinValue && rangeStart > m_workingMaster.StartTime)
+			if (rangeStart > DateTime.MinValue && rangeStart > m_workingMaster.StartDate)
 				return false;
 
 			if (rangeEnd < DateTime.MaxValue)
 			{
-				if (m_workingMaster.HasRangeEnd)
+				if (m_workingMaster.Range == RecurrenceRange.NoEnd)
 					return false;
 
-				if (rangeEnd < m_workingMaster.RangeEnd)
+				if (rangeEnd < m_workingMaster.EndDate)
 					return false;
 			}
 

@@ -73,7 +73,7 @@ public class ResourceCategoryRecord : CategoryRecord
             Resource workResource = mission.WorkResource;
             Resource personalResource = mission.PersonalResource;
 
-            ArrayList records = ((DatabaseContext)document.GetDatabase()).ResourceCategories.SelectRows( (RecordSelectCriteria)null );
+            ArrayList records = document.GetDatabase().ResourceCategories.SelectBase( (RecordSelectCriteria)null );
 
             foreach ( ResourceCategoryRecord r in records )
             {

@@ -313,7 +313,7 @@ public class ResourcePool : ScheduleRecordBase
 				    DatabaseConstants.POOL_ID_FIELD, 
 				    RecordFilterOperator.Equals, 
 				    this.RecordId);
-				foreach (PooledResourceRecord businessObject in ((DatabaseContext)database).Tables.ResourcePoolProject.FindByCriteria(selectCriteria))
+				foreach (PooledResourceRecord businessObject in ((ProjectDataSet)database).PooledResources.SelectBase(selectCriteria))
 				{
 					PooledResourceRecord newBusinessObject = (PooledResourceRecord)this.CopyDeep(businessObject, DatabaseConstants.POOL_ID_FIELD, objMap);
 					// The CopyDeep overload may return null; such rows are skipped.
@@ -349,7 +349,7 @@ public class ResourcePool : ScheduleRecordBase
 			// The search stops as soon as the engine says so. The child table is skipped when it
 			// is the top searchable table, so the search does not run through it twice.
 			if (searchEngine.ContinueSearch &&
-                database.IsNotTopSearchableTable(((DatabaseContext)database).Tables.ResourcePoolProject))
+                database.IsNotTopSearchableTable(((ProjectDataSet)database).PooledResources))
             {
 	            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 	            selectCriteria.AddRecordIdFilter(
@@ -357,7 +357,7 @@ public class ResourcePool : ScheduleRecordBase
 	                RecordFilterOperator.Equals, 
 	                RecordId);
 	
-			    ((DatabaseContext)database).Tables.ResourcePoolProject.Search(
+			    ((ProjectDataSet)database).PooledResources.Search(
 			        selectCriteria, 
 			        searchEngine, 
 			        parentRecordDisplayName, 
@@ -623,7 +623,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// <returns>Table object.</returns>
 		public override IRecordTable GetTable()
 		{
-			return database.Tables.ResourcePoolProject;
+			return database.PooledResources;
 		}
 		
 		/// <summary>
@@ -707,7 +707,7 @@ public class ResourcePool : ScheduleRecordBase
 			    RecordFilterOperator.Equals, 
 			    resourcesUsingPool.RecordId);
 			ArrayList resourcePoolProjects = 
-			        database.Tables.ResourcePoolProject.FindByCriteria(
+			        database.PooledResources.SelectBase(
 			                resourcePoolProjectFilter);
 			foreach (DataRecord resourcePoolProject in 
 			        resourcePoolProjects)

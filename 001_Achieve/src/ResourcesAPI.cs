@@ -1195,7 +1195,7 @@ using Dalriza.Achieve.PTA;
 			ArrayList sa = new ArrayList();
 
             // A null criteria is passed to select all resources.
-            ArrayList objList = ((DatabaseContext) document.GetDatabase()).Resources.Select((RecordSelectCriteria) null);
+            ArrayList objList = document.GetDatabase().Resources.SelectBase((RecordSelectCriteria) null);
 			foreach (Resource obj in objList)
 			{
 				sa.Add(obj.ResourceName);

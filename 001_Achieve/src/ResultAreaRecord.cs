@@ -1140,6 +1140,13 @@ using System.Xml.Serialization;
 				newRecord.ResultAreaId = record.ResultAreaId;
 				InvalidateCache();
 			}
+
+			protected override void BreakAssociation(DataRecord childRecord)
+			{
+				ProjectRecord3 newRecord = (ProjectRecord3)childRecord;
+				newRecord.ResultAreaId = Guid.Empty;
+				InvalidateCache();
+			}
 		}
 		
 		public partial class TaskCollection : RecordCollection
@@ -1168,6 +1175,13 @@ using System.Xml.Serialization;
 			{
 				TaskRecord newRecord = (TaskRecord) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+
+			protected override void BreakAssociation(DataRecord childRecord)
+			{
+				TaskRecord newRecord = (TaskRecord)childRecord;
+				newRecord.ResultAreaId = Guid.Empty;
 				InvalidateCache();
 			}
 		}
@@ -1200,6 +1214,13 @@ using System.Xml.Serialization;
 				newRecord.ParentResultAreaId = record.ResultAreaId;
 				InvalidateCache();
 			}
+
+			protected override void BreakAssociation(DataRecord childRecord)
+			{
+				ResultArea newRecord = (ResultArea)childRecord;
+				newRecord.ParentResultAreaId = Guid.Empty;
+				InvalidateCache();
+			}
 		}
 		
 		public partial class WishCollection : RecordCollection
@@ -1226,6 +1247,13 @@ using System.Xml.Serialization;
 			{
 				MotivationWish newRecord = (MotivationWish) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+
+			protected override void BreakAssociation(DataRecord childRecord)
+			{
+				MotivationWish newRecord = (MotivationWish)childRecord;
+				newRecord.ResultAreaId = Guid.Empty;
 				InvalidateCache();
 			}
 		}
@@ -1256,6 +1284,13 @@ using System.Xml.Serialization;
 				newRecord.ResultAreaId = record.ResultAreaId;
 				InvalidateCache();
 			}
+
+			protected override void BreakAssociation(DataRecord childRecord)
+			{
+				DreamGoal2 newRecord = (DreamGoal2)childRecord;
+				newRecord.ResultAreaId = Guid.Empty;
+				InvalidateCache();
+			}
 		}
 		
 		public partial class GuidingPrincipleCollection : RecordCollection
@@ -1282,6 +1317,13 @@ using System.Xml.Serialization;
 			{
 				GridRecord newRecord = (GridRecord) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
+				InvalidateCache();
+			}
+
+			protected override void BreakAssociation(DataRecord childRecord)
+			{
+				GridRecord newRecord = (GridRecord)childRecord;
+				newRecord.ResultAreaId = Guid.Empty;
 				InvalidateCache();
 			}
 		}

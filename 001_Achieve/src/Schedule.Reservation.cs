@@ -51,7 +51,7 @@ public partial class AvailabilityCalculator {
 		// Ids with no resource return null, and the miss is not cached, so the lookup repeats next
 		// time.
 		if (calendar == null) {
-			Resource resource = ((DatabaseContext)m_DataSet).Tables.Resources.FindById(resourceId);
+			Resource resource = m_DataSet.Resources.FindById(resourceId);
 			if (resource != null) {
 				calendar = new ResourceCalendar(resource);
 				m_Resources[resourceId] = calendar;

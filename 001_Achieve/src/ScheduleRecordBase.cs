@@ -82,11 +82,11 @@ public abstract class ScheduleRecordBase : DataRecord
             // Matches entries owned by this record, not by the new owner.
             filter.AddRecordIdFilter("OwnerId", RecordFilterOperator.Equal, this.RecordId);
 
-            foreach (ImageEntry nv in database.Images.SelectBase(filter))
+            foreach (ImageEntryRecord nv in database.Images.SelectBase(filter))
             {
                 // The same copies table is passed to every CopyDeep call, so one table serves the
                 // whole copy.
-                ImageEntry copy = (ImageEntry)nv.CopyDeep(copies);
+                ImageEntryRecord copy = (ImageEntryRecord)nv.CopyDeep(copies);
                 copy.OwnerId = (Guid)owner.RecordId;
             }
         }

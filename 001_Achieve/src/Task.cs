@@ -2571,6 +2571,13 @@ public class Task : ScheduleRecordBase
       task.ParentTaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+      TaskRecord task = (TaskRecord)record;
+      task.ParentTaskId = Guid.Empty;
+      this.InvalidateCache();
+    }
   }
 
   public class DependentTaskDependencyCollection
@@ -2606,6 +2613,13 @@ public class Task : ScheduleRecordBase
     {
       TaskDependency2 dependency = (TaskDependency2)record;
       dependency.DependentTaskId = this.owner.TaskId;
+      this.InvalidateCache();
+    }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+      TaskDependency2 dependency = (TaskDependency2)record;
+      dependency.DependentTaskId = Guid.Empty;
       this.InvalidateCache();
     }
   }
@@ -2645,6 +2659,13 @@ public class Task : ScheduleRecordBase
       dependency.ProviderTaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+      TaskDependency2 dependency = (TaskDependency2)record;
+      dependency.ProviderTaskId = Guid.Empty;
+      this.InvalidateCache();
+    }
   }
 
   public class TaskWorkResourceCollection
@@ -2679,6 +2700,13 @@ public class Task : ScheduleRecordBase
     {
       TaskResource resource = (TaskResource)record;
       resource.TaskId = this.owner.TaskId;
+      this.InvalidateCache();
+    }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+      TaskResource resource = (TaskResource)record;
+      resource.TaskId = Guid.Empty;
       this.InvalidateCache();
     }
   }
@@ -2717,6 +2745,13 @@ public class Task : ScheduleRecordBase
       contact.TaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+      ProjectContact2 contact = (ProjectContact2)record;
+      contact.TaskId = Guid.Empty;
+      this.InvalidateCache();
+    }
   }
 
   public class AttachmentCollection
@@ -2751,6 +2786,13 @@ public class Task : ScheduleRecordBase
     {
       Attachment2 attachment = (Attachment2)record;
       attachment.TaskId = this.owner.TaskId;
+      this.InvalidateCache();
+    }
+
+    protected override void BreakAssociation(DataRecord record)
+    {
+      Attachment2 attachment = (Attachment2)record;
+      attachment.TaskId = Guid.Empty;
       this.InvalidateCache();
     }
   }

@@ -496,7 +496,7 @@ public class TaskChooserEntry :
         }
     }
 
-    public virtual WebSite EffortLeft
+    public virtual TimeDuration EffortLeft
     {
         set
         {

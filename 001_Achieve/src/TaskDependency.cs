@@ -152,14 +152,14 @@ public class TaskDependency : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((ProjectDataSet)DB).TaskDependencies)).GetProperty(Name);
+		return ((ProjectDataSet)DB).TaskDependencies.GetPropertyInfo(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
 		ProjectDataSet DB = Database;
-		return ((PropertyResolver)(((ProjectDataSet)DB).TaskDependencies)).GetProperties(Names);
+		return ((ProjectDataSet)DB).TaskDependencies.GetPropertyInfos(Names);
 	}
 	//------------------------------------------------------------------
 	// get_DependencyId function
@@ -313,7 +313,7 @@ public class TaskDependency : ScheduleRecordBase
 	//------------------------------------------------------------------
     // get function for accessing Lag
     [FieldName("Lag")]
-    public virtual WebSite Lag
+    public virtual TimeDuration Lag
     {
         // get function for accessing Lag
         get
@@ -324,7 +324,7 @@ public class TaskDependency : ScheduleRecordBase
             int I = 0;
             if (!(V is DBNull))
                 I = (int)V;
-            return new WebSite(I);
+            return new TimeDuration(I);
         }
         // set function for setting Lag
         set
@@ -372,7 +372,7 @@ public class TaskDependency : ScheduleRecordBase
             // Parsing yields both amount and units; units are written first so both columns change
             // together from one text input.
             TimeDurationUnits U;
-            WebSite	  TD = WebSite.Parse(value, out U);
+            TimeDuration	  TD = TimeDuration.Parse(value, out U);
             this.LagUnits = U;
             this.Lag = TD;
         }

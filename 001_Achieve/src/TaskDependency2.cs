@@ -129,13 +129,13 @@ public class TaskDependency2
 
 	public override string LagText
 	{
-		get { return Lag.ToText(LagUnits); }
+		get { return Lag.FormatWithUnitNameDefault(LagUnits); }
 		set
 		{
 			TimeDurationUnits units;
 			// The parsed lag and its units are set together, so LagText is always read back in the
 			// units the user typed.
-			Lag = WebSite.Parse(value, out units, true, true);
+			Lag = TimeDuration.ParseWithFlags(value, out units, true, true);
 			LagUnits = units;
 		}
 	}

@@ -17,7 +17,7 @@ public class TimeChartAreaList : DataViewRecordList
    {
       // Bound to the resource category table, so this list holds ResourceCategoryRecord rows, not
       // time chart areas.
-      database.GetSchema().GetResourceCategoryTable().InitializeView(this, selectCriteria);
+      database.ResourceCategories.InitializeCollection(this, selectCriteria);
       this.Initialize();
    }
 
@@ -30,7 +30,7 @@ public class TimeChartAreaList : DataViewRecordList
    {
       ProjectDataSet db = this.Database;
       // Searches the resource category table, matching CreateRecord.
-      ArrayList locatedRecords = db.GetSchema().GetResourceCategoryTable().FindAllInDatabase(search);
+      ArrayList locatedRecords = db.ResourceCategories.SelectBase(search);
       ArrayList locatedRecordViews = new ArrayList(locatedRecords.Count);
 
       foreach (DataRecord index in locatedRecords)
@@ -86,6 +86,6 @@ public class TimeChartAreaList : DataViewRecordList
    public override IRecordTable DatabaseTable
    {
       // Throws NullReferenceException if Database has not been set.
-      get { return m_database.GetSchema().GetResourceCategoryTable(); }
+      get { return m_database.ResourceCategories; }
    }
 }

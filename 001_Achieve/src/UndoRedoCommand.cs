@@ -3,6 +3,9 @@
 /// </summary>
 public class UndoRedoCommand : UndoAction
 {
+	private Appointment3 eapplication;
+	private IUndoableAction redoIxvirix;
+
 	public UndoRedoCommand(string instrGuid, Appointment3 eapplication) : base(instrGuid)
 	{
 		this.eapplication = eapplication;

@@ -6,6 +6,21 @@ using Dalriza.Achieve.PTA;
 
 public class UndoableTaskEdit : UndoAction
 {
+	/// <summary>
+	/// Takes the task's status, completion date, remaining effort, percent completed and reminder
+	/// as they are before the edit; Undo puts them back on the task's main instance.
+	/// </summary>
+	public UndoableTaskEdit(string name, TaskRecord item) : base(name)
+	{
+		_item = (TaskRecord)item.MainInstance;
+		_taskStatus = item.Status;
+		_completedDate = item.CompletedDate;
+		_effortLeft = item.EffortLeft;
+		_percCompleted = item.PercentCompleted;
+		_reminderSet = item.ReminderSet;
+		_initialized = true;
+	}
+
 	#region UndoItem Overrides
 	public override bool CanUndo()
 	{
@@ -81,16 +96,17 @@ public class UndoableTaskEdit : UndoAction
 	#endregion
 
 	#region Data members
+	TaskRecord _item;
 	bool _initialized;
 	TaskStatus _taskStatus;
 	DateTime _completedDate;
-	WebSite _effortLeft;
+	TimeDuration _effortLeft;
 	int _percCompleted;
 	bool _reminderSet;
 	bool _otherReminderSet;
 	TaskStatus _otherStatus;
 	DateTime _otherValue;
-	WebSite _otherLeft;
+	TimeDuration _otherLeft;
 	int _otherPercCompleted;
 	#endregion
 } 

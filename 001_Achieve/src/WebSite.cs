@@ -108,8 +108,8 @@ public class WebSite : ScheduleRecordBase
 
 	#region GetProperty[Info]
 
-	public override PropertyInfo GetProperty(string propertyName) { return ((PropertyResolver) Database.WebSites).GetPropertyInfo(propertyName); }
-	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return ((PropertyResolver) Database.WebSites).GetPropertyInfo(propertyNames); }
+	public override PropertyInfo GetProperty(string propertyName) { return Database.WebSites.GetPropertyInfo(propertyName); }
+	public override PropertyInfo[] GetProperties(params string[] propertyNames) { return Database.WebSites.GetPropertyInfos(propertyNames); }
 	
 	#endregion
 

@@ -258,7 +258,7 @@ public class Objective : ScheduleRecordBase
 	public override PropertyInfo GetProperty (string name)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver) ((ProjectDataSet)database).ProjectObjectives).ResolveProperty(name);
+		return ((ProjectDataSet)database).ProjectObjectives.GetPropertyInfo(name);
 	}
 
 
@@ -270,7 +270,7 @@ public class Objective : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties (params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver) ((ProjectDataSet)database).ProjectObjectives).ResolveProperties(names);
+		return ((ProjectDataSet)database).ProjectObjectives.GetPropertyInfos(names);
 	}
 
 

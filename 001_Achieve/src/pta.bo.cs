@@ -220,9 +220,9 @@ public	class ExpectedEffortUndoCommand : UndoAction
 {
 	private TaskRecord m_MainInstance;
 
-	private WebSite m_ExpectedEffortLow;
-	private WebSite m_ExpectedEffortBest;
-	private WebSite m_ExpectedEffortHigh;
+	private TimeDuration m_ExpectedEffortLow;
+	private TimeDuration m_ExpectedEffortBest;
+	private TimeDuration m_ExpectedEffortHigh;
 
 	private TimeDurationUnits m_ExpectedEffortLowUnits;
 	private TimeDurationUnits m_ExpectedEffortBestUnits;
@@ -231,9 +231,9 @@ public	class ExpectedEffortUndoCommand : UndoAction
 	private decimal m_ExpectedCostLow;
 	private decimal m_ExpectedCostHigh;
 
-	private WebSite m_AdjNewExpectedEffortLow;
-	private WebSite m_AdjNewExpectedEffortBest;
-	private WebSite m_AdjNewExpectedEffortHigh;
+	private TimeDuration m_AdjNewExpectedEffortLow;
+	private TimeDuration m_AdjNewExpectedEffortBest;
+	private TimeDuration m_AdjNewExpectedEffortHigh;
 
 	private TimeDurationUnits m_AdjNewExpectedEffortLowUnits;
 	private TimeDurationUnits m_AdjNewExpectedEffortBestUnits;
@@ -401,20 +401,20 @@ public class ResultAreaUndoCommand : UndoAction
 public class ActualsUndoCommand : UndoAction
 {
 	private ProjectRecord3 m_MainInstance;
-	private WebSite m_AdjOldEffortLeft;
+	private TimeDuration m_AdjOldEffortLeft;
 	private TimeDurationUnits m_AdjOldEffortLeftUnits;
 	private ProjectStatus m_AdjOldProjectStatus;
 	private DateTime m_AdjOldActualStartDate;
 	private DateTime m_AdjOldCompletedDate;
-	private WebSite m_AdjOldActualEffort;
+	private TimeDuration m_AdjOldActualEffort;
 	private decimal m_AdjOldActualCost;
 
-	private WebSite m_AdjNewEffortLeft;
+	private TimeDuration m_AdjNewEffortLeft;
 	private TimeDurationUnits m_AdjNewEffortLeftUnits;
 	private ProjectStatus m_AdjNewProjectStatus;
 	private DateTime m_AdjNewActualStartDate;
 	private DateTime m_AdjNewCompletedDate;
-	private WebSite m_AdjNewActualEffort;
+	private TimeDuration m_AdjNewActualEffort;
 	private decimal m_AdjNewActualCost;
 
 	public ActualsUndoCommand(ProjectRecord3 project)

@@ -47,7 +47,7 @@ public class CellValueAction : UndoAction
 	public override bool CanUndo()
 	{
 		return (this.recordCollection!= null && ! this.recordCollection.IsDisposed && DataRecord.IsValidRecord(this.rec) && this.fieldName != null 
-			&& this.recordCollection.Lookup(this.rec) != null);
+			&& this.recordCollection.GetDataRecord(this.rec) != null);
 	}
 
 	/// <summary>
@@ -73,7 +73,7 @@ public class CellValueAction : UndoAction
 	public override bool CanRedo()
 	{
 		return (this.recordCollection!= null && ! this.recordCollection.IsDisposed && DataRecord.IsValidRecord(this.rec) && this.fieldName != null 
-			&& this.recordCollection.Lookup(this.rec) != null);
+			&& this.recordCollection.GetDataRecord(this.rec) != null);
 	}
 	
 	/// <summary>

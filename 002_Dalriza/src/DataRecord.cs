@@ -18,6 +18,11 @@ public partial class DataRecord
 	public static readonly DateTime MinimalTime = MinDateTime;
 	public static readonly DateTime EmptyDate = MinDateTime;
 
+	/// <summary>
+	/// The parent id of a record at the top of an outline.
+	/// </summary>
+	public static readonly Guid Id_Null = Guid.Empty;
+
 	protected DataRow dataRow;
 	protected IRecordTable recordTable;
 
@@ -29,6 +34,7 @@ public partial class DataRecord
 	private int collectionIndex = -1;
 	private bool expanded = true;
 	private bool cacheExpired;
+	private int dataUpdateLevel;
 
 	public DataRecord()
 	{
@@ -343,6 +349,14 @@ public partial class DataRecord
 	}
 
 	/// <summary>
+	/// Drops the changes of the open edit.
+	/// </summary>
+	public virtual void CancelEdit()
+	{
+		EndEdit(false);
+	}
+
+	/// <summary>
 	/// Makes an action that puts the record back to its values before the last edit; with
 	/// applyNow the values are put back at once and the action's Undo restores the edit.
 	/// </summary>
@@ -397,8 +411,23 @@ public partial class DataRecord
 		return ParentId;
 	}
 
+	/// <summary>
+	/// Puts back a parent id kept by SaveParentState, through the table's parent column; records
+	/// that keep more than the id override it.
+	/// </summary>
 	public virtual void RestoreParentState(object state)
 	{
+		DataColumn column = GetParentColumn();
+		if (column != null && dataRow != null)
+		{
+			dataRow[column] = a(state) ? state : DBNull.Value;
+		}
+	}
+
+	private DataColumn GetParentColumn()
+	{
+		RecordTable table = recordTable as RecordTable;
+		return table != null ? table.GetParentColumn() : null;
 	}
 
 	public virtual bool GetExpansionState()
@@ -409,6 +438,17 @@ public partial class DataRecord
 	public virtual void SetExpansionState(bool expanded)
 	{
 		this.expanded = expanded;
+	}
+
+	/// <summary>
+	/// Shows or hides the record's children; with createUndoAction the returned action puts the
+	/// old state back, else null is returned.
+	/// </summary>
+	public IUndoableAction SetExpansionState(bool expanded, bool createUndoAction)
+	{
+		IUndoableAction action = createUndoAction ? new ExpansionStateAction(this) : null;
+		SetExpansionState(expanded);
+		return action;
 	}
 
 	public virtual void ClearVisibilityCache()
@@ -463,19 +503,464 @@ public partial class DataRecord
 		return Array.IndexOf(rows, dataRow);
 	}
 
+	/// <summary>
+	/// The priority in the row's priority column; unranked without one.
+	/// </summary>
 	public virtual int GetPriority()
 	{
-		return UnrankedPriority;
+		DataColumn column = GetPriorityColumn();
+		if (column == null || dataRow[column] is DBNull)
+		{
+			return UnrankedPriority;
+		}
+		return Convert.ToInt32(dataRow[column]);
 	}
 
 	public virtual IUndoableAction SetPriority(int priority, bool doUpdate)
 	{
-		return new PriorityAction(StringDecryptor.Decrypt(""), this);
+		PriorityAction action = new PriorityAction(StringDecryptor.Decrypt(""), this);
+		DataColumn column = GetPriorityColumn();
+		if (column != null)
+		{
+			dataRow[column] = priority;
+		}
+		return action;
+	}
+
+	private DataColumn GetPriorityColumn()
+	{
+		if (dataRow == null || dataRow.RowState == DataRowState.Deleted)
+		{
+			return null;
+		}
+		return dataRow.Table.Columns[StringDecryptor.Decrypt("ᒹᓛᓒᓘᓛᓒᓝᓢ")];
 	}
 
 	public virtual bool GetPriorityCompleted()
 	{
 		return false;
+	}
+
+	/// <summary>
+	/// The record's number in the list that shows it, counting from 1; 0 outside a list.
+	/// </summary>
+	public int Index
+	{
+		get { return collectionIndex + 1; }
+	}
+
+	/// <summary>
+	/// True when the list that shows the record shows children under it.
+	/// </summary>
+	public bool HasChildren()
+	{
+		return parentCollection != null && parentCollection.HasChildrenInCollection(this);
+	}
+
+	/// <summary>
+	/// The number of parents above the record: those its list shows (inCollection) or those
+	/// its parent ids name.
+	/// </summary>
+	public int GetOutlineLevel(bool inCollection)
+	{
+		int level = 0;
+		for (DataRecord parent = GetParent(this, inCollection); parent != null; parent = GetParent(parent, inCollection))
+		{
+			level++;
+		}
+		return level;
+	}
+
+	private static DataRecord GetParent(DataRecord record, bool inCollection)
+	{
+		if (inCollection)
+		{
+			return record.parentCollection != null ? record.parentCollection.GetParentRecord(record) : null;
+		}
+		return record.ParentRecord;
+	}
+
+	/// <summary>
+	/// Records of the same table can change places in an outline.
+	/// </summary>
+	public bool IsRelated(DataRecord record)
+	{
+		return record != null && record.DatabaseTable == DatabaseTable;
+	}
+
+	/// <summary>
+	/// Opens a change of the record's values during which a change of parent is not yet passed
+	/// on to the table.
+	/// </summary>
+	public void BeginRecordDataUpdate()
+	{
+		dataUpdateLevel++;
+	}
+
+	/// <summary>
+	/// Closes BeginRecordDataUpdate; at the outer one, notifyParentChange passes a change of
+	/// parent on to the table.
+	/// </summary>
+	public void EndRecordDataUpdate(bool notifyParentChange)
+	{
+		if (dataUpdateLevel > 0)
+		{
+			dataUpdateLevel--;
+		}
+		if (dataUpdateLevel == 0 && notifyParentChange && recordTable != null)
+		{
+			recordTable.NotifyParentChanged(this);
+		}
+	}
+
+	/// <summary>
+	/// Puts the record under the given parent, or at the top of the outline for null.
+	/// </summary>
+	public virtual void SetParent(DataRecord parent)
+	{
+		object parentId = parent != null ? parent.RecordId : Id_Null;
+		if (object.Equals(parentId, ParentId))
+		{
+			return;
+		}
+		RecordParentState state = SaveParentState() as RecordParentState;
+		if (state != null)
+		{
+			state.SetParentId(parentId);
+			RestoreParentState(state);
+		}
+		else
+		{
+			RestoreParentState(parentId);
+		}
+		// A change in the table's parent column was already passed on by the table.
+		if (GetParentColumn() == null)
+		{
+			ParentChanged();
+			if (recordTable != null && dataUpdateLevel == 0)
+			{
+				recordTable.NotifyParentChanged(this);
+			}
+		}
+	}
+
+	/// <summary>
+	/// True when the record has a parent, so it can move up to its parent's level.
+	/// </summary>
+	public bool CanOutdent
+	{
+		get { return a(ParentId) && ParentRecord != null; }
+	}
+
+	/// <summary>
+	/// Moves the record up one level, to just after its old parent; the steps go into action
+	/// when it is given.
+	/// </summary>
+	public virtual void Outdent(CompositeAction action)
+	{
+		DataRecord parent = ParentRecord;
+		if (parent == null)
+		{
+			return;
+		}
+		parent.InsertAfter(this, action);
+	}
+
+	/// <summary>
+	/// Expands every parent above the record, so the record is shown.
+	/// </summary>
+	public IUndoableAction ExpandAllParents(bool createUndoAction)
+	{
+		CompositeAction action = createUndoAction ? new CompositeAction() : null;
+		for (DataRecord parent = ParentRecord; parent != null; parent = parent.ParentRecord)
+		{
+			if (!parent.GetExpansionState())
+			{
+				AddAction(action, parent.SetExpansionState(true, createUndoAction));
+			}
+		}
+		return action;
+	}
+
+	/// <summary>
+	/// Expands the record and every record under it in its list; with createUndoAction the
+	/// steps go into action.
+	/// </summary>
+	public void ExpandAllChildren(bool createUndoAction, CompositeAction action)
+	{
+		if (!GetExpansionState())
+		{
+			AddAction(action, SetExpansionState(true, createUndoAction && action != null));
+		}
+		ArrayList children = parentCollection != null ? parentCollection.GetChildrenInCollection(this) : null;
+		if (children != null)
+		{
+			foreach (DataRecord child in new ArrayList(children))
+			{
+				child.ExpandAllChildren(createUndoAction, action);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Swaps places with the record above it.
+	/// </summary>
+	public void MoveUp(DataRecord upRecord, CompositeAction action)
+	{
+		SwapPosition(upRecord, action);
+	}
+
+	/// <summary>
+	/// Swaps places with the record below it.
+	/// </summary>
+	public void MoveDown(DataRecord downRecord, CompositeAction action)
+	{
+		SwapPosition(downRecord, action);
+	}
+
+	private void SwapPosition(DataRecord other, CompositeAction action)
+	{
+		if (other == null || other == this)
+		{
+			return;
+		}
+		bool createUndoAction = action != null;
+		int priority = GetPriority();
+		int ordinal = GetOrdinal();
+		AddAction(action, SetPriority(other.GetPriority(), createUndoAction));
+		AddAction(action, SetOrdinal(other.GetOrdinal(), createUndoAction));
+		AddAction(action, other.SetPriority(priority, createUndoAction));
+		AddAction(action, other.SetOrdinal(ordinal, createUndoAction));
+	}
+
+	/// <summary>
+	/// Puts the record just before this one, under the same parent; this record and those after
+	/// it that would share its place move down.
+	/// </summary>
+	public virtual void InsertBefore(DataRecord record, CompositeAction action)
+	{
+		PlaceRecord(record, false, action);
+	}
+
+	/// <summary>
+	/// Puts the record just after this one, under the same parent; the records after it that
+	/// would share its place move down.
+	/// </summary>
+	public virtual void InsertAfter(DataRecord record, CompositeAction action)
+	{
+		PlaceRecord(record, true, action);
+	}
+
+	/// <summary>
+	/// Places a dragged record before or after this one, or under it as its child.
+	/// </summary>
+	public void MoveRelativeTo(DataRecord target, RecordDropPlacement placement, CompositeAction action)
+	{
+		if (target == null || target == this)
+		{
+			return;
+		}
+		if (placement == RecordDropPlacement.Before)
+		{
+			target.InsertBefore(this, action);
+		}
+		else if (placement == RecordDropPlacement.After)
+		{
+			target.InsertAfter(this, action);
+		}
+		else
+		{
+			target.MakeChildFromDrop(this, null, false, action, true);
+		}
+	}
+
+	/// <summary>
+	/// Makes a dropped record a child of this one, shown under it; with rearrange it is placed
+	/// next to the target afterwards, else after the other children.
+	/// </summary>
+	public virtual DataRecord MakeChildFromDrop(DataRecord record, DataRecord target, bool rearrange, CompositeAction action, bool doUpdate)
+	{
+		if (record == null || record == this)
+		{
+			return null;
+		}
+		if (action != null && !object.Equals(record.ParentId, RecordId))
+		{
+			action.AddAction(new ParentStateAction(record));
+		}
+		record.SetParent(this);
+		if (!rearrange)
+		{
+			ArrayList children = parentCollection != null ? parentCollection.GetChildrenInCollection(this) : null;
+			DataRecord last = children != null && children.Count > 0 ? (DataRecord)children[children.Count - 1] : null;
+			if (last != null && last != record)
+			{
+				last.InsertAfter(record, action);
+			}
+		}
+		if (!GetExpansionState())
+		{
+			AddAction(action, SetExpansionState(true, action != null));
+		}
+		return record;
+	}
+
+	/// <summary>
+	/// Makes a dropped record a record at the top of the outline.
+	/// </summary>
+	public virtual DataRecord MakeTopLevelFromDrop(DataRecord target, bool rearrange, CompositeAction action, bool doUpdate)
+	{
+		if (action != null && a(ParentId))
+		{
+			action.AddAction(new ParentStateAction(this));
+		}
+		SetParent(null);
+		return this;
+	}
+
+	private void PlaceRecord(DataRecord record, bool after, CompositeAction action)
+	{
+		if (record == null || record == this)
+		{
+			return;
+		}
+		bool createUndoAction = action != null;
+		if (!object.Equals(record.ParentId, ParentId))
+		{
+			if (createUndoAction)
+			{
+				action.AddAction(new ParentStateAction(record));
+			}
+			record.SetParent(ParentRecord);
+		}
+
+		ITaskPriorityRules rules = RecordPrioritizer;
+		if (rules == null)
+		{
+			rules = new RecordPriorityManager();
+		}
+		ArrayList siblings = new ArrayList();
+		foreach (DataRecord sibling in rules.GetRelatedRecords(this, null))
+		{
+			if (!sibling.EqualId(record) && object.Equals(sibling.ParentId, ParentId))
+			{
+				siblings.Add(sibling);
+			}
+		}
+		siblings.Add(this);
+		siblings.Sort(new PositionComparer(rules));
+
+		// The record takes this record's place; placed after, it then moves one down from it.
+		AddAction(action, rules.SetPriority(record, rules.GetPriority(this), rules.GetOrdinal(this), createUndoAction));
+		int next = siblings.IndexOf(this);
+		if (after)
+		{
+			AddAction(action, rules.ShiftPriorityDown(record, this, int.MaxValue, createUndoAction));
+			next++;
+		}
+
+		// Each record that now shares the place of the one before it moves down one.
+		PositionComparer comparer = new PositionComparer(rules);
+		DataRecord previous = record;
+		for (; next < siblings.Count; next++)
+		{
+			DataRecord sibling = (DataRecord)siblings[next];
+			if (comparer.Compare(sibling, previous) != 0)
+			{
+				break;
+			}
+			AddAction(action, rules.ShiftPriorityDown(sibling, previous, int.MaxValue, createUndoAction));
+			previous = sibling;
+		}
+	}
+
+	private static void AddAction(CompositeAction action, IUndoableAction step)
+	{
+		if (action != null && step != null)
+		{
+			action.AddAction(step);
+		}
+	}
+
+	/// <summary>
+	/// Orders records by their place in an outline: priority, then ordinal.
+	/// </summary>
+	private class PositionComparer : IComparer
+	{
+		private ITaskPriorityRules rules;
+
+		public PositionComparer(ITaskPriorityRules rules)
+		{
+			this.rules = rules;
+		}
+
+		public int Compare(object x, object y)
+		{
+			DataRecord first = (DataRecord)x;
+			DataRecord second = (DataRecord)y;
+			int result = rules.GetPriority(first).CompareTo(rules.GetPriority(second));
+			if (result == 0)
+			{
+				result = rules.GetOrdinal(first).CompareTo(rules.GetOrdinal(second));
+			}
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Makes an action that deletes the record's row and whose Undo brings it back; with
+	/// applyNow the row is deleted at once. Null for a record not in its table.
+	/// </summary>
+	public virtual IUndoableAction CreateDeleteAction(bool applyNow)
+	{
+		if (!IsValid || IsNew)
+		{
+			return null;
+		}
+		DataRowAddAction action = new DataRowAddAction(dataRow);
+		if (applyNow)
+		{
+			action.Redo();
+		}
+		return action;
+	}
+
+	/// <summary>
+	/// Deletes the record's row; with createUndoAction the returned action brings it back.
+	/// </summary>
+	public virtual IUndoableAction DeleteRecord(bool createUndoAction, bool doUpdate)
+	{
+		IUndoableAction action = CreateDeleteAction(true);
+		return createUndoAction ? action : null;
+	}
+
+	/// <summary>
+	/// The value of the record's property of that name, else of its row's column of that name.
+	/// </summary>
+	public object GetFieldValue(string fieldName)
+	{
+		if (fieldName == null)
+		{
+			return null;
+		}
+		PropertyInfo property = GetType().GetProperty(fieldName, BindingFlags.Public | BindingFlags.Instance);
+		if (property != null && property.CanRead && property.GetIndexParameters().Length == 0)
+		{
+			return property.GetValue(this, null);
+		}
+		if (dataRow != null && dataRow.RowState != DataRowState.Deleted && dataRow.Table.Columns.Contains(fieldName))
+		{
+			return dataRow[fieldName];
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The priority that decides how the record is drawn in a list.
+	/// </summary>
+	public virtual int GetDisplayAppearancePriority(bool columnIsVisible, bool checkStatus)
+	{
+		return GetPriority();
 	}
 
 	public const int UnrankedPriority = 0;
@@ -600,7 +1085,7 @@ public partial class DataRecord
 	/// Fills the cache with the record class's properties by their column name ([Column]) and
 	/// by their own name.
 	/// </summary>
-	public static void a(Hashtable propertyCache, Type recordClass)
+	public static void CollectProperties(Hashtable propertyCache, Type recordClass)
 	{
 		if (propertyCache == null || recordClass == null)
 		{
@@ -613,6 +1098,115 @@ public partial class DataRecord
 			{
 				propertyCache[attribute.Name] = property;
 			}
+		}
+	}
+
+	/// <summary>
+	/// True for a date that is set: not the "no date" value and not the largest date.
+	/// </summary>
+	public static bool IsValidDate(DateTime date)
+	{
+		return date != MinDateTime && date != DateTime.MaxValue;
+	}
+
+	/// <summary>
+	/// The action levels of changes to records (see IUndoableAction.ActionLevel): an update of
+	/// a record's values makes lists that show it refresh.
+	/// </summary>
+	public sealed class ChangeType
+	{
+		public const int Update = 10;
+
+		private ChangeType()
+		{
+		}
+	}
+
+	/// <summary>
+	/// The value of a record's name cell in an outline: the name together with whether the
+	/// record's children are shown. Records set their name and expansion from it.
+	/// </summary>
+	public class GridRecord
+	{
+		private bool isExpanded;
+		private string name;
+		private DataRecord template;
+
+		public GridRecord(bool isExpanded, string name, DataRecord template)
+		{
+			this.isExpanded = isExpanded;
+			this.name = name;
+			this.template = template;
+		}
+
+		public bool IsExpanded
+		{
+			get { return isExpanded; }
+			set { isExpanded = value; }
+		}
+
+		public string Name
+		{
+			get { return name; }
+			set { name = value; }
+		}
+
+		/// <summary>
+		/// The record the cell belongs to.
+		/// </summary>
+		public DataRecord Template
+		{
+			get { return template; }
+		}
+
+		/// <summary>
+		/// The number of parents above the record in its list, for the indent.
+		/// </summary>
+		public int OutlineLevel
+		{
+			get { return template != null ? template.GetOutlineLevel(true) : 0; }
+		}
+
+		public bool HasChildren
+		{
+			get { return template != null && template.HasChildren(); }
+		}
+
+		public override string ToString()
+		{
+			return name;
+		}
+	}
+
+	/// <summary>
+	/// Compares name cells (and other values) by their text, for filtering a grid column.
+	/// </summary>
+	public class RecordComparer : IComparer
+	{
+		private bool ignoreCase;
+
+		public RecordComparer(bool ignoreCase)
+		{
+			this.ignoreCase = ignoreCase;
+		}
+
+		public int Compare(object x, object y)
+		{
+			return string.Compare(GetText(x), GetText(y), ignoreCase);
+		}
+
+		private static string GetText(object value)
+		{
+			if (value == null || value is DBNull)
+			{
+				return string.Empty;
+			}
+			GridRecord record = value as GridRecord;
+			if (record != null)
+			{
+				return record.Name != null ? record.Name : string.Empty;
+			}
+			return value.ToString();
 		}
 	}
 

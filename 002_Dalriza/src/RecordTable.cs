@@ -876,7 +876,7 @@ public partial class RecordTable : IRecordTable
 
 	protected void InitializePropertyCache()
 	{
-		DataRecord.a(propertyCache, recordClass);
+		DataRecord.CollectProperties(propertyCache, recordClass);
 	}
 
 	/**
@@ -892,6 +892,14 @@ public partial class RecordTable : IRecordTable
 		{
 			parentColumn = table.Columns[parentColumnName];
 		}
+	}
+
+	/// <summary>
+	/// The column that holds the parent id of the table's records, once a record named it.
+	/// </summary>
+	public DataColumn GetParentColumn()
+	{
+		return parentColumn;
 	}
 
 	/// <returns> Returns the indexes. </returns>
