@@ -17,13 +17,16 @@ public partial class AppointmentView : ChildViewBase
 	public AppointmentView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		resultList = new PlainRecordCollection(document.GetDatabase(), null);
+		SetRecordList(resultList);
 	}
 
 	private System.Windows.Forms.Panel panel1;
 	private RecordGrid grdItems;
 	private System.Windows.Forms.Label lblFilter;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor cboFilter;
-	private ResultAreaRecordList resultList;
+	private PlainRecordCollection resultList;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkFilter;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkShowGroupBy;
 	private MetricChart sampleSchedule;
@@ -49,16 +52,16 @@ public partial class AppointmentView : ChildViewBase
 
     public override void NewItem() {
         // The first selected item is read but not passed on to the new item.
-        System.Collections.ArrayList items = grdSchedule.GetSelectedItems();
+        System.Collections.ArrayList items = GetSelectedRecords();
         Metric3 existingItem = null;
         if(items.Count > 0) { 
             existingItem = (Metric3)items[0];
         }		
 					
-		Metric3 item = new Metric3(GetModel().GetEnvironment());
+		Metric3 item = new Metric3(GetModel().GetDatabase());
 		CreateItemCommand uCom = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒶᓎᓝᓛᓒᓌ"), item);
 		ExecuteCommand(uCom);					
-		MarkFormAsChanged();
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
 		OpenRecordForm(item, true);
     }
     protected override void OnResize(System.EventArgs e)
@@ -79,7 +82,7 @@ public partial class AppointmentView : ChildViewBase
 			Dalriza.Model.Preferences props = GetFilterState();
 			if(props != null) {
 				if(props.HasProperty(StringDecoder.Decode("ᒼᓙᓕᓒᓝᓝᓎᓛᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎ"))) {
-					splitterPosition = props.GetDoubleProperty(StringDecoder.Decode("ᒼᓙᓕᓒᓝᓝᓎᓛᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎ"));
+					splitterPosition = props.Double(StringDecoder.Decode("ᒼᓙᓕᓒᓝᓝᓎᓛᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎ"));
 				}
 				if(props.HasProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒶᓎᓝᓛᓒᓌᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎ"))) {
 					chkDraggableAppointments.Checked = props.Boolean(StringDecoder.Decode("ᒼᓑᓘᓠᒶᓎᓝᓛᓒᓌᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎ"));
@@ -151,12 +154,12 @@ public partial class AppointmentView : ChildViewBase
 
 	protected override void NextPane() {
 		// Focus toggles between the grid and the chart.
-		if(grdSchedule.ContainsFocus)
+		if(grdItems.ContainsFocus)
 		{
 			sampleSchedule.Focus();
 		}
 		else 
-			grdSchedule.Focus();
+			grdItems.Focus();
 	}
 
 	protected override DocumentInformationForm CreateInformationForm(object handle, DataRecord parent, bool allowEditing) {
@@ -165,7 +168,7 @@ public partial class AppointmentView : ChildViewBase
 
 	protected override void UpdateVisualStyles() {
 		base.UpdateVisualStyles ();
-		GetModel().GetEnvironment().ApplyToPanel(panel1);
+		GetModel().GetSettings().ApplyPanelStyle(panel1);
 	}
 
     protected override void RowCellAppearanceHandler(object senders, RecordGrid.RecordInsertEventArgs e)
@@ -254,7 +257,7 @@ public partial class AppointmentView : ChildViewBase
 		// 
 		// cboFilter
 		// 
-		this.cboFilter.SetIncludeAll(true);
+		this.cboFilter.AutoSize = true;
 		this.cboFilter.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.cboFilter.Location = new System.Drawing.Point(56, 0);
 		this.cboFilter.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
@@ -356,18 +359,31 @@ public partial class AppointmentView : ChildViewBase
 		this.ResumeLayout(false);
 	}
 
+	/// <summary>
+	/// Groups the metrics by their owner while the box asks for it, and reads them again.
+	/// </summary>
+	protected void UpdateScheduleView() {
+		if(filterChecked) {
+			if(!grdItems.IsColumnSorted("OwnerText"))
+				grdItems.GroupByColumn("OwnerText", true, null);
+		} else {
+			grdItems.RemoveSortedColumn("OwnerText");
+		}
+		resultList.Refresh();
+	}
+
 	private void chkFilter_CheckedChanged(object sender, System.EventArgs e) {
 		filterChecked = chkFilter.Checked;
 		UpdateScheduleView();
 	}
 
 	private void chkShowGroupBy_CheckedChanged(object sender, System.EventArgs e) {
-		grdSchedule.DisplayLayout.GroupByBox.Hidden = !chkShowGroupBy.Checked;
+		grdItems.DisplayLayout.GroupByBox.Hidden = !chkShowGroupBy.Checked;
 		UpdateScheduleView();
 	}
 
 	private void grdItems_AfterRowActivate(object sender, System.EventArgs e) {
-		Metric3 item = grdItems.GetActiveItem(false) as Metric3;
+		Metric3 item = grdItems.GetRecord(grdItems.ActiveRow) as Metric3;
 		sampleSchedule.SetMetric(item);
 	}
 

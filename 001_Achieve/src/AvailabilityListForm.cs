@@ -10,11 +10,15 @@ public class AvailabilityListForm : ChildViewBase
 	public AvailabilityListForm(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		resourceList = new ContactCalendarRecordSet(document.GetDatabase(), null);
+		SetRecordList(resourceList);
 	}
 
 	private static AttributeCommandRouter commandRouter;
 	private System.Windows.Forms.Panel headerPanel;
 	private RecordGrid detailGrid;
+	private ContactCalendarRecordSet resourceList;
 	private System.Windows.Forms.Label titleLabel;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor typeCombo;
 
@@ -25,7 +29,7 @@ public class AvailabilityListForm : ChildViewBase
 
 	public override bool RouteCommand(CommandInfo handle, Dalriza.Command.CommandHandleCode route, object param)
 	{
-		return commandRouter.Route(this, handle, route, param);
+		return commandRouter.Handle(this, handle, route, param);
 	}
 	
 	/// <summary>
@@ -34,7 +38,7 @@ public class AvailabilityListForm : ChildViewBase
 	/// </summary>
 	public override void NewItem()
 	{
-		Resource resource = new Resource(GetModel().MainDatabase);
+		Resource resource = new Resource(GetModel().GetDatabase());
 		CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒻᓎᓜᓘᓞᓛᓌᓎ"), resource);
 		base.ExecuteCommand(command);
 		RefreshView();
@@ -52,7 +56,7 @@ public class AvailabilityListForm : ChildViewBase
 		// GetModel() can be null, so the change is forwarded to it only when present. The base
 		// views are updated in either case.
 		if (GetModel() != null)
-			GetModel().OnDocumentChanged(entities, changeLevel);
+			GetModel().UpdateDocumentViews(entities, changeLevel);
 	}
 	
 	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool newRecord) 
@@ -64,7 +68,7 @@ public class AvailabilityListForm : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		this.GetModel().VisualStyles.UpdateControl(headerPanel);
+		GetModel().GetSettings().ApplyPanelStyle(headerPanel);
 	}
 	
 	protected override int InformationFormId
@@ -104,7 +108,7 @@ public class AvailabilityListForm : ChildViewBase
 		// 
 		// typeCombo
 		// 
-		this.typeCombo.AutoSelectFirstItem = true;
+		this.typeCombo.AutoSize = true;
 		((Infragistics.Win.UltraWinEditors.UltraComboEditor)this.typeCombo).DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.typeCombo.Location = new System.Drawing.Point(56, 0);
 		this.typeCombo.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
@@ -138,8 +142,8 @@ public class AvailabilityListForm : ChildViewBase
 		this.Controls.Add(this.detailGrid);
 		this.Controls.Add(this.headerPanel);
 		this.Name = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒿᓒᓎᓠ");
-		this.PluralName = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ");
-		this.SingularName = StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎ");
+		this.SetCollectionName(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜ"));
+		this.SetItemName(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎ"));
 		this.Size = new System.Drawing.Size(560, 240);
 		this.headerPanel.ResumeLayout(false);
 		((System.ComponentModel.ISupportInitialize)(this.typeCombo)).EndInit();

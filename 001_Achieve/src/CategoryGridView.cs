@@ -107,14 +107,14 @@ public partial class CategoryGridView : ChildViewBase
     {
         ResultArea SourceApt = _Args.GetRecord() as ResultArea;
         if ((SourceApt != null) 
-            && !Record2.IsExistent(SourceApt.CategoryId))
+            && !DataRecord.IsValidId(SourceApt.CategoryId))
         {
             if (m_UserDefaultCategory == null)
             {
                 ResultArea GlobalDefaults = SelectionService.GetAppointmentDefaults(false) as ResultArea;
 
                 if ((GlobalDefaults != null)
-                    && Record2.IsExistent(GlobalDefaults.CategoryId))
+                    && DataRecord.IsValidId(GlobalDefaults.CategoryId))
                 {
                     SourceApt.CategoryId = GlobalDefaults.CategoryId;
                 }
@@ -133,7 +133,7 @@ public partial class CategoryGridView : ChildViewBase
     protected override void UpdateVisualStyles()
     {
         base.UpdateVisualStyles();
-        GetModel().AppHost.UpdateVisualStyles(m_TopPanel);
+        GetModel().GetSettings().ApplyPanelStyle(m_TopPanel);
     }
     protected override int InformationFormId
     {
@@ -193,7 +193,7 @@ public partial class CategoryGridView : ChildViewBase
         // 
         // m_FilterCombo
         // 
-        this.m_FilterCombo.EnableFiltering(true);
+        this.m_FilterCombo.AutoSize = true;
         this.m_FilterCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
         this.m_FilterCombo.Location = new System.Drawing.Point(80, 2);
         this.m_FilterCombo.Name = StringDecoder.Decode("ᓖᒬᓊᓝᓎᓐᓘᓛᓢᒮᓍᓒᓝᓘᓛ");
@@ -229,6 +229,7 @@ public partial class CategoryGridView : ChildViewBase
     private static AttributeCommandRouter m_RouterObject;
     private RecordGrid m_Grid;
     private ResultAreaRecordCollection m_Shim;
+    private object m_UserDefaultCategory;
     private System.Windows.Forms.Panel m_TopPanel;
     private System.Windows.Forms.Label m_FilterLabel;
     private Infragistics.Win.UltraWinEditors.UltraComboEditor m_FilterCombo;

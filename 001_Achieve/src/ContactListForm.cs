@@ -45,7 +45,7 @@ public class ContactListForm : ChildViewBase
 		base.UpdateDocumentViews (objDocument, eLevel);
 		// Task lists are refreshed only when the view is hosted in a container.
 		if (this.GetModel() != null)
-			this.GetModel().UpdateTaskLists(objDocument, eLevel);
+			this.GetModel().UpdateDocumentViews(objDocument, eLevel);
 	}
 
 	protected override DocumentInformationForm CreateInformationForm(
@@ -59,7 +59,7 @@ public class ContactListForm : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles ();
-		this.GetModel().AppTheme.ApplyTo(m_panToolbar);
+		GetModel().GetSettings().ApplyPanelStyle(m_panToolbar);
 	}
 
 	#endregion // Protected Instance Methods
@@ -70,7 +70,7 @@ public class ContactListForm : ChildViewBase
 	{
         // The first selected "regarding" item, if any, supplies default Group and ParentContactId
         // for the new contact.
-        System.Collections.ArrayList oRec = SelectionService.GetRegarding();
+        System.Collections.ArrayList oRec = GetSelectedRecords();
 		Contact oDefContact = null;
 
         if (oRec.Count > 0)
@@ -79,7 +79,7 @@ public class ContactListForm : ChildViewBase
             oDefContact = (Contact)oRec[0];
 		}
 		
-		Contact objContact = new Contact(this.ContainerKey);
+		Contact objContact = new Contact(this.GetModel().GetDatabase());
 		string sTitle = StringDecoder.Decode("ᒷᓎᓠᒉᒬᓘᓗᓝᓊᓌᓝ");
 		CreateItemCommand objCommand = new CreateItemCommand(sTitle, objContact);
         if (oDefContact != null)
@@ -147,7 +147,7 @@ public class ContactListForm : ChildViewBase
 		// 
 		// m_cboShowingOptions
 		// 
-		this.m_cboShowingOptions.AutoSelect = true;
+		this.m_cboShowingOptions.AutoSize = true;
 		this.m_cboShowingOptions.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.m_cboShowingOptions.Location = new System.Drawing.Point(56, 0);
 		this.m_cboShowingOptions.Name = "m_cboShowingOptions";

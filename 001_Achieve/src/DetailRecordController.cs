@@ -9,12 +9,12 @@ public partial class DetailRecordController : DataFormPage
 	private System.Collections.Hashtable detailRecordCollections = new System.Collections.Hashtable();
 	private bool detailSyncEnabled;
 
-	public virtual bool UpdateData(Contact notification, bool refreshRequested, bool refreshSuppressed, bool reloadAllowed)
+	public virtual bool UpdateData(RecordChangeArgs notification, bool refreshRequested, bool refreshSuppressed, bool reloadAllowed)
 	{
 		// A notification that is neither an update nor a change may still trigger a full reload,
 		// but only when a refresh is requested, not suppressed, and reloading is allowed;
 		// otherwise false reports it was not handled.
-		if (!notification.Update() && !notification.Change())
+		if (notification.GetRecord() == null)
 		{
 			if (refreshRequested && !refreshSuppressed)
 			{
@@ -28,7 +28,7 @@ public partial class DetailRecordController : DataFormPage
 		}
 		// Updates for record types with no registered detail list are treated as handled without
 		// touching any list.
-		if (notification.Update() && IsDetailRecordTypeRegistered(notification.UpdateType()))
+		if (IsDetailRecordTypeRegistered(notification.GetRecord().RecordType))
 		{
 			UpdateDetailData(notification);
 		}
@@ -61,34 +61,34 @@ public partial class DetailRecordController : DataFormPage
 		return detailRecordCollections.ContainsKey(recordType);
 	}
 
-	protected virtual void UpdateDetailData(Contact notification)
+	protected virtual void UpdateDetailData(RecordChangeArgs notification)
 	{
-		Record2 existingRecord;
+		DataRecord existingRecord;
 		// The collection looked up can be null, in which case the notification is dropped.
-		IRecordTable collection = (IRecordTable)detailRecordCollections[notification.UpdateType()];
+		IRecordTable collection = (IRecordTable)detailRecordCollections[notification.GetRecord().RecordType];
 		if (collection != null)
 		{
-			switch (notification.UpdateAction())
+			switch (notification.GetAction())
 			{
 				// Change, rollback and commit all re-import the record, passing true, while an add
 				// passes false.
 				case DataRowAction.Change:
 				case DataRowAction.Rollback:
 				case DataRowAction.Commit:
-					collection.ImportRecord(notification.UpdatedRecord(), true);
+					collection.ImportRecord(notification.GetRecord(), true);
 					break;
 				case DataRowAction.Add:
 					// An added record is imported only when its key equals the record this pane
 					// shows; adds for other records are ignored.
-					if (!CurrentRecordId().Equals(notification.UpdateRecord()))
+					if (!CurrentRecordId().Equals(notification.GetParentId()))
 					{
 						break;
 					}
-					collection.ImportRecord(notification.UpdatedRecord(), false);
+					collection.ImportRecord(notification.GetRecord(), false);
 					break;
 				case DataRowAction.Delete:
 					// A delete removes the local record only if it is still present and valid.
-					existingRecord = collection.GetBaseRecordWithId(notification.UpdateRecord().RecordId);
+					existingRecord = collection.GetBaseRecordWithId(notification.GetRecord().RecordId);
 					if ((existingRecord != null && existingRecord.IsValid))
 					{
 						existingRecord.DeleteRecord(false, true);
@@ -102,27 +102,23 @@ public partial class DetailRecordController : DataFormPage
 
 	protected override void UpdateRowCellAppearance(RecordGrid grid, RecordGrid.RecordInsertEventArgs cellInfo)
 	{
-		if (DetailSyncEnabled && cellInfo.ListItem() != null)
+		if (DetailSyncEnabled && cellInfo.Position != null)
 		{
 			// These defaults are overwritten by GetRecordCellAppearancePriorityInfo before
 			// styling.
 			int priority = 100000;
 			bool completed = false;
-			bool highlighted = cellInfo.ListItem().IsHighlighted();
+			bool highlighted = false;
 			bool enabled = grid.Enabled;
 			bool bold = false;
 			long recordKey = -1;
-			if (cellInfo.ListItem() != null)
-			{
-				recordKey = cellInfo.ListItem().RecordKey();
-			}
 			// Overrides may alter highlighted and enabled as well as priority and completion.
-			GetRecordCellAppearancePriorityInfo(cellInfo.ListItem(), recordKey, ref priority, ref completed, ref highlighted, ref enabled);
-			ViewFactory.Style(CurrentDocument(), cellInfo.ListItem(), priority, completed, highlighted, grid.DisplayLayout.Appearance, enabled, bold);
+			GetRecordCellAppearancePriorityInfo(cellInfo.Position, recordKey, ref priority, ref completed, ref highlighted, ref enabled);
+			ViewFactory.Style(CurrentDocument(), cellInfo.Position, priority, completed, highlighted, cellInfo.Row.Appearance, enabled, bold);
 		}
 	}
 
-	protected virtual void GetRecordCellAppearancePriorityInfo(Record2 record, long recordKey, ref int priority, ref bool completed, ref bool highlighted, ref bool enabled)
+	protected virtual void GetRecordCellAppearancePriorityInfo(DataRecord record, long recordKey, ref int priority, ref bool completed, ref bool highlighted, ref bool enabled)
 	{
 		bool useSchedule = CurrentDocument().HasSchedule();
 		priority = record.GetDisplayAppearancePriority(useSchedule, false);
@@ -150,7 +146,7 @@ public partial class DetailRecordController : DataFormPage
 	{
 		// A row opened by a cell click is refused when the document settings disable opening on
 		// cell click; every other open action is allowed.
-		if ((openArgs.OpenAction == RecordGrid.RowOpenEventArgs.RowOpenAction.DoubleClick && !CurrentDocument().Settings().OpenRowOnCellClick()))
+		if ((openArgs.OpenAction == RecordGrid.RowOpenEventArgs.RowOpenAction.DoubleClick && !CurrentDocument().Settings.OpenRowOnCellClick))
 		{
 			return false;
 		}
@@ -183,7 +179,7 @@ public partial class DetailRecordController : DataFormPage
 		return TypedInformationForm.RecordId;
 	}
 
-	protected Record2 CurrentRecord
+	protected DataRecord CurrentRecord
 	{
 		get
 		{

@@ -14,13 +14,16 @@ public class DocumentInformationView : ChildViewBase {
 	public DocumentInformationView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		resultAreaList = new WorkRoleCollection(document.GetDatabase(), null);
+		SetRecordList(resultAreaList);
 	}
 
 	private System.Windows.Forms.Panel panel1;
 	private RecordGrid panel2;
 	private System.Windows.Forms.Label label1;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor atSearchInput;
-	private ResultAreaRecordList resultAreaList;
+	private WorkRoleCollection resultAreaList;
 	private System.ComponentModel.IContainer components;
 
 	/// <summary>
@@ -46,7 +49,7 @@ public class DocumentInformationView : ChildViewBase {
 		base.UpdateDocumentViews(item, changeLevel);
 
 		if(GetModel()!=null) {
-			GetModel().c(item, changeLevel);
+			GetModel().UpdateDocumentViews(item, changeLevel);
 		}
 	}
 
@@ -57,7 +60,7 @@ public class DocumentInformationView : ChildViewBase {
 	protected override void UpdateVisualStyles() {
 		base.UpdateVisualStyles();
 		// Runs after the base styles are applied and does not check GetModel() for null.
-		GetModel().a().a(panel1);
+		GetModel().GetSettings().ApplyPanelStyle(panel1);
 	}
 	#region Designer generated code
 	/// <summary> 
@@ -120,10 +123,10 @@ public class DocumentInformationView : ChildViewBase {
         // 
         this.Controls.Add(this.panel2);
         this.Controls.Add(this.panel1);
-        this.c(true);
+        this.AllowColorInRowCellAppearance = true;
         this.Name = StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝᒿᓒᓎᓠ");
-        this.c(StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝᓜ"));
-        this.b(StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝ"));
+        this.SetCollectionName(StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝᓜ"));
+        this.SetItemName(StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝ"));
         this.Size = new System.Drawing.Size(560, 240);
         this.panel1.ResumeLayout(false);
         ((System.ComponentModel.ISupportInitialize)(this.atSearchInput)).EndInit();

@@ -46,6 +46,14 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         return database;
     }
 
+    /// <summary>
+    /// Whether the document holds a schedule (appointments), so lists rank records by it too.
+    /// </summary>
+    public bool HasSchedule()
+    {
+        return database.Appointments.Count > 0;
+    }
+
     public bool IsModified
     {
         get { return database.IsDirty; }

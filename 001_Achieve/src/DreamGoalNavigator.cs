@@ -791,7 +791,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         if (dreamIndex >= 0 && dreamIndex < dreamItems.Count)
         {
             ProjectRecord3 d = (ProjectRecord3)dreamItems[dreamIndex];
-            ViewFactory.OpenRecordForm(CurrentDocument(), 80, d.ProjectId, typeof(GoalMainForm), false);
+            ViewFactory.OpenInformationForm(CurrentDocument(), 80, d.ProjectId, typeof(GoalMainForm), false);
         }
     }
 
@@ -807,7 +807,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         if (goalIndex >= 0 && goalIndex < goalItems.Count)
         {
             ProjectRecord3 g = (ProjectRecord3)goalItems[goalIndex];
-            ViewFactory.OpenRecordForm(CurrentDocument(), 80, g.ProjectId, typeof(GoalMainForm), false);
+            ViewFactory.OpenInformationForm(CurrentDocument(), 80, g.ProjectId, typeof(GoalMainForm), false);
         }
     }
 

@@ -87,6 +87,17 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 
+	/// <summary>
+	/// Shows the tasks of the project, with its purpose above them; null shows every task.
+	/// </summary>
+	public void DisplaySelectedTask(ProjectRecord3 project)
+	{
+		selectedTaskId		= project != null ? (object)project.ProjectId : null;
+		descriptionBox.Text	= project != null ? project.Purpose : string.Empty;
+		filterPanel.FilterOnProjectId(selectedTaskId);
+		RefreshView();
+	}
+
 	public override void OnViewContainerDataLoaded(bool msg)
 	{
 		base.OnViewContainerDataLoaded (msg);
@@ -446,7 +457,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		base.UpdateVisualStyles ();
 
-		GetModel().GetDatabase().SetVisualStyles(topPanel);
+		GetModel().GetSettings().ApplyPanelStyle(topPanel);
 	}
 
 
@@ -658,7 +669,7 @@ public partial class GridTaskView : ChildViewBase
 		// 
 		// projectCombo
 		// 
-		this.projectCombo.SetEditable(true);
+		this.projectCombo.AutoSize = true;
 		this.projectCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.projectCombo.Location = new System.Drawing.Point(224, 4);
 		this.projectCombo.MaxDropDownItems = 12;
@@ -891,7 +902,7 @@ public partial class GridTaskView : ChildViewBase
 		recordGrid.Focus();
 	}
 
-	private bool IncludeRecord(Record2 rec)
+	private bool IncludeRecord(DataRecord rec)
 	{
 		ProjectRecord3 e		= rec as ProjectRecord3;
 		// Non-project records always pass. A completed project passes only when allowCompletedEdit

@@ -180,7 +180,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         this.UpdateAppCommand(Dalriza.Achieve.Commands.ViewGotoLifePlan, enabled);
         if (this.toolbarsManager2 != null)
         {
-            DialogHelper.UpdateState(DialogHelper.GetState());
+            AppInfo.cyb(AppInfo.a());
         }
     }
 

@@ -119,7 +119,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         // Only this constructor sets the licensee info; the parameterless one goes straight to the
         // common setup.
         layoutId = 0;
-        DialogHelper.SetLicenseeInfo();
+        AppInfo.cyd();
         CommonInitialization( uiModel );
     }
 
@@ -207,7 +207,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         // An invalid id still opens the task view, with nothing selected.
         if (DataRecord.IsValidId(itemId))
         {
-            ProjectRecord3 task = ((DatabaseContext)GetViewHours().GetDatabase()).GetTables().GetProjects().FindById(itemId);
+            ProjectRecord3 task = GetViewHours().GetDatabase().Projects.FindById(itemId);
             SelectTaskInView(task);
             return;
         }
@@ -290,7 +290,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         if (DataRecord.IsValidId(udr))
         {
             // An unknown id leaves the task view untouched and does not open it.
-            ProjectRecord3 task = ((DatabaseContext)model.GetDatabase()).GetTables().GetProjects().FindById(udr);
+            ProjectRecord3 task = model.GetDatabase().Projects.FindById(udr);
             if (task != null)
             {
                 SelectTaskInView(task);
@@ -324,13 +324,13 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// Selects the given item in the master outline.
     /// </summary>
     /// <param name="item">The item to select.</param>
-    public void SetOutlineSelection( Record2 item )
+    public void SetOutlineSelection( DataRecord item )
     {
         MainWindow outlineDialog = DisplayViewContainer((int)DocumentViewContainerId.MasterOutline) as
             MainWindow;
         if (outlineDialog != null)
         {
-            outlineDialog.GetController().SetSelection( item );
+            outlineDialog.View.SelectById( item.RecordId );
         }
     }
 
@@ -460,10 +460,10 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         base.GetSelectionContext().SetDataAbstractionsEnabled(false);
 
         application.AddChangedHandler(new EventHandler(CloseMismatchedWindows));
-        // The model is started before its database changed handler is attached and before the
-        // managers are registered with that database.
+        // The model is started before its settings changed handler is attached and before the
+        // managers take its look.
         uiModel.Start();
-        uiModel.GetDatabase().AddChangedHandler(new EventHandler(OnSettingsChanged));
+        uiModel.GetSettings().AddChangedListener(new EventHandler(OnSettingsChanged));
         CurrentDocument();
         uiModel.AddHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
     }
@@ -816,7 +816,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         {
             if (model != null)
             {
-                model.GetDatabase().RemoveChangedHandler(new EventHandler(OnSettingsChanged));
+                model.GetSettings().RemoveChangedListener(new EventHandler(OnSettingsChanged));
                 model.RemoveHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
             }
             model = null;
@@ -862,16 +862,16 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
 
     /// <summary>
-    /// Registers the toolbars manager and the tabbed MDI manager with the model.
+    /// Gives the toolbars manager and the tabbed MDI manager the document's look.
     /// </summary>
     protected void CurrentDocument()
     {
-        // The toolbars manager is always registered. The tabbed MDI manager is registered only if
-        // one exists.
-        GetViewHours().GetDatabase().RegisterManager(toolbarsManager2);
+        // The toolbars manager always takes the look. The tabbed MDI manager takes it only if one
+        // exists.
+        GetViewHours().GetSettings().ApplyToolbarStyle(toolbarsManager2);
         if (TabbedMdiManager != null)
         {
-            GetViewHours().GetDatabase().RegisterManager(TabbedMdiManager);
+            GetViewHours().GetSettings().ApplyTabbedMdiStyle(TabbedMdiManager);
         }
     }
 

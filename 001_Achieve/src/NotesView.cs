@@ -222,7 +222,7 @@ rtbNote.BackColor=SystemColors.Control;
 }
 protected override void UpdateVisualStyles() {
 base.UpdateVisualStyles();
-GetModel().a().a(panelNoteCategoryContainer);
+GetModel().GetSettings().ApplyPanelStyle(panelNoteCategoryContainer);
 }
 [Notify(4294997311L)]
 [Notify(4294997308L)]

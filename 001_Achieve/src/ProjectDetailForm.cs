@@ -37,7 +37,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		if (initializing) {
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 			// The filter matches the current record id, so only rows for this goal are fetched.
-			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, ((DetailRecordController)this).CurrentRecordId());
+			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.CurrentRecordId());
 			this.ClonedDatabaseConnection().Goals.LoadRecords(this.CurrentDocument().GetDatabase().Goals, criteria);
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().Goals);
 		}

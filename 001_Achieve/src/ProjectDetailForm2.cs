@@ -34,7 +34,6 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 	{
 		base.LoadData( inLoadPrimaryDataOnly );
 
-		TypedInformationForm;
 
 		// The purpose text is reloaded on every load, not only the primary one.
 		purposeText.Text = TypedInformationForm.Purpose;
@@ -43,9 +42,9 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 		// project.
 		if ( inLoadPrimaryDataOnly ) 
 		{
-			((DatabaseContext)ClonedDatabaseConnection()).GetDataMember().GetRecordTable().SetSourceTable( ((DatabaseContext)CurrentDocument().GetDatabase()).GetDataMember().GetRecordTable(), DetailRecordSelectCriteria() );
+			ClonedDatabaseConnection().ProjectObjectives.LoadRecords( CurrentDocument().GetDatabase().ProjectObjectives, DetailRecordSelectCriteria() );
 			
-			RegisterRecordTable( ((DatabaseContext)ClonedDatabaseConnection()).GetDataMember().GetRecordTable() );
+			RegisterRecordTable( ClonedDatabaseConnection().ProjectObjectives );
 
 			// set the current record table and select the appropriate records
 

@@ -11,7 +11,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	private System.ComponentModel.Container components = null;
 	private Dalriza.Common.Layout.Springer springLayout;
 	private GoalCollection2 benefitRecordList;
-	private OutcomeRecordList outcomeRecordList;
+	private GoalFilteredPrincipleList outcomeRecordList;
 	public ProjectGoalsForm() {
 		this.InitializeComponent();
 		this.springLayout = new Dalriza.Common.Layout.Springer(this.components);
@@ -33,21 +33,21 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		// Each list is built only once. Its table is fetched and registered before the list is
 		// created over it, so the list has loaded rows to filter.
 		if (initializing) {
-			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)base.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
-			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+			this.ClonedDatabaseConnection().GoalResources.LoadRecords(base.CurrentDocument().GetDatabase().GoalResources, this.DetailRecordSelectCriteria());
+			this.RegisterRecordTable(this.ClonedDatabaseConnection().GoalResources);
 			this.benefitRecordList = new GoalCollection2(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.benefitRecordList.FilterOnGoalId(base.CurrentRecordId());
 			this.benefitGrid.SetDataSource(this.benefitRecordList);
 			// The numeric argument picks the stored grid layout for this grid. The outcome grid
 			// uses a different one.
-			var benefitLayout = base.CurrentDocument().a(550L);
+			var benefitLayout = base.CurrentDocument().GetGridLayout(550L);
 			this.benefitGrid.ApplyGridLayout(benefitLayout);
-			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)base.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
-			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
-			this.outcomeRecordList = new OutcomeRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+			this.ClonedDatabaseConnection().GoalEnvironmentChanges.LoadRecords(base.CurrentDocument().GetDatabase().GoalEnvironmentChanges, this.DetailRecordSelectCriteria());
+			this.RegisterRecordTable(this.ClonedDatabaseConnection().GoalEnvironmentChanges);
+			this.outcomeRecordList = new GoalFilteredPrincipleList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.outcomeRecordList.FilterOnGoalId(base.CurrentRecordId());
 			this.outcomeGrid.SetDataSource(this.outcomeRecordList);
-			var outcomeLayout = base.CurrentDocument().a(560L);
+			var outcomeLayout = base.CurrentDocument().GetGridLayout(560L);
 			this.outcomeGrid.ApplyGridLayout(outcomeLayout);
 		}
 	}

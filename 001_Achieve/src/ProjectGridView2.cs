@@ -81,7 +81,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 					if (force_commit)
 					{
 						// If the edit was able to be successfully committed, switch content.
-						ViewFactory.Show(CurrentDocument(), 250, objGoalItemMembership.RecordId, typeof(AppointmentInfoForm), false);
+						ViewFactory.OpenInformationForm(CurrentDocument(), 250, objGoalItemMembership.RecordId, typeof(AppointmentInfoForm), false);
 					}
 				}
 			}

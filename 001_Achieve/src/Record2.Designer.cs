@@ -106,7 +106,7 @@ partial class Record2
         // 
         // fieldCombo
         // 
-        this.fieldCombo.a(true);
+        this.fieldCombo.AutoSize = true;
         this.fieldCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
         this.fieldCombo.Location = new System.Drawing.Point(48, 8);
         this.fieldCombo.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
@@ -152,7 +152,7 @@ partial class Record2
         // 
         // operatorCombo
         // 
-        this.operatorCombo.a(true);
+        this.operatorCombo.AutoSize = true;
         this.operatorCombo.Location = new System.Drawing.Point(496, 8);
         this.operatorCombo.Name = StringDecoder.Decode("ᓖᒺᓞᓒᓌᓔᒯᓒᓕᓝᓎᓛᒮᓍᓒᓝᓘᓛ");
         this.operatorCombo.TabIndex = 6;

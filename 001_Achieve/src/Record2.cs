@@ -10,10 +10,15 @@ public partial class Record2 : ChildViewBase
 	public Record2(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		currentFilter = new SearchCriteria();
+		gax = new GoalRecordCollection(document.GetDatabase(), null);
+		SetRecordList(gax);
 	}
 
     private static AttributeCommandRouter formRegistry;
     private SearchCriteria currentFilter;
+    private GoalRecordCollection gax;
 
     static Record2()
     {
@@ -31,7 +36,7 @@ public partial class Record2 : ChildViewBase
     public override void NewItem()
     {
         //The first selected row is used as a template for the new item
-        ArrayList rows = SelectionService.g();
+        ArrayList rows = GetSelectedRecords();
         FileItemRecordWithDefaults templateFile = null;
         // With no selection the new record keeps its own defaults for Location and Folder.
         if (rows.Count > 0)
@@ -39,7 +44,7 @@ public partial class Record2 : ChildViewBase
             templateFile = ((FileItemRecordWithDefaults)rows[0]);
         }
 
-        FileItemRecordWithDefaults newFile = new FileItemRecordWithDefaults(this.n().a());
+        FileItemRecordWithDefaults newFile = new FileItemRecordWithDefaults(this.GetModel().GetDatabase());
         CreateItemCommand newItem = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒯᓒᓕᓎᒉᒲᓝᓎᓖ"), newFile);
         // Location and Folder are copied after the create command is built but before it is
         // submitted.
@@ -50,15 +55,15 @@ public partial class Record2 : ChildViewBase
         }
 
         base.ExecuteCommand(newItem);
-        this.d();
+        this.RefreshView();
         this.OpenRecordForm(newFile, true);
     }
 
     protected override void UpdateDocumentViews(IView doc, DocumentChangeLevel level)
     {
         base.UpdateDocumentViews(doc, level);
-        if (this.n() != null)
-            this.n().j(doc, level);
+        if (this.GetModel() != null)
+            this.GetModel().UpdateDocumentViews(doc, level);
     }
 
     /// <summary>
@@ -69,7 +74,7 @@ public partial class Record2 : ChildViewBase
         base.ChangeGridView();
 
         // Update the FilterCriteria that is being used based on the current filter.
-        if (currentFilter.SearchFor())
+        if (currentFilter.IsFiltered())
         {
             // The old filter criteria are removed before the current ones are added, so repeated
             // view changes never stack filter criteria on top of each other.
@@ -96,7 +101,7 @@ public partial class Record2 : ChildViewBase
 
     protected override DocumentInformationForm CreateInformationForm(object item, DataRecord parent, bool createNew)
     {
-        return new InformationForm(this.n(), item, createNew);
+        return new InformationForm(this.GetModel(), item, createNew);
     }
 
     protected override void LoadLayoutData(Dalriza.Model.Preferences windowLayout)
@@ -115,23 +120,23 @@ public partial class Record2 : ChildViewBase
     protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e)
     {
         base.RowCellAppearanceHandler(sender, e);
-        FileItemRecordWithDefaults file = e.a() as FileItemRecordWithDefaults;
+        FileItemRecordWithDefaults file = e.Position as FileItemRecordWithDefaults;
         if (file != null)
         {
             // Clearing the appearance first stops a colour from a previous record carrying over
             // when the row is reused for a file that no longer needs purging or review.
-            e.a().Appearance = null;
+            e.Row.Appearance = null;
             if (AllowColorInRowCellAppearance)
             {
                 // Purging takes precedence over an overdue review date, so a file meeting both
                 // conditions shows red rather than blue.
                 if (file.NeedsPurging)
                 {
-                    e.a().Appearance.ForeColor = Color.Red;
+                    e.Row.Appearance.ForeColor = Color.Red;
                 }
                 else if (file.HasReviewDate && DateTime.Now > file.ReviewDate)
                 {
-                    e.a().Appearance.ForeColor = Color.Blue;
+                    e.Row.Appearance.ForeColor = Color.Blue;
                 }
             }
         }
@@ -140,7 +145,7 @@ public partial class Record2 : ChildViewBase
     protected override void GetPrintPageHeader(StringBuilder sb)
     {
         base.GetPrintPageHeader(sb);
-        if (currentFilter.SearchFor())
+        if (currentFilter.IsFiltered())
         {
             sb.Append(StringDecoder.Decode("ᑲᒯᓒᓕᓝᓎᓛᒣᒉᒯᓒᓕᓝᓎᓛᒉᒪᓙᓙᓕᓒᓎᓍ"));
         }
@@ -153,7 +158,20 @@ public partial class Record2 : ChildViewBase
     protected override void UpdateVisualStyles()
     {
         base.UpdateVisualStyles();
-        this.n().a().a(headerPanel);
+        GetModel().GetSettings().ApplyPanelStyle(headerPanel);
+    }
+
+    /// <summary>
+    /// Puts the current filter on the file list: the criteria of the last filter are replaced by
+    /// those of the current one (none when it is cleared) and the list is read again.
+    /// </summary>
+    private void UpdateFileItemFilter()
+    {
+        gax.BaseSelectCriteria.RemoveCriteria(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛᒼᓎᓕᓎᓌᓝᒬᓛᓒᓝᓎᓛᓒᓊ"));
+        if (currentFilter.IsFiltered())
+            gax.BaseSelectCriteria.AddCriteria(currentFilter.CreateSelectCriteria());
+        gax.Refresh();
+        ShowGridHelpTips();
     }
 
     private void groupByCheck_CheckedChanged(object sender, EventArgs e)

@@ -47,7 +47,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 
 		// The Journal table and id are registered as the form's main record before the database
 		// clone flag and common setup run.
-		this.RegisterMainRecordTable ( aHost.Database.Tables.Journal, aJournalId );
+		this.RegisterMainRecordTable ( aHost.Database.Resources, aJournalId );
 
 		// Set before CommonInitialization so that the setup it performs sees that the form needs
 		// its own database clone.
@@ -241,7 +241,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 		// 
 		// recordForm
 		// 
-		this.recordForm.AllowEditing = true;
+		((DetailRecordController)this.recordForm).DetailSyncEnabled = true;
 		this.recordForm.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.recordForm.InformationForm = null;
 		this.recordForm.Location = new System.Drawing.Point(0, 0);

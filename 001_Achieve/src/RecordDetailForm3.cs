@@ -169,7 +169,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         // 
         // taskBasicsTemplate
         //
-        this.taskBasicsTemplate.DetailSyncEnabled = true;
+        ((DetailRecordController)this.taskBasicsTemplate).DetailSyncEnabled = true;
         this.taskBasicsTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
         this.taskBasicsTemplate.InformationForm = null;
         this.taskBasicsTemplate.Location = new System.Drawing.Point(0, 0);
@@ -384,7 +384,7 @@ public class RecordDetailForm3 : DocumentInformationForm
     {
         InitializeComponent();
         
-        dbConnection.kxc();
+        dbConnection.Initialize();
         
         // The filter is built and assigned before CommonInitialization so that step sees the
         // criteria for this id.
@@ -394,14 +394,14 @@ public class RecordDetailForm3 : DocumentInformationForm
 
         // Registers the main table for this id; RequiresDatabaseClone is set after so the form
         // edits a cloned database.
-        RegisterMainRecordTable(((DatabaseContext)dbConnection.GetDatabase()).a().a(), id);
+        RegisterMainRecordTable(dbConnection.GetDatabase().Tasks, id);
         this.RequiresDatabaseClone = true;
         
         CommonInitialization();
 
         // Runs last because it needs the Record that CommonInitialization makes available; the
         // cast to TaskRecord throws if the record is of another type.
-        m_currentStatus = TypedInformationForm().a();
+        m_currentStatus = TypedInformationForm().Status;
     }
     
     protected override bool RouteFormCommand(CommandInfo command, CommandHandleCode handleCode, object parameter)

@@ -5,6 +5,8 @@ using Dalriza.Achieve.Model;
 
 public partial class RecordDetailForm4 : DocumentInformationForm {
 	private static AttributeCommandRouter commandHandler;
+	// Set from the project record when the form opens; views are then told of a database-level change.
+	private bool viewsReadOnly;
 
 	protected override Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager {
 		get {
@@ -77,7 +79,7 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 	public RecordDetailForm4(DocumentModel db, object pk, bool isReadOnly) : base(db, isReadOnly) {
 		InitializeComponent();
 
-		db.InitializeDatabase();
+		db.Initialize();
 
 		RecordSelectCriteria sharedCriteria;
 		sharedCriteria = new RecordSelectCriteria(true);
@@ -85,7 +87,7 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 		// leaves MainRecord null, which the check below allows for.
 		sharedCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equal, pk);
 		DetailRecordCriteria = sharedCriteria;
-		RegisterMainRecordTable(db.GetDatabase().GetSchema().GetProjectTable(), pk);
+		RegisterMainRecordTable(db.GetDatabase().Projects, pk);
 		// Set after the main table is registered and before CommonInitialization, which runs the
 		// load this criteria and table describe.
 		RequiresDatabaseClone = true;
@@ -94,8 +96,8 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 
 		// The record can be missing, so the sync flag and record id keep their defaults then.
 		if (MainRecord != null) {
-			this.recordSyncEnabled = MainRecord.DetailSyncEnabled;
-			this.recordId = MainRecord.CurrentRecordId;
+			this.viewsReadOnly = MainRecord.IsForeign;
+			this.RecordId = MainRecord.RecordId;
 		}
 	}
 	public override void ViewAttachments() {

@@ -57,7 +57,7 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 		detailRecordCriteria.AddFilter(StringDecoder.Decode("ᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, record);
 		DetailRecordCriteria = detailRecordCriteria;
 
-		RegisterMainRecordTable(((DatabaseContext)application.GetDatabase()).a().a(), record);
+		RegisterMainRecordTable(application.GetDatabase().TimeCharts, record);
 
 		// Makes this window edit a working copy; the CloneDatabase override below fills that copy.
 		RequiresDatabaseClone = true;
@@ -109,10 +109,10 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 		// The copy starts from the base clone, then receives the main database's rows with a null
 		// criteria, meaning no filter.
 		ProjectDataSet clone = base.CloneDatabase();
-		((DatabaseContext)clone).a().a().a(((DatabaseContext)MainDatabase).a().a(), (Dalriza.Record.RecordSelectCriteria)null);
-		RegisterRecordTable((AppointmentCollection)((DatabaseContext)clone).a().a());
-		((DatabaseContext)clone).a().a().a(((DatabaseContext)MainDatabase).a().a(), (Dalriza.Record.RecordSelectCriteria)null);
-		RegisterRecordTable((AppointmentCollection)((DatabaseContext)clone).a().a());
+		clone.TimeCharts.LoadRecords(MainDatabase.TimeCharts, (Dalriza.Record.RecordSelectCriteria)null);
+		RegisterRecordTable(clone.TimeCharts);
+		clone.TimeChartAreas.LoadRecords(MainDatabase.TimeChartAreas, (Dalriza.Record.RecordSelectCriteria)null);
+		RegisterRecordTable(clone.TimeChartAreas);
 		return clone;
 	}
 
@@ -423,7 +423,7 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 		// 
 		// overviewForm
 		// 
-		this.overviewForm.DetailSyncEnabled = true;
+		((DetailRecordController)this.overviewForm).DetailSyncEnabled = true;
 		this.overviewForm.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.overviewForm.InformationForm = null;
 		this.overviewForm.Location = new System.Drawing.Point(0, 0);

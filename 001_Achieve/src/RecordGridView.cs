@@ -436,7 +436,7 @@ public partial class RecordGridView : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		GetModel().GetSettings().ApplyVisualStyle( pnFilterControls );	
+		GetModel().GetSettings().ApplyPanelStyle(pnFilterControls);	
 	}
 
 	/// <summary>
@@ -580,7 +580,7 @@ public partial class RecordGridView : ChildViewBase
 		{
 			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				GridTaskView.ApplyScheduleStatusAppearance( GetModel(), activity.GetTask(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+				ProjectGridView.ApplyScheduleStatusAppearance( GetModel(), activity.GetTask(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
 			}
 		}
 	}

@@ -265,10 +265,10 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 
 	protected void OpenViewForObject( object p_objTimeChartId, bool p_bShowPeek, bool p_bPersist )
 	{
-		if ( !Record2.IsGUIDSignificant( p_objTimeChartId ) )
+		if ( !DataRecord.IsValidId( p_objTimeChartId ) )
 			return;
 
-		RecordEditorForm	vw	= ( RecordEditorForm )ViewFactory.LocateView( Model, 170, p_objTimeChartId, typeof( RecordEditorForm ), p_bPersist );
+		RecordEditorForm	vw	= ( RecordEditorForm )ViewFactory.OpenInformationForm( Model, 170, p_objTimeChartId, typeof( RecordEditorForm ), p_bPersist );
 		
 		// The editor is located or created first, and the peek form is shown only when requested.
 		if ( p_bShowPeek )

@@ -10,7 +10,7 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
 {
     private RecordGrid childStakeholdersGrid;
     private System.ComponentModel.IContainer components = null;
-    private ProjectStakeholders projectStakeholders;
+    private StakeholderListView projectStakeholders;
 
 
     public StakeholderGridForm()
@@ -38,15 +38,15 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
         // record id. Edits stay in the clone until saved.
         if (newRecord)
         {
-            ((DatabaseContext) ClonedDatabaseConnection()).Tables.ProjectStakeholder.CopyRecordsFrom(
-                ((DatabaseContext) CurrentDocument().Database).Tables.ProjectStakeholder, DetailRecordSelectCriteria());
-            RegisterRecordTable((AppointmentCollection) ((DatabaseContext) ClonedDatabaseConnection()).Tables.ProjectStakeholder);
+            ClonedDatabaseConnection().ProjectStakeholders.LoadRecords(
+                CurrentDocument().GetDatabase().ProjectStakeholders, DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().ProjectStakeholders);
 
-            projectStakeholders = new ProjectStakeholders(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+            projectStakeholders = new StakeholderListView(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             projectStakeholders.FilterOnProjectId(CurrentRecordId());
             childStakeholdersGrid.SetDataSource(projectStakeholders);
 
-            BenefitGridForm gridForm = CurrentDocument().CreateGridForm(3000L);
+            ColumnSettings2 gridForm = CurrentDocument().GetGridLayout(3000L);
             childStakeholdersGrid.ApplyGridLayout(gridForm);
         }
     }
@@ -91,7 +91,7 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
                 using (StakeholderDialog stakeholderDialog = new StakeholderDialog())
                 {
                     stakeholderDialog.LoadItem(stakeholder);
-                    if (DialogHelper.ShowDialogForAppropriateFormType(stakeholderDialog, null) == DialogResult.OK)
+                    if (AppInfo.ShowDialog(stakeholderDialog, null) == DialogResult.OK)
                     {
                         stakeholderDialog.SaveItem(stakeholder);
                         childStakeholdersGrid.Refresh();

@@ -257,7 +257,7 @@ public partial class StepListForm : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		GetModel().GetContext().ApplyVisualStyles(toolbarControlPanel);
+		GetModel().GetSettings().ApplyPanelStyle(toolbarControlPanel);
 	}
 
     protected override bool IsDeletingRecordWithChildren(DataRecord rec)

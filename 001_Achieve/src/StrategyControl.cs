@@ -30,9 +30,9 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		// clone. The grid is bound to a collection filtered to the current goal's id.
 		if(bLoad)
 		{
-			((DatabaseContext)ClonedDatabaseConnection()).GetData().GetProjects().CopyRecordsFrom(((DatabaseContext)CurrentDocument().GetDatabase()).GetData().GetProjects(), DetailRecordSelectCriteria()); 
+			ClonedDatabaseConnection().GoalActions.LoadRecords(CurrentDocument().GetDatabase().GoalActions, DetailRecordSelectCriteria()); 
 			//Add the table to the current session
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).GetData().GetProjects());
+			RegisterRecordTable(ClonedDatabaseConnection().GoalActions);
 			m_drvTask = new RecordCollection4(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 
 			//Set the goal filter
@@ -40,7 +40,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 
 			//Register to the grid
 			m_gridTasks.SetDataSource(m_drvTask);
-			BenefitGridForm trackerMenu = CurrentDocument().GetTrackerMenu(520L);
+			ColumnSettings2 trackerMenu = CurrentDocument().GetGridLayout(520L);
 			m_gridTasks.ApplyGridLayout(trackerMenu);
 		}
 	}
@@ -77,7 +77,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
                 using (GTETaskEditDlg oFrm = new GTETaskEditDlg())
                 {
                     oFrm.LoadFromTaskWrapper(goalTask);
-                    if (DialogHelper.ShowContextForm(oFrm, null) == DialogResult.OK)
+                    if (AppInfo.ShowDialog(oFrm, null) == DialogResult.OK)
                     {
                         oFrm.UpdateToTaskWrapper(goalTask);
                         m_gridTasks.Refresh();

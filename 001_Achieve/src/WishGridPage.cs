@@ -16,6 +16,7 @@ public class WishGridPage : ChildViewBase
 
     private System.Windows.Forms.Panel headerPanel;
     private RecordGrid dataGrid;
+    private WishResultAreaCollection _wishGridControl;
     private System.Windows.Forms.Label headerLabel;
     private Infragistics.Win.Misc.UltraDropDownButton dropDownButton;
     private Infragistics.Win.Misc.UltraPopupControlContainer popupContainer;
@@ -40,19 +41,21 @@ public class WishGridPage : ChildViewBase
         InitializeComponent();
 
 		dataGrid.Dock = DockStyle.Fill;
+        _wishGridControl = new WishResultAreaCollection(document.GetDatabase(), null);
+        SetRecordList(_wishGridControl);
     }
     #region NewItem
     public override void NewItem()
     {
         // When wishes are checked, the first one in the list becomes the template for the new
         // wish.
-        System.Collections.ArrayList wishes = SelectionService.GetCheckedItems();
+        System.Collections.ArrayList wishes = GetSelectedRecords();
         MotivationWish previous = null;
         if (wishes.Count > 0)
         {
             previous = (MotivationWish)wishes[0];
         }
-        MotivationWish wish = new MotivationWish(this.GetPage().GetSettings());
+        MotivationWish wish = new MotivationWish(this.GetModel().GetDatabase());
         CreateItemCommand 
             wpNewWish = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᓀᓒᓜᓑ"), wish);
         // The result area and parent are copied only after the command is created but before it is
@@ -65,8 +68,8 @@ public class WishGridPage : ChildViewBase
         }
         // The new wish is added and selected before its form opens, so the form edits an item
         // already in the page.
-        this.AddWPageItem(wpNewWish);
-        ItemSelected();
+        this.ExecuteCommand(wpNewWish);
+        RefreshView();
         this.OpenRecordForm(wish, true);
     }
     #endregion
@@ -81,15 +84,15 @@ public class WishGridPage : ChildViewBase
     {
         base.UpdateDocumentViews(documentRecord, changeLevel);
         // Pages are not always attached; without one, only the base update runs.
-        if (this.GetPage() != null)
-            this.GetPage().OnRecordChanged(documentRecord, changeLevel);
+        if (this.GetModel() != null)
+            this.GetModel().UpdateDocumentViews(documentRecord, changeLevel);
     }
 
     #region CreateInformationForm
     protected override DocumentInformationForm CreateInformationForm(object objBusRec, DataRecord writeChecker, bool copy)
     {
         // The record argument is expected to be a boxed Guid; any other type makes the cast throw.
-        return new MotivationForm(this.GetPage(), (Guid)objBusRec, copy);
+        return new MotivationForm(this.GetModel(), (Guid)objBusRec, copy);
     }
     #endregion
 
@@ -107,7 +110,7 @@ public class WishGridPage : ChildViewBase
 	protected override void UpdateVisualStyles()
 	{
 		base.UpdateVisualStyles();
-		this.GetPage().GetSettings().ApplyToHeader(headerPanel);
+		GetModel().GetSettings().ApplyPanelStyle(headerPanel);
 	}
 
 	protected override int InformationFormId

@@ -64,7 +64,7 @@ public class ContactForm : DocumentInformationForm
         RecordSelectCriteria recordSelectCriteria = new RecordSelectCriteria(true);
         recordSelectCriteria.AddFilter(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), RecordFilterOperator.EqualTo, contactId);
         this.DetailRecordCriteria = recordSelectCriteria;
-        RegisterMainRecordTable(((DatabaseContext)document.GetDatabase()).GetTables().GetContacts(), contactId);
+        RegisterMainRecordTable(document.GetDatabase().Contacts, contactId);
         // Set before CommonInitialization so the shared setup knows to give this form its own copy
         // of the database; the detail page later reads and writes its dated entries through that
         // copy.
@@ -506,8 +506,8 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
         // cloned one, and the grid is bound to that copy, so edits stay in the clone until saved.
         if (initialLoad)
         {
-            ((DatabaseContext)ClonedDatabaseConnection()).GetTables().GetContactDates().LoadFrom(((DatabaseContext)CurrentDocument().GetDatabase()).GetTables().GetContactDates(), DetailRecordSelectCriteria());
-            RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).GetTables().GetContactDates());
+            ClonedDatabaseConnection().ContactDates.LoadRecords(CurrentDocument().GetDatabase().ContactDates, DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().ContactDates);
             m_historyTable = new ContactRecordList3(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // The list gets a second filter on the current record id on top of the selection
             // criteria.

@@ -41,7 +41,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 		if(parent == null)
 		{
 			// top level record
-			record = record.MakeTopLevelFromDrop(target, rearrange, chx, action, true);
+			record = record.MakeTopLevelFromDrop(target, rearrange, action, true);
 		}
 		else
 		{

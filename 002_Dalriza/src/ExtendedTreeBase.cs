@@ -526,6 +526,13 @@ public class ExtendedTreeBase : UltraTree
 	AppearanceBase focusAppearance;
 	bool clickToEdit = true;
     bool overNode = false;
+	bool expandOnDoubleClick = true;
+	bool nodeEditEnabled = true;
+	bool checkOnClick = false;
+	bool cascadeCheckState = false;
+	bool checkBoxDataNodesOnly = false;
+	bool showStateChangedImages = false;
+	bool cascading = false;
 
 	#endregion
 
@@ -600,7 +607,8 @@ public class ExtendedTreeBase : UltraTree
 
 	public virtual bool ShouldShowCheckbox(object item)
 	{
-		return (showCheckBoxes &&
+		return ((showCheckBoxes || showStateChangedImages) &&
+			(!checkBoxDataNodesOnly || item != null) &&
 			this.OnCheckboxFilter(item));
 	}
 
@@ -666,9 +674,12 @@ public class ExtendedTreeBase : UltraTree
 		// The resolved style is used so that a check box inherited from an override counts.
 		NodeStyle nodeStyle = node.NodeStyleResolved;
 
+		// With the check-state images on, every node (or every data node) carries a check state,
+		// whatever style it was given.
 		return(
 			nodeStyle == NodeStyle.CheckBox ||
-			nodeStyle == NodeStyle.CheckBoxTriState);
+			nodeStyle == NodeStyle.CheckBoxTriState ||
+			(showStateChangedImages && (!checkBoxDataNodesOnly || node.Tag != null)));
 	}
 
 	//-------------------------------------------------------------------
@@ -970,6 +981,60 @@ public class ExtendedTreeBase : UltraTree
 		this.clickToEdit = value;
 	}
 
+	//-------------------------------------------------------------------
+	// Off, a double-click still opens the node but leaves its expansion as it was.
+	public bool ExpandOnDoubleClick
+	{
+		get { return this.expandOnDoubleClick; }
+		set { this.expandOnDoubleClick = value; }
+	}
+
+	//-------------------------------------------------------------------
+	// Off, F2 does not start editing a node's text.
+	public bool NodeEditEnabled
+	{
+		get { return this.nodeEditEnabled; }
+		set { this.nodeEditEnabled = value; }
+	}
+
+	//-------------------------------------------------------------------
+	// On, a click on a node's text checks or unchecks it, not only a click on its check box.
+	public bool CheckOnClick
+	{
+		get { return this.checkOnClick; }
+		set { this.checkOnClick = value; }
+	}
+
+	//-------------------------------------------------------------------
+	// On, checking or unchecking a node does the same to all nodes below it.
+	public bool CascadeCheckState
+	{
+		get { return this.cascadeCheckState; }
+		set { this.cascadeCheckState = value; }
+	}
+
+	//-------------------------------------------------------------------
+	// On, only nodes that hold an item (a tag) get a check box.
+	public bool CheckBoxDataNodesOnly
+	{
+		get { return this.checkBoxDataNodesOnly; }
+		set { this.checkBoxDataNodesOnly = value; }
+	}
+
+	//-------------------------------------------------------------------
+	// On, every node shows its check state as a check box, also nodes added with the standard
+	// style; the check state of such nodes is read and set like that of check box nodes.
+	public bool ShowStateChangedImages
+	{
+		get { return this.showStateChangedImages; }
+		set
+		{
+			this.showStateChangedImages = value;
+			if (value)
+				this.ApplyStateImages(this.Nodes);
+		}
+	}
+
 	#endregion
 	#region Protected Methods
 
@@ -1140,6 +1205,14 @@ public class ExtendedTreeBase : UltraTree
 			else
 			{
 				overNode = true;
+
+				UltraTreeNode node = this.GetNodeFromPoint(e.X, e.Y);
+				if (this.checkOnClick && e.Button == MouseButtons.Left &&
+					!(element is NodeCheckBoxUIElement) && this.NodeHasCheckbox(node))
+				{
+					node.CheckedState = node.CheckedState == CheckState.Checked ?
+						CheckState.Unchecked : CheckState.Checked;
+				}
 			}
 		}
 		else
@@ -1156,7 +1229,13 @@ public class ExtendedTreeBase : UltraTree
 		// landed on a node and not on its expansion indicator. With it off, they always run.
 		if ((!this.clickToEdit || this.overNode))
 		{
+			UltraTreeNode node = this.ActiveNode;
+			bool wasExpanded = node != null && node.Expanded;
+
 			base.OnDoubleClick(e);
+
+			if (!this.expandOnDoubleClick && node != null && node.Expanded != wasExpanded)
+				node.Expanded = wasExpanded;
 
 			if (this.ActiveNode != null)
 				this.OpenNode(this.ActiveNode);
@@ -1194,6 +1273,11 @@ public class ExtendedTreeBase : UltraTree
 			// text box. This can result in terminating only the edit. With this solutions the caret
 			// will stay within the cell as opposed to the cell leavng, then re-entering, and placing
 			// the caret at the beginning of the text box.
+			else if (e.KeyCode == Keys.F2 && !this.nodeEditEnabled)
+			{
+				_resetHandled = true;
+				e.Handled = true;
+			}
 			else if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
 			{
 				if (this.ActiveNode != null && this.ActiveNode.IsEditing)
@@ -1210,6 +1294,38 @@ public class ExtendedTreeBase : UltraTree
 
 		if (_resetHandled)
 			e.Handled = false;
+	}
+
+	//-------------------------------------------------------------------
+
+	protected override void OnAfterCheck(NodeEventArgs e)
+	{
+		base.OnAfterCheck(e);
+
+		// The children's own check events come back here; the flag stops them cascading again.
+		if (this.cascadeCheckState && !this.cascading)
+		{
+			this.cascading = true;
+			try
+			{
+				foreach (UltraTreeNode child in e.TreeNode.Nodes)
+					this.SetAllChecks(child, e.TreeNode.CheckedState);
+			}
+			finally
+			{
+				this.cascading = false;
+			}
+		}
+	}
+
+	//-------------------------------------------------------------------
+
+	protected override void OnCreateControl()
+	{
+		base.OnCreateControl();
+
+		if (this.showStateChangedImages)
+			this.ApplyStateImages(this.Nodes);
 	}
 
 	//-------------------------------------------------------------------
@@ -1446,6 +1562,18 @@ public class ExtendedTreeBase : UltraTree
 
 		foreach(UltraTreeNode child in node.Nodes)
 			this.SetAllChecks(child, state);
+	}
+
+	//-------------------------------------------------------------------
+
+	protected virtual void ApplyStateImages(TreeNodesCollection nodes)
+	{
+		foreach (UltraTreeNode node in nodes)
+		{
+			if (this.NodeHasCheckbox(node) && node.NodeStyleResolved != NodeStyle.CheckBoxTriState)
+				node.Override.NodeStyle = NodeStyle.CheckBox;
+			this.ApplyStateImages(node.Nodes);
+		}
 	}
 
 	//-------------------------------------------------------------------

@@ -397,6 +397,20 @@ public class ModelApplication
         changed += handler;
     }
 
+    public void RemoveChangedHandler(EventHandler handler)
+    {
+        changed -= handler;
+    }
+
+    /// <summary>
+    /// Whether window titles name whom the program is registered to: only under a purchased
+    /// registration.
+    /// </summary>
+    public bool IsTitleInfoEnabled()
+    {
+        return registration != null && !registration.IsTemporary();
+    }
+
     public bool IsRegistered()
     {
         return registration != null && registration.IsValid();

@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Globalization;
+using Dalriza.Common;
 
 /// <summary>
 /// A set of properties described by PropertySpecs rather than by a class, shown in a property

@@ -39,4 +39,14 @@ public class RecordChangeArgs : EventArgs
 	{
 		return action;
 	}
+
+	public object GetParentId()
+	{
+		return parentId;
+	}
+
+	public int GetOriginId()
+	{
+		return originId;
+	}
 }

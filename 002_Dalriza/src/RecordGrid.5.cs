@@ -598,7 +598,7 @@ public partial class RecordGrid : UltraGrid
 			object oParentId=gf.ParentId;
 			// Each parent key is handled once, which stops cycles in parent links from recursing
 			// forever. Parents outside this collection are not shown.
-			if (DataRecord.IsValidKey(oParentId) && !hTreatedKeys.ContainsKey(oParentId)) {
+			if (DataRecord.IsValidId(oParentId) && !hTreatedKeys.ContainsKey(oParentId)) {
 				hTreatedKeys[oParentId]=true;
 				UltraGridRow ugrhit=hAccessibleCollections[oParentId] as UltraGridRow;
 				if (ugrhit!=null) {

@@ -256,15 +256,15 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 					pobjAction.AddAction(new ParentStateAction(lobjParentRecord));
 				}
 
-				// The parent is set first, then the position is adjusted with MoveUnder; swapping
+				// The parent is set first, then the position is adjusted with InsertAfter; swapping
 				// these two steps would position the record under its old parent.
 				lobjParentRecord.SetParent(lobjOldParent);
 				
 				if (lobjNewParent != null)
 				{
-					// MoveUnder receives the same composite action, so a single undo reverses both
+					// InsertAfter receives the same composite action, so a single undo reverses both
 					// the reparenting and the move.
-					lobjNewParent.MoveUnder(lobjParentRecord, pobjAction);
+					lobjNewParent.InsertAfter(lobjParentRecord, pobjAction);
 				}
 					
 				// update the row

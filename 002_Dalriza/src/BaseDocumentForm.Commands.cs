@@ -1,0 +1,223 @@
+using System.Windows.Forms;
+using Dalriza.Common;
+
+/// <summary>
+/// The form's command handlers, found by the form's router (RouteFormCommand) through their
+/// attributes: the information-form commands (commit, commit and close, close), Help, the Edit
+/// commands on the focused control or the form's undo history, and the outline moves on the
+/// focused record grid.
+/// </summary>
+public partial class BaseDocumentForm
+{
+	[Command((long)StandardCommands.IFCommit)]
+	protected bool OnCommit(CommandInfo command)
+	{
+		return Save();
+	}
+
+	[Command((long)StandardCommands.IFCommitAndClose)]
+	protected void OnCommitAndClose(CommandInfo command)
+	{
+		if (Save())
+		{
+			Close();
+		}
+	}
+
+	[Command((long)StandardCommands.IFClose)]
+	protected void OnCloseCommand(CommandInfo command)
+	{
+		Close();
+	}
+
+	[Command((long)StandardCommands.HelpHelp)]
+	protected bool OnHelpCommand(CommandInfo command)
+	{
+		return ShowHelp();
+	}
+
+	/// <summary>
+	/// Undo goes to a focused text box that can undo, else to the form's undo history.
+	/// </summary>
+	[Command((long)StandardCommands.EditUndo)]
+	protected void OnEditUndo(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		if (textBox != null && textBox.CanUndo)
+		{
+			textBox.Undo();
+		}
+		else if (undoManager.CanUndo)
+		{
+			undoManager.Undo();
+			OnUndoRedoPerformed();
+		}
+	}
+
+	[Command((long)StandardCommands.EditRedo)]
+	protected void OnEditRedo(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		RichTextBox richText = textBox as RichTextBox;
+		if (richText != null && richText.CanRedo)
+		{
+			richText.Redo();
+		}
+		else if (undoManager.CanRedo)
+		{
+			undoManager.Redo();
+			OnUndoRedoPerformed();
+		}
+	}
+
+	[Command((long)StandardCommands.EditCut)]
+	protected void OnEditCut(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		if (textBox != null)
+		{
+			textBox.Cut();
+		}
+	}
+
+	[Command((long)StandardCommands.EditCopy)]
+	protected void OnEditCopy(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		if (textBox != null)
+		{
+			textBox.Copy();
+		}
+	}
+
+	[Command((long)StandardCommands.EditPaste)]
+	protected void OnEditPaste(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		if (textBox != null)
+		{
+			textBox.Paste();
+		}
+	}
+
+	/// <summary>
+	/// In a record grid Delete deletes the selected records (one undo step); in a text box, the
+	/// selected text.
+	/// </summary>
+	[Command((long)StandardCommands.EditDelete)]
+	protected void OnEditDelete(CommandInfo command)
+	{
+		Control control = GetActiveControl();
+		RecordGrid grid = FindRecordGrid(control);
+		if (grid != null)
+		{
+			PerformActiveRecordDelete(grid);
+		}
+		else if (control is TextBoxBase)
+		{
+			((TextBoxBase)control).SelectedText = string.Empty;
+		}
+	}
+
+	[Command((long)StandardCommands.EditSelectAll)]
+	protected void OnEditSelectAll(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		if (textBox != null)
+		{
+			textBox.SelectAll();
+		}
+	}
+
+	/// <summary>
+	/// The Edit items' state (and the Undo/Redo text) follow the focused control and the undo
+	/// history.
+	/// </summary>
+	[Range((long)StandardCommands.EditUndo, (long)StandardCommands.EditSelectAll)]
+	protected void UpdateEditCommand(ActionEventArgs e)
+	{
+		Control control = GetActiveControl();
+		RecordGrid grid = FindRecordGrid(control);
+		EditMenuStateUpdater.UpdateEditItemState(e.Command, e.State, undoManager, grid != null ? grid : control);
+	}
+
+	[Command((long)StandardCommands.ActionsIndent)]
+	protected void OnActionsIndent(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			CompositeAction action = new CompositeAction();
+			grid.IndentSelectedRecord(action);
+			AddAction(action);
+		}
+	}
+
+	[Command((long)StandardCommands.ActionsOutdent)]
+	protected void OnActionsOutdent(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			CompositeAction action = new CompositeAction();
+			grid.OutdentSelectedRecords(action);
+			AddAction(action);
+		}
+	}
+
+	[Command((long)StandardCommands.ActionsMoveUp)]
+	protected void OnActionsMoveUp(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			CompositeAction action = new CompositeAction();
+			grid.MoveSelectedRecordUp(action);
+			AddAction(action);
+		}
+	}
+
+	[Command((long)StandardCommands.ActionsMoveDown)]
+	protected void OnActionsMoveDown(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			CompositeAction action = new CompositeAction();
+			grid.MoveSelectedRecordDown(action);
+			AddAction(action);
+		}
+	}
+
+	[Command((long)StandardCommands.ActionsExpandAll)]
+	protected void OnActionsExpandAll(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			grid.ExpandAllRows(true);
+		}
+	}
+
+	[Command((long)StandardCommands.ActionsCollapse)]
+	protected void OnActionsCollapse(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			grid.ExpandAllRows(false);
+		}
+	}
+
+	/// <summary>
+	/// The record grid the control is or lies in (a grid's cell editor is a child of the grid).
+	/// </summary>
+	private static RecordGrid FindRecordGrid(Control control)
+	{
+		while (control != null && !(control is RecordGrid))
+		{
+			control = control.Parent;
+		}
+		return (RecordGrid)control;
+	}
+}
