@@ -259,6 +259,10 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         get {
             return ScheduleRecordBase.ToDateTime(this[2]);
         }
+        set
+        {
+            this[2] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     
     [FieldNameAttribute("Target")]

@@ -118,7 +118,7 @@ public class TimeChartRecord : ScheduleRecordBase
 			foreach(ChartItem current1 in ((ProjectDataSet)database).TimeChartAreas.SelectBase(selectCriteria))
 			{
 				// A null result means that area was not copied, so it is not relinked.
-				ChartItem newRecord = (ChartItem)CopyDependentRecord(current1, nameof(ChartItem.TimeChartId), newRecords);
+				ChartItem newRecord = (ChartItem)CopyRelatedRecord(current1, nameof(ChartItem.TimeChartId), newRecords);
 				if(null != newRecord) 
 					newRecord.TimeChart = current;
 				
@@ -171,7 +171,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Unlike the other members, there is no null check here, so a record outside any database
 		// fails here.
-		return ((PropertyResolver)((ProjectDataSet)database).TimeCharts).GetProperty(name);
+		return ((ProjectDataSet)database).TimeCharts.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -180,7 +180,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).TimeCharts).GetProperties(names);
+		return ((ProjectDataSet)database).TimeCharts.GetPropertyInfos(names);
 	}
 	
 	/// <summary>

@@ -11,7 +11,7 @@ public partial class ActionPlanRecord : MappingRecord
     /// Create a new row for a particular Data Set.
     /// </summary>
     /// <param name="data">Data Set</param>
-    public ActionPlanRecord(ProjectDataSet data) : base((DatabaseContext)data)
+    public ActionPlanRecord(ProjectDataSet data) : base((ProjectDataSet)data)
     {
         // The new-row, copy and view constructors run Initialize, but the DataRow constructor
         // skips it.

@@ -20,7 +20,7 @@ public class ActionRecord : ScheduleRecordBase
 	/// </summary>
 	public ActionRecord( ProjectDataSet database )
 	{
-		database.Functionality.RecordManipulationServer.LoadInstantiator( this );
+		database.GoalActionEntries.InitializeRecord( this );
 		if (!DataRecord.IsValidId(TrackingId))
 		{
 			TrackingId =Guid.NewGuid();
@@ -36,7 +36,7 @@ public class ActionRecord : ScheduleRecordBase
 		ProjectDataSet database = source.Database;
 		if ( database != null )
 		{
-			((DatabaseContext)database).Functionality.RecordManipulationServer.LoadCopier( source , this );
+			((ProjectDataSet)database).GoalActionEntries.CopyRecord( source , this );
 			if (!DataRecord.IsValidId(TrackingId))
 			{
 				TrackingId =Guid.NewGuid();

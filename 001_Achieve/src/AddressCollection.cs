@@ -13,7 +13,7 @@ public class AddressCollection : DataViewRecordList {
   /// </summary>
   public AddressCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria SelectCriteria) {
 
-    ((DatabaseContext)database).Schema.AddressTable.FillCollection(this, SelectCriteria);
+    ((ProjectDataSet)database).Addresses.InitializeCollection(this, SelectCriteria);
 
     this.Initialize();
   }
@@ -24,7 +24,7 @@ public class AddressCollection : DataViewRecordList {
   /// match are skipped.
   /// </summary>
   public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria SelectCriteria) {
-    System.Collections.ArrayList datarows = ((DatabaseContext)Database).Schema.AddressTable.SelectRecords(SelectCriteria);
+    System.Collections.ArrayList datarows = ((ProjectDataSet)Database).Addresses.SelectBase(SelectCriteria);
 
     // Capacity is sized to the selected row count, which is an upper bound on the result.
     System.Collections.ArrayList results = new System.Collections.ArrayList(datarows.Count);
@@ -70,7 +70,7 @@ public class AddressCollection : DataViewRecordList {
   /// </summary>
   public override IRecordTable DatabaseTable {
     get {
-      return ((DatabaseContext)_database).Schema.AddressTable;
+      return ((ProjectDataSet)_database).Addresses;
     }
   }
 }

@@ -948,6 +948,10 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime( this[ 27 ] );
 		}
+		set
+		{
+			this[ 27 ] = value;
+		}
 	}
 	#endregion
 

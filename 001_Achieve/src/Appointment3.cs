@@ -64,17 +64,17 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	// ------------------------------------------------------
 	// Other Methods
 	// ------------------------------------------------------
-	public static ProjectDetailForm2 GetPresentationRecord(DataRow row){
+	public static Dalriza.WeekView.CompositeKey GetPresentationRecord(DataRow row){
 		// Get the appointment
-		ProjectDataSet dataSet = DatabaseContext.GetDataSet(row.Table.DataSet);
-		Appointment3 appointment = ((ProjectDataSet)dataSet).Appointments.FindById(row);
+		ProjectDataSet dataSet = (ProjectDataSet)row.Table.DataSet.ExtendedProperties["Database"];
+		Appointment3 appointment = ((ProjectDataSet)dataSet).Appointments.FindById(row["AppointmentId"]);
 
-		ProjectDetailForm2 result = new ProjectDetailForm2(appointment.AppointmentId);
+		Dalriza.WeekView.CompositeKey result = new Dalriza.WeekView.CompositeKey(appointment.AppointmentId);
 		return result;
 	}
 
-	public ProjectDetailForm2 GetKey(){
-		return new ProjectDetailForm2(this.AppointmentId);
+	public Dalriza.WeekView.CompositeKey GetKey(){
+		return new Dalriza.WeekView.CompositeKey(this.AppointmentId);
 	}
 
 	public RecurrenceOccurrence GetRecurrencePattern(){
@@ -94,6 +94,60 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 
 		// Remove the appointment's recurrence fields so that it's "non-recurring"
 		this.MakeNonRecurring(false);
+	}
+
+	/// <summary>
+	/// Removes the occurrence on the given date from this appointment's series by recording a
+	/// deletion for that date in the recurrence. Every caller passes createUndo false; no undo step
+	/// is made here.
+	/// </summary>
+	public virtual void DeleteAppointmentOccurrence(DateTime occurrenceDate, bool createUndo)
+	{
+		RecurrenceOccurrence recurrence = this.RecurrenceRecord;
+		if (recurrence != null)
+		{
+			DeletionRecord deletion = new DeletionRecord(this.Database);
+			deletion.BeginEdit();
+			deletion.RecurrenceId = recurrence.RecurrenceId;
+			deletion.Date = occurrenceDate;
+			deletion.EndEdit();
+		}
+	}
+
+	/// <summary>
+	/// Takes away the "I am recurring" properties; with createUndo the old ones are kept in a
+	/// RecurrenceChangeCommand that is returned.
+	/// </summary>
+	public virtual IUndoableAction MakeNonRecurring(bool createUndo)
+	{
+		IUndoableAction undo = createUndo ? new RecurrenceChangeCommand(this) : null;
+		this.BeginEdit();
+		this.IsRecurring = false;
+		this.BreaksRecurrence = false;
+		this.RecurrenceId = Guid.Empty;
+		this.EndEdit();
+		return undo;
+	}
+
+	/// <summary>
+	/// Makes the appointment that replaces the occurrence of this series at originalStart: a copy
+	/// of this one that breaks the recurrence on that date and starts at newStart, with the same
+	/// length.
+	/// </summary>
+	public virtual Appointment3 CreateRecurrenceExceptionRecord(DateTime originalStart, DateTime newStart)
+	{
+		TimeSpan length = this.Duration;
+		Appointment3 exception = new Appointment3(this.Database);
+		exception.CopyContent(this, false);
+		exception.BeginEdit();
+		exception.IsRecurring = true;
+		exception.BreaksRecurrence = true;
+		exception.RecurrenceId = this.RecurrenceId;
+		exception.RecurrenceDate = originalStart;
+		exception.StartDateTime = newStart;
+		exception.EndDateTime = newStart.Add(length);
+		exception.EndEdit();
+		return exception;
 	}
 
 	/// <summary>Gets a brush representing the background color for this Appointment.</summary>

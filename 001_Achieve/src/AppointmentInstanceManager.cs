@@ -42,7 +42,7 @@ public class AppointmentInstanceManager
 		instances.Clear();
 	}
 
-	public virtual AppointmentItem2 GetAppointmentInstance(Appointment3 appointment, ProjectDetailForm2 key)
+	public virtual AppointmentItem2 GetAppointmentInstance(Appointment3 appointment, Dalriza.WeekView.CompositeKey key)
 	{
 		if (appointment.IsRecurring)
 		{
@@ -74,7 +74,7 @@ public class AppointmentInstanceManager
 
 	protected virtual AppointmentItem2 GetAppointmentInstance(Appointment3 record)
 	{
-		ProjectDetailForm2 key = record.GetKey();
+		Dalriza.WeekView.CompositeKey key = record.GetKey();
 		AppointmentItem2 appointment = GetAppointmentInstance(key);
 
 		if (appointment == null)
@@ -85,12 +85,12 @@ public class AppointmentInstanceManager
 		return appointment;
 	}
 
-	protected virtual AppointmentItem2 GetAppointmentInstance(ProjectDetailForm2 key)
+	protected virtual AppointmentItem2 GetAppointmentInstance(Dalriza.WeekView.CompositeKey key)
 	{
 		return (AppointmentItem2)instances[key];
 	}
 
-	protected virtual AppointmentItem2 CreateAppointmentInstance(ProjectDetailForm2 key, Appointment3 appointment)
+	protected virtual AppointmentItem2 CreateAppointmentInstance(Dalriza.WeekView.CompositeKey key, Appointment3 appointment)
 	{
 		AppointmentItem2 instance = new AppointmentItem3(key, appointment);
 		instances[key] = instance;
@@ -115,7 +115,7 @@ public class AppointmentInstanceManager
 		DateTime lastRecurrence = DateTime.MinValue;
 		// The last found date is passed by ref and updated on each step; instances are added while
 		// occurrences keep being found.
-		bool fRecurs = recurrence.TryFindOccurrence(appointment.StartDateTime, appointment.DetailSyncEnabled(), rangeStartDate, rangeEndDate, ref lastRecurrence);
+		bool fRecurs = recurrence.TryFindOccurrence(appointment.StartDateTime, appointment.Duration, rangeStartDate, rangeEndDate, ref lastRecurrence);
 
 		while (fRecurs)
 		{ 
@@ -135,7 +135,7 @@ public class AppointmentInstanceManager
 	{
 		// The key holds appointment id, recurrence id and date, so each occurrence gets its own
 		// cache entry.
-		ProjectDetailForm2 key = new ProjectDetailForm2(appointment.AppointmentId, recurrence.RecurrenceId, recurrenceDate);
+		Dalriza.WeekView.CompositeKey key = new Dalriza.WeekView.CompositeKey(appointment.AppointmentId, recurrence.RecurrenceId, recurrenceDate);
 		AppointmentItem2 instance = GetAppointmentInstance(key);
 			
 		if (instance == null)

@@ -17,7 +17,7 @@ public abstract class AppointmentItem2 : GoalResourceRecord
     /// <summary>
     /// Creates an <see cref="AppointmentItem2"/>.
     /// </summary>
-    public AppointmentItem2(ProjectDetailForm2 appointmentData) : base(appointmentData)
+    public AppointmentItem2(Dalriza.WeekView.CompositeKey appointmentData) : base(appointmentData)
     {
     }
     

@@ -14,7 +14,7 @@ public class AppointmentItem3 : AppointmentItem2
 	/// The recurring flag is captured once at construction. Later changes to the stored appointment
 	/// do not change IsRecurring.
 	/// </summary>
-	public AppointmentItem3(ProjectDetailForm2 _Runtime, Appointment3 _Apt) : base(_Runtime)
+	public AppointmentItem3(Dalriza.WeekView.CompositeKey _Runtime, Appointment3 _Apt) : base(_Runtime)
 	{
 		m_Apt = _Apt;
 		

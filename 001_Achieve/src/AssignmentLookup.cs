@@ -11,6 +11,9 @@ public partial class AssignmentLookup
 	DateTime lastDate = DateTime.MinValue;
 	DateTime firstDate = DateTime.MaxValue;
 	DateTime lastLookupDate = DateTime.MinValue;
+	// The open-ended assignment that applies past the last dated one, and the last lookup's result.
+	SortableAssociationRecord fgz;
+	SortableAssociationRecord fhd;
 	#endregion Fields
 	#region Constructors
 	/// <summary>

@@ -6,6 +6,8 @@ using System ;
 /// </summary>
 public partial class AssignmentLookup2{
 
+	private TaskResource m_Assignment;
+
 	#region Constructors
 	/// <summary>
 	/// Constructs from params

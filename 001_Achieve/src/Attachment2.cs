@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// An attachment of a task: an attachment record of the attachment table that also names the
 /// task it belongs to.
 /// </summary>
-public class Attachment2 : Attachment3
+public class Attachment2 : AttachmentDraft
 {
    public Attachment2(ProjectDataSet database)
       : base(database)

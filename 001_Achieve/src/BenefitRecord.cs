@@ -465,11 +465,11 @@ public partial class BenefitRecord
 		get
 		{
 			int priority = Priority;
-			return FormatPriority(priority);
+			return PriorityToText(priority);
 		}
 		set
 		{
-			Priority = ParsePriority(value);
+			Priority = PriorityFromText(value);
 		}
 	}
 	/// <summary>

@@ -66,7 +66,7 @@ public class Calendar3 : Calendar2 {
   /// Gets the properties from this object, or another "daughter" calendar object if
   /// it's appropriate.
   /// </summary>
-  public WebSite GetWorkingTime( DateTime dt, WebSite that ) {
+  public TimeDuration GetWorkingTime( DateTime dt, TimeDuration that ) {
     // Does a special date match this date?
     if ( this.SpecialDates.Count > 0 ) {
       // Special dates are checked in collection order, and the first one that matches wins.

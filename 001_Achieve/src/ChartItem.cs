@@ -35,9 +35,9 @@ public class ChartItem : TimeChartArea
 	{
 	}
 
-	public ProjectDetailForm2 SetStartTime(DateTime dateValue)
+	public Dalriza.WeekView.CompositeKey SetStartTime(DateTime dateValue)
 	{
-		return new ProjectDetailForm2(TimeChartAreaId, dateValue);
+		return new Dalriza.WeekView.CompositeKey(TimeChartAreaId, Guid.Empty, dateValue);
 	}
 
 	public virtual void SetDuration(DateTime startTime, DateTime endTime)

@@ -17,7 +17,7 @@ public class ContactDiscussionList : DataViewRecordList
 
 	public ContactDiscussionList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
-		((DatabaseContext)record_database).GetDataMember().GetRecordTable().RegisterDataTable( this, criteria );
+		((ProjectDataSet)record_database).ContactDiscussions.InitializeCollection(this, criteria );
 
 		Initialize();
 	}
@@ -67,7 +67,7 @@ public class ContactDiscussionList : DataViewRecordList
 	{
 		// The shared table is searched, then hits are mapped to this list's records; rows this
 		// list lacks are left out.
-		ArrayList activity_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
+		ArrayList activity_records = ((ProjectDataSet)Database).ContactDiscussions.SelectBase( select_criteria );
 		ArrayList filter_records = new ArrayList( activity_records.Count );
 
 		foreach ( DataRecord activity_record in activity_records )
@@ -138,7 +138,7 @@ public class ContactDiscussionList : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)database).GetDataMember().GetRecordTable();
+			return ((ProjectDataSet)database).ContactDiscussions;
 		}
 	}
 }

@@ -10,7 +10,7 @@ public class ContactRecordList2 : DataViewRecordList
 {
 	public ContactRecordList2(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		database.GetTableSet().GetTable().Attach(this, selectCriteria);
+		database.ContactDates.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 
@@ -44,7 +44,7 @@ public class ContactRecordList2 : DataViewRecordList
 	public ArrayList GetContactRecords (RecordSelectCriteria selectCriteria)
 	{
 		// Rows without a matching record in this list are dropped from the result.
-		ArrayList tables = Database.GetTableSet().GetTable().FindRecords(selectCriteria);
+		ArrayList tables = Database.ContactDates.SelectBase(selectCriteria);
 
 		ArrayList records = new ArrayList(tables.Count);
 		DataRecord rec;
@@ -134,7 +134,7 @@ public class ContactRecordList2 : DataViewRecordList
 		get
 		{
 			// Throws if Database has not been set.
-			return database.GetTableSet().GetTable();
+			return database.ContactDates;
 		}
 	}
 	#endregion

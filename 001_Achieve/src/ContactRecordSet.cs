@@ -16,7 +16,7 @@ public class ContactRecordSet : DataViewRecordList
 
 	public ContactRecordSet(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
-		database.DatabaseTables.Tasks.LoadCollection(this, criteria);
+		database.Addresses.InitializeCollection(this, criteria);
 		Initialize();
 	}
 
@@ -47,7 +47,7 @@ public class ContactRecordSet : DataViewRecordList
 	{
 		// Returns only those loaded rows that match a record already held by this collection. An
 		// empty result means no overlap.
-		ArrayList allRecords = Database.DatabaseTables.Tasks.LoadCollection(selectCriteria);
+		ArrayList allRecords = Database.Addresses.SelectBase(selectCriteria);
 		
 		ArrayList records = new ArrayList(allRecords.Count);
 		foreach (DataRecord row in allRecords)
@@ -117,7 +117,7 @@ public class ContactRecordSet : DataViewRecordList
 	{
 		get
 		{
-			return Database.DatabaseTables.Tasks;
+			return Database.Addresses;
 		}
 	}
 }

@@ -8,13 +8,13 @@ public class DefaultResourceCalendar : ResourceCalendar
 	/// These fields hide the base class fields of the same names, so setting the properties below
 	/// leaves the base calendar's values unchanged.
 	/// </summary>
-	private WebSite mondayHours;
-	private WebSite tuesdayHours;
-	private WebSite wednesdayHours;
-	private WebSite thursdayHours;
-	private WebSite fridayHours;
-	private WebSite saturdayHours;
-	private WebSite sundayHours;
+	private TimeDuration mondayHours;
+	private TimeDuration tuesdayHours;
+	private TimeDuration wednesdayHours;
+	private TimeDuration thursdayHours;
+	private TimeDuration fridayHours;
+	private TimeDuration saturdayHours;
+	private TimeDuration sundayHours;
 
 	public DefaultResourceCalendar()
 		: base(null)
@@ -30,7 +30,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		sundayHours = DefaultSundayHours;
 	}
 
-	public virtual WebSite WorkHoursMonday
+	public virtual TimeDuration WorkHoursMonday
 	{
 		get
 		{
@@ -42,7 +42,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		}
 	}
 
-	public virtual WebSite WorkHoursTuesday
+	public virtual TimeDuration WorkHoursTuesday
 	{
 		get
 		{
@@ -54,7 +54,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		}
 	}
 
-	public virtual WebSite WorkHoursWednesday
+	public virtual TimeDuration WorkHoursWednesday
 	{
 		get
 		{
@@ -66,7 +66,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		}
 	}
 
-	public virtual WebSite WorkHoursThursday
+	public virtual TimeDuration WorkHoursThursday
 	{
 		get
 		{
@@ -78,7 +78,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		}
 	}
 
-	public virtual WebSite WorkHoursFriday
+	public virtual TimeDuration WorkHoursFriday
 	{
 		get
 		{
@@ -90,7 +90,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		}
 	}
 
-	public virtual WebSite WorkHoursSaturday
+	public virtual TimeDuration WorkHoursSaturday
 	{
 		get
 		{
@@ -102,7 +102,7 @@ public class DefaultResourceCalendar : ResourceCalendar
 		}
 	}
 
-	public virtual WebSite WorkHoursSunday
+	public virtual TimeDuration WorkHoursSunday
 	{
 		get
 		{

@@ -35,21 +35,22 @@ public partial class DeletionRecord : DeletionRecordBase
 		get { return base.RecurrenceId; }
 		set 
 		{ 
-			// Before the id changes, the occurrence that the old id points to is deleted.
+			// Before the id changes, the deletions of the occurrence that the old id points to are
+			// reloaded on their next read.
 			if (DataRecord.IsValidId(base.RecurrenceId))
 			{
 				RecurrenceOccurrence recurrenceRecord = RecurrenceRecord;
 				if (recurrenceRecord != null)
-					recurrenceRecord.Delete();
+					recurrenceRecord.RecurrenceDeletions.CacheValid = false;
 			}
 			base.RecurrenceId = value;
-			// After the new id is stored, the occurrence it points to is deleted too, so both the
-			// old and new referenced occurrences are removed.
+			// After the new id is stored, the new occurrence's deletions are reloaded too, so both
+			// occurrences see the change.
 			if (DataRecord.IsValidId(value))
 			{
 				RecurrenceOccurrence recurrenceRecord = RecurrenceRecord;
 				if (recurrenceRecord != null)
-					recurrenceRecord.Delete();
+					recurrenceRecord.RecurrenceDeletions.CacheValid = false;
 			}
 		}
 	}

@@ -244,6 +244,10 @@ public partial class DeletionRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime(this[2]);
 		}
+		set
+		{
+			this[2] = value;
+		}
 	}
 
 	#region RecurrenceRecord

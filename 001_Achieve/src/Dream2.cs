@@ -12,7 +12,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   private DreamImpactCollection m_DreamImpacts;
   private DreamTeamCollection m_DreamTeam;
   private ResultArea m_ResultArea;
-  private System.Guid m_ResultAreaId;
+  private object m_ResultAreaId;
   private object m_ParentDreamId;
   //************************************************************************
   //*	Initial object construction.
@@ -149,6 +149,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	}
 
 	public class ParentStateSnapshot : RecordParentState {
+		private System.Guid m_ResultAreaId;
 		public ParentStateSnapshot(object oldId, Dream2 dream) : base(oldId) {
 			SaveState(dream);
 		}
@@ -284,11 +285,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			// Child dreams are found by ParentDreamId, while impacts and team members below are
 			// found by DreamId.
 			foreach (DreamGoal2 record in ((ProjectDataSet)database).Dreams.SelectBase(selectCriteria)) {
-				DreamGoal2 recordCopy = (DreamGoal2)ReplaceCopyObject(record, "ParentDreamId", replacements);
+				DreamGoal2 recordCopy = (DreamGoal2)CopyRelatedRecord(record, "ParentDreamId", replacements);
 				// A null result means this record was already copied earlier through the
 				// replacements table, so it is not re-parented again.
 				if (recordCopy != null) {	//	Is it a fresh copy?
-					recordCopy.MasterParentDream = copy;
+					recordCopy.ParentDreamId = copy.DreamId;
 				}
 			}
 
@@ -299,9 +300,9 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				RecordFilterOperator.EqualTo,
 				RecordId);
 			foreach (ImpactSummaryRecord record in ((ProjectDataSet)database).Impacts.SelectBase(selectCriteria)) {
-				ImpactSummaryRecord recordCopy = (ImpactSummaryRecord)ReplaceCopyObject(record, "DreamId", replacements);
+				ImpactSummaryRecord recordCopy = (ImpactSummaryRecord)CopyRelatedRecord(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
-					recordCopy.MasterDream = copy;
+					recordCopy.DreamId = copy.DreamId;
 				}
 			}
 
@@ -312,9 +313,9 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				RecordFilterOperator.EqualTo,
 				RecordId);
 			foreach (ProjectRecord2 record in ((ProjectDataSet)database).TeamRoles.SelectBase(selectCriteria)) {
-				ProjectRecord2 recordCopy = (ProjectRecord2)ReplaceCopyObject(record, "DreamId", replacements);
+				ProjectRecord2 recordCopy = (ProjectRecord2)CopyRelatedRecord(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
-					recordCopy.Dream = copy;
+					recordCopy.DreamId = copy.DreamId;
 				}
 			}
 		} 
@@ -817,6 +818,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     get {
       return ScheduleRecordBase.ToDateTime(this[9]);
     }
+    set
+    {
+      this[9] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+    }
   }
 	//************************************************************************
 	//*	Returns or sets the dream subrecord's vision for the 
@@ -998,6 +1003,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	public virtual System.DateTime DateCompleted {
 		get {
 			return ScheduleRecordBase.ToDateTime(this[20]);
+		}
+		set
+		{
+			this[20] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}
 	//************************************************************************
@@ -1321,6 +1330,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Collection of the dreams subordinate to a dream.
 	//************************************************************************
 	public partial class ChildDreamCollection : RecordCollection {
+		private ProjectDataSet m_Database;
 		private Dream2 m_Dream;
 		public ChildDreamCollection(Dream2 dream) {
 			// The database is captured when the collection is created, so it is the one the dream
@@ -1340,7 +1350,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		}
 
 		public override IRecordTable GetTable() {
-			return this.m_Database.GetTables().GetDreamTable();
+			return this.m_Database.Dreams;
 		}
 
 		/// <summary>
@@ -1365,6 +1375,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Collection of the impacts belonging to a dream.
 	//************************************************************************
 	public partial class DreamImpactCollection : RecordCollection {
+		private ProjectDataSet m_Database;
 		private Dream2 m_Dream;
 		public DreamImpactCollection(Dream2 dream) {
 			this.m_Database = dream.Database;
@@ -1382,7 +1393,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		}
 
 		public override IRecordTable GetTable() {
-			return this.m_Database.GetTables().GetDreamImpactTable();
+			return this.m_Database.Impacts;
 		}
 
 		protected override void AssociateRecord(DataRecord record) {
@@ -1403,6 +1414,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//*	Collection of the team members belonging to a dream.
 	//************************************************************************
 	public partial class DreamTeamCollection : RecordCollection {
+		private ProjectDataSet m_Database;
 		private Dream2 m_Dream;
 		public DreamTeamCollection(Dream2 dream) {
 			this.m_Database = dream.Database;
@@ -1420,7 +1432,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		}
 
 		public override IRecordTable GetTable() {
-			return this.m_Database.GetTables().GetDreamTeamTable();
+			return this.m_Database.TeamRoles;
 		}
 
 		protected override void AssociateRecord(DataRecord record) {

@@ -132,13 +132,13 @@ public partial class DreamGoal
 		ProjectDataSet database = Database;
 		// Requires the record to be attached to a database. A detached record has nothing to
 		// resolve properties against.
-		return ((PropertyResolver)((ProjectDataSet)database).Goals).GetProperty(name);
+		return ((ProjectDataSet)database).Goals.GetPropertyInfo(name);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Goals).GetProperties(names);
+		return ((ProjectDataSet)database).Goals.GetPropertyInfos(names);
 	}
 
 	public static object ReadNullableValue (DataRow record)
@@ -699,6 +699,10 @@ public partial class DreamGoal
 		{
 			return ScheduleRecordBase.ToDateTime( this[9] );
 		}
+		set
+		{
+			this[9] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+		}
 	}		
 
     /// <summary>
@@ -725,6 +729,10 @@ public partial class DreamGoal
 		get
 		{
 			return ScheduleRecordBase.ToDateTime( this[10] );
+		}
+		set
+		{
+			this[10] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}		
 
@@ -753,6 +761,10 @@ public partial class DreamGoal
 		{
 			return ScheduleRecordBase.ToDateTime( this[11] );
 		}
+		set
+		{
+			this[11] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+		}
 	}		
 
     /// <summary>
@@ -779,6 +791,10 @@ public partial class DreamGoal
 		get
 		{
 			return ScheduleRecordBase.ToDateTime( this[12] );
+		}
+		set
+		{
+			this[12] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}		
 
@@ -899,6 +915,10 @@ public partial class DreamGoal
 		get
 		{
 			return ScheduleRecordBase.ToDateTime( this[18] );
+		}
+		set
+		{
+			this[18] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}		
 

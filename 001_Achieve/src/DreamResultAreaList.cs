@@ -18,7 +18,7 @@ public class DreamResultAreaList : DataViewRecordList {
     /// Binds this list to the dream result area table before initializing it.
     /// </summary>
     public DreamResultAreaList(ProjectDataSet db, RecordSelectCriteria selectCriteria) {
-        ((DatabaseContext)db).GetTables().GetDreamResultAreaTable().BindList(this, selectCriteria);
+        ((ProjectDataSet)db).Impacts.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -60,7 +60,7 @@ public class DreamResultAreaList : DataViewRecordList {
     /// <returns>An ArrayList matching the appropriate children records.</returns>
     public ArrayList FindMatchingRecords( RecordSelectCriteria selectCriteria ) {
         // Rows with no matching record in this list are dropped from the result.
-        ArrayList dataRows = ((DatabaseContext)Database).GetTables().GetDreamResultAreaTable().SelectRows( selectCriteria );
+        ArrayList dataRows = ((ProjectDataSet)Database).Impacts.SelectBase( selectCriteria );
         ArrayList records = new ArrayList(dataRows.Count);
         foreach ( DataRecord dataRow in dataRows ) {
             DataRecord record = FindMatchingRecord(dataRow.DataRow);
@@ -153,7 +153,7 @@ public class DreamResultAreaList : DataViewRecordList {
     {
         get
         {
-            return ((DatabaseContext)_Database).GetTables().GetDreamResultAreaTable();
+            return ((ProjectDataSet)_Database).Impacts;
         }
     }
 }

@@ -17,7 +17,7 @@ public class DreamRoleList : DataViewRecordList
 
 	public DreamRoleList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
-		((DatabaseContext)record_database).GetDataMember().GetRecordTable().RegisterDataTable( this, criteria );
+		((ProjectDataSet)record_database).TeamRoles.InitializeCollection(this, criteria );
 
 		Initialize();
 	}
@@ -86,7 +86,7 @@ public class DreamRoleList : DataViewRecordList
 		// Matching runs on the shared record table, then each hit is mapped back to this list's
 		// own record object; rows this list does not hold are skipped, so the result can be
 		// shorter than the table match or empty.
-		ArrayList role_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
+		ArrayList role_records = ((ProjectDataSet)Database).TeamRoles.SelectBase( select_criteria );
 		ArrayList filter_records = new ArrayList( role_records.Count );
 
 		foreach ( DataRecord role_record in role_records )
@@ -168,7 +168,7 @@ public class DreamRoleList : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)database).GetDataMember().GetRecordTable();
+			return ((ProjectDataSet)database).TeamRoles;
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class DreamTimeChartArea : AppointmentItem2
 	/// </summary>
 	/// <param name="pgContainer">The container for this item.</param>
 	/// <param name="pgRecord">The base entry object for this item.</param>
-	public DreamTimeChartArea(ProjectDetailForm2 pgContainer, ProjectScheduleEntry pgRecord) : base(pgContainer)
+	public DreamTimeChartArea(Dalriza.WeekView.CompositeKey pgContainer, ProjectScheduleEntry pgRecord) : base(pgContainer)
 	{
 		dreamInfo = pgRecord;
 	}

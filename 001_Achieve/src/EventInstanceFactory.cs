@@ -43,13 +43,13 @@ public partial class EventInstanceFactory
 	 /// For a recurring root, an explicit recurrence start in the key takes precedence over the
 	 /// pattern's range start; null is returned when neither applies or when SetStartTime succeeds.
 	 /// </summary>
-	 public virtual EventInstance GetCalendarEventInstance(Appointment3 rootEvent, ProjectDetailForm2 instanceKey) {
+	 public virtual EventInstance GetCalendarEventInstance(Appointment3 rootEvent, Dalriza.WeekView.CompositeKey instanceKey) {
          if(rootEvent.IsRecurring) {
              RecurrenceOccurrence recurrenceInfo = rootEvent.RecurrenceRecord;
              if(recurrenceInfo != null)  {
-                 if(instanceKey.HasRecurrenceStart()) {
-                     if(!recurrenceInfo.SetStartTime(instanceKey.GetRecurrenceStart())) {
-                         return CreateRecurrenceInstance(rootEvent, recurrenceInfo, instanceKey.GetRecurrenceStart());
+                 if(instanceKey.HasRangeStart) {
+                     if(!recurrenceInfo.SetStartTime(instanceKey.RangeStart)) {
+                         return CreateRecurrenceInstance(rootEvent, recurrenceInfo, instanceKey.RangeStart);
                      }
                  } else if(recurrenceInfo.HasRangeStart) {
                      return CreateRecurrenceInstance(rootEvent, recurrenceInfo, recurrenceInfo.RangeStart);
@@ -61,7 +61,7 @@ public partial class EventInstanceFactory
 	 }
 
 	 protected virtual EventInstance GetCalendarEventInstance(Appointment3 rootEvent) {
-         ProjectDetailForm2 instanceKey = rootEvent.GetKey();
+         Dalriza.WeekView.CompositeKey instanceKey = rootEvent.GetKey();
          EventInstance returnEvent = GetCalendarEventInstance(instanceKey);
          if(returnEvent == null) {
              returnEvent = CreateCalendarEventInstance(instanceKey, rootEvent);
@@ -72,11 +72,11 @@ public partial class EventInstanceFactory
 	 /// <summary>
 	 /// Returns null when the key has not been cached.
 	 /// </summary>
-	 protected virtual EventInstance GetCalendarEventInstance(ProjectDetailForm2 instanceKey) {
+	 protected virtual EventInstance GetCalendarEventInstance(Dalriza.WeekView.CompositeKey instanceKey) {
          return (EventInstance)appointments[instanceKey];
 	 }
 
-	 protected virtual EventInstance CreateCalendarEventInstance(ProjectDetailForm2 instanceKey, Appointment3 rootEvent) {
+	 protected virtual EventInstance CreateCalendarEventInstance(Dalriza.WeekView.CompositeKey instanceKey, Appointment3 rootEvent) {
          EventInstance cal = new CalendarEventInstance(instanceKey, rootEvent);
          appointments[instanceKey] = cal;
          return cal;
@@ -102,7 +102,7 @@ public partial class EventInstanceFactory
          // loop to find events that fall within our range 
          recurrenceInfo.StartCalculator();
          DateTime nextDay = System.DateTime.MinValue;
-         bool isNext = recurrenceInfo.TryFindOccurrence(rec.StartDateTime, rec.DetailSyncEnabled(), StartDate, EndDate, ref nextDay);
+         bool isNext = recurrenceInfo.TryFindOccurrence(rec.StartDateTime, rec.Duration, StartDate, EndDate, ref nextDay);
          while(isNext) {
              EventInstance cal = CreateRecurrenceInstance(rec, recurrenceInfo, nextDay);
              newAppointments.Add(cal);
@@ -114,7 +114,7 @@ public partial class EventInstanceFactory
 	 protected virtual EventInstance CreateRecurrenceInstance(Appointment3 rec, RecurrenceOccurrence recurrenceInfo, DateTime start) {
              // The key combines appointment id, recurrence id and occurrence start, so each
              // occurrence of the same appointment gets its own cached instance.
-             ProjectDetailForm2 instanceKey = new ProjectDetailForm2(rec.AppointmentId, recurrenceInfo.RecurrenceId, start);
+             Dalriza.WeekView.CompositeKey instanceKey = new Dalriza.WeekView.CompositeKey(rec.AppointmentId, recurrenceInfo.RecurrenceId, start);
              EventInstance cal = GetCalendarEventInstance(instanceKey);
              if(cal == null) {
                  cal = CreateCalendarEventInstance(instanceKey, rec);

@@ -72,7 +72,7 @@ public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvid
     {
         recordId = this.RecordId;
         viewContainerId = 210;
-        recordEditorType = typeof(InformationForm);
+        recordEditorType = typeof(DocumentInformationForm);
     }
 
     /// <summary>

@@ -1080,6 +1080,10 @@ public class GoalAction : ScheduleRecordBase
         {
             return ScheduleRecordBase.ToDateTime(this[17]);
         }
+        set
+        {
+            this[17] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     #endregion
 

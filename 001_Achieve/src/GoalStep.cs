@@ -749,6 +749,10 @@ public class GoalStep : ScheduleRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime(this[9]);
 		}
+		set
+		{
+			this[9] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+		}
 	}
 
 	/// <summary>
@@ -776,6 +780,10 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			return ScheduleRecordBase.ToDateTime(this[10]);
+		}
+		set
+		{
+			this[10] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}
 

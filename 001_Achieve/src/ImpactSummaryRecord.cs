@@ -63,7 +63,7 @@ public class ImpactSummaryRecord : ImpactRecord
     public string BuildSummaryText()
     {
         return (String.Format(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊᒣᓤᒙᓦᓤᒚᓦᒲᓖᓙᓊᓌᓝᒣᒉᓤᒛᓦᓤᒜᓦᒿᓊᓕᓞᓎᒣᒉᓤᒝᓦᓤᒞᓦᒹᓘᓜᓒᓝᓒᓟᓎᒣᒉᓤᒟᓦᓤᒠᓦᒻᓎᓊᓜᓘᓗᒣᒉᓤᒡᓦᓤᒢᓦᒶᓒᓝᓒᓐᓊᓝᓒᓘᓗᒣᓤᒚᒙᓦ"),
-            ResultAreaName, AppInfo.GetListSeparator(), Impact, AppInfo.GetListSeparator(), Value, AppInfo.GetListSeparator(), Positive, AppInfo.GetListSeparator(), Reason, AppInfo.GetListSeparator(), Mitigation));
+            (ResultArea != null ? ResultArea.Name : String.Empty), AppInfo.GetListSeparator(), Impact, AppInfo.GetListSeparator(), Value, AppInfo.GetListSeparator(), Positive, AppInfo.GetListSeparator(), Reason, AppInfo.GetListSeparator(), Mitigation));
     }
 
 	/// <summary>

@@ -5,11 +5,14 @@ using Dalriza.Record;
 
 public partial class IssueList : DataViewRecordList
 {
+	private object defaultActionId;
+	private ProjectDataSet database;
+
 	///
 	/// Constructors
 
 	public IssueList(ProjectDataSet pjDatabase, Dalriza.Record.RecordSelectCriteria selectCriteria) : base()
-	{	pjDatabase.Tables.PjIssue.AddContext(this, selectCriteria);
+	{	pjDatabase.GoalActionEntries.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 
@@ -36,7 +39,7 @@ public partial class IssueList : DataViewRecordList
 	/// Get records
 
 	public ArrayList SelectMatchingRecords(Dalriza.Record.RecordSelectCriteria selectCriteria)
-	{	ArrayList records = Database.Tables.PjIssue.SelectBaseTable(selectCriteria);
+	{	ArrayList records = Database.GoalActionEntries.SelectBase(selectCriteria);
 
 		ArrayList pjRecords = new ArrayList(records.Count);
 		DataRecord pjRecord;
@@ -103,7 +106,7 @@ public partial class IssueList : DataViewRecordList
 
 	public override IRecordTable DatabaseTable
 	{	get
-		{	return database.Tables.PjIssue;
+		{	return database.GoalActionEntries;
 		}
 	}
 }

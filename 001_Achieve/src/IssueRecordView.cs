@@ -2,13 +2,17 @@ using System;
 
 public partial class IssueRecordView:DataViewRecordList
 {
+	private System.Object fkj;
+	private System.Object b;
+	private ProjectDataSet fki;
+
 	/// <summary>
 	/// Registers this view with the given selection criteria before Initialize runs, so the initial
 	/// load already sees them.
 	/// </summary>
 	public IssueRecordView(ProjectDataSet databaseConnectionComponent, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		((DatabaseContext)databaseConnectionComponent).a().a().a(this,selectCriteria);
+		((ProjectDataSet)databaseConnectionComponent).ProjectIssues.InitializeCollection(this,selectCriteria);
 		Initialize();
 	}
 	public virtual void FilterOnProjectId(System.Object projectId)
@@ -50,7 +54,7 @@ public partial class IssueRecordView:DataViewRecordList
 	}
 	public System.Collections.ArrayList FindRecordsByCriteria(Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		System.Collections.ArrayList found=((DatabaseContext)Database).a().a().FindRecords(criteria);
+		System.Collections.ArrayList found=((ProjectDataSet)Database).ProjectIssues.SelectBase(criteria);
 		System.Collections.ArrayList matches=new System.Collections.ArrayList(found.Count);
 		DataRecord record;
 		// Only rows that match a record loaded in this view are returned; unmatched rows are
@@ -139,7 +143,7 @@ public partial class IssueRecordView:DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)fki).a().a();
+			return ((ProjectDataSet)fki).ProjectIssues;
 		}
 	}
 }

@@ -8,10 +8,13 @@ public partial class
 LabelDataListView
 : DataViewRecordList
 {
+	private Object defaultLabelDataValue;
+	private ProjectDataSet databaseHost;
+
 	// Constructors
 	public LabelDataListView(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		database.GetTables().GetLabelData().InitializeCollection(this, selectCriteria);
+		database.Labels.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 	public virtual void FilterOnLabelDataId(object labelDataId)
@@ -32,7 +35,7 @@ LabelDataListView
 	public ArrayList SelectRecords(RecordSelectCriteria sc)
 	{
 		// Keeps only selected rows that match records already held by this collection.
-		ArrayList selResults = Database.GetTables().GetLabelData().SelectTyped(sc);
+		ArrayList selResults = Database.Labels.SelectBase(sc);
 		ArrayList records = new ArrayList(selResults.Count);
 		foreach (DataRecord res in selResults)
 		{
@@ -91,7 +94,7 @@ LabelDataListView
 	{
 		get
 		{
-			return (databaseHost.GetTables().GetLabelData());
+			return (databaseHost.Labels);
 		}
 	}
 }

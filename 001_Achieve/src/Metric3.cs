@@ -426,12 +426,12 @@ public class RecordCollection7 : DataViewRecordList
 {
  public RecordCollection7(ProjectDataSet dataSet, RecordSelectCriteria criteria)
  {
-  dataSet.a().a().a(this, criteria);
+  dataSet.Recurrences.InitializeCollection(this, criteria);
   Initialize();
  }
  public ArrayList FindRecords(RecordSelectCriteria criteria)
  {
-  ArrayList rows = Database.a().a().a(criteria);
+  ArrayList rows = Database.Recurrences.SelectBase(criteria);
   ArrayList records = new ArrayList(rows.Count);
   // Rows with no matching record in this collection are left out, so the result can be shorter
   // than rows.
@@ -468,7 +468,7 @@ public class RecordCollection7 : DataViewRecordList
  {
   get
   {
-   return database.a().a();
+   return database.Recurrences;
   }
  }
  private ProjectDataSet database;

@@ -779,7 +779,7 @@ public class Note : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return ((DatabaseContext)this.a).a().a();
+			return ((ProjectDataSet)this.a).a().a();
 		}
 
 		protected override void AssociateRecord(DataRecord record)

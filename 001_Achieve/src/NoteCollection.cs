@@ -15,7 +15,7 @@ public class NoteCollection : DataViewRecordList
 	/// </summary>
 	public NoteCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		((DatabaseContext)database).a().a().a(this, selectCriteria);
+		((ProjectDataSet)database).TaskContacts.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 
@@ -70,7 +70,7 @@ public class NoteCollection : DataViewRecordList
 	{
 		// Matches are found in the table, then mapped to records held by this collection; views
 		// with no loaded record are dropped.
-		ArrayList foundViews = ((DatabaseContext)Database).a().a().a(selectCriteria);
+		ArrayList foundViews = ((ProjectDataSet)Database).TaskContacts.SelectBase(selectCriteria);
 		ArrayList records = new ArrayList(foundViews.Count);
 		foreach (DataRecord view in foundViews)
 		{
@@ -182,7 +182,7 @@ public class NoteCollection : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)database).a().a();
+			return ((ProjectDataSet)database).TaskContacts;
 		}
 	}
 }

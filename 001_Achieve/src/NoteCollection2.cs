@@ -17,7 +17,7 @@ public class NoteCollection2 : DataViewRecordList
   public NoteCollection2(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
-    database.Tables().Notes().Fill(this, rsc);
+    database.Notes.InitializeCollection(this, rsc);
     Initialize();
   }
 
@@ -52,7 +52,7 @@ public class NoteCollection2 : DataViewRecordList
   /// </summary>
   public ArrayList Search(RecordSelectCriteria rsc)
   {
-    ArrayList searchResults = Database.Tables().Notes().Select(rsc);
+    ArrayList searchResults = Database.Notes.SelectBase(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
     DataRecord record;
     foreach (DataRecord u in searchResults)
@@ -115,7 +115,7 @@ public class NoteCollection2 : DataViewRecordList
 
   public override IRecordTable DatabaseTable
   {
-    get { return _database.Tables().Notes(); }
+    get { return _database.Notes; }
   }
 
   #endregion Properties

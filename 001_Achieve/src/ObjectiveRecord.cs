@@ -14,7 +14,7 @@ public class ObjectiveRecord : RecordBase
 	/// Constructor
 	/// </summary>
 	/// <param name="database">Database the record belongs to</param>
-	public ObjectiveRecord(ProjectDataSet database) : base((DatabaseContext)database)
+	public ObjectiveRecord(ProjectDataSet database) : base((ProjectDataSet)database)
 	{
 		Initialize();
 	}

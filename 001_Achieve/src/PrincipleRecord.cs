@@ -622,7 +622,7 @@ public class PrincipleRecord : ScheduleRecordBase
     public virtual string PriorityText
     {
         get { return PriorityToText(Priority); }
-        set { Priority = TextToPriority(value); }
+        set { Priority = PriorityFromText(value); }
     }
 
     [FieldNameAttribute("IsExpanded")]

@@ -275,13 +275,13 @@ public class PriorityRecord : ScheduleRecordBase
 		get
 		{
 			int priority = Priority;
-			return ToPriorityString(priority);
+			return PriorityToText(priority);
 		}
 		// Text is converted through ToPriorityValue, so the rank text and the stored number always
 		// round-trip through the same mapping.
 		set
 		{
-			Priority = ToPriorityValue(value);
+			Priority = PriorityFromText(value);
 		}
 	}
 

@@ -988,6 +988,10 @@ public class Project2 : ScheduleRecordBase
         {
             return ToDateTime(this[7]);
         }
+        set
+        {
+            this[7] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     [FieldNameAttribute("HasPlannedStartDate")]
     public virtual bool HasPlannedStartDate
@@ -1005,6 +1009,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return ToDateTime(this[8]);
+        }
+        set
+        {
+            this[8] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
         }
     }
     [FieldNameAttribute("HasScheduledStartDate")]
@@ -1024,6 +1032,10 @@ public class Project2 : ScheduleRecordBase
         {
             return ToDateTime(this[9]);
         }
+        set
+        {
+            this[9] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     [FieldNameAttribute("HasTargetEndDate")]
     public virtual bool HasTargetEndDate
@@ -1041,6 +1053,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return ToDateTime(this[10]);
+        }
+        set
+        {
+            this[10] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
         }
     }
     [FieldNameAttribute("HasCompletedDate")]
@@ -1060,6 +1076,10 @@ public class Project2 : ScheduleRecordBase
         {
             return ToDateTime(this[11]);
         }
+        set
+        {
+            this[11] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     [FieldNameAttribute("HasDeadline")]
     public virtual bool HasDeadline
@@ -1077,6 +1097,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return ToDateTime(this[12]);
+        }
+        set
+        {
+            this[12] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
         }
     }
     /// <summary>
@@ -1612,6 +1636,10 @@ public class Project2 : ScheduleRecordBase
         {
             return ToDateTime(this[31]);
         }
+        set
+        {
+            this[31] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     [FieldNameAttribute("HasDateModified")]
     public virtual bool HasDateModified
@@ -1629,6 +1657,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return ToDateTime(this[32]);
+        }
+        set
+        {
+            this[32] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
         }
     }
     [FieldNameAttribute("Notes")]
@@ -1725,6 +1757,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return ToDateTime(this[36]);
+        }
+        set
+        {
+            this[36] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
         }
     }
     [ColumnAttribute("DefaultResourceId")]
@@ -2016,6 +2052,10 @@ public class Project2 : ScheduleRecordBase
         {
             return ToDateTime(this[52]);
         }
+        set
+        {
+            this[52] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+        }
     }
     [FieldNameAttribute("ReminderSetUO")]
     [ColumnAttribute("ReminderSetUO")]
@@ -2140,6 +2180,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return ToDateTime(this[61]);
+        }
+        set
+        {
+            this[61] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
         }
     }
     [FieldNameAttribute("ProjectType")]
@@ -2525,6 +2569,10 @@ public class Project2 : ScheduleRecordBase
         get
         {
             return GetLabelDataRecord();
+        }
+        set
+        {
+            LabelDataId = (value == null) ? System.Guid.Empty : value.LabelDataId;
         }
     }
     /// <summary>

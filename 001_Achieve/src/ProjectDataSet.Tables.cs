@@ -220,6 +220,125 @@ public partial class ProjectDataSet
 		return table;
 	}
 
+	/// <summary>
+	/// Starts a clone or a merge: record change handlers stay quiet until EndClone.
+	/// </summary>
+	private void BeginClone()
+	{
+		loading = true;
+	}
+
+	private void BeginMerge()
+	{
+		loading = true;
+	}
+
+	/// <summary>
+	/// Ends a clone or a merge; with notify the listeners hear of the changed data.
+	/// </summary>
+	private void EndClone(bool notify)
+	{
+		loading = false;
+		if (notify)
+		{
+			OnProjectOrTaskDataChanged(EventArgs.Empty);
+		}
+	}
+
+	/// <summary>
+	/// Gives this data set its own copy of its data: the map takes each old row to its copy.
+	/// </summary>
+	private void CloneInto(Hashtable map)
+	{
+		DataSet copy = dataSet.Copy();
+		foreach (DataTable table in dataSet.Tables)
+		{
+			DataTable copyTable = copy.Tables[table.TableName];
+			for (int i = 0; i < table.Rows.Count; i++)
+			{
+				map[table.Rows[i]] = copyTable.Rows[i];
+			}
+		}
+		dataSet = copy;
+	}
+
+	/// <summary>
+	/// Moves the record tables to the data set's present DataTables.
+	/// </summary>
+	private void RebuildTables()
+	{
+		BuildTables(dataSet);
+	}
+
+	/// <summary>
+	/// Merges the rows of the other data set into this one; mergedRecords gets, by key, the record
+	/// of each merged row.
+	/// </summary>
+	private void Merge(ProjectDataSet source, Hashtable mergedRecords, bool preserveChanges)
+	{
+		dataSet.Merge(source.dataSet, preserveChanges);
+		OpenAllTables();
+		foreach (IRecordTable table in recordTables.Values)
+		{
+			DataTable sourceTable = source.dataSet.Tables[table.Name];
+			if (sourceTable == null)
+			{
+				continue;
+			}
+			DataColumn key = sourceTable.Columns[0];
+			foreach (DataRow row in sourceTable.Rows)
+			{
+				DataRecord record = table.GetBaseRecordWithId(row[key]);
+				if (record != null)
+				{
+					mergedRecords[row[key]] = record;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Lets every record repair its links, as after a file of another version was read.
+	/// </summary>
+	private void PerformConsistencyCheck()
+	{
+		OpenAllTables();
+		foreach (object[] schema in TableSchemas)
+		{
+			IRecordTable table = (IRecordTable)recordTables[(string)schema[0]];
+			if (table != null)
+			{
+				foreach (DataRecord record in table.SelectBase(null))
+				{
+					record.PerformConsistencyCheck();
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Makes the record table of every table accessor.
+	/// </summary>
+	private void OpenAllTables()
+	{
+		foreach (System.Reflection.PropertyInfo property in GetType().GetProperties())
+		{
+			if (property.PropertyType.IsGenericType && property.PropertyType.GetGenericTypeDefinition() == typeof(ProjectDataSetTable<>))
+			{
+				property.GetValue(this, null);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Notes still held as plain text, not yet as rich text (the notes editor converts those when
+	/// it opens them).
+	/// </summary>
+	private static bool IsMatchingNote(string notes)
+	{
+		return notes != null && !StringUtil.IsBlank(notes) && !notes.TrimStart().StartsWith("{\\rtf", StringComparison.Ordinal);
+	}
+
 	public ProjectDataSetTable<TaskRecord> Tasks
 	{
 		get { return GetRecordTable<TaskRecord>("Tasks"); }

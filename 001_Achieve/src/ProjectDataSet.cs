@@ -275,16 +275,16 @@ public partial class ProjectDataSet : DatabaseContext
         Hashtable map = new Hashtable();
         // EndClone runs in the finally block so that a failed clone still closes the clone step;
         // the table cache is reset after the tables are rebuilt.
-        DataSetCloner.BeginClone();
+        BeginClone();
         try
         {
-            DataSetCloner.CloneInto(map);
+            CloneInto(map);
             RebuildTables();
             base.ResetTableCache();
         }
         finally
         {
-            DataSetCloner.EndClone(false);
+            EndClone(false);
         }
         return map;
     }
@@ -318,7 +318,7 @@ public partial class ProjectDataSet : DatabaseContext
             BeginMerge();
             try
             {
-                DataSetCloner.Merge(project.DataSetCloner, columnMap, true);
+                Merge(project, columnMap, true);
             }
             finally
             {
@@ -486,7 +486,7 @@ public partial class ProjectDataSet : DatabaseContext
         // than the current one; same-version loads skip it.
         if (fileVersionMajor != previousFileVersionMajor || fileVersionMinor != previousFileVersionMinor)
         {
-            DataSetValidator.PerformConsistencyCheck();
+            PerformConsistencyCheck();
         }
 
         this.previousFileVersionMajor = previousFileVersionMajor;

@@ -973,7 +973,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 			if (!sr.GetGoalLoadedFlag())
 			{
 				if (rc.Count > 0)
-					sr.SetGoalRecord(rc.FindByIndex(0) as ProjectRecord);
+					sr.SetGoalRecord(rc[0] as ProjectRecord);
 				else
 					sr.SetGoalRecord(null);
 				sr.SetGoalLoadedFlag(true);
@@ -990,7 +990,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		{
 			ProjectRecord g = null;
 			if (rc.Count > 0)
-				g = rc.FindByIndex(0) as ProjectRecord;
+				g = rc[0] as ProjectRecord;
 			if (g == null)
 			{
 				if (create)
@@ -1097,14 +1097,14 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	/// </summary>
 	public void RefreshDeadlineTasks()
 	{
-		foreach (ProjectRecord3 p in this.ChildProjects.AllRecords)
+		foreach (ProjectRecord3 p in this.ChildProjects.CopyRecords())
 		{
 			p.RefreshDeadlineTasks();
 		}
 
 		if (this.HasDeadline)
 		{
-			foreach (TaskRecord ai in this.Tasks.AllRecords)
+			foreach (TaskRecord ai in this.Tasks.CopyRecords())
 			{
 				if (ai.IsParticipatingEvent())
 				{
@@ -1121,7 +1121,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	/// <param name="dt"></param>
 	public void ApplyDateToTasks(DateTime dt)
 	{
-		foreach (TaskRecord ai in this.Tasks.AllRecords)
+		foreach (TaskRecord ai in this.Tasks.CopyRecords())
 		{
 			if (ai.IsParticipatingEvent())
 			{
@@ -1464,9 +1464,9 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	protected void RefreshFromCache(TaskCollection hp)
 	{
 		hp.CheckCache();
-		if (hp.CacheVersion != StoredLongValue)
+		if (hp.GetCachedRevision() != StoredLongValue)
 		{
-			SetStoredLongValue(hp.CacheVersion);
+			SetStoredLongValue(hp.GetCachedRevision());
 			SetCachedTaskCount(-1);
 		}
 	}
@@ -2161,7 +2161,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	/// Equal values are ignored. Non-summary projects outside a record data update are marked
 	/// started and recompute from the effort left. Parents are notified on any real change.
 	/// </summary>
-	public override Effort EffortLeft
+	public override TimeDuration EffortLeft
 	{
 		get
 		{
@@ -2169,7 +2169,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		}
 		set
 		{
-			if (value.Value != base.EffortLeft.Value)
+			if (value.TotalMinutes != base.EffortLeft.TotalMinutes)
 			{
 				base.EffortLeft = value;
 				if (!IsInRecordDataUpdate && !IsSummary)
@@ -2184,7 +2184,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		}
 	}
 
-	public override Effort ActualEffort
+	public override TimeDuration ActualEffort
 	{
 		get
 		{
@@ -2192,7 +2192,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		}
 		set
 		{
-			if (value.Value != base.ActualEffort.Value)
+			if (value.TotalMinutes != base.ActualEffort.TotalMinutes)
 			{
 				base.ActualEffort = value;
 				if (!IsInRecordDataUpdate && !IsSummary)
@@ -2208,7 +2208,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		}
 	}
 
-	public override Effort ExpectedEffort
+	public override TimeDuration ExpectedEffort
 	{
 		get
 		{

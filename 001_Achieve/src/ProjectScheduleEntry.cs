@@ -16,14 +16,42 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 /// its weekly time commitment and the resource it belongs to.
 public partial class ProjectScheduleEntry : DataRecord
 {
+	private Guid _entryId;
+	private Guid _parentId;
+	private DateTime _startDate;
+	private ProjectRecord3 _project;
+	private Resource _parentPerson;
+	private ITimeCommitmentOwner _parentResultArea;
+	private ProjectTimeCommitment _projectTimeCommitment;
+	private TimeDuration _commitedAmount;
+	private Dalriza.TimeDurationUnits _commitedAmountDurationUnits;
+	private TimeDuration _effortRemaining;
+	private Dalriza.TimeDurationUnits _effortRemainingDurationUnits;
+	private TimeDuration _timeRemaining;
+	private int _actualDedication;
+	private int _lapPriority;
+	private int _blockSchedulePriority = -1;
+	private bool _isMVP;
+	private bool _scheduled;
+	private bool _expanded = true;
+	private bool _editing;
+	private Hashtable _properties;
+	private int _oldCompleted;
+	private TimeDuration _oldAllotted;
+	private Dalriza.TimeDurationUnits _oldAllottedDU;
+	private bool _oldIsMVP;
+	private DateTime _oldDeadline;
+	private ProjectStatus _oldStatus;
+	private string _oldName;
+
 	public override bool HasPotentialParentInCollection()
 	{
-		return IsValid(_parentId);
+		return DataRecord.IsValidId(_parentId);
 	}
 
-	public override DataRecord FindParentInCollection(ItemGridForm collection)
+	public override DataRecord FindParentInCollection(RecordCollection2 collection)
 	{
-		if (IsValid(_parentId))
+		if (DataRecord.IsValidId(_parentId))
 		{
 			return collection.FindRecordMatchingId(_parentId);
 		}
@@ -35,7 +63,7 @@ public partial class ProjectScheduleEntry : DataRecord
 		get { return _editing; }
 	}
 
-	public override ItemGridForm ParentCollection
+	public override RecordCollection2 ParentCollection
 	{
 		get { return base.ParentCollection; }
 		set
@@ -64,7 +92,7 @@ public partial class ProjectScheduleEntry : DataRecord
 	{
 		get
 		{
-			if (ParentCollection != null && IsValid(_parentId))
+			if (ParentCollection != null && DataRecord.IsValidId(_parentId))
 			{
 				return ParentCollection.FindRecordMatchingId(_parentId);
 			}
@@ -133,12 +161,12 @@ public partial class ProjectScheduleEntry : DataRecord
 		ParentChanged();
 	}
 
-	public WebSite GetCommittedTime()
+	public TimeDuration GetCommittedTime()
 	{
 		return _commitedAmount;
 	}
 
-	public void SetCommittedTime(WebSite value)
+	public void SetCommittedTime(TimeDuration value)
 	{
 		// Setting the same number of minutes does nothing, so no change event fires. OnSetAllotted
 		// runs only outside an edit session.
@@ -167,7 +195,7 @@ public partial class ProjectScheduleEntry : DataRecord
 	public class NameExpansionCombo : DataRecord.ExpansionComboBase
 	{
 		public NameExpansionCombo(ProjectScheduleEntry entry)
-			: base(entry.Name, entry.GetIsExpanded(), entry)
+			: base(entry.GetIsExpanded(), entry.Name, entry)
 		{
 		}
 	}
@@ -271,7 +299,7 @@ public partial class ProjectScheduleEntry : DataRecord
 	{
 		get
 		{
-			return _effortRemaining.GetValueAsText(_effortRemainingDurationUnits);
+			return _effortRemaining.FormatWithUnitNameDefault(_effortRemainingDurationUnits);
 		}
 	}
 
@@ -308,14 +336,14 @@ public partial class ProjectScheduleEntry : DataRecord
 	{
 		get
 		{
-			return _commitedAmount.GetValueAsText( _commitedAmountDurationUnits );
+			return _commitedAmount.FormatWithUnitNameDefault( _commitedAmountDurationUnits );
 		}
 		set
 		{
 			Dalriza.TimeDurationUnits durationUnits;
 			// The units are parsed together with the duration and stored separately, so the text
 			// shows them in the units the user typed.
-			this.SetCommittedTime(WebSite.ParseDuration(value, out durationUnits, false, true));
+			this.SetCommittedTime(TimeDuration.ParseWithFlags(value, out durationUnits, false, true));
 			this.SetTimeUnits(durationUnits);
 		}
 	}
@@ -556,13 +584,13 @@ public partial class ProjectScheduleEntry : DataRecord
 		}
 	}
 
-	public virtual WebSite TimeRemaining
+	public virtual TimeDuration TimeRemaining
 	{
 		get
 		{
 			// Committed minus booked gives the minutes still to place; this goes negative when
 			// more is booked than committed.
-			return new WebSite(_commitedAmount.TotalMinutes - _timeRemaining.TotalMinutes);
+			return new TimeDuration(_commitedAmount.TotalMinutes - _timeRemaining.TotalMinutes);
 		}
 	}
 
@@ -570,7 +598,7 @@ public partial class ProjectScheduleEntry : DataRecord
 	{
 		get
 		{
-			return this.TimeRemaining.GetValueAsText( Dalriza.TimeDurationUnits.Minutes, 2 );
+			return this.TimeRemaining.FormatWithUnitName( Dalriza.TimeDurationUnits.Minutes, 2 );
 
 		}
 	}
@@ -645,7 +673,7 @@ public partial class ProjectScheduleEntry : DataRecord
 				// with no parent.
 				ProjectScheduleEntry po = this.PIProjectCollection.GetPIProjectFromId(_project.ParentProjectId);
 				// Loop through all ancestors until the parent is found.
-				if( po == null && IsValid(potentialParentId) )
+				if( po == null && DataRecord.IsValidId(potentialParentId) )
 				{
 					while (po == null && tp != null)
 					{
@@ -702,7 +730,7 @@ public partial class ProjectScheduleEntry : DataRecord
 	public virtual void RefreshScheduledTime(CalendarSource outlook)
 	{
 		// The sum is rebuilt from scratch, so a refresh never adds the same appointment twice.
-		this._timeRemaining.Clear();
+		this._timeRemaining.Reset();
 		if (this._projectTimeCommitment != null)
 		{
 			Guid ptcid = _projectTimeCommitment.ProjectTimeCommitmentId;
@@ -716,7 +744,7 @@ public partial class ProjectScheduleEntry : DataRecord
 				// scheduled time.
 				if ( pi.AppointmentPTCTag.Equals(ptcid) )
 				{
-					this._timeRemaining.Add(new WebSite(pi.GetDuration()));
+					this._timeRemaining.Add(new TimeDuration(pi.GetDuration()));
 				}
 			}
 		}

@@ -6,11 +6,11 @@ using Dalriza.WeekView;
 using Dalriza.Achieve.PTA;
 
 public partial class ProjectTaskChartArea : AppointmentItem2 {
-    public ProjectTaskChartArea(ProjectDetailForm2 workWeek, ProjectRecord3 project) : base(workWeek) {
+    public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, ProjectRecord3 project) : base(workWeek) {
         this.project = project;
     }
 
-    public ProjectTaskChartArea(ProjectDetailForm2 workWeek, TaskRecord task, ProjectRecord3 project) : base(workWeek) {
+    public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, TaskRecord task, ProjectRecord3 project) : base(workWeek) {
         this.task = task;
         this.project = project;
     }
@@ -24,7 +24,7 @@ public partial class ProjectTaskChartArea : AppointmentItem2 {
     /// Copies the time range onto another week view. The start is set first without the flag, and
     /// the end is set with it before Update refreshes the label.
     /// </summary>
-    public ProjectTaskChartArea(ProjectTaskChartArea o, ProjectDetailForm2 ww) : base(ww) {
+    public ProjectTaskChartArea(ProjectTaskChartArea o, Dalriza.WeekView.CompositeKey ww) : base(ww) {
         project = o.project;
         task = o.task;
 

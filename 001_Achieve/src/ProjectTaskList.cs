@@ -24,7 +24,7 @@ public class ProjectTaskList
 	{
 		// The collection is attached to the history entries table with the given criteria;
 		// criteria added later by the filters narrow this set further.
-		database.GetTables().GetHistoryEntries().AttachCollection(this, criteria);
+		database.ContactHistories.InitializeCollection(this, criteria);
 		Initialize();
 	}
 
@@ -106,7 +106,7 @@ public class ProjectTaskList
 
 	public override IRecordTable DatabaseTable
 	{
-		get { return _database.GetTables().GetHistoryEntries(); }
+		get { return _database.ContactHistories; }
 	}
 #endregion
 	
@@ -123,7 +123,7 @@ public class ProjectTaskList
 		// Only rows that already have a matching record in this collection are returned, so rows
 		// filtered out here are dropped.
 		ArrayList rows =
-			Database.GetTables().GetHistoryEntries().FindRecords(selectCriteria);
+			Database.ContactHistories.SelectBase(selectCriteria);
 		ArrayList newList = new ArrayList(rows.Count);
 			
 		foreach(DataRecord row in rows)

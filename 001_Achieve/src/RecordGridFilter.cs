@@ -949,7 +949,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     public System.Collections.ArrayList FindMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         // The database query may return rows this collection never loaded. Only rows that map to a
         // record already held here are kept, and the result list is pre-sized to the query count.
-        ArrayList records = ((DatabaseContext)this.Database).a().a().a(criteria);
+        ArrayList records = ((ProjectDataSet)this.Database).a().a().a(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
         DataRecord Element;
         foreach (DataRecord Data in records) {
@@ -1020,7 +1020,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
         get {
             // This reads the field directly. With no database set, it throws
             // NullReferenceException.
-            return ((DatabaseContext)this.database).a().a();
+            return ((ProjectDataSet)this.database).a().a();
         }
     }
     
@@ -1108,7 +1108,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     public System.Collections.ArrayList FindMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         // As in the customization collection, database matches that are not already members of
         // this collection are dropped.
-        ArrayList records = ((DatabaseContext)this.Database).a().a().a(criteria);
+        ArrayList records = ((ProjectDataSet)this.Database).a().a().a(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
         DataRecord Element;
         foreach (DataRecord Data in records) {
@@ -1200,7 +1200,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// <summary>Get the Database table for this collection.</summary>
     public override IRecordTable DatabaseTable {
         get {
-            return ((DatabaseContext)this.database).a().a();
+            return ((ProjectDataSet)this.database).a().a();
         }
     }
     

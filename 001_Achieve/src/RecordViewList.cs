@@ -16,7 +16,7 @@ public class RecordViewList : DataViewRecordList
    /// </summary>
    public RecordViewList(ProjectDataSet database, RecordSelectCriteria selectCriteria)
    {
-      database.GetSchema().GetRecordGridFilterTable().InitializeView(this, selectCriteria);
+      database.RecordGridFilters.InitializeCollection(this, selectCriteria);
       this.Initialize();
    }
 
@@ -48,7 +48,7 @@ public class RecordViewList : DataViewRecordList
    public ArrayList FindRecords(RecordSelectCriteria search)
    {
       ProjectDataSet db = this.Database;
-      ArrayList locatedRecords = db.GetSchema().GetRecordGridFilterTable().FindAllInDatabase(search);
+      ArrayList locatedRecords = db.RecordGridFilters.SelectBase(search);
       ArrayList locatedRecordViews = new ArrayList(locatedRecords.Count);
 
       foreach (DataRecord index in locatedRecords)
@@ -134,6 +134,6 @@ public class RecordViewList : DataViewRecordList
    public override IRecordTable DatabaseTable
    {
       // Throws NullReferenceException if Database has not been set.
-      get { return _db.GetSchema().GetRecordGridFilterTable(); }
+      get { return _db.RecordGridFilters; }
    }
 }

@@ -131,6 +131,44 @@ public class RecurrenceOccurrence : RecurrenceRecord
 
 	#endregion
 
+	#region HasNextDate
+
+	/// <summary>
+	/// Finds the first occurrence on or after today that comes after nextDate (or, when fromLast
+	/// is false, on or after the start of the range); nextDate then holds it.
+	/// </summary>
+	public bool HasNextDate(bool fromLast, ref DateTime nextDate, DateTime today)
+	{
+		DateTime searchFrom = fromLast ? nextDate.Date : this.RangeStart.Date.AddDays(-1);
+		if (searchFrom < today.Date.AddDays(-1))
+		{
+			searchFrom = today.Date.AddDays(-1);
+		}
+		nextDate = searchFrom;
+		return this.TryFindNextOccurrenceAfter(DateTime.MaxValue, ref nextDate);
+	}
+
+	#endregion
+
+	#region DoesRangeIntersect
+
+	/// <summary>
+	/// True when the date ranges of the two recurrences overlap; a range with no end runs on for
+	/// ever.
+	/// </summary>
+	public bool DoesRangeIntersect(RecurrenceOccurrence other)
+	{
+		RecurrenceRule thisRule = this.CreateWorkingMaster();
+		RecurrenceRule otherRule = other.CreateWorkingMaster();
+		thisRule.UpdateEndDate();
+		otherRule.UpdateEndDate();
+		DateTime thisEnd = (thisRule.Range == RecurrenceRange.NoEnd) ? DateTime.MaxValue : thisRule.EndDate;
+		DateTime otherEnd = (otherRule.Range == RecurrenceRange.NoEnd) ? DateTime.MaxValue : otherRule.EndDate;
+		return thisRule.StartDate <= otherEnd && otherRule.StartDate <= thisEnd;
+	}
+
+	#endregion
+
 	#region HasDeletions
 
 	public bool HasDeletions()

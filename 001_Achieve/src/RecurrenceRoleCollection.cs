@@ -17,7 +17,7 @@ public class RecurrenceRoleCollection : DataViewRecordList
   public RecurrenceRoleCollection(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
-    database.Tables().RecurrenceRoles().Fill(this, rsc);
+    database.Deletions.InitializeCollection(this, rsc);
     Initialize();
   }
 
@@ -48,7 +48,7 @@ public class RecurrenceRoleCollection : DataViewRecordList
   /// </summary>
   public ArrayList Search(RecordSelectCriteria rsc)
   {
-    ArrayList searchResults = Database.Tables().RecurrenceRoles().Select(rsc);
+    ArrayList searchResults = Database.Deletions.SelectBase(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
     DataRecord record;
     foreach (DataRecord u in searchResults)
@@ -101,7 +101,7 @@ public class RecurrenceRoleCollection : DataViewRecordList
 
   public override IRecordTable DatabaseTable
   {
-    get { return _database.Tables().RecurrenceRoles(); }
+    get { return _database.Deletions; }
   }
 
   #endregion Properties

@@ -542,10 +542,10 @@ public class RecurrenceRecord : ScheduleRecordBase
 			selectCriteria.AddRecordIdFilter("RecurrenceId", RecordFilterOperator.Equal, this.RecordId);
 			foreach (DeletionRecord recurrenceDeletion in ((ProjectDataSet)db).Deletions.SelectBase(selectCriteria))
 			{
-				DeletionRecord recurrenceDeletionCopy = (DeletionRecord)base.CopyDeepRecordReference(recurrenceDeletion, "RecurrenceId", idMapping);
+				DeletionRecord recurrenceDeletionCopy = (DeletionRecord)base.CopyRelatedRecord(recurrenceDeletion, "RecurrenceId", idMapping);
 
 				if (recurrenceDeletionCopy != null)
-					recurrenceDeletionCopy.RecurrenceRecord = copyRecord;
+					recurrenceDeletionCopy.RecurrenceId = copyRecord.RecurrenceId;
 			}
 		}
 	}
@@ -1039,6 +1039,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// </summary>
 	public class RecurrenceAppointmentList : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private RecurrenceRecord m_recordParentObject;
 
 		public RecurrenceAppointmentList(RecurrenceRecord recordParentObject)
@@ -1062,7 +1063,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return this.m_database.RecurrenceAppointments;
+			return this.m_database.Appointments;
 		}
 		#endregion
 
@@ -1092,6 +1093,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	/// </summary>
 	public class RecurrenceDeletionList : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private RecurrenceRecord m_recordParentObject;
 
 		public RecurrenceDeletionList(RecurrenceRecord recordParentObject)
@@ -1115,7 +1117,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return this.m_database.RecurrenceDeletions;
+			return this.m_database.Deletions;
 		}
 		#endregion
 

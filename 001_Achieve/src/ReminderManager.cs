@@ -54,7 +54,7 @@ public partial class ReminderManager : IDisposable
 		// Only records whose reminder filter equals true are loaded; the existing registrations
 		// were already cleared, so each reminder is registered at most once after a reload.
 		sc.AddFilter (StringDecoder.Decode ("ᒱᓊᓜᒻᓎᓖᓒᓗᓍᓎᓛ"), RecordFilterOperator.Equal, true);
-		ArrayList list = ((DatabaseContext) _manager.Database).DataManager.RecordManager.GetRecords (sc);
+		ArrayList list = ((ProjectDataSet) _manager.Database).Metrics.SelectBase (sc);
 		// A fresh table is filled and swapped in at the end, so records missing from the list drop
 		// out of the manager. Existing Reminder objects are still reused through
 		// GetOrCreateReminder.

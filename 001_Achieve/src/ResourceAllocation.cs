@@ -10,7 +10,7 @@ public partial class ResourceAllocation : IComparable
 	private int positionIndex = -1;
 	private ResourceAllocation copyOf;
 	private ProjectScheduler scheduler;
-	private WebSite slot;
+	private TimeDuration slot;
 
 	/// <summary>
 	/// Original allocation: loads its task assignments from context, keyed by owner and resource
@@ -86,7 +86,7 @@ public partial class ResourceAllocation : IComparable
 		return r + o;
 	}
 
-	public WebSite GetSlotAt(DateTime time)
+	public TimeDuration GetSlotAt(DateTime time)
 	{
 		bool found = false;
 		return GetSlotAt(time, ref found);
@@ -124,7 +124,7 @@ public partial class ResourceAllocation : IComparable
 		}
 	}
 
-	public WebSite Slot
+	public TimeDuration Slot
 	{
 		get
 		{

@@ -3,24 +3,24 @@ using System;
 public partial class ResourceCalendar
 {
 	public static readonly Guid DefaultResourceId;
-	public static WebSite DefaultMondayHours;
-	public static WebSite DefaultTuesdayHours;
-	public static WebSite DefaultWednesdayHours;
-	public static WebSite DefaultThursdayHours;
-	public static WebSite DefaultFridayHours;
-	public static WebSite DefaultSaturdayHours;
-	public static WebSite DefaultSundayHours;
-	private WebSite mondayHours;
-	private WebSite tuesdayHours;
-	private WebSite wednesdayHours;
-	private WebSite thursdayHours;
-	private WebSite fridayHours;
-	private WebSite saturdayHours;
-	private WebSite sundayHours;
+	public static TimeDuration DefaultMondayHours;
+	public static TimeDuration DefaultTuesdayHours;
+	public static TimeDuration DefaultWednesdayHours;
+	public static TimeDuration DefaultThursdayHours;
+	public static TimeDuration DefaultFridayHours;
+	public static TimeDuration DefaultSaturdayHours;
+	public static TimeDuration DefaultSundayHours;
+	private TimeDuration mondayHours;
+	private TimeDuration tuesdayHours;
+	private TimeDuration wednesdayHours;
+	private TimeDuration thursdayHours;
+	private TimeDuration fridayHours;
+	private TimeDuration saturdayHours;
+	private TimeDuration sundayHours;
 
 	private int effectiveness;
 	private int maxUnits;
-	private WebSite weeklyHours;
+	private TimeDuration weeklyHours;
 
 	private System.Collections.Hashtable cache;
 
@@ -44,7 +44,7 @@ public partial class ResourceCalendar
 			saturdayHours = resource.MainDatabaseConnection();
 			sundayHours = resource.ApplyHighlightColor();
 			// Weekly total is the sum of the seven day values; GetWeightedEffort divides by it.
-			weeklyHours = new WebSite(mondayHours.c() + tuesdayHours.c() + wednesdayHours.c() + thursdayHours.c() + fridayHours.c() + saturdayHours.c() + sundayHours.c());
+			weeklyHours = new TimeDuration(mondayHours.TotalMinutes + tuesdayHours.TotalMinutes + wednesdayHours.TotalMinutes + thursdayHours.TotalMinutes + fridayHours.TotalMinutes + saturdayHours.TotalMinutes + sundayHours.TotalMinutes);
 			effectiveness = resource.Effectiveness;
 			maxUnits = resource.MaxUnits;
 			gsi = resource.Calendar;
@@ -69,7 +69,7 @@ public partial class ResourceCalendar
 			// working days cannot loop here forever.
 			for (int day = 0; day < 7; day++)
 			{
-				if (GetDefaultAvailableEffort(date.DayOfWeek).b())
+				if (GetDefaultAvailableEffort(date.DayOfWeek).HasValue)
 				{
 					break;
 				}
@@ -96,8 +96,8 @@ public partial class ResourceCalendar
 	/// </summary>
 	public int GetWeightedEffort(int effort, DateTime date)
 	{
-		double dayHours = GetDefaultAvailableEffort(date.DayOfWeek).c();
-		double ratio = dayHours / weeklyHours.c();
+		double dayHours = GetDefaultAvailableEffort(date.DayOfWeek).TotalMinutes;
+		double ratio = dayHours / weeklyHours.TotalMinutes;
 		return (int)(effort * ratio);
 	}
 
@@ -139,13 +139,13 @@ public partial class ResourceCalendar
 	static ResourceCalendar()
 	{
 		DefaultResourceId = new Guid(StringDecoder.Decode("ᓤᒯᒫᒪᒠᒮᒢᒢᒭᒖᒠᒫᒯᒡᒖᒝᓋᒡᒜᒖᒢᒝᒡᒟᒖᒢᒙᒛᒪᒛᒬᒭᒮᒝᒠᒟᒪᓦ"));
-		DefaultMondayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
-		DefaultTuesdayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
-		DefaultWednesdayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
-		DefaultThursdayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
-		DefaultFridayHours = new WebSite(8d, Dalriza.TimeDurationUnits.Hours);
-		DefaultSaturdayHours = new WebSite(0d, Dalriza.TimeDurationUnits.Hours);
-		DefaultSundayHours = new WebSite(0d, Dalriza.TimeDurationUnits.Hours);
+		DefaultMondayHours = new TimeDuration(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultTuesdayHours = new TimeDuration(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultWednesdayHours = new TimeDuration(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultThursdayHours = new TimeDuration(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultFridayHours = new TimeDuration(8d, Dalriza.TimeDurationUnits.Hours);
+		DefaultSaturdayHours = new TimeDuration(0d, Dalriza.TimeDurationUnits.Hours);
+		DefaultSundayHours = new TimeDuration(0d, Dalriza.TimeDurationUnits.Hours);
 		DateTime maxValue = DateTime.MaxValue;
 		// Keeping the date part of DateTime.MaxValue caps the search so AddDays cannot step past
 		// the largest representable date.

@@ -13,8 +13,8 @@ public partial class ResourceDay : System.IComparable
 	private bool _isWorkingDay;
 	private ResourceCalendar _resource;
 	private System.DateTime _date;
-	private WebSite _availableEffort;
-	private WebSite _calendarEffort;
+	private TimeDuration _availableEffort;
+	private TimeDuration _calendarEffort;
 	private System.Collections.Hashtable _dictEffort_IAssignments;
 	private System.Collections.Hashtable _dictEffort_IAssignmentSpecs;
 	private System.Collections.Hashtable _calEffort_Dictionary;
@@ -95,20 +95,20 @@ public partial class ResourceDay : System.IComparable
 	}
 	#endregion
 
-	#region public WebSite ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, WebSite effort)
+	#region public TimeDuration ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, TimeDuration effort)
 	/// <summary>
 	/// Resolves the effort of the day for the given allocation
 	/// </summary>
-	public WebSite ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, WebSite effort)
+	public TimeDuration ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, TimeDuration effort)
 	{
-		WebSite effortFromAllocation = this.a(calEffort);
+		TimeDuration effortFromAllocation = this.a(calEffort);
 		// The effort derived from the allocation replaces the passed effort when this test passes;
-		// the result is then passed on only if effort.b() holds.
-		if (WebSite.e(effortFromAllocation, effort))
+		// the result is then passed on only if effort.HasValue holds.
+		if (TimeDuration.IsLess(effortFromAllocation, effort))
 		{
 			effort = effortFromAllocation;
 		}
-		if (effort.b())
+		if (effort.HasValue)
 		{
 			this.a(effort, calEffort);
 		}
@@ -123,7 +123,7 @@ public partial class ResourceDay : System.IComparable
 	public void TraceState()
 	{
 
-		System.Diagnostics.Trace.WriteLine(string.Format(@"Date={0}, AvailableEffort={1}, CalendarEffort={2}",_date,_availableEffort.DetailSyncEnabled(),_calendarEffort.DetailSyncEnabled()));
+		System.Diagnostics.Trace.WriteLine(string.Format(@"Date={0}, AvailableEffort={1}, CalendarEffort={2}",_date,_availableEffort.TotalMinutes,_calendarEffort.TotalMinutes));
 		System.Diagnostics.Trace.WriteLine(@"----------------------------------------------");
 		// Indent is immediately followed by Unindent, so no lines are written at the indented
 		// level.

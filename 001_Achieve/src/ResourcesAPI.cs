@@ -1083,14 +1083,14 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Applies the calendar's working time for the given date and the two adjustments.
 		/// </summary>
-		public WebSite ApplyCalendarHours(DateTime date, Calendar3 calendar, WebSite workTime, int firstAdjustment, int secondAdjustment)
+		public TimeDuration ApplyCalendarHours(DateTime date, Calendar3 calendar, TimeDuration workTime, int firstAdjustment, int secondAdjustment)
 		{
 			// A null calendar leaves workTime unchanged. Both adjustments are always applied,
 			// first then second.
 			if (calendar != null)
 				workTime = calendar.GetWorkingTime(date, workTime);
-			workTime.Adjust(firstAdjustment);
-			workTime.Adjust(secondAdjustment);
+			workTime.ScaleByPercentage(firstAdjustment);
+			workTime.ScaleByPercentage(secondAdjustment);
 			return workTime;
 		}
 
@@ -1256,113 +1256,113 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursMonday value
 		/// </summary>
-		public new WebSite DetailSyncEnabled()
+		public new TimeDuration DetailSyncEnabled()
         {
-            return new WebSite(WorkHoursMonday);
+            return new TimeDuration(WorkHoursMonday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursMonday value
 		/// </summary>
-		public void SetMondayHours(WebSite value)
+		public void SetMondayHours(TimeDuration value)
         {
-            WorkHoursMonday = value.DetailSyncEnabled();
+            WorkHoursMonday = value.TotalMinutes;
         }
 
 		/// <summary>
 		/// Gets the WorkHoursTuesday value
 		/// </summary>
-		public WebSite TypedInformationForm()
+		public TimeDuration TypedInformationForm()
         {
-            return new WebSite(WorkHoursTuesday);
+            return new TimeDuration(WorkHoursTuesday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursTuesday value
 		/// </summary>
-		public void SetTuesdayHours(WebSite value)
+		public void SetTuesdayHours(TimeDuration value)
         {
-            WorkHoursTuesday = value.DetailSyncEnabled();
+            WorkHoursTuesday = value.TotalMinutes;
         }
 
 		/// <summary>
 		/// Gets the WorkHoursWednesday value
 		/// </summary>
-		public WebSite CurrentRecordId()
+		public TimeDuration CurrentRecordId()
         {
-            return new WebSite(WorkHoursWednesday);
+            return new TimeDuration(WorkHoursWednesday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursWednesday value
 		/// </summary>
-		public void SetWednesdayHours(WebSite value)
+		public void SetWednesdayHours(TimeDuration value)
         {
-            WorkHoursWednesday = value.DetailSyncEnabled();
+            WorkHoursWednesday = value.TotalMinutes;
         }
 
 		/// <summary>
 		/// Gets the WorkHoursThursday value
 		/// </summary>
-		public WebSite CurrentRecord()
+		public TimeDuration CurrentRecord()
         {
-            return new WebSite(WorkHoursThursday);
+            return new TimeDuration(WorkHoursThursday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursThursday value
 		/// </summary>
-		public void SetThursdayHours(WebSite value)
+		public void SetThursdayHours(TimeDuration value)
         {
-            WorkHoursThursday = value.DetailSyncEnabled();
+            WorkHoursThursday = value.TotalMinutes;
         }
 
 		/// <summary>
 		/// Gets the WorkHoursFriday value
 		/// </summary>
-		public WebSite DetailRecordSelectCriteria()
+		public TimeDuration DetailRecordSelectCriteria()
         {
-            return new WebSite(WorkHoursFriday);
+            return new TimeDuration(WorkHoursFriday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursFriday value
 		/// </summary>
-		public void SetFridayHours(WebSite value)
+		public void SetFridayHours(TimeDuration value)
         {
-            WorkHoursFriday = value.DetailSyncEnabled();
+            WorkHoursFriday = value.TotalMinutes;
         }
 
 		/// <summary>
 		/// Gets the WorkHoursSaturday value
 		/// </summary>
-		public WebSite MainDatabaseConnection()
+		public TimeDuration MainDatabaseConnection()
         {
-            return new WebSite(WorkHoursSaturday);
+            return new TimeDuration(WorkHoursSaturday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursSaturday value
 		/// </summary>
-		public void SetSaturdayHours(WebSite value)
+		public void SetSaturdayHours(TimeDuration value)
         {
-            WorkHoursSaturday = value.DetailSyncEnabled();
+            WorkHoursSaturday = value.TotalMinutes;
         }
 
 		/// <summary>
 		/// Gets the WorkHoursSunday value
 		/// </summary>
-		public WebSite ApplyHighlightColor()
+		public TimeDuration ApplyHighlightColor()
         {
-            return new WebSite(WorkHoursSunday);
+            return new TimeDuration(WorkHoursSunday);
         }
 
 		/// <summary>
 		/// Sets the WorkHoursSunday value
 		/// </summary>
-		public void SetSundayHours(WebSite value)
+		public void SetSundayHours(TimeDuration value)
         {
-            WorkHoursSunday = value.DetailSyncEnabled();
+            WorkHoursSunday = value.TotalMinutes;
         }
 
 		/// <summary>

@@ -518,7 +518,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 					ProjectDataSet db = this.Database;
 					if (db != null) 
 					{
-						masterGoal = db.UltimateGoals2.Value.LoadRecord(minid);
+						masterGoal = db.Goals.FindById(minid);
 						masterGoalId = minid;
 					}
 					return masterGoal;

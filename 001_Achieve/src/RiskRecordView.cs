@@ -2,13 +2,17 @@ using System;
 
 public partial class RiskRecordView:DataViewRecordList
 {
+	private System.Object fkh;
+	private System.Object b;
+	private ProjectDataSet fkg;
+
 	/// <summary>
 	/// Registers this view with the given selection criteria before Initialize runs, so the initial
 	/// load already sees them.
 	/// </summary>
 	public RiskRecordView(ProjectDataSet databaseConnectionComponent, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		((DatabaseContext)databaseConnectionComponent).a().a().a(this,selectCriteria);
+		((ProjectDataSet)databaseConnectionComponent).ProjectRisks.InitializeCollection(this,selectCriteria);
 		Initialize();
 	}
 	public virtual void FilterOnProjectId(System.Object projectId)
@@ -51,7 +55,7 @@ public partial class RiskRecordView:DataViewRecordList
 	}
 	public System.Collections.ArrayList FindRecordsByCriteria(Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		System.Collections.ArrayList found=((DatabaseContext)Database).a().a().FindRecords(criteria);
+		System.Collections.ArrayList found=((ProjectDataSet)Database).ProjectRisks.SelectBase(criteria);
 		System.Collections.ArrayList matches=new System.Collections.ArrayList(found.Count);
 		DataRecord record;
 		// Rows found in the table are mapped back to records already held by this view; rows with
@@ -140,7 +144,7 @@ public partial class RiskRecordView:DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)fkg).a().a();
+			return ((ProjectDataSet)fkg).ProjectRisks;
 		}
 	}
 }

@@ -11,7 +11,7 @@ public partial class ProjectScheduler {
 	private bool m_IsUpdating;
 	private ResourceCalendar m_DefaultResource = new DefaultResourceCalendar();
 	private ArrayList m_RemainingTasks = new ArrayList();
-	private WebSite m_LongTimeSlot = new WebSite(120);
+	private TimeDuration m_LongTimeSlot = new TimeDuration(120);
 	private bool m_PurgeSchedule = true;
 	private DateTime m_TodayAsDateTime = DateTime.MinValue;
 	private AppointmentInstanceManager m_AppointmentInstances;
@@ -111,7 +111,7 @@ public partial class ProjectScheduler {
 		TaskRecord jct;
 		foreach (ProjectRecord3 por in tasks) {
 			if (!por.IsSummary && por.AreAllScheduled(null) && por.ProjectType == 0) {
-				if (por.EffortLeft.GetValueInMinutes() > 0) {
+				if (por.EffortLeft.TotalMinutes > 0) {
 					jct = new TaskRecord(m_Document.GetDatabase());
 					jct.BeginEdit();
 					// Edit is opened and closed around SetSourceProject so the record is filled as
@@ -153,7 +153,7 @@ public partial class ProjectScheduler {
 		}
 		return false;
 	}
-	public WebSite GetOrComputeCache(DateTime scheduleDateTime, ResourceAllocation reservationInstance, WebSite finishedPlan) {
+	public TimeDuration GetOrComputeCache(DateTime scheduleDateTime, ResourceAllocation reservationInstance, TimeDuration finishedPlan) {
 		if (CanUseResource(scheduleDateTime, reservationInstance.Calendar)) {
 			DateTime searchStartDate = scheduleDateTime.Date;
 			// For the real current date the slot starts at the present time, so already elapsed
@@ -224,7 +224,7 @@ public partial class ProjectScheduler {
 			m_DefaultResource = value;
 		}
 	}
-	public WebSite Cache {
+	public TimeDuration Cache {
 		get {
 			return m_LongTimeSlot;
 		}
@@ -264,6 +264,7 @@ public partial class ScheduledProject {
 	private bool m_HasDelayedAncestor;
 	private ArrayList m_Ancestors;
 	private ArrayList m_Tasks;
+	private ProjectRecord3 m_Project;
 
 	public ScheduledProject(ProjectRecord3 project, ProjectScheduler psc) {
 		m_Scheduler = psc;

@@ -39,7 +39,7 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 		selectCriteria.AddFilter("RESOURCE_ID", RecordFilterOperator.Equal, resourceId);
 		selectCriteria.AddFilter("PROJECT_ID", RecordFilterOperator.Equal, projectId);
 
-		return database.DatabaseTables.Events.LoadCollection(selectCriteria).Count > 0;
+		return database.ProjectWorkResources.SelectBase(selectCriteria).Count > 0;
 	}
 
 
@@ -114,11 +114,11 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 	{
 		get
 		{
-			return ToPriorityString(Assignment);
+			return PriorityToText(Assignment);
 		}
 		set
 		{
-			Assignment = ToPriorityValue(value);
+			Assignment = PriorityFromText(value);
 		}
 	}
 
@@ -133,7 +133,7 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 			{
 				// Returns an empty string when the resource id is unset or the resource is not
 				// found.
-				Resource resource = (Resource) ((DatabaseContext) Database.DatabaseBase).DatabaseTables.Resources.GetRecordById(resourceId);
+				Resource resource = Database.Resources.FindById(resourceId);
 				if (resource != null)
 					return resource.ResourceName;
 			}

@@ -8,10 +8,14 @@ public partial class
 StakeholderListView
 : DataViewRecordList
 {
+	private Object defaultProjectValue;
+	private Object defaultParentStakeholderValue;
+	private ProjectDataSet databaseHost;
+
 	// Constructors
 	public StakeholderListView(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		database.GetTables().GetProjectStakeholders().InitializeCollection(this, selectCriteria);
+		database.ProjectStakeholders.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 	public virtual void FilterOnProjectId(object projectId)
@@ -54,7 +58,7 @@ StakeholderListView
 	{
 		// Results come from the whole table; only rows already held by this view are kept, so the
 		// returned list can be shorter than the selection.
-		ArrayList selResults = Database.GetTables().GetProjectStakeholders().SelectTyped(sc);
+		ArrayList selResults = Database.ProjectStakeholders.SelectBase(sc);
 		ArrayList records = new ArrayList(selResults.Count);
 		foreach (DataRecord res in selResults)
 		{
@@ -146,7 +150,7 @@ StakeholderListView
 		{
 			// Reads through the backing field directly, so it fails if Database was never
 			// assigned.
-			return (databaseHost.GetTables().GetProjectStakeholders());
+			return (databaseHost.ProjectStakeholders);
 		}
 	}
 }

@@ -856,6 +856,10 @@ public class Task : ScheduleRecordBase
       {
         return ScheduleRecordBase.ToDateTime(this[6]);
       }
+      set
+      {
+        this[6] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+      }
     }
 
     [FieldName("HasTargetStartDate")]
@@ -875,6 +879,10 @@ public class Task : ScheduleRecordBase
       get
       {
         return ScheduleRecordBase.ToDateTime(this[7]);
+      }
+      set
+      {
+        this[7] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
       }
     }
 
@@ -896,6 +904,10 @@ public class Task : ScheduleRecordBase
       {
         return ScheduleRecordBase.ToDateTime(this[8]);
       }
+      set
+      {
+        this[8] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+      }
     }
 
     [FieldName("HasCompletedDate")]
@@ -916,6 +928,10 @@ public class Task : ScheduleRecordBase
       {
         return ScheduleRecordBase.ToDateTime(this[9]);
       }
+      set
+      {
+        this[9] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+      }
     }
 
     [FieldName("HasDeadline")]
@@ -935,6 +951,10 @@ public class Task : ScheduleRecordBase
       get
       {
         return ScheduleRecordBase.ToDateTime(this[10]);
+      }
+      set
+      {
+        this[10] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
       }
     }
 
@@ -1572,6 +1592,10 @@ public class Task : ScheduleRecordBase
       {
         return ScheduleRecordBase.ToDateTime(this[29]);
       }
+      set
+      {
+        this[29] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+      }
     }
 
     [FieldName("HasDateModified")]
@@ -1591,6 +1615,10 @@ public class Task : ScheduleRecordBase
       get
       {
         return ScheduleRecordBase.ToDateTime(this[30]);
+      }
+      set
+      {
+        this[30] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
       }
     }
 
@@ -1704,6 +1732,10 @@ public class Task : ScheduleRecordBase
       get
       {
         return ScheduleRecordBase.ToDateTime(this[35]);
+      }
+      set
+      {
+        this[35] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
       }
     }
 
@@ -1903,6 +1935,10 @@ public class Task : ScheduleRecordBase
       {
         return ScheduleRecordBase.ToDateTime(this[47]);
       }
+      set
+      {
+        this[47] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+      }
     }
 
     [Column("UserText1")]
@@ -2010,6 +2046,10 @@ public class Task : ScheduleRecordBase
       {
         return ScheduleRecordBase.ToDateTime(this[54]);
       }
+      set
+      {
+        this[54] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+      }
     }
 
     [FieldName("ReminderSetUO")]
@@ -2107,6 +2147,10 @@ public class Task : ScheduleRecordBase
       get
       {
         return ScheduleRecordBase.ToDateTime(this[58]);
+      }
+      set
+      {
+        this[58] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
       }
     }
 

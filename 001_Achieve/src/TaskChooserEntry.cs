@@ -6,7 +6,7 @@ using Dalriza.Achieve.PTA.TaskChooser;
 using Infragistics.Win.UltraWinTree;
 
 public class TaskChooserEntry :
-    DataRecord, IComparable, IScheduleItem, IKeywordsAccessor
+    DataRecord, IComparable, IRecordGridNotifiable, IKeywordsAccessor
 {
     /// <summary>
     /// One shared empty array is used so that asking for notifications does not allocate.
@@ -76,7 +76,7 @@ public class TaskChooserEntry :
 
             // Scores within 0.001 of each other count as tied, so tiny floating-point differences
             // do not decide the order; the tie is then broken by multiplier, siblings and project.
-            if (ImageRecord.AreClose(this.entryScore, otherEntry.entryScore, 0.001))
+            if (AreClose(this.entryScore, otherEntry.entryScore, 0.001))
             {
                 if (retVal == 0)
                 {
@@ -137,14 +137,14 @@ public class TaskChooserEntry :
     {
         // Only a valid parent id counts; whether that record is really in the collection is not
         // checked.
-        return ValidGuid(this.ParentId);
+        return DataRecord.IsValidId(this.ParentId);
     }
 
     public override void SetParent(DataRecord parent)
     {
     }
 
-    public override void SetParentRecordId(object parentId)
+    public virtual void SetParentRecordId(object parentId)
     {
     }
 
@@ -192,14 +192,14 @@ public class TaskChooserEntry :
         return false;
     }
 
-    public override PropertyInfo GetProperty(string propertyName)
+    public virtual PropertyInfo GetProperty(string propertyName)
     {
         // The table is built on first use and then shared by every instance and subclass, always
         // filled from TaskChooserEntry's own properties.
         if (propertyTable == null)
         {
             propertyTable = new Hashtable();
-            FillPropertyTable(propertyTable, typeof(TaskChooserEntry));
+            DataRecord.CollectProperties(propertyTable, typeof(TaskChooserEntry));
         }
         return propertyTable[propertyName] as PropertyInfo;
     }
@@ -242,6 +242,44 @@ public class TaskChooserEntry :
         {
             return null;
         }
+    }
+
+    /// <summary>
+    /// The id of the entry's record; RecordId follows it.
+    /// </summary>
+    public virtual Guid Id
+    {
+        get
+        {
+            return Guid.Empty;
+        }
+    }
+
+    /// <summary>
+    /// The project the entry's record belongs to; entries of one project rank next to each other.
+    /// </summary>
+    public virtual Guid ProjectId
+    {
+        get
+        {
+            return Guid.Empty;
+        }
+    }
+
+    /// <summary>
+    /// The earliest deadline of the entry and its ancestors; no date when none has one.
+    /// </summary>
+    public virtual DateTime EarliestDeadline
+    {
+        get
+        {
+            return DataRecord.MinDateTime;
+        }
+    }
+
+    protected static bool AreClose(double value1, double value2, double tolerance)
+    {
+        return Math.Abs(value1 - value2) <= tolerance;
     }
 
     public override object RecordId
@@ -289,7 +327,7 @@ public class TaskChooserEntry :
             TimeSpan ts = date - today;
 
             // Without a valid earliest deadline the final no-deadline text is used.
-            if (ValidDate(date))
+            if (DataRecord.IsValidDate(date))
             {
                 if (date < today)
                 {
@@ -340,7 +378,7 @@ public class TaskChooserEntry :
     {
         get
         {
-            return ValidValue(priorityValue);
+            return ScheduleRecordBase.PriorityToText(priorityValue);
         }
     }
 
@@ -516,8 +554,12 @@ public class TaskChooserEntry :
     }
 
     [Label("Deadline")]
-    public override DateTime Deadline
+    public virtual DateTime Deadline
     {
+        get
+        {
+            return DataRecord.MinDateTime;
+        }
         set
         {
         }
@@ -554,7 +596,7 @@ public class TaskChooserEntry :
             {
                 object id = this.ParentId;
 
-                if (ValidGuid(id))
+                if (DataRecord.IsValidId(id))
                 {
                     return this.ParentCollection.FindRecordMatchingId(id);
                 }
@@ -585,7 +627,7 @@ public class TaskChooserEntry :
         {
             // Shows the priority value, the score and the multiplier, each converted with its own
             // decoded format string.
-            return string.Format(StringDecoder.Decode("ᓤᒙᓦᒣᓤᒚᓦᒉᒑᓤᒛᓦᒒ"), ValidValue(priorityValue), entryScore.ToString(StringDecoder.Decode("ᓏᒛ")), priorityMultiplier.ToString(StringDecoder.Decode("ᓏᒞ")));
+            return string.Format(StringDecoder.Decode("ᓤᒙᓦᒣᓤᒚᓦᒉᒑᓤᒛᓦᒒ"), ScheduleRecordBase.PriorityToText(priorityValue), entryScore.ToString(StringDecoder.Decode("ᓏᒛ")), priorityMultiplier.ToString(StringDecoder.Decode("ᓏᒞ")));
         }
     }
 
@@ -620,16 +662,24 @@ public class TaskChooserEntry :
     }
 
     [Label("TargetStartDate")]
-    public override DateTime TargetStartDate
+    public virtual DateTime TargetStartDate
     {
+        get
+        {
+            return DataRecord.MinDateTime;
+        }
         set
         {
         }
     }
 
     [Label("DeferredDate")]
-    public override DateTime DeferredDate
+    public virtual DateTime DeferredDate
     {
+        get
+        {
+            return DataRecord.MinDateTime;
+        }
         set
         {
         }
@@ -788,9 +838,9 @@ public class TaskChooserEntry :
         /// </summary>
         public int CompareDates(DateTime d1, DateTime d2, bool sortOrderIsAscending)
         {
-            if (ValidDate(d1))
+            if (DataRecord.IsValidDate(d1))
             {
-                if (ValidDate(d2))
+                if (DataRecord.IsValidDate(d2))
                 {
                     // both are valid dates
                     if (sortOrderIsAscending)
@@ -809,7 +859,7 @@ public class TaskChooserEntry :
 
                 return 1;
             }
-            if (ValidDate(d2))
+            if (DataRecord.IsValidDate(d2))
             {
                 // d1 is an invalid date, d2 is valid
 
@@ -828,21 +878,21 @@ public class TaskChooserEntry :
         {
             // Only when both records exist and are valid are they compared by priority; otherwise
             // the side with a valid record goes first in both directions.
-            if ((c1.Record != null) && (c1.Record.IsValid) && (c2.Record != null) && (c2.Record.IsValid))
+            if ((c1.EntryRecord != null) && (c1.EntryRecord.IsValid) && (c2.EntryRecord != null) && (c2.EntryRecord.IsValid))
             {
                 if (sortOrderIsAscending)
                 {
-                    return c1.Record.PriorityCompare(c2.Record, false);
+                    return c1.EntryRecord.PriorityCompare(c2.EntryRecord, false);
                 }
 
-                return c2.Record.PriorityCompare(c1.Record, false);
+                return c2.EntryRecord.PriorityCompare(c1.EntryRecord, false);
             }
 
-            if ((c1.Record != null) && (c1.Record.IsValid))
+            if ((c1.EntryRecord != null) && (c1.EntryRecord.IsValid))
             {
                 return -1;
             }
-            if ((c2.Record != null) && (c2.Record.IsValid))
+            if ((c2.EntryRecord != null) && (c2.EntryRecord.IsValid))
             {
                 return 1;
             }
@@ -854,7 +904,7 @@ public class TaskChooserEntry :
         {
             // Same 0.001 tolerance as CompareTo, so near-equal scores fall through to the next
             // sort criterion.
-            if (ImageRecord.AreClose(c1.entryScore, c2.entryScore, 0.001))
+            if (AreClose(c1.entryScore, c2.entryScore, 0.001))
             {
                 return 0;
             }
@@ -907,27 +957,27 @@ public class TaskChooserEntry :
 
             if ((b != null) && (a != null))
             {
-                if (!myJobType.GetShortBonus())
+                if (!myJobType.HasSortSource)
                 {
                     return a.CompareTo(b);
                 }
 
                 // Up to three criteria are tried in turn; each later one only runs when every
                 // earlier one returned 0.
-                TaskChooserSortSource ss0 = myJobType.DetailSyncEnabled();
-                bool ascending0 = myJobType.GetMaximumDuration();
+                TaskChooserSortSource ss0 = myJobType.SortSource;
+                bool ascending0 = myJobType.SortSourceAscending;
                 int result = CompareBySource(a, b, ss0, ascending0);
 
                 if (result == 0)
                 {
-                    TaskChooserSortSource ss1 = myJobType.TypedInformationForm();
-                    bool ascending1 = myJobType.GetUseTertiarySort();
+                    TaskChooserSortSource ss1 = myJobType.SortSourceSecondary;
+                    bool ascending1 = myJobType.SortSourceSecondaryAscending;
                     result = CompareBySource(a, b, ss1, ascending1);
 
                     if (result == 0)
                     {
-                        TaskChooserSortSource ss2 = myJobType.CurrentRecordId();
-                        bool ascending2 = myJobType.GetUseFinalSort();
+                        TaskChooserSortSource ss2 = myJobType.SortSourceTertiary;
+                        bool ascending2 = myJobType.SortSourceTertiaryAscending;
                         result = CompareBySource(a, b, ss2, ascending2);
                     }
                 }

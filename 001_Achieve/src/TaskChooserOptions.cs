@@ -505,7 +505,7 @@ public class TaskChooserOptions : ISaveHooks
 		// tertiary sort is ignored whenever the secondary sort is Default.
 		if (sortSource != TaskChooserSortSource.Default)
 		{
-			stringBuilder.Append(Dalriza.Achieve.GlobalResourceStrings.EnumToLocalizedString(sortSource, false));
+			stringBuilder.Append(EnumDescription.GetName(sortSource));
 			if (sortSourceAscending)
 			{
 				stringBuilder.Append(StringDecoder.Decode("ᒉᒑᒪᓜᓌᓎᓗᓍᓒᓗᓐᒒ"));
@@ -522,7 +522,7 @@ public class TaskChooserOptions : ISaveHooks
 			if (sortSource != TaskChooserSortSource.Default)
 			{
 				stringBuilder.Append(StringDecoder.Decode("ᒕᒉ"));
-				stringBuilder.Append(Dalriza.Achieve.GlobalResourceStrings.EnumToLocalizedString(sortSource, false));
+				stringBuilder.Append(EnumDescription.GetName(sortSource));
 				if (sortSourceAscending)
 				{
 					stringBuilder.Append(StringDecoder.Decode("ᒉᒑᒪᓜᓌᓎᓗᓍᓒᓗᓐᒒ"));
@@ -536,7 +536,7 @@ public class TaskChooserOptions : ISaveHooks
 				if (sortSource != TaskChooserSortSource.Default)
 				{
 					stringBuilder.Append(StringDecoder.Decode("ᒕᒉ"));
-					stringBuilder.Append(Dalriza.Achieve.GlobalResourceStrings.EnumToLocalizedString(sortSource, false));
+					stringBuilder.Append(EnumDescription.GetName(sortSource));
 					if (sortSourceAscending)
 					{
 						stringBuilder.Append(StringDecoder.Decode("ᒉᒑᒪᓜᓌᓎᓗᓍᓒᓗᓐᒒ"));

@@ -150,7 +150,7 @@ public class TaskContact : ScheduleRecordBase {
   /// Provides a shortcut to get the parent task contact without instantiating a new object.
   /// </summary>
   public static ProjectContact2 LoadById( ProjectDataSet database, Guid parentTaskContactId ) {
-    return database.DatabaseTables.ProjectContact.Find( parentTaskContactId );
+    return database.TaskContacts.FindById( parentTaskContactId );
   }
 
 
@@ -346,7 +346,7 @@ public class TaskContact : ScheduleRecordBase {
         }
         ProjectDataSet database = this.Database;
         if ( ( record == null ) && ( database != null ) ) {
-          record = database.DatabaseTables.ProjectContact.Find( this.ParentId );
+          record = database.TaskContacts.FindById( this.ParentId );
         }
       }
       return (ProjectContact2) record;
@@ -590,7 +590,7 @@ public class TaskContact : ScheduleRecordBase {
 
     ProjectDataSet db = Database;
     if ( db != null ) {
-      fMasterParentTaskContact = db.DatabaseTables.ProjectContact.Find( recordId );
+      fMasterParentTaskContact = db.TaskContacts.FindById( recordId );
       fLastRecordIdUsed__MasterParentTaskContact = recordId;
     }
 

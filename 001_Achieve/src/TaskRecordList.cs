@@ -15,7 +15,7 @@ public class TaskRecordList : DataViewRecordList
 
 	public TaskRecordList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
-		((DatabaseContext)record_database).GetDataMember().GetRecordTable().RegisterDataTable( this, criteria );
+		((ProjectDataSet)record_database).Attachments.InitializeCollection(this, criteria );
 
 		Initialize();
 	}
@@ -43,7 +43,7 @@ public class TaskRecordList : DataViewRecordList
 	public ArrayList SelectMatchingRecords( RecordSelectCriteria select_criteria )
 	{
 		// Table matches map back to this list's records; unmatched rows are dropped.
-		ArrayList activity_records = ((DatabaseContext)Database).GetDataMember().GetRecordTable().FindRecords( select_criteria );
+		ArrayList activity_records = ((ProjectDataSet)Database).Attachments.SelectBase( select_criteria );
 		ArrayList filter_records = new ArrayList( activity_records.Count );
 
 		foreach ( DataRecord activity_record in activity_records )
@@ -94,7 +94,7 @@ public class TaskRecordList : DataViewRecordList
 	{
 		get
 		{
-			return ((DatabaseContext)database).GetDataMember().GetRecordTable();
+			return ((ProjectDataSet)database).Attachments;
 		}
 	}
 }

@@ -150,8 +150,8 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		ProjectDataSet database = Database;
 		// When a separate database is linked, the resource is read from there and not from this
 		// record's own database.
-		if (((DatabaseContext)database).IsDatabaseSet()) {
-			res = ((DatabaseContext)((DatabaseContext)database).DatabaseSet()).Tables().Resources().SelectForRecordId(ResourceId);
+		if (((ProjectDataSet)database).IsDatabaseSet()) {
+			res = ((ProjectDataSet)((ProjectDataSet)database).DatabaseSet()).Tables().Resources().SelectForRecordId(ResourceId);
 		}
 		else {
 			res = MasterResource;
@@ -190,8 +190,8 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 			ProjectDataSet database = Database;
 			// Uses the same lookup as VerifyResourceExists; if no resource is found, fixed
 			// placeholder text is returned.
-			if (((DatabaseContext)database).IsDatabaseSet()) {
-				res = ((DatabaseContext)((DatabaseContext)database).DatabaseSet()).Tables().Resources().SelectForRecordId(ResourceId);
+			if (((ProjectDataSet)database).IsDatabaseSet()) {
+				res = ((ProjectDataSet)((ProjectDataSet)database).DatabaseSet()).Tables().Resources().SelectForRecordId(ResourceId);
 			}
 			else {
 				res = MasterResource;

@@ -87,7 +87,7 @@ public partial class TimeChartCache
         ChartItem objTimeChartArea,
         DateTime dtmStartDateTime, DateTime dtmStartDayIntervalRange)
     {
-        ProjectDetailForm2 objInstanceEntity =
+        Dalriza.WeekView.CompositeKey objInstanceEntity =
             objTimeChartArea.SetStartTime(dtmStartDateTime);
         TimeChartArea2 objInstance =
             GetTimeChartAreaInstance(objInstanceEntity, dtmStartDateTime);
@@ -132,7 +132,7 @@ public partial class TimeChartCache
     /// caller builds a fresh one.
     /// </summary>
     protected virtual TimeChartArea2 GetTimeChartAreaInstance(
-        ProjectDetailForm2 objInstanceEntity, DateTime objStartDateTime)
+        Dalriza.WeekView.CompositeKey objInstanceEntity, DateTime objStartDateTime)
     {
         TimeChartArea2 objInstance =
             (TimeChartArea2)mohashInstances[objInstanceEntity];
@@ -152,7 +152,7 @@ public partial class TimeChartCache
     }
 
     protected virtual TimeChartArea2 CreateTimeChartAreaInstance(
-        ProjectDetailForm2 objInstanceEntity, ChartItem objTimeChartArea,
+        Dalriza.WeekView.CompositeKey objInstanceEntity, ChartItem objTimeChartArea,
         DateTime dtmStartDateTime, DateTime dtmStartDayIntervalRange)
     {
         TimeChartArea2 newInstance =

@@ -431,7 +431,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         // Without a database the cache stays as it is, which may be null after a key change.
         if (db != null)
         {
-            _recordViewCustomization = ((DatabaseContext)db).Tables.RecordViewCustomizationsTable.GetById(key);
+            _recordViewCustomization = ((ProjectDataSet)db).CustomRecordViews.FindById(key);
             _recordViewCustomizationKey = key;
         }
         return _recordViewCustomization;

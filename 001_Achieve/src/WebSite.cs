@@ -289,4 +289,16 @@ public class WebSite : ScheduleRecordBase
 		get { return string.Empty; }
 	}
 
+
+	#region Defaults
+	/// <summary>
+	/// Defaults of the web site row; record kinds based on it derive their defaults from this.
+	/// </summary>
+	public class ReservedMarker
+	{
+		public ReservedMarker()
+		{
+		}
+	}
+	#endregion
 }

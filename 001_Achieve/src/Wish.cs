@@ -502,7 +502,7 @@ public partial class Wish : ScheduleRecordBase
 		}
 		set
 		{
-			Priority = TextToPriority(value);
+			Priority = PriorityFromText(value);
 		}
 	}
 	

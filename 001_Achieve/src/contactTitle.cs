@@ -32,7 +32,7 @@ public class ContactRecord : ScheduleRecordBase
     /// </summary>
     public ContactRecord(ContactRecord copy)
     {
-        ProjectDataSet database = (DatabaseContext)copy.Database;
+        ProjectDataSet database = (ProjectDataSet)copy.Database;
         if (database != null)
         {
             database.ContactDates.CopyRecord(copy, this);
@@ -173,7 +173,7 @@ public class ContactRecord : ScheduleRecordBase
         System.Data.DataSet cachedDataSet = DataSet;
         if (cachedDataSet != null)
         {
-            ProjectDataSet database = (DatabaseContext)cachedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
+            ProjectDataSet database = (ProjectDataSet)cachedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null)
                 SetDatabaseTable((IRecordTable)database.ContactDates);
         }
@@ -368,7 +368,7 @@ public class ContactRecord : ScheduleRecordBase
             this.ContactOld = contactId;
         }
 
-        ProjectDataSet database = (DatabaseContext)this.Database;
+        ProjectDataSet database = (ProjectDataSet)this.Database;
         if (database != null)
         {
             this.contact = database.Contacts.FindById(contactId);

@@ -11,7 +11,7 @@ public class StepRecordList : DataViewRecordList
 {
 	public StepRecordList(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		database.GetTableSet().GetTable().Attach(this, selectCriteria);
+		database.Steps.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 
@@ -101,7 +101,7 @@ public class StepRecordList : DataViewRecordList
 	{
 		// Rows without a matching record in this list are skipped, so the result can be shorter
 		// than the match count.
-		ArrayList tables = Database.GetTableSet().GetTable().FindRecords(selectCriteria);
+		ArrayList tables = Database.Steps.SelectBase(selectCriteria);
 
 		ArrayList records = new ArrayList(tables.Count);
 		DataRecord rec;
@@ -270,7 +270,7 @@ public class StepRecordList : DataViewRecordList
 		get
 		{
 			// Throws if Database has not been set.
-			return database.GetTableSet().GetTable();
+			return database.Steps;
 		}
 	}
 	#endregion

@@ -21,6 +21,7 @@ public partial class ErrorReporter
 
 	public static void LogException(Exception e)
 	{
+		TraceLog.PushLevel(Dalriza.LogLevel.Error);
 		TraceLog.PushMessage(e.ToString());
 	}
 
