@@ -94,5 +94,39 @@ namespace Achieve.Tests
             Assert.True(scheme.HasShortcut(new Shortcut2(Keys.Control | Keys.K, Keys.Control | Keys.C)));
             Assert.False(scheme.HasShortcut(new Shortcut2(Keys.Control | Keys.K)));
         }
+
+        private class NamedAction : UndoAction
+        {
+            public bool Undone;
+            public NamedAction() : base("Rename") { }
+            public override bool CanUndo() { return !Undone; }
+            public override bool CanRedo() { return Undone; }
+            public override bool Undo() { Undone = true; return false; }
+            public override bool Redo() { Undone = false; return false; }
+        }
+
+        // Jobs 4 / 48: the information form's Edit > Undo and Redo ids reach the form's own handlers
+        // through its router, and the Undo item's state follows the form's undo history.
+        [Fact]
+        public void EditUndoReachesTheFormsHandler()
+        {
+            using (BaseDocumentForm form = new BaseDocumentForm())
+            {
+                NamedAction action = new NamedAction();
+                form.AddAction(action);
+                CommandInfo undo = new CommandInfo("EditUndo", (long)StandardCommands.EditUndo);
+                CommandInfo redo = new CommandInfo("EditRedo", (long)StandardCommands.EditRedo);
+
+                CommandUiState state = new CommandUiState();
+                Assert.True(form.RouteCommand(undo, CommandHandleCode.UpdateUI, state));
+                Assert.True(state.IsEnabled);
+                Assert.EndsWith("Rename", state.Text);
+
+                Assert.True(form.RouteCommand(undo, CommandHandleCode.Execute, null));
+                Assert.True(action.Undone);
+                Assert.True(form.RouteCommand(redo, CommandHandleCode.Execute, null));
+                Assert.False(action.Undone);
+            }
+        }
     }
 }

@@ -1,0 +1,81 @@
+using System;
+using System.Data;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    public class P2GridTests
+    {
+        private class TaskItem : DataRecord
+        {
+            public TaskItem(DataRowView row, DataViewRecordList owner) : base(row, owner) { }
+            public string Name { get { return (string)DataRow["Name"]; } set { DataRow["Name"] = value; } }
+            public int Priority { get { return (int)DataRow["Priority"]; } set { DataRow["Priority"] = value; } }
+        }
+
+        private class TaskList : DataViewRecordList
+        {
+            public TaskList(DataTable table) { SetDataView(new DataView(table)); }
+            protected override DataRecord CreateRecord(DataRowView row) { return new TaskItem(row, this); }
+            protected override Type GetRecordComponentType() { return typeof(TaskItem); }
+        }
+
+        private static DataTable MakeTable()
+        {
+            DataSet data = new DataSet("Plan");
+            DataTable table = data.Tables.Add("Tasks");
+            DataColumn id = table.Columns.Add("Id", typeof(Guid));
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Priority", typeof(int));
+            table.PrimaryKey = new[] { id };
+            table.Rows.Add(Guid.NewGuid(), "Plan week", 3);
+            table.Rows.Add(Guid.NewGuid(), "Pay bills", 1);
+            table.Rows.Add(Guid.NewGuid(), "Call the bank", 2);
+            table.AcceptChanges();
+            return table;
+        }
+
+        // Job 21 / 47: the record grid shows a record list, one row per record, each row's cells
+        // holding the record's values and the row giving back its record.
+        [Fact]
+        public void RecordGridShowsARecordList()
+        {
+            TaskList list = new TaskList(MakeTable());
+            using (RecordGrid grid = new RecordGrid())
+            {
+                grid.SetDataSource(list);
+
+                Assert.Equal(3, grid.Rows.Count);
+                for (int i = 0; i < list.Count; i++)
+                {
+                    UltraGridRow row = grid.Rows[i];
+                    TaskItem record = (TaskItem)grid.GetRecord(row);
+                    Assert.Same(list[i], record);
+                    Assert.Equal(record.Name, row.Cells["Name"].Value);
+                    Assert.Equal(record.Priority, row.Cells["Priority"].Value);
+                }
+            }
+        }
+
+        // Job 21: a cell edited in the grid reaches the record and its data row.
+        [Fact]
+        public void EditedCellReachesTheRecord()
+        {
+            DataTable table = MakeTable();
+            TaskList list = new TaskList(table);
+            using (RecordGrid grid = new RecordGrid())
+            {
+                grid.SetDataSource(list);
+                UltraGridRow row = grid.Rows[1];
+                TaskItem record = (TaskItem)grid.GetRecord(row);
+
+                row.Cells["Name"].Value = "Pay all bills";
+                grid.UpdateData();
+
+                Assert.Equal("Pay all bills", record.Name);
+                Assert.Equal("Pay all bills", table.Rows.Find(record.DataRow["Id"])["Name"]);
+            }
+        }
+    }
+}
