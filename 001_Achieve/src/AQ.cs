@@ -37,9 +37,9 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
         if (_Creation)
         {
             // Jump through some hoops to get the correct DataRuntime Group.
-            ((DatabaseContext)ClonedDatabaseConnection()).GetDataSet().GetCollection().LoadFrom(((DatabaseContext)CurrentDocument().GetDatabase()).GetDataSet().GetCollection(), DetailRecordSelectCriteria());
+            ClonedDatabaseConnection().ContactHistories.LoadRecords(CurrentDocument().GetDatabase().ContactHistories, DetailRecordSelectCriteria());
 
-            RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).GetDataSet().GetCollection());
+            RegisterRecordTable(ClonedDatabaseConnection().ContactHistories);
             m_RosterList = new ContactRecordSet3(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // Only rows for the current contact are shown.
             m_RosterList.FilterOnContactId(CurrentRecordId());
@@ -68,9 +68,9 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
     /// </summary>
     protected override void Dispose(bool _Disposing)
     {
-        if (_Disposing && m_ContactsDataView != null)
+        if (_Disposing && components != null)
         {
-            m_ContactsDataView.Dispose();
+            components.Dispose();
         }
         base.Dispose(_Disposing);
     }
@@ -105,7 +105,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
         // ContactGridForm2
         // 
         this.Controls.Add(this.m_Roster);
-        this.DetailSyncEnabled(true);
+        ((DetailRecordController)this).DetailSyncEnabled = true;
         this.Name = StringDecoder.Decode("ᒬᒲᒱᓒᓜᓝᓘᓛᓢᒹᓊᓐᓎ");
         this.Size = new System.Drawing.Size(448, 256);
         StatusBarHelper.SetStatusBarText(this, "");
@@ -122,7 +122,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
     private void StartContact(object _Sender, RecordGrid.RowOpenEventArgs _Args)
     {
         RecordGrid Grid = (RecordGrid)_Sender;
-        Record2 Record = Grid.GetRecord(_Args.Row);
+        DataRecord Record = Grid.GetRecord(_Args.Row);
         if (Record != null)
         {
             ContactHistoryEntry Entry = Record as ContactHistoryEntry;
@@ -133,6 +133,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
         }
     }
 
+    private System.ComponentModel.IContainer components = null;
     private RecordGrid m_Roster;
     private ContactRecordSet3 m_RosterList;
 }
@@ -164,9 +165,9 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
     }
     protected override void Dispose(bool _Disposing)
     {
-        if (_Disposing && m_Gateway != null)
+        if (_Disposing && components != null)
         {
-            m_Gateway.Dispose();
+            components.Dispose();
         }
         base.Dispose(_Disposing);
     }
@@ -212,6 +213,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
         this.m_TXTextControlPanel.ResumeLayout(false);
         this.ResumeLayout(false);
     }
+    private System.ComponentModel.IContainer components = null;
     private RichNotesEditor m_TXTextControl;
     private System.Windows.Forms.Panel m_TXTextControlPanel;
 }
@@ -222,7 +224,7 @@ public partial class NotesForm : RecordDetailForm.OwnerFormInformation
 /// </summary>
 public class DataRowRecordView : ContactDiscussion
 {
-    public DataRowRecordView(ProjectDataSet _DataSet) : base((DatabaseContext)_DataSet)
+    public DataRowRecordView(ProjectDataSet _DataSet) : base(_DataSet)
     {
         InitializeComponent();
     }
@@ -230,7 +232,7 @@ public class DataRowRecordView : ContactDiscussion
     {
         InitializeComponent();
     }
-    public DataRowRecordView(DataRowView _View, LimitedRiskRecord _Owner) : base(_View, _Owner)
+    public DataRowRecordView(DataRowView _View, DataViewRecordList _Owner) : base(_View, _Owner)
     {
         InitializeComponent();
     }

@@ -23,7 +23,7 @@ public class AddressForm : DocumentInformationForm {
   private UltraToolbarsDockArea topDockArea;
   private UltraToolbarsDockArea bottomDockArea;
   private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
-  private SwotForm generalPage;
+  private ActiproSoftware.UIStudio.TabStrip.TabStripPage generalPage;
 
 
   static AddressForm() {
@@ -38,7 +38,7 @@ public class AddressForm : DocumentInformationForm {
   /// </summary>
   public AddressForm(DocumentInformationForm parentForm, DocumentModel document, ProjectDataSet database, object record, bool readOnly) : base(parentForm, document, database, readOnly) {
     InitializeComponent();
-    RegisterMainRecordTable(((DatabaseContext)database).Schema.AddressTable, record);
+    RegisterMainRecordTable(database.Addresses, record);
     RequiresDatabaseClone = false;
     CommonInitialization();
   }
@@ -48,8 +48,8 @@ public class AddressForm : DocumentInformationForm {
   /// Form-specific routing gets first chance at the command; only commands it leaves unhandled go
   /// on to the base form.
   /// </summary>
-  protected override bool RouteFormCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode code, object parameter) {
-    bool handled = CommandRouter.RouteCommand(this, command, code, parameter);
+  protected override bool RouteFormCommand(CommandInfo command, Dalriza.Command.CommandHandleCode code, object parameter) {
+    bool handled = CommandRouter.Handle(this, command, code, parameter);
     if (!handled) {
       return base.RouteFormCommand(command, code, parameter);
     }
@@ -161,7 +161,7 @@ public class AddressForm : DocumentInformationForm {
     this.topDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
     this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
     this.tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-    this.generalPage = new SwotForm();
+    this.generalPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
     ((System.ComponentModel.ISupportInitialize)(this.toolbarsManager)).BeginInit();
     ((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
     this.tabStrip.SuspendLayout();

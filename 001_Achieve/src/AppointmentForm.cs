@@ -39,7 +39,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
 	private AppointmentPanel appointmentPanel;
 	private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
-	private SwotForm tabPage;
+	private ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage;
 	private System.ComponentModel.IContainer components;
 
 	private ProjectDetailForm2 appointmentSource;
@@ -56,8 +56,8 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	/// Offers each command to the shared class-wide router first; the base form only sees commands
 	/// the router reports as unhandled, so a command bound in both places never reaches the base.
 	/// </summary>
-	protected override bool RouteFormCommand(ProjectContact2 s, Dalriza.Command.CommandHandleCode handle, object parameter) {
-		bool bResult = commandRouter.RouteFormCommand(this, s, handle, parameter);
+	protected override bool RouteFormCommand(CommandInfo s, Dalriza.Command.CommandHandleCode handle, object parameter) {
+		bool bResult = commandRouter.Handle(this, s, handle, parameter);
 		if(!bResult)
 			bResult = base.RouteFormCommand(s, handle, parameter);
 
@@ -108,7 +108,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 		this.DetailRecordCriteria = criteria;
 		// The main record is registered before the fields below are assigned, so nothing reached
 		// from this call may rely on appointment, startTime or endTime yet.
-		this.RegisterMainRecordTable(((DatabaseContext)database.Database).AppointmentTable.DataTable, appoint.AppointmentId);
+		this.RegisterMainRecordTable(database.Database.Appointments, appoint.AppointmentId);
 
 		appointment = appoint;
 		startTime = start_time;
@@ -441,7 +441,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 		this.bottomDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.statusBar = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
 		this.tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-		this.tabPage = new SwotForm();
+		this.tabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		((System.ComponentModel.ISupportInitialize)(this.toolbarsManagerControl)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
 		this.tabStrip.SuspendLayout();

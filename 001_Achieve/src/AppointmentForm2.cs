@@ -2,11 +2,11 @@ using Dalriza.Command;
 
 public partial class AppointmentForm2 : WizardForm
 {
-	protected override bool RouteFormCommand( ProjectContact2 sender, CommandHandleCode HandleCode, object argument )
+	protected override bool RouteFormCommand( CommandInfo sender, CommandHandleCode HandleCode, object argument )
 	{
 		// The form's own router is asked first; the base form only sees commands it leaves
 		// unhandled.
-		bool handled = commandRouter.OnCommand( this, sender, HandleCode, argument );
+		bool handled = commandRouter.Handle( this, sender, HandleCode, argument );
 
 		if (!handled)
 			handled = base.RouteFormCommand( sender, HandleCode, argument );

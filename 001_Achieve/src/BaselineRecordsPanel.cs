@@ -50,10 +50,10 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 		if(loadRecords)
 		{
 			// Load the database tables into our local record objects
-			((DatabaseContext)ClonedDatabaseConnection()).Tables.Actions.LoadRecords(((DatabaseContext)CurrentDocument().GetDatabase()).Tables.Actions, DetailRecordSelectCriteria());
+			ClonedDatabaseConnection().GoalActions.LoadRecords(CurrentDocument().GetDatabase().GoalActions, DetailRecordSelectCriteria());
 			// The cloned connection's table is filled from the document database first and only
 			// then registered, so the panel edits the clone rather than the document's own table.
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Tables.Actions);
+			RegisterRecordTable(ClonedDatabaseConnection().GoalActions);
 
 			// The record set comes from the same cloned connection, so grid edits stay in the
 			// clone until saved.

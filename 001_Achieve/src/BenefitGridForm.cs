@@ -17,8 +17,8 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 		// The table is fetched and registered before the list is created, and this happens only on
 		// the first load. Reloads reuse the bound list.
 		if (initializing) {
-			((DatabaseContext)this.ClonedDatabaseConnection()).a().a().a(((DatabaseContext)this.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
-			this.RegisterRecordTable((AppointmentCollection)((DatabaseContext)this.ClonedDatabaseConnection()).a().a());
+			ClonedDatabaseConnection().Benefits.LoadRecords(CurrentDocument().GetDatabase().Benefits, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().Benefits);
 			this.recordList = new BenefitRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.recordList.FilterOnGoalId(base.CurrentRecordId());
 			this.recordGrid.SetDataSource(this.recordList);

@@ -484,7 +484,7 @@ public class WorkOrderRow : ProjectCategory
 	/// <param name="promise">The DataRowView to construct from.</param>
 	/// <param name="dataObjectManager">The object that manages this range of
 	/// records.</param>
-	public WorkOrderRow(DataRowView promise, LimitedRiskRecord dataObjectManager)
+	public WorkOrderRow(DataRowView promise, DataViewRecordList dataObjectManager)
 		: base(promise, dataObjectManager)
 	{
 		this.VirginConstructor();

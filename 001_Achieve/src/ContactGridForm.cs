@@ -34,13 +34,13 @@ public class ContactGridForm : ContactForm.ContactFormBase
 		// the document's table and registered before the contact list is built over it.
 		if ( inLoadPrimaryDataOnly ) 
 		{
-			((DatabaseContext)ClonedDatabaseConnection()).GetDataMember().GetRecordTable().SetSourceTable( ((DatabaseContext)CurrentDocument().GetDatabase()).GetDataMember().GetRecordTable(), DetailRecordSelectCriteria() );
+			ClonedDatabaseConnection().ContactDiscussions.LoadRecords(CurrentDocument().GetDatabase().ContactDiscussions, DetailRecordSelectCriteria());
 			
-			RegisterRecordTable( ((DatabaseContext)ClonedDatabaseConnection()).GetDataMember().GetRecordTable() );
+			RegisterRecordTable(ClonedDatabaseConnection().ContactDiscussions);
 
 			// set the current record table and select the appropriate records
 
-			contactList = new ContactRecordList( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
+			contactList = new ContactDiscussionList( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
 
 			// The grid shows only records for the contact being edited.
 			contactList.FilterOnContactId( base.CurrentRecordId() );
@@ -104,7 +104,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 		this.Controls.Add(this.recordGrid);
 		this.Name = StringDecoder.Decode("ᒬᒲᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒲᓝᓎᓖᓜᒹᓊᓐᓎ");
 		this.Size = new System.Drawing.Size(448, 256);
-		this.DetailSyncEnabled(true);
+		((DetailRecordController)this).DetailSyncEnabled = true;
 		StatusBarHelper.SetStatusBarText(this, "");
 		((ISupportInitialize) this.recordGrid).EndInit();
 		this.ResumeLayout(false);
@@ -128,5 +128,5 @@ public class ContactGridForm : ContactForm.ContactFormBase
 
 	private System.ComponentModel.IContainer disposableResource;
 
-	private ContactRecordList contactList;
+	private ContactDiscussionList contactList;
 }

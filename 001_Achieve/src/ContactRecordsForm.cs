@@ -53,9 +53,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 		TypedInformationForm();
 		if(on) {
 
-			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database).Tables().Appointments(), DetailRecordSelectCriteria());
+			ClonedDatabaseConnection().Tasks.LoadRecords(CurrentDocument().GetDatabase().Tasks, DetailRecordSelectCriteria());
 			// This registers the cloned table so record switching covers it.
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments());
+			RegisterRecordTable(ClonedDatabaseConnection().Tasks);
 
 			// The list reads from the cloned connection, so grid edits do not reach the document's
 			// database until they are saved.
@@ -69,8 +69,8 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 
 			_addresses.ApplyGridLayout(CurrentDocument().GetGridLayout(4020L));
 
-			((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments().LoadFrom(((DatabaseContext)CurrentDocument().Database).Tables().Appointments(), DetailRecordSelectCriteria());
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Tables().Appointments());
+			ClonedDatabaseConnection().WebSites.LoadRecords(CurrentDocument().GetDatabase().WebSites, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().WebSites);
 
 			_phoneList = new ContactNoteSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 

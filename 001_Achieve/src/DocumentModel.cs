@@ -365,6 +365,77 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         return GetHotKey(SecondaryHotKey);
     }
 
+    /// <summary>
+    /// The theme settings (ThemeStyler): the Office look for toolbars, tabs and grids, within it the
+    /// classic (XP) colours rather than the 2007 ones, and gradient grid backgrounds. Kept in the
+    /// preferences; the Office look with 2007 colours and gradients by default.
+    /// </summary>
+    public bool UsesOfficeVisualStyle()
+    {
+        return GetThemeFlag(OfficeVisualStyleKey, true);
+    }
+
+    public bool UsesClassicOfficeColors()
+    {
+        return GetThemeFlag(ClassicOfficeColorsKey, false);
+    }
+
+    public bool UsesGridGradients()
+    {
+        return GetThemeFlag(GridGradientsKey, true);
+    }
+
+    public void SetThemeSettings(bool officeVisualStyle, bool classicOfficeColors, bool gridGradients)
+    {
+        if (ModelApplication.Instance != null)
+        {
+            ModelApplication.Instance.Preferences.SetProperty(OfficeVisualStyleKey, officeVisualStyle);
+            ModelApplication.Instance.Preferences.SetProperty(ClassicOfficeColorsKey, classicOfficeColors);
+            ModelApplication.Instance.Preferences.SetProperty(GridGradientsKey, gridGradients);
+        }
+        GetSettings().UpdateVisualStyle();
+    }
+
+    /// <summary>
+    /// The user of the document (the first record of its Users table), whose work and personal
+    /// resources the weekly planning wizard plans for; a new one when the document has none yet.
+    /// </summary>
+    public UserResourceRecord GetUserResources()
+    {
+        System.Collections.ArrayList users = GetDatabase().Users.SelectBase(null);
+        return users.Count > 0 ? (UserResourceRecord)users[0] : new UserResourceRecord(GetDatabase());
+    }
+
+    /// <summary>
+    /// The last day the weeks are planned through (the weekly planning wizard sets it on finish);
+    /// kept in the preferences.
+    /// </summary>
+    public void SetPlannedUntil(DateTime date)
+    {
+        if (ModelApplication.Instance != null)
+        {
+            ModelApplication.Instance.Preferences.SetProperty(PlannedUntilKey, date.Date);
+        }
+    }
+
+    public DateTime GetPlannedUntil()
+    {
+        Dalriza.Model.Preferences preferences = ModelApplication.Instance != null ? ModelApplication.Instance.Preferences : null;
+        return preferences != null && preferences.HasProperty(PlannedUntilKey) ? preferences.DateTime(PlannedUntilKey) : DateTime.MinValue;
+    }
+
+    private const string PlannedUntilKey = "WeekPlan/PlannedUntil";
+
+    private const string OfficeVisualStyleKey = "Theme/OfficeVisualStyle";
+    private const string ClassicOfficeColorsKey = "Theme/ClassicOfficeColors";
+    private const string GridGradientsKey = "Theme/GridGradients";
+
+    private static bool GetThemeFlag(string key, bool defaultValue)
+    {
+        Dalriza.Model.Preferences preferences = ModelApplication.Instance != null ? ModelApplication.Instance.Preferences : null;
+        return preferences != null && preferences.HasProperty(key) ? preferences.Boolean(key) : defaultValue;
+    }
+
     private const string PrimaryHotKey = "HotKeys/Primary";
     private const string SecondaryHotKey = "HotKeys/QuickEntry";
 

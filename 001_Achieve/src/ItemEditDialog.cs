@@ -27,7 +27,7 @@ public class ItemEditDialog : DialogFormBase
     /// Copies title, priority text and description into the edit controls; ApplyToItem writes them
     /// back the same way.
     /// </summary>
-    public void PopulateFields(GridRecord objRecord)
+    public void PopulateFields(PrincipleRecord objRecord)
     {
         mobjTitleEdit.Text = objRecord.Title;
         mobjPriorityEdit.Text = objRecord.PriorityText;
@@ -38,7 +38,7 @@ public class ItemEditDialog : DialogFormBase
     /// Writes all three fields unconditionally, so the caller should call this only after the
     /// dialog returns OK.
     /// </summary>
-    public void ApplyToItem(GridRecord objRecord)
+    public void ApplyToItem(PrincipleRecord objRecord)
     {
         objRecord.Title = mobjTitleEdit.Text;
         objRecord.PriorityText = mobjPriorityEdit.Text;

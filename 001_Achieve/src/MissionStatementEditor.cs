@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Dalriza.Common.WinForms;
 using Dalriza.Common.Layout;
-using Dalriza.TypeInfo;
 using Dalriza.Record;
 
 /// <summary>
@@ -62,8 +60,8 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         // if this is the primary form...
         if ( primary == true ) {
             // set up our filtering in the database
-            ((DatabaseContext)ClonedDatabaseConnection()).GetTables().GetProjectTable().ShareFilter( ((DatabaseContext)CurrentDocument().GetDatabase()).GetTables().GetProjectTable(), DetailRecordSelectCriteria() );
-            RegisterRecordTable( (AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).GetTables().GetProjectTable() );
+            ClonedDatabaseConnection().Principles.LoadRecords(CurrentDocument().GetDatabase().Principles, DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().Principles);
             m_recordSource = new ProjectRecordSource( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
             // Narrows the source to items of the current record before it is bound to the grid.
             m_recordSource.FilterOnResultAreaId( CurrentRecordId() );
@@ -99,7 +97,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
     /// </summary>
     protected override void OnGridRowOpen( RecordGrid grid, Infragistics.Win.UltraWinGrid.UltraGridRow row ) {
         if ( grid == m_resultAreaGrid ) {
-            GridRecord record = (GridRecord)m_resultAreaGrid.GetRecord( row );
+            PrincipleRecord record = (PrincipleRecord)m_resultAreaGrid.GetRecord( row );
             if ( record != null ) {
                 using ( ItemEditDialog dialog = new ItemEditDialog() ) {
                     dialog.PopulateFields( record );

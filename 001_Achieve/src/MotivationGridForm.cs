@@ -21,27 +21,27 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         InitializeComponent();
 
         //Create the top layout
-        mainLayout = new ResourceFilteredView(components);
+        mainLayout = new Springer(components);
         // The vertical layout splits the form into top and bottom halves of equal weight (1.0
         // each), so they share the height evenly.
-        mainLayout.AttachTo(this);
-        mainLayout.SetOrientation(SpringerOrientation.Vertical);
+        mainLayout.ContainerControl = this;
+        mainLayout.Orientation = SpringerOrientation.Vertical;
         mainLayout.AddControl(topPanel, 1.0);
         mainLayout.AddControl(bottomPanel, 1.0);
 
         //Upper Section layout
-        topLayout = new ResourceFilteredView(components);
+        topLayout = new Springer(components);
         // The top half is split horizontally into two equal quadrants, and the bottom half below
         // does the same.
-        topLayout.AttachTo(topPanel);
-        topLayout.SetOrientation(SpringerOrientation.Horizontal);
+        topLayout.ContainerControl = topPanel;
+        topLayout.Orientation = SpringerOrientation.Horizontal;
         topLayout.AddControl(leftTopPanel, 1.0);
         topLayout.AddControl(rightTopPanel, 1.0);
 
         //Lower Section Layout
-        bottomLayout = new ResourceFilteredView(components);
-        bottomLayout.AttachTo(bottomPanel);
-        bottomLayout.SetOrientation(SpringerOrientation.Horizontal);
+        bottomLayout = new Springer(components);
+        bottomLayout.ContainerControl = bottomPanel;
+        bottomLayout.Orientation = SpringerOrientation.Horizontal;
         bottomLayout.AddControl(leftBottomPanel, 1.0);
         bottomLayout.AddControl(rightBottomPanel, 1.0);
     }
@@ -73,43 +73,43 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         // The base form loads first, and the quadrant grids are only set up when loading is
         // switched on.
         base.LoadData(on);
-        TypedInformationForm;
+        ResultArea resultArea = TypedInformationForm;
         //Have the form load its data
         //
         if (on)
         {
-            ((DatabaseContext)GetDatabase()).ResultAreas().Motivations().Merge(((DatabaseContext)GetStart().GetDatabase()).ResultAreas().Motivations(), SelectCriteria());
+            ClonedDatabaseConnection().Wishes.LoadRecords(CurrentDocument().GetDatabase().Wishes, DetailRecordSelectCriteria());
             // The merge must run before the table is registered, so the registered table already
             // holds the rows copied from the start database.
-            RegisterRecordTable((AppointmentCollection)((DatabaseContext)GetDatabase()).ResultAreas().Motivations());
-            RegisterDetailRecordType(29, ((DatabaseContext)GetDatabase()).ResultAreas().Motivations());
+            RegisterRecordTable(ClonedDatabaseConnection().Wishes);
+            RegisterDetailRecordType(29, ClonedDatabaseConnection().Wishes);
 
             // Each quadrant gets its own source with the same selection criteria, narrowed to the
             // current result area and to one want/have combination.
-            wantNotHaveSource = new MotivationRecordSource(GetDatabase(), SelectCriteria());
+            wantNotHaveSource = new MotivationRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             wantNotHaveSource.FilterOnResultAreaId(CurrentRecordId());
             wantNotHaveSource.FilterOnType(true, MotivationType.WantAndDontHave);
-            leftTopGrid.Tables(wantNotHaveSource);
+            leftTopGrid.SetDataSource(wantNotHaveSource);
             // All four grids use the same start setting as their initial filter.
-            leftTopGrid.InitialFilter(GetStart().Setting(220L));
+            leftTopGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(220L));
 
-            wantAndHaveSource = new MotivationRecordSource(GetDatabase(), SelectCriteria());
+            wantAndHaveSource = new MotivationRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             wantAndHaveSource.FilterOnResultAreaId(CurrentRecordId());
             wantAndHaveSource.FilterOnType(true, MotivationType.WantAndHave);
-            leftBottomGrid.Tables(wantAndHaveSource);
-            leftBottomGrid.InitialFilter(GetStart().Setting(220L));
+            leftBottomGrid.SetDataSource(wantAndHaveSource);
+            leftBottomGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(220L));
 
-            notWantAndHaveSource = new MotivationRecordSource(GetDatabase(), SelectCriteria());
+            notWantAndHaveSource = new MotivationRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             notWantAndHaveSource.FilterOnResultAreaId(CurrentRecordId());
             notWantAndHaveSource.FilterOnType(true, MotivationType.DontWantAndHave);
-            rightTopGrid.Tables(notWantAndHaveSource);
-            rightTopGrid.InitialFilter(GetStart().Setting(220L));
+            rightTopGrid.SetDataSource(notWantAndHaveSource);
+            rightTopGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(220L));
 
-            notWantNotHaveSource = new MotivationRecordSource(GetDatabase(), SelectCriteria());
+            notWantNotHaveSource = new MotivationRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             notWantNotHaveSource.FilterOnResultAreaId(CurrentRecordId());
             notWantNotHaveSource.FilterOnType(true, MotivationType.DontWantAndDontHave);
-            rightBottomGrid.Tables(notWantNotHaveSource);
-            rightBottomGrid.InitialFilter(GetStart().Setting(220L));
+            rightBottomGrid.SetDataSource(notWantNotHaveSource);
+            rightBottomGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(220L));
         }
     }
     #endregion
@@ -214,12 +214,12 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         // 
         rightTopGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         rightTopGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-        rightTopGrid.MessageBannerText = StringDecoder.Decode("ᒭᓘᓗᒐᓝᒉᓀᓊᓗᓝᒉᒪᓗᓍᒉᒱᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ");
+        rightTopGrid.SetHintText(StringDecoder.Decode("ᒭᓘᓗᒐᓝᒉᓀᓊᓗᓝᒉᒪᓗᓍᒉᒱᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         rightTopGrid.Location = new System.Drawing.Point(8, 32);
         rightTopGrid.Name = "dontWantAndHaveMotivationGrid";
-        rightTopGrid.WorkingBannerText = StringDecoder.Decode("ᒭᓘᓗᒐᓝᒉᓀᓊᓗᓝᒉᒪᓗᓍᒉᒱᓊᓟᓎ");
-        rightTopGrid.UseMessageBanner = true;
-        rightTopGrid.UseWorkingTextBanner = true;
+        rightTopGrid.SetCaption(StringDecoder.Decode("ᒭᓘᓗᒐᓝᒉᓀᓊᓗᓝᒉᒪᓗᓍᒉᒱᓊᓟᓎ"));
+        rightTopGrid.SetAllowSort(true);
+        rightTopGrid.SetShowRecordNumbers(true);
         rightTopGrid.Size = new System.Drawing.Size(248, 80);
         StatusBarHelper.SetStatusBarText(rightTopGrid, StringDecoder.Decode("ᒽᓑᓒᓗᓐᓜᒉᓢᓘᓞᒉᓑᓊᓟᓎᒉᓋᓞᓝᒉᓍᓘᓗᒐᓝᒉᓠᓊᓗᓝᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         rightTopGrid.TabIndex = 1;
@@ -249,12 +249,12 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         // 
         leftTopGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         leftTopGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-        leftTopGrid.MessageBannerText = StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒭᓘᓗᒐᓝᒉᒱᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ");
+        leftTopGrid.SetHintText(StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒭᓘᓗᒐᓝᒉᒱᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         leftTopGrid.Location = new System.Drawing.Point(8, 32);
         leftTopGrid.Name = "wantAndDontHaveMotivationGrid";
-        leftTopGrid.WorkingBannerText = StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒭᓘᓗᒐᓝᒉᒱᓊᓟᓎ");
-        leftTopGrid.UseMessageBanner = true;
-        leftTopGrid.UseWorkingTextBanner = true;
+        leftTopGrid.SetCaption(StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒭᓘᓗᒐᓝᒉᒱᓊᓟᓎ"));
+        leftTopGrid.SetAllowSort(true);
+        leftTopGrid.SetShowRecordNumbers(true);
         leftTopGrid.Size = new System.Drawing.Size(216, 80);
         StatusBarHelper.SetStatusBarText(leftTopGrid, StringDecoder.Decode("ᒽᓑᓒᓗᓐᓜᒉᓢᓘᓞᒉᓠᓊᓗᓝᒉᓊᓗᓍᒉᓍᓘᓗᒐᓝᒉᓑᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         leftTopGrid.TabIndex = 1;
@@ -294,12 +294,12 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         // 
         rightBottomGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         rightBottomGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-        rightBottomGrid.MessageBannerText = StringDecoder.Decode("ᓀᓊᓗᓝᒉᓝᓘᒉᒪᓟᓘᓒᓍᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ");
+        rightBottomGrid.SetHintText(StringDecoder.Decode("ᓀᓊᓗᓝᒉᓝᓘᒉᒪᓟᓘᓒᓍᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         rightBottomGrid.Location = new System.Drawing.Point(8, 32);
         rightBottomGrid.Name = "dontWantAndDontHaveMotivationGrid";
-        rightBottomGrid.WorkingBannerText = StringDecoder.Decode("ᓀᓊᓗᓝᒉᓝᓘᒉᒪᓟᓘᓒᓍ");
-        rightBottomGrid.UseMessageBanner = true;
-        rightBottomGrid.UseWorkingTextBanner = true;
+        rightBottomGrid.SetCaption(StringDecoder.Decode("ᓀᓊᓗᓝᒉᓝᓘᒉᒪᓟᓘᓒᓍ"));
+        rightBottomGrid.SetAllowSort(true);
+        rightBottomGrid.SetShowRecordNumbers(true);
         rightBottomGrid.Size = new System.Drawing.Size(248, 88);
         StatusBarHelper.SetStatusBarText(rightBottomGrid, StringDecoder.Decode("ᒽᓑᓒᓗᓐᓜᒉᓢᓘᓞᒉᓍᓘᓗᒐᓝᒉᓑᓊᓟᓎᒉᓊᓗᓍᒉᓠᓊᓗᓝᒉᓝᓘᒉᓊᓟᓘᓒᓍᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         rightBottomGrid.TabIndex = 1;
@@ -329,12 +329,12 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
         // 
         leftBottomGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         leftBottomGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-        leftBottomGrid.MessageBannerText = StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒱᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ");
+        leftBottomGrid.SetHintText(StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒱᓊᓟᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         leftBottomGrid.Location = new System.Drawing.Point(8, 32);
         leftBottomGrid.Name = "wantAndHaveMotivationGrid";
-        leftBottomGrid.WorkingBannerText = StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒱᓊᓟᓎ");
-        leftBottomGrid.UseMessageBanner = true;
-        leftBottomGrid.UseWorkingTextBanner = true;
+        leftBottomGrid.SetCaption(StringDecoder.Decode("ᓀᓊᓗᓝᒉᓊᓗᓍᒉᒱᓊᓟᓎ"));
+        leftBottomGrid.SetAllowSort(true);
+        leftBottomGrid.SetShowRecordNumbers(true);
         leftBottomGrid.Size = new System.Drawing.Size(216, 88);
         StatusBarHelper.SetStatusBarText(leftBottomGrid, StringDecoder.Decode("ᒽᓑᓒᓗᓐᓜᒉᓢᓘᓞᒉᓠᓊᓗᓝᒕᒉᓊᓕᓛᓎᓊᓍᓢᒉᓑᓊᓟᓎᒕᒉᓊᓗᓍᒉᓖᓊᓢᒉᓠᓊᓗᓝᒉᓖᓘᓛᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒒ"));
         leftBottomGrid.TabIndex = 1;
@@ -371,4 +371,27 @@ public partial class MotivationGridForm : RecordDetailForm.OwnerFormInformation
 
     }
     #endregion
+
+    private System.ComponentModel.IContainer components = null;
+    private Springer mainLayout;
+    private Springer topLayout;
+    private Springer bottomLayout;
+    private MotivationRecordSource wantNotHaveSource;
+    private MotivationRecordSource wantAndHaveSource;
+    private MotivationRecordSource notWantAndHaveSource;
+    private MotivationRecordSource notWantNotHaveSource;
+    private System.Windows.Forms.Panel topPanel;
+    private System.Windows.Forms.Panel rightTopPanel;
+    private RecordGrid rightTopGrid;
+    private System.Windows.Forms.Label rightTopLabel;
+    private System.Windows.Forms.Panel leftTopPanel;
+    private RecordGrid leftTopGrid;
+    private System.Windows.Forms.Label leftTopLabel;
+    private System.Windows.Forms.Panel bottomPanel;
+    private System.Windows.Forms.Panel rightBottomPanel;
+    private RecordGrid rightBottomGrid;
+    private System.Windows.Forms.Label rightBottomLabel;
+    private System.Windows.Forms.Panel leftBottomPanel;
+    private RecordGrid leftBottomGrid;
+    private System.Windows.Forms.Label leftBottomLabel;
 }

@@ -13,8 +13,8 @@ public class NoteRecordForm : DocumentInformationForm{
     /// The class-level router gets the command first; the base form handles it only when the router
     /// returns false.
     /// </summary>
-    protected override bool RouteFormCommand(ProjectContact2 ctx, CommandHandleCode code, object commandData){
-        bool changed = CommandRouter.a(this, ctx, code, commandData);
+    protected override bool RouteFormCommand(CommandInfo ctx, CommandHandleCode code, object commandData){
+        bool changed = CommandRouter.Handle(this, ctx, code, commandData);
         if (!changed){
             changed = base.RouteFormCommand(ctx, code, commandData);
         }
@@ -26,7 +26,7 @@ public class NoteRecordForm : DocumentInformationForm{
         RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
         selectCriteria.AddFilter("NoteId", RecordFilterOperator.EqualTo, id);
         DetailRecordCriteria = selectCriteria;
-        RegisterMainRecordTable(((DatabaseContext)epl.GetDatabase()).a().a(), id);
+        RegisterMainRecordTable(epl.GetDatabase().Notes, id);
         // This form edits the record without a cloned database.
         RequiresDatabaseClone = false;
         CommonInitialization();
@@ -89,7 +89,7 @@ public class NoteRecordForm : DocumentInformationForm{
         this.topDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
         this.bottomDock = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
         this.tabStripControl = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-        this.detailTabPage = new SwotForm();
+        this.detailTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         ((System.ComponentModel.ISupportInitialize)(this.toolbarManager)).BeginInit();
         this.tabPanel.SuspendLayout();
         ((System.ComponentModel.ISupportInitialize)(this.tabStripControl)).BeginInit();
@@ -125,7 +125,7 @@ public class NoteRecordForm : DocumentInformationForm{
         this.tabPanel.Name = "ContainerBaseControlFormPanel";
         this.tabPanel.Size = new System.Drawing.Size(640, 338);
         this.tabPanel.TabIndex = 1;
-        this.detailPage.DetailSyncEnabled(true);
+        ((DetailRecordController)this.detailPage).DetailSyncEnabled = true;
         this.detailPage.Dock = System.Windows.Forms.DockStyle.Fill;
         this.detailPage.InformationForm = null;
         this.detailPage.Location = new System.Drawing.Point(0, 0);
@@ -229,5 +229,5 @@ public class NoteRecordForm : DocumentInformationForm{
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea topDock;
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDock;
     private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStripControl;
-    private SwotForm detailTabPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage detailTabPage;
 }

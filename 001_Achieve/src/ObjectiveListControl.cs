@@ -42,8 +42,8 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
         // grid edits go to the clone rather than the live document until they are saved.
         if (showingOnClassEntry)
         {
-            ((DatabaseContext) ClonedDatabaseConnection()).GetTables().GetRiskTable().CopyRecords(((DatabaseContext) CurrentDocument().GetDatabase()).GetTables().GetRiskTable(), DetailRecordSelectCriteria());
-            RegisterRecordTable((AppointmentCollection) ((DatabaseContext) ClonedDatabaseConnection()).GetTables().GetRiskTable());
+            ClonedDatabaseConnection().ProjectRisks.LoadRecords(CurrentDocument().GetDatabase().ProjectRisks, DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().ProjectRisks);
             filter = new ObjectiveFilter(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // The filter narrows the grid to risks of the current record id.
             filter.FilterOnProjectId(CurrentRecordId());

@@ -13,7 +13,7 @@ public partial class RiskDetailsForm : DialogFormBase
 	private System.Windows.Forms.Panel panel1;
 
 	private System.Windows.Forms.Label label3;
-	private DocumentToolbarForm mitigationsTextBox;
+	private MultilineTextEditor mitigationsTextBox;
 	private System.Windows.Forms.Panel panel2;
 	private System.Windows.Forms.Label label1;
 	private System.Windows.Forms.Label label2;
@@ -22,12 +22,12 @@ public partial class RiskDetailsForm : DialogFormBase
 	private System.Windows.Forms.Label labelDetection;
 	private System.Windows.Forms.Label label4;
 	private System.Windows.Forms.Panel panel4;
-	private DocumentToolbarForm causesTextBox;
+	private MultilineTextEditor causesTextBox;
 	private System.Windows.Forms.Panel panel3;
-	private DocumentToolbarForm detectabilityTextBox;
+	private MultilineTextEditor detectabilityTextBox;
 	private System.Windows.Forms.Panel panel5;
 	private System.Windows.Forms.Label label5;
-	private DocumentToolbarForm consequencesTextBox;
+	private MultilineTextEditor consequencesTextBox;
 
 	private System.ComponentModel.Container components = null;
 

@@ -29,15 +29,15 @@ public class ThemeStyler
 		/// </summary>
         public ToolbarStyle GetToolbarStyle()
         {
-            // The toolbar style depends on both the chosen look and the settings flag from
-            // a().h(): Default gives Office2003, otherwise the flag picks OfficeXP or Office2007.
+            // The toolbar style depends on both the chosen look and the classic-colours setting:
+            // Default gives Office2003, otherwise the setting picks OfficeXP or Office2007.
             if ((visualStyle == AchieveVisualStyles.Default))
             {
                 return ToolbarStyle.Office2003;
             }
             else
             {
-                if (settings.a().h())
+                if (settings.UsesClassicOfficeColors())
                 {
                     return ToolbarStyle.OfficeXP;
                 }
@@ -63,7 +63,7 @@ public class ThemeStyler
             }
             else
             {
-                if (settings.a().h())
+                if (settings.UsesClassicOfficeColors())
                 {
                     return ViewStyle.Standard;
                 }
@@ -102,7 +102,7 @@ public class ThemeStyler
 			this.settings = Settings;
 			// The look is read once here and again only when UpdateVisualStyle is called; later
 			// changes to the settings are not picked up on their own.
-			if (Settings.z())
+			if (Settings.UsesOfficeVisualStyle())
 			{
 				this.visualStyle = AchieveVisualStyles.Office2003;
 			}
@@ -126,7 +126,7 @@ public class ThemeStyler
 		/// </summary>
 		public void UpdateVisualStyle()
 		{
-			if (this.settings.z())
+			if (this.settings.UsesOfficeVisualStyle())
 			{
 				this.visualStyle = AchieveVisualStyles.Office2003;
 			}
@@ -180,7 +180,7 @@ public class ThemeStyler
                 // three appearance values so the manager's own defaults take over again.
                 if ((this.visualStyle == AchieveVisualStyles.Office2003))
                 {
-                    if (settings.a().h())
+                    if (settings.UsesClassicOfficeColors())
                     {
                         Manager.TabGroupSettings.TabAreaAppearance.BackColor = Office2003ColorTable.Colors.DockAreaGradientDark;
                         Manager.TabGroupSettings.TabAreaAppearance.BackColor2 = Office2003ColorTable.Colors.DockAreaGradientLight;
@@ -222,9 +222,9 @@ public class ThemeStyler
             {
                 if (newBackColor.IsEmpty)
                 {
-                    if ((settings.A() && NewBackColorBlank))
+                    if ((settings.UsesGridGradients() && NewBackColorBlank))
                     {
-                        if (settings.a().h())
+                        if (settings.UsesClassicOfficeColors())
                         {
                             // Only the first gradient colour is checked; if it already matches,
                             // the second colour and gradient style are assumed to be in place too.
@@ -317,7 +317,7 @@ public class ThemeStyler
             // panel is not checked here and must not be passed.
             if ((this.visualStyle == AchieveVisualStyles.Office2003))
             {
-                if (settings.a().h())
+                if (settings.UsesClassicOfficeColors())
                 {
                     if (!(P.BackColor.Equals(Infragistics.Win.Office2003ColorTable.Colors.TaskPaneNavigationArea)))
                     {
