@@ -499,7 +499,7 @@ private void CopyDeepHelper(TaskContact2 copy, Hashtable recordsToCopy)
             TaskContact2 childCopy = (TaskContact2)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), recordsToCopy);
 
             // Each child copy is pointed at the new parent copy instead of the original.
-            if(childCopy != null) childCopy.MasterParentProjectContact = copy;
+            if(childCopy != null) childCopy.ParentProjectContactId = (System.Guid)copy.RecordId;
         }
     }
 }

@@ -25,6 +25,8 @@ using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 
 public partial class MetricTrackingEntry : ScheduleRecordBase {
+    private Metric3 _fnRelated;
+    private object _oldkey;
     /// <summary>
     /// Registers the new entry with the table first, so the TrackingId check below sees any id the
     /// table assigned; a fresh Guid is only generated when none is valid.
@@ -354,7 +356,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         ProjectDataSet database = this.Database;
 
         if (database != null) {
-            this._fnRelated = (Metric3) ((ProjectDataSet)database).MetricTrackingEntries.FindById(key);
+            this._fnRelated = (Metric3) ((ProjectDataSet)database).Metrics.FindById(key);
             this._oldkey = key;
         }
         
@@ -415,6 +417,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
 }
 
 public partial class MetricTrackingEntryCollection : DataViewRecordList {
+    private ProjectDataSet m_Database;
     public MetricTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
         ((ProjectDataSet)database).MetricTrackingEntries.InitializeCollection(this, criteria);
         Initialize();
@@ -425,7 +428,7 @@ public partial class MetricTrackingEntryCollection : DataViewRecordList {
     /// shorter than the row count.
     /// </summary>
     public ArrayList GetMatchingRecords(RecordSelectCriteria criteria) {
-        ArrayList dbRows = ((DatabaseContext) this.Database).GetTable().FilterDataRowsByCriteria(criteria);
+        ArrayList dbRows = this.Database.MetricTrackingEntries.SelectBase(criteria);
         ArrayList records = new ArrayList(dbRows.Count);
 
         foreach (DataRecord dbRow in dbRows) {
@@ -439,11 +442,11 @@ public partial class MetricTrackingEntryCollection : DataViewRecordList {
     }
 
     protected override DataRecord CreateRecord(DataRowView dataRowView) {
-        return new TrackingEntryItem(dataRowView, this);
+        return new MetricTrackingEntry2(dataRowView, this);
     }
 
     protected override Type GetRecordComponentType() {
-        return typeof(TrackingEntryItem);
+        return typeof(MetricTrackingEntry2);
     }
 
     public virtual ProjectDataSet Database {
@@ -458,7 +461,7 @@ public partial class MetricTrackingEntryCollection : DataViewRecordList {
     
     public override IRecordTable DatabaseTable {
         get {
-            return ((DatabaseContext) this.m_Database).GetTable();
+            return this.m_Database.MetricTrackingEntries;
         }
     }
 }

@@ -120,7 +120,7 @@ public class TimeChartRecord : ScheduleRecordBase
 				// A null result means that area was not copied, so it is not relinked.
 				ChartItem newRecord = (ChartItem)CopyRelatedRecord(current1, nameof(ChartItem.TimeChartId), newRecords);
 				if(null != newRecord) 
-					newRecord.TimeChart = current;
+					newRecord.TimeChartId = (System.Guid)current.RecordId;
 				
 			}
 		}

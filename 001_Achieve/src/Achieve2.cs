@@ -129,7 +129,7 @@ class ResultAreaAssigner
             {
                 // A chosen area takes priority over any project, for projects and tasks alike.
                 if (objNewAreaCopy != null)
-                    objProject.ResultArea = objNewAreaCopy;
+                    objProject.ResultAreaId = (System.Guid)objNewAreaCopy.RecordId;
                 else
                 {
                     // Falls back to the old project when the chosen parent is refused, so the
@@ -151,7 +151,7 @@ class ResultAreaAssigner
 				if(objNewAreaCopy != null)
 					objTask.ResultAreaId = objNewAreaCopy.ResultAreaId;
 				else
-					objTask.Project = objNewProjectCopy;
+					objTask.ProjectId = (System.Guid)objNewProjectCopy.RecordId;
 			}
 		}
 	}

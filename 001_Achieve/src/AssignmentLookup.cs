@@ -26,6 +26,39 @@ public partial class AssignmentLookup
 		LoadData(dataSet);
 	}
 	#endregion Constructors
+	#region Protected Methods
+	/// <summary>
+	/// Loads the project's assignments of the resource: the dated ones sorted by period, the
+	/// first undated one as the fallback for the dates outside them.
+	/// </summary>
+	protected virtual void LoadData(ProjectDataSet dataSet)
+	{
+		assignments.Clear();
+		assignmentCache.Clear();
+		fgz = null;
+		fhd = null;
+		lastLookupDate = DateTime.MinValue;
+		firstDate = DateTime.MaxValue;
+		lastDate = DateTime.MinValue;
+		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+		criteria.AddFilter("ProjectId", Dalriza.Record.RecordFilterOperator.Equal, ownerValue);
+		criteria.AddFilter("ResourceId", Dalriza.Record.RecordFilterOperator.Equal, contextValue);
+		foreach(SortableAssociationRecord assignment in dataSet.ProjectWorkResources.SelectBase(criteria))
+		{
+			if(!assignment.Constrained)
+			{
+				if(fgz == null) fgz = assignment;
+				continue;
+			}
+			assignments.Add(assignment);
+			if(assignment.StartDate.Date < firstDate) firstDate = assignment.StartDate.Date;
+			if(assignment.EndDate.Date > lastDate) lastDate = assignment.EndDate.Date;
+		}
+		assignments.Sort();
+		// Without dated assignments the fallback applies to every date.
+		if(assignments.Count == 0) lastDate = DateTime.MaxValue;
+	}
+	#endregion Protected Methods
 	#region Public Methods
 	/// <summary>
 	/// Gets the assignment corresponding to the specified date.

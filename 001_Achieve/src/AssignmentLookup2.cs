@@ -29,7 +29,7 @@ public partial class AssignmentLookup2{
 		m_Assignment = null;
 
 		//find the first assignment of the selected resource
-		foreach( TaskResource anAssignment in agendaSet.b() )
+		foreach( TaskResource anAssignment in agendaSet.Resources )
 		{
 			//If assignment is for selected resource, keep it
 			if (anAssignment.ResourceId.Equals(aResource))

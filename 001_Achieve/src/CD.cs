@@ -217,7 +217,7 @@ public class ResourceCollection2 : DataViewRecordList
     /// </summary>
     public ResourceCollection2(ProjectDataSet DB, RecordSelectCriteria C)
     {
-        ((DatabaseContext)DB).ProjectENT.TaskDependencyTE.Initialize(this, C);
+        ((ProjectDataSet)DB).SyncRecords.InitializeCollection(this, C);
         Initialize();
     }
 
@@ -228,8 +228,8 @@ public class ResourceCollection2 : DataViewRecordList
     {
         // As in the task collection, only rows that already have a matching record in this
         // collection are returned.
-        DatabaseContext DB = (DatabaseContext)this.Database;
-		ArrayList InitialR = DB.ProjectENT.TaskDependencyTE.GetRecords(SC);
+        ProjectDataSet DB = this.Database;
+		ArrayList InitialR = DB.SyncRecords.SelectBase(SC);
 		ArrayList R = new ArrayList(InitialR.Count);
 		foreach (DataRecord K in InitialR)
 		{
@@ -273,6 +273,6 @@ public class ResourceCollection2 : DataViewRecordList
 	// get associated database table
     public override IRecordTable DatabaseTable
     {
-        get { return ((DatabaseContext)(db_Database)).ProjectENT.TaskDependencyTE; }
+        get { return db_Database.SyncRecords; }
     }
 }

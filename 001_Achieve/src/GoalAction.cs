@@ -294,7 +294,7 @@ public class GoalAction : ScheduleRecordBase
                 child_action_row_criteria))
             {
                 GoalAction2 clone_child_record =
-                    (GoalAction2)CopyDeepChildRecord(
+                    (GoalAction2)CopyRelatedRecord(
                     child_record,
                     StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒪᓌᓝᓒᓘᓗᒲᓍ"),
                     a_record_map);
@@ -302,7 +302,7 @@ public class GoalAction : ScheduleRecordBase
                 {
                     // The copied child is re-pointed at the clone, so the copied tree never refers
                     // back to the source tree.
-                    clone_child_record.ParentAction = a_clone;
+                    clone_child_record.ParentActionId = (System.Guid)a_clone.RecordId;
                 }
             }
             RecordSelectCriteria tracking_row_criteria =
@@ -318,13 +318,13 @@ public class GoalAction : ScheduleRecordBase
                 tracking_row_criteria))
             {
                 LinkedActionRecord clone_tracking_record =
-                    (LinkedActionRecord)CopyDeepChildRecord(
+                    (LinkedActionRecord)CopyRelatedRecord(
                     tracking_record,
                     StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᒲᓍ"),
                     a_record_map);
                 if (clone_tracking_record != null)
                 {
-                    clone_tracking_record.Action = a_clone;
+                    clone_tracking_record.ActionId = (System.Guid)a_clone.RecordId;
                 }
             }
         }

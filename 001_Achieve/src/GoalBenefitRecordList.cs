@@ -7,7 +7,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 	private object defaultGoalIdValue;
 	private object defaultParentBenefitIdValue;
 	public GoalBenefitRecordList(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-		((DatabaseContext)database).a().a().a(this, criteria);
+		((ProjectDataSet)database).Benefits.InitializeCollection(this, criteria);
 		this.Initialize();
 	}
 	public virtual void FilterOnGoalId(object sender) {
@@ -42,7 +42,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 	/// can be shorter than the query count.
 	/// </summary>
 	public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria criteria) {
-		System.Collections.ArrayList found = ((DatabaseContext)this.Database).a().a().a(criteria);
+		System.Collections.ArrayList found = ((ProjectDataSet)this.Database).Benefits.SelectBase(criteria);
 		System.Collections.ArrayList records = new System.Collections.ArrayList(found.Count);
 		DataRecord record;
 		foreach (DataRecord view in found) {
@@ -109,7 +109,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 	}
 	public override IRecordTable DatabaseTable {
 		get {
-			return ((DatabaseContext)this.database).a().a();
+			return ((ProjectDataSet)this.database).Benefits;
 		}
 	}
 }

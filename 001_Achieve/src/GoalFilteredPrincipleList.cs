@@ -21,7 +21,7 @@ public class GoalFilteredPrincipleList : DataViewRecordList
     {
         // Setup the collection by associating the collection with
         // the guiding principle database table.
-        database.ReferencedTableCache.GuidingPrinciple.SetupCollection(this, selectCriteria);
+        database.GoalEnvironmentChanges.InitializeCollection(this, selectCriteria);
 
         Initialize();
     }
@@ -64,7 +64,7 @@ public class GoalFilteredPrincipleList : DataViewRecordList
     {
         // Get the records from the table.
         System.Collections.ArrayList records =
-            Database.ReferencedTableCache.GuidingPrinciple.FindRecords(recordSelectCriteria);
+            Database.GoalEnvironmentChanges.SelectBase(recordSelectCriteria);
 
         System.Collections.ArrayList viewableRecords =
             new System.Collections.ArrayList(records.Count);
@@ -134,7 +134,7 @@ public class GoalFilteredPrincipleList : DataViewRecordList
     /// </summary>
     public override IRecordTable DatabaseTable
     {
-        get { return database.ReferencedTableCache.GuidingPrinciple; }
+        get { return database.GoalEnvironmentChanges; }
     }
 
     #endregion GoalFilteredPrincipleList Properties

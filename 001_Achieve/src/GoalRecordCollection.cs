@@ -10,7 +10,7 @@ public class GoalRecordCollection : DataViewRecordList
   #region Constructors
   public GoalRecordCollection(ProjectDataSet p_Database, RecordSelectCriteria p_RSwhere)
   {
-    p_Database.i_Plugin().DbProvider().Collection(this, p_RSwhere);
+    p_Database.FileItems.InitializeCollection(this, p_RSwhere);
     Initialize();
   }
   #endregion
@@ -20,7 +20,7 @@ public class GoalRecordCollection : DataViewRecordList
   {
     // Matching rows are returned only if this collection already holds a record for them; rows
     // outside the collection are skipped.
-    ArrayList l_Rows     = Database.i_Plugin().DbProvider().FindRecords(p_Search);
+    ArrayList l_Rows     = Database.FileItems.SelectBase(p_Search);
     // The list is sized to the number of rows found, its largest possible size.
     ArrayList l_Selected = new ArrayList(l_Rows.Count);
     foreach(DataRecord l_Row in l_Rows)
@@ -57,6 +57,6 @@ public class GoalRecordCollection : DataViewRecordList
   /// <summary>
   /// This reads m_Database directly, so it fails until Database has been set.
   /// </summary>
-  public override IRecordTable DatabaseTable { get { return m_Database.i_Plugin().DbProvider(); } }
+  public override IRecordTable DatabaseTable { get { return m_Database.FileItems; } }
   #endregion
 }

@@ -14,7 +14,7 @@ public class GoalRecordList : DataViewRecordList
 	//************************************************************
 	public GoalRecordList(ProjectDataSet database, RecordSelectCriteria defaultSelectCriteria)
 	{
-		database.Goals.TableLogic.Initialize(this, defaultSelectCriteria);
+		database.Goals.InitializeCollection(this, defaultSelectCriteria);
 		this.Initialize();
 	}
 
@@ -48,7 +48,7 @@ public class GoalRecordList : DataViewRecordList
 	/// </summary>
 	public ArrayList FindRecords(RecordSelectCriteria criteria)
 	{
-		ArrayList resultList = this.Database.Goals.TableLogic.FindRecords(criteria);
+		ArrayList resultList = this.Database.Goals.SelectBase(criteria);
 
 		ArrayList recordList = new ArrayList(resultList.Count);
 
@@ -124,6 +124,6 @@ public class GoalRecordList : DataViewRecordList
 	//************************************************************
 	public override IRecordTable DatabaseTable
 	{
-		get{return this.m_database.Goals.TableLogic;}
+		get{return this.m_database.Goals;}
 	}
 }

@@ -19,7 +19,7 @@ public class GoalRewardList : DataViewRecordList
     /// </summary>
     public GoalRewardList(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
-        ((DatabaseContext)db).GetTables().GetGoalRewardTable().BindList(this, selectCriteria);
+        ((ProjectDataSet)db).Rewards.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -76,7 +76,7 @@ public class GoalRewardList : DataViewRecordList
     public ArrayList FindMatchingRecords( RecordSelectCriteria selectCriteria )
     {
         // Only rows that already map to a record in this list are returned; others are skipped.
-        ArrayList dataRows = ((DatabaseContext)Database).GetTables().GetGoalRewardTable().SelectRows( selectCriteria );
+        ArrayList dataRows = ((ProjectDataSet)Database).Rewards.SelectBase( selectCriteria );
         ArrayList records = new ArrayList(dataRows.Count);
         foreach ( DataRecord dataRow in dataRows )
         {
@@ -195,7 +195,7 @@ public class GoalRewardList : DataViewRecordList
     {
         get
         {
-            return ((DatabaseContext)_Database).GetTables().GetGoalRewardTable();
+            return ((ProjectDataSet)_Database).Rewards;
         }
     }
 }

@@ -194,7 +194,7 @@ public class GoalStep : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Steps).ResolveProperty(propertyName);
+		return ((ProjectDataSet)database).Steps.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ public class GoalStep : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Steps).ResolveProperties(propertyNames);
+		return ((ProjectDataSet)database).Steps.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>
@@ -290,14 +290,14 @@ public class GoalStep : ScheduleRecordBase
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
 			foreach ( StepRecord record in ((ProjectDataSet)database).Steps.SelectBase(selectCriteria) )
 			{
-				StepRecord newRecord = (StepRecord)CopyDeepHelper(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), existingCopies);
+				StepRecord newRecord = (StepRecord)CopyRelatedRecord(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), existingCopies);
 				// A null result means this child was not copied, so it is not attached to the
 				// destination.
 				if (newRecord != null)
 				{
 					// Each copied child is hung under the copy of this step, not under the
 					// original.
-					newRecord.ParentStep = destinationRecord;
+					newRecord.ParentStepId = (System.Guid)destinationRecord.RecordId;
 				}
 			}
 		}

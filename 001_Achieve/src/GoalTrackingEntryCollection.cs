@@ -24,6 +24,7 @@ using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 
 public partial class GoalTrackingEntryCollection : DataViewRecordList {
+    private object m_DefaultGoalId;
     
     public GoalTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
         ((DatabaseContext) database).GetTable().AddNewCollection(this, criteria);

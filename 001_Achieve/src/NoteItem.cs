@@ -42,7 +42,7 @@ public class NoteItem : Note, IInformationFormProvider
 		{
 			// One particular note id is routed to container 16; every other note goes to 12, this
 			// form's container.
-			if (NoteItemId.Equals(DocumentModel.chf))
+			if (NoteItemId.Equals(DocumentModel.ExcludedItemId))
 			{
 				return 16;
 			}
@@ -64,19 +64,19 @@ public class NoteItem : Note, IInformationFormProvider
 	/// </summary>
 	public static Color FlagToText(NoteFlag flag)
 	{
-		return flag switch
+		switch (flag)
 		{
-			NoteFlag.Blue => Color.Blue, 
-			NoteFlag.Cyan => Color.DarkCyan, 
-			NoteFlag.Done => Color.DarkGray, 
-			NoteFlag.Green => Color.DarkGreen, 
-			NoteFlag.None => Color.Black, 
-			NoteFlag.Orange => Color.DarkOrange, 
-			NoteFlag.Purple => Color.Purple, 
-			NoteFlag.Red => Color.Red, 
-			NoteFlag.Yellow => Color.Gold, 
-			_ => Color.Black, 
-		};
+			case NoteFlag.Blue: return Color.Blue;
+			case NoteFlag.Cyan: return Color.DarkCyan;
+			case NoteFlag.Done: return Color.DarkGray;
+			case NoteFlag.Green: return Color.DarkGreen;
+			case NoteFlag.None: return Color.Black;
+			case NoteFlag.Orange: return Color.DarkOrange;
+			case NoteFlag.Purple: return Color.Purple;
+			case NoteFlag.Red: return Color.Red;
+			case NoteFlag.Yellow: return Color.Gold;
+			default: return Color.Black;
+		}
 	}
 
 	public override string Keywords => base.Keywords;

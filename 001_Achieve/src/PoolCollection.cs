@@ -2,8 +2,8 @@ using System.Data.SqlClient;
 using Dalriza.Record;
 
 /// <summary>
-/// Adds nothing beyond RecordSelectionBase; all selection behaviour is inherited.
+/// Adds nothing beyond DataViewRecordList; all selection behaviour is inherited.
 /// </summary>
-public class PoolCollection : RecordSelectionBase {
-    public PoolCollection(ProjectDataSet Session, RecordSelectCriteria Params) : base(Session, Params) { }
+public class PoolCollection : DataViewRecordList {
+    public PoolCollection(ProjectDataSet Session, RecordSelectCriteria Params) { Session.ResourcePools.InitializeCollection(this, Params); Initialize(); }
 }

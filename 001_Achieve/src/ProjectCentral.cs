@@ -5,6 +5,7 @@ using System;
 /// </summary>
 public class TaskFieldsUndoCommand : UndoAction
 {
+	private TaskRecord task;
 	#region Locals and Ctor
 
 	private readonly object origProjectId;

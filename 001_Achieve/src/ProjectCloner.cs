@@ -191,7 +191,7 @@ public class ProjectCloner
 			else
 			{
 				newTask =  TaskRecord.Create(ds, step, goalIsComplete);
-				newTask.Project = parentProject;
+				newTask.ProjectId = (System.Guid)parentProject.RecordId;
 			}
 		}
 		else if (parentDcbTask != null)
@@ -282,7 +282,7 @@ public class ProjectCloner
 		}
 		else
 		{
-			newPtr.Project = parentProject;
+			newPtr.ProjectId = (System.Guid)parentProject.RecordId;
 		}		
 
 		foreach(ObjectiveRecord childPtr in ptr.ChildRoles)
@@ -302,7 +302,7 @@ public class ProjectCloner
 		}
 		else
 		{
-			newPtr.Project = parentProject;
+			newPtr.ProjectId = (System.Guid)parentProject.RecordId;
 		}		
 
 		foreach(ProjectRecord2 childPtr in ptr.ChildRoles)

@@ -20,7 +20,7 @@ public class ProjectContactView : DataViewRecordList {
     /// initial load reflects those criteria.
     /// </summary>
     public ProjectContactView(ProjectDataSet Database, RecordSelectCriteria SelectCriteria) {
-        Database.ProjectContactService.DatabaseTable.RegisterRecords(this, SelectCriteria);
+        Database.ProjectContacts.InitializeCollection(this, SelectCriteria);
         Initialize();
     }
 
@@ -86,7 +86,7 @@ public class ProjectContactView : DataViewRecordList {
     /// here are dropped, so the result can be shorter than the raw match count.
     /// </summary>
     public ArrayList FindRecords(RecordSelectCriteria criteria) {
-        ArrayList selectedRows = Database.ProjectContactService.DatabaseTable.FindRecords(criteria);
+        ArrayList selectedRows = Database.ProjectContacts.SelectBase(criteria);
         ArrayList records = new ArrayList(selectedRows.Count);
         foreach (DataRecord view in selectedRows) {
             DataRecord record = FindMatchingRecord(view.DataRow);
@@ -198,7 +198,7 @@ public class ProjectContactView : DataViewRecordList {
 
     public override IRecordTable DatabaseTable {
         get {
-            return database.ProjectContactService.DatabaseTable;
+            return database.ProjectContacts;
         }
     } // read-only
 } // end of ProjectContactView Collection Class

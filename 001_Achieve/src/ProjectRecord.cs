@@ -50,7 +50,7 @@ public class ProjectRecord : DreamGoal {
     ProjectRecord newProject = new ProjectRecord( projectBase.Database );
 
     newProject.BeginEdit();
-    newProject.Project = projectBase;
+    newProject.ProjectId = projectBase.ProjectId;
     newProject.EndEdit( true );
 
     return newProject;
@@ -137,7 +137,7 @@ public class ProjectRecord : DreamGoal {
                         RecordFilterOperator.IsFalse,
                         0 );
     criteria.AddSort( StringDecoder.Decode( "ᒭᓊᓝᓎ" ), true );
-    ArrayList al = this.ProgressEntries.SelectBase( criteria );
+    ArrayList al = this.ProgressEntries.SelectRecords( criteria );
 
     /*  Are there any progress-points that are selected?  */
     bool isAnyPointOkay = false;

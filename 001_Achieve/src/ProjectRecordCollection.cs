@@ -19,7 +19,7 @@ public class ProjectRecordCollection : DataViewRecordList
     /// </summary>
     public ProjectRecordCollection(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
-        ((DatabaseContext)db).Tables.AttachmentsTable.InitializeCollection(this, selectCriteria);
+        ((ProjectDataSet)db).Attachments.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -42,7 +42,7 @@ public class ProjectRecordCollection : DataViewRecordList
 
     public System.Collections.ArrayList FindRecordsForCriteria(RecordSelectCriteria selector)
     {
-        System.Collections.ArrayList records = ((DatabaseContext)Database).Tables.AttachmentsTable.FindById(selector);
+        System.Collections.ArrayList records = ((ProjectDataSet)Database).Attachments.SelectBase(selector);
         System.Collections.ArrayList list = new System.Collections.ArrayList(records.Count);
         DataRecord match;
         // Only rows that this collection already holds are returned; rows found in the table but
@@ -111,7 +111,7 @@ public class ProjectRecordCollection : DataViewRecordList
         {
             // Throws if Database was never set, because the cast and table lookup run on every
             // access.
-            return ((DatabaseContext)_database).Tables.AttachmentsTable;
+            return ((ProjectDataSet)_database).Attachments;
         }
     }
 }

@@ -14,7 +14,7 @@ public class ProjectRecordList : DataViewRecordList
 	/// <param name="criteria"></param>
 	public ProjectRecordList ( ProjectDataSet database, RecordSelectCriteria criteria )
 	{
-    database.Tables.ProjectHistory.AddRecordTable ( this, criteria );
+    database.ProjectWorkResources.InitializeCollection ( this, criteria );
     Initialize();
 	}
 
@@ -48,7 +48,7 @@ public class ProjectRecordList : DataViewRecordList
   {
     // The selection comes from the ProjectHistory table and is then mapped onto this list's own
     // records.
-    ArrayList records = (ArrayList)Database.Tables.ProjectHistory.GetSelectionList ( selectCriteria );
+    ArrayList records = (ArrayList)Database.ProjectWorkResources.SelectBase ( selectCriteria );
     ArrayList selectionList = new ArrayList ( records.Count );
     DataRecord r;
     foreach ( DataRecord ri in records )
@@ -103,7 +103,7 @@ public class ProjectRecordList : DataViewRecordList
 
   public virtual ProjectDataSet Database { get { return m_database; } set { m_database = value; } }
 	#region Implementation Overrides
-  public override IRecordTable DatabaseTable { get { return m_database.Tables.ProjectHistory; } }
+  public override IRecordTable DatabaseTable { get { return m_database.ProjectWorkResources; } }
 	#endregion // Implementation Overrides
 
   private object m_defaultProjectId;

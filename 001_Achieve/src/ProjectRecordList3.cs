@@ -13,7 +13,7 @@ public class ProjectRecordList3 : DataViewRecordList {
   /// Constructor from database
   /// </summary>
   public ProjectRecordList3( ProjectDataSet database, RecordSelectCriteria criteria ) {
-    database.DatabaseTables.Project.Initialize( this, criteria );
+    database.Dreams.InitializeCollection( this, criteria );
     this.Initialize();
   }
   #endregion
@@ -75,7 +75,7 @@ public class ProjectRecordList3 : DataViewRecordList {
   public ArrayList FindRecords( RecordSelectCriteria criteria ) {
     // Rows with no matching record in this collection are dropped, so the result can be shorter
     // than the selection.
-    ArrayList alRowData = this.Database.DatabaseTables.Project.Select( criteria );
+    ArrayList alRowData = this.Database.Dreams.SelectBase( criteria );
     ArrayList alRecords = new ArrayList( alRowData.Count );
     foreach ( DataRecord drRowData in alRowData ) {
       DataRecord record = this.FindMatchingRecord( drRowData.DataRow );
@@ -158,7 +158,7 @@ public class ProjectRecordList3 : DataViewRecordList {
   }
   public override IRecordTable DatabaseTable {
     get {
-      return fDatabase.DatabaseTables.Project;
+      return fDatabase.Dreams;
     }
   }
   #endregion

@@ -11,7 +11,7 @@ public class ProjectRecordList4 : DataViewRecordList
 {
 	public ProjectRecordList4(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		database.GetTableSet().GetTable().Attach(this, selectCriteria);
+		database.Goals.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 
@@ -45,7 +45,7 @@ public class ProjectRecordList4 : DataViewRecordList
 	public ArrayList GetProjectRecords (RecordSelectCriteria selectCriteria)
 	{
 		// Rows without a matching record in this list are dropped from the result.
-		ArrayList tables = Database.GetTableSet().GetTable().FindRecords(selectCriteria);
+		ArrayList tables = Database.Goals.SelectBase(selectCriteria);
 
 		ArrayList records = new ArrayList(tables.Count);
 		DataRecord rec;
@@ -135,7 +135,7 @@ public class ProjectRecordList4 : DataViewRecordList
 		get
 		{
 			// Throws if Database has not been set.
-			return database.GetTableSet().GetTable();
+			return database.Goals;
 		}
 	}
 	#endregion

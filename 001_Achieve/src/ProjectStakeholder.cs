@@ -271,7 +271,7 @@ public class Stakeholder : ScheduleRecordBase
 
             foreach (ProjectStakeholder ProjectStakeholderChild in ProjectStakeholderChildren)
             {
-                copyProjectStakeholderChild = (ProjectStakeholder) CopyDeepHelper(ProjectStakeholderChild, "ParentStakeholderId", recordMapping);
+                copyProjectStakeholderChild = (ProjectStakeholder) CopyRelatedRecord(ProjectStakeholderChild, "ParentStakeholderId", recordMapping);
                 // CopyDeepHelper may return null, for example when the mapping already handled the
                 // child; then there is nothing to re-parent.
                 if (copyProjectStakeholderChild != null)

@@ -203,10 +203,10 @@ public class ProjectTeamRole : ScheduleRecordBase {
             Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.RecordId);
             foreach (TeamRoleRecord record in dbase.ProjectTeamRoles.SelectBase(selectCriteria)) {
-                TeamRoleRecord recordCopy = (TeamRoleRecord)CopyRecordHelper(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), p_VisitedRecords);
+                TeamRoleRecord recordCopy = (TeamRoleRecord)CopyRelatedRecord(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), p_VisitedRecords);
                 // A null copy is skipped, as the helper can decline to copy a record.
                 if (recordCopy != null) {
-                    recordCopy.MasterParentRole = copy;
+                    recordCopy.ParentRoleId = (System.Guid)copy.RecordId;
                 }
             }
         }

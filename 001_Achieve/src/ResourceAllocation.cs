@@ -91,6 +91,42 @@ public partial class ResourceAllocation : IComparable
 		bool found = false;
 		return GetSlotAt(time, ref found);
 	}
+
+	/// <summary>
+	/// The work time this allocation may take from its resource on the given day: the resource's
+	/// time that day, at the units of the task's (or the project's) assignment of the resource
+	/// when one applies (found), and for a project allocation at most the day's share of the
+	/// project's weekly time.
+	/// </summary>
+	public TimeDuration GetSlotAt(DateTime time, ref bool found)
+	{
+		TimeDuration available = resource.GetAvailableEffort(time);
+		int units = -1;
+		AssignmentLookup2 taskAssignments = TaskAssignments;
+		if (taskAssignments != null)
+		{
+			TaskResource assignment = taskAssignments.GetAssignment(time);
+			if (assignment != null)
+				units = assignment.Assignment;
+		}
+		if (units < 0 && allocationType != null)
+		{
+			SortableAssociationRecord assignment = allocationType.GetAssignment(time);
+			if (assignment != null)
+				units = assignment.Assignment;
+		}
+		found = (units >= 0);
+		if (found)
+			available.ScaleByPercentage(units);
+		if (positionIndex >= 0)
+		{
+			TimeDuration weekShare = new TimeDuration(resource.GetWeightedEffort(positionIndex, time));
+			if (TimeDuration.IsLess(weekShare, available))
+				available = weekShare;
+		}
+		this.slot = available;
+		return available;
+	}
 	#endregion
 	#region Interface
 	/// <summary>
@@ -117,6 +153,14 @@ public partial class ResourceAllocation : IComparable
 	}
 
 	public ResourceCalendar Resource
+	{
+		get
+		{
+			return this.resource;
+		}
+	}
+
+	public ResourceCalendar Calendar
 	{
 		get
 		{

@@ -23,6 +23,9 @@ public partial class ResourceCalendar
 	private TimeDuration weeklyHours;
 
 	private System.Collections.Hashtable cache;
+	// The resource and its calendar; both null for the default resource.
+	private Resource gsd;
+	private Calendar3 gsi;
 
 	private static DateTime maxDate;
 
@@ -99,6 +102,82 @@ public partial class ResourceCalendar
 		double dayHours = GetDefaultAvailableEffort(date.DayOfWeek).TotalMinutes;
 		double ratio = dayHours / weeklyHours.TotalMinutes;
 		return (int)(effort * ratio);
+	}
+
+	/// <summary>
+	/// The work time of the resource on a date: its hours for the weekday, as its calendar has
+	/// them that date, at its units and effectiveness. Kept per date.
+	/// </summary>
+	public virtual TimeDuration GetAvailableEffort(DateTime date)
+	{
+		date = date.Date;
+		object cached = cache[date];
+		if (cached != null)
+		{
+			return (TimeDuration)cached;
+		}
+		TimeDuration effort = GetDefaultAvailableEffort(date.DayOfWeek);
+		if (gsd != null)
+		{
+			effort = gsd.ApplyCalendarHours(date, gsi, effort, maxUnits, effectiveness);
+		}
+		cache[date] = effort;
+		return effort;
+	}
+
+	/// <summary>
+	/// The resource's hours for a weekday, the default hours for the default resource.
+	/// </summary>
+	public virtual TimeDuration GetDefaultAvailableEffort(DayOfWeek day)
+	{
+		switch (day)
+		{
+			case DayOfWeek.Monday:
+				return (gsd != null) ? mondayHours : DefaultMondayHours;
+			case DayOfWeek.Tuesday:
+				return (gsd != null) ? tuesdayHours : DefaultTuesdayHours;
+			case DayOfWeek.Wednesday:
+				return (gsd != null) ? wednesdayHours : DefaultWednesdayHours;
+			case DayOfWeek.Thursday:
+				return (gsd != null) ? thursdayHours : DefaultThursdayHours;
+			case DayOfWeek.Friday:
+				return (gsd != null) ? fridayHours : DefaultFridayHours;
+			case DayOfWeek.Saturday:
+				return (gsd != null) ? saturdayHours : DefaultSaturdayHours;
+			default:
+				return (gsd != null) ? sundayHours : DefaultSundayHours;
+		}
+	}
+
+	/// <summary>
+	/// Whether the resource works on any day of the week after the date; a resource without
+	/// units or effectiveness never does.
+	/// </summary>
+	public virtual bool HasAvailableFutureWorkEffort(DateTime date)
+	{
+		if (gsd != null && (maxUnits <= 0 || effectiveness <= 0))
+		{
+			return false;
+		}
+		for (int day = 1; day <= 7; day++)
+		{
+			if (GetDefaultAvailableEffort(date.AddDays(day).DayOfWeek).HasValue)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The resource's work time today.
+	/// </summary>
+	public virtual TimeDuration DailySlot
+	{
+		get
+		{
+			return GetAvailableEffort(DateTime.Today);
+		}
 	}
 
 	public virtual bool IsDefaultResource

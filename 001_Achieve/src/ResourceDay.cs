@@ -21,6 +21,93 @@ public partial class ResourceDay : System.IComparable
 	private System.Collections.Hashtable _availEffort_Dictionary;
 	private System.Collections.Hashtable _conflictDictionary;
 
+	#region public ResourceDay(DateTime date, ResourceCalendar resource, AvailabilityCalculator calculator)
+
+	public ResourceDay(DateTime date, ResourceCalendar resource, AvailabilityCalculator calculator)
+	{
+		_date = date.Date;
+		_resource = resource;
+		_calculator = calculator;
+		_dictEffort_IAssignments = new Hashtable();
+		_dictEffort_IAssignmentSpecs = new Hashtable();
+		_calEffort_Dictionary = new Hashtable();
+		_availEffort_Dictionary = new Hashtable();
+		_conflictDictionary = new Hashtable();
+		Reset();
+	}
+	#endregion
+
+	#region Bookings
+
+	/// <summary>
+	/// A working day with all its time booked.
+	/// </summary>
+	public bool IsFullyBooked
+	{
+		get
+		{
+			return _calendarEffort.HasValue && !_availableEffort.HasValue;
+		}
+	}
+
+	/// <summary>
+	/// The time the allocation can still book on this day: its slot of the day less what its
+	/// task already booked here, at most the day's time left. On a day the scheduler can use now
+	/// (today), the hours already gone are not offered.
+	/// </summary>
+	protected TimeDuration GetAvailableEffort(ResourceAllocation allocation)
+	{
+		TimeDuration effort = allocation.GetSlotAt(_date);
+		object booked = _dictEffort_IAssignments[allocation.Owner];
+		if (booked != null)
+		{
+			effort.Subtract((int)booked);
+		}
+		TimeDuration left = _availableEffort;
+		if (_isWorkingDay)
+		{
+			TimeDuration slot = _calculator.Scheduler.GetOrComputeCache(_date, allocation, _calendarEffort);
+			slot.Subtract(_calendarEffort.TotalMinutes - _availableEffort.TotalMinutes);
+			if (TimeDuration.IsLess(slot, left))
+			{
+				left = slot;
+			}
+		}
+		if (TimeDuration.IsLess(left, effort))
+		{
+			effort = left;
+		}
+		return effort;
+	}
+
+	/// <summary>
+	/// Books the time for the allocation's task on this day.
+	/// </summary>
+	protected void Book(TimeDuration effort, ResourceAllocation allocation)
+	{
+		_availableEffort.Subtract(effort);
+		object booked = _dictEffort_IAssignments[allocation.Owner];
+		_dictEffort_IAssignments[allocation.Owner] = ((booked != null) ? (int)booked : 0) + effort.TotalMinutes;
+	}
+
+	/// <summary>
+	/// The share (0 to 100) of the day's work time the allocation can still book.
+	/// </summary>
+	public int GetPercentAvailableByTimeSlot(ResourceAllocation allocation)
+	{
+		if (!_calendarEffort.HasValue)
+		{
+			return 0;
+		}
+		TimeDuration effort = GetAvailableEffort(allocation);
+		if (!effort.HasValue)
+		{
+			return 0;
+		}
+		return (effort.TotalMinutes * 100) / _calendarEffort.TotalMinutes;
+	}
+	#endregion
+
 	#region public void Reset()
 
 	public void Reset()
@@ -28,7 +115,7 @@ public partial class ResourceDay : System.IComparable
 		// Calendar effort starts equal to the available effort each time the day is reset.
 		_availableEffort = _resource.GetAvailableEffort( _date );
 		_calendarEffort = _availableEffort;
-		_isWorkingDay = _calculator.a().a( _date, _resource );
+		_isWorkingDay = _calculator.Scheduler.CanUseResource( _date, _resource );
 		// All four per-day tables are cleared, but the conflict table is not cleared here.
 		_dictEffort_IAssignments.Clear();
 		_dictEffort_IAssignmentSpecs.Clear();
@@ -101,7 +188,7 @@ public partial class ResourceDay : System.IComparable
 	/// </summary>
 	public TimeDuration ResolveEffort(AssignmentSource ownerAgenda, ResourceAllocation calEffort, TimeDuration effort)
 	{
-		TimeDuration effortFromAllocation = this.a(calEffort);
+		TimeDuration effortFromAllocation = this.GetAvailableEffort(calEffort);
 		// The effort derived from the allocation replaces the passed effort when this test passes;
 		// the result is then passed on only if effort.HasValue holds.
 		if (TimeDuration.IsLess(effortFromAllocation, effort))
@@ -110,7 +197,7 @@ public partial class ResourceDay : System.IComparable
 		}
 		if (effort.HasValue)
 		{
-			this.a(effort, calEffort);
+			this.Book(effort, calEffort);
 		}
 		return effort;
 	}

@@ -215,7 +215,7 @@ public class ResourcePool : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).ResourcePools).GetField(name);
+		return ((ProjectDataSet)database).ResourcePools.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -226,7 +226,7 @@ public class ResourcePool : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).ResourcePools).GetFields(names);
+		return ((ProjectDataSet)database).ResourcePools.GetPropertyInfos(names);
 	}	
 
 	/// <summary>
@@ -315,11 +315,11 @@ public class ResourcePool : ScheduleRecordBase
 				    this.RecordId);
 				foreach (PooledResourceRecord businessObject in ((ProjectDataSet)database).PooledResources.SelectBase(selectCriteria))
 				{
-					PooledResourceRecord newBusinessObject = (PooledResourceRecord)this.CopyDeep(businessObject, DatabaseConstants.POOL_ID_FIELD, objMap);
+					PooledResourceRecord newBusinessObject = (PooledResourceRecord)this.CopyRelatedRecord(businessObject, DatabaseConstants.POOL_ID_FIELD, objMap);
 					// The CopyDeep overload may return null; such rows are skipped.
 					if (newBusinessObject != null)
 					{
-						newBusinessObject.MasterResourcePool = newResourcePool;
+						newBusinessObject.PoolId = newResourcePool.PoolId;
 					}
 				}
             }
@@ -639,6 +639,13 @@ public class ResourcePool : ScheduleRecordBase
 			
 			InvalidateCache();
 		}
+
+		protected override void BreakAssociation(DataRecord businessObject)
+		{
+			ProjectRecord3 businessObj = (ProjectRecord3)businessObject;
+			businessObj.ResourcePoolId = Guid.Empty;
+			InvalidateCache();
+		}
 	}	// ProjectsUsingPoolCollection
 
 	/// <summary>
@@ -714,7 +721,7 @@ public class ResourcePool : ScheduleRecordBase
 			{
 				// Each matching link row is deleted, then the cache is cleared so the collection
 				// reloads.
-				resourcePoolProject.Delete(true);
+				resourcePoolProject.DeleteRecord(false, true);
 			}
 			
 			InvalidateCache();

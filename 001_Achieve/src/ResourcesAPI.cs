@@ -305,7 +305,7 @@ using Dalriza.Achieve.PTA;
 					ProjectRecord3 otherProject = (ProjectRecord3) CopyRelatedRecord (object1, StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
 					if (null != otherProject)
-						otherProject.DefaultResourceIdMasterRecord = otherResource;
+						otherProject.DefaultResourceId = otherResource.ResourceId;
 				}
 
 				selectCriteria = new RecordSelectCriteria (true);
@@ -316,7 +316,7 @@ using Dalriza.Achieve.PTA;
 					ScheduleRecord otherScheduleRecord = (ScheduleRecord) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
 					if (null != otherScheduleRecord)
-						otherScheduleRecord.Resource = otherResource;
+						otherScheduleRecord.ResourceId = otherResource.ResourceId;
 				}
 
 				selectCriteria = new RecordSelectCriteria (true);
@@ -327,7 +327,7 @@ using Dalriza.Achieve.PTA;
 					SortableAvailability otherAvailability = (SortableAvailability) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
 					if (null != otherAvailability)
-						otherAvailability.MasterResource = otherResource;
+						otherAvailability.ResourceId = otherResource.ResourceId;
 				}
 
 				selectCriteria = new RecordSelectCriteria (true);
@@ -338,7 +338,7 @@ using Dalriza.Achieve.PTA;
 					PooledResourceRecord otherPooledResource = (PooledResourceRecord) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
 					if (null != otherPooledResource)
-						otherPooledResource.MasterResource = otherResource;
+						otherPooledResource.ResourceId = otherResource.ResourceId;
 				}
 
 				selectCriteria = new RecordSelectCriteria (true);
@@ -349,7 +349,7 @@ using Dalriza.Achieve.PTA;
 					TaskResource otherTaskResource = (TaskResource) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
 					if (null != otherTaskResource)
-						otherTaskResource.MasterResource = otherResource;
+						otherTaskResource.ResourceId = otherResource.ResourceId;
 				}
 			}
 		}
@@ -871,6 +871,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class ProjectTeamRoleCollection : RecordCollection
 		{
+			private ProjectDataSet _database;
 			private ResourceRecordBase _resource;
 			public ProjectTeamRoleCollection(ResourceRecordBase resource)
 			{
@@ -889,7 +890,7 @@ using Dalriza.Achieve.PTA;
 
 			public override IRecordTable GetTable()
 			{
-				return this._database.DatabaseImplementation.TeamRoles;
+				return this._database.TeamRoles;
 			}
 
 			protected override void AssociateRecord(DataRecord record)
@@ -900,6 +901,12 @@ using Dalriza.Achieve.PTA;
 				teamRole.WorkResourceId = _resource.ResourceId;
 				InvalidateCache();
 			}
+
+			protected override void BreakAssociation(DataRecord record)
+			{
+				((TeamRoleRecord) record).WorkResourceId = Guid.Empty;
+				InvalidateCache();
+			}
 		}
 
 		/// <summary>
@@ -907,6 +914,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class ResourceAvailabilityCollection : RecordCollection
 		{
+			private ProjectDataSet _database;
 			private ResourceRecordBase _resource;
 			public ResourceAvailabilityCollection(ResourceRecordBase resource)
 			{
@@ -923,13 +931,19 @@ using Dalriza.Achieve.PTA;
 
 			public override IRecordTable GetTable()
 			{
-				return this._database.DatabaseImplementation.ResourceAvailabilities;
+				return this._database.ResourceAvailabilities;
 			}
 
 			protected override void AssociateRecord(DataRecord record)
 			{
 				SortableAvailability availability = (SortableAvailability) record;
 				availability.ResourceId = _resource.ResourceId;
+				InvalidateCache();
+			}
+
+			protected override void BreakAssociation(DataRecord record)
+			{
+				((SortableAvailability) record).ResourceId = Guid.Empty;
 				InvalidateCache();
 			}
 		}
@@ -939,6 +953,8 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class ResourcePoolCollection : RecordCollection
 		{
+			private ProjectDataSet _database;
+			private ResourceRecordBase _resource;
 			private RecordSelectCriteria _selectCriteria;
 			public ResourcePoolCollection(ResourceRecordBase resource)
 			{
@@ -957,7 +973,7 @@ using Dalriza.Achieve.PTA;
 
 			public override IRecordTable GetTable()
 			{
-				return this._database.DatabaseImplementation.ResourcePools;
+				return this._database.ResourcePools;
 			}
 
 			protected override void BreakAssociation(DataRecord record)
@@ -968,10 +984,10 @@ using Dalriza.Achieve.PTA;
 				RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 				criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓘᓘᓕᒲᓍ"), RecordFilterOperator.Equal, record.RecordId);
 				criteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), RecordFilterOperator.Equal, _resource.RecordId);
-				ArrayList entries = this._database.DatabaseImplementation.PooledResources.Select(criteria);
+				ArrayList entries = this._database.PooledResources.SelectBase(criteria);
 				foreach (DataRecord entry in entries)
 				{
-					entry.Delete(true);
+					entry.DeleteRecord(false, true);
 				}
 				InvalidateCache();
 			}
@@ -990,6 +1006,7 @@ using Dalriza.Achieve.PTA;
 		/// </summary>
 		public partial class TaskWorkResourceCollection : RecordCollection
 		{
+			private ProjectDataSet _database;
 			private ResourceRecordBase _resource;
 			public TaskWorkResourceCollection(ResourceRecordBase resource)
 			{
@@ -1006,13 +1023,19 @@ using Dalriza.Achieve.PTA;
 
 			public override IRecordTable GetTable()
 			{
-				return this._database.DatabaseImplementation.TaskResources;
+				return this._database.TaskResources;
 			}
 
 			protected override void AssociateRecord(DataRecord record)
 			{
 				TaskResource taskResource = (TaskResource) record;
 				taskResource.ResourceId = _resource.ResourceId;
+				InvalidateCache();
+			}
+
+			protected override void BreakAssociation(DataRecord record)
+			{
+				((TaskResource) record).ResourceId = Guid.Empty;
 				InvalidateCache();
 			}
 		}
@@ -1110,7 +1133,7 @@ using Dalriza.Achieve.PTA;
                 //Check if on work date
                 for (int i = 0; i < 7; i++)
                 {
-                    if (GetDayWorkTime(startOn.DayOfWeek).IsWorkDay())
+                    if (GetDayWorkTime(startOn.DayOfWeek).HasValue)
                         break;
 
                     startOn = startOn.AddDays(1);
@@ -1122,6 +1145,23 @@ using Dalriza.Achieve.PTA;
             }
 
             return startOn;
+        }
+
+        /// <summary>
+        /// The work hours of this resource for a weekday.
+        /// </summary>
+        public TimeDuration GetDayWorkTime(DayOfWeek day)
+        {
+            switch (day)
+            {
+                case DayOfWeek.Monday: return DetailSyncEnabled();
+                case DayOfWeek.Tuesday: return TypedInformationForm();
+                case DayOfWeek.Wednesday: return CurrentRecordId();
+                case DayOfWeek.Thursday: return CurrentRecord();
+                case DayOfWeek.Friday: return DetailRecordSelectCriteria();
+                case DayOfWeek.Saturday: return MainDatabaseConnection();
+                default: return ApplyHighlightColor();
+            }
         }
 
         /// <summary>

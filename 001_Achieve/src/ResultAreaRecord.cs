@@ -245,7 +245,7 @@ using System.Xml.Serialization;
 				foreach ( ProjectRecord3 child in databaseBase.Projects.SelectBase( projectCriteria ) )
 				{
 					ProjectRecord3 copy = (ProjectRecord3) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
-					if ( copy != null ) copy.ResultArea = newResultArea;
+					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				RecordSelectCriteria taskCriteria = new RecordSelectCriteria( true );
@@ -253,7 +253,7 @@ using System.Xml.Serialization;
 				foreach ( TaskRecord child in databaseBase.Tasks.SelectBase( taskCriteria ) )
 				{
 					TaskRecord copy = (TaskRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
-					if ( copy != null ) copy.DirectResultArea = newResultArea;
+					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				RecordSelectCriteria childCriteria = new RecordSelectCriteria( true );
@@ -261,7 +261,7 @@ using System.Xml.Serialization;
 				foreach ( ResultArea child in databaseBase.ResultAreas.SelectBase(childCriteria) )
 				{
 					ResultArea copy = (ResultArea) base.CopyRelatedRecord( child , "ParentResultAreaId" , swizzleList );
-					if ( copy != null ) copy.MasterParentResultArea = newResultArea;
+					if ( copy != null ) copy.ParentResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				RecordSelectCriteria wishCriteria = new RecordSelectCriteria( true );
@@ -269,7 +269,7 @@ using System.Xml.Serialization;
 				foreach ( MotivationWish child in databaseBase.Wishes.SelectBase( wishCriteria ) )
 				{
 					MotivationWish copy = (MotivationWish) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
-					if ( copy != null ) copy.ResultArea = newResultArea;
+					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				RecordSelectCriteria dreamCriteria = new RecordSelectCriteria( true );
@@ -277,7 +277,7 @@ using System.Xml.Serialization;
 				foreach ( DreamGoal2 child in databaseBase.Dreams.SelectBase( dreamCriteria ) )
 				{
 					DreamGoal2 copy = (DreamGoal2) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
-					if ( copy != null ) copy.ResultArea = newResultArea;
+					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				RecordSelectCriteria impactCriteria = new RecordSelectCriteria( true );
@@ -285,7 +285,7 @@ using System.Xml.Serialization;
 				foreach ( ImpactSummaryRecord child in databaseBase.Impacts.SelectBase( impactCriteria ) )
 				{
 					ImpactSummaryRecord copy = (ImpactSummaryRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
-					if ( copy != null ) copy.ResultArea = newResultArea;
+					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				RecordSelectCriteria principleCriteria = new RecordSelectCriteria( true );
@@ -827,7 +827,7 @@ using System.Xml.Serialization;
 		public virtual DateTime ModifiedDate
 		{
 			get { return ScheduleRecordBase.ToDateTime( this[20] ); }
-			
+			set { this[20] = ScheduleRecordBase.HasDate( value ) ? (object)value : DBNull.Value; }
 		}
 		/// <summary>
 		/// Represents a ResultArea's Notes.  
@@ -906,6 +906,7 @@ using System.Xml.Serialization;
 		public virtual ColorRecord LabelDataRecord
 		{
 			get { return LoadLabelDataRecord(); }
+			set { LabelDataId = ( value == null ) ? Guid.Empty : value.LabelDataId; }
 		}
 		protected Resource LoadDefaultResource()
 		{
@@ -1050,7 +1051,7 @@ using System.Xml.Serialization;
 
 			public virtual void SaveState( ResultAreaRecord record )
 			{
-				base.ParentId = record.ParentResultAreaId;
+				SetParentId( record.ParentResultAreaId );
 				CategoryId = record.CategoryId;
 			}
 
@@ -1114,7 +1115,7 @@ using System.Xml.Serialization;
 
 		public partial class ProjectCollection : RecordCollection
 		{
-			private DataRecord record;
+			private ResultAreaRecord record;
 			private ProjectDataSet database;
 			public ProjectCollection( ResultAreaRecord rec )
 			{
@@ -1151,7 +1152,7 @@ using System.Xml.Serialization;
 		
 		public partial class TaskCollection : RecordCollection
 		{
-			private DataRecord record;
+			private ResultAreaRecord record;
 			private ProjectDataSet database;
 			public TaskCollection( ResultAreaRecord rec )
 			{
@@ -1188,7 +1189,7 @@ using System.Xml.Serialization;
 		
 		public partial class ChildResultAreaCollection : RecordCollection
 		{
-			private DataRecord record;
+			private ResultAreaRecord record;
 			private ProjectDataSet database;
 			public ChildResultAreaCollection( ResultAreaRecord rec )
 			{
@@ -1225,6 +1226,8 @@ using System.Xml.Serialization;
 		
 		public partial class WishCollection : RecordCollection
 		{
+			private ResultAreaRecord record;
+			private ProjectDataSet database;
 			public WishCollection( ResultAreaRecord rec )
 			{
 				database = rec.Database;

@@ -18,7 +18,7 @@ public class ResultAreaRecordCollection : DataViewRecordList
 
     public ResultAreaRecordCollection(ProjectDataSet database, RecordSelectCriteria filter) : base()
     {
-        ((DatabaseContext)database).Tables().ResultAreas().InitializeCollection(this, filter);
+        ((ProjectDataSet)database).ResultAreas.InitializeCollection(this, filter);
         Initialize();
     }
 
@@ -83,7 +83,7 @@ public class ResultAreaRecordCollection : DataViewRecordList
     /// </summary>
     public ArrayList FindMatchingRecords(RecordSelectCriteria criteria1)
     {
-        ArrayList components = ((DatabaseContext)this.Database).Tables().ResultAreas().Find(criteria1);
+        ArrayList components = ((ProjectDataSet)this.Database).ResultAreas.SelectBase(criteria1);
         ArrayList arrayList = new ArrayList(components.Count);
         foreach(DataRecord dataRowViewRecordAdapter in components)
         {
@@ -175,7 +175,7 @@ public class ResultAreaRecordCollection : DataViewRecordList
     {
         get
         {
-            return ((DatabaseContext)this.m_database).Tables().ResultAreas();
+            return ((ProjectDataSet)this.m_database).ResultAreas;
         }
     }
 }

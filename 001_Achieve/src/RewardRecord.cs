@@ -629,6 +629,8 @@ public partial class RewardRecord : ScheduleRecordBase {
     #endregion Properties
 
     public partial class RewardParentState : RecordParentState {
+        private Guid goalId;
+
         public RewardParentState(object originalParentId, RewardRecord record) : base(originalParentId) {
             SaveState(record);
         }
@@ -638,7 +640,7 @@ public partial class RewardRecord : ScheduleRecordBase {
         /// failed move.
         /// </summary>
         public virtual void SaveState(RewardRecord record) {
-            base.DetailSyncEnabled(record.ParentRewardId);
+            base.SetParentId(record.ParentRewardId);
             this.goalId = record.GoalId;  
         }
 

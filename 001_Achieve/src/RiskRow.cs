@@ -70,7 +70,7 @@ public class RiskRecord : ScheduleRecordBase
     {
         // This cast holds only when the record is a LimitedRiskRecord; a plain RiskRecord makes it
         // throw InvalidCastException.
-        LimitedRiskRecord copy = new LimitedRiskRecord((DataViewRecordList)this);
+        LimitedRiskRecord copy = new LimitedRiskRecord((LimitedRiskRecord)this);
         return copy;
     }
 
@@ -746,7 +746,7 @@ public class RiskRecord : ScheduleRecordBase
         {
             // The parent id is stored in the base class; RestoreState reads it back and casts it
             // to Guid.
-            base.DetailSyncEnabled(risk.ParentRiskId);
+            base.SetParentId(risk.ParentRiskId);
             savedProjectId = risk.ProjectId;
         }
 

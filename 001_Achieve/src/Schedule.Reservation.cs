@@ -245,6 +245,32 @@ public partial class AvailabilityCalculator {
 		return stamp;
 	}
 
+	/// <summary>
+	/// The day of the source's first resource: the day that decides whether the source waits.
+	/// </summary>
+	public ResourceDay GetReservation(DateTime scheduleDateTime, AssignmentSource source) {
+		return GetReservation(scheduleDateTime, (ResourceAllocation)GetAssignments(source)[0]);
+	}
+
+	/// <summary>
+	/// Books up to the given effort for the source on that day, resource after resource, from
+	/// what each has left; returns the effort booked.
+	/// </summary>
+	public TimeDuration Reserve(DateTime scheduleDateTime, AssignmentSource source, TimeDuration effort) {
+		TimeDuration booked = TimeDuration.Zero;
+		foreach (ResourceAllocation allocation in GetAssignments(source)) {
+			if (!effort.HasValue) {
+				break;
+			}
+			TimeDuration part = GetReservation(scheduleDateTime, allocation).ResolveEffort(source, allocation, effort);
+			if (part.HasValue) {
+				booked.Add(part);
+				effort.Subtract(part);
+			}
+		}
+		return booked;
+	}
+
 	public int Version {
 		get {
 			return m_Version;

@@ -54,8 +54,8 @@ public partial class ProjectScheduler {
 
 	public void Start(bool handleSpecifiedAtTop){
 		// The trace text is only written when IsLoggingEnabled is true, which it never is here;
-		// Verify still runs.
-		WizardForm.Verify(IsLoggingEnabled && WizardForm.WriteTrace(StringDecoder.Decode("ᒼᓝᓊᓛᓝᓒᓗᓐᒉᓝᓊᓜᓔᒉᓜᓌᓑᓎᓍᓞᓕᓒᓗᓐᒉᓊᓕᓐᓘᓛᓒᓝᓑᓖ")));
+		// FlushIfFirst still runs.
+		TraceLog.FlushIfFirst(IsLoggingEnabled && TraceLog.PushMessage(StringDecoder.Decode("ᒼᓝᓊᓛᓝᓒᓗᓐᒉᓝᓊᓜᓔᒉᓜᓌᓑᓎᓍᓞᓕᓒᓗᓐᒉᓊᓕᓐᓘᓛᓒᓝᓑᓖ")));
 		m_ReservationList = new AvailabilityCalculator(this, m_Document.GetDatabase());
 		// Invalid dependencies are deactivated before the leveler and project list are built, so
 		// neither sees them.
@@ -88,7 +88,7 @@ public partial class ProjectScheduler {
 			// Without scheduling from the top, the leveler's existing schedule is purged instead.
 			m_ResourceConflictSchedule.Purge();
 		}
-		WizardForm.Verify(IsLoggingEnabled && WizardForm.WriteTrace(StringDecoder.Decode("ᒬᓘᓖᓙᓕᓎᓝᓒᓗᓐᒉᓝᓊᓜᓔᒉᓜᓌᓑᓎᓍᓞᓕᓒᓗᓐᒉᓊᓕᓐᓘᓛᓒᓝᓑᓖ")));
+		TraceLog.FlushIfFirst(IsLoggingEnabled && TraceLog.PushMessage(StringDecoder.Decode("ᒬᓘᓖᓙᓕᓎᓝᓒᓗᓐᒉᓝᓊᓜᓔᒉᓜᓌᓑᓎᓍᓞᓕᓒᓗᓐᒉᓊᓕᓐᓘᓛᓒᓝᓑᓖ")));
 	}
 	public void SetLevelling(bool on) {
 		m_ResourceConflictSchedule.SetLevelling(on);
@@ -191,6 +191,25 @@ public partial class ProjectScheduler {
 		}
 		m_ResourceHasScheduledTasks[candidateResource.ResourceId] = isValidPlanPerson;
 		return isValidPlanPerson;
+	}
+
+	/// <summary>
+	/// The work time a resource has left on a day from the given moment: the day's slot, cut to
+	/// the hours left before midnight.
+	/// </summary>
+	protected TimeDuration GenerateTimeSlot(DateTime startDateTime, ResourceCalendar calendar, TimeDuration dailySlot) {
+		TimeDuration slot = dailySlot;
+		TimeDuration dayLeft = new TimeDuration(startDateTime.Date.AddDays(1) - startDateTime);
+		if (TimeDuration.IsLess(dayLeft, slot)) {
+			slot = dayLeft;
+		}
+		return slot;
+	}
+
+	public DateTime Today {
+		get {
+			return m_TodayAsDateTime;
+		}
 	}
 
 	public PrioritizedProjectList ProjectList {
@@ -407,7 +426,7 @@ public partial class ScheduledProject {
 		if (DataRecord.IsValidId(resourceId)) {
 			m_ScheduledResources.Add(resourceId);
 		}
-		ArrayList projectAssignments = ((ContactBeliefCollection)m_Project.ProjectWorkResources).GetItems();
+		ArrayList projectAssignments = m_Project.ProjectWorkResources.CopyRecords();
 		foreach(SortableAssociationRecord pwr in projectAssignments) {
 			resourceId = pwr.ResourceId;
 			if (!m_ScheduledResources.Contains(resourceId)) {
@@ -514,7 +533,7 @@ public partial class ScheduledProject {
 	public ArrayList Tasks {
 		get {
 			if (m_Tasks == null) {
-				m_Tasks = ((ContactBeliefCollection)m_Project.Tasks).GetItems();
+				m_Tasks = m_Project.Tasks.CopyRecords();
 			}
 			return m_Tasks;
 		}

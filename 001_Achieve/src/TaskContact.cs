@@ -732,7 +732,7 @@ public class TaskContact : ScheduleRecordBase {
 
     public virtual void SaveState( TaskContact source ) {
       // The parent id is kept in the base class's slot, and TaskId is kept here.
-      base.DetailSyncEnabled = source.ParentTaskContactId;
+      base.SetParentId(source.ParentTaskContactId);
 
       fTaskIdOrig = source.TaskId;
     }
@@ -740,7 +740,7 @@ public class TaskContact : ScheduleRecordBase {
     public virtual void RestoreState( TaskContact source ) {
       // The parent id is restored before TaskId. The TaskId setter then compares against the
       // restored parent and detaches it if the two tasks differ.
-      source.ParentTaskContactId = (Guid) base.DetailSyncEnabled;
+      source.ParentTaskContactId = (Guid) base.ParentId;
 
       source.TaskId = fTaskIdOrig;
     }

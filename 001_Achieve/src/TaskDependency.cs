@@ -329,7 +329,7 @@ public class TaskDependency : ScheduleRecordBase
         // set function for setting Lag
         set
         {
-            this[4] = value.DetailSyncEnabled;
+            this[4] = value.TotalMinutes;
         }
     }
 	//------------------------------------------------------------------
@@ -364,7 +364,7 @@ public class TaskDependency : ScheduleRecordBase
         // get function for accessing Lag
         get
         {
-            return Lag.ToString(this.LagUnits);
+            return Lag.FormatWithUnitNameDefault(this.LagUnits);
         }
         // set function for setting Lag
         set 

@@ -56,7 +56,7 @@ public class TaskDependency2
 	{
 		// Passing null criteria fetches every dependency, including those on tasks that no longer
 		// exist.
-		ArrayList dependencies = database.TaskDependencies.FindById(null);
+		ArrayList dependencies = database.TaskDependencies.SelectBase(null);
 		foreach(TaskDependency2 dependency in dependencies)
 		{
 			if(! dependency.VerifyDependency())

@@ -70,7 +70,7 @@ public class TaskRecordList : DataViewRecordList
 	protected override void AdjustNewRecord( DataRecord record )
 	{
 		// A valid default task id is set before the base adjustment runs.
-		TaskRecordData activity = (TaskRecordData) record;
+		Attachment2 activity = (Attachment2) record;
 
 		if ( DataRecord.IsValidId( DefaultTaskId ) )
 			activity.TaskId = (Guid) DefaultTaskId;

@@ -124,7 +124,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     }
     public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet db, RecordSelectCriteria selector)
     {
-        return db.RecordViewFields.FindById(selector);
+        return db.RecordViewFields.SelectBase(selector);
     }
     public override PropertyInfo GetProperty(string name)
     {

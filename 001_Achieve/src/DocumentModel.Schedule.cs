@@ -1,0 +1,51 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// What the block scheduler asks of the document: its clock, its scheduling options and which
+/// resources are the plan's own people.
+/// </summary>
+public partial class DocumentModel
+{
+    private bool purgeSchedule = true;
+    private bool effortDriven = true;
+
+    /// <summary>
+    /// The document's present moment.
+    /// </summary>
+    public DateTime Now
+    {
+        get { return DateTime.Now; }
+    }
+
+    /// <summary>
+    /// Whether a scheduling run drops the hours of today already gone (and so schedules from now).
+    /// </summary>
+    public bool PurgeSchedule
+    {
+        get { return purgeSchedule; }
+        set { purgeSchedule = value; }
+    }
+
+    /// <summary>
+    /// Whether the scheduler places the tasks' effort left rather than their duration.
+    /// </summary>
+    public bool EffortDriven
+    {
+        get { return effortDriven; }
+        set { effortDriven = value; }
+    }
+
+    /// <summary>
+    /// A plan person is a resource that is a user's work or personal resource.
+    /// </summary>
+    public bool IsValidPlanPerson(Guid resourceId)
+    {
+        foreach (UserResourceRecord user in GetDatabase().Users.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+        {
+            if (resourceId.Equals(user.WorkResourceId) || resourceId.Equals(user.PersonalResourceId))
+                return true;
+        }
+        return false;
+    }
+}
