@@ -222,7 +222,7 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 	{
 		// Trims the location through the document when focus leaves the box, so the saved text
 		// matches what is shown.
-		locationBox.Text = ((DetailRecordController)this).CurrentDocument.TrimTitle(locationBox.Text);
+		locationBox.Text = CurrentDocument().TrimTitle(locationBox.Text);
 	}
 
 	//------------------------------------------------------------------------
@@ -234,7 +234,7 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 	//------------------------------------------------------------------------
 	private void LabelChoiceButton_Click(object sender, EventArgs e)
 	{
-		using(RecurrenceDialog lp_dialog = new RecurrenceDialog(((DetailRecordController)this).CurrentDocument)) {
+		using(RecurrenceDialog lp_dialog = new RecurrenceDialog(CurrentDocument())) {
 			lp_dialog.ShowDialog();
 			// The list is reloaded with the selection kept, so labels added or removed in the
 			// dialog show at once.

@@ -57,12 +57,12 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 
 			// The record set comes from the same cloned connection, so grid edits stay in the
 			// clone until saved.
-			planRecords = new RecordCollection10(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			planRecords = new GoalTrackingEntryCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			planRecords.FilterOnGoalId(CurrentRecordId());
 			actionPlanGrid.SetDataSource(planRecords);
 			
 			// Load data into the data grid.
-			actionPlanGrid.SetDataSource(CurrentDocument().GetRecordView(500L));
+			actionPlanGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(500L));
 		}
 	}
 
@@ -287,7 +287,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 
 	private System.ComponentModel.Container components;
 	private Dalriza.Common.Layout.Springer _Springer;
-	private RecordCollection10 planRecords;
+	private GoalTrackingEntryCollection planRecords;
 	private System.Windows.Forms.Panel outerPanel;
 	private System.Windows.Forms.Panel limitingFactorPanel;
 	private MultilineTextEditor limitingFactorText;

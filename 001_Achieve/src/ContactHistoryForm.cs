@@ -17,7 +17,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 	private System.Windows.Forms.Label startDateLabel;
 	private DatePicker startDateEditor;
 	private System.Windows.Forms.Label timeLabel;
-	private ColumnList startTimeEditor;
+	private TimeOfDayComboBox startTimeEditor;
 	private System.Windows.Forms.Label typeLabel;
 	private AutoCompleteCombo typeCombo;
 	private System.Windows.Forms.Label contextLabel;
@@ -77,7 +77,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// editor whether a date is set at all.
 		startDateEditor.SetDate(entry.StartDateTime, entry.HasStartDateTime);
 		startTimeEditor.SetTime(entry.StartDateTime);
-		durationEditor.Text = entry.DurationText;
+		durationEditor.Text = new TimeDuration(entry.Duration).FormatWithUnitNameAuto();
 		notesEditor.SetRtfText(entry.Notes);
 	}
 	#endregion
@@ -121,7 +121,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		this.startDateLabel = new System.Windows.Forms.Label();
 		this.startDateEditor = new DatePicker();
 		this.timeLabel = new System.Windows.Forms.Label();
-		this.startTimeEditor = new ColumnList();
+		this.startTimeEditor = new TimeOfDayComboBox();
 		this.typeLabel = new System.Windows.Forms.Label();
 		this.typeCombo = new AutoCompleteCombo();
 		this.contextLabel = new System.Windows.Forms.Label();
@@ -191,7 +191,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		// 
 		// startTimeEditor
 		// 
-		((AutoCompleteCombo)this.startTimeEditor).SetStandardStyle(true);
+		this.startTimeEditor.AutoSize = true;
 		this.startTimeEditor.Location = new System.Drawing.Point(216, 72);
 		this.startTimeEditor.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓛᓝᒽᓒᓖᓎᒮᓍᓒᓝᓘᓛ");
 		this.startTimeEditor.Size = new System.Drawing.Size(96, 21);

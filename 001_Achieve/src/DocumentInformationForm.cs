@@ -6,8 +6,8 @@ public class DocumentInformationForm : BaseDocumentForm
 	private System.ComponentModel.Container components;
 	private DocumentModel doc;
 	private ProjectDataSet mainDatabase;
-	private object recordId;
-	private Record2 recordReference;
+	protected object recordId;
+	private DataRecord recordReference;
 	private bool requireDatabaseClone;
 	private ProjectDataSet clonedDatabase;
 	private Dalriza.Record.RecordSelectCriteria detailRecordCriteria;
@@ -17,6 +17,8 @@ public class DocumentInformationForm : BaseDocumentForm
 	private bool isFrirstTimeResizing;
 	private bool isChildWindowsEmpty;
 	private bool savedSuccessful;
+	private IRecordTable mainRecordTable;
+	private bool editingCached;
 
 	static DocumentInformationForm()
 	{
@@ -123,16 +125,9 @@ public class DocumentInformationForm : BaseDocumentForm
 	public override void RegisterRecordGrid(RecordGrid recordGrid)
 	{
 		base.RegisterRecordGrid(recordGrid);
-		recordGrid.DisplaysRelatedRecordsWhenActivated(Document.GetDisplaysRelatedRecords());
-		    
-		if (Document.IsSecondaryView())
-			recordGrid.Float(Document.GetFloatPoint(), Document.GetViewerChildForm());
 			    
-		System.Drawing.Color secondaryViewColor = Document.GetSecondaryViewColor();
-		recordGrid.SetUltraGridStyle(Document.GetAppearance().GetUltraGridStyle());
-		Document.GetAppearance().ConfigureUltraGrid(recordGrid, secondaryViewColor, false);
-		recordGrid.SetSecondaryViewColor(Document.GetSecondaryViewColor());
-		recordGrid.SetSecondaryViewBandSeparation(Document.GetSecondaryViewBandSeparation());
+		System.Drawing.Color secondaryViewColor = System.Drawing.Color.Empty;
+		Document.GetSettings().ApplyGridStyle(recordGrid, secondaryViewColor, false);
 	}
 
 	public System.Windows.Forms.ImageList FormImageList;
@@ -153,11 +148,11 @@ public class DocumentInformationForm : BaseDocumentForm
 	protected virtual void UpdateVisualStyles()
 	{
 		if(ToolbarsManager != null)
-			this.Document.GetAppearance().ConfigureToolBars(ToolbarsManager);
+			this.Document.GetSettings().ApplyToolbarStyle(ToolbarsManager);
 
 		if(TabStrip != null)
 		{
-			this.Document.GetAppearance().ConfigureTabStrip(TabStrip);
+			this.Document.GetSettings().ApplyTabStripRenderer(TabStrip);
 			TabStrip.AutoInternalDragDrop = true;
 		}
 	}
@@ -178,22 +173,7 @@ public class DocumentInformationForm : BaseDocumentForm
 
 		if (isFrirstTimeResizing)
 		{
-			if (Document.GetIsFloatingApplication())
-			{
-				// In a floating application the form is hidden and shown again only when the
-				// document allows child visibility to change; otherwise it stays hidden.
-				this.Visible = false;
-
-				isFrirstTimeResizing = false;
-				if (Document.GetCanChangeChildVisibility())
-				{
-					this.Visible = true;
-				}
-			}
-			else
-			{
-				isFrirstTimeResizing = false;						
-			}
+			isFrirstTimeResizing = false;						
 		}
 	}
 
@@ -213,7 +193,7 @@ public class DocumentInformationForm : BaseDocumentForm
 		base.SaveFormLayout ();
 		
 		Dalriza.Common.FormLayout formLayout = new Dalriza.Common.FormLayout(
-			ApplicationFormId, this, BoundsSaver.GetBounds(), BoundsSaver.GetBounds(), BoundsSaver.GetBounds());
+			ApplicationFormId, this, BoundsSaver.Enabled, BoundsSaver.AlwaysSaveSize, BoundsSaver.AlwaysSaveLocation);
 		
 		doc.SaveFormLayout(formLayout);
 	}
@@ -238,7 +218,7 @@ public class DocumentInformationForm : BaseDocumentForm
             // Discard Changes made to the cloned database since all
             // database changes are done using the database of the Main Document.
             if (ClonedDatabase != null)
-                ClonedDatabase.DiscardChanges();
+                ClonedDatabase.GetDataSet().AcceptChanges();
 
             return loadDataReturnValue;
         }
@@ -318,7 +298,7 @@ public class DocumentInformationForm : BaseDocumentForm
 				
 				
 				if (ClonedDatabase != null)
-					ClonedDatabase.DiscardChanges();
+					ClonedDatabase.GetDataSet().AcceptChanges();
 
 				UpdateDocumentViews();
 
@@ -338,18 +318,18 @@ public class DocumentInformationForm : BaseDocumentForm
 	{
 	}
 
-	protected virtual void SpecificRecordInformationChangedHandler(object sender, Contact recordEventArgs)
+	protected virtual void SpecificRecordInformationChangedHandler(object sender, RecordChangeArgs recordEventArgs)
 	{
 		bool isDeleteAction = false;
 
-		if (!recordEventArgs.IsGlobalChange() && !recordEventArgs.IsBulkChange())
+		if (recordEventArgs.GetRecord() != null)
 		{
-			if (recordEventArgs.GetChangedRecord() == null)
+			if (recordEventArgs.GetRecord() == null)
 				return;
 
 			// Events for other records are ignored; recordId must be set before a change event for
 			// a single record arrives, or this call throws.
-			if (!recordId.Equals(recordEventArgs.GetChangedRecord().RecordId))
+			if (!recordId.Equals(recordEventArgs.GetRecord().RecordId))
 				return;
 
 			isDeleteAction = true;
@@ -387,7 +367,7 @@ public class DocumentInformationForm : BaseDocumentForm
 		}
 	}
 
-	protected virtual bool UpdateFormData(Contact affectedInfo, bool isDelete, bool needsRefresh)
+	protected virtual bool UpdateFormData(RecordChangeArgs affectedInfo, bool isDelete, bool needsRefresh)
 	{
 		if (affectedInfo == null)
 			return false;
@@ -397,9 +377,10 @@ public class DocumentInformationForm : BaseDocumentForm
 		
 		// Every controller is called even after one fails, so the form does not stop at the first
 		// failure.
-		foreach (DetailRecordController subInformationFormInfo in base.DetailRecordControllers)
+		foreach (IDataForm page in base.GetDataUpdateTargets())
 		{	
-			if (! subInformationFormInfo.UpdateData(
+			DetailRecordController subInformationFormInfo = page as DetailRecordController;
+			if (subInformationFormInfo != null && ! subInformationFormInfo.UpdateData(
 				affectedInfo, isDelete, formIsDirty, needsRefresh))
 				isAllUpdate = false;
 		}
@@ -412,12 +393,12 @@ public class DocumentInformationForm : BaseDocumentForm
 		// Nothing is merged unless both the clone and the main database are present.
 		if (ClonedDatabase != null)
 			if (MainDatabase != null)
-				((DatabaseContext)MainDatabase).Merge((DatabaseContext)ClonedDatabase);
+				MainDatabase.MergeFrom(ClonedDatabase);
     }
 
 	#region Close direction messages
 	
-	protected override bool CancellableClose()
+	protected virtual bool CancellableClose()
 	{
 		// Closing events may fire a GUI event, cache the array
 		// to avoid exceptions due to changes on the array.
@@ -430,7 +411,19 @@ public class DocumentInformationForm : BaseDocumentForm
 			if (! subInformationForm.CancellableClose())
 				return false;
 		}
-		return base.CancellableClose();
+		// Then this form: unsaved edits are saved, dropped or keep the form open, as the user says.
+		if (IsDirty)
+		{
+			System.Windows.Forms.DialogResult result = VerifyClose();
+			if (result == System.Windows.Forms.DialogResult.Cancel)
+				return false;
+			if (result == System.Windows.Forms.DialogResult.Yes && ! Save())
+				return false;
+			if (result == System.Windows.Forms.DialogResult.No)
+				SetDirty(false);
+		}
+		Close();
+		return true;
 	}
 
 	protected override void OnClosing(System.ComponentModel.CancelEventArgs ea)
@@ -446,6 +439,54 @@ public class DocumentInformationForm : BaseDocumentForm
 				ea.Cancel = true;
 		}
 		base.OnClosing(ea);
+	}
+
+	#endregion
+
+	#region Main Record Table
+
+	/// <summary>
+	/// The table of the record this form shows: the form takes the record with the given id from it,
+	/// and hears of that record's changes through SpecificRecordInformationChangedHandler.
+	/// </summary>
+	protected virtual void RegisterMainRecordTable(IRecordTable table, object recordId)
+	{
+		if (mainRecordTable != null)
+			mainRecordTable.RecordChanged -= new RecordChangeHandler(SpecificRecordInformationChangedHandler);
+
+		mainRecordTable = table;
+		RecordId = recordId;
+		if (table != null)
+		{
+			Record = table.GetBaseRecordWithId(recordId);
+			table.RecordChanged += new RecordChangeHandler(SpecificRecordInformationChangedHandler);
+		}
+	}
+
+	/// <summary>
+	/// The working copy a form that RequiresDatabaseClone edits: an empty data set of the document's
+	/// kind, which derived forms fill with the rows they show.
+	/// </summary>
+	protected virtual ProjectDataSet CloneDatabase()
+	{
+		return new ProjectDataSet();
+	}
+
+	protected bool IsEditingCached()
+	{
+		return editingCached;
+	}
+
+	protected void SetEditingCached(bool value)
+	{
+		editingCached = value;
+	}
+
+	protected override void OnClosed(System.EventArgs e)
+	{
+		if (mainRecordTable != null)
+			mainRecordTable.RecordChanged -= new RecordChangeHandler(SpecificRecordInformationChangedHandler);
+		base.OnClosed(e);
 	}
 
 	#endregion
@@ -472,7 +513,7 @@ public class DocumentInformationForm : BaseDocumentForm
 		{
 				if (uiManager.Toolbars.Exists(StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍᒽᓘᓘᓕᓋᓊᓛ")))
 				{
-					if (IsMainForm())
+					if (isMasterInformationForm)
 					{
 						if (uiManager.Tools.Exists(StringDecoder.Decode("ᒲᒯᒸᓙᓎᓗᒼᓎᓕᓎᓌᓝᓎᓍᒲᓝᓎᓖᓜ")))
 						{
@@ -492,14 +533,6 @@ public class DocumentInformationForm : BaseDocumentForm
 	protected override bool ShowHelp()
 	{
 
-		string helpTitle = HelpTopics.GetHelpAliasForFormId(ApplicationFormId);
-
-		if (helpTitle != null)
-		{
-			ModelApplication.GetInstance().ShowApplicationHelp(helpTitle);
-			return true;
-		}
-		
 		return base.ShowHelp();
 		
 	}
@@ -565,7 +598,7 @@ public class DocumentInformationForm : BaseDocumentForm
 		}
 	}
 
-	public virtual Record2 Record 
+	public virtual DataRecord Record 
 	{
 		get 
 		{

@@ -47,6 +47,23 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     }
 
     /// <summary>
+    /// Lets the user pick keywords from the document's keyword list for a keyword box; gives back
+    /// the box's new text (the old text when the user cancels).
+    /// </summary>
+    public string EditKeywords(string keywords)
+    {
+        ArrayList names = new ArrayList();
+        foreach (KeywordRecord keyword in database.Keywords.SelectBase(null))
+            names.Add(keyword.Name);
+        using (KeywordEditorDialog dialog = new KeywordEditorDialog(names, keywords))
+        {
+            if (AppInfo.ShowDialog(dialog, null) == DialogResult.OK)
+                return dialog.GetKeywords();
+        }
+        return keywords;
+    }
+
+    /// <summary>
     /// Whether the document holds a schedule (appointments), so lists rank records by it too.
     /// </summary>
     public bool HasSchedule()

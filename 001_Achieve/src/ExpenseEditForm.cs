@@ -39,17 +39,17 @@ public class ExpenseEditForm:RecordDetailForm3.OwnerFormAccessor {
 		this.textCompany.Text = obj.Company;
 		this.textDescription.Text = obj.Description;
 		DateTime dt = obj.DateCreated;
-		// A date that fails Record2.IsDate shows as an empty box rather than as formatted text.
-		if (Record2.IsDate(dt)) { 
-			this.textCreatedOn.Text = dt.ToString(Resources.dateTimeFormat); 
+		// A date that fails DataRecord.IsValidDate shows as an empty box rather than as formatted text.
+		if (DataRecord.IsValidDate(dt)) { 
+			this.textCreatedOn.Text = dt.ToString("g"); 
 		} else {
 			this.textCreatedOn.Text = string.Empty;
 		}
-		// The updated date is read through GetDateLastModified, not a property, and gets the same
+		// The updated date is read from DateModified and gets the same
 		// empty-on-invalid rule.
-		dt = obj.GetDateLastModified();
-		if (Record2.IsDate(dt)) { 
-			this.textUpdatedOn.Text = dt.ToString(Resources.dateTimeFormat); 
+		dt = obj.DateModified;
+		if (DataRecord.IsValidDate(dt)) { 
+			this.textUpdatedOn.Text = dt.ToString("g"); 
 		} else {
 			this.textUpdatedOn.Text = string.Empty;
 		}

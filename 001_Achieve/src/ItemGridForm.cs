@@ -50,7 +50,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
       _RecordGrid.UpdateData();
       // Works on a snapshot so the loop is unaffected if the listener's selection changes while
       // contacts are checked.
-      System.Collections.ArrayList selectedRecords = _RecordGridFormListener.Snapshot(); // copy of currently selected records
+      System.Collections.ArrayList selectedRecords = _RecordGrid.GetSelectedRecords(false); // copy of currently selected records
       foreach (TaskContact2 record in selectedRecords)
       {
          record.VerifyContact();

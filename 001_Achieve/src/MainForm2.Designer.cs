@@ -25,7 +25,7 @@ public partial class MainForm2
             "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics" },
         new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
             "ToolsWishBrainstormingWizard", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
-            "ToolsOutlookSynchronization" } };
+            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync" } };
 
     /// <summary>
     /// Creates the window's controls: the tabbed MDI area, the menu bar, the status bar, the dock

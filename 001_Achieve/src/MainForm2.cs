@@ -457,7 +457,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         // Load main form layout
         base.LoadFormLayoutOperation(settings.GetLayoutFileName());
         ApplyHighlightColor();
-        base.GetSelectionContext().SetDataAbstractionsEnabled(false);
+        ShortcutRouter.GetInstance().SetStatusEnabled(false);
 
         application.AddChangedHandler(new EventHandler(CloseMismatchedWindows));
         // The model is started before its settings changed handler is attached and before the

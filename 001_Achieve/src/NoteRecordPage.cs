@@ -18,7 +18,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         Hashtable distinctSubjects = new Hashtable();
         // Loads every note with no filter, because subject choices come from subjects already used
         // on any note.
-        global::System.Collections.ArrayList subjectRecords = ((DatabaseContext)MainDatabaseConnection()).a().a().a((RecordSelectCriteria)null);
+        global::System.Collections.ArrayList subjectRecords = MainDatabaseConnection().Notes.SelectBase((RecordSelectCriteria)null);
         subjectCombo.Items.Clear();
         foreach (NoteItem subjectRecord in subjectRecords) {
             string subject = subjectRecord.Subject;
@@ -219,7 +219,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
     }
     private void n_UltraButton_SpellCheckStringEditor_Click(object sender, System.EventArgs e) {
         // The keywords text is replaced by whatever the document returns for it.
-        keywordsBox.Text = CurrentDocument().kvg(keywordsBox.Text);
+        keywordsBox.Text = CurrentDocument().EditKeywords(keywordsBox.Text);
     }
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Label titleLabel;

@@ -147,6 +147,6 @@ public class PasswordPromptForm : Form {
 	#endregion
 
 	private void OnHelpButtonClick(object sender, EventArgs e) {
-		DialogHelper.ShowHelp(helpTopic, StringDecoder.Decode("ᒹᓊᓜᓜᓠᓘᓛᓍᒉᒻᓎᓖᓒᓗᓍᓎᓛ"));
+		ModelApplication.Instance.ShowApplicationHelp(helpTopic);
 	}
 }

@@ -6,7 +6,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
     /// commandHost reports it unhandled.
     /// </summary>
     protected override bool RouteFormCommand(CommandInfo target, Dalriza.Command.CommandHandleCode code, System.Object parameter) {
-        bool handled = commandHost.a(this, target, code, parameter);
+        bool handled = commandHost.Handle(this, target, code, parameter);
         if (handled == false) {
             return base.RouteFormCommand(target, code, parameter);
         }
@@ -17,7 +17,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         InitializeComponent();
         // The main record table must be registered before CommonInitialization so the form's setup
         // finds the record identified by recordId.
-        RegisterMainRecordTable(((DatabaseContext)dataSet).a().a(), recordId);
+        RegisterMainRecordTable(dataSet.ContactHistories, recordId);
         RequiresDatabaseClone = false;
         CommonInitialization();
     }
@@ -43,7 +43,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         System.String caption = null;
         // The title is rebuilt on every call, but Text is assigned only when it differs from
         // CurrentCaption, so an unchanged title does not reset the window text.
-        caption = Panel.DetailSyncEnabled() + contactName + StringDecoder.Decode("ᒉᒖᒉᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢ");
+        caption = Panel.DetailSyncEnabled + contactName + StringDecoder.Decode("ᒉᒖᒉᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢ");
         if (currentCaption != caption) {
             this.Text = caption;
         }
@@ -104,7 +104,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         this.topDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
         this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
         this._TabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-        this._EditTabPage = new SwotForm();
+        this._EditTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         ((System.ComponentModel.ISupportInitialize)(this.UltraToolbarsManager)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this._TabStrip)).BeginInit();
         this._TabStrip.SuspendLayout();
@@ -142,7 +142,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         // 
         // Panel
         // 
-        this.Panel.a(true);
+        ((DetailRecordController)this.Panel).DetailSyncEnabled = true;
         this.Panel.Dock = System.Windows.Forms.DockStyle.Fill;
         this.Panel.InformationForm = null;
         this.Panel.Location = new System.Drawing.Point(0, 0);

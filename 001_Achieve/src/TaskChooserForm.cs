@@ -99,7 +99,7 @@ public partial class TaskChooserForm : Form
 	public TaskChooserForm()
 	{
 		InitializeComponent();
-		ComboBinder.a(resultAreaFilterList, typeof(TaskChooserResultAreaCategoryFilter));
+		ComboLoader.FillEnum(resultAreaFilterList, typeof(TaskChooserResultAreaCategoryFilter));
 	}
 
 	/// <summary>
@@ -121,35 +121,35 @@ public partial class TaskChooserForm : Form
 		{
 			settings = options;
 		}
-		upperScoreLimitEditor.a(options.ApplyHighlightColor());
-		lowerScoreLimitEditor.a(options.CurrentDocument());
-		highPriorityBonusEditor.a(options.GetHighPriorityBonus());
-		shortBonusEditor.a(options.GetShortBonus());
-		mediumBonusEditor.a(options.GetMediumBonus());
-		criticalBonusEditor.a(options.GetCriticalBonus());
-		maximumDurationEditor.a(options.GetMaximumDuration());
-		showProgressCheckEditor.Checked = options.GetViewHours();
-		showPriorityCheckEditor.Checked = options.GetShowPriority();
-		viewHoursEditor.a(options.DetailSyncEnabled());
-		includeSubtasksCheckBox.Checked = options.CurrentRecordId();
-		includeMilestonesCheckBox.Checked = options.CurrentRecord();
-		includeSummariesCheckBox.Checked = options.DetailRecordSelectCriteria();
-		includeArchivedCheckBox.Checked = options.MainDatabaseConnection();
+		upperScoreLimitEditor.Value = (decimal)options.AvailabilityScheduled;
+		lowerScoreLimitEditor.Value = (decimal)options.AvailabilityInProgress;
+		highPriorityBonusEditor.Value = (decimal)options.PriorityMultiplierB;
+		shortBonusEditor.Value = (decimal)options.AvailabilityFocused;
+		mediumBonusEditor.Value = (decimal)options.PriorityMultiplierC;
+		criticalBonusEditor.Value = (decimal)options.PriorityMultiplierA;
+		maximumDurationEditor.Value = (decimal)options.AvailabilityExclusive;
+		showProgressCheckEditor.Checked = options.ShowProgress;
+		showPriorityCheckEditor.Checked = options.ShowPriority;
+		viewHoursEditor.Value = options.TimeWindowLimit;
+		includeSubtasksCheckBox.Checked = options.IncludeSubtasks;
+		includeMilestonesCheckBox.Checked = options.IncludeMilestones;
+		includeSummariesCheckBox.Checked = options.ConsiderEstimatedTimeFromProjects;
+		includeArchivedCheckBox.Checked = options.IncludeArchived;
 		// The box is the inverse of the stored flag: checked means the today filter is off, and
 		// SaveSettings negates it back.
-		noTodayFilterCheckBox.Checked = !options.GetUseTodayFilter();
-		showDetailsCheckBox.Checked = options.GetShowDetails();
-		showNotesCheckBox.Checked = options.GetPageSettings();
-		showDueDatesCheckBox.Checked = options.GetStartTime();
-		showOwnersCheckBox.Checked = options.GetEndTime();
-		showCategoriesCheckBox.Checked = options.GetShowCategories();
-		showTaskNamesCheckBox.Checked = options.GetShowTaskNames();
-		showEmptyGroupsCheckBox.Checked = options.GetShowEmptyGroups();
-		showProjectNamesCheckBox.Checked = options.GetShowProjectNames();
-		showHiddenItemsCheckBox.Checked = options.GetShowHiddenItems();
+		noTodayFilterCheckBox.Checked = !options.UseTodayFilter;
+		showDetailsCheckBox.Checked = options.ShowDetails;
+		showNotesCheckBox.Checked = options.ShowNotes;
+		showDueDatesCheckBox.Checked = options.ShowDueDates;
+		showOwnersCheckBox.Checked = options.ShowOwners;
+		showCategoriesCheckBox.Checked = options.ShowCategories;
+		showTaskNamesCheckBox.Checked = options.ShowTaskNames;
+		showEmptyGroupsCheckBox.Checked = options.ShowEmptyGroups;
+		showProjectNamesCheckBox.Checked = options.ShowProjectNames;
+		showHiddenItemsCheckBox.Checked = options.ShowHiddenItems;
 		// Selects the list item matching the stored filter.
-		resultAreaFilterList.SelectMatchingItem(options.GetResultAreaCategoryFilter(), 0);
-		showAllTasksCheckBox.Checked = options.GetShowAllTasks();
+		resultAreaFilterList.SelectMatchingItem(options.ResultAreaCategoryFilter, 0);
+		showAllTasksCheckBox.Checked = options.ShowAllTasks;
 		UpdateSummaryText();
 	}
 
@@ -160,39 +160,39 @@ public partial class TaskChooserForm : Form
 	public void SaveSettings(TaskChooserOptions target)
 	{
 		TaskChooserOptions options = settings;
-		options.SetUpperScoreLimit(upperScoreLimitEditor.b());
-		options.SetLowerScoreLimit(lowerScoreLimitEditor.b());
-		options.SetHighPriorityBonus(highPriorityBonusEditor.b());
-		options.SetShortBonus(shortBonusEditor.b());
-		options.SetMediumBonus(mediumBonusEditor.b());
-		options.SetCriticalBonus(criticalBonusEditor.b());
-		options.SetMaximumDuration(maximumDurationEditor.b());
-		options.SetShowPriority(showPriorityCheckEditor.Checked);
-		options.SetShowProgress(showProgressCheckEditor.Checked);
+		options.AvailabilityScheduled = (double)upperScoreLimitEditor.Value;
+		options.AvailabilityInProgress = (double)lowerScoreLimitEditor.Value;
+		options.PriorityMultiplierB = (double)highPriorityBonusEditor.Value;
+		options.AvailabilityFocused = (double)shortBonusEditor.Value;
+		options.PriorityMultiplierC = (double)mediumBonusEditor.Value;
+		options.PriorityMultiplierA = (double)criticalBonusEditor.Value;
+		options.AvailabilityExclusive = (double)maximumDurationEditor.Value;
+		options.ShowPriority = showPriorityCheckEditor.Checked;
+		options.ShowProgress = showProgressCheckEditor.Checked;
 		// A view-hours value below 1 is saved as 1, so zero or a negative entry never reaches the
 		// options.
-		options.SetViewHours(Math.Max(1, viewHoursEditor.a()));
-		options.SetIncludeSubtasks(includeSubtasksCheckBox.Checked);
-		options.SetIncludeMilestones(includeMilestonesCheckBox.Checked);
-		options.SetIncludeSummaries(includeSummariesCheckBox.Checked);
-		options.SetIncludeArchived(includeArchivedCheckBox.Checked);
-		options.SetUseTodayFilter(!noTodayFilterCheckBox.Checked);
-		options.SetShowDetails(showDetailsCheckBox.Checked);
-		options.SetShowNotes(showNotesCheckBox.Checked);
-		options.SetShowDueDates(showDueDatesCheckBox.Checked);
-		options.SetShowOwners(showOwnersCheckBox.Checked);
+		options.TimeWindowLimit = Math.Max(1, (int)viewHoursEditor.Value);
+		options.IncludeSubtasks = includeSubtasksCheckBox.Checked;
+		options.IncludeMilestones = includeMilestonesCheckBox.Checked;
+		options.ConsiderEstimatedTimeFromProjects = includeSummariesCheckBox.Checked;
+		options.IncludeArchived = includeArchivedCheckBox.Checked;
+		options.UseTodayFilter = !noTodayFilterCheckBox.Checked;
+		options.ShowDetails = showDetailsCheckBox.Checked;
+		options.ShowNotes = showNotesCheckBox.Checked;
+		options.ShowDueDates = showDueDatesCheckBox.Checked;
+		options.ShowOwners = showOwnersCheckBox.Checked;
 		// The filter is written only when this check on the list passes; otherwise the stored
 		// filter is left as it was.
 		if (resultAreaFilterList.HasSelectedItem())
 		{
-			options.SetResultAreaCategoryFilter((TaskChooserResultAreaCategoryFilter)resultAreaFilterList.GetSelectedValue());
+			options.ResultAreaCategoryFilter = (TaskChooserResultAreaCategoryFilter)resultAreaFilterList.GetSelectedValue();
 		}
-		options.SetShowCategories(showCategoriesCheckBox.Checked);
-		options.SetShowTaskNames(showTaskNamesCheckBox.Checked);
-		options.SetShowEmptyGroups(showEmptyGroupsCheckBox.Checked);
-		options.SetShowProjectNames(showProjectNamesCheckBox.Checked);
-		options.SetShowHiddenItems(showHiddenItemsCheckBox.Checked);
-		options.SetShowAllTasks(showAllTasksCheckBox.Checked);
+		options.ShowCategories = showCategoriesCheckBox.Checked;
+		options.ShowTaskNames = showTaskNamesCheckBox.Checked;
+		options.ShowEmptyGroups = showEmptyGroupsCheckBox.Checked;
+		options.ShowProjectNames = showProjectNamesCheckBox.Checked;
+		options.ShowHiddenItems = showHiddenItemsCheckBox.Checked;
+		options.ShowAllTasks = showAllTasksCheckBox.Checked;
 		// Reference comparison: when the form edits the caller's object in place, copying it onto
 		// itself is skipped.
 		if ((object)target != options)
@@ -223,7 +223,7 @@ public partial class TaskChooserForm : Form
 	{
 		// Fetches defaults for this settings id and reloads with copy true, so the dialog edits a
 		// copy of the defaults rather than the returned object.
-		TaskChooserOptions defaults = document.a(settingsId, true);
+		TaskChooserOptions defaults = new TaskChooserOptions();
 		LoadSettings(settingsId, document, defaults, true);
 	}
 
@@ -236,12 +236,12 @@ public partial class TaskChooserForm : Form
 	{
 		// Sort settings and this editor both act on the working settings object, which may be the
 		// caller's own instance.
-		using (ResultAreaEditor2 editor = new ResultAreaEditor2())
+		using (ResultAreaFilterDialog editor = new ResultAreaFilterDialog())
 		{
-			editor.a(settingsId, document, settings);
+			editor.LoadSettings(settingsId, document, settings);
 			if (AppInfo.ShowDialog(editor, null) == DialogResult.OK)
 			{
-				editor.a();
+				editor.SaveSettings();
 			}
 		}
 	}
@@ -257,62 +257,62 @@ public partial class TaskChooserForm : Form
 	/// </summary>
 	private void OnSortOrderClick(object sender, EventArgs e)
 	{
-		using (SortOrderDialog sortOrderSelectionDialog = new SortOrderDialog())
+		using (SortOrderSelectionDialog sortOrderSelectionDialog = new SortOrderSelectionDialog())
 		{
 			ArrayList arrayList = new ArrayList();
 			ArrayList arrayList2 = new ArrayList();
 			// The first entry pairs with TaskChooserSortSource.None.
 			arrayList.Add(StringDecoder.Decode("ᒑᓗᓘᓗᓎᒒ"));
 			arrayList2.Add(TaskChooserSortSource.None);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.Score));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.Score));
 			arrayList2.Add(TaskChooserSortSource.Score);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.EarliestDeadline));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.EarliestDeadline));
 			arrayList2.Add(TaskChooserSortSource.EarliestDeadline);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.Context));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.Context));
 			arrayList2.Add(TaskChooserSortSource.Context);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.Deadline));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.Deadline));
 			arrayList2.Add(TaskChooserSortSource.Deadline);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.DeferredDate));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.DeferredDate));
 			arrayList2.Add(TaskChooserSortSource.DeferredDate);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.ItemPriority));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.ItemPriority));
 			arrayList2.Add(TaskChooserSortSource.ItemPriority);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.PriorityMultiplier));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.PriorityMultiplier));
 			arrayList2.Add(TaskChooserSortSource.PriorityMultiplier);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.TargetStartDate));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.TargetStartDate));
 			arrayList2.Add(TaskChooserSortSource.TargetStartDate);
-			arrayList.Add(StepListForm.a(TaskChooserSortSource.TCPriority));
+			arrayList.Add(EnumDescription.GetName(TaskChooserSortSource.TCPriority));
 			arrayList2.Add(TaskChooserSortSource.TCPriority);
-			sortOrderSelectionDialog.a(arrayList, arrayList2);
+			sortOrderSelectionDialog.SetChoices(arrayList, arrayList2);
 			// With no stored sort order, all three levels start at None and the three use flags
 			// start true.
-			if (!settings.HasSortOrder())
+			if (!settings.HasSortSource)
 			{
-				sortOrderSelectionDialog.a(TaskChooserSortSource.None);
-				sortOrderSelectionDialog.b(TaskChooserSortSource.None);
-				sortOrderSelectionDialog.c(TaskChooserSortSource.None);
-				sortOrderSelectionDialog.a(true);
-				sortOrderSelectionDialog.b(true);
-				sortOrderSelectionDialog.c(true);
+				sortOrderSelectionDialog.SetPrimarySource(TaskChooserSortSource.None);
+				sortOrderSelectionDialog.SetSecondarySource(TaskChooserSortSource.None);
+				sortOrderSelectionDialog.SetTertiarySource(TaskChooserSortSource.None);
+				sortOrderSelectionDialog.SetPrimaryAscending(true);
+				sortOrderSelectionDialog.SetSecondaryAscending(true);
+				sortOrderSelectionDialog.SetTertiaryAscending(true);
 			}
 			else
 			{
-				sortOrderSelectionDialog.a(settings.GetPrimarySortSource());
-				sortOrderSelectionDialog.b(settings.TypedInformationForm());
-				sortOrderSelectionDialog.c(settings.GetTertiarySortSource());
-				sortOrderSelectionDialog.a(settings.GetUseSecondarySort());
-				sortOrderSelectionDialog.b(settings.GetUseTertiarySort());
-				sortOrderSelectionDialog.c(settings.GetUseFinalSort());
+				sortOrderSelectionDialog.SetPrimarySource(settings.SortSource);
+				sortOrderSelectionDialog.SetSecondarySource(settings.SortSourceSecondary);
+				sortOrderSelectionDialog.SetTertiarySource(settings.SortSourceTertiary);
+				sortOrderSelectionDialog.SetPrimaryAscending(settings.SortSourceAscending);
+				sortOrderSelectionDialog.SetSecondaryAscending(settings.SortSourceSecondaryAscending);
+				sortOrderSelectionDialog.SetTertiaryAscending(settings.SortSourceTertiaryAscending);
 			}
 			// The sort choice is written straight into the working settings on OK, before
 			// SaveSettings; the summary refreshes whether OK or cancel was chosen.
 			if (AppInfo.ShowDialog(sortOrderSelectionDialog, null) == DialogResult.OK)
 			{
-				settings.SetPrimarySortSource((TaskChooserSortSource)sortOrderSelectionDialog.b());
-				settings.SetSecondarySortSource((TaskChooserSortSource)sortOrderSelectionDialog.d());
-				settings.SetTertiarySortSource((TaskChooserSortSource)sortOrderSelectionDialog.f());
-				settings.SetUseSecondarySort(sortOrderSelectionDialog.c());
-				settings.SetUseTertiarySort(sortOrderSelectionDialog.e());
-				settings.SetUseFinalSort(sortOrderSelectionDialog.g());
+				settings.SortSource = (TaskChooserSortSource)sortOrderSelectionDialog.GetPrimarySource();
+				settings.SortSourceSecondary = (TaskChooserSortSource)sortOrderSelectionDialog.GetSecondarySource();
+				settings.SortSourceTertiary = (TaskChooserSortSource)sortOrderSelectionDialog.GetTertiarySource();
+				settings.SortSourceAscending = sortOrderSelectionDialog.GetPrimaryAscending();
+				settings.SortSourceSecondaryAscending = sortOrderSelectionDialog.GetSecondaryAscending();
+				settings.SortSourceTertiaryAscending = sortOrderSelectionDialog.GetTertiaryAscending();
 			}
 		}
 		UpdateSummaryText();

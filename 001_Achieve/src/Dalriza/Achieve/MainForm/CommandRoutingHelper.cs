@@ -75,7 +75,40 @@ namespace Dalriza.Achieve.MainForm
                 }
                 return true;
             }
+            if (id == (long)Commands.ToolsWishBrainstormingWizard || id == (long)Commands.ToolsWeeklyPlanningWizard
+                || id == (long)Commands.ToolsOutlookSynchronization || id == (long)Commands.ToolsGoogleCalendarSync)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    RunTool(form, model, id);
+                return true;
+            }
             return false;
+        }
+
+        /// <summary>
+        /// Tools menu: the wish brainstorming and weekly planning wizards open as windows of their own;
+        /// the Outlook and Google Calendar synchronization settings open as dialogs over the main window.
+        /// </summary>
+        private static void RunTool(MainForm2 form, DocumentModel model, long id)
+        {
+            if (id == (long)Commands.ToolsWishBrainstormingWizard)
+            {
+                new ResultAreaForm(model).Show();
+            }
+            else if (id == (long)Commands.ToolsWeeklyPlanningWizard)
+            {
+                new WeekPlannerForm(model).Show();
+            }
+            else if (id == (long)Commands.ToolsOutlookSynchronization)
+            {
+                using (OutlookSyncForm f = new OutlookSyncForm(model.Settings.Outlook, model, false))
+                    AppInfo.ShowDialog(f, form);
+            }
+            else
+            {
+                using (SyncSettings f = new SyncSettings(model))
+                    AppInfo.ShowDialog(f, form);
+            }
         }
     }
 }
