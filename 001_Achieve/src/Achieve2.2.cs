@@ -1188,7 +1188,7 @@ public class ParentStateSnapshot : RecordParentState
 /// record when dealing with name structure and maintaining expansion
 /// adornments within bound controls.
 /// </summary>
-public class ExpansionCombo : DataRecord.ExpansionComboBase
+public class ExpansionCombo : DataRecord.GridRecord
 {
     public ExpansionCombo(ProjectContact record) : base(record.IsExpanded, record.Name, record)
     {

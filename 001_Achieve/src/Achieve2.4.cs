@@ -726,7 +726,7 @@ public class StrategyItem
 		}//RestoreState
 	}
 
-	public class NameLevelExpansionState : DataRecord.ExpansionComboBase
+	public class NameLevelExpansionState : DataRecord.GridRecord
 	{
 		public NameLevelExpansionState(StrategyItem source)
 			: base(source.IsExpanded, source.Title, source)

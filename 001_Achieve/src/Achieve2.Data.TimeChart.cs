@@ -416,11 +416,11 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Property to get the parent collection.
 	/// </summary>		
-	public virtual TimeChartCollection Collection
+	public virtual WorkRoleCollection Collection
 	{
 		get
 		{
-			return (TimeChartCollection)ParentCollection;
+			return (WorkRoleCollection)ParentCollection;
 		}
 		
 		set

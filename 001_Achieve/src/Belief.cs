@@ -619,7 +619,7 @@ public class Belief : ScheduleRecordBase
 		}
 	}
 
-	public class NameLevelExpansionState : DataRecord.ExpansionComboBase
+	public class NameLevelExpansionState : DataRecord.GridRecord
 	{
 		public NameLevelExpansionState(Belief belief)
 			: base(belief.IsExpanded, belief.Title, belief)

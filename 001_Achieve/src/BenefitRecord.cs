@@ -191,10 +191,10 @@ public partial class BenefitRecord
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 			foreach (ActivityRecord rd in db.Benefits.SelectBase(sc))
 			{
-				ActivityRecord child = (ActivityRecord)base.GetAssociation(rd, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), alreadyCopied);
+				ActivityRecord child = (ActivityRecord)CopyRelatedRecord(rd, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓗᓎᓏᓒᓝᒲᓍ"), alreadyCopied);
 				if (null != child)
 				{
-					child.MasterParentBenefit = parent;
+					child.ParentBenefitId = parent.BenefitId;
 				}
 			}
 		}
@@ -779,7 +779,7 @@ public partial class BenefitRecord
 		{
 		}
 	}
-	public class BenefitNameLevelCombo : DataRecord.ExpansionComboBase
+	public class BenefitNameLevelCombo : DataRecord.GridRecord
 	{
 		public BenefitNameLevelCombo(BenefitRecord benefit)
 			: base(benefit.IsExpanded, benefit.Title, benefit)
@@ -848,7 +848,7 @@ public partial class BenefitRecord
 	}
 	public partial class BenefitChildCollection : RecordCollection
 	{
-		private ActivityRecord ownerBenefit;
+		private BenefitRecord ownerBenefit;
 		private ProjectDataSet database;
 		public BenefitChildCollection(BenefitRecord parent)
 		{

@@ -260,7 +260,7 @@ public class ContactDiscussion : ScheduleRecordBase {
         protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord rec) { return ((ContactDiscussion)rec).GetPrioritizationRelatedRecordCriteria(); }
         public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord rec, Boolean sameLevel) { return ((ContactDiscussion)rec).GetPrioritizationSelectCriteria(sameLevel); }
     }
-    public class ExpansionCombo : DataRecord.ExpansionComboBase {
+    public class ExpansionCombo : DataRecord.GridRecord {
         public ExpansionCombo(ContactDiscussion record) : base(record.IsExpanded, record.Title, record) {
         }
     }

@@ -1440,7 +1440,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// <summary>
 	/// Pairs a contact's last name with its expansion state so one combo can edit both.
 	/// </summary>
-	public class NameLevelExpansion : DataRecord.ExpansionComboBase { 
+	public class NameLevelExpansion : DataRecord.GridRecord { 
 		public NameLevelExpansion(ContactEntity item) : base(item.IsExpanded, item.LastName, item) {
 			
 		}

@@ -280,7 +280,7 @@ public partial class ContactHistory : ScheduleRecordBase
 			foreach (ContactHistoryEntry childRec in ((ProjectDataSet)database).ContactHistories.SelectBase(search)) {
 				// MapCopiedRecord uses recMappings, so a child already copied in this pass can be
 				// reused rather than copied twice.
-				ContactHistoryEntry copiedChild = (ContactHistoryEntry)base.MapCopiedRecord(childRec, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"), recMappings);
+				ContactHistoryEntry copiedChild = (ContactHistoryEntry)CopyRelatedRecord(childRec, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"), recMappings);
 				if (copiedChild != null) {
 					// Each copied child is re-pointed at the copied parent, keeping the copied
 					// tree apart from the source tree.
@@ -938,7 +938,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// Custom structure to represent Name, Level and Expansion State.
 	/// </summary>
-	public class ExpansionCombo : DataRecord.ExpansionComboBase
+	public class ExpansionCombo : DataRecord.GridRecord
 	{
 		/// <summary>
 		/// Constructor to create instance from a single ContactHistory.

@@ -1255,7 +1255,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		}
 	}
 
-	public class DreamExpansionCombo : DataRecord.ExpansionComboBase {
+	public class DreamExpansionCombo : DataRecord.GridRecord {
 		public DreamExpansionCombo(Dream2 pvcDreamSubRecord) 
 			: base(
 				pvcDreamSubRecord.IsExpanded,

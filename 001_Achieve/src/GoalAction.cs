@@ -25,7 +25,7 @@ public class GoalAction : ScheduleRecordBase
     public GoalAction(ProjectDataSet a_database)
     {
         // Register this instance so that we know what its data row is.
-        a_database.RecordRegistry.Register(this);
+        a_database.GoalActions.InitializeRecord(this);
         // Registering binds this object to its data row, so ActionId can only be read after it.
         // Rows that arrive with no valid id get a new Guid.
         if (!DataRecord.IsValidId(ActionId))
@@ -46,7 +46,7 @@ public class GoalAction : ScheduleRecordBase
         if (database != null)
         {
             // Register this instance so that we know what its data row is.
-            database.RecordRegistry.Register(a_action, this);
+            database.GoalActions.CopyRecord(a_action, this);
             if (!DataRecord.IsValidId(ActionId))
             {
                 // Assign a new Id
@@ -1341,7 +1341,7 @@ public class GoalAction : ScheduleRecordBase
     /// state.
     /// </summary>
     public class NameLevelExpansionOption :
-        DataRecord.ExpansionComboBase
+        DataRecord.GridRecord
     {
         public NameLevelExpansionOption(GoalAction a_goal_action) :
             base(a_goal_action.IsExpanded,
@@ -1426,6 +1426,7 @@ public class GoalAction : ScheduleRecordBase
     public class ChildActionCollection :
         RecordCollection
     {
+        private ProjectDataSet Database;
         private GoalAction m_parent_goal_action;
 
         public ChildActionCollection(
@@ -1475,6 +1476,7 @@ public class GoalAction : ScheduleRecordBase
     public class TrackingRecordCollection :
         RecordCollection
     {
+        private ProjectDataSet Database;
         private GoalAction m_parent_goal_action;
 
         public TrackingRecordCollection(
@@ -1497,7 +1499,7 @@ public class GoalAction : ScheduleRecordBase
 
         public override IRecordTable GetTable()
         {
-            return Database.GoalTrackingRecordDataTable;
+            return Database.GoalActionEntries;
         }
 
         protected override void AssociateRecord(DataRecord a_record)

@@ -9,7 +9,7 @@ public class GoalRecord : ScheduleRecordBase
   #region Constructors
   public GoalRecord(ProjectDataSet p_Parent)
   {
-    p_Parent.i_Plugin().SqlRecordServices().Bind(this);
+    p_Parent.GoalEnvironmentChanges.InitializeRecord(this);
 
     // Binding may or may not supply a key; when none is set, a new Guid is generated so every
     // constructed record has a non-empty EnvironmentId.
@@ -23,7 +23,7 @@ public class GoalRecord : ScheduleRecordBase
     // one is rejected before anything is bound.
     if(l_Database == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 
-    l_Database.i_Plugin().SqlRecordServices().Bind(p_Copy, this);
+    l_Database.GoalEnvironmentChanges.CopyRecord(p_Copy, this);
 
     if(! DataRecord.IsValidId(EnvironmentId)) EnvironmentId = Guid.NewGuid();
   }
@@ -93,14 +93,14 @@ public class GoalRecord : ScheduleRecordBase
   #region Static
   static public GoalRecord LoadById(ProjectDataSet p_Parent, Guid p_Id)
   {
-    IRecordTable l_Table = (IRecordTable) p_Parent.GoalEnvironmentChanges;
-    return (GoalRecord) l_Table.Collection(p_Id);
+    ProjectDataSetTable<StrategyRecord> l_Table = p_Parent.GoalEnvironmentChanges;
+    return (GoalRecord) l_Table.FindById(p_Id);
   }
 
   static public ArrayList LoadByCriteria(ProjectDataSet p_Parent, RecordSelectCriteria p_Search)
   {
     IRecordTable l_Table = (IRecordTable) p_Parent.GoalEnvironmentChanges;
-    return l_Table.FindRecords(p_Search);
+    return l_Table.SelectBase(p_Search);
   }
 
   static public object ReadNullableValue(DataRow p_Row)
@@ -254,7 +254,7 @@ public class GoalRecord : ScheduleRecordBase
     // With no database the cache stays cleared, so Goal returns null.
     if(l_Database != null)
     {
-      m_Goal = (ProjectRecord) l_Database.GoalEnvironmentChanges.FindById(l_Goal__Key);
+      m_Goal = (ProjectRecord) l_Database.Goals.FindById(l_Goal__Key);
       m_Goal__Key = (Guid) l_Goal__Key;
     }
     return m_Goal;
@@ -271,9 +271,9 @@ public class GoalRecord : ScheduleRecordBase
   }
 
   static public new int DetailSyncEnabled    {        get { return 37; }    }
-  public new virtual OutcomeRecordList Collection
+  public new virtual GoalFilteredPrincipleList Collection
   {
-    get { return (OutcomeRecordList) ParentCollection; }
+    get { return (GoalFilteredPrincipleList) ParentCollection; }
     set { ParentCollection = value; }
   }
 

@@ -472,7 +472,7 @@ public class GoalStep : ScheduleRecordBase
 				{
 					parent = Collection.GetParentRecord(this);
 				}
-				ProjectDataSet database = (DatabaseContext)Database;
+				ProjectDataSet database = (ProjectDataSet)Database;
 				// Falls back to the database only when the collection gave nothing and a database
 				// is attached; otherwise the result is null.
 				if (parent == null && database != null)
@@ -983,11 +983,11 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the collection that this Record instance associated with.  Null means no collection.
 	/// </summary>
-	public virtual GoalStepCollection Collection
+	public virtual StepRecordList Collection
 	{
 		get
 		{
-			return (GoalStepCollection)ParentCollection;
+			return (StepRecordList)ParentCollection;
 		}
 		set
 		{
@@ -1055,7 +1055,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// The title and expansion state of a step.
 	/// </summary>
-	public class GoalStepExpansionItem : DataRecord.ExpansionComboBase
+	public class GoalStepExpansionItem : DataRecord.GridRecord
 	{
 		public GoalStepExpansionItem(GoalStep step)
 			: base(step.IsExpanded, step.Title, step)
@@ -1146,7 +1146,7 @@ public class GoalStep : ScheduleRecordBase
 		{
 			// The database is read when the list is made, so a step attached to a database later
 			// still lists through the old one.
-			this.innerParentOwner = (DatabaseContext)step.Database;
+			this.innerParentOwner = (ProjectDataSet)step.Database;
 			this.innerStep = step;
 		}
 

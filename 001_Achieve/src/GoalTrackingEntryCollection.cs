@@ -25,9 +25,11 @@ using Dalriza.Record;
 
 public partial class GoalTrackingEntryCollection : DataViewRecordList {
     private object m_DefaultGoalId;
+    private object rightDockArea;
+    private ProjectDataSet m_Database;
     
     public GoalTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
-        ((DatabaseContext) database).GetTable().AddNewCollection(this, criteria);
+        ((ProjectDataSet) database).GoalActions.InitializeCollection(this, criteria);
         Initialize();
     }
             
@@ -76,7 +78,7 @@ public partial class GoalTrackingEntryCollection : DataViewRecordList {
     /// Rows with no matching loaded record in this collection are left out of the result.
     /// </summary>
     public ArrayList GetMatchingRecords(RecordSelectCriteria criteria) {
-        ArrayList dbRows = ((DatabaseContext) this.Database).GetTable().FilterDataRowsByCriteria(criteria);
+        ArrayList dbRows = this.Database.GoalActions.SelectBase(criteria);
         ArrayList records = new ArrayList(dbRows.Count);
 
         foreach (DataRecord dbRow in dbRows) {
@@ -163,7 +165,7 @@ public partial class GoalTrackingEntryCollection : DataViewRecordList {
     
     public override IRecordTable DatabaseTable {
         get {
-            return ((DatabaseContext) this.m_Database).GetTable();
+            return this.m_Database.GoalActions;
         }
     }
 }

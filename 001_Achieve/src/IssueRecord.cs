@@ -202,9 +202,9 @@ public partial class IssueRecord : ScheduleRecordBase
 				
 				// Children that CopyDeepHelperInfo returns as null are skipped and get no master
 				// parent.
-				destChildIssue = (IssueRecord2)CopyDeepHelperInfo(childIssueRecord, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒲᓜᓜᓞᓎᒲᓍ"), copyMap);
+				destChildIssue = (IssueRecord2)CopyRelatedRecord(childIssueRecord, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒲᓜᓜᓞᓎᒲᓍ"), copyMap);
 				if (destChildIssue != null)
-				{	destChildIssue.MasterParentIssue = destIssue;
+				{	destChildIssue.ParentIssueId = destIssue.IssueId;
 				}
 			}
 		}
@@ -767,14 +767,14 @@ public partial class IssueRecord : ScheduleRecordBase
 		}
 
 		public virtual void RestoreState(IssueRecord pjIssue)
-		{	pjIssue.ParentIssueId = (System.Guid)GetParentId();
+		{	pjIssue.ParentIssueId = (System.Guid)ParentId;
 			// ParentIssueId is restored before ProjectId, so the project setter checks the
 			// restored parent and removes it if the projects differ.
 			pjIssue.ProjectId = projectId;
 		}
 	}
 
-	public class ExpansionComboItem : DataRecord.ExpansionComboBase
+	public class ExpansionComboItem : DataRecord.GridRecord
 	{	public ExpansionComboItem(IssueRecord recordSource) : base(recordSource.IsExpanded, recordSource.Summary, recordSource)
 		{
 		}

@@ -279,7 +279,7 @@ public class LabelledRecord : ScheduleRecordBase
 		// an id change.
 		if (database != null)
 		{
-			cachedLabelDataRecord = ((ProjectDataSet)database).Labels.FindById(obj);
+			cachedLabelDataRecord = ((ProjectDataSet)database).LabelData.FindById(obj);
 			cachedLabelDataId = obj;
 		}
 		return cachedLabelDataRecord;
@@ -308,11 +308,11 @@ public class LabelledRecord : ScheduleRecordBase
 		return 26;
 	}
 
-	public virtual kT Collection
+	public virtual LabelDataListView Collection
 	{
 		get
 		{
-			return (kT)(object)ParentCollection;
+			return (LabelDataListView)(object)ParentCollection;
 		}
 		set
 		{

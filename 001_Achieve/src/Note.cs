@@ -718,7 +718,7 @@ public class Note : ScheduleRecordBase
 		}
 	}
 
-	public class NoteExpansionCombo : DataRecord.ExpansionComboBase
+	public class NoteExpansionCombo : DataRecord.GridRecord
 	{
 		public NoteExpansionCombo(Note note) : base(note.Expanded, note.Title, note)
 		{

@@ -984,7 +984,7 @@ public partial class Obstacle: ScheduleRecordBase
 
 	#region Custom Code
 	#region NameLevelExpansionCombo
-	public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
+	public class NameLevelExpansionItem : DataRecord.GridRecord
 	{
 		public NameLevelExpansionItem(Obstacle record): base(record.IsExpanded, record.Title, record) {}
 	}

@@ -6,4 +6,6 @@ using Dalriza.Record;
 /// </summary>
 public class PoolCollection : DataViewRecordList {
     public PoolCollection(ProjectDataSet Session, RecordSelectCriteria Params) { Session.ResourcePools.InitializeCollection(this, Params); Initialize(); }
+
+    protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView) { return new AssignmentRecord(dataRowView, this); }
 }

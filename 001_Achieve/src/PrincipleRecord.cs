@@ -795,7 +795,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
     #region Auxillary classes
 
-    public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
+    public class NameLevelExpansionItem : DataRecord.GridRecord
     {
         public NameLevelExpansionItem(PrincipleRecord gp)
         : base(gp.IsExpanded, gp.Title, gp) { }

@@ -2921,7 +2921,7 @@ public class Project2 : ScheduleRecordBase
     /// <summary>
     /// The combo is built from the project's current Expanded and Name values.
     /// </summary>
-    public class NameLevelCombo : DataRecord.ExpansionComboBase
+    public class NameLevelCombo : DataRecord.GridRecord
     {
         public NameLevelCombo(Project2 project) :
             base(project.Expanded, project.Name, project)

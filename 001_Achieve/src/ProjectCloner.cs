@@ -18,8 +18,8 @@ public class ProjectCloner
 		// Reset per run so a dream copied in an earlier run is not skipped now.
 		processedDreams = new Hashtable ();
 
-		ArrayList dreams = ds.CreateDream().GetRecords(null);
-		ArrayList goals = ds.CreateGoal().GetRecords(null);
+		ArrayList dreams = ds.Dreams.SelectBase(null);
+		ArrayList goals = ds.Goals.SelectBase(null);
 		
 		// Goals are copied before dreams; with the shared processed set, whichever pass reaches a
 		// record first decides its parent project, and later visits of the same id are skipped.
@@ -35,7 +35,7 @@ public class ProjectCloner
 		// New steps have a one to many relationship (unlike the 
 		// 1:1 relationships for other DAG relationships, so we pretty much start from scratch here)
 		////////////////////////////////////////////////////////////////
-		ArrayList steps = ds.CreateStep().GetRecords(null);
+		ArrayList steps = ds.Steps.SelectBase(null);
 		foreach (DataRecord step in steps)
 			step.DeleteRecord(false, false);
 
@@ -43,13 +43,13 @@ public class ProjectCloner
 		// New calendar entries have a one to many relationship (unlike the 
 		// 1:1 relationships for other DAG relationships, so we pretty much start from scratch here)
 		////////////////////////////////////////////////////////////////
-		ArrayList appointments = ds.CreateAppointment().GetRecords(null);
+		ArrayList appointments = ds.Appointments.SelectBase(null);
 		foreach (DataRecord appointment in appointments)
 			appointment.DeleteRecord(false, false);
 
 		// Team roles are rebuilt under the new projects by CopyDreamRoles, so the old role records
 		// are all removed here.
-		ArrayList roles = ds.CreateProjectTeamRole().GetRecords(null);
+		ArrayList roles = ds.TeamRoles.SelectBase(null);
 		foreach (DataRecord role in roles)
 			role.DeleteRecord(false, false);
 	}
@@ -60,7 +60,7 @@ public class ProjectCloner
 		foreach (ProjectRecord goal in goals)
 		{
 			// Only goals with both a parent goal id and a dream id are treated as roots here.
-			if (!goal.ParentGoalId.IsEmpty && !goal.DreamId.IsEmpty)
+			if (DataRecord.IsValidId(goal.ParentGoalId) && DataRecord.IsValidId(goal.DreamId))
 			{							
 				CopyDream(ds, goal, null);
 			}
@@ -73,7 +73,7 @@ public class ProjectCloner
 		{
 			// Only dreams whose parent dream id is set start a copy from this pass; the rest are
 			// reached only as children.
-			if (!Dream.ParentDreamId.IsEmpty)
+			if (DataRecord.IsValidId(Dream.ParentDreamId))
 			{							
 				CopyDream(ds, Dream, null);
 			}
@@ -114,7 +114,7 @@ public class ProjectCloner
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒭᓛᓎᓊᓖᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
 		
-		ArrayList dreams = ds.CreateDream().GetRecords(criteria);
+		ArrayList dreams = ds.Dreams.SelectBase(criteria);
 		// A null result from the query is treated as no children.
 		if (dreams != null)
 		{
@@ -131,14 +131,14 @@ public class ProjectCloner
 		criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓛᓎᓊᓖᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
 		
-		ArrayList goals = ds.CreateGoal().GetRecords(criteria);
+		ArrayList goals = ds.Goals.SelectBase(criteria);
 
 		if (goals != null)
 		{
 			foreach(ProjectRecord childGoal in goals)
 			{
 				// Child goals with an empty parent goal id are skipped.
-				if (!childGoal.ParentGoalId.IsEmpty)
+				if (DataRecord.IsValidId(childGoal.ParentGoalId))
 				{
 					CopyDream(ds, childGoal, project);
 				}
@@ -157,7 +157,7 @@ public class ProjectCloner
 		bool goalIsComplete = parentProject.IsCompleted;
 		foreach(StepRecord step in steps)
 		{
-			if (!step.ParentStepId.IsEmpty)
+			if (DataRecord.IsValidId(step.ParentStepId))
 			{
 				CopyStep(ds, step, parentProject, null, goalIsComplete);
 			}
@@ -217,7 +217,7 @@ public class ProjectCloner
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), RecordFilterOperator.Equals, goal.GoalId);
 		
-		ArrayList goals = ds.CreateMetric().GetRecords(criteria);
+		ArrayList goals = ds.Metrics.SelectBase(criteria);
 		foreach(Metric3 metric in goals)
 		{
 			metric.OwnerId = parentProject.ProjectId;
@@ -230,7 +230,7 @@ public class ProjectCloner
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
 		
-		ArrayList Dreams = ds.CreateMetric().GetRecords(criteria);
+		ArrayList Dreams = ds.Metrics.SelectBase(criteria);
 		foreach(Metric3 metric in Dreams)
 		{
 			metric.OwnerId = parentProject.ProjectId;
@@ -248,7 +248,7 @@ public class ProjectCloner
 
 		foreach(ObjectiveRecord ptr in allRoles)
 		{
-			if (!ptr.ParentId.IsEmpty)
+			if (DataRecord.IsValidId(ptr.ParentId))
 				CopyProjectRole(ds, ptr, parentProject, null);
 		}
 	}
@@ -259,11 +259,11 @@ public class ProjectCloner
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓛᓎᓊᓖᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
 		
-		ArrayList allRoles = ds.CreateProjectTeamRole().GetRecords(criteria);
+		ArrayList allRoles = ds.TeamRoles.SelectBase(criteria);
 
 		foreach(ProjectRecord2 ptr in allRoles)
 		{
-			if (!ptr.ParentId.IsEmpty)
+			if (DataRecord.IsValidId(ptr.ParentId))
 				CopyTeamRole(ds, ptr, parentProject, null);
 		}
 	}

@@ -419,9 +419,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<IssueRecord2>("ProjectIssues"); }
 	}
 
-	public ProjectDataSetTable<ProjectCategory> ProjectCategories
+	public ProjectDataSetTable<WorkOrderRow> ProjectCategories
 	{
-		get { return GetRecordTable<ProjectCategory>("ProjectCategories"); }
+		get { return GetRecordTable<WorkOrderRow>("ProjectCategories"); }
 	}
 
 	public ProjectDataSetTable<DecisionRecord> Strategies

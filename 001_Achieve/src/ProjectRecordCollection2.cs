@@ -1,7 +1,7 @@
-using Pridanor.Achieve.Items;
+using Dalriza.Achieve;
 using Dalriza.Record;
 using Infragistics.Win.UltraWinGrid;
-using Achieve;
+using Dalriza.Achieve.Model;
 
 public class ProjectRecordCollection2 : ResourceAssignmentCollection
 {

@@ -799,11 +799,11 @@ public class Stakeholder : ScheduleRecordBase
         {
             int val = Priority;
             
-            return PriorityToPriorityText(val);
+            return ScheduleRecordBase.PriorityToText(val);
         }
         set
         {
-            Priority = PriorityTextToPriority(value);
+            Priority = ScheduleRecordBase.PriorityFromText(value);
         }
     }
 
@@ -994,11 +994,11 @@ public class Stakeholder : ScheduleRecordBase
     /// <summary>
     /// Get the collection this ProjectStakeholder is associated with.
     /// </summary>
-    public virtual ProjectStakeholders Collection
+    public virtual StakeholderListView Collection
     {
         get
         {
-            return (ProjectStakeholders) ParentCollection;
+            return (StakeholderListView) ParentCollection;
         }
         set
         { 
@@ -1094,13 +1094,13 @@ public class Stakeholder : ScheduleRecordBase
 
         public virtual void RestoreState(Stakeholder record)
         {
-            record.ParentStakeholderId = (System.Guid) GetParentId();
+            record.ParentStakeholderId = (System.Guid) ParentId;
             record.ProjectId = projectId;
         }
     }
 
 
-    public class NameLevelExpansionState : DataRecord.ExpansionComboBase
+    public class NameLevelExpansionState : DataRecord.GridRecord
     {
         public NameLevelExpansionState(Stakeholder record) : base(record.IsExpanded, record.Title, record)
         {
@@ -1321,9 +1321,9 @@ public class TaskContact2 : ProjectContact
             else
             {            
                 Contact association = Contact;
-                if (association == null && ((DatabaseContext) Database).IsValid())
+                if (association == null && Database != null)
                 {
-                    association = ((DatabaseContext) ((DatabaseContext) Database).GetContactDatabase()).Tables.Association.Select(ContactId);
+                    association = Database.Contacts.FindById(ContactId);
                 }
                 if (association != null)
                 {

@@ -464,10 +464,10 @@ public class ProjectTeamRole : ScheduleRecordBase {
     public virtual string PriorityText {
         get {
             int prior = this.Priority;
-            return DataRecord.IsValidId(prior);
+            return ScheduleRecordBase.PriorityToText(prior);
         }
         set {
-            this.Priority = DataRecord.IsValidId(value);
+            this.Priority = ScheduleRecordBase.PriorityFromText(value);
         }
     }
 
@@ -623,7 +623,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         // With no dataset the stale cache stays null and null is returned.
         if (_db != null) {
             // We don't have a local copy, so we need to find the record, and cache it.
-            this._Project = _db.TableInformation().SettingFunctionsTable().Project.GetRecord(_key_value);
+            this._Project = _db.Projects.FindById(_key_value);
             this._ProjectId = _key_value;
         }
 
@@ -695,7 +695,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         if (_db != null)
         {
             // We don't have a local copy, so we need to find the record, and cache it.
-            this._WorkResource = _db.TableInformation().SettingFunctionsTable().WorkResource.GetRecord(_key_value);
+            this._WorkResource = _db.Resources.FindById(_key_value);
             this._WorkResourceId = _key_value;
         }
 
@@ -815,7 +815,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         }
     }
 
-    public class ExpansionOption : DataRecord.ExpansionComboBase {
+    public class ExpansionOption : DataRecord.GridRecord {
         public ExpansionOption(ProjectTeamRole parentRecord) : base(parentRecord.IsExpanded, parentRecord.Title, parentRecord) {
         }
     }
@@ -864,6 +864,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// dbo_ProjectTeamRole Child Record Searcher
     /// </summary>
     public class ChildRoleCollection : RecordCollection {
+        private ProjectDataSet a;
         private ProjectTeamRole all;
         public ChildRoleCollection(ProjectTeamRole p_RecordOwner) {
             this.a = p_RecordOwner.Database;
@@ -877,7 +878,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         }
 
         public override IRecordTable GetTable() {
-            return this.a.TableInformation().SettingFunctionsTable().ProjectTeamRole;
+            return this.a.ProjectTeamRoles;
         }
 
         protected override void AssociateRecord(DataRecord p_Record) {

@@ -13,11 +13,37 @@ public partial class ReminderManager : IDisposable
 	#region Members
 
 	private DocumentModel		_manager;
-	private ViewFieldRecord				_service;
+	private ReminderService				_service;
 	private Hashtable						_remindersTable;
 	private bool							_ignoreListChange;
 	private bool							_reminderChanged;
 
+	#endregion
+
+	#region Constructor
+
+	/// <summary>
+	/// Watches the document's metrics and registers their reminders with a reminder service.
+	/// </summary>
+	public ReminderManager (DocumentModel manager)
+	{
+		_manager = manager;
+		_remindersTable = new Hashtable ();
+		_service = new ReminderService ();
+		_service.ReminderExpired += new ReminderExpiredHandler (_service_ReminderExpired);
+		((ProjectDataSet) _manager.Database).Metrics.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
+	}
+
+	/// <summary>
+	/// The service that times the registered reminders.
+	/// </summary>
+	public ReminderService Service
+	{
+		get
+		{
+			return _service;
+		}
+	}
 	#endregion
 
 	#region Destructor
@@ -221,7 +247,7 @@ public partial class ReminderManager : IDisposable
 
 	#region Event Handlers
 
-	private void _manager_RecordChanged (object sender, Contact e)
+	private void _manager_RecordChanged (object sender, RecordChangeArgs e)
 	{
 		UpdateReminders (e);
 	}
@@ -231,11 +257,11 @@ public partial class ReminderManager : IDisposable
 		RefreshReminders ();
 	}
 
-	private void _service_ReminderExpired (object sender, RecordSelectionBase e)
+	private void _service_ReminderExpired (object sender, ReminderEventArgs e)
 	{
 		ArrayList expiredReminders = new ArrayList ();
 
-		foreach (ResourceAssignmentCollection r in e.Reminders)
+		foreach (IReminder r in e.Reminders)
 		{
 			// The event may carry other kinds of reminder; only this manager's Reminder objects
 			// are handled.
@@ -303,7 +329,7 @@ public partial class ReminderManager : IDisposable
 	/// Updates the reminders for a metric if the metric has one, resets metrics without one.
 	/// </summary>
 	/// <param name="e">The record change received.</param>
-	protected virtual void UpdateReminders (Contact e)
+	protected virtual void UpdateReminders (RecordChangeArgs e)
 	{
 		if (_ignoreListChange)
 			return;
@@ -319,12 +345,12 @@ public partial class ReminderManager : IDisposable
             return;
         }
 
-		if (e.Action == DataRowAction.Delete || e.Action == DataRowAction.Change || e.Action == DataRowAction.Add)
+		if (e.GetAction() == DataRowAction.Delete || e.GetAction() == DataRowAction.Change || e.GetAction() == DataRowAction.Add)
 		{
-			if (e.Record is Metric3)
+			if (e.GetRecord() is Metric3)
 			{
-				Metric3 metric = (Metric3) e.Record;
-				UpdateMetric (metric, e.Action);
+				Metric3 metric = (Metric3) e.GetRecord();
+				UpdateMetric (metric, e.GetAction());
 			}
 			else
 			{
@@ -350,6 +376,17 @@ public partial class ReminderManager : IDisposable
 	/// <summary>
 	/// Disposes resources for this object.
 	/// </summary>
+	protected virtual void Dispose (bool disposing)
+	{
+		if (disposing && _service != null)
+		{
+			((ProjectDataSet) _manager.Database).Metrics.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
+			_service.ReminderExpired -= new ReminderExpiredHandler (_service_ReminderExpired);
+			_service.Dispose ();
+			_service = null;
+		}
+	}
+
 	public void Dispose ()
 	{
 		Dispose (true);

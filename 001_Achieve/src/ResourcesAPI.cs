@@ -1197,7 +1197,7 @@ using Dalriza.Achieve.PTA;
 						// resource can keep its own name. The clash is thrown as
 						// RecordCollection7, not returned as false.
 						if ( ! obj.ResourceId.Equals(ResourceId))
-							throw new RecordCollection7 (
+							throw new DataFormatException (
 								String.Format(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒉᓠᓒᓝᓑᒉᓗᓊᓖᓎᒉᒐᓤᒙᓦᒐᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒗᒉᒻᓎᓜᓘᓞᓛᓌᓎᒉᓗᓊᓖᓎᓜᒉᓖᓞᓜᓝᒉᓋᓎᒉᓞᓗᓒᓚᓞᓎᒗ"), resourceName),
 								String.Format(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒉᓠᓒᓝᓑᒉᓗᓊᓖᓎᒉᒐᓤᒙᓦᒐᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒗᒉᒻᓎᓜᓘᓞᓛᓌᓎᒉᓗᓊᓖᓎᓜᒉᓖᓞᓜᓝᒉᓋᓎᒉᓞᓗᓒᓚᓞᓎᒗ"), resourceName));
 					}
@@ -1411,10 +1411,10 @@ using Dalriza.Achieve.PTA;
 		[Label("MaxUnitsText")]
 		public virtual string MaxUnitsText
 		{
-            // The text form goes through LinkLabelPanel in both directions, so the stored value is
+            // The text form goes through PercentConverter in both directions, so the stored value is
             // always the integer.
-            get { return LinkLabelPanel.ConvertFromIntModel(MaxUnits); }
-            set { MaxUnits = LinkLabelPanel.ConvertFromStringModel(value); }
+            get { return PercentConverter.FormatPercentWhole(MaxUnits); }
+            set { MaxUnits = PercentConverter.ParsePercent(value); }
 		}
 
 		/// <summary>
@@ -1423,8 +1423,8 @@ using Dalriza.Achieve.PTA;
 		[Label("EffectivenessText")]
 		public virtual string EffectivenessText
 		{
-            get { return LinkLabelPanel.ConvertFromIntModel(Effectiveness); }
-            set { Effectiveness = LinkLabelPanel.ConvertFromStringModel(value); }
+            get { return PercentConverter.FormatPercentWhole(Effectiveness); }
+            set { Effectiveness = PercentConverter.ParsePercent(value); }
 		}
 
         /// <summary>
@@ -1445,8 +1445,8 @@ using Dalriza.Achieve.PTA;
 		[Label("OverheadText")]
 		public virtual string OverheadText
 		{
-			get { return LinkLabelPanel.ConvertFromIntModel(Overhead); }
-			set { Overhead = LinkLabelPanel.ConvertFromStringModel(value); }
+			get { return PercentConverter.FormatPercentWhole(Overhead); }
+			set { Overhead = PercentConverter.ParsePercent(value); }
 		}
 
         #endregion props

@@ -1063,7 +1063,7 @@ using System.Xml.Serialization;
 
 		}
 
-		public class ExpansionCombo : DataRecord.ExpansionComboBase
+		public class ExpansionCombo : DataRecord.GridRecord
 		{
 			public ExpansionCombo( ResultAreaRecord record ) : base( record.IsExpanded , record.Name , record )
 			{

@@ -651,7 +651,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     #region Children
-    public class RecordExpansionItem : DataRecord.ExpansionComboBase {
+    public class RecordExpansionItem : DataRecord.GridRecord {
         public RecordExpansionItem(RewardRecord p) : base(p.IsExpanded, p.Title, p) {}
     }
 

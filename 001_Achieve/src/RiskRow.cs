@@ -757,7 +757,7 @@ public class RiskRecord : ScheduleRecordBase
         }
     }
 
-    public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
+    public class NameLevelExpansionItem : DataRecord.GridRecord
     {
         public NameLevelExpansionItem(RiskRecord risk)
             : base (risk.IsExpanded, risk.Title, risk)

@@ -2527,7 +2527,7 @@ public class Task : ScheduleRecordBase
     }
 
     public class NameExpansionItem
-        : DataRecord.ExpansionComboBase
+        : DataRecord.GridRecord
     {
         public NameExpansionItem(Task task) :
         base(task.Expanded, task.Name, task)

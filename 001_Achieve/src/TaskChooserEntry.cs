@@ -743,7 +743,7 @@ public class TaskChooserEntry :
         displayLabel = value;
     }
 
-    public class ExpansionComboItem : DataRecord.ExpansionComboBase
+    public class ExpansionComboItem : DataRecord.GridRecord
     {
         public ExpansionComboItem(TaskChooserEntry anotherTLR)
             : base(anotherTLR.IsExpanded, anotherTLR.Name, anotherTLR)

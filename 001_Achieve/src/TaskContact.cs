@@ -228,7 +228,7 @@ public class TaskContact : ScheduleRecordBase {
       // Each direct child is deep-copied through the base helper and re-parented onto the copy. A
       // null result from the helper leaves that child out.
       foreach ( ProjectContact2 obj in db.TaskContacts.SelectBase(criteria) ) {
-        ProjectContact2 item = (ProjectContact2) base.CopyDeep( obj, StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), visitedTable );
+        ProjectContact2 item = (ProjectContact2) CopyRelatedRecord( obj, StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), visitedTable );
         if ( item != null ) {
           item.MasterParentTaskContact = that;
         }
@@ -747,7 +747,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  public class TaskContactNameLevel : DataRecord.ExpansionComboBase {
+  public class TaskContactNameLevel : DataRecord.GridRecord {
     /// <summary>
     /// Default Constructor
     /// </summary>
@@ -767,6 +767,7 @@ public class TaskContact : ScheduleRecordBase {
     }
 
     TaskContact fTaskContactOwner;
+    ProjectDataSet Database;
 
     public override RecordSelectCriteria GetSelectCriteria() {
       RecordSelectCriteria criteria = new RecordSelectCriteria( true );
@@ -777,7 +778,7 @@ public class TaskContact : ScheduleRecordBase {
     }
 
     public override IRecordTable GetTable() {
-      return this.Database.DatabaseTables.TaskContact;
+      return this.Database.TaskContacts;
     }
 
 

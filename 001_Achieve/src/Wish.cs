@@ -749,7 +749,7 @@ public partial class Wish : ScheduleRecordBase
 	/// <summary>
 	/// Describes the expansion state and name of a wish.
 	/// </summary>
-	public class NameLevelExpansionItem : DataRecord.ExpansionComboBase
+	public class NameLevelExpansionItem : DataRecord.GridRecord
 	{
 		public NameLevelExpansionItem(Wish wish) : base(wish.IsExpanded, wish.Title, wish)
 		{ }

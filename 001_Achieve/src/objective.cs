@@ -354,7 +354,7 @@ public class Objective : ScheduleRecordBase
 			ArrayList objectives = ((ProjectDataSet)database).ProjectObjectives.SelectBase(searchCriteria);
 			foreach (ProjectObjective objective in objectives)
 			{
-				ProjectObjective copy = (ProjectObjective) base.GetCopyFromReferenceMap(objective, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), referenceMap);
+				ProjectObjective copy = (ProjectObjective) CopyRelatedRecord(objective, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), referenceMap);
 				// Children that were never copied are skipped, so the original children stay
 				// attached to this objective.
 				if (copy != null)
@@ -1146,7 +1146,7 @@ public class Objective : ScheduleRecordBase
 	/// <summary>
 	/// title and expansion state of an objective
 	/// </summary>
-	public class ObjectiveNameItem : DataRecord.ExpansionComboBase
+	public class ObjectiveNameItem : DataRecord.GridRecord
 	{
 		public ObjectiveNameItem(Objective objective) : base(objective.IsExpanded, objective.Title, objective)
 		{

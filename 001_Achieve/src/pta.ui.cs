@@ -7,7 +7,7 @@ using Dalriza.Achieve;
 /// <summary>
 /// Outline row that sorts by name.
 /// </summary>
-public class OutlineItem : DataRecord.ExpansionComboBase, IComparable
+public class OutlineItem : DataRecord.GridRecord, IComparable
 {
 	public OutlineItem(
 		bool isExpanded, 

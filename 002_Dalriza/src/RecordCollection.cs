@@ -17,7 +17,13 @@ public abstract class RecordCollection : ICollection, IEnumerable
     }
 
     protected abstract void AssociateRecord(DataRecord record);
-    protected abstract void BreakAssociation(DataRecord record);
+    /// <summary>
+    /// Detaches a record from the collection's owner. Collections whose records are linked through
+    /// separate link records override it; by default nothing is changed on the record.
+    /// </summary>
+    protected virtual void BreakAssociation(DataRecord record)
+    {
+    }
     /// <summary>
     /// Checks the revision first, then record validity, and reloads only if either check cleared
     /// the cache.

@@ -1,0 +1,150 @@
+using System;
+
+/// <summary>
+/// The reminder of a metric with a reminder set: it comes due at the metric's next reminder
+/// time, can be snoozed (then it comes due again that many minutes later) and dismissed.
+/// </summary>
+public class Reminder : IReminder
+{
+	private Metric3 metric;
+	private ReminderManager manager;
+	private DateTime dueDateTime;
+	private DateTime reminderTime;
+	private bool isActive;
+	private bool isExpired;
+	private bool dismissOnViewTasks;
+
+	public Reminder(Metric3 metric, ReminderManager manager)
+	{
+		this.metric = metric;
+		this.manager = manager;
+		Refresh();
+	}
+
+	/// <summary>
+	/// Takes the reminder time over from the metric again; a snooze is dropped.
+	/// </summary>
+	public void Refresh()
+	{
+		isActive = metric.HasReminder;
+		dueDateTime = metric.GetReminderTime();
+		reminderTime = dueDateTime;
+	}
+
+	public bool Matches(IReminderTiming reminderDescriptor)
+	{
+		return reminderDescriptor != null
+			&& reminderDescriptor.IsReminderActive == IsReminderActive
+			&& reminderDescriptor.ReminderTime == ReminderTime
+			&& reminderDescriptor.DueDateTime == DueDateTime;
+	}
+
+	public int CompareTo(object obj)
+	{
+		IReminderTiming other = obj as IReminderTiming;
+		if (other == null)
+			return 1;
+		return ReminderTime.CompareTo(other.ReminderTime);
+	}
+
+	/// <summary>
+	/// Moves the reminder time to that many minutes from now and times it again.
+	/// </summary>
+	public void Snooze(int minutes)
+	{
+		reminderTime = DateTime.Now.AddMinutes(minutes);
+		isExpired = false;
+		manager.Snoozed(this);
+	}
+
+	public void OpenItem(IModel model)
+	{
+		// The metric's window is opened by the host that lists the reminder.
+	}
+
+	/// <summary>
+	/// Closes this occurrence of the reminder: the metric moves on to its next reminder date.
+	/// </summary>
+	public void Dismiss(bool dismissOnViewTasks)
+	{
+		this.dismissOnViewTasks = dismissOnViewTasks;
+		isExpired = false;
+		metric.TypedInformationForm();
+		Refresh();
+	}
+
+	public bool IsReminderActive
+	{
+		get { return isActive; }
+	}
+
+	public DateTime ReminderTime
+	{
+		get { return reminderTime; }
+	}
+
+	public DateTime DueDateTime
+	{
+		get { return dueDateTime; }
+	}
+
+	public bool IsDue
+	{
+		get { return isActive && reminderTime <= DateTime.Now; }
+	}
+
+	public bool IsExpired
+	{
+		get { return isExpired; }
+		set { isExpired = value; }
+	}
+
+	public bool HasReminderWavFileName
+	{
+		get { return false; }
+	}
+
+	public string ReminderWavFileName
+	{
+		get { return string.Empty; }
+	}
+
+	public string DisplayText
+	{
+		get { return metric.Title; }
+	}
+
+	/// <summary>
+	/// The time left until the reminder is due, zero once it is.
+	/// </summary>
+	public string DueInText
+	{
+		get
+		{
+			TimeSpan left = dueDateTime - DateTime.Now;
+			if (left < TimeSpan.Zero)
+				left = TimeSpan.Zero;
+			return new TimeDuration(left).FormatWithUnitNameAuto();
+		}
+	}
+
+	public string ReminderInfoText
+	{
+		get { return dueDateTime.ToString("g"); }
+	}
+
+	public bool HasAssociatedProject
+	{
+		get { return false; }
+	}
+
+	public object ProjectId
+	{
+		get { return null; }
+	}
+
+	public bool DismissOnViewTasks
+	{
+		get { return dismissOnViewTasks; }
+	}
+}
