@@ -320,7 +320,7 @@ public partial class TaskItem : IDisposable
       lclOutlookModificationTime = outlookItem.LastModificationTime;
     }
     catch { }
-    DateTime lclModificationTime = npcTask.LastModificationDate;
+    DateTime lclModificationTime = npcTask.DateModified;
     npcLocalResult.ClassifySyncDates(lclModificationTime, out rblAchieveWins, lclOutlookModificationTime, out rblOutlookWins);
   }
 
@@ -339,8 +339,7 @@ public partial class TaskItem : IDisposable
       lclOutlookModificationTime = outlookItem.LastModificationTime;
     }
     catch { }
-    // Projects are compared by ModificationDateTime, whereas tasks use LastModificationDate.
-    npcLocalResult.ClassifySyncDates(npcProject.ModificationDateTime, out rblAchieveWins, lclOutlookModificationTime, out rblOutlookWins);
+    npcLocalResult.ClassifySyncDates(npcProject.DateModified, out rblAchieveWins, lclOutlookModificationTime, out rblOutlookWins);
   }
 
   /// <summary>
@@ -427,7 +426,7 @@ public partial class TaskItem : IDisposable
       // Format arguments in order: task name, project name, planner modification time, separator,
       // Outlook subject, Outlook modification time.
       lclMessage = string.Format(StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒽᓊᓜᓔᒣᒉᓤᒙᓦᒉᒑᓤᒚᓦᒒᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒛᓦᓤᒜᓦᒸᓞᓝᓕᓘᓘᓔᒉᒽᓊᓜᓔᒣᒉᓤᒝᓦᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒞᓦ"),
-        npcTask.Name, npcTask.FullProjectName, npcTask.LastModificationDate, AppInfo.LineSeparator, outlookItem.Subject, outlookItem.LastModificationTime);
+        npcTask.Name, npcTask.FullProjectName, npcTask.DateModified, AppInfo.LineSeparator, outlookItem.Subject, outlookItem.LastModificationTime);
       lclForm.DetailsText = lclMessage;
       AppInfo.ShowDialog(lclForm, null);
       if (lclForm.IsConfirmChecked)
@@ -453,7 +452,7 @@ public partial class TaskItem : IDisposable
       // Same layout as the task dialog, with the project name and result area name in the first
       // two slots.
       lclMessage = string.Format(StringDecoder.Decode("ᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᒹᓛᓘᓓᓎᓌᓝᒣᒉᓤᒙᓦᒉᒑᓤᒚᓦᒒᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒛᓦᓤᒜᓦᒸᓞᓝᓕᓘᓘᓔᒉᒽᓊᓜᓔᒣᒉᓤᒝᓦᒉᓖᓘᓍᓒᓏᓒᓎᓍᒉᓘᓗᒉᓤᒞᓦ"),
-        npcProject.FullProjectName, npcProject.ResultAreaName, npcProject.ModificationDateTime, AppInfo.LineSeparator, outlookItem.Subject, outlookItem.LastModificationTime);
+        npcProject.LAP, npcProject.ResultAreaName, npcProject.DateModified, AppInfo.LineSeparator, outlookItem.Subject, outlookItem.LastModificationTime);
       lclForm.DetailsText = lclMessage;
       AppInfo.ShowDialog(lclForm, null);
       if (lclForm.IsConfirmChecked)
@@ -477,7 +476,7 @@ public partial class TaskItem : IDisposable
     // saves them.
     try
     {
-      rcmOutlookTask.ActualWork = npcTask.ActualEffort.Minutes;
+      rcmOutlookTask.ActualWork = npcTask.ActualEffort.TotalMinutes;
       rcmOutlookTask.BillingInformation = npcTask.BillingInformation;
 
       // The body is exported only when enabled: the Description by default, or the Notes passed
@@ -639,7 +638,7 @@ public partial class TaskItem : IDisposable
       rcmOutlookTask.Subject = BuildProjectSubject(npcTask, robPreferences);
 
       // Projects export ExpectedEffort as total work; tasks export TotalEffort.
-      rcmOutlookTask.TotalWork = npcTask.ExpectedEffort.Minutes;
+      rcmOutlookTask.TotalWork = npcTask.ExpectedEffort.TotalMinutes;
 
       if (robPreferences.ExportTaskCustomFields)
       {
@@ -655,7 +654,7 @@ public partial class TaskItem : IDisposable
         // SetUserProperty picks the property type from the value's runtime type.
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢ"), FormatPriority(npcTask.Priority, robPreferences.UseLeadingZerosInPriority));
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒷᓞᓖᒹᓛᓒᓘᓛᓒᓝᓢ"), npcTask.Priority);
-        SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓘᓓᓎᓌᓝ"), npcTask.FullProjectName);
+        SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒹᓛᓘᓓᓎᓌᓝ"), npcTask.LAP);
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒮᓗᓍᒭᓊᓝᓎ"), npcTask.TargetEndDate);
         SetUserProperty(rcmOutlookTask, StringDecoder.Decode("ᒪᒹᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"), npcTask.ResultAreaName);
         // This boolean property is written as true for projects and false in WriteTaskFields.
