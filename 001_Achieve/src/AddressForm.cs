@@ -38,7 +38,7 @@ public class AddressForm : DocumentInformationForm {
   /// </summary>
   public AddressForm(DocumentInformationForm parentForm, DocumentModel document, ProjectDataSet database, object record, bool readOnly) : base(parentForm, document, database, readOnly) {
     InitializeComponent();
-    RegisterMainRecordTable(database.Addresses, record);
+    RegisterMainRecordTable(database.TimeChartAreas, record);
     RequiresDatabaseClone = false;
     CommonInitialization();
   }

@@ -2,7 +2,6 @@ using Dalriza;
 using System.Windows.Forms;
 
 using Infragistics.Win.UltraWinGrid;
-using Dalriza.Extensions;
 
 	public class AlternateWishesPage : WishesPage
 	{

@@ -100,7 +100,7 @@ public partial class CategoryGridView : ChildViewBase
     }
     /// <summary>
     /// A record inserted without a category gets one in this order: the user default if set,
-    /// otherwise the global defaults' category, otherwise the current database. This runs before
+    /// otherwise the selected record's category, otherwise the work category. This runs before
     /// the base handler.
     /// </summary>
     protected override void RecordInsertedHandler(object _Sender, RecordInsertedEventArgs _Args)
@@ -111,7 +111,7 @@ public partial class CategoryGridView : ChildViewBase
         {
             if (m_UserDefaultCategory == null)
             {
-                ResultArea GlobalDefaults = SelectionService.GetAppointmentDefaults(false) as ResultArea;
+                ResultArea GlobalDefaults = recordGrid.GetSelectedRecord(false) as ResultArea;
 
                 if ((GlobalDefaults != null)
                     && DataRecord.IsValidId(GlobalDefaults.CategoryId))
@@ -120,7 +120,7 @@ public partial class CategoryGridView : ChildViewBase
                 }
                 else
                 {
-                    SourceApt.Category = GetModel().AppHost.CurrentDatabase;
+                    SourceApt.CategoryId = ProjectDataSet.WorkCategoryId;
                 }
             }
             else

@@ -63,18 +63,18 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
 		this.m_DescriptionEditor.Text = promise.Description;
 		
 		DateTime date = promise.DateCreated;
-		// A date that fails DateIsValid is shown as an empty box. This also replaces the
+		// A date that fails IsValidDate is shown as an empty box. This also replaces the
 		// "mm/dd/yyyy hh:mm" placeholder set in BuildForm, so that text never survives a load.
-		if (Record2.DateIsValid(date))
-			this.m_DateCreatedEditor.Text = date.ToString(ApplicationText.MonthDayYearFormat);
+		if (DataRecord.IsValidDate(date))
+			this.m_DateCreatedEditor.Text = date.ToString("g");
 		else
 			this.m_DateCreatedEditor.Text = string.Empty;
 
         // The modified date goes through the same validity check and format as the created date,
         // so both read-only boxes look alike.
-        DateTime modified = promise.CurrentRecordId();
-		if (Record2.DateIsValid(modified))
-			this.m_DateModifiedEditor.Text = modified.ToString(ApplicationText.MonthDayYearFormat);
+        DateTime modified = promise.DateModified;
+		if (DataRecord.IsValidDate(modified))
+			this.m_DateModifiedEditor.Text = modified.ToString("g");
 		else
 			this.m_DateModifiedEditor.Text = string.Empty;
 
@@ -241,7 +241,7 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
         this.m_DescriptionEditor.Multiline = true;
         this.m_DescriptionEditor.Name = "m_DescriptionEditor";
         this.m_DescriptionEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.m_DescriptionEditor.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+        this.m_DescriptionEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.m_DescriptionEditor.Size = new System.Drawing.Size(696, 227);
         StatusBarHelper.SetStatusBarText(this.m_DescriptionEditor, "");
         this.m_DescriptionEditor.TabIndex = 9;

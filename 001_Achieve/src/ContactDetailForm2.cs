@@ -8,12 +8,13 @@ public partial class ContactDetailForm2
     public ContactDetailForm2()
     {
         InitializeComponent();
-        EntryBlock = new ResourceFilteredView(components);
-        EntryBlock.SetOrientation(SpringerOrientation.Vertical);
+        EntryBlock = new Springer(components);
+        EntryBlock.Orientation = SpringerOrientation.Vertical;
+        EntryBlock.ContainerControl = this;
 
         // HtmlStack keeps a fixed size, and the two springers share the remaining space equally
         // because each has weight 1.
-        EntryBlock.SetFixedControl(HtmlStack);
+        EntryBlock.AddFixedControl(HtmlStack);
         EntryBlock.AddControl(HtmlSpringer, 1d);
         EntryBlock.AddControl(HtmlSpringer2, 1d);
     }
@@ -49,23 +50,23 @@ public partial class ContactDetailForm2
         // only when forete is true.
         if (forete)
         {
-            ((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments().LoadFrom(((DatabaseContext)this.CurrentDocument().Database).Records().Appointments(), this.DetailRecordSelectCriteria());
-            RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments());
-            ReceiptTable = new ContactActivityTable(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+            ClonedDatabaseConnection().Addresses.LoadRecords(this.CurrentDocument().Database.Addresses, this.DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().Addresses);
+            ReceiptTable = new ContactRecordSet(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             // Limits the rows to those of the contact currently shown.
             ReceiptTable.FilterOnContactId(this.CurrentRecordId());
-            ReceiptGrid.SetDataView(ReceiptTable);
+            ReceiptGrid.SetDataSource(ReceiptTable);
             // The grid layout is looked up by a fixed id.
-            ReceiptGrid.SetLayout(this.CurrentDocument().GetGridLayout(4000L));
+            ReceiptGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(4000L));
 
-            ((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments().LoadFrom(((DatabaseContext)this.CurrentDocument().Database).Records().Appointments(), this.DetailRecordSelectCriteria());
-            RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).Records().Appointments());
+            ClonedDatabaseConnection().ContactEmails.LoadRecords(this.CurrentDocument().Database.ContactEmails, this.DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().ContactEmails);
             // Built the same way as the activity grid, but over the e-mail table and with its own
             // layout id.
             MeetingTable = new ContactEmailTable(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             MeetingTable.FilterOnContactId(this.CurrentRecordId());
-            MeetingGrid.SetDataView(MeetingTable);
-            MeetingGrid.SetLayout(this.CurrentDocument().GetGridLayout(4010L));
+            MeetingGrid.SetDataSource(MeetingTable);
+            MeetingGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(4010L));
         }
     }
 

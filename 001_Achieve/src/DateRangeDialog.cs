@@ -68,6 +68,15 @@ public partial class DateRangeDialog : System.Windows.Forms.Form
     }
     #endregion Constructor and Destructors
 
+    /// <summary>
+    /// Accepts the chosen range and options; the caller reads them from the dialog.
+    /// </summary>
+    private void RunBtnClick(object sender, EventArgs e)
+    {
+        this.DialogResult = DialogResult.OK;
+        this.Close();
+    }
+
     #region Windows Form Designer generated code
 
     /// <summary>

@@ -322,11 +322,9 @@ public class DocumentInformationForm : BaseDocumentForm
 	{
 		bool isDeleteAction = false;
 
+		// A change that names no record concerns the whole table.
 		if (recordEventArgs.GetRecord() != null)
 		{
-			if (recordEventArgs.GetRecord() == null)
-				return;
-
 			// Events for other records are ignored; recordId must be set before a change event for
 			// a single record arrives, or this call throws.
 			if (!recordId.Equals(recordEventArgs.GetRecord().RecordId))

@@ -563,4 +563,37 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     {
         return ModelApplication.Instance != null && ModelApplication.Instance.RouteCommand(command, code, data);
     }
+
+    /// <summary>
+    /// The project tree's choices (ProjectTreePanel) when it is given no preferences of its own:
+    /// show completed items, group by result area, show tasks, sort by priority.
+    /// </summary>
+    public bool ShowCompletedProjects
+    {
+        get { return showCompletedProjects; }
+        set { showCompletedProjects = value; }
+    }
+
+    public bool GroupProjectsByResultArea
+    {
+        get { return groupProjectsByResultArea; }
+        set { groupProjectsByResultArea = value; }
+    }
+
+    public bool ShowProjectTasks
+    {
+        get { return showProjectTasks; }
+        set { showProjectTasks = value; }
+    }
+
+    public bool SortProjectsByPriority
+    {
+        get { return sortProjectsByPriority; }
+        set { sortProjectsByPriority = value; }
+    }
+
+    private bool showCompletedProjects;
+    private bool groupProjectsByResultArea;
+    private bool showProjectTasks;
+    private bool sortProjectsByPriority;
 }

@@ -39,7 +39,7 @@ public partial class EffortEditForm : Form
     /// </summary>
     private Dalriza.TimeDurationUnits effortLeftUnits              = 
                                                Dalriza.TimeDurationUnits.Hours;
-    private WebSite effortLeft = new WebSite(0);
+    private TimeDuration effortLeft = new TimeDuration(0);
 
     public EffortEditForm()
     {
@@ -183,12 +183,12 @@ public partial class EffortEditForm : Form
     /// <summary>
     /// The parsed units are discarded, and the entered text is parsed again on every read.
     /// </summary>
-    public WebSite EffortLeftValue
+    public TimeDuration EffortLeftValue
     {
         get
         {
             Dalriza.TimeDurationUnits units;
-            return WebSite.a(this.EffortLeftInput, out units);
+            return TimeDuration.Parse(this.EffortLeftInput, out units);
         }
     }
 

@@ -232,4 +232,16 @@ public partial class ExplorerBarPanel : System.Windows.Forms.UserControl
     /// Maps item Key to command identifier; filled once in the constructor.
     /// </summary>
     Hashtable commandIds = new Hashtable();
+
+    /// <summary>
+    /// Runs the command of the clicked item through the shortcut router (the active view first).
+    /// </summary>
+    private void exitemClickHandler(object sender, Infragistics.Win.UltraWinExplorerBar.ItemEventArgs e)
+    {
+        object commandId = commandIds[e.Item.Key];
+        if (commandId != null)
+        {
+            ShortcutRouter.GetInstance().TryExecuteCommand((long)commandId, null, true);
+        }
+    }
 }

@@ -128,7 +128,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
                 // Set while adding so that any SelectedIndexChanged raised by the insert or by
                 // DoEvents does not refresh the detail panes.
                 syncingSelected = true;
-                ListViewItem newItem = new ListViewItem(new string[] { String.Format("{0} => {1}", match.Context, match.Field), match.Tag, match.Key, match.Input });
+                ListViewItem newItem = new ListViewItem(new string[] { String.Format("{0} => {1}", match.Context, match.Tag), match.Tag, match.Key, match.Input });
                 newItem.Tag = match;
                 lvMatches.Items.Add(newItem);
                 // Pumping messages here shows each match as it is found, and can re-enter this
@@ -254,10 +254,10 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
             {
                 // With no matches the columns keep their restored widths rather than shrinking to
                 // the empty list.
-                hasMatches = search.GetMatches().Count > 0;
-                foreach (PatternMatchInfo match in search.GetMatches())
+                hasMatches = search.Matches.Count > 0;
+                foreach (PatternMatchInfo match in search.Matches)
                 {
-                    ListViewItem newItem = new ListViewItem(new string[] { String.Format("{0} => {1}", match.Context, match.Field), match.Tag, match.Key, match.Input });
+                    ListViewItem newItem = new ListViewItem(new string[] { String.Format("{0} => {1}", match.Context, match.Tag), match.Tag, match.Key, match.Input });
                     newItem.Tag = match;
                     lvMatches.Items.Add(newItem);
                 }
@@ -307,7 +307,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
             PatternMatchInfo match = (PatternMatchInfo)lvMatches.SelectedItems[0].Tag;
 
             txtMatchText.Text = match.Input;
-            txtSelection.Text = String.Format("{0} => {1}", match.Context, match.Field);
+            txtSelection.Text = String.Format("{0} => {1}", match.Context, match.Tag);
 
             int length = match.Input.Length;
             // Guards against a match index past the end of the input; the selection length is also
@@ -440,7 +440,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     {
         // Save window and search settings.
         Dalriza.Model.Preferences prefs = ModelApplication.GetInstance().Preferences;
-        Dalriza.Common.FormLayout layout = new Dalriza.Common.FormLayout(0, this, LayoutDefaults.SettingChanging, LayoutDefaults.SettingChanged, LayoutDefaults.SetIfNotBound);
+        Dalriza.Common.FormLayout layout = new Dalriza.Common.FormLayout(0, this, true, true, true);
         prefs.SetProperty(Dalriza.Common.FormLayout.KEY_DEFAULT_FIND_LAYOUT, layout);
 
         // Only the first 20 history entries are saved, in list order, so the most recent searches
@@ -483,6 +483,74 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         {
             isSearching = false;
             SavePreferences();
+        }
+    }
+
+    /// <summary>
+    /// Searches the whole document with the current options; matches are listed as they are found,
+    /// and the Find button stops the search meanwhile.
+    /// </summary>
+    protected void StartSearch()
+    {
+        string text = txtSearchText.Text;
+        if (text == null || text.Length == 0 || document == null)
+        {
+            return;
+        }
+        AddToSearchHistory(text);
+
+        RecordSearch worker;
+        try
+        {
+            worker = CreateSearchEngine(text);
+        }
+        catch (ArgumentException ex)
+        {
+            AppInfo.ShowError(ex.Message, this.Text);
+            return;
+        }
+
+        search = worker;
+        isSearching = true;
+        updateUICount = 0;
+        lvMatches.Items.Clear();
+        txtMatchText.Clear();
+        cmdFind.Text = "&Stop";
+        lblStatus.Text = RESULTS_STRING[0];
+        lblStatus.Visible = true;
+        try
+        {
+            ProjectDataSet database = document.GetDatabase();
+            database.ContinueSearchOnce(search);
+            database.SearchPastAndPending(search);
+            if (search.ContinueSearch)
+            {
+                database.Contacts.Search(search, null);
+                database.Notes.Search(search, null);
+                database.ResultAreas.Search(search, null);
+                database.ResourceCategories.Search(search, null);
+            }
+        }
+        finally
+        {
+            HaltSearch();
+        }
+        if (!IsDisposed)
+        {
+            RefreshResults();
+        }
+    }
+
+    /// <summary>
+    /// Stops a running search; the matches found so far stay listed.
+    /// </summary>
+    protected void HaltSearch()
+    {
+        isSearching = false;
+        if (!IsDisposed)
+        {
+            cmdFind.Text = "&Find";
+            lblStatus.Visible = false;
         }
     }
 

@@ -1,6 +1,3 @@
-using Dalriza.Common.Collections.Generic;
-using Dalriza.Common.CustomComponents;
-using Dalriza.Common.Data;
 
 public class GoalGridView : GoalMainForm.GoalInformation
 {
@@ -26,18 +23,18 @@ public class GoalGridView : GoalMainForm.GoalInformation
 		// no data source.
 		if (forReal)
 		{
-			((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project.BaseSelect(((DatabaseContext)CurrentDocument().GetDatabase()).ActiveDataSet.Project, DetailRecordSelectCriteria());
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project);
+			ClonedDatabaseConnection().Rewards.LoadRecords(CurrentDocument().GetDatabase().Rewards, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().Rewards);
 
 			// Create a list context
 			//
 			goalRecordSource = new GoalRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			// The source is narrowed to rows of the current record's goal after it is built with
 			// the same criteria as the select above.
-			goalRecordSource.FilterOnGoalId(CurrentRecordId());
+			goalRecordSource.FilterOnGoalId(CurrentRecordId);
 
 			recordGrid.SetDataSource(goalRecordSource);
-			BenefitGridForm metricValue = CurrentDocument().GetMetricValue(580L);
+			ColumnSettings2 metricValue = CurrentDocument().GetGridLayout(580L);
 			recordGrid.ApplyGridLayout(metricValue);
 		}
 	}

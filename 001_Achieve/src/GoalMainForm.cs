@@ -40,7 +40,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
 	)
 	: base(p_baseWindowInfo, p_bUsedInWorkspace)
 	{   InitializeComponent();
-		RegisterMainRecordTable(((DatabaseContext)p_baseWindowInfo.GetDatabase()).GetDatabaseObject().GetTableName(), databaseObject);
+		RegisterMainRecordTable(p_baseWindowInfo.GetDatabase().Projects, databaseObject);
 		
 		// (re-)create the detail record selection criteria appropriately
 		{
@@ -61,7 +61,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
 	}
 	public void TypedInformationForm()
 	{	tabsEditObject.SelectedPage = goalReviewPage;
-		goalReviewPage.Active = true;
+		goalReviewPage.Select();
 		goalReviewForm1.Select();
 		goalReviewForm1.Focus();
 	}
@@ -90,7 +90,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
     protected override void UpdateCaption()
     {   string oldCaption = this.CurrentCaption;
         string newCaption = null;
-        newCaption = this.projectDetailsForm1.DetailSyncEnabled() + StringDecoder.Decode("ᒉᒖᒉᒰᓘᓊᓕᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ");
+        newCaption = this.projectDetailsForm1.DetailSyncEnabled + StringDecoder.Decode("ᒉᒖᒉᒰᓘᓊᓕᒉᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗ");
         if (oldCaption != newCaption)
         {	this.Text = newCaption;
 		}
@@ -130,7 +130,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
     //   Member Access
     //---------------------------------------------------------------------------
     public string CurrentRecordId
-    {   get { return this.projectDetailsForm1.DetailSyncEnabled(); }
+    {   get { return this.projectDetailsForm1.DetailSyncEnabled; }
     }
     protected override Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager
     {   get {   return ultraToolbarsManager1;  }
@@ -189,17 +189,17 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
         this.ultraStatusBar1 = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
         this.tabsEditObject = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-        this.projectDetailsPage = new SwotForm();
-        this.benefitGridPage = new SwotForm();
-        this.projectDetailPage = new SwotForm();
-        this.baselineRecordsPage = new SwotForm();
-        this.strategyPage = new SwotForm();
-        this.recordGridPage = new SwotForm();
-        this.projectGoalsPage = new SwotForm();
-        this.projectRecordsPage = new SwotForm();
-        this.goalGridPage = new SwotForm();
-        this.goalReviewPage = new SwotForm();
-        this.projectGridPage = new SwotForm();
+        this.projectDetailsPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.benefitGridPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.projectDetailPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.baselineRecordsPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.strategyPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.recordGridPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.projectGoalsPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.projectRecordsPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.goalGridPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.goalReviewPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+        this.projectGridPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         this.notesTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
         this.notesPage1 = new NotesPage();
         ((System.ComponentModel.ISupportInitialize)(this.ultraToolbarsManager1)).BeginInit();
@@ -269,7 +269,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectDetailsForm1
         // 
-        this.projectDetailsForm1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.projectDetailsForm1).DetailSyncEnabled = true;
         this.projectDetailsForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectDetailsForm1.InformationForm = null;
         this.projectDetailsForm1.Location = new System.Drawing.Point(0, 0);
@@ -279,7 +279,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectGridView1
         // 
-        this.projectGridView1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.projectGridView1).DetailSyncEnabled = true;
         this.projectGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectGridView1.InformationForm = null;
         this.projectGridView1.Location = new System.Drawing.Point(0, 0);
@@ -289,7 +289,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectDetailForm1
         // 
-        this.projectDetailForm1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.projectDetailForm1).DetailSyncEnabled = true;
         this.projectDetailForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectDetailForm1.InformationForm = null;
         this.projectDetailForm1.Location = new System.Drawing.Point(0, 0);
@@ -299,7 +299,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // goalReviewForm1
         // 
-        this.goalReviewForm1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.goalReviewForm1).DetailSyncEnabled = true;
         this.goalReviewForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.goalReviewForm1.InformationForm = null;
         this.goalReviewForm1.Location = new System.Drawing.Point(0, 0);
@@ -309,7 +309,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectGoalsForm1
         // 
-        ((DetailRecordController)this.projectGoalsForm1).DetailSyncEnabled(true);
+        ((DetailRecordController)this.projectGoalsForm1).DetailSyncEnabled = true;
         this.projectGoalsForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectGoalsForm1.InformationForm = null;
         this.projectGoalsForm1.Location = new System.Drawing.Point(0, 0);
@@ -319,7 +319,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectRecordsForm1
         // 
-        this.projectRecordsForm1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.projectRecordsForm1).DetailSyncEnabled = true;
         this.projectRecordsForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectRecordsForm1.InformationForm = null;
         this.projectRecordsForm1.Location = new System.Drawing.Point(0, 0);
@@ -329,7 +329,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // benefitGridForm1
         // 
-        ((DetailRecordController)this.benefitGridForm1).DetailSyncEnabled(true);
+        ((DetailRecordController)this.benefitGridForm1).DetailSyncEnabled = true;
         this.benefitGridForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.benefitGridForm1.InformationForm = null;
         this.benefitGridForm1.Location = new System.Drawing.Point(0, 0);
@@ -339,7 +339,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // goalGridView1
         // 
-        this.goalGridView1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.goalGridView1).DetailSyncEnabled = true;
         this.goalGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.goalGridView1.InformationForm = null;
         this.goalGridView1.Location = new System.Drawing.Point(0, 0);
@@ -349,7 +349,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // recordGridForm1
         // 
-        this.recordGridForm1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.recordGridForm1).DetailSyncEnabled = true;
         this.recordGridForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.recordGridForm1.InformationForm = null;
         this.recordGridForm1.Location = new System.Drawing.Point(0, 0);
@@ -359,7 +359,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // strategyControl1
         // 
-        this.strategyControl1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.strategyControl1).DetailSyncEnabled = true;
         this.strategyControl1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.strategyControl1.InformationForm = null;
         this.strategyControl1.Location = new System.Drawing.Point(0, 0);
@@ -369,7 +369,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // baselineRecordsPanel1
         // 
-        this.baselineRecordsPanel1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.baselineRecordsPanel1).DetailSyncEnabled = true;
         this.baselineRecordsPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.baselineRecordsPanel1.InformationForm = null;
         this.baselineRecordsPanel1.Location = new System.Drawing.Point(0, 0);
@@ -585,7 +585,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // notesPage1
         // 
-        this.notesPage1.DetailSyncEnabled(true);
+        ((DetailRecordController)this.notesPage1).DetailSyncEnabled = true;
         this.notesPage1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.notesPage1.InformationForm = null;
         this.notesPage1.Location = new System.Drawing.Point(0, 0);
@@ -647,17 +647,17 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDockArea;
     private Infragistics.Win.UltraWinStatusBar.UltraStatusBar ultraStatusBar1;
     private ActiproSoftware.UIStudio.TabStrip.TabStrip tabsEditObject;
-    private SwotForm projectDetailsPage;
-    private SwotForm benefitGridPage;
-    private SwotForm projectDetailPage;
-    private SwotForm baselineRecordsPage;
-    private SwotForm strategyPage;
-    private SwotForm recordGridPage;
-    private SwotForm projectGoalsPage;
-    private SwotForm projectRecordsPage;
-    private SwotForm goalGridPage;
-    private SwotForm goalReviewPage;
-    private SwotForm projectGridPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage projectDetailsPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage benefitGridPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage projectDetailPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage baselineRecordsPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage strategyPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage recordGridPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage projectGoalsPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage projectRecordsPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage goalGridPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage goalReviewPage;
+    private ActiproSoftware.UIStudio.TabStrip.TabStripPage projectGridPage;
     private ActiproSoftware.UIStudio.TabStrip.TabStripPage notesTabPage;
     private NotesPage notesPage1;
     #endregion	// WinForm Designer Initialization

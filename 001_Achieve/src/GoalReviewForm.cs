@@ -62,8 +62,8 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         // Rows for the current document are copied into the cloned connection before the sources
         // are built. This lets both grids edit the clone rather than the main document.
         if (on) {
-            ((DatabaseContext)ClonedDatabaseConnection()).a().a().a(((DatabaseContext)this.CurrentDocument().a()).a().a(), this.DetailRecordSelectCriteria());
-            RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).a().a());
+            ClonedDatabaseConnection().ProgressEntries.LoadRecords(this.CurrentDocument().GetDatabase().ProgressEntries, this.DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().ProgressEntries);
             // The two sources use the same criteria and goal filter. They differ only in the flag
             // set just after construction.
             upperSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
@@ -250,6 +250,6 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     private void goalActionButton_Click(object sender, System.EventArgs e) {
         // Passing true means a goal record is created here if the project has none yet.
         ProjectRecord goal = this.TypedInformationForm.GetOrCreateGoalRecord(true);
-        goal.a((string)null, ClonedDatabaseConnection());
+        goal.ExportProgress((string)null, ClonedDatabaseConnection());
     }
 }

@@ -17,6 +17,8 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
     private System.ComponentModel.Container components = null;
 
     private DocumentModel mobjEventGateways;
+    private GoalCollection mobjTableView;
+    private ProjectRecord mobjCurrentRecord;
     /// <summary>
     /// mltRandomCollection holds running totals of the weights of mltActualCollection, index for
     /// index; mnRandomCollectionSize is the last total.
@@ -36,7 +38,7 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
 		InitializeComponent();
 
         this.mobjEventGateways = objEventGateways;
-	    mobjTableView = new GoalCollection(this.mobjEventGateways.RecordList, null);
+	    mobjTableView = new GoalCollection(this.mobjEventGateways.GetDatabase(), null);
 	    mobjTableView.AddSort("Priority", true);
 
         this.RebuildVisibleItems();
@@ -60,7 +62,7 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
         this.mnRandomCollectionSize = 0;
         foreach (ProjectRecord relGateway in this.mltActualCollection)
         {
-            this.mnRandomCollectionSize = this.mnRandomCollectionSize + relGateway.DetailSyncEnabled();
+            this.mnRandomCollectionSize = this.mnRandomCollectionSize + relGateway.ProgressDataVersion;
             this.mltRandomCollection.Add(this.mnRandomCollectionSize);
         }
 	}
@@ -72,7 +74,7 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
 	/// </summary>
 	protected int RandomCollectionIndex()
 	{
-		int randomValue = ContactRecordList2.GetRandomValue(0, this.mnRandomCollectionSize);
+		int randomValue = FormatInfo.a(this.mnRandomCollectionSize);
 		int index = 0;
 		while ((index < this.mltActualCollection.Count) &&
 		(randomValue > (int) this.mltRandomCollection[index]))

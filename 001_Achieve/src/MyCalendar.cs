@@ -178,16 +178,16 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 	private System.Windows.Forms.Panel gridPanel;
 	private RecordGrid recordGrid;
 	private System.ComponentModel.IContainer components;
-	private ResourceFilteredView springerLayout;
-	private BeliefCollection recordSource;
+	private Springer springerLayout;
+	private BeliefRecordCollection recordSource;
 
 	public RecordGridForm() : base()
 	{
 		this.InitializeComponent();
 		
-		this.springerLayout = new ResourceFilteredView( this.components );
-		this.springerLayout.SetOrientation( SpringerOrientation.Horizontal );
-		this.springerLayout.SetFirstControl( this.outerPanel );
+		this.springerLayout = new Springer( this.components );
+		this.springerLayout.Orientation = SpringerOrientation.Horizontal;
+		this.springerLayout.ContainerControl = this.outerPanel;
 		this.springerLayout.AddControl( this.gridPanel, 2d );
 	}
 
@@ -206,14 +206,14 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 		// source as they are.
 		if ( initial )
 		{
-			((DatabaseContext)ClonedDatabaseConnection()).GetRecordCache().GetRecordTable().LoadFrom( ((DatabaseContext)CurrentDocument().GetDatabase()).GetRecordCache().GetRecordTable(), DetailRecordSelectCriteria() );
-			RegisterRecordTable( (AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).GetRecordCache().GetRecordTable() );
-			this.recordSource = new BeliefCollection( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
+			ClonedDatabaseConnection().Beliefs.LoadRecords( CurrentDocument().GetDatabase().Beliefs, DetailRecordSelectCriteria() );
+			RegisterRecordTable( ClonedDatabaseConnection().Beliefs );
+			this.recordSource = new BeliefRecordCollection( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
 			// Limits the grid to records of the goal being edited; run before LoadRecords so the
 			// grid never shows other goals.
-			this.recordSource.FilterOnGoalId( CurrentRecordId() );
+			this.recordSource.FilterOnGoalId( CurrentRecordId );
 			recordGrid.SetDataSource( this.recordSource );
-			BenefitGridForm gridLayout = CurrentDocument().GetGridLayout( 530L );
+			ColumnSettings2 gridLayout = CurrentDocument().GetGridLayout( 530L );
 			recordGrid.ApplyGridLayout( gridLayout );
 		}
 	}

@@ -1,5 +1,3 @@
-using Dalriza.Common.CustomComponents;
-using Dalriza.Common.Data;
 using Infragistics.Win.UltraWinGrid;
 
 public class ProjectGridView2 : GoalMainForm.GoalInformation
@@ -17,7 +15,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		if (forReal)
 		{
 			// The project id read here filters both the table select and the grid's source.
-			ProjectRecord3 objModelObj = TypedInformationForm();
+			ProjectRecord3 objModelObj = TypedInformationForm;
 
 			// Create a new record select request, the record select object handles is so that this view can selectively
 			// request additional fields.  Filters can be applied to the record select object so that only particular 
@@ -26,22 +24,22 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 			Dalriza.Record.RecordSelectCriteria objAdditionalSelectFields = new Dalriza.Record.RecordSelectCriteria(true);
 			objAdditionalSelectFields.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, objModelObj.ProjectId);
 
-			((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project.BaseSelect(((DatabaseContext)CurrentDocument().GetDatabase()).ActiveDataSet.Project, objAdditionalSelectFields);
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project);
+			ClonedDatabaseConnection().Metrics.LoadRecords(CurrentDocument().GetDatabase().Metrics, objAdditionalSelectFields);
+			RegisterRecordTable(ClonedDatabaseConnection().Metrics);
 
 			// Detail records of type 64 resolve against the same cloned project table that was
 			// just registered.
-			RegisterDetailRecordType(64, ((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project);
+			RegisterDetailRecordType(64, ClonedDatabaseConnection().Metrics);
 
 			// Create a new grid with a context that shows capabilities that belong to a project (including all those beneath this project, if any).
 			projectRecordSource = new MetricCollection(ClonedDatabaseConnection(), objAdditionalSelectFields);
 			// The owner id reuses the project id from the filter, so the grid shows this project's
 			// rows.
-			projectRecordSource.setOwnerId(objModelObj.ProjectId);
+			projectRecordSource.SetOwnerFilter(objModelObj.ProjectId);
 
 			projectGrid.SetDataSource(projectRecordSource);
 
-			BenefitGridForm objRow = CurrentDocument().GetMetricValue(10030L);
+			ColumnSettings2 objRow = CurrentDocument().GetGridLayout(10030L);
 			projectGrid.ApplyGridLayout(objRow);
 		}
 	}
@@ -68,14 +66,14 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		// Rows that are not a Metric3 are ignored, so opening them does nothing.
 		if (sender == this.projectGrid)
 		{
-			Record2 objResult = sender.GetRecord(row);
+			DataRecord objResult = sender.GetRecord(row);
 			if (objResult != null)
 			{
 				Metric3 objGoalItemMembership = objResult as Metric3;
 				if (objGoalItemMembership != null)
 				{
 					// Make sure the previous edit is committed.
-					bool force_commit = ForceCommit(true);
+					bool force_commit = InformationForm.ForceCommit(true);
 					// Navigation happens only if the pending edit commits; on failure the current
 					// view stays shown.
 					if (force_commit)

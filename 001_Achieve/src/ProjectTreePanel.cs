@@ -22,10 +22,10 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 	/// Required designer variable.
 	/// </summary>
 	private System.ComponentModel.IContainer components;
-	public event MainForm3 ItemDoubleClicked;    // Define the event.
+	public event ModelUpdatedHandler ItemDoubleClicked;    // Define the event.
 	private DocumentModel mclsRecordProvider;
 	private System.Windows.Forms.CheckBox chkShowCompleted;
-	private DecisionRecord treeRecords;
+	private ExtendedTreeBase treeRecords;
 	private System.Windows.Forms.ImageList imgRecordTypes;
 	private System.Windows.Forms.CheckBox chkTasks;
 	private System.Windows.Forms.CheckBox chkDateComplete;
@@ -35,7 +35,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 	private Image mimgFolder= null;
 	private Image mimgGoal= null;
 	private Image mimgTask= null;
-	private PropertyBag mclsPreferences= null;
+	private Dalriza.Model.Preferences mclsPreferences= null;
 	private Hashtable mldicResultAreas= new Hashtable();
 	private DateTime mdatLastTimeUpdated= DateTime.Now;
     
@@ -56,11 +56,11 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		this.treeRecords.MouseEnter += new EventHandler(treeRecords_MouseEnter);
 	}
 
-  public void Bind(DocumentModel clsRecordProvider, bool blnFromPending, PropertyBag preferences)
+  public void Bind(DocumentModel clsRecordProvider, bool blnFromPending, Dalriza.Model.Preferences preferences)
   {
 		mclsRecordProvider= clsRecordProvider;
-		((DatabaseContext)mclsRecordProvider.Database).Store.Records.DataChanged += new EventHandler(Records_DataChanged);
-		((DatabaseContext)mclsRecordProvider.Database).Store.Records.DataChanged += new EventHandler(Records_DataChanged2);
+		mclsRecordProvider.Modified += new EventHandler(Records_DataChanged);
+		mclsRecordProvider.Modified += new EventHandler(Records_DataChanged2);
 
 		ApplySettings(preferences);
 
@@ -130,7 +130,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 			// tree.
 			mldicResultAreas.Clear();
 			//add projects first
-			ArrayList larrRecords= ((PropertyResolver)((DatabaseContext)mclsRecordProvider.Database).Store.Records).GetAllProjects();
+			ArrayList larrRecords= mclsRecordProvider.Database.Projects.SelectBase(null);
 			foreach (ProjectRecord3 clsProject in larrRecords)
 			{
 				// Every project is passed as top-level. AddProjectNode skips any project with a
@@ -146,15 +146,15 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 				// This lists only tasks whose parent-record filter is null. Tasks that belong to a
 				// project are added under that project's node in AddProjectNode.
 				clsCrit.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.IsNull, null);
-				ArrayList larrTasks= ((DatabaseContext)mclsRecordProvider.Database).Store.Records.GetAllTasks(clsCrit);
+				ArrayList larrTasks= mclsRecordProvider.Database.Tasks.SelectBase(clsCrit);
 				foreach (TaskRecord clsTask in larrTasks)
 				{
-					if (clsTask.IsSelectableInHierarchy())
+					if (clsTask.IsValid)
 					{
 						UltraTreeNode clsResultAreaNode= null;
-						if (ShowProjects && Record2.IsValidId(clsTask.ResultAreaId))
+						if (ShowProjects && DataRecord.IsValidId(clsTask.ResultAreaId))
 						{
-							ResultArea clsResultArea= ((DatabaseContext)mclsRecordProvider.Database).Store.Records.GetResultAreaById(clsTask.ResultAreaId);
+							ResultArea clsResultArea= mclsRecordProvider.Database.ResultAreas.FindById(clsTask.ResultAreaId);
 							clsResultAreaNode= this.GetResultAreaNode(clsResultArea);
 						}
 
@@ -211,7 +211,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		{
 			// Projects flagged by DetailRecordSelectCriteria are hidden unless completed items are
 			// shown, and so is their whole subtree.
-			if (!clsCurrentProject.DetailRecordSelectCriteria || this.ShowCompleted)
+			if (!clsCurrentProject.IsCompleted || this.ShowCompleted)
 			{
 				// Only nodes that have no parent project are placed under a result-area node.
 				// Child projects stay under their parent even when grouping is on.
@@ -249,7 +249,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 						this.treeRecords.Nodes.Add(clsTreeNode);
 					}
 					//Check any children that are projects
-					ArrayList arrChildren= ((ContactBeliefCollection)clsCurrentProject.ChildProjects).AsArrayList();
+					ArrayList arrChildren= clsCurrentProject.ChildProjects.CopyRecords();
 					// Only tasks that pass IsSelectableInHierarchy count as children; a child
 					// project counts even if it turned out hidden.
 					bool blnHadChildren= false;
@@ -266,7 +266,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 					{
 						foreach (TaskRecord clsTask in clsCurrentProject.Tasks)
 						{
-							if (clsTask.IsSelectableInHierarchy())
+							if (clsTask.IsValid)
 							{
 								blnHadChildren= true;
 								AddTaskNode(clsTreeNode, clsTask, blnOnlyIfPendingUpdate);
@@ -384,7 +384,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
   /// otherwise from the data model's defaults. The CheckedChanged handlers read from the same two
   /// sources, so setting a checkbox to its stored value here triggers no save and no rebuild.
   /// </summary>
-  protected void ApplySettings(PropertyBag clsPreferences)
+  protected void ApplySettings(Dalriza.Model.Preferences clsPreferences)
   {
     mclsPreferences= clsPreferences;
     // This uses the provider set in Bind, so Bind must assign mclsRecordProvider before calling
@@ -395,46 +395,46 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     {
       if (clsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒬᓘᓖᓙᓕᓎᓝᓎᓍᒹᓛᓘᓓᓎᓌᓝᓜ")))
       {
-        this.chkShowCompleted.Checked= clsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒬᓘᓖᓙᓕᓎᓝᓎᓍᒹᓛᓘᓓᓎᓌᓝᓜ"));
+        this.chkShowCompleted.Checked= clsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒬᓘᓖᓙᓕᓎᓝᓎᓍᒹᓛᓘᓓᓎᓌᓝᓜ"));
       }
       else
       {
-        this.chkShowCompleted.Checked= clsPreferenceBridge.Database.ShowCompleted;
+        this.chkShowCompleted.Checked= clsPreferenceBridge.ShowCompletedProjects;
       }
     
       if (clsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ")))
       {
-        this.chkGroupComplete.Checked= clsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
+        this.chkGroupComplete.Checked= clsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
       }
       else
       {
-        this.chkGroupComplete.Checked= clsPreferenceBridge.Database.GroupByResultArea;
+        this.chkGroupComplete.Checked= clsPreferenceBridge.GroupProjectsByResultArea;
       }
 
       if (clsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒽᓊᓜᓔᓜ")))
       {
-        this.chkTasks.Checked = clsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒽᓊᓜᓔᓜ"));
+        this.chkTasks.Checked = clsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒽᓊᓜᓔᓜ"));
       }
       else
       {
-        this.chkTasks.Checked= clsPreferenceBridge.ShowTasks;
+        this.chkTasks.Checked= clsPreferenceBridge.ShowProjectTasks;
       }
 
       if (clsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓘᓛᓝᒫᓢᒹᓛᓒᓘᓛᓒᓝᓢ")))
       {
-        this.chkDateComplete.Checked= clsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓘᓛᓝᒫᓢᒹᓛᓒᓘᓛᓒᓝᓢ"));
+        this.chkDateComplete.Checked= clsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓘᓛᓝᒫᓢᒹᓛᓒᓘᓛᓒᓝᓢ"));
       }
       else
       {
-        this.chkDateComplete.Checked= clsPreferenceBridge.Database.SortByDateComplete;
+        this.chkDateComplete.Checked= clsPreferenceBridge.SortProjectsByPriority;
       }
     }
     else
     {
-      this.chkShowCompleted.Checked= clsPreferenceBridge.Database.ShowCompleted;
-      this.chkGroupComplete.Checked= clsPreferenceBridge.Database.GroupByResultArea;
-      this.chkTasks.Checked = clsPreferenceBridge.ShowTasks;
-      this.chkDateComplete.Checked= clsPreferenceBridge.Database.SortByDateComplete;
+      this.chkShowCompleted.Checked= clsPreferenceBridge.ShowCompletedProjects;
+      this.chkGroupComplete.Checked= clsPreferenceBridge.GroupProjectsByResultArea;
+      this.chkTasks.Checked = clsPreferenceBridge.ShowProjectTasks;
+      this.chkDateComplete.Checked= clsPreferenceBridge.SortProjectsByPriority;
     }
   }
 
@@ -476,8 +476,8 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 
       if (this.mclsRecordProvider != null)
       {
-        ((DatabaseContext)this.mclsRecordProvider.Database).Store.Records.DataChanged -= new EventHandler(this.Records_DataChanged);
-        ((DatabaseContext)this.mclsRecordProvider.Database).Store.Records.DataChanged -= new EventHandler(this.Records_DataChanged2);
+        this.mclsRecordProvider.Modified -= new EventHandler(this.Records_DataChanged);
+        this.mclsRecordProvider.Modified -= new EventHandler(this.Records_DataChanged2);
         this.mclsRecordProvider= null;
       }
 
@@ -492,7 +492,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 
   #region ItemDoubleClicked Support
 
-  protected virtual void OnItemDoubleClicked(RecordDetailForm4 oArgs)
+  protected virtual void OnItemDoubleClicked(RecordEventArgs oArgs)
   {
     if (ItemDoubleClicked != null)
     {
@@ -601,7 +601,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ProjectTreePanel));
 		Infragistics.Win.UltraWinTree.Override _override1 = new Infragistics.Win.UltraWinTree.Override();
 		this.chkShowCompleted = new System.Windows.Forms.CheckBox();
-		this.treeRecords = new DecisionRecord();
+		this.treeRecords = new ExtendedTreeBase();
 		this.imgRecordTypes = new System.Windows.Forms.ImageList(this.components);
 		this.chkGroupComplete = new System.Windows.Forms.CheckBox();
 		this.chkTasks = new System.Windows.Forms.CheckBox();
@@ -626,7 +626,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		this.treeRecords.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
           | System.Windows.Forms.AnchorStyles.Left) 
           | System.Windows.Forms.AnchorStyles.Right)));
-		this.treeRecords.DragEnabled = false;
+		this.treeRecords.SetAllowDrag(false);
 		this.treeRecords.ExpandOnDoubleClick = false;
 		this.treeRecords.ImageList = this.imgRecordTypes;
 		this.treeRecords.Location = new System.Drawing.Point(0, 112);
@@ -640,7 +640,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		_override1.SelectionType = Infragistics.Win.UltraWinTree.SelectType.Extended;
 		_override1.Sort = Infragistics.Win.UltraWinTree.SortType.None;
 		this.treeRecords.Override = _override1;
-		this.treeRecords.ShowCheckBoxes = false;
+		this.treeRecords.SetShowCheckboxes(false);
 		this.treeRecords.Size = new System.Drawing.Size(216, 232);
 		this.treeRecords.TabIndex = 0;
 		this.treeRecords.SelectionDragStart += new System.EventHandler(this.treeRecords_SelectionDragStart);
@@ -706,11 +706,11 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     bool blnGroup= false;
     if (mclsPreferences != null && mclsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ")))
     {
-      blnGroup= mclsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
+      blnGroup= mclsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒰᓛᓘᓞᓙᒫᓢᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"));
     }
     else
     {
-      blnGroup= mclsRecordProvider.Database.GroupByResultArea;
+      blnGroup= mclsRecordProvider.GroupProjectsByResultArea;
     }
 
     if (blnGroup != this.chkGroupComplete.Checked)
@@ -721,7 +721,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
       }
       else
       {
-        mclsRecordProvider.Database.GroupByResultArea= this.chkGroupComplete.Checked;
+        mclsRecordProvider.GroupProjectsByResultArea= this.chkGroupComplete.Checked;
       }
       RebuildTree(false);
     }
@@ -732,11 +732,11 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     bool blnShowTasks= false;
     if (mclsPreferences != null && mclsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒽᓊᓜᓔᓜ")))
     {
-      blnShowTasks= mclsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒽᓊᓜᓔᓜ"));
+      blnShowTasks= mclsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒽᓊᓜᓔᓜ"));
     }
     else
     {
-      blnShowTasks= mclsRecordProvider.ShowTasks;
+      blnShowTasks= mclsRecordProvider.ShowProjectTasks;
     }
 
     if (blnShowTasks != this.chkTasks.Checked)
@@ -747,7 +747,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
       }
       else
       {
-        this.mclsRecordProvider.ShowTasks= chkTasks.Checked;
+        this.mclsRecordProvider.ShowProjectTasks= chkTasks.Checked;
       }
       RebuildTree(false);
     }
@@ -759,11 +759,11 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     bool blnShowCompleted= false;
     if (mclsPreferences != null && mclsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒬᓘᓖᓙᓕᓎᓝᓎᓍᒹᓛᓘᓓᓎᓌᓝᓜ")))
     {
-      blnShowCompleted= mclsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒬᓘᓖᓙᓕᓎᓝᓎᓍᒹᓛᓘᓓᓎᓌᓝᓜ"));
+      blnShowCompleted= mclsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓑᓘᓠᒬᓘᓖᓙᓕᓎᓝᓎᓍᒹᓛᓘᓓᓎᓌᓝᓜ"));
     }
     else
     {
-      blnShowCompleted= mclsRecordProvider.Database.ShowCompleted;
+      blnShowCompleted= mclsRecordProvider.ShowCompletedProjects;
     }
 
     if (blnShowCompleted != this.chkShowCompleted.Checked)
@@ -774,7 +774,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
       }
       else
       {
-        mclsRecordProvider.Database.ShowCompleted= chkShowCompleted.Checked;
+        mclsRecordProvider.ShowCompletedProjects= chkShowCompleted.Checked;
       }
       RebuildTree(false);
     }
@@ -786,11 +786,11 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     bool blnSortByDateCompleted= false;
     if (mclsPreferences != null && mclsPreferences.HasProperty(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓘᓛᓝᒫᓢᒹᓛᓒᓘᓛᓒᓝᓢ")))
     {
-      blnSortByDateCompleted= mclsPreferences.GetBool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓘᓛᓝᒫᓢᒹᓛᓒᓘᓛᓒᓝᓢ"));
+      blnSortByDateCompleted= mclsPreferences.Boolean(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕᒘᒼᓘᓛᓝᒫᓢᒹᓛᓒᓘᓛᓒᓝᓢ"));
     }
     else
     {
-      blnSortByDateCompleted= mclsRecordProvider.Database.SortByDateComplete;
+      blnSortByDateCompleted= mclsRecordProvider.SortProjectsByPriority;
     }
 
     if (blnSortByDateCompleted != this.chkDateComplete.Checked)
@@ -801,7 +801,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
       }
       else
       {
-        mclsRecordProvider.Database.SortByDateComplete= chkDateComplete.Checked;
+        mclsRecordProvider.SortProjectsByPriority= chkDateComplete.Checked;
       }
       RebuildTree(false);
     }
@@ -822,7 +822,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
         {
           // When the filter reports it cannot refresh, the timer is restarted, and the check runs
           // again 10 seconds later.
-          if (this.mclsFilter == null || PlainRecordCollection.CanRefresh(this.mclsFilter))
+          if (this.mclsFilter == null || !this.mclsFilter.IsEdit)
           {
             mblnPendingUpdate = false;
             RebuildTree(false);
@@ -849,10 +849,20 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
   private void treeRecords_DoubleClick( object sender, EventArgs e)
   {
     UltraTreeNode clsNode = treeRecords.ActiveNode;
-    if (clsNode != null && clsNode.Tag is Record2)
+    if (clsNode != null && clsNode.Tag is DataRecord)
     {
-      RecordDetailForm4 oArgs= new RecordDetailForm4((Record2)clsNode.Tag);
+      RecordEventArgs oArgs= new RecordEventArgs(null, 0, clsNode.Tag);
       this.OnItemDoubleClicked(oArgs);
+    }
+  }
+  private void treeRecords_SelectionDragStart(object sender, EventArgs e)
+  {
+    // Drags the record of the active node (a project, task or result area), for example onto the
+    // schedule.
+    UltraTreeNode clsNode = treeRecords.ActiveNode;
+    if (clsNode != null && clsNode.Tag is DataRecord)
+    {
+      treeRecords.DoDragDrop(clsNode.Tag, DragDropEffects.Copy | DragDropEffects.Move);
     }
   }
   private void treeRecords_MouseEnter(object sender, System.EventArgs e)
@@ -903,7 +913,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
         ResultArea clsYResultArea= clsYNode.Tag as ResultArea;
         if (clsXResultArea != null && clsYResultArea != null)
         {
-          return clsXResultArea.PriorityCompare(clsYResultArea, true);
+          return clsXResultArea.Priority.CompareTo(clsYResultArea.Priority);
         }
         if (clsXResultArea != null)
         {
@@ -917,13 +927,13 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
         ProjectRecord3 clsYProject= clsYNode.Tag as ProjectRecord3;
         if (clsXProject != null && clsYProject != null)
         {
-          return clsXProject.PriorityCompare(clsYProject, true);
+          return clsXProject.Priority.CompareTo(clsYProject.Priority);
         }				
         TaskRecord clsXTask= clsXNode.Tag as TaskRecord;
         TaskRecord clsYTask= clsYNode.Tag as TaskRecord;				
         if (clsXTask != null && clsYTask != null)
         {
-          return clsXTask.PriorityCompare(clsYTask, true);
+          return clsXTask.Priority.CompareTo(clsYTask.Priority);
         }
         if (clsXProject != null)
         {

@@ -37,7 +37,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 		// The combo is cleared first so that running this again does not list each enum value
 		// twice.
 		constraintTypeCombo.Items.Clear();
-		ComboBinder.AddEnumItems(constraintTypeCombo, typeof(TaskConstraintType));
+		ComboLoader.FillEnum(constraintTypeCombo, typeof(TaskConstraintType));
 		// Three constraint types are removed from the enum list, so the user can never pick them
 		// here.
 		constraintTypeCombo.RemoveMatchingItems(TaskConstraintType.AsLateAsPossible);
@@ -84,15 +84,14 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 		{
 			// Only the first load copies this task's resource rows into the cloned connection;
 			// repeating the copy on a reload would duplicate them.
-			ClonedDatabaseConnection().ProjectData().TaskResources().CopyRecords(CurrentDocument().Database.ProjectData().TaskResources(), DetailRecordSelectCriteria());
-			RegisterRecordTable(ClonedDatabaseConnection().ProjectData().TaskResources());
+			ClonedDatabaseConnection().TaskResources.LoadRecords(CurrentDocument().Database.TaskResources, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().TaskResources);
 			// The grid edits rows in the cloned connection, not in the open document, so an
 			// assignment made here only reaches the document through the page's save.
 			taskAssignmentSource = new TaskAssignmentSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			taskAssignmentSource.FilterOnTaskId (CurrentRecordId());
-			assignmentGrid.SetDataTable (taskAssignmentSource);
+			assignmentGrid.SetDataSource (taskAssignmentSource);
 
-			assignmentGrid.AddGridMenuCommand (CurrentDocument().GetCommand(6000L));
 		}
 
 		// Summary tasks get read-only schedule fields. The page never clears ReadOnly, so a
@@ -116,6 +115,37 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 		// Loading text into the effort boxes may have raised the change handlers, so the flag is
 		// reset and a later expected-effort edit does not overwrite effort left.
 		expectedEffortSynced = false;
+	}
+
+	/// <summary>
+	/// Writes the boxes back into the task (the mirror of LoadData); the assignments are saved with
+	/// the form's tables.
+	/// </summary>
+	protected override void SaveData()
+	{
+		base.SaveData ();
+		TaskRecord t = TypedInformationForm();
+		if (!t.IsSummary)
+		{
+			t.ActualStartDate = actualStartDatePicker.GetDate(DataRecord.MinDateTime);
+			t.CompletedDate = completedDatePicker.GetDate(DataRecord.MinDateTime);
+			t.ExpectedEffortText = expectedEffortBox.Text;
+			t.EffortLeftText = effortLeftBox.Text;
+			t.DurationText = durationBox.Text;
+			t.ExpectedCostLowText = expectedCostLowBox.Text;
+			t.ExpectedCostHighText = expectedCostHighBox.Text;
+			t.ActualCostText = actualCostBox.Text;
+			t.ActualEffortText = actualEffortBox.Text;
+			if (constraintTypeCombo.HasSelectedItem())
+			{
+				t.ConstraintType = (TaskConstraintType)constraintTypeCombo.GetSelectedValue();
+			}
+			t.ConstraintDate = constraintDatePicker.GetDate(DataRecord.MinDateTime);
+		}
+		t.EffortDriven = effortDrivenCheck.Checked;
+		t.IsMilestone = isMilestoneCheck.Checked;
+		t.WBS = wbsBox.Text;
+		assignmentGrid.UpdateData();
 	}
 
 	#endregion
@@ -201,7 +231,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 			resourceSelect.ResourceAssignmentTable (-1);
 			// The assignment is only added when the dialog returns OK with a valid resource id.
 			if (resourceSelect.ShowDialog()== DialogResult.OK &&
-				Record2.DataIsValid(resourceSelect.SelectedResourceId()))
+				DataRecord.IsValidId(resourceSelect.SelectedResourceId()))
 			{
 				if (TaskResource.AssignmentExists (ClonedDatabaseConnection(), TypedInformationForm().TaskId, resourceSelect.SelectedResourceId()))
 				{
@@ -225,7 +255,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 		// Effort left follows expected effort only after an effort edit has set the flag, and only
 		// when no detail sync operation is pending, so programmatic syncing does not trigger the
 		// copy. It is copied once per edit.
-		if (expectedEffortSynced && (int)base.DetailSyncEnabled().PendingOperation() == 0)
+		if (expectedEffortSynced && !IsDataUpdating)
 		{
 			effortLeftBox.Text = expectedEffortBox.Text;
 			expectedEffortSynced = false;
@@ -267,6 +297,23 @@ public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
 		RegisterRecordGrid(contactsGrid);
 	}
 
+	/// <summary>
+	/// As the schedule page's assignments: the task's contact links are copied into the cloned
+	/// connection on the first load and edited there; the form's save brings them back.
+	/// </summary>
+	protected override void LoadData(bool initialLoad)
+	{
+		base.LoadData (initialLoad);
+		if (initialLoad)
+		{
+			ClonedDatabaseConnection().TaskContacts.LoadRecords(CurrentDocument().Database.TaskContacts, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().TaskContacts);
+			contactsSource = new NoteCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			contactsSource.FilterOnTaskId (CurrentRecordId());
+			contactsGrid.SetDataSource (contactsSource);
+		}
+	}
+
 	#endregion
 
 	#region Process data
@@ -277,10 +324,10 @@ public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
 		// checked include the last edited cell.
 		base.SaveData ();
 		contactsGrid.UpdateData();
-		System.Collections.ArrayList records = contactsSource.Snapshot();
+		System.Collections.ArrayList records = new System.Collections.ArrayList(contactsSource);
 		foreach (ProjectContact2 link in records)
 		{
-			link.VerifyContact();
+			link.PerformConsistencyCheck();
 		}
 	}
 
@@ -319,12 +366,12 @@ public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
             | System.Windows.Forms.AnchorStyles.Left 
             | System.Windows.Forms.AnchorStyles.Right;
 		this.contactsGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.contactsGrid.EmptyRowPrompt(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓌᓘᓗᓝᓊᓌᓝᒒ"));
+		this.contactsGrid.SetHintText(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓌᓘᓗᓝᓊᓌᓝᒒ"));
 		this.contactsGrid.Location = new System.Drawing.Point(8, 8);
 		this.contactsGrid.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓝᓊᓌᓝᓜᒰᓛᓒᓍ");
-		this.contactsGrid.RecordTableName(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᓜ"));
-		this.contactsGrid.ShowAllMenuCommands(true);
-		this.contactsGrid.ShowAutoFilters(true);
+		this.contactsGrid.SetCaption(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᓜ"));
+		this.contactsGrid.SetAllowSort(true);
+		this.contactsGrid.SetShowRecordNumbers(true);
 		this.contactsGrid.Size = new System.Drawing.Size(552, 256);
 		StatusBarHelper.SetStatusBarText(this.contactsGrid, StringDecoder.Decode("ᒵᓒᓜᓝᒉᓘᓏᒉᓝᓊᓜᓔᒉᓌᓘᓗᓝᓊᓌᓝᓜᒉᓊᓗᓍᒉᓝᓑᓎᓒᓛᒉᓊᓜᓜᓘᓌᓒᓊᓝᓒᓘᓗᒉᓝᓘᒉᓝᓑᓎᒉᓝᓊᓜᓔ"));
 		this.contactsGrid.TabIndex = 0;

@@ -20,6 +20,12 @@ public partial class StepListForm : ChildViewBase
 	public StepListForm(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		// The view lists the document's goals.
+		RecordSelectCriteria goalsOnly = new RecordSelectCriteria(true);
+		goalsOnly.AddFilter("ProjectType", RecordFilterOperator.Equal, (int)Dalriza.Achieve.PTA.ProjectGoalType.Goal);
+		savedView = new ProjectCollection(document.GetDatabase(), goalsOnly);
+		SetRecordList(savedView);
 	}
 
 	/// <summary>
@@ -37,6 +43,8 @@ public partial class StepListForm : ChildViewBase
 	private UltraTree explorerBarContainer;
 	private System.Windows.Forms.Label optionsLabel;
 	private RecordGrid contentView;
+	private ProjectCollection savedView;
+	private bool isTimeCommitted;
 
 	static StepListForm()
 	{
@@ -54,7 +62,7 @@ public partial class StepListForm : ChildViewBase
 	/// <returns></returns>
 	public override bool RouteCommand(CommandInfo cmd, CommandHandleCode handleCode, object state)
 	{
-		return commandHandler.DoRouteCommand(this, cmd, handleCode, state);
+		return commandHandler.Handle(this, cmd, handleCode, state);
 	}
 
 	#endregion
@@ -79,7 +87,7 @@ public partial class StepListForm : ChildViewBase
 	public override void NewItem()
 	{
 		// Only the first selected record becomes the parent; any further selections are ignored.
-		ArrayList selection = grid.GetSelectedRecords();
+		ArrayList selection = contentView.GetSelectedRecords(true);
 
 		ProjectRecord3 parent = null;
 		if (selection.Count > 0)
@@ -89,11 +97,10 @@ public partial class StepListForm : ChildViewBase
 			parent = (ProjectRecord3)selection[0];
 		}
 
-		ProjectRecord3 newRecord = new ProjectRecord3(GetModel().GetContext());
+		ProjectRecord3 newRecord = new ProjectRecord3(GetModel().GetDatabase());
 
-		// Cleared before the command runs so the new record can be edited in the form opened
-		// below.
-		newRecord.SetSecurityReadOnly(false);
+		// Made a goal before the command runs, so it is listed in this view.
+		newRecord.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
 
 		CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒰᓘᓊᓕ"), newRecord);
 
@@ -108,7 +115,7 @@ public partial class StepListForm : ChildViewBase
 		// created.
 		base.ExecuteCommand(command);
 
-		FlushChanges();
+		RefreshView();
 
 		OpenRecordForm(newRecord, true);
 	}
@@ -128,7 +135,7 @@ public partial class StepListForm : ChildViewBase
 			{
 				if (selectedView.HasProperty(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ")))
 				{
-					long overDueId = selectedView.GetLong(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ"));
+					long overDueId = selectedView.Long(StringDecoder.Decode("ᒻᓎᓌᓘᓛᓍᒰᓛᓒᓍᒿᓒᓎᓠᒘᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒭᓊᓝᓊᒘᒿᓒᓎᓠᒲᓍ"));
 
 					// Any stored id outside 440..460 inclusive is reset to 450; for example 300
 					// becomes 450, while 445 is kept.
@@ -182,16 +189,16 @@ public partial class StepListForm : ChildViewBase
         if (GetModel() != null)
         {
             // The preview is always reset in the finally block, even when an update throws.
-            GetModel().PreviewChanges();
+            GetModel().BeginUpdate();
             try
             {
-                GetModel().UpdateData(change, level);
+                GetModel().UpdateDocumentViews(change, level);
 
                 GetModel().UpdateDocumentViews(change, level);
             }
             finally
             {
-                GetModel().ResetPreview();
+                GetModel().EndUpdate();
             }
         }
 	}
@@ -214,7 +221,7 @@ public partial class StepListForm : ChildViewBase
 				prio = rinf.GetPriority();
 			}
 			done = rinf.IsCompleted;
-            open = rinf.CurrentRecord();
+            open = rinf.IsStarted;
 		}
 	}
 
@@ -226,31 +233,31 @@ public partial class StepListForm : ChildViewBase
 
 	protected void RefreshTimekeeperFilter()
 	{
-		string timekeeper = GetModel().GetCurrentMemberPersonId();
+		string timekeeper = contentView.DisplayLayout.Bands[0].Columns.Exists(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ")) ? contentView.DisplayLayout.Bands[0].Columns[StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ")].Header.Caption : null;
 
-		// With time committed, rows are grouped by the current member's value; otherwise that
+		// While set, rows are grouped by result area under the column's caption; otherwise that
 		// grouping is removed and the vertical band style is restored.
 		if (isTimeCommitted)
 		{
-			grid.BeginUpdate();
+			contentView.BeginUpdate();
 			try
 			{
-				grid.SetGroupByEnabled(false);
-				grid.GroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ"), false, timekeeper);
+				contentView.EnableGroupByBox(false);
+				contentView.GroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ"), false, timekeeper);
 			}
 			finally
 			{
 				// EndUpdate sits in finally so the grid is not left in update mode if grouping
 				// throws.
-				grid.EndUpdate(true);
+				contentView.EndUpdate(true);
 			}
 		}
 		else
 		{
-			if (grid.HasGroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ")))
-				grid.RemoveGroupByColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ"));
+			if (contentView.IsColumnSorted(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ")))
+				contentView.RemoveSortedColumn(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒷᓊᓖᓎ"));
 
-			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.Vertical;
+			contentView.DisplayLayout.ViewStyleBand = ViewStyleBand.Vertical;
 		}
 	}
 
@@ -340,7 +347,7 @@ public partial class StepListForm : ChildViewBase
 		//
 		//selectionComboBox
 		//
-		this.selectionComboBox.SetBlankAllowed(true);
+		this.selectionComboBox.AutoSize = true;
 		this.selectionComboBox.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.selectionComboBox.Location = new System.Drawing.Point(240, 0);
 		this.selectionComboBox.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
@@ -419,7 +426,7 @@ public partial class StepListForm : ChildViewBase
 		this.contentView.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒰᓛᓒᓍ");
 		this.contentView.SetCaption(null);
 		this.contentView.SetAllowSort(true);
-		this.contentView.SetGroupable(true);
+		this.contentView.SetShowRecordNumbers(true);
 		this.contentView.Size = new System.Drawing.Size(320, 120);
 		this.contentView.TabIndex = 0;
 		//

@@ -27,8 +27,8 @@ public class ToolbarsHostForm : ViewContainerForm
 		RegisterToolbarsManager( ultraToolbarsManager );
 		
 		Infragistics.Win.UltraWinToolbars.ToolBase toolbases = this.ultraToolbarsManager.Tools[ "ShowInGraphicView" ];
-		toolbases.SharedProps.Caption = toolbases.SharedProps.Caption.Replace( "View", p_recordModel.CustomRecordViewPluralDisplayName );
-		toolbases.SharedProps.CustomizerCaption = toolbases.SharedProps.CustomizerCaption.Replace( "View", p_recordModel.CustomRecordViewPluralDisplayName );
+		toolbases.SharedProps.Caption = toolbases.SharedProps.Caption.Replace( "View", p_recordModel.GetGoalWord() );
+		toolbases.SharedProps.CustomizerCaption = toolbases.SharedProps.CustomizerCaption.Replace( "View", p_recordModel.GetGoalWord() );
 	}	
 
 	/// <summary>

@@ -7,6 +7,6 @@ public class WishCollectionView : WishesPage
     /// </summary>
     protected override MotivationRecordSource WishCollection
     {
-        get { return ((ResultAreaForm.ResultAreaPage)this).DetailSyncEnabled().GetUserCollection(); }
+        get { return DetailSyncEnabled.WantAndDontHaveFilter; }
     }
 }

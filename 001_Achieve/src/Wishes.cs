@@ -161,7 +161,7 @@ public class ScoredRecord : ProgressEntry
 		InitializeObject();
 	}
 
-	public ScoredRecord(DataRowView dataRow, LimitedRiskRecord table)
+	public ScoredRecord(DataRowView dataRow, DataViewRecordList table)
 		: base(dataRow, table)
 	{
 		InitializeObject();
