@@ -6,7 +6,7 @@ using Dalriza.Achieve.DWP;
 /// Base for schedule items drawn by the planner; every property here defaults to false or Busy, so
 /// an item shows no icons until a subclass overrides them.
 /// </summary>
-public abstract class AppointmentItem2 : GoalResourceRecord
+public abstract class AppointmentItem2 : WeekViewAppointment
 {
     /// <summary>
     /// Subclasses decide whether the item is linked to the given project or task key.
@@ -132,7 +132,8 @@ public abstract class AppointmentItem2 : GoalResourceRecord
     /// </summary>
     public virtual Guid AppointmentPTCTag
     {
-        // Setter only and empty here; subclasses that store a tag override it.
+        // No tag here (setting one does nothing); subclasses that store a tag override it.
+        get {return Guid.Empty;}
         set{}
     }
    

@@ -73,9 +73,9 @@ public class AppointmentItem3 : AppointmentItem2
 	{
 		return GetAppointmentId().GetHashCode();
 	}
-	public override UserRecord CloneTimeChartArea()
+	public override ITimeChartAppointment CloneTimeChartArea()
 	{
-		UserRecord Result = new AppointmentItem3(this);
+		ITimeChartAppointment Result = new AppointmentItem3(this);
 		return Result;
 	}
 	/// <summary>
@@ -94,11 +94,10 @@ public class AppointmentItem3 : AppointmentItem2
 			{
 				SetEndDateTime(m_Apt.EndDateTime, true);
 			}
-			// Recurring items move to the instance date only when the id marks a recurring
-			// instance.
+			// Recurring items move to the date of their occurrence (the key's range start).
 			if (IsRecurring)
 			{
-				AdjustInstanceDate(GetAppointmentId().IsRecurringInstance);
+				AdjustInstanceDate(GetAppointmentId().RangeStart);
 			}
 			SetText(m_Apt.Subject);
 		}
@@ -107,7 +106,7 @@ public class AppointmentItem3 : AppointmentItem2
 	{
 		if (m_Apt.IsValid)
 		{
-			m_Apt.InitializeFromCancel(false);
+			m_Apt.DeleteRecord(false, true);
 		}
 	}
 	public override bool IsRecurring

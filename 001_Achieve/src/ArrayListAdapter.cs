@@ -28,24 +28,24 @@ public class ArrayListAdapter : ProjectRecordList
         // The named criterion is removed before any new one is added, so switching filters
         // replaces the previous condition instead of stacking both. With None nothing is re-added
         // and every record shows.
-        RemoveSelectCriteria(StringDecoder.Lookup("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍᒯᓒᓕᓝᓎᓛ"));
+        RemoveSelectCriteria(StringDecoder.Decode("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍᒯᓒᓕᓝᓎᓛ"));
 
         if (filter == ProjectWorkResourceAssignmentFilter.None)
         {
         }
         else if (filter == ProjectWorkResourceAssignmentFilter.ConstrainedOnly)
         {
-            RecordSelectCriteria srcConstrained = new RecordSelectCriteria(StringDecoder.Lookup("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍᒯᓒᓕᓝᓎᓛ"), true);
+            RecordSelectCriteria srcConstrained = new RecordSelectCriteria(StringDecoder.Decode("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍᒯᓒᓕᓝᓎᓛ"), true);
 
-            srcConstrained.AddFilter(StringDecoder.Lookup("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍ"), RecordFilterOperator.Equal, true);
+            srcConstrained.AddFilter(StringDecoder.Decode("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍ"), RecordFilterOperator.Equal, true);
 
             AddSelectCriteria(srcConstrained);
         }
         else
         {
-            RecordSelectCriteria srcUnconstrained = new RecordSelectCriteria(StringDecoder.Lookup("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍᒯᓒᓕᓝᓎᓛ"), true);
+            RecordSelectCriteria srcUnconstrained = new RecordSelectCriteria(StringDecoder.Decode("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍᒯᓒᓕᓝᓎᓛ"), true);
             
-            srcUnconstrained.AddFilter(StringDecoder.Lookup("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍ"), RecordFilterOperator.Equal, false);
+            srcUnconstrained.AddFilter(StringDecoder.Decode("ᒬᓘᓗᓜᓝᓛᓊᓒᓗᓎᓍ"), RecordFilterOperator.Equal, false);
 
             AddSelectCriteria(srcUnconstrained);
         }

@@ -206,9 +206,9 @@ public class Belief : ScheduleRecordBase
 
 			foreach (GoalRecordView child in database.Beliefs.SelectBase(childCriteria))
 			{
-				GoalRecordView childCopy = (GoalRecordView) base.SafeCopy(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓕᓒᓎᓏᒲᓍ"), copyHash);
+				GoalRecordView childCopy = (GoalRecordView) CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒫᓎᓕᓒᓎᓏᒲᓍ"), copyHash);
 				if (childCopy != null)
-				childCopy.MasterParentBelief = dest;
+				childCopy.ParentBeliefId = dest.BeliefId;
 			}
 		}
 	}
@@ -641,9 +641,9 @@ public class Belief : ScheduleRecordBase
 	public static int DetailSyncEnabled()
 	{ return 42; }
 
-	public virtual BeliefCollection Collection
+	public virtual BeliefRecordCollection Collection
 	{
-		get { return (BeliefCollection) this.ParentCollection; }
+		get { return (BeliefRecordCollection) this.ParentCollection; }
 		set { this.ParentCollection = value; }
 	}
 
@@ -707,13 +707,11 @@ public class Belief : ScheduleRecordBase
 
 	#region ChildBeliefCollection
 	/// <summary>
-	/// The child collection's contents are defined entirely by GetSelectCriteria; the empty
-	/// criteria given to the base constructor only satisfy its signature.
+	/// The child collection's contents are defined entirely by GetSelectCriteria.
 	/// </summary>
 	public class ChildBeliefCollection : RecordCollection
 	{
 		public ChildBeliefCollection(Belief belief)
-			: base(belief.Database, new RecordSelectCriteria(true))
 		{
 			this.Database = belief.Database;
 			this.ParentBelief = belief;
@@ -729,7 +727,7 @@ public class Belief : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return this.Database.GetTables().GetBeliefTable();
+			return this.Database.Beliefs;
 		}
 
 		/// <summary>
@@ -744,6 +742,7 @@ public class Belief : ScheduleRecordBase
 		}
 
 		protected Belief ParentBelief;
+		protected ProjectDataSet Database;
 	}
 	#endregion
 }

@@ -202,7 +202,7 @@ public class Calendar2 : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Calendars).GetField(name);
+		return ((ProjectDataSet)database).Calendars.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -213,7 +213,7 @@ public class Calendar2 : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
 		ProjectDataSet database = Database;
-		return ((PropertyResolver)((ProjectDataSet)database).Calendars).GetFields(names);
+		return ((ProjectDataSet)database).Calendars.GetPropertyInfos(names);
 	}	
 
 	/// <summary>
@@ -291,7 +291,7 @@ public class Calendar2 : ScheduleRecordBase
 				// the new calendar.
 				foreach (Resource businessObject in ((ProjectDataSet)database).Resources.SelectBase(selectCriteria))
 				{
-					Resource newBusinessObject = (Resource)this.CopyDeep(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
+					Resource newBusinessObject = (Resource)this.CopyRelatedRecord(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
 					if (newBusinessObject != null)
 					{
 						newBusinessObject.Calendar = newCalendar;
@@ -306,9 +306,9 @@ public class Calendar2 : ScheduleRecordBase
 				    this.RecordId);
 				// Special dates are copied next in the same way. Both lists use the same objMap,
 				// so a record reached twice maps to one copy.
-				foreach (SpecialDate businessObject in ((DatabaseContext)database).Tables.CalendarSpecialDate.FindByCriteria(selectCriteria))
+				foreach (SpecialDate businessObject in ((ProjectDataSet)database).CalendarSpecialDates.SelectBase(selectCriteria))
 				{
-					SpecialDate newBusinessObject = (SpecialDate)this.CopyDeep(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
+					SpecialDate newBusinessObject = (SpecialDate)this.CopyRelatedRecord(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
 					if (newBusinessObject != null)
 					{
 						newBusinessObject.Calendar = newCalendar;
@@ -359,7 +359,7 @@ public class Calendar2 : ScheduleRecordBase
 			}
 			
 			if (searchEngine.ContinueSearch &&
-            database.IsNotTopSearchableTable(((DatabaseContext)database).Tables.CalendarSpecialDate))
+            database.IsNotTopSearchableTable(((ProjectDataSet)database).CalendarSpecialDates))
             {
 	            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 	            selectCriteria.AddRecordIdFilter(
@@ -367,7 +367,7 @@ public class Calendar2 : ScheduleRecordBase
 	                RecordFilterOperator.Equals, 
 	                RecordId);
 	
-			    ((DatabaseContext)database).Tables.CalendarSpecialDate.Search(
+			    ((ProjectDataSet)database).CalendarSpecialDates.Search(
 			        selectCriteria, 
 			        searchEngine, 
 			        parentRecordDisplayName, 
@@ -537,6 +537,12 @@ public class Calendar2 : ScheduleRecordBase
 		{
 			return LoadBaseCalendar();
 		}
+		set
+		{
+			BaseCalendarId = (null == value) ? Guid.Empty : value.CalendarId;
+			baseCalendar = value;
+			baseCalendarKey = BaseCalendarId;
+		}
 	}
 
 	/// <summary>
@@ -681,7 +687,7 @@ public class Calendar2 : ScheduleRecordBase
 		/// <returns>CalendarSpecialDateTable object.</returns>
 		public override IRecordTable GetTable()
 		{
-			return database.Tables.CalendarSpecialDate;
+			return database.CalendarSpecialDates;
 		}
 		
 		/// <summary>

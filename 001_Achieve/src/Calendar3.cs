@@ -91,6 +91,13 @@ public class Calendar3 : Calendar2 {
       return that;
     }
   }
+
+  /// <summary>
+  /// The base calendar every calendar falls back on (the one with the fixed BaseCalendarId).
+  /// </summary>
+  public static Calendar3 GetBaseCalendar( ProjectDataSet database ) {
+    return database.Calendars.FindById( BaseCalendarId );
+  }
   #endregion
 
   ///

@@ -13,7 +13,8 @@ public class CalendarRecordList : DataViewRecordList {
   /// Constructor from database
   /// </summary>
   public CalendarRecordList( ProjectDataSet database, RecordSelectCriteria criteria ) {
-    database.DatabaseTables.ProjectProgressEntry.Initialize( this, criteria );
+    database.CalendarSpecialDates.InitializeCollection( this, criteria );
+    this.fDatabase = database;
     this.Initialize();
   }
 
@@ -46,7 +47,7 @@ public class CalendarRecordList : DataViewRecordList {
   /// </summary>
   public System.Collections.ArrayList FindRecords( RecordSelectCriteria criteria ) {
     // Rows that have no matching record in this collection are skipped.
-    ArrayList alRowData = this.Database.DatabaseTables.ProjectProgressEntry.Select( criteria );
+    ArrayList alRowData = this.Database.CalendarSpecialDates.SelectBase( criteria );
     ArrayList alRecords = new ArrayList( alRowData.Count );
     foreach ( DataRecord drRowData in alRowData ) {
       DataRecord record = FindMatchingRecord( drRowData.DataRow );
@@ -67,7 +68,7 @@ public class CalendarRecordList : DataViewRecordList {
 
   protected override void AdjustNewRecord( DataRecord record ) {
     // Applied only when the default is a usable identity. A non-Guid default would fail the cast.
-    CalendarRecord newRecord = (CalendarRecord) record;
+    SpecialDate newRecord = (SpecialDate) record;
 
     if ( DataRecord.IsValidId( DefaultCalendarId ) ) {
       newRecord.CalendarId = (Guid) DefaultCalendarId;
@@ -94,7 +95,7 @@ public class CalendarRecordList : DataViewRecordList {
   }
   public override IRecordTable DatabaseTable {
     get {
-      return fDatabase.DatabaseTables.ProjectProgressEntry;
+      return fDatabase.CalendarSpecialDates;
     }
   }
 

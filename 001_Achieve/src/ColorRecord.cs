@@ -70,25 +70,25 @@ public class ColorRecord : LabelDataRecord
     /// Copies content of this record to a label sampler control
     /// </summary>
     /// <param name="labelSampler">destination label sampler</param>
-    public virtual void ToLabelSampler(WeekPlannerForm labelSampler)
+    public virtual void ToLabelSampler(HatchSwatch labelSampler)
     {
         // The order matches FromLabelSampler; IsHatch is set before the hatch style so the
         // sampler's appearance follows both.
-        labelSampler.ForeColor = this.ForeColor;
-        labelSampler.IsHatch = this.IsHatch;
-        labelSampler.BackColor = this.BackColor;
-        labelSampler.HatchStyle = this.HatchStyle;
+        labelSampler.SetForeColor(this.ForeColor);
+        labelSampler.SetHatched(this.IsHatch);
+        labelSampler.SetBackColor(this.BackColor);
+        labelSampler.SetHatchStyle(this.HatchStyle);
     }
     /// <summary>
     /// Copies content from a label sampler control into this record
     /// </summary>
     /// <param name="labelSampler">Source label sampler</param>
-    public virtual void FromLabelSampler(WeekPlannerForm labelSampler)
+    public virtual void FromLabelSampler(HatchSwatch labelSampler)
     {
-        this.ForeColor = labelSampler.ForeColor;
-        this.IsHatch = labelSampler.IsHatch;
-        this.BackColor = labelSampler.BackColor;
-        this.HatchStyle = labelSampler.HatchStyle;
+        this.ForeColor = labelSampler.GetForeColor();
+        this.IsHatch = labelSampler.GetHatched();
+        this.BackColor = labelSampler.GetBackColor();
+        this.HatchStyle = labelSampler.GetHatchStyle();
     }
     /// <summary>
     /// Gets or sets the foreground color of the label sampler.
@@ -98,7 +98,7 @@ public class ColorRecord : LabelDataRecord
         get
         {
             // Colours are kept by name; a name that does not resolve reads as Transparent.
-            return DialogHelper.Colors.GetNamedColorByName(this.ColorName, System.Drawing.Color.Transparent);
+            return NamedColorTable.Colors.GetNamedColorByName(this.ColorName, System.Drawing.Color.Transparent);
         }
         set
         {
@@ -114,7 +114,7 @@ public class ColorRecord : LabelDataRecord
     {
         get
         {
-            return DialogHelper.Colors.GetNamedColorByName(this.BackColorName, System.Drawing.Color.Transparent);
+            return NamedColorTable.Colors.GetNamedColorByName(this.BackColorName, System.Drawing.Color.Transparent);
         }
         set
         {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Dalriza.Record;
 
-public class ComboBinder: SelectableRecordCollection
+public class ComboBinder: AppointmentCollection
 {
 	/// <summary>
 	/// Constructor

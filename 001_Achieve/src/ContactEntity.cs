@@ -38,7 +38,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		}
 		else
 		{
-			throw new ArgumentException(StringDecoder.Lookup("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
+			throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
 	}
 
@@ -191,7 +191,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            // are re-pointed.
 		            if (newItem != null)
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -223,7 +223,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            TaskRecord2 newItem = (TaskRecord2)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -233,12 +233,12 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( ContactRecord2 item in db.EmailAddressTable.Select( searchCriteria ) )
+		        foreach ( ContactRecord2 item in db.EmailAddresses.SelectBase( searchCriteria ) )
 		        {
 		            ContactRecord2 newItem = (ContactRecord2)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -248,12 +248,12 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria2.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( PhoneNumber item in db.PhoneNumberTable.Select( searchCriteria2 ) )
+		        foreach ( PhoneNumber item in db.PhoneNumbers.SelectBase( searchCriteria2 ) )
 		        {
 		            PhoneNumber newItem = (PhoneNumber)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -268,7 +268,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            ResultRecord newItem = (ResultRecord)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -283,7 +283,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            ContactRecordClone newItem = (ContactRecordClone)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -298,7 +298,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            DataRowRecordView newItem = (DataRowRecordView)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -313,7 +313,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            ContactHistoryEntry newItem = (ContactHistoryEntry)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
-		                newItem.Contact = thisItem;
+		                newItem.ContactId = thisItem.ContactId;
 		            }
 		        }
 		    }
@@ -353,18 +353,18 @@ public partial class ContactEntity : ScheduleRecordBase
 				db.Addresses.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.EmailAddressTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.EmailAddresses))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.EmailAddressTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.EmailAddresses.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.PhoneNumberTable))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.PhoneNumbers))
 			{
 				RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 				searchCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, RecordId);
-				db.PhoneNumberTable.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
+				db.PhoneNumbers.Search(searchCriteria, search, fieldName, this, fieldContainer, ids);
 			}
 
 			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.WebSites))
@@ -1041,8 +1041,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 
 	/// <summary>
-	/// DateModified has no setter. Test this before reading it, because the column may hold a
-	/// database null.
+	/// Test this before reading DateModified, because the column may hold a database null.
 	/// </summary>
 	[FieldName("HasDateModified")]
 	public virtual bool HasDateModified
@@ -1062,6 +1061,10 @@ public partial class ContactEntity : ScheduleRecordBase
 		get
 		{
 			return ToDateTime( this[27] );
+		}
+		set
+		{
+			this[27] = value;
 		}
 	}
 
@@ -1421,7 +1424,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-			return StringDecoder.Lookup("ᒬᓘᓗᓝᓊᓌᓝ");
+			return StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝ");
 		}
 	}
 
@@ -1440,6 +1443,10 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// <summary>
 	/// Pairs a contact's last name with its expansion state so one combo can edit both.
 	/// </summary>
+	public class ContactPlaceholder
+	{
+	}
+
 	public class NameLevelExpansion : DataRecord.GridRecord { 
 		public NameLevelExpansion(ContactEntity item) : base(item.IsExpanded, item.LastName, item) {
 			
@@ -1474,7 +1481,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.ProjectContactTable;
+			return m_database.ProjectContacts;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1540,7 +1547,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.TaskContactTable;
+			return m_database.TaskContacts;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1558,6 +1565,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public class ChildContactCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public ChildContactCollection(ContactEntity owner)
@@ -1591,6 +1599,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class AddressCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public AddressCollection(ContactEntity owner)
@@ -1608,7 +1617,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.AddressTable;
+			return m_database.Addresses;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1622,6 +1631,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class EmailAddressCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public EmailAddressCollection(ContactEntity owner)
@@ -1639,7 +1649,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.EmailAddressTable;
+			return m_database.EmailAddresses;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1653,6 +1663,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class PhoneNumberCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public PhoneNumberCollection(ContactEntity owner)
@@ -1670,7 +1681,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.PhoneNumberTable;
+			return m_database.PhoneNumbers;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1684,6 +1695,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class WebAddressCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public WebAddressCollection(ContactEntity owner)
@@ -1701,7 +1713,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.WebAddressTable;
+			return m_database.WebSites;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1715,6 +1727,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class ImportantDateCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public ImportantDateCollection(ContactEntity owner)
@@ -1732,7 +1745,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.ImportantDateTable;
+			return m_database.ContactDates;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1746,6 +1759,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class DiscussionItemCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public DiscussionItemCollection(ContactEntity owner)
@@ -1763,7 +1777,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.DiscussionItemTable;
+			return m_database.ContactDiscussions;
 		}
 
 		protected override void AssociateRecord(DataRecord item)
@@ -1777,6 +1791,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 	public class ContactHistoryEntryCollection : RecordCollection
 	{
+		private ProjectDataSet m_database;
 		private ContactEntity m_owner;
 
 		public ContactHistoryEntryCollection(ContactEntity owner)
@@ -1794,7 +1809,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return m_database.ContactHistoryTable;
+			return m_database.ContactHistories;
 		}
 
 		protected override void AssociateRecord(DataRecord item)

@@ -309,10 +309,10 @@ public class CustomRecordView : ScheduleRecordBase
 		get { return 72; }
 	}
 
-	public virtual CustomRecordViewCollection Collection
+	public virtual RecordFilter Collection
 	{
 		set { ParentCollection = value; }
-		get { return (CustomRecordViewCollection) ParentCollection; }
+		get { return (RecordFilter) ParentCollection; }
 	}
 
 	public virtual ProjectDataSet Database

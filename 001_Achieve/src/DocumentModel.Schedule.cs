@@ -48,4 +48,28 @@ public partial class DocumentModel
         }
         return false;
     }
+
+    /// <summary>
+    /// Makes sure the user has a work and a personal resource (the resource categories and the
+    /// scheduler plan for both): a missing one is made and named after the user.
+    /// </summary>
+    public void IssueResourceCheck()
+    {
+        UserResourceRecord user = GetUserResources();
+        bool created = false;
+        if (user.WorkResource == null)
+        {
+            user.WorkResourceId = new Resource(GetDatabase()).ResourceId;
+            created = true;
+        }
+        if (user.PersonalResource == null)
+        {
+            user.PersonalResourceId = new Resource(GetDatabase()).ResourceId;
+            created = true;
+        }
+        if (created)
+        {
+            user.UpdateResourceNames();
+        }
+    }
 }

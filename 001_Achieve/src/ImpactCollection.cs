@@ -12,7 +12,8 @@ public class ImpactCollection : DataViewRecordList {
     private ProjectDataSet database;
 
     public ImpactCollection(ProjectDataSet Database, RecordSelectCriteria SelectCriteria) {
-        Database.ImpactService.DatabaseTable.RegisterRecords(this, SelectCriteria);
+        database = Database;
+        Database.CustomRecordViews.InitializeCollection(this, SelectCriteria);
         Initialize();
     }
 
@@ -21,7 +22,7 @@ public class ImpactCollection : DataViewRecordList {
     /// Maps table matches onto records already held here; rows without such a record are left out.
     /// </summary>
     public ArrayList FindRecords(RecordSelectCriteria criteria) {
-        ArrayList selectedRows = Database.ImpactService.DatabaseTable.FindRecords(criteria);
+        ArrayList selectedRows = Database.CustomRecordViews.SelectBase(criteria);
         ArrayList records = new ArrayList(selectedRows.Count);
         foreach (DataRecord view in selectedRows) {
             DataRecord record = FindMatchingRecord(view.DataRow);
@@ -60,7 +61,7 @@ public class ImpactCollection : DataViewRecordList {
 
     public override IRecordTable DatabaseTable {
         get {
-            return database.ImpactService.DatabaseTable;
+            return database.CustomRecordViews;
         }
     } // read-only
 } // end of ImpactCollection Collection Class

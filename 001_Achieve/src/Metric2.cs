@@ -230,16 +230,16 @@ public partial class Metric2 : ScheduleRecordBase
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
 			
-			foreach (MetricTrackingEntry2 tmpRecord in ((ProjectDataSet)db).Metrics.SelectBase(sc))
+			foreach (MetricTrackingEntry2 tmpRecord in ((ProjectDataSet)db).MetricTrackingEntries.SelectBase(sc))
 			{
 				// The shared copy hash is passed on, so nested copies of one entry go through the
 				// same table.
-				MetricTrackingEntry2 newRecord = (MetricTrackingEntry2)CopyDeepRecord(tmpRecord, StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), _copyHash);
+				MetricTrackingEntry2 newRecord = (MetricTrackingEntry2)CopyRelatedRecord(tmpRecord, StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), _copyHash);
 				// A null result is skipped, so an entry that yields no copy is never attached to
 				// the new metric.
 				if (newRecord != null)
 				{
-					newRecord.Metric = cm;
+					newRecord.MetricId = cm.MetricId;
 				} 
 			}
 		}
@@ -1352,6 +1352,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public partial class MetricTrackingEntries : RecordCollection
 	{
 		private Metric2 astMetricInternal;
+		private ProjectDataSet Database;
 		/// <summary>
 		/// The database is taken from the metric once, when the collection is created.
 		/// </summary>
@@ -1375,7 +1376,7 @@ public partial class Metric2 : ScheduleRecordBase
 		
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables.MetricTrackingEntries;
+			return Database.MetricTrackingEntries;
 		}
 
 		protected override void AssociateRecord(DataRecord val)

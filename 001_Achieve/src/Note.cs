@@ -173,12 +173,12 @@ public class Note : ScheduleRecordBase
 			// own deep copy runs.
 			foreach (NoteItem childNote in ((ProjectDataSet)database).Notes.SelectBase(childNotesCriteria))
 			{
-				NoteItem copyRecord = (NoteItem)base.a(childNote, "ParentNoteId", relationshipTable);
+				NoteItem copyRecord = (NoteItem)CopyRelatedRecord(childNote, "ParentNoteId", relationshipTable);
 				// A null result is skipped, so a child that is not copied keeps no link to the new
 				// note.
 				if (copyRecord != null)
 				{
-					copyRecord.ParentNote = note;
+					copyRecord.ParentNoteId = note.NoteItemId;
 				}
 			}
 		}
@@ -566,11 +566,11 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			int value = Priority;
-			return DataRecord.IsValidId(value);
+			return ScheduleRecordBase.PriorityToText(value);
 		}
 		set
 		{
-			Priority = DataRecord.IsValidId(value);
+			Priority = ScheduleRecordBase.PriorityFromText(value);
 		}
 	}
 
@@ -762,6 +762,7 @@ public class Note : ScheduleRecordBase
 	public class ChildNoteCollection : RecordCollection
 	{
 		private Note note;
+		private ProjectDataSet a;
 
 		public ChildNoteCollection(Note note)
 		{
@@ -779,7 +780,7 @@ public class Note : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return ((ProjectDataSet)this.a).a().a();
+			return ((ProjectDataSet)this.a).Notes;
 		}
 
 		protected override void AssociateRecord(DataRecord record)

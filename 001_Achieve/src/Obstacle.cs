@@ -14,6 +14,7 @@ public partial class Obstacle: ScheduleRecordBase
 {
 	private Obstacle.ChildObstacleCollection childObstacles;
 	private ObstacleRollup cachedParentObstacle;
+	private object cachedParentObstacleId;
 	private ProjectRecord cachedGoal;
 	private object cachedGoalId;
 	/// <summary>
@@ -264,9 +265,9 @@ public partial class Obstacle: ScheduleRecordBase
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
 			foreach (ObstacleRollup parentObstacleRecord in database.Obstacles.SelectBase(selectCriteria))
 			{
-				// FindOrCopyRecord consults copyLookup, so a child already copied in this session
+				// CopyRelatedRecord consults copyLookup, so a child already copied in this session
 				// is reused instead of being duplicated.
-				copiedRecord = (ObstacleRollup)FindOrCopyRecord(parentObstacleRecord, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ"), copyLookup);
+				copiedRecord = (ObstacleRollup)CopyRelatedRecord(parentObstacleRecord, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ"), copyLookup);
 				if (copiedRecord != null)
 				{
 					// The copied child is attached to the new parent, not to the original.
@@ -852,7 +853,7 @@ public partial class Obstacle: ScheduleRecordBase
 		{
 			// Check HasDateCompleted first. The cast assumes ValueOrDefault returns a DateTime for
 			// a missing value.
-			return (System.DateTime)ValueOrDefault(this[12]);
+			return (System.DateTime)ValueOrDefault(this[12], DataRecord.MinDateTime);
 		}
 	}
 	#endregion
@@ -1159,6 +1160,7 @@ public partial class Obstacle: ScheduleRecordBase
 	public partial class ChildObstacleCollection : RecordCollection
 	{
 		private Obstacle owner;
+		private ProjectDataSet Database;
 		public ChildObstacleCollection(Obstacle master)
 		{
 			this.Database = master.Database;
@@ -1175,7 +1177,7 @@ public partial class Obstacle: ScheduleRecordBase
 		
 		public override IRecordTable GetTable()
 		{
-			return this.Database.Tables.Obstacle;
+			return this.Database.Obstacles;
 		}
 
 		protected override void AssociateRecord(DataRecord record)

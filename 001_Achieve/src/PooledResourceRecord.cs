@@ -13,6 +13,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 		columnsAndValues[poolIdColName] = poolIdValue;
 		columnsAndValues[resIdColName] = resIdValue;
 		database.PooledResources.InitializeRecord(this);
+		InitializeRowPk(this.DataRow);
 	}
 	private System.Collections.Hashtable columnsAndValues = new System.Collections.Hashtable();
 
@@ -49,7 +50,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 		return recordId;
 	}
 
-	public override void InitializeRowPk(DataRow row)
+	public virtual void InitializeRowPk(DataRow row)
 	{
 		if (columnsAndValues != null)
 		{
@@ -75,7 +76,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 		}
 	}
 
-	public override bool IsAssociative
+	public virtual bool IsAssociative
 	{
 		get 
 		{			
@@ -87,7 +88,7 @@ public class PooledResourceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			DataTable table = this.DataTable;
+			DataTable table = this.DataRow.Table;
 			object[] recordId = new Object[table.PrimaryKey.Length];
 			for (int index=0; index < table.PrimaryKey.Length; index++)
 				recordId[index] = this.DataRow[table.PrimaryKey[index]];
@@ -95,7 +96,11 @@ public class PooledResourceRecord : ScheduleRecordBase
 		}
 		set 
 		{
-			DataRecord.HandleRecordIdAssignment(value);
+			// The key is written column by column, in key column order.
+			object[] recordId = (object[])value;
+			DataTable table = this.DataRow.Table;
+			for (int index = 0; index < table.PrimaryKey.Length; index++)
+				this.DataRow[table.PrimaryKey[index]] = recordId[index];
 		}
 	}
 

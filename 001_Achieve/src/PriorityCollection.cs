@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
-public class PriorityCollection : DatePicker
+public class PriorityCollection : ProjectPriorityList
 {
 	/// <summary>
-	/// Adds no behaviour; both arguments pass to the DatePicker constructor.
+	/// Adds no behaviour; both arguments pass to the ProjectPriorityList constructor.
 	/// </summary>
 	public PriorityCollection(ProjectDataSet recordManager, RecordSelectCriteria selectCriteria) : base(recordManager, selectCriteria)
 	{}

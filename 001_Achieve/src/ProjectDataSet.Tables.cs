@@ -41,6 +41,8 @@ public partial class ProjectDataSet
 		new object[] { "Benefits", "BenefitId", typeof(Guid), "GoalId", typeof(Guid), "Priority", typeof(Int32), "Title", typeof(String), "Description", typeof(String), "ParentBenefitId", typeof(Guid), "IsExpanded", typeof(Boolean), "Received", typeof(Boolean), "DateReceived", typeof(DateTime) },
 		// Calendar2 (Calendar2.cs)
 		new object[] { "Calendars", "CalendarId", typeof(Guid), "Name", typeof(String), "IsBaseCalendar", typeof(Boolean), "BaseCalendarId", typeof(Guid) },
+		// SpecialDate (SpecialDate.cs)
+		new object[] { "SpecialDates", "SpecialDateId", typeof(Guid), "CalendarId", typeof(Guid), "StartDate", typeof(DateTime), "EndDate", typeof(DateTime), "DateType", typeof(Int32), "WorkHours", typeof(Int32) },
 		// CategoryRecord (CategoryRecord.cs)
 		new object[] { "ResourceCategories", "CategoryId", typeof(Guid), "Name", typeof(String), "DefaultResourceId", typeof(Guid), "WorkRelated", typeof(Boolean) },
 		// ContactDiscussion (ContactDiscussion.cs)
@@ -126,7 +128,7 @@ public partial class ProjectDataSet
 		// TeamRole (TeamRole.cs)
 		new object[] { "TeamRoles", "RoleId", typeof(Guid), "DreamId", typeof(Guid), "Priority", typeof(Int32), "ParentRoleId", typeof(Guid), "IsExpanded", typeof(Boolean), "Type", typeof(Int32), "Title", typeof(String), "Description", typeof(String), "IdealCandidate", typeof(String), "Candidates", typeof(String), "IsFilled", typeof(Boolean), "PersonName", typeof(String), "WorkResourceId", typeof(Guid) },
 		// TimeChartArea (TimeChartArea.cs)
-		new object[] { "TimeChartAreas", "TimeChartAreaId", typeof(Guid), "TimeChartId", typeof(Guid), "Text", typeof(String), "Description", typeof(String), "StartTime", typeof(DateTime), "Duration", typeof(Int32), "Weekday", typeof(Int32), "ResultAreaId", typeof(Guid), "LabelDataId", typeof(Guid), "WeekOffset", typeof(Int32) },
+		new object[] { "TimeChartAreas", "TimeChartAreaId", typeof(Guid), "TimeChartId", typeof(Guid), "Text", typeof(String), "Description", typeof(String), "StartTime", typeof(DateTime), "Duration", typeof(TimeSpan), "Weekday", typeof(Int32), "ResultAreaId", typeof(Guid), "LabelDataId", typeof(Guid), "WeekOffset", typeof(Int32) },
 		// UserRecord (UserRecord.cs)
 		new object[] { "Users", "UserId", typeof(Guid), "Initialized", typeof(Boolean), "FirstName", typeof(String), "LastName", typeof(String), "ResourceName", typeof(String), "WorkResourceId", typeof(Guid), "ContactId", typeof(Guid), "Preferences", typeof(Byte[]), "PersonalResourceId", typeof(Guid), "RealUserId", typeof(Guid) },
 		// ViewFieldRecord (ViewFieldRecord.cs)
@@ -144,7 +146,11 @@ public partial class ProjectDataSet
 		// GoalStep (GoalStep.cs)
 		new object[] { "Steps", "StepId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Priority", typeof(Int32), "ParentStepId", typeof(Guid), "IsExpanded", typeof(Boolean), "ProjectId", typeof(Guid), "IsMilestone", typeof(Boolean), "Deadline", typeof(DateTime), "DateCompleted", typeof(DateTime), "IsCompleted", typeof(Boolean) },
 		// LabelDataRecord (LabelDataRecord.cs)
-		new object[] { "LabelData", "LabelDataId", typeof(Guid), "ColorName", typeof(String), "IsHatch", typeof(Boolean), "BackColorName", typeof(String), "HatchStyleText", typeof(String) }
+		new object[] { "LabelData", "LabelDataId", typeof(Guid), "ColorName", typeof(String), "IsHatch", typeof(Boolean), "BackColorName", typeof(String), "HatchStyleText", typeof(String) },
+		// ContactBaseRecord (ContactBaseRecord.cs)
+		new object[] { "EmailAddresses", "EmailId", typeof(Guid), "ContactId", typeof(Guid), "Type", typeof(Int32), "Address", typeof(String), "IsPrimary", typeof(Boolean) },
+		// PhoneNumber (PhoneNumber.cs)
+		new object[] { "PhoneNumbers", "PhoneNumberId", typeof(Guid), "ContactId", typeof(Guid), "Type", typeof(Int32), "Text", typeof(String) }
 	};
 
 	private Hashtable recordTables = new Hashtable();
@@ -534,9 +540,14 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<Calendar3>("Calendars"); }
 	}
 
-	public ProjectDataSetTable<ContactDiscussion> ContactDiscussions
+	public ProjectDataSetTable<SpecialDate> CalendarSpecialDates
 	{
-		get { return GetRecordTable<ContactDiscussion>("ContactDiscussions"); }
+		get { return GetRecordTable<SpecialDate>("SpecialDates"); }
+	}
+
+	public ProjectDataSetTable<DataRowRecordView> ContactDiscussions
+	{
+		get { return GetRecordTable<DataRowRecordView>("ContactDiscussions"); }
 	}
 
 	public ProjectDataSetTable<ContactHistoryEntry> ContactHistories
@@ -544,9 +555,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<ContactHistoryEntry>("ContactHistories"); }
 	}
 
-	public ProjectDataSetTable<CustomRecordView> CustomRecordViews
+	public ProjectDataSetTable<CustomRecordViewData> CustomRecordViews
 	{
-		get { return GetRecordTable<CustomRecordView>("CustomRecordViews"); }
+		get { return GetRecordTable<CustomRecordViewData>("CustomRecordViews"); }
 	}
 
 	public ProjectDataSetTable<DeletionRecord> Deletions
@@ -577,6 +588,16 @@ public partial class ProjectDataSet
 	public ProjectDataSetTable<ColoredLabelRecord> Labels
 	{
 		get { return GetRecordTable<ColoredLabelRecord>("Labels"); }
+	}
+
+	public ProjectDataSetTable<ContactRecord2> EmailAddresses
+	{
+		get { return GetRecordTable<ContactRecord2>("EmailAddresses"); }
+	}
+
+	public ProjectDataSetTable<PhoneNumber> PhoneNumbers
+	{
+		get { return GetRecordTable<PhoneNumber>("PhoneNumbers"); }
 	}
 
 	public ProjectDataSetTable<Metric3> Metrics
@@ -721,6 +742,13 @@ public class ProjectDataSetTable<TRecord> : RecordTable, IRebindableTable where 
 	/// </summary>
 	public void InitializeCollection(DataViewRecordList list, RecordSelectCriteria criteria)
 	{
+		// Every program list keeps its database in a settable Database property (its
+		// DatabaseTable reads it).
+		System.Reflection.PropertyInfo databaseProperty = list.GetType().GetProperty("Database", typeof(ProjectDataSet));
+		if (databaseProperty != null && databaseProperty.CanWrite)
+		{
+			databaseProperty.SetValue(list, (ProjectDataSet)Database, null);
+		}
 		list.SetDataView(new DataView(table));
 		list.BaseSelectCriteria = criteria;
 	}

@@ -6,10 +6,11 @@ using System.Text;
 using Dalriza;
 using Dalriza.Achieve.PTA;
 using Dalriza.Achieve.DGP;
+using Dalriza.Achieve.Sync;
 using Dalriza.Record;
 
 [Caption("Name")]
-public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor, IInformationFormProvider
+public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywordsAccessor, IInformationFormProvider
 {
 	#region Construction
 
@@ -869,6 +870,115 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 		IncrementCacheVersion();
 	}
 
+	/// <summary>
+	/// With invalidate the project's cached rollups (schedule status, task count) are dropped;
+	/// with paint its table is told, so the lists redraw it; with notifyParents its ancestors
+	/// refresh too.
+	/// </summary>
+	protected void InternalInvalidateDrawRoot(bool invalidate, bool paint, bool notifyParents)
+	{
+		if (invalidate)
+		{
+			InvalidateProjectCache();
+			SetCachedTaskCount(-1);
+		}
+		if (paint && (DatabaseTable != null))
+			DatabaseTable.NotifyParentChanged(this);
+		if (notifyParents)
+			NotifyParentsOfChange();
+	}
+
+	/// <summary>
+	/// A project with tasks or sub-projects takes its effort from them: its actual effort and
+	/// effort left are the sums over its top-level tasks and its child projects (recalculated
+	/// first). With notifyParents the ancestors refresh.
+	/// </summary>
+	public void RecalculateEffort(bool notifyParents)
+	{
+		if (!IsSummary)
+			return;
+
+		int actual = 0;
+		int left = 0;
+		foreach (TaskRecord ai in Tasks)
+		{
+			if (ai.IsParticipatingEvent())
+			{
+				actual += ai.ActualEffort.TotalMinutes;
+				left += ai.EffortLeft.TotalMinutes;
+			}
+		}
+		foreach (ProjectRecord3 p in ChildProjects)
+		{
+			p.RecalculateEffort(false);
+			actual += p.ActualEffort.TotalMinutes;
+			left += p.EffortLeft.TotalMinutes;
+		}
+
+		BeginRecordDataUpdate();
+		try
+		{
+			ActualEffort = new TimeDuration(actual);
+			EffortLeft = new TimeDuration(left);
+		}
+		finally
+		{
+			EndRecordDataUpdate(false);
+		}
+
+		if (notifyParents)
+			NotifyParentsOfChange();
+	}
+
+	/// <summary>
+	/// The earliest day the block scheduler may place the project: today, or with
+	/// respectingYourSchedule its planned start when that is later.
+	/// </summary>
+	public DateTime GetScheduledStart(bool respectingYourSchedule)
+	{
+		DateTime start = DateTime.Today;
+		if (respectingYourSchedule && HasPlannedStartDate && (PlannedStartDate > start))
+			start = PlannedStartDate;
+		return start;
+	}
+
+	/// <summary>
+	/// The effort left sets the percent completed: the actual effort's share of actual effort
+	/// plus effort left. Without any effort the percent stays.
+	/// </summary>
+	protected void ApplyEffortLeft(TimeDuration effortLeft)
+	{
+		int actual = ActualEffort.TotalMinutes;
+		int total = actual + effortLeft.TotalMinutes;
+		if (total > 0)
+			PercentCompleted = PercentConverter.FractionToBasisPoints((double) actual / total);
+	}
+
+	/// <summary>
+	/// The instance number of a recurring project counts the deadlines it has moved through: a
+	/// later deadline is the next instance, an earlier one the previous.
+	/// </summary>
+	protected void SetDeadlineRecurrenceInstance(DateTime deadline)
+	{
+		int instance = Math.Max(RecurrenceInstance, 0);
+		if (ScheduleRecordBase.HasDate(base.Deadline) && (deadline < base.Deadline))
+			instance = Math.Max(instance - 1, 0);
+		else
+			instance++;
+		RecurrenceInstance = instance;
+	}
+
+	/// <summary>
+	/// Whether a sync record links the project to an item of another program (an e-mail it
+	/// was made from, an Outlook task).
+	/// </summary>
+	protected bool HasSyncLink()
+	{
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter("InternalItemId", RecordFilterOperator.Equal, ProjectId);
+		return Database.SyncRecords.SelectBase(criteria).Count > 0;
+	}
+
 	public void RefreshRollupData(bool invalidate, bool paint, bool notifyParents)
 	{
 		BeginRecordDataUpdate();
@@ -1236,11 +1346,11 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	/// </summary>
 	public bool IsDeferredInHierarchy(DocumentModel c, bool useTargetStart)
 	{
-		bool deferred = IsDeferred(c, useTargetStart);
+		bool deferred = IsDeferred(c, useTargetStart, TargetStartDate);
 		ProjectRecord3 parent = ParentProject;
 		while ((deferred == false) && (parent != null))
 		{
-			deferred = parent.IsDeferred(c, useTargetStart) ? true : deferred;
+			deferred = parent.IsDeferred(c, useTargetStart, parent.TargetStartDate) ? true : deferred;
 			parent = parent.ParentProject;
 		}
 		return deferred;
@@ -1458,6 +1568,94 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	}
 
 	/// <summary>
+	/// A closed project is Completed; a waiting or postponed one says so. Otherwise the
+	/// project's own dates give a status (deadline: overdue, due today, due tomorrow, within
+	/// the document's CloseToDeadline or DueSoon days; target end passed: behind schedule; target
+	/// start passed without an actual start: need to start; started: ongoing), and the worst of
+	/// it and of its tasks' and child projects' statuses counts, ranked as in
+	/// ComputeChildScheduleStatus. Without deadline, target end, tasks or sub-projects it is not
+	/// scheduled.
+	/// </summary>
+	protected ProjectScheduleStatus ComputeScheduleStatus()
+	{
+		if (IsClosed)
+			return ProjectScheduleStatus.Completed;
+		switch (Status)
+		{
+			case ProjectStatus.Waiting:
+				return ProjectScheduleStatus.Waiting;
+			case ProjectStatus.Postponed:
+				return ProjectScheduleStatus.Postponed;
+		}
+
+		DateTime today = DateTime.Today;
+		ProjectScheduleStatus own = ProjectScheduleStatus.OnSchedule;
+		if (HasDeadline)
+		{
+			DocumentModel document = ResolveDatabaseRoot();
+			int days = (Deadline.Date - today).Days;
+			if (days < 0)
+				own = ProjectScheduleStatus.Overdue;
+			else if (days == 0)
+				own = ProjectScheduleStatus.DueToday;
+			else if (days == 1)
+				own = ProjectScheduleStatus.DueTomorrow;
+			else if ((document != null) && (days <= document.CloseToDeadline))
+				own = ProjectScheduleStatus.CloseToDeadline;
+			else if ((document != null) && (days <= document.DueSoon))
+				own = ProjectScheduleStatus.DueSoon;
+		}
+		if ((own == ProjectScheduleStatus.OnSchedule) && HasTargetEndDate && (TargetEndDate.Date < today))
+			own = ProjectScheduleStatus.BehindSchedule;
+		if (own == ProjectScheduleStatus.OnSchedule)
+		{
+			if (!HasActualStartDate && HasTargetStartDate && (TargetStartDate.Date <= today))
+				own = ProjectScheduleStatus.NeedToStart;
+			else if (HasActualStartDate)
+				own = ProjectScheduleStatus.Ongoing;
+			else if (!HasDeadline && !HasTargetEndDate && (Tasks.Count == 0) && (ChildProjects.Count == 0))
+				return ProjectScheduleStatus.NotScheduled;
+		}
+
+		ProjectScheduleStatus ss = WorseScheduleStatus(own, (ProjectScheduleStatus) ComputeTaskScheduleStatus());
+		return WorseScheduleStatus(ss, ComputeChildScheduleStatus());
+	}
+
+	/// <summary>
+	/// The more urgent of two statuses, ranked as in ComputeChildScheduleStatus (overdue, due
+	/// today, due tomorrow, behind schedule, close to deadline, then due soon and no slack); a
+	/// status outside that ranking gives way to one inside it.
+	/// </summary>
+	private static ProjectScheduleStatus WorseScheduleStatus(ProjectScheduleStatus a, ProjectScheduleStatus b)
+	{
+		return (ScheduleStatusRank(b) > ScheduleStatusRank(a)) ? b : a;
+	}
+
+	private static int ScheduleStatusRank(ProjectScheduleStatus status)
+	{
+		switch (status)
+		{
+			case ProjectScheduleStatus.Overdue:
+				return 7;
+			case ProjectScheduleStatus.DueToday:
+				return 6;
+			case ProjectScheduleStatus.DueTomorrow:
+				return 5;
+			case ProjectScheduleStatus.BehindSchedule:
+				return 4;
+			case ProjectScheduleStatus.CloseToDeadline:
+				return 3;
+			case ProjectScheduleStatus.DueSoon:
+			case ProjectScheduleStatus.NoSlack:
+				return 2;
+			case ProjectScheduleStatus.OnSchedule:
+				return 0;
+			default:
+				return 1;
+		}
+	}
+
+	/// <summary>
 	/// StoredLongValue holds the task collection's cache version from the last count. A mismatch
 	/// makes the count stale.
 	/// </summary>
@@ -1538,6 +1736,30 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	#endregion
 
 	#region Hierarchy properties
+
+	/// <summary>
+	/// Whether the project sits under another project.
+	/// </summary>
+	public bool HasParent
+	{
+		get
+		{
+			return DataRecord.IsValidId(ParentProjectId);
+		}
+	}
+
+	/// <summary>
+	/// Whether the given project lies below this one.
+	/// </summary>
+	public bool IsDescendant(ProjectRecord3 project)
+	{
+		for (ProjectRecord3 p = project.ParentProject; p != null; p = p.ParentProject)
+		{
+			if (p.ProjectId == this.ProjectId)
+				return true;
+		}
+		return false;
+	}
 
 	public bool IsGoalOrDream
 	{
@@ -1900,11 +2122,11 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	{
 		get
 		{
-			return LinkLabelPanel.FormatPercent(PercentCompleted);
+			return PercentConverter.FormatPercentWhole(PercentCompleted);
 		}
 		set
 		{
-			PercentCompleted = LinkLabelPanel.ParsePercent(value);
+			PercentCompleted = PercentConverter.ParsePercent(value);
 		}
 	}
 	#endregion
@@ -2567,6 +2789,15 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 	/// <summary>
 	/// HasRecordGridCellNotifications returns true if and only if the output from RecordGridCellNotifications is non null
 	/// </summary>
+	[FieldName("HasNotes")]
+	public bool HasNotes
+	{
+		get
+		{
+			return Notes.Trim().Length > 0;
+		}
+	}
+
 	public bool HasRecordGridCellNotifications
 	{
 		get
@@ -2704,9 +2935,9 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 			if (psd != null)
 			{
 				if (psd.GetNotificationSetting() == DefaultableBoolean.Default
-					&& Database != null && Database.PlanDatabase != null)
+					&& Database != null)
 				{
-					if (Database.PlanDatabase.HasPlan(this))
+					if (HasSyncLink())
 						psd.SetNotificationSetting(DefaultableBoolean.True);
 					else
 						psd.SetNotificationSetting(DefaultableBoolean.False);
@@ -2801,7 +3032,7 @@ public partial class ProjectRecord3 : Project2, IScheduleItem, IKeywordsAccessor
 				ProjectDataSet db = Database;
 				if ((db != null) && IsValid)
 				{
-					db.ActiveEdits.Add(this.MainInstance);
+					db.AffectedProjects.Add(this.MainInstance);
 				}
 			}
 		}

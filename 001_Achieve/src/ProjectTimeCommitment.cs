@@ -277,7 +277,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // set function for setting TimeCommitment
         set
         {
-            this[4] = value.DetailSyncEnabled;
+            this[4] = value.TotalMinutes;
         }
     }
 	//------------------------------------------------------------------
@@ -312,7 +312,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         // get function for accessing TimeCommitment
         get
         {
-            return TimeCommitment.ToString(this.TimeCommitmentUnits);
+            return TimeCommitment.FormatWithUnitNameDefault(this.TimeCommitmentUnits);
         }
         // set function for setting TimeCommitment
         set 
@@ -449,9 +449,9 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	#endregion
 
 	// get collection associated with object
-	public virtual TimeCommitmentCollection Collection
+	public virtual DataViewRecordList Collection
 	{
-		get { return (TimeCommitmentCollection)this.ParentCollection; }
+		get { return (DataViewRecordList)this.ParentCollection; }
 		set { this.ParentCollection = value; }
 	}
 

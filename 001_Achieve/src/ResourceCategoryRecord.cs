@@ -65,7 +65,7 @@ public class ResourceCategoryRecord : CategoryRecord
         // Runs the resource check before the mission's work and personal resources are read.
         document.IssueResourceCheck();
         
-        UserResourceRecord mission = document.GetMission();
+        UserResourceRecord mission = document.GetUserResources();
         // With no mission nothing changes; a missing work or personal resource leaves its
         // categories as they are.
         if ( mission != null )
@@ -112,13 +112,13 @@ public class ResourceCategoryRecord : CategoryRecord
     {
         if (null != category)
         {
-            foreach (ResultArea r in ((ContactBeliefCollection)category.ResultAreas).GetAllRecords())
+            foreach (ResultArea r in category.ResultAreas.CopyRecords())
             {
                 // Only top-level result areas, those without a valid parent id, lose their
                 // category; child areas keep theirs.
                 if (!DataRecord.IsValidId(r.ParentResultAreaId))
                 {
-                    r.Category = null;
+                    r.CategoryId = Guid.Empty;
                 }
             }
         }

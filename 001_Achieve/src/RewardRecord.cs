@@ -8,6 +8,7 @@ using Dalriza.Record;
 public partial class RewardRecord : ScheduleRecordBase {
     private ChildRewardCollection children;
     private MetricTrackingGroup masterParentReward;
+    private object rightDockArea;
     private ProjectRecord masterGoal;
     private object masterGoalId;
     #region Field Filters
@@ -168,9 +169,9 @@ public partial class RewardRecord : ScheduleRecordBase {
             RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
             selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), RecordFilterOperator.Equal, RecordId);
             foreach (MetricTrackingGroup r in database.Rewards.SelectBase(selectCriteria)) {
-                MetricTrackingGroup match = (MetricTrackingGroup) base.GetCopiedRecord(r, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), copiedRecords);
+                MetricTrackingGroup match = (MetricTrackingGroup) CopyRelatedRecord(r, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓎᓠᓊᓛᓍᒲᓍ"), copiedRecords);
                 if (match != null) {
-                    match.MasterParentReward = destination;
+                    match.ParentRewardId = destination.RewardId;
                 }
             }
         }
@@ -696,6 +697,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     public partial class ChildRewardCollection : RecordCollection {
         private RewardRecord parent;
+        private ProjectDataSet Database;
         public ChildRewardCollection(RewardRecord p) {
             Database = p.Database;
             parent = p;

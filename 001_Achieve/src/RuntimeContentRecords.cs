@@ -92,7 +92,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 		// string is returned, never null.
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓢᓙᓎ"), RecordFilterOperator.Equal, (int)type);
-		ArrayList results = PhoneNumbers.Select(criteria);
+		ArrayList results = PhoneNumbers.SelectRecords(criteria);
 		if (results.Count > 0)
 			return ((PhoneNumber)results[0]).Text;
 		return string.Empty;
@@ -106,7 +106,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓢᓙᓎ"), RecordFilterOperator.Equal, (int)type);
-		ArrayList results = PhoneNumbers.Select(criteria);
+		ArrayList results = PhoneNumbers.SelectRecords(criteria);
 		if (results.Count > 0)
 			return (PhoneNumber)results[0];
 		return null;
@@ -116,7 +116,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓢᓙᓎ"), RecordFilterOperator.Equal, (int)type);
-		ArrayList results = Addresses.Select(criteria);
+		ArrayList results = Addresses.SelectRecords(criteria);
 		if (results.Count > 0)
 			return ((TaskRecord2)results[0]).FormatAddress();
 		return string.Empty;
@@ -126,7 +126,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒷᓊᓖᓎ"), RecordFilterOperator.Equal, name);
-		ArrayList results = WebAddresses.Select(criteria);
+		ArrayList results = WebAddresses.SelectRecords(criteria);
 		if (results.Count > 0)
 			return ((ResultRecord)results[0]).Address;
 		return string.Empty;
@@ -139,7 +139,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓢᓙᓎ"), RecordFilterOperator.Equal, (int)type);
-		ArrayList results = EmailAddresses.Select(criteria);
+		ArrayList results = EmailAddresses.SelectRecords(criteria);
 		if (results.Count > 0)
 			return (ContactRecord2)results[0];
 		return null;

@@ -420,9 +420,9 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <summary>
 	/// The Parent records by accessing the underlying collection.
 	/// </summary>
-	public virtual TaskAssignmentSource Collection {
+	public virtual DataViewRecordList Collection {
 		get {
-			return (TaskAssignmentSource)ParentCollection;
+			return (DataViewRecordList)ParentCollection;
 		}
 		set {
 			ParentCollection = value;

@@ -219,7 +219,7 @@ public class TaskChooserEntry :
         {
             return false;
         }
-        return task.IsInUpdateScope(list, lookup);
+        return MatchesRecordFilter(task.Project, list, lookup);
     }
 
     protected static bool MatchesRecordFilter(ProjectRecord3 project, ArrayList list, Hashtable lookup)

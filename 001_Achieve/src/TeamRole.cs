@@ -216,7 +216,7 @@ public class TeamRole : ScheduleRecordBase
       ProjectRecord2 childCopy;
       foreach (ProjectRecord2 childRole in database.TeamRoles.SelectBase(rsc))
       {
-        childCopy = (ProjectRecord2)base.CopyChildRecord(childRole, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), tableOfRecords);
+        childCopy = (ProjectRecord2)base.CopyRelatedRecord(childRole, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), tableOfRecords);
         if (childCopy != null)
         {
           childCopy.MasterParentRole = copyOfMe;
@@ -688,6 +688,7 @@ public class TeamRole : ScheduleRecordBase
   public virtual ProjectRecord2 MasterParentRole
   {
     get { return GetMasterParentRoleCached(); }
+    set { ParentRoleId = (null == value) ? Guid.Empty : (Guid)value.RecordId; }
   }
 
   public virtual Resource WorkResource
@@ -736,9 +737,9 @@ public class TeamRole : ScheduleRecordBase
     get { return 32; }
   }
 
-  public virtual RecordParentCollection Collection
+  public virtual DreamRoleList Collection
   {
-    get { return (RecordParentCollection)ParentCollection; }
+    get { return (DreamRoleList)ParentCollection; }
     set { ParentCollection = value; }
   }
 

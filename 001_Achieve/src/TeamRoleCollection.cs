@@ -16,7 +16,8 @@ public class TeamRoleCollection : DataViewRecordList
   public TeamRoleCollection(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
-    database.Tables().ActionPlans().Fill(this, rsc);
+    database.Mappings.InitializeCollection(this, rsc);
+    _database = database;
     Initialize();
   }
 
@@ -29,7 +30,7 @@ public class TeamRoleCollection : DataViewRecordList
   /// </summary>
   public ArrayList Search(RecordSelectCriteria rsc)
   {
-    ArrayList searchResults = Database.Tables().ActionPlans().Select(rsc);
+    ArrayList searchResults = Database.Mappings.SelectBase(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
     DataRecord record;
     foreach (DataRecord u in searchResults)
@@ -65,7 +66,7 @@ public class TeamRoleCollection : DataViewRecordList
 
   public override IRecordTable DatabaseTable
   {
-    get { return _database.Tables().ActionPlans(); }
+    get { return _database.Mappings; }
   }
 
   #endregion Properties

@@ -41,6 +41,12 @@ public partial class TimeChart : TimeChartRecord
 	{
 	}
 	#endregion
+
+	/// <summary>
+	/// Hook for the default values of a new or copied time chart (none are set unless a part of
+	/// this class implements it).
+	/// </summary>
+	partial void InitializeDefaults();
 	
 	/// <summary>
 	/// Extension type of the time chart.

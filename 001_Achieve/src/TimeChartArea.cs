@@ -420,8 +420,7 @@ public class TimeChartArea : ScheduleRecordBase
       {
          bool hasStartTime;
          object o = this[4];
-         // Column 4 holds the start time; DBNull means none was entered. StartTime has no setter,
-         // so it is written only through the row.
+         // Column 4 holds the start time; DBNull means none was entered.
          if ( o is DBNull)
          {
             hasStartTime = false;
@@ -447,6 +446,10 @@ public class TimeChartArea : ScheduleRecordBase
          // Check HasStartTime first, since this reads a missing start time as whatever ToDateTime
          // gives for DBNull.
          return ScheduleRecordBase.ToDateTime(this[4]);
+      }
+      set
+      {
+         this[4] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
       }
    }
    /// <summary>
@@ -763,6 +766,10 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          return LoadLabelData();
+      }
+      set
+      {
+         LabelDataId = (null == value) ? Guid.Empty : (Guid)value.RecordId;
       }
    }
    #endregion // RelatedObject Lookups

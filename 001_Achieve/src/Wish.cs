@@ -132,13 +132,13 @@ public partial class Wish : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string id)
 	{
 		ProjectDataSet db = Database;
-		return db.Wishes.FindById(id);
+		return db.Wishes.GetPropertyInfo(id);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] ids)
 	{
 		ProjectDataSet db = Database;
-		return db.Wishes.FindById(ids);
+		return db.Wishes.GetPropertyInfos(ids);
 	}
 	#endregion
 
@@ -722,7 +722,7 @@ public partial class Wish : ScheduleRecordBase
 	/// Stores the parent wish id and result area of a wish so that
 	/// they can be restored after the record has been saved.
 	/// </summary>
-	public partial class ParentStateSnapshot : GuidStateRestorationCopyHelper
+	public partial class ParentStateSnapshot : RecordParentState
 	{
 		private System.Guid resultAreaId;
 		public ParentStateSnapshot(object sourceId, Wish destination)
@@ -731,7 +731,7 @@ public partial class Wish : ScheduleRecordBase
 
 		public virtual void SaveState(Wish wish)
 		{
-			base.Id = wish.ParentWishId;
+			SetParentId(wish.ParentWishId);
 			resultAreaId = wish.ResultAreaId;
 		}
 
@@ -741,7 +741,7 @@ public partial class Wish : ScheduleRecordBase
 		/// </summary>
 		public virtual void RestoreState(Wish dest)
 		{
-			dest.ParentWishId = (Guid) base.Id;
+			dest.ParentWishId = (Guid) ParentId;
 			dest.ResultAreaId = resultAreaId;
 		}
 	}

@@ -15,7 +15,8 @@ public class WorkRoleCollection : DataViewRecordList
   public WorkRoleCollection(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
-    database.Tables().WorkRoles().Fill(this, rsc);
+    database.TimeCharts.InitializeCollection(this, rsc);
+    _database = database;
     Initialize();
   }
 
@@ -28,7 +29,7 @@ public class WorkRoleCollection : DataViewRecordList
   /// </summary>
   public ArrayList Search(RecordSelectCriteria rsc)
   {
-    ArrayList searchResults = Database.Tables().WorkRoles().Select(rsc);
+    ArrayList searchResults = Database.TimeCharts.SelectBase(rsc);
     ArrayList results = new ArrayList(searchResults.Count);
     DataRecord record;
     foreach (DataRecord u in searchResults)
@@ -64,7 +65,7 @@ public class WorkRoleCollection : DataViewRecordList
 
   public override IRecordTable DatabaseTable
   {
-    get { return _database.Tables().WorkRoles(); }
+    get { return _database.TimeCharts; }
   }
 
   #endregion Properties

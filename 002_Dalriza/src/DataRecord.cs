@@ -400,6 +400,19 @@ public partial class DataRecord
 	}
 
 	/// <summary>
+	/// Tells the record that a column value of its row changed (the table calls it once per
+	/// change; values the record sets here do not call it again).
+	/// </summary>
+	protected virtual void OnRecordChanged()
+	{
+	}
+
+	public void RaiseRecordChanged()
+	{
+		OnRecordChanged();
+	}
+
+	/// <summary>
 	/// Called when a field of the record changed.
 	/// </summary>
 	public virtual void cvt()
@@ -539,6 +552,30 @@ public partial class DataRecord
 	public virtual bool GetPriorityCompleted()
 	{
 		return false;
+	}
+
+	/// <summary>
+	/// Orders the record against another by priority, unranked records last; with useOrdinal,
+	/// records of equal priority are ordered by their ordinal.
+	/// </summary>
+	public virtual int PriorityCompare(DataRecord other, bool useOrdinal)
+	{
+		int priority = GetPriority();
+		int otherPriority = other.GetPriority();
+		int result;
+		if (IsUnrankedPriority(priority) || IsUnrankedPriority(otherPriority))
+		{
+			result = IsUnrankedPriority(priority).CompareTo(IsUnrankedPriority(otherPriority));
+		}
+		else
+		{
+			result = priority.CompareTo(otherPriority);
+		}
+		if (result == 0 && useOrdinal)
+		{
+			result = GetOrdinal().CompareTo(other.GetOrdinal());
+		}
+		return result;
 	}
 
 	/// <summary>

@@ -52,6 +52,15 @@ public partial class DatabaseContext : IDataTableSet
 		get { return strategy; }
 	}
 
+	/// <summary>
+	/// Lets the records write the values they keep aside into their rows; call before the data
+	/// set is written.
+	/// </summary>
+	public void PrepareForSave()
+	{
+		strategy.PrepareForSave();
+	}
+
 	public int TableCount
 	{
 		get { return tables.Count; }

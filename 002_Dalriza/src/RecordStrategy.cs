@@ -16,6 +16,8 @@ public class RecordStrategy
 	public delegate DataRecord RecordLink(DataRow row, IRecordTable table);
 
 	private Hashtable records = new Hashtable();
+	private Hashtable sharedData = new Hashtable();
+	private Hashtable sharedDataRecords = new Hashtable();
 
 	public DataRecord GetRecord(DataRow row)
 	{
@@ -137,10 +139,57 @@ public class RecordStrategy
 	}
 
 	/// <summary>
-	/// Forgets every kept record, as when the data set is replaced.
+	/// The data the records of one row share, whichever list made them: made on the first call
+	/// by the record's CreateSharedRecordData and kept for the row. Null for a record without a
+	/// row or one that keeps no shared data.
+	/// </summary>
+	public object GetRecordData(DataRecord record)
+	{
+		if (record == null || record.DataRow == null)
+		{
+			return null;
+		}
+		object data = sharedData[record.DataRow];
+		if (data == null)
+		{
+			data = record.CreateSharedRecordData();
+			if (data != null)
+			{
+				sharedData[record.DataRow] = data;
+				sharedDataRecords[record.DataRow] = record;
+			}
+		}
+		return data;
+	}
+
+	/// <summary>
+	/// Lets one record of every row with a kept record or shared data write its pending values
+	/// into the row, before the data set is written.
+	/// </summary>
+	public void PrepareForSave()
+	{
+		Hashtable rows = new Hashtable(sharedDataRecords);
+		foreach (DictionaryEntry entry in records)
+		{
+			rows[entry.Key] = entry.Value;
+		}
+		foreach (DictionaryEntry entry in rows)
+		{
+			DataRow row = (DataRow)entry.Key;
+			if (row.RowState != DataRowState.Deleted && row.RowState != DataRowState.Detached)
+			{
+				((DataRecord)entry.Value).PrepareForSave();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Forgets every kept record and shared data, as when the data set is replaced.
 	/// </summary>
 	public void Clear()
 	{
 		records.Clear();
+		sharedData.Clear();
+		sharedDataRecords.Clear();
 	}
 }

@@ -47,6 +47,8 @@ public partial class RecordTable : IRecordTable
 		private bool addingNewRecord = false;
 	private bool inTableOperation = false;
 
+	private bool inRecordChanged = false;
+
 	public RecordTable(IDataTableSet database, DataTable full_table, Guid table_id, string name, string key_name,
 		Type class_def)
 	{
@@ -984,6 +986,25 @@ public partial class RecordTable : IRecordTable
 					record.RaiseParentChanged();
 				}
 				this.NotifyParentChanged(record);
+			}
+		}
+
+		// Any other change of a stored row outside a data load is told to its record once; the
+		// values the record writes in response are not reported again.
+		if (!loadingData && !inRecordChanged && e.Row.RowState != DataRowState.Detached)
+		{
+			DataRecord changed = this.GetBaseRecord(e.Row, false);
+			if (changed != null)
+			{
+				inRecordChanged = true;
+				try
+				{
+					changed.RaiseRecordChanged();
+				}
+				finally
+				{
+					inRecordChanged = false;
+				}
 			}
 		}
 	}
