@@ -164,6 +164,17 @@ namespace Infragistics.Win
         }
 
         public bool Contains(ValueListItem item) { return items.Contains(item); }
+
+        /// <summary>True when an item holds dataValue as its data value.</summary>
+        public bool Contains(object dataValue)
+        {
+            foreach (ValueListItem item in items)
+            {
+                if (Equals(item.DataValue, dataValue))
+                    return true;
+            }
+            return false;
+        }
         public int IndexOf(ValueListItem item) { return items.IndexOf(item); }
         public ValueListItem[] All { get { return items.ToArray(); } }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
