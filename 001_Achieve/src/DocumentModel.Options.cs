@@ -292,6 +292,24 @@ public partial class DocumentModel
     }
 
     /// <summary>
+    /// The time of day a new reminder is set to (today at that time); 8:00 unless changed.
+    /// </summary>
+    public DateTime GetDefaultReminderTime()
+    {
+        return DateTime.Today + GetOption("DefaultReminderTime", new TimeSpan(8, 0, 0));
+    }
+
+    /// <summary>
+    /// A keyword box's text in the form the keyword editor writes: each keyword once, separated
+    /// by the list separator.
+    /// </summary>
+    public string ValidateKeywords(string keywords)
+    {
+        ArrayList names = KeywordEditorDialog.SplitKeywords(keywords != null ? keywords : string.Empty);
+        return string.Join(AppInfo.GetListSeparator() + " ", (string[])names.ToArray(typeof(string)));
+    }
+
+    /// <summary>
     /// The calendar views shown: day 1, work week 2, week 4, month 8.
     /// </summary>
     public int ViewFlags

@@ -53,7 +53,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
       System.Collections.ArrayList selectedRecords = _RecordGrid.GetSelectedRecords(false); // copy of currently selected records
       foreach (TaskContact2 record in selectedRecords)
       {
-         record.VerifyContact();
+         record.PerformConsistencyCheck();
       }
    }
 

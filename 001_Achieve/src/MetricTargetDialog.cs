@@ -179,7 +179,7 @@ public partial class MetricTargetDialog : Form
   /// </summary>
   protected void Recalculate()
   {
-    double amount = Metric3.CalculateTargetValue(this.trackingDate, this.metricId, this.metricType, this.targetEnabled, this.targetValue, this.rangeEnabled, this.rangeStart, this.rangeEnd, this.baselineValue, this.contributionTargetType, this.contributionValue1, this.contributionValue2, this.contributionValue3, this.contributionValue4, this.contributionValue5, this.contributionValue6, this.contributionValue7, this.contributionValue8, this.autoIncreaseType, this.autoIncreaseAmount, this.autoIncreaseFrom, this.autoIncreaseValue1, this.autoIncreaseValue2, this.entries);
+    double amount = Metric3.GetContributionTarget(this.trackingDate, this.metricId, this.metricType, this.targetEnabled, this.targetValue, this.rangeEnabled, this.rangeStart, this.rangeEnd, this.baselineValue, this.contributionTargetType, this.contributionValue1, this.contributionValue2, this.contributionValue3, this.contributionValue4, this.contributionValue5, this.contributionValue6, this.contributionValue7, this.contributionValue8, this.autoIncreaseType, this.autoIncreaseAmount, this.autoIncreaseFrom, this.autoIncreaseValue1, this.autoIncreaseValue2, this.entries);
     this.amountTextBox.Text = Metric3.FormatNumber(amount);
   }
 

@@ -22,9 +22,9 @@ public class ProjectDetailForm3
 		// components container and the panels it creates.
 		InitializeComponent();
 		// Make the projects panel and the tasks panel fill up the panel container.
-		_panelLayoutManager = new ResourceFilteredView(components);
-		_panelLayoutManager.SetLayout(_panelContainer);
-		_panelLayoutManager.SetOrientation(SpringerOrientation.Vertical);
+		_panelLayoutManager = new Springer(components);
+		_panelLayoutManager.ContainerControl = _panelContainer;
+		_panelLayoutManager.Orientation = SpringerOrientation.Vertical;
 		// Equal weights of 1.0 give the projects panel and the tasks panel the same share of the
 		// container's height.
 		_panelLayoutManager.AddControl(_projectsPanel, 1.0);
@@ -55,7 +55,7 @@ public class ProjectDetailForm3
 	protected override void LoadData(bool on)
 	{
 		base.LoadData(on);
-		base.DetailSyncEnabled();
+		DetailSyncEnabled();
 
 		// When on is false, only the base load and the sync run, and the grids keep whatever
 		// records they had.
@@ -68,16 +68,16 @@ public class ProjectDetailForm3
 				MainDatabaseConnection(), null);
 			_projectsGrid.SetDataSource(_projectsRecords);
 			_projectsGrid.ApplyGridLayout(
-				CurrentDocument().GetTableFieldsObject(7000L));
+				CurrentDocument().GetGridLayout(7000L));
 
 			//
 			// Tasks Grid.
 			//
-			_tasksRecords = new ProjectItemSource(
+			_tasksRecords = new TaskCollection(
 				MainDatabaseConnection(), null);
 			_tasksGrid.SetDataSource(_tasksRecords);
 			_tasksGrid.ApplyGridLayout(
-				CurrentDocument().GetTableFieldsObject(7010L));
+				CurrentDocument().GetGridLayout(7010L));
 
 			// The tasks are filtered to the selected project only after both grids have their
 			// records; doing it earlier would find no selection to follow.
@@ -121,26 +121,26 @@ public class ProjectDetailForm3
 		// base appearance.
 		if(grid == _projectsGrid)
 		{
-			ProjectRecord3 project = (ProjectRecord3)args.GetListObject();
+			ProjectRecord3 project = (ProjectRecord3)args.Position;
 			// A row without this column is left alone, so a saved layout that hides the column
 			// does not fail here.
 			if( project != null
-				&& args.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) )
+				&& args.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) )
 			{
-				args.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")
+				args.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")
 					].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(
-					project.CurrentRecordId(), CurrentDocument());
+					project.GetScheduleStatus(), CurrentDocument());
 				return;
 			}
 		}
 		else if ( grid == _tasksGrid)
 		{
-			TaskRecord task = (TaskRecord)args.GetListObject();
+			TaskRecord task = (TaskRecord)args.Position;
 			if( task != null
-				&& args.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) )
+				&& args.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) )
 			{
-				args.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")
-					].Appearance.ForeColor = TaskRecord.GetWarningColor(task.GetWarningType(), CurrentDocument());
+				args.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")
+					].Appearance.ForeColor = TaskRecord.GetScheduleColor(task.GetScheduleStatus(), CurrentDocument());
 			}
 		}
 	}
@@ -343,7 +343,7 @@ public class ProjectDetailForm3
 	private System.Windows.Forms.Label _projectsLabel;
 	private System.Windows.Forms.Label _tasksLabel;
 	private IContainer components = null;
-	private ResourceFilteredView _panelLayoutManager;
+	private Springer _panelLayoutManager;
 	protected ProjectCollection _projectsRecords;
-	protected ProjectItemSource _tasksRecords;
+	protected TaskCollection _tasksRecords;
 }

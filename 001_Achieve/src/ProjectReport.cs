@@ -1,6 +1,6 @@
 /// <summary>
 /// Project report that registers every named subreport template, then sets the main template,
-/// portrait layout and default format.
+/// file (not string) templates and the date format.
 /// </summary>
 public class ProjectReport : ReportProcessor
 {
@@ -18,7 +18,7 @@ public class ProjectReport : ReportProcessor
 		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
 		SetTemplate( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓜᓜᓞᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓜᓜᓞᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ") ) );
 		base.SetTemplateName( StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒻᓎᓙᓘᓛᓝ") );
-		base.SetLandscape( false );
+		base.SetUseStringTemplate( false );
 		base.SetSubReportTemplate( StringDecoder.Decode("ᓍ") );
 	}
 

@@ -13,10 +13,10 @@ public class ProjectReport2 : ReportProcessor
 
 		base.SetTemplateName(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝ"));
 
-		base.Filterable = false;
+		base.SetUseStringTemplate(false);
 
 		// The title date uses the current culture's short date pattern after a fixed prefix.
-		base.TitleDateFormatString = StringDecoder.Decode("ᓍᓍᓍᒕᒉ") + CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
+		base.SetSubReportTemplate(StringDecoder.Decode("ᓍᓍᓍᒕᒉ") + CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern);
 	}
 
 	public override IReport MainReport

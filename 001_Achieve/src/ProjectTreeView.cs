@@ -17,7 +17,7 @@ using Dalriza.Achieve.Model;
 /// </summary>
 public class ProjectTreeView : System.Windows.Forms.UserControl
 {
-    private DecisionRecord tv;
+    private ExtendedTreeBase tv;
     private ImageList imageList1;
     private System.ComponentModel.IContainer components;
 	
@@ -155,7 +155,7 @@ public class ProjectTreeView : System.Windows.Forms.UserControl
 		this.components = new System.ComponentModel.Container();
 		Infragistics.Win.UltraWinTree.Override buttonOverrideSetting1 = new Infragistics.Win.UltraWinTree.Override();
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ProjectTreeView));
-	    this.tv = new DecisionRecord();
+	    this.tv = new ExtendedTreeBase();
 	    this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 	    ((System.ComponentModel.ISupportInitialize)(this.tv)).BeginInit();
 	    this.SuspendLayout();

@@ -31,7 +31,7 @@ partial class RecordMainForm {
     this.topDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
     this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
     this.MyTabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
-    this.Tab1TabPage = new SwotForm();
+    this.Tab1TabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
     ((System.ComponentModel.ISupportInitialize)(this.MasterToolbarsManager)).BeginInit();
     ((System.ComponentModel.ISupportInitialize)(this.MyTabStrip)).BeginInit();
     this.MyTabStrip.SuspendLayout();
@@ -69,7 +69,7 @@ partial class RecordMainForm {
     // 
     // Tab1UltraGridWrapper
     // 
-    this.Tab1UltraGridWrapper.DetailSyncEnabled = true;
+    ((DetailRecordController)this.Tab1UltraGridWrapper).DetailSyncEnabled = true;
     this.Tab1UltraGridWrapper.Dock = System.Windows.Forms.DockStyle.Fill;
     this.Tab1UltraGridWrapper.InformationForm = null;
     this.Tab1UltraGridWrapper.Location = new System.Drawing.Point(0, 0);
@@ -188,5 +188,5 @@ partial class RecordMainForm {
   private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea topDockArea;
   private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDockArea;
   private ActiproSoftware.UIStudio.TabStrip.TabStrip MyTabStrip;
-  private SwotForm Tab1TabPage;
+  private ActiproSoftware.UIStudio.TabStrip.TabStripPage Tab1TabPage;
 }

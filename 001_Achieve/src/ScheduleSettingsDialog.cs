@@ -12,7 +12,7 @@ public class ScheduleSettingsDialog : System.Windows.Forms.Form
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor m_chkShowWeekends;
 	private System.Windows.Forms.Label lbl1;
 	private System.Windows.Forms.Label lbl2;
-	private ColumnList m_txtAssistantId;
+	private AutoCompleteCombo m_txtAssistantId;
 	private System.Windows.Forms.Label lbl3;
 	private System.Windows.Forms.RadioButton m_optWorkSunday;
 	private System.Windows.Forms.RadioButton m_optWorkMonday;
@@ -40,7 +40,7 @@ public class ScheduleSettingsDialog : System.Windows.Forms.Form
 
 		// The user list is filled before LoadSettings sets UserId, so the stored assistant can be
 		// matched against loaded entries.
-		m_txtAssistantId.LoadUsers();
+		ComboLoader.FillRecords(m_txtAssistantId, objCalendarForm.GetDatabase().Users.SelectBase(null), "ResourceName");
 
 		m_objCalendarForm = objCalendarForm;
 
@@ -56,7 +56,7 @@ public class ScheduleSettingsDialog : System.Windows.Forms.Form
 	protected void LoadSettings()
 	{
 		m_chkShowWeekends.Checked = m_objCalendarForm.CalendarViewSettings.ShowWeekends;
-		m_txtAssistantId.UserId = m_objCalendarForm.CalendarViewSettings.AssistantUserId;
+		m_txtAssistantId.SelectMatchingItem(m_objCalendarForm.CalendarViewSettings.AssistantUserId, -1);
 
 		// All seven options are cleared first so that a FirstDayOfWeek outside the switch cases
 		// leaves none checked rather than a stale choice.
@@ -101,7 +101,7 @@ public class ScheduleSettingsDialog : System.Windows.Forms.Form
 		// Settings are written straight into the shared model, so they apply only when OK is
 		// clicked; Cancel leaves the model untouched.
 		m_objCalendarForm.CalendarViewSettings.ShowWeekends = m_chkShowWeekends.Checked;
-		m_objCalendarForm.CalendarViewSettings.AssistantUserId = m_txtAssistantId.UserId;
+		m_objCalendarForm.CalendarViewSettings.AssistantUserId = m_txtAssistantId.GetSelectedValue();
 		// Sunday is the fallback when no option is checked; the final Sunday branch below only
 		// repeats it.
 		m_objCalendarForm.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Sunday;
@@ -144,7 +144,7 @@ public class ScheduleSettingsDialog : System.Windows.Forms.Form
 		this.m_chkShowWeekends = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
 		this.lbl1 = new System.Windows.Forms.Label();
 		this.lbl2 = new System.Windows.Forms.Label();
-		this.m_txtAssistantId = new ColumnList();
+		this.m_txtAssistantId = new AutoCompleteCombo();
 		this.lbl3 = new System.Windows.Forms.Label();
 		this.m_optWorkSunday = new System.Windows.Forms.RadioButton();
 		this.m_optWorkMonday = new System.Windows.Forms.RadioButton();
@@ -189,7 +189,7 @@ public class ScheduleSettingsDialog : System.Windows.Forms.Form
 		// 
 		// m_txtAssistantId
 		// 
-		this.m_txtAssistantId.AutoSelect = true;
+		this.m_txtAssistantId.AutoSize = true;
 		this.m_txtAssistantId.Location = new System.Drawing.Point(288, 48);
 		this.m_txtAssistantId.Name = "m_txtAssistantId";
 		this.m_txtAssistantId.Size = new System.Drawing.Size(120, 21);

@@ -74,7 +74,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private System.Windows.Forms.Label label16;
     private AutoCompleteCombo timeZoneCombo;
     private Infragistics.Win.UltraWinTabControl.UltraTabPageControl calendarTabPage;
-    private ColumnList colorDefaultsGrid;
+    private PreferenceListGrid colorDefaultsGrid;
     private System.Windows.Forms.Label label17;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor turnEnabledCheck;
     private AutoCompleteCombo turnValueDisplay;
@@ -84,7 +84,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private Infragistics.Win.UltraWinTabControl.UltraTabPageControl eventsTabPage;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor process_time_responsibility;
     private System.Windows.Forms.Label label18;
-    private ColumnList fontDefaultsGrid;
+    private PreferenceListGrid fontDefaultsGrid;
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor cmdZeroNumberTime;
     private Infragistics.Win.Misc.UltraButton responsibleEditButton;
     private Infragistics.Win.Misc.UltraButton recordEditorButton;
@@ -132,8 +132,8 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     public SettingsDialog() {
         preferencesList = new ArrayList();
         InitializeComponent();
-        colorDefaultsGrid.RefreshListValues();
-        fontDefaultsGrid.Populate();
+        colorDefaultsGrid.SetUpColumns();
+        fontDefaultsGrid.SetUpColumns();
     }
     private ArrayList preferencesList;
     /// <summary>
@@ -142,6 +142,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     /// </summary>
     public void LoadSettings(DocumentModel prefState) {
         preferences = prefState;
+        FillChoiceLists(prefState);
         systemColorPicker.Color = prefState.SystemColor;
         calcColorPicker.Color = prefState.CalcColor;
         systemTextColorPicker.Color = prefState.SystemTextColor;
@@ -150,8 +151,8 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         AutomatedBackupSettings backups = prefState.AutomatedBackupSettings;
         automaticBackupCheck.Checked = backups.Enabled;
         backupDirBox.Text = backups.BackupPath;
-        backupWarningEditor.SetBackupFileWarning(backups.BackupFileCountWarning);
-        backupRotationDailyCheck.SetCheckState(backups.DailyBackupRotation);
+        backupWarningEditor.Value = backups.BackupFileCountWarning;
+        backupRotationDailyCheck.Value = backups.DailyBackupRotation;
         colorDefaultsGrid.SetPreferences(prefState.FlexTimeFonts);
         // A Turn value of -1 means the turn is disabled; in that case the value combo keeps its
         // current selection.
@@ -219,7 +220,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         bool showDayView, showWorkWeekView, showWeekView, showMonthView;
         // The four view flags are decoded from one packed value. Note that the week and work-week
         // assignments below are in a different order from the out parameters.
-        SchedulerView.DecodeViewFlags(prefState.ViewFlags, out showDayView, out showWorkWeekView, out showWeekView, out showMonthView);
+        DecodeViewFlags(prefState.ViewFlags, out showDayView, out showWorkWeekView, out showWeekView, out showMonthView);
         showDayViewCheck.Checked = showDayView;
         showWeekViewCheck.Checked = showWeekView;
         showWorkWeekViewCheck.Checked = showWorkWeekView;
@@ -232,7 +233,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         // duplicate names.
         preferencesList.Clear();
         prefState.Names(preferencesList);
-        manualUpdateCheck_responsibility.Text = Record2.FormatNames(prefState.Options.Outlook.CategoryIds);
+        manualUpdateCheck_responsibility.Text = FormatNames(prefState.Options.Outlook.CategoryIds);
         syncTasksCheck.Checked = prefState.Options.Outlook.SyncTasks;
         syncNotesCheck.Checked = prefState.Options.Outlook.SyncNotes;
         syncContactsCheck.Checked = prefState.Options.Outlook.SyncContacts;
@@ -246,27 +247,186 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         // enabling the option later starts from 1 rather than from the invalid value.
         if (prefState.Options.Outlook.IsValidMinutes(reminderMinutes)) {
             reminderCheck.Checked = true;
-            reminderMinutesEditor.SetValue(reminderMinutes);
+            reminderMinutesEditor.Value = reminderMinutes;
         } else {
             reminderCheck.Checked = false;
-            reminderMinutesEditor.SetValue(1);
+            reminderMinutesEditor.Value = 1;
         }
         if (prefState.Options.Outlook.IsValidDays(lookbackDays)) {
             lookbackCheck.Checked = true;
-            lookbackDaysEditor.SetValue(lookbackDays);
+            lookbackDaysEditor.Value = lookbackDays;
         } else {
             lookbackCheck.Checked = false;
-            lookbackDaysEditor.SetValue(1);
+            lookbackDaysEditor.Value = 1;
         }
         if (prefState.Options.Outlook.IsValidMinutes(snoozeMinutes)) {
             snoozeCheck.Checked = true;
-            snoozeMinutesEditor.SetValue(snoozeMinutes);
+            snoozeMinutesEditor.Value = snoozeMinutes;
         } else {
             snoozeCheck.Checked = false;
-            snoozeMinutesEditor.SetValue(1);
+            snoozeMinutesEditor.Value = 1;
         }
         // The refresh interval is applied without any validity check.
-        refreshIntervalEditor.SetValue(refreshMinutes);
+        refreshIntervalEditor.Value = refreshMinutes;
+    }
+    /// <summary>
+    /// Writes the controls back into the options (the mirror of LoadSettings); the caller does it
+    /// when the dialog closes with OK.
+    /// </summary>
+    public void SaveSettings() {
+        DocumentModel prefState = preferences;
+        prefState.SystemColor = systemColorPicker.Color;
+        prefState.CalcColor = calcColorPicker.Color;
+        prefState.SystemTextColor = systemTextColorPicker.Color;
+        prefState.CalcTextColor = calcTextColorPicker.Color;
+        prefState.ForceDateForward = forceDateForwardCheck.Checked;
+        AutomatedBackupSettings backups = prefState.AutomatedBackupSettings;
+        backups.Enabled = automaticBackupCheck.Checked;
+        backups.BackupPath = backupDirBox.Text;
+        backups.BackupFileCountWarning = (int)backupWarningEditor.Value;
+        backups.DailyBackupRotation = (int)backupRotationDailyCheck.Value;
+        prefState.AutomatedBackupSettings = backups;
+        prefState.FlexTimeFonts = colorDefaultsGrid.GetPreferences();
+        prefState.Turn = turnEnabledCheck.Checked && turnValueDisplay.HasSelectedItem() ? (int)turnValueDisplay.GetSelectedValue() : -1;
+        prefState.ResultAreaTurn = turnResultAreaCheck.Checked;
+        prefState.Options.ShowBackup = showBackupBtn.Checked;
+        prefState.Options.DaysBetweenReminder = showBackupCheck.Checked ? (int)showBackupCountValue.Value : 0;
+        prefState.HiliteRB = timerCheckboxesCheck.Checked;
+        prefState.Options.ZeroNumResponsibleTimes = cmdZeroNumberTime.Checked;
+        prefState.Options.Keywords = keywordsBox.Text;
+        prefState.HiliteTextBox = hilightTextBoxesCheck.Checked;
+        prefState.FlexCompleteTimerRBs = flexCompletesCheck.Checked;
+        prefState.TableFontName = tableFontEditor.Text;
+        prefState.TableFontSize = ParseFontSize(tableFontSizeCombo.Text, prefState.TableFontSize);
+        prefState.TextFontName = textFontEditor.Text;
+        prefState.TextFontSize = ParseFontSize(textFontSizeCombo.Text, prefState.TextFontSize);
+        prefState.UpdateCheck = updateCheckEdit.Checked;
+        prefState.ManualUpdateCheck = ManualUpdateCheckBtn.Checked;
+        prefState.SelectedTextBoxColor = systemTextBoxColorPicker.Color;
+        prefState.SyncPeriod = (int)syncPeriodEdit.Value;
+        prefState.CalendarDays = (int)calendarDaysEdit.Value;
+        prefState.SyncAutomatic = syncAutomaticEdit.Checked;
+        prefState.HideInactiveFoci = hideInactiveFoci.Checked;
+        prefState.Options.UseFirstProjectAsCalendarTitle = useFirstProjectNameSyncCheck.Checked;
+        if (timeZoneCombo.HasSelectedItem()) {
+            prefState.UserTimezone = (string)timeZoneCombo.GetSelectedValue();
+        }
+        prefState.DeleteEventsRemoved = deleteEventsEdit.Checked;
+        prefState.Options.MakeOutlookWritable = makeOutlookWritableEdit.Checked;
+        prefState.UnmanagedOutlookMaterial = unmanagedOutlookMaterialEdit.Checked;
+        prefState.IncludeResponsibleColor = includeResponsibleColorEdit.Checked;
+        prefState.IncludeFocusAreaColor = includeFocusAreaColorEdit.Checked;
+        prefState.CalculationResultAreaChoice = calcResultAreaBtn.Checked;
+        prefState.AutomaticResponsibleName = automaticResponsibleName.Checked;
+        prefState.Options.HideResponsiblesWithNoTimes = hideResponsiblesWithNoTimes.Checked;
+        prefState.Options.KeepMyEventsOnly = keepMyEventsOnly.Checked;
+        if (eventOwnerCombo.HasSelectedItem()) {
+            prefState.Options.EventOwner = (string)eventOwnerCombo.GetSelectedValue();
+        }
+        prefState.Options.KeepSpouseEventsOnly = keepSpouseEventsOnly.Checked;
+        prefState.ProcessTimeResponsibility = process_time_responsibility.Checked;
+        prefState.FontDefaults = fontDefaultsGrid.GetPreferences();
+        prefState.Options.ProcessResultArea = process_result_area.Checked;
+        // The box shows the key as KeysConverter writes it; an empty or unreadable box means none.
+        int hotKey = 0;
+        if (hotKeyBox.Text.Trim().Length > 0) {
+            try {
+                hotKey = (int)(Keys)new KeysConverter().ConvertFrom(hotKeyBox.Text.Trim());
+            } catch (ArgumentException) {
+                hotKey = prefState.HotKey;
+            } catch (FormatException) {
+                hotKey = prefState.HotKey;
+            }
+        }
+        if (hotKey != prefState.HotKey) {
+            prefState.HotKey = hotKey;
+        }
+        prefState.ViewFlags = EncodeViewFlags(showDayViewCheck.Checked, showWorkWeekViewCheck.Checked, showWeekViewCheck.Checked, showMonthViewCheck.Checked);
+        prefState.Options.Sync.FeTimeResponsibility = fe_time_responsibility.Checked;
+        prefState.Options.Sync.TrackManagedEvents = trackManagedEvent.Checked;
+        prefState.Options.Sync.UnmanagedEventsWithFE = unmanagedEventsWithFET.Checked;
+        prefState.Options.Sync.YearLimit = yearLimit.Checked;
+        prefState.SetNames(preferencesList);
+        prefState.Options.Outlook.CategoryIds = ParseNames(manualUpdateCheck_responsibility.Text);
+        prefState.Options.Outlook.SyncTasks = syncTasksCheck.Checked;
+        prefState.Options.Outlook.SyncNotes = syncNotesCheck.Checked;
+        prefState.Options.Outlook.SyncContacts = syncContactsCheck.Checked;
+        prefState.Options.Outlook.SyncAppointments = syncAppointmentsCheck.Checked;
+        prefState.Options.Outlook.SyncPrivate = syncPrivateCheck.Checked;
+        prefState.Options.Outlook.ReminderMinutes = reminderCheck.Checked ? (int)reminderMinutesEditor.Value : 0;
+        prefState.Options.Outlook.LookbackDays = lookbackCheck.Checked ? (int)lookbackDaysEditor.Value : 0;
+        prefState.Options.Outlook.SnoozeMinutes = snoozeCheck.Checked ? (int)snoozeMinutesEditor.Value : 0;
+        prefState.Options.Outlook.RefreshMinutes = (int)refreshIntervalEditor.Value;
+    }
+    /// <summary>
+    /// Shows the options of the program (Tools > Options) for the document and keeps them on OK.
+    /// </summary>
+    public static void ShowOptions(DocumentModel document) {
+        using (SettingsDialog dialog = new SettingsDialog()) {
+            dialog.LoadSettings(document);
+            if (AppInfo.ShowDialog(dialog, null) == System.Windows.Forms.DialogResult.OK) {
+                dialog.SaveSettings();
+            }
+        }
+    }
+    /// <summary>
+    /// The choices of the lists: the hours the day can turn at, font sizes, the time zones and the
+    /// names events can be kept for.
+    /// </summary>
+    private void FillChoiceLists(DocumentModel prefState) {
+        turnValueDisplay.Items.Clear();
+        for (int hour = 0; hour < 24; hour++) {
+            turnValueDisplay.Items.Add(hour, new DateTime(2000, 1, 1, hour, 0, 0).ToShortTimeString());
+        }
+        float[] sizes = { 8f, 8.25f, 9f, 10f, 11f, 12f, 14f, 16f };
+        tableFontSizeCombo.Items.Clear();
+        textFontSizeCombo.Items.Clear();
+        foreach (float size in sizes) {
+            tableFontSizeCombo.Items.Add(size, size.ToString());
+            textFontSizeCombo.Items.Add(size, size.ToString());
+        }
+        timeZoneCombo.Items.Clear();
+        foreach (TimeZoneInfo zone in TimeZoneInfo.GetSystemTimeZones()) {
+            timeZoneCombo.Items.Add(zone.Id, zone.DisplayName);
+        }
+        ArrayList names = new ArrayList();
+        prefState.Names(names);
+        eventOwnerCombo.Items.Clear();
+        foreach (string name in names) {
+            eventOwnerCombo.Items.Add(name, name);
+        }
+    }
+    private static float ParseFontSize(string text, float fallback) {
+        float size;
+        return float.TryParse(text, out size) && size > 0 ? size : fallback;
+    }
+    /// <summary>
+    /// The four calendar views packed in one value: day 1, work week 2, week 4, month 8.
+    /// </summary>
+    private static void DecodeViewFlags(int flags, out bool showDayView, out bool showWorkWeekView, out bool showWeekView, out bool showMonthView) {
+        showDayView = (flags & 1) != 0;
+        showWorkWeekView = (flags & 2) != 0;
+        showWeekView = (flags & 4) != 0;
+        showMonthView = (flags & 8) != 0;
+    }
+    private static int EncodeViewFlags(bool showDayView, bool showWorkWeekView, bool showWeekView, bool showMonthView) {
+        return (showDayView ? 1 : 0) | (showWorkWeekView ? 2 : 0) | (showWeekView ? 4 : 0) | (showMonthView ? 8 : 0);
+    }
+    /// <summary>
+    /// Names as one text, separated by "; ".
+    /// </summary>
+    private static string FormatNames(string[] names) {
+        return string.Join("; ", names);
+    }
+    private static string[] ParseNames(string text) {
+        ArrayList names = new ArrayList();
+        foreach (string part in text.Split(';', ',')) {
+            string name = part.Trim();
+            if (name.Length > 0 && !names.Contains(name)) {
+                names.Add(name);
+            }
+        }
+        return (string[])names.ToArray(typeof(string));
     }
     /// <summary>
     /// Closes any colour picker dropdown that is still open, so its popup does not outlive the
@@ -349,7 +509,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
     private void keywordsButton_Click(object sender, System.EventArgs e) {
         // Parses and reformats the keywords, which brings the box text into the same form that
         // FormatNames produces.
-        keywordsBox.Text = Record2.FormatNames(Record2.ParseNames(keywordsBox.Text));
+        keywordsBox.Text = FormatNames(ParseNames(keywordsBox.Text));
     }
     private void selectPickerBtn_Click(object sender, EventArgs e)
     {

@@ -50,7 +50,7 @@ public partial class SettingsForm : System.Windows.Forms.Form
 	public SettingsForm()
 	{
 		// Builds the controls; it must run before LoadSettings or SaveSettings touch them.
-		this.a();
+		this.InitializeComponent();
 	}
 	#endregion Constructors
 	#region Public Methods
@@ -59,33 +59,31 @@ public partial class SettingsForm : System.Windows.Forms.Form
 	/// </summary>
 	public void LoadSettings(SearchCriteria settings)
 	{
-		// LoadSettings and SaveSettings call different accessor names for the same control, so a
-		// change to one side must be matched on the other to keep the round trip intact.
 		searchForTextBox.Text = settings.SearchFor;
 		// Each all-words and any-word pair is set from one value, so exactly one of the two is
 		// checked.
-		searchForAllWordsRadioButton.Checked = settings.f();
-		searchForAnyWordRadioButton.Checked = !settings.f();
-		optionCheckBox1.Checked = settings.c();
-		optionCheckBox2.Checked = settings.d();
-		optionCheckBox3.Checked = settings.e();
-		field1TextBox.Text = settings.f();
-		field1AllWordsRadioButton.Checked = settings.k();
-		field1AnyWordRadioButton.Checked = !settings.k();
-		field2TextBox.Text = settings.b();
-		field2AllWordsRadioButton.Checked = settings.g();
-		field2AnyWordRadioButton.Checked = !settings.g();
-		field3TextBox.Text = settings.c();
-		field3AllWordsRadioButton.Checked = settings.h();
-		field3AnyWordRadioButton.Checked = !settings.h();
-		field4TextBox.Text = settings.d();
-		field4AllWordsRadioButton.Checked = settings.i();
-		field4AnyWordRadioButton.Checked = !settings.i();
-		field5TextBox.Text = settings.e();
-		field5AllWordsRadioButton.Checked = settings.j();
-		field5AnyWordRadioButton.Checked = !settings.j();
-		matchAllRadioButton.Checked = settings.b();
-		matchAnyRadioButton.Checked = !settings.b();
+		searchForAllWordsRadioButton.Checked = settings.SearchForAll;
+		searchForAnyWordRadioButton.Checked = !settings.SearchForAll;
+		optionCheckBox1.Checked = settings.SearchTitle;
+		optionCheckBox2.Checked = settings.SearchDescription;
+		optionCheckBox3.Checked = settings.SearchOtherTextFields;
+		field1TextBox.Text = settings.Locations;
+		field1AllWordsRadioButton.Checked = settings.LocationsMatchAll;
+		field1AnyWordRadioButton.Checked = !settings.LocationsMatchAll;
+		field2TextBox.Text = settings.Folders;
+		field2AllWordsRadioButton.Checked = settings.FoldersMatchAll;
+		field2AnyWordRadioButton.Checked = !settings.FoldersMatchAll;
+		field3TextBox.Text = settings.Keywords;
+		field3AllWordsRadioButton.Checked = settings.KeywordsMatchAll;
+		field3AnyWordRadioButton.Checked = !settings.KeywordsMatchAll;
+		field4TextBox.Text = settings.Categories;
+		field4AllWordsRadioButton.Checked = settings.CategoriesMatchAll;
+		field4AnyWordRadioButton.Checked = !settings.CategoriesMatchAll;
+		field5TextBox.Text = settings.Types;
+		field5AllWordsRadioButton.Checked = settings.TypesMatchAll;
+		field5AnyWordRadioButton.Checked = !settings.TypesMatchAll;
+		matchAllRadioButton.Checked = settings.MatchAll;
+		matchAnyRadioButton.Checked = !settings.MatchAll;
 	}
 	/// <summary>
 	/// Writes the values of the controls to the specified search settings.
@@ -94,23 +92,23 @@ public partial class SettingsForm : System.Windows.Forms.Form
 	{
 		// Only the All-words button of each pair is written; the Any-word state is taken as its
 		// opposite.
-		settings.b(searchForTextBox.Text);
-		settings.e(searchForAllWordsRadioButton.Checked);
-		settings.b(optionCheckBox1.Checked);
-		settings.c(optionCheckBox2.Checked);
-		settings.d(optionCheckBox3.Checked);
-		settings.g(field1TextBox.Text);
-		settings.j(field1AllWordsRadioButton.Checked);
-		settings.c(field2TextBox.Text);
-		settings.f(field2AllWordsRadioButton.Checked);
-		settings.d(field3TextBox.Text);
-		settings.g(field3AllWordsRadioButton.Checked);
-		settings.e(field4TextBox.Text);
-		settings.h(field4AllWordsRadioButton.Checked);
-		settings.f(field5TextBox.Text);
-		settings.i(field5AllWordsRadioButton.Checked);
+		settings.SearchFor = searchForTextBox.Text;
+		settings.SearchForAll = searchForAllWordsRadioButton.Checked;
+		settings.SearchTitle = optionCheckBox1.Checked;
+		settings.SearchDescription = optionCheckBox2.Checked;
+		settings.SearchOtherTextFields = optionCheckBox3.Checked;
+		settings.Locations = field1TextBox.Text;
+		settings.LocationsMatchAll = field1AllWordsRadioButton.Checked;
+		settings.Folders = field2TextBox.Text;
+		settings.FoldersMatchAll = field2AllWordsRadioButton.Checked;
+		settings.Keywords = field3TextBox.Text;
+		settings.KeywordsMatchAll = field3AllWordsRadioButton.Checked;
+		settings.Categories = field4TextBox.Text;
+		settings.CategoriesMatchAll = field4AllWordsRadioButton.Checked;
+		settings.Types = field5TextBox.Text;
+		settings.TypesMatchAll = field5AllWordsRadioButton.Checked;
 		// The match-all choice is stored as one flag; match-any is its negation.
-		settings.a(matchAllRadioButton.Checked);
+		settings.MatchAll = matchAllRadioButton.Checked;
 	}
 	#endregion Public Methods
 	#region WinForms Designer

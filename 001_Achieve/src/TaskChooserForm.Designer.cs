@@ -179,7 +179,7 @@ public partial class TaskChooserForm
 		this.weightLabels[7].Size = new Size(150, 20);
 		this.weightLabels[7].Text = "&Time window (minutes):";
 		this.viewHoursEditor.DecimalPlaces = 0;
-		this.viewHoursEditor.Minimum = 1m;
+		this.viewHoursEditor.Minimum = 0m;
 		this.viewHoursEditor.Maximum = 100000m;
 		this.viewHoursEditor.Location = new Point(160, 210);
 		this.viewHoursEditor.Name = "viewHoursEditor";

@@ -46,11 +46,11 @@ using Dalriza.Achieve.PTA;
 			// The combos are cleared before filling so that re-initialization does not duplicate
 			// the enum entries.
 			cbStatus.Items.Clear();
-			ComboBinder.FillEnum(cbStatus, typeof(TaskStatus));
-			dtpReminderTime.Initialize();
+			ComboLoader.FillEnum(cbStatus, typeof(TaskStatus));
+			dtpReminderTime.RefreshListValues();
 
 			cbDeadlineLeadSource.Items.Clear();
-			ComboBinder.FillEnum(cbDeadlineLeadSource, typeof(DeadlineLeadTimeSource));
+			ComboLoader.FillEnum(cbDeadlineLeadSource, typeof(DeadlineLeadTimeSource));
 		}
 		
 		/// <summary>
@@ -73,12 +73,12 @@ using Dalriza.Achieve.PTA;
 			txtPriority.Text = task.PriorityText;
 			txtProjectId.Text = task.ProjectName;
 			chkFocus.Checked = task.Focus;
-			txtLeadTime.Text = task.LeadTimeText;
+			txtLeadTime.Text = task.LeadTime >= 0 ? task.LeadTime.ToString() : string.Empty;
 			dtpTargetStart.SetDate(task.TargetStartDate, task.HasTargetStartDate);
 			dtpTargetEnd.SetDate(task.TargetEndDate, task.HasTargetEndDate);
 			dtpDeferUntil.SetDate(task.DeferredDate, task.HasDeferredDate);
 			_dueOn = task.Deadline;
-			dtpDue.SetDate(_dueOn, Record2.HasDate(_dueOn));
+			dtpDue.SetDate(_dueOn, ScheduleRecordBase.HasDate(_dueOn));
 			txtPercAssignment.Text = task.GetPercentAssignmentText (false);
 			cbDeadlineLeadSource.SelectMatchingItem(task.DeadlineLeadTimeSource, 0);
 			chkSetReminder.Checked = task.ReminderSet;
@@ -88,7 +88,7 @@ using Dalriza.Achieve.PTA;
 			DateTime rd = task.ReminderDateTime;
 			// When no reminder date is set, the date control is shown as unset and the time falls
 			// back to the document's default reminder time.
-			if (Record2.HasDate(rd))
+			if (ScheduleRecordBase.HasDate(rd))
 			{
 				dtpReminderDate.SetDate(rd, true);
 				dtpReminderTime.SetTime (rd);
@@ -98,7 +98,7 @@ using Dalriza.Achieve.PTA;
 				dtpReminderDate.SetDate(rd, false);
 				dtpReminderTime.SetTime (CurrentDocument().GetDefaultReminderTime());
 			}
-			txtPercCompleted.Text = task.PercentCompletedText;
+			txtPercCompleted.Text = task.PercentCompleted.ToString();
 			ParseTaskChoices(task.RolesAssigned);
 			_projectId = task.ProjectId;
 			chkPrivate.Checked = task.Sensitivity == TaskSensitivity.Private;
@@ -114,7 +114,7 @@ using Dalriza.Achieve.PTA;
 			else
 				m_label11.Text = StringDecoder.Decode("ᒷᓘᓗᓎ");
 			m_txtBusyHrsPerDay.Text = task.BusinessHrsPerDay.ToString ();
-			ntcNotes.Initialize(task.Notes);
+			ntcNotes.SetRtfText(task.Notes);
 			txtKeywords.Text = task.Keywords;
 			txtPlace.Text = task.Place;
 
@@ -126,6 +126,53 @@ using Dalriza.Achieve.PTA;
 				dtpTargetStart.ReadOnly = true;
 				txtPercCompleted.ReadOnly = true;
 			}
+		}
+
+		/// <summary>
+		/// Writes the controls back into the task (the mirror of LoadData).
+		/// </summary>
+		protected override void SaveData()
+		{
+			base.SaveData ();
+			TaskRecord task = base.TypedInformationForm();
+			task.Name = txtName.Text;
+			task.PriorityText = txtPriority.Text;
+			task.Focus = chkFocus.Checked;
+			// An empty box is no lead time (-1).
+			int leadTime;
+			if (txtLeadTime.Text.Trim().Length == 0)
+				task.LeadTime = -1;
+			else if (int.TryParse(txtLeadTime.Text, out leadTime))
+				task.LeadTime = leadTime;
+			if (!task.IsSummary)
+			{
+				task.TargetStartDate = dtpTargetStart.GetDate(DataRecord.MinDateTime);
+				task.TargetEndDate = dtpTargetEnd.GetDate(DataRecord.MinDateTime);
+				int percentCompleted;
+				if (int.TryParse(txtPercCompleted.Text, out percentCompleted))
+					task.PercentCompleted = Math.Max(0, Math.Min(100, percentCompleted));
+			}
+			task.DeferredDate = dtpDeferUntil.GetDate(DataRecord.MinDateTime);
+			task.Deadline = dtpDue.GetDate(DataRecord.MinDateTime);
+			if (cbDeadlineLeadSource.HasSelectedItem())
+				task.DeadlineLeadTimeSource = (DeadlineLeadTimeSource)cbDeadlineLeadSource.GetSelectedValue();
+			task.ReminderSet = chkSetReminder.Checked;
+			task.ReminderSetUO = _fUserChangingReminder;
+			// The reminder is the date of the date box at the time of the time box.
+			DateTime reminderDate = dtpReminderDate.GetDate(DataRecord.MinDateTime);
+			task.ReminderDateTime = ScheduleRecordBase.HasDate(reminderDate)
+				? reminderDate.Date + dtpReminderTime.ReactivateValueListOwner().TimeOfDay
+				: DataRecord.MinDateTime;
+			// Only the private flag is edited here; a personal task stays personal while the box is clear.
+			if (chkPrivate.Checked)
+				task.Sensitivity = TaskSensitivity.Private;
+			else if (task.Sensitivity == TaskSensitivity.Private)
+				task.Sensitivity = TaskSensitivity.Normal;
+			if (cbStatus.HasSelectedItem())
+				task.Status = (TaskStatus)cbStatus.GetSelectedValue();
+			task.Notes = ntcNotes.GetRtfText();
+			task.Keywords = txtKeywords.Text;
+			task.Place = txtPlace.Text;
 		}
 
         /// <summary>
@@ -202,7 +249,7 @@ using Dalriza.Achieve.PTA;
 		{
 		    // The flag is updated only while base.DetailSyncEnabled() is false. Turning the
 		    // reminder off sets it to true, and turning it on sets it to false.
-		    if (!base.DetailSyncEnabled())
+		    if (!IsDataUpdating)
 		    {
                 if (!chkSetReminder.Checked)        //Task is turning OFF its reminder
                 {

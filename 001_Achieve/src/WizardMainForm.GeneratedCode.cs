@@ -14,7 +14,7 @@ WizardMainForm
 	/// </summary>
 	protected override bool RouteFormCommand(CommandInfo command, CommandHandleCode handleCode, object data)
 	{
-		bool handled = commandRouter.RouteCommand(this, command, handleCode, data);
+		bool handled = commandRouter.Handle(this, command, handleCode, data);
 		if (!handled)
 		{
 			handled = base.RouteFormCommand(command, handleCode, data);
@@ -35,7 +35,7 @@ WizardMainForm
 		// Set before CommonInitialization so the shared setup knows no database clone is wanted.
 		RequiresDatabaseClone = false;
 		CommonInitialization();
-		CompleteInitialization(false);
+		SetDirty(false);
 	}
 
 	// Form initialization and termination

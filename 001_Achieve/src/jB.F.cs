@@ -32,16 +32,16 @@ public partial class RecordMainForm : DocumentInformationForm {
     InitializeComponent();
     // The team role table is registered before CommonInitialization so setup runs against a known
     // main table.
-    RegisterMainRecordTable(((DatabaseContext)view).Data.TeamRoleTable, contentParent);
+    RegisterMainRecordTable(view.ProjectTeamRoles, contentParent);
     RequiresDatabaseClone = false;
-    ((ContactRecord2)this).CommonInitialization();
+    CommonInitialization();
   }
 
   protected override void InitializeFormControls() {
     // Standard menus are added before the tab is registered and made active, and the base setup
     // runs last with the tab already in place.
     AddStandardMenus(false, -1, false);
-    RegisterTab(DisplayTab.Tab1, this.Tab1UltraGridWrapper);
+    RegisterTab(0, this.Tab1UltraGridWrapper);
     SetActiveTab(this.Tab1UltraGridWrapper);
 
     base.InitializeFormControls();

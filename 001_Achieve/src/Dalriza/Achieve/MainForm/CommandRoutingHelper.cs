@@ -75,7 +75,14 @@ namespace Dalriza.Achieve.MainForm
                 }
                 return true;
             }
+            if (id == (long)Commands.FileViewReport)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    ViewReport(form);
+                return true;
+            }
             if (id == (long)Commands.ToolsWishBrainstormingWizard || id == (long)Commands.ToolsWeeklyPlanningWizard
+                || id == (long)Commands.ToolsProjectCaptureWizard || id == (long)Commands.ToolsNextActionCaptureWizard
                 || id == (long)Commands.ToolsOutlookSynchronization || id == (long)Commands.ToolsGoogleCalendarSync)
             {
                 if (handleCode == CommandHandleCode.Execute)
@@ -86,7 +93,33 @@ namespace Dalriza.Achieve.MainForm
         }
 
         /// <summary>
-        /// Tools menu: the wish brainstorming and weekly planning wizards open as windows of their own;
+        /// File > View Report: the goal report (ReportForm) of the first goal selected in the active view
+        /// (a goal's project row stands for its goal), shown in a report window that saves and prints it.
+        /// Without such a selection nothing opens.
+        /// </summary>
+        private static void ViewReport(MainForm2 form)
+        {
+            ViewContainerForm container = form.ActiveMdiChild as ViewContainerForm;
+            if (container == null || container.ChildView == null)
+                return;
+            ProjectRecord goal = null;
+            foreach (object record in container.ChildView.GetSelectedRecords())
+            {
+                goal = record as ProjectRecord;
+                if (goal == null && record is ProjectRecord3 && ((ProjectRecord3)record).IsGoalOrDream)
+                    goal = ((ProjectRecord3)record).GetOrCreateGoalRecord(false);
+                if (goal != null)
+                    break;
+            }
+            if (goal == null)
+                return;
+            TextControlReport report = new TextControlReport();
+            new ReportForm().ProcessObjectReport(goal, report, ReportProcessOptions.Default);
+            new ReportEditorForm().ViewReport(report, goal.Title);
+        }
+
+        /// <summary>
+        /// Tools menu: the wish brainstorming, weekly planning and capture wizards open as windows of their own;
         /// the Outlook and Google Calendar synchronization settings open as dialogs over the main window.
         /// </summary>
         private static void RunTool(MainForm2 form, DocumentModel model, long id)
@@ -98,6 +131,14 @@ namespace Dalriza.Achieve.MainForm
             else if (id == (long)Commands.ToolsWeeklyPlanningWizard)
             {
                 new WeekPlannerForm(model).Show();
+            }
+            else if (id == (long)Commands.ToolsProjectCaptureWizard)
+            {
+                new ProjectForm(model, null).Show();
+            }
+            else if (id == (long)Commands.ToolsNextActionCaptureWizard)
+            {
+                new WizardMainForm(model, null).Show();
             }
             else if (id == (long)Commands.ToolsOutlookSynchronization)
             {
