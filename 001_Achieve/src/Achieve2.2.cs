@@ -1639,11 +1639,11 @@ public static int DetailSyncEnabled()
 /// <summary>
 /// This strongly typed property returns the collection that this record is a part of.
 /// </summary>
-public virtual ProjectCategoryCollection Collection
+public virtual DataViewRecordList Collection
 {
     get
     {
-        return (ProjectCategoryCollection)ParentCollection;
+        return (DataViewRecordList)ParentCollection;
     }
     set
     {

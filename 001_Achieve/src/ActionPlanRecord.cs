@@ -61,6 +61,10 @@ public partial class ActionPlanRecord : MappingRecord
     /// </summary>
     public partial class ActionPlanIdUndoCommand : UndoAction
     {
+        private ActionPlanRecord target;
+        private Guid initialApId;
+        private Guid savedApId;
+
         /// <summary>
         /// Remember the record and its current action plan id.
         /// </summary>

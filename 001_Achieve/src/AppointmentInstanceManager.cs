@@ -11,12 +11,12 @@ public class AppointmentInstanceManager
 	public AppointmentInstanceManager(ComboBinder appointments)
 	{
 		this.appointments = appointments;
-		((ItemGridForm)appointments).ListChanged += new ListChangedEventHandler(OnListChanged);
+		appointments.ListChanged += new ListChangedEventHandler(OnListChanged);
 	}
 
 	public virtual AppointmentItem2 CreateNewAppointment(DateTime startDateTime, DateTime endDateTime)
 	{
-		Appointment3 appointment = (Appointment3)((ItemGridForm)appointments).AddNewRecord(true);
+		Appointment3 appointment = (Appointment3)appointments.AddNewRecord(true);
 
 		// AddNewRecord may return null, and then no instance is made.
 		if (appointment != null)
@@ -40,6 +40,25 @@ public class AppointmentInstanceManager
 	public virtual void RefreshInstances()
 	{
 		instances.Clear();
+	}
+
+	/// <summary>
+	/// The instances of the timed (not all-day) appointments on the days from start through end:
+	/// each one-off appointment once, and each occurrence of a recurring one in the range.
+	/// </summary>
+	public virtual ArrayList GetAppointmentsInRange(DateTime start, DateTime end)
+	{
+		DateTime rangeEnd = end.Date.AddDays(1).AddTicks(-1);
+		ArrayList result = new ArrayList();
+
+		foreach (Appointment3 appointment in appointments.FastSelect(start, rangeEnd, false, false))
+		{
+			result.Add(GetAppointmentInstance(appointment));
+		}
+
+		ProcessRecurringAppointments(start, rangeEnd, appointments.FastSelectRecurring(false), result);
+
+		return result;
 	}
 
 	public virtual AppointmentItem2 GetAppointmentInstance(Appointment3 appointment, Dalriza.WeekView.CompositeKey key)

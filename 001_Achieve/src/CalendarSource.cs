@@ -233,7 +233,7 @@ public abstract class CalendarSource : CandidateWishList, IDisposable
 	/// </summary>
 	/// <param name="timeChartArea">The time chart area.</param>
 	/// <returns>The brush to use or a null reference.</returns>
-	public virtual Brush GetTimeChartAreaBrush(UserRecord timeChartArea)
+	public virtual Brush GetTimeChartAreaBrush(ITimeChartAppointment timeChartArea)
 	{
 		TimeChartArea2 achieveTimeChartArea = null;
 
@@ -458,6 +458,14 @@ public abstract class CalendarSource : CandidateWishList, IDisposable
 	public virtual void UpdateAllViews()
 	{
 		this.OnDataChanged(EventArgs.Empty);
+	}
+
+	/// <summary>
+	/// The id of the time chart whose areas the view shows (none here).
+	/// </summary>
+	public virtual object ActiveTimeChartId
+	{
+		get { return null; }
 	}
 
 	/// <summary>

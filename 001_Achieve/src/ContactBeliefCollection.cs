@@ -12,7 +12,8 @@ public class ContactBeliefCollection : DataViewRecordList
 {
 	public ContactBeliefCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		database.GetTables().GetContactBeliefTable().AttachCollection(this, selectCriteria);
+		this.database = database;
+		database.EmailAddresses.InitializeCollection(this, selectCriteria);
 		this.Initialize();
 	}
 
@@ -41,7 +42,7 @@ public class ContactBeliefCollection : DataViewRecordList
     /// </summary>
     public ArrayList SelectRecords(RecordSelectCriteria selectCriteria)
     {
-        ArrayList dbRecords = this.Database.GetTables().GetContactBeliefTable().Retrieve(selectCriteria);
+        ArrayList dbRecords = this.Database.EmailAddresses.SelectBase(selectCriteria);
         ArrayList records = new ArrayList(dbRecords.Count);
         DataRecord record;
         foreach (DataRecord recordDbType in dbRecords)
@@ -94,7 +95,7 @@ public class ContactBeliefCollection : DataViewRecordList
 
     public override IRecordTable DatabaseTable
     {
-        get { return this.database.GetTables().GetContactBeliefTable(); }
+        get { return this.database.EmailAddresses; }
     }
 
     private object defaultContactId;

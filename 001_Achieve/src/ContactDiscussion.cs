@@ -47,7 +47,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     public class ParentState : RecordParentState {
         private Guid contactId;
         public ParentState(object id, ContactDiscussion record) : base(id) { SaveState(record); }
-        public virtual void SaveState(ContactDiscussion parent) { this.a(parent.ParentContactDiscussionId); this.contactId = parent.ContactId; }
+        public virtual void SaveState(ContactDiscussion parent) { SetParentId(parent.ParentContactDiscussionId); this.contactId = parent.ContactId; }
         /// <summary>
         /// The contact is written after the parent id. The ContactId setter then checks the
         /// restored parent and keeps it when its contact matches.
@@ -81,7 +81,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// null copy is skipped and left without a parent link. Without a database no children are
     /// copied, so the deep copy equals a shallow one.
     /// </summary>
-    private void CopyChildren(DataRowRecordView parent, Hashtable hashTable) { ProjectDataSet db = Database; if (db != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); foreach (DataRowRecordView child in ((ProjectDataSet)db).ContactDiscussions.SelectBase(criteria)) { DataRowRecordView newChild = (DataRowRecordView)this.a((DataRecord)child, "ParentContactDiscussionId", hashTable); if (newChild != null) { newChild.MasterParentDiscussion = parent; } } } }
+    private void CopyChildren(DataRowRecordView parent, Hashtable hashTable) { ProjectDataSet db = Database; if (db != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); foreach (DataRowRecordView child in ((ProjectDataSet)db).ContactDiscussions.SelectBase(criteria)) { DataRowRecordView newChild = (DataRowRecordView)CopyRelatedRecord((DataRecord)child, "ParentContactDiscussionId", hashTable); if (newChild != null) { newChild.ParentContactDiscussionId = parent.DiscussionId; } } } }
 
     /// <summary>
     /// Descends to child discussions only while the search asks to continue and the table is not a
@@ -165,7 +165,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     [ColumnAttribute("Priority"), FieldNameAttribute("Priority")]
     public virtual Int32 Priority { get { object value = this[2]; if (value is DBNull) return 100000; return Math.Min((int)value, 100000); } set { this[2] = value; } }
     [FieldNameAttribute("PriorityText"), Label("PriorityText")]
-    public virtual String PriorityText { get { int priority = Priority; return DataRecord.IsValidId(priority); } set { Priority = DataRecord.IsValidId(value); } }
+    public virtual String PriorityText { get { int priority = Priority; return ScheduleRecordBase.PriorityToText(priority); } set { Priority = ScheduleRecordBase.PriorityFromText(value); } }
 
     /* Field: Title: The title of this discussion */
     [SearchableField("Title", SearchableFieldType.String), ColumnAttribute("Title"), FieldNameAttribute("Title")]
@@ -233,7 +233,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// is cleared and reloaded. Without a database the cleared cache stays null, so Contact returns
     /// null rather than a stale contact.
     /// </summary>
-    protected Contact LoadContact() { Object id = ContactId; if (cachedContact != null) { if (id != null && id.Equals(cachedContactId)) return cachedContact; cachedContact = null; cachedContactId = id; } ProjectDataSet db = Database; if (db != null) { cachedContact = ((ProjectDataSet)db).ContactDiscussions.FindById((object)id); cachedContactId = id; } return cachedContact; }
+    protected Contact LoadContact() { Object id = ContactId; if (cachedContact != null) { if (id != null && id.Equals(cachedContactId)) return cachedContact; cachedContact = null; cachedContactId = id; } ProjectDataSet db = Database; if (db != null) { cachedContact = ((ProjectDataSet)db).Contacts.FindById((object)id); cachedContactId = id; } return cachedContact; }
     public virtual Contact Contact { get { return LoadContact(); } }
 
     // One-to-many relations
@@ -283,7 +283,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     public override int RecordType { get { return 53; } }
     public static int DetailSyncEnabled() { return 53; }
 
-    public virtual ContactRecordList Collection { get { return (ContactRecordList)ParentCollection; } set { ParentCollection = value; } }
+    public virtual ContactDiscussionList Collection { get { return (ContactDiscussionList)ParentCollection; } set { ParentCollection = value; } }
 
     public virtual ProjectDataSet Database { get { return (ProjectDataSet)DatabaseBase; } }
 
@@ -294,12 +294,13 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public class ChildrenCollection : RecordCollection {
         private ContactDiscussion parentDiscussion;
+        private ProjectDataSet a;
         public ChildrenCollection(ContactDiscussion parent) {
             this.a = parent.Database;
             parentDiscussion = parent;
         }
         public override RecordSelectCriteria GetSelectCriteria() { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, parentDiscussion.RecordId); return criteria; }
-        public override IRecordTable GetTable() { return this.a.a().a(); }
+        public override IRecordTable GetTable() { return this.a.ContactDiscussions; }
         /// <summary>
         /// Adding a record to this collection reparents it under the owning discussion and drops
         /// the cached list, so the next read reselects from the database.

@@ -208,7 +208,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		            Contact newItem = (Contact) base.CopyRelatedRecord(item, "ParentContactId", table);
 		            if (newItem != null)
 		            {
-		                newItem.MasterParentContact = thisItem;
+		                newItem.ParentContactId = thisItem.ContactId;
 		            }
 		        }
 		    }

@@ -9,6 +9,17 @@ public partial class DocumentModel
 {
     private bool purgeSchedule = true;
     private bool effortDriven = true;
+    private int identificationNumber = 15;
+
+    /// <summary>
+    /// The number the calendar views report as their instance number until they are given their own
+    /// (CalendarSource.SetVisibleRecordCount).
+    /// </summary>
+    public int IdentificationNumber
+    {
+        get { return identificationNumber; }
+        set { identificationNumber = value; }
+    }
 
     /// <summary>
     /// The document's present moment.
@@ -47,6 +58,20 @@ public partial class DocumentModel
                 return true;
         }
         return false;
+    }
+
+    /// <summary>
+    /// Runs the block scheduler over the document's projects: each project's work is placed in its
+    /// resources' free time, in priority order, the dates are written into the tasks, and the views
+    /// are told. The schedule commands (Actions > Schedule Block and the project block commands)
+    /// call it after changing a project's block.
+    /// </summary>
+    public void ScheduleProjects()
+    {
+        ProjectScheduler scheduler = new ProjectScheduler(this);
+        scheduler.Start(true);
+        scheduler.ApplyLevelling(true);
+        UpdateAllViews();
     }
 
     /// <summary>

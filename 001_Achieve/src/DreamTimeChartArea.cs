@@ -32,18 +32,18 @@ public class DreamTimeChartArea : AppointmentItem2
 
 	#region Base Methods
 
-	public override UserRecord CloneTimeChartArea()
+	public override ITimeChartAppointment CloneTimeChartArea()
 	{
 		// The clone is built through the copy constructor, so it refers to the same schedule entry
 		// as this item.
-		UserRecord clone = new DreamTimeChartArea(this);
+		ITimeChartAppointment clone = new DreamTimeChartArea(this);
 		return clone;
 	}
 
 
 	public override void Update()
 	{
-	    this.SetText(string.Format(StringDecoder.Decode("ᒑᓤᒙᓦᒒ"), dreamInfo.GetProject()));
+	    this.SetText(string.Format(StringDecoder.Decode("ᒑᓤᒙᓦᒒ"), dreamInfo.GetProjectTask()));
 	}
 
 
@@ -56,8 +56,8 @@ public class DreamTimeChartArea : AppointmentItem2
 	{
 		// White is used when there is no entry or the entry has no project. The caller receives a
 		// new brush in both cases.
-		if (dreamInfo != null && (dreamInfo.GetProject() != null))
-			return dreamInfo.GetProject().CreateLabelBrush();
+		if (dreamInfo != null && (dreamInfo.GetProjectTask() != null))
+			return dreamInfo.GetProjectTask().CreateLabelBrush();
 		else
 			return new SolidBrush(Color.White);
 	}
@@ -77,7 +77,7 @@ public class DreamTimeChartArea : AppointmentItem2
 	{
 		// True only when the id passes DataRecord.IsValidId and matches this entry's project id. A
 		// null entry gives false.
-		return (DataRecord.IsValidId(pfProjectId) == true && dreamInfo != null && pfProjectId.Equals(dreamInfo.GetProjectId()) == true);
+		return (DataRecord.IsValidId(pfProjectId) == true && dreamInfo != null && pfProjectId.Equals(dreamInfo.GetEntryId()) == true);
 	}
 
 

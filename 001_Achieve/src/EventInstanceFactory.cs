@@ -8,14 +8,15 @@ public partial class EventInstanceFactory
 	/// occurrence return the same object until the cache is cleared.
 	/// </summary>
 	private Hashtable appointments;
+	private ComboBinder scheduleTable;
 	public EventInstanceFactory(ComboBinder table)
 	{
 		appointments = new Hashtable();
 		scheduleTable = table;
-		((ItemGridForm)scheduleTable).AddListChangedHandler(new System.ComponentModel.ListChangedEventHandler(OnListChanged));
+		scheduleTable.AddListChangedHandler(new System.ComponentModel.ListChangedEventHandler(OnListChanged));
 	}
 	public virtual EventInstance CreateNewEvent(DateTime start, DateTime end) {
-		Appointment3 newEvent = (Appointment3)((ItemGridForm)scheduleTable).AddNewRecord(true);
+		Appointment3 newEvent = (Appointment3)scheduleTable.AddNewRecord(true);
 		 if (newEvent != null)
          {
              newEvent.BeginEdit();
@@ -31,6 +32,20 @@ public partial class EventInstanceFactory
 			 return returnEvent;
 		 }
 		 return null;
+	 }
+
+	 /// <summary>
+	 /// The instances of the all-day appointments on the days from start through end: each one-off
+	 /// event once, and each occurrence of a recurring one in the range.
+	 /// </summary>
+	 public virtual ArrayList GetEventsInRange(DateTime start, DateTime end) {
+		 DateTime rangeEnd = end.Date.AddDays(1).AddTicks(-1);
+		 ArrayList result = new ArrayList();
+		 foreach (Appointment3 rec in scheduleTable.FastSelect(start, rangeEnd, true, false)) {
+			 result.Add(GetCalendarEventInstance(rec));
+		 }
+		 ProcessRecurringAppointments(start, rangeEnd, scheduleTable.FastSelectRecurring(true), result);
+		 return result;
 	 }
 
 	 public virtual void RefreshInstances() {

@@ -369,11 +369,11 @@ public class KeywordRecord : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the collection that this Record instance associated with.  Null means no collection.
 	/// </summary>
-	public virtual KeywordCollection Collection
+	public virtual DataViewRecordList Collection
 	{
 		get
 		{
-			return (KeywordCollection)ParentCollection;
+			return (DataViewRecordList)ParentCollection;
 		}
 		set
 		{

@@ -11,7 +11,7 @@ public class PrincipleRecord : ScheduleRecordBase
 {
     private ResultArea resultArea;
     private object resultAreaKey;
-    private GridRecord masterParentPrinciple;
+    private PrincipleRecord masterParentPrinciple;
     private object masterParentPrincipleKey;
     private ChildPrincipleCollection childPrinciples;
 
@@ -83,7 +83,7 @@ public class PrincipleRecord : ScheduleRecordBase
     /// </summary>
     public override DataRecord CopyShallow()
     {
-        return new GridRecord((GridRecord)this);
+        return new PrincipleRecord((PrincipleRecord)this);
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         // Children are copied after the shallow copy exists so they can be linked to it as their
         // master parent.
-        CopyDeepHelper((GridRecord)record, copiedRecords);
+        CopyDeepHelper((PrincipleRecord)record, copiedRecords);
 
         return record;
     }
@@ -178,7 +178,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
     #region Static Methods
 
-    public static GridRecord LoadById(ProjectDataSet instance, Guid id)
+    public static PrincipleRecord LoadById(ProjectDataSet instance, Guid id)
     {
         return instance.Principles.FindById(id);
     }
@@ -257,7 +257,7 @@ public class PrincipleRecord : ScheduleRecordBase
     /// </summary>
     /// <param name="gp">The shallow or partial copy of the record.</param>
     /// <param name="copiedRecords">A hashtable of the records already copied.</param>
-    private void CopyDeepHelper(GridRecord gp, Hashtable copiedRecords)
+    private void CopyDeepHelper(PrincipleRecord gp, Hashtable copiedRecords)
     {
         ProjectDataSet db = this.Database;
 
@@ -272,15 +272,15 @@ public class PrincipleRecord : ScheduleRecordBase
             RecordFilterOperator.Equal,
             this.RecordId);
 
-        foreach (GridRecord childOriginal in
+        foreach (PrincipleRecord childOriginal in
             db.Principles.SelectBase(rsc))
         {
-            GridRecord child = base.CopyDeepChild(childOriginal,
-                StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓒᓗᓌᓒᓙᓕᓎᒲᓍ"), copiedRecords) as GridRecord;
+            PrincipleRecord child = CopyRelatedRecord(childOriginal,
+                StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓒᓗᓌᓒᓙᓕᓎᒲᓍ"), copiedRecords) as PrincipleRecord;
 
-            // A child that is not a GridRecord is skipped and left unlinked to the copy.
+            // A child that is not a PrincipleRecord is skipped and left unlinked to the copy.
             if (child != null)
-                child.MasterParentPrinciple = gp;
+                child.ParentPrincipleId = gp.PrincipleId;
         }
     }
 
@@ -494,7 +494,7 @@ public class PrincipleRecord : ScheduleRecordBase
         set { PrincipleId = (Guid)value; }
     }
 
-    public virtual GridRecord ParentGuidingPrinciple
+    public virtual PrincipleRecord ParentGuidingPrinciple
     {
         get
         {
@@ -513,7 +513,7 @@ public class PrincipleRecord : ScheduleRecordBase
                     parent = database.Principles.FindById(ParentId);
             }
 
-            return (GridRecord)parent;
+            return (PrincipleRecord)parent;
         }
         set
         {
@@ -685,7 +685,7 @@ public class PrincipleRecord : ScheduleRecordBase
         get { return LoadResultArea(); }
     }
 
-    protected GridRecord LoadMasterParentPrinciple()
+    protected PrincipleRecord LoadMasterParentPrinciple()
     {
         object parentPrincipleId = ParentPrincipleId;
 
@@ -711,7 +711,7 @@ public class PrincipleRecord : ScheduleRecordBase
         return masterParentPrinciple;
     }
 
-    public virtual GridRecord MasterParentPrinciple
+    public virtual PrincipleRecord MasterParentPrinciple
     {
         get { return LoadMasterParentPrinciple(); }
     }
@@ -804,6 +804,7 @@ public class PrincipleRecord : ScheduleRecordBase
     public class ChildPrincipleCollection : RecordCollection
     {
         private PrincipleRecord parentPrinciple;
+        private ProjectDataSet Database;
 
         public ChildPrincipleCollection(PrincipleRecord parentPrinciple)
         {
@@ -828,7 +829,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         protected override void AssociateRecord(DataRecord record)
         {
-            GridRecord childPrinciple = (GridRecord)record;
+            PrincipleRecord childPrinciple = (PrincipleRecord)record;
 
             // Adding a record to this collection reparents it under the owning principle, and the
             // cache is invalidated so the next read re-queries.

@@ -77,8 +77,8 @@ public class TaskFieldsUndoCommand : UndoAction
 public class RecurrenceConverter
 {
 	/// <summary>
-	/// Maps ordinals 1 to 5; any other value, including 0 or negative, yields Fifth, e.g. 7 gives
-	/// Fifth.
+	/// Maps ordinals 1 to 5; any other value, including 0 or negative, yields Last, e.g. 7 gives
+	/// Last.
 	/// </summary>
 	static public Dalriza.Common.Recurrence.RecurrenceWeek ToRecurrenceWeek(int val)
 	{
@@ -93,9 +93,9 @@ public class RecurrenceConverter
 			case 4:
 				return Dalriza.Common.Recurrence.RecurrenceWeek.Fourth;
 			case 5:
-				return Dalriza.Common.Recurrence.RecurrenceWeek.Fifth;
+				return Dalriza.Common.Recurrence.RecurrenceWeek.Last;
 			default:
-				return Dalriza.Common.Recurrence.RecurrenceWeek.Fifth;
+				return Dalriza.Common.Recurrence.RecurrenceWeek.Last;
 		}
 	}
 	/// <summary>
@@ -126,7 +126,7 @@ public class RecurrenceConverter
 
 	/// <summary>
 	/// Inverse of ToRecurrenceWeek, but unknown values give 1, so the round trip is not symmetric:
-	/// 7 becomes Fifth, then 5.
+	/// 7 becomes Last, then 5.
 	/// </summary>
 	static public int ToOrdinal(Dalriza.Common.Recurrence.RecurrenceWeek val)
 	{
@@ -140,15 +140,15 @@ public class RecurrenceConverter
 				return 3;
 			case Dalriza.Common.Recurrence.RecurrenceWeek.Fourth:
 				return 4;
-			case Dalriza.Common.Recurrence.RecurrenceWeek.Fifth:
+			case Dalriza.Common.Recurrence.RecurrenceWeek.Last:
 				return 5;
 			default:
 				return 1;
 		}
 	}
 	/// <summary>
-	/// Day and WeekDay map to Monday and WeekendDay to Saturday, so a round trip loses them:
-	/// WeekendDay becomes olSaturday, then Saturday.
+	/// Day and Weekday map to Monday and Weekend to Saturday, so a round trip loses them:
+	/// Weekend becomes olSaturday, then Saturday.
 	/// </summary>
 	static public Microsoft.Office.Interop.Outlook.OlDaysOfWeek ToOlDaysOfWeek(Dalriza.Common.Recurrence.RecurrenceWeekday val)
 	{
@@ -156,9 +156,9 @@ public class RecurrenceConverter
 		{
 			case Dalriza.Common.Recurrence.RecurrenceWeekday.Day:
 				return Microsoft.Office.Interop.Outlook.OlDaysOfWeek.olMonday;
-			case Dalriza.Common.Recurrence.RecurrenceWeekday.WeekDay:
+			case Dalriza.Common.Recurrence.RecurrenceWeekday.Weekday:
 				return Microsoft.Office.Interop.Outlook.OlDaysOfWeek.olMonday;
-			case Dalriza.Common.Recurrence.RecurrenceWeekday.WeekendDay:
+			case Dalriza.Common.Recurrence.RecurrenceWeekday.Weekend:
 				return Microsoft.Office.Interop.Outlook.OlDaysOfWeek.olSaturday;
 			case Dalriza.Common.Recurrence.RecurrenceWeekday.Sunday:
 				return Microsoft.Office.Interop.Outlook.OlDaysOfWeek.olSunday;

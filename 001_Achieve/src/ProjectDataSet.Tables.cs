@@ -580,9 +580,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<ImpactSummaryRecord>("Impacts"); }
 	}
 
-	public ProjectDataSetTable<KeywordRecord> Keywords
+	public ProjectDataSetTable<TrackingEntryItem> Keywords
 	{
-		get { return GetRecordTable<KeywordRecord>("Keywords"); }
+		get { return GetRecordTable<TrackingEntryItem>("Keywords"); }
 	}
 
 	public ProjectDataSetTable<ColoredLabelRecord> Labels
@@ -650,9 +650,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<UserResourceRecord>("Users"); }
 	}
 
-	public ProjectDataSetTable<ViewFieldRecord> RecordViewFields
+	public ProjectDataSetTable<RecordCopy> RecordViewFields
 	{
-		get { return GetRecordTable<ViewFieldRecord>("RecordViewFields"); }
+		get { return GetRecordTable<RecordCopy>("RecordViewFields"); }
 	}
 
 	public ProjectDataSetTable<MotivationWish> Wishes

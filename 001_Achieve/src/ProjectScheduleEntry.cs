@@ -44,6 +44,24 @@ public partial class ProjectScheduleEntry : DataRecord
 	private ProjectStatus _oldStatus;
 	private string _oldName;
 
+	/// <summary>
+	/// The entry of one week's time commitment of a project, in the planner of the given owner
+	/// (the focus areas decide which of the project's result areas count as focus). The entry's id
+	/// is its project's id, the key the planner's list finds entries by.
+	/// </summary>
+	public ProjectScheduleEntry(ITimeCommitmentOwner owner, ProjectTimeCommitment commitment)
+	{
+		_parentResultArea = owner;
+		_projectTimeCommitment = commitment;
+		_entryId = commitment.ProjectId;
+		_project = commitment.Project;
+		_parentPerson = commitment.Resource;
+		_startDate = commitment.WeekStart;
+		_commitedAmount = commitment.TimeCommitment;
+		_commitedAmountDurationUnits = commitment.TimeCommitmentUnits;
+		_isMVP = commitment.IsMVP;
+	}
+
 	public override bool HasPotentialParentInCollection()
 	{
 		return DataRecord.IsValidId(_parentId);
@@ -173,7 +191,7 @@ public partial class ProjectScheduleEntry : DataRecord
 		if (_commitedAmount.TotalMinutes != value.TotalMinutes)
 		{
 			_commitedAmount = value;
-			if (!base.IsEditing()) OnSetAllotted();
+			if (!base.IsEdit) OnSetAllotted();
 			this.OnDataChanged();
 		}
 	}
@@ -386,7 +404,7 @@ public partial class ProjectScheduleEntry : DataRecord
 		if (_actualDedication != value)
 		{
 			_actualDedication = value;
-			if (!base.IsEditing()) OnSetEffortCompleted();
+			if (!base.IsEdit) OnSetEffortCompleted();
 			this.OnDataChanged();
 		}
 	}

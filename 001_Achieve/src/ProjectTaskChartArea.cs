@@ -6,6 +6,9 @@ using Dalriza.WeekView;
 using Dalriza.Achieve.PTA;
 
 public partial class ProjectTaskChartArea : AppointmentItem2 {
+    private ProjectRecord3 project;
+    private TaskRecord task;
+
     public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, ProjectRecord3 project) : base(workWeek) {
         this.project = project;
     }
@@ -33,7 +36,7 @@ public partial class ProjectTaskChartArea : AppointmentItem2 {
         Update();
     }
 
-    public override UserRecord CloneTimeChartArea() {
+    public override ITimeChartAppointment CloneTimeChartArea() {
         ProjectTaskChartArea newTimeArea = new ProjectTaskChartArea(this);
         return newTimeArea;
     }
@@ -60,14 +63,14 @@ public partial class ProjectTaskChartArea : AppointmentItem2 {
     /// reference never matches.
     /// </summary>
     public override bool IsForProject(Guid projectID) {
-        return projectID.IsValid() 
+        return DataRecord.IsValidId(projectID) 
             && project != null
             && project.IsValid
             && projectID.Equals(project.ProjectId);
     }
 
     public override bool IsForTask(Guid taskID) {
-        return taskID.IsValid() 
+        return DataRecord.IsValidId(taskID) 
             && task != null            
             && task.IsValid
             && taskID.Equals(task.TaskId);

@@ -22,6 +22,12 @@ public partial class SchedulerView : CalendarSource
 		: this(masterView, secondaryView, sourceCollection, DateTime.Today)
 	{}
 
+	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection, DateTime date)
+		: base(masterView, date)
+	{
+		this.Initialize(masterView, secondaryView, sourceCollection, date);
+	}
+
 	#region UpdateData
 
 	/// <summary>
@@ -56,11 +62,11 @@ public partial class SchedulerView : CalendarSource
 	/// </summary>
 	public virtual void Initialize(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection, DateTime date)
 	{
-		base.Initialize(masterView);
+		base.SetContext(masterView);
         
 		m_secondaryView = secondaryView;
 		m_sourceCollection = sourceCollection;
-		this.Date = date;
+		this.SetZeroDate(date);
 
 		m_appointmentManager = this.CreateAppointmentManager();
 		m_eventManager = this.CreateEventManager();
@@ -245,7 +251,7 @@ public partial class SchedulerView : CalendarSource
 		{
 			ArrayList newSelected = new ArrayList();
 
-			foreach (AppointmentItem3 k in m_selectedAppointments)
+			foreach (AppointmentItem3 k in selectedAppointments)
 			{
 				// Items whose key is no longer valid, or whose instance no longer exists, drop out
 				// of the selection.
@@ -263,11 +269,11 @@ public partial class SchedulerView : CalendarSource
 
 			// Matches are collected first and the list is cleared afterwards because the list
 			// can't be changed while it is being enumerated.
-			m_selectedAppointments.Clear();
+			selectedAppointments.Clear();
 
 			foreach (AppointmentItem2 r in newSelected)
 			{
-				m_selectedAppointments.Add(r);
+				selectedAppointments.Add(r);
 			}
 		}
 
@@ -275,11 +281,11 @@ public partial class SchedulerView : CalendarSource
 		{
 			ArrayList newSelected = new ArrayList();
 
-			foreach (CalendarEventInstance k in m_selectedEvents)
+			foreach (CalendarEventInstance k in selectedEvents)
 			{
-				if (k.StartRange.IsValid)
+				if (k.GetAppointment().IsValid)
 				{
-					EventInstance it = m_eventManager.GetCalendarEventInstance(k.StartRange, k.GetEventId());
+					EventInstance it = m_eventManager.GetCalendarEventInstance(k.GetAppointment(), k.GetEventId());
 
 					if (it != null)
 					{
@@ -289,11 +295,11 @@ public partial class SchedulerView : CalendarSource
 				}
 			}
 
-			m_selectedEvents.Clear();
+			selectedEvents.Clear();
 
 			foreach (EventInstance e in newSelected)
 			{
-				m_selectedEvents.Add(e);
+				selectedEvents.Add(e);
 			}
 		}
 	}
@@ -972,11 +978,11 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#region Collection
 
-	public virtual IScheduleItem Collection
+	public virtual RecordCollection7 Collection
 	{
 		get
 		{
-			return (IScheduleItem)this.ParentCollection;
+			return (RecordCollection7)this.ParentCollection;
 		}
 		set
 		{

@@ -112,6 +112,24 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 		return null;
 	}
 	
+	/// <summary>
+	/// Sets the text of the contact's phone number of the given type; a number of a type the
+	/// contact does not have yet is added, unless the text is empty.
+	/// </summary>
+	public void SetPhoneNumber(PhoneType type, string text)
+	{
+		PhoneNumber number = GetPhoneNumberRecord(type);
+		if (number == null)
+		{
+			if (text == null || text.Length == 0)
+				return;
+			number = new PhoneNumber(Database);
+			number.ContactId = ContactId;
+			number.Type = type;
+		}
+		number.Text = text;
+	}
+	
 	public string GetAddress(AddressType type)
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);

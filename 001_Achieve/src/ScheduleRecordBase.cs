@@ -300,6 +300,32 @@ public abstract class ScheduleRecordBase : DataRecord
 	}
 
 	/// <summary>
+	/// An amount of money as the user reads it, in the current culture's currency format.
+	/// </summary>
+	public static string CostToText(decimal cost)
+	{
+		return cost.ToString("C");
+	}
+
+	/// <summary>
+	/// The reverse of CostToText; empty text is no cost. Text that is no amount throws a
+	/// DataFormatException.
+	/// </summary>
+	public static decimal CostFromText(string text)
+	{
+		if (text == null || text.Trim().Length == 0)
+		{
+			return 0m;
+		}
+		decimal cost;
+		if (!Decimal.TryParse(text.Trim(), System.Globalization.NumberStyles.Currency, null, out cost))
+		{
+			throw new DataFormatException(text);
+		}
+		return cost;
+	}
+
+	/// <summary>
 	/// The reverse of PriorityToText. Empty or unreadable text gives the unranked priority; a
 	/// letter alone gives the top of its band.
 	/// </summary>

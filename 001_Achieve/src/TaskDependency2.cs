@@ -60,7 +60,7 @@ public class TaskDependency2
 		foreach(TaskDependency2 dependency in dependencies)
 		{
 			if(! dependency.VerifyDependency())
-				dependency.SetActive(false);
+				dependency.DeleteRecord(false, true);
 		}
 	}
 
@@ -79,12 +79,20 @@ public class TaskDependency2
 	{
 		int index = -1;
 		if(tasks != null)
-			index = tasks.IndexOfRecordById(ProviderTaskId);
+			index = tasks.IndexOf(tasks.FindRecordMatchingId(ProviderTaskId));
 		// With always true, the name is formatted even when the index is -1, that is, when the
 		// provider is not in the given task list.
 		if(always || index >= 0)
 			return FormatTaskNumber(index);
 		return StringDecoder.Decode("ᒸᒸᒿ");
+	}
+
+	/// <summary>
+	/// The number a task is shown under in its list: its zero-based index counted from 1.
+	/// </summary>
+	private static string FormatTaskNumber(int index)
+	{
+		return (index + 1).ToString();
 	}
 
 	public bool IsDuplicateOf(TaskDependency2 other)
@@ -109,10 +117,10 @@ public class TaskDependency2
 
 	public bool MatchesLagAndProvider(TaskDependencyInfo info)
 	{
-		if(ProviderTaskId.Equals(info.Value()))
+		if(ProviderTaskId.Equals(info.Value))
 		{
-			if(Lag.Equals(info.Offset()) && LagUnits.Equals(info.DurationUnits())
-				&& Type.Equals(info.DependencyType()))
+			if(Lag.Equals(info.Offset) && LagUnits.Equals(info.DurationUnits)
+				&& Type.Equals(info.DependencyType))
 				return true;
 		}
 		return false;
@@ -124,7 +132,7 @@ public class TaskDependency2
 
 	public virtual bool LagAsPercentage
 	{
-		get { return LagUnits == TimeDurationUnits.Percent; }
+		get { return LagUnits == TimeDurationUnits.Percentage; }
 	}
 
 	public override string LagText

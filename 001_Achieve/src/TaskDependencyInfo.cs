@@ -14,7 +14,7 @@ public class TaskDependencyInfo
 	private string tmpScheduledItemName = string.Empty;
 	private Object tmpScheduledItemId;
 	private TaskDependencyType tmpTaskDependencyType;
-	private WebSite tmpLag;
+	private TimeDuration tmpLag;
 	private TimeDurationUnits tmpLagUnits;
 
 	public TaskDependencyInfo()
@@ -57,7 +57,7 @@ public class TaskDependencyInfo
 		}
 	}
 
-	public WebSite Offset
+	public TimeDuration Offset
 	{
 		get
 		{

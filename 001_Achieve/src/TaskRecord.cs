@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using Dalriza.Achieve.PTA;
+using Dalriza.Achieve.PTA.TaskScheduling;
 using Dalriza.Record;
 
 /// <summary>
@@ -10,7 +11,7 @@ using Dalriza.Record;
 /// counterpart of ProjectRecord3).
 /// </summary>
 [Caption("Name")]
-public partial class TaskRecord : Task
+public partial class TaskRecord : Task, IRecordGridNotifiable
 {
 	#region Construction
 
@@ -41,6 +42,61 @@ public partial class TaskRecord : Task
 	public static readonly short RowIconRecurrenceKey = 1201;
 	public static readonly short RowIconNotesKey = 1202;
 	public static readonly short RowIconEMailKey = 1203;
+
+	/// <summary>
+	/// Whether the row shows any icon: attachments, recurrence, notes or a link to a mail.
+	/// </summary>
+	public bool HasRecordGridCellNotifications
+	{
+		get
+		{
+			return (Attachments.Count > 0) || IsRecurring || HasNotes || HasSyncLink();
+		}
+	}
+
+	/// <summary>
+	/// The keys of the icons the row shows, in the order attachments, recurrence, notes, mail;
+	/// null when none applies.
+	/// </summary>
+	public short[] RecordGridCellNotifications
+	{
+		get
+		{
+			ArrayList keys = new ArrayList();
+			if (Attachments.Count > 0)
+				keys.Add(RowIconAttachmentKey);
+			if (IsRecurring)
+				keys.Add(RowIconRecurrenceKey);
+			if (HasNotes)
+				keys.Add(RowIconNotesKey);
+			if (HasSyncLink())
+				keys.Add(RowIconEMailKey);
+			if (keys.Count == 0)
+				return null;
+			return (short[])keys.ToArray(typeof(short));
+		}
+	}
+
+	public bool HasNotes
+	{
+		get
+		{
+			return Notes.Trim().Length > 0;
+		}
+	}
+
+	/// <summary>
+	/// Whether a sync record links the task to an item of another program (the mail it was
+	/// made from, an Outlook task).
+	/// </summary>
+	protected bool HasSyncLink()
+	{
+		if (Database == null)
+			return false;
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter("InternalItemId", RecordFilterOperator.Equal, TaskId);
+		return Database.SyncRecords.SelectBase(criteria).Count > 0;
+	}
 
 	#endregion
 
@@ -112,6 +168,176 @@ public partial class TaskRecord : Task
 		}
 	}
 
+	/// <summary>
+	/// A task is started once it has an actual start or is in progress.
+	/// </summary>
+	public bool TaskStarted
+	{
+		get
+		{
+			return HasActualStartDate || (Status == TaskStatus.InProgress);
+		}
+	}
+
+	public bool IsInProgress()
+	{
+		return TaskStarted && !IsClosed;
+	}
+
+	/// <summary>
+	/// The completion check box: ticking it completes the task, clearing it reopens it.
+	/// </summary>
+	[Label("CompletionBox")]
+	public virtual bool CompletionBox
+	{
+		get
+		{
+			return IsClosed;
+		}
+		set
+		{
+			if (value == IsClosed)
+				return;
+			Status = value ? TaskStatus.Completed : (TaskStarted ? TaskStatus.InProgress : TaskStatus.NotStarted);
+			NotifyOnStatusChange();
+		}
+	}
+
+	public Dalriza.WeekView.CompletionState CompletionState
+	{
+		get
+		{
+			return IsClosed ? Dalriza.WeekView.CompletionState.Completed : Dalriza.WeekView.CompletionState.NotCompleted;
+		}
+	}
+
+	/// <summary>
+	/// Brings the completion values in step with the status: a completed status marks the task
+	/// completed, dated today when it has no completed date, and 100 percent done; leaving it
+	/// clears the completion. True when anything changed.
+	/// </summary>
+	public bool NotifyOnStatusChange()
+	{
+		bool completed = (Status == TaskStatus.Completed);
+		if (completed == IsCompleted)
+			return false;
+
+		IsCompleted = completed;
+		if (completed)
+		{
+			if (!HasCompletedDate)
+				CompletedDate = DateTime.Today;
+			PercentCompleted = 10000;
+			EffortLeft = new TimeDuration(0);
+		}
+		else
+		{
+			CompletedDate = DataRecord.MinDateTime;
+		}
+		UpdateScheduleStatus(true);
+		return true;
+	}
+
+	/// <summary>
+	/// The status as one or two letters: C completed, CN cancelled, D delegated, IP in progress,
+	/// NS not started, P postponed, PR proposed, SD should delegate, W waiting. Setting reads the
+	/// same letters (first letter, and the second for CN and PR); others change nothing.
+	/// </summary>
+	[Label("AbbreviatedStatusText")]
+	[FieldName("AbbreviatedStatusText")]
+	public virtual string AbbreviatedStatusText
+	{
+		get
+		{
+			if (IsCompleted)
+				return StringDecoder.Decode("ᒬ");
+
+			switch (Status)
+			{
+				case TaskStatus.Cancelled:
+					return StringDecoder.Decode("ᒬᓗ");
+				case TaskStatus.Completed:
+					return StringDecoder.Decode("ᒬ");
+				case TaskStatus.Delegated:
+					return StringDecoder.Decode("ᒭ");
+				case TaskStatus.InProgress:
+					return StringDecoder.Decode("ᒲᒹ");
+				case TaskStatus.NotStarted:
+					return StringDecoder.Decode("ᒷᒼ");
+				case TaskStatus.Postponed:
+					return StringDecoder.Decode("ᒹ");
+				case TaskStatus.Proposed:
+					return StringDecoder.Decode("ᒹᒻ");
+				case TaskStatus.ShouldDelegate:
+					return StringDecoder.Decode("ᒼᒭ");
+				case TaskStatus.Waiting:
+					return StringDecoder.Decode("ᓀ");
+				default:
+					return string.Empty;
+			}
+		}
+		set
+		{
+			if (value == null)
+				return;
+
+			string s = value.ToUpper().Trim();
+			if (s.Length > 0)
+			{
+				if (s[0] == 'N')
+					Status = TaskStatus.NotStarted;
+				else if (s[0] == 'I')
+					Status = TaskStatus.InProgress;
+				else if (s[0] == 'C')
+				{
+					if ((s.Length > 1) && (s[1] == 'N'))
+						Status = TaskStatus.Cancelled;
+					else
+						Status = TaskStatus.Completed;
+				}
+				else if (s[0] == 'S')
+					Status = TaskStatus.ShouldDelegate;
+				else if (s[0] == 'D')
+					Status = TaskStatus.Delegated;
+				else if (s[0] == 'P')
+				{
+					if ((s.Length > 1) && (s[1] == 'R'))
+						Status = TaskStatus.Proposed;
+					else
+						Status = TaskStatus.Postponed;
+				}
+				else if (s[0] == 'W')
+					Status = TaskStatus.Waiting;
+				NotifyOnStatusChange();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Deferred while its deferred date lies ahead, or when the document's deferral settings
+	/// defer its status (delegated, postponed, proposed, waiting).
+	/// </summary>
+	public virtual bool IsDeferred(DocumentModel document)
+	{
+		if (HasDeferredDate && (DeferredDate.Date > DateTime.Today))
+			return true;
+		if (document == null)
+			return false;
+		AppSettings.DeferralSettings d = document.Settings.Deferral;
+		switch (Status)
+		{
+			case TaskStatus.Delegated:
+				return d.ForDelegated;
+			case TaskStatus.Postponed:
+				return d.ForPostponed;
+			case TaskStatus.Proposed:
+				return d.ForProposed;
+			case TaskStatus.Waiting:
+				return d.ForWaiting;
+		}
+		return false;
+	}
+
 	#endregion
 
 	#region Names
@@ -149,6 +375,171 @@ public partial class TaskRecord : Task
 				return ra.Name;
 			return StringDecoder.Decode("ᒥᒷᓘᓗᓎᒧ");
 		}
+	}
+
+	/// <summary>
+	/// The expected effort is the best estimate.
+	/// </summary>
+	[Label("ExpectedEffortText")]
+	[FieldName("ExpectedEffortText")]
+	public virtual string ExpectedEffortText
+	{
+		get
+		{
+			return ExpectedEffortBestText;
+		}
+		set
+		{
+			ExpectedEffortBestText = value;
+		}
+	}
+
+	/// <summary>
+	/// The lead time in days; empty when none is set.
+	/// </summary>
+	[Label("LeadTimeText")]
+	[FieldName("LeadTimeText")]
+	public virtual string LeadTimeText
+	{
+		get
+		{
+			return (LeadTime < 0) ? string.Empty : LeadTime.ToString();
+		}
+		set
+		{
+			if (value == null || value.Trim().Length == 0)
+				LeadTime = -1;
+			else
+				LeadTime = int.Parse(value.Trim());
+		}
+	}
+
+	[Label("PercentCompletedText")]
+	[FieldName("PercentCompletedText")]
+	public virtual string PercentCompletedText
+	{
+		get
+		{
+			return PercentConverter.FormatPercentWhole(PercentCompleted);
+		}
+		set
+		{
+			PercentCompleted = PercentConverter.ParsePercent(value);
+		}
+	}
+
+	/// <summary>
+	/// The expected cost as one amount: the high estimate; setting it sets both estimates.
+	/// </summary>
+	[Label("ExpectedCostText")]
+	public virtual string ExpectedCostText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ExpectedCostHigh);
+		}
+		set
+		{
+			decimal cost = ScheduleRecordBase.CostFromText(value);
+			ExpectedCostLow = cost;
+			ExpectedCostHigh = cost;
+		}
+	}
+
+	[Label("ExpectedCostLowText")]
+	public virtual string ExpectedCostLowText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ExpectedCostLow);
+		}
+		set
+		{
+			ExpectedCostLow = ScheduleRecordBase.CostFromText(value);
+		}
+	}
+
+	[Label("ExpectedCostHighText")]
+	public virtual string ExpectedCostHighText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ExpectedCostHigh);
+		}
+		set
+		{
+			ExpectedCostHigh = ScheduleRecordBase.CostFromText(value);
+		}
+	}
+
+	[Label("ActualCostText")]
+	public virtual string ActualCostText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ActualCost);
+		}
+		set
+		{
+			ActualCost = ScheduleRecordBase.CostFromText(value);
+		}
+	}
+
+	#endregion
+
+	#region Dependencies
+
+	/// <summary>
+	/// Whether the task with the given id is a predecessor of this one (this task depends on it).
+	/// </summary>
+	public bool IsPredecessor(Guid taskId)
+	{
+		foreach (TaskDependency dependency in DependentTaskDependencies)
+		{
+			if (dependency.ProviderTaskId == taskId)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Makes this task depend on the task the dependency names (its Value is the providing
+	/// task's id), with the dependency's type.
+	/// </summary>
+	public void AddDependentTask(TaskDependencyInfo info)
+	{
+		TaskDependency2 dependency = new TaskDependency2(Database);
+		dependency.DependentTaskId = TaskId;
+		dependency.ProviderTaskId = (Guid)info.Value;
+		dependency.Type = info.DependencyType;
+	}
+
+	/// <summary>
+	/// Moves the task's target dates so that it follows the given predecessors: finish-to-start
+	/// and start-to-start links push the target start to the predecessor's target end or start;
+	/// with notifyProject its project learns of the change.
+	/// </summary>
+	public void AddDependentTaskSchedules(ArrayList dependencies, bool notifyProject)
+	{
+		foreach (TaskDependencyInfo info in dependencies)
+		{
+			TaskRecord provider = Database.Tasks.FindById(info.Value);
+			if (provider == null)
+				continue;
+			DateTime earliest = DataRecord.MinDateTime;
+			if ((info.DependencyType == TaskDependencyType.FinishToStart) && provider.HasTargetEndDate)
+				earliest = provider.TargetEndDate;
+			else if ((info.DependencyType == TaskDependencyType.StartToStart) && provider.HasTargetStartDate)
+				earliest = provider.TargetStartDate;
+			if (ScheduleRecordBase.HasDate(earliest) && (!HasTargetStartDate || (TargetStartDate < earliest)))
+			{
+				TimeSpan length = (HasTargetStartDate && HasTargetEndDate) ? (TargetEndDate - TargetStartDate) : TimeSpan.Zero;
+				TargetStartDate = earliest;
+				if (HasTargetEndDate && (TargetEndDate < earliest + length))
+					TargetEndDate = earliest + length;
+			}
+		}
+		UpdateScheduleStatus(notifyProject);
 	}
 
 	#endregion
@@ -203,6 +594,52 @@ public partial class TaskRecord : Task
 	public TaskScheduleStatus GetScheduleStatus()
 	{
 		return ScheduleStatus;
+	}
+
+	/// <summary>
+	/// The colour a task's schedule status is shown in: that of the same project status.
+	/// </summary>
+	public static Color GetScheduleColor(TaskScheduleStatus status, DocumentModel document)
+	{
+		return ProjectRecord3.GetScheduleStatusColor((ProjectScheduleStatus)(int)status, document);
+	}
+
+	/// <summary>
+	/// Makes the task stand for the project's remaining work: it belongs to the project and its
+	/// result area, and with copyValues takes the project's name, priority, status, effort and
+	/// dates.
+	/// </summary>
+	public void SetSourceProject(ProjectRecord3 project, bool copyValues)
+	{
+		ProjectId = project.ProjectId;
+		ResultAreaId = project.ResultAreaId;
+		if (copyValues)
+		{
+			Name = project.Name;
+			Priority = project.Priority;
+			Status = (TaskStatus)(int)project.Status;
+			EffortDriven = project.EffortDriven;
+			ActualEffort = project.ActualEffort;
+			EffortLeftUnits = project.EffortLeftUnits;
+			EffortLeft = project.EffortLeft;
+			if (project.HasTargetStartDate)
+				TargetStartDate = project.TargetStartDate;
+			if (project.HasTargetEndDate)
+				TargetEndDate = project.TargetEndDate;
+			if (project.HasDeadline)
+				Deadline = project.Deadline;
+		}
+	}
+
+	/// <summary>
+	/// Commits the row's changes, so the record no longer counts as changed; with notify its
+	/// table is told, so the lists redraw it.
+	/// </summary>
+	public void AcceptChanges(bool notify)
+	{
+		DataRow.AcceptChanges();
+		if (notify && (DatabaseTable != null))
+			DatabaseTable.NotifyParentChanged(this);
 	}
 
 	[FieldName("ScheduleStatusText")]

@@ -12,6 +12,7 @@ public partial class TimeChartCache
     protected EventHandler mobjInstanceDataUpdated;
     protected Hashtable mohashInstances;
     protected Hashtable mohashTimeChartAreasByDayOfWeek;
+    protected BlockModel mobjTimeChartDataProvider;
 
     public TimeChartCache(BlockModel objTimeChartDataProvider)
     {

@@ -15,6 +15,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 	protected DocumentModel Document;
 	protected ProjectDataSet Database;
 	protected TimeChartCache AreaManager;
+	protected BlockModel TimeChartAreaRecords;
 	private TaskSchedulePage m_activeItem;
 	private int m_firstRecordIndex;
 	private DateTime m_dateInfo;
@@ -76,7 +77,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 	/// <summary>
 	/// Accesses the document of the timechart as a panel.
 	/// </summary>
-	public AppointmentPanel DocumentPanel
+	public DocumentModel DocumentPanel
 	{
 		get { return Document; }
 	}
@@ -106,7 +107,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 	/// </summary>
 	/// <param name="area">The record that a brush is needed for.</param>
 	/// <returns>A new Brush instance which may be used for painting.</returns>
-	public virtual Brush GetTimeChartAreaBrush(UserRecord area)
+	public virtual Brush GetTimeChartAreaBrush(ITimeChartAppointment area)
 	{
 		// A clone is returned so the caller owns the brush and can dispose it without touching the
 		// shared stock brush.
@@ -288,7 +289,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 	{
 		// The Updated handlers are notified even when there is no document.
 		if (Document != null)
-			Document.UpdateAllViews(null, DocumentChangeLevel.Model);
+			Document.UpdateAllViews();
 		OnUpdated(EventArgs.Empty);
 	}
 
@@ -327,7 +328,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 			AreaManager = new TimeChartCache(TimeChartAreaRecords);
 			// Changes inside the manager reach the Updated handlers through
 			// OnTimeChartAreaManagerUpdated.
-			AreaManager.InstanceDataUpdated(new EventHandler(OnTimeChartAreaManagerUpdated));
+			AreaManager.InstanceDataUpdated += new EventHandler(OnTimeChartAreaManagerUpdated);
 		}
 		return AreaManager;
 	}

@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// </summary>
 public class ViewFieldRecord : ScheduleRecordBase
 {
-    private RecordView _recordViewCustomization;
+    private CustomRecordViewData _recordViewCustomization;
     private object _recordViewCustomizationKey;
 
     /// <summary>
@@ -413,7 +413,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         }
     }
 
-    protected RecordView GetRecordViewCustomization()
+    protected CustomRecordViewData GetRecordViewCustomization()
     {
         // The cached customization is reused only while the foreign key is unchanged; a different
         // key clears the cache and forces a fresh lookup.
@@ -437,7 +437,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         return _recordViewCustomization;
     }
     
-    public virtual RecordView RecordViewCustomization
+    public virtual CustomRecordViewData RecordViewCustomization
     {
         get
         {
@@ -463,11 +463,11 @@ public class ViewFieldRecord : ScheduleRecordBase
         }
     }
     
-    public virtual RecordCollection Collection
+    public virtual DataViewRecordList Collection
     {
         get
         {
-            return ((RecordCollection)(object)(this.ParentCollection));
+            return ((DataViewRecordList)(object)(this.ParentCollection));
         }
         set
         {

@@ -110,6 +110,25 @@ public class TaskRecord2 : Address
     }
 
     /// <summary>
+    /// The address as it is written on an envelope: the street, then city, state and postal code,
+    /// then the country, one line each; empty parts are left out.
+    /// </summary>
+    public virtual string FormatAddress()
+    {
+        string cityLine = JoinParts(" ", JoinParts(", ", City, State), PostalCode);
+        return JoinParts(System.Environment.NewLine, JoinParts(System.Environment.NewLine, Street, cityLine), Country);
+    }
+
+    private static string JoinParts(string separator, string first, string second)
+    {
+        if (first.Length == 0)
+        {
+            return second;
+        }
+        return (second.Length == 0) ? first : first + separator + second;
+    }
+
+    /// <summary>
     /// Empty nested type deriving from Address.AddressDefaults; it adds no members.
     /// </summary>
     public class DefaultTaskView : Address.AddressDefaults
