@@ -69,7 +69,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     /// recurring appointment the user picks occurrence or series, and cancelling that dialog
     /// returns without opening anything and without applying view hours.
     /// </summary>
-    protected virtual void ShowAppointmentInformationForm(ProjectDetailForm2 appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours)
+    protected virtual void ShowAppointmentInformationForm(Dalriza.WeekView.CompositeKey appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours)
     {
         AppointmentForm appointmentForm = CurrentDocument().FindAppointmentForm(appointmentId);
         if (appointmentForm != null)

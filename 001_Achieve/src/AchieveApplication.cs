@@ -255,8 +255,7 @@ public partial class AchieveApplication : ModelApplication
 
     protected void OpenSettings()
     {
-        PreferenceSet model = new PreferenceSet(AppInfo.GetText(settingsFile));
-        base.ShowModelDialog(model);
+        SettingsDialog.ShowOptions(base.ActiveModel() as DocumentModel);
     }
 
     /// <summary>

@@ -5,15 +5,12 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using Dalriza.Shared;
 using Dalriza.Command;
-using Dalriza.Utility;
 using Microsoft.Office.Interop.Outlook;
 using Exception = System.Exception;
 using System.Runtime.CompilerServices;
 using Dalriza.Achieve.Model;
 using Dalriza.Record;
-using Dalriza.Report;
 using Dalriza.Achieve.DWP;
 
 //==============================================================================
@@ -23,7 +20,7 @@ using Dalriza.Achieve.DWP;
 /// Defines an information form for viewing and editing appointments.
 /// </summary>
 //==============================================================================
-public class AppointmentForm : DocumentInformationForm, AssociationRecord
+public class AppointmentForm : DocumentInformationForm, ICommandContext
 {
 	//==========================================================================
 	// Fields
@@ -42,7 +39,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage;
 	private System.ComponentModel.IContainer components;
 
-	private ProjectDetailForm2 appointmentSource;
+	private Dalriza.WeekView.CompositeKey appointmentSource;
 	private Appointment3 appointment;
 	private bool isViewOnly;
 	private bool isRecurrenceBroken;
@@ -91,7 +88,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	/// <param name="view_only">If true, the appointment is only viewed.</param>
 	/// <param name="option">Passed on to the base form.</param>
 	//------------------------------------------------------------------------------
-	public AppointmentForm(DocumentModel database, ProjectDetailForm2 document, Appointment3 appoint,
+	public AppointmentForm(DocumentModel database, Dalriza.WeekView.CompositeKey document, Appointment3 appoint,
 		DateTime start_time, DateTime end_time, bool view_only, bool option
 		) : base(database, option)
 	{
@@ -116,7 +113,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 
 		// Remember where the recurring series started.
 		if(appoint.IsRecurring)
-			originalStartTime = document.RecurrenceStartTime;
+			originalStartTime = document.RangeStart;
 
 		isViewOnly = view_only;
 
@@ -304,7 +301,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 		if(appointment.BreaksRecurrence)
 			appointment.SeparateFromRecurrence();
 
-		appointment.RecurrenceRecord = recurrence;
+		appointment.RecurrenceId = recurrence.RecurrenceId;
 		// The flag is set after the record is linked, so nothing sees a recurring appointment with
 		// no recurrence record.
 		appointment.IsRecurring = true;
@@ -323,7 +320,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 	protected void RemoveRecurrence(Appointment3 appointment)
 	{
 		// Removes the rule while this occurrence stays as a standalone appointment.
-		appointment.RemoveRecurrence(false, false);
+		appointment.MakeNonRecurring(false);
 	}
 
 
@@ -623,7 +620,7 @@ public class AppointmentForm : DocumentInformationForm, AssociationRecord
 		/// These accessors let the nested panel read the form's private state; each hides a base
 		/// member under a reused name, so the returned type is not what the name suggests.
 		/// </summary>
-		protected new ProjectDetailForm2 TypedInformationForm { get { return DetailSyncEnabled.appointmentSource; } }
+		protected new Dalriza.WeekView.CompositeKey TypedInformationForm { get { return DetailSyncEnabled.appointmentSource; } }
 		protected new Appointment3 CurrentRecordId { get { return DetailSyncEnabled.appointment; }	}
 		protected new bool CurrentRecord { get { return DetailSyncEnabled.isViewOnly; } }
 		protected new bool DetailRecordSelectCriteria { get { return DetailSyncEnabled.isRecurrenceBroken; } }

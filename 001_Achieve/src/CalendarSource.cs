@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 /// <summary>
 /// Defines a view extension that supports DateTime style enumeration.
 /// </summary>
-public abstract class CalendarSource : CandidateWishList, IDisposable
+public abstract partial class CalendarSource : ICalendarView, IDisposable
 {
 	/// <summary>
 	/// A DateTime that can be used for comparison, and represents the minimum value.

@@ -59,8 +59,8 @@ public partial class ContactDetailForm2
             // The grid layout is looked up by a fixed id.
             ReceiptGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(4000L));
 
-            ClonedDatabaseConnection().ContactEmails.LoadRecords(this.CurrentDocument().Database.ContactEmails, this.DetailRecordSelectCriteria());
-            RegisterRecordTable(ClonedDatabaseConnection().ContactEmails);
+            ClonedDatabaseConnection().EmailAddresses.LoadRecords(this.CurrentDocument().Database.EmailAddresses, this.DetailRecordSelectCriteria());
+            RegisterRecordTable(ClonedDatabaseConnection().EmailAddresses);
             // Built the same way as the activity grid, but over the e-mail table and with its own
             // layout id.
             MeetingTable = new ContactEmailTable(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());

@@ -15,6 +15,7 @@ public partial class DocumentModel
     private static Dalriza.Model.Preferences fallbackOptions = new Dalriza.Model.Preferences();
     private OptionSet options;
     private CalendarViewOptions calendarViewSettings;
+    private UserSettings userSettings;
 
     internal static Dalriza.Model.Preferences OptionStore
     {
@@ -591,5 +592,40 @@ public partial class DocumentModel
             get { return GetOption("Calendar/FirstDayOfWeek", DayOfWeek.Monday); }
             set { SetOption("Calendar/FirstDayOfWeek", value); }
         }
+    }
+
+    /// <summary>
+    /// The user's settings; their preferences hold the three list filters of the weekly planner's
+    /// summary page (TaskResourceForm), kept with the options.
+    /// </summary>
+    public UserSettings GetUserSettings()
+    {
+        if (userSettings == null)
+            userSettings = new UserSettings();
+        return userSettings;
+    }
+
+    public class UserSettings
+    {
+        private PlannerListPreferences preferences = new PlannerListPreferences();
+
+        public PlannerListPreferences GetPreferences()
+        {
+            return preferences;
+        }
+    }
+
+    /// <summary>
+    /// The weekly planner summary page's check boxes (the first is checked by default, as in the
+    /// page's designer).
+    /// </summary>
+    public class PlannerListPreferences
+    {
+        public bool GetResourceList() { return GetOption("WeekPlanner/ResourceList", true); }
+        public void SetResourceList(bool value) { SetOption("WeekPlanner/ResourceList", value); }
+        public bool GetTaskList() { return GetOption("WeekPlanner/TaskList", false); }
+        public void SetTaskList(bool value) { SetOption("WeekPlanner/TaskList", value); }
+        public bool GetCalendarList() { return GetOption("WeekPlanner/CalendarList", false); }
+        public void SetCalendarList(bool value) { SetOption("WeekPlanner/CalendarList", value); }
     }
 }

@@ -45,7 +45,7 @@ public partial class EffortEditForm : Form
     {
         // The controls must exist before Description is set, since that property writes to the
         // description text box.
-        this.r();
+        this.InitializeComponent();
         this.Description = string.Empty;
     }
 

@@ -185,7 +185,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
   /// recurring appointment the user chooses occurrence or series, and cancelling returns before any
   /// form opens.
   /// </summary>
-  protected virtual void ShowAppointmentInformationForm(ProjectDetailForm2 appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours) {
+  protected virtual void ShowAppointmentInformationForm(Dalriza.WeekView.CompositeKey appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours) {
     AppointmentForm appointmentForm = CurrentDocument().FindAppointmentForm(appointmentId);
     if (appointmentForm != null) {
       appointmentForm.Activate();

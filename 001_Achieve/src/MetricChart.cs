@@ -20,6 +20,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     private System.Data.DataTable chartData;
     private System.DateTime firstDate = System.DateTime.MinValue;
     private System.DateTime lastDate = System.DateTime.MaxValue;
+    private Metric3 hrl;
 
     public MetricChart() {
         this.InitializeComponent();
@@ -85,10 +86,10 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         this.lastDate = System.DateTime.MinValue;
         switch (this.hrl.Type) {
             case Dalriza.Achieve.DGP.MetricType.Total:
-                this.e();
+                this.LoadTotalData();
                 break;
             case Dalriza.Achieve.DGP.MetricType.Cumulative:
-                this.f();
+                this.LoadCumulativeData();
                 break;
             case Dalriza.Achieve.DGP.MetricType.Instance:
                 this.LoadEntryData();
@@ -148,7 +149,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
             entryDate = entry.EntryDateTime.Date;
             // Only entries whose date passes Record2.a become rows. Skipped entries do not affect
             // the Y range either.
-            if (Record2.a(entryDate)) {
+            if (DataRecord.IsValidDate(entryDate)) {
                 row = table.NewRow();
                 row[0] = entryDate;
                 row[1] = entry.Value;
@@ -180,6 +181,63 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
             this.chart.Axis.Y.RangeMin = System.Math.Floor(System.Math.Min(0, minValue));
             this.chart.Axis.Y.RangeMax = System.Math.Ceiling(maxValue);
             this.chart.Legend.Visible = false;
+        } else {
+            this.ShowEmptyMessage();
+        }
+    }
+
+    /// <summary>
+    /// Total metrics: each entry's value, and its target while the option box is checked, as lines
+    /// over the entry dates.
+    /// </summary>
+    protected void LoadTotalData() {
+        this.LoadLineData(false);
+    }
+
+    /// <summary>
+    /// Cumulative metrics: the running totals of the values and targets (a new-total entry starts
+    /// them again), as lines over the entry dates.
+    /// </summary>
+    protected void LoadCumulativeData() {
+        this.LoadLineData(true);
+    }
+
+    private void LoadLineData(bool cumulative) {
+        System.Data.DataTable table = new System.Data.DataTable();
+        table.Columns.Add(new System.Data.DataColumn(StringDecoder.Decode("ᒮᓗᓝᓛᓢᒭᓊᓝᓎ"), typeof(System.DateTime)));
+        table.Columns.Add(new System.Data.DataColumn(StringDecoder.Decode("ᒪᓌᓝᓞᓊᓕ"), typeof(double)));
+        if (this.optionCheckBox.Checked) {
+            table.Columns.Add(new System.Data.DataColumn(StringDecoder.Decode("ᒽᓊᓛᓐᓎᓝ"), typeof(double)));
+        }
+        EntryCollection entries = this.hrl.GetEntries();
+        foreach (MetricTrackingEntry2 entry in entries) {
+            System.DateTime entryDate = entry.EntryDateTime.Date;
+            if (!DataRecord.IsValidDate(entryDate)) {
+                continue;
+            }
+            System.Data.DataRow row = table.NewRow();
+            row[0] = entryDate;
+            row[1] = cumulative ? entry.GetTotalValue(this.hrl, entries) : entry.Value;
+            if (this.optionCheckBox.Checked) {
+                row[2] = cumulative ? entry.GetTotalTarget(this.hrl, entries) : entry.Target;
+            }
+            table.Rows.Add(row);
+            if (entryDate < this.firstDate) {
+                this.firstDate = entryDate;
+            }
+            if (entryDate > this.lastDate) {
+                this.lastDate = entryDate;
+            }
+        }
+        if (table.Rows.Count > 0) {
+            this.chartData = table;
+            this.chart.ChartType = Infragistics.UltraChart.Shared.Styles.ChartType.LineChart;
+            this.chart.DataSource = table;
+            this.chart.Data.DataBind();
+            this.chart.Data.SwapRowsAndColumns = false;
+            this.chart.Data.RowLabelsColumn = 0;
+            this.chart.Axis.Y.RangeType = Infragistics.UltraChart.Shared.Styles.AxisRangeType.Automatic;
+            this.chart.Legend.Visible = true;
         } else {
             this.ShowEmptyMessage();
         }

@@ -183,6 +183,14 @@ public partial class MetricTargetDialog : Form
     this.amountTextBox.Text = Metric3.FormatNumber(amount);
   }
 
+  /// <summary>
+  /// Shows who makes the entry (the signed-in user) in the read-only "Entry by" box.
+  /// </summary>
+  private void UpdateEntryInfo()
+  {
+    this.entryByTextBox.Text = Environment.UserName;
+  }
+
   protected override void Dispose(bool disposing)
   {
     // components may be null when the designer created no container.

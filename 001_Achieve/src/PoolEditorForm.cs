@@ -53,6 +53,19 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		InitializeFormControls();
 	}
 
+	/// <summary>
+	/// Copies the document's pools, resources and pool memberships into the form's own data set
+	/// (OK merges it back), then fills the pool combo and the lists.
+	/// </summary>
+	private void InitializeFormControls()
+	{
+		mDataSet = new ProjectDataSet();
+		mDataSet.ResourcePools.LoadRecords(mDocument.Database.ResourcePools, null);
+		mDataSet.Resources.LoadRecords(mDocument.Database.Resources, null);
+		mDataSet.PooledResources.LoadRecords(mDocument.Database.PooledResources, null);
+		LoadPoolEditor();
+	}
+
 	protected virtual void LoadPoolEditor()
 	{
 		// isLoading suppresses poolComboBox_SelectionChanged while the combo is cleared and
@@ -69,7 +82,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 				selectedId = (Guid)poolComboBox.Value;
 
 			poolComboBox.Items.Clear();
-			ComboLoader.FillRecords(poolComboBox, ((DatabaseContext)mDataSet).Factories.PoolFactory.Select(null), StringDecoder.Decode("ᒷᓊᓖᓎ"));
+			ComboLoader.FillRecords(poolComboBox, mDataSet.ResourcePools.GetAllRecords(), StringDecoder.Decode("ᒷᓊᓖᓎ"));
 		
 			if( !selectedId.Equals(Guid.Empty) )
 			{
@@ -111,7 +124,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 			AssignmentRecord p = this.CurrentPool;
 			if( p != null )
 			{
-				ArrayList availableResources = new ArrayList(((DatabaseContext)mDataSet).Factories.ResourceFactory.Select( null ));
+				ArrayList availableResources = mDataSet.Resources.GetAllRecords();
 				ArrayList resourcesInUse = new ArrayList();
 
 				foreach( Resource pResource in p.Resources)
@@ -176,7 +189,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 			if( poolComboBox.HasSelectedItem() )
 			{
 				Guid poolId = (Guid) poolComboBox.Value;
-				return ((DatabaseContext)mDataSet).Factories.PoolFactory.Select((object)poolId);
+				return mDataSet.ResourcePools.FindById(poolId);
 			} 
 			return null;
 		}
@@ -435,7 +448,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 				poolComboBox.SelectMatchingItem(p.PoolId,0);
 			}
 			else
-				p.IsDirty = false;
+				p.DataRow.RejectChanges();
 		}
 	}
 
@@ -462,7 +475,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		AssignmentRecord p = this.CurrentPool;
 		if( p != null )
 		{
-			p.IsDirty = false;
+			p.DataRow.RejectChanges();
 			LoadPoolEditor();
 		}
 	}
@@ -486,7 +499,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		{
 			foreach(ResourceListItem item in this.availableProjectsListBox.SelectedItems)
 			{
-				p.Resources.Remove((Record2)item.ResourceInstance);
+				p.Resources.RemoveAssociation(item.ResourceInstance);
 			}
 		}
 
@@ -511,7 +524,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 	/// </summary>
 	private void mOKButton_Click(object sender, System.EventArgs e)
 	{
-		((DatabaseContext)mDocument.Database).MergeFrom((DatabaseContext)mDataSet);
+		mDocument.Database.MergeFrom(mDataSet);
 		mDataSet = null;
 		this.DialogResult = DialogResult.OK;
 	}
@@ -562,7 +575,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		{
 			foreach(ResourceListItem item in this.projectsListBox.SelectedItems)
 			{
-				p.Resources.Add((Record2)item.ResourceInstance);
+				p.Resources.Associate(item.ResourceInstance);
 			}
 		}
 		LoadListBoxes();

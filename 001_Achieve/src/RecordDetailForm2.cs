@@ -88,9 +88,8 @@ public class RecordDetailForm2 : DocumentInformationForm
 		string oldCaption = CurrentCaption;
 		string textString = string.Empty;
 
-		// The caption is built from the editor's DetailSyncEnabled value followed by a localized
-		// suffix.
-		textString = recordForm.DetailSyncEnabled + uTXT( "TaskForm3896" );
+		// The caption is the editor's resource name (DetailSyncEnabled) followed by a fixed suffix.
+		textString = recordForm.DetailSyncEnabled + " - Resource Information";
 
 		// Text is assigned only when the new caption differs from the current one.
 		if ( oldCaption != textString ) Text = textString;

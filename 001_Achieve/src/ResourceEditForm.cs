@@ -44,6 +44,29 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
             base.InitializeControls();
         }
 
+        /// <summary>
+        /// The resource's values into the boxes; SaveData writes them back.
+        /// </summary>
+        override protected void LoadData(bool initialLoad)
+        {
+            base.LoadData(initialLoad);
+            Resource resource = base.TypedInformationForm;
+            ResourceNameBox.Text = resource.ResourceName;
+            ContactPicker.Items.Clear();
+            ComboLoader.FillRecords(ContactPicker, MainDatabaseConnection().Contacts.SelectBase(null), "RecordDisplayName");
+            ContactPicker.SelectMatchingItem(resource.ContactId, -1);
+            OverheadBox.Text = resource.OverheadText;
+            EffectivenessBox.Text = resource.EffectivenessText;
+            DurationOneBox.Text = new TimeDuration(resource.WorkHoursMonday).FormatWithUnitNameAuto();
+            DurationTwoBox.Text = new TimeDuration(resource.WorkHoursTuesday).FormatWithUnitNameAuto();
+            DurationThreeBox.Text = new TimeDuration(resource.WorkHoursWednesday).FormatWithUnitNameAuto();
+            DurationFourBox.Text = new TimeDuration(resource.WorkHoursThursday).FormatWithUnitNameAuto();
+            DurationFiveBox.Text = new TimeDuration(resource.WorkHoursFriday).FormatWithUnitNameAuto();
+            DurationSixBox.Text = new TimeDuration(resource.WorkHoursSaturday).FormatWithUnitNameAuto();
+            DurationSevenBox.Text = new TimeDuration(resource.WorkHoursSunday).FormatWithUnitNameAuto();
+            DescriptionBox.Text = resource.Description;
+        }
+
         override protected void SaveData()
         {
             base.SaveData();
@@ -64,13 +87,13 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
             Dalriza.TimeDurationUnits returnedUnits;
             // The boxes map to days in a fixed order: One is Monday through Seven is Sunday. Keep
             // the box fields, labels and setters in step.
-            resource.SetMondayHours(WebSite.Parse(DurationOneBox.Text, out returnedUnits));
-            resource.SetTuesdayHours(WebSite.Parse(DurationTwoBox.Text, out returnedUnits));
-            resource.SetWednesdayHours(WebSite.Parse(DurationThreeBox.Text, out returnedUnits));
-            resource.SetThursdayHours(WebSite.Parse(DurationFourBox.Text, out returnedUnits));
-            resource.SetFridayHours(WebSite.Parse(DurationFiveBox.Text, out returnedUnits));
-            resource.SetSaturdayHours(WebSite.Parse(DurationSixBox.Text, out returnedUnits));
-            resource.SetSundayHours(WebSite.Parse(DurationSevenBox.Text, out returnedUnits));
+            resource.SetMondayHours(TimeDuration.Parse(DurationOneBox.Text, out returnedUnits));
+            resource.SetTuesdayHours(TimeDuration.Parse(DurationTwoBox.Text, out returnedUnits));
+            resource.SetWednesdayHours(TimeDuration.Parse(DurationThreeBox.Text, out returnedUnits));
+            resource.SetThursdayHours(TimeDuration.Parse(DurationFourBox.Text, out returnedUnits));
+            resource.SetFridayHours(TimeDuration.Parse(DurationFiveBox.Text, out returnedUnits));
+            resource.SetSaturdayHours(TimeDuration.Parse(DurationSixBox.Text, out returnedUnits));
+            resource.SetSundayHours(TimeDuration.Parse(DurationSevenBox.Text, out returnedUnits));
             resource.Description = DescriptionBox.Text;
         }
 
@@ -90,11 +113,11 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 					// Resource name must be unique
 					base.TypedInformationForm.CheckUniqueResourceName(ResourceNameBox.Text);
 			}
-			catch (RecordCollection7 uEx)
+			catch (DataFormatException uEx)
 			{
 				// A failure shows the exception's own message, then focuses and selects the
 				// offending box so the user can retype it straight away.
-				AppInfo.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				AppInfo.ShowMessage(uEx.Message, StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				ResourceNameBox.Focus();
 				ResourceNameBox.SelectAll();
 				return false;
@@ -104,12 +127,12 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			try
 			{
 				// Only overhead and effectiveness are required here; empty weekday hours are
-				// handed to WebSite.Parse on save.
-				LinkLabelPanel.CheckForMeaningfulEntry(OverheadBox.Text);
+				// handed to TimeDuration.Parse on save.
+				PercentConverter.ParsePercent(OverheadBox.Text);
 			}
-			catch (RecordCollection7 uEx)
+			catch (DataFormatException uEx)
 			{
-				AppInfo.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				AppInfo.ShowMessage(uEx.Message, StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				OverheadBox.Focus();
 				OverheadBox.SelectAll();
 				return false;
@@ -118,11 +141,11 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
 			//Effectiveness cannot be empty
 			try
 			{
-				LinkLabelPanel.CheckForMeaningfulEntry(EffectivenessBox.Text);
+				PercentConverter.ParsePercent(EffectivenessBox.Text);
 			}
-			catch (RecordCollection7 uEx)
+			catch (DataFormatException uEx)
 			{
-				AppInfo.ShowMessage(uEx.GetMessage(), StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				AppInfo.ShowMessage(uEx.Message, StringDecoder.Decode("ᒮᓛᓛᓘᓛ"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				EffectivenessBox.Focus();
 				EffectivenessBox.SelectAll();
 				return false;

@@ -20,10 +20,10 @@ public partial class ResultAreaDetailForm : ResultAreaForm.ResultAreaPage
     {
         base.InitializeControls();
 
-        this.RegisterRecordGrid(this.gridRecords, true);
+        this.RegisterRecordGrid(this.gridRecords);
 
-        base.Controller().RegisterNonModifyControl(this.comboResultArea);
-        base.Controller().RegisterNonModifyControl(this.textResultArea);
+        DetailSyncEnabled.RegisterNonModifyControl(this.comboResultArea);
+        DetailSyncEnabled.RegisterNonModifyControl(this.textResultArea);
     }
 
     #endregion // Initialization
@@ -39,34 +39,34 @@ public partial class ResultAreaDetailForm : ResultAreaForm.ResultAreaPage
         table1.Refresh();
 
         this.comboResultArea.Items.Clear();
-        ComboBinder.Fill(this.comboResultArea, table1, StringDecoder.Decode("ᒷᓊᓖᓎ"));
+        ComboLoader.FillRecords(this.comboResultArea, table1, StringDecoder.Decode("ᒷᓊᓖᓎ"));
 
         // Prefers the owner's selected result area and otherwise falls back to the first entry; an
         // empty list leaves nothing selected and applies no filter.
-        if (Record2.IsValidId(base.OwnerForm().SelectedResultAreaId()))
+        if (DataRecord.IsValidId(DetailSyncEnabled.SelectedResultAreaId))
         {
-            this.comboResultArea.SelectMatchingItem(base.OwnerForm().SelectedResultAreaId(), 0);
+            this.comboResultArea.SelectMatchingItem(DetailSyncEnabled.SelectedResultAreaId, 0);
         }
         else if (this.comboResultArea.Items.Count > 0)
         {
             this.comboResultArea.SelectedIndex = 0;
         }
 
-        if (this.comboResultArea.SelectedItemTag != null)
+        if (this.comboResultArea.SelectedItem != null)
         {
-            base.RecordCollection().FilterOnResultAreaId(this.comboResultArea.SelectedItemTag);
+            DetailSyncEnabled.FilterOnResultAreaId(this.comboResultArea.SelectedItem.DataValue);
         }
 
-        if (base.OwnerForm().SelectedResultArea() != null)
+        if (DetailSyncEnabled.SelectedResultArea != null)
         {
-            this.textResultArea.Text = base.OwnerForm().SelectedResultArea().Description;
+            this.textResultArea.Text = DetailSyncEnabled.SelectedResultArea.Description;
         }
 
         // Grid filter and menu are attached once, on first load, not on each reload.
         if (newControl)
         {
-            this.gridRecords.SetFilter(base.OwnerForm().PlainFilter());
-            this.gridRecords.SetMenuProcessor(this.CurrentDocument().GetMenuProcessor(5010L));
+            this.gridRecords.SetDataSource(DetailSyncEnabled.PlainFilter);
+            this.gridRecords.ApplyGridLayout(this.CurrentDocument().GetGridLayout(5010L));
         }
     }
 
@@ -89,7 +89,7 @@ public partial class ResultAreaDetailForm : ResultAreaForm.ResultAreaPage
     /// Only MotivationWish records get a priority, and their cells are never highlighted; other
     /// records keep the values passed in.
     /// </summary>
-    protected override void GetRecordCellAppearancePriorityInfo(Record2 outsideRecord, long colValue, ref int priority, ref bool highlightCell, ref bool italicizeCell, ref bool boldCell)
+    protected override void GetRecordCellAppearancePriorityInfo(DataRecord outsideRecord, long colValue, ref int priority, ref bool highlightCell, ref bool italicizeCell, ref bool boldCell)
     {
         MotivationWish note2 = outsideRecord as MotivationWish;
         if (note2 != null)
@@ -110,15 +110,15 @@ public partial class ResultAreaDetailForm : ResultAreaForm.ResultAreaPage
     {
         this.CurrentItemNumber = 0;
 
-        if (base.OwnerForm().SelectedResultArea() != null)
+        if (DetailSyncEnabled.SelectedResultArea != null)
         {
-            this.textResultArea.Text = base.OwnerForm().SelectedResultArea().Description;
+            this.textResultArea.Text = DetailSyncEnabled.SelectedResultArea.Description;
         }
 
         m_ignoreComboChangedEvent = true;
         try
         {
-            this.comboResultArea.SelectMatchingItem(base.OwnerForm().SelectedResultAreaId(), 0);
+            this.comboResultArea.SelectMatchingItem(DetailSyncEnabled.SelectedResultAreaId, 0);
         }
         finally
         {
@@ -147,14 +147,14 @@ public partial class ResultAreaDetailForm : ResultAreaForm.ResultAreaPage
     /// </summary>
     private void comboResultArea_ValueChanged(object sender, EventArgs e)
     {
-        if (base.DetailSyncEnabled || base.IsUpdatingData() || m_ignoreComboChangedEvent)
+        if (((DetailRecordController)this).DetailSyncEnabled || IsDataUpdating || m_ignoreComboChangedEvent)
         {
             return;
         }
 
-        if (this.comboResultArea.SelectedItemTag != null)
+        if (this.comboResultArea.SelectedItem != null)
         {
-            base.RecordCollection().FilterOnResultAreaId(this.comboResultArea.SelectedItemTag);
+            DetailSyncEnabled.FilterOnResultAreaId(this.comboResultArea.SelectedItem.DataValue);
         }
     }
 

@@ -31,10 +31,10 @@ public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
     protected override void InitializeControls()
     {
         base.InitializeControls();
-        RegisterRecordGrid(recordGrid, true);
+        RegisterRecordGrid(recordGrid);
 
-        OwnerForm().RegisterNonModifyControl(resultAreaCombo);
-        OwnerForm().RegisterNonModifyControl(descriptionBox);
+        DetailSyncEnabled.RegisterNonModifyControl(resultAreaCombo);
+        DetailSyncEnabled.RegisterNonModifyControl(descriptionBox);
     }
 
     /// <summary>
@@ -46,43 +46,43 @@ public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
         base.LoadData(bInitial);
 
         //Load up options list
-        RecordSet lstAvailableResultAreas = new RecordSet(MainDatabaseConnection, null);
+        RecordSet lstAvailableResultAreas = new RecordSet(MainDatabaseConnection(), null);
         lstAvailableResultAreas.AddSort(StringDecoder.Decode("ᒷᓊᓖᓎ"), true);
         lstAvailableResultAreas.Refresh();
 
         // Cleared first so repeated loads do not append a second copy of every result area.
         resultAreaCombo.Items.Clear();
-        ComboBinder.AddRecordsToComboBox(resultAreaCombo, lstAvailableResultAreas, StringDecoder.Decode("ᒷᓊᓖᓎ"));
+        ComboLoader.FillRecords(resultAreaCombo, lstAvailableResultAreas, StringDecoder.Decode("ᒷᓊᓖᓎ"));
 
         //Now set the items in the combos
-        if(Record2.IsNotNull(OwnerForm().SelectedResultAreaId))
+        if(DataRecord.IsValidId(DetailSyncEnabled.SelectedResultAreaId))
         {
-            resultAreaCombo.SelectMatchingItem(OwnerForm().SelectedResultAreaId, 0);
+            resultAreaCombo.SelectMatchingItem(DetailSyncEnabled.SelectedResultAreaId, 0);
         }
         else if(resultAreaCombo.Items.Count > 0)
         {
             // With no result area chosen yet, the first entry in sorted order becomes the default
             // so the grid always has a filter when any result area exists.
-            resultAreaCombo.SelectItemFromIndex(0);
+            resultAreaCombo.SelectItemAt(0);
         }
         
         //Specific filters for appropriate grid
-        if(resultAreaCombo.SelectedId != null)
+        if(resultAreaCombo.SelectedItem != null)
         {
-            OwnerForm().FilterOnResultAreaId(resultAreaCombo.SelectedId);
+            DetailSyncEnabled.FilterOnResultAreaId(resultAreaCombo.SelectedItem.DataValue);
         }
         
-        if(OwnerForm().SelectedResultArea != null)
+        if(DetailSyncEnabled.SelectedResultArea != null)
         {
-            descriptionBox.Text = OwnerForm().SelectedResultArea.Description;
+            descriptionBox.Text = DetailSyncEnabled.SelectedResultArea.Description;
         }
 
         // The grid's deepest level and item type are set only on the first load; later loads only
         // refresh the selection and filter.
         if(bInitial)
         {
-            recordGrid.SetDeepestLevel(OwnerForm().SecondaryFilter);
-            recordGrid.SetDatabaseItemType(CurrentDocument.GetDatabaseItemType(5020L));
+            recordGrid.SetDataSource(DetailSyncEnabled.SecondaryFilter);
+            recordGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(5020L));
         }
     }
 
@@ -118,7 +118,7 @@ public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
     /// <param name="fixedColor">Returns fixed color</param>
     /// <param name="excludeSelectedObject">Returns whether color applies to selected objects</param>
     /// <param name="activeOnly">Returns whether color applies only to active rows</param>
-    protected override void GetRecordCellAppearancePriorityInfo(Record2 record, long levelNumber, ref int priority, ref bool fixedColor, ref bool excludeSelectedObject, ref bool activeOnly)
+    protected override void GetRecordCellAppearancePriorityInfo(DataRecord record, long levelNumber, ref int priority, ref bool fixedColor, ref bool excludeSelectedObject, ref bool activeOnly)
     {
         // Only MotivationWish rows get a priority color; other records leave the ref values as the
         // caller passed them.
@@ -139,9 +139,9 @@ public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
         //Just reset the cell
         CurrentItemNumber = 0;
 
-        if(OwnerForm().SelectedResultArea != null)
+        if(DetailSyncEnabled.SelectedResultArea != null)
         {
-            descriptionBox.Text = OwnerForm().SelectedResultArea.Description;
+            descriptionBox.Text = DetailSyncEnabled.SelectedResultArea.Description;
         }
 
         // The flag suppresses SelectedResultAreaComboChanged while the combo is moved
@@ -150,7 +150,7 @@ public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
         try
         {
             isSyncingSelection = true;
-            resultAreaCombo.SelectMatchingItem(OwnerForm().SelectedResultAreaId, 0);
+            resultAreaCombo.SelectMatchingItem(DetailSyncEnabled.SelectedResultAreaId, 0);
         }
         finally
         {
@@ -181,14 +181,14 @@ public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
     {
         // Ignores combo changes raised during detail sync, navigation or programmatic
         // resynchronisation, so only a user's choice refilters the owner.
-        if(DetailSyncEnabled || NavigationInProgress || isSyncingSelection)
+        if(((DetailRecordController)this).DetailSyncEnabled || IsDataUpdating || isSyncingSelection)
         {
             return;
         }
 
-        if(resultAreaCombo.SelectedId != null)
+        if(resultAreaCombo.SelectedItem != null)
         {
-            OwnerForm().FilterOnResultAreaId(resultAreaCombo.SelectedId);
+            DetailSyncEnabled.FilterOnResultAreaId(resultAreaCombo.SelectedItem.DataValue);
         }
     }
 }

@@ -13,13 +13,13 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	{
 		InitializeForm();
 		// Set up the layout managers.
-		m_managerResultAreaEdit = new ResourceFilteredView(components);
-		m_managerResultAreaEdit.ParentPanelContainer = textPanelResultAreaData;
+		m_managerResultAreaEdit = new Dalriza.Common.Layout.Springer(components);
+		m_managerResultAreaEdit.ContainerControl = textPanelResultAreaData;
 		m_managerResultAreaEdit.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		m_managerResultAreaEdit.AddControl(panelDescription, 1d);
 		m_managerResultAreaEdit.AddControl(panelButtons, 1d);
-		m_managerFormLayout = new ResourceFilteredView(components);
-		m_managerFormLayout.ParentPanelContainer = pageClientArea;
+		m_managerFormLayout = new Dalriza.Common.Layout.Springer(components);
+		m_managerFormLayout.ContainerControl = pageClientArea;
 		m_managerFormLayout.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		m_managerFormLayout.AddControl(textPanelResultAreaData, 1d);
 		// The data panel and the goals grid share the form height at a 1 to 0.75 ratio.
@@ -37,9 +37,9 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		RegisterRecordGrid(m_gridResultAreaSubLinks);
 		// These editors are written to the record by their own handlers, so they are kept from
 		// marking the form modified.
-		FormStateManager.RegisterNonModifyControl(editTitle);
-		FormStateManager.RegisterNonModifyControl(checkBeginning);
-		FormStateManager.RegisterNonModifyControl(editMissionStatement);
+		base.DetailSyncEnabled.RegisterNonModifyControl(editTitle);
+		base.DetailSyncEnabled.RegisterNonModifyControl(checkBeginning);
+		base.DetailSyncEnabled.RegisterNonModifyControl(editMissionStatement);
 	}
 	protected override void LoadData(bool isFirstLoad)
 	{
@@ -49,22 +49,22 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		{
 			// Table registration, filters and grid widths are set up only on first load; later
 			// loads reuse them.
-			RegisterRecordTable(((DatabaseContext)CurrentDataset).Tables.ResultAreasTable);
+			RegisterRecordTable(MainDatabaseConnection().ResultAreas);
 			// Load the child records grid.
-			m_childrenFilter = new ProjectRecordSource(CurrentDataset, null);
-			gridGoals.RowFilter = m_childrenFilter;
-			gridGoals.SetNameWidth(CurrentCodeLookup.GetCodeLookup(210));
+			m_childrenFilter = new ProjectRecordSource(MainDatabaseConnection(), null);
+			gridGoals.SetDataSource(m_childrenFilter);
+			gridGoals.SetNameWidth(CurrentDocument().GetCodeLookup(210));
 
 			// Load the sub result area links
-			m_subResultAreaLinksFilter = new ProjectCollection(CurrentDataset, null);
-			m_gridResultAreaSubLinks.RowFilter = m_subResultAreaLinksFilter;
-			m_gridResultAreaSubLinks.SetNameWidth(CurrentCodeLookup.GetCodeLookup(7000));
+			m_subResultAreaLinksFilter = new ProjectCollection(MainDatabaseConnection(), null);
+			m_gridResultAreaSubLinks.SetDataSource(m_subResultAreaLinksFilter);
+			m_gridResultAreaSubLinks.SetNameWidth(CurrentDocument().GetCodeLookup(7000));
 		}
 		// With no item passed in, the form lists the whole database starting at the first entry;
 		// otherwise it shows the given result area.
-		if (null == ((WizardForm.WizardPage)this).Item)
+		if (null == this.GetItemList())
 		{
-			this.SetControlData(new ArrayListAdapter(FormStateManager.Database));
+			this.SetItemList(MainDatabaseConnection().ResultAreas.SelectBase(null));
 			this.CurrentItemNumber = 0;
 		}
 		else
@@ -82,7 +82,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		if (m_currentResultArea != null)
 		{
 			m_currentResultArea.MissionStatement = editMissionStatement.Text;
-			FormStateManager.SaveCheckBoxSubsetToRecord(m_currentResultArea, checkSubset.Checked);
+			base.DetailSyncEnabled.SetFocusArea(m_currentResultArea, checkSubset.Checked);
 		}
 		// Both grids push pending edits after the result area fields are stored.
 		gridGoals.UpdateData();
@@ -98,7 +98,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		if (m_currentResultArea != null)
 		{
 			// The area is added to the recent items before leaving it.
-			ImportHelpers.AddRecentItem(CurrentCodeLookup, m_currentResultArea.ResultAreaId);
+			ImportHelpers.AddRecentItem(CurrentDocument(), m_currentResultArea.ResultAreaId);
 		}
 		return base.NextItem();
 	}
@@ -127,6 +127,25 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		SelectedResultAreaChanged();
 	}
 
+	/// <summary>
+	/// Shows the result area at the current item number: its name, description and mission
+	/// statement, whether it is a focus area of the planned week, and its goals and projects.
+	/// </summary>
+	protected virtual void SelectedResultAreaChanged()
+	{
+		System.Collections.IList items = this.GetItemList();
+		m_currentResultArea = items != null && items.Count > 0 ? (ResultArea)items[this.CurrentItemNumber] : null;
+		editTitle.Text = m_currentResultArea != null ? m_currentResultArea.Name : string.Empty;
+		editDescription.Text = m_currentResultArea != null ? m_currentResultArea.Description : string.Empty;
+		editMissionStatement.Text = m_currentResultArea != null ? m_currentResultArea.MissionStatement : string.Empty;
+		checkSubset.Checked = base.DetailSyncEnabled.IsFocusArea(m_currentResultArea);
+		object resultAreaId = m_currentResultArea != null ? (object)m_currentResultArea.ResultAreaId : Guid.Empty;
+		if (m_childrenFilter != null)
+			m_childrenFilter.FilterOnResultAreaId(resultAreaId);
+		if (m_subResultAreaLinksFilter != null)
+			m_subResultAreaLinksFilter.FilterOnResultAreaId(resultAreaId);
+	}
+
 	#endregion
 
 	#region Event Handlers
@@ -138,11 +157,11 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		// appearance.
 		if ((object)gridBase == (object)m_gridResultAreaSubLinks)
 		{
-			ProjectRecord3 project = (ProjectRecord3)(object)row.Record;
+			ProjectRecord3 project = (ProjectRecord3)(object)row.Position;
 			// The cell is checked first because the column may not exist in the grid layout.
 			if (project != null && row.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				row.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(project.ScheduleStatus, CurrentCodeLookup);
+				row.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(project.ScheduleStatus, CurrentDocument());
 			}
 		}
 	}
@@ -171,7 +190,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	{
 		get
 		{
-			return CurrentCodeLookup.GetResultAreasName();
+			return CurrentDocument().GetResultAreasName();
 		}
 	}
 
@@ -192,18 +211,18 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	{
 		if (m_currentResultArea != null)
 		{
-			FormStateManager.SaveCheckBoxSubsetToRecord(m_currentResultArea, checkSubset.Checked);
+			base.DetailSyncEnabled.SetFocusArea(m_currentResultArea, checkSubset.Checked);
 		}
 	}
 
 	private void detailForm_RecordSaved(object sender, RecordDetailForm4 e)
 	{
-		ProjectRecord3 project = e.MainRecord as ProjectRecord3;
+		ProjectRecord3 project = e.Record as ProjectRecord3;
 		if (project != null)
 		{
 			// Project effort is recalculated after a project detail form saves; other record types
 			// are ignored.
-			ProjectGridView.UpdateProjectEffort(CurrentCodeLookup, project, true);
+			project.RecalculateEffort(true);
 		}
 	}
 	

@@ -81,6 +81,9 @@ using Dalriza.Achieve.DGP;
 			// Clone all the result areas into this database.
 			ClonedDatabase.ResultAreas.LoadRecords(MainDatabase.ResultAreas, null);
 			RegisterRecordTable((IRecordTable)ClonedDatabase.ResultAreas);
+			// and their wishes, which the pages show and edit.
+			ClonedDatabase.Wishes.LoadRecords(MainDatabase.Wishes, null);
+			RegisterRecordTable((IRecordTable)ClonedDatabase.Wishes);
 
 			// Display is predicated upon the following members and subsequent filters.
 			_wantHaveResultAreaItemCollection = new MotivationRecordSource(this.ClonedDatabase, null);
@@ -128,7 +131,6 @@ using Dalriza.Achieve.DGP;
 					this._selectedResultArea = this.MainDatabase.ResultAreas.FindById(resultAreaId);
 				else
 					this._selectedResultArea = null;
-				this.ResultAreaForItems.FilterOnResultAreaId(this._selectedResultAreaId);
 
 				// Raised after every source and the selection are updated, so handlers see the new
 				// state.

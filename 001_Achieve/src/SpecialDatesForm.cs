@@ -20,13 +20,23 @@ public partial class SpecialDatesForm : Form {
     }
 
     /// <summary>
+    /// Shows the given calendar: the calendars to base it on, its base calendar and its special
+    /// dates (the base calendar's ones locked).
+    /// </summary>
+    public void SetCalendar(Calendar3 calendar) {
+        this.LoadCalendars();
+        this.baseCalendarEdit.SelectMatchingItem(((Calendar2)calendar).BaseCalendarId, -1);
+        this.LoadSpecialDates(calendar);
+    }
+
+    /// <summary>
     /// Gets the calendar information from this dialog and sets it in the
     /// given calendar.
     /// </summary>
     /// <param name="calendar"></param>
     public void ApplyBaseCalendar(Calendar3 calendar) {
         if (this.baseCalendarEdit.HasSelectedItem()) {
-            calendar.BaseCalendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
+            ((Calendar2)calendar).BaseCalendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
         }
         this.SaveSpecialDates(calendar);
     }
@@ -44,11 +54,11 @@ public partial class SpecialDatesForm : Form {
             RecordSelectCriteria criteria = new RecordSelectCriteria(true);
             criteria.AddFilter(StringDecoder.Decode("ᒲᓜᒫᓊᓜᓎᒬᓊᓕᓎᓗᓍᓊᓛ"), RecordFilterOperator.Equal, true);
             criteria.AddSort(new RecordSelectSort(StringDecoder.Decode("ᒷᓊᓖᓎ"), true));
-            ArrayList bigList = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.ExecuteRecordClassSelect(criteria);
+            ArrayList bigList = this.module.GetDatabase().Calendars.SelectBase(criteria);
 
             // Now shove it into the control.
             this.baseCalendarEdit.Items.Clear();
-            ComboBinder.AddItems(this.baseCalendarEdit, bigList, StringDecoder.Decode("ᒷᓊᓖᓎ"));
+            ComboLoader.FillRecords(this.baseCalendarEdit, bigList, StringDecoder.Decode("ᒷᓊᓖᓎ"));
         } finally {
             this.fillingInCalendars = false;
         }
@@ -126,12 +136,12 @@ public partial class SpecialDatesForm : Form {
                 // Entries of a special time type are treated as stored dates found by Key. A
                 // marked-removed one is deactivated, and any other gets its edits copied over. If
                 // the key is not in the cache, nothing happens.
-                if (Record2.IsSpecialTimeType(entry.DateType)) {
-                    entryAlreadyThere = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.GetCachedObject(entry.Key) as SpecialDate;
+                if (DataRecord.IsValidId(entry.Key)) {
+                    entryAlreadyThere = this.module.GetDatabase().CalendarSpecialDates.FindById(entry.Key);
                     if (entryAlreadyThere != null) {
                         // Mark removed items here.
                         if (entry.IsSelected) {
-                            ((Record2)entryAlreadyThere).IsActive = false;
+                            entryAlreadyThere.DataRow.Delete();
                         } else {
                             // Copy the changes over.
                             entry.ApplyTo(entryAlreadyThere);
@@ -371,7 +381,7 @@ public partial class SpecialDatesForm : Form {
             // SelectedValue is cast straight to Guid, which matches the calendar keys used in
             // ApplyBaseCalendar.
             Guid calendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
-            Calendar3 ical = ((DatabaseContext)this.module.GetDatabase()).PersistenceManager.Cache.GetCachedObject(calendarId) as Calendar3;
+            Calendar3 ical = this.module.GetDatabase().Calendars.FindById(calendarId);
             if (ical != null) {
                 this.RefreshSpecialDates(ical);
                 this.RefreshList();
@@ -454,9 +464,9 @@ public partial class SpecialDatesForm : Form {
     private void NewCalendarClick(object sender, EventArgs e) {
         // The calendar is created before the dialog opens and is not discarded here if the dialog
         // is cancelled.
-        Calendar3 ical = this.module.CreateCalendar();
+        Calendar3 ical = new Calendar3(this.module.GetDatabase());
         using (SpecialDatesForm dialog = new SpecialDatesForm(this.module)) {
-            dialog.DisplayCalendar(ical);
+            dialog.SetCalendar(ical);
             if (AppInfo.ShowDialog(dialog, null) == DialogResult.OK) {
                 dialog.ApplyBaseCalendar(ical);
                 // The new calendar's dates replace the locked entries, as if it had been picked as
@@ -491,6 +501,25 @@ public partial class SpecialDatesForm : Form {
     /// range.
     /// </summary>
     public partial class SpecialDateEntry : System.IComparable {
+        /// <summary>
+        /// A new date, today, not yet stored.
+        /// </summary>
+        public SpecialDateEntry() {
+            this.startDate = DateTime.Today;
+            this.endDate = DateTime.Today;
+        }
+
+        /// <summary>
+        /// An entry for a stored special date; Key is its id.
+        /// </summary>
+        public SpecialDateEntry(SpecialDate special) {
+            this.id = special.SpecialDateId;
+            this.startDate = special.StartDate;
+            this.endDate = special.EndDate;
+            this.entryType = special.DateType;
+            this.workHours = special.WorkHours;
+        }
+
         #region PROPERTIES
         /// <summary>
         /// Figures out how to place them based on start.
@@ -642,7 +671,7 @@ public partial class SpecialDatesForm : Form {
         /// </summary>
         public string Description {
             get {
-                string more = StepListForm.GetDisplayText(entryType);
+                string more = EnumDescription.GetName(entryType);
                 if (this.IsNonDefault) {
                     more = string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒑᓤᒚᓦᒒ"), more, this.WorkHours);
                 }

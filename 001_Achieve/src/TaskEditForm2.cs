@@ -108,7 +108,7 @@ using Dalriza.Achieve.PTA;
 			// status.
 			m_label20.ForeColor = Color.Black;
 			m_label20.Text = task.ScheduleStatusText;
-			m_label20.ForeColor = TaskRecord.GetScheduleStatusForeColor(sched, CurrentDocument());
+			m_label20.ForeColor = TaskRecord.GetScheduleColor(sched, CurrentDocument());
 			if (task.ParentTask != null)
 				m_label11.Text = task.ParentTask.Name;
 			else

@@ -11,6 +11,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 	private IContainer components = new Container();
 	private Dalriza.Common.Layout.Springer springer;
 	private Guid ownerId;
+	private RecurrenceRule recurrence;
 
 	private Label titleLabel;
 	private TextBox titleEditor;
@@ -110,7 +111,8 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 			AppInfo.ShowMessage(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓒᓖᓎᒉᓟᓊᓕᓞᓎ"), StringDecoder.Decode("ᒽᓒᓖᓎᒉᒿᓊᓕᓞᓎ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			this.reminderTimeEditor.Focus();
 			// Focus and select the bad value so the user can retype it at once.
-			this.reminderTimeEditor.SelectAll();
+			this.reminderTimeEditor.SelectionStart = 0;
+			this.reminderTimeEditor.SelectionLength = this.reminderTimeEditor.Text.Length;
 			return false;
 		}
 
@@ -269,7 +271,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		this.reasonEditor.Multiline = true;
 		this.reasonEditor.Name = StringDecoder.Decode("ᓖᒻᓎᓊᓜᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.reasonEditor.Scrollbars = ScrollBars.Vertical;
-		this.reasonEditor.SetEditorScrollBars(ScrollBars.Vertical);
+		this.reasonEditor.ScrollBarVisibility = ScrollBars.Vertical;
 		this.reasonEditor.Size = new Size(448, 72);
 		StatusBarHelper.SetStatusBarText(this.reasonEditor, StringDecoder.Decode("ᒻᓎᓊᓜᓘᓗᒉᓏᓘᓛᒉᓝᓛᓊᓌᓔᓒᓗᓐᒉᓝᓑᓒᓜᒉᓖᓎᓝᓛᓒᓌ"));
 		this.reasonEditor.TabIndex = 1;
@@ -303,7 +305,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		this.descriptionEditor.Multiline = true;
 		this.descriptionEditor.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.descriptionEditor.Scrollbars = ScrollBars.Vertical;
-		this.descriptionEditor.SetEditorScrollBars(ScrollBars.Vertical);
+		this.descriptionEditor.ScrollBarVisibility = ScrollBars.Vertical;
 		this.descriptionEditor.Size = new Size(448, 72);
 		StatusBarHelper.SetStatusBarText(this.descriptionEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒉᓘᓏᒉᓝᓑᓎᒉᓖᓎᓝᓛᓒᓌ"));
 		this.descriptionEditor.TabIndex = 1;
@@ -370,7 +372,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		// 
 		// reminderTimeEditor
 		// 
-		this.reminderTimeEditor.SetDropDownEnabled(true);
+		this.reminderTimeEditor.AutoSize = true;
 		this.reminderTimeEditor.Location = new Point(192, 136);
 		this.reminderTimeEditor.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒹᓒᓌᓔᓎᓛ");
 		this.reminderTimeEditor.Size = new Size(96, 21);
@@ -403,6 +405,33 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		((ISupportInitialize)this.descriptionEditor).EndInit();
 		((ISupportInitialize)this.reminderTimeEditor).EndInit();
 		this.ResumeLayout(false);
+	}
+
+	//************************************************************
+	/// <summary>
+	/// Shows the metric's recurrence as text; empty when it has none.
+	/// </summary>
+	private void UpdateRecurrenceText(RecurrenceRule rule)
+	{
+		this.recurrenceEditor.Text = rule != null ? rule.ToDescription() : string.Empty;
+	}
+
+	//************************************************************
+	/// <summary>
+	/// Edits the recurrence (a new one from today when the metric has none); it is saved with the
+	/// page.
+	/// </summary>
+	private void OnSetRecurrenceClick(object sender, EventArgs e)
+	{
+		RecurrenceRule rule = this.recurrence != null ? this.recurrence : new RecurrenceRule(DateTime.Today);
+		using (RecurrenceDialog dialog = new RecurrenceDialog(rule))
+		{
+			if (AppInfo.ShowDialog(dialog, null) == DialogResult.OK)
+			{
+				this.recurrence = rule;
+				this.UpdateRecurrenceText(this.recurrence);
+			}
+		}
 	}
 
 	//************************************************************

@@ -159,9 +159,9 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		// The binding over m_allItems is built only once. Later loads keep the existing binding
 		// and just refresh the detail area, so the grid's sort, grouping and selection survive a
 		// reload.
-		if ( this.GetBinding() == null )
+		if ( this.GetItemList() == null )
 		{
-			BuildBinding ( new ArrayListAdapter(this.m_allItems) );
+			this.SetItemList ( this.m_allItems );
 			// Update current item ID
 			this.CurrentItemNumber = 0;
 			
@@ -208,6 +208,19 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	
 	/// <summary>
+	/// Shows the resource at the current item number and lists its time commitments of the
+	/// planned week in the grid.
+	/// </summary>
+	protected virtual void SelectedResourceChanged()
+	{
+		IList items = this.GetItemList();
+		Resource resource = items != null && items.Count > 0 ? (Resource)items[this.CurrentItemNumber] : null;
+		this.item_name_label.Text = resource != null ? resource.ResourceName : string.Empty;
+		if (resource != null)
+			this.browserGridItems.SetDataSource(base.DetailSyncEnabled.GetProjectTimeCommitments(resource));
+	}
+
+	/// <summary>
 	/// Components are disposed only on an explicit dispose, not from the finalizer path.
 	/// </summary>
 	protected override void Dispose( bool disposing )
@@ -230,13 +243,13 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
         if (grid == this.browserGridItems)
         {
-            ProjectScheduleEntry record = (object)cellDisplayParams.GetRow() as ProjectScheduleEntry;
+            ProjectScheduleEntry record = (object)cellDisplayParams.Position as ProjectScheduleEntry;
             // Only rows backed by a ProjectScheduleEntry that has a task get coloured. The column
             // lookup is checked first because the indexer is used only when the cell exists in the
             // current layout. Only that cell's fore colour changes; the rest of the row keeps the
             // base formatting applied above.
-            if (record != null && record.GetProjectTask() != null && cellDisplayParams.GetRow().Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")))
-                cellDisplayParams.GetRow().Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(record.GetProjectTask().CurrentRecordId(), this.CurrentDocument());
+            if (record != null && record.GetProjectTask() != null && cellDisplayParams.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")))
+                cellDisplayParams.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(record.GetProjectTask().ScheduleStatus, this.CurrentDocument());
         }
 	}
 
@@ -565,18 +578,18 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	}
 	/// <summary>
-	/// The detail area is refreshed here only when DetailSyncEnabled returns false. Otherwise the
-	/// refresh is left to the normal LoadData or UpdateItemInfo path.
+	/// The detail area is refreshed here only for the user's own clicks; while the page loads
+	/// (IsDataUpdating) the refresh is left to the normal LoadData or UpdateItemInfo path.
 	/// </summary>
 	private void chkMyResourceList_CheckedChanged(object sender, System.EventArgs e)
 	{
-		if ( !base.DetailSyncEnabled ) 
+		if ( !IsDataUpdating ) 
 			this.SelectedResourceChanged ();
 	}
 
 	private void chkMyTaskList_CheckedChanged(object sender, System.EventArgs e)
 	{
-		if ( !base.DetailSyncEnabled ) 
+		if ( !IsDataUpdating ) 
 			this.SelectedResourceChanged ();
 	}	
 	private void TaskResourceForm_Load(object sender, EventArgs e)
@@ -586,7 +599,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	private void chkMyEventList_CheckedChanged(object sender, EventArgs e)
 	{
-		if (!base.DetailSyncEnabled)
+		if (!IsDataUpdating)
 			this.SelectedResourceChanged();
 	}
 }

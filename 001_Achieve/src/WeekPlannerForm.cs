@@ -100,9 +100,9 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   } // end of InitializeFormControls method
 
   protected override bool LoadFormGeneralData() {
-    // The document's week plan is reset before any list is built, so each load starts from an
-    // empty plan.
-    Document.ResetWeekPlan();
+    // The user's work and personal resources are made sure of before any list is built, as the
+    // plan is kept per resource.
+    Document.IssueResourceCheck();
     if (_mIsFirstLoad) {
       _mIsFirstLoad = false;
     }

@@ -513,9 +513,9 @@ public class ItemPropertiesDialog : DialogFormBase
     public void LoadItem( TaskContact2 on )
     {
         nameTextBox.Text = on.Name;
-        // When detail sync is enabled, the name is shown but locked. SaveItem skips writing the
-        // name in the same case, so the two checks must stay in step.
-        nameTextBox.ReadOnly = on.DetailSyncEnabled();
+        // When the entry is linked to a contact, the name is shown but locked. SaveItem skips
+        // writing the name in the same case, so the two checks must stay in step.
+        nameTextBox.ReadOnly = DataRecord.IsValidId(on.ContactId);
 
         associationEditor.Text = on.Association;
     }
@@ -527,9 +527,9 @@ public class ItemPropertiesDialog : DialogFormBase
     /// <param name="on">Object to set</param>
     public void SaveItem( TaskContact2 on )
     {
-        // This keeps the object's existing name whenever sync is enabled, even if the text box
-        // somehow changed.
-        if( !on.DetailSyncEnabled() )
+        // This keeps the object's existing name whenever it is linked to a contact, even if the
+        // text box somehow changed.
+        if( !DataRecord.IsValidId(on.ContactId) )
         {
             on.Name = nameTextBox.Text;
         }

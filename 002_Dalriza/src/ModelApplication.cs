@@ -305,7 +305,7 @@ public class ModelApplication
         return true;
     }
 
-    private IModel ActiveModel()
+    protected IModel ActiveModel()
     {
         Form form = Form.ActiveForm;
         IModel model = form != null ? formManager.GetFormModel(form) : null;
