@@ -42,7 +42,7 @@ public partial class DreamGoal
 		ProjectDataSet database = original.Database;
 		if( database != null )
 		{
-			((ProjectDataSet)database).Goals.InitializeRecord( original , this );
+			((ProjectDataSet)database).Goals.CopyRecord( original , this );
 			// The id may be carried over from the original. A new Guid is assigned only when none
 			// was set.
 			if( !DataRecord.IsValidId( GoalId ) )
@@ -208,9 +208,9 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (ObjectiveRecord rec in ((DatabaseContext)database).Tables().GoalTeamTable().FindRecords(selectCriteria))
+				foreach (GoalTeamRole rec in ((ProjectDataSet)database).Objectives.SelectBase(selectCriteria))
 				{
-					ObjectiveRecord copy = (ObjectiveRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					GoalTeamRole copy = (GoalTeamRole) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
 						copy.GoalId = newRecord.GoalId;
@@ -266,7 +266,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalListRecord rec in ((DatabaseContext)database).Tables().LimitingBeliefTable().FindRecords(selectCriteria))
+				foreach (GoalListRecord rec in ((ProjectDataSet)database).LimitingBeliefs.SelectBase(selectCriteria))
 				{
 					GoalListRecord copy = (GoalListRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -337,11 +337,11 @@ public partial class DreamGoal
 				((ProjectDataSet)database).GoalResources.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().GoalTeamTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Objectives ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().GoalTeamTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).Objectives.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
 			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalEnvironmentChanges ) )
@@ -372,11 +372,11 @@ public partial class DreamGoal
 				((ProjectDataSet)database).Beliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((DatabaseContext)database).Tables().LimitingBeliefTable() ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).LimitingBeliefs ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((DatabaseContext)database).Tables().LimitingBeliefTable().Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				((ProjectDataSet)database).LimitingBeliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
 			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Rewards ) )
@@ -931,8 +931,8 @@ public partial class DreamGoal
 	{
 		get
 		{
-			// An empty column reads as DreamGoalStatus.None.
-			return (DreamGoalStatus) ScheduleRecordBase.ValueOrDefault( this[19] , (int) DreamGoalStatus.None );
+			// An empty column reads as DreamGoalStatus.New.
+			return (DreamGoalStatus) ScheduleRecordBase.ValueOrDefault( this[19] , (int) DreamGoalStatus.New );
 		}
 		set
 		{
@@ -1719,19 +1719,19 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().GoalTeamTable();
+			return Database.Objectives;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)
 		{
-			ObjectiveRecord item = (ObjectiveRecord) record;
+			GoalTeamRole item = (GoalTeamRole) record;
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
 
 		protected override void BreakAssociation(DataRecord record)
 		{
-			ObjectiveRecord item = (ObjectiveRecord)record;
+			GoalTeamRole item = (GoalTeamRole)record;
 			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}
@@ -1934,7 +1934,7 @@ public partial class DreamGoal
 
 		public override IRecordTable GetTable()
 		{
-			return Database.Tables().LimitingBeliefTable();
+			return Database.LimitingBeliefs;
 		}
 		
 		protected override void AssociateRecord(DataRecord record)

@@ -293,4 +293,8 @@ public class GoalRecord : ScheduleRecordBase
   }
   #endregion
   #endregion
+
+  public class Placeholder
+  {
+  }
 }

@@ -75,17 +75,17 @@ public class GoalRecordList : DataViewRecordList
 	/// </summary>
 	protected override DataRecord CreateRecord(DataRowView row)
 	{
-		return(new GoalListRecord(row, this));
+		return(new ProjectRecord(row, this));
 	}
 
 	//************************************************************
 	/// <summary>
 	/// Gets the component record type for this control.
 	/// </summary>
-	/// <returns>typeof(GoalListRecord)</returns>
+	/// <returns>typeof(ProjectRecord)</returns>
 	protected override Type GetRecordComponentType()
 	{
-		return typeof(GoalListRecord);
+		return typeof(ProjectRecord);
 	}
 
 	//************************************************************
@@ -94,8 +94,8 @@ public class GoalRecordList : DataViewRecordList
 	/// </summary>
 	protected override void AdjustNewRecord(DataRecord record)
 	{
-		// Throws InvalidCastException if the record is not GoalData.
-		GoalData goal = (GoalData)(object)record;
+		// Throws InvalidCastException if the record is not a goal.
+		DreamGoal goal = (DreamGoal)record;
 
 		// Only a value that passes IsRecordId is cast to Guid, so a null or foreign default never
 		// reaches the cast.

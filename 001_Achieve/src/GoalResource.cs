@@ -167,7 +167,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		DataSet  lDataSet = DataSet;
 		if (lDataSet != null)
 		{
-			ProjectDataSet lDatabase = (ProjectDataSet)lDataSet.ExtendedProperties [DatabaseTable.cDatabaseTable];
+			ProjectDataSet lDatabase = (ProjectDataSet)lDataSet.ExtendedProperties [StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (lDatabase != null)
 			SetDatabaseTable ((IRecordTable)((ProjectDataSet)lDatabase).GoalResources);
 		}
@@ -255,8 +255,8 @@ public class GoalResourceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			// A null column reads as Unknown.
-			return (GoalResourceType) ValueOrDefault(this[4], (int)GoalResourceType.Unknown);
+			// A null column reads as Other.
+			return (GoalResourceType) ValueOrDefault(this[4], (int)GoalResourceType.Other);
 		}
 		set
 		{

@@ -61,7 +61,15 @@ using Microsoft.Win32;
 		/// <param name="exception">The exception whose information is to be logged.</param>
 		public void LogException(Exception exception)
 		{
-			this.Log(string.Empty, exception);
+			this.LogException(string.Empty, exception);
+		}
+
+		/// <summary>
+		/// Adds the message and the exception (its type, message and stack) to the log.
+		/// </summary>
+		public void LogException(string message, Exception exception)
+		{
+			this.LogMessage(message + Environment.NewLine + exception.ToString());
 		}
 
 		/// <summary>
@@ -99,6 +107,50 @@ using Microsoft.Win32;
 			_entryCount++;
 		}
 		#endregion Public Methods
+
+		#region Private Methods
+
+		/// <summary>
+		/// A new path closes the writer of the old file; the next message opens the new one.
+		/// </summary>
+		private void SetLogFilePath(string path)
+		{
+			if (path != _logFilePath)
+			{
+				this.Close();
+				_logFilePath = path;
+			}
+		}
+
+		/// <summary>
+		/// Opens the log file for appending when no writer is open. Without a path, or when the
+		/// file cannot be opened, there stays no writer.
+		/// </summary>
+		private void EnsureWriterObject()
+		{
+			if (_textWriter == null && !string.IsNullOrEmpty(_logFilePath))
+			{
+				try
+				{
+					string directory = Path.GetDirectoryName(_logFilePath);
+					if (!string.IsNullOrEmpty(directory))
+					{
+						Directory.CreateDirectory(directory);
+					}
+					_textWriter = new StreamWriter(_logFilePath, true);
+				}
+				catch (IOException)
+				{
+					_textWriter = null;
+				}
+				catch (UnauthorizedAccessException)
+				{
+					_textWriter = null;
+				}
+			}
+		}
+
+		#endregion Private Methods
 
 		#region Public Properties
 		

@@ -904,8 +904,8 @@ public partial class Metric2 : ScheduleRecordBase
 	[FieldName("HasReminderTime")]
 	public virtual bool HasReminderTime
 	{
-		// The date columns below have getters only. These flags tell a stored date apart from a
-		// null column, so check the flag before relying on the date.
+		// These flags tell a stored date apart from a null column, so check the flag before relying
+		// on the date.
 		get { return (this[30] is System.DBNull) == false; }
 	}
 
@@ -916,6 +916,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual DateTime ReminderTime
 	{
 		get { return ScheduleRecordBase.ToDateTime(this[30]); }
+		set { this[30] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
 	}
 
 	// Date of last expired reminder sent?
@@ -931,6 +932,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual DateTime LastExpiredReminderDateTime
 	{
 		get { return ScheduleRecordBase.ToDateTime(this[31]); }
+		set { this[31] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
 	}
 
 	// Flag for whether the messages should occur automatically.
@@ -956,6 +958,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual DateTime RecurrenceStart
 	{
 		get { return ScheduleRecordBase.ToDateTime(this[33]); }
+		set { this[33] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
 	}
 
 	// This is the record that can be set, and the view will map this to which value, depending upon what was selected in RecurrencePatternText.
@@ -1106,6 +1109,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual DateTime RecurrenceRangeEnd
 	{
 		get { return ScheduleRecordBase.ToDateTime(this[40]); }
+		set { this[40] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
 	}
 
 	// Whether or not this has an objective target date
@@ -1121,6 +1125,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual DateTime ObjectiveTargetDate
 	{
 		get { return ScheduleRecordBase.ToDateTime(this[41]); }
+		set { this[41] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
 	}
 
 	// Calculate objective target based upon start point?
@@ -1154,6 +1159,7 @@ public partial class Metric2 : ScheduleRecordBase
 	public virtual DateTime ObjectiveStartDate
 	{
 		get { return ScheduleRecordBase.ToDateTime(this[44]); }
+		set { this[44] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
 	}
 
 	[FieldName("GraphXScale")]

@@ -4,6 +4,7 @@ using System.Collections;
 using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 using System.Data;
+using Dalriza.Common.Recurrence;
 
 [Caption("Title")]
 public class Metric3 : Metric2
@@ -93,7 +94,7 @@ public class Metric3 : Metric2
      {
       return total;
      }
-     return a(date,startDate,endDate,startValue,total);
+     return GetDistributedTarget(date,startDate,endDate,startValue,total);
     }
     return 0;
    case MetricContributionTargetType.Default:
@@ -215,9 +216,9 @@ public class Metric3 : Metric2
  {
   if (fromLastDate)
   {
-   return a(ref date);
+   return GetNextRecurrenceDate(ref date);
   }
-  return a(RecurrenceStart, DateTime.MaxValue, ref date);
+  return GetFirstRecurrenceDate(RecurrenceStart, DateTime.MaxValue, ref date);
  }
  /// <summary>
  /// Resets the reminder state. If the due time has already passed, it moves on to the next
@@ -252,6 +253,162 @@ public class Metric3 : Metric2
    LastExpiredReminderDateTime = DateTime.Today;
   }
  }
+ /// <summary>
+ /// The share of a total target due by date: the target grows in a straight line from startValue
+ /// on startDate to total on endDate, and stays at total afterwards.
+ /// </summary>
+ static double GetDistributedTarget(DateTime date, DateTime startDate, DateTime endDate, double startValue, double total)
+ {
+  if (date <= startDate)
+  {
+   return startValue;
+  }
+  if (date >= endDate || endDate <= startDate)
+  {
+   return total;
+  }
+  double elapsed = (date - startDate).TotalDays;
+  double length = (endDate - startDate).TotalDays;
+  return startValue + (total - startValue) * elapsed / length;
+ }
+ /// <summary>
+ /// The metric's recurrence as a rule, or null when the metric does not recur.
+ /// </summary>
+ public RecurrenceRule GetRecurrence()
+ {
+  if (!HasRecurrence)
+  {
+   return null;
+  }
+  DateTime rangeEnd = HasRecurrenceRangeEnd ? RecurrenceRangeEnd : DateTime.MaxValue;
+  return new RecurrenceRule(RecurrenceStart, RecurrencePattern, RecurrencePeriod, RecurrenceData1, RecurrenceData2, RecurrenceRangeType, RecurrenceRangePeriod, rangeEnd);
+ }
+ /// <summary>
+ /// Stores the rule's values in the metric; null switches the recurrence off.
+ /// </summary>
+ public void SetRecurrence(RecurrenceRule recurrence)
+ {
+  if (recurrence == null)
+  {
+   HasRecurrence = false;
+   return;
+  }
+  HasRecurrence = true;
+  RecurrenceStart = recurrence.StartDate;
+  RecurrencePattern = recurrence.Pattern;
+  RecurrencePeriod = recurrence.Interval;
+  RecurrenceData1 = recurrence.DayMask;
+  RecurrenceData2 = recurrence.SecondaryValue;
+  RecurrenceRangeType = recurrence.Range;
+  RecurrenceRangePeriod = recurrence.Occurrences;
+  RecurrenceRangeEnd = recurrence.Range == RecurrenceRange.AfterDate ? recurrence.EndDate : DataRecord.MinDateTime;
+ }
+ /// <summary>
+ /// Moves date on to the metric's next recurrence date after it; false when the recurrence has ended.
+ /// </summary>
+ bool GetNextRecurrenceDate(ref DateTime date)
+ {
+  RecurrenceRule recurrence = GetRecurrence();
+  if (recurrence == null)
+  {
+   return false;
+  }
+  return recurrence.TryGetNextOccurrence(DateTime.MaxValue, ref date);
+ }
+ /// <summary>
+ /// Sets date to the first recurrence date from start to end; false when there is none.
+ /// </summary>
+ bool GetFirstRecurrenceDate(DateTime start, DateTime end, ref DateTime date)
+ {
+  RecurrenceRule recurrence = GetRecurrence();
+  if (recurrence == null)
+  {
+   return false;
+  }
+  return recurrence.TryGetOccurrenceInWindow(start, zeroInterval, start, end, ref date);
+ }
+ /// <summary>
+ /// The time the reminder is next due: the time of day of ReminderTime on the first recurrence
+ /// date after the last expired reminder (or the first one when none has expired yet). A metric
+ /// without recurrence is due at ReminderTime itself; one whose recurrence has ended never is.
+ /// </summary>
+ public DateTime GetReminderDueTime()
+ {
+  if (!HasRecurrence)
+  {
+   return ReminderTime;
+  }
+  DateTime date = LastExpiredReminderDateTime.Date;
+  if (!GetNextReminderDate(HasLastExpiredReminderDateTime, ref date))
+  {
+   return DateTime.MaxValue;
+  }
+  return date.Date.Add(ReminderTime.TimeOfDay);
+ }
+ /// <summary>
+ /// The date of the metric's latest tracking entry, or MinDateTime when it has none.
+ /// </summary>
+ DateTime GetLastEntryDate()
+ {
+  EntryCollection entries = GetEntries();
+  DateTime lastDate = DataRecord.MinDateTime;
+  foreach (MetricTrackingEntry2 entry in entries)
+  {
+   if (entry.EntryDateTime > lastDate)
+   {
+    lastDate = entry.EntryDateTime;
+   }
+  }
+  return lastDate;
+ }
+ /// <summary>
+ /// Overdue when the metric is active and recurs, and the recurrence date after its latest entry
+ /// (the first one when there is no entry) lies before today.
+ /// </summary>
+ public virtual MetricScheduleStatus ScheduleStatus
+ {
+  get
+  {
+   if (Active && HasRecurrence)
+   {
+    DateTime lastDate = LastDate;
+    DateTime date = lastDate.Date;
+    if (GetNextReminderDate(ScheduleRecordBase.HasDate(lastDate), ref date) && date < DateTime.Today)
+    {
+     return MetricScheduleStatus.Overdue;
+    }
+   }
+   return MetricScheduleStatus.OnSchedule;
+  }
+ }
+ /// <summary>
+ /// The title of the metric's owner: a goal or a dream (with MetricOwnerType.None both are tried),
+ /// or an empty string when there is no such record.
+ /// </summary>
+ public static string GetOwnerText(ProjectDataSet database, Guid ownerId, MetricOwnerType ownerType)
+ {
+  if (database == null || !DataRecord.IsValidId(ownerId))
+  {
+   return string.Empty;
+  }
+  if (ownerType != MetricOwnerType.Dream)
+  {
+   ProjectRecord goal = database.Goals.FindById(ownerId);
+   if (goal != null)
+   {
+    return goal.Title;
+   }
+  }
+  if (ownerType != MetricOwnerType.Goal)
+  {
+   DreamGoal2 dream = database.Dreams.FindById(ownerId);
+   if (dream != null)
+   {
+    return dream.Title;
+   }
+  }
+  return string.Empty;
+ }
  public static Color GetScheduleColor(MetricScheduleStatus status,DocumentModel document)
  {
   MetricScheduleStatus selectedStatus = status;
@@ -285,7 +442,7 @@ public class Metric3 : Metric2
  {
   get
   {
-   return lha();
+   return GetLastEntryDate();
   }
  }
  [Label("ScheduleStatusText")][FieldNameAttribute("ScheduleStatusText")]
@@ -301,7 +458,7 @@ public class Metric3 : Metric2
  {
   get
   {
-   return a(Database, OwnerId, OwnerType);
+   return GetOwnerText(Database, OwnerId, OwnerType);
   }
  }
  public virtual bool HasNextReminderDate

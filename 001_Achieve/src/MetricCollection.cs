@@ -29,7 +29,7 @@ public class MetricCollection : PlainRecordCollection
         if(newFilter != null)
         {
             RecordSelectCriteria selectCriteria = new RecordSelectCriteria("MoreTeamPersons", true);
-            selectCriteria.AddRecordIdFilter("Persons", RecordFilterOperator.ListHas, newFilter);
+            selectCriteria.AddRecordIdFilter("OwnerId", RecordFilterOperator.Equal, newFilter);
             this.AddSelectCriteria(selectCriteria);
         }
         this.SetOwner(newFilter);

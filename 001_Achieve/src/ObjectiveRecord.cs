@@ -6,7 +6,7 @@ using System.Data;
 /// <summary>
 /// Objective object definition for business layer
 /// </summary>
-public class ObjectiveRecord : RecordBase
+public class ObjectiveRecord : GoalTeamRole
 {
 	#region ObjectiveRecord class initialization
 
@@ -54,9 +54,9 @@ public class ObjectiveRecord : RecordBase
 	}
 
 	/// <summary>
-	/// Empty nested type deriving from RecordBase.ClsAdd; it adds no members.
+	/// Empty nested type deriving from GoalTeamRole.EmptyRoleInfo; it adds no members.
 	/// </summary>
-	public class DefaultObjectiveView : RecordBase.ClsAdd
+	public class DefaultObjectiveView : GoalTeamRole.EmptyRoleInfo
 	{
 		public DefaultObjectiveView()
 		{

@@ -210,6 +210,10 @@ public partial class ProgressEntry : ScheduleRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime(this[1]);
 		}
+		set
+		{
+			this[1] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
+		}
 	}
 #endregion
 
@@ -275,6 +279,9 @@ public partial class ProgressEntry : ScheduleRecordBase
 	}
 #endregion
 
+	private ProjectRecord goal;
+	private object goalId;
+
 	protected ProjectRecord LoadGoal()
 	{
 		object goalId = GoalId;
@@ -299,7 +306,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		// Without a database the goal stays null, and no lookup is attempted.
 		if (database != null)
 		{
-			this.goal = ((ProjectRecord)(((ProjectDataSet)database).ProgressEntries.FindById(goalId)));
+			this.goal = ((ProjectDataSet)database).Goals.FindById(goalId);
 			this.goalId = goalId;
 		}
 

@@ -99,7 +99,7 @@ public class ProjectContact2 : TaskContact {
       if ( contact == null ) {
         // The local contact table is checked first, then the OLTP database when it is available.
         if ( Database.IsOLTPAvailable ) {
-          contact = Database.OLTPDatabase.DatabaseTables.Contact.Find( this.ContactId );
+          contact = Database.OLTPDatabase.Contacts.FindById( this.ContactId );
         }
       }
       if ( contact != null ) {

@@ -125,6 +125,10 @@ public partial class ProjectDataSet
 		new object[] { "TaskContacts", "TaskContactId", typeof(Guid), "TaskId", typeof(Guid), "ContactId", typeof(Guid), "ParentTaskContactId", typeof(Guid), "IsExpanded", typeof(Boolean), "Name", typeof(String), "Association", typeof(String) },
 		// TaskDependency (TaskDependency.cs)
 		new object[] { "TaskDependencies", "DependencyId", typeof(Guid), "DependentTaskId", typeof(Guid), "ProviderTaskId", typeof(Guid), "Type", typeof(Int32), "Lag", typeof(Int32) },
+		// GoalTeamRole (GoalTeamRole.cs)
+		new object[] { "Objectives", "RoleId", typeof(Guid), "GoalId", typeof(Guid), "Priority", typeof(Int32), "ParentRoleId", typeof(Guid), "IsExpanded", typeof(Boolean), "Type", typeof(Int32), "Title", typeof(String), "Description", typeof(String), "IdealCandidate", typeof(String), "Candidates", typeof(String), "IsFilled", typeof(Boolean), "PersonName", typeof(String), "WorkResourceId", typeof(Guid) },
+		// GoalListRecord (GoalTeamRole.cs)
+		new object[] { "LimitingBeliefs", "LimitingBeliefId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String) },
 		// TeamRole (TeamRole.cs)
 		new object[] { "TeamRoles", "RoleId", typeof(Guid), "DreamId", typeof(Guid), "Priority", typeof(Int32), "ParentRoleId", typeof(Guid), "IsExpanded", typeof(Boolean), "Type", typeof(Int32), "Title", typeof(String), "Description", typeof(String), "IdealCandidate", typeof(String), "Candidates", typeof(String), "IsFilled", typeof(Boolean), "PersonName", typeof(String), "WorkResourceId", typeof(Guid) },
 		// TimeChartArea (TimeChartArea.cs)
@@ -174,6 +178,23 @@ public partial class ProjectDataSet
 	public void SetDocument(DocumentModel document)
 	{
 		documentModel = document;
+	}
+
+	private ProjectDataSet oltpDatabase;
+
+	/// <summary>
+	/// A shared data set whose contacts the project contacts fall back to when a contact is not
+	/// in this one; null when none is attached.
+	/// </summary>
+	public ProjectDataSet OLTPDatabase
+	{
+		get { return oltpDatabase; }
+		set { oltpDatabase = value; }
+	}
+
+	public bool IsOLTPAvailable
+	{
+		get { return oltpDatabase != null; }
 	}
 
 	/// <summary>
@@ -668,6 +689,16 @@ public partial class ProjectDataSet
 	public ProjectDataSetTable<ImageEntryRecord> Images
 	{
 		get { return GetRecordTable<ImageEntryRecord>("Images"); }
+	}
+
+	public ProjectDataSetTable<GoalTeamRole> Objectives
+	{
+		get { return GetRecordTable<GoalTeamRole>("Objectives"); }
+	}
+
+	public ProjectDataSetTable<GoalListRecord> LimitingBeliefs
+	{
+		get { return GetRecordTable<GoalListRecord>("LimitingBeliefs"); }
 	}
 
 	public ProjectDataSetTable<Attachment2> Attachments

@@ -517,9 +517,9 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
     [FieldName("Type")]
     public virtual Dalriza.Achieve.TeamRoleType Type {
-        // A null type reads as Unspecified; the enum round-trips through its int value in the
+        // A null type reads as Other, as for the dream team roles; the enum round-trips through its int value in the
         // column.
-        get { return (Dalriza.Achieve.TeamRoleType)ScheduleRecordBase.ValueOrDefault(this[7], (int)Dalriza.Achieve.TeamRoleType.Unspecified); }
+        get { return (Dalriza.Achieve.TeamRoleType)ScheduleRecordBase.ValueOrDefault(this[7], (int)Dalriza.Achieve.TeamRoleType.Other); }
         set { this[7] = (int)value; }
     }
 

@@ -683,7 +683,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         set { this[13] = value; }
     }
 
-    private RecordView cachedRecordView;
+    private CustomRecordViewData cachedRecordView;
     private object cachedRecordViewId;
 
     /// <summary>
@@ -694,7 +694,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of RecordView representing
     /// the associated record or null.
     /// </returns>
-    protected RecordView LoadRecordView() {
+    protected CustomRecordViewData LoadRecordView() {
         // RecordViewId is a Guid, so lid is a boxed value and is never null. An unset link appears
         // as Guid.Empty and is looked up like any other id.
         object lid = RecordViewId;
@@ -715,7 +715,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         if (database != null) {
             // A lookup that returns null leaves nothing cached. The next call repeats the database
             // lookup.
-            this.cachedRecordView = ((ProjectDataSet)database).RecordGridFilters.FindById(lid);
+            this.cachedRecordView = ((ProjectDataSet)database).CustomRecordViews.FindById(lid);
             this.cachedRecordViewId = lid;
         }
         return this.cachedRecordView;
@@ -728,7 +728,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of RecordView representing
     /// the associated record or null.
     /// </returns>
-    public virtual RecordView RecordView {
+    public virtual CustomRecordViewData RecordView {
         get {
             return LoadRecordView();
         }
@@ -863,28 +863,28 @@ public class RecordGridFilterRecord : RecordGridFilter {
     }
     
     /// <summary>
-    /// Initialize this record using fields from an RGFilter instance.
+    /// Initialize this record using the fields of another grid filter.
     /// </summary>
     /// <param name="source">
-    /// The RGFilter instance from which this record should derive
+    /// The filter from which this record should derive
     /// information.
     /// </param>
-    public void CopyFromData(ContactDiscussion source) {
+    public void CopyFromData(RecordGridFilter source) {
         // FilterId is copied from the source as well, so this record takes on the source's
         // identity rather than keeping the one it was built with.
-        FilterId = source.DetailSyncEnabled();
-        Name = source.b();
-        ColumnFilter = source.DetailSyncEnabled();
-        LogicalOperator = source.DetailSyncEnabled();
-        CustomData = source.DetailSyncEnabled().a();
-        Sort1Name = source.c();
-        Sort1Ascending = source.d();
-        Sort2Name = source.d();
-        Sort2Ascending = source.e();
-        Sort3Name = source.e();
-        Sort3Ascending = source.f();
-        Sort4Name = source.f();
-        Sort4Ascending = source.g();
+        FilterId = source.FilterId;
+        Name = source.Name;
+        ColumnFilter = source.ColumnFilter;
+        LogicalOperator = source.LogicalOperator;
+        CustomData = source.CustomData;
+        Sort1Name = source.Sort1Name;
+        Sort1Ascending = source.Sort1Ascending;
+        Sort2Name = source.Sort2Name;
+        Sort2Ascending = source.Sort2Ascending;
+        Sort3Name = source.Sort3Name;
+        Sort3Ascending = source.Sort3Ascending;
+        Sort4Name = source.Sort4Name;
+        Sort4Ascending = source.Sort4Ascending;
     }
 }
 
@@ -912,7 +912,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
     public RecordViewCustomizationCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((ProjectDataSet)database).RecordGridFilters.InitializeCollection(this, criteria);
+        ((ProjectDataSet)database).RecordViewFields.InitializeCollection(this, criteria);
         this.Initialize();
     }
 
@@ -949,7 +949,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     public System.Collections.ArrayList FindMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         // The database query may return rows this collection never loaded. Only rows that map to a
         // record already held here are kept, and the result list is pre-sized to the query count.
-        ArrayList records = ((ProjectDataSet)this.Database).a().a().a(criteria);
+        ArrayList records = ((ProjectDataSet)this.Database).RecordViewFields.SelectBase(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
         DataRecord Element;
         foreach (DataRecord Data in records) {
@@ -1020,7 +1020,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
         get {
             // This reads the field directly. With no database set, it throws
             // NullReferenceException.
-            return ((ProjectDataSet)this.database).a().a();
+            return ((ProjectDataSet)this.database).RecordViewFields;
         }
     }
     
@@ -1051,7 +1051,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
     public WishResultAreaCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((ProjectDataSet)database).RecordGridFilters.InitializeCollection(this, criteria);
+        ((ProjectDataSet)database).Wishes.InitializeCollection(this, criteria);
         this.Initialize();
     }
 
@@ -1108,7 +1108,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     public System.Collections.ArrayList FindMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         // As in the customization collection, database matches that are not already members of
         // this collection are dropped.
-        ArrayList records = ((ProjectDataSet)this.Database).a().a().a(criteria);
+        ArrayList records = ((ProjectDataSet)this.Database).Wishes.SelectBase(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
         DataRecord Element;
         foreach (DataRecord Data in records) {
@@ -1200,7 +1200,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// <summary>Get the Database table for this collection.</summary>
     public override IRecordTable DatabaseTable {
         get {
-            return ((ProjectDataSet)this.database).a().a();
+            return ((ProjectDataSet)this.database).Wishes;
         }
     }
     

@@ -16,7 +16,7 @@ public class ResourceAssignmentList : DataViewRecordList
 	//************************************************************
 	public ResourceAssignmentList(ProjectDataSet database, RecordSelectCriteria defaultSelectCriteria)
 	{
-		database.Objectives.TableLogic.Initialize(this, defaultSelectCriteria);
+		database.Objectives.InitializeCollection(this, defaultSelectCriteria);
 		this.Initialize();
 	}
 
@@ -105,7 +105,7 @@ public class ResourceAssignmentList : DataViewRecordList
 	{
 		// Items whose row has no wrapper in this list are dropped, so the result can hold fewer
 		// entries than the table query returned.
-		ArrayList resultList = this.Database.Objectives.TableLogic.FindRecords(criteria);
+		ArrayList resultList = this.Database.Objectives.SelectBase(criteria);
 
 		ArrayList recordList = new ArrayList(resultList.Count);
 
@@ -151,8 +151,8 @@ public class ResourceAssignmentList : DataViewRecordList
 	protected override void AdjustNewRecord(DataRecord record)
 	{
 		// The double cast goes through object so the compiler accepts it; it throws
-		// InvalidCastException if the record is not a RecordBase.
-		RecordBase objective = (RecordBase)(object)record;
+		// InvalidCastException if the record is not a GoalTeamRole.
+		GoalTeamRole objective = (GoalTeamRole)(object)record;
 
 		// A filter value that is not a record id, including null after a filter is cleared, is not
 		// copied, so the new record keeps whatever base.AdjustNewRecord and the record itself give
@@ -220,6 +220,6 @@ public class ResourceAssignmentList : DataViewRecordList
 	{
 		// Reads the field directly; the constructor never assigns it, so this depends on Database
 		// being set first.
-		get{return this.m_database.Objectives.TableLogic;}
+		get{return this.m_database.Objectives;}
 	}
 }

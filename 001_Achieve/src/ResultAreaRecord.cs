@@ -19,7 +19,7 @@ using System.Xml.Serialization;
 		/// <param name="database">The database of data to read.</param>
 		public ResultAreaRecord( ProjectDataSet database ) : base()
 		{
-			database.RecordDatabase.Implementation.LoadEmpty( this );
+			database.ResultAreas.InitializeRecord( this );
 			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
@@ -33,7 +33,7 @@ using System.Xml.Serialization;
 		{
 			ProjectDataSet db = resultArea.Database;
 			if ( db == null ) throw new ArgumentException( StringDecoder.Decode( "ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ" ) );
-			db.RecordDatabase.Implementation.LoadFromRecord( resultArea, this );
+			db.ResultAreas.CopyRecord( resultArea, this );
 			if ( !DataRecord.IsValidId( ResultAreaId ) ) ResultAreaId = Guid.NewGuid();
 		}
 
@@ -290,10 +290,10 @@ using System.Xml.Serialization;
 
 				RecordSelectCriteria principleCriteria = new RecordSelectCriteria( true );
 				principleCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( GridRecord child in databaseBase.Principles.SelectBase( principleCriteria ) )
+				foreach ( PrincipleRecord child in databaseBase.Principles.SelectBase( principleCriteria ) )
 				{
-					GridRecord copy = (GridRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
-					if ( copy != null ) copy.ResultArea = newResultArea;
+					PrincipleRecord copy = (PrincipleRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
+					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
 				// Label Data -- special case because It doesn't link the other way
@@ -1042,8 +1042,14 @@ using System.Xml.Serialization;
 	
 		#region Nested Classes
 
+		public class Placeholder
+		{
+		}
+
 		public class ParentStateSnapshot : RecordParentState
 		{
+			private Guid CategoryId;
+
 			public ParentStateSnapshot( object value , ResultAreaRecord record ) : base( value )
 			{
 				SaveState( record );
@@ -1243,7 +1249,7 @@ using System.Xml.Serialization;
 
 			public override IRecordTable GetTable()
 			{
-				return database.RecordDatabase.WishTable;
+				return database.Wishes;
 			}
 						
 			protected override void AssociateRecord(DataRecord childRecord)
@@ -1263,6 +1269,8 @@ using System.Xml.Serialization;
 		
 		public partial class DreamCollection : RecordCollection
 		{
+			private ResultAreaRecord record;
+			private ProjectDataSet database;
 			public DreamCollection( ResultAreaRecord rec )
 			{
 				database = rec.Database;
@@ -1278,7 +1286,7 @@ using System.Xml.Serialization;
 
 			public override IRecordTable GetTable()
 			{
-				return database.RecordDatabase.DreamTable;
+				return database.Dreams;
 			}
 						
 			protected override void AssociateRecord(DataRecord childRecord)
@@ -1298,6 +1306,8 @@ using System.Xml.Serialization;
 		
 		public partial class GuidingPrincipleCollection : RecordCollection
 		{
+			private ResultAreaRecord record;
+			private ProjectDataSet database;
 			public GuidingPrincipleCollection( ResultAreaRecord rec )
 			{
 				database = rec.Database;
@@ -1313,19 +1323,19 @@ using System.Xml.Serialization;
 
 			public override IRecordTable GetTable()
 			{
-				return database.RecordDatabase.GuidingPrincipleTable;
+				return database.Principles;
 			}
 						
 			protected override void AssociateRecord(DataRecord childRecord)
 			{
-				GridRecord newRecord = (GridRecord) childRecord;
+				PrincipleRecord newRecord = (PrincipleRecord) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
 				InvalidateCache();
 			}
 
 			protected override void BreakAssociation(DataRecord childRecord)
 			{
-				GridRecord newRecord = (GridRecord)childRecord;
+				PrincipleRecord newRecord = (PrincipleRecord)childRecord;
 				newRecord.ResultAreaId = Guid.Empty;
 				InvalidateCache();
 			}

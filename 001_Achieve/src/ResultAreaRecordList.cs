@@ -14,7 +14,7 @@ public class ResultAreaRecordList : DataViewRecordList
 		/// </summary>
 		public ResultAreaRecordList (ProjectDataSet pDatabase, RecordSelectCriteria pRecordSelectCriteria)
 		{
-			((DatabaseContext)pDatabase).Schema().PrincipleTable().RegisterView (this, pRecordSelectCriteria);
+			pDatabase.Principles.InitializeCollection (this, pRecordSelectCriteria);
 			Initialize();
 		}
 		
@@ -24,13 +24,13 @@ public class ResultAreaRecordList : DataViewRecordList
 		/// </summary>
 		public virtual void FilterOnResultAreaId (System.Object pResultAreaId)
 		{
-			RemoveSelectCriteria (DatabaseTable.SelectCriterion_ResultAreaId);
+			RemoveSelectCriteria (SelectCriterion_ResultAreaId);
 			
 			if (pResultAreaId != null)
 			{
-				RecordSelectCriteria lcritSelection = new RecordSelectCriteria (DatabaseTable.SelectCriterion_ResultAreaId, true);
+				RecordSelectCriteria lcritSelection = new RecordSelectCriteria (SelectCriterion_ResultAreaId, true);
 				
-				lcritSelection.AddRecordIdFilter (GoalDb.cColNameResultAreaId, RecordFilterOperator.EQUAL, pResultAreaId);
+				lcritSelection.AddRecordIdFilter ("ResultAreaId", RecordFilterOperator.EQUAL, pResultAreaId);
 				
 				AddSelectCriteria (lcritSelection);
 			}
@@ -45,13 +45,13 @@ public class ResultAreaRecordList : DataViewRecordList
 		/// </summary>
 		public virtual void FilterOnParentPrincipleId (System.Object pParentPrincipleId)
 		{
-			RemoveSelectCriteria (DatabaseTable.SelectCriterion_ParentPrincipleId);
+			RemoveSelectCriteria (SelectCriterion_ParentPrincipleId);
 			
 			if (pParentPrincipleId != null)
 			{
-				RecordSelectCriteria lcritSelection = new RecordSelectCriteria (DatabaseTable.SelectCriterion_ParentPrincipleId, true);
+				RecordSelectCriteria lcritSelection = new RecordSelectCriteria (SelectCriterion_ParentPrincipleId, true);
 				
-				lcritSelection.AddRecordIdFilter (GoalDb.cColNameParentPrincipleId, RecordFilterOperator.EQUAL, pParentPrincipleId);
+				lcritSelection.AddRecordIdFilter ("ParentPrincipleId", RecordFilterOperator.EQUAL, pParentPrincipleId);
 				
 				AddSelectCriteria (lcritSelection);
 			}
@@ -62,7 +62,7 @@ public class ResultAreaRecordList : DataViewRecordList
 		
 		public override string GetNameLevelExpansionColumn ()
 		{
-		    return GoalDb.cColNameName ;
+		    return StringDecoder.Decode("ᒽᓒᓝᓕᓎ") ;
 		}
 		
 		/// <summary>
@@ -71,7 +71,7 @@ public class ResultAreaRecordList : DataViewRecordList
 		/// </summary>
 		public ArrayList FindRecords (RecordSelectCriteria pCriteria)
 		{
-			ArrayList lResults = ((DatabaseContext)Database).Schema().PrincipleTable().GetSelect (pCriteria) ;
+			ArrayList lResults = Database.Principles.SelectBase (pCriteria) ;
 			ArrayList lnewCollection = new ArrayList(lResults.Count) ;
 			
 			foreach (DataRecord litem in lResults)
@@ -90,12 +90,12 @@ public class ResultAreaRecordList : DataViewRecordList
 	//---------------------- \\\\\\\\\\\\\\\\\\\\\\\\\\ Begin Protected 
 		protected override DataRecord CreateRecord (DataRowView pDataRowView)
 		{
-		    return new GridRecord (pDataRowView, (DataViewRecordList)this) ;
+		    return new PrincipleRecord (pDataRowView, (DataViewRecordList)this) ;
 		}
 		
 		protected override System.Type GetRecordComponentType ()
 		{
-		    return typeof(GridRecord) ;
+		    return typeof(PrincipleRecord) ;
 		}
 		
 		/// <summary>
@@ -193,13 +193,16 @@ public override IRecordTable DatabaseTable
 			get
 			{
 				// Throws if database has not been set.
-				return ((DatabaseContext)database).Schema().PrincipleTable();
+				return database.Principles;
 			}
 		}
 # endregion
 
 	// ------------------- member variables ------------- \\
 		
+		private const string SelectCriterion_ResultAreaId = "ResultAreaId";
+		private const string SelectCriterion_ParentPrincipleId = "ParentPrincipleId";
+
 		private Object defaultResultAreaId;
 		private Object defaultParentPrincipleId;
 		private ProjectDataSet database;

@@ -114,11 +114,11 @@ public class SortableAssociationRecord : AssociationRecord, IComparable
 	{
 		get
 		{
-			return PriorityToText(Assignment);
+			return TaskAssociation.AssignmentToText(Assignment);
 		}
 		set
 		{
-			Assignment = PriorityFromText(value);
+			Assignment = TaskAssociation.TextToAssignment(value);
 		}
 	}
 

@@ -332,6 +332,26 @@ public partial class TaskAssociation : ScheduleRecordBase
 		}
 	}
 
+	/// <summary>
+	/// An assignment as text: its percentage, or an empty string for -1 (no specific assignment).
+	/// </summary>
+	public static string AssignmentToText(int assignment) {
+		if (assignment < 0) {
+			return string.Empty;
+		}
+		return PercentConverter.FormatPercentWhole(assignment);
+	}
+
+	/// <summary>
+	/// The assignment a text gives: empty text is -1 (no specific assignment), else its percentage.
+	/// </summary>
+	public static int TextToAssignment(string text) {
+		if (text == null || text.Trim().Length == 0) {
+			return -1;
+		}
+		return PercentConverter.ParsePercent(text);
+	}
+
 	#endregion
 	#region MasterTask
 	/// <summary>

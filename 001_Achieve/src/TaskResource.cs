@@ -71,13 +71,13 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		text = text.Trim();
 		Regex assignmentPattern = new Regex(StringDecoder.Decode("ᓅᓜᒓᒑᒨᒥᓛᓎᓜᓘᓞᓛᓌᓎᒷᓊᓖᓎᒧᒑᓄᓇᓅᓄᓅᓆᓆᒒᒔᒒᓅᓜᒓᒑᓅᓄᒑᒨᒥᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒧᒗᒓᒒᓅᓆᒒᒨᓅᓜᒓ"));
 		if (!assignmentPattern.IsMatch(text)) {
-			throw new RecordCollection7(string.Concat(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓏᓘᓛᓖᓊᓝᒣᒉ"), text));
+			throw new DataFormatException(string.Concat(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓏᓘᓛᓖᓊᓝᒣᒉ"), text));
 		}
 		Match assignmentMatch = assignmentPattern.Match(text);
 		// IsMatch can succeed on part of the text, so any unmatched leftover characters are
 		// rejected as a bad format.
 		if (assignmentMatch.Length != text.Length) {
-			throw new RecordCollection7(string.Concat(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓏᓘᓛᓖᓊᓝᒣᒉ"), text));
+			throw new DataFormatException(string.Concat(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒉᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᒉᓏᓘᓛᓖᓊᓝᒣᒉ"), text));
 		}
 		string resourceName = assignmentMatch.Result(StringDecoder.Decode("ᒍᓤᓛᓎᓜᓘᓞᓛᓌᓎᒷᓊᓖᓎᓦ")).Trim();
 		string assignmentValue = assignmentMatch.Result(StringDecoder.Decode("ᒍᓤᓊᓜᓜᓒᓐᓗᓖᓎᓗᓝᓦ")).Trim();
@@ -92,13 +92,13 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 			throw new AssignmentException(resourceName, string.Format(StringDecoder.Decode("ᒬᓘᓞᓕᓍᒉᓗᓘᓝᒉᓏᓒᓗᓍᒉᓛᓎᓜᓘᓞᓛᓌᓎᒉᓠᓒᓝᓑᒉᓗᓊᓖᓎᒉᒐᓤᒙᓦᒐ"), resourceName));
 		}
 		Resource resource = (Resource)resources[0];
-		result.RecordId(resource.ResourceId);
+		result.RecordId = resource.ResourceId;
 		// Text without an assignment part gives -1, the value that marks no specific assignment.
 		if (assignmentValue.Length > 0) {
-			result.Sequence(LinkLabelPanel.ParseNumber(assignmentValue));
+			result.Sequence = PercentConverter.ParsePercent(assignmentValue);
 		}
 		else {
-			result.Sequence(-1);
+			result.Sequence = -1;
 		}
 		return result;
 	}
@@ -135,7 +135,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		// Only assignments of 0 or more are added to the text; -1 shows the resource name alone.
 		if (Assignment >= 0) {
 			text.Append(StringDecoder.Decode("ᒉᓄ"));
-			text.Append(LinkLabelPanel.FormatNumber(Assignment, 0));
+			text.Append(PercentConverter.FormatPercent(Assignment, 0));
 			text.Append(StringDecoder.Decode("ᓆ"));
 		}
 		return text.ToString();
@@ -150,8 +150,8 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		ProjectDataSet database = Database;
 		// When a separate database is linked, the resource is read from there and not from this
 		// record's own database.
-		if (((ProjectDataSet)database).IsDatabaseSet()) {
-			res = ((ProjectDataSet)((ProjectDataSet)database).DatabaseSet()).Tables().Resources().SelectForRecordId(ResourceId);
+		if (((ProjectDataSet)database).IsOLTPAvailable) {
+			res = ((ProjectDataSet)database).OLTPDatabase.Resources.FindById(ResourceId);
 		}
 		else {
 			res = MasterResource;
@@ -190,8 +190,8 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 			ProjectDataSet database = Database;
 			// Uses the same lookup as VerifyResourceExists; if no resource is found, fixed
 			// placeholder text is returned.
-			if (((ProjectDataSet)database).IsDatabaseSet()) {
-				res = ((ProjectDataSet)((ProjectDataSet)database).DatabaseSet()).Tables().Resources().SelectForRecordId(ResourceId);
+			if (((ProjectDataSet)database).IsOLTPAvailable) {
+				res = ((ProjectDataSet)database).OLTPDatabase.Resources.FindById(ResourceId);
 			}
 			else {
 				res = MasterResource;
