@@ -81,6 +81,16 @@ public class RecordDetailForm2 : DocumentInformationForm
 	}
 
 	/// <summary>
+	/// The localized text stored under key in the program's string table; the key itself where the
+	/// table holds none.
+	/// </summary>
+	private static string uTXT( string key )
+	{
+		string text = new System.Resources.ResourceManager( "Strings", typeof( RecordDetailForm2 ).Assembly ).GetString( key );
+		return text != null ? text : key;
+	}
+
+	/// <summary>
 	/// Update the caption to match controller info
 	/// </summary>
 	protected override void UpdateCaption ()
@@ -88,8 +98,9 @@ public class RecordDetailForm2 : DocumentInformationForm
 		string oldCaption = CurrentCaption;
 		string textString = string.Empty;
 
-		// The caption is the editor's resource name (DetailSyncEnabled) followed by a fixed suffix.
-		textString = recordForm.DetailSyncEnabled + " - Resource Information";
+		// The caption is built from the editor's DetailSyncEnabled value followed by a localized
+		// suffix.
+		textString = recordForm.DetailSyncEnabled + uTXT( "TaskForm3896" );
 
 		// Text is assigned only when the new caption differs from the current one.
 		if ( oldCaption != textString ) Text = textString;
