@@ -125,11 +125,11 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         {
             this.appointmentModel = new ComboBinder(this.MainDatabaseConnection(), null);
             this.blockModel = new BlockModel(this.MainDatabaseConnection(), null);
-            this.TimeChart2.Initialize(this.CurrentDocument(), this.appointmentModel, this.blockModel, planner.GetWeekStartDate());
+            this._gsttimsTimesheetGridDataManager.Initialize(this.CurrentDocument(), this.appointmentModel, this.blockModel, planner.GetWeekStartDate());
         }
         else
         {
-            this.TimeChart2.UpdateData();
+            this._gsttimsTimesheetGridDataManager.UpdateData();
         }
         this.LoadTimeChartPicker();
         this.durationComboBox.SelectMatchingItem(90, 0);
@@ -180,9 +180,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         {
             this.SelectedProjectCommitmentChanged();
         }
-        if (!this.DropModeController.Focused)
+        if (!this._calnProjects.Focused)
         {
-            this.DropModeController.Focus();
+            this._calnProjects.Focus();
         }
         if (this.dropModePending)
         {
@@ -205,7 +205,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         // Drop mode is not kept while the panel is out of focus. The flag records that it was
         // active so OnEnter can restore it.
         this.dropModePending = false;
-        if (this.DropModeController.T())
+        if (this._calnProjects.T())
         {
             this.dropModePending = true;
             this.LeaveDropMode();
@@ -228,7 +228,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         if (entry != null)
         {
             this.selectedProject = entry;
-            entry.RefreshScheduledTime(this.TimeChart2);
+            entry.RefreshScheduledTime(this._gsttimsTimesheetGridDataManager);
             if (entry.a() != null)
             {
                 this.durationComboBox.SelectMatchingItem(entry.a().b(), (this.durationComboBox.HasSelectedItem() ? this.durationComboBox.GetSelectedIndex() : 3));
@@ -239,9 +239,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
             if (entry.HasUnscheduledTime)
             {
                 // Any active drop mode is ended first so EnterDropMode starts from a fresh state.
-                if (this.DropModeController.T())
+                if (this._calnProjects.T())
                 {
-                    this.DropModeController.f();
+                    this._calnProjects.f();
                 }
                 this.EnterDropMode(null);
                 return;
@@ -257,7 +257,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
 
     protected virtual void LeaveDropMode()
     {
-        this.DropModeController.f();
+        this._calnProjects.f();
         this.DetailSyncEnabled(false);
     }
 
@@ -276,16 +276,16 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
                 this.EnterDropMode(area);
                 return;
             }
-            AppointmentItem3 appointment = (AppointmentItem3)this.TimeChart2.CreateNewAppointment(dateTime, value);
+            AppointmentItem3 appointment = (AppointmentItem3)this._gsttimsTimesheetGridDataManager.CreateNewAppointment(dateTime, value);
             // The time sheet is only marked when the block starts more than 20 minutes from now. A
             // block starting at 09:10 when it is 09:00 gives 10 minutes, so it is not marked.
             TimeSpan timeSpan = dateTime - DateTime.Now;
             bool markTimeInTimeSheet = timeSpan.TotalMinutes > 20.0;
-            this.TimeChart2.CompleteAppointmentCreate(appointment, markTimeInTimeSheet);
+            this._gsttimsTimesheetGridDataManager.CompleteAppointmentCreate(appointment, markTimeInTimeSheet);
             // The entry is saved and flagged as scheduled before its remaining time is read back.
             // This lets the remaining text and HasUnscheduledTime reflect the new block.
             this.SavePTCAppointmentData(entry, appointment);
-            this.DropModeController.a(true);
+            this._calnProjects.a(true);
             this.timeRemainingTextBox.Text = entry.TimeRemainingText;
             // Drop mode stays on the same commitment while it still has unscheduled time.
             // Otherwise the panel advances to the next commitment, or wraps to the first
@@ -307,12 +307,12 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     protected virtual void SavePTCAppointmentData(ProjectScheduleEntry entry, AppointmentItem3 appointment)
     {
         Guid guid = entry.SaveToDatabase();
-        appointment.DetailSyncEnabled().ProjectId = entry.a();
-        appointment.DetailSyncEnabled().IsMVP = entry.IsMVP;
-        appointment.DetailSyncEnabled().PTCTag = guid;
-        appointment.DetailSyncEnabled().IsPrivate = entry.b();
+        appointment.DetailSyncEnabled.ProjectId = entry.a();
+        appointment.DetailSyncEnabled.IsMVP = entry.IsMVP;
+        appointment.DetailSyncEnabled.PTCTag = guid;
+        appointment.DetailSyncEnabled.IsPrivate = entry.b();
         entry.Scheduled = true;
-        entry.RefreshScheduledTime(this.TimeChart2);
+        entry.RefreshScheduledTime(this._gsttimsTimesheetGridDataManager);
     }
 
     /// <summary>
@@ -324,7 +324,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     /// </summary>
     protected virtual bool PerformAppointmentCollisionAvoidance(ref DateTime start, ref DateTime end)
     {
-        ArrayList appointmentsInRange = this.TimeChart2.GetAppointmentsInRange(start, end);
+        ArrayList appointmentsInRange = this._gsttimsTimesheetGridDataManager.GetAppointmentsInRange(start, end);
         // Appointments are processed in the order the chart returns them, and each one sees the
         // bounds already trimmed by earlier ones. A later appointment can therefore shrink the
         // block to zero or less.
@@ -443,8 +443,8 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         ((System.ComponentModel.ISupportInitialize)this.durationComboBox).BeginInit();
         ((System.ComponentModel.ISupportInitialize)this.timeChartComboBox).BeginInit();
         base.SuspendLayout();
-        this.DropModeController.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᒿᓒᓎᓠ");
-        this.StatusBarHelper.SetStatusBarText(this.DropModeController, "");
+        this._calnProjects.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᒿᓒᓎᓠ");
+        this.StatusBarHelper.SetStatusBarText(this._calnProjects, "");
         this.headerLabel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
         this.headerLabel.Location = new Point(8, 8);
         this.headerLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
@@ -654,9 +654,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         {
             return;
         }
-        this.TimeChart2.SetActiveTimeChart(this.timeChartComboBox.GetSelectedValue());
+        this._gsttimsTimesheetGridDataManager.SetActiveTimeChart(this.timeChartComboBox.GetSelectedValue());
         ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.SetSelectedObject(this.timeChartComboBox.GetSelectedValue());
-        this.DropModeController.a(true);
+        this._calnProjects.a(true);
     }
 
     private void OnBlockDropped(object sender, ToolbarHostForm e)
@@ -683,7 +683,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     /// </summary>
     private void durationComboBox_SelectionChanged(object sender, EventArgs e)
     {
-        if (this.DropModeController.T())
+        if (this._calnProjects.T())
         {
             this.LeaveDropMode();
             this.EnterDropMode(null);
@@ -709,9 +709,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     private void dropButton_Click(object sender, EventArgs e)
     {
         // The button toggles drop mode. It can only start it when a commitment is selected.
-        if (this.DropModeController.T())
+        if (this._calnProjects.T())
         {
-            this.DropModeController.f();
+            this._calnProjects.f();
             return;
         }
         if (this.selectedProject != null)
@@ -731,7 +731,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         catch
         {
         }
-        this.DropModeController.Focus();
+        this._calnProjects.Focus();
     }
 
     static ProjectCommitmentPanel()

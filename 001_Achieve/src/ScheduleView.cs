@@ -31,10 +31,10 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		pimgIcons.Images.Add( AchieveResources.RecurrenceIcon.ToBitmap() );
 		pimgIcons.Images.Add( AchieveResources.BreakRecurrenceIcon.ToBitmap() );
 
-		( ( CalendarSource )pSchedulerView ).SetReminderIcon( pimgIcons.Images[ iRemindIndex ] );
-		pSchedulerView.SetMVPIcon( pimgIcons.Images[ iRemindIndex + 1 ] );
-		pSchedulerView.SetARIcon( pimgIcons.Images[ iRemindIndex + 2 ] );
-		pSchedulerView.SetBARIcon( pimgIcons.Images[ iRemindIndex + 3 ] );
+		( ( CalendarSource )pSchedulerView ).SetPrimaryImage( pimgIcons.Images[ iRemindIndex ] );
+		pSchedulerView.SetSecondaryImage( pimgIcons.Images[ iRemindIndex + 1 ] );
+		pSchedulerView.SetTertiaryImage( pimgIcons.Images[ iRemindIndex + 2 ] );
+		pSchedulerView.SetQuaternaryImage( pimgIcons.Images[ iRemindIndex + 3 ] );
 	}
 
 	#region IView
@@ -180,7 +180,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		
 		foreach ( AppointmentItem2 oPlanner in rcTasks )
 		{
-			if ( oPlanner.ContainsDateTime( System.DateTime.Now ) )
+			if ( oPlanner.IsInContainer( System.DateTime.Now, 0 ) )
 			{
 				if ( oPlanner.HasProject || oPlanner.HasTask )
 				{
@@ -189,10 +189,10 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 
 					if ( oSelector != null && pExchange != null )
 					{
-						if ( Record2.IsGUIDSignificant( pExchange.DetailSyncEnabled().TaskId ) )
-							oSelector.SelectTaskById( pExchange.DetailSyncEnabled().TaskId );
+						if ( DataRecord.IsValidId( pExchange.DetailSyncEnabled.TaskId ) )
+							oSelector.SelectTaskById( pExchange.DetailSyncEnabled.TaskId );
 						else
-							oSelector.OpenItemById( pExchange.DetailSyncEnabled().ProjectId );
+							oSelector.OpenItemById( pExchange.DetailSyncEnabled.ProjectId );
 						
 						return true;
 					}
@@ -206,23 +206,23 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	//
 	protected void ShowAppointment( AppointmentItem3 crow, bool fMVP )
 	{
-		if ( crow != null && crow.DetailSyncEnabled() != null )
-			OpenAppointmentWindow( crow.GetAppointmentId(), crow.DetailSyncEnabled(), crow.GetStartDateTime(), crow.GetEndDateTime(), fMVP );
+		if ( crow != null && crow.DetailSyncEnabled != null )
+			OpenAppointmentWindow( crow.GetAppointmentId(), crow.DetailSyncEnabled, crow.GetStartDateTime(), crow.GetEndDateTime(), fMVP );
 	}
 	protected void ShowEvent( CalendarEventInstance crow, bool fMVP )
 	{
 		OpenAppointmentWindow( crow.GetEventId(), crow.GetAppointment(), crow.GetStartDate(), crow.GetEndDate(), fMVP );
 	}
 
-	protected void OpenAppointmentWindow( ProjectDetailForm2 pkey, Appointment3 parow, System.DateTime dStart, System.DateTime dEnd, bool fMVP )
+	protected void OpenAppointmentWindow( Dalriza.WeekView.CompositeKey pkey, Appointment3 parow, System.DateTime dStart, System.DateTime dEnd, bool fMVP )
 	{
 		// Nothing opens for a missing, invalid or unsaved appointment.
-		if ( parow == null || !parow.IsValid || !Record2.IsGUIDSignificant( parow.RecordId ) )
+		if ( parow == null || !parow.IsValid || !DataRecord.IsValidId( parow.RecordId ) )
 			return;
 
 		// Let's see if it's already open.
 		//
-		AppointmentForm	pView	= Model.GetView( pkey );
+		AppointmentForm	pView	= ( AppointmentForm )Model.GetInformationForm( AppointmentFormId, AppointmentFormKey( pkey ) );
 		
 		if ( pView == null )
 		{
@@ -234,7 +234,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 			// to edit the series or just this occurrence...
 			if ( parow.IsRecurring )
 			{
-				using ( ProjectObjective lCat	= new ProjectObjective() )
+				using ( RecurringOpenDialog lCat	= new RecurringOpenDialog() )
 				{
 					if ( lCat.ShowDialog() == DialogResult.OK )
 						fRow	= lCat.IsRow;
@@ -248,7 +248,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 			pView	= new AppointmentForm( Model, pkey, parow, dStart, dEnd, fRow, fMVP );
 			// The window is registered before it is shown, so a later request with the same key
 			// reuses it instead of opening a duplicate.
-			Model.AddView( pkey, pView );
+			Model.RegisterInformationForm( AppointmentFormId, AppointmentFormKey( pkey ), pView );
 			pView.Show();
 		}
 		else
@@ -258,9 +258,6 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 			pView.Activate();
 		}
 
-		// This runs for both new and already open windows.
-		if ( fMVP )
-			pView.ActivateView( Model.GetViewBinder() );
 	}
 
 	protected void OpenViewForObject( object p_objTimeChartId, bool p_bShowPeek, bool p_bPersist )
@@ -276,7 +273,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	}
 	protected void MainDatabaseConnection()
 	{
-		TimeChart	oTimeChartInfo		= new TimeChart( Model.GetSettings() );
+		TimeChart	oTimeChartInfo		= new TimeChart( Model.GetDatabase() );
 		OpenViewForObject( oTimeChartInfo.TimeChartId, true, true );
 		CreateItemCommand	cmd		= new CreateItemCommand( StringDecoder.Decode("ᒷᓎᓠᒉᒽᓒᓖᓎᒉᒬᓑᓊᓛᓝ"), oTimeChartInfo );
 		Model.ExecuteCommand(cmd, true, this);
@@ -351,12 +348,12 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		{
 			StorablePageSettings	settings	= ( StorablePageSettings )colData.GetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒹᓊᓐᓎᒼᓎᓝᓝᓒᓗᓐᓜ") );
 			
-			settingsPage	= settings.GetPageSettings( Model.GetSettings().PrinterSettings );
+			settingsPage	= settings.GetPageSettings( Model.PrinterSettings );
 		}
 		// When nothing is stored or the stored settings yield nothing, a clone of the default is
 		// returned. Callers can then change it without altering the shared defaults.
 		if ( settingsPage == null )
-			settingsPage = ( System.Drawing.Printing.PageSettings )Model.GetSettings().DefaultPageSettings.Clone();
+			settingsPage = ( System.Drawing.Printing.PageSettings )Model.PrinterSettings.DefaultPageSettings.Clone();
 		
 		return settingsPage;
 	}
@@ -571,7 +568,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		headerPanel = new System.Windows.Forms.Panel();
 		todayButton = new Infragistics.Win.Misc.UltraButton();
 		openButton = new Infragistics.Win.Misc.UltraButton();
-		timeChartCombo = new Infragistics.Win.UltraWinEditors.UltraComboEditor();
+		timeChartCombo = new AutoCompleteCombo();
 		timeChartLabel = new System.Windows.Forms.Label();
 		newTimeChartButton = new Infragistics.Win.Misc.UltraButton();
 		dockManager = new Infragistics.Win.UltraWinDock.UltraDockManager(components);
@@ -598,7 +595,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		navigatorPane.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᓜᒹᓊᓗᓎᓕ");
 		navigatorPane.Size = new System.Drawing.Size(150, 405);
 		navigatorPane.TabIndex = 3;
-		navigatorPane.Filter(null);
+		navigatorPane.Filter = null;
 		//
 		// imageList
 		//
@@ -1097,7 +1094,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		//
 		// timeChartCombo
 		//
-		timeChartCombo.SetAutoLoad(true);
+		timeChartCombo.AutoSize = true;
 		timeChartCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		timeChartCombo.Location = new System.Drawing.Point(84, 4);
 		timeChartCombo.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒹᓒᓌᓔᓎᓛ");
@@ -1246,14 +1243,14 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	#endregion
 
 	#region Event handlers
-	private void OnItemDoubleClicked( object sender, ToolbarHostForm e )
+	private void OnItemDoubleClicked( object sender, WeekViewItemEventArgs e )
 	{
 		if ( e.IsAppointment() )
 			ShowAppointment( ( AppointmentItem3 )e.GetItem(), false );
 		else
 			ShowEvent( ( CalendarEventInstance )e.GetItem(), false );
 	}
-	private void OnItemRightClicked( object sender, ToolbarHostForm e )
+	private void OnItemRightClicked( object sender, WeekViewItemEventArgs e )
 	{
 		if ( e.IsAppointment() || e.IsEvent() )
 			toolbarsManager.ShowPopup( StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"), this );
@@ -1288,21 +1285,21 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		if ( suppressSelection )
 			return;
 
-		if ( timeChartCombo.HasSelection() )
+		if ( timeChartCombo.HasSelectedItem() )
 		{
-			calendar.SetActiveTimeChart( timeChartCombo.GetSelectedId() );
+			calendar.SetActiveTimeChart( timeChartCombo.GetSelectedValue() );
 
 			Dalriza.Model.Preferences	colData	= ViewContainerData;
 			
 			if ( colData != null )
-				colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ"), timeChartCombo.GetSelectedId(), true );
+				colData.SetProperty( StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ"), timeChartCombo.GetSelectedValue(), true );
 
 			// The display is refreshed after the new chart is set and stored, so it shows the new
 			// selection.
 			ScheduleArea.RefreshDisplay( true );
 
 			// Opening is allowed only when the calendar holds a significant time chart id.
-			if ( Record2.IsGUIDSignificant( calendar.ActiveTimeChartId ) )
+			if ( DataRecord.IsValidId( calendar.ActiveTimeChartId ) )
 				openButton.Enabled	= true;
 			else
 				openButton.Enabled	= false;
@@ -1314,21 +1311,21 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	}
 	private void OnModelRefresh( object sender, System.EventArgs e )
 	{
-		Model.RefreshAllViews();
+		Model.UpdateAllViews();
 	}
 	private void OnOpenActiveView( object sender, System.EventArgs e )
 	{
-		Model.ShowView( ( ( CalendarSource )calendar ).ActiveView, true, base.ActiveView );
+		( ( IView )( ( CalendarSource )calendar ).ActiveView ).ActivateView();
 	}
 	private void OnOpenButtonClick( object sender, System.EventArgs e )
 	{
-		OpenViewForObject( timeChartCombo.GetSelectedId(), false, false );
+		OpenViewForObject( timeChartCombo.GetSelectedValue(), false, false );
 	}
 	private void OnNewTimeChartButtonClick( object sender, System.EventArgs e )
 	{
 		MainDatabaseConnection();
 	}
-	private void OnDataChanged( object sender, Contact e )
+	private void OnDataChanged( object sender, RecordChangeArgs e )
 	{
 		// Refreshes are skipped while suppressed or while the model is busy, which avoids
 		// rebuilding the schedule in the middle of an operation.
@@ -1348,16 +1345,16 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		// focus moves away.
 		monthView.CalendarInfo.SelectedDateRanges.Clear();
 	}
-	private void OnNavigatorItemDoubleClicked( object sender, RecordDetailForm4 e )
+	private void OnNavigatorItemDoubleClicked( object sender, RecordEventArgs e )
 	{
 		MainForm2	oSelector	= base.GetMainForm() as MainForm2;
 
 		if ( oSelector != null )
 		{
-			if ( e.GetItem() is ProjectRecord3 )
-				oSelector.SelectTaskInView( ( ProjectRecord3 )e.GetItem() );
-			else if ( e.GetItem() is TaskRecord )
-				oSelector.SelectTaskById( ( ( TaskRecord )e.GetItem() ).TaskId );
+			if ( e.GetPassData() is ProjectRecord3 )
+				oSelector.SelectTaskInView( ( ProjectRecord3 )e.GetPassData() );
+			else if ( e.GetPassData() is TaskRecord )
+				oSelector.SelectTaskById( ( ( TaskRecord )e.GetPassData() ).TaskId );
 		}
 	}
 	private void OnRefocusCalendar( object sender, System.EventArgs e )

@@ -66,6 +66,23 @@ public class TaskChooserView : ChildViewBase
 		return options;
 	}
 
+	/// <summary>
+	/// Opens the chooser options; on OK the options are kept and the tasks scored again.
+	/// </summary>
+	public void ShowOptions()
+	{
+		using (TaskChooserForm form = new TaskChooserForm())
+		{
+			form.LoadSettings(GetCommandContextId(), GetModel(), options, true);
+			if (AppInfo.ShowDialog(form, null) == DialogResult.OK)
+			{
+				form.SaveSettings(options);
+				if (chooserState != null)
+					chooserState.Refresh();
+			}
+		}
+	}
+
 	protected override void OnLoad(EventArgs e)
 	{
 		base.OnLoad(e);

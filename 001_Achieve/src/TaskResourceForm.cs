@@ -32,7 +32,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	private ArrayList m_allItems;
 	private SearchContext m_searchContext;
-	private BenefitGridForm m_gridLayout;
+	private ColumnSettings2 m_gridLayout;
 
 	public TaskResourceForm()
 	{
@@ -43,62 +43,62 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 		// The grid layout is built once per form and kept in m_gridLayout. Columns appear in the
 		// order they are added.
-		BenefitGridForm gridLayout = new BenefitGridForm(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᒬᓘᓖᓖᓒᓝᓖᓎᓗᓝᒉᒿᓒᓎᓠ"), 0L);
+		ColumnSettings2 gridLayout = new ColumnSettings2(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᒬᓘᓖᓖᓒᓝᓖᓎᓗᓝᒉᒿᓒᓎᓠ"), 0L);
 
-		ProjectGoalsForm column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᓊᒢᓌᒝᒙᒞᒞᒛᒖᒛᓊᒢᓋᒖᒝᒛᒢᓎᒖᒡᓊᒠᒢᒖᒜᒢᒚᒙᒟᓎᓌᒢᒚᓊᒞᓊ")), StringDecoder.Decode("ᒪᓋᓋᓛᓎᓟᓒᓊᓝᓎᓍᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ"), 5, 7, 5);
+		ColumnSettings column = new ColumnSettings(new Guid(StringDecoder.Decode("ᓊᒢᓌᒝᒙᒞᒞᒛᒖᒛᓊᒢᓋᒖᒝᒛᒢᓎᒖᒡᓊᒠᒢᒖᒜᒢᒚᒙᒟᓎᓌᒢᒚᓊᒞᓊ")), StringDecoder.Decode("ᒪᓋᓋᓛᓎᓟᓒᓊᓝᓎᓍᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ"), 5, 7, 5);
 		column.SetEnumType(typeof(Dalriza.Achieve.PTA.TaskChooser.AbbreviatedStateEnum));
 		column.SetCaption(StringDecoder.Decode("ᒼᓝᓊᓝᓎ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒬᓞᓛᓛᓎᓗᓝᒉᓜᓝᓊᓝᓎᒉᓘᓏᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒟᒜᒛᒙᓎᒟᒝᒙᒖᓏᒢᓎᒟᒖᒝᒙᒞᒠᒖᒢᓏᓋᒛᒖᒠᒠᓎᒞᒚᓍᓎᒟᓏᒠᓊᒙ")), StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢᒽᓎᓡᓝ"), 5, 7, 5);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒟᒜᒛᒙᓎᒟᒝᒙᒖᓏᒢᓎᒟᒖᒝᒙᒞᒠᒖᒢᓏᓋᒛᒖᒠᒠᓎᒞᒚᓍᓎᒟᓏᒠᓊᒙ")), StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢᒽᓎᓡᓝ"), 5, 7, 5);
 		column.SetCaption(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢᒉᓘᓏᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		// This column stays in the layout, so it can be shown again later, but it starts hidden.
 		column.SetHidden(true);
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᓋᒢᒜᒝᒝᒡᓎᓏᒖᓌᒞᓏᒝᒖᒝᓊᓍᓏᒖᒡᒟᒞᒚᒖᒜᒞᓊᒝᓋᓏᒝᒞᒠᒜᒠᒚ")), StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒷᓊᓖᓎ"), 25, -1, 25);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᓋᒢᒜᒝᒝᒡᓎᓏᒖᓌᒞᓏᒝᒖᒝᓊᓍᓏᒖᒡᒟᒞᒚᒖᒜᒞᓊᒝᓋᓏᒝᒞᒠᒜᒠᒚ")), StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒷᓊᓖᓎ"), 25, -1, 25);
 		column.SetCaption(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᒷᓊᓖᓎ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒷᓊᓖᓎᒉᓘᓏᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒡᒝᒚᒢᒞᒯᒮᒠᒖᒫᒠᒞᒙᒖᒝᓎᒟᒝᒖᒪᒭᒚᒯᒖᒢᒭᒡᒮᒠᒠᒞᒛᒙᒫᒫᒪ")), StringDecoder.Decode("ᒽᓊᓜᓔᒬᓘᓞᓗᓝᒽᓎᓡᓝ"), 7, 10, 7);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒡᒝᒚᒢᒞᒯᒮᒠᒖᒫᒠᒞᒙᒖᒝᓎᒟᒝᒖᒪᒭᒚᒯᒖᒢᒭᒡᒮᒠᒠᒞᒛᒙᒫᒫᒪ")), StringDecoder.Decode("ᒽᓊᓜᓔᒬᓘᓞᓗᓝᒽᓎᓡᓝ"), 7, 10, 7);
 		column.SetCaption(StringDecoder.Decode("ᒽᓊᓜᓔᓜ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒽᓊᓜᓔᒉᓌᓘᓞᓗᓝᒉᓏᓘᓛᒉᓝᓑᓎᒉᓌᓞᓛᓛᓎᓗᓝᒉᓙᓛᓘᓓᓎᓌᓝᒉᒑᓊᓌᓝᓒᓟᓎᒘᓝᓘᓝᓊᓕᒒ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒜᓍᒡᓍᓌᒛᒞᓏᒖᓋᒙᓍᓏᒖᒝᓋᒡᒜᒖᒡᒜᒜᓍᒖᒟᓍᓋᒞᒛᒢᒚᓊᒛᒝᒙᓋ")), StringDecoder.Decode("ᒮᓏᓏᓘᓛᓝᒵᓎᓏᓝᒽᓎᓡᓝ"), 8, 10, 8);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒜᓍᒡᓍᓌᒛᒞᓏᒖᓋᒙᓍᓏᒖᒝᓋᒡᒜᒖᒡᒜᒜᓍᒖᒟᓍᓋᒞᒛᒢᒚᓊᒛᒝᒙᓋ")), StringDecoder.Decode("ᒮᓏᓏᓘᓛᓝᒵᓎᓏᓝᒽᓎᓡᓝ"), 8, 10, 8);
 		column.SetCaption(StringDecoder.Decode("ᒮᓏᓏᓘᓛᓝᒉᒵᓎᓏᓝ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒮᓡᓙᓎᓌᓝᓎᓍᒉᓎᓏᓏᓘᓛᓝᒉᓕᓎᓏᓝᒉᓝᓘᒉᓌᓘᓖᓙᓕᓎᓝᓎᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒠᓍᒛᒡᓍᓍᓋᒙᒖᓎᓋᒙᒟᒖᒝᓏᓊᓊᒖᓋᒙᓌᓍᒖᒟᒙᓊᒟᓊᓋᓋᒛᒝᓋᓋᓎ")), StringDecoder.Decode("ᒽᓒᓖᓎᒬᓘᓖᓖᓒᓝᓖᓎᓗᓝᒽᓎᓡᓝ"), 11, 11, 11);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒠᓍᒛᒡᓍᓍᓋᒙᒖᓎᓋᒙᒟᒖᒝᓏᓊᓊᒖᓋᒙᓌᓍᒖᒟᒙᓊᒟᓊᓋᓋᒛᒝᓋᓋᓎ")), StringDecoder.Decode("ᒽᓒᓖᓎᒬᓘᓖᓖᓒᓝᓖᓎᓗᓝᒽᓎᓡᓝ"), 11, 11, 11);
 		column.SetCaption(StringDecoder.Decode("ᒽᓒᓖᓎᒉᒬᓘᓖᓖᓒᓝᓝᓎᓍ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒪᓖᓘᓞᓗᓝᒉᓘᓏᒉᓝᓒᓖᓎᒉᓝᓘᒉᓌᓘᓖᓖᓒᓝᒉᓝᓘᒉᓝᓑᓒᓜᒉᓙᓛᓘᓓᓎᓌᓝᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓠᓎᓎᓔ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒙᓏᓌᒛᒜᒟᓌᒚᒖᓋᒢᓍᒝᒖᒝᒝᓋᒡᒖᒡᓋᒜᓏᒖᓌᒜᒢᓊᒙᓏᒠᒚᓊᒞᓋᒞ")), StringDecoder.Decode("ᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎᒽᓎᓡᓝ"), 5, 7, 7);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒙᓏᓌᒛᒜᒟᓌᒚᒖᓋᒢᓍᒝᒖᒝᒝᓋᒡᒖᒡᓋᒜᓏᒖᓌᒜᒢᓊᒙᓏᒠᒚᓊᒞᓋᒞ")), StringDecoder.Decode("ᒹᓎᓛᓌᓎᓗᓝᓊᓐᓎᒽᓎᓡᓝ"), 5, 7, 7);
 		column.SetCaption(StringDecoder.Decode("ᒽᓒᓖᓎᒉᒎ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒹᓎᓛᓌᓎᓗᓝᒉᓘᓏᒉᓊᓟᓊᓒᓕᓊᓋᓕᓎᒉᓝᓒᓖᓎᒉᓝᓘᒉᓌᓘᓖᓖᓒᓝᒉᓝᓘᒉᓝᓑᓒᓜᒉᓙᓛᓘᓓᓎᓌᓝᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓠᓎᓎᓔ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒜᒟᓋᓌᓏᓊᒡᒢᒖᒝᓍᒙᒛᒖᒝᒠᓊᒢᒖᓋᒝᒟᓏᒖᒜᒡᒢᒠᓋᒙᓊᓋᓌᒚᒞᒛ")), StringDecoder.Decode("ᒭᓎᓊᓍᓕᓒᓗᓎ"), 10, 12, 10);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒜᒟᓋᓌᓏᓊᒡᒢᒖᒝᓍᒙᒛᒖᒝᒠᓊᒢᒖᓋᒝᒟᓏᒖᒜᒡᒢᒠᓋᒙᓊᓋᓌᒚᒞᒛ")), StringDecoder.Decode("ᒭᓎᓊᓍᓕᓒᓗᓎ"), 10, 12, 10);
 		column.SetCaption(StringDecoder.Decode("ᒭᓎᓊᓍᓕᓒᓗᓎ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒭᓎᓊᓍᓕᓒᓗᓎᒉᓏᓘᓛᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒛᓍᒞᒡᓊᒛᓌᓎᒖᓍᒟᒝᒞᒖᒝᓎᒜᒟᒖᒡᒟᓏᒚᒖᒚᒠᓍᓊᒙᓏᒜᒜᒟᓋᓍᒜ")), StringDecoder.Decode("ᒲᓜᒶᒿᒹ"), 10, 10, 10);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒛᓍᒞᒡᓊᒛᓌᓎᒖᓍᒟᒝᒞᒖᒝᓎᒜᒟᒖᒡᒟᓏᒚᒖᒚᒠᓍᓊᒙᓏᒜᒜᒟᓋᓍᒜ")), StringDecoder.Decode("ᒲᓜᒶᒿᒹ"), 10, 10, 10);
 		column.SetCaption(StringDecoder.Decode("ᒯᓘᓌᓞᓜᒘᒶᒿᒹ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒬᓑᓎᓌᓔᓎᓍᒉᓒᓏᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝᒉᓒᓜᒉᓊᒉᒯᓘᓌᓞᓜᒘᒶᓘᓜᓝᒉᒿᓊᓕᓞᓊᓋᓕᓎᒉᒹᓛᓘᓓᓎᓌᓝᒉᒑᒶᒿᒹᒒᒉᓌᓊᓗᓍᓒᓍᓊᓝᓎᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓠᓎᓎᓔ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒝᓍᓌᒚᓏᒜᓎᒢᒖᓌᒢᒞᒙᒖᒝᓊᒢᒙᒖᓋᓍᒞᒝᒖᓏᓌᓊᒚᒜᓌᒛᒢᒜᒢᓍᒢ")), StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ"), 8, 12, 12);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒝᓍᓌᒚᓏᒜᓎᒢᒖᓌᒢᒞᒙᒖᒝᓊᒢᒙᒖᓋᓍᒞᒝᒖᓏᓌᓊᒚᒜᓌᒛᒢᒜᒢᓍᒢ")), StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ"), 8, 12, 12);
 		column.SetCaption(StringDecoder.Decode("ᒼᓝᓊᓝᓞᓜ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒉᓜᓝᓊᓝᓞᓜᒉᓏᓘᓛᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝ"));
 		gridLayout.AddColumn(column);
 
-		column = new ProjectGoalsForm(new Guid(StringDecoder.Decode("ᒮᒢᒙᒛᒯᒬᒜᒚᒖᒯᒢᒫᒟᒖᒝᒛᒞᓍᒖᒪᒙᒝᒜᒖᒡᒬᒡᒡᒭᒫᒚᒟᒜᒙᒪᒜ")), StringDecoder.Decode("ᒵᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢᒽᓎᓡᓝ"), 5, 7, 5);
+		column = new ColumnSettings(new Guid(StringDecoder.Decode("ᒮᒢᒙᒛᒯᒬᒜᒚᒖᒯᒢᒫᒟᒖᒝᒛᒞᓍᒖᒪᒙᒝᒜᒖᒡᒬᒡᒡᒭᒫᒚᒟᒜᒙᒪᒜ")), StringDecoder.Decode("ᒵᒪᒹᒹᓛᓒᓘᓛᓒᓝᓢᒽᓎᓡᓝ"), 5, 7, 5);
 		column.SetCaption(StringDecoder.Decode("ᒵᒗᒪᒗᒹᒗ"));
 		column.SetToolTipText(StringDecoder.Decode("ᒵᓘᓠᓎᓜᓝᒉᓊᓗᓌᓎᓜᓝᓘᓛᒉᓙᓛᓒᓘᓛᓒᓝᓢᒉᓏᓘᓛᒉᓝᓑᓎᒉᓙᓛᓘᓓᓎᓌᓝᒐᓜᒉᓋᓛᓊᓗᓌᓑᒉᓒᓗᒉᓝᓑᓎᒉᓘᓞᓝᓕᓒᓗᓎ"));
 		// This column is also present but starts hidden.
@@ -217,7 +217,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		Resource resource = items != null && items.Count > 0 ? (Resource)items[this.CurrentItemNumber] : null;
 		this.item_name_label.Text = resource != null ? resource.ResourceName : string.Empty;
 		if (resource != null)
-			this.browserGridItems.SetDataSource(base.DetailSyncEnabled.GetProjectTimeCommitments(resource));
+			this.browserGridItems.SetDataSource(base.DetailSyncEnabled.GetProjectTimeCommitments(resource), this.m_gridLayout);
 	}
 
 	/// <summary>

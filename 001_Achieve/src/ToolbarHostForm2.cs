@@ -23,11 +23,28 @@ public class ToolbarHostForm2 : ViewContainerForm
 		// Must follow InitializeComponent, which creates toolbarsManager; called earlier it would
 		// register null.
 		RegisterToolbarsManager(this.toolbarsManager);
+		// Actions > Options... opens the chooser's options.
+		ButtonTool optionsTool = new ButtonTool(TaskChooserOptionsKey);
+		optionsTool.SharedProps.Caption = "&Options...";
+		optionsTool.SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+		this.toolbarsManager.Tools.Add(optionsTool);
+		((PopupMenuTool)this.toolbarsManager.Tools[StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ")]).Tools.AddTool(TaskChooserOptionsKey).InstanceProps.IsFirstInGroup = true;
+		this.toolbarsManager.ToolClick += new ToolClickEventHandler(this.OnToolClick);
 		// The tree follows the selection only if this handler is attached, which needs the child
 		// view to exist here.
 		if (this.taskChooserView != null)
 		{
 			this.taskChooserView.AddActiveEntryChanged(new EventHandler(this.OnActiveEntryChanged));
+		}
+	}
+
+	private const string TaskChooserOptionsKey = "TaskChooserOptions";
+
+	private void OnToolClick(object sender, ToolClickEventArgs e)
+	{
+		if (e.Tool.Key == TaskChooserOptionsKey && this.taskChooserView != null)
+		{
+			this.taskChooserView.ShowOptions();
 		}
 	}
 

@@ -21,7 +21,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     /// <summary>
     /// Casts the hosting form, so a page of this type must only be placed inside a WeekPlannerForm.
     /// </summary>
-    protected WeekPlannerForm DetailSyncEnabled => (WeekPlannerForm)base.InformationForm;
+    public WeekPlannerForm DetailSyncEnabled => (WeekPlannerForm)base.InformationForm;
   } // end of WeekPlannerForm.WeekPlannerInfo class
 
   #region Variable declaration

@@ -50,6 +50,17 @@ public class StatusBarController : IStatusBarState
 		controlTexts[control] = text;
 	}
 
+	/// <summary>
+	/// Designers also name components that are not controls (image lists, timers): they are never
+	/// entered or hovered, so no text is kept for them.
+	/// </summary>
+	public void SetStatusBarText(System.ComponentModel.Component component, string text)
+	{
+		Control control = component as Control;
+		if (control != null)
+			SetStatusBarText(control, text);
+	}
+
 	public string GetStatusBarText(Control control)
 	{
 		return (control == null) ? null : (string)controlTexts[control];

@@ -89,7 +89,58 @@ namespace Dalriza.Achieve.MainForm
                     RunTool(form, model, id);
                 return true;
             }
+            if (id == (long)Commands.ActionsScheduleBlock || id == (long)Commands.ActionsNewProjectBlock
+                || id == (long)Commands.ActionsIncreaseProjectBlockSize || id == (long)Commands.ActionsDecreaseProjectBlockSize
+                || id == (long)Commands.ToolsProjectBlockSchedulingOptions)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    ScheduleBlocks(form, model, id);
+                return true;
+            }
             return false;
+        }
+
+        /// <summary>
+        /// Block scheduling of projects (Actions > Schedule Block, New Project Block, Increase/Decrease
+        /// Block Size; Tools > Project Block Scheduling Options): the selected project's block is changed
+        /// (a new block makes the project effort driven; the size steps by one quarter hour), the
+        /// document's projects are scheduled again and the week schedule shows the placed block of the
+        /// selected project or task.
+        /// </summary>
+        private static void ScheduleBlocks(MainForm2 form, DocumentModel model, long id)
+        {
+            if (id == (long)Commands.ToolsProjectBlockSchedulingOptions)
+            {
+                using (ScheduleSettingsDialog dialog = new ScheduleSettingsDialog(model))
+                {
+                    if (AppInfo.ShowDialog(dialog, form) == DialogResult.OK)
+                        model.ScheduleProjects();
+                }
+                return;
+            }
+            ViewContainerForm container = form.ActiveMdiChild as ViewContainerForm;
+            if (container == null || container.ChildView == null)
+                return;
+            foreach (object record in container.ChildView.GetSelectedRecords())
+            {
+                ProjectRecord3 project = record as ProjectRecord3;
+                if (project != null)
+                {
+                    if (id == (long)Commands.ActionsNewProjectBlock)
+                        project.EffortDriven = true;
+                    else if (id == (long)Commands.ActionsIncreaseProjectBlockSize)
+                        project.ProjectBlockSize = project.ProjectBlockSize + 1;
+                    else if (id == (long)Commands.ActionsDecreaseProjectBlockSize)
+                        project.ProjectBlockSize = project.ProjectBlockSize - 1;
+                    form.SetWeekScheduleItem(project);
+                    return;
+                }
+                if (record is TaskRecord && id == (long)Commands.ActionsScheduleBlock)
+                {
+                    form.SetWeekSchedulePeriod((TaskRecord)record);
+                    return;
+                }
+            }
         }
 
         /// <summary>
