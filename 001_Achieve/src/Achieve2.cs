@@ -66,14 +66,14 @@ class ResultAreaAssigner
 			{
 				if(frmResultAreaRemove.i())
 				{
-					objNewProject = ((DatabaseContext)this.objProfile.GetDatabase()).a().am.a((object)frmResultAreaRemove.m());
+					objNewProject = ((ProjectDataSet)this.objProfile.GetDatabase()).Projects.FindById((object)frmResultAreaRemove.m());
 				}
 				else if(frmResultAreaRemove.k())
 				{
 					// Choosing an area clears the project so that PropagateResultArea assigns the
 					// area rather than a parent project.
 					objNewProject = null;
-					objNewArea = ((DatabaseContext)this.objProfile.GetDatabase()).a().an.a((object)frmResultAreaRemove.o());
+					objNewArea = ((ProjectDataSet)this.objProfile.GetDatabase()).ResultAreas.FindById((object)frmResultAreaRemove.o());
 				}
 			}
 		}
@@ -123,7 +123,7 @@ class ResultAreaAssigner
         //Projects
         foreach (object objProjectId in arrProjectsRemovedIds)
         {
-            ProjectRecord3 objProject = ((DatabaseContext)objProfile.GetDatabase()).a().am.a(objProjectId);
+            ProjectRecord3 objProject = ((ProjectDataSet)objProfile.GetDatabase()).Projects.FindById(objProjectId);
 
             if (objProject != null)
             {
@@ -143,7 +143,7 @@ class ResultAreaAssigner
 		//Tasks
 		foreach(object objTaskId in arrTasksRemovedIds)
 		{
-			TaskRecord objTask = ((DatabaseContext)objProfile.GetDatabase()).a().ap.a(objTaskId);
+			TaskRecord objTask = ((ProjectDataSet)objProfile.GetDatabase()).Tasks.FindById(objTaskId);
 
 			if(objTask != null)
 			{
@@ -166,7 +166,7 @@ class ResultAreaAssigner
 			this.arrTasksRemovedIds.Clear();
 		}
 
-		System.Collections.ArrayList arrResults = ((DatabaseContext)this.objOptions).a().an.a((Dalriza.Record.RecordSelectCriteria)null);
+		System.Collections.ArrayList arrResults = ((ProjectDataSet)this.objOptions).ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
 
 		foreach(ResultArea objResult in arrResults)
 		{
@@ -179,7 +179,7 @@ class ResultAreaAssigner
 		}
 
 		{
-			System.Collections.ArrayList arrProjects = ((DatabaseContext)this.objOptions).a().am.a((Dalriza.Record.RecordSelectCriteria)null);
+			System.Collections.ArrayList arrProjects = ((ProjectDataSet)this.objOptions).Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
 
 			foreach(ProjectRecord3 objProject in arrProjects)
 			{
@@ -192,12 +192,12 @@ class ResultAreaAssigner
 
 			//TASKS
 			{
-				System.Collections.ArrayList arrTasks = ((DatabaseContext)this.objOptions).a().ap.a((Dalriza.Record.RecordSelectCriteria)null);
+				System.Collections.ArrayList arrTasks = ((ProjectDataSet)this.objOptions).Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
 
 				foreach(TaskRecord objTask in arrTasks)
 				{
 					//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
-					if(objTask.lol() && !(DataRecord.IsValidId(objTask.ProjectId)) && !(DataRecord.IsValidId(objTask.ResultAreaId)))
+					if(objTask.IsParticipatingEvent() && !(DataRecord.IsValidId(objTask.ProjectId)) && !(DataRecord.IsValidId(objTask.ResultAreaId)))
 					{
 						this.arrTasksRemovedIds.Add(objTask.TaskId);
 					}

@@ -23,6 +23,16 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	/// </summary>
 	private static HatchStyle tentativeHatchStyle = HatchStyle.WideUpwardDiagonal;
 
+	/// <summary>
+	/// The colours the appointment page marks the show-time-as choices with.
+	/// </summary>
+	public static readonly Color CalendarGreen = Color.FromArgb(0, 160, 0);
+	public static readonly Color CalendarOrange = Color.Orange;
+	public static readonly Color CalendarBlue = Color.Blue;
+	public static readonly Color CalendarDarkBlue = Color.DarkBlue;
+	public static readonly Color CalendarLightBlue = Color.LightBlue;
+	public static readonly Color CalendarMagenta = Color.Magenta;
+
 	// ------------------------------------------------------------------------------
 	// Public Methods
 	// ------------------------------------------------------------------------------
@@ -127,6 +137,15 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 		this.RecurrenceId = Guid.Empty;
 		this.EndEdit();
 		return undo;
+	}
+
+	/// <summary>
+	/// Marks the appointment changed (its modification stamp, which the table passes on to its
+	/// views) once its recurrence has been set up.
+	/// </summary>
+	public virtual void Edit()
+	{
+		this.RaiseRecordChanged();
 	}
 
 	/// <summary>

@@ -705,6 +705,13 @@ public class Belief : ScheduleRecordBase
         }
 	}
 
+	/// <summary>
+	/// This class has no members.
+	/// </summary>
+	public class ReservedSlot
+	{
+	}
+
 	#region ChildBeliefCollection
 	/// <summary>
 	/// The child collection's contents are defined entirely by GetSelectCriteria.

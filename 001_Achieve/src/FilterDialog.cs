@@ -160,6 +160,68 @@ public class SearchCriteria
     }
 
     /// <summary>
+    /// True when any text list or the search text holds something to filter on.
+    /// </summary>
+    public bool IsFiltered()
+    {
+        return HasItems(mstrSearchFor) || HasItems(mstrLocations) || HasItems(mstrFolders)
+            || HasItems(mstrKeywords) || HasItems(mstrCategories) || HasItems(mstrTypes);
+    }
+
+    /// <summary>
+    /// The filter of the file items: each filled list gives one criterion (built by BuildCriteria
+    /// on its field), and the search text one more, where every word (or any, without
+    /// SearchForAll) must be contained in one of the chosen text fields. MatchAll decides whether
+    /// all of these criteria or any one must hold.
+    /// </summary>
+    public RecordSelectCriteria CreateSelectCriteria()
+    {
+        RecordSelectCriteria criteria = new RecordSelectCriteria(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛᒼᓎᓕᓎᓌᓝᒬᓛᓒᓝᓎᓛᓒᓊ"), mbolMatchAll);
+        if (HasItems(mstrSearchFor))
+        {
+            RecordSelectCriteria textCriteria = new RecordSelectCriteria(mbolSearchForAll);
+            int nIndex = 0;
+            string item = ReadNextToken(mstrSearchFor, ref nIndex);
+            while (item != null)
+            {
+                // A word may stand in any of the chosen fields.
+                RecordSelectCriteria wordCriteria = new RecordSelectCriteria(false);
+                if (mbolSearchTitle)
+                    wordCriteria.AddFilter("Title", RecordFilterOperator.Contains, item);
+                if (mbolSearchDescription)
+                    wordCriteria.AddFilter("Description", RecordFilterOperator.Contains, item);
+                if (mbolSearchOtherTextFields)
+                {
+                    wordCriteria.AddFilter("Location", RecordFilterOperator.Contains, item);
+                    wordCriteria.AddFilter("Folder", RecordFilterOperator.Contains, item);
+                    wordCriteria.AddFilter("Keywords", RecordFilterOperator.Contains, item);
+                    wordCriteria.AddFilter("Categories", RecordFilterOperator.Contains, item);
+                    wordCriteria.AddFilter("Type", RecordFilterOperator.Contains, item);
+                }
+                textCriteria.AddCriteria(wordCriteria);
+                item = ReadNextToken(mstrSearchFor, ref nIndex);
+            }
+            criteria.AddCriteria(textCriteria);
+        }
+        if (HasItems(mstrLocations))
+            criteria.AddCriteria(BuildCriteria("Location", mstrLocations, mbolLocationsMatchAll));
+        if (HasItems(mstrFolders))
+            criteria.AddCriteria(BuildCriteria("Folder", mstrFolders, mbolFoldersMatchAll));
+        if (HasItems(mstrKeywords))
+            criteria.AddCriteria(BuildCriteria("Keywords", mstrKeywords, mbolKeywordsMatchAll));
+        if (HasItems(mstrCategories))
+            criteria.AddCriteria(BuildCriteria("Categories", mstrCategories, mbolCategoriesMatchAll));
+        if (HasItems(mstrTypes))
+            criteria.AddCriteria(BuildCriteria("Type", mstrTypes, mbolTypesMatchAll));
+        return criteria;
+    }
+
+    private static bool HasItems(string strItemList)
+    {
+        return strItemList != null && strItemList.Trim().Length > 0;
+    }
+
+    /// <summary>
     /// Appends up to the closing quote and leaves nIndex after it; an unclosed quote takes the rest
     /// of the string. Backslash escapes work as in ReadNextToken.
     /// </summary>

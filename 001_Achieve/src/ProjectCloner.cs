@@ -147,12 +147,42 @@ public class ProjectCloner
 	}
 	
 	/// <summary>
+	/// Copies one goal into a new project under parentProject (null for a root): its metrics
+	/// and team roles move to the project and its steps become tasks, then its child goals
+	/// follow under the new project.
+	/// </summary>
+	protected static void CopyDream(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	{
+		// only process a goal once
+		if (processedDreams.ContainsKey(goal.GoalId))
+			return;
+
+		processedDreams.Add (goal.GoalId, true);
+
+		ProjectRecord3 project = new ProjectRecord3(ds);
+		project.HandleCreateEvents = false;
+		project.CopyFrom (goal);
+		project.ParentProject = parentProject;
+
+		SetGoalOwner(ds, goal, project);
+		CopyGoalRoles(ds, goal, project);
+		CopyGoalSteps(ds, goal, project);
+
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter("ParentGoalId", RecordFilterOperator.Equals, goal.GoalId);
+		foreach(ProjectRecord childGoal in ds.Goals.SelectBase(criteria))
+		{
+			CopyDream(ds, childGoal, project);
+		}
+	}
+
+	/// <summary>
 	/// Copies a goal's steps under parentProject; every new task gets the parent project's
 	/// completion state, not the step's own.
 	/// </summary>
 	protected static void CopyGoalSteps(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
 	{
-		ArrayList steps = goal.Steps.GetSteps();
+		ArrayList steps = goal.Steps.CopyRecords();
 		// parentProject must not be null here.
 		bool goalIsComplete = parentProject.IsCompleted;
 		foreach(StepRecord step in steps)
@@ -244,9 +274,9 @@ public class ProjectCloner
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equals, goal.GoalId);
 		
-		ArrayList allRoles = ds.CreateProjectTeamRole().GetRecords(criteria);
+		ArrayList allRoles = ds.Objectives.SelectBase(criteria);
 
-		foreach(ObjectiveRecord ptr in allRoles)
+		foreach(GoalTeamRole ptr in allRoles)
 		{
 			if (DataRecord.IsValidId(ptr.ParentId))
 				CopyProjectRole(ds, ptr, parentProject, null);
@@ -272,7 +302,7 @@ public class ProjectCloner
 	/// Recreates a role and its child roles; only the top role is attached to the project, and
 	/// children hang from their parent role.
 	/// </summary>
-	protected static void CopyProjectRole(ProjectDataSet ds, ObjectiveRecord ptr, ProjectRecord3 parentProject, TeamRoleRecord parentPtr)
+	protected static void CopyProjectRole(ProjectDataSet ds, GoalTeamRole ptr, ProjectRecord3 parentProject, TeamRoleRecord parentPtr)
 	{
 		
 		TeamRoleRecord newPtr  = TeamRoleRecord.Create(ds, ptr);
@@ -285,7 +315,7 @@ public class ProjectCloner
 			newPtr.ProjectId = (System.Guid)parentProject.RecordId;
 		}		
 
-		foreach(ObjectiveRecord childPtr in ptr.ChildRoles)
+		foreach(GoalTeamRole childPtr in ptr.ChildRoles)
 		{
 			CopyProjectRole(ds, childPtr, parentProject, newPtr);
 		}

@@ -100,7 +100,7 @@ public partial class ProjectDataSet
 		// ProjectTeamRole (ProjectTeamRole.cs)
 		new object[] { "ProjectTeamRoles", "RoleId", typeof(Guid), "ProjectId", typeof(Guid), "Priority", typeof(Int32), "ParentRoleId", typeof(Guid), "IsExpanded", typeof(Boolean), "Title", typeof(String), "Description", typeof(String), "Type", typeof(Int32), "IdealCandidate", typeof(String), "Candidates", typeof(String), "IsFilled", typeof(Boolean), "PersonName", typeof(String), "WorkResourceId", typeof(Guid) },
 		// ProjectTimeCommitment (ProjectTimeCommitment.cs)
-		new object[] { "ProjectTimeCommitments", "ProjectTimeCommitmentId", typeof(Guid), "ProjectId", typeof(Guid), "ResourceId", typeof(Guid), "WeekStart", typeof(DateTime), "TimeCommitment", typeof(Int32), "IsMVP", typeof(Boolean) },
+		new object[] { "ProjectTimeCommitments", "ProjectTimeCommitmentId", typeof(Guid), "ProjectId", typeof(Guid), "ResourceId", typeof(Guid), "WeekStart", typeof(DateTime), "TimeCommitment", typeof(Int32), "IsMVP", typeof(Boolean), "TimeCommitmentUnits", typeof(Byte) },
 		// RecordGridFilter (RecordGridFilter.cs)
 		new object[] { "RecordGridFilters", "FilterId", typeof(Guid), "Name", typeof(String), "RecordViewId", typeof(Guid), "ColumnFilter", typeof(String), "Sort1Name", typeof(String), "Sort1Ascending", typeof(Boolean), "Sort2Name", typeof(String), "Sort2Ascending", typeof(Boolean), "Sort3Name", typeof(String), "Sort3Ascending", typeof(Boolean), "Sort4Name", typeof(String), "Sort4Ascending", typeof(Boolean), "LogicalOperator", typeof(Int32), "CustomData", typeof(String) },
 		// RecurrenceRecord (RecurringRecord.cs)
@@ -219,6 +219,13 @@ public partial class ProjectDataSet
 				{
 					table.Columns.Add((string)schema[i], (Type)schema[i + 1]);
 				}
+			}
+			if (table.PrimaryKey.Length == 0 && name == "PooledResources")
+			{
+				// A pool holds many resources: its links are keyed by both ids. The resource id
+				// starts empty so a new link's row can be added before the record writes its ids.
+				table.Columns["ResourceId"].DefaultValue = Guid.Empty;
+				table.PrimaryKey = new DataColumn[] { table.Columns["PoolId"], table.Columns["ResourceId"] };
 			}
 			if (table.PrimaryKey.Length == 0)
 			{

@@ -677,7 +677,7 @@ public partial class ProjectDataSet : DatabaseContext
         {
             if (P_1.GetAction() == DataRowAction.Add || P_1.GetAction() == DataRowAction.Rollback)
             {
-                if (P.IsValid)
+                if (P.IsValid && P.HandleCreateEvents)
                 {
                     P.SetPendingScheduleUpdate(true);
                 }

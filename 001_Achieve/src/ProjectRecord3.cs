@@ -677,6 +677,102 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 			Status = ProjectStatus.Postponed;
 	}
 
+	private bool handleCreateEvents = true;
+
+	/// <summary>
+	/// Whether the data set flags the project for a schedule update when it is added or brought
+	/// back; projects filled in by a conversion turn it off.
+	/// </summary>
+	public bool HandleCreateEvents
+	{
+		get { return handleCreateEvents; }
+		set { handleCreateEvents = value; }
+	}
+
+	/// <summary>
+	/// Makes the project stand for the dream (when dreams become projects): its title,
+	/// definition, purpose, strategy, priority, result area, status and completion; the project
+	/// becomes a dream.
+	/// </summary>
+	public void CopyFrom(Dream2 dream)
+	{
+		BeginEdit();
+		try
+		{
+			Name = dream.Title;
+			Description = dream.Definition;
+			Purpose = dream.Purpose;
+			Strategy = dream.Strategy;
+			Priority = dream.Priority;
+			ResultAreaId = dream.ResultAreaId;
+			Status = ToProjectStatus(dream.Status);
+			if (ScheduleRecordBase.HasDate(dream.DateCompleted))
+				CompletedDate = dream.DateCompleted;
+			IsCompleted = dream.IsCompleted;
+			ProjectType = ProjectGoalType.Dream;
+		}
+		finally
+		{
+			EndEdit();
+		}
+	}
+
+	/// <summary>
+	/// Makes the project stand for the goal (when goals become projects): as for a dream, and
+	/// the goal's deadline, target start and actual start; the project becomes a goal.
+	/// </summary>
+	public void CopyFrom(DreamGoal goal)
+	{
+		BeginEdit();
+		try
+		{
+			Name = goal.Title;
+			Description = goal.Definition;
+			Purpose = goal.Purpose;
+			Strategy = goal.Strategy;
+			Priority = goal.Priority;
+			ResultAreaId = goal.ResultAreaId;
+			Status = ToProjectStatus(goal.Status);
+			if (ScheduleRecordBase.HasDate(goal.Deadline))
+				Deadline = goal.Deadline;
+			if (ScheduleRecordBase.HasDate(goal.TargetStartDate))
+				PlannedStartDate = goal.TargetStartDate;
+			if (ScheduleRecordBase.HasDate(goal.ActualStartDate))
+				ActualStartDate = goal.ActualStartDate;
+			if (ScheduleRecordBase.HasDate(goal.DateCompleted))
+				CompletedDate = goal.DateCompleted;
+			IsCompleted = goal.IsCompleted;
+			ProjectType = ProjectGoalType.Goal;
+		}
+		finally
+		{
+			EndEdit();
+		}
+	}
+
+	/// <summary>
+	/// A dream's or goal's status as a project status: new is not started, pending proposed,
+	/// active in progress; postponed, completed and cancelled stay.
+	/// </summary>
+	private static ProjectStatus ToProjectStatus(DreamGoalStatus status)
+	{
+		switch (status)
+		{
+			case DreamGoalStatus.Pending:
+				return ProjectStatus.Proposed;
+			case DreamGoalStatus.Active:
+				return ProjectStatus.InProgress;
+			case DreamGoalStatus.Postponed:
+				return ProjectStatus.Postponed;
+			case DreamGoalStatus.Completed:
+				return ProjectStatus.Completed;
+			case DreamGoalStatus.Cancelled:
+				return ProjectStatus.Cancelled;
+			default:
+				return ProjectStatus.NotStarted;
+		}
+	}
+
 	public void CopyFromTask(TaskRecord cd)
 	{
 		BeginEdit();
@@ -1954,6 +2050,11 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		}
 	}
 
+	public ProjectScheduleStatus GetScheduleStatus()
+	{
+		return ScheduleStatus;
+	}
+
 	[FieldName("ScheduleStatusText")]
 	[Label("ScheduleStatusText")]
 	public virtual string ScheduleStatusText
@@ -2129,6 +2230,67 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 			PercentCompleted = PercentConverter.ParsePercent(value);
 		}
 	}
+	#endregion
+
+	#region Cost texts
+
+	/// <summary>
+	/// The expected cost as one amount: the high estimate; setting it sets both estimates.
+	/// </summary>
+	[Label("ExpectedCostText")]
+	public virtual string ExpectedCostText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ExpectedCostHigh);
+		}
+		set
+		{
+			decimal cost = ScheduleRecordBase.CostFromText(value);
+			ExpectedCostLow = cost;
+			ExpectedCostHigh = cost;
+		}
+	}
+
+	[Label("ExpectedCostLowText")]
+	public virtual string ExpectedCostLowText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ExpectedCostLow);
+		}
+		set
+		{
+			ExpectedCostLow = ScheduleRecordBase.CostFromText(value);
+		}
+	}
+
+	[Label("ExpectedCostHighText")]
+	public virtual string ExpectedCostHighText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ExpectedCostHigh);
+		}
+		set
+		{
+			ExpectedCostHigh = ScheduleRecordBase.CostFromText(value);
+		}
+	}
+
+	[Label("ActualCostText")]
+	public virtual string ActualCostText
+	{
+		get
+		{
+			return ScheduleRecordBase.CostToText(ActualCost);
+		}
+		set
+		{
+			ActualCost = ScheduleRecordBase.CostFromText(value);
+		}
+	}
+
 	#endregion
 
 	#region IsScheduled
@@ -3209,12 +3371,12 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		m_ProjectActiveScheduleStatusCheckCounter++;
 	}
 
-	private static readonly short ItemIndexAttachment = 1300;
-	private static readonly short ItemIndexRecurring = 1301;
-	private static readonly short ItemIndexNotes = 1302;
-	private static readonly short ItemIndexPlanned = 1303;
-	private static readonly short ItemIndexGoal = 1304;
-	private static readonly short ItemIndexDream = 1305;
+	public static readonly short ItemIndexAttachment = 1300;
+	public static readonly short ItemIndexRecurring = 1301;
+	public static readonly short ItemIndexNotes = 1302;
+	public static readonly short ItemIndexPlanned = 1303;
+	public static readonly short ItemIndexGoal = 1304;
+	public static readonly short ItemIndexDream = 1305;
 
 	public static Hashtable CheckCounters = new Hashtable();
 

@@ -14,7 +14,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 
 /// Represents the scheduling data of a project in the planner, including
 /// its weekly time commitment and the resource it belongs to.
-public partial class ProjectScheduleEntry : DataRecord
+public partial class ProjectScheduleEntry : ScheduleRecordBase
 {
 	private Guid _entryId;
 	private Guid _parentId;
@@ -60,6 +60,94 @@ public partial class ProjectScheduleEntry : DataRecord
 		_commitedAmount = commitment.TimeCommitment;
 		_commitedAmountDurationUnits = commitment.TimeCommitmentUnits;
 		_isMVP = commitment.IsMVP;
+		OnSetAllotted();
+	}
+
+	/// <summary>
+	/// The entry of a project that has no time commitment of the resource for the week yet;
+	/// SaveToDatabase makes the commitment.
+	/// </summary>
+	public ProjectScheduleEntry(ITimeCommitmentOwner owner, ProjectRecord3 project, Resource resource, DateTime weekStart)
+	{
+		_parentResultArea = owner;
+		_entryId = project.ProjectId;
+		_project = project;
+		_parentPerson = resource;
+		_startDate = weekStart;
+		_commitedAmountDurationUnits = Dalriza.TimeDurationUnits.Hours;
+	}
+
+	public ProjectTimeCommitment GetTimeCommitment()
+	{
+		return _projectTimeCommitment;
+	}
+
+	/// <summary>
+	/// Writes the entry's commitment (time, units, MVP) to its ProjectTimeCommitment record, making
+	/// the record first if the project has none for the week, and returns the record's id (the tag
+	/// of the appointments placed for it).
+	/// </summary>
+	public Guid SaveToDatabase()
+	{
+		if (_projectTimeCommitment == null || !_projectTimeCommitment.IsValid)
+		{
+			if (_project == null || !_project.IsValid || _parentPerson == null) return Guid.Empty;
+			_projectTimeCommitment = new ScheduleRecord(_project.Database);
+			_projectTimeCommitment.ProjectId = _project.ProjectId;
+			_projectTimeCommitment.ResourceId = _parentPerson.ResourceId;
+			_projectTimeCommitment[3] = _startDate.Date;
+		}
+		if (_projectTimeCommitment.TimeCommitment.TotalMinutes != _commitedAmount.TotalMinutes)
+			_projectTimeCommitment.TimeCommitment = _commitedAmount;
+		if (_projectTimeCommitment.TimeCommitmentUnits != _commitedAmountDurationUnits)
+			_projectTimeCommitment.TimeCommitmentUnits = _commitedAmountDurationUnits;
+		if (_projectTimeCommitment.IsMVP != _isMVP)
+			_projectTimeCommitment.IsMVP = _isMVP;
+		return _projectTimeCommitment.ProjectTimeCommitmentId;
+	}
+
+	/// <summary>
+	/// The work time of the entry's resource in the entry's week, after its calendar.
+	/// </summary>
+	protected virtual TimeDuration GetAvailableTime()
+	{
+		TimeDuration available = new TimeDuration(0);
+		if (_parentPerson == null || !_parentPerson.IsValid) return available;
+		Calendar3 calendar = _parentPerson.Calendar;
+		for (int day = 0; day < 7; day++)
+		{
+			DateTime date = _startDate.Date.AddDays(day);
+			available.Add(_parentPerson.ApplyCalendarHours(date, calendar, _parentPerson.GetDayWorkTime(date.DayOfWeek), 10000, 10000));
+		}
+		return available;
+	}
+
+	/// <summary>
+	/// The committed time changed: the percentage follows as its share of the resource's time in
+	/// the week.
+	/// </summary>
+	private void OnSetAllotted()
+	{
+		int available = GetAvailableTime().TotalMinutes;
+		_actualDedication = (available > 0) ? PercentConverter.FractionToBasisPoints((double)_commitedAmount.TotalMinutes / available) : 0;
+	}
+
+	/// <summary>
+	/// The percentage changed: the committed time follows as that share of the resource's time in
+	/// the week.
+	/// </summary>
+	private void OnSetEffortCompleted()
+	{
+		int available = GetAvailableTime().TotalMinutes;
+		_commitedAmount = new TimeDuration((int)Math.Round(available * PercentConverter.BasisPointsToFraction(_actualDedication)));
+	}
+
+	/// <summary>
+	/// The entry has no row: its parent is the entry of its nearest ancestor project in the list.
+	/// </summary>
+	public override void RestoreParentState(object state)
+	{
+		_parentId = DataRecord.IsValidId(state) ? (Guid)state : Guid.Empty;
 	}
 
 	public override bool HasPotentialParentInCollection()
@@ -67,7 +155,7 @@ public partial class ProjectScheduleEntry : DataRecord
 		return DataRecord.IsValidId(_parentId);
 	}
 
-	public override DataRecord FindParentInCollection(RecordCollection2 collection)
+	public virtual DataRecord FindParentInCollection(RecordCollection2 collection)
 	{
 		if (DataRecord.IsValidId(_parentId))
 		{
@@ -88,10 +176,10 @@ public partial class ProjectScheduleEntry : DataRecord
 		{
 			// The entry is unregistered from its old collection before it is registered with the
 			// new one, so it is never listed in both.
-			SearchContext collection = base.ParentCollection as SearchContext;
+			PIProjectCollection collection = base.ParentCollection as PIProjectCollection;
 			if (collection != null) collection.RegisterEntry(this, false);
 			base.ParentCollection = value;
-			collection = value as SearchContext;
+			collection = value as PIProjectCollection;
 			if (collection != null) collection.RegisterEntry(this, true);
 		}
 	}
@@ -210,7 +298,7 @@ public partial class ProjectScheduleEntry : DataRecord
 		}
 	}
 
-	public class NameExpansionCombo : DataRecord.ExpansionComboBase
+	public class NameExpansionCombo : DataRecord.GridRecord
 	{
 		public NameExpansionCombo(ProjectScheduleEntry entry)
 			: base(entry.GetIsExpanded(), entry.Name, entry)
@@ -411,12 +499,12 @@ public partial class ProjectScheduleEntry : DataRecord
 
 	public double GetPercentageFraction()
 	{
-		return LinkLabelPanel.ToCompletedAmount(this.GetPercentage());
+		return PercentConverter.BasisPointsToFraction(this.GetPercentage());
 	}
 
 	public void SetPercentageFraction(double value)
 	{
-		this.SetPercentage(LinkLabelPanel.ToCompletedAmount(value));
+		this.SetPercentage(PercentConverter.FractionToBasisPoints(value));
 	}
 
 	[Label("PercentageText")]
@@ -424,17 +512,17 @@ public partial class ProjectScheduleEntry : DataRecord
 	{
 		get
 		{
-			return LinkLabelPanel.ToCompletedRatioText(this.GetPercentage());
+			return PercentConverter.FormatPercentWhole(this.GetPercentage());
 		}
 		set
 		{
-			this.SetPercentage(LinkLabelPanel.ParseCompletedRatio(value));
+			this.SetPercentage(PercentConverter.ParsePercent(value));
 		}			
 	}
 
-	public SearchContext PIProjectCollection
+	public PIProjectCollection PIProjectCollection
 	{
-		get { return this.ParentCollection as SearchContext;	}
+		get { return this.ParentCollection as PIProjectCollection;	}
 	}
 
 	public bool GetIsExpanded()

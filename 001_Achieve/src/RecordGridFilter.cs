@@ -863,28 +863,28 @@ public class RecordGridFilterRecord : RecordGridFilter {
     }
     
     /// <summary>
-    /// Initialize this record using the fields of another grid filter.
+    /// Initialize this record using fields from a grid filter state.
     /// </summary>
     /// <param name="source">
-    /// The filter from which this record should derive
+    /// The grid filter state from which this record should derive
     /// information.
     /// </param>
-    public void CopyFromData(RecordGridFilter source) {
+    public void CopyFromData(GridFilterState source) {
         // FilterId is copied from the source as well, so this record takes on the source's
         // identity rather than keeping the one it was built with.
-        FilterId = source.FilterId;
-        Name = source.Name;
-        ColumnFilter = source.ColumnFilter;
-        LogicalOperator = source.LogicalOperator;
-        CustomData = source.CustomData;
-        Sort1Name = source.Sort1Name;
-        Sort1Ascending = source.Sort1Ascending;
-        Sort2Name = source.Sort2Name;
-        Sort2Ascending = source.Sort2Ascending;
-        Sort3Name = source.Sort3Name;
-        Sort3Ascending = source.Sort3Ascending;
-        Sort4Name = source.Sort4Name;
-        Sort4Ascending = source.Sort4Ascending;
+        FilterId = source.GetId();
+        Name = source.GetDisplayName();
+        ColumnFilter = source.SerializeFilters();
+        LogicalOperator = source.GetLogicalOperator();
+        CustomData = source.GetNestedState().SaveXML();
+        Sort1Name = source.GetFirstOperand();
+        Sort1Ascending = source.GetFirstFlag();
+        Sort2Name = source.GetSecondOperand();
+        Sort2Ascending = source.GetSecondFlag();
+        Sort3Name = source.GetThirdOperand();
+        Sort3Ascending = source.GetThirdFlag();
+        Sort4Name = source.GetFourthOperand();
+        Sort4Ascending = source.GetFourthFlag();
     }
 }
 

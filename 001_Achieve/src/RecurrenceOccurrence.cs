@@ -270,6 +270,56 @@ public class RecurrenceOccurrence : RecurrenceRecord
 
 	#endregion
 
+	#region Edit
+
+	/// <summary>
+	/// Readies the series for a new pattern: unless keepExceptions, its exceptions (the deleted
+	/// days and the occurrences moved off the series) are dropped, since the new pattern makes its
+	/// own occurrences. Every caller passes createUndo false; no undo step is made here.
+	/// </summary>
+	public virtual void Edit(bool keepExceptions, bool createUndo)
+	{
+		if (keepExceptions)
+			return;
+
+		foreach (DeletionRecord recurrenceDeletion in new System.Collections.ArrayList(this.RecurrenceDeletions))
+		{
+			if (recurrenceDeletion.IsValid)
+				recurrenceDeletion.DeleteRecord(false, false);
+		}
+
+		foreach (Appointment3 recurrenceAppointment in new System.Collections.ArrayList(this.Appointments))
+		{
+			if (recurrenceAppointment.IsValid && recurrenceAppointment.BreaksRecurrence)
+				recurrenceAppointment.DeleteRecord(false, false);
+		}
+	}
+
+	#endregion
+
+	#region AssignData
+
+	/// <summary>
+	/// Takes over the rule of the given record: pattern, interval, the two pattern values and the
+	/// range.
+	/// </summary>
+	public virtual void AssignData(RecurrenceRecord source)
+	{
+		this.BeginEdit();
+		this.RecurrencePattern = source.RecurrencePattern;
+		this.Period = source.Period;
+		this.Data1 = source.Data1;
+		this.Data2 = source.Data2;
+		this.RangeStart = source.HasRangeStart ? source.RangeStart : DataRecord.MinDateTime;
+		this.RangeType = source.RangeType;
+		this.RangePeriod = source.RangePeriod;
+		this.RangeEnd = source.HasRangeEnd ? source.RangeEnd : DataRecord.MinDateTime;
+		this.EndEdit();
+		this.TypedInformationForm();
+	}
+
+	#endregion
+
 	#region OnRecordChanged
 
 	protected override void OnRecordChanged()

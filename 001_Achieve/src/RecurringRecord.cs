@@ -764,7 +764,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	#region RangeStart
 
 	/// <summary>
-	/// No setter; HasRangeStart tells an unset start apart from the value ScheduleRecordBase.ToDateTime returns for
+	/// HasRangeStart tells an unset start apart from the value ScheduleRecordBase.ToDateTime returns for
 	/// DBNull.
 	/// </summary>
 	[ColumnAttribute("RangeStart"), FieldNameAttribute("RangeStart"), SearchableField("RangeStart", SearchableFieldType.DateTime)]
@@ -773,6 +773,10 @@ public class RecurrenceRecord : ScheduleRecordBase
 		get
 		{
 			return ScheduleRecordBase.ToDateTime(this[RangeStartColumn]);
+		}
+		set
+		{
+			this[RangeStartColumn] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}
 	#endregion
@@ -861,7 +865,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	#region RangeEnd
 
 	/// <summary>
-	/// No setter; check HasRangeEnd before trusting this value.
+	/// Check HasRangeEnd before trusting this value.
 	/// </summary>
 	[FieldNameAttribute("RangeEnd"), ColumnAttribute("RangeEnd"), SearchableField("RangeEnd", SearchableFieldType.DateTime)]
 	public virtual DateTime RangeEnd
@@ -869,6 +873,10 @@ public class RecurrenceRecord : ScheduleRecordBase
 		get
 		{
 			return ScheduleRecordBase.ToDateTime(this[RangeEndColumn]);
+		}
+		set
+		{
+			this[RangeEndColumn] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value;
 		}
 	}
 

@@ -35,7 +35,7 @@ public class ScheduleNavigator {
     /// <summary>
     /// Adds a source to the collection of sources.
     /// </summary>
-    public void AddSource(SearchContext list) {
+    public void AddSource(PIProjectCollection list) {
         this.specialDateLists.Add(list);
         list.Changed += new EventHandler(this.SpecialDateListChanged);
     }
@@ -158,7 +158,7 @@ public class ScheduleNavigator {
     /// Passes the given source on to every list.
     /// </summary>
     public void Broadcast(CalendarSource source) {
-        foreach (SearchContext list in this.specialDateLists) {
+        foreach (PIProjectCollection list in this.specialDateLists) {
             list.SetSource(source);
         }
     }
@@ -169,7 +169,7 @@ public class ScheduleNavigator {
     public void ClearSources() {
         // Each list is cleared before it is dropped. The Changed handlers added in AddSource are
         // not detached here.
-        foreach (SearchContext list in this.specialDateLists) {
+        foreach (PIProjectCollection list in this.specialDateLists) {
             list.Clear();
         }
         this.specialDateLists.Clear();
@@ -188,7 +188,7 @@ public class ScheduleNavigator {
             }
             this.displayList.Clear();
 
-            foreach (SearchContext list in this.specialDateLists) {
+            foreach (PIProjectCollection list in this.specialDateLists) {
                 foreach (ProjectScheduleEntry td in list) {
                     // Priorities are reset before the sort, so BlockPriorityComparer works on
                     // fresh values.

@@ -31,6 +31,27 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 	{
 	}
 
+	/// <summary>
+	/// A new task made from a goal step (when goals become projects): the step's title,
+	/// description, priority, milestone flag and deadline; completed when complete is set.
+	/// </summary>
+	public static TaskRecord Create(ProjectDataSet database, StepRecord step, bool complete)
+	{
+		TaskRecord task = new TaskRecord(database);
+		task.Name = step.Title;
+		task.Description = step.Description;
+		task.Priority = step.Priority;
+		task.IsMilestone = step.IsMilestone;
+		if (ScheduleRecordBase.HasDate(step.Deadline))
+			task.Deadline = step.Deadline;
+		if (complete)
+		{
+			task.Status = TaskStatus.Completed;
+			task.NotifyOnStatusChange();
+		}
+		return task;
+	}
+
 	#endregion
 
 	#region Grid notifications
@@ -120,6 +141,14 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 	public bool IsParticipatingEvent()
 	{
 		return !DataRecord.IsValidId(ParentTaskId);
+	}
+
+	/// <summary>
+	/// The list position of the task the user calls by its number: numbers count from 1.
+	/// </summary>
+	public static int GetZeroBasedTaskIndex(int taskNumber)
+	{
+		return taskNumber - 1;
 	}
 
 	/// <summary>

@@ -1031,6 +1031,15 @@ public partial class DataRecord
 		return PriorityRange.D;
 	}
 
+	/// <summary>
+	/// True for a priority with a place in its band ("C5"), the order the user acts on, as against
+	/// the band alone ("C", the band's first value).
+	/// </summary>
+	public static bool IsActionPriority(int priority)
+	{
+		return !IsUnrankedPriority(priority) && (priority % 100) != 0;
+	}
+
 	public virtual void PerformSearch(SearchContext search, ArrayList searchProperties, string recordName,
 		string recordType, string searchId, object searchArg, object partId, object context)
 	{
