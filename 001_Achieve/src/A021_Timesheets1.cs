@@ -5,12 +5,12 @@ using System.Windows.Forms;
 
 using Infragistics.Win.Misc;
 
-public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTarget
+public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRouter
 {
     private static AttributeCommandRouter commandHandlers;
 
-    protected ProjectCalendarView _calnProjects;
-    protected GivenSelectableTimesheetGridDataManager _gsttimsTimesheetGridDataManager;
+    protected WeekViewControl _calnProjects;
+    protected SchedulerView _gsttimsTimesheetGridDataManager;
 
     /// <summary>
     /// One handler host per type, shared by every instance of this view.
@@ -20,9 +20,9 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
         commandHandlers = new AttributeCommandRouter(typeof(TimeChartPlannerView), null, null);
     }
 
-    public virtual bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
+    public virtual bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
     {
-        return commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+        return commandHandlers.Handle(this, command, handlingMode, handlerArglist);
     } // end of RouteCommand method
 
     /// <summary>
@@ -32,15 +32,15 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     public override void WeekStartChanged()
     {
         _gsttimsTimesheetGridDataManager.ResetZeroDate(DetailSyncEnabled.GetWeekStartDate());
-        _calnProjects.MakeDataDirty(true);
+        _calnProjects.RefreshDisplay(true);
     } // end of WeekStartChanged method
 
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
         // This runs after base.OnLoad, so the document is reached only once the page is loaded.
-        _calnProjects.SetWorkingHours(CurrentDocument().GetWorkingHours());
-        _calnProjects.SetWorkingHoursColor(Color.LightGoldenrodYellow);
+        _calnProjects.SetTimeRange(CurrentDocument().WorkDayStart, CurrentDocument().WorkDayEnd);
+        _calnProjects.SetHighlightColor(Color.LightGoldenrodYellow);
     } // end of OnLoad method
 
     /// <summary>
@@ -51,12 +51,12 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     {
         base.UndoRedoPerformed();
         _gsttimsTimesheetGridDataManager.UpdateData();
-        _calnProjects.MakeDataDirty(true);
+        _calnProjects.RefreshDisplay(true);
     } // end of UndoRedoPerformed method
 
     protected virtual void OpenAppointment(AppointmentItem3 item, bool showViewHours)
     {
-        ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled(), item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
+        ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled, item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
     } // end of OpenAppointment method
 
     protected virtual void OpenEvent(CalendarEventInstance calendarEvent, bool showViewHours)
@@ -81,10 +81,10 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
             bool openOccurrence = true;
             if (appointment.IsRecurring)
             {
-                using (ProjectObjective occurrenceDialog = new ProjectObjective())
+                using (RecurringOpenDialog occurrenceDialog = new RecurringOpenDialog())
                 {
                     if (occurrenceDialog.ShowDialog() != DialogResult.OK) return;
-                    openOccurrence = occurrenceDialog.IsOccurrenceSelected();
+                    openOccurrence = occurrenceDialog.IsRow;
                 }
             }
 
@@ -95,7 +95,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
             appointmentForm.Show();
         }
 
-        if (showViewHours) appointmentForm.SetViewHours(CurrentDocument().GetViewHours());
+        if (showViewHours) appointmentForm.SetViewHours(CurrentDocument().DefaultReminderMinutes);
     } // end of ShowAppointmentInformationForm method
 
     /// <summary>
@@ -103,7 +103,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     /// </summary>
     protected virtual void EditTimeChart(object timeChartId, bool isNew)
     {
-        if (Record2.IsPersistent(timeChartId))
+        if (DataRecord.IsValidId(timeChartId))
         {
             ViewFactory.OpenInformationForm(CurrentDocument(), 170, timeChartId, typeof(RecordEditorForm), isNew);
         }
@@ -118,7 +118,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
         TimeChart timeChart = new TimeChart(MainDatabaseConnection());
         EditTimeChart(timeChart.TimeChartId, true);
         CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓒᓖᓎᒉᒬᓑᓊᓛᓝ"), timeChart);
-        base.AddUndoCommand(command);
+        InformationForm.AddAction(command);
     } // end of CreateTimeChart method
 
     private void InitializeComponent()
@@ -130,7 +130,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     /// <summary>
     /// Any item that is not an appointment is cast as a calendar event.
     /// </summary>
-    private void _calnProjects_ItemDoubleClick(object sender, ToolbarHostForm e)
+    private void _calnProjects_ItemDoubleClick(object sender, WeekViewItemEventArgs e)
     {
         if (e.IsAppointment())
         {
@@ -143,7 +143,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     /// <summary>
     /// Appointments and events get the item context menu; clicks anywhere else get the other menu.
     /// </summary>
-    private void _calnProjects_ItemRightClick(object sender, ToolbarHostForm e)
+    private void _calnProjects_ItemRightClick(object sender, WeekViewItemEventArgs e)
     {
         if (e.IsAppointment() || e.IsEvent())
         {
@@ -158,8 +158,8 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandTar
     /// </summary>
     private void _gsttimsTimesheetGridDataManager_DataChanged(object sender, EventArgs e)
     {
-        CurrentDocument().NotifyTimeChartsChanged();
-        _calnProjects.MakeDataDirty(true);
+        CurrentDocument().UpdateAllViews();
+        _calnProjects.RefreshDisplay(true);
     } // end of _gsttimsTimesheetGridDataManager_DataChanged method
 
     private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e)
@@ -187,7 +187,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     private Label _lblTimeChart;
     private ImageList _imlIcons;
 
-    private ResultAreaRecordList _layoutManager;
+    private Dalriza.Common.Layout.Springer _layoutManager;
     private RecordSet _timeChartList;
     private ComboBinder _cmachwpProjectWorkComponentDataManager;
     private BlockModel _timeChartBlockModel;
@@ -210,9 +210,9 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     {
         InitializeComponent();
 
-        _layoutManager = new ResultAreaRecordList(components);
-        _layoutManager.SetContainer(_pnlTimeBar);
-        _layoutManager.SetAutoLayout(true);
+        _layoutManager = new Dalriza.Common.Layout.Springer(components);
+        _layoutManager.ContainerControl = _pnlTimeBar;
+        _layoutManager.Orientation = Dalriza.Common.Layout.SpringerOrientation.Horizontal;
         // The layout manager gets a weight of 4, 1, 2 and 2 for the label, picker, edit button and
         // new button.
         _layoutManager.AddControl(_lblTimeChart, 4d);
@@ -235,9 +235,9 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     /// <summary>
     /// Editor handlers are tried first, then the view's.
     /// </summary>
-    public override bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
+    public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
     {
-        bool command_Handled = commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+        bool command_Handled = commandHandlers.Handle(this, command, handlingMode, handlerArglist);
         if (command_Handled == false) command_Handled = base.RouteCommand(command, handlingMode, handlerArglist);
         return (command_Handled);
     } // end of RouteCommand override
@@ -249,10 +249,10 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     private void _ctcTimeChartPicker_SelectionChanged(object sender, EventArgs e)
     {
         if (_mTimeChartPickerIsInLoading) return;
-        _gsttimsTimesheetGridDataManager.SetActiveTimeChart(_ctcTimeChartPicker.GetSelectedTimeChart());
-        DetailSyncEnabled.SetSelectedObject(_ctcTimeChartPicker.GetSelectedTimeChart());
-        _calnProjects.MakeDataDirty(true);
-        if (Record2.IsPersistent(_ctcTimeChartPicker.GetSelectedTimeChart()))
+        _gsttimsTimesheetGridDataManager.SetActiveTimeChart(_ctcTimeChartPicker.GetSelectedValue());
+        DetailSyncEnabled.SetSelectedObject(_ctcTimeChartPicker.GetSelectedValue());
+        _calnProjects.RefreshDisplay(true);
+        if (DataRecord.IsValidId(_ctcTimeChartPicker.GetSelectedValue()))
         {
             _ubtnEdit.Enabled = true;
         }
@@ -272,7 +272,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
 
     private void _ubtnEdit_Click(object sender, System.EventArgs e)
     {
-        EditTimeChart(_ctcTimeChartPicker.GetSelectedTimeChart(), false);
+        EditTimeChart(_ctcTimeChartPicker.GetSelectedValue(), false);
     } // end of _ubtnEdit_Click method
 
     private void _ubtnNew_Click(object sender, System.EventArgs e)

@@ -59,8 +59,8 @@ public partial class DateRangeForm : WizardForm {
   /// This form's handlers are tried first, and the base handlers get the command only when none of
   /// them handled it.
   /// </summary>
-  protected override bool RouteFormCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
-    bool command_Handled = commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+  protected override bool RouteFormCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
+    bool command_Handled = commandHandlers.Handle(this, command, handlingMode, handlerArglist);
     if (command_Handled == false) command_Handled = base.RouteFormCommand(command, handlingMode, handlerArglist);
     return (command_Handled);
   } // end of RouteCommand frmatform override
@@ -146,34 +146,34 @@ public partial class DateRangeForm : WizardForm {
 /// Calendar and grid view for the date range wizard. Unlike the week planner view, it has no
 /// week-change hook.
 /// </summary>
-public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
+public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   private static AttributeCommandRouter commandHandlers;
 
-  protected ProjectCalendarView _calnProjects;
-  protected GivenSelectableTimesheetGridDataManager _gsttimsTimesheetGridDataManager;
+  protected WeekViewControl _calnProjects;
+  protected SchedulerView _gsttimsTimesheetGridDataManager;
 
   static DateRangeView() {
     commandHandlers = new AttributeCommandRouter(typeof(DateRangeView), null, null);
   }
 
-  public virtual bool RouteCommand(ProjectContact2 command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
-    return commandHandlers.RouteCommand(this, command, handlingMode, handlerArglist);
+  public virtual bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
+    return commandHandlers.Handle(this, command, handlingMode, handlerArglist);
   } // end of RouteCommand method
 
   protected override void OnLoad(EventArgs e) {
     base.OnLoad(e);
-    _calnProjects.SetWorkingHours(CurrentDocument().GetWorkingHours());
-    _calnProjects.SetWorkingHoursColor(Color.LightGoldenrodYellow);
+    _calnProjects.SetTimeRange(CurrentDocument().WorkDayStart, CurrentDocument().WorkDayEnd);
+    _calnProjects.SetHighlightColor(Color.LightGoldenrodYellow);
   } // end of OnLoad method
 
   protected override void UndoRedoPerformed() {
     base.UndoRedoPerformed();
     _gsttimsTimesheetGridDataManager.UpdateData();
-    _calnProjects.MakeDataDirty(true);
+    _calnProjects.RefreshDisplay(true);
   } // end of UndoRedoPerformed method
 
   protected virtual void OpenAppointment(AppointmentItem3 item, bool showViewHours) {
-    ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled(), item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
+    ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled, item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
   } // end of OpenAppointment method
 
   protected virtual void OpenEvent(CalendarEventInstance calendarEvent, bool showViewHours) {
@@ -192,9 +192,9 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
     } else {
       bool openOccurrence = true;
       if (appointment.IsRecurring) {
-        using (ProjectObjective occurrenceDialog = new ProjectObjective()) {
+        using (RecurringOpenDialog occurrenceDialog = new RecurringOpenDialog()) {
           if (occurrenceDialog.ShowDialog() != DialogResult.OK) return;
-          openOccurrence = occurrenceDialog.IsOccurrenceSelected();
+          openOccurrence = occurrenceDialog.IsRow;
         }
       }
 
@@ -204,14 +204,14 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
       appointmentForm.Show();
     }
 
-    if (showViewHours) appointmentForm.SetViewHours(CurrentDocument().GetViewHours());
+    if (showViewHours) appointmentForm.SetViewHours(CurrentDocument().DefaultReminderMinutes);
   } // end of ShowAppointmentInformationForm method
 
   /// <summary>
   /// Always opens the editor in non-new mode, and only for a persistent id.
   /// </summary>
   protected virtual void EditTimeChart(object timeChartId) {
-    if (Record2.IsPersistent(timeChartId)) {
+    if (DataRecord.IsValidId(timeChartId)) {
       ViewFactory.OpenInformationForm(CurrentDocument(), 170, timeChartId, typeof(RecordEditorForm), false);
     }
   } // end of EditTimeChart method
@@ -223,13 +223,13 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
     TimeChart timeChart = new TimeChart(MainDatabaseConnection());
     EditTimeChart(timeChart.TimeChartId);
     CreateItemCommand command = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒽᓒᓖᓎᒉᒬᓑᓊᓛᓝ"), timeChart);
-    base.AddUndoCommand(command);
+    InformationForm.AddAction(command);
   } // end of CreateTimeChart method
 
   /// <summary>
   /// Any item that is not an appointment is cast as a calendar event.
   /// </summary>
-  private void _calnProjects_ItemDoubleClick(object sender, ToolbarHostForm e) {
+  private void _calnProjects_ItemDoubleClick(object sender, WeekViewItemEventArgs e) {
     if (e.IsAppointment()) {
       OpenAppointment((AppointmentItem3)e.GetItem(), false);
       return;
@@ -237,7 +237,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
     OpenEvent((CalendarEventInstance)e.GetItem(), false);
   } // end of _calnProjects_ItemDoubleClick method
 
-  private void _calnProjects_ItemRightClick(object sender, ToolbarHostForm e) {
+  private void _calnProjects_ItemRightClick(object sender, WeekViewItemEventArgs e) {
     if (e.IsAppointment() || e.IsEvent()) {
       ToolbarsManager.ShowPopup(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"), this);
       return;
@@ -249,8 +249,8 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandTarget {
   /// Grid edits notify the document's time chart views and then refresh this calendar.
   /// </summary>
   private void _gsttimsTimesheetGridDataManager_DataChanged(object sender, EventArgs e) {
-    CurrentDocument().NotifyTimeChartsChanged();
-    _calnProjects.MakeDataDirty(true);
+    CurrentDocument().UpdateAllViews();
+    _calnProjects.RefreshDisplay(true);
   } // end of _gsttimsTimesheetGridDataManager_DataChanged method
 
   private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e) {

@@ -136,7 +136,7 @@ public class GoalsControl : DateRangeInfo
 		if(m_chkServerAddAgenda.Checked && m_scedOutcomes.Count > CurrentItemNumber)
 		{
 			ProjectRecord3 outcome = (ProjectRecord3)m_scedOutcomes[CurrentItemNumber];
-			ImportHelpers.NavigateToGoal(CurrentDocument(),outcome.ProjectId);
+			ImportHelpers.ShowOwnerImages(CurrentDocument(),outcome.ProjectId);
 		}
 		return base.NextItem();
 		

@@ -105,14 +105,14 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 	{
 		// Each setter pairs with the getter of the same name in LoadSettings; a new option needs
 		// an entry in both methods, keeping the same order.
-		m_app.a().a().a(m_AreaCheck.Checked);
-		m_app.a().a().b(m_GoalsCheck.Checked);
-		m_app.a().a().c(m_ProjectsCheck.Checked);
-		m_app.a().a().d(m_FolderCheck.Checked);
+		m_app.MotivationImagesAreas = m_AreaCheck.Checked;
+		m_app.MotivationImagesGoals = m_GoalsCheck.Checked;
+		m_app.MotivationImagesProjects = m_ProjectsCheck.Checked;
+		m_app.MotivationImagesFolder = m_FolderCheck.Checked;
 		
-		m_app.a().a().a(m_FolderText.Text);
-		m_app.a().a().a(m_FolderCountEditor.a());
-		m_app.a().a().e(m_FolderRandomCheck.Checked);
+		m_app.MotivationImagesFolderPath = m_FolderText.Text;
+		m_app.MotivationImagesFolderCount = (int)m_FolderCountEditor.Value;
+		m_app.MotivationImagesFolderRandom = m_FolderRandomCheck.Checked;
 	}
 
 	/// <summary>
@@ -120,13 +120,13 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 	/// </summary>
 	protected void LoadSettings()
 	{ 
-		m_AreaCheck.Checked = m_app.a().a().a();
-		m_GoalsCheck.Checked  = m_app.a().a().b();
-		m_ProjectsCheck.Checked = m_app.a().a().c();
-		m_FolderCheck.Checked = m_app.a().a().d();
-		m_FolderText.Text = m_app.a().a().a();
-		m_FolderCountEditor.a(m_app.a().a().a());
-		m_FolderRandomCheck.Checked = m_app.a().a().e();
+		m_AreaCheck.Checked = m_app.MotivationImagesAreas;
+		m_GoalsCheck.Checked  = m_app.MotivationImagesGoals;
+		m_ProjectsCheck.Checked = m_app.MotivationImagesProjects;
+		m_FolderCheck.Checked = m_app.MotivationImagesFolder;
+		m_FolderText.Text = m_app.MotivationImagesFolderPath;
+		m_FolderCountEditor.Value = System.Math.Max(m_FolderCountEditor.Minimum, System.Math.Min(m_FolderCountEditor.Maximum, m_app.MotivationImagesFolderCount));
+		m_FolderRandomCheck.Checked = m_app.MotivationImagesFolderRandom;
 	}
 
 
@@ -137,7 +137,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		Hashtable htPolicies = new Hashtable();
 		if (m_AreaCheck.Checked)
 		{
-			ArrayList recordList = ((DatabaseContext)m_app.GetDatabase()).a().a().a((RecordSelectCriteria)null);
+			ArrayList recordList = m_app.GetDatabase().ResultAreas.SelectBase((RecordSelectCriteria)null);
 			foreach (ResultArea aComponent in recordList)
 			{
 				htPolicies[aComponent.ResultAreaId] = aComponent.DetailSyncEnabled;
@@ -145,13 +145,13 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		}
 		if (m_GoalsCheck.Checked || m_ProjectsCheck.Checked)
 		{
-			ArrayList recordList = ((DatabaseContext)m_app.GetDatabase()).a().a().a((RecordSelectCriteria)null);
+			ArrayList recordList = m_app.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null);
 			foreach (ProjectRecord3 aProject in recordList)
 			{
 				// Records that fail this check are skipped, as are records whose priority maps to
-				// PriorityRange.Null.
-				if (!aProject.CurrentRecordId()) continue;
-				if (Record2.a(aProject.Priority) == PriorityRange.Null) continue;
+				// PriorityRange.None.
+				if (!aProject.IsGoalOrDream) continue;
+				if (DataRecord.GetPriorityRange(aProject.Priority) == PriorityRange.None) continue;
 				
 				bool project_completed = aProject.IsCompleted;
 
@@ -169,7 +169,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		
 		RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 		selectCriteria.AddSort(StringDecoder.Decode("ᒸᓛᓍᓎᓛ"),true);
-		ArrayList recordList2 = ((DatabaseContext)m_app.GetDatabase()).a().a().a(selectCriteria);
+		ArrayList recordList2 = m_app.GetDatabase().Images.SelectBase(selectCriteria);
 		foreach(ImageEntryRecord calendar in recordList2)
 		{
 			// The "as string" cast yields null both for owners missing from the table and for
@@ -190,12 +190,12 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 				// Clamped between 1 and the file count: with 7 files and a count of 0 this gives
 				// 1, and with a count of 20 it gives 7. With no files it gives 0 and the loop does
 				// not run.
-				int lTotal = Math.Min(lCount,Math.Max(1,m_FolderCountEditor.a()));
+				int lTotal = Math.Min(lCount,Math.Max(1,(int)m_FolderCountEditor.Value));
 
 				for(int i=0; i< lTotal ; i++)
 				{
 					// Each pick is independent, so the same file can be added more than once.
-					int lPick = ContactRecordList2.a(0, lCount);
+					int lPick = FormatInfo.a(lCount);
 					reviewList.Add( new ImportHelpers.ImportEntry((string) list[lPick],string.Empty, string.Empty));
 
 				}
@@ -210,7 +210,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		}
 		
 		// The list is handed over even when it is empty.
-		ImportHelpers.a(reviewList);
+		ImportHelpers.ShowSlideShow(reviewList);
 	}
 	
 	/// <summary>
@@ -244,6 +244,16 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 			SaveSettings();
 		}
 		this.DialogResult = DialogResult.OK;
+	}
+
+	private void m_FolderBrowse_Click(object sender, EventArgs e)
+	{
+		using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+		{
+			dialog.SelectedPath = m_FolderText.Text;
+			if (dialog.ShowDialog(this) == DialogResult.OK)
+				m_FolderText.Text = dialog.SelectedPath;
+		}
 	}
 
 }

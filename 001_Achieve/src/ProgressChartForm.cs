@@ -14,6 +14,8 @@ using Infragistics.Win.UltraWinChart;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinToolbars;
+using Dalriza.Achieve.DGP;
+using Dalriza.Achieve.Model;
 
 public partial class ProgressChartForm : Form
 {
@@ -46,6 +48,74 @@ public partial class ProgressChartForm : Form
 	bool m_processEvents = false;
 	DateTime m_refreshDate;
 	DateTime m_startDate;
+
+	/// <summary>
+	/// Opens on the document's goals; the check boxes start as the user left them (kept with the
+	/// options when the form closes).
+	/// </summary>
+	public ProgressChartForm(DocumentModel context)
+	{
+		InitializeComponent();
+		m_context = context;
+
+		DocumentModel.ProgressChartPreferences prefs = context.MasterContext.Preferences;
+		nameFilterCheckBox.Checked = prefs.ShowTaskTracker2NameFilter;
+		codeFilterButton.Checked = prefs.ShowTaskTracker2CodeFilter;
+		schesduledCheckbox.Checked = prefs.ShowTaskTracker2ScheduledTasks;
+		completeCheckBox.Checked = prefs.ShowTaskTracker2ActiveOnly;
+		allCheckBox.Checked = prefs.ShowTaskTracker2AllTasks;
+		activeOnlyCheckBox.Checked = prefs.ShowTaskTracker2MyActiveOnly;
+		ProjectNameFilter.Enabled = schesduledCheckbox.Checked;
+
+		m_processEvents = true;
+		RefreshProjectList();
+	}
+
+	/// <summary>
+	/// Lists the goals (projects of a goal type), grouped by result area: completed ones only with
+	/// "complete" checked, and those without a progress review schedule only with "all" checked.
+	/// The name and code check boxes fill their columns. The chart follows the list.
+	/// </summary>
+	protected void RefreshProjectList()
+	{
+		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
+		criteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.NotEquals, 0);
+		if (!completeCheckBox.Checked)
+			criteria.AddFilter(StringDecoder.Decode("ᒲᓜᒬᓘᓖᓙᓕᓎᓝᓎᓍ"), Dalriza.Record.RecordFilterOperator.Equals, false);
+		criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
+
+		ArrayList projects = new ArrayList();
+		foreach (ProjectRecord3 project in m_context.MasterContext.SelectProjectReferences(criteria))
+		{
+			ProjectRecord goal = project.GetOrCreateGoalRecord(false);
+			if (allCheckBox.Checked || (goal != null && goal.ProgressReviewSchedule != GoalReviewSchedule.None))
+				projects.Add(project);
+		}
+		GroupByResultArea(projects);
+
+		projectList.BeginUpdate();
+		try
+		{
+			projectList.Items.Clear();
+			foreach (ProjectRecord3 project in projects)
+			{
+				UltraListViewItem item = projectList.Items.Add(null, project.Name);
+				item.Tag = project;
+				if (nameFilterCheckBox.Checked)
+					item.SubItems["project"].Value = project.GetParentPathName(true, true);
+				if (codeFilterButton.Checked)
+					item.SubItems["code"].Value = project.ProjectType.ToString();
+				item.SubItems["catalog"].Value = project.ResultAreaName;
+			}
+			if (projectList.Items.Count > 0)
+				projectList.ActiveItem = projectList.Items[0];
+		}
+		finally
+		{
+			projectList.EndUpdate(true);
+		}
+		RefreshChart();
+	}
 		
 	public static ArrayList GroupByResultArea(ArrayList projectReferences)
 	{
@@ -505,7 +575,7 @@ public partial class ProgressChartForm : Form
 			
 			if (pr != null)
 			{
-				GoalMainForm form = ViewFactory.OpenView(m_context, 80, pr.ProjectId, typeof(GoalMainForm), false) as GoalMainForm;
+				GoalMainForm form = ViewFactory.OpenInformationForm(m_context, 80, pr.ProjectId, typeof(GoalMainForm), false) as GoalMainForm;
 				
 				if (form != null)
 				{
@@ -1114,7 +1184,7 @@ public partial class ProgressChartForm : Form
 			exportableText.Append("No projects selected for export.");
 		
 		
-		using (DreamRoleList xdlg = new DreamRoleList())
+		using (ProgressReportDialog xdlg = new ProgressReportDialog())
 		{
 			xdlg.Text = "Export by Folder";
 			xdlg.SetTextContent(exportableText.ToString());
@@ -1134,8 +1204,8 @@ public partial class ProgressChartForm : Form
 	/// </summary>
 	void filterButton_Click(object sender, System.EventArgs e)
 	{
-		// The task report is refreshed before redrawing, so the chart reads the updated data.
-		m_context.RefreshMyProjectsInTaskReport(System.DateTime.Today);
+		// The document's views are refreshed before redrawing, so the chart reads the updated data.
+		m_context.UpdateDocumentViews(null, DocumentChangeLevel.Model);
 		
 		RefreshChart();
 	}//filterButton_Click

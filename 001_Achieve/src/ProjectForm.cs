@@ -2,6 +2,8 @@ using System;
 using Dalriza.Achieve.Model;
 using Dalriza.Command;
 using Dalriza.Record;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 
 public partial class ProjectForm : WizardForm {
     #region "Event Routing"
@@ -10,7 +12,7 @@ public partial class ProjectForm : WizardForm {
     /// did not handle it.
     /// </summary>
     protected override bool RouteFormCommand(CommandInfo subordinate, CommandHandleCode code, Object data) {
-        bool handled = hdn.a(this, subordinate, code, data);
+        bool handled = hdn.Handle(this, subordinate, code, data);
         if (handled == false) {
             handled = base.RouteFormCommand(subordinate, code, data);
         }
@@ -28,14 +30,14 @@ public partial class ProjectForm : WizardForm {
     /// The project id is captured once here. SetProjectId changes it afterwards without reloading.
     /// </summary>
     public ProjectForm(DocumentModel controller, Object _p_infoItemId) : base(controller, false) {
-        this.b();
+        InitializeComponent();
 
         RequiresDatabaseClone = true;
         CommonInitialization();
 
-        base.a(false);
+        SetDirty(false);
 
-        ProjectRecord3 project = Document.kwb(true);
+        ProjectRecord3 project = Document.GetCaptureProject(true);
         hdx = project.ProjectId;
     }
 
@@ -59,8 +61,8 @@ public partial class ProjectForm : WizardForm {
         selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equals, 
                 hdx);
 
-        ((DatabaseContext)ClonedDatabase).a().a().a(
-                ((DatabaseContext)MainDatabase).a().a(), selectCriteria);
+        ClonedDatabase.Tasks.LoadRecords(
+                MainDatabase.Tasks, selectCriteria);
         return true;
     }
 
@@ -69,16 +71,16 @@ public partial class ProjectForm : WizardForm {
     }
 
     protected override void UpdateDocumentViews() {
-        // The kxe call is paired with kxf in finally, so kxf still runs if either notification
-        // throws.
+        // BeginUpdate is paired with EndUpdate in finally, so EndUpdate still runs if either
+        // notification throws.
         if (Document != null) {
-            Document.kxe();
+            Document.BeginUpdate();
             try {
                 Document.UpdateDocumentViews((TaskSchedulePage)null, 
                         DocumentChangeLevel.Model);
                 Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
             } finally {
-                Document.kxf();
+                Document.EndUpdate();
             }
         }
     }
@@ -133,5 +135,125 @@ public partial class ProjectForm : WizardForm {
         }
         public ProjectFormInformation() : base() {
         }
+    }
+}
+
+// The designer half of the project task capture wizard: its controls and their layout. The wizard's
+// one page (ProjectStrategiesForm, the project's tasks) sits on a tab strip between the menu bar and
+// the status bar, as in the next action capture wizard (WizardMainForm).
+public partial class ProjectForm
+{
+	private static AttributeCommandRouter hdn;
+
+	private System.Guid hdx;
+	private System.ComponentModel.IContainer hdw;
+	private UltraToolbarsManager hdp;
+	private UltraToolbarsDockArea leftDockArea;
+	private UltraToolbarsDockArea rightDockArea;
+	private UltraToolbarsDockArea topDockArea;
+	private UltraToolbarsDockArea bottomDockArea;
+	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar hdo;
+	private ActiproSoftware.UIStudio.TabStrip.TabStrip hdu;
+	private ActiproSoftware.UIStudio.TabStrip.TabStripPage tasksTabPage;
+	private ProjectStrategiesForm hdt;
+
+	private void InitializeComponent()
+	{
+		this.hdw = new System.ComponentModel.Container();
+		UltraToolbar mainMenu = new UltraToolbar("MainMenu");
+		this.hdp = new UltraToolbarsManager(this.hdw);
+		this.leftDockArea = new UltraToolbarsDockArea();
+		this.rightDockArea = new UltraToolbarsDockArea();
+		this.topDockArea = new UltraToolbarsDockArea();
+		this.bottomDockArea = new UltraToolbarsDockArea();
+		this.hdo = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
+		this.hdu = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
+		this.tasksTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
+		this.hdt = new ProjectStrategiesForm();
+		((System.ComponentModel.ISupportInitialize)(this.hdp)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.hdu)).BeginInit();
+		this.hdu.SuspendLayout();
+		this.tasksTabPage.SuspendLayout();
+		this.SuspendLayout();
+		// hdp (toolbars)
+		this.hdp.DockWithinContainer = this;
+		this.hdp.ShowFullMenusDelay = 500;
+		mainMenu.DockedColumn = 0;
+		mainMenu.DockedRow = 0;
+		mainMenu.IsMainMenuBar = true;
+		mainMenu.Text = "Main Menu";
+		this.hdp.Toolbars.AddRange(new UltraToolbar[] { mainMenu });
+		// dock areas
+		this.leftDockArea.DockedPosition = DockedPosition.Left;
+		this.leftDockArea.ToolbarsManager = this.hdp;
+		this.rightDockArea.DockedPosition = DockedPosition.Right;
+		this.rightDockArea.ToolbarsManager = this.hdp;
+		this.topDockArea.DockedPosition = DockedPosition.Top;
+		this.topDockArea.ToolbarsManager = this.hdp;
+		this.bottomDockArea.DockedPosition = DockedPosition.Bottom;
+		this.bottomDockArea.ToolbarsManager = this.hdp;
+		// hdo (status bar)
+		this.hdo.Name = "statusBar";
+		this.hdo.Size = new System.Drawing.Size(712, 23);
+		// hdt (the tasks page)
+		((DetailRecordController)this.hdt).DetailSyncEnabled = true;
+		this.hdt.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.hdt.Name = "tasksPage";
+		// tasksTabPage
+		this.tasksTabPage.Controls.Add(this.hdt);
+		this.tasksTabPage.Key = "TasksPage";
+		this.tasksTabPage.Name = "tasksTabPage";
+		this.tasksTabPage.Text = "Tasks";
+		// hdu (tab strip)
+		this.hdu.Controls.Add(this.tasksTabPage);
+		this.hdu.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.hdu.Name = "tabStrip";
+		this.hdu.Renderer = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();
+		// ProjectForm
+		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+		this.ClientSize = new System.Drawing.Size(712, 480);
+		this.Controls.Add(this.hdu);
+		this.Controls.Add(this.leftDockArea);
+		this.Controls.Add(this.rightDockArea);
+		this.Controls.Add(this.topDockArea);
+		this.Controls.Add(this.bottomDockArea);
+		this.Controls.Add(this.hdo);
+		this.Name = "ProjectForm";
+		((System.ComponentModel.ISupportInitialize)(this.hdp)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.hdu)).EndInit();
+		this.hdu.ResumeLayout(false);
+		this.tasksTabPage.ResumeLayout(false);
+		this.ResumeLayout(false);
+	}
+}
+
+/// <summary>
+/// The project whose tasks the project task capture wizard (ProjectForm) captures.
+/// </summary>
+public partial class DocumentModel
+{
+    /// <summary>
+    /// The first project selected in the main window's active view on this document; when none is
+    /// selected and create is true, a new project is added to the document (as File > New Project
+    /// does) and returned.
+    /// </summary>
+    public ProjectRecord3 GetCaptureProject(bool create)
+    {
+        foreach (Form form in Application.OpenForms)
+        {
+            ViewContainerForm container = form.IsMdiContainer ? form.ActiveMdiChild as ViewContainerForm : null;
+            if (container == null || container.ChildView == null || container.ChildView.GetModel() != this)
+                continue;
+            foreach (object record in container.ChildView.GetSelectedRecords())
+            {
+                if (record is ProjectRecord3)
+                    return (ProjectRecord3)record;
+            }
+        }
+        if (!create)
+            return null;
+        ProjectRecord3 project = new ProjectRecord3(GetDatabase());
+        ExecuteCommand(new CreateItemCommand("New Project", project), true, null);
+        return project;
     }
 }

@@ -440,10 +440,10 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		Guid selectedOwnerId;
 
 		// If the selection is cancelled, the current owner id and text are kept.
-		if(Metric3.SelectOwner(this.CurrentDocument, out selectedOwnerId))
+		if(Metric3.SelectOwner(this.CurrentDocument(), out selectedOwnerId))
 		{
 			this.ownerId = selectedOwnerId;
-			this.ownerEditor.Text = Metric3.GetOwnerText(this.MainDatabaseConnection, this.ownerId, MetricOwnerType.None);
+			this.ownerEditor.Text = Metric3.GetOwnerText(this.MainDatabaseConnection(), this.ownerId, MetricOwnerType.None);
 		}
 	}
 }

@@ -114,7 +114,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     _appointmentList.AddSort(StringDecoder.Decode("ᒲᓖᓙᓘᓛᓝᓊᓗᓌᓎ"), false);
     _appointmentList.Refresh();
 
-    // The project list is built before commitments, because each new SearchContext takes
+    // The project list is built before commitments, because each new PIProjectCollection takes
     // _projects.
     _projects = new ProjectCollection(MainDatabase, null);
     _projects.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
@@ -125,7 +125,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     userResources.AddResources(resources);
 
     ScheduleNavigator navigator = new ScheduleNavigator();
-    SearchContext commitments;
+    PIProjectCollection commitments;
     // A resource that already has a context in _timeCommitments reuses it rather than getting a
     // new one; with no resources the navigator has no sources.
     foreach (Resource resource in resources) {
@@ -145,7 +145,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   /// </summary>
   protected override void SaveFormGeneralData() {
     base.SaveFormGeneralData();
-    foreach (SearchContext commitments in _timeCommitments.Values) {
+    foreach (PIProjectCollection commitments in _timeCommitments.Values) {
       commitments.Save();
     }
     Document.SetPlannedUntil(_weekStart.AddDays(6d));
@@ -211,10 +211,10 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   /// Creates one context per resource id on first request and caches it, so repeated calls hand
   /// back the same instance. A new context uses the week start as it stands at creation time.
   /// </summary>
-  public virtual SearchContext GetProjectTimeCommitments(Resource resource) {
-    SearchContext commitments = (SearchContext)_timeCommitments[resource.ResourceId];
+  public virtual PIProjectCollection GetProjectTimeCommitments(Resource resource) {
+    PIProjectCollection commitments = (PIProjectCollection)_timeCommitments[resource.ResourceId];
     if (commitments == null) {
-      commitments = new SearchContext(Document, _projects, resource, GetWeekStartDate(), this);
+      commitments = new PIProjectCollection(Document, _projects, resource, GetWeekStartDate(), this);
       _timeCommitments[resource.ResourceId] = commitments;
     }
     return commitments;

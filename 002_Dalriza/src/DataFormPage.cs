@@ -52,6 +52,19 @@ public class DataFormPage : UserControl, IDataForm
 		}
 	}
 
+	/// <summary>
+	/// The toolbars manager of the page's form (its menus and pop-up menus), or null.
+	/// </summary>
+	protected virtual Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager
+	{
+		get
+		{
+			if (informationForm == null)
+				return null;
+			return BaseDocumentForm.FormAccessor.GetToolbarsManager(informationForm);
+		}
+	}
+
 	protected bool IsDataUpdating
 	{
 		get { return dataUpdateLevel > 0; }
