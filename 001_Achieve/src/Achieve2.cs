@@ -100,7 +100,7 @@ class ResultAreaAssigner
 			}
 
 			//apply new values into source data
-			objProfile.a().a(objOptions);
+			objProfile.GetDatabase().MergeFrom(objOptions);
 		}
 	}
 

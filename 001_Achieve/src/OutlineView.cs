@@ -97,12 +97,12 @@ public class OutlineView
 
 	public void AddChildNode(RecordNode node)
 	{
-		_root.Children.Insert(node, this.Sorter);
+		_root.Children.AddItem(node, this.Sorter);
 	}
 
 	public void InsertNode(RecordNode node, OutlineSorter sorter)
 	{
-		_root.Children.Insert(node, sorter);
+		_root.Children.AddItem(node, sorter);
 	}
 
 	public void SetFilter(INodeVisibilityFilter filter, bool notify)
@@ -217,7 +217,7 @@ public class OutlineView
 		{
 			return false;
 		}
-		newParent.Children.Insert(node, _sorter);
+		newParent.Children.AddItem(node, _sorter);
 		return true;
 	}
 
@@ -228,7 +228,7 @@ public class OutlineView
 		{
 			_parentingMismatchNodes.Remove(node);
 		}
-		node.IsSelected(true);
+		node.InvalidateCache(true);
 	}
 
 	public virtual void Zoom(RecordNode node)
@@ -365,7 +365,7 @@ public class OutlineView
 			RecordNode node = entry.Value as RecordNode;
 			if (node != null)
 			{
-				node.IsSelected(true);
+				node.InvalidateCache(true);
 			}
 			else
 			{
@@ -374,7 +374,7 @@ public class OutlineView
 				{
 					foreach (RecordNode listedNode in nodes)
 					{
-						listedNode.IsSelected(true);
+						listedNode.InvalidateCache(true);
 					}
 				}
 			}
@@ -394,7 +394,7 @@ public class OutlineView
 			RecordNode node = entry.Value as RecordNode;
 			if (node != null)
 			{
-				if (node.IsDetached)
+				if (node.Record == null)
 				{
 					entriesToRemove.Add(entry);
 				}
@@ -407,7 +407,7 @@ public class OutlineView
 					ArrayList detachedNodes = new ArrayList();
 					foreach (RecordNode listedNode in nodes)
 					{
-						if (listedNode.IsDetached)
+						if (listedNode.Record == null)
 						{
 							detachedNodes.Add(listedNode);
 						}
@@ -485,21 +485,21 @@ public class OutlineView
 	/// A Rollback is handled like an insert, which re-places any node already in the tree instead
 	/// of adding a second copy.
 	/// </summary>
-	protected void OnRecordRowChanged(Contact e)
+	protected void OnRecordRowChanged(RecordChangeArgs e)
 	{
-		switch (e.Action)
+		switch (e.GetAction())
 		{
 			case DataRowAction.Add:
-				OnRecordAdded(e.Record);
+				OnRecordAdded(e.GetRecord());
 				return;
 			case DataRowAction.Change:
-				OnRecordChanged(e.Record);
+				OnRecordChanged(e.GetRecord());
 				return;
 			case DataRowAction.Rollback:
-				OnRecordInserted(e.Record);
+				OnRecordInserted(e.GetRecord());
 				return;
 			case DataRowAction.Delete:
-				OnRecordDeleted(e.Record);
+				OnRecordDeleted(e.GetRecord());
 				return;
 		}
 	}
@@ -517,7 +517,7 @@ public class OutlineView
 					RecordNode parentNode = node.FindNodeMatchingParentRecord(this);
 					if (parentNode != null)
 					{
-						parentNode.Children.Insert(node, this.Sorter);
+						parentNode.Children.AddItem(node, this.Sorter);
 					}
 					else
 					{
@@ -555,7 +555,7 @@ public class OutlineView
 						// inserted again.
 						if (node.Parent != parentNode)
 						{
-							parentNode.Children.Insert(node, this.Sorter);
+							parentNode.Children.AddItem(node, this.Sorter);
 						}
 					}
 					else if (node.Parent != _root)
@@ -740,7 +740,7 @@ public class OutlineView
 		{
 			if (_zoomRoot != null)
 			{
-				return _zoomRoot.Caption;
+				return _zoomRoot.RecordTitle;
 			}
 			return string.Empty;
 		}

@@ -782,10 +782,15 @@ public class ProjectDataSetTable<TRecord> : RecordTable, IRebindableTable where 
 	{
 		// Every program list keeps its database in a settable Database property (its
 		// DatabaseTable reads it).
-		System.Reflection.PropertyInfo databaseProperty = list.GetType().GetProperty("Database", typeof(ProjectDataSet));
-		if (databaseProperty != null && databaseProperty.CanWrite)
+		for (Type type = list.GetType(); type != null; type = type.BaseType)
 		{
-			databaseProperty.SetValue(list, (ProjectDataSet)Database, null);
+			System.Reflection.PropertyInfo databaseProperty = type.GetProperty("Database",
+				System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+			if (databaseProperty != null && databaseProperty.PropertyType == typeof(ProjectDataSet) && databaseProperty.CanWrite)
+			{
+				databaseProperty.SetValue(list, (ProjectDataSet)Database, null);
+				break;
+			}
 		}
 		list.SetDataView(new DataView(table));
 		list.BaseSelectCriteria = criteria;

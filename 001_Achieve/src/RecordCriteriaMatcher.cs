@@ -48,7 +48,7 @@ public class RecordCriteriaMatcher
 	public bool Matches(RecordNode node)
 	{
 		// A node without a record never matches, even when there are no rules.
-		OutlineRecord record = node.Children();
+		OutlineRecord record = node.Record;
 		if(record == null)
 		{
 			return false;

@@ -42,7 +42,7 @@ public class RecordNode {
 		outline = view;
 		id = System.Guid.NewGuid();
 		// Passing false keeps construction from walking up to a parent, since none is set yet.
-		ApplyVisibility(view.CurrentDataView, false);
+		ApplyVisibility(view.Filter, false);
 	}
 
 	/// <summary>
@@ -208,7 +208,7 @@ public class RecordNode {
 		// The ordinal cache is reset first so that the visibility filter and the sorter see
 		// current indexes.
 		record.ResetOrdinalIndexCache(null);
-		bool visibilityChanged = ApplyVisibility(outline.CurrentDataView, true);
+		bool visibilityChanged = ApplyVisibility(outline.Filter, true);
 		bool reparented = false;
 		if( reparent ) {
 			reparented = this.Reparent(false);
@@ -626,7 +626,7 @@ public class RecordNode {
 		
 				for(RecordNode trav = Parent; trav != null; trav = trav.Parent)
 					if(trav.Record != null) {
-						title.Insert(0, StringDecoder.Lookup("ᒘ"));
+						title.Insert(0, StringDecoder.Decode("ᒘ"));
 						title.Insert(0, trav.Record.Title);
 					}
 
@@ -639,6 +639,29 @@ public class RecordNode {
 	public bool NeedsRefresh {
 		get { return needsRefresh; }
 		set { needsRefresh = value; }
+	}
+
+	/// <summary>
+	/// The number of nodes above this one.
+	/// </summary>
+	public int Level {
+		get {
+			int level = 0;
+			for(RecordNode trav = parent; trav != null; trav = trav.Parent)
+				level++;
+			return level;
+		}
+	}
+
+	/// <summary>
+	/// True while the view is being loaded (it is locked meanwhile).
+	/// </summary>
+	public bool IsLoadingData() {
+		return outline != null && outline.Locked;
+	}
+
+	public int GetChildCount() {
+		return children != null ? children.Count : 0;
 	}
 	#endregion
 }

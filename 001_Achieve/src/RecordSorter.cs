@@ -77,8 +77,8 @@ public class RecordSorter : OutlineSorter, System.Collections.IComparer
 			}
 			else
 			{
-				OutlineRecord record1 = node1.Children();
-				OutlineRecord record2 = node2.Children();
+				OutlineRecord record1 = node1.Record;
+				OutlineRecord record2 = node2.Record;
 				// A missing record sorts after a present one, and two missing records compare as
 				// 1.
 				if (record1 != null && record2 != null)

@@ -623,7 +623,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// <returns>Table object.</returns>
 		public override IRecordTable GetTable()
 		{
-			return database.PooledResources;
+			return database.Projects;
 		}
 		
 		/// <summary>
@@ -691,6 +691,23 @@ public class ResourcePool : ScheduleRecordBase
 		public override IRecordTable GetTable()
 		{
 			return database.Resources;
+		}
+
+		/// <summary>
+		/// The pool's resources are the ones its link rows (PooledResources) name.
+		/// </summary>
+		protected override long GetRecords()
+		{
+			ArrayList resources = new ArrayList();
+			foreach (PooledResourceRecord link in database.PooledResources.SelectBase(selectCriteria))
+			{
+				Resource resource = database.Resources.FindById(link.ResourceId);
+				if (resource != null)
+					resources.Add(resource);
+			}
+			cachedRecords = resources;
+			cachedRevision = GetTable().TableRevision;
+			return cachedRevision;
 		}
 		
 		/// <summary>

@@ -579,7 +579,8 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 
 	/// <summary>
 	/// Where the task stands against its dates today: closed tasks are Completed; waiting and
-	/// postponed ones say so; then the deadline (overdue, due today, due tomorrow), the target end
+	/// postponed ones say so; then the deadline (overdue, due today, due tomorrow, within the
+	/// document's CloseToDeadline or DueSoon days), the target end
 	/// (behind schedule), the target start (need to start) and an actual start (ongoing) decide. A
 	/// task without a deadline or target end is not scheduled.
 	/// </summary>
@@ -607,6 +608,11 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 					return TaskScheduleStatus.DueToday;
 				if (days == 1)
 					return TaskScheduleStatus.DueTomorrow;
+				DocumentModel document = ResolveDatabaseRoot();
+				if ((document != null) && (days <= document.CloseToDeadline))
+					return TaskScheduleStatus.CloseToDeadline;
+				if ((document != null) && (days <= document.DueSoon))
+					return TaskScheduleStatus.DueSoon;
 			}
 			if (HasTargetEndDate && TargetEndDate.Date < today)
 				return TaskScheduleStatus.BehindSchedule;

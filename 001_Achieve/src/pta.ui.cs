@@ -22,7 +22,7 @@ public class OutlineItem : DataRecord.GridRecord, IComparable
 		this.Name = projName;
 		this.IsExpanded = isExpanded;
 		// Reads the children state from the project each time rather than keeping a cached value.
-		this.HasChildren = this.Project.HasChildren();
+		this.HasChildren = this.Template.HasChildren();
 	}
 
 	/// <summary>
@@ -32,7 +32,7 @@ public class OutlineItem : DataRecord.GridRecord, IComparable
 	{
 		get
 		{
-			return Project.GetOutlineLevel(true);
+			return Template.GetOutlineLevel(true);
 		}
 		set
 		{

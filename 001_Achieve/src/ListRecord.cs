@@ -1,0 +1,82 @@
+using System;
+
+/// <summary>
+/// Outline row for one project (or goal): under its parent project, else under its result area.
+/// </summary>
+public class ListRecord : InformationRecord
+{
+	public ListRecord(RecordNode node, ProjectRecord3 project) : base(node, project)
+	{
+	}
+
+	public ProjectRecord3 GetProject()
+	{
+		return (ProjectRecord3)Record;
+	}
+
+	public override RecordNode FindNodeMatchingParentRecord(OutlineView view, out bool broken)
+	{
+		broken = false;
+		ProjectRecord3 project = GetProject();
+		Guid parentId = project.ParentProjectId;
+		if (!DataRecord.IsValidId(parentId))
+		{
+			parentId = project.ResultAreaId;
+		}
+		if (DataRecord.IsValidId(parentId))
+		{
+			RecordNode parentNode = view.GetFirstNodeForRecord(parentId);
+			broken = parentNode == null;
+			return parentNode;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The project's fields under the same column ids as a task row's.
+	/// </summary>
+	public override object GetOutlineFieldValue(OutlineColumn field)
+	{
+		ProjectRecord3 project = GetProject();
+		switch (field.Id)
+		{
+			case 1010:
+				return project.GetPriority();
+			case 1000:
+				return project.PriorityText;
+			case 1020:
+				return new OutlineItem(project.Expanded, project.Name, this);
+			case 1060:
+				return project.Deadline;
+			case 1150:
+				return project.Description;
+			default:
+				return DBNull.Value;
+		}
+	}
+
+	public override string Title
+	{
+		get { return GetProject().Name; }
+	}
+
+	public override int OutlineRecordTypeSortValue
+	{
+		get { return 10; }
+	}
+
+	public override int InformationFormId
+	{
+		get { return 20; }
+	}
+
+	public override bool IsCompleted
+	{
+		get { return GetProject().IsCompleted; }
+	}
+
+	public override bool IsCancelled
+	{
+		get { return GetProject().IsCanceled; }
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+
+/// <summary>
+/// Outline row for one result area: the top of the master outline, or under its parent area.
+/// </summary>
+public class ResultAreaRecord2 : InformationRecord
+{
+	public ResultAreaRecord2(RecordNode node, ResultArea area) : base(node, area)
+	{
+	}
+
+	public ResultArea GetResultArea()
+	{
+		return (ResultArea)Record;
+	}
+
+	public override RecordNode FindNodeMatchingParentRecord(OutlineView view, out bool broken)
+	{
+		broken = false;
+		Guid parentId = GetResultArea().ParentResultAreaId;
+		if (DataRecord.IsValidId(parentId))
+		{
+			RecordNode parentNode = view.GetFirstNodeForRecord(parentId);
+			broken = parentNode == null;
+			return parentNode;
+		}
+		return null;
+	}
+
+	public override object GetOutlineFieldValue(OutlineColumn field)
+	{
+		ResultArea area = GetResultArea();
+		switch (field.Id)
+		{
+			case 1010:
+				return area.GetPriority();
+			case 1020:
+				return new OutlineItem(area.IsExpanded, area.Name, this);
+			case 1150:
+				return area.Description;
+			default:
+				return DBNull.Value;
+		}
+	}
+
+	public override string Title
+	{
+		get { return GetResultArea().Name; }
+	}
+
+	public override int OutlineRecordTypeSortValue
+	{
+		get { return 0; }
+	}
+
+	public override int InformationFormId
+	{
+		get { return 40; }
+	}
+}
