@@ -2,7 +2,7 @@
 /// Report view whose templates and report objects are registered by encoded names, so the same keys
 /// must be used wherever the report looks them up.
 /// </summary>
-public class AppointmentReportView : TimeChartArea
+public class AppointmentReportView : ReportProcessor
 {
    /// <summary>
    /// Creates a new instance of the <see cref="AppointmentReportView"/> class.
@@ -10,21 +10,21 @@ public class AppointmentReportView : TimeChartArea
    public AppointmentReportView() : base()
    {
       // Templates
-      SetTemplate(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒻᓎᓙᓘᓛᓝ"), ViewFactory.a(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-      SetTemplate(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒹᓛᓒᓗᓌᓒᓙᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.a(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒹᓛᓒᓗᓌᓒᓙᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
-      SetTemplate(StringDecoder.Decode("ᒻᒪᓀᓒᓜᓑᒻᓎᓙᓘᓛᓝ"), ViewFactory.a(StringDecoder.Decode("ᒻᒪᓀᓒᓜᓑᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+      SetTemplate(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+      SetTemplate(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒹᓛᓒᓗᓌᓒᓙᓕᓎᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒹᓛᓒᓗᓌᓒᓙᓕᓎᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
+      SetTemplate(StringDecoder.Decode("ᒻᒪᓀᓒᓜᓑᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒻᒪᓀᓒᓜᓑᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
 
       // The templates are registered first so the name passed here refers to one already set.
-      base.ParseWeekday(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒻᓎᓙᓘᓛᓝ"));
+      base.SetTemplateName(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒻᓎᓙᓘᓛᓝ"));
 
-      base.a(false);
-      base.b(StringDecoder.Decode("ᒭ"));
+      base.SetUseStringTemplate(false);
+      base.SetSubReportTemplate(StringDecoder.Decode("ᒭ"));
    }
    
    /// <summary>
    /// Sets the main report.
    /// </summary>
-   public override AppointmentForm2 MainReport
+   public override IReport MainReport
    {
       set
       {
@@ -36,7 +36,7 @@ public class AppointmentReportView : TimeChartArea
             // A null report gets nothing attached, and clearing the report does not detach the
             // objects from the old one.
             value.SetReportObject(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒶᓊᓗᓊᓐᓎᓛ"), this);
-            value.SetReportObject(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"), this.a);
+            value.SetReportObject(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"), resultArea);
          }
       }
   }
@@ -46,16 +46,18 @@ public class AppointmentReportView : TimeChartArea
    /// </summary>
    public override object MainObject
    {
-      get {return this.a;}
+      get {return resultArea;}
       set
       {
          // A value that is not a ResultArea is stored as null, yet the original value is still
          // passed on to the report below.
-         this.a = value as ResultArea;
+         resultArea = value as ResultArea;
          if (MainReport != null)
          {
             MainReport.SetReportObject(StringDecoder.Decode("ᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊ"), value);
          }
       }
    }
+
+   private ResultArea resultArea;
 } // class AppointmentReportView

@@ -616,6 +616,15 @@ public partial class DocumentModel
     }
 
     /// <summary>
+    /// The name of a result area in the weekly planner's item captions ("Go to Next ..."): the
+    /// display name the result area records give their type.
+    /// </summary>
+    public string GetResultAreasName()
+    {
+        return "Result Area";
+    }
+
+    /// <summary>
     /// The weekly planner summary page's check boxes (the first is checked by default, as in the
     /// page's designer).
     /// </summary>

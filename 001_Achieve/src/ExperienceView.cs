@@ -1,4 +1,4 @@
-using Dalriza.Common.Controls.Doc;
+using Dalriza.Common.Layout;
 
 /// <summary>
 /// Edits one result area's ideal outer and inner experience and offers a details window and a
@@ -12,9 +12,9 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 
 		// The layout gets components3 as its container, so Dispose releases it together with the
 		// view.
-		springLayout = new ResourceFilteredView((System.ComponentModel.IContainer) components3);
-		springLayout.setContainer((System.Windows.Forms.Control) this);
-		springLayout.setOrientation(Dalriza.Common.Layout.SpringerOrientation.VERTICAL);
+		springLayout = new Springer((System.ComponentModel.IContainer) components3);
+		springLayout.ContainerControl = (System.Windows.Forms.Control) this;
+		springLayout.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		// Both panels get the same weight of 1.0, so they share the view's height equally as it
 		// resizes.
 		springLayout.AddControl(topPanel2, 1.0D);
@@ -30,7 +30,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 	{
 		base.LoadData(forReal);
 
-		ResultArea obj = TypedInformationForm();
+		ResultArea obj = TypedInformationForm;
 
 		// Project rows are loaded and registered only on a real load; the two editors are filled
 		// on every call.
@@ -43,9 +43,9 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 			// connection's table.
 			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, obj.ResultAreaId);
 
-			((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project.BaseSelect(((DatabaseContext)CurrentDocument().GetDatabase()).ActiveDataSet.Project, criteria);
+			ClonedDatabaseConnection().Projects.LoadRecords(CurrentDocument().GetDatabase().Projects, criteria);
 			// Registering the cloned table lets the base class track the rows loaded just above.
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project);
+			RegisterRecordTable(ClonedDatabaseConnection().Projects);
 		}
 
 		outerExperienceEditor.Text = obj.IdealVisionOuterExperience;
@@ -56,7 +56,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 	{
 		base.SaveData();
 
-		ResultArea obj = TypedInformationForm();
+		ResultArea obj = TypedInformationForm;
 
 		// Saving writes the editor text straight back onto the result area object; nothing is
 		// trimmed or checked first.
@@ -86,10 +86,10 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 	private void InitializeComponent()
 	{
 		this.topPanel2 = new System.Windows.Forms.Panel();
-		this.outerExperienceEditor = new DocumentToolbarForm();
+		this.outerExperienceEditor = new MultilineTextEditor();
 		this.outerExperienceLabel = new System.Windows.Forms.Label();
 		this.bottomPanel = new System.Windows.Forms.Panel();
-		this.innerExperienceEditor = new DocumentToolbarForm();
+		this.innerExperienceEditor = new MultilineTextEditor();
 		this.innerExperienceLabel = new System.Windows.Forms.Label();
 		this.detailsButton = new Infragistics.Win.Misc.UltraButton();
 		this.reportButton = new Infragistics.Win.Misc.UltraButton();
@@ -121,7 +121,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 		this.outerExperienceEditor.Multiline = true;
 		this.outerExperienceEditor.Name = StringDecoder.Decode("ᓖᒲᓍᓎᓊᓕᒸᓞᓝᓎᓛᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.outerExperienceEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.outerExperienceEditor.setScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		this.outerExperienceEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.outerExperienceEditor.Size = new System.Drawing.Size(448, 112);
 		StatusBarHelper.SetStatusBarText(this.outerExperienceEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓢᓘᓞᓛᒉᓒᓍᓎᓊᓕᒉᓟᓒᓜᓒᓘᓗᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊᒉᓏᓛᓘᓖᒉᓝᓑᓎᒉᓙᓎᓛᓜᓙᓎᓌᓝᓒᓟᓎᒉᓘᓏᒉᓢᓘᓞᓛᒉᓘᓞᓝᓎᓛᒉᓎᓡᓙᓎᓛᓒᓎᓗᓌᓎ"));
 		this.outerExperienceEditor.TabIndex = 1;
@@ -159,7 +159,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 		this.innerExperienceEditor.Multiline = true;
 		this.innerExperienceEditor.Name = StringDecoder.Decode("ᓖᒲᓍᓎᓊᓕᒲᓗᓗᓎᓛᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.innerExperienceEditor.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-		this.innerExperienceEditor.setScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+		this.innerExperienceEditor.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.innerExperienceEditor.Size = new System.Drawing.Size(448, 64);
 		StatusBarHelper.SetStatusBarText(this.innerExperienceEditor, StringDecoder.Decode("ᒭᓎᓜᓌᓛᓒᓋᓎᒉᓢᓘᓞᓛᒉᓒᓍᓎᓊᓕᒉᓟᓒᓜᓒᓘᓗᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓛᓎᓜᓞᓕᓝᒉᓊᓛᓎᓊᒉᓏᓛᓘᓖᒉᓝᓑᓎᒉᓙᓎᓛᓜᓙᓎᓌᓝᓒᓟᓎᒉᓘᓏᒉᓢᓘᓞᓛᒉᓒᓗᓗᓎᓛᒉᓎᓡᓙᓎᓛᓒᓎᓗᓌᓎᒉᒑᓝᓑᓘᓞᓐᓑᓝᓜᒘᓏᓎᓎᓕᓒᓗᓐᓜᒒ"));
 		this.innerExperienceEditor.TabIndex = 1;
@@ -216,7 +216,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 	void detailsButton_Click(object sender, System.EventArgs e)
 	{
 		// The detail form is disposed as soon as the modal dialog closes.
-		using(DetailForm frm = new DetailForm(ClonedDatabaseConnection(), TypedInformationForm().ResultAreaId))
+		using(DetailForm frm = new DetailForm(ClonedDatabaseConnection(), TypedInformationForm.ResultAreaId))
 		{
 			AppInfo.ShowDialog(frm, null);
 		}
@@ -225,19 +225,19 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 	void reportButton_Click(object sender, System.EventArgs e)
 	{
 		// Works on the cloned connection's project table, keyed by this result area's id.
-		ImportHelpers.SelectionDelete(((DatabaseContext)ClonedDatabaseConnection()).ActiveDataSet.Project, TypedInformationForm().ResultAreaId);
+		ImportHelpers.ShowOwnerImages((ProjectDataSet)ClonedDatabaseConnection(), TypedInformationForm.ResultAreaId);
 	}
 	#endregion
 
-	ResourceFilteredView springLayout;
+	Springer springLayout;
 	System.ComponentModel.Container components3;
 
 	System.Windows.Forms.Panel topPanel2;
-	DocumentToolbarForm outerExperienceEditor;
+	MultilineTextEditor outerExperienceEditor;
 	System.Windows.Forms.Label outerExperienceLabel;
 
 	System.Windows.Forms.Panel bottomPanel;
-	DocumentToolbarForm innerExperienceEditor;
+	MultilineTextEditor innerExperienceEditor;
 	System.Windows.Forms.Label innerExperienceLabel;
 	Infragistics.Win.Misc.UltraButton detailsButton;
 	Infragistics.Win.Misc.UltraButton reportButton;

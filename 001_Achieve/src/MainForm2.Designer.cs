@@ -18,13 +18,13 @@ public partial class MainForm2
     private static readonly string[][] mainMenus = new string[][] {
         new string[] { "File", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
             "FileNewResultArea", "FileNewAppointment", "FileNewCalendarEvent", "FileNewContact", "FileNewNote",
-            "FileNewFileItem", "FileNewResource", "FileNewMetric" },
+            "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport" },
         new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
             "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",
             "ViewGotoWeeklySchedule", "ViewGotoTimeCharts", "ViewGotoContacts", "ViewGotoResources",
             "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics" },
         new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
-            "ToolsWishBrainstormingWizard", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
+            "ToolsNextActionCaptureWizard", "ToolsWishBrainstormingWizard", "ToolsGoalProgress", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
             "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync" } };
 
     /// <summary>

@@ -21,11 +21,11 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
 
         //Layout the screen
         //
-        rootLayout = new ResourceFilteredView(Components);
+        rootLayout = new Springer(Components);
         // The orientation is set before the panel is attached, in the opposite order to the
         // motivation form, and both panels get equal weight.
-        rootLayout.SetOrientation(SpringerOrientation.Vertical);
-        rootLayout.AttachTo(topPanel);
+        rootLayout.Orientation = SpringerOrientation.Vertical;
+        rootLayout.ContainerControl = topPanel;
         rootLayout.AddControl(leftPanel, 1.0);
         rootLayout.AddControl(rightPanel, 1.0);
     }
@@ -38,12 +38,8 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
     /// </summary>
     protected override void InitializeControls() 
     {
-        // The data form is started before the title is built and before the base initialization
-        // runs.
-        ViewFactory.StartDataForm(StatusBarHelper, GetStart());
-
         // The title inserts the start object's description into the decoded format string.
-        titleLabel.Text = string.Format(StringDecoder.Decode("ᒏᓤᒙᓦ"), GetStart().Desc());
+        titleLabel.Text = string.Format(StringDecoder.Decode("ᒏᓤᒙᓦ"), TypedInformationForm.RecordTypeDisplayName);
 
         //
         // Init the parent structure
@@ -56,10 +52,10 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
         projectStatusCombo.Items.Clear();
         // The items are cleared first so that running this again does not list each enum value
         // twice.
-        ComboBinder.EnumerateToComboBox(projectStatusCombo, typeof(ProjectStatus));
+        ComboLoader.FillEnum(projectStatusCombo, typeof(ProjectStatus));
         goalRangeCombo.Items.Clear();
         // The goal range choices come straight from the GoalRange enum values.
-        ComboBinder.EnumerateToComboBox(goalRangeCombo, typeof(GoalRange));
+        ComboLoader.FillEnum(goalRangeCombo, typeof(GoalRange));
     }
     #endregion 	
 
@@ -67,11 +63,35 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
     private void EnvisionedGoalLabel_Click(object sender, System.EventArgs e)
     {
         // Clicking the label replaces the title text with its trimmed form.
-        titleTextBox.Text = GetStart().TrimKeyboard(titleTextBox.Text);
+        titleTextBox.Text = titleTextBox.Text.Trim();
     }
     #endregion
 
-    #region Save, Validate
+    #region Load, Save, Validate
+    protected override void LoadData(bool initializing)
+    {
+        base.LoadData(initializing);
+        ProjectRecord3 project = TypedInformationForm;
+        ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+        valueBox.Text = project.Name;
+        titleTextBox.Text = goal.Definition;
+        projectStatusCombo.SelectMatchingItem(project.Status, 0);
+        goalRangeCombo.SelectMatchingItem(project.Range, 0);
+    }
+
+    protected override void SaveData()
+    {
+        base.SaveData();
+        ProjectRecord3 project = TypedInformationForm;
+        ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+        project.Name = valueBox.Text;
+        goal.Definition = titleTextBox.Text;
+        if (projectStatusCombo.GetSelectedValue() is ProjectStatus)
+            project.Status = (ProjectStatus)projectStatusCombo.GetSelectedValue();
+        if (goalRangeCombo.GetSelectedValue() is GoalRange)
+            project.Range = (GoalRange)goalRangeCombo.GetSelectedValue();
+    }
+
     /// <summary>
     /// Allow the form to validate it's data.
     /// </summary>

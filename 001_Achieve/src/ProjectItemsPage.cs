@@ -32,13 +32,13 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 		{
 			// As on the schedule page, the project's issues are copied into the cloned connection
 			// only on the first load, and the grid edits them there.
-			ClonedDatabaseConnection().ProjectData().Issues().CopyRecords(CurrentDocument().Database.ProjectData().Issues(), DetailRecordSelectCriteria());
-			RegisterRecordTable(ClonedDatabaseConnection().ProjectData().Issues());
+			ClonedDatabaseConnection().ProjectIssues.LoadRecords(CurrentDocument().GetDatabase().ProjectIssues, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().ProjectIssues);
 			projectItemSource = new IssueCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			projectItemSource.FilterOnProjectId (CurrentRecordId());
-			projectItemsGrid.SetDataTable (projectItemSource);
-			BenefitGridForm command = CurrentDocument().GetCommand(3080L);
-			projectItemsGrid.AddGridMenuCommand (command);
+			projectItemsGrid.SetDataSource (projectItemSource);
+			ColumnSettings2 command = CurrentDocument().GetGridLayout(3080L);
+			projectItemsGrid.ApplyGridLayout (command);
 		}
 	}
 
@@ -93,6 +93,10 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 
 	#region Windows Form Designer generated code
 
+	private RecordGrid projectItemsGrid;
+	private IssueCollection projectItemSource;
+	private System.ComponentModel.Container projectItemsComponents = null;
+
 	private void InitializeComponent()
 	{
 		this.projectItemsGrid = new RecordGrid();
@@ -105,12 +109,12 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
             | System.Windows.Forms.AnchorStyles.Left 
             | System.Windows.Forms.AnchorStyles.Right;
 		this.projectItemsGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
-		this.projectItemsGrid.EmptyRowPrompt(StringDecoder.Decode("ᒲᓜᓜᓞᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓒᓜᓜᓞᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
+		this.projectItemsGrid.SetHintText(StringDecoder.Decode("ᒲᓜᓜᓞᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓒᓜᓜᓞᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.projectItemsGrid.Location = new System.Drawing.Point(8, 8);
 		this.projectItemsGrid.Name = StringDecoder.Decode("ᓖᒲᓜᓜᓞᓎᓜᒰᓛᓒᓍ");
-		this.projectItemsGrid.RecordTableName(StringDecoder.Decode("ᒲᓜᓜᓞᓎᓜ"));
-		this.projectItemsGrid.ShowAllMenuCommands(true);
-		this.projectItemsGrid.ShowAutoFilters(true);
+		this.projectItemsGrid.SetCaption(StringDecoder.Decode("ᒲᓜᓜᓞᓎᓜ"));
+		this.projectItemsGrid.SetAllowSort(true);
+		this.projectItemsGrid.SetShowRecordNumbers(true);
 		this.projectItemsGrid.Size = new System.Drawing.Size(552, 256);
 		StatusBarHelper.SetStatusBarText(this.projectItemsGrid, StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᓍᒉᓕᓒᓜᓝᒉᓘᓏᒉᓙᓛᓘᓓᓎᓌᓝᒉᓒᓜᓜᓞᓎᓜᒉᓊᓗᓍᒉᓝᓑᓎᓒᓛᒉᓛᓎᓜᓘᓕᓞᓝᓒᓘᓗ"));
 		this.projectItemsGrid.TabIndex = 0;

@@ -24,14 +24,14 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
             // Copies the matching projects from the current document's database into the cloned
             // connection, so grid edits go to the clone.
             criteria1.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.EqualTo, editedComponent.ProjectId);
-            ((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects().Fill(((DatabaseContext)this.CurrentDocument().Database).Tables().Projects(), criteria1);
-            RegisterRecordTable(((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects());
-            RegisterDetailRecordType(12, ((DatabaseContext)this.ClonedDatabaseConnection()).Tables().Projects());
+            this.ClonedDatabaseConnection().ProjectTeamRoles.LoadRecords(this.CurrentDocument().GetDatabase().ProjectTeamRoles, criteria1);
+            RegisterRecordTable(this.ClonedDatabaseConnection().ProjectTeamRoles);
+            RegisterDetailRecordType(12, this.ClonedDatabaseConnection().ProjectTeamRoles);
             this.m_projectRecords = new ProjectRecordCollection2(this.ClonedDatabaseConnection(), criteria1);
             this.m_projectRecords.FilterOnProjectId(editedComponent.ProjectId);
             this.gridRecords.SetDataSource(this.m_projectRecords);
-            BenefitGridForm menuProcessor1 = this.CurrentDocument().GetMenuProcessor(3060L);
-            this.gridRecords.SetMenuProcessor(menuProcessor1);
+            ColumnSettings2 menuProcessor1 = this.CurrentDocument().GetGridLayout(3060L);
+            this.gridRecords.ApplyGridLayout(menuProcessor1);
         }
     }
 
@@ -59,6 +59,10 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
         base.Dispose (disposing);
     }
     #region Initialization
+    private RecordGrid gridRecords;
+    private ProjectRecordCollection2 m_projectRecords;
+    private System.ComponentModel.Container m_refreshTask = null;
+
     private void InitializeComponent()
     {
         this.gridRecords = new RecordGrid();
@@ -73,9 +77,9 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
         this.gridRecords.SetHintText(StringDecoder.Decode("ᒽᓎᓊᓖᒉᒥᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒧ"));
         this.gridRecords.Location = new System.Drawing.Point(8, 8);
         this.gridRecords.Name = StringDecoder.Decode("ᓖᒽᓎᓊᓖᒰᓛᓒᓍ");
-        this.gridRecords.SetTitleText(StringDecoder.Decode("ᒽᓎᓊᓖ"));
-        this.gridRecords.SetAllowEditing(true);
-        this.gridRecords.SetAllowAdding(true);
+        this.gridRecords.SetCaption(StringDecoder.Decode("ᒽᓎᓊᓖ"));
+        this.gridRecords.SetEditable(true);
+        this.gridRecords.SetAllowAddNew(true);
         this.gridRecords.Size = new System.Drawing.Size(432, 176);
         StatusBarHelper.SetStatusBarText(this.gridRecords, "");
         this.gridRecords.TabIndex = 0;
@@ -96,7 +100,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
     private void gridRecords_RecordActivated(object sender, RecordGrid.RowOpenEventArgs record)
     {
         RecordGrid grid1 = (RecordGrid)sender;
-        Record2 currentRecord = grid1.GetRecord(record.Row);
+        DataRecord currentRecord = grid1.GetRecord(record.Row);
 
         if ((currentRecord != null) && (currentRecord is TeamRoleRecord))
         {

@@ -44,7 +44,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	protected override void LoadData(bool isFirstLoad)
 	{
 		base.LoadData(isFirstLoad);
-		base.DetailSyncEnabled;
+		_ = base.DetailSyncEnabled;
 		if (isFirstLoad)
 		{
 			// Table registration, filters and grid widths are set up only on first load; later
@@ -53,12 +53,12 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 			// Load the child records grid.
 			m_childrenFilter = new ProjectRecordSource(MainDatabaseConnection(), null);
 			gridGoals.SetDataSource(m_childrenFilter);
-			gridGoals.SetNameWidth(CurrentDocument().GetCodeLookup(210));
+			gridGoals.ApplyGridLayout(CurrentDocument().GetGridLayout(210L));
 
 			// Load the sub result area links
 			m_subResultAreaLinksFilter = new ProjectCollection(MainDatabaseConnection(), null);
 			m_gridResultAreaSubLinks.SetDataSource(m_subResultAreaLinksFilter);
-			m_gridResultAreaSubLinks.SetNameWidth(CurrentDocument().GetCodeLookup(7000));
+			m_gridResultAreaSubLinks.ApplyGridLayout(CurrentDocument().GetGridLayout(7000L));
 		}
 		// With no item passed in, the form lists the whole database starting at the first entry;
 		// otherwise it shows the given result area.
@@ -97,8 +97,8 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	{
 		if (m_currentResultArea != null)
 		{
-			// The area is added to the recent items before leaving it.
-			ImportHelpers.AddRecentItem(CurrentDocument(), m_currentResultArea.ResultAreaId);
+			// The area's motivating images are shown before leaving it.
+			ImportHelpers.ShowOwnerImages(CurrentDocument(), m_currentResultArea.ResultAreaId);
 		}
 		return base.NextItem();
 	}

@@ -164,12 +164,12 @@ public partial class StepListForm : ChildViewBase
 			return;
 		}
 
-		gridIcons.SetNotificationImage(ProjectRecord3.hasAttachments, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
-		gridIcons.SetNotificationImage(ProjectRecord3.hasRecurrences, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
-		gridIcons.SetNotificationImage(ProjectRecord3.hasNotes,       mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
-		gridIcons.SetNotificationImage(ProjectRecord3.isGoalCell,     mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
-		gridIcons.SetNotificationImage(ProjectRecord3.isDreamCell,    mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
-		gridIcons.SetNotificationImage(ProjectRecord3.hasEmail,       mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
+		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexAttachment, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
+		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexRecurring, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
+		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexNotes, mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
+		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexGoal, mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
+		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexDream, mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
+		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexPlanned, mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
 	}
 
     /// <summary>

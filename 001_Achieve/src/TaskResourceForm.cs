@@ -38,7 +38,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 	{
 		// The search context is created before InitializeComponent, so it already exists when
 		// control setup runs.
-		this.m_searchContext = new SearchContext();
+		this.m_searchContext = new RecordSearch(null, null);
 		this.InitializeComponent();
 
 		// The grid layout is built once per form and kept in m_gridLayout. Columns appear in the
@@ -139,7 +139,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 	{
 		base.LoadData (firstLoad);
 
-		base.DetailSyncEnabled;
+		_ = base.DetailSyncEnabled;
 		
 		// The list and the check boxes are filled only on the first load, so later reloads do not
 		// overwrite choices the user made since. Setting Checked here can raise the CheckedChanged

@@ -33,8 +33,11 @@ public class ColumnSettings
 		}
 	}
 
+	private Guid id;
 	private string key;
 	private string fieldName;
+	private string toolTipText;
+	private Type enumType;
 	private string caption;
 	private double width;
 	private double minWidth;
@@ -69,6 +72,24 @@ public class ColumnSettings
 		this.caption = caption;
 		this.width = width;
 	}
+
+	/// <summary>A column known by its id, with its minimum, maximum (-1: none) and starting widths in characters.</summary>
+	public ColumnSettings(Guid id, string key, int minWidth, int maxWidth, int width) : this(key)
+	{
+		this.id = id;
+		this.minWidth = minWidth;
+		this.maxWidth = maxWidth;
+		this.width = width;
+	}
+
+	public Guid GetId() { return id; }
+	/// <summary>A hidden column stays in the layout and can be shown again.</summary>
+	public void SetHidden(bool value) { visible = !value; }
+	public string GetToolTipText() { return toolTipText; }
+	public void SetToolTipText(string value) { toolTipText = value; }
+	/// <summary>The enumeration whose values the column shows, or null.</summary>
+	public Type GetEnumType() { return enumType; }
+	public void SetEnumType(Type value) { enumType = value; }
 
 	public string GetKey() { return key; }
 	public string GetFieldName() { return fieldName; }
@@ -160,9 +181,22 @@ public class ColumnSettings2
 	private bool showGroupByBox;
 	private HeaderClickAction headerClickAction = HeaderClickAction.Default;
 
+	private string name;
+	private long id;
+
 	public ColumnSettings2()
 	{
 	}
+
+	/// <summary>A named layout; id 0 is a layout the page keeps itself.</summary>
+	public ColumnSettings2(string name, long id)
+	{
+		this.name = name;
+		this.id = id;
+	}
+
+	public string GetName() { return name; }
+	public long GetId() { return id; }
 
 	/// <summary>The column settings in display order.</summary>
 	public ArrayList Columns
@@ -207,6 +241,10 @@ public class ColumnSettings2
 	public void SetAutoFitColumns(bool value) { autoFitColumns = value; }
 	public bool ShowGroupByBox() { return showGroupByBox; }
 	public void SetShowGroupByBox(bool value) { showGroupByBox = value; }
+	/// <summary>Clicking a column header sorts the rows on it (several columns with Shift) instead of selecting.</summary>
+	public void SetAllowSorting(bool value) { headerClickAction = value ? HeaderClickAction.SortMulti : HeaderClickAction.Default; }
+	/// <summary>Rows can be grouped by dragging a column header into the group-by box.</summary>
+	public void SetAllowGrouping(bool value) { showGroupByBox = value; }
 	public bool HasGroupByColumns() { return groupByColumns.Count > 0; }
 	public ArrayList GetGroupByColumns() { return groupByColumns; }
 

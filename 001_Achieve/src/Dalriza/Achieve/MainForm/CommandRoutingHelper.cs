@@ -83,7 +83,8 @@ namespace Dalriza.Achieve.MainForm
             }
             if (id == (long)Commands.ToolsWishBrainstormingWizard || id == (long)Commands.ToolsWeeklyPlanningWizard
                 || id == (long)Commands.ToolsProjectCaptureWizard || id == (long)Commands.ToolsNextActionCaptureWizard
-                || id == (long)Commands.ToolsOutlookSynchronization || id == (long)Commands.ToolsGoogleCalendarSync)
+                || id == (long)Commands.ToolsOutlookSynchronization || id == (long)Commands.ToolsGoogleCalendarSync
+                || id == (long)Commands.ToolsGoalProgress)
             {
                 if (handleCode == CommandHandleCode.Execute)
                     RunTool(form, model, id);
@@ -144,33 +145,56 @@ namespace Dalriza.Achieve.MainForm
         }
 
         /// <summary>
-        /// File > View Report: the goal report (ReportForm) of the first goal selected in the active view
-        /// (a goal's project row stands for its goal), shown in a report window that saves and prints it.
-        /// Without such a selection nothing opens.
+        /// File > View Report: the report of the first record selected in the active view that has one
+        /// (a goal: ReportForm, a goal's or dream's project row standing for its goal; a project: ProjectReport;
+        /// a metric: ProjectReport2; a result area: AppointmentReportView), shown in a report window that
+        /// saves and prints it. Without such a selection nothing opens.
         /// </summary>
         private static void ViewReport(MainForm2 form)
         {
             ViewContainerForm container = form.ActiveMdiChild as ViewContainerForm;
             if (container == null || container.ChildView == null)
                 return;
-            ProjectRecord goal = null;
+            ReportProcessor processor = null;
+            ScheduleRecordBase reported = null;
+            string title = null;
             foreach (object record in container.ChildView.GetSelectedRecords())
             {
-                goal = record as ProjectRecord;
+                ProjectRecord goal = record as ProjectRecord;
                 if (goal == null && record is ProjectRecord3 && ((ProjectRecord3)record).IsGoalOrDream)
                     goal = ((ProjectRecord3)record).GetOrCreateGoalRecord(false);
                 if (goal != null)
+                {
+                    processor = new ReportForm();
+                    reported = goal;
+                    title = goal.Title;
+                }
+                else if (record is ProjectRecord3)
+                    processor = new ProjectReport();
+                else if (record is Metric3)
+                    processor = new ProjectReport2();
+                else if (record is ResultArea)
+                    processor = new AppointmentReportView();
+                if (processor != null)
+                {
+                    if (reported == null)
+                    {
+                        reported = (ScheduleRecordBase)record;
+                        title = reported.RecordDisplayName;
+                    }
                     break;
+                }
             }
-            if (goal == null)
+            if (processor == null)
                 return;
             TextControlReport report = new TextControlReport();
-            new ReportForm().ProcessObjectReport(goal, report, ReportProcessOptions.Default);
-            new ReportEditorForm().ViewReport(report, goal.Title);
+            processor.ProcessObjectReport(reported, report, ReportProcessOptions.Default);
+            new ReportEditorForm().ViewReport(report, title);
         }
 
         /// <summary>
-        /// Tools menu: the wish brainstorming, weekly planning and capture wizards open as windows of their own;
+        /// Tools menu: the wish brainstorming, weekly planning and capture wizards and the goal progress chart open
+        /// as windows of their own;
         /// the Outlook and Google Calendar synchronization settings open as dialogs over the main window.
         /// </summary>
         private static void RunTool(MainForm2 form, DocumentModel model, long id)
@@ -190,6 +214,10 @@ namespace Dalriza.Achieve.MainForm
             else if (id == (long)Commands.ToolsNextActionCaptureWizard)
             {
                 new WizardMainForm(model, null).Show();
+            }
+            else if (id == (long)Commands.ToolsGoalProgress)
+            {
+                new ProgressChartForm(model).Show();
             }
             else if (id == (long)Commands.ToolsOutlookSynchronization)
             {
