@@ -201,7 +201,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		presenter.SetWeekSchedulePeriod(Task);
 	}
 
-	public override ContactRecord2 CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)
+	public override DocumentInformationForm CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)
 	{
 		return new RecordDetailForm3(session, recordId, isNew) ;
 	}
@@ -247,7 +247,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		TaskRecord3 predecessorTask = predecessor as TaskRecord3 ;
 		if (predecessorTask == null)
 		{
-			throw new RecordCollection7(StringDecoder.Decode("ᒸᓗᓕᓢᒉᓝᓊᓜᓔᒉᓛᓘᓠᓜᒉᓌᓊᓗᒉᓋᓎᒉᓙᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛᓜᒉᓘᓏᒉᓝᓊᓜᓔᓜ"));
+			throw new DataFormatException(StringDecoder.Decode("ᒸᓗᓕᓢᒉᓝᓊᓜᓔᒉᓛᓘᓠᓜᒉᓌᓊᓗᒉᓋᓎᒉᓙᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛᓜᒉᓘᓏᒉᓝᓊᓜᓔᓜ"));
 		}
 		TaskDependencyInfo dependency = new TaskDependencyInfo();
 		dependency.Value = predecessorTask.Task.TaskId;
@@ -452,11 +452,11 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// </summary>
 	protected int GetTaskIndex(TaskRecord predecessor)
 	{
-		if (Record == null || Record.LiveRecordManager == null || predecessor == null)
+		if (Record == null || GetOutlineNode().Document == null || predecessor == null)
 		{
 			return -1;
 		}
-		RecordNode node = Record.LiveRecordManager.GetFirstNodeForRecord(predecessor.TaskId);
+		RecordNode node = GetOutlineNode().Document.GetFirstNodeForRecord(predecessor.TaskId);
 		if (node != null && node.Record != null)
 		{
 			OutlineRecord record = node.Record;
@@ -489,12 +489,12 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 					newDependency.Value = ParsePredecessorReference(newDependency.Text);
 					if (!DataRecord.IsValidId(newDependency.Value))
 					{
-						throw new RecordCollection7(string.Format(StringDecoder.Decode("ᒐᓤᒙᓦᒐᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒲᓍ"), newDependency.Value));
+						throw new DataFormatException(string.Format(StringDecoder.Decode("ᒐᓤᒙᓦᒐᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒲᓍ"), newDependency.Value));
 					}
 					// A task may not list itself as its own predecessor.
 					if (Task.TaskId.Equals(newDependency.Value))
 					{
-						throw new RecordCollection7(StringDecoder.Decode("ᒽᓊᓜᓔᒉᓌᓊᓗᓗᓘᓝᒉᓋᓎᒉᓒᓝᓜᒉᓘᓠᓗᒉᓙᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛ"));
+						throw new DataFormatException(StringDecoder.Decode("ᒽᓊᓜᓔᒉᓌᓊᓗᓗᓘᓝᒉᓋᓎᒉᓒᓝᓜᒉᓘᓠᓗᒉᓙᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛ"));
 					}
 					newTaskDependencies.Add(newDependency);
 				}
@@ -606,7 +606,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			zeroBasedTaskIndex = TaskRecord.GetZeroBasedTaskIndex(zeroBasedTaskIndex);
 			if (ParentCollection == null || zeroBasedTaskIndex < 0 || zeroBasedTaskIndex >= ParentCollection.Count)
 			{
-				throw new RecordCollection7(string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔ"), taskIdOrTaskNumber));
+				throw new DataFormatException(string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔ"), taskIdOrTaskNumber));
 			}
 
 			OutlineRecord linkedRecord = ParentCollection[zeroBasedTaskIndex] as OutlineRecord;
@@ -617,13 +617,13 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			}
 			if (linkedRecord == null)
 			{
-				throw new RecordCollection7(StringDecoder.Decode("ᒹᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛᒉᓝᓊᓜᓔᒉᓗᓘᓝᒉᓏᓘᓞᓗᓍ"));
+				throw new DataFormatException(StringDecoder.Decode("ᒹᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛᒉᓝᓊᓜᓔᒉᓗᓘᓝᒉᓏᓘᓞᓗᓍ"));
 			}
-			throw new RecordCollection7(string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔ"), taskIdOrTaskNumber));
+			throw new DataFormatException(string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔ"), taskIdOrTaskNumber));
 		}
 		catch (FormatException )
 		{
-			throw new RecordCollection7(string.Format(StringDecoder.Decode("ᒐᓤᒙᓦᒐᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒲᓍ"), taskIdOrTaskNumber));
+			throw new DataFormatException(string.Format(StringDecoder.Decode("ᒐᓤᒙᓦᒐᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓝᓊᓜᓔᒲᓍ"), taskIdOrTaskNumber));
 		}
 	}
 

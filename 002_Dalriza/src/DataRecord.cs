@@ -1101,6 +1101,14 @@ public partial class DataRecord
 		return a(id);
 	}
 
+	/// <summary>
+	/// True for an id a view may show without having registered it yet: any valid id.
+	/// </summary>
+	public static bool IsSpecialRecordId(Guid id)
+	{
+		return a(id);
+	}
+
 	public static bool IsValidRecord(object record)
 	{
 		DataRecord dataRecord = record as DataRecord;
@@ -1177,6 +1185,9 @@ public partial class DataRecord
 		private bool isExpanded;
 		private string name;
 		private DataRecord template;
+		private int outlineLevel = -1;
+		private bool hasChildren;
+		private bool hasChildrenSet;
 
 		public GridRecord(bool isExpanded, string name, DataRecord template)
 		{
@@ -1208,14 +1219,22 @@ public partial class DataRecord
 		/// <summary>
 		/// The number of parents above the record in its list, for the indent.
 		/// </summary>
-		public int OutlineLevel
+		/// <summary>
+		/// The template's level, unless one was set.
+		/// </summary>
+		public virtual int OutlineLevel
 		{
-			get { return template != null ? template.GetOutlineLevel(true) : 0; }
+			get { return outlineLevel >= 0 ? outlineLevel : (template != null ? template.GetOutlineLevel(true) : 0); }
+			set { outlineLevel = value; }
 		}
 
+		/// <summary>
+		/// Whether the template has children, unless it was set.
+		/// </summary>
 		public bool HasChildren
 		{
-			get { return template != null && template.HasChildren(); }
+			get { return hasChildrenSet ? hasChildren : template != null && template.HasChildren(); }
+			set { hasChildren = value; hasChildrenSet = true; }
 		}
 
 		public override string ToString()

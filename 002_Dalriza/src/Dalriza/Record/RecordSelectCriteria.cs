@@ -347,6 +347,80 @@ namespace Dalriza.Record
             return column + " " + OperatorText(mOperator) + " " + Literal(mValue);
         }
 
+        /// <summary>
+        /// Applies the filter to one value (the one a record shows under Property), as the filter
+        /// expression does to a row: text matching ignores case.
+        /// </summary>
+        public bool Evaluate(Object value)
+        {
+            bool isNull = value == null || value is DBNull;
+            switch (mOperator)
+            {
+                case RecordFilterOperator.IsNull:
+                    return isNull;
+                case RecordFilterOperator.IsNotNull:
+                    return !isNull;
+                case RecordFilterOperator.IsTrue:
+                    return value is bool && (bool)value;
+                case RecordFilterOperator.IsFalse:
+                    return value is bool && !(bool)value;
+                case RecordFilterOperator.StartsWith:
+                    return !isNull && Convert.ToString(value, CultureInfo.InvariantCulture).StartsWith(
+                        Convert.ToString(mValue, CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase);
+                case RecordFilterOperator.Contains:
+                    return !isNull && Convert.ToString(value, CultureInfo.InvariantCulture).IndexOf(
+                        Convert.ToString(mValue, CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase) >= 0;
+                case RecordFilterOperator.ListHas:
+                    foreach (Object item in (IEnumerable)mValue)
+                    {
+                        if (Object.Equals(item, value))
+                        {
+                            return true;
+                        }
+                    }
+                    return false;
+            }
+            bool filterNull = mValue == null || mValue is DBNull;
+            if (isNull || filterNull)
+            {
+                return mOperator == RecordFilterOperator.NotEqual ? isNull != filterNull
+                    : mOperator == RecordFilterOperator.Equal && isNull == filterNull;
+            }
+            int result = CompareValues(value, mValue);
+            switch (mOperator)
+            {
+                case RecordFilterOperator.NotEqual: return result != 0;
+                case RecordFilterOperator.GreaterThan: return result > 0;
+                case RecordFilterOperator.GreaterThanOrEqual: return result >= 0;
+                case RecordFilterOperator.LessThan: return result < 0;
+                case RecordFilterOperator.LessThanOrEqual: return result <= 0;
+                default: return result == 0;
+            }
+        }
+
+        private static int CompareValues(Object value, Object filterValue)
+        {
+            if (value.GetType() != filterValue.GetType() && value is IConvertible && filterValue is IConvertible)
+            {
+                try
+                {
+                    filterValue = Convert.ChangeType(filterValue, value.GetType(), CultureInfo.InvariantCulture);
+                }
+                catch (FormatException)
+                {
+                }
+                catch (InvalidCastException)
+                {
+                }
+            }
+            if (value.GetType() == filterValue.GetType() && value is IComparable)
+            {
+                return ((IComparable)value).CompareTo(filterValue);
+            }
+            return String.Compare(Convert.ToString(value, CultureInfo.InvariantCulture),
+                Convert.ToString(filterValue, CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase);
+        }
+
         private static String OperatorText(RecordFilterOperator op)
         {
             switch (op)
