@@ -13,6 +13,9 @@ namespace Infragistics.Win.UltraWinDataSource
 		public UltraDataColumn(string key) { Key = key; DataType = typeof(string); }
 		public string Key { get; set; }
 		public Type DataType { get; set; }
+		/// <summary>The value a new row starts with in this column.</summary>
+		public object DefaultValue { get; set; }
+		public Infragistics.Win.DefaultableBoolean ReadOnly { get; set; }
 	}
 
 	/// <summary>A row of the data source, made from key and value pairs.</summary>
@@ -105,7 +108,12 @@ namespace Infragistics.Win.UltraWinDataSource
 		internal void ColumnAdded(UltraDataColumn column)
 		{
 			if (!table.Columns.Contains(column.Key))
-				table.Columns.Add(column.Key, column.DataType);
+			{
+				System.Data.DataColumn dataColumn = table.Columns.Add(column.Key, column.DataType);
+				if (column.DefaultValue != null)
+					dataColumn.DefaultValue = column.DefaultValue;
+				dataColumn.ReadOnly = column.ReadOnly == Infragistics.Win.DefaultableBoolean.True;
+			}
 		}
 
 		/// <summary>Adds the row's values to the columns its keys name; keys that name no column are skipped.</summary>
