@@ -6,13 +6,10 @@ using Microsoft.Office.Interop.Outlook;
 using Exception = System.Exception;
 using Recipient = Microsoft.Office.Interop.Outlook.Recipient;
 using TextBox = System.Windows.Forms.TextBox;
-using OlDaysOfWeek = Dalriza.Achieve.DWP.OlDaysOfWeek;
 using ShowTimeAs = Dalriza.Achieve.DWP.ShowTimeAs;
+using AppointmentCompletionState = Dalriza.Achieve.DWP.AppointmentCompletionState;
 using Dalriza.Achieve.Model;
-using Dalriza.Database;
 using Dalriza.Record;
-using Dalriza.Report;
-using Dalriza.Utility;
 
 //==============================================================================
 // CLASS DEFINITION
@@ -23,6 +20,29 @@ using Dalriza.Utility;
 //==============================================================================
 public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 {
+	/// <summary>
+	/// The reminder choices, in minutes before the start.
+	/// </summary>
+	private static readonly int[] ReminderMinutes = new int[] { 0, 5, 10, 15, 30, 60, 120, 180, 240, 480, 720, 1440, 2880, 10080 };
+
+	/// <summary>
+	/// The length kept when the start moves; set on load and whenever the end is changed.
+	/// </summary>
+	private TimeSpan duration;
+
+	/// <summary>
+	/// True while the page itself sets the date and time boxes, so their change handlers leave the end alone.
+	/// </summary>
+	private bool loadingTimes;
+
+	public AppointmentPanel()
+	{
+		InitializeComponent();
+
+		foreach(int minutes in ReminderMinutes)
+			reminderCombo.Items.Add(minutes, new TimeDuration(minutes).FormatWithUnitNameAuto());
+	}
+
 	//---------------------------------------------------------------------
 	// Set Reminder Minutes
 	//
@@ -97,12 +117,12 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 
 		// Labels are re-read from the database on every call, so edits made in the label dialog
 		// appear after a refresh.
-		ArrayList labels = ((DatabaseContext)MainDatabaseConnection).ApplicationDatabase.LabelTable.GetLabels(null);
+		ArrayList labels = MainDatabaseConnection().Labels.SelectBase(null);
 			
 		foreach(ColoredLabelRecord label in labels) {
 			// Some labels also carry a hatch style; the rest are added with colour only.
-			if(label.DetailSyncEnabled)
-				calendarCombo.AddLabel(label.Name, label.LabelId, label.ForeColor, label.TypedInformationForm, label.HatchStyle);
+			if(label.IsHatch)
+				calendarCombo.AddLabel(label.Name, label.LabelId, label.ForeColor, label.BackColor, label.HatchStyle);
 			else 
 				calendarCombo.AddLabel(label.Name, label.LabelId, label.ForeColor);
 		}
@@ -111,6 +131,157 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 			// If the old label was deleted in the dialog, no item matches and the previous value
 			// is simply not restored.
 			calendarCombo.SelectMatchingItem(previous_label ,0);
+		}
+	}
+
+	//---------------------------------------------------------------------
+	// Load Data (overridden)
+	//
+	/// <summary>
+	/// Shows the appointment the form was opened on, at the times the form was given (for an
+	/// occurrence of a series, the occurrence's times).
+	/// </summary>
+	//---------------------------------------------------------------------
+	protected override void LoadData(bool isInitialLoad)
+	{
+		base.LoadData(isInitialLoad);
+
+		Appointment3 appointment = base.CurrentRecordId;
+		loadingTimes = true;
+		try {
+			subjectBox.Text = appointment.Subject;
+			locationBox.Text = appointment.Location;
+			notesBox.Text = appointment.Notes;
+			calendarCombo.SelectMatchingItem(appointment.LabelId, 0);
+			showTimeAsCombo.SelectMatchingItem(appointment.ShowTimeAs, 0);
+			allDayCheckBox.Checked = appointment.IsAllDayEvent;
+
+			startDatePicker.SetDate(base.CurrentDocument.Date, true);
+			startTimeList.SetTime(base.CurrentDocument);
+			endDatePicker.SetDate(GetEndTime.Date, true);
+			endTimeList.SetTime(GetEndTime);
+			duration = GetEndTime - base.CurrentDocument;
+
+			SetReminderMinutes(appointment.HasReminder ? appointment.ReminderTime : -1);
+			reminderCombo.Enabled = reminderCheckBox.Checked;
+
+			switch(appointment.CompletionState) {
+				case AppointmentCompletionState.Completed:
+					overrideCheckBox.CheckState = CheckState.Checked;
+					break;
+				case AppointmentCompletionState.NotCompleted:
+					overrideCheckBox.CheckState = CheckState.Unchecked;
+					break;
+				default:
+					overrideCheckBox.CheckState = CheckState.Indeterminate;
+					break;
+			}
+		}
+		finally {
+			loadingTimes = false;
+		}
+
+		// An occurrence opened for viewing only can't be changed here.
+		foreach(Control control in Controls)
+			control.Enabled = !base.CurrentRecord;
+		if(!base.CurrentRecord)
+			reminderCombo.Enabled = reminderCheckBox.Checked;
+	}
+
+	//---------------------------------------------------------------------
+	// Save Data (overridden)
+	//
+	/// <summary>
+	/// Writes the page's values back to the appointment. A change of the shown times moves the
+	/// appointment (for a series, its first occurrence) by the same amount.
+	/// </summary>
+	//---------------------------------------------------------------------
+	protected override void SaveData()
+	{
+		base.SaveData();
+
+		if(base.CurrentRecord)
+			return;
+
+		Appointment3 appointment = base.CurrentRecordId;
+		appointment.Subject = subjectBox.Text;
+		appointment.Location = locationBox.Text;
+		appointment.Notes = notesBox.Text;
+
+		object label = calendarCombo.SelectedLabelValue;
+		appointment.LabelId = (label is Guid) ? (Guid)label : Guid.Empty;
+		object showAs = showTimeAsCombo.SelectedLabelValue;
+		if(showAs is ShowTimeAs)
+			appointment.ShowTimeAs = (ShowTimeAs)showAs;
+
+		appointment.IsAllDayEvent = allDayCheckBox.Checked;
+		DateTime start = GetStartDateTime();
+		DateTime end = GetEndDateTime();
+		DateTime newStart = appointment.StartDateTime + (start - base.CurrentDocument);
+		appointment.StartDateTime = newStart;
+		appointment.EndDateTime = newStart + (end - start);
+
+		appointment.HasReminder = reminderCheckBox.Checked;
+		object minutes = reminderCombo.GetSelectedValue();
+		if(minutes is int)
+			appointment.ReminderTime = (int)minutes;
+
+		if(overrideCheckBox.CheckState == CheckState.Checked)
+			appointment.CompletionState = AppointmentCompletionState.Completed;
+		else if(overrideCheckBox.CheckState == CheckState.Unchecked)
+			appointment.CompletionState = AppointmentCompletionState.NotCompleted;
+		else
+			appointment.CompletionState = AppointmentCompletionState.Unspecified;
+	}
+
+	//---------------------------------------------------------------------
+	// Start / End Date Time
+	//
+	/// <summary>
+	/// The date of the date box with the time of the time list (midnight for an all-day event).
+	/// </summary>
+	//---------------------------------------------------------------------
+	private DateTime GetStartDateTime()
+	{
+		DateTime date = startDatePicker.GetDate(base.CurrentDocument).Date;
+		return allDayCheckBox.Checked ? date : date + startTimeList.ReactivateValueListOwner().TimeOfDay;
+	}
+
+	private DateTime GetEndDateTime()
+	{
+		DateTime date = endDatePicker.GetDate(GetEndTime).Date;
+		return allDayCheckBox.Checked ? date : date + endTimeList.ReactivateValueListOwner().TimeOfDay;
+	}
+
+	//---------------------------------------------------------------------
+	// Update End Date Time
+	//
+	/// <summary>
+	/// Keeps the end after the start: a change of the start moves the end along and keeps the
+	/// length; a change of the end sets the new length, unless it would end before the start,
+	/// when the end goes back to the start plus the old length.
+	/// </summary>
+	//---------------------------------------------------------------------
+	private void UpdateEndDateTime(bool endChanged)
+	{
+		if(loadingTimes)
+			return;
+
+		DateTime start = GetStartDateTime();
+		DateTime end = GetEndDateTime();
+		if(endChanged && end >= start) {
+			duration = end - start;
+			return;
+		}
+
+		end = start + duration;
+		loadingTimes = true;
+		try {
+			endDatePicker.SetDate(end.Date, true);
+			endTimeList.SetTime(end);
+		}
+		finally {
+			loadingTimes = false;
 		}
 	}
 
@@ -234,7 +405,7 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 	//------------------------------------------------------------------------
 	private void LabelChoiceButton_Click(object sender, EventArgs e)
 	{
-		using(RecurrenceDialog lp_dialog = new RecurrenceDialog(CurrentDocument())) {
+		using(LabelEditorDialog lp_dialog = new LabelEditorDialog(CurrentDocument())) {
 			lp_dialog.ShowDialog();
 			// The list is reloaded with the selection kept, so labels added or removed in the
 			// dialog show at once.

@@ -430,12 +430,12 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		RefreshFilters();
 	}
 
-	protected virtual void ApplyRecordViewFilter(RecordGridFilter filter)
+	protected virtual void ApplyRecordViewFilter(GridFilterState filter)
 	{
 		RefreshFilters();
 	}
 
-	public virtual void SaveRecordViewFilterSnapshot(RecordGridFilter filter)
+	public virtual void SaveRecordViewFilterSnapshot(GridFilterState filter)
 	{
 	}
 

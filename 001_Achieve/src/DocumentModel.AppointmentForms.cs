@@ -31,4 +31,17 @@ public partial class DocumentModel
             }
         };
     }
+
+    /// <summary>
+    /// A title or place name as it is kept: without leading or trailing blanks and with each run of
+    /// blanks inside it cut to one space (the appointment page's location box).
+    /// </summary>
+    public string TrimTitle(string text)
+    {
+        if (text == null)
+        {
+            return string.Empty;
+        }
+        return System.Text.RegularExpressions.Regex.Replace(text.Trim(), @"\s+", " ");
+    }
 }

@@ -224,7 +224,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 
 	void reportButton_Click(object sender, System.EventArgs e)
 	{
-		// Works on the cloned connection's project table, keyed by this result area's id.
+		// Shows the images attached to this result area (slide show), from the cloned connection.
 		ImportHelpers.ShowOwnerImages((ProjectDataSet)ClonedDatabaseConnection(), TypedInformationForm.ResultAreaId);
 	}
 	#endregion

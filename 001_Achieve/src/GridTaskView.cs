@@ -65,7 +65,7 @@ public partial class GridTaskView : ChildViewBase
 
 		if(parentProject != null)
 		{
-			task.Project	= parentProject;
+			task.ProjectId	= parentProject.ProjectId;
 		}
 		if(parentTask != null)
 		{
@@ -278,7 +278,7 @@ public partial class GridTaskView : ChildViewBase
 		{
 			task.Name		= title;
 			task.SetInherited((DocumentModel)null);
-			task.Project	= parent;
+			task.ProjectId	= parent.ProjectId;
 			parent.SetExpansionState(true);
 		}
 		finally
@@ -347,7 +347,7 @@ public partial class GridTaskView : ChildViewBase
 		}
 	}
 
-	public override void SaveRecordViewFilterSnapshot(RecordGridFilter sv)
+	public override void SaveRecordViewFilterSnapshot(GridFilterState sv)
 	{
 		base.SaveRecordViewFilterSnapshot (sv);
 		
@@ -355,7 +355,7 @@ public partial class GridTaskView : ChildViewBase
 		{
 			// Only the third option is saved in the snapshot. The other two live only in the
 			// filter state.
-			sv.DetailSyncEnabled().SetProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"), lastThirdChecked);
+			sv.GetNestedState().SetProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"), lastThirdChecked);
 		}
 	}
 
@@ -530,15 +530,15 @@ public partial class GridTaskView : ChildViewBase
 		}
 	}
 
-	protected override void ApplyRecordViewFilter(RecordGridFilter fs)
+	protected override void ApplyRecordViewFilter(GridFilterState fs)
 	{
 		base.ApplyRecordViewFilter (fs);
 
 		if(fs != null)
 		{
-			if(fs.DetailSyncEnabled().HasProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ")))
+			if(fs.GetNestedState().HasProperty(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ")))
 			{
-				thirdCheckBox.Checked= fs.DetailSyncEnabled().Boolean(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
+				thirdCheckBox.Checked= fs.GetNestedState().Boolean(StringDecoder.Decode("ᒼᓑᓘᓠᒭᓎᓏᓎᓛᓛᓎᓍ"));
 			}
 		}
 	}

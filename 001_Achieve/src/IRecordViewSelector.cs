@@ -14,20 +14,20 @@ public interface IRecordViewSelector
     /// </summary>
     System.Collections.ArrayList GetRecordViewFilters( BenefitGridForm viewSpecifyer );
     void SelectRecordView( BenefitGridForm aRecordView );
-    void SelectRecordViewFilter( ContactDiscussion viewFilter );
+    void SelectRecordViewFilter( GridFilterState viewFilter );
     long GetCurrentRecordViewId();
-    ContactDiscussion GetCurrentRecordViewFilter();
-    ContactDiscussion CreateNewRecordViewFilter( BenefitGridForm aRecordView );
+    GridFilterState GetCurrentRecordViewFilter();
+    GridFilterState CreateNewRecordViewFilter( BenefitGridForm aRecordView );
     /// <summary>
     /// Saves the filter's current state.
     /// </summary>
-    void SaveRecordViewFilterSnapshot ( ContactDiscussion filter );
+    void SaveRecordViewFilterSnapshot ( GridFilterState filter );
     void DeleteRecordView( BenefitGridForm aRecordView );
-    void DeleteRecordViewFilter( ContactDiscussion viewFilter );
+    void DeleteRecordViewFilter( GridFilterState viewFilter );
     /// <summary>
     /// Binds a filter to a shortcut number. The shortcut table below returns these bindings.
     /// </summary>
-    void SetRecordViewFilterShortcut(ContactDiscussion aFilter, int shortcutKey);
+    void SetRecordViewFilterShortcut(GridFilterState aFilter, int shortcutKey);
 	Hashtable GetRecordViewFilterShortcutTable();
 	/// <summary>
 	/// Says whether the view allows OR conditions across column filters.

@@ -11,8 +11,8 @@ using TXTextControl;
 /// </summary>
 public class NoteViewerControl : System.Windows.Forms.UserControl
 {
-	private ProjectTeamRole m_RichText;
-	private DocumentToolbarForm m_Text;
+	private RichNotesEditor m_RichText;
+	private MultilineTextEditor m_Text;
 	private System.ComponentModel.Container	components = null;
 	private INoteViewerSource m_Source;
 	private bool m_IsUpdatingSource;
@@ -87,7 +87,7 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 			m_RichText.Enabled = true;
 			// A note that fails to parse leaves the rich editor showing whatever it had.
 			try {
-                m_RichText.ParseType(notes);
+                m_RichText.SetRtfText(notes);
 			} catch {}
 		} else {
 			m_RichText.Visible = false;
@@ -141,15 +141,15 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 	/// </summary>
 	private void InitializeComponent()
 	{
-		this.m_RichText = new ProjectTeamRole();
-		this.m_Text = new DocumentToolbarForm();
+		this.m_RichText = new RichNotesEditor();
+		this.m_Text = new MultilineTextEditor();
 		((System.ComponentModel.ISupportInitialize)(this.m_Text)).BeginInit();
 		this.SuspendLayout();
 		// 
 		// m_RichText
 		// 
-		this.m_RichText.DetailSyncEnabled = true;
-		this.m_RichText.AllowRichEditing = true;
+		this.m_RichText.AutoScroll = true;
+		this.m_RichText.AutoExpand = true;
 		this.m_RichText.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F);
         ((TXTextControl.TextControlBase)(this.m_RichText)).HideSelection = false;
 		this.m_RichText.Location = new System.Drawing.Point(192, 80);
@@ -167,7 +167,7 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 		this.m_Text.Multiline = true;
 		this.m_Text.Name = "m_Text";
         this.m_Text.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.m_Text.ScrollBarStyle = System.Windows.Forms.ScrollBars.Vertical;
+        this.m_Text.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
 		this.m_Text.Size = new System.Drawing.Size(112, 48);
         this.m_Text.TabIndex = 1;
 		this.m_Text.ValueChanged += new System.EventHandler(this.OnText_TextChanged);

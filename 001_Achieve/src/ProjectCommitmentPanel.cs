@@ -61,6 +61,8 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
 	private ProjectScheduleEntry selectedProject;
 
 	private bool dropModePending;
+
+	private WorkRoleCollection appointmentList;
     private static readonly AttributeCommandRouter commandRoutes;
 
     private static readonly Guid controlGuid;
@@ -229,12 +231,12 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         {
             this.selectedProject = entry;
             entry.RefreshScheduledTime(this._gsttimsTimesheetGridDataManager);
-            if (entry.a() != null)
+            if (entry.GetProjectTask() != null)
             {
-                this.durationComboBox.SelectMatchingItem(entry.a().b(), (this.durationComboBox.HasSelectedItem() ? this.durationComboBox.GetSelectedIndex() : 3));
+                this.durationComboBox.SelectMatchingItem(entry.GetProjectTask().ProjectBlockSizeInMinutes, (this.durationComboBox.HasSelectedItem() ? this.durationComboBox.GetSelectedIndex() : 3));
             }
-            this.projectNameTextBox.Text = entry.a();
-            this.projectInfoTextBox.Text = entry.b();
+            this.projectNameTextBox.Text = entry.Name;
+            this.projectInfoTextBox.Text = entry.ResourceName;
             this.timeRemainingTextBox.Text = entry.TimeRemainingText;
             if (entry.HasUnscheduledTime)
             {
@@ -285,7 +287,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
             // The entry is saved and flagged as scheduled before its remaining time is read back.
             // This lets the remaining text and HasUnscheduledTime reflect the new block.
             this.SavePTCAppointmentData(entry, appointment);
-            this._calnProjects.a(true);
+            this._calnProjects.RefreshDisplay(true);
             this.timeRemainingTextBox.Text = entry.TimeRemainingText;
             // Drop mode stays on the same commitment while it still has unscheduled time.
             // Otherwise the panel advances to the next commitment, or wraps to the first
@@ -307,10 +309,10 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     protected virtual void SavePTCAppointmentData(ProjectScheduleEntry entry, AppointmentItem3 appointment)
     {
         Guid guid = entry.SaveToDatabase();
-        appointment.DetailSyncEnabled.ProjectId = entry.a();
+        appointment.DetailSyncEnabled.ProjectId = entry.GetEntryId();
         appointment.DetailSyncEnabled.IsMVP = entry.IsMVP;
         appointment.DetailSyncEnabled.PTCTag = guid;
-        appointment.DetailSyncEnabled.IsPrivate = entry.b();
+        appointment.DetailSyncEnabled.IsPrivate = entry.IsPrivate();
         entry.Scheduled = true;
         entry.RefreshScheduledTime(this._gsttimsTimesheetGridDataManager);
     }
@@ -367,7 +369,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
             }
             if (this.appointmentList != null)
             {
-                this.appointmentList.b(new ListChangedEventHandler(this.OnAppointmentListChanged));
+                this.appointmentList.RemoveListChangedHandler(new ListChangedEventHandler(this.OnAppointmentListChanged));
                 this.appointmentList = null;
             }
         }
@@ -647,6 +649,33 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         this.LoadTimeChartPicker();
     }
 
+    /// <summary>
+    /// Fills the time chart picker from the document's time charts (the list is made on first use
+    /// and refills the picker whenever it changes) and reselects the chart the planner holds.
+    /// </summary>
+    private void LoadTimeChartPicker()
+    {
+        if (this.appointmentList == null)
+        {
+            this.appointmentList = new WorkRoleCollection(this.MainDatabaseConnection(), null);
+            this.appointmentList.AddListChangedHandler(new ListChangedEventHandler(this.OnAppointmentListChanged));
+        }
+        this.suppressSelection = true;
+        try
+        {
+            this.timeChartComboBox.Items.Clear();
+            foreach (TimeChart chart in this.appointmentList)
+            {
+                this.timeChartComboBox.Items.Add(chart.TimeChartId, chart.Name);
+            }
+        }
+        finally
+        {
+            this.suppressSelection = false;
+        }
+        this.timeChartComboBox.SelectMatchingItem(((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetSelectedObject(), 0);
+    }
+
     private void timeChartComboBox_SelectionChanged(object sender, EventArgs e)
     {
         // Set while the picker is being filled, so filling it does not change the active chart.
@@ -656,7 +685,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         }
         this._gsttimsTimesheetGridDataManager.SetActiveTimeChart(this.timeChartComboBox.GetSelectedValue());
         ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.SetSelectedObject(this.timeChartComboBox.GetSelectedValue());
-        this._calnProjects.a(true);
+        this._calnProjects.RefreshDisplay(true);
     }
 
     private void OnBlockDropped(object sender, ToolbarHostForm e)

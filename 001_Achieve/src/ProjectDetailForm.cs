@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
 /// <summary>
 /// Goal page with three text panels for the ideal vision, the kind of person and the changes
 /// required. The vision panel also holds the open and report buttons.
@@ -40,6 +44,10 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.CurrentRecordId());
 			this.ClonedDatabaseConnection().Goals.LoadRecords(this.CurrentDocument().GetDatabase().Goals, criteria);
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().Goals);
+			Dalriza.Record.RecordSelectCriteria imageCriteria = new Dalriza.Record.RecordSelectCriteria(true);
+			imageCriteria.AddFilter("OwnerId", Dalriza.Record.RecordFilterOperator.Equal, this.TypedInformationForm.ProjectId);
+			this.ClonedDatabaseConnection().Images.LoadRecords(this.CurrentDocument().GetDatabase().Images, imageCriteria);
+			this.RegisterRecordTable(this.ClonedDatabaseConnection().Images);
 		}
 		ProjectRecord3 project = this.TypedInformationForm;
 		// The goal record is fetched with create enabled, so the two goal fields can be read and
@@ -201,6 +209,202 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		}
 	}
 	private void reportButton_Click(object sender, System.EventArgs e) {
-		ImportHelpers.a(((DatabaseContext)this.ClonedDatabaseConnection()).a().a(), this.TypedInformationForm.ProjectId);
+		ImportHelpers.ShowOwnerImages(this.ClonedDatabaseConnection(), this.TypedInformationForm.ProjectId);
 	}
+}
+
+
+/// <summary>
+/// Organizes the images of one goal, dream or result area (the Images rows whose OwnerId is the
+/// item): add picture files, remove them and set their order. The changes go to the given data set.
+/// </summary>
+public class DetailForm : DialogFormBase
+{
+    private ProjectDataSet m_database;
+    private Guid m_ownerId;
+    private ArrayList m_images = new ArrayList();
+
+    private ListBox imageList;
+    private Button addButton;
+    private Button removeButton;
+    private Button upButton;
+    private Button downButton;
+    private Button closeButton;
+
+    public DetailForm(ProjectDataSet database, Guid ownerId)
+    {
+        m_database = database;
+        m_ownerId = ownerId;
+        InitializeComponent();
+        LoadImages();
+    }
+
+    /// <summary>
+    /// The owner's images in their order.
+    /// </summary>
+    public ArrayList Images
+    {
+        get { return m_images; }
+    }
+
+    private void LoadImages()
+    {
+        m_images.Clear();
+        foreach (ImageEntryRecord image in m_database.Images.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+        {
+            if (image.OwnerId == m_ownerId)
+                m_images.Add(image);
+        }
+        m_images.Sort(new OrderComparer());
+        imageList.Items.Clear();
+        foreach (ImageEntryRecord image in m_images)
+            imageList.Items.Add(image.Caption != null && image.Caption.Length > 0 ? image.Caption : image.StaticPath);
+    }
+
+    /// <summary>
+    /// Adds one picture file at the end of the list.
+    /// </summary>
+    public ImageEntryRecord AddImage(string fileName)
+    {
+        ImageEntryRecord image = new ImageEntryRecord(m_database);
+        image.BeginEdit();
+        image.OwnerId = m_ownerId;
+        image.StaticPath = fileName;
+        image.Caption = System.IO.Path.GetFileNameWithoutExtension(fileName);
+        image.Order = m_images.Count;
+        image.EndEdit(true);
+        LoadImages();
+        return image;
+    }
+
+    public void RemoveImage(int index)
+    {
+        ((ImageEntryRecord)m_images[index]).DeleteRecord(false, true);
+        m_images.RemoveAt(index);
+        Renumber();
+        LoadImages();
+    }
+
+    public void MoveImage(int index, int offset)
+    {
+        int target = index + offset;
+        if (target < 0 || target >= m_images.Count)
+            return;
+        object image = m_images[index];
+        m_images.RemoveAt(index);
+        m_images.Insert(target, image);
+        Renumber();
+        LoadImages();
+        imageList.SelectedIndex = target;
+    }
+
+    private void Renumber()
+    {
+        for (int i = 0; i < m_images.Count; i++)
+            ((ImageEntryRecord)m_images[i]).Order = i;
+    }
+
+    private void addButton_Click(object sender, EventArgs e)
+    {
+        using (OpenFileDialog dialog = new OpenFileDialog())
+        {
+            dialog.Multiselect = true;
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                foreach (string fileName in dialog.FileNames)
+                    AddImage(fileName);
+            }
+        }
+    }
+
+    private void removeButton_Click(object sender, EventArgs e)
+    {
+        if (imageList.SelectedIndex >= 0)
+            RemoveImage(imageList.SelectedIndex);
+    }
+
+    private void upButton_Click(object sender, EventArgs e)
+    {
+        if (imageList.SelectedIndex >= 0)
+            MoveImage(imageList.SelectedIndex, -1);
+    }
+
+    private void downButton_Click(object sender, EventArgs e)
+    {
+        if (imageList.SelectedIndex >= 0)
+            MoveImage(imageList.SelectedIndex, 1);
+    }
+
+    private class OrderComparer : IComparer
+    {
+        public int Compare(object x, object y)
+        {
+            return ((ImageEntryRecord)x).Order.CompareTo(((ImageEntryRecord)y).Order);
+        }
+    }
+
+    private void InitializeComponent()
+    {
+        this.imageList = new ListBox();
+        this.addButton = new Button();
+        this.removeButton = new Button();
+        this.upButton = new Button();
+        this.downButton = new Button();
+        this.closeButton = new Button();
+        this.SuspendLayout();
+        this.imageList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+        this.imageList.Location = new System.Drawing.Point(8, 8);
+        this.imageList.Name = "imageList";
+        this.imageList.Size = new System.Drawing.Size(320, 212);
+        this.imageList.TabIndex = 0;
+        this.addButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        this.addButton.Location = new System.Drawing.Point(336, 8);
+        this.addButton.Name = "addButton";
+        this.addButton.Size = new System.Drawing.Size(80, 23);
+        this.addButton.TabIndex = 1;
+        this.addButton.Text = "&Add...";
+        this.addButton.Click += new EventHandler(this.addButton_Click);
+        this.removeButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        this.removeButton.Location = new System.Drawing.Point(336, 40);
+        this.removeButton.Name = "removeButton";
+        this.removeButton.Size = new System.Drawing.Size(80, 23);
+        this.removeButton.TabIndex = 2;
+        this.removeButton.Text = "&Remove";
+        this.removeButton.Click += new EventHandler(this.removeButton_Click);
+        this.upButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        this.upButton.Location = new System.Drawing.Point(336, 80);
+        this.upButton.Name = "upButton";
+        this.upButton.Size = new System.Drawing.Size(80, 23);
+        this.upButton.TabIndex = 3;
+        this.upButton.Text = "Move &Up";
+        this.upButton.Click += new EventHandler(this.upButton_Click);
+        this.downButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        this.downButton.Location = new System.Drawing.Point(336, 112);
+        this.downButton.Name = "downButton";
+        this.downButton.Size = new System.Drawing.Size(80, 23);
+        this.downButton.TabIndex = 4;
+        this.downButton.Text = "Move &Down";
+        this.downButton.Click += new EventHandler(this.downButton_Click);
+        this.closeButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+        this.closeButton.DialogResult = DialogResult.OK;
+        this.closeButton.Location = new System.Drawing.Point(336, 197);
+        this.closeButton.Name = "closeButton";
+        this.closeButton.Size = new System.Drawing.Size(80, 23);
+        this.closeButton.TabIndex = 5;
+        this.closeButton.Text = "Close";
+        this.AcceptButton = this.closeButton;
+        this.CancelButton = this.closeButton;
+        this.ClientSize = new System.Drawing.Size(424, 228);
+        this.Controls.Add(this.imageList);
+        this.Controls.Add(this.addButton);
+        this.Controls.Add(this.removeButton);
+        this.Controls.Add(this.upButton);
+        this.Controls.Add(this.downButton);
+        this.Controls.Add(this.closeButton);
+        this.Name = "DetailForm";
+        this.ShowInTaskbar = false;
+        this.StartPosition = FormStartPosition.CenterParent;
+        this.Text = "Images";
+        this.ResumeLayout(false);
+    }
 }

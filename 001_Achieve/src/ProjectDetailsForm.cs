@@ -130,3 +130,163 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
     }
     #endregion
 }
+
+
+/// <summary>
+/// Designer half of the goal information form's details page: the goal's name, status and range on
+/// the upper panel, its envisioned goal statement on the lower one (both stacked by rootLayout).
+/// </summary>
+public partial class ProjectDetailsForm
+{
+    private System.ComponentModel.Container Components = new System.ComponentModel.Container();
+    private Springer rootLayout;
+    private System.Windows.Forms.Panel topPanel;
+    private System.Windows.Forms.Panel leftPanel;
+    private System.Windows.Forms.Panel rightPanel;
+    private System.Windows.Forms.Label valueLabel;
+    private System.Windows.Forms.TextBox valueBox;
+    private System.Windows.Forms.Label statusLabel;
+    private AutoCompleteCombo projectStatusCombo;
+    private System.Windows.Forms.Label rangeLabel;
+    private AutoCompleteCombo goalRangeCombo;
+    private System.Windows.Forms.Label titleLabel;
+    private MultilineTextEditor titleTextBox;
+
+    #region Component Designer generated code
+    private void InitializeComponent()
+    {
+        this.topPanel = new System.Windows.Forms.Panel();
+        this.leftPanel = new System.Windows.Forms.Panel();
+        this.rightPanel = new System.Windows.Forms.Panel();
+        this.valueLabel = new System.Windows.Forms.Label();
+        this.valueBox = new System.Windows.Forms.TextBox();
+        this.statusLabel = new System.Windows.Forms.Label();
+        this.projectStatusCombo = new AutoCompleteCombo();
+        this.rangeLabel = new System.Windows.Forms.Label();
+        this.goalRangeCombo = new AutoCompleteCombo();
+        this.titleLabel = new System.Windows.Forms.Label();
+        this.titleTextBox = new MultilineTextEditor();
+        this.topPanel.SuspendLayout();
+        this.leftPanel.SuspendLayout();
+        this.rightPanel.SuspendLayout();
+        ((System.ComponentModel.ISupportInitialize)(this.titleTextBox)).BeginInit();
+        this.SuspendLayout();
+        // 
+        // valueLabel
+        // 
+        this.valueLabel.Location = new System.Drawing.Point(8, 8);
+        this.valueLabel.Name = "valueLabel";
+        this.valueLabel.Size = new System.Drawing.Size(64, 20);
+        this.valueLabel.TabIndex = 0;
+        this.valueLabel.Text = "&Name:";
+        this.valueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        // 
+        // valueBox
+        // 
+        this.valueBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.valueBox.Location = new System.Drawing.Point(80, 8);
+        this.valueBox.Name = "valueBox";
+        this.valueBox.Size = new System.Drawing.Size(360, 20);
+        this.valueBox.TabIndex = 1;
+        // 
+        // statusLabel
+        // 
+        this.statusLabel.Location = new System.Drawing.Point(8, 40);
+        this.statusLabel.Name = "statusLabel";
+        this.statusLabel.Size = new System.Drawing.Size(64, 20);
+        this.statusLabel.TabIndex = 2;
+        this.statusLabel.Text = "&Status:";
+        this.statusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        // 
+        // projectStatusCombo
+        // 
+        this.projectStatusCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
+        this.projectStatusCombo.Location = new System.Drawing.Point(80, 40);
+        this.projectStatusCombo.Name = "projectStatusCombo";
+        this.projectStatusCombo.Size = new System.Drawing.Size(144, 21);
+        this.projectStatusCombo.TabIndex = 3;
+        // 
+        // rangeLabel
+        // 
+        this.rangeLabel.Location = new System.Drawing.Point(232, 40);
+        this.rangeLabel.Name = "rangeLabel";
+        this.rangeLabel.Size = new System.Drawing.Size(56, 20);
+        this.rangeLabel.TabIndex = 4;
+        this.rangeLabel.Text = "&Range:";
+        this.rangeLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        // 
+        // goalRangeCombo
+        // 
+        this.goalRangeCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
+        this.goalRangeCombo.Location = new System.Drawing.Point(296, 40);
+        this.goalRangeCombo.Name = "goalRangeCombo";
+        this.goalRangeCombo.Size = new System.Drawing.Size(144, 21);
+        this.goalRangeCombo.TabIndex = 5;
+        // 
+        // leftPanel
+        // 
+        this.leftPanel.Controls.Add(this.valueLabel);
+        this.leftPanel.Controls.Add(this.valueBox);
+        this.leftPanel.Controls.Add(this.statusLabel);
+        this.leftPanel.Controls.Add(this.projectStatusCombo);
+        this.leftPanel.Controls.Add(this.rangeLabel);
+        this.leftPanel.Controls.Add(this.goalRangeCombo);
+        this.leftPanel.Location = new System.Drawing.Point(0, 0);
+        this.leftPanel.Name = "leftPanel";
+        this.leftPanel.Size = new System.Drawing.Size(448, 72);
+        this.leftPanel.TabIndex = 0;
+        // 
+        // titleLabel
+        // 
+        this.titleLabel.Location = new System.Drawing.Point(8, 8);
+        this.titleLabel.Name = "titleLabel";
+        this.titleLabel.Size = new System.Drawing.Size(216, 20);
+        this.titleLabel.TabIndex = 0;
+        this.titleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.titleLabel.Click += new System.EventHandler(this.EnvisionedGoalLabel_Click);
+        // 
+        // titleTextBox
+        // 
+        this.titleTextBox.AcceptsReturn = true;
+        ((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.titleTextBox).AlwaysInEditMode = true;
+        this.titleTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.titleTextBox.Location = new System.Drawing.Point(8, 32);
+        this.titleTextBox.Multiline = true;
+        this.titleTextBox.Name = "titleTextBox";
+        this.titleTextBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
+        this.titleTextBox.Size = new System.Drawing.Size(432, 64);
+        this.titleTextBox.TabIndex = 1;
+        // 
+        // rightPanel
+        // 
+        this.rightPanel.Controls.Add(this.titleLabel);
+        this.rightPanel.Controls.Add(this.titleTextBox);
+        this.rightPanel.Location = new System.Drawing.Point(0, 72);
+        this.rightPanel.Name = "rightPanel";
+        this.rightPanel.Size = new System.Drawing.Size(448, 104);
+        this.rightPanel.TabIndex = 1;
+        // 
+        // topPanel
+        // 
+        this.topPanel.Controls.Add(this.leftPanel);
+        this.topPanel.Controls.Add(this.rightPanel);
+        this.topPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+        this.topPanel.Location = new System.Drawing.Point(0, 0);
+        this.topPanel.Name = "topPanel";
+        this.topPanel.Size = new System.Drawing.Size(448, 192);
+        this.topPanel.TabIndex = 0;
+        // 
+        // ProjectDetailsForm
+        // 
+        this.Controls.Add(this.topPanel);
+        this.Name = "ProjectDetailsForm";
+        this.Size = new System.Drawing.Size(448, 192);
+        this.topPanel.ResumeLayout(false);
+        this.leftPanel.ResumeLayout(false);
+        this.leftPanel.PerformLayout();
+        this.rightPanel.ResumeLayout(false);
+        ((System.ComponentModel.ISupportInitialize)(this.titleTextBox)).EndInit();
+        this.ResumeLayout(false);
+    }
+    #endregion
+}

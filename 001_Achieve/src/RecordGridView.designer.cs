@@ -111,7 +111,7 @@ partial class RecordGridView
 		// 
 		// gcCurrentCheckBox
 		// 
-		this.gcCurrentCheckBox.SetAutoPopulate(true);
+		this.gcCurrentCheckBox.AutoSize = true;
 		this.gcCurrentCheckBox.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.gcCurrentCheckBox.Location = new System.Drawing.Point(48, 8);
 		this.gcCurrentCheckBox.Name = "gcCurrentCheckBox";
@@ -314,15 +314,15 @@ partial class RecordGridView
 		this.ConfigureCompletedColumn( grid );
 
 		// Initialize grid cell notification image
-		grid.SetNotificationImage(ProjectRecord3.attachmentCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
-		grid.SetNotificationImage(ProjectRecord3.recurrenceCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));
-		grid.SetNotificationImage(ProjectRecord3.notesCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Notes));
-		grid.SetNotificationImage(ProjectRecord3.emailCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Email));
+		grid.SetNotificationImage(ProjectRecord3.ItemIndexAttachment, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
+		grid.SetNotificationImage(ProjectRecord3.ItemIndexRecurring, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));
+		grid.SetNotificationImage(ProjectRecord3.ItemIndexNotes, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Notes));
+		grid.SetNotificationImage(ProjectRecord3.ItemIndexPlanned, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Email));
 
-        grid.SetNotificationImage(TaskRecord.attachmentCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
-        grid.SetNotificationImage(TaskRecord.recurrenceCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));
-        grid.SetNotificationImage(TaskRecord.notesCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Notes));
-        grid.SetNotificationImage(TaskRecord.emailCellNotification, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Email));
+        grid.SetNotificationImage(TaskRecord.RowIconAttachmentKey, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
+        grid.SetNotificationImage(TaskRecord.RowIconRecurrenceKey, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));
+        grid.SetNotificationImage(TaskRecord.RowIconNotesKey, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Notes));
+        grid.SetNotificationImage(TaskRecord.RowIconEMailKey, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Email));
 	}
 
 	/// <summary>
@@ -438,8 +438,8 @@ partial class RecordGridView
 			Infragistics.Win.UltraWinGrid.UltraGridColumn col = e.Cell.Column;
 			if (col != null)
 			{
-				ProjectGoalsForm propFilter = col.Tag as ProjectGoalsForm;
-				if ((propFilter != null) && (propFilter.GetName() == "ExpandCollapseVisible"))
+				ColumnSettings propFilter = col.Tag as ColumnSettings;
+				if ((propFilter != null) && (propFilter.GetFieldName() == "ExpandCollapseVisible"))
 				{
 					// For a dependent column, we need to know where the user dragged from and dropped to.
 					Infragistics.Win.UltraWinGrid.UltraGridRow prTo = e.Cell.Row;

@@ -12,6 +12,23 @@ using Dalriza.Achieve;
 /// was closed.
 /// </summary>
 public class RecordSelectionDialog : System.Windows.Forms.Form {
+    /// <summary>
+    /// Fills the tree from the document: the categories first, then the top-level result areas
+    /// under their categories (each with its child areas and open projects).
+    /// </summary>
+    public RecordSelectionDialog(DocumentModel document) {
+        InitializeComponent();
+        this.document = document;
+        ProjectDataSet db = document.GetDatabase();
+        foreach (ResourceCategoryRecord category in db.ResourceCategories.SelectBase((Dalriza.Record.RecordSelectCriteria) null)) {
+            this.AddRecordNode(category, null);
+        }
+        foreach (ResultArea area in db.ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria) null)) {
+            if (!area.HasPotentialParentInCollection()) {
+                this.AddResultAreaNode(area, null);
+            }
+        }
+    }
     public void CheckRecords(System.Collections.ArrayList values) {
         // Clearing first means the result holds exactly the given ids, with nothing kept from an
         // earlier call.
@@ -25,7 +42,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
         values.Clear();
         // Every checked element is cast to Record2, so a checked tag of any other type would throw
         // here.
-        foreach (Record2 dbObject in checkTree.GetCheckedElements(System.Windows.Forms.CheckState.Checked)) {
+        foreach (DataRecord dbObject in checkTree.GetCheckedElements(System.Windows.Forms.CheckState.Checked)) {
             values.Add(dbObject.RecordId);
         }
     }
@@ -176,12 +193,12 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
         }
         return expandMe || node.CheckedState == System.Windows.Forms.CheckState.Checked;
     }
-    public Record2 SelectedRecord {
+    public DataRecord SelectedRecord {
         get {
             if ((null != checkTree.ActiveNode)) {
                 // Returns null when no node is active or when the active node's tag is not a
                 // Record2.
-                return (checkTree.ActiveNode.Tag as Record2);
+                return (checkTree.ActiveNode.Tag as DataRecord);
             }
             return null;
         }
@@ -189,7 +206,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
     private void InitializeComponent() {
         this.components = new System.ComponentModel.Container();
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(RecordSelectionDialog));
-        this.checkTree = new DecisionRecord();
+        this.checkTree = new ExtendedTreeBase();
         this.checkImageList = new System.Windows.Forms.ImageList(this.components);
         this.okButton = new Infragistics.Win.Misc.UltraButton();
         this.cancelButton = new Infragistics.Win.Misc.UltraButton();
@@ -241,7 +258,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
         ((System.ComponentModel.ISupportInitialize) (this.checkTree)).EndInit();
         this.ResumeLayout(false);
     }
-    private DecisionRecord checkTree;
+    private ExtendedTreeBase checkTree;
     private Infragistics.Win.Misc.UltraButton okButton;
     private Infragistics.Win.Misc.UltraButton cancelButton;
     private System.Windows.Forms.ImageList checkImageList;

@@ -1,7 +1,6 @@
 using System;
 using Dalriza;
 using System.Windows.Forms;
-using Dalriza.Extensions;
 
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
@@ -26,8 +25,8 @@ using Infragistics.Win.UltraWinGrid;
 				// The title is put in front of the designer text, so it must be set before
 				// InitializeControls runs.
 				this.wishesGrid.Text = WishesGridTitle + this.wishesGrid.Text;
-				this.wishesGrid.CaptionPlural = WishesGridTitle + this.wishesGrid.CaptionPlural;
-				this.wishesGrid.CaptionSingle = WishesGridTitle + this.wishesGrid.CaptionSingle;
+				this.wishesGrid.SetCaption(WishesGridTitle + this.wishesGrid.GetCaption());
+				this.wishesGrid.SetHintText(WishesGridTitle + this.wishesGrid.GetHintText());
 				RegisterRecordGrid(this.wishesGrid);
 				this.DetailSyncEnabled.RegisterNonModifyControl(this.wResultAreaCombo);
 				this.DetailSyncEnabled.RegisterNonModifyControl(this.wResultAreaDescriptionText);
@@ -41,25 +40,25 @@ using Infragistics.Win.UltraWinGrid;
 				base.LoadData(all);
 
 				// Load the Result Area combobox.
-				RecordSet ResultAreaCollection = new RecordSet(this.MainDatabaseConnection, null);
-				ResultAreaCollection.AddSort("Number", true);
+				RecordSet ResultAreaCollection = new RecordSet(this.MainDatabaseConnection(), null);
+				ResultAreaCollection.AddSort(StringDecoder.Decode("ᒷᓊᓖᓎ"), true);
 				ResultAreaCollection.Refresh();
 				this.wResultAreaCombo.Items.Clear();
-				ComboBinder.LoadFromCollection(this.wResultAreaCombo, ResultAreaCollection, "Number");
+				ComboLoader.FillRecords(this.wResultAreaCombo, ResultAreaCollection, StringDecoder.Decode("ᒷᓊᓖᓎ"));
 				// Keep the area chosen elsewhere; otherwise fall back to the first entry, if any.
-				if (Record2.IsValidId(DetailSyncEnabled.SelectedResultAreaId))
+				if (DataRecord.IsValidId(DetailSyncEnabled.SelectedResultAreaId))
 					this.wResultAreaCombo.SelectMatchingItem(DetailSyncEnabled.SelectedResultAreaId, 0);
 				else
 				{
 					// Select the first result area by default
 					if (this.wResultAreaCombo.Items.Count > 0)
 					{
-						this.wResultAreaCombo.SelectIndex(0);
+						this.wResultAreaCombo.SelectedIndex = 0;
 					}
 				}
 				// The combo selection drives the form-wide filter, which updates every page.
-				if (this.wResultAreaCombo.SelectedResultAreaId != null)
-					DetailSyncEnabled.FilterOnResultAreaId(this.wResultAreaCombo.SelectedResultAreaId);
+				if (this.wResultAreaCombo.SelectedItem != null)
+					DetailSyncEnabled.FilterOnResultAreaId(this.wResultAreaCombo.SelectedItem.DataValue);
 
 				// Load the Result Description text.
 				if (DetailSyncEnabled.SelectedResultArea != null)
@@ -69,9 +68,9 @@ using Infragistics.Win.UltraWinGrid;
 				if (all)
 				{
 					// Load the Wish grid.
-					this.wishesGrid.LoadGrid(this.WishCollection);
+					this.wishesGrid.SetDataSource(this.WishCollection);
 					// The grid's column layout is stored in the document under id 5000.
-					this.wishesGrid.SetColumnsState(this.CurrentDocument.GetGridColumnsState(5000));
+					this.wishesGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(5000L));
 				}
 			}
 
@@ -143,10 +142,10 @@ using Infragistics.Win.UltraWinGrid;
 			{
 				// A change made by the code itself is ignored here, so only a user's choice
 				// filters the form.
-				if (((DetailRecordController)this).DetailSyncEnabled || ((DetailRecordController)this).TypedInformationForm || _settingResultArea)
+				if (((DetailRecordController)this).DetailSyncEnabled || IsDataUpdating || _settingResultArea)
 					return;
-				if (this.wResultAreaCombo.SelectedResultAreaId != null)
-					DetailSyncEnabled.FilterOnResultAreaId(this.wResultAreaCombo.SelectedResultAreaId);
+				if (this.wResultAreaCombo.SelectedItem != null)
+					DetailSyncEnabled.FilterOnResultAreaId(this.wResultAreaCombo.SelectedItem.DataValue);
 			}
 		#endregion EventHandlers
 		}

@@ -466,7 +466,8 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
         InitializeControl();
 
         m_layout = new Dalriza.Common.Layout.Springer(components);
-        m_layout.Orientation = SpringerOrientation.Layered;
+        m_layout.Orientation = SpringerOrientation.Vertical;
+        m_layout.ContainerControl = this;
         m_layout.AddFixedControl(m_headerPanel);
         // The equal weights of 1.0 split the free space evenly, so each of the two panels gets
         // half.
@@ -500,7 +501,7 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
         m_childrenTextBox.Text = record.Children;
         m_departmentTextBox.Text = record.Department;
         m_professionTextBox.Text = record.Profession;
-        m_notesEditor.SetText(record.Notes);
+        m_notesEditor.SetRtfText(record.Notes);
 
         // On the first load the contact's dates are copied from the document database into the
         // cloned one, and the grid is bound to that copy, so edits stay in the clone until saved.
@@ -512,10 +513,10 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
             // The list gets a second filter on the current record id on top of the selection
             // criteria.
             m_historyTable.FilterOnContactId(CurrentRecordId());
-            m_historyGrid.SetRecordCollection(m_historyTable);
+            m_historyGrid.SetDataSource(m_historyTable);
             // Grid layout 4040 is fetched from the document, so the column setup is shared across
             // forms.
-            m_historyGrid.ApplyLayout(CurrentDocument().GetGridLayout(4040L));
+            m_historyGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(4040L));
         }
     }
     /// <summary>
@@ -534,7 +535,7 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
         record.Children = m_childrenTextBox.Text;
         record.Department = m_departmentTextBox.Text;
         record.Profession = m_professionTextBox.Text;
-        record.Notes = m_notesEditor.GetText();
+        record.Notes = m_notesEditor.GetRtfText();
         m_historyGrid.UpdateData();
     }
 
@@ -556,5 +557,102 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
                 components.Dispose();
         }
         base.Dispose(disposing);
+    }
+}
+
+/// <summary>
+/// Designer half of the contact's details page: the personal and business fields in a fixed
+/// header, the notes below it and the contact's dates grid at the bottom.
+/// </summary>
+public partial class ContactDetailForm
+{
+    private System.ComponentModel.IContainer components;
+    private Panel m_headerPanel;
+    private Panel m_fieldsPanel;
+    private Panel m_gridPanel;
+    private TextBox m_customerIdTextBox;
+    private TextBox m_languageTextBox;
+    private TextBox m_hobbiesTextBox;
+    private TextBox m_referredByTextBox;
+    private TextBox m_spouseTextBox;
+    private TextBox m_childrenTextBox;
+    private TextBox m_departmentTextBox;
+    private TextBox m_professionTextBox;
+    private RichNotesEditor m_notesEditor;
+    private RecordGrid m_historyGrid;
+
+    private void InitializeControl()
+    {
+        this.components = new Container();
+        this.m_headerPanel = new Panel();
+        this.m_fieldsPanel = new Panel();
+        this.m_gridPanel = new Panel();
+        this.m_notesEditor = new RichNotesEditor();
+        this.m_historyGrid = new RecordGrid();
+        ((ISupportInitialize)(this.m_historyGrid)).BeginInit();
+        this.m_headerPanel.SuspendLayout();
+        this.m_fieldsPanel.SuspendLayout();
+        this.m_gridPanel.SuspendLayout();
+        this.SuspendLayout();
+        this.m_headerPanel.Location = new Point(0, 0);
+        this.m_headerPanel.Name = "m_headerPanel";
+        this.m_headerPanel.Size = new Size(640, 120);
+        this.m_customerIdTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Customer ID:", this.m_customerIdTextBox, 8, 8, 0);
+        this.m_languageTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Language:", this.m_languageTextBox, 324, 8, 1);
+        this.m_departmentTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Department:", this.m_departmentTextBox, 8, 36, 2);
+        this.m_professionTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Profession:", this.m_professionTextBox, 324, 36, 3);
+        this.m_spouseTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Spouse:", this.m_spouseTextBox, 8, 64, 4);
+        this.m_childrenTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Children:", this.m_childrenTextBox, 324, 64, 5);
+        this.m_hobbiesTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Hobbies:", this.m_hobbiesTextBox, 8, 92, 6);
+        this.m_referredByTextBox = new TextBox();
+        AddField(this.m_headerPanel, "Referred by:", this.m_referredByTextBox, 324, 92, 7);
+        this.m_notesEditor.Dock = DockStyle.Fill;
+        this.m_notesEditor.Name = "m_notesEditor";
+        this.m_notesEditor.TabIndex = 8;
+        this.m_fieldsPanel.Controls.Add(this.m_notesEditor);
+        this.m_fieldsPanel.Location = new Point(0, 120);
+        this.m_fieldsPanel.Name = "m_fieldsPanel";
+        this.m_fieldsPanel.Size = new Size(640, 126);
+        this.m_historyGrid.Dock = DockStyle.Fill;
+        this.m_historyGrid.Name = "m_historyGrid";
+        this.m_historyGrid.SetShowRecordNumbers(true);
+        this.m_historyGrid.SetAllowDelete(true);
+        this.m_historyGrid.TabIndex = 9;
+        this.m_gridPanel.Controls.Add(this.m_historyGrid);
+        this.m_gridPanel.Location = new Point(0, 246);
+        this.m_gridPanel.Name = "m_gridPanel";
+        this.m_gridPanel.Size = new Size(640, 126);
+        this.Controls.Add(this.m_gridPanel);
+        this.Controls.Add(this.m_fieldsPanel);
+        this.Controls.Add(this.m_headerPanel);
+        this.Name = "ContactDetailForm";
+        this.Size = new Size(640, 372);
+        ((ISupportInitialize)(this.m_historyGrid)).EndInit();
+        this.m_headerPanel.ResumeLayout(false);
+        this.m_fieldsPanel.ResumeLayout(false);
+        this.m_gridPanel.ResumeLayout(false);
+        this.ResumeLayout(false);
+    }
+
+    private static void AddField(Panel panel, string caption, TextBox box, int x, int y, int tabIndex)
+    {
+        Label label = new Label();
+        label.Location = new Point(x, y);
+        label.Size = new Size(80, 20);
+        label.Text = caption;
+        label.TextAlign = ContentAlignment.MiddleLeft;
+        box.Location = new Point(x + 84, y);
+        box.Name = caption;
+        box.Size = new Size(220, 20);
+        box.TabIndex = tabIndex;
+        panel.Controls.Add(label);
+        panel.Controls.Add(box);
     }
 }
