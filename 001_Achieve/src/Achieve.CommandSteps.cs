@@ -1,5 +1,7 @@
 public class MasterSelectionCommand : UndoAction {
 	private ChildViewBase m_Schedule;
+	private MasterId UndoMasterId;
+	private MasterId RedoMasterId;
 
 	/// <summary>
 	/// Undo and redo only restore the selected master id; Execute does no work of its own.

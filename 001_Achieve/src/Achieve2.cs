@@ -38,7 +38,7 @@ class ResultAreaAssigner
 	{
 		// The current project is the default parent, so cancelling the picker leaves every orphan
 		// under it.
-		ProjectRecord3 objOldProject = this.objProfile.kwa(true);
+		ProjectRecord3 objOldProject = this.objProfile.GetCaptureProject(true);
 
 		//need to reset the result area parents of any results, tasks and projects
 		ProjectRecord3 objNewProject = objOldProject;
@@ -113,7 +113,7 @@ class ResultAreaAssigner
 		// The stored old project is null until AssignResultArea has run, so the current project
 		// from the profile is used instead.
 		if(objOldProjectCopy == null)
-			objOldProjectCopy = objProfile.kwa(true);
+			objOldProjectCopy = objProfile.GetCaptureProject(true);
 
         // A null new project means either no pick was made or an area was picked; in both cases
         // the old project is used as the parent, and tasks get it only when no area was chosen.
@@ -371,6 +371,6 @@ public partial class SettingsForm3 : System.Windows.Forms.Form
     private void objTransferNamesButton_Click(object sender, EventArgs e)
     {
         // Assumes LoadSettings was called with a profile; the button is disabled otherwise.
-        objNameWordingTextBox.Text = objProfile.kvg(objNameWordingTextBox.Text);
+        objNameWordingTextBox.Text = objProfile.EditKeywords(objNameWordingTextBox.Text);
     }
 }

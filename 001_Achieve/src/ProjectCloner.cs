@@ -98,7 +98,7 @@ public class ProjectCloner
 		// Create events are turned off before the copy so filling in the new project does not fire
 		// them.
 		project.HandleCreateEvents = false;
-		ProjectGridView.UpdateProjectEffort(ds.GetSettings(), project, true);
+		project.RecalculateEffort(true);
 	
 		project.CopyFrom (Dream);
 		project.ParentProject = parentProject;

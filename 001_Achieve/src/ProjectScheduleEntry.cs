@@ -95,7 +95,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 			_projectTimeCommitment = new ScheduleRecord(_project.Database);
 			_projectTimeCommitment.ProjectId = _project.ProjectId;
 			_projectTimeCommitment.ResourceId = _parentPerson.ResourceId;
-			_projectTimeCommitment[3] = _startDate.Date;
+			_projectTimeCommitment.WeekStart = _startDate.Date;
 		}
 		if (_projectTimeCommitment.TimeCommitment.TotalMinutes != _commitedAmount.TotalMinutes)
 			_projectTimeCommitment.TimeCommitment = _commitedAmount;

@@ -236,8 +236,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	[FieldName("HasWeekStart")]
 	public virtual bool HasWeekStart
 	{
-		// WeekStart has no setter here; read this first, because a null week start still reads
-		// through ScheduleRecordBase.ToDateTime.
+		// Read this first, because a null week start still reads through ScheduleRecordBase.ToDateTime.
 		get { return !(this[3] is DBNull); }
 	}
 
@@ -255,6 +254,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         {
             return ScheduleRecordBase.ToDateTime(this[3]);
         }
+        set { this[3] = ScheduleRecordBase.HasDate(value) ? (object)value : DBNull.Value; }
     }
 	//------------------------------------------------------------------
 	// get_TimeCommitment function

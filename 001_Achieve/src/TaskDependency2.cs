@@ -125,6 +125,53 @@ public class TaskDependency2
 		}
 		return false;
 	}
+
+	/// <summary>
+	/// The predecessor as typed in a task's predecessor list: the provider's task number (index + 1),
+	/// or its id in braces when it has no number (index below 0); "SS" for start-to-start; then the lag
+	/// with its unit when there is one ("3SS+2 days").
+	/// </summary>
+	public string GetDescription(int index)
+	{
+		string text = (index >= 0) ? (index + 1).ToString() : ProviderTaskId.ToString("B");
+		if (Type == TaskDependencyType.StartToStart)
+			text += "SS";
+		if (Lag.TotalMinutes != 0)
+			text += ((Lag.TotalMinutes > 0) ? "+" : string.Empty) + LagText;
+		return text;
+	}
+
+	/// <summary>
+	/// Reads one entry of a predecessor list as GetDescription writes it: Text = the task number or
+	/// braced id, then the type ("FS" or "SS", finish-to-start when none) and the lag.
+	/// </summary>
+	public static TaskDependencyInfo ParseString(string text)
+	{
+		TaskDependencyInfo info = new TaskDependencyInfo();
+		text = text.Trim();
+		int end = text.StartsWith("{") ? text.IndexOf('}') + 1 : 0;
+		if (end == 0)
+		{
+			while (end < text.Length && char.IsDigit(text[end]))
+				end++;
+		}
+		info.Text = text.Substring(0, end);
+		string rest = text.Substring(end).Trim();
+		info.DependencyType = TaskDependencyType.FinishToStart;
+		if (rest.StartsWith("SS", StringComparison.OrdinalIgnoreCase))
+		{
+			info.DependencyType = TaskDependencyType.StartToStart;
+			rest = rest.Substring(2).Trim();
+		}
+		else if (rest.StartsWith("FS", StringComparison.OrdinalIgnoreCase))
+		{
+			rest = rest.Substring(2).Trim();
+		}
+		TimeDurationUnits units = TimeDurationUnits.Hours;
+		info.Offset = (rest.Length > 0) ? TimeDuration.ParseWithFlags(rest.TrimStart('+'), out units, true, true) : new TimeDuration(0);
+		info.DurationUnits = units;
+		return info;
+	}
 #endregion
 
 

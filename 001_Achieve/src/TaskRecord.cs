@@ -541,6 +541,8 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 		dependency.DependentTaskId = TaskId;
 		dependency.ProviderTaskId = (Guid)info.Value;
 		dependency.Type = info.DependencyType;
+		dependency.Lag = info.Offset;
+		dependency.LagUnits = info.DurationUnits;
 	}
 
 	/// <summary>

@@ -775,7 +775,7 @@ public class TeamRole : ScheduleRecordBase
   {
   }
 
-  public class RoleNameLevelExpansion : DataRecord.ExpansionComboBase
+  public class RoleNameLevelExpansion : DataRecord.GridRecord
   {
     public RoleNameLevelExpansion(TeamRole teamRole) : base(teamRole.IsExpanded, teamRole.Title, teamRole)
     {
