@@ -164,7 +164,8 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
 
     private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e)
     {
-        base.SelectItem(((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedItem());
+        System.Collections.ArrayList selectedItems = ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments();
+        base.DetailSyncEnabled.SetSelectedObject(selectedItems.Count > 0 ? selectedItems[0] : null);
     } // end of _gsttimsTimesheetGridDataManager_SelectionChanged method
 
 } // End of TimeChartPlannerView class.
@@ -188,7 +189,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     private ImageList _imlIcons;
 
     private Dalriza.Common.Layout.Springer _layoutManager;
-    private RecordSet _timeChartList;
+    private WorkRoleCollection _timeChartList;
     private ComboBinder _cmachwpProjectWorkComponentDataManager;
     private BlockModel _timeChartBlockModel;
     private bool _mTimeChartPickerIsInLoading;
@@ -269,6 +270,33 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     {
         LoadTimeChartPicker();
     } // end of TimeChartPicker_ItemListChanged method
+
+    /// <summary>
+    /// Fills the picker from the document's time charts (the list is made on first use and refills
+    /// the picker whenever it changes) and reselects the chart the host form holds.
+    /// </summary>
+    private void LoadTimeChartPicker()
+    {
+        if (_timeChartList == null)
+        {
+            _timeChartList = new WorkRoleCollection(MainDatabaseConnection(), null);
+            _timeChartList.AddListChangedHandler(new ListChangedEventHandler(_TimeChartPicker_ItemListChanged));
+        }
+        _mTimeChartPickerIsInLoading = true;
+        try
+        {
+            _ctcTimeChartPicker.Items.Clear();
+            foreach (TimeChart chart in _timeChartList)
+            {
+                _ctcTimeChartPicker.Items.Add(chart.TimeChartId, chart.Name);
+            }
+        }
+        finally
+        {
+            _mTimeChartPickerIsInLoading = false;
+        }
+        _ctcTimeChartPicker.SelectMatchingItem(DetailSyncEnabled.GetSelectedObject(), 0);
+    } // end of LoadTimeChartPicker method
 
     private void _ubtnEdit_Click(object sender, System.EventArgs e)
     {

@@ -36,9 +36,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
 
         // Both panels get weight 1, so they split mainPanel's height equally between the dream
         // half and the goal half.
-        layout = new ResourceFilteredView();
-        layout.SetContainer(mainPanel);
-        layout.SetOrientation(SpringerOrientation.Vertical);
+        layout = new Springer();
+        layout.ContainerControl = mainPanel;
+        layout.Orientation = SpringerOrientation.Vertical;
         layout.AddControl(dreamPanel, 1d);
         layout.AddControl(goalPanel, 1d);
     }
@@ -59,7 +59,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
             {
                 // The dream note is handed to its record before the note boxes are cleared below,
                 // so typed text is stored before it is wiped.
-                ImportHelpers.MoveNoteControlToTaskRecord(CurrentDocument(), currentDreamId);
+                ImportHelpers.ShowOwnerImages(CurrentDocument(), currentDreamId);
                 dreamIndex++;
                 int ciDream = dreamItems.Count;
                 // dreamIndex equal to ciDream is still accepted as the end position. With no dream
@@ -79,7 +79,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
             {
                 // The goal note is stored against its record before the box is cleared for the
                 // next goal.
-                ImportHelpers.MoveNoteControlToTaskRecord(CurrentDocument(), currentGoalId);
+                ImportHelpers.ShowOwnerImages(CurrentDocument(), currentGoalId);
                 goalNoteBox.Clear(); // Clear the goal note box.
                 goalNoteBox.Focus(); // Focus on this box.
             }
@@ -188,18 +188,13 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     /// </summary>
     protected override void InitializeControls()
     {
-        ViewFactory.ApplyPageStyle(statusBarHelper, CurrentDocument());
-
         base.InitializeControls();
-        base.DetailSyncEnabled().RegisterNonModifyControl(dreamNameBox);
-        base.DetailSyncEnabled().RegisterNonModifyControl(dreamDetailBox);
-        base.DetailSyncEnabled().RegisterNonModifyControl(dreamNoteBox);
-        base.DetailSyncEnabled().RegisterNonModifyControl(this.goalNameBox);
-        base.DetailSyncEnabled().RegisterNonModifyControl(this.goalDetailBox);
-        base.DetailSyncEnabled().RegisterNonModifyControl(this.goalNoteBox);
-
-        ViewFactory.ApplyPageStyle(pageTitleLabel, CurrentDocument());
-        ViewFactory.ApplyPageStyle(headerLabel, CurrentDocument());
+        base.DetailSyncEnabled.RegisterNonModifyControl(dreamNameBox);
+        base.DetailSyncEnabled.RegisterNonModifyControl(dreamDetailBox);
+        base.DetailSyncEnabled.RegisterNonModifyControl(dreamNoteBox);
+        base.DetailSyncEnabled.RegisterNonModifyControl(this.goalNameBox);
+        base.DetailSyncEnabled.RegisterNonModifyControl(this.goalDetailBox);
+        base.DetailSyncEnabled.RegisterNonModifyControl(this.goalNoteBox);
     }
 
 
@@ -215,14 +210,14 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // Must be set before the dream loader runs, because the loader returns an empty list when
         // this is false.
         canLoadItems = ciGlobal.AllowsNoteCommands;
-        base.DetailSyncEnabled();
+        _ = base.DetailSyncEnabled;
 
         // If initializing....
         if (Initialize == true)
         {
             // The project tables are registered before the dreams are queried from them.
-            RegisterRecordTable(((DatabaseContext)MainDatabaseConnection()).GetResources().GetProjects());
-            RegisterRecordTable(((DatabaseContext)MainDatabaseConnection()).GetResources().GetProjectCategories());
+            RegisterRecordTable(MainDatabaseConnection().Projects);
+            RegisterRecordTable(MainDatabaseConnection().ProjectCategories);
             //
             // Load our dreams.
             //
@@ -291,9 +286,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         if (canLoadItems == true)
         {
             RecordSelectCriteria loSelectCriteria = new RecordSelectCriteria(true);
-            loSelectCriteria.AddFilter(ProjectRecord3.Keys.TypeCd, RecordFilterOperator.Equal, 2);
-            loSelectCriteria.AddSort(ProjectRecord3.Keys.Resolution, true);
-            ArrayList pclItems = ((DatabaseContext)MainDatabaseConnection()).GetResources().GetProjects().FindRecords(loSelectCriteria);
+            loSelectCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 2);
+            loSelectCriteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
+            ArrayList pclItems = MainDatabaseConnection().Projects.SelectBase(loSelectCriteria);
 
             dreamItems = new ArrayList(pclItems.Count);
             ProjectRecord3 loItem;
@@ -305,14 +300,14 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
                 // checked before it is kept.
                 if (loItem.ProjectType != ProjectGoalType.Dream)
                     continue;
-                if (loItem.DetailRecordSelectCriteria() == true)
+                if (loItem.IsClosed == true)
                     continue;
                 lStatus = loItem.Status;
                 // Proposed and postponed dreams are skipped. Only dreams whose effective priority
                 // falls in the Pinnacle range are listed.
                 if (lStatus == ProjectStatus.Proposed || lStatus == ProjectStatus.Postponed)
                     continue;
-                if (Record2.GetPriorityRange(loItem.GetEffectivePriority(true, true)) != PriorityRange.Pinnacle)
+                if (DataRecord.GetPriorityRange(loItem.GetEffectivePriority(true, true)) != PriorityRange.High)
                     continue;
 
                 dreamItems.Add(loItem);
@@ -336,11 +331,11 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         if (canLoadItems == true)
         {
             RecordSelectCriteria loSelectCriteria = new RecordSelectCriteria(true);
-            loSelectCriteria.AddFilter(ProjectRecord3.Keys.TypeCd, RecordFilterOperator.Equal, 1);
-            loSelectCriteria.AddRecordIdFilter(TM.ProjectParents.Keys.ParentProjectId, RecordFilterOperator.Equal, pgDreamGuid);
+            loSelectCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);
+            loSelectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equal, pgDreamGuid);
             selectedDreamId = pgDreamGuid;
-            loSelectCriteria.AddSort(ProjectRecord3.Keys.Resolution, true);
-            ArrayList pclItems = ((DatabaseContext)MainDatabaseConnection()).GetResources().GetProjects().FindRecords(loSelectCriteria);
+            loSelectCriteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
+            ArrayList pclItems = MainDatabaseConnection().Projects.SelectBase(loSelectCriteria);
 
             goalItems = new ArrayList(pclItems.Count);
 
@@ -351,12 +346,12 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
                 loItem = (ProjectRecord3)item;
                 if (loItem.ProjectType != ProjectGoalType.Goal)
                     continue;
-                if (loItem.DetailRecordSelectCriteria() == true)
+                if (loItem.IsClosed == true)
                     continue;
                 lStatus = loItem.Status;
                 if (lStatus == ProjectStatus.Proposed || lStatus == ProjectStatus.Postponed)
                     continue;
-                if (Record2.GetPriorityRange(loItem.GetEffectivePriority(true, true)) != PriorityRange.Pinnacle)
+                if (DataRecord.GetPriorityRange(loItem.GetEffectivePriority(true, true)) != PriorityRange.High)
                     continue;
 
                 goalItems.Add(loItem);
@@ -376,9 +371,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     protected void LoadChildGoals(ArrayList pcGoals, ProjectRecord3 poItem)
     {
         RecordSelectCriteria loSelectCriteria = new RecordSelectCriteria(true);
-        loSelectCriteria.AddFilter(ProjectRecord3.Keys.TypeCd, RecordFilterOperator.Equal, 1);
-        loSelectCriteria.AddSort(ProjectRecord3.Keys.Resolution, true);
-        ArrayList pclSubItems = poItem.ChildProjects.FindRecords(loSelectCriteria);
+        loSelectCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);
+        loSelectCriteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
+        ArrayList pclSubItems = poItem.ChildProjects.SelectRecords(loSelectCriteria);
 
         ProjectRecord3 loItem;
         ProjectStatus lStatus;
@@ -388,19 +383,47 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
             loItem = (ProjectRecord3)subitem;
             if (loItem.ProjectType != ProjectGoalType.Goal)
                 continue;
-            if (loItem.DetailRecordSelectCriteria() == true)
+            if (loItem.IsClosed == true)
                 continue;
             lStatus = loItem.Status;
             if (lStatus == ProjectStatus.Proposed || lStatus == ProjectStatus.Postponed)
                 continue;
             // Child goals are tested on their own Priority, while top-level goals use
             // GetEffectivePriority.
-            if (Record2.GetPriorityRange(loItem.Priority) != PriorityRange.Pinnacle)
+            if (DataRecord.GetPriorityRange(loItem.Priority) != PriorityRange.High)
                 continue;
 
             pcGoals.Add(loItem);
             LoadChildGoals(pcGoals, loItem);  // Yeah we're calling a recursion method.
         }
+    }
+
+
+    /// <summary>
+    /// Shows the dream at dreamIndex and the goal at goalIndex. Past the last dream (the end
+    /// position) no dream is shown and the goals are those under no dream. The goals are reloaded
+    /// only when the dream changes; an index out of range shows empty boxes.
+    /// </summary>
+    protected void UpdateDreamNavigator()
+    {
+        ProjectRecord3 dream = null;
+        if (dreamIndex >= 0 && dreamIndex < dreamItems.Count)
+            dream = (ProjectRecord3)dreamItems[dreamIndex];
+        Guid dreamId = (dream != null) ? dream.ProjectId : Guid.Empty;
+        if (dreamId != selectedDreamId)
+            LoadGoalsForDream(dreamId);
+        currentDreamId = dreamId;
+        dreamNameBox.Text = (dream != null) ? dream.Name : string.Empty;
+        dreamDetailBox.Text = (dream != null) ? dream.Description : string.Empty;
+        dreamOpenButton.Enabled = (dream != null);
+
+        ProjectRecord3 goal = null;
+        if (goalIndex >= 0 && goalIndex < goalItems.Count)
+            goal = (ProjectRecord3)goalItems[goalIndex];
+        currentGoalId = (goal != null) ? goal.ProjectId : Guid.Empty;
+        goalNameBox.Text = (goal != null) ? goal.Name : string.Empty;
+        goalDetailBox.Text = (goal != null) ? goal.Description : string.Empty;
+        goalOpenButton.Enabled = (goal != null);
     }
 
 
@@ -478,7 +501,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     {
         get
         {
-            return string.Format(AchieveMessages.FORM_TOOLBAR_REFOCUSQUICKLY, CurrentDocument().DreamsName(), CurrentDocument().GoalsName());
+            // The page's own caption format (a lost message resource taking the document's dream and
+            // goal words) did not come with the source: the wizard's item word stands in.
+            return base.ToolbarItemName;
         }
     }
 
@@ -493,21 +518,21 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     {
         this.pageTitleLabel = new System.Windows.Forms.Label();
         this.headerLabel = new System.Windows.Forms.Label();
-        this.dreamNameBox = new DocumentToolbarForm();
+        this.dreamNameBox = new MultilineTextEditor();
         this.dreamDetailLabel = new System.Windows.Forms.Label();
-        this.dreamDetailBox = new DocumentToolbarForm();
+        this.dreamDetailBox = new MultilineTextEditor();
         this.mainPanel = new System.Windows.Forms.Panel();
         this.goalPanel = new System.Windows.Forms.Panel();
         this.goalOpenButton = new Infragistics.Win.Misc.UltraButton();
-        this.goalNoteBox = new DocumentToolbarForm();
+        this.goalNoteBox = new MultilineTextEditor();
         this.goalNoteLabel = new System.Windows.Forms.Label();
-        this.goalDetailBox = new DocumentToolbarForm();
+        this.goalDetailBox = new MultilineTextEditor();
         this.goalDetailLabel = new System.Windows.Forms.Label();
-        this.goalNameBox = new DocumentToolbarForm();
+        this.goalNameBox = new MultilineTextEditor();
         this.goalNameLabel = new System.Windows.Forms.Label();
         this.dreamPanel = new System.Windows.Forms.Panel();
         this.dreamOpenButton = new Infragistics.Win.Misc.UltraButton();
-        this.dreamNoteBox = new DocumentToolbarForm();
+        this.dreamNoteBox = new MultilineTextEditor();
         this.dreamNoteLabel = new System.Windows.Forms.Label();
         ((System.ComponentModel.ISupportInitialize)(this.dreamNameBox)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.dreamDetailBox)).BeginInit();
@@ -527,7 +552,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.pageTitleLabel.Location = new System.Drawing.Point(8, 8);
         this.pageTitleLabel.Name = "labelHome";
         this.pageTitleLabel.Size = new System.Drawing.Size(448, 32);
-        this.statusBarHelper.SetStatusBarText(this.pageTitleLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.pageTitleLabel, "");
         this.pageTitleLabel.TabIndex = 1;
         this.pageTitleLabel.Text = "This section lets you refocus quickly on your dreams and goals.  For your Dreams " +
             "& Goals in Order of Priority screen, you can change the order of your projects b" +
@@ -538,7 +563,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.headerLabel.Location = new System.Drawing.Point(8, 8);
         this.headerLabel.Name = "labelName";
         this.headerLabel.Size = new System.Drawing.Size(208, 23);
-        this.statusBarHelper.SetStatusBarText(this.headerLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.headerLabel, "");
         this.headerLabel.TabIndex = 3;
         this.headerLabel.Text = "Title of Goal:";
         this.headerLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -554,9 +579,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamNameBox.Name = "pgTopic";
         this.dreamNameBox.ReadOnly = true;
         this.dreamNameBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.dreamNameBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.dreamNameBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.dreamNameBox.Size = new System.Drawing.Size(368, 32);
-        this.statusBarHelper.SetStatusBarText(this.dreamNameBox, "Title of Goal Text Box");
+        this.StatusBarHelper.SetStatusBarText(this.dreamNameBox, "Title of Goal Text Box");
         this.dreamNameBox.TabIndex = 4;
         this.dreamNameBox.TabStop = false;
         // 
@@ -565,7 +590,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamDetailLabel.Location = new System.Drawing.Point(8, 72);
         this.dreamDetailLabel.Name = "labelTopic";
         this.dreamDetailLabel.Size = new System.Drawing.Size(64, 32);
-        this.statusBarHelper.SetStatusBarText(this.dreamDetailLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.dreamDetailLabel, "");
         this.dreamDetailLabel.TabIndex = 5;
         this.dreamDetailLabel.Text = "Description:";
         // 
@@ -581,9 +606,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamDetailBox.Name = "pgHowWillYouAlign";
         this.dreamDetailBox.ReadOnly = true;
         this.dreamDetailBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.dreamDetailBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.dreamDetailBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.dreamDetailBox.Size = new System.Drawing.Size(448, 64);
-        this.statusBarHelper.SetStatusBarText(this.dreamDetailBox, "Title of Goal\'s Description Text Box");
+        this.StatusBarHelper.SetStatusBarText(this.dreamDetailBox, "Title of Goal\'s Description Text Box");
         this.dreamDetailBox.TabIndex = 6;
         this.dreamDetailBox.TabStop = false;
         // 
@@ -597,7 +622,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.mainPanel.Location = new System.Drawing.Point(0, 40);
         this.mainPanel.Name = "AchieveTopic";
         this.mainPanel.Size = new System.Drawing.Size(464, 448);
-        this.statusBarHelper.SetStatusBarText(this.mainPanel, "");
+        this.StatusBarHelper.SetStatusBarText(this.mainPanel, "");
         this.mainPanel.TabIndex = 0;
         // 
         // goalPanel
@@ -612,7 +637,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalPanel.Location = new System.Drawing.Point(0, 232);
         this.goalPanel.Name = "panelGoal";
         this.goalPanel.Size = new System.Drawing.Size(464, 208);
-        this.statusBarHelper.SetStatusBarText(this.goalPanel, "");
+        this.StatusBarHelper.SetStatusBarText(this.goalPanel, "");
         this.goalPanel.TabIndex = 1;
         // 
         // goalOpenButton
@@ -620,7 +645,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalOpenButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
         this.goalOpenButton.Location = new System.Drawing.Point(384, 24);
         this.goalOpenButton.Name = "br_ClearGoalNote";
-        this.statusBarHelper.SetStatusBarText(this.goalOpenButton, "");
+        this.StatusBarHelper.SetStatusBarText(this.goalOpenButton, "");
         this.goalOpenButton.TabIndex = 2;
         this.goalOpenButton.TabStop = false;
         this.goalOpenButton.Text = "Clear";
@@ -636,9 +661,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalNoteBox.Multiline = true;
         this.goalNoteBox.Name = "textBoxEditor55";
         this.goalNoteBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.goalNoteBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.goalNoteBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.goalNoteBox.Size = new System.Drawing.Size(448, 32);
-        this.statusBarHelper.SetStatusBarText(this.goalNoteBox, "Goal Note Text Box");
+        this.StatusBarHelper.SetStatusBarText(this.goalNoteBox, "Goal Note Text Box");
         this.goalNoteBox.TabIndex = 1;
         // 
         // goalNoteLabel
@@ -646,7 +671,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalNoteLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
         this.goalNoteLabel.Location = new System.Drawing.Point(8, 152);
         this.goalNoteLabel.Name = "labelTextBoxControl3";
-        this.statusBarHelper.SetStatusBarText(this.goalNoteLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.goalNoteLabel, "");
         this.goalNoteLabel.TabIndex = 0;
         this.goalNoteLabel.Text = "Goal Note:";
         // 
@@ -662,9 +687,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalDetailBox.Name = "textBoxEditor51";
         this.goalDetailBox.ReadOnly = true;
         this.goalDetailBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.goalDetailBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.goalDetailBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.goalDetailBox.Size = new System.Drawing.Size(448, 64);
-        this.statusBarHelper.SetStatusBarText(this.goalDetailBox, "Goal Name Title of Goal\'s Description Text Box");
+        this.StatusBarHelper.SetStatusBarText(this.goalDetailBox, "Goal Name Title of Goal\'s Description Text Box");
         this.goalDetailBox.TabIndex = 6;
         this.goalDetailBox.TabStop = false;
         // 
@@ -672,7 +697,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.goalDetailLabel.Location = new System.Drawing.Point(8, 64);
         this.goalDetailLabel.Name = "labelTextBoxControl1";
-        this.statusBarHelper.SetStatusBarText(this.goalDetailLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.goalDetailLabel, "");
         this.goalDetailLabel.TabIndex = 5;
         this.goalDetailLabel.Text = "Description:";
         // 
@@ -687,9 +712,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalNameBox.Name = "textBoxEditor53";
         this.goalNameBox.ReadOnly = true;
         this.goalNameBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.goalNameBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.goalNameBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.goalNameBox.Size = new System.Drawing.Size(368, 32);
-        this.statusBarHelper.SetStatusBarText(this.goalNameBox, "Goal Name of Goal Text Box");
+        this.StatusBarHelper.SetStatusBarText(this.goalNameBox, "Goal Name of Goal Text Box");
         this.goalNameBox.TabIndex = 4;
         this.goalNameBox.TabStop = false;
         // 
@@ -698,7 +723,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.goalNameLabel.Location = new System.Drawing.Point(8, 8);
         this.goalNameLabel.Name = "ltbl_GoalTitle";
         this.goalNameLabel.Size = new System.Drawing.Size(216, 23);
-        this.statusBarHelper.SetStatusBarText(this.goalNameLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.goalNameLabel, "");
         this.goalNameLabel.TabIndex = 3;
         this.goalNameLabel.Text = "Title of Goal:";
         // 
@@ -716,7 +741,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamPanel.Location = new System.Drawing.Point(0, 8);
         this.dreamPanel.Name = "panelDream";
         this.dreamPanel.Size = new System.Drawing.Size(464, 216);
-        this.statusBarHelper.SetStatusBarText(this.dreamPanel, "");
+        this.StatusBarHelper.SetStatusBarText(this.dreamPanel, "");
         this.dreamPanel.TabIndex = 0;
         // 
         // dreamOpenButton
@@ -724,7 +749,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamOpenButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
         this.dreamOpenButton.Location = new System.Drawing.Point(384, 32);
         this.dreamOpenButton.Name = "br_ClearDreamNote";
-        this.statusBarHelper.SetStatusBarText(this.dreamOpenButton, "");
+        this.StatusBarHelper.SetStatusBarText(this.dreamOpenButton, "");
         this.dreamOpenButton.TabIndex = 2;
         this.dreamOpenButton.TabStop = false;
         this.dreamOpenButton.Text = "Clear";
@@ -740,9 +765,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamNoteBox.Multiline = true;
         this.dreamNoteBox.Name = "textBoxEditorGoalNote";
         this.dreamNoteBox.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.dreamNoteBox.SetScrollBars(System.Windows.Forms.ScrollBars.Vertical);
+        this.dreamNoteBox.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
         this.dreamNoteBox.Size = new System.Drawing.Size(448, 32);
-        this.statusBarHelper.SetStatusBarText(this.dreamNoteBox, "Dream Note Between Title of Goal\'s Description Text Box And This One");
+        this.StatusBarHelper.SetStatusBarText(this.dreamNoteBox, "Dream Note Between Title of Goal\'s Description Text Box And This One");
         this.dreamNoteBox.TabIndex = 1;
         // 
         // dreamNoteLabel
@@ -751,7 +776,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.dreamNoteLabel.Location = new System.Drawing.Point(8, 160);
         this.dreamNoteLabel.Name = "labelTextBoxControl4";
         this.dreamNoteLabel.Size = new System.Drawing.Size(48, 32);
-        this.statusBarHelper.SetStatusBarText(this.dreamNoteLabel, "");
+        this.StatusBarHelper.SetStatusBarText(this.dreamNoteLabel, "");
         this.dreamNoteLabel.TabIndex = 0;
         this.dreamNoteLabel.Text = "Dream Note:";
         // 
@@ -761,7 +786,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         this.Controls.Add(this.pageTitleLabel);
         this.Name = "WFRefocusQuicklyTasksForm";
         this.Size = new System.Drawing.Size(464, 496);
-        this.statusBarHelper.SetStatusBarText(this, "");
+        this.StatusBarHelper.SetStatusBarText(this, "");
         ((System.ComponentModel.ISupportInitialize)(this.dreamNameBox)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.dreamDetailBox)).EndInit();
         this.mainPanel.ResumeLayout(false);
@@ -815,13 +840,13 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
 
     #region Variable Declarations
 
-    private DocumentToolbarForm dreamNameBox;
+    private MultilineTextEditor dreamNameBox;
     private Label dreamDetailLabel;
-    private DocumentToolbarForm dreamDetailBox;
+    private MultilineTextEditor dreamDetailBox;
     private Panel mainPanel;
     private Panel dreamPanel;
     private Label dreamNoteLabel;
-    private DocumentToolbarForm dreamNoteBox;
+    private MultilineTextEditor dreamNoteBox;
     private Panel goalPanel;
     private Label goalNameLabel;
     private Label goalDetailLabel;
@@ -829,12 +854,12 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     private Infragistics.Win.Misc.UltraButton dreamOpenButton;
     private Infragistics.Win.Misc.UltraButton goalOpenButton;
     private Label pageTitleLabel;
-    private DocumentToolbarForm goalNameBox;
-    private DocumentToolbarForm goalDetailBox;
-    private DocumentToolbarForm goalNoteBox;
+    private MultilineTextEditor goalNameBox;
+    private MultilineTextEditor goalDetailBox;
+    private MultilineTextEditor goalNoteBox;
     private Label headerLabel;
     private IContainer ownedResource;
-    private ResourceFilteredView layout;
+    private Springer layout;
     private ArrayList dreamItems;
     private Guid selectedDreamId;
     private ArrayList goalItems;

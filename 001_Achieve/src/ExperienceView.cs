@@ -1,8 +1,8 @@
 using Dalriza.Common.Layout;
 
 /// <summary>
-/// Edits one result area's ideal outer and inner experience and offers a details window and a
-/// delete action for its projects.
+/// Edits one result area's ideal outer and inner experience and offers its images: an organizer
+/// window and a slide show.
 /// </summary>
 public class ExperienceView: RecordDetailForm.OwnerFormInformation
 {
@@ -32,20 +32,20 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 
 		ResultArea obj = TypedInformationForm;
 
-		// Project rows are loaded and registered only on a real load; the two editors are filled
+		// Image rows are loaded and registered only on a real load; the two editors are filled
 		// on every call.
 		if (forReal)
 		{
 			// Register for grid display
 			//
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
-			// Only projects whose owner matches this result area's id are copied into the cloned
+			// Only images whose owner matches this result area's id are copied into the cloned
 			// connection's table.
 			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, obj.ResultAreaId);
 
-			ClonedDatabaseConnection().Projects.LoadRecords(CurrentDocument().GetDatabase().Projects, criteria);
+			ClonedDatabaseConnection().Images.LoadRecords(CurrentDocument().GetDatabase().Images, criteria);
 			// Registering the cloned table lets the base class track the rows loaded just above.
-			RegisterRecordTable(ClonedDatabaseConnection().Projects);
+			RegisterRecordTable(ClonedDatabaseConnection().Images);
 		}
 
 		outerExperienceEditor.Text = obj.IdealVisionOuterExperience;

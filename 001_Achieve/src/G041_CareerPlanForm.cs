@@ -27,6 +27,7 @@ public partial class DateRangeForm : WizardForm {
 
   private DateTime _endDate;
   private DateTime _startDate;
+  private object _selectedObject;
 
   #endregion // end of variable declarations
 
@@ -49,7 +50,8 @@ public partial class DateRangeForm : WizardForm {
     CommonInitialization();
     _endDate = endDate;
     _startDate = startDate;
-    base.SetModified(false);
+    _selectedObject = selection;
+    base.SetDirty(false);
   }
 
   #endregion
@@ -138,6 +140,17 @@ public partial class DateRangeForm : WizardForm {
 
   public DateTime GetStartDate() {
     return _startDate;
+  }
+
+  /// <summary>
+  /// The object the pages share (the chosen time chart or appointment), as in the week planner.
+  /// </summary>
+  public object GetSelectedObject() {
+    return _selectedObject;
+  }
+
+  public void SetSelectedObject(object selectedObject) {
+    _selectedObject = selectedObject;
   }
 
 } // End of DateRangeForm class.
@@ -254,7 +267,8 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   } // end of _gsttimsTimesheetGridDataManager_DataChanged method
 
   private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e) {
-    base.SelectItem(((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedItem());
+    System.Collections.ArrayList selectedItems = ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments();
+    base.DetailSyncEnabled.SetSelectedObject(selectedItems.Count > 0 ? selectedItems[0] : null);
   } // end of _gsttimsTimesheetGridDataManager_SelectionChanged method
 
 } // End of DateRangeView class.

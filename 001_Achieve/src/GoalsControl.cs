@@ -11,7 +11,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Misc;
 
-public class GoalsControl : DateRangeInfo
+public class GoalsControl : DateRangeForm.DateRangeInfo
 {
 
 
