@@ -48,6 +48,24 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 	}
 	
 	/// <summary>
+	/// Fills the tree with the document's goals and dreams; children are placed under their parents.
+	/// </summary>
+	public void LoadOwners(DocumentModel document)
+	{
+		GoalCollection goals = new GoalCollection(document.Database, null);
+		foreach (ProjectRecord goal in goals)
+		{
+			AddGoalNode(goals, null, goal, true);
+		}
+
+		DreamRecordList dreams = new DreamRecordList(document.Database, null);
+		foreach (DreamGoal2 dream in dreams)
+		{
+			AddDreamNode(dreams, null, dream, true);
+		}
+	}
+
+	/// <summary>
 	/// Adds a goal node and its children; when searchForParents is set, goals that may have a
 	/// parent in the collection are skipped, as they are added under that parent.
 	/// </summary>
@@ -160,6 +178,22 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		}
 
 		return MetricOwnerType.None;
+	}
+
+	/// <summary>
+	/// Returns Guid.Empty when nothing is active or the active node's tag is not a NodeOwnerTag.
+	/// </summary>
+	public Guid GetSelectedOwnerId()
+	{
+		if (HasSelectedNode())
+		{
+			NodeOwnerTag data = treeProjects.ActiveNode.Tag as NodeOwnerTag;
+
+			if (data != null)
+				return data.GetOwnerId();
+		}
+
+		return Guid.Empty;
 	}
 	
 	#region Windows Form Designer generated code

@@ -409,6 +409,24 @@ public class Metric3 : Metric2
   }
   return string.Empty;
  }
+ /// <summary>
+ /// Lets the user pick the metric's owner among the document's goals and dreams; false when the
+ /// pick is cancelled.
+ /// </summary>
+ public static bool SelectOwner(DocumentModel document, out Guid ownerId)
+ {
+  ownerId = Guid.Empty;
+  using (GoalSelectionDialog dialog = new GoalSelectionDialog())
+  {
+   dialog.LoadOwners(document);
+   if (AppInfo.ShowDialog(dialog, null) == System.Windows.Forms.DialogResult.OK && dialog.HasSelectedNode())
+   {
+    ownerId = dialog.GetSelectedOwnerId();
+    return true;
+   }
+  }
+  return false;
+ }
  public static Color GetScheduleColor(MetricScheduleStatus status,DocumentModel document)
  {
   MetricScheduleStatus selectedStatus = status;
