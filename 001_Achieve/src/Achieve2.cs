@@ -306,23 +306,22 @@ public partial class SettingsForm3 : System.Windows.Forms.Form
 
     public void LoadSettings(NoteItemFilter objOptions, DocumentModel objProfile)
     {
-        objNamePromptTexBbox.Text = objOptions.a();
-        objNamePromptYesRadio.Checked = objOptions.f();
+        objNamePromptTexBbox.Text = objOptions.NamePrompt;
+        objNamePromptYesRadio.Checked = objOptions.PromptForName;
         // The No radio is always set to the opposite of Yes, so exactly one is checked after
         // loading.
-        objNamePromptNoRadio.Checked = !(objOptions.f());
-        objEditDescriptionCheck.Checked = objOptions.c();
-        objLinkedToPromptCheck.Checked = objOptions.d();
-        objEditResultAreaCheck.Checked = objOptions.e();
-        objNameWordingTextBox.Text = objOptions.b();
-        objDefaultWorkPackagesYesRadio.Checked = objOptions.g();
-        objDefaultWorkPackagesNoRadio.Checked = !(objOptions.g());
-        // Fills the row label text box from the same getter as objEditDescriptionCheck.
-        objRowLabelTextBox.Text = objOptions.c();
-        objShowContactsYesRadio.Checked = objOptions.h();
-        objShowContactsNoRadio.Checked = !(objOptions.h());
-        objDefaultProjectsYesRadio.Checked = objOptions.b();
-        objDefaultProjectsNoRadio.Checked = !(objOptions.b());
+        objNamePromptNoRadio.Checked = !(objOptions.PromptForName);
+        objEditDescriptionCheck.Checked = objOptions.EditDescription;
+        objLinkedToPromptCheck.Checked = objOptions.LinkedToPrompt;
+        objEditResultAreaCheck.Checked = objOptions.EditResultArea;
+        objNameWordingTextBox.Text = objOptions.ToDoEntries;
+        objDefaultWorkPackagesYesRadio.Checked = objOptions.HideDone;
+        objDefaultWorkPackagesNoRadio.Checked = !(objOptions.HideDone);
+        objRowLabelTextBox.Text = objOptions.RowLabel;
+        objShowContactsYesRadio.Checked = objOptions.ShowContacts;
+        objShowContactsNoRadio.Checked = !(objOptions.ShowContacts);
+        objDefaultProjectsYesRadio.Checked = objOptions.DefaultProjects;
+        objDefaultProjectsNoRadio.Checked = !(objOptions.DefaultProjects);
 
         this.objProfile = objProfile;
 
@@ -332,18 +331,18 @@ public partial class SettingsForm3 : System.Windows.Forms.Form
 
     public void SaveSettings(NoteItemFilter objOptions)
     {
-        objOptions.a(objNamePromptTexBbox.Text);
+        objOptions.NamePrompt = objNamePromptTexBbox.Text;
         // Only the Yes radios are saved; the No radios just mirror them.
-        objOptions.e(objNamePromptYesRadio.Checked);
-        objOptions.b(objEditDescriptionCheck.Checked);
-        objOptions.c(objLinkedToPromptCheck.Checked);
+        objOptions.PromptForName = objNamePromptYesRadio.Checked;
+        objOptions.EditDescription = objEditDescriptionCheck.Checked;
+        objOptions.LinkedToPrompt = objLinkedToPromptCheck.Checked;
 
-        objOptions.d(objEditResultAreaCheck.Checked);
-        objOptions.b(objNameWordingTextBox.Text);
-        objOptions.f(objDefaultWorkPackagesYesRadio.Checked);
-        objOptions.c(objRowLabelTextBox.Text);
-        objOptions.g(objShowContactsYesRadio.Checked);
-        objOptions.a(objDefaultProjectsYesRadio.Checked);
+        objOptions.EditResultArea = objEditResultAreaCheck.Checked;
+        objOptions.ToDoEntries = objNameWordingTextBox.Text;
+        objOptions.HideDone = objDefaultWorkPackagesYesRadio.Checked;
+        objOptions.RowLabel = objRowLabelTextBox.Text;
+        objOptions.ShowContacts = objShowContactsYesRadio.Checked;
+        objOptions.DefaultProjects = objDefaultProjectsYesRadio.Checked;
     }
 
     protected override void Dispose(bool disposing)

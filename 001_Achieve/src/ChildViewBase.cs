@@ -200,10 +200,18 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	/// </summary>
 	public virtual DocumentInformationForm OpenRecordForm(DataRecord record, bool isNew)
 	{
+		return OpenRecordForm(record, InformationFormId, isNew);
+	}
+
+	/// <summary>
+	/// Opens the record's information form kept under the given form id.
+	/// </summary>
+	protected DocumentInformationForm OpenRecordForm(DataRecord record, int formId, bool isNew)
+	{
 		if (record == null)
 			return null;
 		object recordId = GetIFRecordId(record);
-		DocumentInformationForm form = document != null ? document.GetInformationForm(InformationFormId, recordId) : null;
+		DocumentInformationForm form = document != null ? document.GetInformationForm(formId, recordId) : null;
 		if (form != null)
 		{
 			form.Activate();
@@ -213,7 +221,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		if (form != null)
 		{
 			if (document != null)
-				document.RegisterInformationForm(InformationFormId, recordId, form);
+				document.RegisterInformationForm(formId, recordId, form);
 			form.Show();
 		}
 		return form;

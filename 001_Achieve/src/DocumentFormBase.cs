@@ -76,7 +76,7 @@ public class DocumentFormBase : Form, IContainerLayout
 
 	#region Toolbars
 
-	protected UltraToolbarsManager ToolbarsManager
+	public UltraToolbarsManager ToolbarsManager
 	{
 		get { return registeredToolbarsManager; }
 	}

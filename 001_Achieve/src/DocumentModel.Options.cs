@@ -205,6 +205,14 @@ public partial class DocumentModel
     }
 
     /// <summary>
+    /// Whether the views show their tool tips; on unless the option is turned off.
+    /// </summary>
+    public bool AreToolTipsEnabled()
+    {
+        return GetOption("ShowToolTips", true);
+    }
+
+    /// <summary>
     /// The time zone's id (TimeZoneInfo.Id); the local one by default.
     /// </summary>
     public string UserTimezone

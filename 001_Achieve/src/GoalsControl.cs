@@ -25,8 +25,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		base.InitializeControls();
 		RegisterRecordGrid( m_gridChallenge ) ;
 		//  Register these as non-modifying
-		base.DetailSyncEnabled().RegisterNonModifyControl( (Control) m_tbTodaysGoal ) ;
-		base.DetailSyncEnabled().RegisterNonModifyControl( (Control) m_tbTodaysGoalWhy ) ;
+		base.DetailSyncEnabled.RegisterNonModifyControl( (Control) m_tbTodaysGoal ) ;
+		base.DetailSyncEnabled.RegisterNonModifyControl( (Control) m_tbTodaysGoalWhy ) ;
 	}
 
 	protected override void LoadData(bool bLoad)
@@ -34,13 +34,13 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		base.LoadData(bLoad);
 		// This calls the base version, and its result is discarded. The goal list below is built
 		// only while m_scedOutcomes is still null, so later loads reuse the first list.
-		base.DetailSyncEnabled();
+		_ = base.DetailSyncEnabled;
 		if(m_scedOutcomes == null)
 			DetailSyncEnabled();
 
 		if( bLoad )
 		{
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)MainDatabaseConnection()).GetData().GetProjects());
+			RegisterRecordTable(MainDatabaseConnection().Projects);
 			m_drvGoalActions = new RecordCollection4( MainDatabaseConnection(),null);
 			m_gridChallenge.SetDataSource(m_drvGoalActions);
 			m_gridChallenge.ApplyGridLayout(CurrentDocument().GetGridLayout(520L));
@@ -50,7 +50,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// pointing at that list instance.
 		if(GetItemList() == null)
 		{
-			SetItemList(new ArrayListAdapter(m_scedOutcomes));
+			SetItemList(ArrayList.Adapter(m_scedOutcomes));
 			CurrentItemNumber = 0;
 		}
 
@@ -59,7 +59,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 
 	/// <summary>
 	/// Hides the base member. It rebuilds m_scedOutcomes from projects and keeps only Goal records
-	/// that pass DetailRecordSelectCriteria() negated, fall in the High priority range, are neither
+	/// that are not closed, fall in the High priority range, are neither
 	/// Proposed nor Postponed, and have no qualifying Goal or Dream child. When note commands are
 	/// not allowed, the list is empty rather than null.
 	/// </summary>
@@ -71,13 +71,13 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 			factory.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);
 			factory.AddFilter(StringDecoder.Decode("ᒲᓜᒬᓘᓖᓙᓕᓎᓝᓎᓍ"), RecordFilterOperator.Equal, false);
 			factory.AddSort( StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true ) ;
-			ArrayList alItems = ((DatabaseContext)MainDatabaseConnection()).GetData().GetProjects().FindRecords(factory);
+			ArrayList alItems = MainDatabaseConnection().Projects.SelectBase(factory);
 			m_scedOutcomes = new ArrayList(alItems.Count);
 			foreach (ProjectRecord3 outcome in alItems)
 			{
-				if (outcome.ProjectType == ProjectGoalType.Goal && !outcome.DetailRecordSelectCriteria())
+				if (outcome.ProjectType == ProjectGoalType.Goal && !outcome.IsClosed)
 				{
-					if (Record2.GetPriorityRange(outcome.GetEffectivePriority(true, true)) == PriorityRange.High)
+					if (DataRecord.GetPriorityRange(outcome.GetEffectivePriority(true, true)) == PriorityRange.High)
 					{   
 						ProjectStatus status = outcome.Status;
 						if(status == ProjectStatus.Proposed || status == ProjectStatus.Postponed)
@@ -93,7 +93,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 								ProjectGoalType childType = childGoal.ProjectType;
 								if (childType == ProjectGoalType.Goal || childType == ProjectGoalType.Dream)
 								{
-									if(!childGoal.DetailRecordSelectCriteria())
+									if(!childGoal.IsClosed)
 									{
 										hasGoals = true;
 										break;
@@ -466,8 +466,30 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		if(CurrentItemNumber >=0 && CurrentItemNumber< m_scedOutcomes.Count)
 		{
 			ProjectRecord3 outcome = (ProjectRecord3) m_scedOutcomes[CurrentItemNumber] ;
-            ViewFactory.OpenView(CurrentDocument(), 80, outcome.ProjectId, typeof(GoalMainForm), false);
+            ViewFactory.OpenInformationForm(CurrentDocument(), 80, outcome.ProjectId, typeof(GoalMainForm), false);
 		}
+	}
+
+	/// <summary>
+	/// Shows the goal at the current item number: its name, definition and vision, affirmation,
+	/// question and values, an empty rewrite box, and the goal's actions in the grid.
+	/// </summary>
+	protected virtual void SelectedGoalChanged()
+	{
+		ProjectRecord3 outcome = null;
+		if(m_scedOutcomes != null && CurrentItemNumber >= 0 && CurrentItemNumber < m_scedOutcomes.Count)
+			outcome = (ProjectRecord3) m_scedOutcomes[CurrentItemNumber];
+		// The goal's details are only read here: a goal without its detail record shows empty texts.
+		ProjectRecord goal = outcome != null ? outcome.GetOrCreateGoalRecord(false) : null;
+		m_tbTodaysGoal.Text = outcome != null ? outcome.Name : string.Empty;
+		m_tbTodaysGoalWhy.Text = goal != null ? goal.Definition : string.Empty;
+		m_tbCompletedTaskWhy.Text = goal != null ? goal.Vision : string.Empty;
+		m_tbTaskInProgressTxt.Text = goal != null ? goal.Affirmation : string.Empty;
+		m_tbNextTaskTxt.Text = goal != null ? goal.Question : string.Empty;
+		m_tbCompletedTaskTxt.Text = goal != null ? goal.Values : string.Empty;
+		m_tbAnswer.Text = string.Empty;
+		if(m_drvGoalActions != null)
+			m_drvGoalActions.FilterOnGoalId(outcome != null ? (object)outcome.ProjectId : Guid.Empty);
 	}
 
 	#endregion
@@ -496,4 +518,16 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 	private ArrayList m_scedOutcomes;
 	private RecordCollection4 m_drvGoalActions;
 	#endregion
+}
+
+public partial class DocumentModel
+{
+	/// <summary>
+	/// The name of a goal in the daily planner's item captions ("Go to Next ..."): the display name
+	/// the goal records give their type.
+	/// </summary>
+	public string GetDisplayName()
+	{
+		return StringDecoder.Decode("ᒰᓘᓊᓕ");
+	}
 }

@@ -51,9 +51,9 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
         /// false otherwise.</returns>
         public bool ShowFindObject(Object obj)
         {
-            // Only Record2 objects can be shown; any other type, or null, returns false without
+            // Only records can be shown; any other type, or null, returns false without
             // touching the grid.
-            Record2 findObjProvider = obj as Record2;
+            DataRecord findObjProvider = obj as DataRecord;
             if ( findObjProvider != null)
             {
                 return _taskListVw.ActivateRecordRow(findObjProvider);

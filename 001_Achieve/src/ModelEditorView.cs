@@ -15,6 +15,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	public ModelEditorView(DocumentModel document, Form mainForm) : base(document)
 	{
 		InitializeComponent();
+		presenter = new Presenter(mainForm as MainForm2, document);
 	}
 
 	public virtual bool IsViewValid
@@ -39,7 +40,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
                 // the nested call returns at once instead of raising the event twice.
                 if (autoRefreshEnabled)
                 {
-                    RefreshView();
+                    Refresh();
                 }
             }
             finally
@@ -151,6 +152,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	private bool isDeactivating;
 	private bool autoRefreshEnabled;
 	private ProjectCollection modelProvider;
+	private Presenter presenter;
 	private System.Windows.Forms.Label titleLabel;
 	private Infragistics.Win.UltraWinEditors.UltraPictureBox headerPictureBox;
 	private System.Windows.Forms.Label introLabel;
@@ -624,7 +626,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		ArrayList items = new ArrayList();
 		// The list is filled from the model into a fresh copy, so nothing reaches the model unless
 		// the editor closes with OK.
-		GetModel().FillStringList(items);
+		GetModel().Names(items);
 		using (StringListEditorForm editor = new StringListEditorForm())
 		{
 			editor.SetItems(items);
@@ -632,7 +634,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 			{
 				// Replaces the whole stored list with the edited items; on cancel the model keeps
 				// its previous entries.
-				GetModel().SetStringList(editor.Items());
+				GetModel().SetNames(new ArrayList(editor.Items));
 			}
 		}
 	}
@@ -665,12 +667,105 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// refresh is enabled.
 		if (autoRefreshEnabled)
 		{
-			RefreshView();
+			Refresh();
 		}
 	}
 
 	private void CloseView(object sender, LinkLabelLinkClickedEventArgs e)
 	{
 		Close();
+	}
+
+	// Links whose window the code shows by its title: 9 the week schedule, 11 the task chooser,
+	// 10/12/13 the master outline.
+	private void OnNinthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoWeeklySchedule);
+	}
+
+	private void OnTenthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoMasterOutline);
+	}
+
+	private void OnEleventhLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoTaskChooser);
+	}
+
+	private void OnTwelfthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoMasterOutline);
+	}
+
+	private void OnThirteenthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoMasterOutline);
+	}
+
+	// Links 2, 3, 4, 6 and 8: what they open is lost (no window, command or title in the code
+	// matches them), so they run nothing.
+	private void OnSecondaryLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+	}
+
+	private void OnThirdLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+	}
+
+	private void OnFourthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+	}
+
+	private void OnSixthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+	}
+
+	private void OnEighthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+	}
+
+	/// <summary>
+	/// Runs the overview's links on the main window that opened it.
+	/// </summary>
+	private class Presenter
+	{
+		private MainForm2 mainForm;
+		private DocumentModel model;
+
+		public Presenter(MainForm2 mainForm, DocumentModel model)
+		{
+			this.mainForm = mainForm;
+			this.model = model;
+		}
+
+		public void RunCommand(Dalriza.Achieve.Commands command)
+		{
+			Dalriza.Achieve.MainForm.CommandRoutingHelper.RouteCommand(this, mainForm, model,
+				new CommandInfo(command.ToString(), (long)command), Dalriza.Command.CommandHandleCode.Execute, null);
+		}
+
+		/// <summary>
+		/// Link 1 carries the quick entry window's title: runs quick entry as the main window's
+		/// hot key does (a new task).
+		/// </summary>
+		public void OpenUpdateHoursView()
+		{
+			RunCommand(Dalriza.Achieve.Commands.FileNewTask);
+		}
+
+		/// <summary>
+		/// What the picked project is opened in is lost; nothing is run.
+		/// </summary>
+		public void OpenReaderView(ProjectRecord3 project)
+		{
+		}
+
+		/// <summary>
+		/// What this opened is lost; nothing is run.
+		/// </summary>
+		public void OpenMessageStoresView()
+		{
+		}
 	}
 }

@@ -268,6 +268,79 @@ public class OutlineView
 		return visible;
 	}
 
+	/// <summary>
+	/// Child types offered at the top of the outline; null when none may be made there.
+	/// </summary>
+	public virtual int[] GetAvailableChildTypes(OutlineRecord record, bool forCopy)
+	{
+		return null;
+	}
+
+	public bool HideCanceled() { return _hideCanceled; }
+	public void SetHideCanceled(bool value) { _hideCanceled = value; }
+	public bool HideInactive() { return _hideInactive; }
+	public void SetHideInactive(bool value) { _hideInactive = value; }
+	public bool HideNotActive() { return _hideNotActive; }
+	public void SetHideNotActive(bool value) { _hideNotActive = value; }
+	public bool FilterCurrent() { return _filterCurrent; }
+	public void SetFilterCurrent(bool value) { _filterCurrent = value; }
+
+	/// <summary>
+	/// Filters the outline by the status switches: hides cancelled rows, rows deferred themselves or
+	/// under a deferred row (inactive), tasks not started yet (not active), and with FilterCurrent
+	/// every task that is not in progress. A hidden row hides its children.
+	/// </summary>
+	public void ApplyFilters()
+	{
+		SetFilter(new StatusFilter(this), true);
+	}
+
+	private class StatusFilter : INodeVisibilityFilter
+	{
+		private OutlineView _view;
+
+		public StatusFilter(OutlineView view)
+		{
+			_view = view;
+		}
+
+		public bool IsNodeVisible(RecordNode node)
+		{
+			InformationRecord info = node.Record as InformationRecord;
+			if (info == null)
+			{
+				return true;
+			}
+			if ((_view._hideCanceled && info.IsCancelled) || (_view._hideInactive && node.IsDeferred2(_view.Document, true)))
+			{
+				return false;
+			}
+			TaskRecord3 task = info as TaskRecord3;
+			if (task != null)
+			{
+				if (_view._hideNotActive && !task.Task.TaskStarted && !task.Task.IsClosed)
+				{
+					return false;
+				}
+				if (_view._filterCurrent && !task.Task.IsInProgress())
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		public bool ShowParentsOfVisibleNodes
+		{
+			get { return false; }
+		}
+
+		public bool ShowChildrenOfHiddenParents
+		{
+			get { return false; }
+		}
+	}
+
 	#endregion
 
 	#region Events
@@ -794,6 +867,10 @@ public class OutlineView
 
 	private ArrayList _parentingMismatchNodes = new ArrayList();
 	private bool _autoRefresh = true;
+	private bool _hideCanceled;
+	private bool _hideInactive;
+	private bool _hideNotActive;
+	private bool _filterCurrent;
 
 	#endregion	
 }

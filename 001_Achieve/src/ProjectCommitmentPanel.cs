@@ -66,6 +66,20 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     private static readonly AttributeCommandRouter commandRoutes;
 
     private static readonly Guid controlGuid;
+
+    public ProjectCommitmentPanel()
+    {
+        this.InitializeComponent();
+        ScheduleView.LoadIcons(this.iconImageList, this._gsttimsTimesheetGridDataManager);
+        // The calendar fills the panel under the control bar; it places the blocks in drop mode.
+        this._calnProjects.Parent = this.toolbarPanel;
+        this._calnProjects.BringToFront();
+        this._calnProjects.Dock = DockStyle.Fill;
+        this._calnProjects.TabIndex = 0;
+        this._calnProjects.BlockDropped += new WeekViewItemEventHandler(this.OnBlockDropped);
+        this._calnProjects.DropCancelled += new EventHandler(this.OnDropCancelled);
+        this.needsInitialization = true;
+    }
     public override bool RouteCommand(CommandInfo command, CommandHandleCode code, object parameter)
     {
         bool handled = commandRoutes.Handle(this, command, code, parameter);
@@ -207,7 +221,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         // Drop mode is not kept while the panel is out of focus. The flag records that it was
         // active so OnEnter can restore it.
         this.dropModePending = false;
-        if (this._calnProjects.T())
+        if (this._calnProjects.IsInDropMode())
         {
             this.dropModePending = true;
             this.LeaveDropMode();
@@ -241,9 +255,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
             if (entry.HasUnscheduledTime)
             {
                 // Any active drop mode is ended first so EnterDropMode starts from a fresh state.
-                if (this._calnProjects.T())
+                if (this._calnProjects.IsInDropMode())
                 {
-                    this._calnProjects.f();
+                    this._calnProjects.CancelDropMode();
                 }
                 this.EnterDropMode(null);
                 return;
@@ -257,9 +271,38 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         }
     }
 
+    /// <summary>
+    /// Puts the calendar in drop mode for the selected commitment: the given block again (a drop the
+    /// collision check refused), else a new block of the chosen duration.
+    /// </summary>
+    protected virtual void EnterDropMode(DreamTimeChartArea area)
+    {
+        if (area == null)
+        {
+            if (this.selectedProject == null)
+            {
+                return;
+            }
+            area = new DreamTimeChartArea(new Dalriza.WeekView.CompositeKey(this.selectedProject.GetEntryId()), this.selectedProject);
+            area.SetStartDateTime(DateTime.Today, false);
+            area.SetEndDateTime(DateTime.Today.AddMinutes(this.DetailSyncEnabled()), false);
+            area.Update();
+        }
+        this._calnProjects.EnterDropMode(area);
+        this.DetailSyncEnabled(true);
+    }
+
+    /// <summary>
+    /// Shows the hint on sizing the block (Ctrl+PageUp/PageDown) only while a block is being placed.
+    /// </summary>
+    private void DetailSyncEnabled(bool inDropMode)
+    {
+        this.hintLabel.Visible = inDropMode;
+    }
+
     protected virtual void LeaveDropMode()
     {
-        this._calnProjects.f();
+        this._calnProjects.CancelDropMode();
         this.DetailSyncEnabled(false);
     }
 
@@ -688,12 +731,12 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         this._calnProjects.RefreshDisplay(true);
     }
 
-    private void OnBlockDropped(object sender, ToolbarHostForm e)
+    private void OnBlockDropped(object sender, WeekViewItemEventArgs e)
     {
         this.DetailSyncEnabled(false);
-        if (e.a())
+        if (e.GetItem() != null)
         {
-            DreamTimeChartArea area = (e.a() as DreamTimeChartArea);
+            DreamTimeChartArea area = (e.GetItem() as DreamTimeChartArea);
             if (area != null)
             {
                 this.CompleteProjectBlockDrop(area);
@@ -712,7 +755,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     /// </summary>
     private void durationComboBox_SelectionChanged(object sender, EventArgs e)
     {
-        if (this._calnProjects.T())
+        if (this._calnProjects.IsInDropMode())
         {
             this.LeaveDropMode();
             this.EnterDropMode(null);
@@ -738,9 +781,9 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     private void dropButton_Click(object sender, EventArgs e)
     {
         // The button toggles drop mode. It can only start it when a commitment is selected.
-        if (this._calnProjects.T())
+        if (this._calnProjects.IsInDropMode())
         {
-            this._calnProjects.f();
+            this._calnProjects.CancelDropMode();
             return;
         }
         if (this.selectedProject != null)

@@ -102,7 +102,8 @@ public class ProjectGridView : ChildViewBase
 	/// <summary>
 	/// Gives the schedule status cell of a project the shared appearance of its status, in the
 	/// status colour of the document; with add false the cell loses its appearance. Project and
-	/// task statuses have the same members and numbers, so the task colours serve both.
+	/// task statuses have the same members and numbers, so the task colours serve both, and a task's
+	/// cell is shown the same way.
 	/// </summary>
 	public static void ApplyScheduleStatusAppearance(DocumentModel container, ProjectRecord3 project, UltraGridCell cell, bool add)
 	{
@@ -111,7 +112,21 @@ public class ProjectGridView : ChildViewBase
 			cell.Appearance = null;
 			return;
 		}
-		ProjectScheduleStatus status = project.GetScheduleStatus();
+		ApplyScheduleStatusAppearance(container, project.GetScheduleStatus(), cell);
+	}
+
+	public static void ApplyScheduleStatusAppearance(DocumentModel container, TaskRecord task, UltraGridCell cell, bool add)
+	{
+		if (!add || task == null)
+		{
+			cell.Appearance = null;
+			return;
+		}
+		ApplyScheduleStatusAppearance(container, (ProjectScheduleStatus)(int)task.GetScheduleStatus(), cell);
+	}
+
+	private static void ApplyScheduleStatusAppearance(DocumentModel container, ProjectScheduleStatus status, UltraGridCell cell)
+	{
 		Infragistics.Win.Appearance appearance = null;
 		switch (status)
 		{

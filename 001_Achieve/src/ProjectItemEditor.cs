@@ -45,9 +45,8 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 		base.InitializeControls();
 
 		RegisterRecordGrid(projectGrid);
-		OwnerForm().RegisterNonModifyControl(itemInfoBox);
-		CurrentDocument.RegisterGrid(projectGrid.GetGridLayout());
-		projectGrid.InitializeLayout();
+		base.DetailSyncEnabled.RegisterNonModifyControl(itemInfoBox);
+		projectGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(8030L));
 	}
 
 	/// <summary>
@@ -58,16 +57,17 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 	{
 		base.LoadData(bInitial);
 		// Calls the base class member, not this class's filter method of the same name.
-		base.DetailSyncEnabled;
+		_ = base.DetailSyncEnabled;
 
 		// Table registration, data source and item type are set up once; later loads reuse
 		// m_projectItems.
 		if(bInitial)
 		{
-			RegisterRecordTable((AppointmentCollection)((DatabaseContext)CurrentDocument.GetDatabase()).GetDataStore().GetTable());
-			m_projectItems = new ProjectItemSource(CurrentDocument.GetDatabase(), null);
+			RegisterRecordTable((IRecordTable)CurrentDocument().GetDatabase().Tasks);
+			m_projectItems = new TaskCollection(CurrentDocument().GetDatabase(), null);
 			projectGrid.SetDataSource(m_projectItems);
-			projectGrid.SetDatabaseItemType(CurrentDocument.GetDatabaseItemType(8030L));
+			projectGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(8030L));
+			LoadProjectList();
 			// Applies the initial check box filters once the data source exists.
 			DetailSyncEnabled();
 		}
@@ -177,14 +177,14 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 	/// </summary>
 	/// <param name="sender">Object of event</param>
 	/// <param name="args">Event arguments</param>
-	private void ProjectGrid_RecordOpened(object sender, RecordDetailForm4 args)
+	private void ProjectGrid_RecordOpened(object sender, ContextArgs args)
 	{
 		// Rows that are not tasks are ignored.
 		TaskRecord task = args.GetRecord() as TaskRecord;
 
 		if(task != null)
 		{
-			GridTaskView.OpenTask(CurrentDocument, task, true);
+			GridTaskView.SetInheritedTaskData(CurrentDocument(), task, true);
 		}
 	}
 
@@ -209,3 +209,221 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 	}
 }
 #endregion
+
+/// <summary>
+/// The projects the page steps through and the filters of its task grid.
+/// </summary>
+public partial class ProjectItemEditor
+{
+	private ArrayList m_projects;
+	private TaskCollection m_projectItems;
+
+	/// <summary>
+	/// The items the wizard steps through: the page's item list, one entry per project in m_projects.
+	/// </summary>
+	protected IList SelectedItems
+	{
+		get { return ItemCollection; }
+	}
+
+	/// <summary>
+	/// Steps through every open project of the document, in the order the table gives them.
+	/// </summary>
+	private void LoadProjectList()
+	{
+		m_projects.Clear();
+		foreach (ProjectRecord3 project in CurrentDocument().GetDatabase().Projects.SelectBase(null))
+		{
+			if (!project.IsClosed)
+			{
+				m_projects.Add(project);
+			}
+		}
+		SetItemList(m_projects);
+		UpdateItemInfo();
+	}
+
+	/// <summary>
+	/// Hides the project's completed, cancelled, summary (they have subtasks) or deferred tasks, as
+	/// the four check boxes say.
+	/// </summary>
+	private void ApplyFilters(bool hideCompleted, bool hideCancelled, bool hideSummary, bool hideDeferred)
+	{
+		if (m_projectItems == null)
+		{
+			return;
+		}
+		m_projectItems.FilterObject = new ProjectItemFilter(hideCompleted, hideCancelled, hideSummary, hideDeferred);
+	}
+
+	/// <summary>
+	/// The task grid's visibility filter.
+	/// </summary>
+	private class ProjectItemFilter : IRecordVisibilityFilter
+	{
+		private bool hideCompleted;
+		private bool hideCancelled;
+		private bool hideSummary;
+		private bool hideDeferred;
+
+		public ProjectItemFilter(bool hideCompleted, bool hideCancelled, bool hideSummary, bool hideDeferred)
+		{
+			this.hideCompleted = hideCompleted;
+			this.hideCancelled = hideCancelled;
+			this.hideSummary = hideSummary;
+			this.hideDeferred = hideDeferred;
+		}
+
+		public bool IsRecordVisible(DataRecord record)
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+			{
+				return true;
+			}
+			if (hideCancelled && task.IsCancelled)
+			{
+				return false;
+			}
+			if (hideCompleted && task.IsClosed && !task.IsCancelled)
+			{
+				return false;
+			}
+			if (hideSummary && task.IsSummary)
+			{
+				return false;
+			}
+			if (hideDeferred && task.HasDeferredDate && task.DeferredDate.Date > DateTime.Today)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The subtasks of a hidden summary task still show.
+		/// </summary>
+		public bool ShowChildrenOfHiddenParents
+		{
+			get { return true; }
+		}
+	}
+}
+
+/// <summary>
+/// The controls of the next action capture wizard's page: the project's position and name, its
+/// purpose, the grid of its tasks and the grid's four filter check boxes.
+/// </summary>
+public partial class ProjectItemEditor
+{
+	private System.ComponentModel.IContainer components;
+	private TextBox itemInfoBox;
+	private Label purposeLabel;
+	private MultilineTextEditor purposeEditor;
+	private RecordGrid projectGrid;
+	private Panel filterPanel;
+	private UltraCheckEditor filterCheckBox1;
+	private UltraCheckEditor filterCheckBox2;
+	private UltraCheckEditor filterCheckBox3;
+	private UltraCheckEditor filterCheckBox4;
+
+	private void InitializeComponent()
+	{
+		this.components = new System.ComponentModel.Container();
+		this.itemInfoBox = new TextBox();
+		this.purposeLabel = new Label();
+		this.purposeEditor = new MultilineTextEditor();
+		this.projectGrid = new RecordGrid();
+		this.filterPanel = new Panel();
+		this.filterCheckBox1 = new UltraCheckEditor();
+		this.filterCheckBox2 = new UltraCheckEditor();
+		this.filterCheckBox3 = new UltraCheckEditor();
+		this.filterCheckBox4 = new UltraCheckEditor();
+		((System.ComponentModel.ISupportInitialize)(this.purposeEditor)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.projectGrid)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox1)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox2)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox3)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox4)).BeginInit();
+		this.filterPanel.SuspendLayout();
+		this.SuspendLayout();
+		// itemInfoBox
+		this.itemInfoBox.Dock = DockStyle.Top;
+		this.itemInfoBox.Name = "itemInfoBox";
+		this.itemInfoBox.ReadOnly = true;
+		this.itemInfoBox.TabIndex = 0;
+		this.itemInfoBox.TabStop = false;
+		// purposeLabel
+		this.purposeLabel.Dock = DockStyle.Top;
+		this.purposeLabel.Name = "purposeLabel";
+		this.purposeLabel.Size = new System.Drawing.Size(496, 20);
+		this.purposeLabel.Text = "Purpose:";
+		this.purposeLabel.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
+		// purposeEditor
+		this.purposeEditor.Dock = DockStyle.Top;
+		this.purposeEditor.Name = "purposeEditor";
+		this.purposeEditor.Size = new System.Drawing.Size(496, 64);
+		this.purposeEditor.TabIndex = 1;
+		// filterPanel
+		this.filterPanel.Controls.Add(this.filterCheckBox4);
+		this.filterPanel.Controls.Add(this.filterCheckBox3);
+		this.filterPanel.Controls.Add(this.filterCheckBox2);
+		this.filterPanel.Controls.Add(this.filterCheckBox1);
+		this.filterPanel.Dock = DockStyle.Bottom;
+		this.filterPanel.Name = "filterPanel";
+		this.filterPanel.Size = new System.Drawing.Size(496, 28);
+		this.filterPanel.TabIndex = 3;
+		// filterCheckBox1
+		this.filterCheckBox1.Checked = true;
+		this.filterCheckBox1.Location = new System.Drawing.Point(4, 4);
+		this.filterCheckBox1.Name = "filterCheckBox1";
+		this.filterCheckBox1.Size = new System.Drawing.Size(120, 20);
+		this.filterCheckBox1.TabIndex = 0;
+		this.filterCheckBox1.Text = "Hide completed";
+		this.filterCheckBox1.CheckedChanged += new EventHandler(this.FilterCheckBox1_CheckedChanged);
+		// filterCheckBox2
+		this.filterCheckBox2.Checked = true;
+		this.filterCheckBox2.Location = new System.Drawing.Point(128, 4);
+		this.filterCheckBox2.Name = "filterCheckBox2";
+		this.filterCheckBox2.Size = new System.Drawing.Size(120, 20);
+		this.filterCheckBox2.TabIndex = 1;
+		this.filterCheckBox2.Text = "Hide cancelled";
+		this.filterCheckBox2.CheckedChanged += new EventHandler(this.FilterCheckBox2_CheckedChanged);
+		// filterCheckBox3
+		this.filterCheckBox3.Location = new System.Drawing.Point(252, 4);
+		this.filterCheckBox3.Name = "filterCheckBox3";
+		this.filterCheckBox3.Size = new System.Drawing.Size(120, 20);
+		this.filterCheckBox3.TabIndex = 2;
+		this.filterCheckBox3.Text = "Hide summary tasks";
+		this.filterCheckBox3.CheckedChanged += new EventHandler(this.FilterCheckBox3_CheckedChanged);
+		// filterCheckBox4
+		this.filterCheckBox4.Location = new System.Drawing.Point(376, 4);
+		this.filterCheckBox4.Name = "filterCheckBox4";
+		this.filterCheckBox4.Size = new System.Drawing.Size(116, 20);
+		this.filterCheckBox4.TabIndex = 3;
+		this.filterCheckBox4.Text = "Hide deferred";
+		this.filterCheckBox4.CheckedChanged += new EventHandler(this.FilterCheckBox4_CheckedChanged);
+		// projectGrid
+		this.projectGrid.Dock = DockStyle.Fill;
+		this.projectGrid.Name = "projectGrid";
+		this.projectGrid.TabIndex = 2;
+		this.projectGrid.SetCaption("Tasks");
+		this.projectGrid.AddCellEditCompletedHandler(new ContextEventHandler(this.ProjectGrid_RecordOpened));
+		// ProjectItemEditor
+		this.Controls.Add(this.projectGrid);
+		this.Controls.Add(this.filterPanel);
+		this.Controls.Add(this.purposeEditor);
+		this.Controls.Add(this.purposeLabel);
+		this.Controls.Add(this.itemInfoBox);
+		this.Name = "ProjectItemEditor";
+		this.Size = new System.Drawing.Size(496, 392);
+		((System.ComponentModel.ISupportInitialize)(this.purposeEditor)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.projectGrid)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox1)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox2)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox3)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.filterCheckBox4)).EndInit();
+		this.filterPanel.ResumeLayout(false);
+		this.ResumeLayout(false);
+	}
+}

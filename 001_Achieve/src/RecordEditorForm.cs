@@ -554,3 +554,85 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 		}
 	}
 }
+
+/// <summary>
+/// Areas page of the time chart information form: the chart's weekly time areas, one a line
+/// (weekday, start, length, text); opening a line shows the area's information form (id 180).
+/// </summary>
+public class DetailPanel : RecordEditorForm.EditorFormAccessor
+{
+	private System.Windows.Forms.ListView areaList;
+	private System.Windows.Forms.ColumnHeader weekdayColumn;
+	private System.Windows.Forms.ColumnHeader startColumn;
+	private System.Windows.Forms.ColumnHeader durationColumn;
+	private System.Windows.Forms.ColumnHeader textColumn;
+
+	public DetailPanel()
+	{
+		InitializeComponent();
+	}
+
+	protected override void LoadData(bool setOldValues)
+	{
+		base.LoadData(setOldValues);
+
+		Guid timeChartId = TypedInformationForm.TimeChartId;
+		areaList.BeginUpdate();
+		try
+		{
+			areaList.Items.Clear();
+			foreach (ChartItem area in ClonedDatabaseConnection().TimeChartAreas.SelectBase(null))
+			{
+				if (area.TimeChartId != timeChartId)
+					continue;
+				ListViewItem item = new ListViewItem(TimeChartArea.GetWeekdayName(area.Weekday));
+				item.SubItems.Add(area.StartTime.ToShortTimeString());
+				item.SubItems.Add(area.Duration.ToString());
+				item.SubItems.Add(area.Text);
+				item.Tag = area;
+				areaList.Items.Add(item);
+			}
+		}
+		finally
+		{
+			areaList.EndUpdate();
+		}
+	}
+
+	private void areaList_ItemActivate(object sender, EventArgs e)
+	{
+		if (areaList.SelectedItems.Count == 0)
+			return;
+		ChartItem area = (ChartItem)areaList.SelectedItems[0].Tag;
+		OpenInformationForm(180, area.RecordId, DetailSyncEnabled, CurrentDocument(), ClonedDatabaseConnection(), typeof(AddressForm), false);
+	}
+
+	private void InitializeComponent()
+	{
+		this.areaList = new System.Windows.Forms.ListView();
+		this.weekdayColumn = new System.Windows.Forms.ColumnHeader();
+		this.startColumn = new System.Windows.Forms.ColumnHeader();
+		this.durationColumn = new System.Windows.Forms.ColumnHeader();
+		this.textColumn = new System.Windows.Forms.ColumnHeader();
+		this.SuspendLayout();
+		this.weekdayColumn.Text = "Day";
+		this.weekdayColumn.Width = 100;
+		this.startColumn.Text = "Start";
+		this.startColumn.Width = 80;
+		this.durationColumn.Text = "Length";
+		this.durationColumn.Width = 80;
+		this.textColumn.Text = "Text";
+		this.textColumn.Width = 300;
+		this.areaList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.weekdayColumn, this.startColumn, this.durationColumn, this.textColumn });
+		this.areaList.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.areaList.FullRowSelect = true;
+		this.areaList.HideSelection = false;
+		this.areaList.MultiSelect = false;
+		this.areaList.Name = "areaList";
+		this.areaList.View = System.Windows.Forms.View.Details;
+		this.areaList.ItemActivate += new System.EventHandler(this.areaList_ItemActivate);
+		this.Controls.Add(this.areaList);
+		this.Size = new System.Drawing.Size(600, 360);
+		this.ResumeLayout(false);
+	}
+}

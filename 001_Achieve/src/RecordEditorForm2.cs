@@ -48,6 +48,22 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
     }
 
     /// <summary>
+    /// Writes the name and work-related flag shown in the fields back into the selected category.
+    /// </summary>
+    protected void UpdateSelected()
+    {
+        if (m_selectedResultArea >= 0 && m_selectedResultArea < m_lstResultAreas.Items.Count)
+        {
+            RecordItem o = m_lstResultAreas.Items[m_selectedResultArea] as RecordItem;
+            if (o != null)
+            {
+                o.ResultArea.Name = m_tbAreaName.Text;
+                o.ResultArea.WorkRelated = m_chkWorkRelated.Checked;
+            }
+        }
+    }
+
+    /// <summary>
     /// m_dataChanged stays true while the fields are filled, so the TextChanged and CheckedChanged
     /// handlers do not write these programmatic values back into the record.
     /// </summary>
@@ -101,12 +117,12 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
         try
         {
             m_lstResultAreas.Items.Clear();
-            ArrayList values = ((DatabaseContext)m_resultAreaList.GetDatabase()).DataAccessors.ResultAreaDataAccessors.GetRecords((Dalriza.Record.RecordSelectCriteria)null);
+            ArrayList values = m_resultAreaList.GetDatabase().ResourceCategories.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
             RecordItem o;
             foreach(ResourceCategoryRecord r in values)
             {
                 o = new RecordItem(r);
-                if(m_resultAreaList.GetDatabase().IsReferenced(r))
+                if(m_resultAreaList.GetDatabase().IsDefaultCategory(r))
                 {
                     o.SetIsFlagged(true);
                 }
@@ -301,5 +317,116 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
         {
             m_referenced = value;
         }
+    }
+}
+
+partial class RecordEditorForm2
+{
+    private void InitializeComponent()
+    {
+        this.label1 = new System.Windows.Forms.Label();
+        this.m_lstResultAreas = new System.Windows.Forms.ListBox();
+        this.label2 = new System.Windows.Forms.Label();
+        this.m_tbAreaName = new System.Windows.Forms.TextBox();
+        this.m_chkWorkRelated = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
+        this.m_btnAdd = new Infragistics.Win.Misc.UltraButton();
+        this.m_btnDelete = new Infragistics.Win.Misc.UltraButton();
+        this.m_btnDone = new Infragistics.Win.Misc.UltraButton();
+        this.SuspendLayout();
+        // 
+        // label1
+        // 
+        this.label1.Location = new System.Drawing.Point(8, 8);
+        this.label1.Name = "label1";
+        this.label1.Size = new System.Drawing.Size(200, 16);
+        this.label1.TabIndex = 0;
+        this.label1.Text = "Categories:";
+        // 
+        // m_lstResultAreas
+        // 
+        this.m_lstResultAreas.Location = new System.Drawing.Point(8, 24);
+        this.m_lstResultAreas.Name = "m_lstResultAreas";
+        this.m_lstResultAreas.Size = new System.Drawing.Size(200, 160);
+        this.m_lstResultAreas.TabIndex = 1;
+        this.m_lstResultAreas.SelectedIndexChanged += new System.EventHandler(this.m_lstResultAreas_SelectedIndexChanged);
+        // 
+        // label2
+        // 
+        this.label2.Location = new System.Drawing.Point(216, 24);
+        this.label2.Name = "label2";
+        this.label2.Size = new System.Drawing.Size(168, 16);
+        this.label2.TabIndex = 2;
+        this.label2.Text = "Name:";
+        // 
+        // m_tbAreaName
+        // 
+        this.m_tbAreaName.Location = new System.Drawing.Point(216, 40);
+        this.m_tbAreaName.Name = "m_tbAreaName";
+        this.m_tbAreaName.Size = new System.Drawing.Size(168, 20);
+        this.m_tbAreaName.TabIndex = 3;
+        this.m_tbAreaName.TextChanged += new System.EventHandler(this.m_tbAreaName_TextChanged);
+        // 
+        // m_chkWorkRelated
+        // 
+        this.m_chkWorkRelated.Location = new System.Drawing.Point(216, 68);
+        this.m_chkWorkRelated.Name = "m_chkWorkRelated";
+        this.m_chkWorkRelated.Size = new System.Drawing.Size(168, 20);
+        this.m_chkWorkRelated.TabIndex = 4;
+        this.m_chkWorkRelated.Text = "Work related";
+        this.m_chkWorkRelated.CheckedChanged += new System.EventHandler(this.m_chkWorkRelated_CheckedChanged);
+        // 
+        // m_btnAdd
+        // 
+        this.m_btnAdd.Location = new System.Drawing.Point(8, 192);
+        this.m_btnAdd.Name = "m_btnAdd";
+        this.m_btnAdd.Size = new System.Drawing.Size(75, 23);
+        this.m_btnAdd.TabIndex = 5;
+        this.m_btnAdd.Text = "&Add";
+        this.m_btnAdd.Click += new System.EventHandler(this.m_btnAdd_Click);
+        // 
+        // m_btnDelete
+        // 
+        this.m_btnDelete.Location = new System.Drawing.Point(91, 192);
+        this.m_btnDelete.Name = "m_btnDelete";
+        this.m_btnDelete.Size = new System.Drawing.Size(75, 23);
+        this.m_btnDelete.TabIndex = 6;
+        this.m_btnDelete.Text = "&Delete";
+        this.m_btnDelete.Click += new System.EventHandler(this.m_btnDelete_Click);
+        // 
+        // m_btnDone
+        // 
+        this.m_btnDone.Location = new System.Drawing.Point(309, 192);
+        this.m_btnDone.Name = "m_btnDone";
+        this.m_btnDone.Size = new System.Drawing.Size(75, 23);
+        this.m_btnDone.TabIndex = 7;
+        this.m_btnDone.Text = "Done";
+        this.m_btnDone.Click += new System.EventHandler(this.m_btnDone_Click);
+        // 
+        // RecordEditorForm2
+        // 
+        this.AcceptButton = this.m_btnDone;
+        this.ClientSize = new System.Drawing.Size(392, 223);
+        this.Controls.Add(this.label1);
+        this.Controls.Add(this.m_lstResultAreas);
+        this.Controls.Add(this.label2);
+        this.Controls.Add(this.m_tbAreaName);
+        this.Controls.Add(this.m_chkWorkRelated);
+        this.Controls.Add(this.m_btnAdd);
+        this.Controls.Add(this.m_btnDelete);
+        this.Controls.Add(this.m_btnDone);
+        this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
+        this.Name = "RecordEditorForm2";
+        this.ShowInTaskbar = false;
+        this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+        this.Text = "Categories";
+        this.ResumeLayout(false);
+        this.PerformLayout();
+    }
+
+    private partial class RecordItem
+    {
+        private ResourceCategoryRecord m_resultArea;
     }
 }

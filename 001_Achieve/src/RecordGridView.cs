@@ -30,12 +30,12 @@ public partial class RecordGridView : ChildViewBase
 		commandHost = new AttributeCommandRouter(typeof(RecordGridView), (MethodInvokeHandler) null, ChildViewBase.DefaultRoute);
 	}
 
-	private OutlineView outlineView;
+	private MasterOutlineView outlineView;
 
 	public RecordGridView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
-		outlineView = new OutlineView();
+		outlineView = new MasterOutlineView(document);
 	}
 
 	#region Overridable methods for ZoomGridViewContainer
@@ -88,12 +88,12 @@ public partial class RecordGridView : ChildViewBase
 
 		// The form carries the insert request to RecordGridInsertRequested. Handlers fill in the
 		// new record or set cancel on it, and both are read back below.
-		ResultAreaDetailForm act = new ResultAreaDetailForm(parentRecord, selectedRecord, false, Dalriza.Record.RecordGridInsertMode.NewItem);
+		ItemView act = new ItemView(parentRecord, selectedRecord, false, Dalriza.Record.RecordGridInsertMode.NewItem);
 		RecordGridInsertRequested(recordGrid, act);
 
 		// A cancelled request, or one where no OutlineRecord was supplied, creates nothing and
 		// opens no form.
-		if (!act.GetCancel()) 
+		if (!act.IsCancelled()) 
 		{
 			// Applications implement this event, setting the intializer object
 			OutlineRecord newRecord = act.GetNewRecord() as OutlineRecord;
@@ -113,7 +113,7 @@ public partial class RecordGridView : ChildViewBase
 				base.ExecuteCommand(cmd);
 				// Editors are closed before activating the new row, so a pending cell edit is not
 				// applied to the row being left while focus moves.
-				CloseCurrentEditors();
+				recordGrid.PerformAction(UltraGridAction.ExitEditMode);
 				ActivateRecordRow(newRecord);
 				OpenRecordForm(newRecord, true);
 			}
@@ -136,6 +136,7 @@ public partial class RecordGridView : ChildViewBase
 		// Each filter setter below only marks updateFilter when the view's state actually changes,
 		// so ApplyFilters runs at most once, at the end.
 		bool updateFilter = false;
+		outlineView.Load();
 		Dalriza.Model.Preferences viewProps = GetFilterState();
 
 		#region Update filter UI State
@@ -229,10 +230,10 @@ public partial class RecordGridView : ChildViewBase
 				outlineView.SetHideInactive(gcInactiveCheckBox.Checked);
 			}
 
-			if (outlineView.AutoRefresh() != gcRecoveryCheckBox.Checked)
+			if (outlineView.AutoRefresh != gcRecoveryCheckBox.Checked)
 			{
 				updateFilter = true;
-				outlineView.AutoRefresh(gcRecoveryCheckBox.Checked);
+				outlineView.AutoRefresh = gcRecoveryCheckBox.Checked;
 			}
 
 			if (viewProps.HasProperty("showNotActiveState"))
@@ -294,7 +295,7 @@ public partial class RecordGridView : ChildViewBase
 	/// </param>
 	/// <returns>True if the specified record was set to be current, false otherwise
 	/// </returns>
-	public bool ActivateRecordRow(Record2 record)
+	public bool ActivateRecordRow(DataRecord record)
 	{
 		// Records that are not outline records are not rows themselves. Their first node's child
 		// id is searched instead, and if no node is found the record's own id is used.
@@ -303,20 +304,20 @@ public partial class RecordGridView : ChildViewBase
 		if (!(record is OutlineRecord))
 		{
 			RecordNode node = outlineView.GetFirstNodeForRecord((Guid) recordId);
-			if ((node != null) && (node.Children() != null))
+			if ((node != null) && (node.Record != null))
 			{
-				recordId = node.Children().RecordId;
+				recordId = node.Record.RecordId;
 			}
 		}
 
-		Infragistics.Win.UltraWinGrid.UltraGridRow row = recordGrid.FindRow(recordId, recordGrid.Rows, true);
+		Infragistics.Win.UltraWinGrid.UltraGridRow row = recordGrid.FindRowById(recordId, recordGrid.Rows, true);
 		
 		// A row hidden by zoom is found by clearing the zoom and searching once more. This unzooms
 		// the view as a side effect, even if the second search also fails.
 		if ((row == null) && (outlineView.IsZoomed))
 		{
 			outlineView.Zoom(null);
-			row = recordGrid.FindRow(recordId, recordGrid.Rows, true);
+			row = recordGrid.FindRowById(recordId, recordGrid.Rows, true);
 		}
 
 		if (row != null)
@@ -357,7 +358,7 @@ public partial class RecordGridView : ChildViewBase
 			break;
 		}
 
-		gcTooltips.Active = GetModel().ShowToolTips();
+		gcTooltips.Active = GetModel().AreToolTipsEnabled();
 	}
 
 
@@ -381,20 +382,17 @@ public partial class RecordGridView : ChildViewBase
             // is no reason for that to happen in this case. We want to force them all to update 
             // before we reshow the folders
 
-            GetModel().BeginSyncInforms();
+            GetModel().BeginUpdate();
 
-            // The finally block keeps every BeginSyncInforms paired with EndSyncInforms, even if
-            // one of the sync calls throws.
+            // The finally block keeps every BeginUpdate paired with EndUpdate, even if
+            // the update throws.
             try
             {                    
-			    GetModel().SyncInformationForms(doc, changeLevel);
-			    GetModel().SyncDetailForms(doc, changeLevel);
-			    GetModel().SyncListForms(doc, changeLevel);
-                GetModel().SyncScheduleForms( doc, changeLevel );
+			    GetModel().UpdateDocumentViews(doc, changeLevel);
             }
             finally
             {
-                GetModel().EndSyncInforms();
+                GetModel().EndUpdate();
             }
         }
 	}
@@ -445,7 +443,7 @@ public partial class RecordGridView : ChildViewBase
 	/// or -1 if the user canceled the request
 	/// </summary>
 	/// <returns></returns>
-	protected int ChooseChildRecordType(ResultAreaDetailForm cmd, OutlineRecord parent, OutlineRecord record, RecordGrid tsm)
+	protected int ChooseChildRecordType(ItemView cmd, OutlineRecord parent, OutlineRecord record, RecordGrid tsm)
 	{
 		int[] childTypes = null;
 
@@ -453,11 +451,11 @@ public partial class RecordGridView : ChildViewBase
 		{
 			// A null result means no child type is allowed. The request is cancelled and -1 is
 			// returned.
-			childTypes = parent.GetAvailableChildTypes( record, cmd.GetInsertMode() );
+			childTypes = parent.GetAvailableChildTypes( record, cmd.GetInsertOption() );
 		}
 		else
 		{
-			childTypes = outlineView.GetAvailableChildTypes( record, cmd.GetInsertMode() );
+			childTypes = outlineView.GetAvailableChildTypes( record, cmd.GetInsertOption() );
 		}
 
 		if (childTypes == null)
@@ -495,6 +493,16 @@ public partial class RecordGridView : ChildViewBase
 		}
 
 		return -1;
+	}
+
+	/// <summary>
+	/// A new item is asked for under parent, next to sibling: the parent row (or the outline, at the
+	/// top) offers its child types and the user picks one, or the request is cancelled. Making a
+	/// record of the picked type is left to the handler that supplies the new record.
+	/// </summary>
+	protected virtual void RecordGridInsertRequested(object sender, ItemView e)
+	{
+		ChooseChildRecordType(e, e.GetParent() as OutlineRecord, e.GetSibling() as OutlineRecord, sender as RecordGrid);
 	}
 
 
@@ -566,7 +574,7 @@ public partial class RecordGridView : ChildViewBase
 		// cell.
 		base.RowCellAppearanceHandler( sender, e );
 		
-		ListRecord task = e.GetRecord() as ListRecord;
+		ListRecord task = e.Position as ListRecord;
 		if (task != null)
 		{
 			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
@@ -575,12 +583,12 @@ public partial class RecordGridView : ChildViewBase
 			}
 		}
 
-		TaskRecord3 activity = e.GetRecord() as TaskRecord3;
+		TaskRecord3 activity = e.Position as TaskRecord3;
 		if (activity != null)
 		{
 			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				ProjectGridView.ApplyScheduleStatusAppearance( GetModel(), activity.GetTask(), e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
+				ProjectGridView.ApplyScheduleStatusAppearance( GetModel(), activity.Task, e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance );
 			}
 		}
 	}
@@ -733,9 +741,9 @@ public partial class RecordGridView : ChildViewBase
 
 	protected void SetTertiaryFlag(bool bShow)
 	{
-		if (outlineView.AutoRefresh() == bShow)
+		if (outlineView.AutoRefresh == bShow)
 		{
-			outlineView.AutoRefresh( ! bShow );
+			outlineView.AutoRefresh = ! bShow;
 			outlineView.ApplyFilters();
 
 			Dalriza.Model.Preferences viewProps = GetFilterState();
@@ -783,7 +791,7 @@ public partial class RecordGridView : ChildViewBase
 
             // The column filter on the status column is touched only when recovery is enabled.
             // Otherwise only the view flag changes.
-            if ( GetModel().GetSettings().GetOptions().IsRecoveryEnabled())
+            if ( GetModel().Options.ShowBackup)
 			{
 				if (bShow)
 				{
@@ -852,11 +860,12 @@ public partial class RecordGridView : ChildViewBase
 		// checked. Every other case hides them.
 		if (recordGrid != null)
 		{
-			if ((recordGrid.GetToolbarManager() != null) && (recordGrid.GetToolbarManager().HasTool( "ExpandCollapseVisible" )) )
+			DocumentFormBase container = ViewContainer as DocumentFormBase;
+			if ((container != null) && (container.ToolbarsManager != null) && (container.ToolbarsManager.Tools.Exists( "ExpandCollapseVisible" )) )
 			{
-				ProjectGoalsForm tbutn = recordGrid.GetToolbarManager().GetTool( "ExpandCollapseVisible" );
+				StateButtonTool tbutn = container.ToolbarsManager.Tools[ "ExpandCollapseVisible" ] as StateButtonTool;
 
-				if ((tbutn != null) && tbutn.IsChecked())
+				if ((tbutn != null) && tbutn.Checked)
 				{
 					recordGrid.SetAllowExpand( true );
 				}
@@ -901,9 +910,9 @@ public partial class RecordGridView : ChildViewBase
 		// auto-complete. The list is read once for each such column.
 		foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn col in recordGrid.DisplayLayout.Bands[0].Columns )
 		{
-			ProjectGoalsForm prop = RecordGrid.GetColumnSettings( col );
+			ColumnSettings prop = RecordGrid.GetColumnSettings( col );
 			
-			if (prop != null && prop.GetValueType() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
+			if (prop != null && prop.GetValueListName() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
 			{
 				System.Collections.ArrayList ar = Resource.GetResourceNames( GetModel() );
 				recordGrid.SetColumnValueList( col, ar );

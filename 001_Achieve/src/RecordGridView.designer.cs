@@ -453,9 +453,9 @@ partial class RecordGridView
 						{
 							this.LinkPredecessor(childTask, parentTask);
 						}
-						catch (RecordCollection7 ex)
+						catch (DataFormatException ex)
 						{
-							AppInfo.ShowMessage(ex.GetMessage(), "Unable to Set the Specified Predecessor",
+							AppInfo.ShowMessage(ex.Message, "Unable to Set the Specified Predecessor",
 							MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						}
 						// Refresh the Dependency Column

@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
+using System;
 
 partial class RecordMainForm {
   #region Windows Form Designer generated code
@@ -189,4 +190,120 @@ partial class RecordMainForm {
   private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDockArea;
   private ActiproSoftware.UIStudio.TabStrip.TabStrip MyTabStrip;
   private ActiproSoftware.UIStudio.TabStrip.TabStripPage Tab1TabPage;
+}
+
+/// <summary>
+/// Page of the team role information form (id 160): the role's title, description, ideal
+/// candidate, candidates and whether it is filled.
+/// </summary>
+public class TeamRoleEditor : RecordMainForm.FormRecordAccessor
+{
+	private System.Windows.Forms.Label titleLabel;
+	private System.Windows.Forms.TextBox titleTextBox;
+	private System.Windows.Forms.Label descriptionLabel;
+	private System.Windows.Forms.TextBox descriptionTextBox;
+	private System.Windows.Forms.Label idealCandidateLabel;
+	private System.Windows.Forms.TextBox idealCandidateTextBox;
+	private System.Windows.Forms.Label candidatesLabel;
+	private System.Windows.Forms.TextBox candidatesTextBox;
+	private System.Windows.Forms.CheckBox filledCheckBox;
+
+	public TeamRoleEditor()
+	{
+		InitializeComponent();
+	}
+
+	protected override void LoadData(bool setOldValues)
+	{
+		base.LoadData(setOldValues);
+
+		TeamRoleRecord role = TypedInformationForm;
+		titleTextBox.Text = role.Title;
+		descriptionTextBox.Text = role.Description;
+		idealCandidateTextBox.Text = role.IdealCandidate;
+		candidatesTextBox.Text = role.Candidates;
+		filledCheckBox.Checked = role.IsFilled;
+	}
+
+	protected override void SaveData()
+	{
+		base.SaveData();
+
+		TeamRoleRecord role = TypedInformationForm;
+		role.Title = titleTextBox.Text;
+		role.Description = descriptionTextBox.Text;
+		role.IdealCandidate = idealCandidateTextBox.Text;
+		role.Candidates = candidatesTextBox.Text;
+		role.IsFilled = filledCheckBox.Checked;
+	}
+
+	/// <summary>
+	/// The title entered on this page (the form's caption).
+	/// </summary>
+	public new string DetailSyncEnabled
+	{
+		get { return titleTextBox.Text; }
+	}
+
+	private void InitializeComponent()
+	{
+		this.titleLabel = new System.Windows.Forms.Label();
+		this.titleTextBox = new System.Windows.Forms.TextBox();
+		this.descriptionLabel = new System.Windows.Forms.Label();
+		this.descriptionTextBox = new System.Windows.Forms.TextBox();
+		this.idealCandidateLabel = new System.Windows.Forms.Label();
+		this.idealCandidateTextBox = new System.Windows.Forms.TextBox();
+		this.candidatesLabel = new System.Windows.Forms.Label();
+		this.candidatesTextBox = new System.Windows.Forms.TextBox();
+		this.filledCheckBox = new System.Windows.Forms.CheckBox();
+		this.SuspendLayout();
+		this.titleLabel.Location = new System.Drawing.Point(8, 11);
+		this.titleLabel.Size = new System.Drawing.Size(100, 16);
+		this.titleLabel.Text = "Title:";
+		this.titleTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.titleTextBox.Location = new System.Drawing.Point(112, 8);
+		this.titleTextBox.Size = new System.Drawing.Size(480, 20);
+		this.titleTextBox.TabIndex = 0;
+		this.descriptionLabel.Location = new System.Drawing.Point(8, 39);
+		this.descriptionLabel.Size = new System.Drawing.Size(100, 16);
+		this.descriptionLabel.Text = "Description:";
+		this.descriptionTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.descriptionTextBox.Location = new System.Drawing.Point(112, 36);
+		this.descriptionTextBox.Multiline = true;
+		this.descriptionTextBox.ScrollBars = ScrollBars.Vertical;
+		this.descriptionTextBox.Size = new System.Drawing.Size(480, 80);
+		this.descriptionTextBox.TabIndex = 1;
+		this.idealCandidateLabel.Location = new System.Drawing.Point(8, 127);
+		this.idealCandidateLabel.Size = new System.Drawing.Size(100, 16);
+		this.idealCandidateLabel.Text = "Ideal candidate:";
+		this.idealCandidateTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.idealCandidateTextBox.Location = new System.Drawing.Point(112, 124);
+		this.idealCandidateTextBox.Multiline = true;
+		this.idealCandidateTextBox.Size = new System.Drawing.Size(480, 60);
+		this.idealCandidateTextBox.TabIndex = 2;
+		this.candidatesLabel.Location = new System.Drawing.Point(8, 195);
+		this.candidatesLabel.Size = new System.Drawing.Size(100, 16);
+		this.candidatesLabel.Text = "Candidates:";
+		this.candidatesTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.candidatesTextBox.Location = new System.Drawing.Point(112, 192);
+		this.candidatesTextBox.Multiline = true;
+		this.candidatesTextBox.Size = new System.Drawing.Size(480, 60);
+		this.candidatesTextBox.TabIndex = 3;
+		this.filledCheckBox.Location = new System.Drawing.Point(112, 260);
+		this.filledCheckBox.Size = new System.Drawing.Size(200, 20);
+		this.filledCheckBox.TabIndex = 4;
+		this.filledCheckBox.Text = "Filled";
+		this.Controls.Add(this.titleLabel);
+		this.Controls.Add(this.titleTextBox);
+		this.Controls.Add(this.descriptionLabel);
+		this.Controls.Add(this.descriptionTextBox);
+		this.Controls.Add(this.idealCandidateLabel);
+		this.Controls.Add(this.idealCandidateTextBox);
+		this.Controls.Add(this.candidatesLabel);
+		this.Controls.Add(this.candidatesTextBox);
+		this.Controls.Add(this.filledCheckBox);
+		this.Size = new System.Drawing.Size(600, 300);
+		this.ResumeLayout(false);
+		this.PerformLayout();
+	}
 }

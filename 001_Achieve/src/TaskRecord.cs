@@ -803,4 +803,158 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 	}
 
 	#endregion
+
+	#region Views and outline
+
+	/// <summary>
+	/// A task with a place in its priority band ("C5"), the order the user acts on.
+	/// </summary>
+	public bool IsActionTask
+	{
+		get { return DataRecord.IsActionPriority(Priority); }
+	}
+
+	/// <summary>
+	/// A task whose dates a hard constraint pins (must start on / must end on).
+	/// </summary>
+	public bool Locked
+	{
+		get { return ConstraintType == TaskConstraintType.MustStartOn || ConstraintType == TaskConstraintType.MustEndOn; }
+	}
+
+	/// <summary>
+	/// The unit new effort estimates get: the document's "EffortUnits" option, hours unless set.
+	/// </summary>
+	public static TimeDurationUnits GetEffortTimeUnit(DocumentModel document)
+	{
+		return DocumentModel.GetOption("EffortUnits", TimeDurationUnits.Hours);
+	}
+
+	/// <summary>
+	/// Gives a new task the document's scheduling default (effort driven or not).
+	/// </summary>
+	public void UpdateForPreferences(DocumentModel document)
+	{
+		EffortDriven = document.EffortDriven;
+	}
+
+	/// <summary>
+	/// A new task's defaults: those of the document when there is one.
+	/// </summary>
+	public void SetInherited(DocumentModel document)
+	{
+		if (document != null)
+			UpdateForPreferences(document);
+	}
+
+	/// <summary>
+	/// The priority a task's row is drawn with: the lowest ranked of its own, its parent tasks' and
+	/// its project's effective priority (as ProjectRecord3.GetEffectivePriority, with the same scope
+	/// flags). With checkTaskStatus a closed task keeps its own priority.
+	/// </summary>
+	public int GetDisplayAppearancePriority(bool goalAndResultAreaScope, bool priority4FollowsScope, bool checkTaskStatus)
+	{
+		int p = Priority;
+		if (checkTaskStatus && IsClosed)
+			return p;
+		for (TaskRecord parent = ParentTask; parent != null; parent = parent.ParentTask)
+			p = Math.Max(p, parent.Priority);
+		if (Project != null)
+			p = Math.Max(p, Project.GetEffectivePriority(goalAndResultAreaScope, priority4FollowsScope));
+		return p;
+	}
+
+	/// <summary>
+	/// A first subtask's priority: one place after its parent task's, else its project's.
+	/// </summary>
+	public void SetDefaultChildPriority(DocumentModel document)
+	{
+		if (ParentTask != null)
+			Priority = ParentTask.Priority + 1;
+		else if (Project != null)
+			Priority = Project.Priority + 1;
+	}
+
+	/// <summary>
+	/// Edits the task's recurrence (from its target start, else today, when it has none); the
+	/// dialog's remove button ends it.
+	/// </summary>
+	public void SetRecurrence(DocumentModel document)
+	{
+		RecurrenceRule rule = IsRecurring ? RecurrenceRule.FromBytes(BinRecurrenceData) : new RecurrenceRule(HasTargetStartDate ? TargetStartDate.Date : DateTime.Today);
+		using (RecurrenceDialog dialog = new RecurrenceDialog(rule))
+		{
+			dialog.RegenerateEnabled = IsRecurring;
+			if (AppInfo.ShowDialog(dialog, null) != System.Windows.Forms.DialogResult.OK)
+				return;
+			IsRecurring = !dialog.RegenerateRequested;
+			BinRecurrenceData = IsRecurring ? rule.ToBytes() : null;
+		}
+	}
+
+	/// <summary>
+	/// Opens the task's attachment when it has exactly one; false when there is none or several
+	/// to choose from (the caller then shows the task's attachments page).
+	/// </summary>
+	public bool ViewAttachments()
+	{
+		if (Attachments.Count != 1)
+			return false;
+		foreach (Attachment2 attachment in Attachments)
+			System.Diagnostics.Process.Start(attachment.URL);
+		return true;
+	}
+
+	/// <summary>
+	/// The assignment percentages of the task's resources as a list; with names, each with its
+	/// resource (as TaskResourceAssignmentText).
+	/// </summary>
+	public string GetPercentAssignmentText(bool withResourceNames)
+	{
+		if (withResourceNames)
+			return TaskResourceAssignmentText;
+		ArrayList texts = new ArrayList();
+		foreach (TaskResource assignment in TaskWorkResources)
+			if (assignment.Assignment >= 0)
+				texts.Add(assignment.AssignmentText);
+		return StringListUtil.JoinList(texts);
+	}
+
+	/// <summary>
+	/// The hours a workday the task takes: its expected effort over the weekdays from its target
+	/// start to its target end; 0 without both dates.
+	/// </summary>
+	public double BusinessHrsPerDay
+	{
+		get
+		{
+			if (!HasTargetStartDate || !HasTargetEndDate)
+				return 0;
+			int days = 0;
+			for (DateTime day = TargetStartDate.Date; day <= TargetEndDate.Date; day = day.AddDays(1))
+				if (RecurrenceRule.IsWeekday(day))
+					days++;
+			return days == 0 ? 0 : Math.Round(ExpectedEffortBest.TotalMinutes / 60.0 / days, 1);
+		}
+	}
+
+	/// <summary>
+	/// The titles of the project team roles the task's resources fill, as a list.
+	/// </summary>
+	public string RolesAssigned
+	{
+		get
+		{
+			ArrayList titles = new ArrayList();
+			RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+			criteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, ProjectId);
+			foreach (TeamRoleRecord role in Database.ProjectTeamRoles.SelectBase(criteria))
+				foreach (TaskResource assignment in TaskWorkResources)
+					if (assignment.ResourceId.Equals(role.WorkResourceId) && !titles.Contains(role.Title))
+						titles.Add(role.Title);
+			return StringListUtil.JoinList(titles);
+		}
+	}
+
+	#endregion
 }

@@ -23,7 +23,8 @@ public partial class TimeChartPickerControl : DateRangeView
     private AutoCompleteCombo timeChartCombo;
     private System.Windows.Forms.ImageList imageList;
     private System.ComponentModel.IContainer components;
-    private ResultAreaRecordList layoutManager;
+    private Dalriza.Common.Layout.Springer layoutManager;
+    private WorkRoleCollection ListSource;
     private ComboBinder TimeChartData;
     private BlockModel TimeChartOptions;
     private bool suppressEvents;
@@ -47,18 +48,18 @@ public partial class TimeChartPickerControl : DateRangeView
 		InitializeComponent();
 
 		// Customize the control's behavior
-		layoutManager = new ResultAreaRecordList(components);
-		layoutManager.SetContainer(this.rightDockArea);
-		layoutManager.SetAutoArrange(true);
+		layoutManager = new Dalriza.Common.Layout.Springer(components);
+		layoutManager.ContainerControl = this.rightDockArea;
+		layoutManager.Orientation = Dalriza.Common.Layout.SpringerOrientation.Horizontal;
 		layoutManager.AddControl(this.timeChartLabel, 4d);
 		layoutManager.AddControl(this.timeChartCombo, 1d);
 
-        ScheduleView.LoadIcons(this.imageList, ChartManager);
+        ScheduleView.LoadIcons(this.imageList, _gsttimsTimesheetGridDataManager);
 
-		CalendarInfo.Parent = this.contentPanel;
-		CalendarInfo.BringToFront();
-		CalendarInfo.Dock = DockStyle.Fill;
-		CalendarInfo.TabIndex = 0;
+		_calnProjects.Parent = this.contentPanel;
+		_calnProjects.BringToFront();
+		_calnProjects.Dock = DockStyle.Fill;
+		_calnProjects.TabIndex = 0;
 	}
 
 	protected override void InitializeControls()
@@ -70,7 +71,7 @@ public partial class TimeChartPickerControl : DateRangeView
 	{
 		base.LoadData(bHardInitialize);
 
-        DateRangeForm dpPage = base.GetDateRangeForm();
+        DateRangeForm dpPage = base.DetailSyncEnabled;
 
         // The binder and options are built once, on the first load; later loads only refresh the
         // chart manager's existing data.
@@ -82,11 +83,11 @@ public partial class TimeChartPickerControl : DateRangeView
 
             // The chart is seeded with the date range form's start date, so that form has to exist
             // before the first load.
-            ChartManager.Initialize(this.CurrentDocument(), TimeChartData, TimeChartOptions, dpPage.GetStartDate());
+            _gsttimsTimesheetGridDataManager.Initialize(this.CurrentDocument(), TimeChartData, TimeChartOptions, dpPage.GetStartDate());
 		}
 		else
 		{
-			ChartManager.UpdateData();
+			_gsttimsTimesheetGridDataManager.UpdateData();
 		}
         // The picker is reloaded on every load, whether first or repeated, so it reflects current
         // data.
@@ -144,10 +145,10 @@ public partial class TimeChartPickerControl : DateRangeView
         ((System.ComponentModel.ISupportInitialize)(this.timeChartCombo)).BeginInit();
         this.SuspendLayout();
         // 
-        // CalendarInfo
+        // _calnProjects
         // 
-        this.CalendarInfo.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᒿᓒᓎᓠ");
-        StatusBarHelper.SetStatusBarText(this.CalendarInfo, StringDecoder.Decode(""));
+        this._calnProjects.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᒿᓒᓎᓠ");
+        StatusBarHelper.SetStatusBarText(this._calnProjects, StringDecoder.Decode(""));
         // 
         // titleLabel
         // 
@@ -232,6 +233,33 @@ public partial class TimeChartPickerControl : DateRangeView
 		this.LoadTimeChartPicker();
 	}
 
+	/// <summary>
+	/// Fills the picker from the document's time charts (the list is made on first use and refills
+	/// the picker whenever it changes) and reselects the chart the host form holds.
+	/// </summary>
+	private void LoadTimeChartPicker()
+	{
+		if (ListSource == null)
+		{
+			ListSource = new WorkRoleCollection(this.MainDatabaseConnection(), null);
+			ListSource.ListChanged += this.ListSource_ListChanged;
+		}
+		suppressEvents = true;
+		try
+		{
+			timeChartCombo.Items.Clear();
+			foreach (TimeChart chart in ListSource)
+			{
+				timeChartCombo.Items.Add(chart.TimeChartId, chart.Name);
+			}
+		}
+		finally
+		{
+			suppressEvents = false;
+		}
+		timeChartCombo.SelectMatchingItem(base.DetailSyncEnabled.GetSelectedObject(), 0);
+	}
+
     private void timeChartCombo_SelectionChanged(object sender, EventArgs e)
     {
         // Set while the picker is being filled in code, so programmatic selection changes do not
@@ -239,9 +267,9 @@ public partial class TimeChartPickerControl : DateRangeView
         if (suppressEvents)
             return;
 
-        this.ChartManager.SetActiveTimeChart(timeChartCombo.GetSelectedValue());
+        this._gsttimsTimesheetGridDataManager.SetActiveTimeChart(timeChartCombo.GetSelectedValue());
         // The calendar is redrawn after the active chart changes so it shows the newly chosen
         // chart.
-        this.CalendarInfo.RefreshView(true);
+        this._calnProjects.RefreshDisplay(true);
     }
 }

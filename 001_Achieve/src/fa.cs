@@ -290,7 +290,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         this.datePicker.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
         this.datePicker.DateTime = new System.DateTime(2001, 1, 1, 0, 0, 0, 0);
-        this.datePicker.a(true);
+        this.datePicker.AutoSize = true;
         this.datePicker.Location = new System.Drawing.Point(400, 236);
         this.datePicker.Name = StringDecoder.Decode("ᓖᒭᓎᓊᓍᓕᓒᓗᓎᒮᓍᓒᓝᓘᓛ");
         this.datePicker.NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");
@@ -430,7 +430,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     {
         // This needs documentModel to be set before the button is used. The list text is replaced
         // by whatever the model returns for the current text.
-        principleList.Text = documentModel.kvg( principleList.Text );
+        principleList.Text = documentModel.EditKeywords( principleList.Text );
     }
     /// <summary>
     /// Forwards the request to the main form
@@ -439,6 +439,67 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     {
         // This needs mainForm to be set before the button is used.
         mainForm.DetailSyncEnabled();
+    }
+
+    /// <summary>
+    /// Opens the quick entry for a document; it closes with the main window.
+    /// </summary>
+    public EntryEditorForm( MainForm2 mainForm, DocumentModel documentModel )
+    {
+        InitializeComponent();
+        this.mainForm = mainForm;
+        this.documentModel = documentModel;
+        if( mainForm != null )
+        {
+            mainForm.Closed += new EventHandler( OnMainFormClosed );
+            mainForm.Closing += new System.ComponentModel.CancelEventHandler( OnMainFormClosing );
+        }
+    }
+
+    /// <summary>
+    /// Browse: picks the project (or result area) the entered tasks go into.
+    /// </summary>
+    private void d( object on, System.EventArgs @or )
+    {
+        using( RecordSelectionDialog dialog = new RecordSelectionDialog( documentModel ) )
+        {
+            if( AppInfo.ShowDialog( dialog, this ) != DialogResult.OK || dialog.SelectedRecord == null )
+            {
+                return;
+            }
+            ProjectRecord3 project = dialog.SelectedRecord as ProjectRecord3;
+            ResultArea area = dialog.SelectedRecord as ResultArea;
+            firstRecordId = project != null ? project.ProjectId : Guid.Empty;
+            secondRecordId = area != null ? (Guid)area.RecordId : Guid.Empty;
+            selectionTextBox.Text = project != null ? project.GetParentPathName(true, true) : area != null ? area.Name : string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// OK: adds one task per line of the text to the chosen project, each as an undoable step.
+    /// </summary>
+    private void b( object on, System.EventArgs @or )
+    {
+        if( firstRecordId == Guid.Empty )
+        {
+            d( on, @or );
+        }
+        ProjectRecord3 project = firstRecordId == Guid.Empty ? null : documentModel.GetDatabase().Projects.FindById( firstRecordId );
+        if( project == null )
+        {
+            return;
+        }
+        foreach( string line in detailsTextBox.Lines )
+        {
+            string title = line.Trim();
+            if( title.Length > 0 )
+            {
+                TaskRecord task = GridTaskView.NewTask( project, title );
+                documentModel.ExecuteCommand( new CreateItemCommand( title, task ), true, this );
+            }
+        }
+        detailsTextBox.Clear();
+        detailsTextBox.Focus();
     }
 
     #region Event handling methods

@@ -33,9 +33,12 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 	private Hashtable eventRows = new Hashtable();
 	private int eventRowCount;
 	private object pressedItem;
+	private IAppointment dropBlock;
 
 	public event WeekViewItemEventHandler ItemDoubleClicked;
 	public event WeekViewItemEventHandler ItemRightClicked;
+	public event WeekViewItemEventHandler BlockDropped;
+	public event EventHandler DropCancelled;
 
 	public WeekViewControl()
 	{
@@ -663,6 +666,10 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 		{
 			new AppointmentRenderer(appt).DrawAppointment(g, this);
 		}
+		if (dropBlock != null)
+		{
+			new AppointmentRenderer(dropBlock).DrawAppointment(g, this);
+		}
 		g.ResetClip();
 	}
 
@@ -697,6 +704,11 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 	{
 		base.OnMouseDown(e);
 		Focus();
+		if (dropBlock != null)
+		{
+			OnDropModeMouseDown(e);
+			return;
+		}
 		pressedItem = GetItemAt(e.Location);
 		if (dataSource == null)
 		{
@@ -733,6 +745,106 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 		if (pressedItem != null && ItemDoubleClicked != null)
 		{
 			ItemDoubleClicked(this, new WeekViewItemEventArgs(pressedItem));
+		}
+	}
+
+	#endregion
+
+	#region Drop mode
+
+	/// <summary>
+	/// Whether a block is waiting to be placed (EnterDropMode).
+	/// </summary>
+	public bool IsInDropMode()
+	{
+		return dropBlock != null;
+	}
+
+	/// <summary>
+	/// Lets the user place a block: it follows the mouse with its start snapped to the time scale
+	/// and its length kept. A left click in a day column puts it there and raises BlockDropped with
+	/// the block; a right click or Esc cancels (DropCancelled).
+	/// </summary>
+	public void EnterDropMode(IAppointment block)
+	{
+		dropBlock = block;
+		Point point = PointToClient(Cursor.Position);
+		if (ClientRectangle.Contains(point))
+		{
+			MoveDropBlock(point);
+		}
+		Focus();
+		Invalidate();
+	}
+
+	/// <summary>
+	/// Ends drop mode without placing the block.
+	/// </summary>
+	public void CancelDropMode()
+	{
+		if (dropBlock == null)
+		{
+			return;
+		}
+		dropBlock = null;
+		Invalidate();
+		if (DropCancelled != null)
+		{
+			DropCancelled(this, EventArgs.Empty);
+		}
+	}
+
+	private bool MoveDropBlock(Point point)
+	{
+		int col;
+		if (!GetColumnIndexFromPosition(point, out col) || point.Y < BodyTop)
+		{
+			return false;
+		}
+		dropBlock.Move(RoundDateTime(ComputeDateTimeFromPosition(point)));
+		Invalidate();
+		return true;
+	}
+
+	private void OnDropModeMouseDown(MouseEventArgs e)
+	{
+		if (e.Button == MouseButtons.Right)
+		{
+			CancelDropMode();
+		}
+		else if (e.Button == MouseButtons.Left && MoveDropBlock(e.Location))
+		{
+			// Drop mode ends before the event, so its handler can start the next drop at once.
+			IAppointment block = dropBlock;
+			dropBlock = null;
+			if (BlockDropped != null)
+			{
+				BlockDropped(this, new WeekViewItemEventArgs(block));
+			}
+		}
+	}
+
+	protected override void OnMouseMove(MouseEventArgs e)
+	{
+		base.OnMouseMove(e);
+		if (dropBlock != null)
+		{
+			MoveDropBlock(e.Location);
+		}
+	}
+
+	protected override bool IsInputKey(Keys keyData)
+	{
+		return (keyData == Keys.Escape && dropBlock != null) || base.IsInputKey(keyData);
+	}
+
+	protected override void OnKeyDown(KeyEventArgs e)
+	{
+		base.OnKeyDown(e);
+		if (e.KeyCode == Keys.Escape && dropBlock != null)
+		{
+			CancelDropMode();
+			e.Handled = true;
 		}
 	}
 
