@@ -154,7 +154,9 @@ public partial class ProjectDataSet
 		// ContactBaseRecord (ContactBaseRecord.cs)
 		new object[] { "EmailAddresses", "EmailId", typeof(Guid), "ContactId", typeof(Guid), "Type", typeof(Int32), "Address", typeof(String), "IsPrimary", typeof(Boolean) },
 		// PhoneNumber (PhoneNumber.cs)
-		new object[] { "PhoneNumbers", "PhoneNumberId", typeof(Guid), "ContactId", typeof(Guid), "Type", typeof(Int32), "Text", typeof(String) }
+		new object[] { "PhoneNumbers", "PhoneNumberId", typeof(Guid), "ContactId", typeof(Guid), "Type", typeof(Int32), "Text", typeof(String) },
+		// ShortcutRecordBase (ShortcutRecordBase.cs)
+		new object[] { "FilterShortcuts", "ShortcutId", typeof(Guid), "FilterShortcut1", typeof(Guid), "FilterShortcut2", typeof(Guid), "FilterShortcut3", typeof(Guid), "FilterShortcut4", typeof(Guid), "FilterShortcut5", typeof(Guid), "FilterShortcut6", typeof(Guid), "FilterShortcut7", typeof(Guid), "FilterShortcut8", typeof(Guid), "FilterShortcut9", typeof(Guid) }
 	};
 
 	private Hashtable recordTables = new Hashtable();
@@ -711,6 +713,11 @@ public partial class ProjectDataSet
 	public ProjectDataSetTable<Attachment2> Attachments
 	{
 		get { return GetRecordTable<Attachment2>("Attachments"); }
+	}
+
+	public ProjectDataSetTable<ShortcutRecord> FilterShortcuts
+	{
+		get { return GetRecordTable<ShortcutRecord>("FilterShortcuts"); }
 	}
 }
 

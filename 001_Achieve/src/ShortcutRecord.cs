@@ -1,9 +1,9 @@
 using System.Data;
 using Dalriza;
 
-public class ShortcutRecord : gU {
+public class ShortcutRecord : ShortcutRecordBase {
     #region Field Filters
-    public class ShortcutRecordDefaults : gU.vf {
+    public class ShortcutRecordDefaults : ShortcutRecordBase.ShortcutRecordBaseDefaults {
         public ShortcutRecordDefaults() {
         }
     }
@@ -34,10 +34,10 @@ public class ShortcutRecord : gU {
     }
 
     /// <summary>
-    /// Copies the nine shortcut slots in from the form, slot numbers 1 to 9 matching
+    /// Copies the nine shortcut slots in from the shortcut set, slot numbers 1 to 9 matching
     /// FilterShortcut1 to FilterShortcut9.
     /// </summary>
-    public void LoadShortcuts(DocumentFormBase o) {
+    public void LoadShortcuts(FilterShortcutSet o) {
         FilterShortcut1 = o.Get(1);
         FilterShortcut2 = o.Get(2);
         FilterShortcut3 = o.Get(3);
@@ -50,10 +50,10 @@ public class ShortcutRecord : gU {
     }
 
     /// <summary>
-    /// Writes the nine shortcut slots back to the form, using the same slot numbers that
+    /// Writes the nine shortcut slots back to the shortcut set, using the same slot numbers that
     /// LoadShortcuts reads.
     /// </summary>
-    public void SaveShortcuts(DocumentFormBase o) {
+    public void SaveShortcuts(FilterShortcutSet o) {
         o.Set(FilterShortcut1, 1);
         o.Set(FilterShortcut2, 2);
         o.Set(FilterShortcut3, 3);
@@ -63,7 +63,7 @@ public class ShortcutRecord : gU {
         o.Set(FilterShortcut7, 7);
         o.Set(FilterShortcut8, 8);
         o.Set(FilterShortcut9, 9);
-        // Runs after all nine slots have been written.
+        // Runs after all nine slots have been written: the set now matches the stored slots.
         o.Set(false);
     }
     #endregion Field Filter Handling

@@ -4,13 +4,15 @@ using System.Data;
 using Dalriza.Record;
 
 public partial class ShortcutRecordCollection : DataViewRecordList {
+    private ProjectDataSet database;
+
     #region Constructors
     /// <summary>
     /// Loads the rows matching selectCriteria into this collection before Initialize runs, so
     /// Initialize sees the loaded records.
     /// </summary>
     public ShortcutRecordCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria) {
-        database.KnowledgeAndExperience.Value.LoadRecordCollection(this, selectCriteria);
+        database.FilterShortcuts.InitializeCollection(this, selectCriteria);
         Initialize();
     }
     #endregion Constructors
@@ -30,7 +32,7 @@ public partial class ShortcutRecordCollection : DataViewRecordList {
     }
 
     public override IRecordTable DatabaseTable {
-        get { return Database.KnowledgeAndExperience.Value; }
+        get { return Database.FilterShortcuts; }
     }
     #endregion Overrides
 
@@ -41,7 +43,7 @@ public partial class ShortcutRecordCollection : DataViewRecordList {
     /// </summary>
     public ArrayList SelectRecords(RecordSelectCriteria selectCriteria) {
         //setup/init
-        ArrayList loadedRecords = Database.KnowledgeAndExperience.Value.LoadRecordArrayList(selectCriteria);
+        ArrayList loadedRecords = Database.FilterShortcuts.SelectBase(selectCriteria);
         ArrayList returnList = new ArrayList(loadedRecords.Count);
 
         //convert to session cached version
