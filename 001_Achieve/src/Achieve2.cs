@@ -48,32 +48,31 @@ class ResultAreaAssigner
 		using(ItemPickerForm2 frmResultAreaRemove = new ItemPickerForm2())
 		{
 			if(objOldProject != null)
-				frmResultAreaRemove.a(objOldProject.ProjectId);
+				frmResultAreaRemove.SelectRecord(objOldProject.ProjectId);
 
 			frmResultAreaRemove.Text = StringDecoder.Decode("ᒬᓑᓘᓘᓜᓎᒉᒹᓊᓛᓎᓗᓝᒉᒹᓛᓘᓓᓎᓌᓝᒘᒻᓎᓜᓞᓕᓝᒉᒪᓛᓎᓊᒉᓏᓘᓛᒉᒲᓖᓙᓘᓛᓝ");
-			frmResultAreaRemove.e(false);
-			frmResultAreaRemove.i(true);
-			frmResultAreaRemove.a(false);
-			frmResultAreaRemove.h(false);
-			frmResultAreaRemove.a(this.objProfile);
-			frmResultAreaRemove.d(true);
-			frmResultAreaRemove.g(true);
-			frmResultAreaRemove.a((ProjectCollection)null, true);
+			frmResultAreaRemove.SetAllowSubmit(false);
+			frmResultAreaRemove.SetAllowCancel(true);
+			frmResultAreaRemove.SetAllowAwayFromOffice(false);
+			frmResultAreaRemove.SetAllowOutOfOffice(false);
+			frmResultAreaRemove.SetAllowSetToDefault(true);
+			frmResultAreaRemove.AddPane(((ProjectDataSet)this.objProfile.GetDatabase()).ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria)null), false);
+			frmResultAreaRemove.AddPane(((ProjectDataSet)this.objProfile.GetDatabase()).Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null), true);
 
 			// When the dialog is cancelled or neither choice is made, the defaults set above are
 			// kept.
 			if(AppInfo.ShowDialog(frmResultAreaRemove, null) == DialogResult.OK)
 			{
-				if(frmResultAreaRemove.i())
+				if(frmResultAreaRemove.GetActivePane() is ProjectRecord3)
 				{
-					objNewProject = ((ProjectDataSet)this.objProfile.GetDatabase()).Projects.FindById((object)frmResultAreaRemove.m());
+					objNewProject = ((ProjectDataSet)this.objProfile.GetDatabase()).Projects.FindById((object)((ProjectRecord3)frmResultAreaRemove.GetActivePane()).ProjectId);
 				}
-				else if(frmResultAreaRemove.k())
+				else if(frmResultAreaRemove.GetActivePane() is ResultArea)
 				{
 					// Choosing an area clears the project so that PropagateResultArea assigns the
 					// area rather than a parent project.
 					objNewProject = null;
-					objNewArea = ((ProjectDataSet)this.objProfile.GetDatabase()).ResultAreas.FindById((object)frmResultAreaRemove.o());
+					objNewArea = ((ProjectDataSet)this.objProfile.GetDatabase()).ResultAreas.FindById((object)((ResultArea)frmResultAreaRemove.GetActivePane()).ResultAreaId);
 				}
 			}
 		}

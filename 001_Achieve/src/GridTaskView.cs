@@ -217,8 +217,8 @@ public partial class GridTaskView : ChildViewBase
 				try
 				{
 					// effort unit
-					WebSite p				=container.GetDatabase().GetPreferences();
-					TimeDurationUnits u		=WebSite.GetEffortTimeUnit(p);
+					DocumentModel p			=container;
+					TimeDurationUnits u		=TaskRecord.GetEffortTimeUnit(p);
 
 					// All three estimates get the same unit so best, high and low effort stay
 					// comparable.
@@ -237,7 +237,7 @@ public partial class GridTaskView : ChildViewBase
 						task.EndEdit(true);
 					}
 
-					task.SetFilterState(true);
+					task.UpdateScheduleStatus(true);
 				}
 			}
 		}
@@ -435,7 +435,7 @@ public partial class GridTaskView : ChildViewBase
 			{
 				if(calcSeg)
 				{
-					pri			= task.CalculatePriority(false, false, false);
+					pri			= task.GetDisplayAppearancePriority(false, false, false);
 				}
 				else
 				{

@@ -4,14 +4,15 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Picks one item from the lists added to it (the home overview's project picker). Written from
-/// ModelEditorView's calls; ResourceAssignmentForm and ResultAreaAssigner still call it by
-/// scrambled names.
+/// ModelEditorView's calls; ResultAreaAssigner adds its areas and projects as two lists;
+/// ResourceAssignmentForm still calls it by scrambled names.
 /// </summary>
 public class ItemPickerForm2 : System.Windows.Forms.Form
 {
 	private System.Windows.Forms.ListBox itemList;
 	private System.Windows.Forms.Button okButton;
 	private System.Windows.Forms.Button cancelButton;
+	private object selectedRecordId;
 
 	public ItemPickerForm2()
 	{
@@ -41,12 +42,24 @@ public class ItemPickerForm2 : System.Windows.Forms.Form
 	}
 
 	/// <summary>
+	/// The record that AddPane selects when it adds it (ResultAreaAssigner's current project).
+	/// </summary>
+	public void SelectRecord(object recordId)
+	{
+		selectedRecordId = recordId;
+	}
+
+	/// <summary>
 	/// Adds the items of the list; the first list added is selected when select is true.
 	/// </summary>
 	public void AddPane(IEnumerable items, bool select)
 	{
 		foreach (object item in items)
+		{
 			itemList.Items.Add(item);
+			if (item is DataRecord && ((DataRecord)item).RecordId.Equals(selectedRecordId))
+				itemList.SelectedItem = item;
+		}
 		if (select && itemList.SelectedIndex < 0 && itemList.Items.Count > 0)
 			itemList.SelectedIndex = 0;
 	}

@@ -8,12 +8,15 @@ public partial class NotesView : ChildViewBase{
 	public NotesView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+		noteFilter=new NoteItemFilter();
+		noteList=new NoteCollection2(document.GetDatabase(), null);
+		SetRecordList(noteList);
 	}
 
 protected static AttributeCommandRouter Descriptor = new AttributeCommandRouter(typeof(NotesView), null, global::ChildViewBase.DefaultRoute);public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handleCode, object parameter) {
 return Descriptor.Handle(this, command, handleCode, parameter);}public override long GetCommandContextId() {
 return 10;}public override void NewItem() {
-NoteItem note=new NoteItem(GetModel().a());
+NoteItem note=new NoteItem(GetModel().GetDatabase());
 CreateItemCommand command=new CreateItemCommand("使用以下模板插入笔记/Notes with Note Template", note);
 base.ExecuteCommand(command);
 base.RefreshView();
@@ -23,17 +26,17 @@ base.OnViewContainerDataLoaded(loaded);
 if (loaded) {
 // The current note is dropped before reselecting so the editor reloads from the grid's active row
 // rather than keeping stale text.
-koy=null;
-a();
-abp.Focus();
+currentNote=null;
+ShowActiveNote();
+gridNotes.Focus();
 }else {
 Dalriza.Model.Preferences settings=GetFilterState();
 if(settings!=null) {
 if(settings.HasProperty("NotesGridSplitterDistance")) {
-gridSplitRatio=settings.a("NotesGridSplitterDistance");
+gridSplitRatio=settings.Double("NotesGridSplitterDistance");
 }
 if(settings.HasProperty("NotesWindowSortNoteSplitterDistance")) {
-sideBySideSplitRatio=settings.a("NotesWindowSortNoteSplitterDistance");
+sideBySideSplitRatio=settings.Double("NotesWindowSortNoteSplitterDistance");
 }
 }
 // This restores the saved ratios before data arrives. Keys absent from the settings leave the
@@ -73,9 +76,9 @@ ResumeLayout();
 ApplySplitRatio(false);
 }
 }public void SelectRowById(System.Guid id) {
-Infragistics.Win.UltraWinGrid.UltraGridRow row=abp.a(id, abp.Rows, true);
+Infragistics.Win.UltraWinGrid.UltraGridRow row=gridNotes.FindRowById(id, gridNotes.Rows, true);
 if(row!=null) {
-abp.f(row);
+gridNotes.ActivateRow(row);
 }
 }protected override void OnResize(EventArgs e) {
 base.OnResize(e);
@@ -83,31 +86,31 @@ ApplySplitRatio(true);
 }
 protected override void ModelUpdated(Dalriza.Achieve.Model.DocumentChangeLevel level) {
 base.ModelUpdated(level);
-koy=null;
-a();
+currentNote=null;
+ShowActiveNote();
 }
 protected override void UpdateDocumentViews(IView view, Dalriza.Achieve.Model.DocumentChangeLevel level) {
 base.UpdateDocumentViews(view, level);
 if(GetModel()!=null) {
-GetModel().k(view, level);
+GetModel().UpdateDocumentViews(view, level);
 }
 }
 protected override void ChangeGridView() {
 base.ChangeGridView();
-if(noteFilter.a()) {
+if(noteFilter.IsFiltered()) {
 // The old to-do criteria are removed before the new one is added so repeated view changes do not
 // stack filters.
-kow.BaseSelectCriteria.RemoveCriteria("MyToDo_NoteItemGroup_ClientCriteria");
-kow.BaseSelectCriteria.AddCriteria(noteFilter.CreateSelectCriteria());
-kow.Refresh();
+noteList.BaseSelectCriteria.RemoveCriteria("MyToDo_NoteItemGroup_ClientCriteria");
+noteList.BaseSelectCriteria.AddCriteria(noteFilter.CreateSelectCriteria());
+noteList.Refresh();
 // Setting Checked here fires OnHideDoneCheckedChanged. That handler's equality guard stops it from
 // reapplying the filter.
-chkDontShowDone.Checked=noteFilter.g();
+chkDontShowDone.Checked=noteFilter.HideDone;
 }
-a();
-// A value of 1080 selects the side-by-side layout. Any other value stacks the editor below the
-// grid.
-if(h()==1080) {
+ShowActiveNote();
+// The grid layout of id 1080 selects the side-by-side layout. Any other layout stacks the editor
+// below the grid.
+if(gridNotes.GetRowStateSource()!=null&&gridNotes.GetRowStateSource().GetId()==1080) {
 SetSideBySide(true);
 }
 else {
@@ -124,7 +127,7 @@ UpdateNoteItemFilter();
 }
 protected override void GetPrintPageHeader(StringBuilder header) {
 base.GetPrintPageHeader(header);
-if(noteFilter.a()) {
+if(noteFilter.IsFiltered()) {
 header.Append("Filters[待办事项/ToDo:全部/All]");
 }
 else {
@@ -133,7 +136,7 @@ header.Append("Filters[待办事项/ToDo:我的/Mine]");
 }
 protected void SaveNoteText() {
 try {
-if(koy!=null&&koy.IsValid&&noteTextDirty) {
+if(currentNote!=null&&currentNote.IsValid&&noteTextDirty) {
 // The dirty flag is cleared before saving, so if Save throws, the exception is swallowed and the
 // edit is not retried until the editor changes again.
 noteTextDirty=false;
@@ -141,10 +144,10 @@ string text;
 rtbNote.Save(out text, TXTextControl.StringStreamType.RichTextFormat);
 // The note is written back and the document views refreshed only when the rich text actually
 // differs, so leaving the editor without real changes raises no document update.
-if(!koy.Notes.Equals(text)) {
-koy.Notes=text;
+if(!currentNote.Notes.Equals(text)) {
+currentNote.Notes=text;
 // The plain-text copy is kept next to the rich text so both stay in step.
-koy.NoteText=rtbNote.Text;
+currentNote.NoteText=rtbNote.Text;
 UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Content);
 }
 }
@@ -198,18 +201,18 @@ spltSpace.SplitPosition=height;
 }
 protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e) {
 base.RowCellAppearanceHandler(sender, e);
-NoteItem note=e.a() as NoteItem;
+NoteItem note=e.Position as NoteItem;
 // Flag colouring applies only to note rows and only when colour is allowed.
 if(note!=null&&AllowColorInRowCellAppearance) {
-e.a().Appearance.ForeColor=NoteItem.FlagToText(note.Flag);
+e.Row.Appearance.ForeColor=NoteItem.FlagToText(note.Flag);
 }
 }protected override void NextPane() {
 // This toggles focus between the grid and the editor.
-if(abp.ContainsFocus) {
+if(gridNotes.ContainsFocus) {
 rtbNote.Focus();
 }
 else {
-abp.Focus();
+gridNotes.Focus();
 }
 }
 protected void EnableEditor() {
@@ -230,17 +233,17 @@ GetModel().GetSettings().ApplyPanelStyle(panelNoteCategoryContainer);
 protected void ProcessRowAction(ActionEventArgs action) {
 // Each row action is handled once. It is marked handled before forwarding, and only when a note is
 // loaded.
-if(!action.a()) {
-action.a(true);
-if(koy!=null) {
-ComboBinder.a(action.a().a(), action, rtbNote);
+if(!action.Handled) {
+action.Handled=true;
+if(currentNote!=null) {
+TextCommands.UpdateState(action.Command.GetId(), action, rtbNote);
 }
 }
 }
 [RangeAttribute2(4294997296L, 4294997326L)]
 protected void FocusEditorForCommand(CommandInfo command) {
-if(koy!=null) {
-ComboBinder.a(command.a(), rtbNote);
+if(currentNote!=null) {
+TextCommands.Execute(command.GetId(), rtbNote);
 }
 }
 protected override int InformationFormId {
@@ -288,31 +291,31 @@ e.Row.Appearance.ForeColor=NoteItem.FlagToText(NoteFlag.Yellow);
 else if("D".Equals(e.Row.Cells["类型/Type"].Value)) {
 e.Row.Appearance.ForeColor=NoteItem.FlagToText(NoteFlag.Done);
 }} }private void OnShowAllClick(object sender, EventArgs e) {
-noteFilter.lir();
+noteFilter.ShowAll();
 UpdateNoteItemFilter();
 gridNotes.Focus();
 }
 private void OnGridAfterRowActivate(object sender, EventArgs e) {
-a();
+ShowActiveNote();
 }
 private void OnEditorLeave(object sender, EventArgs e) {
 SaveNoteText();
 }
 private void OnAddTodoEntriesClick(object sender, EventArgs e) {
-string entries=noteFilter.b();
+string entries=noteFilter.ToDoEntries;
 // The hide-done setting is read before the entries are replaced and re-applied afterwards, so it
 // survives the update.
-bool hideDone=noteFilter.g();
-noteFilter.b(GetModel().kvg(entries));
-noteFilter.f(hideDone);
+bool hideDone=noteFilter.HideDone;
+noteFilter.ToDoEntries=GetModel().EditKeywords(entries);
+noteFilter.HideDone=hideDone;
 UpdateNoteItemFilter();
 gridNotes.Focus();
 }
 private void OnHideDoneCheckedChanged(object sender, EventArgs e) {
 // This acts only when the box disagrees with the filter, so programmatic syncs do not refilter.
-if(noteFilter.g()!=chkDontShowDone.Checked) {
-noteFilter.f(chkDontShowDone.Checked);
-if(noteFilter.a()) {
+if(noteFilter.HideDone!=chkDontShowDone.Checked) {
+noteFilter.HideDone=chkDontShowDone.Checked;
+if(noteFilter.IsFiltered()) {
 UpdateNoteItemFilter();
 }
 }
@@ -327,12 +330,48 @@ private void OnEditorChanged(object sender, EventArgs e) {
 noteTextDirty=true;
 // The text is always marked dirty for saving, even while change notification is suppressed.
 if(!suppressChangeNotification) {
-GetModel().kwm();
+GetModel().SetSettingsModified();
 } }
+/// <summary>
+/// Puts the to-do filter on the note list: the criteria of the last filter are replaced by those
+/// of the current one (none when it shows all), the list is read again and the to-do strip shows
+/// the filter's entries and hide-done setting.
+/// </summary>
+private void UpdateNoteItemFilter() {
+noteList.BaseSelectCriteria.RemoveCriteria("MyToDo_NoteItemGroup_ClientCriteria");
+if(noteFilter.IsFiltered()) {
+noteList.BaseSelectCriteria.AddCriteria(noteFilter.CreateSelectCriteria());
+}
+noteList.Refresh();
+tbxTodoEntries.Text=noteFilter.ToDoEntries;
+chkDontShowDone.Checked=noteFilter.HideDone;
+ShowGridHelpTips();
+}
+/// <summary>
+/// Loads the note of the grid's active row into the editor, which is disabled while no note is
+/// active. Loading raises no document change and leaves the text clean.
+/// </summary>
+private void ShowActiveNote() {
+NoteItem note=gridNotes.ActiveRow!=null ? gridNotes.GetRecord(gridNotes.ActiveRow) as NoteItem : null;
+if(note!=null&&note==currentNote) {
+return;
+}
+currentNote=note;
+suppressChangeNotification=true;
+rtbNote.SetRtfText(note!=null ? note.Notes : string.Empty);
+suppressChangeNotification=false;
+noteTextDirty=false;
+if(note!=null) {
+EnableEditor();
+}
+else {
+DisableEditor();
+}
+}
 private Infragistics.Win.Misc.UltraButton btnShowAllMemberNotes;
 private System.Windows.Forms.Panel panelTopMain;
 private System.Windows.Forms.Panel panelBottomMain;
-private ProjectTeamRole rtbNote;
+private RichNotesEditor rtbNote;
 private System.Windows.Forms.Splitter spltSpace;
 private System.Windows.Forms.Panel panelNoteButtonsAndFilter;
 private System.Windows.Forms.Panel panelTodoEntryArea;
@@ -352,6 +391,8 @@ private System.ComponentModel.IContainer components;
 private ResultAreaRecordList primaryRecordList;
 private ResultAreaRecordList secondaryRecordList;
 private NoteItemFilter noteFilter;
+private NoteCollection2 noteList;
+private NoteItem currentNote;
 private double gridSplitRatio;
 private double sideBySideSplitRatio;
 private bool isSideBySide;
@@ -387,7 +428,7 @@ btnShowAllMemberNotes=new Infragistics.Win.Misc.UltraButton();
 gridNotes=new RecordGrid();
 panelTopMain=new System.Windows.Forms.Panel();
 panelBottomMain=new System.Windows.Forms.Panel();
-rtbNote=new ProjectTeamRole();
+rtbNote=new RichNotesEditor();
 spltSpace=new System.Windows.Forms.Splitter();
 panelNoteCategoryContainer.SuspendLayout();
 panelTodoEntryArea.SuspendLayout();
@@ -490,7 +531,7 @@ lblTodoFilter.Size=new System.Drawing.Size(72, 23);
 lblTodoFilter.TabIndex=2;
 lblTodoFilter.Text="清除过滤";
 lblTodoFilter.TextAlign=System.Drawing.ContentAlignment.MiddleCenter;
-cbxCategory.a(true);
+cbxCategory.AutoSize=true;
 cbxCategory.DropDownStyle=Infragistics.Win.DropDownStyle.DropDown;
 cbxCategory.Location=new System.Drawing.Point(56, 0);
 cbxCategory.Name="cbxCategory";
@@ -539,8 +580,8 @@ panelBottomMain.Location=new System.Drawing.Point(0, 331);
 panelBottomMain.Name="panelBottomMain";
 panelBottomMain.Size=new System.Drawing.Size(688, 69);
 panelBottomMain.TabIndex=3;
-rtbNote.a(true);
-rtbNote.b(true);
+rtbNote.AutoExpand=true;
+rtbNote.AutoScroll=true;
 rtbNote.BorderStyle=TXTextControl.BorderStyle.FixedSingle;
 rtbNote.Dock=System.Windows.Forms.DockStyle.Fill;
 rtbNote.Font=new System.Drawing.Font("Arial Unicode MS", 8.150944f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);

@@ -234,6 +234,19 @@ using Dalriza.Achieve.PTA;
             return status;
         }
 
+		/// <summary>
+		/// Shows the project team roles the task's resources fill as the tool tip of the
+		/// assignment box.
+		/// </summary>
+		private void ParseTaskChoices(string roles)
+		{
+			if (rolesToolTip == null)
+				rolesToolTip = new ToolTip(components);
+			rolesToolTip.SetToolTip(txtPercAssignment, roles);
+		}
+
+		private ToolTip rolesToolTip;
+
 		#endregion props
 
 		#region handlers

@@ -82,6 +82,25 @@ public partial class TaskRecord
 			}
 			return StringListUtil.JoinList(texts);
 		}
+		// The list replaces the task's assignments; every entry is read (and a bad one throws)
+		// before any is changed.
+		set
+		{
+			ArrayList texts = new ArrayList();
+			StringListUtil.SplitInto(value, texts);
+			ArrayList keys = new ArrayList();
+			foreach (string text in texts)
+				keys.Add(TaskResource.ParseAssignment(text, Database));
+			foreach (TaskResource assignment in new ArrayList(TaskWorkResources))
+				assignment.DeleteRecord(false, false);
+			foreach (EntityKey key in keys)
+			{
+				TaskResource assignment = new TaskResource(Database);
+				assignment.TaskId = TaskId;
+				assignment.ResourceId = key.RecordId;
+				assignment.Assignment = key.Sequence;
+			}
+		}
 	}
 
 	/// <summary>

@@ -825,9 +825,9 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 	/// <summary>
 	/// The unit new effort estimates get: the document's "EffortUnits" option, hours unless set.
 	/// </summary>
-	public static TimeDurationUnits GetEffortTimeUnit(DocumentModel document)
+	public static Dalriza.TimeDurationUnits GetEffortTimeUnit(DocumentModel document)
 	{
-		return DocumentModel.GetOption("EffortUnits", TimeDurationUnits.Hours);
+		return DocumentModel.GetOption("EffortUnits", Dalriza.TimeDurationUnits.Hours);
 	}
 
 	/// <summary>

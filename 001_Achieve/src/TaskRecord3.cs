@@ -124,7 +124,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			case 1150 :		//	Description 
 				return Task.Description ;
 			case 1160 :		//	Result Area Category
-				return ResultAreaCategory;
+				return Task.ResultAreaCategoryName;
 			case 1140 :
 				return DBNull.Value ;
 			case 1170 :
@@ -133,7 +133,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 				ProjectRecord3 project = Task.Project;
 				if (project != null)
 				{
-					return DataRecord.ToObject(project.GetEffectivePriority(false, false));
+					return project.GetEffectivePriority(false, false);
 				}
 				return string.Empty;
 			case 1180 :		//	Effort Driven
@@ -165,7 +165,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			case 1320 :		//	User Date 1 - Local Modification Date
 				return Task.UserDate1;
 			case 1330 :			//	User Date Spent
-				return DataRecord.ToObject(GetCategorySpentWork());
+				return GetCategorySpentWork();
 			default :
 				return DBNull.Value ;
 		}
@@ -183,7 +183,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 
 	public override void InitializeDefaultsForNewRecord(DocumentModel session)
 	{
-		GridTaskView.InitializeTaskValues(session, Task, true);
+		GridTaskView.SetInheritedTaskData(session, Task, true);
 	}
 
 	public override void ViewDetailItem(MainForm2  presenter)
@@ -227,6 +227,21 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		return Task.ViewAttachments();
 	}
 
+	/// <summary>
+	/// The work spent (minutes) on the tasks of this task's result area category.
+	/// </summary>
+	protected int GetCategorySpentWork()
+	{
+		int minutes = 0;
+		string category = Task.ResultAreaCategoryName;
+		foreach (TaskRecord task in Task.Database.Tasks.SelectBase((RecordSelectCriteria)null))
+		{
+			if (task.ResultAreaCategoryName == category)
+				minutes += task.ActualEffort.TotalMinutes;
+		}
+		return minutes;
+	}
+
 	public bool RefreshStatusRelatedValues()
 	{
 		return Task.NotifyOnStatusChange();
@@ -251,7 +266,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		}
 		TaskDependencyInfo dependency = new TaskDependencyInfo();
 		dependency.Value = predecessorTask.Task.TaskId;
-		dependency.Offset = new WebSite(0);
+		dependency.Offset = new TimeDuration(0);
 		dependency.DependencyType = TaskDependencyType.FinishToStart;
 		ArrayList dependencies = new ArrayList();
 		dependencies.Add(dependency);
@@ -422,7 +437,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			return string.Empty;
 		}
 		System.Text.StringBuilder bldr = new System.Text.StringBuilder();
-		ArrayList ptasks = Task.DependentTaskDependencies.Items;
+		ArrayList ptasks = Task.DependentTaskDependencies.CopyRecords();
 		int ptaskIndex;
 		foreach (TaskDependency2 ptask in ptasks)
 		{
@@ -503,7 +518,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			// clear every visible link.
 			Task.AddDependentTaskSchedules(newTaskDependencies, true);
 		}
-		ArrayList oldTaskDependencies = Task.DependentTaskDependencies.Items;
+		ArrayList oldTaskDependencies = Task.DependentTaskDependencies.CopyRecords();
 
 		Hashtable hshPid2Index = new Hashtable();
 		Hashtable hshPid2Dep = new Hashtable();

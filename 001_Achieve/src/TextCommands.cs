@@ -1,0 +1,27 @@
+using TXTextControl;
+
+/// <summary>
+/// The text commands (ids 4294997296 to 4294997326) as a notes editor carries them out: they are
+/// enabled while the editor can be edited; Bold, Underline and Italic (the ids BaseDocumentForm
+/// gives Ctrl+B, Ctrl+U and Ctrl+I) switch on the selection. No file tells what the other ids do;
+/// they only bring the editor forward.
+/// </summary>
+public static class TextCommands
+{
+	public static void UpdateState(long commandId, ActionEventArgs action, TextControl editor)
+	{
+		if (action.State != null)
+			action.State.Enabled = editor.Enabled;
+	}
+
+	public static void Execute(long commandId, TextControl editor)
+	{
+		if (commandId == 4294997298L)
+			editor.Selection.Bold = !editor.Selection.Bold;
+		else if (commandId == 4294997299L)
+			editor.Selection.Underline = editor.Selection.Underline == FontUnderlineStyle.None ? FontUnderlineStyle.Single : FontUnderlineStyle.None;
+		else if (commandId == 4294997300L)
+			editor.Selection.Italic = !editor.Selection.Italic;
+		editor.Focus();
+	}
+}
