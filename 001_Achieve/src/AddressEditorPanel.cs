@@ -61,20 +61,20 @@ public partial class AddressEditorPanel : AddressForm.AddressFormAccessors {
   /// </summary>
   private void Notes_Press(object sender, EventArgs e) {
 
-    using (GoalAction2 ExpandedTextWindow = new GoalAction2()) {
+    using (ExpandedTextWindow ExpandedTextWindow = new ExpandedTextWindow()) {
 
       // Undo tracking points at Street while the dialog is open and is cleared afterwards whatever
       // the outcome.
-      this.SetCurrentUndoControl(Street);
+      this.InformationForm.SetCurrentUndoControl(Street);
 
       ExpandedTextWindow.FormatText(Street);
 
       if (AppInfo.ShowDialog(ExpandedTextWindow, null) == DialogResult.OK) {
 
-        Street.CopyFrom(ExpandedTextWindow.Text);
+        Street.Text = ExpandedTextWindow.Text;
       }
 
-      this.SetCurrentUndoControl(null);
+      this.InformationForm.SetCurrentUndoControl(null);
     }
   }
 }
