@@ -20,6 +20,21 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
         commandHandlers = new AttributeCommandRouter(typeof(TimeChartPlannerView), null, null);
     }
 
+    /// <summary>
+    /// Makes the week calendar and its source that every page shows (each page places the calendar
+    /// and gives the source its document on its first load).
+    /// </summary>
+    public TimeChartPlannerView()
+    {
+        _calnProjects = new WeekViewControl();
+        _gsttimsTimesheetGridDataManager = new SchedulerView();
+        _calnProjects.SetDataSource(_gsttimsTimesheetGridDataManager);
+        InitializeComponent();
+        _calnProjects.ItemDoubleClicked += new WeekViewItemEventHandler(_calnProjects_ItemDoubleClick);
+        _calnProjects.ItemRightClicked += new WeekViewItemEventHandler(_calnProjects_ItemRightClick);
+        _gsttimsTimesheetGridDataManager.AppointmentSelectionChanged += new EventHandler(_gsttimsTimesheetGridDataManager_SelectionChanged);
+    }
+
     public virtual bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist)
     {
         return commandHandlers.Handle(this, command, handlingMode, handlerArglist);

@@ -201,8 +201,9 @@ public partial class ProjectDataSet
 
 	/// <summary>
 	/// Gives the data set every table and column of the current format that it lacks (a new
-	/// data set, or a file written by an older version), each table keyed by its first column,
-	/// and lets the data set's rows find this database.
+	/// data set, or a file written by an older version), each table keyed by its first column and
+	/// each IsCompleted column starting false (as the records read an unset one and the selections
+	/// filter on it), and lets the data set's rows find this database.
 	/// </summary>
 	private void BuildTables(DataSet ds)
 	{
@@ -219,7 +220,8 @@ public partial class ProjectDataSet
 			{
 				if (!table.Columns.Contains((string)schema[i]))
 				{
-					table.Columns.Add((string)schema[i], (Type)schema[i + 1]);
+					DataColumn column = table.Columns.Add((string)schema[i], (Type)schema[i + 1]);
+					if (column.ColumnName == "IsCompleted") column.DefaultValue = false;
 				}
 			}
 			if (table.PrimaryKey.Length == 0 && name == "PooledResources")

@@ -18,6 +18,13 @@ public partial class SchedulerView : CalendarSource
 	private object m_activeTimeChartId;
 	private Guid m_viewKey;
 
+	/// <summary>
+	/// A source without a document yet; Initialize gives it one.
+	/// </summary>
+	public SchedulerView()
+		: base((DocumentModel)null)
+	{}
+
 	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection)
 		: this(masterView, secondaryView, sourceCollection, DateTime.Today)
 	{}
