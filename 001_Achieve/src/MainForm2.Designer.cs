@@ -69,6 +69,7 @@ public partial class MainForm2
         UltraToolbar menuBar = new UltraToolbar("MainMenuBar");
         menuBar.IsMainMenuBar = true;
         menuBar.Text = "Main Menu";
+        this.toolbarsManager2.Toolbars.AddRange(new UltraToolbar[] { menuBar });
         foreach (string[] menu in mainMenus)
         {
             PopupMenuTool popup = new PopupMenuTool(menu[0] + "Menu");
@@ -83,7 +84,6 @@ public partial class MainForm2
             }
             menuBar.Tools.AddTool(popup.Key);
         }
-        this.toolbarsManager2.Toolbars.AddRange(new UltraToolbar[] { menuBar });
 
         this.toolbarDockAreaFirst.DockedPosition = DockedPosition.Left;
         this.toolbarDockAreaFirst.ToolbarsManager = this.toolbarsManager2;

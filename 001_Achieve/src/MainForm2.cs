@@ -438,6 +438,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
         base.SetStatusBar(statusBar);
         RegisterCommands();
+        model = uiModel;
         SetUiModel(uiModel);
         application = ModelApplication.GetInstance();
 

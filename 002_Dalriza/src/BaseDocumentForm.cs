@@ -147,10 +147,16 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
         // AddCommand runs only on the first call in the process. Every later call still re-applies
         // the context list and the shortcuts below.
         if (firstRegistration) {
+            router.RegisterContext(4294967316L, "Information Form");
             router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎ"), 4295007296L, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
             router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎᒪᓗᓍᒬᓕᓘᓜᓎ"), 4295007297L, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓏᓘᓛᓖᒉᓊᓗᓍᒉᓌᓕᓘᓜᓎᒉᓒᓝ"));
             router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒬᓕᓘᓜᓎ"), 4295007298L, StringDecryptor.Decrypt(@"ᒬᓕᓘᓜᓎᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
             router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒪᓌᓝᓒᓘᓗᓜᒗᒸᓙᓎᓗᒼᓎᓕᓎᓌᓝᓎᓍᒲᓝᓎᓖᓜ"), 4295007300L, StringDecryptor.Decrypt(@"ᒸᓙᓎᓗᒉᓜᓎᓕᓎᓌᓝᓎᓍᒉᓒᓝᓎᓖᒑᓜᒒ"));
+            // The standard commands the bindings below apply and bind to keys.
+            foreach (StandardCommands command in Enum.GetValues(typeof(StandardCommands))) {
+                if (router.FindCommand((long)command) == null)
+                    router.AddCommand(command.ToString(), (long)command, command.ToString());
+            }
         }
         // Everything between PushContext and PopContext binds into context 4294967316. PopContext
         // must stay paired with this push, or later registrations land in the wrong context.

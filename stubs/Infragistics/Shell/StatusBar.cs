@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         [Browsable(true)]
         public override string Text
         {
-            get { return label.Text; }
+            get { return label == null ? base.Text : label.Text; }
             set { label.Text = value; }
         }
     }
