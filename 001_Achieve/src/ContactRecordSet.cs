@@ -22,7 +22,7 @@ public class ContactRecordSet : DataViewRecordList
 
 
 	/// <summary>
-	/// The criteria key and column name match the ones the association collection uses. Null clears
+	/// The criteria key matches the one the association collection uses; the filter is on the ContactId column. Null clears
 	/// the filter and the default.
 	/// </summary>
 	public virtual void FilterOnContactId(object contactId)
@@ -31,7 +31,7 @@ public class ContactRecordSet : DataViewRecordList
 		if (contactId != null)
 		{
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria("TASK_ASSOCIATIONS.CONTACT_ID", true);
-			selectCriteria.AddRecordIdFilter("CONTACT_ID", RecordFilterOperator.Equal, contactId);
+			selectCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, contactId);
 			AddSelectCriteria(selectCriteria);
 		}
 

@@ -53,9 +53,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 		TypedInformationForm();
 		if(on) {
 
-			ClonedDatabaseConnection().Tasks.LoadRecords(CurrentDocument().GetDatabase().Tasks, DetailRecordSelectCriteria());
+			ClonedDatabaseConnection().Addresses.LoadRecords(CurrentDocument().GetDatabase().Addresses, DetailRecordSelectCriteria());
 			// This registers the cloned table so record switching covers it.
-			RegisterRecordTable(ClonedDatabaseConnection().Tasks);
+			RegisterRecordTable(ClonedDatabaseConnection().Addresses);
 
 			// The list reads from the cloned connection, so grid edits do not reach the document's
 			// database until they are saved.

@@ -42,12 +42,12 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 			// The filter matches the current record id, so only rows for this goal are fetched.
 			criteria.AddFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.CurrentRecordId());
-			this.ClonedDatabaseConnection().Goals.LoadRecords(this.CurrentDocument().GetDatabase().Goals, criteria);
-			this.RegisterRecordTable(this.ClonedDatabaseConnection().Goals);
-			Dalriza.Record.RecordSelectCriteria imageCriteria = new Dalriza.Record.RecordSelectCriteria(true);
-			imageCriteria.AddFilter("OwnerId", Dalriza.Record.RecordFilterOperator.Equal, this.TypedInformationForm.ProjectId);
-			this.ClonedDatabaseConnection().Images.LoadRecords(this.CurrentDocument().GetDatabase().Images, imageCriteria);
+			this.ClonedDatabaseConnection().Images.LoadRecords(this.CurrentDocument().GetDatabase().Images, criteria);
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().Images);
+			Dalriza.Record.RecordSelectCriteria goalCriteria = new Dalriza.Record.RecordSelectCriteria(true);
+			goalCriteria.AddFilter("ProjectId", Dalriza.Record.RecordFilterOperator.Equal, this.TypedInformationForm.ProjectId);
+			this.ClonedDatabaseConnection().Goals.LoadRecords(this.CurrentDocument().GetDatabase().Goals, goalCriteria);
+			this.RegisterRecordTable(this.ClonedDatabaseConnection().Goals);
 		}
 		ProjectRecord3 project = this.TypedInformationForm;
 		// The goal record is fetched with create enabled, so the two goal fields can be read and
