@@ -9,6 +9,12 @@ namespace Dalriza.Achieve.Resources
    /// </summary>
    public class AchieveResources
    {
+      static AchieveResources()
+      {
+         // The icon and cursor files did not come with the source: a stand-in serves the ones this class reads.
+         MissingResourceStandIn.Register();
+      }
+
       /// <summary>
       /// Lazily loaded cache, one icon per field, each read once from the embedded resources of
       /// this assembly.
