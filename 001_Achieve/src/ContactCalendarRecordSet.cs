@@ -16,12 +16,9 @@ public class ContactCalendarRecordSet : DataViewRecordList
 	private object defaultCalendarId;
 
 
-	/// <summary>
-	/// The database argument is only used for loading; the Database property is not set here, so
-	/// QueryRecords and DatabaseTable need it to be assigned separately.
-	/// </summary>
 	public ContactCalendarRecordSet(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
+		this.database = database;
 		database.Resources.InitializeCollection(this, criteria);
 		Initialize();
 	}
@@ -38,7 +35,7 @@ public class ContactCalendarRecordSet : DataViewRecordList
 		if (calendarId != null)
 		{
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria("TASK_ASSOCIATIONS.CALENDAR_ID", true);
-			selectCriteria.AddRecordIdFilter("CALENDAR_ID", RecordFilterOperator.Equal, calendarId);
+			selectCriteria.AddRecordIdFilter("CalendarId", RecordFilterOperator.Equal, calendarId);
 			AddSelectCriteria(selectCriteria);
 		}
 
@@ -60,7 +57,7 @@ public class ContactCalendarRecordSet : DataViewRecordList
 		if (contactId != null)
 		{
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria("TASK_ASSOCIATIONS.CONTACT_ID", true);
-			selectCriteria.AddRecordIdFilter("CONTACT_ID", RecordFilterOperator.Equal, contactId);
+			selectCriteria.AddRecordIdFilter("ContactId", RecordFilterOperator.Equal, contactId);
 			AddSelectCriteria(selectCriteria);
 		}
 

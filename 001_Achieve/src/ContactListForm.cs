@@ -13,13 +13,16 @@ public class ContactListForm : ChildViewBase
 	public ContactListForm(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+
+		m_lstRecords = new ContactCollectionBase(document.GetDatabase(), null);
+		SetRecordList(m_lstRecords);
 	}
 
 	private System.Windows.Forms.Panel m_panToolbar;
 	private RecordGrid m_dsTable;
 	private System.Windows.Forms.Label m_lblShowOptions;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor m_cboShowingOptions;
-	private ResultAreaRecordList m_lstRecords;
+	private ContactCollectionBase m_lstRecords;
 
 	#region Protected Instance Properites
 

@@ -105,6 +105,9 @@ namespace Infragistics.Win.UltraWinSchedule
         public UltraMonthViewMulti()
         {
             MaxSelectionCount = 1;
+            // The month calendar under Mono draws its day names, week numbers and day numbers only in a font whose
+            // line fits its day cells; at the 8.25 point default they are left out.
+            Font = new Font(Font.FontFamily, 8f);
             calendarInfo.SelectedDateRanges.Cleared += delegate
             {
                 // Nothing stays highlighted: only the active day is kept as the calendar's own date.
