@@ -120,6 +120,34 @@ public partial class SchedulerView : CalendarSource
 
 	#endregion
 
+	#region CreateNewAppointment
+
+	/// <summary>
+	/// A new appointment or all-day event dragged out or dropped in the view is a new record of the
+	/// appointment table, made by the manager that holds its instances.
+	/// </summary>
+	public override IAppointment CreateNewAppointment(DateTime start, DateTime end)
+	{
+		if (m_appointmentManager != null)
+		{
+			return m_appointmentManager.CreateNewAppointment(start, end);
+		}
+
+		return base.CreateNewAppointment(start, end);
+	}
+
+	public override ICalendarEvent CreateNewEvent(DateTime start, DateTime end)
+	{
+		if (m_eventManager != null)
+		{
+			return m_eventManager.CreateNewEvent(start, end);
+		}
+
+		return base.CreateNewEvent(start, end);
+	}
+
+	#endregion
+
 	#region GetTimeChartAreasInRange
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
+using Dalriza.Command;
 
 /// <summary>
 /// The week schedule window's construction and fields (the controls InitializeComponent creates
@@ -112,6 +113,94 @@ public partial class ScheduleView
 	private void OnTimeChartsChanged(object sender, RecordChangeArgs e)
 	{
 		RefreshTimeChartList();
+	}
+
+	// The week schedule's View, Go and File > New commands (context 4): the days shown, the work week, the month
+	// calendars, today or a date, the time scale, and a new appointment or all-day event on the active day.
+	[Command((long)Dalriza.Achieve.Commands.View1Day)]
+	protected void OnView1Day(CommandInfo command) { ShowDays(1); }
+	[Command((long)Dalriza.Achieve.Commands.View3Days)]
+	protected void OnView3Days(CommandInfo command) { ShowDays(3); }
+	[Command((long)Dalriza.Achieve.Commands.View5Days)]
+	protected void OnView5Days(CommandInfo command) { ShowDays(5); }
+	[Command((long)Dalriza.Achieve.Commands.View7Days)]
+	protected void OnView7Days(CommandInfo command) { ShowDays(7); }
+	[Command((long)Dalriza.Achieve.Commands.View10Days)]
+	protected void OnView10Days(CommandInfo command) { ShowDays(10); }
+	[Command((long)Dalriza.Achieve.Commands.View20Days)]
+	protected void OnView20Days(CommandInfo command) { ShowDays(20); }
+
+	private void ShowDays(int count)
+	{
+		SetViewHours(count);
+		ScheduleArea.SetDayCount(count);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewWorkweekMode)]
+	protected void OnViewWorkweekMode(CommandInfo command)
+	{
+		ScheduleArea.SetHideWeekends(!ScheduleArea.GetHideWeekends());
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewMonthCalendars)]
+	protected void OnViewMonthCalendars(CommandInfo command)
+	{
+		DetailSyncEnabled(!CurrentDocument());
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewGoToToday)]
+	protected void OnViewGoToToday(CommandInfo command)
+	{
+		OnTodayButtonClick(this, System.EventArgs.Empty);
+	}
+
+	/// <summary>
+	/// The date is picked in the month calendars; Return there shows it (OnMonthViewKeyDown).
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewGoToDate)]
+	protected void OnViewGoToDate(CommandInfo command)
+	{
+		DetailSyncEnabled(true);
+		monthView.Focus();
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.WVTimeScale5Min)]
+	protected void OnTimeScale5(CommandInfo command) { ScheduleArea.SetTimeScale(5); }
+	[Command((long)Dalriza.Achieve.Commands.WVTimeScale6Min)]
+	protected void OnTimeScale6(CommandInfo command) { ScheduleArea.SetTimeScale(6); }
+	[Command((long)Dalriza.Achieve.Commands.WVTimeScale10Min)]
+	protected void OnTimeScale10(CommandInfo command) { ScheduleArea.SetTimeScale(10); }
+	[Command((long)Dalriza.Achieve.Commands.WVTimeScale15Min)]
+	protected void OnTimeScale15(CommandInfo command) { ScheduleArea.SetTimeScale(15); }
+	[Command((long)Dalriza.Achieve.Commands.WVTimeScale30Min)]
+	protected void OnTimeScale30(CommandInfo command) { ScheduleArea.SetTimeScale(30); }
+	[Command((long)Dalriza.Achieve.Commands.WVTimeScale60Min)]
+	protected void OnTimeScale60(CommandInfo command) { ScheduleArea.SetTimeScale(60); }
+
+	/// <summary>
+	/// A new appointment of one time-scale step at the start of the active day's shown hours, kept for Undo and
+	/// opened in its information form.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FileNewAppointment)]
+	protected void OnFileNewAppointment(CommandInfo command)
+	{
+		System.DateTime start = ScheduleArea.GetActiveDay().Date + GetStartTime().TimeOfDay;
+		AppointmentItem3 appointment = (AppointmentItem3)calendar.CreateNewAppointment(start, start.AddMinutes(ScheduleArea.GetTimeScale()));
+		if (appointment == null)
+			return;
+		calendar.CompleteAppointmentCreate(appointment, true);
+		ShowAppointment(appointment, false);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.FileNewCalendarEvent)]
+	protected void OnFileNewCalendarEvent(CommandInfo command)
+	{
+		System.DateTime day = ScheduleArea.GetActiveDay().Date;
+		CalendarEventInstance calendarEvent = calendar.CreateNewEvent(day, day) as CalendarEventInstance;
+		if (calendarEvent == null)
+			return;
+		calendar.CompleteEventCreate(calendarEvent, true);
+		ShowEvent(calendarEvent, false);
 	}
 
 	private static AttributeCommandRouter Router;

@@ -75,6 +75,14 @@ namespace Dalriza.Achieve.MainForm
                 }
                 return true;
             }
+            if (id == (long)Commands.FileNewAppointment || id == (long)Commands.FileNewCalendarEvent)
+            {
+                ICommandRouter schedule = handleCode == CommandHandleCode.Execute
+                    ? form.DisplayViewContainer((int)DocumentViewContainerId.WeekSchedule) as ICommandRouter : null;
+                if (schedule != null)
+                    schedule.RouteCommand(command, handleCode, parameter);
+                return true;
+            }
             if (id == (long)Commands.FileViewReport)
             {
                 if (handleCode == CommandHandleCode.Execute)
@@ -82,6 +90,7 @@ namespace Dalriza.Achieve.MainForm
                 return true;
             }
             if (id == (long)Commands.ToolsWishBrainstormingWizard || id == (long)Commands.ToolsWeeklyPlanningWizard
+                || id == (long)Commands.ToolsDailyPlanningWizard
                 || id == (long)Commands.ToolsProjectCaptureWizard || id == (long)Commands.ToolsNextActionCaptureWizard
                 || id == (long)Commands.ToolsOutlookSynchronization || id == (long)Commands.ToolsGoogleCalendarSync
                 || id == (long)Commands.ToolsGoalProgress)
@@ -193,7 +202,7 @@ namespace Dalriza.Achieve.MainForm
         }
 
         /// <summary>
-        /// Tools menu: the wish brainstorming, weekly planning and capture wizards and the goal progress chart open
+        /// Tools menu: the wish brainstorming, weekly and daily planning and capture wizards and the goal progress chart open
         /// as windows of their own;
         /// the Outlook and Google Calendar synchronization settings open as dialogs over the main window.
         /// </summary>
@@ -206,6 +215,10 @@ namespace Dalriza.Achieve.MainForm
             else if (id == (long)Commands.ToolsWeeklyPlanningWizard)
             {
                 new WeekPlannerForm(model).Show();
+            }
+            else if (id == (long)Commands.ToolsDailyPlanningWizard)
+            {
+                new DateRangeForm(model, null, System.DateTime.Today, System.DateTime.Today).Show();
             }
             else if (id == (long)Commands.ToolsProjectCaptureWizard)
             {
