@@ -9,21 +9,28 @@ using Infragistics.Win.UltraWinEditors;
 public class GTETaskEditDlg : DialogFormBase
 {
 	private Label _lblTitle;
-	private TextBox _txtTitle;
+	protected TextBox _txtTitle;
 	private Label _lblType;
-	private UltraComboEditor _cboType;
-	private Label _lblPurpose;
-	private TextBox _txtPurpose;
+	protected UltraComboEditor _cboType;
+	protected Label _lblPurpose;
+	protected TextBox _txtPurpose;
 	private Label _lblDescription;
-	private MultilineTextEditor _txtDescription;
+	protected MultilineTextEditor _txtDescription;
 	private UltraButton _btnOK;
 	private UltraButton _btnCancel;
 	private System.ComponentModel.Container components = null;
 
-	public GTETaskEditDlg()
+	public GTETaskEditDlg() : this(typeof(Dalriza.Achieve.DGP.GoalActionType))
+	{
+	}
+
+	/// <summary>
+	/// The same dialog with <paramref name="typeEnum"/>'s values in the type list (StakeholderDialog).
+	/// </summary>
+	protected GTETaskEditDlg(System.Type typeEnum)
 	{
 		this.InitializeComponent();
-		ComboLoader.FillEnum(_cboType, typeof(Dalriza.Achieve.DGP.GoalActionType));
+		ComboLoader.FillEnum(_cboType, typeEnum);
 	}
 
 	/// <summary>
