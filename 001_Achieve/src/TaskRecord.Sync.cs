@@ -5,7 +5,7 @@ using System.Text;
 /// <summary>
 /// The task values the Outlook task synchronisation reads and writes (TaskItem).
 /// </summary>
-public partial class TaskRecord
+public partial class TaskRecord : IKeywordsAccessor
 {
 	/// <summary>
 	/// The keyword a record gets when a sync conflict was left unresolved.
@@ -18,12 +18,20 @@ public partial class TaskRecord
 	/// </summary>
 	public void FlagForSyncIssue()
 	{
+		FlagForSyncIssue(this);
+	}
+
+	/// <summary>
+	/// Gives the record (a task or a project) the sync-issue keyword unless it has it already.
+	/// </summary>
+	internal static void FlagForSyncIssue(IKeywordsAccessor record)
+	{
 		ArrayList keywords = new ArrayList();
-		StringListUtil.SplitInto(GetKeywords(), keywords);
+		StringListUtil.SplitInto(record.GetKeywords(), keywords);
 		if (!StringListUtil.ContainsMatch(keywords, SyncIssueKeyword, null, true))
 		{
 			keywords.Add(SyncIssueKeyword);
-			SetKeywords(StringListUtil.JoinList(keywords));
+			record.SetKeywords(StringListUtil.JoinList(keywords));
 		}
 	}
 
