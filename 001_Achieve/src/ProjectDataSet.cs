@@ -106,8 +106,8 @@ public partial class ProjectDataSet : DatabaseContext
     }
 
     /// <summary>
-    /// The tables the search methods below search at the top level; the set is built once on the
-    /// first call and cached. A component whose table is not listed gives true.
+    /// The table set is built once on the first call and cached; a component whose table is not
+    /// listed gives true.
     /// </summary>
     public virtual bool IsNotTopSearchableTable(IRecordTable component)
     {
