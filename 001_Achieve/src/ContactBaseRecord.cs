@@ -89,36 +89,16 @@ public class ContactBaseRecord : ScheduleRecordBase
 	[FieldName("EmailId")]
 	public virtual Guid EmailId
 	{
-		get
-		{
-			object value = this[0];
-			return (value is DBNull) ? Guid.Empty : (Guid)value;
-		}
-		set
-		{
-			if (DataRecord.IsValidId(value))
-				this[0] = value;
-			else
-				this[0] = DBNull.Value;
-		}
+		get { return ToGuid(this[0]); }
+		set { this[0] = DataRecord.IsValidId(value) ? (object)value : DBNull.Value; }
 	}
 
 	[Column("ContactId")]
 	[FieldName("ContactId")]
 	public virtual Guid ContactId
 	{
-		get
-		{
-			object value = this[1];
-			return (value is DBNull) ? Guid.Empty : (Guid)value;
-		}
-		set
-		{
-			if (DataRecord.IsValidId(value))
-				this[1] = value;
-			else
-				this[1] = DBNull.Value;
-		}
+		get { return ToGuid(this[1]); }
+		set { this[1] = DataRecord.IsValidId(value) ? (object)value : DBNull.Value; }
 	}
 
 	[Column("Type")]
