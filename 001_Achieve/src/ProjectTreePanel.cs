@@ -43,6 +43,9 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 	{
 		// This call is required by the Windows.Forms Designer.
 		InitializeComponent();
+		// The record-type icons did not come with the source: the system's application icon stands in for each.
+		while (imgRecordTypes.Images.Count < 4)
+			imgRecordTypes.Images.Add(SystemIcons.Application);
 
 		// Register our event handler for when the application goes idle.
 		System.Windows.Forms.Application.Idle += new System.EventHandler(this.Idle);

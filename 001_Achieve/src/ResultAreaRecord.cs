@@ -423,7 +423,7 @@ using System.Xml.Serialization;
 			if ( dataSet != null )
 			{
 				ProjectDataSet database = (ProjectDataSet)
-					dataSet.ExtendedProperties[ "ClearProcessDatabase" ];
+					dataSet.ExtendedProperties[ DatabaseConstants.DATABASE_FIELD ];
 				if ( database != null )
 				{
 					SetDatabaseTable( (IRecordTable) database.ResultAreas );
