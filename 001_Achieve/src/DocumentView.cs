@@ -7,7 +7,7 @@ using Dalriza.Achieve.Model;
 
 /// <summary>
 /// The life plan as one document: every result area with its description, and under it the goals
-/// and the projects of that area. The text is rebuilt whenever the document changes.
+/// and the projects of that area (goals are the projects of goal type, as the goal tree lists them). The text is rebuilt whenever the document changes.
 /// </summary>
 public class DocumentView : ChildViewBase
 {
@@ -60,19 +60,19 @@ public class DocumentView : ChildViewBase
 				AppendLine(area.Description, planText.Font);
 
 			bool first = true;
-			foreach (DataRow goalRow in database.Goals.Table.Rows)
+			foreach (DataRow goalRow in database.Projects.Table.Rows)
 			{
 				if (goalRow.RowState == DataRowState.Deleted)
 					continue;
-				ProjectRecord goal = new ProjectRecord(goalRow);
-				if (goal.ResultAreaId != area.ResultAreaId)
+				ProjectRecord3 goal = new ProjectRecord3(goalRow);
+				if (goal.ResultAreaId != area.ResultAreaId || goal.ProjectType != Dalriza.Achieve.PTA.ProjectGoalType.Goal)
 					continue;
 				if (first)
 				{
 					AppendLine("Goals", subheadingFont);
 					first = false;
 				}
-				AppendLine("\t" + goal.Title, planText.Font);
+				AppendLine("\t" + goal.Name, planText.Font);
 			}
 
 			first = true;
@@ -81,7 +81,7 @@ public class DocumentView : ChildViewBase
 				if (projectRow.RowState == DataRowState.Deleted)
 					continue;
 				ProjectRecord3 project = new ProjectRecord3(projectRow);
-				if (project.ResultAreaId != area.ResultAreaId)
+				if (project.ResultAreaId != area.ResultAreaId || project.ProjectType != Dalriza.Achieve.PTA.ProjectGoalType.Project)
 					continue;
 				if (first)
 				{

@@ -31,6 +31,8 @@ public partial class GridTaskView : ChildViewBase
 		filterPanel = new TaskCollection(document.GetDatabase(), null);
 		viewFilter = new DeferredTaskFilter(filterPanel);
 		viewFilter.SetEnabled(lastThirdChecked);
+		// The grid keeps its column layout in the document, under the view's context id.
+		taskGrid.ApplyGridLayout(document.GetGridLayout(GetCommandContextId()));
 		SetRecordList(filterPanel);
 	}
 

@@ -17,6 +17,8 @@ public class ProjectGridView : ChildViewBase
 	public ProjectGridView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+		// The grid keeps its column layout in the document, under the view's context id.
+		projectGrid.ApplyGridLayout(document.GetGridLayout(GetCommandContextId()));
 	}
 
 	static ProjectGridView()

@@ -20,6 +20,8 @@ public partial class StepListForm : ChildViewBase
 	public StepListForm(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+		// The grid keeps its column layout in the document, under the view's context id.
+		contentView.ApplyGridLayout(document.GetGridLayout(GetCommandContextId()));
 
 		// The view lists the document's goals.
 		RecordSelectCriteria goalsOnly = new RecordSelectCriteria(true);

@@ -21,6 +21,8 @@ public class TaskChooserView : ChildViewBase
 	public TaskChooserView(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+		// The grid keeps its column layout in the document, under the view's context id.
+		entryGrid.ApplyGridLayout(document.GetGridLayout(GetCommandContextId()));
 	}
 
 	static TaskChooserView()

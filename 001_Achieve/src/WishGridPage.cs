@@ -41,6 +41,8 @@ public class WishGridPage : ChildViewBase
         InitializeComponent();
 
 		dataGrid.Dock = DockStyle.Fill;
+		// The grid keeps its column layout in the document, under the view's context id.
+		dataGrid.ApplyGridLayout(document.GetGridLayout(GetCommandContextId()));
         _wishGridControl = new WishResultAreaCollection(document.GetDatabase(), null);
         SetRecordList(_wishGridControl);
     }

@@ -1,0 +1,237 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 views (a): each view opens as the program opens it, through a command of the main window
+    /// on a document holding records, and shows those records or saves what the user adds.
+    /// </summary>
+    public class P4ViewsATests
+    {
+        private ResultArea area;
+        private MotivationWish wish;
+        private ProjectRecord3 goal;
+        private ProjectRecord3 project;
+        private TaskRecord task;
+
+        private DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            area = new ResultArea(db);
+            area.Name = "Health";
+            wish = new MotivationWish(db);
+            wish.Title = "Run a marathon";
+            wish.ResultAreaId = area.ResultAreaId;
+            goal = new ProjectRecord3(db);
+            goal.Name = "Get fit";
+            goal.ProjectType = ProjectGoalType.Goal;
+            goal.ResultAreaId = area.ResultAreaId;
+            project = new ProjectRecord3(db);
+            project.Name = "Build shed";
+            project.ResultAreaId = area.ResultAreaId;
+            task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            task.ProjectId = project.ProjectId;
+            return model;
+        }
+
+        private static MainForm2 Show(DocumentModel model)
+        {
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static void Run(MainForm2 main, Commands command)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
+            Application.DoEvents();
+        }
+
+        private static ChildViewBase Open(MainForm2 main, Commands command, DocumentViewContainerId id)
+        {
+            Run(main, command);
+            ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
+            Assert.NotNull(container);
+            return container.ChildView;
+        }
+
+        /// <summary>The records in the rows of the first grid of the control.</summary>
+        private static ArrayList Shown(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                RecordGrid grid = child as RecordGrid;
+                if (grid != null)
+                {
+                    ArrayList records = new ArrayList();
+                    foreach (UltraGridRow row in grid.Rows)
+                        records.Add(grid.GetRecord(row));
+                    return records;
+                }
+                ArrayList inner = Shown(child);
+                if (inner != null)
+                    return inner;
+            }
+            return null;
+        }
+
+        private static bool ShowsId(Control view, object id)
+        {
+            foreach (DataRecord record in Shown(view))
+                if (Equals(record.RecordId, id))
+                    return true;
+            return false;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // Job 6: View > Go To Result Areas lists the document's areas; File > New Result Area adds one.
+        [Fact]
+        public void ResultAreas_ListTheAreasAndFileNewAddsOne()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoResultAreas, DocumentViewContainerId.ResultAreas);
+                Assert.IsType<CategoryGridView>(view);
+                Assert.True(ShowsId(view, area.ResultAreaId));
+                Run(main, Commands.FileNewResultArea);
+                Assert.Equal(2, model.GetDatabase().ResultAreas.Count);
+                Assert.Equal(2, Shown(view).Count);
+            }
+        }
+
+        // Job 7: the wish list shows the wishes; File > New Wish adds one to the document.
+        [Fact]
+        public void WishList_ShowsTheWishesAndFileNewAddsOne()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList);
+                Assert.IsType<WishGridPage>(view);
+                Assert.True(ShowsId(view, wish.WishId));
+                Run(main, Commands.FileNewWish);
+                Assert.Equal(2, model.GetDatabase().Wishes.Count);
+            }
+        }
+
+        // Job 10: the goal tree lists the goals, not the projects; File > New Goal adds a goal.
+        [Fact]
+        public void GoalTree_ListsTheGoalsAndFileNewGoalAddsOne()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals);
+                Assert.IsType<StepListForm>(view);
+                Assert.True(ShowsId(view, goal.ProjectId));
+                Assert.False(ShowsId(view, project.ProjectId));
+                Run(main, Commands.FileNewGoal);
+                Assert.Equal(2, Shown(view).Count);
+            }
+        }
+
+        // Job 13: the life plan writes each area with its goals and projects.
+        [Fact]
+        public void LifePlan_WritesTheAreasGoalsAndProjects()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoLifePlan);
+                Form container = main.FindViewContainer((int)DocumentViewContainerId.LifePlan);
+                Assert.IsType<DocumentToolbarForm>(container);
+                string text = Find<RichTextBox>(Find<DocumentView>(container)).Text;
+                Assert.Contains("Health", text);
+                Assert.True(text.IndexOf("Get fit") < text.IndexOf("Build shed"));
+            }
+        }
+
+        // Job 15: the project list shows the projects; File > New Project adds one.
+        [Fact]
+        public void ProjectList_ShowsTheProjectsAndFileNewAddsOne()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects);
+                Assert.IsType<ProjectGridView>(view);
+                Assert.True(ShowsId(view, project.ProjectId));
+                int before = model.GetDatabase().Projects.Count;
+                Run(main, Commands.FileNewProject);
+                Assert.Equal(before + 1, model.GetDatabase().Projects.Count);
+            }
+        }
+
+        // Job 17: the week schedule's project explorer shows the project with its task.
+        [Fact]
+        public void ProjectExplorer_ShowsTheProjectTree()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                Form schedule = main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
+                Assert.NotNull(schedule);
+                Infragistics.Win.UltraWinTree.UltraTree tree = Find<Infragistics.Win.UltraWinTree.UltraTree>(Find<ProjectTreePanel>(schedule));
+                bool found = false;
+                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in tree.Nodes)
+                    found |= node.Text == "Build shed";
+                Assert.True(found);
+            }
+        }
+
+        // Job 19: the task list shows the tasks; File > New Task adds one.
+        [Fact]
+        public void TaskList_ShowsTheTasksAndFileNewAddsOne()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks);
+                Assert.IsType<GridTaskView>(view);
+                Assert.True(ShowsId(view, task.TaskId));
+                Run(main, Commands.FileNewTask);
+                Assert.Equal(2, model.GetDatabase().Tasks.Count);
+            }
+        }
+
+        // Job 22: the task chooser scores the open tasks and leaves out the completed ones.
+        [Fact]
+        public void TaskChooser_ScoresTheOpenTasks()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord done = new TaskRecord(model.GetDatabase());
+            done.Name = "Old task";
+            done.Status = TaskStatus.Completed;
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser);
+                Assert.IsType<TaskChooserView>(view);
+                ArrayList entries = Shown(view);
+                Assert.Single(entries);
+                Assert.Equal("Buy wood", ((TaskChooserEntry)entries[0]).Name);
+            }
+        }
+    }
+}
