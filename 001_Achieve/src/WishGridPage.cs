@@ -76,6 +76,38 @@ public class WishGridPage : ChildViewBase
     }
     #endregion
 
+    /// <summary>
+    /// Actions > Convert to Dream / Convert to Goal: each checked wish becomes a dream or a goal (a
+    /// project of that type) in the wish's result area, with its title, description, purpose and
+    /// priority, added as an undoable action (the goal tree and project views then list it).
+    /// </summary>
+    [Command((long)Dalriza.Achieve.Commands.WishActionsConvertToDream)]
+    protected void ConvertToDream(CommandInfo command)
+    {
+        ConvertSelectedWishes(Dalriza.Achieve.PTA.ProjectGoalType.Dream);
+    }
+
+    [Command((long)Dalriza.Achieve.Commands.WishActionsConvertToGoal)]
+    protected void ConvertToGoal(CommandInfo command)
+    {
+        ConvertSelectedWishes(Dalriza.Achieve.PTA.ProjectGoalType.Goal);
+    }
+
+    private void ConvertSelectedWishes(Dalriza.Achieve.PTA.ProjectGoalType type)
+    {
+        foreach (MotivationWish wish in GetSelectedRecords())
+        {
+            ProjectRecord3 converted = new ProjectRecord3(this.GetModel().GetDatabase());
+            converted.ProjectType = type;
+            converted.Name = wish.Title;
+            converted.Description = wish.Description;
+            converted.Purpose = wish.Purpose;
+            converted.Priority = wish.Priority;
+            converted.ResultAreaId = wish.ResultAreaId;
+            this.ExecuteCommand(new CreateItemCommand(type.ToString(), converted));
+        }
+    }
+
     protected override void RefreshFilters()
 	{
 		_wishGridControl.Refresh();

@@ -105,6 +105,13 @@ namespace Achieve.Tests
             return null;
         }
 
+        private static string NodeTexts(Infragistics.Win.UltraWinTree.TreeNodesCollection nodes, string texts)
+        {
+            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in nodes)
+                texts = NodeTexts(node.Nodes, texts + node.Text + "|");
+            return texts;
+        }
+
         // Job 6: View > Go To Result Areas lists the document's areas; File > New Result Area adds one.
         [Fact]
         public void ResultAreas_ListTheAreasAndFileNewAddsOne()
@@ -133,6 +140,27 @@ namespace Achieve.Tests
                 Assert.True(ShowsId(view, wish.WishId));
                 Run(main, Commands.FileNewWish);
                 Assert.Equal(2, model.GetDatabase().Wishes.Count);
+            }
+        }
+
+        // Job 7: Actions > Convert to Goal turns the selected wish into a goal the goal tree lists.
+        [Fact]
+        public void WishList_ConvertsTheSelectedWishIntoAGoal()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase wishes = Open(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList);
+                Assert.True(wishes.SelectById(wish.WishId));
+                wishes.ActivateView();
+                Run(main, Commands.WishActionsConvertToGoal);
+                ChildViewBase goals = Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals);
+                ProjectRecord3 converted = null;
+                foreach (ProjectRecord3 shown in Shown(goals))
+                    if (shown.Name == "Run a marathon")
+                        converted = shown;
+                Assert.NotNull(converted);
+                Assert.Equal(area.ResultAreaId, converted.ResultAreaId);
             }
         }
 
@@ -194,10 +222,7 @@ namespace Achieve.Tests
                 Form schedule = main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
                 Assert.NotNull(schedule);
                 Infragistics.Win.UltraWinTree.UltraTree tree = Find<Infragistics.Win.UltraWinTree.UltraTree>(Find<ProjectTreePanel>(schedule));
-                bool found = false;
-                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in tree.Nodes)
-                    found |= node.Text == "Build shed";
-                Assert.True(found);
+                Assert.Contains("Build shed", NodeTexts(tree.Nodes, ""));
             }
         }
 
