@@ -85,6 +85,33 @@ public class TaskChooserView : ChildViewBase
 		}
 	}
 
+	/// <summary>
+	/// Complete: the task of the current entry is completed as an undoable edit (Undo puts back its
+	/// status, completion date and percent completed); the views then score the tasks again.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskChooserComplete)]
+	protected void CompleteCurrentTask(CommandInfo command)
+	{
+		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
+		if (entry == null)
+			return;
+		TaskRecord task = entry.Task;
+		UndoableTaskEdit edit = new UndoableTaskEdit("Complete Task", task);
+		task.BeginEdit();
+		try
+		{
+			task.Status = Dalriza.Achieve.PTA.TaskStatus.Completed;
+			task.CompletedDate = DateTime.Now;
+			task.PercentCompleted = 100;
+		}
+		finally
+		{
+			task.EndEdit();
+		}
+		GetModel().UndoManager.RecordAction(edit);
+		GetModel().UpdateDocumentViews(null, DocumentChangeLevel.Database);
+	}
+
 	protected override void OnLoad(EventArgs e)
 	{
 		base.OnLoad(e);

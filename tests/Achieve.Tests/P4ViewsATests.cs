@@ -258,5 +258,22 @@ namespace Achieve.Tests
                 Assert.Equal("Buy wood", ((TaskChooserEntry)entries[0]).Name);
             }
         }
+    
+        // Job 22: Complete in the task chooser completes the chosen task, which leaves the list.
+        [Fact]
+        public void TaskChooser_CompleteCompletesTheChosenTask()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = Open(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser);
+                RecordGrid grid = Find<RecordGrid>(view);
+                grid.ActiveRow = grid.Rows[0];
+                view.ActivateView();
+                Run(main, Commands.TaskChooserComplete);
+                Assert.Equal(TaskStatus.Completed, task.Status);
+                Assert.Empty(Shown(view));
+            }
+        }
     }
 }
