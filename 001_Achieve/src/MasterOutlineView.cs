@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 
 /// <summary>
 /// The master outline of a document: one hierarchy of result areas, projects and tasks, built
@@ -22,6 +23,74 @@ public class MasterOutlineView : OutlineView
 		database.ResultAreas.RecordChanged += handler;
 		database.Projects.RecordChanged += handler;
 		database.Tasks.RecordChanged += handler;
+		AddColumn(new OutlineColumn(1000, "Priority"));
+		AddColumn(new OutlineColumn(1020, "Name"));
+		AddColumn(new OutlineColumn(1060, "Deadline"));
+		AddColumn(new OutlineColumn(1150, "Description"));
+	}
+
+	/// <summary>
+	/// At the top of the outline a result area, a project or a task (types 0, 1, 2) may be made.
+	/// </summary>
+	public override int[] GetAvailableChildTypes(OutlineRecord record, bool forCopy)
+	{
+		return new int[] { 0, 1, 2 };
+	}
+
+	/// <summary>
+	/// A new record of the given type (0 result area, 1 project, 2 task) as a row of the outline,
+	/// under the parent row (null for the top): its own ids name the parent's record. Its row joins
+	/// the document's table when the create command runs.
+	/// </summary>
+	public OutlineRecord CreateNewRecord(int type, OutlineRecord parent)
+	{
+		DataRecord record;
+		ResultAreaRecord2 parentArea = parent as ResultAreaRecord2;
+		ListRecord parentProject = parent as ListRecord;
+		TaskRecord3 parentTask = parent as TaskRecord3;
+		if (type == 0)
+		{
+			ResultArea area = new ResultArea(database);
+			if (parentArea != null)
+			{
+				area.ParentResultAreaId = parentArea.GetResultArea().ResultAreaId;
+			}
+			record = area;
+		}
+		else if (type == 1)
+		{
+			ProjectRecord3 project = new ProjectRecord3(database);
+			if (parentArea != null)
+			{
+				project.ResultAreaId = parentArea.GetResultArea().ResultAreaId;
+			}
+			else if (parentProject != null)
+			{
+				project.ParentProjectId = parentProject.GetProject().ProjectId;
+				project.ResultAreaId = parentProject.GetProject().ResultAreaId;
+			}
+			record = project;
+		}
+		else if (type == 2)
+		{
+			TaskRecord task = new TaskRecord(database);
+			if (parentProject != null)
+			{
+				task.ProjectId = parentProject.GetProject().ProjectId;
+			}
+			else if (parentTask != null)
+			{
+				task.ProjectId = parentTask.Task.ProjectId;
+				task.ParentTask = parentTask.Task;
+			}
+			record = task;
+		}
+		else
+		{
+			return null;
+		}
+		RecordNode node = (RecordNode) CreateRecordAddNodes(record, true)[0];
+		return node.Record;
 	}
 
 	/// <summary>
@@ -104,5 +173,71 @@ public class MasterOutlineView : OutlineView
 	public override DocumentModel Document
 	{
 		get { return document; }
+	}
+}
+
+/// <summary>
+/// The rows the master outline grid shows: the outline's visible rows in outline order, read again
+/// whenever the outline changes. Each row's parent is the row of its parent node.
+/// </summary>
+public class OutlineRecordList : RecordCollection2
+{
+	private OutlineView outline;
+
+	public OutlineRecordList(OutlineView outline)
+	{
+		this.outline = outline;
+		outline.AddOutlineChangedHandler(new ObjectEventHandler(OnOutlineChanged));
+		LoadRows();
+	}
+
+	private void OnOutlineChanged(object sender, OutlineChangedEventArgs e)
+	{
+		Refresh();
+	}
+
+	protected override void RefreshImpl()
+	{
+		LoadRows();
+		base.RefreshImpl();
+	}
+
+	private void LoadRows()
+	{
+		InnerList.Clear();
+		IndexHashtable.Clear();
+		lookedAtHash.Clear();
+		foreach (OutlineRecord record in outline.GetRecords())
+		{
+			InnerList.Add(record);
+			IndexHashtable[record.RecordId] = record;
+		}
+	}
+
+	protected override PropertyDescriptorCollection GetInitialItemProperties(PropertyDescriptor[] initial)
+	{
+		return outline.GetProperties(initial);
+	}
+
+	protected override Type GetRecordComponentType()
+	{
+		return typeof(OutlineRecord);
+	}
+
+	public override bool SupportsParentChildRelationships
+	{
+		get { return true; }
+	}
+
+	public override DataRecord GetParentRecord(DataRecord rec)
+	{
+		RecordNode node = ((OutlineRecord)rec).GetOutlineNode();
+		return node != null && node.Parent != null ? node.Parent.Record : null;
+	}
+
+	public override bool HasChildrenInCollection(DataRecord rec)
+	{
+		RecordNode node = ((OutlineRecord)rec).GetOutlineNode();
+		return node != null && node.GetChildCount() > 0;
 	}
 }

@@ -53,6 +53,24 @@ public abstract class OutlineRecord : DataRecord
 		return parentNode;
 	}
 
+	/// <summary>
+	/// A row whose record's own ids already place it under the given row keeps its parent; any
+	/// other parent is set on the record.
+	/// </summary>
+	public override void SetParent(DataRecord parent)
+	{
+		if (parent != null && node != null && node.Document != null)
+		{
+			bool broken;
+			RecordNode parentNode = FindNodeMatchingParentRecord(node.Document, out broken);
+			if (parentNode != null && parentNode.Record == parent)
+			{
+				return;
+			}
+		}
+		base.SetParent(parent);
+	}
+
 	public virtual void SetParentRecordId(object parentId)
 	{
 		record.ParentId = parentId;
@@ -195,12 +213,13 @@ public abstract class OutlineRecord : DataRecord
 	{
 		get
 		{
-			object parentId = ParentId;
-			if (node == null || node.Document == null || !DataRecord.IsValidId(parentId) || !(parentId is Guid))
+			if (node == null || node.Document == null)
 			{
 				return null;
 			}
-			RecordNode parentNode = node.Document.GetFirstNodeForRecord((Guid)parentId);
+			// Each kind of row finds its parent by its own ids (a task under its project too).
+			bool broken;
+			RecordNode parentNode = FindNodeMatchingParentRecord(node.Document, out broken);
 			return parentNode != null ? parentNode.Record : null;
 		}
 		set

@@ -36,6 +36,9 @@ public partial class RecordGridView : ChildViewBase
 	{
 		InitializeComponent();
 		outlineView = new MasterOutlineView(document);
+		outlineView.Load();
+		outlineView.AddOutlineChangedHandler(new ObjectEventHandler(OnOutlineChanged));
+		SetRecordList(new OutlineRecordList(outlineView));
 	}
 
 	#region Overridable methods for ZoomGridViewContainer
@@ -502,7 +505,86 @@ public partial class RecordGridView : ChildViewBase
 	/// </summary>
 	protected virtual void RecordGridInsertRequested(object sender, ItemView e)
 	{
-		ChooseChildRecordType(e, e.GetParent() as OutlineRecord, e.GetSibling() as OutlineRecord, sender as RecordGrid);
+		int type = newItemType;
+		if (type < 0)
+		{
+			type = ChooseChildRecordType(e, e.GetParent() as OutlineRecord, e.GetSibling() as OutlineRecord, sender as RecordGrid);
+		}
+		if (!e.IsCancelled() && type >= 0)
+		{
+			e.SetNewRecord(outlineView.CreateNewRecord(type, e.GetParent() as OutlineRecord));
+		}
+	}
+
+	/// <summary>
+	/// The record type the outline's create commands ask for; -1 lets the user pick it.
+	/// </summary>
+	private int newItemType = -1;
+
+	private void NewItemOfType(int type)
+	{
+		newItemType = type;
+		try
+		{
+			NewItem();
+		}
+		finally
+		{
+			newItemType = -1;
+		}
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineCreateResultArea)]
+	protected void OnOutlineCreateResultArea(CommandInfo command)
+	{
+		NewItemOfType(0);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineCreateProject)]
+	protected void OnOutlineCreateProject(CommandInfo command)
+	{
+		NewItemOfType(1);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineCreateTask)]
+	protected void OnOutlineCreateTask(CommandInfo command)
+	{
+		NewItemOfType(2);
+	}
+
+	/// <summary>
+	/// The outline moves act on the grid's active row; each is one undo step of the document.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsIndent)]
+	protected void OnActionsIndent(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction();
+		recordGrid.IndentSelectedRecord(action);
+		GetModel().UndoManager.RecordAction(action);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ActionsOutdent)]
+	protected void OnActionsOutdent(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction();
+		recordGrid.OutdentSelectedRecords(action);
+		GetModel().UndoManager.RecordAction(action);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ActionsMoveUp)]
+	protected void OnActionsMoveUp(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction();
+		recordGrid.MoveSelectedRecordUp(action);
+		GetModel().UndoManager.RecordAction(action);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ActionsMoveDown)]
+	protected void OnActionsMoveDown(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction();
+		recordGrid.MoveSelectedRecordDown(action);
+		GetModel().UndoManager.RecordAction(action);
 	}
 
 

@@ -1,0 +1,81 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 outline view, home overview and goal review: the master outline window on a document,
+    /// the home overview's links and the review schedule dialog's opener.
+    /// </summary>
+    public class P4OutlineViewTests
+    {
+        [Fact]
+        public void MasterOutline_ShowsTheDocumentsRecordsAndMakesANewTaskByType()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet database = model.GetDatabase();
+            ResultArea area = new ResultArea(database);
+            area.Name = "Health";
+            ProjectRecord3 project = new ProjectRecord3(database);
+            project.Name = "Run a marathon";
+            project.ResultAreaId = area.ResultAreaId;
+            TaskRecord shoes = new TaskRecord(database);
+            shoes.Name = "Buy shoes";
+            shoes.ProjectId = project.ProjectId;
+
+            using (MainForm2 form = OpenMainForm(model))
+            {
+                MainWindow window = (MainWindow)form.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
+                RecordGridView view = window.View;
+                RecordGrid grid = FindGrid(view);
+                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal(area.ResultAreaId, grid.GetRecord(grid.Rows[0]).RecordId);
+                Assert.Equal(project.ProjectId, grid.GetRecord(grid.Rows[1]).RecordId);
+                Assert.Equal(shoes.TaskId, grid.GetRecord(grid.Rows[2]).RecordId);
+
+                // A new task beside the selected task lands in the tasks table under the same project.
+                grid.ActivateRow(grid.Rows[2]);
+                CommandInfo create = new CommandInfo("OutlineCreateTask", (long)Dalriza.Achieve.Commands.OutlineCreateTask);
+                Assert.True(view.RouteCommand(create, CommandHandleCode.Execute, null));
+                Assert.Equal(2, database.Tasks.GetAllRecords().Count);
+                TaskRecord added = null;
+                foreach (TaskRecord task in database.Tasks.GetAllRecords())
+                    if (task.TaskId != shoes.TaskId)
+                        added = task;
+                Assert.Equal(project.ProjectId, added.ProjectId);
+                Assert.Equal(4, grid.Rows.Count);
+                CloseOwnedForms();
+            }
+        }
+
+        private static MainForm2 OpenMainForm(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            MainForm2 form = new MainForm2(model);
+            form.Show();
+            return form;
+        }
+
+        private static void CloseOwnedForms()
+        {
+            foreach (Form open in new ArrayList(Application.OpenForms))
+                if (!(open is MainForm2) && open.MdiParent == null)
+                    open.Dispose();
+        }
+
+        private static RecordGrid FindGrid(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                RecordGrid grid = child as RecordGrid ?? FindGrid(child);
+                if (grid != null)
+                    return grid;
+            }
+            return null;
+        }
+    }
+}
