@@ -703,26 +703,32 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoMasterOutline);
 	}
 
-	// Links 2, 3, 4, 6 and 8: what they open is lost (no window, command or title in the code
-	// matches them), so they run nothing.
+	// Link 2 (defining projects and their tasks) runs the project capture wizard, link 3 (the new
+	// task organizer) the next action capture wizard, links 4 and 6 (organizing, reviewing
+	// projects) show the projects, link 8 runs the weekly planning wizard.
 	private void OnSecondaryLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ToolsProjectCaptureWizard);
 	}
 
 	private void OnThirdLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ToolsNextActionCaptureWizard);
 	}
 
 	private void OnFourthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoProjects);
 	}
 
 	private void OnSixthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ViewGotoProjects);
 	}
 
 	private void OnEighthLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
+		this.presenter.RunCommand(Dalriza.Achieve.Commands.ToolsWeeklyPlanningWizard);
 	}
 
 	/// <summary>
@@ -755,10 +761,15 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		}
 
 		/// <summary>
-		/// What the picked project is opened in is lost; nothing is run.
+		/// Links 7 and 14 (prioritizing a project's tasks, working on a specific project): the task
+		/// view shows the picked project's tasks; a cancelled pick shows nothing.
 		/// </summary>
 		public void OpenReaderView(ProjectRecord3 project)
 		{
+			if (project != null && mainForm != null)
+			{
+				mainForm.SelectTaskInView(project);
+			}
 		}
 
 		/// <summary>

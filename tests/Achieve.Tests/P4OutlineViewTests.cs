@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using System.Windows.Forms;
 using Dalriza.Command;
 using Xunit;
@@ -47,6 +48,28 @@ namespace Achieve.Tests
                         added = task;
                 Assert.Equal(project.ProjectId, added.ProjectId);
                 Assert.Equal(4, grid.Rows.Count);
+                CloseOwnedForms();
+            }
+        }
+
+        [Fact]
+        public void HomeOverview_DefineProjectsLinkRunsTheProjectCaptureWizard()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Run a marathon";
+            using (MainForm2 form = OpenMainForm(model))
+            {
+                ModelEditorView overview = (ModelEditorView)form.DisplayViewContainer((int)DocumentViewContainerId.HomeOverview);
+                LinkLabel link = (LinkLabel)typeof(ModelEditorView).GetField("secondaryLinkLabel",
+                    BindingFlags.NonPublic | BindingFlags.Instance).GetValue(overview);
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links.Count > 0 ? link.Links[0] : null) });
+                bool wizardOpen = false;
+                foreach (Form open in Application.OpenForms)
+                    if (open is ProjectForm)
+                        wizardOpen = true;
+                Assert.True(wizardOpen);
                 CloseOwnedForms();
             }
         }
