@@ -74,6 +74,50 @@ namespace Achieve.Tests
             }
         }
 
+        [Fact]
+        public void GoalProgressCommand_OpensTheProgressChart()
+        {
+            DocumentModel model = new DocumentModel();
+            using (MainForm2 form = OpenMainForm(model))
+            {
+                CommandInfo progress = new CommandInfo("ToolsGoalProgress", (long)Dalriza.Achieve.Commands.ToolsGoalProgress);
+                Assert.True(form.RouteCommand(progress, CommandHandleCode.Execute, null));
+                bool chartOpen = false;
+                foreach (Form open in Application.OpenForms)
+                    if (open is ProgressChartForm)
+                        chartOpen = true;
+                Assert.True(chartOpen);
+                CloseOwnedForms();
+            }
+        }
+
+        [Fact]
+        public void MasterOutline_IndentPutsATaskUnderThePreviousTaskAndUndoes()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet database = model.GetDatabase();
+            ProjectRecord3 project = new ProjectRecord3(database);
+            project.Name = "Run a marathon";
+            TaskRecord shoes = new TaskRecord(database);
+            shoes.Name = "Buy shoes";
+            shoes.ProjectId = project.ProjectId;
+            TaskRecord tryOn = new TaskRecord(database);
+            tryOn.Name = "Try them on";
+            tryOn.ProjectId = project.ProjectId;
+            using (MainForm2 form = OpenMainForm(model))
+            {
+                MainWindow window = (MainWindow)form.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
+                RecordGrid grid = FindGrid(window.View);
+                grid.ActivateRow(grid.FindRowById(tryOn.TaskId, grid.Rows, true));
+                CommandInfo indent = new CommandInfo("ActionsIndent", (long)Dalriza.Achieve.Commands.ActionsIndent);
+                Assert.True(window.View.RouteCommand(indent, CommandHandleCode.Execute, null));
+                Assert.Equal(shoes.TaskId, tryOn.ParentTaskId);
+                Assert.Equal(project.ProjectId, tryOn.ProjectId);
+                model.UndoManager.Undo();
+                Assert.Equal(Guid.Empty, tryOn.ParentTaskId);
+            }
+        }
+
         private static MainForm2 OpenMainForm(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
