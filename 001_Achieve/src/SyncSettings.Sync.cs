@@ -42,6 +42,7 @@ public partial class SyncSettings
             return false;
         }
         SetStatus("Authenticated.");
+        btnSync.Enabled = true;
         return true;
     }
 }

@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Google.GData.Calendar;
+using Google.GData.Client;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace Achieve.Tests
+{
+    public class P5SyncCommandTests
+    {
+        // Runs a Tools command of the main window; the modal form it opens is handed to drive
+        // once it is up, and drive closes it.
+        private static MainForm2 OpenMainWindow(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new MainForm2(model);
+        }
+
+        private static void RunCommand<T>(MainForm2 main, Commands id, Action<T> drive) where T : Form
+        {
+            EventHandler idle = null;
+            idle = delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is T && open.Visible)
+                    {
+                        Application.Idle -= idle;
+                        drive((T)open);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += idle;
+            try
+            {
+                main.RouteCommand(new CommandInfo(id.ToString(), (long)id), CommandHandleCode.Execute, null);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+        }
+
+        private static void SyncAndClose(OutlookSyncForm form)
+        {
+            ((IButtonControl)form.AcceptButton).PerformClick();
+            ((IButtonControl)form.CancelButton).PerformClick();
+        }
+
+        // Job 38: Tools > Outlook Synchronization sends the document's task and appointment to the
+        // Outlook stand-in, and a change made there comes back on the next run.
+        [Fact]
+        public void OutlookSyncRunsFromTheMainWindowBothWays()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = new DocumentModel();
+            model.Settings.OutlookIntroductionShown = true;
+            model.Settings.Outlook.ConfirmOutlookDataDeletes = false;
+            TaskRecord task = new TaskRecord(model.Database);
+            task.Name = "Write report";
+            Appointment3 appointment = new Appointment3(model.Database);
+            appointment.Subject = "Dentist";
+            appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
+            try
+            {
+                using (MainForm2 main = OpenMainWindow(model))
+                {
+                    RunCommand<OutlookSyncForm>(main, Commands.ToolsOutlookSynchronization, SyncAndClose);
+
+                    Outlook.NameSpace session = new Outlook.Application().Session;
+                    Outlook.MAPIFolder calendar = session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
+                    Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks).Items.Count);
+                    Assert.Equal(1, calendar.Items.Count);
+                    foreach (Outlook.AppointmentItem item in calendar.Items)
+                    {
+                        Assert.Equal("Dentist", item.Subject);
+                        Thread.Sleep(1100);
+                        item.Subject = "Dentist (moved)";
+                        item.Save();
+                    }
+
+                    RunCommand<OutlookSyncForm>(main, Commands.ToolsOutlookSynchronization, SyncAndClose);
+                }
+                Assert.Equal("Dentist (moved)", appointment.Subject);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
+
+        // Job 39: Tools > Google Calendar Sync sends the appointments to the calendar; one changed
+        // and one deleted there come back with the next sync.
+        [Fact]
+        public void GoogleSyncRunsFromTheMainWindowBothWays()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            CalendarService.StoreFolder = folder;
+            DocumentModel model = new DocumentModel();
+            model.Settings.Sync.EnableDeltaSync = true;
+            model.Settings.Sync.RedirectUri = "planner";
+            model.Settings.Sync.EnableSso = true;
+            model.Settings.Sync.EnableOAuth = true;
+            model.Settings.Sync.EnableAutoResolve = true;
+            Appointment3 review = new Appointment3(model.Database);
+            review.Subject = "Review";
+            review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
+            review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);
+            Appointment3 lunch = new Appointment3(model.Database);
+            lunch.Subject = "Lunch";
+            lunch.StartDateTime = DateTime.Today.AddDays(4).AddHours(12);
+            lunch.EndDateTime = DateTime.Today.AddDays(4).AddHours(13);
+            Guid lunchId = lunch.AppointmentId;
+            Action<SyncSettings> sync = delegate(SyncSettings form)
+            {
+                ((Button)form.Controls.Find("btnAuthenticate", true)[0]).PerformClick();
+                ((Button)form.Controls.Find("btnSync", true)[0]).PerformClick();
+                ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+            };
+            try
+            {
+                using (MainForm2 main = OpenMainWindow(model))
+                {
+                    RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
+
+                    CalendarService service = new CalendarService("P5 test");
+                    EventFeed feed = service.Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
+                    Assert.Equal(2, feed.Entries.Count);
+                    Thread.Sleep(1100);
+                    foreach (EventEntry entry in feed.Entries)
+                    {
+                        if (entry.Title.Text == "Review")
+                        {
+                            entry.Title.Text = "Review (Google)";
+                            service.Update(entry);
+                        }
+                        else
+                        {
+                            entry.Delete();
+                        }
+                    }
+
+                    RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
+                }
+                Assert.Equal("Review (Google)", review.Subject);
+                Assert.Null(model.Database.Appointments.FindById(lunchId));
+            }
+            finally
+            {
+                CalendarService.StoreFolder = null;
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+    }
+}
