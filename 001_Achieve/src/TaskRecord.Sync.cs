@@ -13,6 +13,14 @@ public partial class TaskRecord
 	private const string SyncIssueKeyword = "Sync Issue";
 
 	/// <summary>
+	/// Any change to the task stamps its modification time, which the sync compares with its last run.
+	/// </summary>
+	protected override void OnRecordChanged()
+	{
+		DateModified = DateTime.Now;
+	}
+
+	/// <summary>
 	/// Marks the task for the user after a conflict the sync ignored: the task gets the sync-issue
 	/// keyword (once).
 	/// </summary>

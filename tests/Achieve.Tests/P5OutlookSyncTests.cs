@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using Dalriza.Achieve.Outlook;
 using Dalriza.Achieve.Sync;
 using Xunit;
@@ -113,6 +114,112 @@ namespace Achieve.Tests
             Assert.Equal(2, database.SyncRecords.SelectBase(null).Count);
             Outlook.Application.StoreFile = null;
             File.Delete(store);
+        }
+
+        // Job 38: a task changed on both sides since the last run asks through the conflict
+        // prompt; the Outlook data chosen there is taken, and kept for later conflicts.
+        [Fact]
+        public void TaskChangedOnBothSidesIsSettledByTheConflictPrompt()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel document = new DocumentModel();
+            TaskRecord task = new TaskRecord(document.GetDatabase());
+            task.Name = "Write report";
+            OutlookPreferences preferences = new OutlookPreferences();
+            preferences.ImportAppointments = preferences.ExportAppointments = false;
+            preferences.ImportContacts = preferences.ExportContacts = false;
+            bool intensive = false;
+            int prompts = 0;
+            EventHandler idle = delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    SyncOptionsForm prompt = open as SyncOptionsForm;
+                    if (prompt != null && prompt.Visible)
+                    {
+                        prompts++;
+                        foreach (Control control in prompt.Controls)
+                        {
+                            if (control is RadioButton && control.TabIndex == 4)
+                                ((RadioButton)control).Checked = true;
+                            else if (control is CheckBox)
+                                ((CheckBox)control).Checked = true;
+                        }
+                        ((IButtonControl)prompt.AcceptButton).PerformClick();
+                        return;
+                    }
+                }
+            };
+            try
+            {
+                using (SyncEngine engine = new SyncEngine())
+                {
+                    engine.Synchronize("first run", false, SyncMailItemType.Task, document, preferences, ref intensive, new RunToEnd());
+                    Outlook.MAPIFolder tasks = engine.OutlookApplication.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks);
+                    Assert.Equal(1, tasks.Items.Count);
+
+                    Thread.Sleep(1100);
+                    task.Name = "Write report (planner)";
+                    foreach (Outlook.TaskItem item in tasks.Items)
+                    {
+                        item.Subject = "Write report (Outlook)";
+                        item.Save();
+                    }
+                    Application.Idle += idle;
+                    engine.Synchronize("second run", false, SyncMailItemType.Task, document, preferences, ref intensive, new RunToEnd());
+                }
+            }
+            finally
+            {
+                Application.Idle -= idle;
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+
+            Assert.Equal(1, prompts);
+            Assert.Equal("Write report (Outlook)", task.Name);
+            Assert.Equal(OutlookSyncConflictResolution.UseOutlookData, preferences.TaskConflictResolution);
+        }
+
+        // Job 38: a mail selected in Outlook becomes a task of the document, once.
+        [Fact]
+        public void SelectedMailBecomesATaskOnce()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel document = new DocumentModel();
+            OutlookPreferences preferences = new OutlookPreferences();
+            bool intensive = false;
+            try
+            {
+                using (SyncEngine engine = new SyncEngine())
+                {
+                    engine.EnsureOutlookConnected();
+                    Outlook.MailItem mail = (Outlook.MailItem)engine.OutlookApplication.CreateItem(Outlook.OlItemType.olMailItem);
+                    mail.Subject = "Send the offer";
+                    mail.Body = "Before Friday, please.";
+                    mail.Save();
+                    engine.OutlookApplication.ActiveExplorer().AddToSelection(mail);
+
+                    engine.Synchronize("mail", true, SyncMailItemType.Task, document, preferences, ref intensive, new RunToEnd());
+                    engine.Synchronize("mail again", true, SyncMailItemType.Task, document, preferences, ref intensive, new RunToEnd());
+                }
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+
+            TaskRecord made = null;
+            foreach (TaskRecord task in document.GetDatabase().Tasks.SelectBase(null))
+            {
+                Assert.Null(made);
+                made = task;
+            }
+            Assert.Equal("Send the offer", made.Name);
+            Assert.Equal("Before Friday, please.", made.Description);
         }
     }
 }
