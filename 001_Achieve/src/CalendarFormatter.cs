@@ -338,6 +338,11 @@ internal class CalendarFormatter
 				}
 			}
 		}
+		if (recurrence.RecurrencePattern == RecurrencePattern.Weekly && recurrence.Data1 == 0)
+		{
+			// A weekly rule without BYDAY repeats on the weekday it starts on.
+			recurrence.Data1 = 1 << (int)ParseICalStart(text).DayOfWeek;
+		}
 	}
 
 	protected static void AppendWeekdays(StringBuilder builder, Int32 weekdays)

@@ -162,5 +162,59 @@ namespace Achieve.Tests
                     Directory.Delete(folder, true);
             }
         }
+
+        // Job 39: with "use the planner's data" chosen in the settings dialog, an appointment changed
+        // in both places keeps the planner's change and sends it to Google, though Google's is newer.
+        [Fact]
+        public void GoogleConflictPolicyOfTheDialogDecidesWhichChangeWins()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            CalendarService.StoreFolder = folder;
+            DocumentModel model = new DocumentModel();
+            model.Settings.Sync.EnableDeltaSync = true;
+            model.Settings.Sync.RedirectUri = "planner";
+            model.Settings.Sync.EnableSso = true;
+            model.Settings.Sync.EnableOAuth = true;
+            model.Settings.Sync.ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseAchievePlannerData;
+            Appointment3 review = new Appointment3(model.Database);
+            review.Subject = "Review";
+            review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
+            review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);
+            Action<SyncSettings> sync = delegate(SyncSettings form)
+            {
+                ((Button)form.Controls.Find("btnAuthenticate", true)[0]).PerformClick();
+                ((Button)form.Controls.Find("btnSync", true)[0]).PerformClick();
+                ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+            };
+            CalendarService service = new CalendarService("P5 test");
+            EventQuery query = new EventQuery("https://www.google.com/calendar/feeds/planner/private/full");
+            try
+            {
+                using (MainForm2 main = OpenMainWindow(model))
+                {
+                    RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
+                    Thread.Sleep(1100);
+                    review.Subject = "Review (planner)";
+                    Thread.Sleep(1100);
+                    foreach (EventEntry entry in service.Query(query).Entries)
+                    {
+                        entry.Title.Text = "Review (Google)";
+                        service.Update(entry);
+                    }
+
+                    RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
+                }
+                Assert.Equal("Review (planner)", review.Subject);
+                EventFeed feed = service.Query(query);
+                Assert.Equal(1, feed.Entries.Count);
+                Assert.Equal("Review (planner)", feed.Entries[0].Title.Text);
+            }
+            finally
+            {
+                CalendarService.StoreFolder = null;
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }
