@@ -22,7 +22,8 @@ namespace Achieve.Tests
             return new MainForm2(model);
         }
 
-        private static void RunCommand<T>(MainForm2 main, Commands id, Action<T> drive) where T : Form
+        // Hands the modal form of type T to drive once it is up; drive closes it.
+        private static EventHandler WhenShown<T>(Action<T> drive) where T : Form
         {
             EventHandler idle = null;
             idle = delegate
@@ -38,6 +39,13 @@ namespace Achieve.Tests
                 }
             };
             Application.Idle += idle;
+            return idle;
+        }
+
+        // Runs a Tools command of the main window; drive works the form it opens.
+        private static void RunCommand<T>(MainForm2 main, Commands id, Action<T> drive) where T : Form
+        {
+            EventHandler idle = WhenShown(drive);
             try
             {
                 main.RouteCommand(new CommandInfo(id.ToString(), (long)id), CommandHandleCode.Execute, null);
@@ -50,6 +58,11 @@ namespace Achieve.Tests
 
         private static void SyncAndClose(OutlookSyncForm form)
         {
+            foreach (Control control in form.Controls)
+            {
+                if (control is CheckBox && control.TabIndex == 8)
+                    ((CheckBox)control).Checked = true;
+            }
             ((IButtonControl)form.AcceptButton).PerformClick();
             ((IButtonControl)form.CancelButton).PerformClick();
         }
@@ -64,6 +77,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             model.Settings.OutlookIntroductionShown = true;
             model.Settings.Outlook.ConfirmOutlookDataDeletes = false;
+            model.Settings.Outlook.Logger.LogFilePath = Path.ChangeExtension(store, ".log");
             TaskRecord task = new TaskRecord(model.Database);
             task.Name = "Write report";
             Appointment3 appointment = new Appointment3(model.Database);
@@ -91,6 +105,88 @@ namespace Achieve.Tests
                     RunCommand<OutlookSyncForm>(main, Commands.ToolsOutlookSynchronization, SyncAndClose);
                 }
                 Assert.Equal("Dentist (moved)", appointment.Subject);
+                Assert.Contains("Synchronizing with Outlook", File.ReadAllText(model.Settings.Outlook.Logger.LogFilePath));
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+                File.Delete(Path.ChangeExtension(store, ".log"));
+            }
+        }
+
+        // Job 38: task settings changed through the sync form's Options (tasks left out of the
+        // export) hold for the run that follows.
+        [Fact]
+        public void TaskSettingsFromOptionsHoldForTheNextRun()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = new DocumentModel();
+            model.Settings.OutlookIntroductionShown = true;
+            TaskRecord task = new TaskRecord(model.Database);
+            task.Name = "Write report";
+            Appointment3 appointment = new Appointment3(model.Database);
+            appointment.Subject = "Dentist";
+            appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
+            Action<OutlookTaskSettingsForm> leaveOutTasks = delegate(OutlookTaskSettingsForm form)
+            {
+                ((CheckBox)form.Controls.Find("chkIncludeTasks", true)[0]).Checked = false;
+                ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+            };
+            bool optionsChanged = false;
+            Action<OutlookSyncForm> optionsThenSync = delegate(OutlookSyncForm form)
+            {
+                EventHandler idle = WhenShown(leaveOutTasks);
+                foreach (Control control in form.Controls)
+                {
+                    if (control is Button && control.TabIndex == 1)
+                        ((Button)control).PerformClick();
+                }
+                Application.Idle -= idle;
+                optionsChanged = form.HasOptionsChanged();
+                SyncAndClose(form);
+            };
+            try
+            {
+                using (MainForm2 main = OpenMainWindow(model))
+                    RunCommand(main, Commands.ToolsOutlookSynchronization, optionsThenSync);
+
+                Assert.True(optionsChanged);
+                Assert.False(model.Settings.Outlook.IncludeTasksInTaskExport);
+                Outlook.NameSpace session = new Outlook.Application().Session;
+                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks).Items.Count);
+                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
+
+        // Job 38: the sync form opened for a timed run starts the run on its own timer, with no
+        // prompt, and closes itself when done.
+        [Fact]
+        public void TimedOutlookSyncRunsAndClosesByItself()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = new DocumentModel();
+            Appointment3 appointment = new Appointment3(model.Database);
+            appointment.Subject = "Dentist";
+            appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
+            try
+            {
+                using (OutlookSyncForm form = new OutlookSyncForm(model.Settings.Outlook, model, true))
+                {
+                    form.ShowDialog();
+                    Assert.Equal(Dalriza.Achieve.Outlook.OutlookSyncState.Completed, form.GetSyncState());
+                }
+                Outlook.MAPIFolder calendar = new Outlook.Application().Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
+                Assert.Equal(1, calendar.Items.Count);
             }
             finally
             {
