@@ -169,6 +169,20 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
     commandHandlers = new AttributeCommandRouter(typeof(DateRangeView), null, null);
   }
 
+  /// <summary>
+  /// Makes the week calendar and its source that the page shows (the page places the calendar and
+  /// gives the source its document on its first load).
+  /// </summary>
+  public DateRangeView() {
+    _calnProjects = new WeekViewControl();
+    _gsttimsTimesheetGridDataManager = new SchedulerView();
+    _calnProjects.SetDataSource(_gsttimsTimesheetGridDataManager);
+    _calnProjects.ItemDoubleClicked += new WeekViewItemEventHandler(_calnProjects_ItemDoubleClick);
+    _calnProjects.ItemRightClicked += new WeekViewItemEventHandler(_calnProjects_ItemRightClick);
+    _gsttimsTimesheetGridDataManager.AddDataChangedHandler(new EventHandler(_gsttimsTimesheetGridDataManager_DataChanged));
+    _gsttimsTimesheetGridDataManager.AppointmentSelectionChanged += new EventHandler(_gsttimsTimesheetGridDataManager_SelectionChanged);
+  }
+
   public virtual bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handlingMode, object handlerArglist) {
     return commandHandlers.Handle(this, command, handlingMode, handlerArglist);
   } // end of RouteCommand method
