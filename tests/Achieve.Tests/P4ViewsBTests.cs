@@ -110,6 +110,27 @@ namespace Achieve.Tests
             main.Close();
         }
 
+        // Job 29: a time chart opened from the time charts view shows its name in its information form and
+        // saves the edited name.
+        [Fact]
+        public void TimeChartForm_OpenedFromTheViewSavesTheName()
+        {
+            DocumentModel model = new DocumentModel();
+            TimeChart chart = new TimeChart(model.GetDatabase());
+            chart.Name = "Work week";
+            MainForm2 main = OpenMain(model);
+            ViewContainerForm view = Goto(main, Commands.ViewGotoTimeCharts);
+            RecordEditorForm form = Assert.IsType<RecordEditorForm>(view.ChildView.OpenRecordForm(chart, false));
+            TimeChartEditDialog page = Field<TimeChartEditDialog>(form, "overviewForm");
+            TextBox name = Field<TextBox>(page, "nameTextBox");
+            Assert.Equal("Work week", name.Text);
+            name.Text = "Holiday week";
+            Assert.True(form.Save());
+            form.Close();
+            Assert.Equal("Holiday week", ((TimeChart)model.GetDatabase().TimeCharts.FindById(chart.TimeChartId)).Name);
+            main.Close();
+        }
+
         // Job 30: Tools > Weekly Planning opens the weekly planning wizard on the document.
         [Fact]
         public void WeeklyPlanning_OpensOnTheDocument()
