@@ -108,6 +108,12 @@ namespace Achieve.Tests
             {
                 MainWindow window = (MainWindow)form.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
                 RecordGrid grid = FindGrid(window.View);
+                if (grid.FindRowById(tryOn.TaskId, grid.Rows, true).Index < grid.FindRowById(shoes.TaskId, grid.Rows, true).Index)
+                {
+                    TaskRecord first = tryOn;
+                    tryOn = shoes;
+                    shoes = first;
+                }
                 grid.ActivateRow(grid.FindRowById(tryOn.TaskId, grid.Rows, true));
                 CommandInfo indent = new CommandInfo("ActionsIndent", (long)Dalriza.Achieve.Commands.ActionsIndent);
                 Assert.True(window.View.RouteCommand(indent, CommandHandleCode.Execute, null));
