@@ -15,6 +15,8 @@ namespace Infragistics.Win.UltraWinStatusBar
         {
             label = new ToolStripStatusLabel();
             label.Spring = true;
+            // The bar keeps its size when its text changes: a new text must not lay the window out again.
+            label.AutoSize = false;
             label.TextAlign = ContentAlignment.MiddleLeft;
             Items.Add(label);
             SizingGrip = false;
