@@ -98,11 +98,12 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 	}
 
 	/// <summary>
-	/// The title reads "document - product" and the suffix, if any.
+	/// The title reads "document - product" and the suffix, if any; a document not yet saved to a
+	/// file shows the product alone.
 	/// </summary>
 	private void UpdateTitle()
 	{
-		string title = uiModel != null ? uiModel.DocumentName : null;
+		string title = uiModel != null && (!uiModel.IsDefaultModel || productTitle == null) ? uiModel.DocumentName : null;
 		if (productTitle != null)
 			title = title != null ? title + " - " + productTitle : productTitle;
 		Text = title + titleSuffix;

@@ -196,7 +196,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
     private void OnExitRequested(object sender, EventArgs e)
     {
-        base.Close(true);
+        Close(true);
     }
 
     private void OnHelpRequested(object sender, EventArgs e)

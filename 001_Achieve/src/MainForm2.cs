@@ -454,6 +454,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         }
 
         AchieveApplication settings = AchieveApplication.DetailSyncEnabled();
+        base.SetProductTitle(settings.ProductTitle);
         
         // Load main form layout
         base.LoadFormLayoutOperation(settings.GetLayoutFileName());

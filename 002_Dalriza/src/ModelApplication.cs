@@ -284,7 +284,17 @@ public class ModelApplication
         {
             foreach (Form form in new ArrayList(Application.OpenForms))
             {
-                if (form != hiddenForm)
+                // A main window closed by Exit closes for good rather than to the tray; its view
+                // windows close with it.
+                if (form.IsDisposed || form.IsMdiChild)
+                {
+                    continue;
+                }
+                if (form is DocumentMainForm)
+                {
+                    ((DocumentMainForm)form).Close(true);
+                }
+                else if (form != hiddenForm)
                 {
                     form.Close();
                 }

@@ -1,0 +1,182 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    public class P0StartTests : IDisposable
+    {
+        private readonly string home;
+        private readonly string oldConfig;
+
+        // The program keeps its preferences and registration under the user's application data
+        // folder; each test gets an empty one.
+        public P0StartTests()
+        {
+            home = Path.Combine(Path.GetTempPath(), "p0start-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+            try { Directory.Delete(home, true); } catch (IOException) { }
+        }
+
+        private static ToolStripItem FindMenuItem(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is ToolStrip)
+                {
+                    foreach (ToolStripItem item in ((ToolStrip)control).Items)
+                    {
+                        Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
+                        if (tool != null && tool.Key == key)
+                            return item;
+                    }
+                }
+                ToolStripItem found = FindMenuItem(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // Opens the File menu of the main window and clicks the command's item, as the user does.
+        private static void ClickMenu(MainForm2 form, string key)
+        {
+            ToolStripDropDownItem menu = FindMenuItem(form, "FileMenu") as ToolStripDropDownItem;
+            Assert.NotNull(menu);
+            menu.ShowDropDown();
+            ToolStripItem item = null;
+            foreach (ToolStripItem candidate in menu.DropDownItems)
+            {
+                Infragistics.Win.UltraWinToolbars.ToolBase tool = candidate.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
+                if (tool != null && tool.Key == key)
+                    item = candidate;
+            }
+            menu.HideDropDown();
+            Assert.NotNull(item);
+            item.PerformClick();
+        }
+
+        private static ArrayList MainForms()
+        {
+            ArrayList forms = new ArrayList();
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form is MainForm2 && form.Visible && !form.IsDisposed)
+                    forms.Add(form);
+            }
+            return forms;
+        }
+
+        private static ArrayList TaskNames(DocumentModel model)
+        {
+            ArrayList names = new ArrayList();
+            foreach (TaskRecord task in model.GetDatabase().Tasks.SelectBase(null))
+                names.Add(task.Name);
+            names.Sort();
+            return names;
+        }
+
+        private static void AddTask(DocumentModel model, string name)
+        {
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = name;
+        }
+
+        // Job 0.1: the program starts through the registration check and the splash on a new
+        // document; File > Save writes it, File > New opens another, the saved file opens back
+        // with its data, and File > Exit ends the program, whose preferences are then saved.
+        [Fact]
+        public void StartOpensNewDocumentThatIsSavedAndOpenedBack()
+        {
+            string file = Path.Combine(home, "Plan.dat");
+            int step = 0;
+            bool busy = false;
+            Exception failure = null;
+            DateTime deadline = DateTime.Now.AddSeconds(120);
+            MainForm2 first = null;
+            MainForm2 second = null;
+            ArrayList reopened = null;
+            string firstTitle = null, reopenedTitle = null;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                if (busy)
+                    return;
+                busy = true;
+                try
+                {
+                    ArrayList forms = MainForms();
+                    if (DateTime.Now > deadline)
+                        throw new TimeoutException("Start stopped at step " + step);
+                    if (step == 0 && forms.Count == 1)
+                    {
+                        first = (MainForm2)forms[0];
+                        DocumentModel model = (DocumentModel)first.GetModel();
+                        firstTitle = first.Text;
+                        AddTask(model, "Plan the week");
+                        Assert.True(((IDocumentFile)model).SaveModel(file));
+                        AddTask(model, "Review goals");
+                        ClickMenu(first, "FileSave");
+                        ClickMenu(first, "FileNew");
+                        step = 1;
+                    }
+                    else if (step == 1 && forms.Count == 2)
+                    {
+                        second = (MainForm2)(forms[0] == first ? forms[1] : forms[0]);
+                        Assert.Empty(TaskNames((DocumentModel)second.GetModel()));
+                        first.Close(true);
+                        Assert.True(ModelApplication.Instance.OpenDocument(file, null, null));
+                        step = 2;
+                    }
+                    else if (step == 2 && forms.Count == 2)
+                    {
+                        MainForm2 third = (MainForm2)(forms[0] == second ? forms[1] : forms[0]);
+                        reopened = TaskNames((DocumentModel)third.GetModel());
+                        reopenedTitle = third.Text;
+                        step = 3;
+                        ClickMenu(third, "FileExit");
+                    }
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    step = -1;
+                    foreach (Form form in new ArrayList(Application.OpenForms))
+                        form.Dispose();
+                    Application.ExitThread();
+                }
+                finally
+                {
+                    busy = false;
+                }
+            };
+            timer.Start();
+            try
+            {
+                PlaceholderMarker.Run(new string[0]);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+
+            Assert.Null(failure);
+            Assert.Equal(3, step);
+            Assert.Empty(MainForms());
+            Assert.Equal(new string[] { "Plan the week", "Review goals" }, (string[])reopened.ToArray(typeof(string)));
+            Assert.StartsWith(AchieveApplication.DetailSyncEnabled().ProductTitle, firstTitle);
+            Assert.StartsWith("Plan - ", reopenedTitle);
+            Assert.Single(Directory.GetFiles(ModelApplication.GetDataFolder(), "*.prefs"));
+        }
+    }
+}
