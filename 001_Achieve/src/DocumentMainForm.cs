@@ -159,6 +159,9 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 		if (form != null)
 		{
 			form.MdiParent = this;
+			DocumentFormBase documentForm = form as DocumentFormBase;
+			if (documentForm != null && documentForm.ToolbarsManager != null)
+				RegisterToolbarCommands(documentForm.ToolbarsManager);
 			IViewContainer container = form as IViewContainer;
 			if (container != null)
 			{
@@ -311,6 +314,17 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 			viewDeactivatedHandlers(this, e);
 	}
 
+	/// <summary>
+	/// The active view follows the view window whose tab the user brings to the front.
+	/// </summary>
+	protected override void OnMdiChildActivate(EventArgs e)
+	{
+		base.OnMdiChildActivate(e);
+		IViewContainer container = ActiveMdiChild as IViewContainer;
+		if (container != null && container.ActiveView != null)
+			ViewActivated(container, container.ActiveView);
+	}
+
 	public void ViewActivated(IViewContainer container, IView view)
 	{
 		activeView = view;
@@ -395,6 +409,21 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 		if (router != null && router.RouteCommand(command, handleCode, parameter))
 			return true;
 		return uiModel != null && uiModel.RouteCommand(command, handleCode, parameter);
+	}
+
+	/// <summary>
+	/// Joins the tools of a toolbars manager, this window's or a view window's, to the commands
+	/// their keys name, with this window as their handler: it routes them to the active view first.
+	/// </summary>
+	protected void RegisterToolbarCommands(UltraToolbarsManager manager)
+	{
+		ShortcutRouter router = ShortcutRouter.GetInstance();
+		router.RegisterManagerWithHandler(manager, this);
+		foreach (ToolBase tool in manager.Tools)
+		{
+			if (Enum.IsDefined(typeof(Dalriza.Achieve.Commands), tool.Key))
+				router.RegisterToolCommand((long)(Dalriza.Achieve.Commands)Enum.Parse(typeof(Dalriza.Achieve.Commands), tool.Key), manager, tool.Key);
+		}
 	}
 
 	protected bool ExecuteCommand(CommandInfo command)

@@ -150,8 +150,9 @@ public partial class MainForm2
     }
 
     /// <summary>
-    /// Makes the program's commands known to the shortcut router and joins the menu tools to
-    /// them, with this window as their handler.
+    /// Makes the program's commands and the command contexts of the views (children of the main
+    /// window's context) known to the shortcut router and joins the menu tools to them, with this
+    /// window as their handler.
     /// </summary>
     private void RegisterCommands()
     {
@@ -162,12 +163,14 @@ public partial class MainForm2
             if (router.FindCommand((long)command) == null)
                 router.AddCommand(name, (long)command, GetMenuCaption(string.Empty, name));
         }
-        router.RegisterManagerWithHandler(this.toolbarsManager2, this);
-        foreach (ToolBase tool in this.toolbarsManager2.Tools)
+        if (router.GetContext((long)CommandContexts.Main) == null)
+            router.RegisterContext((long)CommandContexts.Main, CommandContexts.Main.ToString());
+        foreach (CommandContexts context in Enum.GetValues(typeof(CommandContexts)))
         {
-            if (Enum.IsDefined(typeof(Commands), tool.Key))
-                router.RegisterToolCommand((long)(Commands)Enum.Parse(typeof(Commands), tool.Key), this.toolbarsManager2, tool.Key);
+            if (router.GetContext((long)context) == null)
+                router.RegisterChildContext((long)context, context.ToString(), (long)CommandContexts.Main);
         }
+        RegisterToolbarCommands(this.toolbarsManager2);
     }
 
     private void OnTrayOpen(object sender, EventArgs e)

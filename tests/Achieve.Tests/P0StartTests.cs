@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
+using Dalriza.Achieve;
 using Xunit;
 
 namespace Achieve.Tests
@@ -177,6 +178,38 @@ namespace Achieve.Tests
             Assert.StartsWith(AchieveApplication.DetailSyncEnabled().ProductTitle, firstTitle);
             Assert.StartsWith("Plan - ", reopenedTitle);
             Assert.Single(Directory.GetFiles(ModelApplication.GetDataFolder(), "*.prefs"));
+        }
+
+        // Job 0.4: the view whose tab is in front is the main window's active view, so commands
+        // go to it first, and its command context is one the shortcut router knows, under the
+        // main window's.
+        [Fact]
+        public void ViewInFrontGivesTheMainWindowItsCommandContext()
+        {
+            new AchieveApplication();
+            MainForm2 main = new MainForm2(new DocumentModel());
+            try
+            {
+                main.Show();
+                ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
+                Application.DoEvents();
+                Assert.Same(tasks.ChildView, main.ActiveView);
+                Assert.Equal((long)CommandContexts.TaskView, main.GetCommandContextId());
+                HierarchyNode context = ShortcutRouter.GetInstance().GetContext(main.GetCommandContextId());
+                Assert.NotNull(context);
+                Assert.Equal((long)CommandContexts.Main, context.Parent.Id);
+
+                ViewContainerForm notes = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Notes);
+                Application.DoEvents();
+                Assert.Same(notes.ChildView, main.ActiveView);
+                Assert.Equal((long)CommandContexts.NotesView, main.GetCommandContextId());
+                Assert.NotNull(ShortcutRouter.GetInstance().GetContext(main.GetCommandContextId()));
+            }
+            finally
+            {
+                main.Close(true);
+                main.Dispose();
+            }
         }
     }
 }
