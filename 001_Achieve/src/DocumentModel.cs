@@ -513,7 +513,19 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     public bool OpenModel(string fileName)
     {
         DataSetCacheFile file = new DataSetCacheFile();
-        if (!file.Open(fileName) || file.IsPasswordProtected() || !file.LoadDefault())
+        try
+        {
+            if (!file.Open(fileName) || file.IsPasswordProtected() || !file.LoadDefault())
+            {
+                return false;
+            }
+        }
+        catch (System.Runtime.Serialization.SerializationException)
+        {
+            // The file holds no store header: it is of another format.
+            return false;
+        }
+        catch (PersistenceException)
         {
             return false;
         }

@@ -211,5 +211,20 @@ namespace Achieve.Tests
                 main.Dispose();
             }
         }
+
+        // Job 0.1: a file that is not a data file is refused, and the open document keeps its
+        // data and its file.
+        [Fact]
+        public void FileThatIsNotADataFileIsRefused()
+        {
+            string notes = Path.Combine(home, "notes.txt");
+            File.WriteAllText(notes, "Shopping list: bread, milk, eggs\r\n");
+            DocumentModel model = new DocumentModel();
+            AddTask(model, "Plan the week");
+
+            Assert.False(model.OpenModel(notes));
+            Assert.Null(model.FileName);
+            Assert.Equal(new string[] { "Plan the week" }, (string[])TaskNames(model).ToArray(typeof(string)));
+        }
     }
 }
