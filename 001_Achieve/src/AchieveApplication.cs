@@ -101,6 +101,19 @@ public partial class AchieveApplication : ModelApplication
     }
 
     /// <summary>
+    /// A data file the user opens goes on the recent list and may become the default file.
+    /// </summary>
+    public override bool OpenDocument(string fileName, Type modelType, Type formType)
+    {
+        if (!base.OpenDocument(fileName, modelType, formType))
+        {
+            return false;
+        }
+        OpenDocumentFile(fileName, null);
+        return true;
+    }
+
+    /// <summary>
     /// Adds the file to the recent list, then settles the default data file. With no default
     /// stored, the opened path silently becomes the default. Otherwise the user is asked, unless
     /// the path is already the default or was refused earlier.

@@ -203,7 +203,7 @@ public class ModelApplication
     /// <summary>
     /// A file that is open already gets its form activated; otherwise a new model opens it.
     /// </summary>
-    public bool OpenDocument(string fileName, Type modelType, Type formType)
+    public virtual bool OpenDocument(string fileName, Type modelType, Type formType)
     {
         IModel model = formManager.FindModelAssociatedWithFile(fileName);
         if (model != null)

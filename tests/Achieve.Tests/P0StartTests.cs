@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using Dalriza.Achieve;
+using Dalriza.Common;
 using Xunit;
 
 namespace Achieve.Tests
@@ -178,6 +179,9 @@ namespace Achieve.Tests
             Assert.StartsWith(AchieveApplication.DetailSyncEnabled().ProductTitle, firstTitle);
             Assert.StartsWith("Plan - ", reopenedTitle);
             Assert.Single(Directory.GetFiles(ModelApplication.GetDataFolder(), "*.prefs"));
+            MRUItemList recent = AchieveApplication.DetailSyncEnabled().RecentFiles;
+            Assert.Equal(1, recent.Count);
+            Assert.Equal(file, recent[0].Value);
         }
 
         // Job 0.4: the view whose tab is in front is the main window's active view, so commands
