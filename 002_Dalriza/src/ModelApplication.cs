@@ -203,7 +203,7 @@ public class ModelApplication
     /// <summary>
     /// A file that is open already gets its form activated; otherwise a new model opens it.
     /// </summary>
-    public bool OpenDocument(string fileName, Type modelType, Type formType)
+    public virtual bool OpenDocument(string fileName, Type modelType, Type formType)
     {
         IModel model = formManager.FindModelAssociatedWithFile(fileName);
         if (model != null)
@@ -284,7 +284,17 @@ public class ModelApplication
         {
             foreach (Form form in new ArrayList(Application.OpenForms))
             {
-                if (form != hiddenForm)
+                // A main window closed by Exit closes for good rather than to the tray; its view
+                // windows close with it.
+                if (form.IsDisposed || form.IsMdiChild)
+                {
+                    continue;
+                }
+                if (form is DocumentMainForm)
+                {
+                    ((DocumentMainForm)form).Close(true);
+                }
+                else if (form != hiddenForm)
                 {
                     form.Close();
                 }
