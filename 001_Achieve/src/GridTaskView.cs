@@ -182,6 +182,214 @@ public partial class GridTaskView : ChildViewBase
 		OpenRecordForm(task, true);
 	}
 
+	#region Task actions
+
+	/// <summary>
+	/// Actions > Complete Task: the selected open tasks are completed, all in one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsCompleteTask)]
+	protected void OnCompleteTask(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Complete Task");
+		foreach (object record in GetSelectedRecords())
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task != null && !task.IsClosed)
+				action.AddAction(CompleteTask(task));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Completes the task now (status, completion date, percent completed); the returned edit puts
+	/// the old values back.
+	/// </summary>
+	public static UndoableTaskEdit CompleteTask(TaskRecord task)
+	{
+		UndoableTaskEdit edit = new UndoableTaskEdit("Complete Task", task);
+		task.BeginEdit();
+		try
+		{
+			task.Status = TaskStatus.Completed;
+			task.CompletedDate = DateTime.Now;
+			task.PercentCompleted = 100;
+		}
+		finally
+		{
+			task.EndEdit();
+		}
+		return edit;
+	}
+
+	/// <summary>
+	/// Actions > Move to Project / Change Project: the selected tasks go, with their subtasks, to
+	/// the project given with the command or picked in the project picker, at its top level.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsMoveToProject, true)]
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsChangeProject, true)]
+	protected void OnChangeProject(CommandInfo command, object param)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		ProjectRecord3 project = param as ProjectRecord3;
+		if (project == null)
+			project = PickProject(GetModel(), ((TaskRecord)tasks[0]).Project, GetMainForm());
+		if (project == null)
+			return;
+		CompositeAction action = new CompositeAction("Change Project");
+		foreach (object record in tasks)
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+				continue;
+			action.AddAction(new TaskFieldsUndoCommand(task, task.ProjectId, task.ResultAreaId));
+			task.ParentTaskId = Guid.Empty;
+			task.ProjectId = project.ProjectId;
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// The project picker over the document's projects, the current one chosen; null when cancelled.
+	/// </summary>
+	public static ProjectRecord3 PickProject(DocumentModel model, ProjectRecord3 current, IWin32Window owner)
+	{
+		using (ItemPickerForm2 picker = new ItemPickerForm2())
+		{
+			if (current != null)
+				picker.SelectRecord(current.ProjectId);
+			picker.SetAllowSubmit(false);
+			picker.SetAllowCancel(true);
+			picker.SetAllowAwayFromOffice(false);
+			picker.SetAllowOutOfOffice(false);
+			picker.SetAllowSetToDefault(false);
+			picker.AddPane(model.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null), true);
+			if (AppInfo.ShowDialog(picker, owner) == DialogResult.OK)
+				return picker.GetActivePane() as ProjectRecord3;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Actions > Convert to Project: each selected task becomes a project under the task's project,
+	/// with the task's fields, attachments and contacts (ProjectRecord3.CopyFromTask); its subtasks
+	/// become the new project's tasks and the task is removed. One undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsConvertToProject)]
+	protected void OnConvertToProject(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Convert to Project");
+		foreach (object record in GetSelectedRecords())
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+				continue;
+			ProjectRecord3 project = new ProjectRecord3(GetModel().GetDatabase());
+			CreateItemCommand create = new CreateItemCommand("New Project", project);
+			create.Execute();
+			action.AddAction(create);
+			project.ParentProjectId = task.ProjectId;
+			project.ResultAreaId = task.ResultAreaId;
+			project.CopyFromTask(task);
+			foreach (TaskRecord child in task.ChildTasks.CopyRecords())
+			{
+				action.AddAction(new TaskFieldsUndoCommand(child, child.ProjectId, child.ResultAreaId));
+				child.ParentTaskId = Guid.Empty;
+				child.ProjectId = project.ProjectId;
+			}
+			action.AddAction(task.DeleteRecord(true, true));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// Actions > Record Work/Expenses: the work dialog on the selected task.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsRecordWorkExpenses)]
+	protected void OnRecordWorkExpenses(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count > 0 && tasks[0] is TaskRecord)
+			RecordWorkExpenses(GetModel(), (TaskRecord)tasks[0], GetMainForm());
+	}
+
+	/// <summary>
+	/// Opens the work dialog (EffortEditForm) on the task; on OK the task takes the actual effort
+	/// and cost, the effort left entered, and with Mark Completed is completed; one undo step.
+	/// </summary>
+	public static bool RecordWorkExpenses(DocumentModel model, TaskRecord task, IWin32Window owner)
+	{
+		using (EffortEditForm form = new EffortEditForm())
+		{
+			form.LoadTask(task, false);
+			if (AppInfo.ShowDialog(form, owner) != DialogResult.OK)
+				return false;
+			CompositeAction action = new CompositeAction("Record Work/Expenses");
+			task.BeginEdit();
+			try
+			{
+				task.ActualEffortText = form.ActualEffort;
+				task.ActualCostText = form.ActualCost;
+				if (form.HasEffortLeftInput)
+					task.EffortLeft = form.EffortLeftValue;
+			}
+			finally
+			{
+				task.EndEdit();
+			}
+			action.AddAction(task.CreateUndoAction(false));
+			if (form.MarkCompleted && !task.IsClosed)
+				action.AddAction(CompleteTask(task));
+			model.UndoManager.RecordAction(action);
+			model.UpdateDocumentViews(null, DocumentChangeLevel.Database);
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Actions > Open Project: the information form of the selected task's project.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsOpenProject)]
+	protected void OnOpenProject(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count > 0 && tasks[0] is TaskRecord && DataRecord.IsValidId(((TaskRecord)tasks[0]).ProjectId))
+			ViewFactory.OpenInformationForm(GetModel(), 20, ((TaskRecord)tasks[0]).ProjectId, typeof(RecordDetailForm4), false);
+	}
+
+	/// <summary>
+	/// Actions > View Project: the selected task's project in the project list.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsViewProject)]
+	protected void OnViewProject(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (main != null && tasks.Count > 0 && tasks[0] is TaskRecord)
+			main.SelectProjectById(((TaskRecord)tasks[0]).ProjectId);
+	}
+
+	/// <summary>
+	/// Actions > View Attachments: a task's only attachment opens; otherwise its form opens on the
+	/// attachments page.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsViewAttachments)]
+	protected void OnViewAttachments(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord) || ((TaskRecord)tasks[0]).ViewAttachments())
+			return;
+		DocumentInformationForm form = OpenRecordForm((TaskRecord)tasks[0], false);
+		if (form != null)
+			form.ViewAttachments();
+	}
+
+	#endregion
+
 
 	/// <summary>
 	/// Applies preference-based effort units to a task unless its parent blocks it. An action-task

@@ -62,6 +62,96 @@ public class ProjectGridView : ChildViewBase
 		OpenRecordForm(project, true);
 	}
 
+	#region Project actions
+
+	/// <summary>
+	/// Actions > Complete Project: the selected open projects are completed (status, completion
+	/// date, percent completed), all in one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsCompleteProject)]
+	protected void OnCompleteProject(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Complete Project");
+		foreach (object record in GetSelectedRecords())
+		{
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (project == null || project.IsClosed)
+				continue;
+			action.AddAction(new ProjectStatusUndoEdit("Complete Project", project));
+			project.BeginEdit();
+			try
+			{
+				project.Status = ProjectStatus.Completed;
+				project.CompletedDate = DateTime.Now;
+				project.PercentCompleted = 100;
+			}
+			finally
+			{
+				project.EndEdit();
+			}
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Actions > View Tasks: the task list shows the selected project's tasks.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsViewTasks)]
+	protected void OnViewTasks(CommandInfo command)
+	{
+		ArrayList projects = GetSelectedRecords();
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (main != null && projects.Count > 0)
+			main.SelectTaskInView(projects[0] as ProjectRecord3);
+	}
+
+	/// <summary>
+	/// Actions > Move Project: the selected projects go under the project given with the command or
+	/// picked in the project picker; one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsMoveProject, true)]
+	protected void OnMoveProject(CommandInfo command, object param)
+	{
+		ArrayList projects = GetSelectedRecords();
+		if (projects.Count == 0 || !(projects[0] is ProjectRecord3))
+			return;
+		ProjectRecord3 parent = param as ProjectRecord3;
+		if (parent == null)
+			parent = GridTaskView.PickProject(GetModel(), ((ProjectRecord3)projects[0]).ParentProject, GetMainForm());
+		if (parent == null)
+			return;
+		CompositeAction action = new CompositeAction("Move Project");
+		foreach (object record in projects)
+		{
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (project == null)
+				continue;
+			// TrySetParentProject refuses the project itself and its own subprojects.
+			ParentStateAction move = new ParentStateAction(project);
+			if (project.TrySetParentProject(parent))
+				action.AddAction(move);
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// Actions > View Attachments: the selected project's form opens on its documents page.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsViewAttachments)]
+	protected void OnViewAttachments(CommandInfo command)
+	{
+		ArrayList projects = GetSelectedRecords();
+		if (projects.Count == 0)
+			return;
+		DocumentInformationForm form = OpenRecordForm(projects[0] as ProjectRecord3, false);
+		if (form != null)
+			form.ViewAttachments();
+	}
+
+	#endregion
+
 	protected override void UpdateDocumentViews(IView source, DocumentChangeLevel level)
 	{
 		base.UpdateDocumentViews(source, level);

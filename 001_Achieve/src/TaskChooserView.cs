@@ -112,6 +112,41 @@ public class TaskChooserView : ChildViewBase
 		GetModel().UpdateDocumentViews(null, DocumentChangeLevel.Database);
 	}
 
+	/// <summary>
+	/// Record Work/Expenses: the work dialog on the current entry's task.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskChooserRecordWorkExpenses)]
+	protected void RecordWorkOnCurrentTask(CommandInfo command)
+	{
+		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
+		if (entry != null)
+			GridTaskView.RecordWorkExpenses(GetModel(), entry.Task, GetMainForm());
+	}
+
+	/// <summary>
+	/// View Tasks: the task list shows the tasks of the current entry's project.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskChooserViewTasks)]
+	protected void ViewCurrentProjectTasks(CommandInfo command)
+	{
+		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (entry != null && main != null)
+			main.SelectTaskInView(entry.Task.Project);
+	}
+
+	/// <summary>
+	/// Zoom to Branch: the master outline selects the current entry's task in its branch.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskChooserZoomToBranch)]
+	protected void ZoomToCurrentBranch(CommandInfo command)
+	{
+		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (entry != null && main != null)
+			main.SetOutlineSelection(entry.Task);
+	}
+
 	protected override void OnLoad(EventArgs e)
 	{
 		base.OnLoad(e);
