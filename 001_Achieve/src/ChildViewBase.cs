@@ -476,7 +476,8 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 
 	protected virtual void RefreshFilters()
 	{
-		if (recordGrid != null)
+		// A grid laid out without column settings has no saved filters to apply.
+		if (recordGrid != null && recordGrid.GetRowStateSource() != null)
 			recordGrid.ApplyColumnFilters(false);
 	}
 
