@@ -181,11 +181,17 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 			loadingTimes = false;
 		}
 
-		// An occurrence opened for viewing only can't be changed here.
+		// An occurrence of a series opened for viewing only can't be changed here; an appointment
+		// that doesn't recur is opened as its own single occurrence and stays editable.
 		foreach(Control control in Controls)
-			control.Enabled = !base.CurrentRecord;
-		if(!base.CurrentRecord)
+			control.Enabled = !IsOccurrenceOnly;
+		if(!IsOccurrenceOnly)
 			reminderCombo.Enabled = reminderCheckBox.Checked;
+	}
+
+	private bool IsOccurrenceOnly
+	{
+		get { return base.CurrentRecord && base.CurrentRecordId.IsRecurring; }
 	}
 
 	//---------------------------------------------------------------------
@@ -200,7 +206,7 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 	{
 		base.SaveData();
 
-		if(base.CurrentRecord)
+		if(IsOccurrenceOnly)
 			return;
 
 		Appointment3 appointment = base.CurrentRecordId;

@@ -82,6 +82,11 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     private bool syncingSelected;
     private int updateUICount;
 
+    public FindForm()
+    {
+        InitializeComponent();
+    }
+
     public void FocusSearchBox()
     {
         Activate();

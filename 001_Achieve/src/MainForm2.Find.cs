@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Dalriza.Achieve.MainForm;
 
 public partial class MainForm2
 {
@@ -21,20 +22,25 @@ public partial class MainForm2
     }
 
     /// <summary>
-    /// Opens a found record's information form from the view that lists records of its kind.
+    /// Opens a found record's information form: the form the record names, under its form id (an
+    /// appointment opens in the appointment form).
     /// </summary>
     public void OpenFindObject(object findObject, object sender)
     {
         IInformationFormProvider provider = findObject as IInformationFormProvider;
-        DataRecord record = findObject as DataRecord;
-        if (provider == null || record == null || !provider.CanOpenInformationForm)
+        if (provider == null || !provider.CanOpenInformationForm)
         {
             return;
         }
-        ViewContainerForm container = DisplayViewContainer(provider.FindDisplayViewContainerId) as ViewContainerForm;
-        if (container != null)
+        if (findObject is Appointment3)
         {
-            container.ChildView.OpenRecordForm(record, false);
+            CommandRoutingHelper.OpenAppointmentForm(model, (Appointment3)findObject);
+            return;
         }
+        object recordId;
+        int formId;
+        Type formType;
+        provider.GetInformationFormDetails(out recordId, out formId, out formType);
+        ViewFactory.OpenInformationForm(model, formId, recordId, formType, false);
     }
 }

@@ -86,6 +86,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     HotKey hotKeyPrimary;
     HotKey hotKeySecondary;
     bool isShuttingDown;
+    private ReminderManager reminderManager;
     FormWindowState lastWindowState = FormWindowState.Maximized;
     FindForm activeView;
     int layoutId;
@@ -282,6 +283,15 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
 
     /// <summary>
+    /// The reminders of the document this window shows.
+    /// </summary>
+    public ReminderManager GetReminderManager()
+    {
+        return reminderManager;
+    }
+
+
+    /// <summary>
     /// Selects the task whose id is given in the task view.
     /// </summary>
     /// <param name="udr">The id of the task.</param>
@@ -464,6 +474,8 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         // The model is started before its settings changed handler is attached and before the
         // managers take its look.
         uiModel.Start();
+        reminderManager = new ReminderManager(uiModel);
+        reminderManager.RefreshReminders();
         uiModel.GetSettings().AddChangedListener(new EventHandler(OnSettingsChanged));
         CurrentDocument();
         uiModel.AddHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
@@ -821,6 +833,11 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 model.RemoveHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
             }
             model = null;
+            if (reminderManager != null)
+            {
+                reminderManager.Dispose();
+                reminderManager = null;
+            }
 
             if (components2 != null)
             {

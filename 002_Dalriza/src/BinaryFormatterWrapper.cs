@@ -20,8 +20,9 @@ public class BinaryFormatterWrapper : IStreamSerializer
 
 	public bool HasSurrogate(Type fieldType)
 	{
+		// The binary formatter writes every serializable type itself; a surrogate serves the others.
 		ISurrogateSelector selector;
-		return surrogates.GetSurrogate(fieldType, new StreamingContext(StreamingContextStates.All), out selector) != null;
+		return fieldType.IsSerializable || surrogates.GetSurrogate(fieldType, new StreamingContext(StreamingContextStates.All), out selector) != null;
 	}
 
 	private BinaryFormatter CreateFormatter()

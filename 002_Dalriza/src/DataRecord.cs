@@ -1071,7 +1071,9 @@ public partial class DataRecord
 				}
 				text = field.GetNormalizedText(this);
 			}
-			search.FindMatches(text, recordName, recordType, field.GetFieldName(), searchId, this, field, context);
+			// The records' overrides name the searched and the owning record (each this when not
+			// given); a match keeps them as its data and context, which the find window opens.
+			search.FindMatches(text, recordName, recordType, field.GetFieldName(), searchId, searchArg != null ? searchArg : this, partId != null ? partId : this, context);
 		}
 	}
 

@@ -98,7 +98,83 @@ namespace Dalriza.Achieve.MainForm
                     ScheduleBlocks(form, model, id);
                 return true;
             }
+            if (id == (long)Commands.FileNewAppointment || id == (long)Commands.FileNewCalendarEvent)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    NewAppointment(form, model, id == (long)Commands.FileNewCalendarEvent);
+                return true;
+            }
+            if (id == (long)Commands.ViewRemindersForm || id == (long)Commands.EditAdvancedFind
+                || id == (long)Commands.HelpAbout || id == (long)Commands.HelpSendFeedback)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    OpenWindow(form, model, id);
+                return true;
+            }
             return false;
+        }
+
+        /// <summary>
+        /// File > New Appointment / New Calendar Event: the week schedule comes up, a new appointment
+        /// of the next whole hour (an event: all of today) is added to the document and opens in its
+        /// form.
+        /// </summary>
+        private static void NewAppointment(MainForm2 form, DocumentModel model, bool allDay)
+        {
+            form.DisplayViewContainer((int)DocumentViewContainerId.WeekSchedule);
+            System.DateTime start = allDay ? System.DateTime.Today : System.DateTime.Today.AddHours(System.DateTime.Now.Hour + 1);
+            System.DateTime end = allDay ? start.AddDays(1) : start.AddHours(1);
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.StartDateTime = start;
+            appointment.EndDateTime = end;
+            appointment.IsAllDayEvent = allDay;
+            model.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
+            OpenAppointmentForm(model, appointment);
+        }
+
+        /// <summary>
+        /// Opens the appointment (the whole appointment, at its own times) in its form, or activates
+        /// the form already open on it.
+        /// </summary>
+        public static void OpenAppointmentForm(DocumentModel model, Appointment3 appointment)
+        {
+            Dalriza.WeekView.CompositeKey key = appointment.GetKey();
+            AppointmentForm appointmentForm = model.FindAppointmentForm(key);
+            if (appointmentForm == null)
+            {
+                appointmentForm = new AppointmentForm(model, key, appointment, appointment.StartDateTime, appointment.EndDateTime, !appointment.IsRecurring, false);
+                model.RegisterAppointmentForm(key, appointmentForm);
+            }
+            appointmentForm.Show();
+            appointmentForm.Activate();
+        }
+
+        /// <summary>
+        /// View > Reminders shows the reminders that have come due; Edit > Advanced Find opens the find
+        /// window on the document; Help > About and Send Feedback open their dialogs.
+        /// </summary>
+        private static void OpenWindow(MainForm2 form, DocumentModel model, long id)
+        {
+            if (id == (long)Commands.ViewRemindersForm)
+            {
+                form.GetReminderManager().ShowRemindersWindow();
+            }
+            else if (id == (long)Commands.EditAdvancedFind)
+            {
+                FindForm find = new FindForm();
+                find.SetSources(model, form);
+                find.Show();
+                find.FocusSearchBox();
+            }
+            else if (id == (long)Commands.HelpAbout)
+            {
+                AchieveApplication.DetailSyncEnabled().ShowAbout();
+            }
+            else
+            {
+                using (FeedbackForm feedback = new FeedbackForm())
+                    AppInfo.ShowDialog(feedback, form);
+            }
         }
 
         /// <summary>
