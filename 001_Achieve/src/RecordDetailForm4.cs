@@ -100,6 +100,25 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 			this.RecordId = MainRecord.RecordId;
 		}
 	}
+	/// <summary>
+	/// Shows the page registered under the tab id the command carries.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.PIChangeTab, true)]
+	protected void ChangeTab(CommandInfo command, object tabId) {
+		SetActiveTab(Convert.ToInt64(tabId));
+	}
+	/// <summary>
+	/// Goal Form: the edits are saved and the project opens in the goal information form instead.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.PISwitchToGoalForm)]
+	protected void SwitchToGoalForm(CommandInfo command) {
+		if (Save()) {
+			DocumentModel document = Document;
+			object recordId = RecordId;
+			Close();
+			ViewFactory.OpenInformationForm(document, 80, recordId, typeof(GoalMainForm), false);
+		}
+	}
 	public override void ViewAttachments() {
 		SetActiveTab(__fdocuments);
 	}

@@ -146,6 +146,96 @@ namespace Achieve.Tests
             }
         }
 
+        [Fact]
+        public void ProjectForm_GoalFormCommandReopensTheProjectInTheGoalForm()
+        {
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Run a marathon";
+            RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+            Field<TextBox>(Field<ProjectGeneralPage>(form, "__fclassDisplay"), "nameBox").Text = "Run two marathons";
+            Assert.True(form.RouteCommand(new CommandInfo("PISwitchToGoalForm", (long)Dalriza.Achieve.Commands.PISwitchToGoalForm), CommandHandleCode.Execute, null));
+            Assert.True(form.IsDisposed);
+            Assert.Null(model.GetInformationForm(20, project.ProjectId));
+            GoalMainForm goal = (GoalMainForm)model.GetInformationForm(80, project.ProjectId);
+            Assert.Equal("Run two marathons", Field<TextBox>(Field<ProjectDetailsForm>(goal, "projectDetailsForm1"), "valueBox").Text);
+            goal.Close();
+        }
+
+        [Fact]
+        public void Options_OpenFromTheToolsMenuAndSaveTheSyncPeriod()
+        {
+            DocumentModel model = StartedModel();
+            model.SyncPeriod = 30;
+            Form main = ModelApplication.Instance.OpenMainForm(model, typeof(MainForm2), 0);
+            try
+            {
+                decimal shown = 0;
+                WhenShown(open => open is SettingsDialog, open =>
+                {
+                    NumericUpDown period = Field<NumericUpDown>(open, "syncPeriodEdit");
+                    shown = period.Value;
+                    period.Value = 50;
+                    open.DialogResult = DialogResult.OK;
+                });
+                Assert.True(((MainForm2)main).RouteCommand(new CommandInfo("ToolsOptions", (long)Dalriza.Common.StandardCommands.ToolsOptions), CommandHandleCode.Execute, null));
+                Assert.Equal(30m, shown);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+            Assert.Equal(50, new DocumentModel().SyncPeriod);
+        }
+
+        [Fact]
+        public void AboutAndFeedback_OpenFromTheHelpMenu()
+        {
+            DocumentModel model = StartedModel();
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                Run(main, Dalriza.Achieve.Commands.HelpAbout);
+                AboutForm2 about = null;
+                foreach (Form open in Application.OpenForms)
+                    about = about ?? open as AboutForm2;
+                Assert.Equal(AchieveApplication.DetailSyncEnabled().ProductTitle, about.Text);
+                about.Close();
+
+                string reports = System.IO.Path.Combine(ModelApplication.GetDataFolder(), "Reports");
+                int before = System.IO.Directory.Exists(reports) ? System.IO.Directory.GetFiles(reports).Length : 0;
+                WhenShown(open => open is FeedbackForm, open =>
+                {
+                    Field<TextBox>(open, "txtTitle").Text = "Week view";
+                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.Close());
+                    open.GetType().GetMethod("btnSend_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(open, new object[] { open, EventArgs.Empty });
+                });
+                Run(main, Dalriza.Achieve.Commands.HelpSendFeedback);
+                string[] files = System.IO.Directory.GetFiles(reports);
+                Assert.Equal(before + 1, files.Length);
+            }
+        }
+
+        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && match(open))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         private static void Run(MainForm2 main, Dalriza.Achieve.Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
@@ -156,6 +246,22 @@ namespace Achieve.Tests
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             return new DocumentModel();
+        }
+
+        /// <summary>
+        /// A document of an application gone through the start steps Run takes before the main
+        /// window: a first use's registration and the model form manager.
+        /// </summary>
+        private static DocumentModel StartedModel()
+        {
+            DocumentModel model = NewModel();
+            ModelApplication application = ModelApplication.Instance;
+            if (application.Settings == null)
+                typeof(AchieveApplication).GetMethod("OnFirstUseStartUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(application, null);
+            FieldInfo manager = typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (manager.GetValue(application) == null)
+                manager.SetValue(application, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            return model;
         }
 
         private static T Field<T>(object owner, string name)
