@@ -56,6 +56,19 @@ public class ExpenseEditForm:RecordDetailForm3.OwnerFormAccessor {
 	}
 
 	/// <summary>
+	/// Writes the boxes back into the task (the mirror of LoadData); the two dates are only shown.
+	/// </summary>
+	protected override void SaveData() {
+		base.SaveData();
+
+		TaskRecord obj = TypedInformationForm();
+		obj.BillingInformation = this.textBillingInformation.Text;
+		obj.Mileage = this.textMileage.Text;
+		obj.Company = this.textCompany.Text;
+		obj.Description = this.textDescription.Text;
+	}
+
+	/// <summary>
 	/// Only the base checks apply; a false from the base stops validation before this form's own
 	/// result.
 	/// </summary>

@@ -39,6 +39,7 @@ namespace Achieve.Tests
             DocumentModel model = NewModel();
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";
+            task.Company = "Acme";
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -47,10 +48,16 @@ namespace Achieve.Tests
                 TextBox name = Field<TextBox>(Field<TaskEditForm2>(form, "taskBasicsTemplate"), "txtName");
                 Assert.Equal("Call the builder", name.Text);
                 name.Text = "Call the plumber";
+                ExpenseEditForm expenses = Field<ExpenseEditForm>(form, "expenseTemplate");
+                Assert.Equal("Acme", Field<TextBox>(expenses, "textCompany").Text);
+                Field<TextBox>(expenses, "textMileage").Text = "42 km";
                 Assert.True(form.Save());
                 form.Close();
             }
-            Assert.Equal("Call the plumber", model.GetDatabase().Tasks.FindById(task.TaskId).Name);
+            TaskRecord saved = model.GetDatabase().Tasks.FindById(task.TaskId);
+            Assert.Equal("Call the plumber", saved.Name);
+            Assert.Equal("42 km", saved.Mileage);
+            Assert.Equal("Acme", saved.Company);
         }
 
         [Fact]
