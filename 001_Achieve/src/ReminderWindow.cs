@@ -9,12 +9,70 @@ public class ReminderWindow : Form
 {
 	private ListBox reminderList;
 	private ArrayList reminders = new ArrayList();
+	private NumericUpDown snoozeMinutesBox;
+	private Button snoozeButton;
+	private Button dismissButton;
 
 	public ReminderWindow()
 	{
 		reminderList = new ListBox();
 		reminderList.Dock = DockStyle.Fill;
+		FlowLayoutPanel buttons = new FlowLayoutPanel();
+		buttons.Dock = DockStyle.Bottom;
+		buttons.AutoSize = true;
+		dismissButton = new Button();
+		dismissButton.Text = "Dismiss";
+		dismissButton.Click += new EventHandler(OnDismissClick);
+		snoozeButton = new Button();
+		snoozeButton.Text = "Snooze";
+		snoozeButton.Click += new EventHandler(OnSnoozeClick);
+		snoozeMinutesBox = new NumericUpDown();
+		snoozeMinutesBox.Minimum = 1;
+		snoozeMinutesBox.Maximum = 1440;
+		snoozeMinutesBox.Value = 5;
+		buttons.Controls.Add(dismissButton);
+		buttons.Controls.Add(snoozeButton);
+		buttons.Controls.Add(snoozeMinutesBox);
 		Controls.Add(reminderList);
+		Controls.Add(buttons);
+		Text = "Reminders";
+	}
+
+	/// <summary>
+	/// The selected reminder is closed for this time (its item moves on to its next reminder) and
+	/// taken off the list.
+	/// </summary>
+	private void OnDismissClick(object sender, EventArgs e)
+	{
+		IReminder reminder = SelectedReminder;
+		if (reminder == null)
+			return;
+		reminder.Dismiss(false);
+		reminders.Remove(reminder);
+		RefreshReminders();
+	}
+
+	/// <summary>
+	/// The selected reminder comes due again after the minutes in the box and leaves the list
+	/// until then.
+	/// </summary>
+	private void OnSnoozeClick(object sender, EventArgs e)
+	{
+		IReminder reminder = SelectedReminder;
+		if (reminder == null)
+			return;
+		reminder.Snooze((int)snoozeMinutesBox.Value);
+		reminders.Remove(reminder);
+		RefreshReminders();
+	}
+
+	private IReminder SelectedReminder
+	{
+		get
+		{
+			int index = reminderList.SelectedIndex;
+			return index >= 0 && index < reminders.Count ? (IReminder)reminders[index] : null;
+		}
 	}
 
 	public void AddReminder(IReminder reminder)

@@ -124,6 +124,36 @@ namespace Achieve.Tests
         }
 
         [Fact]
+        public void Reminders_SnoozedReminderComesDueAgainAndDismissedOneIsSwitchedOff()
+        {
+            DocumentModel model = NewModel();
+            Metric3 metric = new Metric3(model.GetDatabase());
+            metric.Title = "Weigh in";
+            metric.ReminderTime = DateTime.Now.AddMinutes(-5);
+            metric.HasReminder = true;
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                ReminderService service = main.GetReminderManager().Service;
+                service.CheckReminders(DateTime.Now);
+                ReminderWindow window = model.FindRemindersWindow(false);
+                Field<ListBox>(window, "reminderList").SelectedIndex = 0;
+                Field<NumericUpDown>(window, "snoozeMinutesBox").Value = 10;
+                Field<Button>(window, "snoozeButton").PerformClick();
+                Assert.Equal(0, window.Reminders.Count);
+                service.CheckReminders(DateTime.Now.AddMinutes(9));
+                Assert.Equal(0, window.Reminders.Count);
+                service.CheckReminders(DateTime.Now.AddMinutes(11));
+                Assert.Equal(1, window.Reminders.Count);
+                Field<ListBox>(window, "reminderList").SelectedIndex = 0;
+                Field<Button>(window, "dismissButton").PerformClick();
+                Assert.Equal(0, window.Reminders.Count);
+                Assert.False(metric.HasReminder);
+                window.Close();
+            }
+        }
+
+        [Fact]
         public void AdvancedFind_FindsTheProjectAndOpensItsForm()
         {
             DocumentModel model = NewModel();
@@ -264,7 +294,10 @@ namespace Achieve.Tests
             DocumentModel model = NewModel();
             ModelApplication application = ModelApplication.Instance;
             if (application.Settings == null)
+            {
+                application.SetRegistration(new PreferenceSet(LicenseToken.LoadFromDisk(PreferenceSet.StorageId)));
                 typeof(AchieveApplication).GetMethod("OnFirstUseStartUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(application, null);
+            }
             FieldInfo manager = typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic);
             if (manager.GetValue(application) == null)
                 manager.SetValue(application, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
