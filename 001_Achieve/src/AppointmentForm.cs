@@ -126,6 +126,29 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		this.CommonInitialization();
 	}
 
+	/// <summary>
+	/// Show Time As Free, Busy, Tentative and Out of Office (four ids in a row, in the order of
+	/// ShowTimeAs) pick the page's show-as choice.
+	/// </summary>
+	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree, (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsOutOfOffice)]
+	protected void ShowTimeAsCommand(CommandInfo command) {
+		appointmentPanel.SetShowTimeAs((Dalriza.Achieve.DWP.ShowTimeAs)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree));
+	}
+
+	/// <summary>
+	/// Delete: an occurrence of a series is taken out of the series, anything else is deleted; the
+	/// form then closes.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.AppointmentDelete)]
+	protected void DeleteCommand(CommandInfo command) {
+		if(isViewOnly && appointment.IsRecurring)
+			appointment.DeleteAppointmentOccurrence(startTime, false);
+		else
+			appointment.DeleteRecord(false, true);
+		UpdateDocumentViews();
+		Close();
+	}
+
 	//------------------------------------------------------------------------------
 	// Set View Hours
 	//

@@ -68,6 +68,13 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 
 
 
+	/// <summary>
+	/// Picks the show-as choice (the form's Show Time As commands); it is saved with the page.
+	/// </summary>
+	public void SetShowTimeAs(ShowTimeAs value) {
+		showTimeAsCombo.SelectMatchingItem(value, 0);
+	}
+
 	//---------------------------------------------------------------------
 	// Initialize Controls (overridden)
 	//

@@ -84,6 +84,30 @@ namespace Achieve.Tests
         }
 
         [Fact]
+        public void FoundAppointment_OpensInItsFormWhoseShowAsAndDeleteCommandsWork()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = "Dentist";
+            appointment.StartDateTime = DateTime.Today.AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddHours(10);
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                main.OpenFindObject(appointment, null);
+                AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
+                Assert.Equal("Dentist", Field<TextBox>(Field<AppointmentPanel>(form, "appointmentPanel"), "subjectBox").Text);
+                Assert.True(form.RouteCommand(new CommandInfo("AppointmentShowTimeAsTentative", (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsTentative), CommandHandleCode.Execute, null));
+                Assert.True(form.Save());
+                Assert.Equal(Dalriza.Achieve.DWP.ShowTimeAs.Tentative, appointment.ShowTimeAs);
+                Guid id = appointment.AppointmentId;
+                Assert.True(form.RouteCommand(new CommandInfo("AppointmentDelete", (long)Dalriza.Achieve.Commands.AppointmentDelete), CommandHandleCode.Execute, null));
+                Assert.True(form.IsDisposed);
+                Assert.Null(model.GetDatabase().Appointments.FindById(id));
+            }
+        }
+
+        [Fact]
         public void ProjectBlock_GrowsTheSelectedProjectsBlockAndShowsTheWeek()
         {
             DocumentModel model = NewModel();
