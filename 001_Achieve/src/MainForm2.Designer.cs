@@ -19,13 +19,15 @@ public partial class MainForm2
         new string[] { "File", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
             "FileNewResultArea", "FileNewAppointment", "FileNewCalendarEvent", "FileNewContact", "FileNewNote",
             "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport" },
+        new string[] { "Edit", "EditAdvancedFind" },
         new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
             "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",
             "ViewGotoWeeklySchedule", "ViewGotoTimeCharts", "ViewGotoContacts", "ViewGotoResources",
-            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics" },
+            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics", "ViewRemindersForm" },
         new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
             "ToolsNextActionCaptureWizard", "ToolsWishBrainstormingWizard", "ToolsGoalProgress", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
-            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync" } };
+            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsOptions" },
+        new string[] { "Help", "HelpSendFeedback", "HelpAbout" } };
 
     /// <summary>
     /// Creates the window's controls: the tabbed MDI area, the menu bar, the status bar, the dock

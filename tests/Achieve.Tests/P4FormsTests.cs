@@ -226,12 +226,12 @@ namespace Achieve.Tests
         [Fact]
         public void Options_OpenFromTheToolsMenuAndSaveTheSyncPeriod()
         {
-            DocumentModel model = StartedModel();
+            DocumentModel model = NewModel();
             model.SyncPeriod = 30;
-            Form main = ModelApplication.Instance.OpenMainForm(model, typeof(MainForm2), 0);
-            try
+            decimal shown = 0;
+            using (MainForm2 main = new MainForm2(model))
             {
-                decimal shown = 0;
+                main.Show();
                 WhenShown(open => open is SettingsDialog, open =>
                 {
                     NumericUpDown period = Field<NumericUpDown>(open, "syncPeriodEdit");
@@ -239,13 +239,9 @@ namespace Achieve.Tests
                     period.Value = 50;
                     open.DialogResult = DialogResult.OK;
                 });
-                Assert.True(((MainForm2)main).RouteCommand(new CommandInfo("ToolsOptions", (long)Dalriza.Common.StandardCommands.ToolsOptions), CommandHandleCode.Execute, null));
-                Assert.Equal(30m, shown);
+                Run(main, Dalriza.Achieve.Commands.ToolsOptions);
             }
-            finally
-            {
-                main.Dispose();
-            }
+            Assert.Equal(30m, shown);
             Assert.Equal(50, new DocumentModel().SyncPeriod);
         }
 
@@ -310,8 +306,8 @@ namespace Achieve.Tests
         }
 
         /// <summary>
-        /// A document of an application gone through the start steps Run takes before the main
-        /// window: a first use's registration and the model form manager.
+        /// A document of an application gone through the registration steps Run takes before the
+        /// main window (the stored registration, else a first use's).
         /// </summary>
         private static DocumentModel StartedModel()
         {
@@ -322,9 +318,6 @@ namespace Achieve.Tests
                 application.SetRegistration(new PreferenceSet(LicenseToken.LoadFromDisk(PreferenceSet.StorageId)));
                 typeof(AchieveApplication).GetMethod("OnFirstUseStartUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(application, null);
             }
-            FieldInfo manager = typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (manager.GetValue(application) == null)
-                manager.SetValue(application, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
             return model;
         }
 

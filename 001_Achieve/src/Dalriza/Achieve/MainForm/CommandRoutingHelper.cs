@@ -104,6 +104,12 @@ namespace Dalriza.Achieve.MainForm
                     NewAppointment(form, model, id == (long)Commands.FileNewCalendarEvent);
                 return true;
             }
+            if (id == (long)Commands.ToolsOptions)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    SettingsDialog.ShowOptions(model);
+                return true;
+            }
             if (id == (long)Commands.ViewRemindersForm || id == (long)Commands.EditAdvancedFind
                 || id == (long)Commands.HelpAbout || id == (long)Commands.HelpSendFeedback)
             {
