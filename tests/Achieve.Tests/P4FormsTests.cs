@@ -126,6 +126,24 @@ namespace Achieve.Tests
         }
 
         [Fact]
+        public void BlockSchedulingOptions_OpenFromTheToolsMenuAndSaveTheWorkWeek()
+        {
+            DocumentModel model = NewModel();
+            model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Monday;
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                WhenShown(open => open is ScheduleSettingsDialog, open =>
+                {
+                    Field<RadioButton>(open, "m_optWorkSunday").Checked = true;
+                    Field<Button>(open, "m_btnOk").PerformClick();
+                });
+                Run(main, Dalriza.Achieve.Commands.ToolsProjectBlockSchedulingOptions);
+            }
+            Assert.Equal(DayOfWeek.Sunday, new DocumentModel().CalendarViewSettings.FirstDayOfWeek);
+        }
+
+        [Fact]
         public void Reminders_DueMetricReminderIsListedInTheRemindersWindow()
         {
             DocumentModel model = NewModel();
