@@ -206,6 +206,7 @@ public struct TimeSlot : IInsertionPosition, IComparable
 	public int Slot { get { return m_minute; } set { m_minute = value; } }
 }
 [PersistentClass( "{154889D1-5FA3-429d-8876-160787E016CC}", 0, Dalriza.Model.Persistence.StoreStructureLayout.Fixed )]
+[Serializable]
 public class ContainerRecord : IObjectDataBinder, ISaveHooks
 {
 	[ PersistedField( "ContainerId", 0 ) ]
