@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 return;
             strip = new TabControl();
             strip.Dock = DockStyle.Top;
-            strip.Height = strip.ItemSize.Height + 4;
+            strip.Height = Math.Max(strip.ItemSize.Height, strip.Font.Height + 8) + 4;
             strip.TabStop = false;
             strip.SelectedIndexChanged += delegate
             {
