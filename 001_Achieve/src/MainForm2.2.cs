@@ -6,7 +6,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 {
     private static int primaryHotKeyId;
     private static int secondaryHotKeyId;
-    private static ArrayList formList;
+    private static ArrayList formList = new ArrayList();
     private static string cachedText;
 
     /// <summary>

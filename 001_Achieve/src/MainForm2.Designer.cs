@@ -22,10 +22,12 @@ public partial class MainForm2
         new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
             "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",
             "ViewGotoWeeklySchedule", "ViewGotoTimeCharts", "ViewGotoContacts", "ViewGotoResources",
-            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics" },
+            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics", "ViewNavigateBackward", "ViewNavigateForward" },
         new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
             "ToolsNextActionCaptureWizard", "ToolsWishBrainstormingWizard", "ToolsGoalProgress", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
-            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync" } };
+            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsMotivationImages", "ToolsThoughtMaster" },
+        new string[] { "Window", "WindowNextTab", "WindowPreviousTab", "WindowLayout1", "WindowLayout2", "WindowLayout3",
+            "WindowLayout4" } };
 
     /// <summary>
     /// Creates the window's controls: the tabbed MDI area, the menu bar, the status bar, the dock

@@ -467,6 +467,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         uiModel.GetSettings().AddChangedListener(new EventHandler(OnSettingsChanged));
         CurrentDocument();
         uiModel.AddHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
+        RegisterOpenForm(this);
     }
 
 
@@ -990,7 +991,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// Activates the open form with the matching layout, or opens a new one.
     /// </summary>
     /// <param name="layout">The layout index.</param>
-    protected void SetViewHours(int layout)
+    protected internal void SetViewHours(int layout)
     {
         // Layout forms are found by 10 plus the layout, so layout 3 looks for id 13. The first
         // match is activated; if none is found, a new main form opens with that layout.

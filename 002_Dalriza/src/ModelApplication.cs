@@ -192,6 +192,8 @@ public class ModelApplication
     public Form OpenMainForm(IModel model, Type formType, int layout)
     {
         Form form = formManager.CreateModelForm(model, formType);
+        if (form is DocumentMainForm)
+            ((DocumentMainForm)form).SetLayout(layout);
         if (form != null)
         {
             form.Show();

@@ -76,5 +76,34 @@ namespace Achieve.Tests
                 File.Delete(ModelApplication.Instance.GetLayoutFileName());
             }
         }
-    }
+    
+        static void Execute(MainForm2 form, Dalriza.Achieve.Commands command)
+        {
+            form.RouteCommand(new CommandInfo(command.ToString(), (long)command),
+                Dalriza.Command.CommandHandleCode.Execute, null);
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void GotoCommand_SwitchesTheActiveViewAndBackReturns()
+        {
+            MainForm2 form = OpenMainWindow(new DocumentModel());
+            try
+            {
+                Execute(form, Dalriza.Achieve.Commands.ViewGotoTasks);
+                Form tasks = form.ActiveMdiChild;
+                Assert.Same(form.FindViewContainer((int)DocumentViewContainerId.Tasks), tasks);
+                Execute(form, Dalriza.Achieve.Commands.ViewGotoGoals);
+                Assert.Same(form.FindViewContainer((int)DocumentViewContainerId.Goals), form.ActiveMdiChild);
+                Execute(form, Dalriza.Achieve.Commands.ViewNavigateBackward);
+                Assert.Same(tasks, form.ActiveMdiChild);
+                Execute(form, Dalriza.Achieve.Commands.ViewNavigateForward);
+                Assert.Same(form.FindViewContainer((int)DocumentViewContainerId.Goals), form.ActiveMdiChild);
+            }
+            finally
+            {
+                CloseMainWindow(form);
+            }
+        }
+}
 }

@@ -81,10 +81,31 @@ namespace Dalriza.Achieve.MainForm
                     ViewReport(form);
                 return true;
             }
+            if (id == (long)Commands.ViewNavigateBackward || id == (long)Commands.ViewNavigateForward)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    form.NavigateView(id == (long)Commands.ViewNavigateBackward);
+                return true;
+            }
+            if (id == (long)Commands.WindowNextTab || id == (long)Commands.WindowPreviousTab)
+            {
+                if (handleCode == CommandHandleCode.Execute && id == (long)Commands.WindowNextTab)
+                    MdiTabHelper.ActivateNextTab(form.TabbedMdiManager);
+                else if (handleCode == CommandHandleCode.Execute)
+                    MdiTabHelper.ActivatePreviousTab(form.TabbedMdiManager);
+                return true;
+            }
+            if (id >= (long)Commands.WindowLayout1 && id <= (long)Commands.WindowLayout4)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    form.SetViewHours((int)(id - (long)Commands.WindowLayout1));
+                return true;
+            }
             if (id == (long)Commands.ToolsWishBrainstormingWizard || id == (long)Commands.ToolsWeeklyPlanningWizard
                 || id == (long)Commands.ToolsProjectCaptureWizard || id == (long)Commands.ToolsNextActionCaptureWizard
                 || id == (long)Commands.ToolsOutlookSynchronization || id == (long)Commands.ToolsGoogleCalendarSync
-                || id == (long)Commands.ToolsGoalProgress)
+                || id == (long)Commands.ToolsGoalProgress || id == (long)Commands.ToolsMotivationImages
+                || id == (long)Commands.ToolsThoughtMaster)
             {
                 if (handleCode == CommandHandleCode.Execute)
                     RunTool(form, model, id);
@@ -193,9 +214,10 @@ namespace Dalriza.Achieve.MainForm
         }
 
         /// <summary>
-        /// Tools menu: the wish brainstorming, weekly planning and capture wizards and the goal progress chart open
-        /// as windows of their own;
-        /// the Outlook and Google Calendar synchronization settings open as dialogs over the main window.
+        /// Tools menu: the wish brainstorming, weekly planning and capture wizards, the goal progress chart and the
+        /// goal browser (Thought Master) open as windows of their own;
+        /// the motivation image choices and the Outlook and Google Calendar synchronization settings open as dialogs
+        /// over the main window.
         /// </summary>
         private static void RunTool(MainForm2 form, DocumentModel model, long id)
         {
@@ -218,6 +240,15 @@ namespace Dalriza.Achieve.MainForm
             else if (id == (long)Commands.ToolsGoalProgress)
             {
                 new ProgressChartForm(model).Show();
+            }
+            else if (id == (long)Commands.ToolsMotivationImages)
+            {
+                using (ImportOptionsForm f = new ImportOptionsForm(model))
+                    AppInfo.ShowDialog(f, form);
+            }
+            else if (id == (long)Commands.ToolsThoughtMaster)
+            {
+                new ItemBrowserForm(model).Show();
             }
             else if (id == (long)Commands.ToolsOutlookSynchronization)
             {
