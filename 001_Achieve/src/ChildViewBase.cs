@@ -476,7 +476,8 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 
 	protected virtual void RefreshFilters()
 	{
-		if (recordGrid != null)
+		// A grid gets its column filters from its column settings; one shown without them has none.
+		if (recordGrid != null && recordGrid.GetRowStateSource() != null)
 			recordGrid.ApplyColumnFilters(false);
 	}
 

@@ -18,6 +18,9 @@ namespace Achieve.Tests
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
+            // The window manager the running program starts with, so a layout's window can open.
+            typeof(ModelApplication).GetField("formManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
             File.Delete(ModelApplication.Instance.GetLayoutFileName());
             return ShowMainWindow(model);
         }
@@ -103,6 +106,115 @@ namespace Achieve.Tests
             finally
             {
                 CloseMainWindow(form);
+            }
+        }
+
+        [Fact]
+        public void ToolsCommands_OpenTheWizardsAndGoalBrowser()
+        {
+            DocumentModel model = new DocumentModel();
+            new ResultArea(model.GetDatabase()).Name = "Health";
+            MainForm2 form = OpenMainWindow(model);
+            try
+            {
+                AssertOpens(form, Dalriza.Achieve.Commands.ToolsWishBrainstormingWizard, typeof(ResultAreaForm));
+                AssertOpens(form, Dalriza.Achieve.Commands.ToolsProjectCaptureWizard, typeof(ProjectForm));
+                AssertOpens(form, Dalriza.Achieve.Commands.ToolsNextActionCaptureWizard, typeof(WizardMainForm));
+                AssertOpens(form, Dalriza.Achieve.Commands.ToolsThoughtMaster, typeof(ItemBrowserForm));
+            }
+            finally
+            {
+                CloseMainWindow(form);
+            }
+        }
+
+        static void AssertOpens(MainForm2 form, Dalriza.Achieve.Commands command, Type formType)
+        {
+            Execute(form, command);
+            Form opened = null;
+            foreach (Form open in Application.OpenForms)
+            {
+                if (open.GetType() == formType)
+                    opened = open;
+            }
+            Assert.NotNull(opened);
+            opened.Close();
+            opened.Dispose();
+        }
+
+        [Fact]
+        public void MotivationImagesCommand_ShowsTheDocumentsImageChoices()
+        {
+            DocumentModel model = new DocumentModel();
+            MainForm2 form = OpenMainWindow(model);
+            model.MotivationImagesFolderPath = "/tmp/images";
+            bool shown = false, showsFolder = false;
+            EventHandler close = delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is ImportOptionsForm && open.Visible)
+                    {
+                        shown = true;
+                        showsFolder = FindText(open, "/tmp/images") != null;
+                        open.Close();
+                        return;
+                    }
+                }
+            };
+            Application.Idle += close;
+            try
+            {
+                Execute(form, Dalriza.Achieve.Commands.ToolsMotivationImages);
+            }
+            finally
+            {
+                Application.Idle -= close;
+                CloseMainWindow(form);
+            }
+            Assert.True(shown);
+            Assert.True(showsFolder);
+        }
+
+        static Control FindText(Control parent, string text)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is TextBox && child.Text == text)
+                    return child;
+                Control found = FindText(child, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void WindowLayoutCommands_OpenAWindowPerLayoutAndGoBackToTheFirst()
+        {
+            DocumentModel model = new DocumentModel();
+            MainForm2 first = OpenMainWindow(model);
+            MainForm2 second = null;
+            try
+            {
+                Execute(first, Dalriza.Achieve.Commands.WindowLayout2);
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is MainForm2 && open != first)
+                        second = (MainForm2)open;
+                }
+                Assert.NotNull(second);
+                int count = Application.OpenForms.Count;
+                Execute(second, Dalriza.Achieve.Commands.WindowLayout1);
+                Execute(first, Dalriza.Achieve.Commands.WindowLayout2);
+                Assert.Equal(count, Application.OpenForms.Count);
+            }
+            finally
+            {
+                if (second != null)
+                    CloseMainWindow(second);
+                CloseMainWindow(first);
+                File.Delete(ModelApplication.Instance.GetLayoutFileName());
             }
         }
 }
