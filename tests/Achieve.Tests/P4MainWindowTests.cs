@@ -110,7 +110,7 @@ namespace Achieve.Tests
         }
 
         [Fact]
-        public void ToolsCommands_OpenTheWizardsAndGoalBrowser()
+        public void ToolsAndNewGoalCommands_OpenTheWizardsGoalBrowserAndGoalForm()
         {
             DocumentModel model = new DocumentModel();
             new ResultArea(model.GetDatabase()).Name = "Health";
@@ -121,6 +121,7 @@ namespace Achieve.Tests
                 AssertOpens(form, Dalriza.Achieve.Commands.ToolsProjectCaptureWizard, typeof(ProjectForm));
                 AssertOpens(form, Dalriza.Achieve.Commands.ToolsNextActionCaptureWizard, typeof(WizardMainForm));
                 AssertOpens(form, Dalriza.Achieve.Commands.ToolsThoughtMaster, typeof(ItemBrowserForm));
+                AssertOpens(form, Dalriza.Achieve.Commands.FileNewGoal, typeof(GoalMainForm));
             }
             finally
             {
