@@ -218,5 +218,25 @@ namespace Achieve.Tests
                 File.Delete(ModelApplication.Instance.GetLayoutFileName());
             }
         }
+
+        [Fact]
+        public void RegistrationChange_ReappliesTheEditionToTheMenusAndKeepsAllowedViews()
+        {
+            MainForm2 form = OpenMainWindow(new DocumentModel());
+            try
+            {
+                Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbars = (Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)
+                    typeof(MainForm2).GetField("toolbarsManager2", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                toolbars.Tools["ViewGotoProjects"].SharedProps.Enabled = false;
+                int views = form.MdiChildren.Length;
+                ModelApplication.Instance.SetRegistration(null);
+                Assert.True(toolbars.Tools["ViewGotoProjects"].SharedProps.Enabled);
+                Assert.Equal(views, form.MdiChildren.Length);
+            }
+            finally
+            {
+                CloseMainWindow(form);
+            }
+        }
 }
 }
