@@ -23,10 +23,13 @@ public partial class MainForm2
         new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
             "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",
             "ViewGotoWeeklySchedule", "ViewGotoTimeCharts", "ViewGotoContacts", "ViewGotoResources",
-            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics", "ViewRemindersForm" },
+            "ViewGotoFileOrganizer", "ViewGotoNotes", "ViewGotoMetrics", "ViewRemindersForm", "ViewNavigateBackward",
+            "ViewNavigateForward" },
         new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
             "ToolsNextActionCaptureWizard", "ToolsWishBrainstormingWizard", "ToolsGoalProgress", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
-            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsOptions" },
+            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsMotivationImages", "ToolsThoughtMaster", "ToolsOptions" },
+        new string[] { "Window", "WindowNextTab", "WindowPreviousTab", "WindowLayout1", "WindowLayout2", "WindowLayout3",
+            "WindowLayout4" },
         new string[] { "Help", "HelpSendFeedback", "HelpAbout" } };
 
     /// <summary>

@@ -207,6 +207,7 @@ public struct TimeSlot : IInsertionPosition, IComparable
 }
 [Serializable]
 [PersistentClass( "{154889D1-5FA3-429d-8876-160787E016CC}", 0, Dalriza.Model.Persistence.StoreStructureLayout.Fixed )]
+[Serializable]
 public class ContainerRecord : IObjectDataBinder, ISaveHooks
 {
 	[ PersistedField( "ContainerId", 0 ) ]
