@@ -205,7 +205,6 @@ public struct TimeSlot : IInsertionPosition, IComparable
 	public int Hour { get { return m_hour; } set { m_hour = value; } }
 	public int Slot { get { return m_minute; } set { m_minute = value; } }
 }
-[Serializable]
 [PersistentClass( "{154889D1-5FA3-429d-8876-160787E016CC}", 0, Dalriza.Model.Persistence.StoreStructureLayout.Fixed )]
 [Serializable]
 public class ContainerRecord : IObjectDataBinder, ISaveHooks
