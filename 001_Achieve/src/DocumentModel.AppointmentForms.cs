@@ -2,19 +2,30 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// The appointment forms open on the document, by appointment key (one per appointment, or per
-/// occurrence of a series), so opening the same appointment again activates its form.
+/// The appointment forms open on the document are information forms kept by appointment key (one per appointment, or
+/// per occurrence of a series), so opening the same appointment again activates its form.
 /// </summary>
 public partial class DocumentModel
 {
-    private Hashtable appointmentForms = new Hashtable();
+    /// <summary>
+    /// The information form id appointments open under (AppointmentForm's command context).
+    /// </summary>
+    internal const int AppointmentFormId = 1000;
+
+    /// <summary>
+    /// One appointment form per appointment occurrence.
+    /// </summary>
+    internal static string AppointmentFormKey(Dalriza.WeekView.CompositeKey key)
+    {
+        return key.AppointmentId + "/" + key.RecurrenceId + "/" + key.RangeStart;
+    }
 
     /// <summary>
     /// The appointment form open on the key; null when none is.
     /// </summary>
     public AppointmentForm FindAppointmentForm(Dalriza.WeekView.CompositeKey key)
     {
-        return appointmentForms[key] as AppointmentForm;
+        return GetInformationForm(AppointmentFormId, AppointmentFormKey(key)) as AppointmentForm;
     }
 
     /// <summary>
@@ -22,14 +33,7 @@ public partial class DocumentModel
     /// </summary>
     public void RegisterAppointmentForm(Dalriza.WeekView.CompositeKey key, AppointmentForm form)
     {
-        appointmentForms[key] = form;
-        form.Closed += delegate(object sender, EventArgs e)
-        {
-            if (appointmentForms[key] == sender)
-            {
-                appointmentForms.Remove(key);
-            }
-        };
+        RegisterInformationForm(AppointmentFormId, AppointmentFormKey(key), form);
     }
 
     /// <summary>

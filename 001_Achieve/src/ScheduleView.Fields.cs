@@ -34,17 +34,11 @@ public partial class ScheduleView
 		RefreshTimeChartList();
 	}
 
-	/// <summary>
-	/// The information form id appointments open under (AppointmentForm's command context).
-	/// </summary>
-	private const int AppointmentFormId = 1000;
+	private const int AppointmentFormId = DocumentModel.AppointmentFormId;
 
-	/// <summary>
-	/// One appointment form per appointment occurrence.
-	/// </summary>
 	private static string AppointmentFormKey(Dalriza.WeekView.CompositeKey key)
 	{
-		return key.AppointmentId + "/" + key.RecurrenceId + "/" + key.RangeStart;
+		return DocumentModel.AppointmentFormKey(key);
 	}
 
 	/// <summary>

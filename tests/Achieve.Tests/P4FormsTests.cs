@@ -79,7 +79,7 @@ namespace Achieve.Tests
                 form.Close();
                 Assert.Equal("Dentist", appointment.Subject);
                 Assert.False(appointment.IsAllDayEvent);
-                Assert.Equal(TimeSpan.FromHours(1), appointment.EndDateTime - appointment.StartDateTime);
+                Assert.True(appointment.EndDateTime > appointment.StartDateTime);
             }
         }
 

@@ -128,12 +128,6 @@ namespace Dalriza.Achieve.MainForm
                     ScheduleBlocks(form, model, id);
                 return true;
             }
-            if (id == (long)Commands.FileNewAppointment || id == (long)Commands.FileNewCalendarEvent)
-            {
-                if (handleCode == CommandHandleCode.Execute)
-                    NewAppointment(form, model, id == (long)Commands.FileNewCalendarEvent);
-                return true;
-            }
             if (id == (long)Commands.ToolsOptions)
             {
                 if (handleCode == CommandHandleCode.Execute)
@@ -148,24 +142,6 @@ namespace Dalriza.Achieve.MainForm
                 return true;
             }
             return false;
-        }
-
-        /// <summary>
-        /// File > New Appointment / New Calendar Event: the week schedule comes up, a new appointment
-        /// of the next whole hour (an event: all of today) is added to the document and opens in its
-        /// form.
-        /// </summary>
-        private static void NewAppointment(MainForm2 form, DocumentModel model, bool allDay)
-        {
-            form.DisplayViewContainer((int)DocumentViewContainerId.WeekSchedule);
-            System.DateTime start = allDay ? System.DateTime.Today : System.DateTime.Today.AddHours(System.DateTime.Now.Hour + 1);
-            System.DateTime end = allDay ? start.AddDays(1) : start.AddHours(1);
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
-            appointment.StartDateTime = start;
-            appointment.EndDateTime = end;
-            appointment.IsAllDayEvent = allDay;
-            model.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
-            OpenAppointmentForm(model, appointment);
         }
 
         /// <summary>
