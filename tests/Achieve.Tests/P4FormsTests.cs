@@ -216,9 +216,7 @@ namespace Achieve.Tests
                 Assert.Same(project, ((PatternMatchInfo)matches.Items[0].Tag).Context);
                 matches.Items[0].Selected = true;
                 find.GetType().GetMethod("cmdOpen_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(find, new object[] { find, EventArgs.Empty });
-                RecordDetailForm4 opened = null;
-                foreach (Form open in Application.OpenForms)
-                    opened = opened ?? open as RecordDetailForm4;
+                RecordDetailForm4 opened = (RecordDetailForm4)model.GetInformationForm(20, project.ProjectId);
                 Assert.Equal(project.ProjectId, opened.RecordId);
                 opened.Close();
                 find.Close();
