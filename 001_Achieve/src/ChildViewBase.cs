@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Dalriza.Achieve.Model;
 using Dalriza.Command;
 using Dalriza.Model;
+using Dalriza.Record;
 
 /// <summary>
 /// Base of the record views a view container window holds: a list of one kind of record in a
@@ -12,7 +13,7 @@ using Dalriza.Model;
 /// information form, records its edits as undoable actions of the document and refreshes when the
 /// document tells it of a change.
 /// </summary>
-public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
+public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext, IRecordViewSelector
 {
 	/// <summary>
 	/// The router every view's own router falls back to.
@@ -287,7 +288,9 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 
 	/// <summary>
 	/// Gives the view's grid its list of the document's records; the grid is shown once it has
-	/// them. The view refreshes the list itself when its filters change (RefreshFilters).
+	/// them. The view refreshes the list itself when its filters change (RefreshFilters). A grid
+	/// the view gave no column settings gets those the document keeps under the view's command
+	/// context id (its saved column filters and record views rest on them).
 	/// </summary>
 	protected void SetRecordList(RecordCollection2 list)
 	{
@@ -296,7 +299,10 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			AttachGrid(FindGrid(this));
 		if (recordGrid != null && list != null)
 		{
-			recordGrid.SetDataSource(list);
+			ColumnSettings2 settings = recordGrid.GetRowStateSource();
+			if (settings == null && document != null)
+				settings = document.GetGridLayout(GetCommandContextId());
+			recordGrid.SetDataSource(list, settings);
 			recordGrid.Visible = true;
 		}
 	}
@@ -433,18 +439,33 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		recordGrid.SetCaption(tips.ToString());
 	}
 
+	/// <summary>
+	/// A record view without a saved filter shows the grid's own column filters only.
+	/// </summary>
 	protected virtual void ApplyDefaultRecordViewFilter()
 	{
-		RefreshFilters();
+		if (recordGrid != null && recordGrid.GetRowStateSource() != null)
+			recordGrid.ApplyColumnFilters(true);
 	}
 
+	/// <summary>
+	/// Puts the saved filter's column filters and sorts on the grid; views add their own filter
+	/// values kept in its nested state.
+	/// </summary>
 	protected virtual void ApplyRecordViewFilter(GridFilterState filter)
 	{
-		RefreshFilters();
+		if (recordGrid != null && filter != null)
+			filter.ApplyFiltersToGrid(recordGrid);
 	}
 
+	/// <summary>
+	/// Takes the grid's column filters and sorts into the filter; views add their own filter
+	/// values to its nested state. IRecordViewSelector then stores it in the document.
+	/// </summary>
 	public virtual void SaveRecordViewFilterSnapshot(GridFilterState filter)
 	{
+		if (recordGrid != null && filter != null)
+			filter.CaptureFilters(recordGrid);
 	}
 
 	protected virtual void RecordInsertedHandler(object sender, RecordInsertedEventArgs e)
@@ -489,6 +510,290 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		RefreshFilters();
 		if (recordGrid != null)
 			recordGrid.Refresh();
+	}
+
+	#endregion
+
+	#region Record views and filters
+
+	private CustomRecordView currentRecordView;
+	private GridFilterState currentRecordViewFilter;
+
+	public event EventHandler CurrentRecordViewChanged;
+
+	private ProjectDataSet GetDatabase()
+	{
+		return document != null ? document.GetDatabase() : null;
+	}
+
+	private void OnCurrentRecordViewChanged()
+	{
+		ShowGridHelpTips();
+		if (CurrentRecordViewChanged != null)
+			CurrentRecordViewChanged(this, EventArgs.Empty);
+	}
+
+	public void FocusViewSelectorClient()
+	{
+		if (recordGrid != null)
+			recordGrid.Focus();
+		else
+			Focus();
+	}
+
+	/// <summary>
+	/// The record views the document keeps for this view (by its command context id); a view
+	/// that has none yet gets its untitled default one.
+	/// </summary>
+	public ArrayList GetRecordViewList()
+	{
+		ProjectDataSet database = GetDatabase();
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddFilter("ViewId", RecordFilterOperator.Equal, GetCommandContextId());
+		ArrayList views = CustomRecordView.LoadByCriteria(database, criteria);
+		if (views.Count == 0)
+		{
+			CustomRecordViewData view = new CustomRecordViewData(database);
+			view.ViewId = GetCommandContextId();
+			view.Name = viewName != null ? viewName : string.Empty;
+			view.Untitled = true;
+			view.ViewType = RecordViewType.Grid;
+			views.Add(view);
+		}
+		return views;
+	}
+
+	/// <summary>
+	/// The saved filters of the record view, read back from the document.
+	/// </summary>
+	public ArrayList GetRecordViewFilters(CustomRecordView recordView)
+	{
+		RecordViewList list = new RecordViewList(GetDatabase(), null);
+		list.FilterOnRecordViewId(recordView.CustomRecordViewEntryId);
+		ArrayList filters = new ArrayList();
+		foreach (RecordGridFilter record in list)
+			filters.Add(ReadRecordViewFilter(record));
+		return filters;
+	}
+
+	/// <summary>
+	/// A saved filter as the grid applies it (the reverse of RecordGridFilterRecord.CopyFromData).
+	/// </summary>
+	private GridFilterState ReadRecordViewFilter(RecordGridFilter record)
+	{
+		GridFilterState filter = new GridFilterState(recordGrid != null ? recordGrid.GetRowStateSource() : null, record.FilterId);
+		filter.SetDisplayName(record.Name);
+		filter.DeserializeFilters(record.ColumnFilter);
+		filter.SetOrOperator(record.LogicalOperator == Dalriza.Record.RecordGridFilters.RGFilterLogicalOperator.Or);
+		if (record.CustomData.Length > 0)
+			filter.GetNestedState().LoadXML(record.CustomData);
+		filter.SetFirstOperand(record.Sort1Name);
+		filter.SetFirstFlag(record.Sort1Ascending);
+		filter.SetSecondOperand(record.Sort2Name);
+		filter.SetSecondFlag(record.Sort2Ascending);
+		filter.SetThirdOperand(record.Sort3Name);
+		filter.SetThirdFlag(record.Sort3Ascending);
+		filter.SetFourthOperand(record.Sort4Name);
+		filter.SetFourthFlag(record.Sort4Ascending);
+		filter.SetDirty(false);
+		return filter;
+	}
+
+	public void SelectRecordView(CustomRecordView recordView)
+	{
+		currentRecordView = recordView;
+		currentRecordViewFilter = null;
+		ApplyDefaultRecordViewFilter();
+		OnCurrentRecordViewChanged();
+	}
+
+	/// <summary>
+	/// Applies the saved filter to the grid; null goes back to the record view's default.
+	/// </summary>
+	public void SelectRecordViewFilter(GridFilterState viewFilter)
+	{
+		currentRecordViewFilter = viewFilter;
+		if (viewFilter != null)
+			ApplyRecordViewFilter(viewFilter);
+		else
+			ApplyDefaultRecordViewFilter();
+		OnCurrentRecordViewChanged();
+	}
+
+	public long GetCurrentRecordViewId()
+	{
+		return currentRecordView != null ? currentRecordView.ViewId : GetCommandContextId();
+	}
+
+	public GridFilterState GetCurrentRecordViewFilter()
+	{
+		return currentRecordViewFilter;
+	}
+
+	/// <summary>
+	/// The record view commands work on: the selected one, else the view's first.
+	/// </summary>
+	private CustomRecordView GetCurrentRecordView()
+	{
+		if (currentRecordView == null)
+			currentRecordView = (CustomRecordView)GetRecordViewList()[0];
+		return currentRecordView;
+	}
+
+	/// <summary>
+	/// A new, empty filter of the record view, kept in the document.
+	/// </summary>
+	public GridFilterState CreateNewRecordViewFilter(CustomRecordView recordView)
+	{
+		GridFilterState filter = new GridFilterState(recordGrid != null ? recordGrid.GetRowStateSource() : null);
+		filter.SetDisplayName(string.Empty);
+		RecordGridFilterRecord record = new RecordGridFilterRecord(GetDatabase());
+		record.RecordViewId = recordView.CustomRecordViewEntryId;
+		record.CopyFromData(filter);
+		filter.SetDirty(false);
+		return filter;
+	}
+
+	/// <summary>
+	/// Takes the grid's state into the filter (SaveRecordViewFilterSnapshot, which views extend)
+	/// and stores it in the document.
+	/// </summary>
+	void IRecordViewSelector.SaveRecordViewFilterSnapshot(GridFilterState filter)
+	{
+		SaveRecordViewFilterSnapshot(filter);
+		RecordGridFilterRecord record = GetDatabase().RecordGridFilters.FindById(filter.GetId());
+		if (record == null)
+		{
+			record = new RecordGridFilterRecord(GetDatabase());
+			record.RecordViewId = GetCurrentRecordView().CustomRecordViewEntryId;
+		}
+		record.CopyFromData(filter);
+		filter.SetDirty(false);
+	}
+
+	public void DeleteRecordView(CustomRecordView recordView)
+	{
+		foreach (GridFilterState filter in GetRecordViewFilters(recordView))
+			DeleteRecordViewFilter(filter);
+		if (recordView == currentRecordView)
+			currentRecordView = null;
+		recordView.DeleteRecord(false, true);
+		OnCurrentRecordViewChanged();
+	}
+
+	public void DeleteRecordViewFilter(GridFilterState viewFilter)
+	{
+		RecordGridFilterRecord record = GetDatabase().RecordGridFilters.FindById(viewFilter.GetId());
+		if (record != null)
+			record.DeleteRecord(false, true);
+		if (currentRecordViewFilter != null && currentRecordViewFilter.GetId() == viewFilter.GetId())
+			SelectRecordViewFilter(null);
+	}
+
+	/// <summary>
+	/// The document's one record of filter shortcuts; made when a shortcut is first set.
+	/// </summary>
+	private ShortcutRecord GetShortcutRecord(bool create)
+	{
+		ArrayList records = GetDatabase().FilterShortcuts.SelectBase(null);
+		if (records.Count > 0)
+			return (ShortcutRecord)records[0];
+		return create ? new ShortcutRecord(GetDatabase()) : null;
+	}
+
+	public void SetRecordViewFilterShortcut(GridFilterState aFilter, int shortcutKey)
+	{
+		ShortcutRecord record = GetShortcutRecord(true);
+		FilterShortcutSet shortcuts = new FilterShortcutSet();
+		record.SaveShortcuts(shortcuts);
+		shortcuts.Set(aFilter != null ? aFilter.GetId() : Guid.Empty, shortcutKey);
+		record.LoadShortcuts(shortcuts);
+	}
+
+	/// <summary>
+	/// The shortcut numbers (1-9) bound to saved filters of this view's record views, each with
+	/// its filter.
+	/// </summary>
+	public Hashtable GetRecordViewFilterShortcutTable()
+	{
+		Hashtable table = new Hashtable();
+		ShortcutRecord record = GetShortcutRecord(false);
+		if (record == null)
+			return table;
+		FilterShortcutSet shortcuts = new FilterShortcutSet();
+		record.SaveShortcuts(shortcuts);
+		ProjectDataSet database = GetDatabase();
+		for (int slot = 1; slot <= 9; slot++)
+		{
+			Guid filterId = shortcuts.Get(slot);
+			RecordGridFilterRecord filter = DataRecord.IsValidId(filterId) ? database.RecordGridFilters.FindById(filterId) : null;
+			if (filter == null)
+				continue;
+			CustomRecordViewData view = database.CustomRecordViews.FindById(filter.RecordViewId);
+			if (view != null && view.ViewId == GetCommandContextId())
+				table[slot] = ReadRecordViewFilter(filter);
+		}
+		return table;
+	}
+
+	public virtual bool RecordViewSupportsOrColumnFilters(CustomRecordView aRecordView)
+	{
+		return aRecordView.ViewType == RecordViewType.Grid;
+	}
+
+	/// <summary>
+	/// View > Filter Shortcut 1-9: applies the saved filter bound to the shortcut.
+	/// </summary>
+	[RangeAttribute2((long)Dalriza.Achieve.Commands.ViewFilterShortcut1, (long)Dalriza.Achieve.Commands.ViewFilterShortcut9)]
+	protected void OnFilterShortcut(CommandInfo command)
+	{
+		int slot = (int)(command.GetId() - (long)Dalriza.Achieve.Commands.ViewFilterShortcut1) + 1;
+		GridFilterState filter = (GridFilterState)GetRecordViewFilterShortcutTable()[slot];
+		if (filter != null)
+			SelectRecordViewFilter(filter);
+	}
+
+	/// <summary>
+	/// View > Views and Filters: selects the record view or saved filter given; a name saves the
+	/// grid's column filters and sorts as a new filter of the current record view under that name.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewViewsAndFilters, true)]
+	protected void OnViewsAndFilters(CommandInfo command, object parameter)
+	{
+		if (parameter is CustomRecordView)
+			SelectRecordView((CustomRecordView)parameter);
+		else if (parameter is GridFilterState)
+			SelectRecordViewFilter((GridFilterState)parameter);
+		else if (parameter is string)
+		{
+			GridFilterState filter = CreateNewRecordViewFilter(GetCurrentRecordView());
+			filter.SetDisplayName((string)parameter);
+			((IRecordViewSelector)this).SaveRecordViewFilterSnapshot(filter);
+			currentRecordViewFilter = filter;
+			OnCurrentRecordViewChanged();
+		}
+		else
+			FocusViewSelectorClient();
+	}
+
+	/// <summary>
+	/// View > Views and Filters Favorites: binds the current saved filter to the shortcut number given.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewViewsAndFiltersFavorites, true)]
+	protected void OnViewsAndFiltersFavorites(CommandInfo command, object parameter)
+	{
+		if (parameter is int && currentRecordViewFilter != null)
+			SetRecordViewFilterShortcut(currentRecordViewFilter, (int)parameter);
+	}
+
+	/// <summary>
+	/// View > Toggle Filter Row: shows or hides the grid's filter row.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewToggleFilterRow)]
+	protected void OnToggleFilterRow(CommandInfo command)
+	{
+		if (recordGrid != null)
+			recordGrid.ToggleFilterRow(!recordGrid.IsFilterUiTypeCustom());
 	}
 
 	#endregion

@@ -434,7 +434,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 
 	/// <summary>
-	/// The dataset carries its owning database in an extended property under "ContactTable"; the
+	/// The dataset carries its owning database in an extended property under "Database"; the
 	/// table is only bound when that property is present.
 	/// </summary>
 	protected override void InitializeDatabaseTable()
@@ -442,7 +442,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		DataSet ds = DataSet;
 		if (ds != null)
 		{
-			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties["ContactTable"];
+			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
 				SetDatabaseTable(((ProjectDataSet)database).Contacts);

@@ -171,7 +171,7 @@ public class CustomRecordView : ScheduleRecordBase
 	{
 	}
 	/// <summary>
-	/// The owning database is found through the DataSet's "DatabaseKey" extended property. If
+	/// The owning database is found through the DataSet's "Database" extended property. If
 	/// either the DataSet or that property is missing, no table is set.
 	/// </summary>
 	protected override void InitializeDatabaseTable()
@@ -179,7 +179,7 @@ public class CustomRecordView : ScheduleRecordBase
 		DataSet recordDataSet = this.DataSet;
 		if( recordDataSet != null)
 		{
-			ProjectDataSet recordDatabase	 = (ProjectDataSet) recordDataSet.ExtendedProperties[ "DatabaseKey" ] ;
+			ProjectDataSet recordDatabase	 = (ProjectDataSet) recordDataSet.ExtendedProperties[ DatabaseConstants.DATABASE_FIELD ] ;
 			if( recordDatabase != null )
 				SetDatabaseTable( (IRecordTable) ((ProjectDataSet)recordDatabase).CustomRecordViews );
 		}					

@@ -12,17 +12,17 @@ public interface IRecordViewSelector
     /// <summary>
     /// Returns the filters that belong to the given view.
     /// </summary>
-    System.Collections.ArrayList GetRecordViewFilters( BenefitGridForm viewSpecifyer );
-    void SelectRecordView( BenefitGridForm aRecordView );
+    System.Collections.ArrayList GetRecordViewFilters( CustomRecordView viewSpecifyer );
+    void SelectRecordView( CustomRecordView aRecordView );
     void SelectRecordViewFilter( GridFilterState viewFilter );
     long GetCurrentRecordViewId();
     GridFilterState GetCurrentRecordViewFilter();
-    GridFilterState CreateNewRecordViewFilter( BenefitGridForm aRecordView );
+    GridFilterState CreateNewRecordViewFilter( CustomRecordView aRecordView );
     /// <summary>
     /// Saves the filter's current state.
     /// </summary>
     void SaveRecordViewFilterSnapshot ( GridFilterState filter );
-    void DeleteRecordView( BenefitGridForm aRecordView );
+    void DeleteRecordView( CustomRecordView aRecordView );
     void DeleteRecordViewFilter( GridFilterState viewFilter );
     /// <summary>
     /// Binds a filter to a shortcut number. The shortcut table below returns these bindings.
@@ -32,6 +32,6 @@ public interface IRecordViewSelector
 	/// <summary>
 	/// Says whether the view allows OR conditions across column filters.
 	/// </summary>
-	bool RecordViewSupportsOrColumnFilters( BenefitGridForm aRecordView );
+	bool RecordViewSupportsOrColumnFilters( CustomRecordView aRecordView );
     event EventHandler CurrentRecordViewChanged;
 }

@@ -1457,8 +1457,6 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 				FilterLogicalOperator.And;
 		}
 
-		// A grid shown without column settings has no saved conditions to apply.
-		if (ColumnSettingsSet != null)
 		foreach (ColumnSettings cvGrid in ColumnSettingsSet.GetColumns())			
 		{
 			// Only columns that have saved conditions and an existing filter are changed; any

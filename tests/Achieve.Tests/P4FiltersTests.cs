@@ -1,0 +1,93 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 views and filters (job 47): a list view's saved filters, filter shortcuts and filter row,
+    /// through the main window's commands on a document holding records.
+    /// </summary>
+    public class P4FiltersTests
+    {
+        private static MainForm2 Show(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static void Run(MainForm2 main, Commands command, object param = null)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
+            Application.DoEvents();
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>The records of the grid's rows that its filters leave visible.</summary>
+        private static ArrayList Visible(RecordGrid grid)
+        {
+            ArrayList records = new ArrayList();
+            foreach (UltraGridRow row in grid.Rows)
+                if (!row.IsFilteredOut && !row.Hidden)
+                    records.Add(grid.GetRecord(row));
+            return records;
+        }
+
+        // Job 47: a column filter saved as a named filter of the contact list, bound to shortcut 1,
+        // hides the other contacts again when View > Filter Shortcut 1 applies it; View > Toggle
+        // Filter Row shows the grid's filter row.
+        [Fact]
+        public void Contacts_SavedFilterAppliedByShortcutHidesRows()
+        {
+            DocumentModel model = new DocumentModel();
+            Contact miller = new Contact(model.GetDatabase());
+            miller.LastName = "Miller";
+            Contact smith = new Contact(model.GetDatabase());
+            smith.LastName = "Smith";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoContacts);
+                ChildViewBase view = ((ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Contacts)).ChildView;
+                view.ActivateView();
+                RecordGrid grid = Find<RecordGrid>(view);
+                Assert.Same(model.GetGridLayout(view.GetCommandContextId()), grid.GetRowStateSource());
+                Assert.Equal(2, Visible(grid).Count);
+
+                grid.DisplayLayout.Bands[0].ColumnFilters["LastName"].FilterConditions.Add(FilterComparisionOperator.Equals, "Miller");
+                Run(main, Commands.ViewViewsAndFilters, "Millers");
+                Run(main, Commands.ViewViewsAndFiltersFavorites, 1);
+                grid.DisplayLayout.Bands[0].ColumnFilters.ClearAllFilters();
+                Application.DoEvents();
+                Assert.Equal(2, Visible(grid).Count);
+
+                Run(main, Commands.ViewFilterShortcut1);
+                ArrayList shown = Visible(grid);
+                Assert.Single(shown);
+                Assert.Equal(miller.ContactId, ((Contact)shown[0]).ContactId);
+                Assert.Equal("Millers", ((IRecordViewSelector)view).GetCurrentRecordViewFilter().GetDisplayName());
+
+                Assert.False(grid.IsFilterUiTypeCustom());
+                Run(main, Commands.ViewToggleFilterRow);
+                Assert.True(grid.IsFilterUiTypeCustom());
+            }
+        }
+    }
+}
