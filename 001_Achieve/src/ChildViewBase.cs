@@ -787,6 +787,18 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	}
 
 	/// <summary>
+	/// View > Customize Current View: keeps the grid's present column filters and sorts in the
+	/// current saved filter; the view then takes up the change.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewCustomizeCurrentView)]
+	protected void OnCustomizeCurrentView(CommandInfo command)
+	{
+		if (currentRecordViewFilter != null)
+			((IRecordViewSelector)this).SaveRecordViewFilterSnapshot(currentRecordViewFilter);
+		OnCurrentViewCustomized();
+	}
+
+	/// <summary>
 	/// View > Toggle Filter Row: shows or hides the grid's filter row.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ViewToggleFilterRow)]
