@@ -291,8 +291,9 @@ public partial class GridTaskView : ChildViewBase
 			CreateItemCommand create = new CreateItemCommand("New Project", project);
 			create.Execute();
 			action.AddAction(create);
-			project.ParentProjectId = task.ProjectId;
+			// The area first: a project whose area differs from its parent's leaves the parent.
 			project.ResultAreaId = task.ResultAreaId;
+			project.TrySetParentProject(task.Project);
 			project.CopyFromTask(task);
 			foreach (TaskRecord child in task.ChildTasks.CopyRecords())
 			{

@@ -1,0 +1,133 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 actions, second part: the remaining Actions, File, View, Tools and Window commands run
+    /// through the main window on a document holding records.
+    /// </summary>
+    public class P4Actions2Tests
+    {
+        private ResultArea area;
+        private ProjectRecord3 project;
+        private ProjectRecord3 other;
+        private TaskRecord task;
+        private TaskRecord subtask;
+
+        private DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            area = new ResultArea(db);
+            area.Name = "Home";
+            project = new ProjectRecord3(db);
+            project.Name = "Build shed";
+            project.ResultAreaId = area.ResultAreaId;
+            other = new ProjectRecord3(db);
+            other.Name = "Paint house";
+            other.ResultAreaId = area.ResultAreaId;
+            task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            task.ProjectId = project.ProjectId;
+            subtask = new TaskRecord(db);
+            subtask.Name = "Measure";
+            subtask.ProjectId = project.ProjectId;
+            subtask.ParentTaskId = task.TaskId;
+            return model;
+        }
+
+        private static MainForm2 Show(DocumentModel model)
+        {
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static void Run(MainForm2 main, Commands command, object param = null)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens the view and makes the row of the record its active, selected row.</summary>
+        private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
+        {
+            Run(main, gotoCommand);
+            ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
+            Assert.NotNull(container);
+            ChildViewBase view = container.ChildView;
+            if (recordId != null)
+            {
+                Assert.True(view.SelectById(recordId));
+                RecordGrid grid = Find<RecordGrid>(view);
+                grid.ActiveRow.Selected = true;
+            }
+            view.ActivateView();
+            return view;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
+        private static void Answer<T>(Action<T> handler) where T : Form
+        {
+            EventHandler answer = null;
+            answer = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    T dialog = form as T;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        Application.Idle -= answer;
+                        handler(dialog);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+        }
+
+        private ProjectRecord3 FindProject(DocumentModel model, string name)
+        {
+            foreach (ProjectRecord3 p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (p.Name == name)
+                    return p;
+            return null;
+        }
+
+        // Job 19 fault: with the main window open, Convert to Project keeps the new project under
+        // the task's project and moves the subtasks into the new project.
+        [Fact]
+        public void TaskList_ConvertToProjectKeepsParentAndSubtasksWithWindowOpen()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Run(main, Commands.TaskActionsConvertToProject);
+                ProjectRecord3 converted = FindProject(model, "Buy wood");
+                Assert.NotNull(converted);
+                Assert.Equal(project.ProjectId, converted.ParentProjectId);
+                Assert.Equal(converted.ProjectId, subtask.ProjectId);
+            }
+        }
+    }
+}
