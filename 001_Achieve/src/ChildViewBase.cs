@@ -407,6 +407,12 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		SelectNextControl(ActiveControl, true, true, true, true);
 	}
 
+	[Command((long)Dalriza.Achieve.Commands.WindowNextPane)]
+	protected void OnWindowNextPane(CommandInfo command)
+	{
+		NextPane();
+	}
+
 	protected virtual void GetPrintPageHeader(StringBuilder header)
 	{
 		if (viewName != null)

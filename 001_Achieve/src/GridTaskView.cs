@@ -389,6 +389,37 @@ public partial class GridTaskView : ChildViewBase
 			form.ViewAttachments();
 	}
 
+	/// <summary>
+	/// Actions > View E-mail: the mail the selected task was made from, shown in Outlook.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsViewEmail)]
+	protected void OnViewEmail(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count > 0 && tasks[0] is TaskRecord)
+			ViewEmail(GetModel().GetDatabase(), ((TaskRecord)tasks[0]).TaskId);
+	}
+
+	/// <summary>
+	/// Shows in Outlook the mail a task or project was made from (its sync link of the e-mail
+	/// type); false when it has none.
+	/// </summary>
+	public static bool ViewEmail(ProjectDataSet database, Guid recordId)
+	{
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter("InternalItemId", RecordFilterOperator.Equal, recordId);
+		foreach (SyncRecord link in database.SyncRecords.SelectBase(criteria))
+		{
+			if (link.SyncItemType != Dalriza.Achieve.Sync.SyncItemType.Email)
+				continue;
+			SyncEngine engine = new SyncEngine();
+			engine.EnsureOutlookConnected();
+			engine.DisplayMailItem(link.ExternalItemId, false);
+			return true;
+		}
+		return false;
+	}
+
 	#endregion
 
 

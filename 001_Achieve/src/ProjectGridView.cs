@@ -150,6 +150,53 @@ public class ProjectGridView : ChildViewBase
 			form.ViewAttachments();
 	}
 
+	/// <summary>
+	/// Actions > Convert to Task: each selected project without subprojects becomes a task of its
+	/// parent project, with the project's name, notes, priority, status, effort and dates; the
+	/// project's top-level tasks become the new task's subtasks and the project is removed. One
+	/// undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsConvertToTask)]
+	protected void OnConvertToTask(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Convert to Task");
+		foreach (object record in GetSelectedRecords())
+		{
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (project == null || project.ChildProjects.Count > 0)
+				continue;
+			TaskRecord task = new TaskRecord(GetModel().GetDatabase());
+			CreateItemCommand create = new CreateItemCommand("New Task", task);
+			create.Execute();
+			action.AddAction(create);
+			task.SetSourceProject(project, true);
+			task.ProjectId = project.ParentProjectId;
+			task.Description = project.Description;
+			task.Notes = project.Notes;
+			foreach (TaskRecord child in project.Tasks.CopyRecords())
+			{
+				action.AddAction(new TaskFieldsUndoCommand(child, child.ProjectId, child.ResultAreaId));
+				Guid parentTaskId = DataRecord.IsValidId(child.ParentTaskId) ? child.ParentTaskId : task.TaskId;
+				child.ProjectId = task.ProjectId;
+				child.ParentTaskId = parentTaskId;
+			}
+			action.AddAction(project.DeleteRecord(true, true));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// Actions > View E-mail: the mail the selected project was made from, shown in Outlook.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsViewEmail)]
+	protected void OnViewEmail(CommandInfo command)
+	{
+		ArrayList projects = GetSelectedRecords();
+		if (projects.Count > 0 && projects[0] is ProjectRecord3)
+			GridTaskView.ViewEmail(GetModel().GetDatabase(), ((ProjectRecord3)projects[0]).ProjectId);
+	}
+
 	#endregion
 
 	protected override void UpdateDocumentViews(IView source, DocumentChangeLevel level)

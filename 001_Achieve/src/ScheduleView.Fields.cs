@@ -197,6 +197,19 @@ public partial class ScheduleView
 		ShowEvent(calendarEvent, false);
 	}
 
+	/// <summary>
+	/// View > Project Explorer shows or hides the project tree pane.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectExplorer)]
+	protected void OnViewProjectExplorer(CommandInfo command)
+	{
+		Infragistics.Win.UltraWinDock.DockablePaneBase pane = dockManager.PaneFromControl(navigatorPane);
+		if (pane.IsVisible)
+			pane.Close();
+		else
+			pane.Activate();
+	}
+
 	private static AttributeCommandRouter Router;
 
 	private System.ComponentModel.Container components;

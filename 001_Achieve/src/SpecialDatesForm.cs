@@ -30,6 +30,26 @@ public partial class SpecialDatesForm : Form {
     }
 
     /// <summary>
+    /// Tools > Change Working Time: this dialog on the document's base calendar, which is made
+    /// on first use.
+    /// </summary>
+    public static void EditBaseCalendar(DocumentModel document, IWin32Window owner) {
+        ProjectDataSet database = document.GetDatabase();
+        Calendar3 calendar = Calendar3.GetBaseCalendar(database);
+        if (calendar == null) {
+            calendar = new Calendar3(database);
+            calendar.CalendarId = Calendar3.BaseCalendarId;
+            calendar.IsBaseCalendar = true;
+        }
+        using (SpecialDatesForm dialog = new SpecialDatesForm(document)) {
+            dialog.SetCalendar(calendar);
+            if (AppInfo.ShowDialog(dialog, owner) == DialogResult.OK) {
+                dialog.ApplyBaseCalendar(calendar);
+            }
+        }
+    }
+
+    /// <summary>
     /// Gets the calendar information from this dialog and sets it in the
     /// given calendar.
     /// </summary>

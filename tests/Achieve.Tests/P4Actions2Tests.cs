@@ -129,5 +129,96 @@ namespace Achieve.Tests
                 Assert.Equal(converted.ProjectId, subtask.ProjectId);
             }
         }
+        // Job 15: Actions > Convert to Task turns the project into a task; its tasks become subtasks.
+        [Fact]
+        public void ProjectList_ConvertToTaskReplacesTheProjectWithATask()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
+                Run(main, Commands.ProjectActionsConvertToTask);
+                TaskRecord converted = null;
+                foreach (TaskRecord t in model.GetDatabase().Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (t.Name == "Build shed")
+                        converted = t;
+                Assert.NotNull(converted);
+                Assert.False(project.IsValid);
+                Assert.Equal(converted.TaskId, task.ParentTaskId);
+                Assert.Equal(task.TaskId, subtask.ParentTaskId);
+            }
+        }
+
+        // Job 19: Actions > View E-mail shows the mail a task was made from.
+        [Fact]
+        public void TaskList_ViewEmailShowsTheLinkedMail()
+        {
+            DocumentModel model = NewDocument();
+            Microsoft.Office.Interop.Outlook.Application.StoreFile = null;
+            Dalriza.Achieve.Sync.SyncRecordBase link = new SyncRecord(model.GetDatabase());
+            link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
+            link.InternalItemId = task.TaskId;
+            link.ExternalItemId = "mail-1";
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Run(main, Commands.TaskActionsViewEmail);
+                Assert.True(GridTaskView.ViewEmail(model.GetDatabase(), task.TaskId));
+                Assert.False(GridTaskView.ViewEmail(model.GetDatabase(), subtask.TaskId));
+            }
+        }
+
+        // Job 17: View > Project Explorer hides and shows the week schedule's project tree.
+        [Fact]
+        public void WeekSchedule_ProjectExplorerTogglesTheProjectTree()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                ScheduleView schedule = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                ProjectTreePanel tree = Find<ProjectTreePanel>(schedule);
+                bool shown = tree.Visible;
+                Run(main, Commands.ViewProjectExplorer);
+                Assert.NotEqual(shown, tree.Visible);
+                Run(main, Commands.ViewProjectExplorer);
+                Assert.Equal(shown, tree.Visible);
+            }
+        }
+
+        // Job 24: Tools > Change Working Time edits the document's base calendar.
+        [Fact]
+        public void Tools_ChangeWorkingTimeEditsTheBaseCalendar()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                bool shown = false;
+                Answer<SpecialDatesForm>(dialog => { shown = true; dialog.DialogResult = DialogResult.OK; });
+                Run(main, Commands.ToolsChangeWorkingTime);
+                Assert.True(shown);
+                Calendar3 calendar = Calendar3.GetBaseCalendar(model.GetDatabase());
+                Assert.NotNull(calendar);
+                Assert.True(calendar.IsBaseCalendar);
+            }
+        }
+
+        // Window > Next Pane moves the notes view's focus between its list and its editor.
+        [Fact]
+        public void Notes_NextPaneMovesTheFocus()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoNotes);
+                ViewContainerForm container = main.FindViewContainer((int)DocumentViewContainerId.Notes) as ViewContainerForm;
+                RecordGrid grid = Find<RecordGrid>(container.ChildView);
+                grid.Focus();
+                Run(main, Commands.WindowNextPane);
+                Assert.False(grid.ContainsFocus);
+                Run(main, Commands.WindowNextPane);
+                Assert.True(grid.ContainsFocus);
+            }
+        }
     }
 }

@@ -128,6 +128,12 @@ namespace Dalriza.Achieve.MainForm
                     ScheduleBlocks(form, model, id);
                 return true;
             }
+            if (id == (long)Commands.ToolsChangeWorkingTime)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    SpecialDatesForm.EditBaseCalendar(model, form);
+                return true;
+            }
             if (id == (long)Commands.ToolsOptions)
             {
                 if (handleCode == CommandHandleCode.Execute)
