@@ -390,6 +390,45 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Estimation: the effort estimate dialog on the selected task; on OK the task takes
+	/// the name, description and the minimum, likely and maximum effort (in hours), one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsEstimation)]
+	protected void OnEstimation(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		TaskRecord task = (TaskRecord)tasks[0];
+		using (EffortEstimateForm form = new EffortEstimateForm())
+		{
+			form.SetTitle(task.Name);
+			form.SetDescription(task.Description);
+			form.SetMinimumEffort(task.ExpectedEffortLow.Hours);
+			form.SetLikelyEffort(task.ExpectedEffortBest.Hours);
+			form.SetMaximumEffort(task.ExpectedEffortHigh.Hours);
+			form.SetCheckState(CheckState.Indeterminate);
+			if (AppInfo.ShowDialog(form, GetMainForm()) != DialogResult.OK)
+				return;
+			task.BeginEdit();
+			try
+			{
+				task.Name = form.Title;
+				task.Description = form.Note;
+				task.ExpectedEffortLow = new TimeDuration(form.GetMinimumEffort(), TimeDurationUnits.Hours);
+				task.ExpectedEffortBest = new TimeDuration(form.GetLikelyEffort(), TimeDurationUnits.Hours);
+				task.ExpectedEffortHigh = new TimeDuration(form.GetMaximumEffort(), TimeDurationUnits.Hours);
+			}
+			finally
+			{
+				task.EndEdit();
+			}
+			GetModel().UndoManager.RecordAction(task.CreateUndoAction(false));
+			UpdateDocumentViews(this, DocumentChangeLevel.Database);
+		}
+	}
+
+	/// <summary>
 	/// Actions > View E-mail: the mail the selected task was made from, shown in Outlook.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.TaskActionsViewEmail)]

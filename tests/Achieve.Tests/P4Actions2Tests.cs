@@ -220,5 +220,31 @@ namespace Achieve.Tests
                 Assert.True(grid.ContainsFocus);
             }
         }
+        // Job 20: Actions > Estimation takes the three effort estimates into the task; Undo puts them back.
+        [Fact]
+        public void TaskList_EstimationSetsTheEffortEstimates()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                string title = null;
+                Answer<EffortEstimateForm>(form =>
+                {
+                    title = form.Title;
+                    form.SetMinimumEffort(2);
+                    form.SetLikelyEffort(3);
+                    form.SetMaximumEffort(5);
+                    form.DialogResult = DialogResult.OK;
+                });
+                Run(main, Commands.TaskActionsEstimation);
+                Assert.Equal("Buy wood", title);
+                Assert.Equal(120, task.ExpectedEffortLow.TotalMinutes);
+                Assert.Equal(180, task.ExpectedEffortBest.TotalMinutes);
+                Assert.Equal(300, task.ExpectedEffortHigh.TotalMinutes);
+                model.UndoManager.Undo();
+                Assert.Equal(0, task.ExpectedEffortHigh.TotalMinutes);
+            }
+        }
     }
 }
