@@ -122,6 +122,19 @@ public partial class StepListForm : ChildViewBase
 		OpenRecordForm(newRecord, true);
 	}
 
+	/// <summary>
+	/// File > New Dream: a new dream (a project of the dream type) is created as one undo step and
+	/// opens in its information form.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FileNewDream)]
+	protected void OnFileNewDream(CommandInfo command)
+	{
+		ProjectRecord3 dream = new ProjectRecord3(GetModel().GetDatabase());
+		dream.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Dream;
+		base.ExecuteCommand(new CreateItemCommand("New Dream", dream));
+		OpenRecordForm(dream, true);
+	}
+
 
 	/// <summary>
 	/// Called when the view container data is loaded.

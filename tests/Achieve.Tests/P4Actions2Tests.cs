@@ -246,5 +246,20 @@ namespace Achieve.Tests
                 Assert.Equal(0, task.ExpectedEffortHigh.TotalMinutes);
             }
         }
+        // Job 9: File > New Dream makes a dream record through the goals view.
+        [Fact]
+        public void File_NewDreamCreatesADream()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.FileNewDream);
+                int dreams = 0;
+                foreach (ProjectRecord3 p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (p.ProjectType == ProjectGoalType.Dream)
+                        dreams++;
+                Assert.Equal(1, dreams);
+            }
+        }
     }
 }

@@ -83,6 +83,14 @@ namespace Dalriza.Achieve.MainForm
                     schedule.RouteCommand(command, handleCode, parameter);
                 return true;
             }
+            if (id == (long)Commands.FileNewDream)
+            {
+                ViewContainerForm goals = handleCode == CommandHandleCode.Execute
+                    ? form.DisplayViewContainer((int)DocumentViewContainerId.Goals) as ViewContainerForm : null;
+                if (goals != null)
+                    goals.ChildView.RouteCommand(command, handleCode, parameter);
+                return true;
+            }
             if (id == (long)Commands.FileViewReport)
             {
                 if (handleCode == CommandHandleCode.Execute)
