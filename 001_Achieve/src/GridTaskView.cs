@@ -291,8 +291,9 @@ public partial class GridTaskView : ChildViewBase
 			CreateItemCommand create = new CreateItemCommand("New Project", project);
 			create.Execute();
 			action.AddAction(create);
-			project.ParentProjectId = task.ProjectId;
+			// The area first: a project whose area differs from its parent's leaves the parent.
 			project.ResultAreaId = task.ResultAreaId;
+			project.TrySetParentProject(task.Project);
 			project.CopyFromTask(task);
 			foreach (TaskRecord child in task.ChildTasks.CopyRecords())
 			{
@@ -386,6 +387,76 @@ public partial class GridTaskView : ChildViewBase
 		DocumentInformationForm form = OpenRecordForm((TaskRecord)tasks[0], false);
 		if (form != null)
 			form.ViewAttachments();
+	}
+
+	/// <summary>
+	/// Actions > Estimation: the effort estimate dialog on the selected task; on OK the task takes
+	/// the name, description and the minimum, likely and maximum effort (in hours), one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsEstimation)]
+	protected void OnEstimation(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		TaskRecord task = (TaskRecord)tasks[0];
+		using (EffortEstimateForm form = new EffortEstimateForm())
+		{
+			form.SetTitle(task.Name);
+			form.SetDescription(task.Description);
+			form.SetMinimumEffort(task.ExpectedEffortLow.Hours);
+			form.SetLikelyEffort(task.ExpectedEffortBest.Hours);
+			form.SetMaximumEffort(task.ExpectedEffortHigh.Hours);
+			form.SetCheckState(CheckState.Indeterminate);
+			if (AppInfo.ShowDialog(form, GetMainForm()) != DialogResult.OK)
+				return;
+			task.BeginEdit();
+			try
+			{
+				task.Name = form.Title;
+				task.Description = form.Note;
+				task.ExpectedEffortLow = new TimeDuration(form.GetMinimumEffort(), TimeDurationUnits.Hours);
+				task.ExpectedEffortBest = new TimeDuration(form.GetLikelyEffort(), TimeDurationUnits.Hours);
+				task.ExpectedEffortHigh = new TimeDuration(form.GetMaximumEffort(), TimeDurationUnits.Hours);
+			}
+			finally
+			{
+				task.EndEdit();
+			}
+			GetModel().UndoManager.RecordAction(task.CreateUndoAction(false));
+			UpdateDocumentViews(this, DocumentChangeLevel.Database);
+		}
+	}
+
+	/// <summary>
+	/// Actions > View E-mail: the mail the selected task was made from, shown in Outlook.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsViewEmail)]
+	protected void OnViewEmail(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count > 0 && tasks[0] is TaskRecord)
+			ViewEmail(GetModel().GetDatabase(), ((TaskRecord)tasks[0]).TaskId);
+	}
+
+	/// <summary>
+	/// Shows in Outlook the mail a task or project was made from (its sync link of the e-mail
+	/// type); false when it has none.
+	/// </summary>
+	public static bool ViewEmail(ProjectDataSet database, Guid recordId)
+	{
+		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+		criteria.AddRecordIdFilter("InternalItemId", RecordFilterOperator.Equal, recordId);
+		foreach (SyncRecord link in database.SyncRecords.SelectBase(criteria))
+		{
+			if (link.SyncItemType != Dalriza.Achieve.Sync.SyncItemType.Email)
+				continue;
+			SyncEngine engine = new SyncEngine();
+			engine.EnsureOutlookConnected();
+			engine.DisplayMailItem(link.ExternalItemId, false);
+			return true;
+		}
+		return false;
 	}
 
 	#endregion

@@ -83,6 +83,14 @@ namespace Dalriza.Achieve.MainForm
                     schedule.RouteCommand(command, handleCode, parameter);
                 return true;
             }
+            if (id == (long)Commands.FileNewDream)
+            {
+                ViewContainerForm goals = handleCode == CommandHandleCode.Execute
+                    ? form.DisplayViewContainer((int)DocumentViewContainerId.Goals) as ViewContainerForm : null;
+                if (goals != null)
+                    goals.ChildView.RouteCommand(command, handleCode, parameter);
+                return true;
+            }
             if (id == (long)Commands.FileViewReport)
             {
                 if (handleCode == CommandHandleCode.Execute)
@@ -126,6 +134,12 @@ namespace Dalriza.Achieve.MainForm
             {
                 if (handleCode == CommandHandleCode.Execute)
                     ScheduleBlocks(form, model, id);
+                return true;
+            }
+            if (id == (long)Commands.ToolsChangeWorkingTime)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    SpecialDatesForm.EditBaseCalendar(model, form);
                 return true;
             }
             if (id == (long)Commands.ToolsOptions)
