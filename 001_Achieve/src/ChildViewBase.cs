@@ -228,6 +228,22 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	}
 
 	/// <summary>
+	/// A row of the grid was opened (double click, Enter or the open command): its record's form
+	/// opens.
+	/// </summary>
+	private void OnGridRowOpen(object sender, RecordGrid.RowOpenEventArgs e)
+	{
+		OpenRecordForm(recordGrid.GetRecord(e.Row), false);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.FileOpenSelectedItems)]
+	protected void OnOpenSelectedItems(CommandInfo command)
+	{
+		if (recordGrid != null)
+			recordGrid.OpenSelectedRows();
+	}
+
+	/// <summary>
 	/// The records selected in the view's grid.
 	/// </summary>
 	public ArrayList GetSelectedRecords()
@@ -313,6 +329,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		{
 			recordGrid = grid;
 			recordGrid.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler(OnGridInitializeRow);
+			recordGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(OnGridRowOpen));
 			InitializeGridIconImages(recordGrid);
 		}
 	}

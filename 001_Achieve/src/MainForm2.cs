@@ -472,6 +472,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         ShortcutRouter.GetInstance().SetStatusEnabled(false);
 
         application.AddChangedHandler(new EventHandler(CloseMismatchedWindows));
+        UpdateCommandStates();
         // The model is started before its settings changed handler is attached and before the
         // managers take its look.
         uiModel.Start();
@@ -493,6 +494,11 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         base.SetVisibleCore(value);
         if (value)
         {
+            if (activeOnShow != null)
+            {
+                activeOnShow.Activate();
+                activeOnShow = null;
+            }
             // The default managers are shown over the active MDI child only for the default model,
             // and not in embedded mode.
             if (GetViewHours().IsDefaultModel && GetViewHours().IsInEmbeddedMode() == false)
@@ -811,12 +817,17 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
             form.Show();
         }
 
-        // Final activation processing
+        // Final activation processing; before the window is shown the activation does not hold,
+        // so it is made again once the window is visible.
         if (newlyActive != null)
         {
             newlyActive.Activate();
+            if (ActiveMdiChild != newlyActive)
+                activeOnShow = newlyActive;
         }
     }
+
+    private Form activeOnShow;
 
 
     /// <summary>
