@@ -153,6 +153,17 @@ public partial class DateRangeForm : WizardForm {
     _selectedObject = selectedObject;
   }
 
+  /// <summary>
+  /// Goal Progress in the wizard: the goals due for a daily review are stepped through for the
+  /// planned day (a guess at the lost opener of the review dialog).
+  /// </summary>
+  [Command((long)Dalriza.Achieve.Commands.ToolsGoalProgress)]
+  protected void OnGoalProgress(CommandInfo command) {
+    using (ReviewScheduleDialog review = new ReviewScheduleDialog(Document, false, _startDate)) {
+      AppInfo.ShowDialog(review, this);
+    }
+  }
+
 } // End of DateRangeForm class.
 
 /// <summary>

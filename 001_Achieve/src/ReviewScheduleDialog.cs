@@ -72,7 +72,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 	protected void LoadItems()
 		{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
-		criteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 0);
+		criteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.NotEquals, 0);
 		criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
 		ProjectCollection projects = new ProjectCollection(_controller.GetDatabase(), criteria);
 		_goals.Clear();

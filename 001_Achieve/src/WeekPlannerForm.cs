@@ -252,6 +252,17 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     SetActiveTab(_timeChartPage);
   } // end of TypedInformationForm method
 
+  /// <summary>
+  /// Goal Progress in the wizard: the goals due for a weekly review are stepped through for the
+  /// planned week (a guess at the lost opener of the review dialog).
+  /// </summary>
+  [Command((long)Dalriza.Achieve.Commands.ToolsGoalProgress)]
+  protected void OnGoalProgress(CommandInfo command) {
+    using (ReviewScheduleDialog review = new ReviewScheduleDialog(Document, true, _weekStart)) {
+      AppInfo.ShowDialog(review, this);
+    }
+  }
+
   public RecordSet GetAppointmentList() {
     return _appointmentList;
   }
