@@ -149,6 +149,56 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		Close();
 	}
 
+	/// <summary>
+	/// Recurrence: edits the series' rule (the one chosen earlier in this form, else the
+	/// appointment's, else weekly from the shown start). The choice is kept until the form is saved
+	/// (MergeDatabaseChanges); the remove button breaks the series there. The deleted days and
+	/// moved occurrences are kept when the rule comes back unchanged.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.AIAppointmentRecurrence)]
+	protected void RecurrenceCommand(CommandInfo command) {
+		RecurrenceOccurrence current = recurrenceRecord as RecurrenceOccurrence;
+		if(current == null && appointment.IsRecurring && !isRecurrenceBroken)
+			current = appointment.GetRecurrencePattern();
+		RecurrenceRule rule = current != null ? current.CreateWorkingMaster() : new RecurrenceRule(startTime.Date);
+		using(RecurrenceEditorForm dialog = new RecurrenceEditorForm(rule)) {
+			dialog.SetForceEnabled(current != null);
+			if(AppInfo.ShowDialog(dialog, this) != DialogResult.OK)
+				return;
+			if(dialog.IsConfirmed()) {
+				isRecurrenceBroken = appointment.IsRecurring;
+				recurrenceRecord = null;
+			}
+			else {
+				RecurrenceOccurrence chosen = new RecurrenceOccurrence(new ProjectDataSet());
+				chosen.AssignRule(rule);
+				keepRecurrence = current != null && rule.MatchesRule(current.CreateWorkingMaster());
+				isRecurrenceBroken = false;
+				recurrenceRecord = chosen;
+			}
+		}
+		UpdateCaption();
+	}
+
+	/// <summary>
+	/// Label None and a label of the label menu (its id is the command's parameter) pick the
+	/// page's label; Edit Labels opens the label editor. The label is saved with the page.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelNone)]
+	protected void LabelNoneCommand(CommandInfo command) {
+		appointmentPanel.SetLabel(Guid.Empty);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelCustom, true)]
+	protected void LabelCustomCommand(CommandInfo command, object parameter) {
+		appointmentPanel.SetLabel(parameter);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelEdit)]
+	protected void LabelEditCommand(CommandInfo command) {
+		appointmentPanel.EditLabels();
+	}
+
 	//------------------------------------------------------------------------------
 	// Set View Hours
 	//

@@ -75,6 +75,20 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 		showTimeAsCombo.SelectMatchingItem(value, 0);
 	}
 
+	/// <summary>
+	/// Picks a label (Guid.Empty for none; the form's label commands); it is saved with the page.
+	/// </summary>
+	public void SetLabel(object labelId) {
+		calendarCombo.SelectMatchingItem(labelId, 0);
+	}
+
+	/// <summary>
+	/// Opens the label editor, as the label button does.
+	/// </summary>
+	public void EditLabels() {
+		LabelChoiceButton_Click(this, EventArgs.Empty);
+	}
+
 	//---------------------------------------------------------------------
 	// Initialize Controls (overridden)
 	//

@@ -1069,6 +1069,27 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#endregion
 
+	#region AssignRule
+
+	/// <summary>
+	/// Stores the rule a recurrence dialog edited: pattern, interval, the two pattern values and the
+	/// range (RecurrenceOccurrence.CreateWorkingMaster reads them back into a rule). For the old
+	/// yearly floating pattern the interval field holds the month.
+	/// </summary>
+	public virtual void AssignRule(RecurrenceRule rule)
+	{
+		this.RecurrencePattern = rule.Pattern;
+		this.Period = rule.Pattern == RecurrencePattern.YearlyFloatingOld ? rule.YearlyFloatingMonth : rule.Interval;
+		this.Data1 = rule.DayMask;
+		this.Data2 = rule.SecondaryValue;
+		this.RangeStart = rule.StartDate;
+		this.RangeType = rule.Range;
+		this.RangePeriod = rule.Occurrences;
+		this.RangeEnd = rule.Range == RecurrenceRange.AfterDate ? rule.EndDate : DataRecord.MinDateTime;
+	}
+
+	#endregion
+
 	#region RecurrenceStub
 
 	public class RecurrenceStub
