@@ -151,7 +151,8 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	/// <summary>
 	/// Makes the appointment that replaces the occurrence of this series at originalStart: a copy
 	/// of this one that breaks the recurrence on that date and starts at newStart, with the same
-	/// length.
+	/// length. Like an appointment split off the series, it is not itself recurring, so the week
+	/// shows it once.
 	/// </summary>
 	public virtual Appointment3 CreateRecurrenceExceptionRecord(DateTime originalStart, DateTime newStart)
 	{
@@ -159,7 +160,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 		Appointment3 exception = new Appointment3(this.Database);
 		exception.CopyContent(this, false);
 		exception.BeginEdit();
-		exception.IsRecurring = true;
+		exception.IsRecurring = false;
 		exception.BreaksRecurrence = true;
 		exception.RecurrenceId = this.RecurrenceId;
 		exception.RecurrenceDate = originalStart;

@@ -285,12 +285,33 @@ public abstract partial class CalendarSource
 	#region Edits
 
 	/// <summary>
-	/// An item moved or resized in the view writes its times back to its record.
+	/// An item moved or resized in the view writes its times back to its record (kept for Undo); an
+	/// occurrence of a series that moved becomes an appointment breaking the series on its date.
+	/// The item then reads its record again.
 	/// </summary>
 	public virtual void AppointmentChanged(IAppointment appointment)
 	{
 		AppointmentItem2 item = appointment as AppointmentItem2;
+		Appointment3 record = item is AppointmentItem3 ? ((AppointmentItem3)item).DetailSyncEnabled : null;
 
+		if (record != null && record.IsValid)
+		{
+			DateTime start = item.GetStartDateTime();
+			DateTime end = item.GetEndDateTime();
+			if (record.IsRecurring && !record.BreaksRecurrence)
+			{
+				DateTime occurrence = item.GetAppointmentId().RangeStart.Date + record.StartDateTime.TimeOfDay;
+				if (start != occurrence || end - start != record.Duration)
+					record.CreateRecurrenceExceptionRecord(occurrence, start).EndDateTime = end;
+			}
+			else if (start != record.StartDateTime || end != record.EndDateTime)
+			{
+				if (_achieveUI != null)
+					_achieveUI.UndoManager.RecordAction(new AppointmentEditCommand("Change Appointment", record));
+				record.StartDateTime = start;
+				record.EndDateTime = end;
+			}
+		}
 		if (item != null)
 		{
 			item.Update();

@@ -197,6 +197,71 @@ public partial class ScheduleView
 		ShowEvent(calendarEvent, false);
 	}
 
+	// The commands on the week's selected appointments: mark them complete, not complete or neither (kept for
+	// Undo), set their project (the one given with the command or picked), and delete them; an occurrence of a
+	// series is deleted alone or with its series, as the user picks.
+	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified, (long)Dalriza.Achieve.Commands.AppointmentNotCompleted)]
+	protected void OnAppointmentCompletion(CommandInfo command)
+	{
+		foreach (AppointmentItem3 item in SelectedAppointments())
+		{
+			Model.UndoManager.RecordAction(new AppointmentCompletionUndo("Completion", item.DetailSyncEnabled));
+			item.CompletionState = (Dalriza.WeekView.CompletionState)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified);
+			calendar.AppointmentChanged(item);
+		}
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.WVSetAppointmentProject, true)]
+	protected void OnSetAppointmentProject(CommandInfo command, object param)
+	{
+		System.Collections.ArrayList items = SelectedAppointments();
+		if (items.Count == 0)
+			return;
+		ProjectRecord3 project = param as ProjectRecord3;
+		if (project == null)
+			project = GridTaskView.PickProject(Model, ((AppointmentItem3)items[0]).DetailSyncEnabled.MasterProject, this);
+		if (project == null)
+			return;
+		foreach (AppointmentItem3 item in items)
+			item.DetailSyncEnabled.ProjectId = project.ProjectId;
+		RefreshSchedule();
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentDeleteRange)]
+	protected void OnAppointmentDeleteRange(CommandInfo command)
+	{
+		foreach (AppointmentItem3 item in SelectedAppointments())
+		{
+			Appointment3 appointment = item.DetailSyncEnabled;
+			if (!appointment.IsValid)
+				continue;
+			if (appointment.IsRecurring && !appointment.BreaksRecurrence)
+			{
+				using (RecurringOpenDialog choice = new RecurringOpenDialog())
+				{
+					if (choice.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
+						return;
+					if (choice.IsRow)
+					{
+						appointment.DeleteAppointmentOccurrence(item.GetAppointmentId().RangeStart, false);
+						continue;
+					}
+				}
+			}
+			appointment.DeleteRecord(false, true);
+		}
+		RefreshSchedule();
+	}
+
+	private System.Collections.ArrayList SelectedAppointments()
+	{
+		System.Collections.ArrayList items = new System.Collections.ArrayList();
+		foreach (object item in calendar.GetSelectedAppointments())
+			if (item is AppointmentItem3 && ((AppointmentItem3)item).DetailSyncEnabled != null && ((AppointmentItem3)item).DetailSyncEnabled.IsValid)
+				items.Add(item);
+		return items;
+	}
+
 	private static AttributeCommandRouter Router;
 
 	private System.ComponentModel.Container components;
