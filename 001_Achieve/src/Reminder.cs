@@ -7,6 +7,7 @@ using System;
 public class Reminder : IReminder
 {
 	private Metric3 metric;
+	private Appointment3 appointment;
 	private ReminderManager manager;
 	private DateTime dueDateTime;
 	private DateTime reminderTime;
@@ -22,10 +23,28 @@ public class Reminder : IReminder
 	}
 
 	/// <summary>
-	/// Takes the reminder time over from the metric again; a snooze is dropped.
+	/// The reminder of an appointment with a reminder set: it comes due the appointment's reminder
+	/// minutes before its start.
+	/// </summary>
+	public Reminder(Appointment3 appointment, ReminderManager manager)
+	{
+		this.appointment = appointment;
+		this.manager = manager;
+		Refresh();
+	}
+
+	/// <summary>
+	/// Takes the reminder time over from the metric (or appointment) again; a snooze is dropped.
 	/// </summary>
 	public void Refresh()
 	{
+		if (appointment != null)
+		{
+			isActive = appointment.HasReminder;
+			dueDateTime = appointment.StartDateTime.AddMinutes(-appointment.ReminderTime);
+			reminderTime = dueDateTime;
+			return;
+		}
 		isActive = metric.HasReminder;
 		dueDateTime = metric.GetReminderTime();
 		reminderTime = dueDateTime;
@@ -69,6 +88,11 @@ public class Reminder : IReminder
 	{
 		this.dismissOnViewTasks = dismissOnViewTasks;
 		isExpired = false;
+		if (appointment != null)
+		{
+			isActive = false;
+			return;
+		}
 		metric.TypedInformationForm();
 		Refresh();
 	}
@@ -111,7 +135,7 @@ public class Reminder : IReminder
 
 	public string DisplayText
 	{
-		get { return metric.Title; }
+		get { return appointment != null ? appointment.Subject : metric.Title; }
 	}
 
 	/// <summary>

@@ -32,6 +32,8 @@ public partial class ReminderManager : IDisposable
 		_service = new ReminderService ();
 		_service.ReminderExpired += new ReminderExpiredHandler (_service_ReminderExpired);
 		((ProjectDataSet) _manager.Database).Metrics.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
+		// A change of an appointment reloads the reminders (UpdateReminders), appointments' included.
+		((ProjectDataSet) _manager.Database).Appointments.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
 	}
 
 	/// <summary>
@@ -99,6 +101,20 @@ public partial class ReminderManager : IDisposable
 
 			// Keyed by RecordId, so a duplicate id keeps only the last reminder.
 			reminders[metric.RecordId] = reminder;
+		}
+
+		// The appointments with a reminder set are timed the same way.
+		foreach (Appointment3 appointment in ((ProjectDataSet) _manager.Database).Appointments.SelectBase ((RecordSelectCriteria) null))
+		{
+			if (!appointment.HasReminder)
+				continue;
+			Reminder reminder = (Reminder) _remindersTable [appointment.RecordId];
+			if (reminder == null)
+				reminder = new Reminder (appointment, this);
+			reminder.Refresh ();
+			if (!reminder.IsExpired)
+				_service.RegisterReminder (reminder);
+			reminders[appointment.RecordId] = reminder;
 		}
 
 		_remindersTable = reminders;

@@ -637,7 +637,8 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 			{
 				Rectangle header = new Rectangle(ColumnLeft(col), 0, ColumnWidth, HeaderHeight);
 				TextLabel label = dataSource.GetColumnHeaderDisplayInfo(dataSource.GetRecordIndexForDate(GetColumnDate(col)));
-				if (GetColumnDate(col) == activeDay)
+				// A header with colours of its own (today's) keeps them, so its text stays readable.
+				if (GetColumnDate(col) == activeDay && label.BackColor.IsEmpty)
 				{
 					using (Brush active = new SolidBrush(highlightColor))
 					{

@@ -97,6 +97,29 @@ namespace Achieve.Tests
             }
         }
 
+        [Fact]
+        public void ReminderSetOnTheForm_IsRegisteredWithTheReminderManager()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 appointment = NewAppointment(model, "Dentist");
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                main.OpenFindObject(appointment, null);
+                AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
+                form.SetViewHours(30);
+                Assert.True(form.Save());
+                form.Close();
+
+                Reminder registered = null;
+                foreach (IReminder reminder in main.GetReminderManager().Service.Reminders)
+                    if (reminder.DisplayText == "Dentist")
+                        registered = (Reminder)reminder;
+                Assert.NotNull(registered);
+                Assert.Equal(DateTime.Today.AddHours(9).AddMinutes(-30), registered.ReminderTime);
+            }
+        }
+
         // A drag ends by moving the item and handing it to the data source; the move reaches the record,
         // and a moved occurrence of a series becomes its own appointment on that date.
         [Fact]
