@@ -249,6 +249,11 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		if (row == null)
 			return false;
 		recordGrid.ActivateRow(row);
+		// The grid goes to its first row when it is entered without an active cell, so the
+		// row's first cell is made active too.
+		Infragistics.Win.UltraWinGrid.UltraGridColumn first = row.Band != null ? row.Band.GetFirstVisibleCol(recordGrid.ActiveColScrollRegion, false) : null;
+		if (first != null)
+			recordGrid.ActiveCell = row.Cells[first];
 		return true;
 	}
 

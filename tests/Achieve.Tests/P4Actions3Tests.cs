@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 actions, third part: link tasks, defer, projects from templates, and the project list's
+    /// selection, run through the main window on a document holding records.
+    /// </summary>
+    public class P4Actions3Tests
+    {
+        private ResultArea area;
+        private ProjectRecord3 project;
+        private ProjectRecord3 other;
+        private TaskRecord task;
+        private TaskRecord next;
+
+        private DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            area = new ResultArea(db);
+            area.Name = "Home";
+            project = new ProjectRecord3(db);
+            project.Name = "Build shed";
+            project.ResultAreaId = area.ResultAreaId;
+            other = new ProjectRecord3(db);
+            other.Name = "Paint house";
+            other.ResultAreaId = area.ResultAreaId;
+            task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            task.ProjectId = project.ProjectId;
+            next = new TaskRecord(db);
+            next.Name = "Saw boards";
+            next.ProjectId = project.ProjectId;
+            return model;
+        }
+
+        private static MainForm2 Show(DocumentModel model)
+        {
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static void Run(MainForm2 main, Commands command, object param = null)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens the view and makes the row of the record its active, selected row.</summary>
+        private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
+        {
+            Run(main, gotoCommand);
+            ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
+            Assert.NotNull(container);
+            ChildViewBase view = container.ChildView;
+            if (recordId != null)
+            {
+                Assert.True(view.SelectById(recordId));
+                RecordGrid grid = Find<RecordGrid>(view);
+                grid.ActiveRow.Selected = true;
+            }
+            view.ActivateView();
+            return view;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // Fault: selecting the second project in the project list makes it the one the actions run on.
+        [Fact]
+        public void ProjectList_SelectingTheSecondProjectSelectsOnlyIt()
+        {
+            DocumentModel model = NewDocument();
+            // The list shows the name column (a new document's layout shows none).
+            model.GetGridLayout(2L).AddColumn(new ColumnSettings("Name"));
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, other.ProjectId);
+                ArrayList selected = view.GetSelectedRecords();
+                Assert.Single(selected);
+                Assert.Equal(other.ProjectId, ((ProjectRecord3)selected[0]).ProjectId);
+            }
+        }
+    }
+}
