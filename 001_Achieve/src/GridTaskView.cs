@@ -459,6 +459,101 @@ public partial class GridTaskView : ChildViewBase
 		return false;
 	}
 
+	/// <summary>
+	/// Actions > Link Tasks: each selected task after the first follows the task selected before it
+	/// (finish to start, no lag) and its target dates move behind that task's; one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsLinkTasks)]
+	protected void OnLinkTasks(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Link Tasks");
+		TaskRecord provider = null;
+		foreach (object record in GetSelectedRecords())
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+				continue;
+			if (provider != null)
+				LinkTask(task, provider, action);
+			provider = task;
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Links the task behind the provider as TaskRecord3.AddPredecessor does: the target dates move
+	/// first, and the finish-to-start link is added only when the task does not follow the provider
+	/// yet. The edits go into the action.
+	/// </summary>
+	public static void LinkTask(TaskRecord task, TaskRecord provider, CompositeAction action)
+	{
+		TaskDependencyInfo dependency = new TaskDependencyInfo();
+		dependency.Value = provider.TaskId;
+		dependency.Offset = new TimeDuration(0);
+		dependency.DependencyType = Dalriza.Achieve.PTA.TaskScheduling.TaskDependencyType.FinishToStart;
+		ArrayList dependencies = new ArrayList();
+		dependencies.Add(dependency);
+		task.BeginEdit();
+		try
+		{
+			task.AddDependentTaskSchedules(dependencies, true);
+		}
+		finally
+		{
+			task.EndEdit();
+		}
+		action.AddAction(task.CreateUndoAction(false));
+		if (task.IsPredecessor(provider.TaskId))
+			return;
+		task.AddDependentTask(dependency);
+		foreach (TaskDependency2 link in task.DependentTaskDependencies.CopyRecords())
+		{
+			if (link.ProviderTaskId != provider.TaskId)
+				continue;
+			CreateItemCommand create = new CreateItemCommand("Link Tasks", link);
+			create.Execute();
+			action.AddAction(create);
+		}
+	}
+
+	/// <summary>
+	/// Actions > Defer: the selected tasks are deferred until the date given with the command (the
+	/// task chooser and the task list's deferred filter hide them until then), one undo step;
+	/// without a date the selected task's form opens, where "Defer until" is set.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsDefer, true)]
+	protected void OnDefer(CommandInfo command, object param)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		if (!(param is DateTime))
+		{
+			OpenRecordForm((TaskRecord)tasks[0], false);
+			return;
+		}
+		CompositeAction action = new CompositeAction("Defer");
+		foreach (object record in tasks)
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+				continue;
+			task.BeginEdit();
+			try
+			{
+				task.DeferredDate = ((DateTime)param).Date;
+			}
+			finally
+			{
+				task.EndEdit();
+			}
+			action.AddAction(task.CreateUndoAction(false));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
 	#endregion
 
 

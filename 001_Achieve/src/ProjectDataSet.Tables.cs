@@ -124,7 +124,7 @@ public partial class ProjectDataSet
 		// TaskContact (TaskContact.cs)
 		new object[] { "TaskContacts", "TaskContactId", typeof(Guid), "TaskId", typeof(Guid), "ContactId", typeof(Guid), "ParentTaskContactId", typeof(Guid), "IsExpanded", typeof(Boolean), "Name", typeof(String), "Association", typeof(String) },
 		// TaskDependency (TaskDependency.cs)
-		new object[] { "TaskDependencies", "DependencyId", typeof(Guid), "DependentTaskId", typeof(Guid), "ProviderTaskId", typeof(Guid), "Type", typeof(Int32), "Lag", typeof(Int32) },
+		new object[] { "TaskDependencies", "DependencyId", typeof(Guid), "DependentTaskId", typeof(Guid), "ProviderTaskId", typeof(Guid), "Type", typeof(Int32), "Lag", typeof(Int32), "LagUnits", typeof(Byte) },
 		// GoalTeamRole (GoalTeamRole.cs)
 		new object[] { "Objectives", "RoleId", typeof(Guid), "GoalId", typeof(Guid), "Priority", typeof(Int32), "ParentRoleId", typeof(Guid), "IsExpanded", typeof(Boolean), "Type", typeof(Int32), "Title", typeof(String), "Description", typeof(String), "IdealCandidate", typeof(String), "Candidates", typeof(String), "IsFilled", typeof(Boolean), "PersonName", typeof(String), "WorkResourceId", typeof(Guid) },
 		// GoalListRecord (GoalTeamRole.cs)

@@ -99,5 +99,49 @@ namespace Achieve.Tests
                 Assert.Equal(other.ProjectId, ((ProjectRecord3)selected[0]).ProjectId);
             }
         }
+
+        /// <summary>Adds the row of the record to the grid's selection.</summary>
+        private static void AlsoSelect(ChildViewBase view, object recordId)
+        {
+            RecordGrid grid = Find<RecordGrid>(view);
+            grid.FindRowById(recordId, grid.Rows, true).Selected = true;
+        }
+
+        // Job 19: Actions > Link Tasks makes the second selected task follow the first; Undo removes the link.
+        [Fact]
+        public void TaskList_LinkTasksMakesTheSecondFollowTheFirst()
+        {
+            DocumentModel model = NewDocument();
+            task.TargetStartDate = new DateTime(2030, 3, 1);
+            task.TargetEndDate = new DateTime(2030, 3, 5);
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                AlsoSelect(view, next.TaskId);
+                Run(main, Commands.ActionsLinkTasks);
+                Assert.True(next.IsPredecessor(task.TaskId));
+                Assert.False(task.IsPredecessor(next.TaskId));
+                Assert.Equal(new DateTime(2030, 3, 5), next.TargetStartDate);
+                model.UndoManager.Undo();
+                Assert.False(next.IsPredecessor(task.TaskId));
+            }
+        }
+
+        // Job 19: Actions > Defer with a date defers the selected task until then.
+        [Fact]
+        public void TaskList_DeferSetsTheDeferredDate()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Run(main, Commands.ActionsDefer, DateTime.Today.AddDays(3));
+                Assert.Equal(DateTime.Today.AddDays(3), task.DeferredDate);
+                Assert.True(task.HasDeferredDate);
+                Assert.False(next.HasDeferredDate);
+                model.UndoManager.Undo();
+                Assert.False(task.HasDeferredDate);
+            }
+        }
     }
 }
