@@ -197,6 +197,50 @@ public class ProjectGridView : ChildViewBase
 			GridTaskView.ViewEmail(GetModel().GetDatabase(), ((ProjectRecord3)projects[0]).ProjectId);
 	}
 
+	/// <summary>
+	/// File > New Project from Template: the template project given with the command, or picked in
+	/// the project picker, is copied with its subprojects and tasks (CopyDeep), one undo step; the
+	/// new project is selected and opens in its form, where it gets its own name and dates.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FileNewProjectFromTemplate, true)]
+	protected void OnNewProjectFromTemplate(CommandInfo command, object param)
+	{
+		ProjectRecord3 template = param as ProjectRecord3;
+		if (template == null)
+			template = GridTaskView.PickProject(GetModel(), null, GetMainForm());
+		if (template == null)
+			return;
+		ProjectRecord3 project = NewProjectFromTemplate(GetModel(), template);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+		SelectById(project.ProjectId);
+		OpenRecordForm(project, true);
+	}
+
+	/// <summary>
+	/// Copies the template project with the records it owns into the document; every copied record
+	/// is created through one undoable action.
+	/// </summary>
+	public static ProjectRecord3 NewProjectFromTemplate(DocumentModel model, ProjectRecord3 template)
+	{
+		Hashtable copies = new Hashtable();
+		ProjectRecord3 project = (ProjectRecord3)template.CopyDeep(copies);
+		CompositeAction action = new CompositeAction("New Project from Template");
+		ArrayList records = new ArrayList(copies.Values);
+		if (!records.Contains(project))
+			records.Insert(0, project);
+		foreach (object record in records)
+		{
+			DataRecord copy = record as DataRecord;
+			if (copy == null)
+				continue;
+			CreateItemCommand create = new CreateItemCommand("New Project from Template", copy);
+			create.Execute();
+			action.AddAction(create);
+		}
+		model.UndoManager.RecordAction(action);
+		return project;
+	}
+
 	#endregion
 
 	protected override void UpdateDocumentViews(IView source, DocumentChangeLevel level)

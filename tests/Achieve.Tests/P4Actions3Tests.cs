@@ -143,5 +143,31 @@ namespace Achieve.Tests
                 Assert.False(task.HasDeferredDate);
             }
         }
+
+        // Job 18: File > New Project from Template copies the template project with its tasks; Undo removes the copy.
+        [Fact]
+        public void File_NewProjectFromTemplateCopiesTheProjectAndItsTasks()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            using (MainForm2 main = Show(model))
+            {
+                int projects = db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count;
+                int tasks = db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count;
+                Run(main, Commands.FileNewProjectFromTemplate, project);
+                Assert.Equal(projects + 1, db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                Assert.Equal(tasks + 2, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                ProjectRecord3 copy = null;
+                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (p.Name == "Build shed" && p.ProjectId != project.ProjectId)
+                        copy = p;
+                Assert.NotNull(copy);
+                Assert.Equal(2, copy.Tasks.Count);
+                Assert.Equal(2, project.Tasks.Count);
+                model.UndoManager.Undo();
+                Assert.Equal(projects, db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                Assert.Equal(tasks, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+            }
+        }
     }
 }

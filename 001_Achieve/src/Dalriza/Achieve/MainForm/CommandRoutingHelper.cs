@@ -83,6 +83,14 @@ namespace Dalriza.Achieve.MainForm
                     schedule.RouteCommand(command, handleCode, parameter);
                 return true;
             }
+            if (id == (long)Commands.FileNewProjectFromTemplate)
+            {
+                ViewContainerForm projects = handleCode == CommandHandleCode.Execute
+                    ? form.DisplayViewContainer((int)DocumentViewContainerId.Projects) as ViewContainerForm : null;
+                if (projects != null)
+                    projects.ChildView.RouteCommand(command, handleCode, parameter);
+                return true;
+            }
             if (id == (long)Commands.FileNewDream)
             {
                 ViewContainerForm goals = handleCode == CommandHandleCode.Execute
