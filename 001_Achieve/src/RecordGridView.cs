@@ -553,6 +553,28 @@ public partial class RecordGridView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Outline > Create Project from Template: a copy of the template project (given with the
+	/// command or picked) goes under the selected project, or into the selected result area, a
+	/// project taking precedence over an area as in the new project dialog.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineCreateProjectFromTemplate, true)]
+	protected void OnOutlineCreateProjectFromTemplate(CommandInfo command, object param)
+	{
+		ProjectRecord3 template = param as ProjectRecord3;
+		if (template == null)
+			template = GridTaskView.PickProject(GetModel(), null, GetMainForm());
+		if (template == null)
+			return;
+		System.Collections.ArrayList selected = GetSelectedRecords();
+		ProjectRecord3 project = ProjectGridView.NewProjectFromTemplate(GetModel(), template);
+		if (selected.Count > 0 && selected[0] is ListRecord)
+			project.TrySetParentProject(((ListRecord)selected[0]).GetProject());
+		else if (selected.Count > 0 && selected[0] is ResultAreaRecord2)
+			project.ResultAreaId = ((ResultAreaRecord2)selected[0]).GetResultArea().ResultAreaId;
+		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
 	/// The outline moves act on the grid's active row; each is one undo step of the document.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ActionsIndent)]

@@ -169,5 +169,28 @@ namespace Achieve.Tests
                 Assert.Equal(tasks, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
             }
         }
+
+        // Job 18: Outline > Create Project from Template puts the copy under the selected outline project.
+        [Fact]
+        public void MasterOutline_CreateProjectFromTemplateCopiesUnderTheSelectedProject()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            using (MainForm2 main = Show(model))
+            {
+                MainWindow window = (MainWindow)main.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
+                RecordGrid grid = Find<RecordGrid>(window.View);
+                grid.ActivateRow(grid.FindRowById(other.ProjectId, grid.Rows, true));
+                CommandInfo create = new CommandInfo("OutlineCreateProjectFromTemplate", (long)Commands.OutlineCreateProjectFromTemplate);
+                Assert.True(window.View.RouteCommand(create, CommandHandleCode.Execute, project));
+                ProjectRecord3 copy = null;
+                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (p.Name == "Build shed" && p.ProjectId != project.ProjectId)
+                        copy = p;
+                Assert.NotNull(copy);
+                Assert.Equal(other.ProjectId, copy.ParentProjectId);
+                Assert.Equal(2, copy.Tasks.Count);
+            }
+        }
     }
 }
