@@ -1,0 +1,196 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 actions, third part: link tasks, defer, projects from templates, and the project list's
+    /// selection, run through the main window on a document holding records.
+    /// </summary>
+    public class P4Actions3Tests
+    {
+        private ResultArea area;
+        private ProjectRecord3 project;
+        private ProjectRecord3 other;
+        private TaskRecord task;
+        private TaskRecord next;
+
+        private DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            area = new ResultArea(db);
+            area.Name = "Home";
+            project = new ProjectRecord3(db);
+            project.Name = "Build shed";
+            project.ResultAreaId = area.ResultAreaId;
+            other = new ProjectRecord3(db);
+            other.Name = "Paint house";
+            other.ResultAreaId = area.ResultAreaId;
+            task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            task.ProjectId = project.ProjectId;
+            next = new TaskRecord(db);
+            next.Name = "Saw boards";
+            next.ProjectId = project.ProjectId;
+            return model;
+        }
+
+        private static MainForm2 Show(DocumentModel model)
+        {
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static void Run(MainForm2 main, Commands command, object param = null)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens the view and makes the row of the record its active, selected row.</summary>
+        private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
+        {
+            Run(main, gotoCommand);
+            ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
+            Assert.NotNull(container);
+            ChildViewBase view = container.ChildView;
+            if (recordId != null)
+            {
+                Assert.True(view.SelectById(recordId));
+                RecordGrid grid = Find<RecordGrid>(view);
+                grid.ActiveRow.Selected = true;
+            }
+            view.ActivateView();
+            return view;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // Fault: selecting the second project in the project list makes it the one the actions run on.
+        [Fact]
+        public void ProjectList_SelectingTheSecondProjectSelectsOnlyIt()
+        {
+            DocumentModel model = NewDocument();
+            // The list shows the name column (a new document's layout shows none).
+            model.GetGridLayout(2L).AddColumn(new ColumnSettings("Name"));
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, other.ProjectId);
+                ArrayList selected = view.GetSelectedRecords();
+                Assert.Single(selected);
+                Assert.Equal(other.ProjectId, ((ProjectRecord3)selected[0]).ProjectId);
+            }
+        }
+
+        /// <summary>Adds the row of the record to the grid's selection.</summary>
+        private static void AlsoSelect(ChildViewBase view, object recordId)
+        {
+            RecordGrid grid = Find<RecordGrid>(view);
+            grid.FindRowById(recordId, grid.Rows, true).Selected = true;
+        }
+
+        // Job 19: Actions > Link Tasks makes the second selected task follow the first; Undo removes the link.
+        [Fact]
+        public void TaskList_LinkTasksMakesTheSecondFollowTheFirst()
+        {
+            DocumentModel model = NewDocument();
+            task.TargetStartDate = new DateTime(2030, 3, 1);
+            task.TargetEndDate = new DateTime(2030, 3, 5);
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                AlsoSelect(view, next.TaskId);
+                Run(main, Commands.ActionsLinkTasks);
+                Assert.True(next.IsPredecessor(task.TaskId));
+                Assert.False(task.IsPredecessor(next.TaskId));
+                Assert.Equal(new DateTime(2030, 3, 5), next.TargetStartDate);
+                model.UndoManager.Undo();
+                Assert.False(next.IsPredecessor(task.TaskId));
+            }
+        }
+
+        // Job 19: Actions > Defer with a date defers the selected task until then.
+        [Fact]
+        public void TaskList_DeferSetsTheDeferredDate()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Run(main, Commands.ActionsDefer, DateTime.Today.AddDays(3));
+                Assert.Equal(DateTime.Today.AddDays(3), task.DeferredDate);
+                Assert.True(task.HasDeferredDate);
+                Assert.False(next.HasDeferredDate);
+                model.UndoManager.Undo();
+                Assert.False(task.HasDeferredDate);
+            }
+        }
+
+        // Job 18: File > New Project from Template copies the template project with its tasks; Undo removes the copy.
+        [Fact]
+        public void File_NewProjectFromTemplateCopiesTheProjectAndItsTasks()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            using (MainForm2 main = Show(model))
+            {
+                int projects = db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count;
+                int tasks = db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count;
+                Run(main, Commands.FileNewProjectFromTemplate, project);
+                Assert.Equal(projects + 1, db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                Assert.Equal(tasks + 2, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                ProjectRecord3 copy = null;
+                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (p.Name == "Build shed" && p.ProjectId != project.ProjectId)
+                        copy = p;
+                Assert.NotNull(copy);
+                Assert.Equal(2, copy.Tasks.Count);
+                Assert.Equal(2, project.Tasks.Count);
+                model.UndoManager.Undo();
+                Assert.Equal(projects, db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                Assert.Equal(tasks, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+            }
+        }
+
+        // Job 18: Outline > Create Project from Template puts the copy under the selected outline project.
+        [Fact]
+        public void MasterOutline_CreateProjectFromTemplateCopiesUnderTheSelectedProject()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            using (MainForm2 main = Show(model))
+            {
+                MainWindow window = (MainWindow)main.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
+                RecordGrid grid = Find<RecordGrid>(window.View);
+                grid.ActivateRow(grid.FindRowById(other.ProjectId, grid.Rows, true));
+                CommandInfo create = new CommandInfo("OutlineCreateProjectFromTemplate", (long)Commands.OutlineCreateProjectFromTemplate);
+                Assert.True(window.View.RouteCommand(create, CommandHandleCode.Execute, project));
+                ProjectRecord3 copy = null;
+                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (p.Name == "Build shed" && p.ProjectId != project.ProjectId)
+                        copy = p;
+                Assert.NotNull(copy);
+                Assert.Equal(other.ProjectId, copy.ParentProjectId);
+                Assert.Equal(2, copy.Tasks.Count);
+            }
+        }
+    }
+}
