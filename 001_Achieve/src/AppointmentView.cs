@@ -64,6 +64,84 @@ public partial class AppointmentView : ChildViewBase
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
 		OpenRecordForm(item, true);
     }
+
+	/// <summary>
+	/// The first selected metric, null when none is selected.
+	/// </summary>
+	protected Metric3 SelectedMetric() {
+		ArrayList items = GetSelectedRecords();
+		return items.Count > 0 ? items[0] as Metric3 : null;
+	}
+
+	/// <summary>
+	/// Actions > Add Tracking Entry: the tracking entry dialog suggests the metric's target for the
+	/// day; on OK the entry (date, type, target amount and value) joins the metric's entries, kept for
+	/// Undo.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.MetricActionsAddTrackingEntry)]
+	protected void OnAddTrackingEntry(CommandInfo command) {
+		Metric3 metric = SelectedMetric();
+		if(metric == null)
+			return;
+		using(MetricTargetDialog dialog = new MetricTargetDialog()) {
+			dialog.Populate(metric.OwnerText, metric.MetricId, DateTime.Now, metric.Type, metric.Title,
+				metric.HasObjectiveTarget, metric.ObjectiveTarget, metric.ObjectiveAutoTarget, metric.ObjectiveStartDate, metric.ObjectiveTargetDate, metric.ObjectiveStartValue,
+				metric.ContributionTargetType, metric.DefaultContributionTarget, metric.DefaultCTMonday, metric.DefaultCTTuesday, metric.DefaultCTWednesday,
+				metric.DefaultCTThursday, metric.DefaultCTFriday, metric.DefaultCTSaturday, metric.DefaultCTSunday,
+				metric.AutoCTIncreaseType, metric.AutoCTIncreaseAmount, metric.AutoCTIncreaseFrom, metric.AutoCTIncreaseMin, metric.AutoCTIncreaseMax,
+				new ArrayList(metric.GetEntries()));
+			if(AppInfo.ShowDialog(dialog, GetMainForm()) != DialogResult.OK)
+				return;
+			MetricTrackingEntry2 entry = new MetricTrackingEntry2(GetModel().GetDatabase());
+			entry.MetricId = metric.MetricId;
+			entry.EntryDateTime = dialog.TrackingDate();
+			entry.Type = dialog.TrackingEntryType();
+			entry.Target = dialog.PrimaryResult();
+			entry.Value = dialog.SecondaryResult();
+			ExecuteCommand(new CreateItemCommand("New Tracking Entry", entry));
+			UpdateDocumentViews(this, DocumentChangeLevel.Database);
+		}
+	}
+
+	/// <summary>
+	/// Actions > Change Owner: the selected metrics go to the goal or dream picked, kept for Undo.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.MetricActionsChangeOwner)]
+	protected void OnChangeOwner(CommandInfo command) {
+		ArrayList items = GetSelectedRecords();
+		Guid ownerId;
+		if(items.Count == 0 || !Metric3.SelectOwner(GetModel(), out ownerId))
+			return;
+		CompositeAction action = new CompositeAction("Change Owner");
+		foreach(object item in items) {
+			Metric3 metric = item as Metric3;
+			if(metric == null)
+				continue;
+			metric.BeginEdit();
+			try {
+				metric.OwnerId = ownerId;
+			} finally {
+				metric.EndEdit();
+			}
+			action.AddAction(metric.CreateUndoAction(false));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Actions > View Performance Graph: the selected metric's chart in the performance window.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.MetricActionsViewPerformanceGraph)]
+	protected void OnViewPerformanceGraph(CommandInfo command) {
+		Metric3 metric = SelectedMetric();
+		if(metric == null)
+			return;
+		using(AppointmentDialog dialog = new AppointmentDialog(metric)) {
+			AppInfo.ShowDialog(dialog, GetMainForm());
+		}
+	}
+
     protected override void OnResize(System.EventArgs e)
     {
         base.OnResize(e);

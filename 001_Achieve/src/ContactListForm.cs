@@ -100,6 +100,30 @@ public class ContactListForm : ChildViewBase
 		this.OpenRecordForm(objContact, true);
 	}
 
+	/// <summary>
+	/// Actions > Schedule Appointment: a new half-hour appointment with the selected contact at the
+	/// next full hour (the contact's name as its subject, the contact's company as its company), kept
+	/// for Undo and opened in the appointment form.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ContactActionsScheduleAppointment)]
+	protected void OnScheduleAppointment(CommandInfo objCommand)
+	{
+		ArrayList oRec = GetSelectedRecords();
+		Contact objContact = oRec.Count > 0 ? oRec[0] as Contact : null;
+		if (objContact == null)
+			return;
+
+		DateTime dStart = DateTime.Today.AddHours(DateTime.Now.Hour + 1);
+		Appointment3 objAppointment = new Appointment3(this.GetModel().GetDatabase());
+		objAppointment.Subject = objContact.FullName;
+		objAppointment.CompanyText = objContact.Company;
+		objAppointment.StartDateTime = dStart;
+		objAppointment.EndDateTime = dStart.AddMinutes(30);
+		this.ExecuteCommand(new CreateItemCommand("New Appointment", objAppointment));
+		this.UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+		Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm(this.GetModel(), objAppointment);
+	}
+
 	#endregion // Public Instance Methods
 	
 	/// <summary> 

@@ -285,26 +285,34 @@ public partial class GridTaskView : ChildViewBase
 		foreach (object record in GetSelectedRecords())
 		{
 			TaskRecord task = record as TaskRecord;
-			if (task == null)
-				continue;
-			ProjectRecord3 project = new ProjectRecord3(GetModel().GetDatabase());
-			CreateItemCommand create = new CreateItemCommand("New Project", project);
-			create.Execute();
-			action.AddAction(create);
-			// The area first: a project whose area differs from its parent's leaves the parent.
-			project.ResultAreaId = task.ResultAreaId;
-			project.TrySetParentProject(task.Project);
-			project.CopyFromTask(task);
-			foreach (TaskRecord child in task.ChildTasks.CopyRecords())
-			{
-				action.AddAction(new TaskFieldsUndoCommand(child, child.ProjectId, child.ResultAreaId));
-				child.ParentTaskId = Guid.Empty;
-				child.ProjectId = project.ProjectId;
-			}
-			action.AddAction(task.DeleteRecord(true, true));
+			if (task != null)
+				ConvertToProject(GetModel(), task, action);
 		}
 		GetModel().UndoManager.RecordAction(action);
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// The task becomes a project as Convert to Project makes it; the steps go into action for Undo.
+	/// </summary>
+	public static ProjectRecord3 ConvertToProject(DocumentModel model, TaskRecord task, CompositeAction action)
+	{
+		ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+		CreateItemCommand create = new CreateItemCommand("New Project", project);
+		create.Execute();
+		action.AddAction(create);
+		// The area first: a project whose area differs from its parent's leaves the parent.
+		project.ResultAreaId = task.ResultAreaId;
+		project.TrySetParentProject(task.Project);
+		project.CopyFromTask(task);
+		foreach (TaskRecord child in task.ChildTasks.CopyRecords())
+		{
+			action.AddAction(new TaskFieldsUndoCommand(child, child.ProjectId, child.ResultAreaId));
+			child.ParentTaskId = Guid.Empty;
+			child.ProjectId = project.ProjectId;
+		}
+		action.AddAction(task.DeleteRecord(true, true));
+		return project;
 	}
 
 	/// <summary>

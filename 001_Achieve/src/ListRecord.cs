@@ -55,6 +55,35 @@ public class ListRecord : InformationRecord
 		}
 	}
 
+	/// <summary>
+	/// The project shows itself in the project list, its tasks in the task list, and its time in the
+	/// week schedule.
+	/// </summary>
+	public override void ViewDetailItem(MainForm2 presenter)
+	{
+		presenter.SelectProjectById(GetProject().ProjectId);
+	}
+
+	public override void ViewTasks(MainForm2 presenter)
+	{
+		presenter.SelectTaskInView(GetProject());
+	}
+
+	public override void ScheduleBlock(MainForm2 presenter)
+	{
+		presenter.SetWeekScheduleItem(GetProject());
+	}
+
+	public override bool CanConvertToTask
+	{
+		get { return true; }
+	}
+
+	public override bool CanScheduleBlock
+	{
+		get { return true; }
+	}
+
 	public override string Title
 	{
 		get { return GetProject().Name; }

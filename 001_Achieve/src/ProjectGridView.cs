@@ -75,23 +75,31 @@ public class ProjectGridView : ChildViewBase
 		foreach (object record in GetSelectedRecords())
 		{
 			ProjectRecord3 project = record as ProjectRecord3;
-			if (project == null || project.IsClosed)
-				continue;
-			action.AddAction(new ProjectStatusUndoEdit("Complete Project", project));
-			project.BeginEdit();
-			try
-			{
-				project.Status = ProjectStatus.Completed;
-				project.CompletedDate = DateTime.Now;
-				project.PercentCompleted = 100;
-			}
-			finally
-			{
-				project.EndEdit();
-			}
+			if (project != null && !project.IsClosed)
+				action.AddAction(CompleteProject(project));
 		}
 		GetModel().UndoManager.RecordAction(action);
 		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Completes the project now; the returned edit puts the old status back.
+	/// </summary>
+	public static ProjectStatusUndoEdit CompleteProject(ProjectRecord3 project)
+	{
+		ProjectStatusUndoEdit edit = new ProjectStatusUndoEdit("Complete Project", project);
+		project.BeginEdit();
+		try
+		{
+			project.Status = ProjectStatus.Completed;
+			project.CompletedDate = DateTime.Now;
+			project.PercentCompleted = 100;
+		}
+		finally
+		{
+			project.EndEdit();
+		}
+		return edit;
 	}
 
 	/// <summary>
@@ -163,27 +171,35 @@ public class ProjectGridView : ChildViewBase
 		foreach (object record in GetSelectedRecords())
 		{
 			ProjectRecord3 project = record as ProjectRecord3;
-			if (project == null || project.ChildProjects.Count > 0)
-				continue;
-			TaskRecord task = new TaskRecord(GetModel().GetDatabase());
-			CreateItemCommand create = new CreateItemCommand("New Task", task);
-			create.Execute();
-			action.AddAction(create);
-			task.SetSourceProject(project, true);
-			task.ProjectId = project.ParentProjectId;
-			task.Description = project.Description;
-			task.Notes = project.Notes;
-			foreach (TaskRecord child in project.Tasks.CopyRecords())
-			{
-				action.AddAction(new TaskFieldsUndoCommand(child, child.ProjectId, child.ResultAreaId));
-				Guid parentTaskId = DataRecord.IsValidId(child.ParentTaskId) ? child.ParentTaskId : task.TaskId;
-				child.ProjectId = task.ProjectId;
-				child.ParentTaskId = parentTaskId;
-			}
-			action.AddAction(project.DeleteRecord(true, true));
+			if (project != null && project.ChildProjects.Count == 0)
+				ConvertToTask(GetModel(), project, action);
 		}
 		GetModel().UndoManager.RecordAction(action);
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// The project becomes a task as Convert to Task makes it; the steps go into action for Undo.
+	/// </summary>
+	public static TaskRecord ConvertToTask(DocumentModel model, ProjectRecord3 project, CompositeAction action)
+	{
+		TaskRecord task = new TaskRecord(model.GetDatabase());
+		CreateItemCommand create = new CreateItemCommand("New Task", task);
+		create.Execute();
+		action.AddAction(create);
+		task.SetSourceProject(project, true);
+		task.ProjectId = project.ParentProjectId;
+		task.Description = project.Description;
+		task.Notes = project.Notes;
+		foreach (TaskRecord child in project.Tasks.CopyRecords())
+		{
+			action.AddAction(new TaskFieldsUndoCommand(child, child.ProjectId, child.ResultAreaId));
+			Guid parentTaskId = DataRecord.IsValidId(child.ParentTaskId) ? child.ParentTaskId : task.TaskId;
+			child.ProjectId = task.ProjectId;
+			child.ParentTaskId = parentTaskId;
+		}
+		action.AddAction(project.DeleteRecord(true, true));
+		return task;
 	}
 
 	/// <summary>

@@ -170,6 +170,32 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 	{
 		Record = record;
 	}
+	/// <summary>
+	/// Actions > New Time Chart Area: a new area of this chart in the form's working copy, shown on the
+	/// areas page and opened in the area form (id 180).
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TMINewTimeChartArea)]
+	protected void OnNewTimeChartArea(CommandInfo command)
+	{
+		ChartItem area = new ChartItem(ClonedDatabase);
+		area.TimeChartId = CurrentRecord.TimeChartId;
+		area.Weekday = DayOfWeek.Monday;
+		area.StartTime = DateTime.Today.AddHours(9);
+		area.Duration = TimeSpan.FromHours(1);
+		detailForm.ReloadAreas();
+		SetActiveTab(detailForm);
+		OpenInformationForm(180, area.RecordId, this, Document, ClonedDatabase, typeof(AddressForm), false);
+	}
+
+	/// <summary>
+	/// Actions > Open Time Chart Area: the area selected on the areas page opens in its form.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TMIOpenTimeChartArea)]
+	protected void OnOpenTimeChartArea(CommandInfo command)
+	{
+		detailForm.areaList_ItemActivate(this, EventArgs.Empty);
+	}
+
 	#region Windows Form Designer generated code
 	/// <summary>
 	/// Required method for Designer support - do not modify
@@ -599,7 +625,15 @@ public class DetailPanel : RecordEditorForm.EditorFormAccessor
 		}
 	}
 
-	private void areaList_ItemActivate(object sender, EventArgs e)
+	/// <summary>
+	/// Lists the chart's areas again (after one is added).
+	/// </summary>
+	internal void ReloadAreas()
+	{
+		LoadData(false);
+	}
+
+	internal void areaList_ItemActivate(object sender, EventArgs e)
 	{
 		if (areaList.SelectedItems.Count == 0)
 			return;

@@ -588,6 +588,255 @@ public partial class RecordGridView : ChildViewBase
 	}
 
 
+	#region Outline actions
+
+	/// <summary>
+	/// The first selected row, null when none is selected.
+	/// </summary>
+	private InformationRecord SelectedRow()
+	{
+		ArrayList rows = GetSelectedRecords();
+		return rows.Count > 0 ? rows[0] as InformationRecord : null;
+	}
+
+	/// <summary>
+	/// The records (result areas, projects, tasks) the selected rows show.
+	/// </summary>
+	private ArrayList SelectedItems()
+	{
+		ArrayList items = new ArrayList();
+		foreach (object row in GetSelectedRecords())
+		{
+			OutlineRecord outlineRecord = row as OutlineRecord;
+			if (outlineRecord != null && outlineRecord.Record != null)
+			{
+				items.Add(outlineRecord.Record);
+			}
+		}
+		return items;
+	}
+
+	/// <summary>
+	/// Actions > Complete: the selected open tasks and projects are completed as the task and project
+	/// lists complete them, in one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsComplete)]
+	protected void OnOutlineActionsComplete(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Complete");
+		foreach (DataRecord record in SelectedItems())
+		{
+			TaskRecord task = record as TaskRecord;
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (task != null && !task.IsClosed)
+			{
+				action.AddAction(GridTaskView.CompleteTask(task));
+			}
+			else if (project != null && !project.IsClosed)
+			{
+				action.AddAction(ProjectGridView.CompleteProject(project));
+			}
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Actions > View Item, View Tasks and Schedule Block: the selected row shows itself in the task or
+	/// project list, shows its tasks, or is shown in the week schedule.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsViewItem)]
+	protected void OnOutlineActionsViewItem(CommandInfo command)
+	{
+		InformationRecord row = SelectedRow();
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (row != null && main != null)
+		{
+			row.ViewDetailItem(main);
+		}
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsViewTasks)]
+	protected void OnOutlineActionsViewTasks(CommandInfo command)
+	{
+		InformationRecord row = SelectedRow();
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (row != null && main != null)
+		{
+			row.ViewTasks(main);
+		}
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineScheduleBlock)]
+	protected void OnOutlineScheduleBlock(CommandInfo command)
+	{
+		InformationRecord row = SelectedRow();
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (row != null && main != null && row.CanScheduleBlock)
+		{
+			row.ScheduleBlock(main);
+		}
+	}
+
+	/// <summary>
+	/// Actions > Convert to Project / Convert to Goal: each selected task becomes a project (or a goal)
+	/// as the task list converts it; Convert to Task turns each selected project without subprojects
+	/// into a task as the project list does. One undo step each.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsConvertToProject)]
+	protected void OnOutlineActionsConvertToProject(CommandInfo command)
+	{
+		ConvertSelectedTasks(Dalriza.Achieve.PTA.ProjectGoalType.Project);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsConvertToGoal)]
+	protected void OnOutlineActionsConvertToGoal(CommandInfo command)
+	{
+		ConvertSelectedTasks(Dalriza.Achieve.PTA.ProjectGoalType.Goal);
+	}
+
+	private void ConvertSelectedTasks(Dalriza.Achieve.PTA.ProjectGoalType type)
+	{
+		CompositeAction action = new CompositeAction("Convert to " + type);
+		foreach (DataRecord record in SelectedItems())
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task != null)
+			{
+				GridTaskView.ConvertToProject(GetModel(), task, action).ProjectType = type;
+			}
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsConvertToTask)]
+	protected void OnOutlineActionsConvertToTask(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Convert to Task");
+		foreach (DataRecord record in SelectedItems())
+		{
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (project != null && project.ChildProjects.Count == 0)
+			{
+				ProjectGridView.ConvertToTask(GetModel(), project, action);
+			}
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// Actions > View E-mail: the mail the selected task or project was made from.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsViewEmail)]
+	protected void OnOutlineActionsViewEmail(CommandInfo command)
+	{
+		ArrayList items = SelectedItems();
+		if (items.Count > 0)
+		{
+			GridTaskView.ViewEmail(GetModel().GetDatabase(), (Guid)((DataRecord)items[0]).RecordId);
+		}
+	}
+
+	/// <summary>
+	/// Actions > View Attachments: a task's only attachment opens; otherwise the row's form opens on
+	/// its attachments page.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsViewAttachments)]
+	protected void OnOutlineActionsViewAttachments(CommandInfo command)
+	{
+		InformationRecord row = SelectedRow();
+		if (row == null || row.ViewAttachments())
+		{
+			return;
+		}
+		DocumentInformationForm form = OpenRecordForm(row, false);
+		if (form != null)
+		{
+			form.ViewAttachments();
+		}
+	}
+
+	/// <summary>
+	/// Actions > Record Work/Expenses: the task list's work dialog on the selected task.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsRecordWorkExpenses)]
+	protected void OnOutlineActionsRecordWorkExpenses(CommandInfo command)
+	{
+		ArrayList items = SelectedItems();
+		if (items.Count > 0 && items[0] is TaskRecord)
+		{
+			GridTaskView.RecordWorkExpenses(GetModel(), (TaskRecord)items[0], GetMainForm());
+		}
+	}
+
+	/// <summary>
+	/// Actions > Move Item: the selected tasks go to the top of the project given with the command or
+	/// picked, the selected projects under it (never under themselves); one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsMoveItem, true)]
+	protected void OnOutlineActionsMoveItem(CommandInfo command, object param)
+	{
+		ArrayList items = SelectedItems();
+		if (items.Count == 0)
+		{
+			return;
+		}
+		ProjectRecord3 target = param as ProjectRecord3;
+		if (target == null)
+		{
+			ProjectRecord3 current = items[0] is TaskRecord ? ((TaskRecord)items[0]).Project : (items[0] is ProjectRecord3 ? ((ProjectRecord3)items[0]).ParentProject : null);
+			target = GridTaskView.PickProject(GetModel(), current, GetMainForm());
+		}
+		if (target == null)
+		{
+			return;
+		}
+		CompositeAction action = new CompositeAction("Move Item");
+		foreach (DataRecord record in items)
+		{
+			TaskRecord task = record as TaskRecord;
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (task != null)
+			{
+				action.AddAction(new TaskFieldsUndoCommand(task, task.ProjectId, task.ResultAreaId));
+				task.ParentTaskId = Guid.Empty;
+				task.ProjectId = target.ProjectId;
+			}
+			else if (project != null)
+			{
+				ParentStateAction move = new ParentStateAction(project);
+				if (project.TrySetParentProject(target))
+				{
+					action.AddAction(move);
+				}
+			}
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
+	/// Delete Row: the records of the selected rows are removed, in one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineDeleteRow)]
+	protected void OnOutlineDeleteRow(CommandInfo command)
+	{
+		CompositeAction action = new CompositeAction("Delete");
+		foreach (DataRecord record in SelectedItems())
+		{
+			if (record.IsValid)
+			{
+				action.AddAction(record.DeleteRecord(true, true));
+			}
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
+	}
+
+	#endregion
+
 	/// <summary>
 	/// Event that is fired when the grid shows a row in edit mode
 	/// We are handling it so that we set the default priority on a new
