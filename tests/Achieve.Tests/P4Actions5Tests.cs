@@ -52,11 +52,14 @@ namespace Achieve.Tests
         {
             RecordGrid grid = Find<RecordGrid>(view);
             grid.Selected.Rows.Clear();
+            ArrayList rows = new ArrayList();
             foreach (object recordId in recordIds)
             {
                 Assert.True(view.SelectById(recordId));
-                grid.ActiveRow.Selected = true;
+                rows.Add(grid.ActiveRow);
             }
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
+                row.Selected = true;
         }
 
         private static T Find<T>(Control parent) where T : Control
@@ -205,7 +208,7 @@ namespace Achieve.Tests
                 Assert.True(form.RouteCommand(new CommandInfo("TMINewTimeChartArea", (long)Commands.TMINewTimeChartArea), CommandHandleCode.Execute, null));
                 AddressForm areaForm = OpenForm<AddressForm>();
                 Assert.NotNull(areaForm);
-                areaForm.Dispose();
+                areaForm.Close();
                 ListView areas = Field<ListView>(Field<DetailPanel>(form, "detailForm"), "areaList");
                 Assert.Equal(1, areas.Items.Count);
                 areas.Items[0].Selected = true;
@@ -252,11 +255,11 @@ namespace Achieve.Tests
             {
                 MainWindow window = OpenOutline(main, wood.TaskId, house.ProjectId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsComplete));
-                Assert.True(wood.IsCompleted);
-                Assert.True(house.IsCompleted);
+                Assert.Equal(TaskStatus.Completed, wood.Status);
+                Assert.Equal(ProjectStatus.Completed, house.Status);
                 model.UndoManager.Undo();
-                Assert.False(wood.IsCompleted);
-                Assert.False(house.IsCompleted);
+                Assert.NotEqual(TaskStatus.Completed, wood.Status);
+                Assert.NotEqual(ProjectStatus.Completed, house.Status);
 
                 Select(window.View, wood.TaskId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsMoveItem, house));
