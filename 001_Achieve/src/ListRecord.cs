@@ -74,6 +74,11 @@ public class ListRecord : InformationRecord
 		presenter.SetWeekScheduleItem(GetProject());
 	}
 
+	public override DocumentInformationForm CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)
+	{
+		return new RecordDetailForm4(session, recordId, isNew);
+	}
+
 	public override bool CanConvertToTask
 	{
 		get { return true; }

@@ -48,6 +48,14 @@ public class ResultAreaRecord2 : InformationRecord
 		get { return GetResultArea().Name; }
 	}
 
+	/// <summary>
+	/// The result area opens in the result area form, as from the result area list.
+	/// </summary>
+	public override DocumentInformationForm CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)
+	{
+		return new RecordDetailForm(session, recordId, isNew);
+	}
+
 	public override int OutlineRecordTypeSortValue
 	{
 		get { return 0; }

@@ -326,7 +326,8 @@ namespace Achieve.Tests
         }
 
         // Job 21: View Item, View Tasks and Schedule Block show the selected project in the project
-        // list, the task list and the week schedule; Record Work/Expenses opens the work dialog on a task.
+        // list, the task list and the week schedule, View Attachments opens its form; Record
+        // Work/Expenses opens the work dialog on a task.
         [Fact]
         public void MasterOutline_ViewsTheSelectedRowElsewhere()
         {
@@ -348,12 +349,38 @@ namespace Achieve.Tests
                 window = OpenOutline(main, shed.ProjectId);
                 Assert.True(RunOutline(window, Commands.OutlineScheduleBlock));
                 Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                window = OpenOutline(main, shed.ProjectId);
+                Assert.True(RunOutline(window, Commands.OutlineActionsViewAttachments));
+                Assert.NotNull(OpenForm<RecordDetailForm4>());
+                CloseOwnedForms();
 
                 window = OpenOutline(main, wood.TaskId);
                 bool shown = false;
                 Answer<EffortEditForm>(form => { shown = true; form.DialogResult = DialogResult.Cancel; });
                 Assert.True(RunOutline(window, Commands.OutlineActionsRecordWorkExpenses));
                 Assert.True(shown);
+            }
+        }
+
+        // Job 21 fault: project and result area rows of the outline open their information forms
+        // (they opened none; only task rows had a form).
+        [Fact]
+        public void MasterOutline_ProjectAndAreaRowsOpenTheirForms()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ResultArea area = new ResultArea(db);
+            area.Name = "Home";
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            shed.ResultAreaId = area.ResultAreaId;
+            using (MainForm2 main = Show(model))
+            {
+                MainWindow window = OpenOutline(main, area.ResultAreaId);
+                Assert.IsType<RecordDetailForm>(window.View.OpenRecordForm((DataRecord)window.View.GetSelectedRecords()[0], false));
+                Select(window.View, shed.ProjectId);
+                Assert.IsType<RecordDetailForm4>(window.View.OpenRecordForm((DataRecord)window.View.GetSelectedRecords()[0], false));
+                CloseOwnedForms();
             }
         }
     }
