@@ -7,7 +7,9 @@ using System.Windows.Forms;
 /// The week view: one column a day (from an ICalendarView data source) with the all-day events in a
 /// band under the day headers and the appointments laid out by time of day below, over the time
 /// chart areas. It draws through AppointmentRenderer / CalendarEventBlock (ChartControl,
-/// SchedulerControl), selects items on click and reports double and right clicks on an item.
+/// SchedulerControl), selects items on click and reports double and right clicks on an item. A drag
+/// moves the selected appointments, a drag on an edge resizes one, and a drag over empty slots makes
+/// a new appointment of that range.
 /// </summary>
 public class WeekViewControl : Control, ChartControl, SchedulerControl
 {
@@ -34,6 +36,9 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 	private int eventRowCount;
 	private object pressedItem;
 	private IAppointment dropBlock;
+	private AppointmentDragHandler dragHandler;
+	private Point dragOrigin;
+	private IAppointment dragRange;
 
 	public event WeekViewItemEventHandler ItemDoubleClicked;
 	public event WeekViewItemEventHandler ItemRightClicked;
@@ -334,7 +339,7 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 		}
 		DateTime date = col >= 0 && col < columnDates.Count ? GetColumnDate(col) : activeDay;
 		int minutes = startMinutes + (int)((point.Y - BodyTop) / PixelsPerMinute);
-		return date.AddMinutes(Math.Min(24 * 60, Math.Max(0, minutes)));
+		return RoundDateTime(date.AddMinutes(Math.Min(24 * 60, Math.Max(0, minutes))));
 	}
 
 	public DateTime GetDateTimeAt(Point logicalPoint)
@@ -663,9 +668,22 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 			new CalendarEventBlock(calendarEvent).DrawCalendarEvent(g, this);
 		}
 		g.SetClip(new Rectangle(GutterWidth, BodyTop, ClientSize.Width - GutterWidth, ClientSize.Height - BodyTop));
+		// While dragging, the dragged appointments are drawn where the drag put them (the originals only
+		// when the handler asks for them).
+		bool dragging = dragHandler != null && dragHandler.DragStarted;
 		foreach (IAppointment appt in appointments)
 		{
-			new AppointmentRenderer(appt).DrawAppointment(g, this);
+			if (!dragging || dragHandler.DrawOriginalAppointment || !dragHandler.Matches(new AppointmentRenderer(appt)))
+			{
+				new AppointmentRenderer(appt).DrawAppointment(g, this);
+			}
+		}
+		if (dragging && dragHandler.DrawDragAppointment)
+		{
+			foreach (AppointmentRenderer ui in dragHandler.GetDragAppointmentUIs())
+			{
+				ui.DrawAppointment(g, this, true);
+			}
 		}
 		if (dropBlock != null)
 		{
@@ -734,10 +752,93 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 			}
 		}
 		Invalidate();
+		if (e.Button == MouseButtons.Left && e.Clicks == 1)
+		{
+			BeginDrag(e.Location);
+		}
 		if (e.Button == MouseButtons.Right && ItemRightClicked != null)
 		{
 			ItemRightClicked(this, new WeekViewItemEventArgs(pressedItem));
 		}
+	}
+
+	/// <summary>
+	/// Readies the drag of the pressed appointment (a copy of it, so a cancelled drag leaves it as it
+	/// was): its edge resizes it (DateRangeDragHandler), its body moves it with the other selected ones
+	/// (MultiAppointmentDragHandler). On an empty slot the drag makes a new range from that slot down.
+	/// </summary>
+	private void BeginDrag(Point point)
+	{
+		dragOrigin = point;
+		dragRange = null;
+		IAppointment pressed = pressedItem as IAppointment;
+		if (pressed != null)
+		{
+			AppointmentRenderer ui = new AppointmentRenderer(new AppointmentRenderer(pressed));
+			RangeHandleTarget target = new RangeHandleTarget(ui, ui.HitTest(this, point), timeScale);
+			ArrayList selected = new ArrayList();
+			foreach (IAppointment appt in dataSource.GetSelectedAppointments())
+			{
+				selected.Add(new AppointmentRenderer(appt));
+			}
+			dragHandler = AppointmentRenderer.IsResizeHit(target.GetHitTestResult())
+				? (AppointmentDragHandler)new DateRangeDragHandler(this, target)
+				: new MultiAppointmentDragHandler(this, target, selected);
+		}
+		else if (pressedItem == null && point.Y >= BodyTop && GetColumnIndexFromPosition(point, out int col))
+		{
+			DateTime start = ComputeDateTimeFromPosition(point);
+			dragRange = new WeekViewAppointment(new Dalriza.WeekView.CompositeKey(Guid.NewGuid()), start, start.AddMinutes(timeScale), string.Empty);
+			dragHandler = new DateRangeDragHandler(this, new RangeHandleTarget(new AppointmentRenderer(dragRange), AppointmentRenderer.HitTestResult.ResizeDown, timeScale));
+		}
+	}
+
+	/// <summary>
+	/// Ends the drag: the moved or resized appointments go to the data source as one undo step, and a
+	/// range dragged out over empty slots becomes a new appointment, selected and opened.
+	/// </summary>
+	private void EndDrag(Point point, bool cancelled)
+	{
+		AppointmentDragHandler handler = dragHandler;
+		dragHandler = null;
+		if (handler == null)
+		{
+			return;
+		}
+		if (handler.DragStarted)
+		{
+			handler.DragEnd(point, false, cancelled);
+			if (dragRange == null && handler.AppointmentInfoHasChanged)
+			{
+				dataSource.BeginCompoundAction("Move Appointment");
+				foreach (AppointmentRenderer ui in handler.GetDragAppointmentUIs())
+				{
+					dataSource.AppointmentChanged(ui.GetAppointment());
+				}
+				dataSource.EndCompoundAction();
+			}
+			else if (dragRange != null && !cancelled && dragRange.GetEndDateTime() > dragRange.GetStartDateTime())
+			{
+				IAppointment created = dataSource.CreateNewAppointment(dragRange.GetStartDateTime(), dragRange.GetEndDateTime());
+				if (created != null)
+				{
+					dataSource.CompleteAppointmentCreate(created, true);
+					dataSource.SelectAppointment(created, false);
+					if (ItemDoubleClicked != null)
+					{
+						ItemDoubleClicked(this, new WeekViewItemEventArgs(created));
+					}
+				}
+			}
+		}
+		handler.Dispose();
+		Invalidate();
+	}
+
+	protected override void OnMouseUp(MouseEventArgs e)
+	{
+		base.OnMouseUp(e);
+		EndDrag(e.Location, false);
 	}
 
 	protected override void OnDoubleClick(EventArgs e)
@@ -832,11 +933,31 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 		{
 			MoveDropBlock(e.Location);
 		}
+		else if (dragHandler != null && e.Button == MouseButtons.Left)
+		{
+			// The drag starts once the mouse leaves the system's drag rectangle around the press.
+			Size drag = SystemInformation.DragSize;
+			if (!dragHandler.DragStarted && (Math.Abs(e.X - dragOrigin.X) > drag.Width / 2 || Math.Abs(e.Y - dragOrigin.Y) > drag.Height / 2))
+			{
+				dragHandler.DragStart(dragOrigin, false);
+			}
+			if (dragHandler.DragStarted)
+			{
+				dragHandler.DragMove(e.Location, false);
+			}
+		}
+		else if (e.Button == MouseButtons.None)
+		{
+			// An appointment's edge shows the resize cursor.
+			IAppointment appt = GetItemAt(e.Location) as IAppointment;
+			AppointmentRenderer ui = appt == null ? null : new AppointmentRenderer(appt);
+			Cursor = ui == null ? Cursors.Default : new RangeHandleTarget(ui, ui.HitTest(this, e.Location), timeScale).GetCursor(e.Location, null);
+		}
 	}
 
 	protected override bool IsInputKey(Keys keyData)
 	{
-		return (keyData == Keys.Escape && dropBlock != null) || base.IsInputKey(keyData);
+		return (keyData == Keys.Escape && (dropBlock != null || dragHandler != null)) || base.IsInputKey(keyData);
 	}
 
 	protected override void OnKeyDown(KeyEventArgs e)
@@ -845,6 +966,11 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 		if (e.KeyCode == Keys.Escape && dropBlock != null)
 		{
 			CancelDropMode();
+			e.Handled = true;
+		}
+		else if (e.KeyCode == Keys.Escape && dragHandler != null)
+		{
+			EndDrag(PointToClient(Cursor.Position), true);
 			e.Handled = true;
 		}
 	}

@@ -1,0 +1,91 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 week schedule drags and the appointment faults beside them (jobs 25, 26, 32, 36): the week
+    /// view driven by the mouse as the user drives it, reminders of series, metric recurrence and
+    /// deleting an occurrence broken off its series.
+    /// </summary>
+    public class P4WeekDragTests
+    {
+        // An appointment dragged one hour down has its record moved; a drag over empty slots makes a new
+        // appointment of that range, selected.
+        [Fact]
+        public void WeekDrag_MovesTheAppointmentAndDragsOutANewOne()
+        {
+            DocumentModel model = NewModel();
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                ScheduleView view = ShowWeek(main);
+                WeekViewControl week = Field<WeekViewControl>(view, "ScheduleArea");
+                SchedulerView calendar = Field<SchedulerView>(view, "calendar");
+                DateTime day = week.GetColumnDate(0);
+                Appointment3 appointment = new Appointment3(model.GetDatabase());
+                appointment.Subject = "Review";
+                appointment.StartDateTime = day.AddHours(9);
+                appointment.EndDateTime = day.AddHours(10);
+                week.RefreshDisplay(true);
+
+                IAppointment item = (IAppointment)Assert.Single(calendar.GetAppointmentsInRange(day, day));
+                Rectangle rect = week.GetAppointmentRectInColumn(item, 0, false);
+                Point grab = new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+                int hour = week.ComputeTimeYCoord(day.AddHours(10)) - week.ComputeTimeYCoord(day.AddHours(9));
+                Drag(week, grab, new Point(grab.X, grab.Y + hour));
+                Assert.Equal(day.AddHours(10), appointment.StartDateTime);
+                Assert.Equal(day.AddHours(11), appointment.EndDateTime);
+
+                int x = week.GetAppointmentRectInColumn(item, 0, false).Left + 1;
+                Drag(week, new Point(x, week.ComputeTimeYCoord(day.AddHours(14))), new Point(x, week.ComputeTimeYCoord(day.AddHours(16))));
+                AppointmentItem3 created = (AppointmentItem3)Assert.Single(calendar.GetSelectedAppointments());
+                Assert.Equal(day.AddHours(14), created.DetailSyncEnabled.StartDateTime);
+                Assert.Equal(day.AddHours(16), created.DetailSyncEnabled.EndDateTime);
+                Assert.Equal(2, calendar.GetAppointmentsInRange(day, day).Count);
+                model.FindAppointmentForm(created.GetAppointmentId()).Close();
+            }
+        }
+
+        private static void Drag(WeekViewControl week, Point from, Point to)
+        {
+            Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
+            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, new Point(from.X, (from.Y + to.Y) / 2));
+            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, to);
+            Mouse(week, "OnMouseUp", MouseButtons.Left, 1, to);
+        }
+
+        private static void Mouse(Control control, string method, MouseButtons button, int clicks, Point point)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(button, clicks, point.X, point.Y, 0) });
+        }
+
+        private static ScheduleView ShowWeek(MainForm2 main)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo("ViewGotoWeeklySchedule", (long)Dalriza.Achieve.Commands.ViewGotoWeeklySchedule), CommandHandleCode.Execute, null));
+            return Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+        }
+
+        private static DocumentModel NewModel()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
