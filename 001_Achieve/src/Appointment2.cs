@@ -1046,6 +1046,10 @@ public partial class Appointment2 : ScheduleRecordBase
 		{
 			return ScheduleRecordBase.ToDateTime( this[ 31 ] );
 		}
+		set
+		{
+			this[ 31 ] = value;
+		}
 	}
 	#endregion
 

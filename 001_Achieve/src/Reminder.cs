@@ -24,7 +24,7 @@ public class Reminder : IReminder
 
 	/// <summary>
 	/// The reminder of an appointment with a reminder set: it comes due the appointment's reminder
-	/// minutes before its start.
+	/// minutes before its start (a series': before its next occurrence).
 	/// </summary>
 	public Reminder(Appointment3 appointment, ReminderManager manager)
 	{
@@ -40,8 +40,15 @@ public class Reminder : IReminder
 	{
 		if (appointment != null)
 		{
-			isActive = appointment.HasReminder;
-			dueDateTime = appointment.StartDateTime.AddMinutes(-appointment.ReminderTime);
+			// A series reminds of its next occurrence after the one last dismissed; a dismissed
+			// occurrence (or appointment) reminds no more.
+			DateTime start = appointment.StartDateTime;
+			DateTime next = appointment.LastExpiredReminder.Date;
+			RecurrenceOccurrence recurrence = appointment.IsRecurring ? appointment.RecurrenceRecord : null;
+			if (recurrence != null && recurrence.HasNextDate(appointment.HasLastExpiredReminder, ref next, DateTime.Today))
+				start = next.Date + start.TimeOfDay;
+			isActive = appointment.HasReminder && !(appointment.HasLastExpiredReminder && appointment.LastExpiredReminder >= start);
+			dueDateTime = start.AddMinutes(-appointment.ReminderTime);
 			reminderTime = dueDateTime;
 			return;
 		}
@@ -90,7 +97,9 @@ public class Reminder : IReminder
 		isExpired = false;
 		if (appointment != null)
 		{
-			isActive = false;
+			// The occurrence reminded of is kept as the last one dismissed.
+			appointment.LastExpiredReminder = dueDateTime.AddMinutes(appointment.ReminderTime);
+			Refresh();
 			return;
 		}
 		metric.TypedInformationForm();

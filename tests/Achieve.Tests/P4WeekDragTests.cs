@@ -51,6 +51,33 @@ namespace Achieve.Tests
             }
         }
 
+        // A weekly appointment that began two weeks ago reminds of today's occurrence; dismissing it is kept in
+        // the record, so a reminder read from the record again comes due before next week's.
+        [Fact]
+        public void SeriesReminder_ComesDueBeforeTheNextOccurrenceAndItsDismissalIsSaved()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = "Standup";
+            appointment.StartDateTime = DateTime.Today.AddDays(-14).AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddDays(-14).AddHours(10);
+            RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
+            recurrence.AssignRule(new RecurrenceRule(DateTime.Today.AddDays(-14)));
+            appointment.RecurrenceId = recurrence.RecurrenceId;
+            appointment.IsRecurring = true;
+            appointment.HasReminder = true;
+            appointment.ReminderTime = 15;
+
+            Reminder reminder = new Reminder(appointment, null);
+            Assert.Equal(DateTime.Today.AddHours(9).AddMinutes(-15), reminder.ReminderTime);
+            reminder.Dismiss(false);
+
+            Assert.Equal(DateTime.Today.AddHours(9), appointment.LastExpiredReminder);
+            Reminder reread = new Reminder(appointment, null);
+            Assert.True(reread.IsReminderActive);
+            Assert.Equal(DateTime.Today.AddDays(7).AddHours(9).AddMinutes(-15), reread.ReminderTime);
+        }
+
         private static void Drag(WeekViewControl week, Point from, Point to)
         {
             Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
