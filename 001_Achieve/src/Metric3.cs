@@ -284,7 +284,8 @@ public class Metric3 : Metric2
   return new RecurrenceRule(RecurrenceStart, RecurrencePattern, RecurrencePeriod, RecurrenceData1, RecurrenceData2, RecurrenceRangeType, RecurrenceRangePeriod, rangeEnd);
  }
  /// <summary>
- /// Stores the rule's values in the metric; null switches the recurrence off.
+ /// Stores the rule's values in the metric (for the old yearly floating pattern the period holds the
+ /// month); null switches the recurrence off.
  /// </summary>
  public void SetRecurrence(RecurrenceRule recurrence)
  {
@@ -296,7 +297,7 @@ public class Metric3 : Metric2
   HasRecurrence = true;
   RecurrenceStart = recurrence.StartDate;
   RecurrencePattern = recurrence.Pattern;
-  RecurrencePeriod = recurrence.Interval;
+  RecurrencePeriod = recurrence.Pattern == RecurrencePattern.YearlyFloatingOld ? recurrence.YearlyFloatingMonth : recurrence.Interval;
   RecurrenceData1 = recurrence.DayMask;
   RecurrenceData2 = recurrence.SecondaryValue;
   RecurrenceRangeType = recurrence.Range;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Dalriza.Command;
+using Dalriza.Common.Recurrence;
 using Xunit;
 
 namespace Achieve.Tests
@@ -76,6 +77,28 @@ namespace Achieve.Tests
             Reminder reread = new Reminder(appointment, null);
             Assert.True(reread.IsReminderActive);
             Assert.Equal(DateTime.Today.AddDays(7).AddHours(9).AddMinutes(-15), reread.ReminderTime);
+        }
+
+        // A metric recurring on the second Tuesday of March (the old yearly floating pattern) keeps March when
+        // its rule is stored back.
+        [Fact]
+        public void MetricRecurrence_StoredBackKeepsTheMonthOfTheOldYearlyFloatingPattern()
+        {
+            DocumentModel model = NewModel();
+            Metric3 metric = new Metric3(model.GetDatabase());
+            metric.HasRecurrence = true;
+            metric.RecurrenceStart = new DateTime(2024, 1, 1);
+            metric.RecurrencePattern = RecurrencePattern.YearlyFloatingOld;
+            metric.RecurrencePeriod = 3;
+            metric.RecurrenceData1 = (int)RecurrenceWeek.Second;
+            metric.RecurrenceData2 = (int)RecurrenceWeekday.Tuesday;
+            metric.RecurrenceRangeType = RecurrenceRange.NoEnd;
+            RecurrenceRule rule = metric.GetRecurrence();
+
+            metric.SetRecurrence(rule);
+
+            Assert.Equal(3, metric.RecurrencePeriod);
+            Assert.True(rule.MatchesRule(metric.GetRecurrence()));
         }
 
         private static void Drag(WeekViewControl week, Point from, Point to)
