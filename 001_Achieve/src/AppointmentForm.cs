@@ -136,15 +136,19 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	}
 
 	/// <summary>
-	/// Delete: an occurrence of a series is taken out of the series, anything else is deleted; the
-	/// form then closes.
+	/// Delete: an occurrence of a series is taken out of the series, anything else is deleted (an
+	/// appointment split off a series leaves its date deleted from the series, so the occurrence it
+	/// replaced does not come back); the form then closes.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.AppointmentDelete)]
 	protected void DeleteCommand(CommandInfo command) {
 		if(isViewOnly && appointment.IsRecurring)
 			appointment.DeleteAppointmentOccurrence(startTime, false);
-		else
+		else {
+			if(appointment.BreaksRecurrence)
+				appointment.DeleteAppointmentOccurrence(appointment.RecurrenceDate, false);
 			appointment.DeleteRecord(false, true);
+		}
 		UpdateDocumentViews();
 		Close();
 	}
@@ -343,8 +347,11 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		if(recurrenceRecord != null) {
 			// Reached either for a non-recurring appointment that now has recurrence choices, or
 			// for any case where no pattern was fetched above.
-			if(recurrence == null)
+			// A new series: the form now shows the series, no longer a single occurrence.
+			if(recurrence == null) {
 				recurrence = CreateRecurrenceRecord(appointment);
+				isViewOnly = false;
+			}
 
 			// The pattern is opened for editing before its data is assigned; the keepRecurrence
 			// flag decides how the edit treats the series.

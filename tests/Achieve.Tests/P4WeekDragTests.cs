@@ -101,6 +101,88 @@ namespace Achieve.Tests
             Assert.True(rule.MatchesRule(metric.GetRecurrence()));
         }
 
+        // Deleting, in its form, an appointment moved off a series leaves that date out of the series.
+        [Fact]
+        public void DeletingAMovedOccurrence_LeavesItsDateOutOfTheSeries()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 series = NewAppointment(model, "Swim");
+            RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
+            recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
+            series.RecurrenceId = recurrence.RecurrenceId;
+            series.IsRecurring = true;
+            Appointment3 moved = series.CreateRecurrenceExceptionRecord(DateTime.Today.AddDays(7).AddHours(9), DateTime.Today.AddDays(7).AddHours(11));
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm(model, moved);
+                Assert.True(Route(model.FindAppointmentForm(moved.GetKey()), Dalriza.Achieve.Commands.AppointmentDelete));
+            }
+
+            SchedulerView calendar = new SchedulerView(model, new ComboBinder(model.GetDatabase(), null), new BlockModel(model.GetDatabase(), null));
+            Assert.False(moved.IsValid);
+            Assert.Empty(calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)));
+            Assert.Equal(2, calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today.AddDays(14)).Count);
+        }
+
+        // An appointment opened from the main window and made recurring in its form stays editable when the
+        // form loads it again: the form now shows the series.
+        [Fact]
+        public void AppointmentMadeRecurringInItsForm_StaysEditable()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 appointment = NewAppointment(model, "Lesson");
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm(model, appointment);
+                AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
+                WhenShown(open => open is RecurrenceEditorForm, open => Field<Button>(open, "applyButton").PerformClick());
+                Assert.True(Route(form, Dalriza.Achieve.Commands.AIAppointmentRecurrence));
+                Assert.True(form.Save());
+
+                typeof(DocumentInformationForm).GetMethod("LoadFormData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+
+                Assert.True(appointment.IsRecurring);
+                Assert.True(Field<Control>(Field<AppointmentPanel>(form, "appointmentPanel"), "subjectBox").Enabled);
+                form.Close();
+            }
+        }
+
+        private static Appointment3 NewAppointment(DocumentModel model, string subject)
+        {
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = subject;
+            appointment.StartDateTime = DateTime.Today.AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddHours(10);
+            return appointment;
+        }
+
+        private static bool Route(AppointmentForm form, Dalriza.Achieve.Commands command)
+        {
+            return form.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null);
+        }
+
+        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && match(open))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         private static void Drag(WeekViewControl week, Point from, Point to)
         {
             Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
