@@ -261,6 +261,9 @@ public partial class ScheduleView
 					}
 				}
 			}
+			// An appointment moved off a series leaves its date deleted from the series.
+			if (appointment.BreaksRecurrence)
+				appointment.DeleteAppointmentOccurrence(appointment.RecurrenceDate, false);
 			appointment.DeleteRecord(false, true);
 		}
 		RefreshSchedule();
