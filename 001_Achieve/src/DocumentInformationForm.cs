@@ -526,6 +526,17 @@ public class DocumentInformationForm : BaseDocumentForm
 		}
 	}
 
+	/// <summary>
+	/// The form's tools reach its commands (the program's as well as the standard ones), with this
+	/// form as their handler, as the main window's tools reach the main window.
+	/// </summary>
+	protected override void RegisterToolbarsManager()
+	{
+		base.RegisterToolbarsManager();
+		if (ToolbarsManager != null)
+			DocumentMainForm.RegisterToolbarCommands(ToolbarsManager, this);
+	}
+
 	#region Old Help Mechanism
 
 	protected override bool ShowHelp()

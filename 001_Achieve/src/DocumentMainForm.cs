@@ -417,8 +417,17 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 	/// </summary>
 	protected void RegisterToolbarCommands(UltraToolbarsManager manager)
 	{
+		RegisterToolbarCommands(manager, this);
+	}
+
+	/// <summary>
+	/// Joins the tools to the commands their keys name, with the given handler (a window, or an
+	/// information form that routes its own commands).
+	/// </summary>
+	public static void RegisterToolbarCommands(UltraToolbarsManager manager, ICommandRouter handler)
+	{
 		ShortcutRouter router = ShortcutRouter.GetInstance();
-		router.RegisterManagerWithHandler(manager, this);
+		router.RegisterManagerWithHandler(manager, handler);
 		foreach (ToolBase tool in manager.Tools)
 		{
 			if (Enum.IsDefined(typeof(Dalriza.Achieve.Commands), tool.Key))

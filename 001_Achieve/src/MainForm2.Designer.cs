@@ -170,11 +170,18 @@ public partial class MainForm2
         }
         if (router.GetContext((long)CommandContexts.Main) == null)
             router.RegisterContext((long)CommandContexts.Main, CommandContexts.Main.ToString());
+        if (router.GetContext((long)CommandContexts.StandardInformationForm) == null)
+            router.RegisterContext((long)CommandContexts.StandardInformationForm, CommandContexts.StandardInformationForm.ToString());
         foreach (CommandContexts context in Enum.GetValues(typeof(CommandContexts)))
         {
+            // The information forms and wizards (100 and 1000 to 10100) lie within the standard
+            // information form's context, so its shortcuts (save, close ...) reach them.
+            bool informationForm = context >= CommandContexts.WizardInformationForm && context <= CommandContexts.NextActionCaptureWizard;
             if (router.GetContext((long)context) == null)
-                router.RegisterChildContext((long)context, context.ToString(), (long)CommandContexts.Main);
+                router.RegisterChildContext((long)context, context.ToString(), (long)(informationForm ? CommandContexts.StandardInformationForm : CommandContexts.Main));
         }
+        // The shortcuts of the active scheme are bound to the commands now known.
+        router.Initialize(false);
         RegisterToolbarCommands(this.toolbarsManager2);
     }
 

@@ -566,7 +566,17 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
         }
     }
 
+    /// <summary>
+    /// Joins the form's tools to the standard commands their keys name, with this form as their
+    /// handler, so a click on a tool runs the command through RouteCommand.
+    /// </summary>
     protected virtual void RegisterToolbarsManager() {
+        UltraToolbarsManager manager = this.ToolbarsManager;
+        if ((manager != null)) {
+            ShortcutRouter router = ShortcutRouter.GetInstance();
+            router.RegisterManagerWithHandler(manager, this);
+            router.ForEachTool(manager, new ToolCommandTranslator(typeof(StandardCommands), false, false).GetTools());
+        }
     }
 
     protected virtual void LoadToolbarsManagerPreferences() {

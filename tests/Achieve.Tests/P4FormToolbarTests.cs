@@ -1,0 +1,115 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Job 4 on the information forms: a click on a tool of the form's own toolbar and a shortcut key
+    /// pressed in the active form reach the form's commands.
+    /// </summary>
+    public class P4FormToolbarTests
+    {
+        [Fact]
+        public void ToolClickOnTheProjectForm_SwitchesItToTheGoalForm()
+        {
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Run a marathon";
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                ToolStripItem tool = FindTool(form, Dalriza.Achieve.Commands.PISwitchToGoalForm.ToString());
+                Assert.NotNull(tool);
+                tool.PerformClick();
+
+                Assert.True(form.IsDisposed);
+                GoalMainForm goal = Assert.IsType<GoalMainForm>(model.GetInformationForm(80, project.ProjectId));
+                goal.Close();
+            }
+        }
+
+        [Fact]
+        public void CloseShortcutInTheActiveProjectForm_ClosesIt()
+        {
+            AchieveApplication.InitializeEngine();
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Run a marathon";
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                Activate(form);
+                Assert.Same(form, Form.ActiveForm);
+                SendKeys.SendWait("^w");
+                Application.DoEvents();
+
+                Assert.True(form.IsDisposed);
+                Assert.Null(model.GetInformationForm(20, project.ProjectId));
+            }
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        // Xvfb runs no window manager, so the test gives the form the input focus as a window
+        // manager gives it to the window the user activates.
+        private static void Activate(Form form)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
+        }
+
+        private static ToolStripItem FindTool(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                if (strip != null)
+                {
+                    foreach (ToolStripItem item in strip.Items)
+                    {
+                        Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
+                        if (tool != null && tool.Key == key)
+                            return item;
+                    }
+                }
+                ToolStripItem found = FindTool(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static DocumentModel NewModel()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
