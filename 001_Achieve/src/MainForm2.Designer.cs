@@ -16,7 +16,7 @@ public partial class MainForm2
     /// is its command's name, so the shortcut router finds the command of every tool.
     /// </summary>
     private static readonly string[][] mainMenus = new string[][] {
-        new string[] { "File", "FileNew", "FileOpen", "FileSave", "FileSaveAs", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
+        new string[] { "File", "FileNew", "FileOpen", "FileOpenSelectedItems", "FileSave", "FileSaveAs", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
             "FileNewResultArea", "FileNewAppointment", "FileNewCalendarEvent", "FileNewContact", "FileNewNote",
             "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport", "FileExit" },
         new string[] { "Edit", "EditAdvancedFind" },

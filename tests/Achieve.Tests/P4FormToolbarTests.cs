@@ -53,6 +53,37 @@ namespace Achieve.Tests
             }
         }
 
+        // File > Open Selected Items in the main menu opens the form of the row selected in the view.
+        [Fact]
+        public void OpenSelectedItemsInTheFileMenu_OpensTheSelectedProjectsForm()
+        {
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Build shed";
+            System.IO.File.Delete(ModelApplication.Instance.GetLayoutFileName());
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                Assert.True(main.RouteCommand(new CommandInfo("ViewGotoProjects", (long)Dalriza.Achieve.Commands.ViewGotoProjects), Dalriza.Command.CommandHandleCode.Execute, null));
+                ChildViewBase view = ((ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Projects)).ChildView;
+                view.ActivateView();
+                Assert.True(view.SelectById(project.ProjectId));
+
+                ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(main, "FileMenu");
+                menu.ShowDropDown();
+                ToolStripItem item = null;
+                foreach (ToolStripItem candidate in menu.DropDownItems)
+                    if (candidate.Tag is Infragistics.Win.UltraWinToolbars.ToolBase && ((Infragistics.Win.UltraWinToolbars.ToolBase)candidate.Tag).Key == Dalriza.Achieve.Commands.FileOpenSelectedItems.ToString())
+                        item = candidate;
+                menu.HideDropDown();
+                Assert.NotNull(item);
+                item.PerformClick();
+
+                RecordDetailForm4 form = Assert.IsType<RecordDetailForm4>(model.GetInformationForm(20, project.ProjectId));
+                form.Close();
+            }
+        }
+
         [DllImport("libX11")]
         private static extern IntPtr XOpenDisplay(IntPtr name);
 
