@@ -160,8 +160,9 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     }
 
     /// <summary>
-    /// The column layout of the grid with the id, made on first use and kept while the document is
-    /// open; the grid writes column size and order changes back to it.
+    /// The column layout of the grid with the id, made on first use with the grid's default
+    /// columns and kept while the document is open; the grid writes column size and order changes
+    /// back to it.
     /// </summary>
     public ColumnSettings2 GetGridLayout(long gridId)
     {
@@ -169,9 +170,42 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         if (layout == null)
         {
             layout = new ColumnSettings2();
+            string[] keys = (string[])defaultGridColumns[gridId];
+            if (keys != null)
+            {
+                layout.SetAutoFitColumns(true);
+                foreach (string key in keys)
+                {
+                    layout.AddColumn(new ColumnSettings(key));
+                }
+            }
             gridLayouts[gridId] = layout;
         }
         return layout;
+    }
+
+    /// <summary>
+    /// The columns each list grid shows until its layout is changed, in order and sharing the
+    /// grid's width: the keys of its records' fields, by grid id (the view's command context id,
+    /// or the id the page gives).
+    /// </summary>
+    private static readonly Hashtable defaultGridColumns = CreateDefaultGridColumns();
+
+    private static Hashtable CreateDefaultGridColumns()
+    {
+        Hashtable columns = new Hashtable();
+        columns[2L] = new string[] { "Priority", "Name", "Description", "Place", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[3L] = new string[] { "Priority", "Name", "Description", "Place", "TargetStartDate", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[6L] = new string[] { "Priority", "Title", "Description", "Purpose" };
+        columns[8L] = new string[] { "Priority", "Name", "Description", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[9L] = new string[] { "Title", "Location", "Categories", "Keywords", "ReviewDate" };
+        columns[10L] = new string[] { "Title", "Subject", "Date", "Keywords" };
+        columns[11L] = new string[] { "FirstName", "LastName", "Company", "JobTitle", "Department" };
+        columns[12L] = new string[] { "Priority", "Title", "Category", "Units", "ObjectiveTarget", "Active" };
+        columns[13L] = new string[] { "Priority", "Name", "Deadline", "Description" };
+        columns[200L] = new string[] { "Priority", "Name", "Description", "Importance" };
+        columns[11000L] = new string[] { "ScoreText", "PriorityText", "Name", "Deadline", "EffortLeftText", "StateText" };
+        return columns;
     }
 
     private static string FormLayoutKey(object token)
