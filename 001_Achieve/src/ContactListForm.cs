@@ -170,6 +170,7 @@ public class ContactListForm : ChildViewBase
 		// m_dsTable
 		// 
 		this.m_dsTable.SetHintText(null);
+		this.m_dsTable.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_dsTable.Location = new System.Drawing.Point(232, 56);
 		this.m_dsTable.Name = "m_dsTable";
 		this.m_dsTable.SetCaption(null);

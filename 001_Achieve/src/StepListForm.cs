@@ -437,6 +437,7 @@ public partial class StepListForm : ChildViewBase
 		//
 		this.contentView.SetHeadersShown(true);
 		this.contentView.SetCaption(null);
+		this.contentView.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.contentView.Location = new System.Drawing.Point(232, 56);
 		this.contentView.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒰᓛᓒᓍ");
 		this.contentView.SetCaption(null);
