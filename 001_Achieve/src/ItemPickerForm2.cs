@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Picks one item from the lists added to it (the home overview's project picker). Written from
 /// ModelEditorView's calls; ResultAreaAssigner adds its areas and projects as two lists;
-/// ResourceAssignmentForm still calls it by scrambled names.
+/// ResourceAssignmentForm picks its template and its parent in it.
 /// </summary>
 public class ItemPickerForm2 : System.Windows.Forms.Form
 {
@@ -38,6 +38,11 @@ public class ItemPickerForm2 : System.Windows.Forms.Form
 	}
 
 	public void SetAllowSetToDefault(bool value)
+	{
+	}
+
+	// ResourceAssignmentForm gives the dialog its document; what the dialog did with it is lost too.
+	public void SetDocument(DocumentModel document)
 	{
 	}
 

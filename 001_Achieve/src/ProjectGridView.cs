@@ -215,18 +215,25 @@ public class ProjectGridView : ChildViewBase
 
 	/// <summary>
 	/// File > New Project from Template: the template project given with the command, or picked in
-	/// the project picker, is copied with its subprojects and tasks (CopyDeep), one undo step; the
-	/// new project is selected and opens in its form, where it gets its own name and dates.
+	/// the New Project Details dialog with the new project's name, priority, parent, deadline and
+	/// purpose, is copied with its subprojects and tasks (CopyDeep), one undo step; the new project
+	/// is selected and opens in its form.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.FileNewProjectFromTemplate, true)]
 	protected void OnNewProjectFromTemplate(CommandInfo command, object param)
 	{
 		ProjectRecord3 template = param as ProjectRecord3;
-		if (template == null)
-			template = GridTaskView.PickProject(GetModel(), null, GetMainForm());
-		if (template == null)
-			return;
-		ProjectRecord3 project = NewProjectFromTemplate(GetModel(), template);
+		ProjectRecord3 project;
+		if (template != null)
+			project = NewProjectFromTemplate(GetModel(), template);
+		else
+			using (ResourceAssignmentForm details = new ResourceAssignmentForm(GetModel()))
+			{
+				if (AppInfo.ShowDialog(details, GetMainForm()) != DialogResult.OK || details.GetSelectedItem() == null)
+					return;
+				project = NewProjectFromTemplate(GetModel(), details.GetSelectedItem());
+				details.ApplyDetails(project);
+			}
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
 		SelectById(project.ProjectId);
 		OpenRecordForm(project, true);

@@ -561,16 +561,28 @@ public partial class RecordGridView : ChildViewBase
 	protected void OnOutlineCreateProjectFromTemplate(CommandInfo command, object param)
 	{
 		ProjectRecord3 template = param as ProjectRecord3;
-		if (template == null)
-			template = GridTaskView.PickProject(GetModel(), null, GetMainForm());
-		if (template == null)
-			return;
 		System.Collections.ArrayList selected = GetSelectedRecords();
-		ProjectRecord3 project = ProjectGridView.NewProjectFromTemplate(GetModel(), template);
-		if (selected.Count > 0 && selected[0] is ListRecord)
-			project.TrySetParentProject(((ListRecord)selected[0]).GetProject());
-		else if (selected.Count > 0 && selected[0] is ResultAreaRecord2)
-			project.ResultAreaId = ((ResultAreaRecord2)selected[0]).GetResultArea().ResultAreaId;
+		ProjectRecord3 parent = selected.Count > 0 && selected[0] is ListRecord ? ((ListRecord)selected[0]).GetProject() : null;
+		ResultArea area = selected.Count > 0 && selected[0] is ResultAreaRecord2 ? ((ResultAreaRecord2)selected[0]).GetResultArea() : null;
+		ProjectRecord3 project;
+		if (template != null)
+		{
+			project = ProjectGridView.NewProjectFromTemplate(GetModel(), template);
+			if (parent != null)
+				project.TrySetParentProject(parent);
+			else if (area != null)
+				project.ResultAreaId = area.ResultAreaId;
+		}
+		else
+			using (ResourceAssignmentForm details = new ResourceAssignmentForm(GetModel()))
+			{
+				// The dialog starts on the selected row's project or area; the user may pick another.
+				details.ApplySelection(parent, area);
+				if (AppInfo.ShowDialog(details, GetMainForm()) != System.Windows.Forms.DialogResult.OK || details.GetSelectedItem() == null)
+					return;
+				project = ProjectGridView.NewProjectFromTemplate(GetModel(), details.GetSelectedItem());
+				details.ApplyDetails(project);
+			}
 		UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Structural);
 	}
 

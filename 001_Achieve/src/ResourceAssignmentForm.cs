@@ -48,17 +48,52 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 
 	private System.Drawing.Size savedSize;
 
+	// The parent project set by ApplySelection, the template picked in the template dialog, and
+	// the projects that dialog lists.
+	private ProjectRecord3 parentProject;
+
+	private ProjectRecord3 template;
+
+	private ProjectCollection projects;
+
+	public ResourceAssignmentForm(DocumentModel document)
+	{
+		InitializeComponent();
+		this.document = document;
+	}
+
+	/// <summary>
+	/// Gives the new project (the template's copy) the name, priority, deadline and purpose
+	/// entered, and puts it under the parent project or into the result area chosen; what is
+	/// left empty keeps the template's value.
+	/// </summary>
+	public void ApplyDetails(ProjectRecord3 project)
+	{
+		if (nameTextBox.Text.Length > 0)
+			project.Name = nameTextBox.Text;
+		if (priorityTextBox.Text.Length > 0)
+			project.PriorityText = priorityTextBox.Text;
+		if (deadlinePicker.HasDate)
+			project.Deadline = deadlinePicker.GetDate(DateTime.MinValue);
+		if (purposeEditor.Text.Length > 0)
+			project.Purpose = purposeEditor.Text;
+		if (parentProject != null)
+			project.TrySetParentProject(parentProject);
+		else if (resultAreaId != Guid.Empty)
+			project.ResultAreaId = resultAreaId;
+	}
+
 	/// <summary>
 	/// A project takes precedence over a result area; when a project is given, resultAreaId stays
 	/// Guid.Empty, and with neither the parent text is cleared.
 	/// </summary>
 	public void ApplySelection(ProjectRecord3 project, ResultArea resultArea)
 	{
-		gum = null;
+		parentProject = null;
 		resultAreaId = Guid.Empty;
 		if (project != null)
 		{
-			gum = project;
+			parentProject = project;
 			parentTextBox.Text = project.GetParentPathName(true, true);
 		}
 		else if (resultArea != null)
@@ -86,7 +121,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	/// </summary>
 	public ProjectRecord3 GetSelectedItem()
 	{
-		return gul;
+		return template;
 	}
 
 	public bool GetChooseEnabled()
@@ -163,7 +198,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		deadlineLabel.TabIndex = 6;
 		deadlineLabel.Text = StringDecoder.Decode("ᒏᒭᓎᓊᓍᓕᓒᓗᓎᒣ");
 		deadlineLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-		deadlinePicker.a(true);
+		deadlinePicker.AllowNull = true;
 		deadlinePicker.Location = new System.Drawing.Point(64, 72);
 		deadlinePicker.Name = StringDecoder.Decode("ᓖᒷᓎᓠᒭᓎᓊᓍᓕᓒᓗᓎᒮᓍᓒᓝᓘᓛ");
 		((Infragistics.Win.UltraWinEditors.UltraDateTimeEditor)deadlinePicker).NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");
@@ -201,7 +236,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		parentButton.Name = StringDecoder.Decode("ᓖᒹᓊᓛᓎᓗᓝᒫᓞᓝᓝᓘᓗ");
 		parentButton.TabIndex = 4;
 		parentButton.Text = StringDecoder.Decode("ᒏᒹᓊᓛᓎᓗᓝᒗᒗᒗ");
-		parentButton.Click += new System.EventHandler(this.b);
+		parentButton.Click += new System.EventHandler(this.ParentButton_Click);
 		parentTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		parentTextBox.Location = new System.Drawing.Point(216, 40);
 		parentTextBox.Name = StringDecoder.Decode("ᓖᒹᓊᓛᓎᓗᓝᒮᓍᓒᓝᓘᓛ");
@@ -266,31 +301,50 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	/// </summary>
 	private void TemplateButton_Click(object sender, System.EventArgs e)
 	{
-		if (guo == null)
+		if (projects == null)
 		{
-			guo = new ProjectCollection(document.GetDatabase(), null);
+			projects = new ProjectCollection(document.GetDatabase(), null);
 		}
 		using (ItemPickerForm2 picker = new ItemPickerForm2())
 		{
-			picker.a(document);
-			picker.a(guo, true);
-			picker.i(false);
-			picker.e(false);
-			picker.h(false);
-			picker.a(false);
+			picker.SetDocument(document);
+			picker.AddPane(projects, true);
+			picker.SetAllowSubmit(false);
+			picker.SetAllowAwayFromOffice(false);
+			picker.SetAllowOutOfOffice(false);
+			picker.SetAllowSetToDefault(false);
 			if (AppInfo.ShowDialog(picker, (System.Windows.Forms.IWin32Window)null) == System.Windows.Forms.DialogResult.OK)
 			{
 				// A picked item that is not a ProjectRecord3 clears the template; a cancelled
 				// dialog leaves the previous choice as it was.
-				gul = picker.h() as ProjectRecord3;
-				if (gul != null)
+				template = picker.GetActivePane() as ProjectRecord3;
+				if (template != null)
 				{
-					templateTextBox.Text = gul.GetParentPathName(true, true);
+					templateTextBox.Text = template.GetParentPathName(true, true);
 				}
 				else
 				{
 					templateTextBox.Text = string.Empty;
 				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Parent...: the new project's parent, a project or a result area, picked from both lists.
+	/// </summary>
+	private void ParentButton_Click(object sender, System.EventArgs e)
+	{
+		using (ItemPickerForm2 picker = new ItemPickerForm2())
+		{
+			if (parentProject != null)
+				picker.SelectRecord(parentProject.ProjectId);
+			picker.SetDocument(document);
+			picker.AddPane(document.GetDatabase().ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria)null), false);
+			picker.AddPane(document.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null), true);
+			if (AppInfo.ShowDialog(picker, this) == System.Windows.Forms.DialogResult.OK)
+			{
+				ApplySelection(picker.GetActivePane() as ProjectRecord3, picker.GetActivePane() as ResultArea);
 			}
 		}
 	}

@@ -1,0 +1,119 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Files once left out of the build, opened as the program opens them on a document holding
+    /// records.
+    /// </summary>
+    public class P4ExcludedTests
+    {
+        private ResultArea area;
+        private ProjectRecord3 template;
+        private ProjectRecord3 other;
+
+        private DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            area = new ResultArea(db);
+            area.Name = "Home";
+            template = new ProjectRecord3(db);
+            template.Name = "Build shed";
+            template.ResultAreaId = area.ResultAreaId;
+            other = new ProjectRecord3(db);
+            other.Name = "Paint house";
+            other.ResultAreaId = area.ResultAreaId;
+            TaskRecord task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            task.ProjectId = template.ProjectId;
+            return model;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
+        private static void Answer<T>(Action<T> handler) where T : Form
+        {
+            EventHandler answer = null;
+            answer = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    T dialog = form as T;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        Application.Idle -= answer;
+                        handler(dialog);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+        }
+
+        /// <summary>Picks the item in the project picker and closes it with OK.</summary>
+        private static void Pick(object item)
+        {
+            Answer<ItemPickerForm2>(picker =>
+            {
+                Field<ListBox>(picker, "itemList").SelectedItem = item;
+                picker.DialogResult = DialogResult.OK;
+            });
+        }
+
+        private ProjectRecord3 FindCopy(ProjectDataSet db, string name)
+        {
+            foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (p.Name == name && p.ProjectId != template.ProjectId && p.ProjectId != other.ProjectId)
+                    return p;
+            return null;
+        }
+
+        // Job 18: File > New Project from Template opens the New Project Details dialog; the template
+        // and parent picked there and the details entered go into the copy.
+        [Fact]
+        public void ResourceAssignmentForm_NewProjectDetailsGoIntoTheTemplateCopy()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                Answer<ResourceAssignmentForm>(details =>
+                {
+                    Pick(template);
+                    Field<Button>(details, "templateButton").PerformClick();
+                    Pick(other);
+                    Field<Button>(details, "parentButton").PerformClick();
+                    Field<TextBox>(details, "nameTextBox").Text = "Build barn";
+                    Field<TextBox>(details, "priorityTextBox").Text = "B2";
+                    Field<Control>(details, "purposeEditor").Text = "Room for the tractor";
+                    Field<DatePicker>(details, "deadlinePicker").SetDate(new DateTime(2030, 5, 1), true);
+                    Assert.Equal(template.GetParentPathName(true, true), Field<TextBox>(details, "templateTextBox").Text);
+                    details.DialogResult = DialogResult.OK;
+                });
+                Assert.True(main.RouteCommand(new CommandInfo("FileNewProjectFromTemplate", (long)Commands.FileNewProjectFromTemplate), CommandHandleCode.Execute, null));
+                Application.DoEvents();
+                ProjectRecord3 copy = FindCopy(db, "Build barn");
+                Assert.NotNull(copy);
+                Assert.Equal(other.ProjectId, copy.ParentProjectId);
+                Assert.Equal("B2", copy.PriorityText);
+                Assert.Equal("Room for the tractor", copy.Purpose);
+                Assert.Equal(new DateTime(2030, 5, 1), copy.Deadline);
+                Assert.Equal(1, copy.Tasks.Count);
+                Assert.Equal("Build shed", template.Name);
+            }
+        }
+    }
+}
