@@ -115,5 +115,49 @@ namespace Achieve.Tests
                 Assert.Equal("Build shed", template.Name);
             }
         }
+
+        // Job 18: Outline > Create Project from Template starts the dialog on the selected result
+        // area; the copy goes into that area, not the template's, and takes no parent project.
+        [Fact]
+        public void ResourceAssignmentForm_OutlineStartsOnTheSelectedArea()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ResultArea garden = new ResultArea(db);
+            garden.Name = "Garden";
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                MainWindow window = (MainWindow)main.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
+                RecordGrid grid = Find<RecordGrid>(window.View);
+                grid.ActivateRow(grid.FindRowById(garden.ResultAreaId, grid.Rows, true));
+                Answer<ResourceAssignmentForm>(details =>
+                {
+                    Assert.Equal(garden.DetailSyncEnabled, Field<TextBox>(details, "parentTextBox").Text);
+                    Pick(template);
+                    Field<Button>(details, "templateButton").PerformClick();
+                    Field<TextBox>(details, "nameTextBox").Text = "Raised beds";
+                    details.DialogResult = DialogResult.OK;
+                });
+                CommandInfo create = new CommandInfo("OutlineCreateProjectFromTemplate", (long)Commands.OutlineCreateProjectFromTemplate);
+                Assert.True(window.View.RouteCommand(create, CommandHandleCode.Execute, null));
+                Application.DoEvents();
+                ProjectRecord3 copy = FindCopy(db, "Raised beds");
+                Assert.NotNull(copy);
+                Assert.Equal(garden.ResultAreaId, copy.ResultAreaId);
+                Assert.Equal(Guid.Empty, copy.ParentProjectId);
+            }
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
     }
 }
