@@ -58,7 +58,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 			// The record set comes from the same cloned connection, so grid edits stay in the
 			// clone until saved.
 			planRecords = new GoalTrackingEntryCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
-			planRecords.FilterOnGoalId(CurrentRecordId());
+			planRecords.FilterOnGoalId(CurrentRecordId);
 			actionPlanGrid.SetDataSource(planRecords);
 			
 			// Load data into the data grid.

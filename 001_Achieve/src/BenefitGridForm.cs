@@ -20,7 +20,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 			ClonedDatabaseConnection().Benefits.LoadRecords(CurrentDocument().GetDatabase().Benefits, DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().Benefits);
 			this.recordList = new BenefitRecordList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
-			this.recordList.FilterOnGoalId(base.CurrentRecordId());
+			this.recordList.FilterOnGoalId(CurrentRecordId);
 			this.recordGrid.SetDataSource(this.recordList);
 			// The numeric argument picks the stored layout used for this grid.
 			var gridLayout = this.CurrentDocument().GetGridLayout(590L);

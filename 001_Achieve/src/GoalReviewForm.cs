@@ -68,13 +68,13 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             // set just after construction.
             upperSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             upperSource.b(true);
-            upperSource.FilterOnGoalId(this.CurrentRecordId());
+            upperSource.FilterOnGoalId(this.CurrentRecordId);
             upperGrid.SetDataSource(upperSource);
             ColumnSettings2 upperLayout = this.CurrentDocument().GetGridLayout(604L);
             upperGrid.ApplyGridLayout(upperLayout);
             lowerSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             lowerSource.a(true);
-            lowerSource.FilterOnGoalId(this.CurrentRecordId());
+            lowerSource.FilterOnGoalId(this.CurrentRecordId);
             lowerGrid.SetDataSource(lowerSource);
             ColumnSettings2 lowerLayout = this.CurrentDocument().GetGridLayout(605L);
             lowerGrid.ApplyGridLayout(lowerLayout);

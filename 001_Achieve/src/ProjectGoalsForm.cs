@@ -36,7 +36,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 			this.ClonedDatabaseConnection().GoalResources.LoadRecords(base.CurrentDocument().GetDatabase().GoalResources, this.DetailRecordSelectCriteria());
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().GoalResources);
 			this.benefitRecordList = new GoalCollection2(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
-			this.benefitRecordList.FilterOnGoalId(base.CurrentRecordId());
+			this.benefitRecordList.FilterOnGoalId(CurrentRecordId);
 			this.benefitGrid.SetDataSource(this.benefitRecordList);
 			// The numeric argument picks the stored grid layout for this grid. The outcome grid
 			// uses a different one.
@@ -45,7 +45,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 			this.ClonedDatabaseConnection().GoalEnvironmentChanges.LoadRecords(base.CurrentDocument().GetDatabase().GoalEnvironmentChanges, this.DetailRecordSelectCriteria());
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().GoalEnvironmentChanges);
 			this.outcomeRecordList = new GoalFilteredPrincipleList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
-			this.outcomeRecordList.FilterOnGoalId(base.CurrentRecordId());
+			this.outcomeRecordList.FilterOnGoalId(CurrentRecordId);
 			this.outcomeGrid.SetDataSource(this.outcomeRecordList);
 			var outcomeLayout = base.CurrentDocument().GetGridLayout(560L);
 			this.outcomeGrid.ApplyGridLayout(outcomeLayout);

@@ -36,7 +36,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 			m_drvTask = new RecordCollection4(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 
 			//Set the goal filter
-			m_drvTask.FilterOnGoalId(CurrentRecordId());
+			m_drvTask.FilterOnGoalId(CurrentRecordId);
 
 			//Register to the grid
 			m_gridTasks.SetDataSource(m_drvTask);
