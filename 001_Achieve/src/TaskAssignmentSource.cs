@@ -46,5 +46,10 @@ public class TaskAssignmentSource : DataViewRecordList
 		base.AdjustNewRecord(record);
 	}
 
+	public virtual ProjectDataSet Database { get { return database; } set { database = value; } }
+
+	public override IRecordTable DatabaseTable { get { return database.TaskResources; } }
+
 	private object defaultTaskId;
+	private ProjectDataSet database;
 }
