@@ -247,7 +247,7 @@ namespace Achieve.Tests
             {
                 Form form = OpenFrom(main, Commands.ViewGotoTasks, doc.Task);
                 AssertPagesShow(form, new[] { "Tasks.", "Buy wood" }, "TaskEditForm2", "TaskSchedulePage");
-                Assert.Equal("", string.Join(",", OpenRows(form)));
+                Assert.Equal("ResourceSelectionDialog", string.Join(",", OpenRows(form)));
                 form.Close();
             }
             finally
