@@ -436,6 +436,16 @@ public class DocumentInformationForm : BaseDocumentForm
 			if (! subInformationForm.CancellableClose())
 				ea.Cancel = true;
 		}
+		// Then this form's unsaved edits: saved (a failed save keeps the form open), dropped or
+		// kept with the form open, as VerifyClose answers.
+		if (! ea.Cancel && IsDirty)
+		{
+			System.Windows.Forms.DialogResult result = VerifyClose();
+			if (result == System.Windows.Forms.DialogResult.Cancel || (result == System.Windows.Forms.DialogResult.Yes && ! Save()))
+				ea.Cancel = true;
+			else if (result == System.Windows.Forms.DialogResult.No)
+				SetDirty(false);
+		}
 		base.OnClosing(ea);
 	}
 

@@ -1,0 +1,133 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Dalriza.Common;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Jobs 11, 16, 20: the information forms' Save and Close commands, as their tools and keys route
+    /// them, store what the user typed; closing a form with unsaved edits asks first.
+    /// </summary>
+    public class P4FormSaveTests
+    {
+        [Fact]
+        public void SaveKeyInTheProjectForm_StoresTheTypedName()
+        {
+            AchieveApplication.InitializeEngine();
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                TextBox name = Field<TextBox>(Field<ProjectGeneralPage>(form, "__fclassDisplay"), "nameBox");
+                Activate(form);
+                name.Focus();
+                name.SelectAll();
+                SendKeys.SendWait("New kitchen");
+                SendKeys.SendWait("^s");
+                Application.DoEvents();
+
+                Assert.False(form.IsDirty);
+                Assert.Equal("New kitchen", project.Name);
+                Assert.Equal("New kitchen", model.GetDatabase().Projects.FindById(project.ProjectId).Name);
+                form.Close();
+            }
+        }
+
+        // Close on a form with unsaved edits asks: Cancel keeps the form open with the edits, Yes
+        // saves them and closes it.
+        [Fact]
+        public void CloseCommandOnAnEditedTaskForm_AsksToSaveTheEdits()
+        {
+            DocumentModel model = NewModel();
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Call the builder";
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                RecordDetailForm3 form = (RecordDetailForm3)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(RecordDetailForm3), false);
+                Field<TextBox>(Field<TaskEditForm2>(form, "taskBasicsTemplate"), "txtName").Text = "Call the plumber";
+
+                AnswerNextMessage(DialogResult.Cancel);
+                Assert.True(form.RouteCommand(Command(StandardCommands.IFClose), CommandHandleCode.Execute, null));
+                Assert.False(form.IsDisposed);
+                Assert.True(form.IsDirty);
+                Assert.Equal("Call the builder", task.Name);
+
+                AnswerNextMessage(DialogResult.Yes);
+                Assert.True(form.RouteCommand(Command(StandardCommands.IFClose), CommandHandleCode.Execute, null));
+                Assert.True(form.IsDisposed);
+                Assert.Equal("Call the plumber", model.GetDatabase().Tasks.FindById(task.TaskId).Name);
+            }
+        }
+
+        private static void AnswerNextMessage(DialogResult answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && open.Modal)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        open.DialogResult = answer;
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        // Xvfb runs no window manager, so the test gives the form the input focus as a window
+        // manager gives it to the window the user activates.
+        private static void Activate(Form form)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
+        }
+
+        private static CommandInfo Command(StandardCommands id)
+        {
+            return new CommandInfo(id.ToString(), (long)id);
+        }
+
+        private static DocumentModel NewModel()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
