@@ -1,9 +1,12 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using Dalriza.Command;
 using Dalriza.Achieve.Model;
+using Dalriza.Record;
 
 /// <summary>
 /// The open document: one ProjectDataSet, the file it was read from and written to, and the
@@ -161,8 +164,9 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
 
     /// <summary>
     /// The column layout of the grid with the id, made on first use with the grid's default
-    /// columns and kept while the document is open; the grid writes column size and order changes
-    /// back to it.
+    /// columns and what the document's record view of the grid keeps of them (shown, order,
+    /// width, caption), and kept while the document is open; the grid writes column size and
+    /// order changes back to it.
     /// </summary>
     public ColumnSettings2 GetGridLayout(long gridId)
     {
@@ -179,9 +183,131 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
                     layout.AddColumn(new ColumnSettings(key));
                 }
             }
+            LoadGridLayout(gridId, layout);
             gridLayouts[gridId] = layout;
         }
         return layout;
+    }
+
+    /// <summary>
+    /// The record view the document keeps for the grid (its ViewId is the grid id), made as the
+    /// grid's untitled one when asked to create it.
+    /// </summary>
+    private CustomRecordView FindGridRecordView(long gridId, bool create)
+    {
+        RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+        criteria.AddFilter("ViewId", RecordFilterOperator.Equal, gridId);
+        ArrayList views = CustomRecordView.LoadByCriteria(database, criteria);
+        if (views.Count > 0)
+        {
+            return (CustomRecordView)views[0];
+        }
+        if (!create)
+        {
+            return null;
+        }
+        CustomRecordViewData view = new CustomRecordViewData(database);
+        view.ViewId = gridId;
+        view.Name = string.Empty;
+        view.Untitled = true;
+        view.ViewType = RecordViewType.Grid;
+        return view;
+    }
+
+    private ArrayList GetGridLayoutFields(CustomRecordView view)
+    {
+        RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+        criteria.AddFilter("RecordViewCustomizationEntryId", RecordFilterOperator.Equal, view.CustomRecordViewEntryId);
+        return ViewFieldRecord.LoadByCriteria(database, criteria);
+    }
+
+    /// <summary>
+    /// A column's field id in the record view: its own id, else one made from its key.
+    /// </summary>
+    private static Guid GetGridColumnId(ColumnSettings column)
+    {
+        if (column.GetId() != Guid.Empty)
+        {
+            return column.GetId();
+        }
+        using (MD5 md5 = MD5.Create())
+        {
+            return new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(column.GetKey())));
+        }
+    }
+
+    /// <summary>
+    /// Takes what the document's record view of the grid keeps of each column into the layout.
+    /// </summary>
+    private void LoadGridLayout(long gridId, ColumnSettings2 layout)
+    {
+        CustomRecordView view = FindGridRecordView(gridId, false);
+        if (view == null)
+        {
+            return;
+        }
+        Hashtable positions = new Hashtable();
+        foreach (ViewFieldRecord field in GetGridLayoutFields(view))
+        {
+            foreach (ColumnSettings column in layout.GetColumns())
+            {
+                if (GetGridColumnId(column) == field.RecordViewFieldId)
+                {
+                    column.SetVisible(field.Visible);
+                    column.SetWidth(field.Width);
+                    if (field.Label.Length > 0)
+                    {
+                        column.SetCaption(field.Label);
+                    }
+                    positions[column.GetKey()] = field.VisiblePosition;
+                }
+            }
+        }
+        if (positions.Count > 0)
+        {
+            layout.SetPosition(positions);
+        }
+    }
+
+    /// <summary>
+    /// Writes the layouts of the grids shown while the document was open into their record
+    /// views, one field per column, so they come back when the file is opened again.
+    /// </summary>
+    private void SaveGridLayouts()
+    {
+        foreach (DictionaryEntry entry in gridLayouts)
+        {
+            ColumnSettings2 layout = (ColumnSettings2)entry.Value;
+            if (layout.GetColumns().Count == 0)
+            {
+                continue;
+            }
+            CustomRecordView view = FindGridRecordView((long)entry.Key, true);
+            ArrayList fields = GetGridLayoutFields(view);
+            int position = 0;
+            foreach (ColumnSettings column in layout.GetColumns())
+            {
+                Guid columnId = GetGridColumnId(column);
+                ViewFieldRecord field = null;
+                foreach (ViewFieldRecord kept in fields)
+                {
+                    if (kept.RecordViewFieldId == columnId)
+                    {
+                        field = kept;
+                    }
+                }
+                if (field == null)
+                {
+                    field = new RecordCopy(database);
+                    field.RecordViewCustomizationEntryId = view.CustomRecordViewEntryId;
+                    field.RecordViewFieldId = columnId;
+                }
+                field.Visible = column.IsVisible();
+                field.VisiblePosition = position++;
+                field.Width = column.GetWidth();
+                field.Label = column.GetCaption() != null ? column.GetCaption() : string.Empty;
+            }
+        }
     }
 
     /// <summary>
@@ -205,6 +331,37 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         columns[13L] = new string[] { "Priority", "Name", "Deadline", "Description" };
         columns[200L] = new string[] { "Priority", "Name", "Description", "Importance" };
         columns[11000L] = new string[] { "ScoreText", "PriorityText", "Name", "Deadline", "EffortLeftText", "StateText" };
+        columns[210L] = new string[] { "Priority", "Title", "Description" };
+        columns[220L] = new string[] { "Priority", "Title", "Description", "Purpose" };
+        columns[500L] = new string[] { "Priority", "Title", "Description", "Purpose", "IsCompleted" };
+        columns[520L] = new string[] { "Priority", "Title", "Description", "Purpose", "IsCompleted" };
+        columns[530L] = new string[] { "Priority", "Title", "Description", "Evidence" };
+        columns[550L] = new string[] { "Title", "Type", "Description" };
+        columns[560L] = new string[] { "Title", "Description", "Reason" };
+        columns[580L] = new string[] { "Priority", "Title", "Condition", "Awarded", "DateAwarded" };
+        columns[590L] = new string[] { "Priority", "Title", "Description", "Received", "DateReceived" };
+        columns[604L] = new string[] { "Date", "Text", "Score" };
+        columns[605L] = new string[] { "Date", "Text", "Score" };
+        columns[3000L] = new string[] { "Priority", "Title", "Description", "Stake" };
+        columns[3010L] = new string[] { "Priority", "Title", "Description", "Criteria", "Stakeholders" };
+        columns[3020L] = new string[] { "Priority", "Title", "Owners", "Probability", "Severity" };
+        columns[3060L] = new string[] { "Priority", "Title", "PersonName", "IsFilled", "Description" };
+        columns[3080L] = new string[] { "Priority", "Summary", "Description", "Source", "Resolved" };
+        columns[4000L] = new string[] { "Name", "Street", "City", "PostalCode", "Country" };
+        columns[4010L] = new string[] { "Type", "Address", "IsPrimary" };
+        columns[4020L] = new string[] { "Name", "Street", "City", "PostalCode", "Country" };
+        columns[4030L] = new string[] { "Name", "Address", "Notes" };
+        columns[4040L] = new string[] { "Name", "Date", "Remind", "IsRecurring" };
+        columns[4050L] = new string[] { "Priority", "Title", "Context", "Deadline", "Resolved" };
+        columns[4060L] = new string[] { "StartDateTime", "Duration", "Subject", "Notes" };
+        columns[5000L] = new string[] { "Priority", "Title", "Description", "Purpose" };
+        columns[5010L] = new string[] { "Priority", "Title", "Description", "Purpose" };
+        columns[5020L] = new string[] { "Priority", "Title", "Description", "Purpose" };
+        columns[7000L] = new string[] { "Priority", "Name", "Description", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[7010L] = new string[] { "Priority", "Name", "Description", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[8000L] = new string[] { "Priority", "Name", "Description", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[8030L] = new string[] { "Priority", "Name", "Description", "TargetEndDate", "Deadline", "PercentCompleted" };
+        columns[10030L] = new string[] { "Priority", "Title", "Category", "Units", "ObjectiveTarget", "Active" };
         return columns;
     }
 
@@ -565,6 +722,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         }
         database.LoadDataSet(file.GetDataSet());
         database.ClearDirty();
+        gridLayouts.Clear();
         this.fileName = fileName;
         if (DocumentNameChanged != null)
         {
@@ -587,6 +745,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         {
             SaveViewDataRequested(this, EventArgs.Empty);
         }
+        SaveGridLayouts();
         using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
         {
             new DataSetCacheFile().Save(stream, database.GetDataSet());

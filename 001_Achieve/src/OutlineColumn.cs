@@ -55,11 +55,18 @@ public class OutlineColumnDescriptor : PropertyDescriptor
 
 	public override object GetValue(object component)
 	{
-		return ((OutlineRecord)component).GetOutlineFieldValue(column);
+		object value = ((OutlineRecord)component).GetOutlineFieldValue(column);
+		// An unset date reads as DataRecord.MinDateTime; its cell stays empty, as in the record lists.
+		if (value is DateTime && (DateTime)value == DataRecord.MinDateTime)
+			return DBNull.Value;
+		return value;
 	}
 
 	public override void SetValue(object component, object value)
 	{
+		// An empty date cell (GetValue's DBNull) goes back to the record as its unset date.
+		if (value is DBNull && ((OutlineRecord)component).GetOutlineFieldValue(column) is DateTime)
+			value = DataRecord.MinDateTime;
 		((OutlineRecord)component).SetOutlineFieldValue(column, value);
 		OnValueChanged(component, EventArgs.Empty);
 	}

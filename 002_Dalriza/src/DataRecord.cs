@@ -1002,9 +1002,12 @@ public partial class DataRecord
 
 	public const int UnrankedPriority = 0;
 
+	/// <summary>
+	/// True for no priority: none in the row, or the 100000 a record's Priority reads for none.
+	/// </summary>
 	public static bool IsUnrankedPriority(int priority)
 	{
-		return priority == UnrankedPriority;
+		return priority == UnrankedPriority || priority >= 100000;
 	}
 
 	/// <summary>
