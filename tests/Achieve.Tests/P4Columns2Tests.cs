@@ -171,8 +171,8 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 15, 17: a project given no priority shows none (its label is its name alone), and
-        // one given a priority shows it.
+        // Jobs 15, 17: a project given no priority shows none (not "D99700", the text of the
+        // 100000 its Priority reads), and one given a priority shows it.
         [Fact]
         public void ProjectWithoutPriority_ShowsNoPriorityText()
         {
