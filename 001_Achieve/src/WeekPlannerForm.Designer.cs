@@ -31,7 +31,7 @@ public partial class WeekPlannerForm
 		ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage1 = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this._focusAreasPage = new ResultAreaEditor();
 		ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage2 = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
-		this._timeChartPage = new TimeChartPlannerView();
+		this._timeChartPage = new TimeChartPlannerEditor();
 		ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage3 = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this._commitmentsPage = new ProjectCommitmentPanel();
 		ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage4 = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();

@@ -1,0 +1,71 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Forms the P4 sweep found with no opener, each opened through the opener its code implies, on a
+    /// document holding records.
+    /// </summary>
+    public class P4NoCallerTests
+    {
+        private static MainForm2 OpenMain(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static T OpenedForm<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form is T) return (T)form;
+            return null;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        // Job 30: the weekly planner's time chart page is the editor page, whose picker lists the
+        // document's time charts.
+        [Fact]
+        public void WeeklyPlanner_TimeChartPageListsTheTimeCharts()
+        {
+            DocumentModel model = new DocumentModel();
+            TimeChart chart = new TimeChart(model.GetDatabase());
+            chart.Name = "Work week";
+            MainForm2 main = OpenMain(model);
+            Assert.True(main.RouteCommand(new CommandInfo("ToolsWeeklyPlanningWizard", (long)Commands.ToolsWeeklyPlanningWizard), CommandHandleCode.Execute, null));
+            WeekPlannerForm wizard = OpenedForm<WeekPlannerForm>();
+            Control page = Field<Control>(wizard, "_timeChartPage");
+            wizard.SetActiveTab(page);
+            Application.DoEvents();
+            Assert.IsType<TimeChartPlannerEditor>(page);
+            AutoCompleteCombo picker = Field<AutoCompleteCombo>(page, "_ctcTimeChartPicker");
+            Assert.Contains("Work week", ItemTexts(picker));
+            wizard.Close();
+            main.Close();
+        }
+
+        private static string ItemTexts(AutoCompleteCombo combo)
+        {
+            string texts = "";
+            foreach (Infragistics.Win.ValueListItem item in combo.Items)
+                texts += item.DisplayText + ";";
+            return texts;
+        }
+    }
+}
