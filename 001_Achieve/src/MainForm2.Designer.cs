@@ -27,7 +27,7 @@ public partial class MainForm2
             "ViewNavigateForward" },
         new string[] { "Tools", "ToolsWeeklyPlanningWizard", "ToolsDailyPlanningWizard", "ToolsProjectCaptureWizard",
             "ToolsNextActionCaptureWizard", "ToolsWishBrainstormingWizard", "ToolsGoalProgress", "ToolsChangeWorkingTime", "ToolsProjectBlockSchedulingOptions",
-            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsMotivationImages", "ToolsThoughtMaster", "ToolsOptions" },
+            "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsMotivationImages", "ToolsThoughtMaster", "ToolsQuickTaskEntry", "ToolsOptions" },
         new string[] { "Window", "WindowNextTab", "WindowPreviousTab", "WindowLayout1", "WindowLayout2", "WindowLayout3",
             "WindowLayout4" },
         new string[] { "Help", "HelpSendFeedback", "HelpAbout" } };

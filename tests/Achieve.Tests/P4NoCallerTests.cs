@@ -60,6 +60,27 @@ namespace Achieve.Tests
             main.Close();
         }
 
+        // Tools > Quick Task Entry: the entry form adds one task per entered line to the chosen project.
+        [Fact]
+        public void QuickTaskEntry_AddsEachLineAsATaskOfTheProject()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Build shed";
+            MainForm2 main = OpenMain(model);
+            Assert.True(main.RouteCommand(new CommandInfo("ToolsQuickTaskEntry", (long)Commands.ToolsQuickTaskEntry), CommandHandleCode.Execute, null));
+            EntryEditorForm entry = OpenedForm<EntryEditorForm>();
+            typeof(EntryEditorForm).GetField("firstRecordId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entry, project.ProjectId);
+            Field<TextBox>(entry, "detailsTextBox").Text = "Buy wood\r\n\r\nCut boards";
+            Field<Infragistics.Win.Misc.UltraButton>(entry, "okButton").PerformClick();
+            string names = "";
+            foreach (TaskRecord task in model.GetDatabase().Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (task.ProjectId == project.ProjectId) names += task.Name + ";";
+            Assert.Equal("Buy wood;Cut boards;", names);
+            entry.Close();
+            main.Close();
+        }
+
         private static string ItemTexts(AutoCompleteCombo combo)
         {
             string texts = "";

@@ -144,6 +144,12 @@ namespace Dalriza.Achieve.MainForm
                     ScheduleBlocks(form, model, id);
                 return true;
             }
+            if (id == (long)Commands.ToolsQuickTaskEntry)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    new EntryEditorForm(form, model).Show();
+                return true;
+            }
             if (id == (long)Commands.ToolsChangeWorkingTime)
             {
                 if (handleCode == CommandHandleCode.Execute)
