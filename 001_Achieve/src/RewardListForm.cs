@@ -78,11 +78,11 @@ public class RewardListForm : Form
 	}
 	protected void LoadRewards(ProjectRecord goal)
 	{
-		// A null goal means the current goal is reloaded, as happens after awarding.
+		// A null goal means the current goal is reloaded, as happens after awarding; only open rewards are listed.
 		if (goal == null && currentIndex >= 0 && currentIndex < items.Count)
 			goal = (ProjectRecord)items[currentIndex];
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
-		criteria.AddFilter(StringDecoder.Decode("ᒪᓠᓊᓛᓍᓎᓍ"), Dalriza.Record.RecordFilterOperator.Equal, true);
+		criteria.AddFilter(StringDecoder.Decode("ᒪᓠᓊᓛᓍᓎᓍ"), Dalriza.Record.RecordFilterOperator.Equal, false);
 		criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
 		ArrayList rewards = goal.Rewards.SelectRecords(criteria);
 		rewardListView.BeginUpdate();
