@@ -84,6 +84,39 @@ namespace Achieve.Tests
             view.ActivateView();
         }
 
+        // Job 44: File > View Report on a selected goal opens the goal report (ReportForm) and on a
+        // selected result area the result area report (AppointmentReportView), each in a report
+        // window titled by its record.
+        [Fact]
+        public void ViewReport_ShowsTheGoalAndResultAreaReports()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 goal = new ProjectRecord3(db);
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            string title = goal.GetOrCreateGoalRecord(true).Title;
+            ResultArea area = new ResultArea(db);
+            area.Name = "Health";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoGoals);
+                Select(((ViewContainerForm)main.ActiveMdiChild).ChildView, goal.ProjectId);
+                Run(main, Commands.FileViewReport);
+                ReportEditorForm report = OpenForm<ReportEditorForm>();
+                Assert.NotNull(report);
+                Assert.Equal(title, report.Text);
+                report.Dispose();
+                Run(main, Commands.ViewGotoResultAreas);
+                Select(((ViewContainerForm)main.ActiveMdiChild).ChildView, area.ResultAreaId);
+                Run(main, Commands.FileViewReport);
+                report = OpenForm<ReportEditorForm>();
+                Assert.NotNull(report);
+                Assert.Equal(area.RecordDisplayName, report.Text);
+                report.Dispose();
+            }
+        }
+
         // Job 17 (labels): the label editor's Add asks the name in the input dialog and adds the label.
         [Fact]
         public void LabelEditor_AddAsksTheNameInTheInputDialog()
