@@ -50,14 +50,14 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 		if(loadRecords)
 		{
 			// Load the database tables into our local record objects
-			ClonedDatabaseConnection().GoalActions.LoadRecords(CurrentDocument().GetDatabase().GoalActions, DetailRecordSelectCriteria());
+			ClonedDatabaseConnection().Obstacles.LoadRecords(CurrentDocument().GetDatabase().Obstacles, DetailRecordSelectCriteria());
 			// The cloned connection's table is filled from the document database first and only
 			// then registered, so the panel edits the clone rather than the document's own table.
-			RegisterRecordTable(ClonedDatabaseConnection().GoalActions);
+			RegisterRecordTable(ClonedDatabaseConnection().Obstacles);
 
 			// The record set comes from the same cloned connection, so grid edits stay in the
 			// clone until saved.
-			planRecords = new GoalTrackingEntryCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			planRecords = new RecordCollection10(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			planRecords.FilterOnGoalId(CurrentRecordId);
 			actionPlanGrid.SetDataSource(planRecords);
 			
@@ -287,7 +287,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 
 	private System.ComponentModel.Container components;
 	private Dalriza.Common.Layout.Springer _Springer;
-	private GoalTrackingEntryCollection planRecords;
+	private RecordCollection10 planRecords;
 	private System.Windows.Forms.Panel outerPanel;
 	private System.Windows.Forms.Panel limitingFactorPanel;
 	private MultilineTextEditor limitingFactorText;

@@ -7,11 +7,46 @@ using Dalriza.Record;
 
 
 /// <summary>
-/// Adds no members of its own, so all query behaviour comes from GoalTrackingEntryCollection.
+/// The obstacle list (Obstacles table) that an obstacle record names as its collection.
 /// </summary>
-public class RecordCollection10 : GoalTrackingEntryCollection
+public class RecordCollection10 : DataViewRecordList
 {
-	public RecordCollection10(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria) : base(dataSet, criteria)
+	private ProjectDataSet database;
+
+	public RecordCollection10(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
 	{
+		database = dataSet;
+		dataSet.Obstacles.InitializeCollection(this, criteria);
+		Initialize();
+	}
+
+	/// <summary>
+	/// Same named goal filter as the other goal lists; null clears it.
+	/// </summary>
+	public virtual void FilterOnGoalId(object filter)
+	{
+		RemoveSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒰᓘᓊᓕᒲᓍ"));
+		if (filter != null)
+		{
+			RecordSelectCriteria criteria = new RecordSelectCriteria(StringDecoder.Decode("ᓈᓈᒶᓊᓜᓝᓎᓛᓈᒰᓘᓊᓕᒲᓍ"), true);
+			criteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, filter);
+			AddSelectCriteria(criteria);
+		}
+		Refresh();
+	}
+
+	protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
+	{
+		return new ObstacleRollup(dataRowView, this);
+	}
+
+	protected override System.Type GetRecordComponentType()
+	{
+		return typeof(ObstacleRollup);
+	}
+
+	public override IRecordTable DatabaseTable
+	{
+		get { return database.Obstacles; }
 	}
 }
