@@ -29,6 +29,7 @@ public class AttachmentsView : DetailRecordController
 		base.LoadData(primary);
 		if (primary)
 		{
+			ClonedDatabaseConnection().Attachments.LoadRecords(CurrentDocument().GetDatabase().Attachments, DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().Attachments);
 			attachments = new AttachmentCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			attachmentsGrid.SetDataSource(attachments);

@@ -38,6 +38,23 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
       RegisterRecordGrid(_RecordGrid);
    }
 
+   /// <summary>
+   /// As the task form's contacts page: the project's contact links are copied into the cloned
+   /// connection on the first load and edited there.
+   /// </summary>
+   protected override void LoadData(bool initialLoad)
+   {
+      base.LoadData(initialLoad);
+      if (initialLoad)
+      {
+         ClonedDatabaseConnection().ProjectContacts.LoadRecords(CurrentDocument().GetDatabase().ProjectContacts, DetailRecordSelectCriteria());
+         RegisterRecordTable(ClonedDatabaseConnection().ProjectContacts);
+         ProjectContactView contacts = new ProjectContactView(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+         contacts.FilterOnProjectId(CurrentRecordId());
+         _RecordGrid.SetDataSource(contacts);
+      }
+   }
+
 
    /// <summary>
    /// Save data
