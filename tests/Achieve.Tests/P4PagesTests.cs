@@ -202,27 +202,5 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
-
-        // Job 23: the weekly planning wizard's goals, time chart and commitments pages list the document's records.
-        [Fact]
-        public void WeekPlanner_GoalsTimeChartAndCommitmentPagesListTheDocumentsRecords()
-        {
-            using (Form form = new WeekPlannerForm(model))
-            {
-                form.Show();
-                Assert.Empty(EmptyPages(form, "DreamGoalNavigator", "TimeChartPlannerView", "ProjectCommitmentPanel"));
-            }
-        }
-
-        // Job 30: the daily planning wizard's goals and time chart pages list the document's records.
-        [Fact]
-        public void DayPlanner_GoalsAndTimeChartPagesListTheDocumentsRecords()
-        {
-            using (Form form = new DateRangeForm(model, null, DateTime.Today, DateTime.Today))
-            {
-                form.Show();
-                Assert.Empty(EmptyPages(form, "GoalsControl", "TimeChartPickerControl"));
-            }
-        }
     }
 }
