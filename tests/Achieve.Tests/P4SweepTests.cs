@@ -327,6 +327,9 @@ namespace Achieve.Tests
         {
             Doc doc = NewDocument();
             DocumentModel model = doc.Model;
+            // The wizards' pages read the running application (the program always has one).
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
             using (Form form = new WeekPlannerForm(model))
             {
                 form.Show();
@@ -340,7 +343,9 @@ namespace Achieve.Tests
             using (Form form = new WizardMainForm(model, null))
             {
                 form.Show();
-                AssertPagesShow(form, new[] { "Get fit", "Kitchen" }, "ProjectItemEditor");
+                // The page starts on the first open project in the table's (id) order: the goal, the
+                // project or the result area's filled-in project.
+                AssertPagesShow(form, new[] { "Get fit", "Kitchen", "Projects.Name" }, "ProjectItemEditor");
             }
         }
 
