@@ -228,7 +228,7 @@ namespace Achieve.Tests
                 Form form = OpenFrom(main, Commands.ViewGotoProjects, doc.Project);
                 AssertPagesShow(form, new[] { "Projects.", "Kitchen" }, "ProjectGeneralPage", "ProjectDetailForm2", "ProjectVisionPage", "StakeholderGridForm",
                     "ObjectiveListControl", "ProjectStrategyPage", "ProjectNotesPage", "ProjectItemsPage", "WorkOrderDetailPanel");
-                Assert.Equal("ScopeDetailsForm,StakeholderDialog,RiskDetailsForm,ItemEditorForm", string.Join(",", OpenRows(form)));
+                Assert.Equal("ScopeDetailsForm,StakeholderDialog,RiskDetailsForm,ItemPropertiesDialog,ItemEditorForm", string.Join(",", OpenRows(form, "attachmentsGrid")));
                 form.Close();
             }
             finally
@@ -247,7 +247,7 @@ namespace Achieve.Tests
             {
                 Form form = OpenFrom(main, Commands.ViewGotoTasks, doc.Task);
                 AssertPagesShow(form, new[] { "Tasks.", "Buy wood" }, "TaskEditForm2", "TaskSchedulePage");
-                Assert.Equal("ResourceSelectionDialog", string.Join(",", OpenRows(form)));
+                Assert.Equal("ResourceSelectionDialog", string.Join(",", OpenRows(form, "attachmentsGrid")));
                 form.Close();
             }
             finally
