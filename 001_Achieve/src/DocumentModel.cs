@@ -16,6 +16,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
 {
     private ProjectDataSet database;
     private string fileName;
+    private string password;
     private bool loaded;
 
     public event ModelUpdatedHandler Updated;
@@ -698,15 +699,37 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     }
 
     /// <summary>
-    /// Reads the data file into the data set. A file of another format, or one that needs a
-    /// password, is not opened.
+    /// Reads the data file into the data set. A file of another format is not opened; a file
+    /// with a password opens only when the password given in the prompt matches, and later
+    /// saves keep that password.
     /// </summary>
     public bool OpenModel(string fileName)
     {
         DataSetCacheFile file = new DataSetCacheFile();
+        string filePassword = null;
         try
         {
-            if (!file.Open(fileName) || file.IsPasswordProtected() || !file.LoadDefault())
+            if (!file.Open(fileName))
+            {
+                return false;
+            }
+            if (file.IsPasswordProtected())
+            {
+                using (PasswordPromptForm prompt = new PasswordPromptForm())
+                {
+                    prompt.SetFileMessage(fileName);
+                    if (AppInfo.ShowDialog(prompt, null) != DialogResult.OK)
+                    {
+                        return false;
+                    }
+                    filePassword = prompt.Password;
+                }
+                if (!file.Load(DataSetCacheFile.ComputeFileHash(fileName, filePassword), false))
+                {
+                    return false;
+                }
+            }
+            else if (!file.LoadDefault())
             {
                 return false;
             }
@@ -724,6 +747,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         database.ClearDirty();
         gridLayouts.Clear();
         this.fileName = fileName;
+        password = filePassword;
         if (DocumentNameChanged != null)
         {
             DocumentNameChanged(this, EventArgs.Empty);
@@ -748,7 +772,14 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         SaveGridLayouts();
         using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
         {
-            new DataSetCacheFile().Save(stream, database.GetDataSet());
+            if (password != null)
+            {
+                new DataSetCacheFile().SaveWithEncryption(stream, database.GetDataSet(), true, DataSetCacheFile.ComputeFileHash(fileName, password), null);
+            }
+            else
+            {
+                new DataSetCacheFile().Save(stream, database.GetDataSet());
+            }
         }
         database.ClearDirty();
         bool renamed = this.fileName != fileName;
@@ -762,6 +793,37 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
             DocumentNameChanged(this, EventArgs.Empty);
         }
         return true;
+    }
+
+    /// <summary>
+    /// The password the data file is saved under from the next save on; null or empty saves it
+    /// without one.
+    /// </summary>
+    public void SetPassword(string value)
+    {
+        password = value != null && value.Length > 0 ? value : null;
+    }
+
+    /// <summary>
+    /// Writes the whole data set with its schema as XML (File > XML Dump).
+    /// </summary>
+    public void SaveXmlDump(string fileName)
+    {
+        database.SaveSchemaToFile(fileName);
+    }
+
+    /// <summary>
+    /// Reads a data set written by SaveXmlDump (File > Open From XML); the document keeps no
+    /// file name, so its first save asks for one.
+    /// </summary>
+    public void OpenModelFromXml(string fileName)
+    {
+        using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(fileName))
+        {
+            database.ReadSchemaXml(reader, false);
+        }
+        database.ClearDirty();
+        gridLayouts.Clear();
     }
 
     public bool RouteCommand(CommandInfo command, CommandHandleCode code, object data)

@@ -105,6 +105,13 @@ namespace Dalriza.Achieve.MainForm
                     ViewReport(form);
                 return true;
             }
+            if (id == (long)Commands.FileSetPassword || id == (long)Commands.FileXMLDump
+                || id == (long)Commands.FileOpenFromXML)
+            {
+                if (handleCode == CommandHandleCode.Execute)
+                    RunFileCommand(form, model, id);
+                return true;
+            }
             if (id == (long)Commands.ViewNavigateBackward || id == (long)Commands.ViewNavigateForward)
             {
                 if (handleCode == CommandHandleCode.Execute)
@@ -187,6 +194,45 @@ namespace Dalriza.Achieve.MainForm
             }
             appointmentForm.Show();
             appointmentForm.Activate();
+        }
+
+        /// <summary>
+        /// File > Set Password asks for the password the data file is saved under from then on (none
+        /// when left empty); File > XML Dump writes the data set with its schema to the XML file chosen;
+        /// File > Open From XML reads such a file into a new document in a main window of its own.
+        /// </summary>
+        private static void RunFileCommand(MainForm2 form, DocumentModel model, long id)
+        {
+            if (id == (long)Commands.FileSetPassword)
+            {
+                using (PasswordPromptForm prompt = new PasswordPromptForm())
+                {
+                    prompt.SetFileMessage(model.DocumentName);
+                    if (AppInfo.ShowDialog(prompt, form) == DialogResult.OK)
+                        model.SetPassword(prompt.Password);
+                }
+            }
+            else if (id == (long)Commands.FileXMLDump)
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog())
+                {
+                    dialog.DefaultExt = "xml";
+                    if (AppInfo.ShowDialog(dialog, form) == DialogResult.OK)
+                        model.SaveXmlDump(dialog.FileName);
+                }
+            }
+            else
+            {
+                using (OpenFileDialog dialog = new OpenFileDialog())
+                {
+                    dialog.DefaultExt = "xml";
+                    if (AppInfo.ShowDialog(dialog, form) != DialogResult.OK)
+                        return;
+                    DocumentModel opened = new DocumentModel();
+                    opened.OpenModelFromXml(dialog.FileName);
+                    ModelApplication.Instance.AddModel(opened, null);
+                }
+            }
         }
 
         /// <summary>

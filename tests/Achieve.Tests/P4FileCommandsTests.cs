@@ -1,0 +1,168 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    public class P4FileCommandsTests
+    {
+        private static MainForm2 OpenMainWindow(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            // The window manager the running program starts with, so Open From XML can open a window.
+            typeof(ModelApplication).GetField("formManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            return new MainForm2(model);
+        }
+
+        // Hands the first visible modal form of type T to drive once it is up; drive closes it.
+        private static EventHandler WhenShown<T>(Action<T> drive) where T : Form
+        {
+            EventHandler idle = null;
+            idle = delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is T && open.Visible && !(open is MainForm2))
+                    {
+                        Application.Idle -= idle;
+                        drive((T)open);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += idle;
+            return idle;
+        }
+
+        private static void Run(Action action, EventHandler idle)
+        {
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+        }
+
+        private static void Execute(MainForm2 main, Commands id)
+        {
+            main.RouteCommand(new CommandInfo(id.ToString(), (long)id), CommandHandleCode.Execute, null);
+        }
+
+        private static Control FindControl(Control parent, Type type)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (type.IsInstanceOfType(control))
+                    return control;
+                Control found = FindControl(control, type);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // Types the text into the dialog's first box of the given type and accepts it.
+        private static Action<Form> Answer(Type box, string text)
+        {
+            return delegate(Form form)
+            {
+                FindControl(form, box).Text = text;
+                ((IButtonControl)form.AcceptButton).PerformClick();
+            };
+        }
+
+        private static ArrayList TaskNames(DocumentModel model)
+        {
+            ArrayList names = new ArrayList();
+            foreach (TaskRecord task in model.GetDatabase().Tasks.SelectBase(null))
+                names.Add(task.Name);
+            names.Sort();
+            return names;
+        }
+
+        private static DocumentModel ModelWithTasks()
+        {
+            DocumentModel model = new DocumentModel();
+            new TaskRecord(model.Database).Name = "Write report";
+            new TaskRecord(model.Database).Name = "Call Anna";
+            return model;
+        }
+
+        // Job 42: File > XML Dump writes the document to the chosen XML file and File > Open From XML
+        // opens it in a new main window with the same records.
+        [Fact]
+        public void XmlDumpThenOpenFromXmlBringsTheRecordsBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "P4Dump" + Guid.NewGuid().ToString("N") + ".xml");
+            DocumentModel model = ModelWithTasks();
+            MainForm2 opened = null;
+            try
+            {
+                using (MainForm2 main = OpenMainWindow(model))
+                {
+                    Run(delegate { Execute(main, Commands.FileXMLDump); }, WhenShown<Form>(Answer(typeof(ComboBox), file)));
+                    Assert.True(File.Exists(file));
+                    Run(delegate { Execute(main, Commands.FileOpenFromXML); }, WhenShown<Form>(Answer(typeof(ComboBox), file)));
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (form is MainForm2 && form != main)
+                            opened = (MainForm2)form;
+                    }
+                    Assert.NotNull(opened);
+                    DocumentModel reopened = (DocumentModel)opened.GetModel();
+                    Assert.NotSame(model, reopened);
+                    Assert.Equal(TaskNames(model), TaskNames(reopened));
+                }
+            }
+            finally
+            {
+                if (opened != null)
+                    opened.Close(true);
+                File.Delete(file);
+            }
+        }
+
+        // Job 41: File > Set Password makes the next save encrypt the file; opening it asks for the
+        // password and opens only with the right one.
+        [Fact]
+        public void SetPasswordThenSavedFileOpensOnlyWithThePassword()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "P4Locked" + Guid.NewGuid().ToString("N") + ".dat");
+            DocumentModel model = ModelWithTasks();
+            try
+            {
+                using (MainForm2 main = OpenMainWindow(model))
+                {
+                    Run(delegate { Execute(main, Commands.FileSetPassword); }, WhenShown<PasswordPromptForm>(Answer(typeof(TextBox), "secret")));
+                    Assert.True(model.SaveModel(file));
+                }
+                DataSetCacheFile header = new DataSetCacheFile();
+                Assert.True(header.Open(file));
+                Assert.True(header.IsPasswordProtected());
+
+                DocumentModel wrong = new DocumentModel();
+                bool opened = true;
+                Run(delegate { opened = wrong.OpenModel(file); }, WhenShown<PasswordPromptForm>(Answer(typeof(TextBox), "guess")));
+                Assert.False(opened);
+
+                DocumentModel right = new DocumentModel();
+                Run(delegate { opened = right.OpenModel(file); }, WhenShown<PasswordPromptForm>(Answer(typeof(TextBox), "secret")));
+                Assert.True(opened);
+                Assert.Equal(TaskNames(model), TaskNames(right));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
