@@ -20,15 +20,16 @@ namespace Achieve.Tests
             return new MainForm2(model);
         }
 
-        // Hands the first visible modal form of type T to drive once it is up; drive closes it.
-        private static EventHandler WhenShown<T>(Action<T> drive) where T : Form
+        // Hands the first visible modal form of type T holding a box of the given type to drive once
+        // it is up; drive closes it.
+        private static EventHandler WhenShown<T>(Type box, Action<T> drive) where T : Form
         {
             EventHandler idle = null;
             idle = delegate
             {
                 foreach (Form open in Application.OpenForms)
                 {
-                    if (open is T && open.Visible && !(open is MainForm2))
+                    if (open is T && open.Visible && !(open is MainForm2) && FindControl(open, box) != null)
                     {
                         Application.Idle -= idle;
                         drive((T)open);
@@ -61,7 +62,8 @@ namespace Achieve.Tests
         {
             foreach (Control control in parent.Controls)
             {
-                if (type.IsInstanceOfType(control))
+                // A file dialog's file name is its one editable combo box.
+                if (type.IsInstanceOfType(control) && (!(control is ComboBox) || ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown))
                     return control;
                 Control found = FindControl(control, type);
                 if (found != null)
@@ -109,9 +111,9 @@ namespace Achieve.Tests
             {
                 using (MainForm2 main = OpenMainWindow(model))
                 {
-                    Run(delegate { Execute(main, Commands.FileXMLDump); }, WhenShown<Form>(Answer(typeof(ComboBox), file)));
+                    Run(delegate { Execute(main, Commands.FileXMLDump); }, WhenShown<Form>(typeof(ComboBox), Answer(typeof(ComboBox), file)));
                     Assert.True(File.Exists(file));
-                    Run(delegate { Execute(main, Commands.FileOpenFromXML); }, WhenShown<Form>(Answer(typeof(ComboBox), file)));
+                    Run(delegate { Execute(main, Commands.FileOpenFromXML); }, WhenShown<Form>(typeof(ComboBox), Answer(typeof(ComboBox), file)));
                     foreach (Form form in Application.OpenForms)
                     {
                         if (form is MainForm2 && form != main)
@@ -142,7 +144,7 @@ namespace Achieve.Tests
             {
                 using (MainForm2 main = OpenMainWindow(model))
                 {
-                    Run(delegate { Execute(main, Commands.FileSetPassword); }, WhenShown<PasswordPromptForm>(Answer(typeof(TextBox), "secret")));
+                    Run(delegate { Execute(main, Commands.FileSetPassword); }, WhenShown<PasswordPromptForm>(typeof(TextBox), Answer(typeof(TextBox), "secret")));
                     Assert.True(model.SaveModel(file));
                 }
                 DataSetCacheFile header = new DataSetCacheFile();
@@ -151,11 +153,11 @@ namespace Achieve.Tests
 
                 DocumentModel wrong = new DocumentModel();
                 bool opened = true;
-                Run(delegate { opened = wrong.OpenModel(file); }, WhenShown<PasswordPromptForm>(Answer(typeof(TextBox), "guess")));
+                Run(delegate { opened = wrong.OpenModel(file); }, WhenShown<PasswordPromptForm>(typeof(TextBox), Answer(typeof(TextBox), "guess")));
                 Assert.False(opened);
 
                 DocumentModel right = new DocumentModel();
-                Run(delegate { opened = right.OpenModel(file); }, WhenShown<PasswordPromptForm>(Answer(typeof(TextBox), "secret")));
+                Run(delegate { opened = right.OpenModel(file); }, WhenShown<PasswordPromptForm>(typeof(TextBox), Answer(typeof(TextBox), "secret")));
                 Assert.True(opened);
                 Assert.Equal(TaskNames(model), TaskNames(right));
             }
