@@ -85,6 +85,14 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 		UpdateTitle();
 	}
 
+	protected override void OnClosed(EventArgs e)
+	{
+		// A closed window no longer follows its document's name.
+		if (uiModel != null)
+			uiModel.DocumentNameChanged -= new EventHandler(OnDocumentNameChanged);
+		base.OnClosed(e);
+	}
+
 	protected void SetProductTitle(string title)
 	{
 		productTitle = title;
