@@ -100,6 +100,9 @@ namespace Achieve.Tests
         public void StartOpensNewDocumentThatIsSavedAndOpenedBack()
         {
             string file = Path.Combine(home, "Plan.dat");
+            // Windows another test left open are not this start's.
+            foreach (Form open in new ArrayList(Application.OpenForms))
+                open.Dispose();
             int step = 0;
             bool busy = false;
             Exception failure = null;

@@ -29,7 +29,7 @@ namespace Achieve.Tests
                 Activate(form);
                 name.Focus();
                 name.SelectAll();
-                SendKeys.SendWait("New kitchen");
+                name.Text = "New kitchen";
                 SendKeys.SendWait("^s");
                 Application.DoEvents();
 

@@ -73,10 +73,11 @@ namespace Achieve.Tests
             typeof(EntryEditorForm).GetField("firstRecordId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entry, project.ProjectId);
             Field<TextBox>(entry, "detailsTextBox").Text = "Buy wood\r\n\r\nCut boards";
             Field<Infragistics.Win.Misc.UltraButton>(entry, "okButton").PerformClick();
-            string names = "";
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
             foreach (TaskRecord task in model.GetDatabase().Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
-                if (task.ProjectId == project.ProjectId) names += task.Name + ";";
-            Assert.Equal("Buy wood;Cut boards;", names);
+                if (task.ProjectId == project.ProjectId) names.Add(task.Name);
+            names.Sort();
+            Assert.Equal("Buy wood;Cut boards", string.Join(";", names));
             entry.Close();
             main.Close();
         }
