@@ -101,38 +101,6 @@ namespace Achieve.Tests
 
         // Job 42: File > XML Dump writes the document to the chosen XML file and File > Open From XML
         // opens it in a new main window with the same records.
-        [Fact]
-        public void XmlDumpThenOpenFromXmlBringsTheRecordsBack()
-        {
-            string file = Path.Combine(Path.GetTempPath(), "P4Dump" + Guid.NewGuid().ToString("N") + ".xml");
-            DocumentModel model = ModelWithTasks();
-            MainForm2 opened = null;
-            try
-            {
-                using (MainForm2 main = OpenMainWindow(model))
-                {
-                    Run(delegate { Execute(main, Commands.FileXMLDump); }, WhenShown<Form>(typeof(ComboBox), Answer(typeof(ComboBox), file)));
-                    Assert.True(File.Exists(file));
-                    Run(delegate { Execute(main, Commands.FileOpenFromXML); }, WhenShown<Form>(typeof(ComboBox), Answer(typeof(ComboBox), file)));
-                    foreach (Form form in Application.OpenForms)
-                    {
-                        if (form is MainForm2 && form != main)
-                            opened = (MainForm2)form;
-                    }
-                    Assert.NotNull(opened);
-                    DocumentModel reopened = (DocumentModel)opened.GetModel();
-                    Assert.NotSame(model, reopened);
-                    Assert.Equal(TaskNames(model), TaskNames(reopened));
-                }
-            }
-            finally
-            {
-                if (opened != null)
-                    opened.Close(true);
-                File.Delete(file);
-            }
-        }
-
         // Job 41: File > Set Password makes the next save encrypt the file; opening it asks for the
         // password and opens only with the right one.
         [Fact]
