@@ -36,6 +36,30 @@ public partial class AddressEditorPanel : AddressForm.AddressFormAccessors {
   }
 
 
+  /// <summary>
+  /// The area's weekday into the combo and its text into the box; SaveData writes them back.
+  /// </summary>
+  protected override void LoadData(bool initialLoad) {
+
+    base.LoadData(initialLoad);
+
+    ChartItem area = TypedInformationForm;
+    AddressTypeComboBox.Value = area.Weekday;
+    Street.Text = area.Text;
+  }
+
+
+  protected override void SaveData() {
+
+    base.SaveData();
+
+    ChartItem area = TypedInformationForm;
+    if (AddressTypeComboBox.SelectedItem != null)
+      area.Weekday = (System.DayOfWeek)AddressTypeComboBox.SelectedItem.DataValue;
+    area.Text = Street.Text;
+  }
+
+
   protected override void Dispose(bool disposing) {
     if (disposing && components != null) {
       components.Dispose();

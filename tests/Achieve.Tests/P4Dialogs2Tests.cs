@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinEditors;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P4 dialogs and pages reached from other forms, opened through their openers on a document
+    /// holding records: what they show and what they save.
+    /// </summary>
+    public class P4Dialogs2Tests
+    {
+        private static DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        private static MainForm2 Show(DocumentModel model)
+        {
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            return main;
+        }
+
+        private static void Run(MainForm2 main, Commands command)
+        {
+            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
+            Application.DoEvents();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        private static T OpenForm<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form is T)
+                    return (T)form;
+            return null;
+        }
+
+        // Job 29 (areas): the area form opened from the time chart form's areas page shows the area's
+        // weekday and text.
+        [Fact]
+        public void TimeChartAreaForm_ShowsTheAreasWeekdayAndText()
+        {
+            DocumentModel model = NewDocument();
+            TimeChart chart = new TimeChart(model.GetDatabase());
+            chart.Name = "Work week";
+            ChartItem area = new ChartItem(model.GetDatabase());
+            area.TimeChartId = chart.TimeChartId;
+            area.Weekday = DayOfWeek.Wednesday;
+            area.StartTime = DateTime.Today.AddHours(9);
+            area.Duration = TimeSpan.FromHours(2);
+            area.Text = "Deep work";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoTimeCharts);
+                ViewContainerForm view = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TimeCharts);
+                RecordEditorForm form = Assert.IsType<RecordEditorForm>(view.ChildView.OpenRecordForm(chart, false));
+                ListView areas = Field<ListView>(Field<DetailPanel>(form, "detailForm"), "areaList");
+                areas.Items[0].Selected = true;
+                Assert.True(form.RouteCommand(new CommandInfo("TMIOpenTimeChartArea", (long)Commands.TMIOpenTimeChartArea), CommandHandleCode.Execute, null));
+                AddressForm areaForm = OpenForm<AddressForm>();
+                Assert.NotNull(areaForm);
+                AddressEditorPanel page = Field<AddressEditorPanel>(areaForm, "editorPanel");
+                UltraComboEditor weekday = Field<UltraComboEditor>(page, "AddressTypeComboBox");
+                TextBox text = Field<TextBox>(page, "Street");
+                Assert.Equal(DayOfWeek.Wednesday, weekday.Value);
+                Assert.Equal("Deep work", text.Text);
+                areaForm.Dispose();
+                Assert.True(form.Save());
+                form.Close();
+            }
+        }
+    }
+}
