@@ -6,6 +6,8 @@ using Dalriza.Achieve.PTA;
 using Dalriza.Command;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -42,47 +44,6 @@ namespace Achieve.Tests
             subtask.ProjectId = project.ProjectId;
             subtask.ParentTaskId = task.TaskId;
             return model;
-        }
-
-        private static MainForm2 Show(DocumentModel model)
-        {
-            MainForm2 main = new MainForm2(model);
-            main.Show();
-            return main;
-        }
-
-        private static void Run(MainForm2 main, Commands command, object param = null)
-        {
-            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
-            Application.DoEvents();
-        }
-
-        /// <summary>Opens the view and makes the row of the record its active, selected row.</summary>
-        private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
-        {
-            Run(main, gotoCommand);
-            ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
-            Assert.NotNull(container);
-            ChildViewBase view = container.ChildView;
-            if (recordId != null)
-            {
-                Assert.True(view.SelectById(recordId));
-                RecordGrid grid = Find<RecordGrid>(view);
-                grid.ActiveRow.Selected = true;
-            }
-            view.ActivateView();
-            return view;
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
