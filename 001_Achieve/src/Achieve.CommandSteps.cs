@@ -1,7 +1,5 @@
-public class MasterSelectionCommand : UndoAction {
+public class MasterSelectionCommand : DateRangeForm {
 	private ChildViewBase m_Schedule;
-	private MasterId UndoMasterId;
-	private MasterId RedoMasterId;
 
 	/// <summary>
 	/// Undo and redo only restore the selected master id; Execute does no work of its own.

@@ -1,7 +1,7 @@
 public partial class DisposableComponent : AppointmentForm2.FormAccessor {
     public DisposableComponent() {
         DialogHelper.Initialize();
-        this.DetailSyncEnabled;
+        this.DetailSyncEnabled();
     }
     protected override void Dispose(bool on) {
         // components is null when the form has no designer-created components.

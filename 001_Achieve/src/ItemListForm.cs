@@ -16,7 +16,7 @@ public partial class ItemListForm : System.Windows.Forms.Form
 	private Infragistics.Win.Misc.UltraButton m_btnDown;
     private UltraButton m_btnUp;
     private UltraButton m_btnDelete;
-    private MultilineTextEditor m_tmpQuote;
+    private DocumentToolbarForm m_tmpQuote;
     private UltraButton m_btnAdd;
     private Infragistics.Win.UltraWinListView.UltraListView m_lstQuote;
     private UltraButton m_btnSave;
@@ -126,7 +126,7 @@ public partial class ItemListForm : System.Windows.Forms.Form
         this.m_btnDelete = new Infragistics.Win.Misc.UltraButton();
         this.m_btnDown = new Infragistics.Win.Misc.UltraButton();
         this.m_btnSave = new Infragistics.Win.Misc.UltraButton();
-        this.m_tmpQuote = new MultilineTextEditor();
+        this.m_tmpQuote = new DocumentToolbarForm();
         this.m_btnCancel = new Infragistics.Win.Misc.UltraButton();
         this.m_btnAdd = new Infragistics.Win.Misc.UltraButton();
         this.m_btnEdit = new Infragistics.Win.Misc.UltraButton();
@@ -205,7 +205,7 @@ public partial class ItemListForm : System.Windows.Forms.Form
         this.m_tmpQuote.Multiline = true;
         this.m_tmpQuote.Name = StringDecoder.Decode("ᓖᒷᓎᓠᒮᓍᓒᓝᓘᓛ");
         this.m_tmpQuote.Scrollbars = System.Windows.Forms.ScrollBars.Vertical;
-        this.m_tmpQuote.ScrollBarVisibility = System.Windows.Forms.ScrollBars.Vertical;
+        this.m_tmpQuote.ScrollbarPolicy = System.Windows.Forms.ScrollBars.Vertical;
         this.m_tmpQuote.Size = new System.Drawing.Size(712, 80);
         this.m_tmpQuote.TabIndex = 0;
         // 
@@ -364,13 +364,6 @@ public partial class ItemListForm : System.Windows.Forms.Form
         }
     }
 
-    private void m_btnCancel_Click(object sender, System.EventArgs e)
-    {
-        // The quote being typed is dropped, and the dialog closes without a change.
-        m_quoteMgr.CommitTempQuote(false);
-        this.DialogResult = DialogResult.Cancel;
-    }
-
     private void m_btnRevert_Click(object sender, EventArgs e)
     {
         m_quoteMgr.CommitTempQuote(false);
@@ -389,7 +382,7 @@ public partial class ItemListForm : System.Windows.Forms.Form
             // The model's modified flag is cleared before the message is shown, and the list is
             // then reset from the saved items and redrawn.
             m_quoteMgr.Modified = false;
-            AppInfo.ShowMessage(StringDecoder.Decode("ᒬᓕᓒᓌᓔᒉᒸᒴᒉᓘᓗᓌᓎᒉᓢᓘᓞᒐᓟᓎᒉᓏᓒᓗᓒᓜᓑᓎᓍᒉᓎᓍᓒᓝᓒᓗᓐᒉᓝᓑᓎᒉᓏᓒᓕᓎᒉᓊᓗᓍᒉᓜᓊᓟᓎᓍᒉᓊᓕᓕᒉᓝᓑᓎᒉᓌᓑᓊᓗᓐᓎᓜ"), StringDecoder.Decode("ᓀᓊᓒᓝᓒᓗᓐᒉᓏᓘᓛᒉᒮᓍᓒᓝᒉᒬᓑᓊᓗᓐᓎᓜ"));
+            DialogHelper.Show(StringDecoder.Decode("ᒬᓕᓒᓌᓔᒉᒸᒴᒉᓘᓗᓌᓎᒉᓢᓘᓞᒐᓟᓎᒉᓏᓒᓗᓒᓜᓑᓎᓍᒉᓎᓍᓒᓝᓒᓗᓐᒉᓝᓑᓎᒉᓏᓒᓕᓎᒉᓊᓗᓍᒉᓜᓊᓟᓎᓍᒉᓊᓕᓕᒉᓝᓑᓎᒉᓌᓑᓊᓗᓐᓎᓜ"), StringDecoder.Decode("ᓀᓊᓒᓝᓒᓗᓐᒉᓏᓘᓛᒉᒮᓍᓒᓝᒉᒬᓑᓊᓗᓐᓎᓜ"));
             m_quoteMgr.Reset(m_quoteMgr.GetSavedItems());
             ReloadItems(-1);
         }
