@@ -17,7 +17,7 @@ public partial class DocumentModel
         if (remindersWindow != null && remindersWindow.IsDisposed)
             remindersWindow = null;
         if (remindersWindow == null && create)
-            remindersWindow = new ReminderWindow();
+            remindersWindow = new ReminderWindow(this);
         return remindersWindow;
     }
 

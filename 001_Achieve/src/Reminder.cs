@@ -83,9 +83,15 @@ public class Reminder : IReminder
 		manager.Snoozed(this);
 	}
 
+	/// <summary>
+	/// Opens the appointment in the appointment form, a metric in the metric form.
+	/// </summary>
 	public void OpenItem(IModel model)
 	{
-		// The metric's window is opened by the host that lists the reminder.
+		if (appointment != null)
+			Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm((DocumentModel)model, appointment);
+		else
+			ViewFactory.OpenInformationForm((DocumentModel)model, 250, metric.RecordId, typeof(AppointmentInfoForm), false);
 	}
 
 	/// <summary>

@@ -12,11 +12,15 @@ public class ReminderWindow : Form
 	private NumericUpDown snoozeMinutesBox;
 	private Button snoozeButton;
 	private Button dismissButton;
+	private Button openButton;
+	private IModel model;
 
-	public ReminderWindow()
+	public ReminderWindow(IModel model)
 	{
+		this.model = model;
 		reminderList = new ListBox();
 		reminderList.Dock = DockStyle.Fill;
+		reminderList.DoubleClick += new EventHandler(OnOpenClick);
 		FlowLayoutPanel buttons = new FlowLayoutPanel();
 		buttons.Dock = DockStyle.Bottom;
 		buttons.AutoSize = true;
@@ -26,6 +30,9 @@ public class ReminderWindow : Form
 		snoozeButton = new Button();
 		snoozeButton.Text = "Snooze";
 		snoozeButton.Click += new EventHandler(OnSnoozeClick);
+		openButton = new Button();
+		openButton.Text = "Open Item";
+		openButton.Click += new EventHandler(OnOpenClick);
 		snoozeMinutesBox = new NumericUpDown();
 		snoozeMinutesBox.Minimum = 1;
 		snoozeMinutesBox.Maximum = 1440;
@@ -33,6 +40,7 @@ public class ReminderWindow : Form
 		buttons.Controls.Add(dismissButton);
 		buttons.Controls.Add(snoozeButton);
 		buttons.Controls.Add(snoozeMinutesBox);
+		buttons.Controls.Add(openButton);
 		Controls.Add(reminderList);
 		Controls.Add(buttons);
 		Text = "Reminders";
@@ -64,6 +72,16 @@ public class ReminderWindow : Form
 		reminder.Snooze((int)snoozeMinutesBox.Value);
 		reminders.Remove(reminder);
 		RefreshReminders();
+	}
+
+	/// <summary>
+	/// Opens the item the selected reminder reminds of in its information form.
+	/// </summary>
+	private void OnOpenClick(object sender, EventArgs e)
+	{
+		IReminder reminder = SelectedReminder;
+		if (reminder != null)
+			reminder.OpenItem(model);
 	}
 
 	private IReminder SelectedReminder
