@@ -27,6 +27,20 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
 	{   long nRetValue = 9000;
 		return nRetValue;
 	}
+	/// <summary>
+	/// Project Form: the goal (or dream) becomes a project; the edits are saved and it opens in
+	/// the project information form instead.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.GIFSwitchToProjectForm)]
+	protected void SwitchToProjectForm(CommandInfo command)
+	{   CurrentRecord.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Project;
+		if (Save())
+		{   DocumentModel document = Document;
+			object recordId = RecordId;
+			Close();
+			ViewFactory.OpenInformationForm(document, 20, recordId, typeof(RecordDetailForm4), false);
+		}
+	}
 	//---------------------------------------------------------------------------
     //   Construction / Destruction / Initialization
     //---------------------------------------------------------------------------

@@ -526,6 +526,33 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Set Recurrence: the recurrence dialog on the selected task; on OK its rule is
+	/// stored, one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsSetRecurrence)]
+	protected void OnSetRecurrence(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		TaskRecord task = (TaskRecord)tasks[0];
+		task.BeginEdit();
+		bool set;
+		try
+		{
+			set = task.SetRecurrence(GetModel());
+		}
+		finally
+		{
+			task.EndEdit();
+		}
+		if (!set)
+			return;
+		GetModel().UndoManager.RecordAction(task.CreateUndoAction(false));
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
 	/// Actions > Defer: the selected tasks are deferred until the date given with the command (the
 	/// task chooser and the task list's deferred filter hide them until then), one undo step;
 	/// without a date the selected task's form opens, where "Defer until" is set.

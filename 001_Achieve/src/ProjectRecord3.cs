@@ -1051,6 +1051,21 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	}
 
 	/// <summary>
+	/// Edits the project's recurrence as a task's (from its planned start, else today); false
+	/// when the dialog is cancelled.
+	/// </summary>
+	public bool SetRecurrence(DocumentModel document)
+	{
+		bool recurring = IsRecurring;
+		byte[] data = BinRecurrenceData;
+		if (!TaskRecord.EditRecurrence(ref recurring, ref data, HasPlannedStartDate ? PlannedStartDate.Date : DateTime.Today))
+			return false;
+		IsRecurring = recurring;
+		BinRecurrenceData = data;
+		return true;
+	}
+
+	/// <summary>
 	/// The instance number of a recurring project counts the deadlines it has moved through: a
 	/// later deadline is the next instance, an earlier one the previous.
 	/// </summary>

@@ -425,6 +425,17 @@ public class RecordDetailForm3 : DocumentInformationForm
     }
     
     /// <summary>
+    /// Actions > Set Recurrence: the task's recurrence is edited in the recurrence dialog and saved
+    /// with the form.
+    /// </summary>
+    [Command((long)Dalriza.Achieve.Commands.ActionsSetRecurrence)]
+    protected void SetRecurrence(CommandInfo command)
+    {
+        if (TypedInformationForm().SetRecurrence(Document))
+            SetDirty(true);
+    }
+
+    /// <summary>
     /// Mix-in editor to show the attachments tab page
     /// </summary>
     public override void ViewAttachments()

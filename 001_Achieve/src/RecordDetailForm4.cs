@@ -119,6 +119,15 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 			ViewFactory.OpenInformationForm(document, 80, recordId, typeof(GoalMainForm), false);
 		}
 	}
+	/// <summary>
+	/// Actions > Set Recurrence: the project's recurrence is edited in the recurrence dialog and
+	/// saved with the form.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsSetRecurrence)]
+	protected void SetRecurrence(CommandInfo command) {
+		if (MainRecord.SetRecurrence(Document))
+			SetDirty(true);
+	}
 	public override void ViewAttachments() {
 		SetActiveTab(__fdocuments);
 	}

@@ -713,6 +713,20 @@ public partial class RecordGridView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Set Recurrence: the selected row's recurrence dialog, where the row has one (a task).
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsSetRecurrence)]
+	protected void OnActionsSetRecurrence(CommandInfo command)
+	{
+		InformationRecord row = SelectedRow();
+		if (row != null && row.CanSetRecurrence)
+		{
+			row.SetRecurrence(GetModel());
+			UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Database);
+		}
+	}
+
+	/// <summary>
 	/// Actions > Convert to Project / Convert to Goal: each selected task becomes a project (or a goal)
 	/// as the task list converts it; Convert to Task turns each selected project without subprojects
 	/// into a task as the project list does. One undo step each.

@@ -877,19 +877,34 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 
 	/// <summary>
 	/// Edits the task's recurrence (from its target start, else today, when it has none); the
-	/// dialog's remove button ends it.
+	/// dialog's remove button ends it. False when the dialog is cancelled.
 	/// </summary>
-	public void SetRecurrence(DocumentModel document)
+	public bool SetRecurrence(DocumentModel document)
 	{
-		RecurrenceRule rule = IsRecurring ? RecurrenceRule.FromBytes(BinRecurrenceData) : new RecurrenceRule(HasTargetStartDate ? TargetStartDate.Date : DateTime.Today);
+		bool recurring = IsRecurring;
+		byte[] data = BinRecurrenceData;
+		if (!EditRecurrence(ref recurring, ref data, HasTargetStartDate ? TargetStartDate.Date : DateTime.Today))
+			return false;
+		IsRecurring = recurring;
+		BinRecurrenceData = data;
+		return true;
+	}
+
+	/// <summary>
+	/// The recurrence dialog on a stored rule, or on a new one from start; false when cancelled.
+	/// </summary>
+	internal static bool EditRecurrence(ref bool recurring, ref byte[] data, DateTime start)
+	{
+		RecurrenceRule rule = recurring ? RecurrenceRule.FromBytes(data) : new RecurrenceRule(start);
 		using (RecurrenceDialog dialog = new RecurrenceDialog(rule))
 		{
-			dialog.RegenerateEnabled = IsRecurring;
+			dialog.RegenerateEnabled = recurring;
 			if (AppInfo.ShowDialog(dialog, null) != System.Windows.Forms.DialogResult.OK)
-				return;
-			IsRecurring = !dialog.RegenerateRequested;
-			BinRecurrenceData = IsRecurring ? rule.ToBytes() : null;
+				return false;
+			recurring = !dialog.RegenerateRequested;
+			data = recurring ? rule.ToBytes() : null;
 		}
+		return true;
 	}
 
 	/// <summary>

@@ -1,0 +1,174 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Common.Recurrence;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 18, items 5-7: Set Recurrence on the task form and in the task views (job 27), the goal
+    /// form's Project Form tool (jobs 9, 18), and the goal form's pages (jobs 11, 12).
+    /// </summary>
+    public class P6GoalTaskFormTests
+    {
+        private readonly DocumentModel model;
+        private readonly TaskRecord task;
+        private static readonly DateTime Start = new DateTime(2027, 3, 1);
+
+        public P6GoalTaskFormTests()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            model = new DocumentModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Build shed";
+            task = new TaskRecord(model.GetDatabase());
+            task.Name = "Water plants";
+            task.ProjectId = project.ProjectId;
+            task.TargetStartDate = Start;
+        }
+
+        // Job 27 on the task form: Actions > Set Recurrence, weekly in the dialog, is stored with the
+        // form, and the task's next dates fall a week apart from its start.
+        [Fact]
+        public void TaskForm_SetRecurrenceStoresAWeeklyRule()
+        {
+            using (MainForm2 main = Show(model))
+            {
+                RecordDetailForm3 form = (RecordDetailForm3)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(RecordDetailForm3), false);
+                ToolStripItem tool = FindTool(form, Commands.ActionsSetRecurrence.ToString());
+                Assert.NotNull(tool);
+                AnswerWeekly(() => tool.PerformClick());
+                Assert.True(form.Save());
+                form.Close();
+            }
+            AssertWeeklyFromStart(task);
+        }
+
+        // Job 27 in the task list: Set Recurrence on the selected task stores the rule; Undo takes it back.
+        [Fact]
+        public void TaskList_SetRecurrenceStoresTheRuleAndUndoClearsIt()
+        {
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                AnswerWeekly(() => Run(main, Commands.ActionsSetRecurrence));
+                AssertWeeklyFromStart(task);
+                model.UndoManager.Undo();
+                Assert.False(task.IsRecurring);
+            }
+        }
+
+        // Job 27 in the master outline: Set Recurrence on the selected task row stores the rule.
+        [Fact]
+        public void MasterOutline_SetRecurrenceOnATaskRowStoresTheRule()
+        {
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
+                AnswerWeekly(() => Run(main, Commands.ActionsSetRecurrence));
+                AssertWeeklyFromStart(task);
+            }
+        }
+
+        // Jobs 9 and 18: the dream form's Project Form tool turns the dream into a project and opens it
+        // in the project form.
+        [Fact]
+        public void DreamForm_ProjectFormToolTurnsItIntoAProject()
+        {
+            ProjectRecord3 dream = new ProjectRecord3(model.GetDatabase());
+            dream.Name = "Sail round Skye";
+            dream.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Dream;
+            using (MainForm2 main = Show(model))
+            {
+                GoalMainForm form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, dream.ProjectId, typeof(GoalMainForm), false);
+                ToolStripItem tool = FindTool(form, Commands.GIFSwitchToProjectForm.ToString());
+                Assert.NotNull(tool);
+                tool.PerformClick();
+
+                Assert.True(form.IsDisposed);
+                Assert.Equal(Dalriza.Achieve.PTA.ProjectGoalType.Project, dream.ProjectType);
+                RecordDetailForm4 project = Assert.IsType<RecordDetailForm4>(model.GetInformationForm(20, dream.ProjectId));
+                Assert.Equal("Sail round Skye", project.DocumentCaption);
+                project.Close();
+            }
+        }
+
+        /// <summary>Runs the action; the recurrence dialog it opens is set to weekly and OK is clicked.</summary>
+        private static void AnswerWeekly(Action action)
+        {
+            bool answered = false;
+            EventHandler answer = null;
+            answer = delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    RecurrenceDialog dialog = open as RecurrenceDialog;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        Application.Idle -= answer;
+                        Field<RadioButton>(dialog, "WeeklyRadioButton").PerformClick();
+                        Field<Button>(dialog, "OkButton").PerformClick();
+                        answered = true;
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Application.Idle -= answer;
+            }
+            Assert.True(answered);
+        }
+
+        private static void AssertWeeklyFromStart(TaskRecord task)
+        {
+            Assert.True(task.IsRecurring);
+            RecurrenceRule rule = RecurrenceRule.FromBytes(task.BinRecurrenceData);
+            Assert.Equal(RecurrencePattern.Weekly, rule.Pattern);
+            DateTime next = DateTime.MinValue, after = DateTime.MinValue;
+            Assert.True(rule.TryGetNthOccurrence(1, ref next) && rule.TryGetNthOccurrence(2, ref after));
+            Assert.Equal(Start.AddDays(7), next.Date);
+            Assert.Equal(Start.AddDays(14), after.Date);
+        }
+
+        private static ToolStripItem FindTool(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                if (strip != null)
+                    foreach (ToolStripItem item in strip.Items)
+                    {
+                        Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
+                        if (tool != null && tool.Key == key)
+                            return item;
+                    }
+                ToolStripItem found = FindTool(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
