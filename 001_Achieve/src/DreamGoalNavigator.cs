@@ -332,7 +332,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         {
             RecordSelectCriteria loSelectCriteria = new RecordSelectCriteria(true);
             loSelectCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);
-            loSelectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equal, pgDreamGuid);
+            // A goal under no dream holds no parent id, so the end position (no dream) asks for none.
+            loSelectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equal, DataRecord.IsValidId(pgDreamGuid) ? (object)pgDreamGuid : null);
             selectedDreamId = pgDreamGuid;
             loSelectCriteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
             ArrayList pclItems = MainDatabaseConnection().Projects.SelectBase(loSelectCriteria);

@@ -12,7 +12,7 @@ public partial class DateRangeForm
   /// </summary>
   private void InitializeComponent() {
     this.components = new System.ComponentModel.Container();
-    Infragistics.Win.UltraWinToolbars.UltraToolbar mainMenuBar = new Infragistics.Win.UltraWinToolbars.UltraToolbar(StringDecoder.Decode("ᒶᓊᓒᓗᒶᓎᓗᓞ"));
+    Infragistics.Win.UltraWinToolbars.UltraToolbar mainMenuBar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("MenuToolbar");
     Infragistics.Win.UltraWinToolbars.UltraToolbar standardBar = new Infragistics.Win.UltraWinToolbars.UltraToolbar(StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍᒽᓘᓘᓕᓋᓊᓛ"));
     ActiproSoftware.UIStudio.TabStrip.TabStripPage rangeTab = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
     ActiproSoftware.UIStudio.TabStrip.TabStripPage calendarTab = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();

@@ -160,7 +160,8 @@ public partial class ProjectForm
 	private void InitializeComponent()
 	{
 		this.hdw = new System.ComponentModel.Container();
-		UltraToolbar mainMenu = new UltraToolbar("MainMenu");
+		UltraToolbar mainMenu = new UltraToolbar("MenuToolbar");
+		UltraToolbar standardBar = new UltraToolbar(StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍᒽᓘᓘᓕᓋᓊᓛ"));
 		this.hdp = new UltraToolbarsManager(this.hdw);
 		this.leftDockArea = new UltraToolbarsDockArea();
 		this.rightDockArea = new UltraToolbarsDockArea();
@@ -182,7 +183,9 @@ public partial class ProjectForm
 		mainMenu.DockedRow = 0;
 		mainMenu.IsMainMenuBar = true;
 		mainMenu.Text = "Main Menu";
-		this.hdp.Toolbars.AddRange(new UltraToolbar[] { mainMenu });
+		standardBar.DockedColumn = 0;
+		standardBar.DockedRow = 1;
+		this.hdp.Toolbars.AddRange(new UltraToolbar[] { mainMenu, standardBar });
 		// dock areas
 		this.leftDockArea.DockedPosition = DockedPosition.Left;
 		this.leftDockArea.ToolbarsManager = this.hdp;

@@ -23,6 +23,7 @@ public partial class WeekPlannerForm
 	{
 		this.components = new System.ComponentModel.Container();
 		UltraToolbar menuToolbar = new UltraToolbar("MenuToolbar");
+		UltraToolbar standardBar = new UltraToolbar(StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍᒽᓘᓘᓕᓋᓊᓛ"));
 		this._tmgrUltraToolbarsManager = new UltraToolbarsManager(this.components);
 		this._ultraStatusBar = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
 		this._utabctrlTabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
@@ -49,7 +50,9 @@ public partial class WeekPlannerForm
 		menuToolbar.DockedRow = 0;
 		menuToolbar.IsMainMenuBar = true;
 		menuToolbar.Text = "Menu";
-		this._tmgrUltraToolbarsManager.Toolbars.AddRange(new UltraToolbar[] { menuToolbar });
+		standardBar.DockedColumn = 0;
+		standardBar.DockedRow = 1;
+		this._tmgrUltraToolbarsManager.Toolbars.AddRange(new UltraToolbar[] { menuToolbar, standardBar });
 		// 
 		// status bar
 		// 

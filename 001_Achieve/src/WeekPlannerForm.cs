@@ -215,6 +215,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     PIProjectCollection commitments = (PIProjectCollection)_timeCommitments[resource.ResourceId];
     if (commitments == null) {
       commitments = new PIProjectCollection(Document, _projects, resource, GetWeekStartDate(), this);
+      commitments.Changed += delegate { SetDirty(true); };
       _timeCommitments[resource.ResourceId] = commitments;
     }
     return commitments;

@@ -145,17 +145,17 @@ using Dalriza.Achieve.Model;
 				if (includeBasePage)
 				{
 					// First the base page menu
-					if (!toolbarsManager.Tools.Exists("PreviousBasePage"))
+					if (!toolbarsManager.Tools.Exists("WizardInformationPreviousPage"))
 					{
-						ButtonTool buttonTool = new ButtonTool("PreviousBasePage");
+						ButtonTool buttonTool = new ButtonTool("WizardInformationPreviousPage");
 						buttonTool.SharedProps.Caption = "Go to &Previous Page";
 						buttonTool.SharedProps.Category = "Wizard";
 						buttonTool.SharedProps.CustomizerCaption = "Previous Page";
 						toolbarsManager.Tools.Add(buttonTool);
 					}
-					if (!toolbarsManager.Tools.Exists("NextBasePage"))
+					if (!toolbarsManager.Tools.Exists("WizardInformationNextPage"))
 					{
-						ButtonTool buttonTool = new ButtonTool("NextBasePage");
+						ButtonTool buttonTool = new ButtonTool("WizardInformationNextPage");
 						buttonTool.SharedProps.Caption = "Go to &Next Page";
 						buttonTool.SharedProps.Category = "Wizard";
 						buttonTool.SharedProps.CustomizerCaption = "Next Page";
@@ -166,17 +166,17 @@ using Dalriza.Achieve.Model;
 				{
 					// Now the detail page menu
 					string itemName = ItemName;
-					if (!toolbarsManager.Tools.Exists("PreviousDetailPage"))
+					if (!toolbarsManager.Tools.Exists("WizardInformationPreviousItem"))
 					{
-						ButtonTool buttonTool = new ButtonTool("PreviousDetailPage");
+						ButtonTool buttonTool = new ButtonTool("WizardInformationPreviousItem");
 						buttonTool.SharedProps.Caption = "Go to Previous " + itemName;
 						buttonTool.SharedProps.Category = "Wizard";
 						buttonTool.SharedProps.CustomizerCaption = "Previous " + itemName;
 						toolbarsManager.Tools.Add(buttonTool);
 					}
-					if (!toolbarsManager.Tools.Exists("NextDetailPage"))
+					if (!toolbarsManager.Tools.Exists("WizardInformationNextItem"))
 					{
-						ButtonTool buttonTool = new ButtonTool("NextDetailPage");
+						ButtonTool buttonTool = new ButtonTool("WizardInformationNextItem");
 						buttonTool.SharedProps.Caption = "Go to Next " + itemName;
 						buttonTool.SharedProps.Category = "Wizard";
 						buttonTool.SharedProps.CustomizerCaption = "Next " + itemName;
@@ -194,16 +194,16 @@ using Dalriza.Achieve.Model;
 					toolbarsManager.Tools.Add(popupTool);
 					if (includeBasePage)
 					{
-						popupTool.Tools.AddTool("PreviousBasePage");
-						popupTool.Tools.AddTool("NextBasePage");
+						popupTool.Tools.AddTool("WizardInformationPreviousPage");
+						popupTool.Tools.AddTool("WizardInformationNextPage");
 					}
 					if (includeDetailPage)
 					{
-						popupTool.Tools.AddTool("PreviousDetailPage");
-						popupTool.Tools.AddTool("NextDetailPage");
+						popupTool.Tools.AddTool("WizardInformationPreviousItem");
+						popupTool.Tools.AddTool("WizardInformationNextItem");
 						// Draws a separator between the page pair and the item pair; this is set
 						// only when the item tools were added.
-						popupTool.Tools["PreviousDetailPage"].InstanceProps.IsFirstInGroup = true;
+						popupTool.Tools["WizardInformationPreviousItem"].InstanceProps.IsFirstInGroup = true;
 					}
 				}
 
@@ -215,6 +215,30 @@ using Dalriza.Achieve.Model;
 					if (!toolbar.Tools.Exists("WizardMenu"))
 						toolbar.Tools.InsertTool(positionIndex, "WizardMenu");
 				}
+			}
+
+			[Command((long)Dalriza.Achieve.Commands.WizardInformationNextPage)]
+			protected void OnNextPage(CommandInfo command)
+			{
+				NextPage();
+			}
+
+			[Command((long)Dalriza.Achieve.Commands.WizardInformationPreviousPage)]
+			protected void OnPreviousPage(CommandInfo command)
+			{
+				PreviousPage();
+			}
+
+			[Command((long)Dalriza.Achieve.Commands.WizardInformationNextItem)]
+			protected void OnNextItem(CommandInfo command)
+			{
+				NextItem();
+			}
+
+			[Command((long)Dalriza.Achieve.Commands.WizardInformationPreviousItem)]
+			protected void OnPreviousItem(CommandInfo command)
+			{
+				PreviousItem();
 			}
 
 		#endregion Tier 3 protected member functions
@@ -361,15 +385,15 @@ using Dalriza.Achieve.Model;
 						return;
 
 					// Update the toolbar text according the current name
-					if (toolbarsManager.Tools.Exists("PreviousDetailPage"))
+					if (toolbarsManager.Tools.Exists("WizardInformationPreviousItem"))
 					{
-						toolbarsManager.Tools["PreviousDetailPage"].SharedProps.Caption = "Go to Previous " + name;
-						toolbarsManager.Tools["PreviousDetailPage"].SharedProps.CustomizerCaption = "Previous " + name;
+						toolbarsManager.Tools["WizardInformationPreviousItem"].SharedProps.Caption = "Go to Previous " + name;
+						toolbarsManager.Tools["WizardInformationPreviousItem"].SharedProps.CustomizerCaption = "Previous " + name;
 					}
-					if (toolbarsManager.Tools.Exists("NextDetailPage"))
+					if (toolbarsManager.Tools.Exists("WizardInformationNextItem"))
 					{
-						toolbarsManager.Tools["NextDetailPage"].SharedProps.Caption = "Go to Next " + name;
-						toolbarsManager.Tools["NextDetailPage"].SharedProps.CustomizerCaption = "Next " + name;
+						toolbarsManager.Tools["WizardInformationNextItem"].SharedProps.Caption = "Go to Next " + name;
+						toolbarsManager.Tools["WizardInformationNextItem"].SharedProps.CustomizerCaption = "Next " + name;
 					}
 				}
 

@@ -22,7 +22,7 @@ public partial class WizardMainForm
 	private void InitializeComponent()
 	{
 		this.ownedResource = new System.ComponentModel.Container();
-		UltraToolbar mainMenu = new UltraToolbar("MainMenu");
+		UltraToolbar mainMenu = new UltraToolbar("MenuToolbar");
 		this.toolbarsManagerControl = new UltraToolbarsManager(this.ownedResource);
 		this.leftDockArea = new UltraToolbarsDockArea();
 		this.rightDockArea = new UltraToolbarsDockArea();

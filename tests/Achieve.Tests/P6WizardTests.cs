@@ -1,0 +1,126 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 19: the wizards the Tools menu opens step through their pages and items from their Wizard
+    /// menu, and save what was entered from their File menu.
+    /// </summary>
+    public class P6WizardTests
+    {
+        private static MainForm2 OpenMain(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        /// <summary>Runs Tools > (wizard) in the main window and hands back the wizard it opened.</summary>
+        private static T OpenWizard<T>(MainForm2 main, Commands command) where T : WizardForm
+        {
+            MainWindowDriver.Run(main, command);
+            foreach (Form form in Application.OpenForms)
+                if (form is T) return (T)form;
+            throw new InvalidOperationException(typeof(T).Name + " did not open");
+        }
+
+        /// <summary>Clicks the tool in the form's menu (File or Wizard) as the user does.</summary>
+        private static void Click(Form form, string menuKey, string toolKey)
+        {
+            ToolStripDropDownItem menu = FindTool(form, menuKey) as ToolStripDropDownItem;
+            Assert.True(menu != null, menuKey + " is on no toolbar of " + form.GetType().Name);
+            menu.ShowDropDown();
+            ToolStripItem item = null;
+            foreach (ToolStripItem candidate in menu.DropDownItems)
+                if (candidate.Tag is ToolBase && ((ToolBase)candidate.Tag).Key == toolKey)
+                    item = candidate;
+            menu.HideDropDown();
+            Assert.True(item != null, toolKey + " is not in " + menuKey);
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static void Wizard(Form form, Commands command)
+        {
+            Click(form, "WizardMenu", command.ToString());
+        }
+
+        private static ToolStripItem FindTool(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                if (strip != null)
+                    foreach (ToolStripItem item in strip.Items)
+                        if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key == key)
+                            return item;
+                ToolStripItem found = FindTool(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        private static Control Page(WizardForm wizard)
+        {
+            return (Control)typeof(BaseDocumentForm).GetProperty("ActiveFormPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+        }
+
+        private static string ActivePage(WizardForm wizard)
+        {
+            return Page(wizard).GetType().Name;
+        }
+
+        // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
+        // priority A not yet started.
+        [Fact]
+        public void DailyPlanning_StepsThroughItsPagesAndListsTheGoal()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = ProjectGoalType.Goal;
+            goal.Priority = 10;
+            goal.Status = ProjectStatus.NotStarted;
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                DateRangeForm wizard = OpenWizard<DateRangeForm>(main, Commands.ToolsDailyPlanningWizard);
+                Assert.Equal("GoalsControl", ActivePage(wizard));
+                ArrayList goals = Field<ArrayList>(Page(wizard), "m_scedOutcomes");
+                Assert.True(goals.Contains(goal));
+                Assert.Equal("Get fit", Field<Control>(Page(wizard), "m_tbTodaysGoal").Text);
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                Assert.Equal("TimeChartPickerControl", ActivePage(wizard));
+                Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Assert.Equal("GoalsControl", ActivePage(wizard));
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
