@@ -92,17 +92,84 @@ namespace Achieve.Tests
             return Page(wizard).GetType().Name;
         }
 
+        /// <summary>Clicks Wizard > Next (item) until the page of the given type is shown; the pages passed on the way.</summary>
+        private static string StepTo(WizardForm wizard, string page)
+        {
+            string seen = ActivePage(wizard);
+            for (int i = 0; i < 12 && ActivePage(wizard) != page; i++)
+            {
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                if (!seen.EndsWith(ActivePage(wizard)))
+                    seen += "," + ActivePage(wizard);
+            }
+            return seen;
+        }
+
+        private static ProjectRecord3 Goal(DocumentModel model, string name)
+        {
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = name;
+            goal.ProjectType = ProjectGoalType.Goal;
+            goal.Priority = 10;
+            goal.Status = ProjectStatus.NotStarted;
+            return goal;
+        }
+
+        // Job 30: weekly planning lists the goal, steps through its pages, and closing it after a
+        // commitment is typed stores the commitment and marks the week planned.
+        [Fact]
+        public void WeeklyPlanning_StepsThroughItsPagesStoresTheCommitmentAndPlansTheWeek()
+        {
+            DocumentModel model = new DocumentModel();
+            Goal(model, "Get fit");
+            model.IssueResourceCheck();
+            ArrayList resources = new ArrayList();
+            model.GetUserResources().AddResources(resources);
+            Resource me = (Resource)resources[0];
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Garden";
+            project.Status = ProjectStatus.NotStarted;
+            project.DefaultResourceId = me.ResourceId;
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                WeekPlannerForm wizard = OpenWizard<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard);
+                Assert.Equal("Get fit", Field<Control>(Page(wizard), "goalNameBox").Text);
+                Assert.Equal("DreamGoalNavigator,ResultAreaEditor,TimeChartPlannerEditor,ProjectCommitmentPanel,TaskResourceForm", StepTo(wizard, "TaskResourceForm"));
+
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "browserGridItems");
+                Infragistics.Win.UltraWinGrid.UltraGridRow garden = null;
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                    if (((ProjectScheduleEntry)grid.GetRecord(row)).Name == "Garden")
+                        garden = row;
+                garden.Cells["TimeCommitmentText"].Value = "10h";
+                Click(wizard, "IFFileMenu", "IFClose");
+                Assert.True(wizard.IsDisposed);
+
+                DateTime weekStart = wizard.GetWeekStartDate();
+                Assert.Equal(weekStart.AddDays(6), model.GetPlannedUntil());
+                PIProjectCollection stored = new PIProjectCollection(model, new ProjectCollection(model.GetDatabase(), null), me, weekStart, new NoFocus());
+                stored.Load();
+                Assert.Equal(10 * 60, stored.GetPIProjectFromId(project.ProjectId).GetCommittedTime().TotalMinutes);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        private class NoFocus : ITimeCommitmentOwner
+        {
+            public bool IsFocusArea(ResultArea resultArea) { return false; }
+        }
+
         // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
         // priority A not yet started.
         [Fact]
         public void DailyPlanning_StepsThroughItsPagesAndListsTheGoal()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
-            goal.Name = "Get fit";
-            goal.ProjectType = ProjectGoalType.Goal;
-            goal.Priority = 10;
-            goal.Status = ProjectStatus.NotStarted;
+            ProjectRecord3 goal = Goal(model, "Get fit");
             MainForm2 main = OpenMain(model);
             try
             {
