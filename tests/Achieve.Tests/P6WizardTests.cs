@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Dalriza.Achieve;
@@ -161,6 +162,52 @@ namespace Achieve.Tests
         private class NoFocus : ITimeCommitmentOwner
         {
             public bool IsFocusArea(ResultArea resultArea) { return false; }
+        }
+
+        private static string GridNames(RecordGrid grid)
+        {
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                if (!row.Hidden)
+                    names.Add(((TaskRecord)grid.GetRecord(row)).Name);
+            return string.Join(";", names);
+        }
+
+        private static ProjectRecord3 ProjectWithTask(DocumentModel model, string name, string taskName)
+        {
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = name;
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = taskName;
+            task.ProjectId = project.ProjectId;
+            return project;
+        }
+
+        // Job 23: the next action capture wizard steps through the projects, its grid showing each
+        // project's tasks.
+        [Fact]
+        public void NextActionCapture_StepsThroughTheProjects()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectWithTask(model, "Build shed", "Buy wood");
+            ProjectWithTask(model, "Paint fence", "Buy paint");
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                WizardMainForm wizard = OpenWizard<WizardMainForm>(main, Commands.ToolsNextActionCaptureWizard);
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "projectGrid");
+                string first = GridNames(grid);
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                string second = GridNames(grid);
+                Assert.Equal("Buy paint;Buy wood", string.Join(";", new[] { first, second }.OrderBy(n => n)));
+                Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Assert.Equal(first, GridNames(grid));
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
         }
 
         // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
