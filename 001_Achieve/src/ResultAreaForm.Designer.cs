@@ -31,14 +31,14 @@ public partial class ResultAreaForm
 	{
 		AddStandardMenus(false, -1, false, true, false, true);
 		AddWizardMenu(2, true, true);
-		RegisterTab(0L, stepPage);
-		RegisterTab(1L, detailPage);
-		RegisterTab(2L, wantPage);
-		RegisterTab(3L, candidatePage);
-		RegisterTab(4L, priorityPage);
-		RegisterTab(5L, alternatePage);
-		RegisterTab(6L, detailPage2);
-		SetActiveTab(stepPage);
+		RegisterTab(0L, detailPage);
+		RegisterTab(1L, wantPage);
+		RegisterTab(2L, candidatePage);
+		RegisterTab(3L, priorityPage);
+		RegisterTab(4L, alternatePage);
+		RegisterTab(5L, detailPage2);
+		RegisterTab(6L, stepPage);
+		SetActiveTab(detailPage);
 		base.InitializeFormControls();
 	}
 
@@ -87,10 +87,6 @@ public partial class ResultAreaForm
 		// 
 		this._tabStrip.Dock = System.Windows.Forms.DockStyle.Fill;
 		this._tabStrip.Name = "tabStrip";
-		tabPage0.Text = "Result Area";
-		tabPage0.Controls.Add(this.stepPage);
-		this.stepPage.Dock = System.Windows.Forms.DockStyle.Fill;
-		this._tabStrip.Controls.Add(tabPage0);
 		tabPage1.Text = "Details";
 		tabPage1.Controls.Add(this.detailPage);
 		this.detailPage.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -115,6 +111,11 @@ public partial class ResultAreaForm
 		tabPage6.Controls.Add(this.detailPage2);
 		this.detailPage2.Dock = System.Windows.Forms.DockStyle.Fill;
 		this._tabStrip.Controls.Add(tabPage6);
+		// The closing page: another result area (back to the first page) or Finish.
+		tabPage0.Text = "Finish";
+		tabPage0.Controls.Add(this.stepPage);
+		this.stepPage.Dock = System.Windows.Forms.DockStyle.Fill;
+		this._tabStrip.Controls.Add(tabPage0);
 		// 
 		// ResultAreaForm
 		// 

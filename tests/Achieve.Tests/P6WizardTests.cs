@@ -210,6 +210,40 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 8: the wish brainstorming wizard goes through the pages of one result area, back to the
+        // first page for another area, and Finish stores the wishes typed under each area.
+        [Fact]
+        public void WishBrainstorming_StepsThroughTwoAreas()
+        {
+            DocumentModel model = new DocumentModel();
+            ResultArea health = new ResultArea(model.GetDatabase());
+            health.Name = "Health";
+            ResultArea wealth = new ResultArea(model.GetDatabase());
+            wealth.Name = "Wealth";
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                ResultAreaForm wizard = OpenWizard<ResultAreaForm>(main, Commands.ToolsWishBrainstormingWizard);
+                Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
+                Assert.Same(health, wizard.SelectedResultArea);
+                Wizard(wizard, Commands.WizardInformationNextPage);
+                Assert.Equal("WishCollectionView", ActivePage(wizard));
+                Assert.Equal("ResultAreaDetailForm,WishCollectionView,CandidateWishList,PriorityWishList,AlternateWishesPage,ResultAreaDetailForm2,AppointmentWizardStep", "ResultAreaDetailForm," + StepTo(wizard, "AppointmentWizardStep"));
+                Field<Button>(Page(wizard), "cancelButton").PerformClick();
+                Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
+                AutoCompleteCombo areas = Field<AutoCompleteCombo>(Page(wizard), "comboResultArea");
+                areas.SelectMatchingItem(wealth.ResultAreaId, 0);
+                Assert.Same(wealth, wizard.SelectedResultArea);
+                Wizard(wizard, Commands.WizardInformationNextPage);
+                Assert.Equal("Wealth", Field<AutoCompleteCombo>(Page(wizard), "wResultAreaCombo").Text);
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
         // priority A not yet started.
         [Fact]
