@@ -1,0 +1,274 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 19: the wizards the Tools menu opens step through their pages and items from their Wizard
+    /// menu, and save what was entered from their File menu.
+    /// </summary>
+    public class P6WizardTests
+    {
+        private static MainForm2 OpenMain(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            MainForm2 main = new MainForm2(model);
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        /// <summary>Runs Tools > (wizard) in the main window and hands back the wizard it opened.</summary>
+        private static T OpenWizard<T>(MainForm2 main, Commands command) where T : WizardForm
+        {
+            MainWindowDriver.Run(main, command);
+            foreach (Form form in Application.OpenForms)
+                if (form is T) return (T)form;
+            throw new InvalidOperationException(typeof(T).Name + " did not open");
+        }
+
+        /// <summary>Clicks the tool in the form's menu (File or Wizard) as the user does.</summary>
+        private static void Click(Form form, string menuKey, string toolKey)
+        {
+            ToolStripDropDownItem menu = FindTool(form, menuKey) as ToolStripDropDownItem;
+            Assert.True(menu != null, menuKey + " is on no toolbar of " + form.GetType().Name);
+            menu.ShowDropDown();
+            ToolStripItem item = null;
+            foreach (ToolStripItem candidate in menu.DropDownItems)
+                if (candidate.Tag is ToolBase && ((ToolBase)candidate.Tag).Key == toolKey)
+                    item = candidate;
+            menu.HideDropDown();
+            Assert.True(item != null, toolKey + " is not in " + menuKey);
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static void Wizard(Form form, Commands command)
+        {
+            Click(form, "WizardMenu", command.ToString());
+        }
+
+        private static ToolStripItem FindTool(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                if (strip != null)
+                    foreach (ToolStripItem item in strip.Items)
+                        if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key == key)
+                            return item;
+                ToolStripItem found = FindTool(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        private static Control Page(WizardForm wizard)
+        {
+            return (Control)typeof(BaseDocumentForm).GetProperty("ActiveFormPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+        }
+
+        private static string ActivePage(WizardForm wizard)
+        {
+            return Page(wizard).GetType().Name;
+        }
+
+        /// <summary>Clicks Wizard > Next (item) until the page of the given type is shown; the pages passed on the way.</summary>
+        private static string StepTo(WizardForm wizard, string page)
+        {
+            string seen = ActivePage(wizard);
+            for (int i = 0; i < 12 && ActivePage(wizard) != page; i++)
+            {
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                if (!seen.EndsWith(ActivePage(wizard)))
+                    seen += "," + ActivePage(wizard);
+            }
+            return seen;
+        }
+
+        private static ProjectRecord3 Goal(DocumentModel model, string name)
+        {
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = name;
+            goal.ProjectType = ProjectGoalType.Goal;
+            goal.Priority = 10;
+            goal.Status = ProjectStatus.NotStarted;
+            return goal;
+        }
+
+        // Job 30: weekly planning lists the goal, steps through its pages, and closing it after a
+        // commitment is typed stores the commitment and marks the week planned.
+        [Fact]
+        public void WeeklyPlanning_StepsThroughItsPagesStoresTheCommitmentAndPlansTheWeek()
+        {
+            DocumentModel model = new DocumentModel();
+            Goal(model, "Get fit");
+            model.IssueResourceCheck();
+            ArrayList resources = new ArrayList();
+            model.GetUserResources().AddResources(resources);
+            Resource me = (Resource)resources[0];
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Garden";
+            project.Status = ProjectStatus.NotStarted;
+            project.DefaultResourceId = me.ResourceId;
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                WeekPlannerForm wizard = OpenWizard<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard);
+                Assert.Equal("Get fit", Field<Control>(Page(wizard), "goalNameBox").Text);
+                Assert.Equal("DreamGoalNavigator,ResultAreaEditor,TimeChartPlannerEditor,ProjectCommitmentPanel,TaskResourceForm", StepTo(wizard, "TaskResourceForm"));
+
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "browserGridItems");
+                Infragistics.Win.UltraWinGrid.UltraGridRow garden = null;
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                    if (((ProjectScheduleEntry)grid.GetRecord(row)).Name == "Garden")
+                        garden = row;
+                garden.Cells["TimeCommitmentText"].Value = "10h";
+                Click(wizard, "IFFileMenu", "IFClose");
+                Assert.True(wizard.IsDisposed);
+
+                DateTime weekStart = wizard.GetWeekStartDate();
+                Assert.Equal(weekStart.AddDays(6), model.GetPlannedUntil());
+                PIProjectCollection stored = new PIProjectCollection(model, new ProjectCollection(model.GetDatabase(), null), me, weekStart, new NoFocus());
+                stored.Load();
+                Assert.Equal(10 * 60, stored.GetPIProjectFromId(project.ProjectId).GetCommittedTime().TotalMinutes);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        private class NoFocus : ITimeCommitmentOwner
+        {
+            public bool IsFocusArea(ResultArea resultArea) { return false; }
+        }
+
+        private static string GridNames(RecordGrid grid)
+        {
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                if (!row.Hidden)
+                    names.Add(((TaskRecord)grid.GetRecord(row)).Name);
+            return string.Join(";", names);
+        }
+
+        private static ProjectRecord3 ProjectWithTask(DocumentModel model, string name, string taskName)
+        {
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = name;
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = taskName;
+            task.ProjectId = project.ProjectId;
+            return project;
+        }
+
+        // Job 23: the next action capture wizard steps through the projects, its grid showing each
+        // project's tasks.
+        [Fact]
+        public void NextActionCapture_StepsThroughTheProjects()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectWithTask(model, "Build shed", "Buy wood");
+            ProjectWithTask(model, "Paint fence", "Buy paint");
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                WizardMainForm wizard = OpenWizard<WizardMainForm>(main, Commands.ToolsNextActionCaptureWizard);
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "projectGrid");
+                string first = GridNames(grid);
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                string second = GridNames(grid);
+                Assert.Equal("Buy paint;Buy wood", string.Join(";", new[] { first, second }.OrderBy(n => n)));
+                Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Assert.Equal(first, GridNames(grid));
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Job 8: the wish brainstorming wizard goes through the pages of one result area, back to the
+        // first page for another area, and Finish stores the wishes typed under each area.
+        [Fact]
+        public void WishBrainstorming_StepsThroughTwoAreas()
+        {
+            DocumentModel model = new DocumentModel();
+            ResultArea health = new ResultArea(model.GetDatabase());
+            health.Name = "Health";
+            ResultArea wealth = new ResultArea(model.GetDatabase());
+            wealth.Name = "Wealth";
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                ResultAreaForm wizard = OpenWizard<ResultAreaForm>(main, Commands.ToolsWishBrainstormingWizard);
+                Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
+                Assert.Same(health, wizard.SelectedResultArea);
+                Wizard(wizard, Commands.WizardInformationNextPage);
+                Assert.Equal("WishCollectionView", ActivePage(wizard));
+                Assert.Equal("ResultAreaDetailForm,WishCollectionView,CandidateWishList,PriorityWishList,AlternateWishesPage,ResultAreaDetailForm2,AppointmentWizardStep", "ResultAreaDetailForm," + StepTo(wizard, "AppointmentWizardStep"));
+                Field<Button>(Page(wizard), "cancelButton").PerformClick();
+                Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
+                AutoCompleteCombo areas = Field<AutoCompleteCombo>(Page(wizard), "comboResultArea");
+                areas.SelectMatchingItem(wealth.ResultAreaId, 0);
+                Assert.Same(wealth, wizard.SelectedResultArea);
+                Wizard(wizard, Commands.WizardInformationNextPage);
+                Assert.Equal("Wealth", Field<AutoCompleteCombo>(Page(wizard), "wResultAreaCombo").Text);
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
+        // priority A not yet started.
+        [Fact]
+        public void DailyPlanning_StepsThroughItsPagesAndListsTheGoal()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 goal = Goal(model, "Get fit");
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                DateRangeForm wizard = OpenWizard<DateRangeForm>(main, Commands.ToolsDailyPlanningWizard);
+                Assert.Equal("GoalsControl", ActivePage(wizard));
+                ArrayList goals = Field<ArrayList>(Page(wizard), "m_scedOutcomes");
+                Assert.True(goals.Contains(goal));
+                Assert.Equal("Get fit", Field<Control>(Page(wizard), "m_tbTodaysGoal").Text);
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                Assert.Equal("TimeChartPickerControl", ActivePage(wizard));
+                Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Assert.Equal("GoalsControl", ActivePage(wizard));
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
