@@ -341,8 +341,21 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid = grid;
 			recordGrid.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler(OnGridInitializeRow);
 			recordGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(OnGridRowOpen));
+			recordGrid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(OnGridBeforeCellUpdate);
 			InitializeGridIconImages(recordGrid);
 		}
+	}
+
+	/// <summary>
+	/// A value typed into a cell of the grid is an undoable action of the document; the grid's own
+	/// changes (paste, moves, undo itself) are not recorded.
+	/// </summary>
+	private void OnGridBeforeCellUpdate(object sender, Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventArgs e)
+	{
+		DataRecord record = recordGrid.GetRecord(e.Cell.Row);
+		if (record != null && document != null && !recordGrid.IsSuspended())
+			document.UndoManager.RecordAction(new CellValueAction(recordGrid, record.RecordId, e.Cell.Column.Key,
+				e.Cell.Value, e.NewValue, DataRecord.ChangeType.Update));
 	}
 
 	/// <summary>

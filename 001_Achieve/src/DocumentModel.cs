@@ -828,7 +828,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
 
     public bool RouteCommand(CommandInfo command, CommandHandleCode code, object data)
     {
-        return ModelApplication.Instance != null && ModelApplication.Instance.RouteCommand(command, code, data);
+        return ModelApplication.Instance != null && ModelApplication.Instance.RouteCommand(this, command, code, data);
     }
 
     /// <summary>

@@ -18,8 +18,8 @@ public partial class MainForm2
     private static readonly string[][] mainMenus = new string[][] {
         new string[] { "File", "FileNew", "FileOpen", "FileOpenSelectedItems", "FileSave", "FileSaveAs", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
             "FileNewResultArea", "FileNewAppointment", "FileNewCalendarEvent", "FileNewContact", "FileNewNote",
-            "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport", "FileSetPassword", "FileXMLDump", "FileOpenFromXML", "FileExit" },
-        new string[] { "Edit", "EditAdvancedFind" },
+            "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport", "FileSetPassword", "FileXMLDump", "FileOpenFromXML", "FileRecentFileList", "FileExit" },
+        new string[] { "Edit", "EditUndo", "EditRedo", "EditAdvancedFind" },
         new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
             "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",
             "ViewGotoWeeklySchedule", "ViewGotoTimeCharts", "ViewGotoContacts", "ViewGotoResources",
@@ -82,7 +82,8 @@ public partial class MainForm2
             this.toolbarsManager2.Tools.Add(popup);
             for (int i = 1; i < menu.Length; i++)
             {
-                ButtonTool tool = new ButtonTool(menu[i]);
+                // The recent files are a list of their own in the File menu.
+                ToolBase tool = menu[i] == "FileRecentFileList" ? (ToolBase)new ListTool(menu[i]) : new ButtonTool(menu[i]);
                 tool.SharedProps.Caption = GetMenuCaption(menu[0], menu[i]);
                 this.toolbarsManager2.Tools.Add(tool);
                 popup.Tools.AddTool(menu[i]);
@@ -137,7 +138,8 @@ public partial class MainForm2
 
     /// <summary>
     /// The caption of a menu's command: the words of its name after the menu's prefix, e.g.
-    /// "Master Outline" for ViewGotoMasterOutline.
+    /// "Master Outline" for ViewGotoMasterOutline; a run of capitals or of digits stays one word
+    /// ("XML Dump", "Layout 2").
     /// </summary>
     private static string GetMenuCaption(string menu, string commandName)
     {
@@ -145,9 +147,12 @@ public partial class MainForm2
         if (name.StartsWith("Goto"))
             name = name.Substring(4);
         System.Text.StringBuilder caption = new System.Text.StringBuilder();
-        foreach (char c in name)
+        for (int i = 0; i < name.Length; i++)
         {
-            if (char.IsUpper(c) && caption.Length > 0)
+            char c = name[i];
+            bool wordStart = i > 0 && (char.IsDigit(c) ? !char.IsDigit(name[i - 1])
+                : char.IsUpper(c) && (!char.IsUpper(name[i - 1]) || (i + 1 < name.Length && char.IsLower(name[i + 1]))));
+            if (wordStart)
                 caption.Append(' ');
             caption.Append(c);
         }
@@ -180,6 +185,9 @@ public partial class MainForm2
             if (router.GetContext((long)context) == null)
                 router.RegisterChildContext((long)context, context.ToString(), (long)(informationForm ? CommandContexts.StandardInformationForm : CommandContexts.Main));
         }
+        // Undo and Redo of the document's history, in the main window and its views.
+        router.AssignShortcutContext((long)Commands.EditUndo, Keys.Control | Keys.Z, (long)CommandContexts.Main);
+        router.AssignShortcutContext((long)Commands.EditRedo, Keys.Control | Keys.Y, (long)CommandContexts.Main);
         // The shortcuts of the active scheme are bound to the commands now known.
         router.Initialize(false);
         RegisterToolbarCommands(this.toolbarsManager2);

@@ -23,7 +23,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     {
         // The shared routing helper gets the command first, and the base class sees it only if the
         // helper reports it unhandled, so a command known to both is never handled twice.
-        bool cmdHandled = CommandRoutingHelper.RouteCommand(
+        bool cmdHandled = RouteDocumentCommand(info, cmdAction, cmdParam) || CommandRoutingHelper.RouteCommand(
             (object) this, this, model,
             info, cmdAction, 
             cmdParam);

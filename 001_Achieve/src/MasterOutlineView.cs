@@ -229,6 +229,15 @@ public class OutlineRecordList : RecordCollection2
 		get { return true; }
 	}
 
+	/// <summary>
+	/// The Name column holds each row's name with its expansion (OutlineItem), typed into through
+	/// the grid's outline editor.
+	/// </summary>
+	public override string GetNameLevelExpansionColumn()
+	{
+		return "Name";
+	}
+
 	public override DataRecord GetParentRecord(DataRecord rec)
 	{
 		RecordNode node = ((OutlineRecord)rec).GetOutlineNode();

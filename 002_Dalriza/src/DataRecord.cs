@@ -1114,10 +1114,13 @@ public partial class DataRecord
 		return a(id);
 	}
 
+	/// <summary>
+	/// A valid record, or a valid record id (the id CellValueAction keeps of its record).
+	/// </summary>
 	public static bool IsValidRecord(object record)
 	{
 		DataRecord dataRecord = record as DataRecord;
-		return dataRecord != null && dataRecord.IsValid;
+		return dataRecord != null ? dataRecord.IsValid : IsValidId(record);
 	}
 
 	/// <summary>

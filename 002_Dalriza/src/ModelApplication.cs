@@ -50,6 +50,7 @@ public class ModelApplication
     private Mutex instanceMutex;
     private Form hiddenForm;
     private EventHandler changed;
+    private IModel routingModel;
 
     public ModelApplication()
     {
@@ -129,6 +130,7 @@ public class ModelApplication
             }
             formManager = new ModelFormManager(hiddenForm, modelType, mainFormType);
             formManager.AddModelRemovedHandler(new ModelFormManager.ModelRemovedHandler(OnModelRemoved));
+            formManager.AddRemovingModelHandler(new ModelFormManager.RemovingModelHandler(OnRemovingModel));
             if (StartupDocumentRequested != null && !StartupDocumentRequested())
             {
                 ShowNotRegistered();
@@ -172,6 +174,22 @@ public class ModelApplication
         {
             Application.ExitThread();
         }
+    }
+
+    /// <summary>
+    /// The last window of a document with unsaved changes asks before it closes: Yes saves the
+    /// document (Save As where it has no file), No drops the changes, Cancel keeps the window.
+    /// </summary>
+    private void OnRemovingModel(object sender, ModelFormManager.RemovingModelEventArgs e)
+    {
+        IDocumentFile document = e.Model as IDocumentFile;
+        if (document == null || !e.Model.IsModified)
+        {
+            return;
+        }
+        string name = document.FileName != null ? Path.GetFileName(document.FileName) : "the new document";
+        DialogResult answer = AppInfo.ShowMessage("Save the changes to " + name + "?", Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+        e.Cancel = answer == DialogResult.Cancel || (answer == DialogResult.Yes && !SaveDocument(document, false));
     }
 
     #region Models and documents
@@ -268,18 +286,7 @@ public class ModelApplication
             IDocumentFile document = active as IDocumentFile;
             if (document != null)
             {
-                string fileName = document.FileName;
-                if (fileName == null || id == (long)StandardCommands.FileSaveAs)
-                {
-                    using (SaveFileDialog dialog = new SaveFileDialog())
-                    {
-                        fileName = dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : null;
-                    }
-                }
-                if (fileName != null)
-                {
-                    document.SaveModel(fileName);
-                }
+                SaveDocument(document, id == (long)StandardCommands.FileSaveAs);
             }
         }
         else if (id == (long)StandardCommands.FileExit)
@@ -317,8 +324,49 @@ public class ModelApplication
         return true;
     }
 
+    /// <summary>
+    /// Saves the document to its file, or to the file the user chooses under Save As or where it
+    /// has none; false when no file was chosen or the save failed.
+    /// </summary>
+    private bool SaveDocument(IDocumentFile document, bool saveAs)
+    {
+        string fileName = document.FileName;
+        if (fileName == null || saveAs)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                fileName = dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : null;
+            }
+        }
+        return fileName != null && document.SaveModel(fileName);
+    }
+
+    /// <summary>
+    /// Routes a command of the model's own window: the file commands act on that model.
+    /// </summary>
+    public bool RouteCommand(IModel model, CommandInfo command, CommandHandleCode code, object data)
+    {
+        IModel previous = routingModel;
+        routingModel = model;
+        try
+        {
+            return RouteCommand(command, code, data);
+        }
+        finally
+        {
+            routingModel = previous;
+        }
+    }
+
+    /// <summary>
+    /// The model of the window that routes the command; else the active window's, else the first.
+    /// </summary>
     protected IModel ActiveModel()
     {
+        if (routingModel != null)
+        {
+            return routingModel;
+        }
         Form form = Form.ActiveForm;
         IModel model = form != null ? formManager.GetFormModel(form) : null;
         if (model == null && formManager.ModelCount > 0)

@@ -1099,6 +1099,17 @@ namespace Infragistics.Win.UltraWinGrid
 				return true;
 			}
 			string text = EditText;
+			// A column editor made for the cell's kind of value (not text) turns the text into that value.
+			EmbeddableEditorBase editor = cell.Column.Editor;
+			object current = cell.Value;
+			if (editor != null && current != null && !editor.CanEditType(typeof(string)) && editor.CanEditType(current.GetType()))
+			{
+				editor.Value = current;
+				editor.Value = text;
+				value = editor.Value;
+				editor.Value = null;
+				return true;
+			}
 			IValueList list = cell.Column.ValueList;
 			if (list != null)
 			{

@@ -1,0 +1,167 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 20, items 1-6: Edit > Undo / Redo, the recent files, the question on closing a changed
+    /// document, file commands on the window whose menu was used, the view in front keeping its
+    /// command state, the menu captions; driven from the main window's menus.
+    /// </summary>
+    public class P6MainWindowFileTests
+    {
+        private TaskRecord task;
+        private TaskRecord other;
+
+        private DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            // The window manager the running program starts with.
+            typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 project = new ProjectRecord3(db);
+            project.Name = "Build shed";
+            task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            task.ProjectId = project.ProjectId;
+            other = new TaskRecord(db);
+            other.Name = "Paint door";
+            other.ProjectId = project.ProjectId;
+            return model;
+        }
+
+        // Job 48: Complete Task, a task renamed in the outline and an appointment dragged in the week
+        // are each undone and redone from the Edit menu, whose items name the action.
+        [Fact]
+        public void EditMenu_UndoesAndRedoesCompleteTaskOutlineRenameAndAppointmentDrag()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Run(main, Commands.TaskActionsCompleteTask);
+                Assert.Equal("Undo Complete Task", MenuItem(main, "EditMenu", "EditUndo").Text.Replace("&", ""));
+                ClickMenu(main, "EditMenu", "EditUndo");
+                Assert.False(task.IsClosed);
+                Assert.Equal("Redo Complete Task", MenuItem(main, "EditMenu", "EditRedo").Text.Replace("&", ""));
+                ClickMenu(main, "EditMenu", "EditRedo");
+                Assert.True(task.IsClosed);
+
+                ChildViewBase outline = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, null);
+                RecordGrid grid = Find<RecordGrid>(outline);
+                UltraGridRow row = grid.FindRowById(other.TaskId, grid.Rows, true);
+                grid.ActiveCell = row.Cells["Name"];
+                grid.PerformAction(UltraGridAction.EnterEditMode);
+                Find<TextBox>(grid).Text = "Paint gate";
+                grid.PerformAction(UltraGridAction.ExitEditMode);
+                Assert.Equal("Paint gate", other.Name);
+                ClickMenu(main, "EditMenu", "EditUndo");
+                Assert.Equal("Paint door", other.Name);
+                ClickMenu(main, "EditMenu", "EditRedo");
+                Assert.Equal("Paint gate", other.Name);
+
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                WeekViewControl area = Field<WeekViewControl>(week, "ScheduleArea");
+                DateTime day = area.GetColumnDate(0);
+                Appointment3 appointment = new Appointment3(model.GetDatabase());
+                appointment.Subject = "Review";
+                appointment.StartDateTime = day.AddHours(9);
+                appointment.EndDateTime = day.AddHours(10);
+                area.RefreshDisplay(true);
+                IAppointment item = (IAppointment)Assert.Single(Field<SchedulerView>(week, "calendar").GetAppointmentsInRange(day, day));
+                Rectangle rect = area.GetAppointmentRectInColumn(item, 0, false);
+                Point grab = new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+                Drag(area, grab, new Point(grab.X, grab.Y + area.ComputeTimeYCoord(day.AddHours(10)) - area.ComputeTimeYCoord(day.AddHours(9))));
+                Assert.Equal(day.AddHours(10), appointment.StartDateTime);
+                ClickMenu(main, "EditMenu", "EditUndo");
+                Assert.Equal(day.AddHours(9), appointment.StartDateTime);
+                Assert.Equal(day.AddHours(10), appointment.EndDateTime);
+                ClickMenu(main, "EditMenu", "EditRedo");
+                Assert.Equal(day.AddHours(10), appointment.StartDateTime);
+            }
+        }
+
+        // Opens the menu of the main window and returns its item of the tool, as the menu shows it.
+        private static ToolStripItem MenuItem(MainForm2 main, string menuKey, string toolKey)
+        {
+            ToolStripDropDownItem menu = (ToolStripDropDownItem)FindMenuItem(main, menuKey);
+            menu.ShowDropDown();
+            ToolStripItem found = null;
+            foreach (ToolStripItem candidate in menu.DropDownItems)
+            {
+                ToolBase tool = candidate.Tag as ToolBase;
+                if (tool != null && tool.Key == toolKey)
+                    found = candidate;
+            }
+            menu.HideDropDown();
+            Assert.NotNull(found);
+            return found;
+        }
+
+        private static void ClickMenu(MainForm2 main, string menuKey, string toolKey)
+        {
+            ToolStripItem item = MenuItem(main, menuKey, toolKey);
+            Assert.True(item.Enabled);
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static ToolStripItem FindMenuItem(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is ToolStrip)
+                {
+                    foreach (ToolStripItem item in ((ToolStrip)control).Items)
+                    {
+                        ToolBase tool = item.Tag as ToolBase;
+                        if (tool != null && tool.Key == key)
+                            return item;
+                    }
+                }
+                ToolStripItem found = FindMenuItem(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static void Drag(WeekViewControl week, Point from, Point to)
+        {
+            Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
+            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, new Point(from.X, (from.Y + to.Y) / 2));
+            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, to);
+            Mouse(week, "OnMouseUp", MouseButtons.Left, 1, to);
+        }
+
+        private static void Mouse(Control control, string method, MouseButtons button, int clicks, Point point)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(button, clicks, point.X, point.Y, 0) });
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
