@@ -331,6 +331,8 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 		IViewContainer container = ActiveMdiChild as IViewContainer;
 		if (container != null && container.ActiveView != null)
 			ViewActivated(container, container.ActiveView);
+		else if (ActiveMdiChild == null)
+			activeView = null;
 	}
 
 	public void ViewActivated(IViewContainer container, IView view)
@@ -339,9 +341,14 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 		ViewActivationProcessing(view);
 	}
 
+	/// <summary>
+	/// A view that loses the focus to the main window itself (its tabs, menus, status bar) stays
+	/// the active view while its window is the one in front.
+	/// </summary>
 	public void ViewDeactivated(IViewContainer container, IView view)
 	{
-		if (activeView == view)
+		IViewContainer front = ActiveMdiChild as IViewContainer;
+		if (activeView == view && (front == null || front.ActiveView != view))
 			activeView = null;
 	}
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Achieve.PTA;
@@ -92,6 +93,32 @@ namespace Achieve.Tests
                 Assert.Equal(day.AddHours(10), appointment.EndDateTime);
                 ClickMenu(main, "EditMenu", "EditRedo");
                 Assert.Equal(day.AddHours(10), appointment.StartDateTime);
+
+                // Ctrl+Z and Ctrl+Y in the main window do the same.
+                Activate(main);
+                SendKeys.SendWait("^z");
+                Application.DoEvents();
+                Assert.Equal(day.AddHours(9), appointment.StartDateTime);
+                SendKeys.SendWait("^y");
+                Application.DoEvents();
+                Assert.Equal(day.AddHours(10), appointment.StartDateTime);
+            }
+        }
+
+        // The view in front keeps its commands when the main window's own tab strip takes the focus.
+        [Fact]
+        public void ViewInFront_KeepsItsCommandsWhenTheMainWindowTakesTheFocus()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Find<TabControl>(main).Focus();
+                Application.DoEvents();
+                Assert.Same(view, main.ActiveView);
+                Assert.Equal((long)CommandContexts.TaskView, main.GetCommandContextId());
+                Run(main, Commands.TaskActionsCompleteTask);
+                Assert.True(task.IsClosed);
             }
         }
 
@@ -138,6 +165,26 @@ namespace Achieve.Tests
                     return found;
             }
             return null;
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        // Xvfb runs no window manager: the window gets the input focus as one gives it to the window
+        // the user activates.
+        private static void Activate(Form form)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
         }
 
         private static void Drag(WeekViewControl week, Point from, Point to)
