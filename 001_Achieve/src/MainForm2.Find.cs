@@ -9,6 +9,9 @@ public partial class MainForm2
     /// </summary>
     public void SelectFindObject(object findObject, object sender)
     {
+        // The find window passes a match's field, then its record: the record is the one shown.
+        if (sender is IInformationFormProvider)
+            findObject = sender;
         IInformationFormProvider provider = findObject as IInformationFormProvider;
         if (provider == null || !provider.CanDisplayInMainForm)
         {
@@ -27,6 +30,8 @@ public partial class MainForm2
     /// </summary>
     public void OpenFindObject(object findObject, object sender)
     {
+        if (sender is IInformationFormProvider)
+            findObject = sender;
         IInformationFormProvider provider = findObject as IInformationFormProvider;
         if (provider == null || !provider.CanOpenInformationForm)
         {

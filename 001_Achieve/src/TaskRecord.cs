@@ -11,7 +11,7 @@ using Dalriza.Record;
 /// counterpart of ProjectRecord3).
 /// </summary>
 [Caption("Name")]
-public partial class TaskRecord : Task, IRecordGridNotifiable
+public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormProvider
 {
 	#region Construction
 
@@ -954,6 +954,35 @@ public partial class TaskRecord : Task, IRecordGridNotifiable
 						titles.Add(role.Title);
 			return StringListUtil.JoinList(titles);
 		}
+	}
+
+	#endregion
+	#region IInformationFormProvider
+
+	/// <summary>
+	/// A found task, as a found project, is shown in the master outline and opens in its task form
+	/// (form 120, as the task list opens it).
+	/// </summary>
+	public bool CanDisplayInMainForm
+	{
+		get { return true; }
+	}
+
+	public int FindDisplayViewContainerId
+	{
+		get { return (int)DocumentViewContainerId.MasterOutline; }
+	}
+
+	public bool CanOpenInformationForm
+	{
+		get { return true; }
+	}
+
+	public void GetInformationFormDetails(out object recordId, out int formId, out Type formType)
+	{
+		recordId = RecordId;
+		formId = 120;
+		formType = typeof(RecordDetailForm3);
 	}
 
 	#endregion

@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 20, items 7 to 11: help (job 53), automatic backup (job 43), print (job 45), find's Go To and
+    /// Open (job 46) and the options' table font and month-view calendar (job 51), each from the main window.
+    /// </summary>
+    public class P6HelpPrintFindTests
+    {
+        // Job 46: Edit > Advanced Find, a hit in a task, a project and a contact: Go To selects the record in
+        // its view, Open opens its form.
+        [Fact]
+        public void Find_GoToAndOpenReachTheRecordOfEachHit()
+        {
+            DocumentModel model = NewModel();
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Zebra task";
+            new TaskRecord(model.GetDatabase()).Name = "Other task";
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Zebra project";
+            new ProjectRecord3(model.GetDatabase()).Name = "Other project";
+            Contact contact = new Contact(model.GetDatabase());
+            contact.LastName = "Zebra";
+            new Contact(model.GetDatabase()).LastName = "Other";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.EditAdvancedFind);
+                FindForm find = null;
+                foreach (Form open in Application.OpenForms)
+                    find = find ?? open as FindForm;
+                Field<Control>(find, "txtSearchText").Text = "Zebra";
+                Invoke(find, "StartSearch");
+                ListView matches = Field<ListView>(find, "lvMatches");
+                // Go To selects the task and the project in the master outline (a contact has no main-window
+                // view: its Go To stays off); Open opens each record's own form.
+                Hashtable forms = new Hashtable();
+                forms[task] = 120;
+                forms[project] = 20;
+                forms[contact] = 130;
+                Hashtable seen = new Hashtable();
+                foreach (ListViewItem item in matches.Items)
+                {
+                    DataRecord record = (DataRecord)((PatternMatchInfo)item.Tag).Data;
+                    if (seen.Contains(record.GetType()))
+                        continue;
+                    seen[record.GetType()] = true;
+                    matches.SelectedItems.Clear();
+                    item.Selected = true;
+                    Application.DoEvents();
+                    Assert.Equal(!(record is Contact), Field<Control>(find, "cmdGoto").Enabled);
+                    Invoke(find, "cmdGoto_Click", find, EventArgs.Empty);
+                    Application.DoEvents();
+                    if (!(record is Contact))
+                    {
+                        ArrayList selected = ((ViewContainerForm)main.ActiveMdiChild).ChildView.GetSelectedRecords();
+                        Assert.Single(selected);
+                        Assert.Equal(record.RecordId, ((DataRecord)selected[0]).RecordId);
+                    }
+                    Invoke(find, "cmdOpen_Click", find, EventArgs.Empty);
+                    Form form = model.GetInformationForm((int)forms[record], record.RecordId);
+                    Assert.NotNull(form);
+                    form.Close();
+                }
+                Assert.Equal(3, seen.Count);
+                find.Close();
+            }
+        }
+
+        private static DocumentModel NewModel()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        private static object Invoke(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args.Length == 0 ? null : args);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
