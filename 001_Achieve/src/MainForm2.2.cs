@@ -187,6 +187,24 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     private void OnSettingsChanged(object sender, EventArgs e)
     {
         this.CurrentDocument();
+        foreach (Form form in this.MdiChildren)
+            this.ApplyViewOptions(form);
+    }
+
+    /// <summary>
+    /// The options the views take: the table font on their grids, and the month calendars of the
+    /// week view shown or not (the month view of the calendar options).
+    /// </summary>
+    private void ApplyViewOptions(Control control)
+    {
+        RecordGrid grid = control as RecordGrid;
+        if (grid != null)
+            grid.SetFontNameAndSize(model.TableFontName, model.TableFontSize);
+        ScheduleView schedule = control as ScheduleView;
+        if (schedule != null)
+            schedule.DetailSyncEnabled((model.ViewFlags & 8) != 0);
+        foreach (Control child in control.Controls)
+            this.ApplyViewOptions(child);
     }
 
     private void OnWindowsReset(object sender, EventArgs e)

@@ -771,6 +771,8 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 default: break; // no other view container forms
             }
         }
+        if (viewForm != null)
+            ApplyViewOptions(viewForm);
         return viewForm;
     }
 

@@ -140,6 +140,8 @@ public partial class ScheduleView
 	protected void OnViewMonthCalendars(CommandInfo command)
 	{
 		DetailSyncEnabled(!CurrentDocument());
+		// Kept as the month view of the calendar options, so the calendars stay as left.
+		Model.ViewFlags = CurrentDocument() ? Model.ViewFlags | 8 : Model.ViewFlags & ~8;
 	}
 
 	[Command((long)Dalriza.Achieve.Commands.ViewGoToToday)]

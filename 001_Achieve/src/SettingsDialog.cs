@@ -366,6 +366,8 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
             dialog.LoadSettings(document);
             if (AppInfo.ShowDialog(dialog, null) == System.Windows.Forms.DialogResult.OK) {
                 dialog.SaveSettings();
+                // The open windows take the changed options (their grids' table font ...).
+                document.GetSettings().UpdateVisualStyle();
             }
         }
     }

@@ -73,6 +73,77 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 51: Tools > Options, a table font and the month view off: the open task grid takes the font, the
+        // week view hides its month calendars, and after a restart (preferences written and read again) the
+        // week view opens without them.
+        [Fact]
+        public void Options_TableFontReachesOpenGridsAndMonthViewStaysOff()
+        {
+            DocumentModel model = NewModel();
+            new TaskRecord(model.GetDatabase()).Name = "First";
+            new TaskRecord(model.GetDatabase()).Name = "Second";
+            string prefs = System.IO.Path.GetTempFileName();
+            ModelApplication.Instance.LoadPreferences(prefs, true);
+            try
+            {
+                using (MainForm2 main = Show(model))
+                {
+                    ChildViewBase tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
+                    Run(main, Commands.ViewGotoWeeklySchedule);
+                    ScheduleView week = (ScheduleView)main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
+                    Assert.True(week.CurrentDocument());
+                    WhenShown(open => open is SettingsDialog, open =>
+                    {
+                        Field<Control>(open, "tableFontEditor").Text = "Courier New";
+                        Field<Control>(open, "tableFontSizeCombo").Text = "12";
+                        Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(open, "showMonthViewCheck").Checked = false;
+                        open.DialogResult = DialogResult.OK;
+                    });
+                    Run(main, Commands.ToolsOptions);
+                    RecordGrid grid = Find<RecordGrid>(tasks);
+                    Assert.Equal("Courier New", grid.DisplayLayout.Appearance.FontData.Name);
+                    Assert.Equal(12f, grid.DisplayLayout.Appearance.FontData.SizeInPoints);
+                    Assert.False(week.CurrentDocument());
+                }
+                ModelApplication.Instance.SavePreferences();
+                ModelApplication.Instance.LoadPreferences(prefs, false);
+                using (MainForm2 main = Show(new DocumentModel()))
+                {
+                    Run(main, Commands.ViewGotoWeeklySchedule);
+                    ScheduleView week = (ScheduleView)main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
+                    Assert.False(week.CurrentDocument());
+                    Run(main, Commands.ViewMonthCalendars);
+                    Assert.True(week.CurrentDocument());
+                    Assert.Equal(15, model.ViewFlags);
+                }
+            }
+            finally
+            {
+                ModelApplication.Instance.LoadPreferences(prefs, true);
+                System.IO.File.Delete(prefs);
+            }
+        }
+
+        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && match(open))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         private static DocumentModel NewModel()
         {
             if (!(ModelApplication.Instance is AchieveApplication))
