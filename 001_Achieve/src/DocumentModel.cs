@@ -782,6 +782,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
             }
         }
         database.ClearDirty();
+        BackUpSavedFile(fileName);
         bool renamed = this.fileName != fileName;
         this.fileName = fileName;
         if (ModifiedCleared != null)

@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Dalriza.Achieve;
+using Dalriza.Achieve.Model;
 using Xunit;
 using static Achieve.Tests.MainWindowDriver;
 
@@ -121,6 +123,60 @@ namespace Achieve.Tests
             {
                 ModelApplication.Instance.LoadPreferences(prefs, true);
                 System.IO.File.Delete(prefs);
+            }
+        }
+
+        // Job 43: File > Save with automatic backup on copies the data file into the backup folder once a day,
+        // keeps the set number of daily copies and warns when the folder holds more files than allowed.
+        [Fact]
+        public void Save_BacksUpTheFileOnceADayKeepingTheRotation()
+        {
+            DocumentModel model = NewModel();
+            new TaskRecord(model.GetDatabase()).Name = "First";
+            new TaskRecord(model.GetDatabase()).Name = "Second";
+            string folder = Path.Combine(Path.GetTempPath(), "P6Backup_" + Guid.NewGuid().ToString("N"));
+            string backups = Path.Combine(folder, "Backups");
+            Directory.CreateDirectory(backups);
+            string file = Path.Combine(folder, "Plan.ach");
+            AutomatedBackupSettings settings = model.AutomatedBackupSettings;
+            try
+            {
+                Assert.True(model.SaveModel(file));
+                Assert.Empty(Directory.GetFiles(backups));
+                settings.Enabled = true;
+                settings.BackupPath = backups;
+                settings.DailyBackupRotation = 2;
+                settings.BackupFileCountWarning = 3;
+                model.AutomatedBackupSettings = settings;
+                File.WriteAllText(Path.Combine(backups, "Plan_2020-01-01.ach"), "old");
+                File.WriteAllText(Path.Combine(backups, "Plan_2020-01-02.ach"), "old");
+                File.WriteAllText(Path.Combine(backups, "notes.txt"), "other");
+                File.WriteAllText(Path.Combine(backups, "list.txt"), "other");
+                string warning = null;
+                typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                using (MainForm2 main = (MainForm2)ModelApplication.Instance.OpenMainForm(model, null, 0))
+                {
+                    new TaskRecord(model.GetDatabase()).Name = "Third";
+                    WhenShown(open => open.GetType().Name == "MessageBoxForm", open => { warning = open.Text; open.Close(); });
+                    Run(main, Commands.FileSave);
+                    string today = Path.Combine(backups, "Plan_" + DateTime.Today.ToString("yyyy-MM-dd") + ".ach");
+                    Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(today));
+                    Assert.False(File.Exists(Path.Combine(backups, "Plan_2020-01-01.ach")));
+                    Assert.True(File.Exists(Path.Combine(backups, "Plan_2020-01-02.ach")));
+                    Assert.NotNull(warning);
+
+                    File.WriteAllText(today, "kept");
+                    Run(main, Commands.FileSave);
+                    Assert.Equal("kept", File.ReadAllText(today));
+                    Assert.Equal(4, Directory.GetFiles(backups).Length);
+                    main.Close(true);
+                }
+            }
+            finally
+            {
+                model.AutomatedBackupSettings = new AutomatedBackupSettings();
+                Directory.Delete(folder, true);
             }
         }
 
