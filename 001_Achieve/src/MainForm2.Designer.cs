@@ -30,7 +30,7 @@ public partial class MainForm2
             "ToolsOutlookSynchronization", "ToolsGoogleCalendarSync", "ToolsMotivationImages", "ToolsThoughtMaster", "ToolsQuickTaskEntry", "ToolsOptions" },
         new string[] { "Window", "WindowNextTab", "WindowPreviousTab", "WindowLayout1", "WindowLayout2", "WindowLayout3",
             "WindowLayout4" },
-        new string[] { "Help", "HelpSendFeedback", "HelpAbout" } };
+        new string[] { "Help", "HelpContents", "HelpGettingStartedGuide", "HelpTrainingCenter", "HelpSendFeedback", "HelpAbout" } };
 
     /// <summary>
     /// Creates the window's controls: the tabbed MDI area, the menu bar, the status bar, the dock
@@ -213,7 +213,7 @@ public partial class MainForm2
             CommandHandleCode.Execute, null);
     }
 
-    private void ShowHelpTopics()
+    internal void ShowHelpTopics()
     {
         application.ShowApplicationHelp(null);
     }

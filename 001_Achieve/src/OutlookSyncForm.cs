@@ -46,7 +46,14 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
             if (executor != null && !executor.Settings.OutlookIntroductionShown)
             {
                 executor.Settings.OutlookIntroductionShown = true;
-                AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᒘ"));
+                // A page that cannot be opened (no browser) is passed over, as OpenManual does.
+                try
+                {
+                    AppInfo.OpenUrl(StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᒸᓞᓝᓕᓘᓘᓔᒼᓢᓗᓌᒘ"));
+                }
+                catch
+                {
+                }
             }
         }
     }

@@ -162,7 +162,11 @@ public partial class SyncSettings : Form {
     /// Opens the online help page.
     /// </summary>
     protected void ShowHelp() {
-        AppInfo.OpenUrl("http://www.google.com/calendar/hosted/zalderex.com/channel/createevent?gsessionid=984ohHnqHZ8MC2h0jcg0UQ&pli=1");
+        // A page that cannot be opened (no browser) is passed over, as OpenManual does.
+        try {
+            AppInfo.OpenUrl("http://www.google.com/calendar/hosted/zalderex.com/channel/createevent?gsessionid=984ohHnqHZ8MC2h0jcg0UQ&pli=1");
+        } catch {
+        }
     }
 
     /// <summary>

@@ -126,6 +126,51 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 53: the Help menu holds Contents, the guide (the manual) and the training center (the support
+        // site); Contents reaches the application's help, F1's command the help topics, and with no browser
+        // here the pages fail quietly. The first open of the Outlook and Google Calendar synchronization
+        // shows its form although its introduction page cannot be opened.
+        [Fact]
+        public void Help_MenuItemsReachTheirHelpAndSyncFormsOpenWithoutABrowser()
+        {
+            DocumentModel model = NewModel();
+            new TaskRecord(model.GetDatabase()).Name = "First";
+            new TaskRecord(model.GetDatabase()).Name = "Second";
+            model.Settings.OutlookIntroductionShown = false;
+            model.Settings.Sync.EnableDeltaSync = false;
+            int helps = 0;
+            ModelApplication.ActionHandler counter = delegate { helps++; };
+            ModelApplication.Instance.HelpRequested += counter;
+            try
+            {
+                using (MainForm2 main = OpenInProgram(model))
+                {
+                    foreach (string key in new string[] { "HelpContents", "HelpGettingStartedGuide", "HelpTrainingCenter" })
+                        Assert.True(Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(main, "toolbarsManager2").Tools.Exists(key), key);
+                    Run(main, Commands.HelpContents);
+                    Assert.Equal(1, helps);
+                    Run(main, Commands.HelpHelp);
+                    Run(main, Commands.HelpGettingStartedGuide);
+                    Run(main, Commands.HelpTrainingCenter);
+
+                    Form shown = null;
+                    WhenShown(open => open is OutlookSyncForm, open => { shown = open; open.Close(); });
+                    Run(main, Commands.ToolsOutlookSynchronization);
+                    Assert.IsType<OutlookSyncForm>(shown);
+                    Assert.True(model.Settings.OutlookIntroductionShown);
+                    shown = null;
+                    WhenShown(open => open is SyncSettings, open => { shown = open; open.Close(); });
+                    Run(main, Commands.ToolsGoogleCalendarSync);
+                    Assert.IsType<SyncSettings>(shown);
+                    Assert.True(model.Settings.Sync.EnableDeltaSync);
+                }
+            }
+            finally
+            {
+                ModelApplication.Instance.HelpRequested -= counter;
+            }
+        }
+
         // Job 43: File > Save with automatic backup on copies the data file into the backup folder once a day,
         // keeps the set number of daily copies and warns when the folder holds more files than allowed.
         [Fact]
@@ -153,9 +198,7 @@ namespace Achieve.Tests
                 File.WriteAllText(Path.Combine(backups, "notes.txt"), "other");
                 File.WriteAllText(Path.Combine(backups, "list.txt"), "other");
                 string warning = null;
-                typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
-                using (MainForm2 main = (MainForm2)ModelApplication.Instance.OpenMainForm(model, null, 0))
+                using (MainForm2 main = OpenInProgram(model))
                 {
                     new TaskRecord(model.GetDatabase()).Name = "Third";
                     WhenShown(open => open.GetType().Name == "MessageBoxForm", open => { warning = open.Text; open.Close(); });
@@ -205,6 +248,17 @@ namespace Achieve.Tests
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             return new DocumentModel();
+        }
+
+        /// <summary>
+        /// The document's main window as the program opens it, under a window manager of its own (the
+        /// application's commands, File > Save and Help > Contents, act on the manager's documents).
+        /// </summary>
+        private static MainForm2 OpenInProgram(DocumentModel model)
+        {
+            typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            return (MainForm2)ModelApplication.Instance.OpenMainForm(model, null, 0);
         }
 
         private static object Invoke(object target, string method, params object[] args)

@@ -169,6 +169,19 @@ namespace Dalriza.Achieve.MainForm
                     SettingsDialog.ShowOptions(model);
                 return true;
             }
+            if (id == (long)Commands.HelpHelp || id == (long)Commands.HelpGettingStartedGuide
+                || id == (long)Commands.HelpTrainingCenter)
+            {
+                // F1 shows the help as the tray's Help does; the guide is the manual, the training
+                // center the support site. Help > Contents goes on to the application.
+                if (handleCode == CommandHandleCode.Execute && id == (long)Commands.HelpHelp)
+                    form.ShowHelpTopics();
+                else if (handleCode == CommandHandleCode.Execute && id == (long)Commands.HelpGettingStartedGuide)
+                    AchieveApplication.DetailSyncEnabled().OpenManual();
+                else if (handleCode == CommandHandleCode.Execute)
+                    AchieveApplication.OpenSupportSite();
+                return true;
+            }
             if (id == (long)Commands.ViewRemindersForm || id == (long)Commands.EditAdvancedFind
                 || id == (long)Commands.HelpAbout || id == (long)Commands.HelpSendFeedback)
             {
