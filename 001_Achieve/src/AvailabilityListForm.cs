@@ -10,6 +10,8 @@ public class AvailabilityListForm : ChildViewBase
 	public AvailabilityListForm(DocumentModel document) : base(document)
 	{
 		InitializeComponent();
+		// The grid keeps its column layout in the document, under the resources grid's id.
+		detailGrid.ApplyGridLayout(document.GetGridLayout(150L));
 
 		resourceList = new ContactCalendarRecordSet(document.GetDatabase(), null);
 		SetRecordList(resourceList);
@@ -128,6 +130,7 @@ public class AvailabilityListForm : ChildViewBase
 		// detailGrid
 		// 
 		this.detailGrid.SetHintText(null);
+		this.detailGrid.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.detailGrid.Location = new System.Drawing.Point(232, 56);
 		this.detailGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᒰᓛᓒᓍ");
 		this.detailGrid.SetCaption(null);

@@ -330,6 +330,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         columns[11L] = new string[] { "FirstName", "LastName", "Company", "JobTitle", "Department" };
         columns[12L] = new string[] { "Priority", "Title", "Category", "Units", "ObjectiveTarget", "Active" };
         columns[13L] = new string[] { "Priority", "Name", "Deadline", "Description" };
+        columns[150L] = new string[] { "ResourceName", "MaxUnits", "Effectiveness", "Description" };
         columns[200L] = new string[] { "Priority", "Name", "Description", "Importance" };
         columns[11000L] = new string[] { "ScoreText", "PriorityText", "Name", "Deadline", "EffortLeftText", "StateText" };
         columns[210L] = new string[] { "Priority", "Title", "Description" };

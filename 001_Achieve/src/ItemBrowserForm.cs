@@ -113,6 +113,53 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
         this.ShowCurrentItem();
 	}
 
+	private void mobjPreviousButton_Click(object sender, EventArgs e)
+	{
+        if (this.mnRandomCollection > 0)
+            this.mnRandomCollection = this.mnRandomCollection - 1;
+        this.ShowCurrentItem();
+	}
+
+	private void mobjNextButton_Click(object sender, EventArgs e)
+	{
+        if (this.mnRandomCollection < this.mltActualCollection.Count - 1)
+            this.mnRandomCollection = this.mnRandomCollection + 1;
+        this.ShowCurrentItem();
+	}
+
+	private void mobjRandomButton_Click(object sender, EventArgs e)
+	{
+        this.mnRandomCollection = this.RandomCollectionIndex();
+        this.ShowCurrentItem();
+	}
+
+	/// <summary>
+	/// Opens the goal form of the goal shown.
+	/// </summary>
+	private void mobjDetailsButton_Click(object sender, EventArgs e)
+	{
+        if (this.mobjCurrentRecord != null)
+            ViewFactory.OpenInformationForm(this.mobjEventGateways, 80, this.mobjCurrentRecord.ProjectId, typeof(GoalMainForm), false);
+	}
+
+	/// <summary>
+	/// Shows the goal the shown goal flows to (its parent goal).
+	/// </summary>
+	private void mobjFlowsToButton_Click(object sender, EventArgs e)
+	{
+        if (this.mobjCurrentRecord == null)
+            return;
+        for (int index = 0; index < this.mltActualCollection.Count; index++)
+        {
+            if (((ProjectRecord) this.mltActualCollection[index]).GoalId == this.mobjCurrentRecord.ParentGoalId)
+            {
+                this.mnRandomCollection = index;
+                this.ShowCurrentItem();
+                return;
+            }
+        }
+	}
+
 	protected override void Dispose( bool disposing )
 	{
 		if( disposing )
@@ -174,26 +221,31 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
         this.mobjPreviousButton.Name = "mobjPreviousButton";
         this.mobjPreviousButton.TabIndex = 0;
         this.mobjPreviousButton.Text = "Previous";
+        this.mobjPreviousButton.Click += new System.EventHandler(this.mobjPreviousButton_Click);
         this.mobjRandomButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
         this.mobjRandomButton.Location = new System.Drawing.Point(112, 200);
         this.mobjRandomButton.Name = "mobjRandomButton";
         this.mobjRandomButton.TabIndex = 1;
         this.mobjRandomButton.Text = "Random";
+        this.mobjRandomButton.Click += new System.EventHandler(this.mobjRandomButton_Click);
         this.mobjNextButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
         this.mobjNextButton.Location = new System.Drawing.Point(200, 200);
         this.mobjNextButton.Name = "mobjNextButton";
         this.mobjNextButton.TabIndex = 2;
         this.mobjNextButton.Text = "Next";
+        this.mobjNextButton.Click += new System.EventHandler(this.mobjNextButton_Click);
         this.mobjDetailsButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
         this.mobjDetailsButton.Location = new System.Drawing.Point(288, 200);
         this.mobjDetailsButton.Name = "mobjDetailsButton";
         this.mobjDetailsButton.TabIndex = 3;
         this.mobjDetailsButton.Text = "Details...";
+        this.mobjDetailsButton.Click += new System.EventHandler(this.mobjDetailsButton_Click);
         this.mobjFlowsToButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
         this.mobjFlowsToButton.Location = new System.Drawing.Point(376, 200);
         this.mobjFlowsToButton.Name = "mobjFlowsToButton";
         this.mobjFlowsToButton.TabIndex = 4;
         this.mobjFlowsToButton.Text = "Flow To...";
+        this.mobjFlowsToButton.Click += new System.EventHandler(this.mobjFlowsToButton_Click);
         this.AcceptButton = this.mobjPreviousButton;
         this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
         this.CancelButton = this.mobjPreviousButton;

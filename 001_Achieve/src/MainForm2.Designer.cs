@@ -203,13 +203,13 @@ public partial class MainForm2
     }
 
     /// <summary>
-    /// The quick-entry hot key: the window comes up with a new task.
+    /// The quick-entry hot key: the window comes up with the quick task entry form.
     /// </summary>
     private void QuickentryHandler()
     {
         MinimizeHandler();
         CommandRoutingHelper.RouteCommand(this, this, model,
-            new CommandInfo(Commands.FileNewTask.ToString(), (long)Commands.FileNewTask),
+            new CommandInfo(Commands.ToolsQuickTaskEntry.ToString(), (long)Commands.ToolsQuickTaskEntry),
             CommandHandleCode.Execute, null);
     }
 

@@ -752,12 +752,11 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		}
 
 		/// <summary>
-		/// Link 1 carries the quick entry window's title: runs quick entry as the main window's
-		/// hot key does (a new task).
+		/// Link 1 opens the quick task entry form, as the main window's hot key does.
 		/// </summary>
 		public void OpenUpdateHoursView()
 		{
-			RunCommand(Dalriza.Achieve.Commands.FileNewTask);
+			RunCommand(Dalriza.Achieve.Commands.ToolsQuickTaskEntry);
 		}
 
 		/// <summary>

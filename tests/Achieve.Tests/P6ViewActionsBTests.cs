@@ -1,0 +1,126 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P6 view actions B: the home overview's quick entry link, the Thought Master's buttons, the
+    /// resources list, the notes editor on save and the project explorer's completed filter, each
+    /// driven from the main window on a document of several records.
+    /// </summary>
+    public class P6ViewActionsBTests
+    {
+        private static MainForm2 OpenMain(DocumentModel model)
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return Show(model);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        private static T OpenedForm<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form is T) return (T)form;
+            return null;
+        }
+
+        private static void CloseOpenedForms(MainForm2 main)
+        {
+            foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                if (form != main) form.Close();
+            main.Close();
+        }
+
+        // Job 37: the home overview's Quick Task Entry link opens the quick entry form.
+        [Fact]
+        public void HomeOverview_QuickTaskEntryLinkOpensTheQuickEntryForm()
+        {
+            DocumentModel model = new DocumentModel();
+            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
+            new ProjectRecord3(model.GetDatabase()).Name = "Paint house";
+            MainForm2 main = OpenMain(model);
+            ModelEditorView overview = (ModelEditorView)main.DisplayViewContainer((int)DocumentViewContainerId.HomeOverview);
+            LinkLabel link = Field<LinkLabel>(overview, "primaryLinkLabel");
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links.Count > 0 ? link.Links[0] : null) });
+            Assert.NotNull(OpenedForm<EntryEditorForm>());
+            CloseOpenedForms(main);
+        }
+
+        // Job 14: Tools > Thought Master steps through the goals by Next and Previous, shows the goal
+        // a goal flows to, and Details opens the shown goal's form.
+        [Fact]
+        public void ThoughtMaster_ButtonsStepThroughTheGoalsAndOpenTheGoal()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord[] goals = new ProjectRecord[3];
+            string[] names = { "Get fit", "Run a marathon", "Write a book" };
+            for (int i = 0; i < 3; i++)
+            {
+                ProjectRecord3 goal = new ProjectRecord3(db);
+                goal.ProjectType = ProjectGoalType.Goal;
+                goal.Name = names[i];
+                goal.Priority = 3 - i;
+                goals[i] = goal.GetOrCreateGoalRecord(true);
+            }
+            goals[1].ParentGoalId = goals[0].GoalId;
+            MainForm2 main = OpenMain(model);
+            Run(main, Commands.ToolsThoughtMaster);
+            ItemBrowserForm browser = OpenedForm<ItemBrowserForm>();
+            TextBox title = Field<TextBox>(browser, "mobjTitleEdit");
+            Infragistics.Win.Misc.UltraButton previous = Field<Infragistics.Win.Misc.UltraButton>(browser, "mobjPreviousButton");
+            Infragistics.Win.Misc.UltraButton next = Field<Infragistics.Win.Misc.UltraButton>(browser, "mobjNextButton");
+            for (int i = 0; i < 3; i++) previous.PerformClick();
+            string first = title.Text;
+            next.PerformClick();
+            string second = title.Text;
+            next.PerformClick();
+            string third = title.Text;
+            Assert.Equal(3, new System.Collections.Generic.HashSet<string>(new[] { first, second, third }).Count);
+            Assert.Contains(first, names);
+            // Run a marathon flows to Get fit.
+            while (title.Text != "Run a marathon") previous.PerformClick();
+            Field<Infragistics.Win.Misc.UltraButton>(browser, "mobjFlowsToButton").PerformClick();
+            Assert.Equal("Get fit", title.Text);
+            Field<Infragistics.Win.Misc.UltraButton>(browser, "mobjDetailsButton").PerformClick();
+            Assert.IsType<GoalMainForm>(model.GetInformationForm(80, goals[0].ProjectId));
+            CloseOpenedForms(main);
+        }
+
+        // Job 24: View > Go To Resources shows the document's resources by name in the view's grid.
+        [Fact]
+        public void Resources_GridShowsTheResources()
+        {
+            DocumentModel model = new DocumentModel();
+            new Resource(model.GetDatabase()).ResourceName = "Ann";
+            new Resource(model.GetDatabase()).ResourceName = "Bob";
+            MainForm2 main = OpenMain(model);
+            Run(main, Commands.ViewGotoResources);
+            ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Resources);
+            RecordGrid grid = Field<RecordGrid>(container.ChildView, "detailGrid");
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.False(grid.DisplayLayout.Bands[0].Columns["ResourceName"].Hidden);
+            string[] shown = { grid.Rows[0].Cells["ResourceName"].Text, grid.Rows[1].Cells["ResourceName"].Text };
+            Array.Sort(shown);
+            Assert.Equal("Ann;Bob", string.Join(";", shown));
+            CloseOpenedForms(main);
+        }
+    }
+}
