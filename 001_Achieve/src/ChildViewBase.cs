@@ -56,6 +56,23 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	public ChildViewBase(DocumentModel document)
 	{
 		this.document = document;
+		if (document != null)
+			document.SaveViewDataRequested += new EventHandler(OnSaveViewDataRequested);
+	}
+
+	/// <summary>
+	/// The document is about to be saved: the view puts what it still holds into the document.
+	/// </summary>
+	private void OnSaveViewDataRequested(object sender, EventArgs e)
+	{
+		SaveViewDataToDocument();
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && document != null)
+			document.SaveViewDataRequested -= new EventHandler(OnSaveViewDataRequested);
+		base.Dispose(disposing);
 	}
 
 	#region Document and windows

@@ -122,5 +122,33 @@ namespace Achieve.Tests
             Assert.Equal("Ann;Bob", string.Join(";", shown));
             CloseOpenedForms(main);
         }
+
+        // Job 34: text typed into the notes view's editor is in the file File > Save writes.
+        [Fact]
+        public void Notes_EditorTextIsSavedWithTheFile()
+        {
+            DocumentModel model = new DocumentModel();
+            Note ideas = new Note(model.GetDatabase());
+            ideas.Title = "Ideas";
+            new Note(model.GetDatabase()).Title = "Books";
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                MainForm2 main = OpenMain(model);
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, ideas.RecordId);
+                Field<RichNotesEditor>(view, "rtbNote").Text = "Plant a garden";
+                // File > Save ends in the document's SaveModel (ModelApplication.RouteCommand).
+                Assert.True(((IDocumentFile)model).SaveModel(file));
+                CloseOpenedForms(main);
+                DocumentModel reopened = new DocumentModel();
+                Assert.True(reopened.OpenModel(file));
+                NoteItem saved = reopened.GetDatabase().Notes.FindById(ideas.RecordId);
+                Assert.Contains("Plant a garden", saved.NoteText);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }
