@@ -687,6 +687,11 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         {
             Updated(this, null);
         }
+        // A change the views were told of is one of the document's changes (the project tree waits on them).
+        if (database.IsDirty && Modified != null)
+        {
+            Modified(this, EventArgs.Empty);
+        }
     }
 
     public void AddHotKeyChangedHandler(EventHandler handler)

@@ -2174,6 +2174,16 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		} // IsCompleted
 	}
 
+	/// <summary>
+	/// Makes the stored completion follow Status == Completed, as a dream's check does.
+	/// </summary>
+	public override void PerformConsistencyCheck()
+	{
+		bool statusCompleted = Status == ProjectStatus.Completed;
+		if (base.IsCompleted != statusCompleted)
+			base.IsCompleted = statusCompleted;
+	}
+
 	#endregion
 
 	#region ReadyToComplete

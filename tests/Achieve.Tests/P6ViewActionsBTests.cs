@@ -150,5 +150,41 @@ namespace Achieve.Tests
                 System.IO.File.Delete(file);
             }
         }
+
+        // Job 17: a project completed from the project list leaves the week schedule's project
+        // explorer while Show Completed Projects is off, and comes back when it is ticked.
+        [Fact]
+        public void ProjectExplorer_HidesCompletedProjectsUnlessShown()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            shed.Name = "Build shed";
+            new ProjectRecord3(model.GetDatabase()).Name = "Paint house";
+            MainForm2 main = OpenMain(model);
+            OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
+            Run(main, Commands.ProjectActionsCompleteProject);
+            Run(main, Commands.ViewGotoWeeklySchedule);
+            ProjectTreePanel panel = Find<ProjectTreePanel>(main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule));
+            Infragistics.Win.UltraWinTree.UltraTree tree = Find<Infragistics.Win.UltraWinTree.UltraTree>(panel);
+            CheckBox showCompleted = Field<CheckBox>(panel, "chkShowCompleted");
+            Assert.False(showCompleted.Checked);
+            // The pointer entering the tree brings it up to date at once.
+            typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
+            string shown = NodeTexts(tree.Nodes);
+            Assert.Contains("Paint house", shown);
+            Assert.DoesNotContain("Build shed", shown);
+            showCompleted.Checked = true;
+            Assert.Contains("Build shed", NodeTexts(tree.Nodes));
+            showCompleted.Checked = false;
+            CloseOpenedForms(main);
+        }
+
+        private static string NodeTexts(Infragistics.Win.UltraWinTree.TreeNodesCollection nodes)
+        {
+            string texts = "";
+            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in nodes)
+                texts += node.Text + "|" + NodeTexts(node.Nodes);
+            return texts;
+        }
     }
 }
