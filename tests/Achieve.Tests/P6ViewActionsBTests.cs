@@ -99,6 +99,7 @@ namespace Achieve.Tests
             while (title.Text != "Run a marathon") previous.PerformClick();
             Field<Infragistics.Win.Misc.UltraButton>(browser, "mobjFlowsToButton").PerformClick();
             Assert.Equal("Get fit", title.Text);
+            Assert.True(browser.Visible);
             Field<Infragistics.Win.Misc.UltraButton>(browser, "mobjDetailsButton").PerformClick();
             Assert.IsType<GoalMainForm>(model.GetInformationForm(80, goals[0].ProjectId));
             CloseOpenedForms(main);
