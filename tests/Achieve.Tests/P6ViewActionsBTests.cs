@@ -178,6 +178,24 @@ namespace Achieve.Tests
             Assert.Contains("Build shed", NodeTexts(tree.Nodes));
             showCompleted.Checked = false;
             CloseOpenedForms(main);
+
+            // The completion is in the file: the reopened document's explorer leaves the project out.
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                Assert.True(model.SaveModel(file));
+                DocumentModel reopened = new DocumentModel();
+                Assert.True(reopened.OpenModel(file));
+                main = OpenMain(reopened);
+                tree = Find<Infragistics.Win.UltraWinTree.UltraTree>(Find<ProjectTreePanel>(main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule)));
+                Assert.Contains("Paint house", NodeTexts(tree.Nodes));
+                Assert.DoesNotContain("Build shed", NodeTexts(tree.Nodes));
+                CloseOpenedForms(main);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
         }
 
         private static string NodeTexts(Infragistics.Win.UltraWinTree.TreeNodesCollection nodes)
