@@ -108,10 +108,10 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 
 	/// <summary>
 	/// Removes the occurrence on the given date from this appointment's series by recording a
-	/// deletion for that date in the recurrence. Every caller passes createUndo false; no undo step
-	/// is made here.
+	/// deletion for that date in the recurrence; with createUndo the returned action's Undo takes the
+	/// deletion back.
 	/// </summary>
-	public virtual void DeleteAppointmentOccurrence(DateTime occurrenceDate, bool createUndo)
+	public virtual IUndoableAction DeleteAppointmentOccurrence(DateTime occurrenceDate, bool createUndo)
 	{
 		RecurrenceOccurrence recurrence = this.RecurrenceRecord;
 		if (recurrence != null)
@@ -121,7 +121,10 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 			deletion.RecurrenceId = recurrence.RecurrenceId;
 			deletion.Date = occurrenceDate;
 			deletion.EndEdit();
+			if (createUndo)
+				return new DataRowDeleteAction(deletion.DataRow);
 		}
+		return null;
 	}
 
 	/// <summary>

@@ -505,6 +505,19 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		Infragistics.Win.UltraWinToolbars.PopupMenuTool popupMenuTool2 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒶᓎᓗᓞ"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᒲᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᒲᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
+		// The Appointment menu's Show Time As, Label and Delete tools (keys and captions as in the week's menu).
+		Infragistics.Win.UltraWinToolbars.PopupMenuTool showTimeAsMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜ"));
+		Infragistics.Win.UltraWinToolbars.PopupMenuTool labelMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕ"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool deleteTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒭᓎᓕᓎᓝᓎ"));
+		Infragistics.Win.UltraWinToolbars.PopupMenuTool showTimeAsRoot = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜ"));
+		Infragistics.Win.UltraWinToolbars.StateButtonTool freeRoot = new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒯᓛᓎᓎ"), StringDecoder.Decode(""));
+		Infragistics.Win.UltraWinToolbars.StateButtonTool busyRoot = new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒫᓞᓜᓢ"), StringDecoder.Decode(""));
+		Infragistics.Win.UltraWinToolbars.StateButtonTool tentativeRoot = new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒽᓎᓗᓝᓊᓝᓒᓟᓎ"), StringDecoder.Decode(""));
+		Infragistics.Win.UltraWinToolbars.StateButtonTool outOfOfficeRoot = new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒸᓞᓝᒸᓏᒸᓏᓏᓒᓌᓎ"), StringDecoder.Decode(""));
+		Infragistics.Win.UltraWinToolbars.PopupMenuTool labelRoot = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕ"));
+		Infragistics.Win.UltraWinToolbars.StateButtonTool labelNoneRoot = new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕᒷᓘᓗᓎ"), StringDecoder.Decode(""));
+		Infragistics.Win.UltraWinToolbars.ButtonTool labelEditRoot = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕᒮᓍᓒᓝ"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool deleteRoot = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒭᓎᓕᓎᓝᓎ"));
 		Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
 		System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(AppointmentForm));
 		ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer visualStudio2005ToolWindowTabStripRenderer1 = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();
@@ -550,7 +563,23 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		popupMenuTool2.SharedProps.MergeOrder = 40;
 		popupMenuTool2.SharedProps.Priority = 40;
 		popupMenuTool2.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
-        buttonTool2});
+        buttonTool2, showTimeAsMenu, labelMenu, deleteTool});
+		showTimeAsMenu.InstanceProps.IsFirstInGroup = true;
+		deleteTool.InstanceProps.IsFirstInGroup = true;
+		showTimeAsRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒼᓑᓘᓠᒉᒽᓒᓖᓎᒉᒪᓜ");
+		showTimeAsRoot.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+        new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒯᓛᓎᓎ"), StringDecoder.Decode("")), new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒫᓞᓜᓢ"), StringDecoder.Decode("")),
+        new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒽᓎᓗᓝᓊᓝᓒᓟᓎ"), StringDecoder.Decode("")), new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒼᓑᓘᓠᒽᓒᓖᓎᒪᓜᒸᓞᓝᒸᓏᒸᓏᓏᓒᓌᓎ"), StringDecoder.Decode(""))});
+		freeRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒯᓛᓎᓎ");
+		busyRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒫᓞᓜᓢ");
+		tentativeRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒽᓎᓗᓝᓊᓝᓒᓟᓎ");
+		outOfOfficeRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒸᓞᓝᒉᓘᓏᒉᒸᓏᓏᓒᓌᓎ");
+		labelRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒵᓊᓋᓎᓕ");
+		labelRoot.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+        new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕᒷᓘᓗᓎ"), StringDecoder.Decode("")), new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕᒮᓍᓒᓝ"))});
+		labelNoneRoot.SharedProps.Caption = StringDecoder.Decode("ᒷᓘᓗᓎ");
+		labelEditRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒮᓍᓒᓝᒉᒵᓊᓋᓎᓕᓜᒗᒗᒗ");
+		deleteRoot.SharedProps.Caption = StringDecoder.Decode("ᒏᒭᓎᓕᓎᓝᓎ");
 		appearance1.Image = resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒚᒗᒲᓖᓊᓐᓎ"));
 		buttonTool3.SharedProps.AppearancesSmall.Appearance = appearance1;
 		buttonTool3.SharedProps.Caption = StringDecoder.Decode("ᒻᓎᒏᓌᓞᓛᓛᓎᓗᓌᓎᒗᒗᒗ");
@@ -560,7 +589,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		buttonTool3.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlR;
 		this.toolbarsManagerControl.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
         popupMenuTool2,
-        buttonTool3});
+        buttonTool3, showTimeAsRoot, freeRoot, busyRoot, tentativeRoot, outOfOfficeRoot, labelRoot, labelNoneRoot, labelEditRoot, deleteRoot});
 		// 
 		// mainPanel
 		// 

@@ -95,10 +95,41 @@ public partial class SchedulerView : CalendarSource
 
 		if (m_appointmentManager != null)
 		{
-			return m_appointmentManager.GetAppointmentsInRange(start, end);
+			ArrayList result = m_appointmentManager.GetAppointmentsInRange(start, end);
+			this.AddProjectBlocks(start, end.AddDays(1), result);
+			return result;
 		}
 
 		return base.GetAppointmentsInRange(start, end);
+	}
+
+	/// <summary>
+	/// The blocks the block scheduler placed: each task of a block-scheduled project that has its
+	/// target days shows as a block of its project from its target start through its target end day.
+	/// </summary>
+	protected virtual void AddProjectBlocks(DateTime start, DateTime end, ArrayList result)
+	{
+		DocumentModel document = this.GetContext();
+		if (document == null)
+			return;
+		foreach (ProjectRecord3 project in document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null))
+		{
+			if (!project.IsScheduled)
+				continue;
+			foreach (TaskRecord task in project.Tasks.CopyRecords())
+			{
+				if (!task.HasTargetStartDate || !task.HasTargetEndDate)
+					continue;
+				DateTime blockEnd = task.TargetEndDate.TimeOfDay == TimeSpan.Zero ? task.TargetEndDate.AddDays(1) : task.TargetEndDate;
+				if (task.TargetStartDate >= end || blockEnd <= start)
+					continue;
+				ProjectTaskChartArea block = new ProjectTaskChartArea(new Dalriza.WeekView.CompositeKey(task.TaskId), task, project);
+				block.SetStartDateTime(task.TargetStartDate, false);
+				block.SetEndDateTime(blockEnd, true);
+				block.Update();
+				result.Add(block);
+			}
+		}
 	}
 
 	#endregion
@@ -286,11 +317,15 @@ public partial class SchedulerView : CalendarSource
 		{
 			ArrayList newSelected = new ArrayList();
 
-			foreach (AppointmentItem3 k in selectedAppointments)
+			foreach (AppointmentItem2 selected in selectedAppointments)
 			{
+				// A project block stays selected as it is.
+				AppointmentItem3 k = selected as AppointmentItem3;
+				if (k == null)
+					newSelected.Add(selected);
 				// Items whose key is no longer valid, or whose instance no longer exists, drop out
 				// of the selection.
-				if (k.DetailSyncEnabled.IsValid)
+				else if (k.DetailSyncEnabled.IsValid)
 				{
 					AppointmentItem2 it = m_appointmentManager.GetAppointmentInstance(k.DetailSyncEnabled, k.GetAppointmentId());
 
@@ -626,7 +661,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		{
 			// The owning database is found through the DataSet's extended properties; when it is
 			// missing the table binding is left unset.
-			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties["~ActiveDatabase~"];
+			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties["Database"];
 			if (db != null)
 			{
 				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)db).Recurrences);

@@ -269,6 +269,100 @@ public partial class ScheduleView
 		RefreshSchedule();
 	}
 
+	// The right-click menu's Show Time As, Is MVP, Label and Delete on the week's selected appointments, each
+	// change kept for Undo; an occurrence of a series is deleted alone, as in its form.
+	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree, (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsOutOfOffice)]
+	protected void OnAppointmentShowTimeAs(CommandInfo command)
+	{
+		Dalriza.Achieve.DWP.ShowTimeAs showTimeAs = (Dalriza.Achieve.DWP.ShowTimeAs)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree);
+		EditSelectedAppointments(delegate(Appointment3 appointment) { appointment.ShowTimeAs = showTimeAs; });
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentIsMVP)]
+	protected void OnAppointmentIsMVP(CommandInfo command)
+	{
+		EditSelectedAppointments(delegate(Appointment3 appointment) { appointment.IsMVP = !appointment.IsMVP; });
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelNone)]
+	protected void OnAppointmentLabelNone(CommandInfo command)
+	{
+		EditSelectedAppointments(delegate(Appointment3 appointment) { appointment.LabelId = System.Guid.Empty; });
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelEdit)]
+	protected void OnAppointmentLabelEdit(CommandInfo command)
+	{
+		using (LabelEditorDialog dialog = new LabelEditorDialog(Model))
+			dialog.ShowDialog(this);
+		RefreshSchedule();
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.AppointmentDelete)]
+	protected void OnAppointmentDelete(CommandInfo command)
+	{
+		foreach (AppointmentItem3 item in SelectedAppointments())
+		{
+			Appointment3 appointment = item.DetailSyncEnabled;
+			IUndoableAction undo;
+			if (appointment.IsRecurring && !appointment.BreaksRecurrence)
+				undo = appointment.DeleteAppointmentOccurrence(item.GetAppointmentId().RangeStart, true);
+			else
+				undo = appointment.DeleteRecord(true, true);
+			if (undo != null)
+				Model.UndoManager.RecordAction(undo);
+		}
+		RefreshSchedule();
+	}
+
+	/// <summary>
+	/// View Appointment Tasks: the first selected appointment's task is selected in the task view, else
+	/// its project is opened.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.WVViewAppointmentTasks)]
+	protected void OnViewAppointmentTasks(CommandInfo command)
+	{
+		MainForm2 main = base.GetMainForm() as MainForm2;
+		foreach (AppointmentItem3 item in SelectedAppointments())
+		{
+			if (main == null || !(item.HasTask || item.HasProject))
+				continue;
+			if (item.HasTask)
+				main.SelectTaskById(item.DetailSyncEnabled.TaskId);
+			else
+				main.OpenItemById(item.DetailSyncEnabled.ProjectId);
+			return;
+		}
+	}
+
+	// Edit Undo / Redo take back or do again the document's last change.
+	[Command((long)Dalriza.Achieve.Commands.EditUndo)]
+	protected void OnEditUndo(CommandInfo command)
+	{
+		Model.UndoManager.Undo();
+		RefreshSchedule();
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.EditRedo)]
+	protected void OnEditRedo(CommandInfo command)
+	{
+		Model.UndoManager.Redo();
+		RefreshSchedule();
+	}
+
+	private void EditSelectedAppointments(System.Action<Appointment3> edit)
+	{
+		foreach (AppointmentItem3 item in SelectedAppointments())
+		{
+			Appointment3 appointment = item.DetailSyncEnabled;
+			appointment.BeginEdit();
+			edit(appointment);
+			appointment.EndEdit();
+			Model.UndoManager.RecordAction(appointment.CreateUndoAction(false));
+		}
+		RefreshSchedule();
+	}
+
 	private System.Collections.ArrayList SelectedAppointments()
 	{
 		System.Collections.ArrayList items = new System.Collections.ArrayList();

@@ -1246,7 +1246,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	private void OnItemDoubleClicked( object sender, WeekViewItemEventArgs e )
 	{
 		if ( e.IsAppointment() )
-			ShowAppointment( ( AppointmentItem3 )e.GetItem(), false );
+			ShowAppointment( e.GetItem() as AppointmentItem3, false );
 		else
 			ShowEvent( ( CalendarEventInstance )e.GetItem(), false );
 	}

@@ -1384,6 +1384,7 @@ public class RecordValuesAction : UndoAction
 		object[] current = (object[])record.DataRow.ItemArray.Clone();
 		record.SetValues(values);
 		values = current;
-		return true;
+		// One step: true would have the undo history go on to the action below.
+		return false;
 	}
 }
