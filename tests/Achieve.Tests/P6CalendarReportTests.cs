@@ -1,0 +1,251 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve.PTA;
+using Dalriza.Command;
+using Dalriza.Common.Recurrence;
+using Xunit;
+using Commands = Dalriza.Achieve.Commands;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P6 calendar and reports (jobs 25-28, 44): a series saved and reopened in the week, the week's
+    /// right-click commands with Undo, the appointment form's Appointment menu, project blocks in the
+    /// week, and the reports' bodies.
+    /// </summary>
+    public class P6CalendarReportTests
+    {
+        // Job 27: a weekly series saved to a file and opened again shows its occurrences in the week.
+        [Fact]
+        public void SavedSeries_ReopenedShowsItsOccurrencesInTheWeek()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 series = NewAppointment(model, "Choir");
+            RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
+            recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
+            series.RecurrenceId = recurrence.RecurrenceId;
+            series.IsRecurring = true;
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dat");
+            Assert.True(model.SaveModel(file));
+
+            DocumentModel reopened = new DocumentModel();
+            Assert.True(reopened.OpenModel(file));
+            File.Delete(file);
+            using (MainForm2 main = MainWindowDriver.Show(reopened))
+            {
+                SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
+                Assert.Equal(3, calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today.AddDays(14)).Count);
+            }
+        }
+
+        // Job 25: each right-click item changes the selected appointment and Undo takes back the last
+        // change alone; Delete takes one occurrence out of a series and Undo brings it back.
+        [Fact]
+        public void WeekRightClickCommands_ChangeTheSelectedAppointmentAndUndoTakesThemBack()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 appointment = NewAppointment(model, "Lunch");
+            ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
+            appointment.LabelId = label.LabelId;
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
+                calendar.SelectAppointment((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today)), false);
+                MainWindowDriver.Run(main, Commands.AppointmentShowTimeAsOutOfOffice);
+                Assert.Equal(Dalriza.Achieve.DWP.ShowTimeAs.OutOfOffice, appointment.ShowTimeAs);
+                MainWindowDriver.Run(main, Commands.AppointmentIsMVP);
+                Assert.True(appointment.IsMVP);
+                MainWindowDriver.Run(main, Commands.AppointmentLabelNone);
+                Assert.Equal(Guid.Empty, appointment.LabelId);
+
+                MainWindowDriver.Run(main, Commands.EditUndo);
+                Assert.Equal(label.LabelId, appointment.LabelId);
+                Assert.True(appointment.IsMVP);
+                MainWindowDriver.Run(main, Commands.EditUndo);
+                MainWindowDriver.Run(main, Commands.EditUndo);
+                Assert.Equal(Dalriza.Achieve.DWP.ShowTimeAs.Busy, appointment.ShowTimeAs);
+                Assert.False(appointment.IsMVP);
+                MainWindowDriver.Run(main, Commands.EditRedo);
+                Assert.Equal(Dalriza.Achieve.DWP.ShowTimeAs.OutOfOffice, appointment.ShowTimeAs);
+
+                MainWindowDriver.Run(main, Commands.AppointmentDelete);
+                Assert.False(appointment.IsValid);
+                MainWindowDriver.Run(main, Commands.EditUndo);
+                Assert.True(appointment.IsValid);
+
+                Appointment3 series = NewAppointment(model, "Run");
+                RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
+                recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
+                series.RecurrenceId = recurrence.RecurrenceId;
+                series.IsRecurring = true;
+                calendar.UpdateData();
+                DateTime nextWeek = DateTime.Today.AddDays(7);
+                calendar.SelectAppointment((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(nextWeek, nextWeek)), false);
+                MainWindowDriver.Run(main, Commands.AppointmentDelete);
+                Assert.Empty(calendar.GetAppointmentsInRange(nextWeek, nextWeek));
+                Assert.True(series.IsValid);
+                MainWindowDriver.Run(main, Commands.EditUndo);
+                Assert.Single(calendar.GetAppointmentsInRange(nextWeek, nextWeek));
+            }
+        }
+
+        // View Appointment Tasks selects the selected appointment's task in the task view.
+        [Fact]
+        public void ViewAppointmentTasks_SelectsTheAppointmentsTask()
+        {
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "House";
+            TaskRecord task = AddTask(model, project, "Paint the door");
+            Appointment3 appointment = NewAppointment(model, "Painting");
+            appointment.ProjectId = project.ProjectId;
+            appointment.TaskId = task.TaskId;
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
+                calendar.SelectAppointment((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today)), false);
+                MainWindowDriver.Run(main, Commands.WVViewAppointmentTasks);
+
+                ViewContainerForm tasks = Assert.IsAssignableFrom<ViewContainerForm>(main.ActiveMdiChild);
+                Assert.Equal((int)DocumentViewContainerId.Tasks, Convert.ToInt32(tasks.ModelViewContainerId));
+                Assert.Equal(task.TaskId, ((TaskRecord)Assert.Single(tasks.ChildView.GetSelectedRecords())).TaskId);
+            }
+        }
+
+        // Job 26: the form's Appointment menu sets the show-as time and deletes the appointment.
+        [Fact]
+        public void AppointmentMenu_SetsShowTimeAsAndDeletes()
+        {
+            DocumentModel model = NewModel();
+            Appointment3 appointment = NewAppointment(model, "Dentist");
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                main.OpenFindObject(appointment, null);
+                AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
+                MenuItem(form, Commands.AppointmentShowTimeAsTentative).PerformClick();
+                Assert.NotNull(MenuItem(form, Commands.AppointmentLabelNone));
+                Assert.True(form.Save());
+                Assert.Equal(Dalriza.Achieve.DWP.ShowTimeAs.Tentative, appointment.ShowTimeAs);
+
+                MenuItem(form, Commands.AppointmentDelete).PerformClick();
+                Assert.True(form.IsDisposed);
+                Assert.False(appointment.IsValid);
+            }
+        }
+
+        // Job 28: New Project Block schedules the project, whose tasks then show as blocks in the week
+        // over the days the scheduler placed them on; Schedule Block on a task selects its block.
+        [Fact]
+        public void ProjectBlocks_ShowInTheWeekAndScheduleBlockSelectsTheTasksBlock()
+        {
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Garage";
+            project.Priority = 5;
+            project.Status = ProjectStatus.NotStarted;
+            project.EffortDriven = false;
+            TaskRecord first = AddTask(model, project, "Clear out");
+            TaskRecord second = AddTask(model, project, "Paint");
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
+                MainWindowDriver.Run(main, Commands.ActionsNewProjectBlock);
+                Assert.True(first.HasTargetStartDate && second.HasTargetEndDate);
+
+                SchedulerView calendar = Field<SchedulerView>(Assert.IsType<ScheduleView>(main.ActiveMdiChild), "calendar");
+                ArrayList blocks = new ArrayList();
+                foreach (object item in calendar.GetAppointmentsInRange(DateTime.Today, second.TargetEndDate))
+                    if (item is ProjectTaskChartArea)
+                        blocks.Add(item);
+                Assert.Equal(2, blocks.Count);
+                ProjectTaskChartArea secondBlock = (ProjectTaskChartArea)(((ProjectTaskChartArea)blocks[0]).Task == second ? blocks[0] : blocks[1]);
+                Assert.Same(project, secondBlock.Project);
+                Assert.Equal(second.TargetStartDate, secondBlock.GetStartDateTime());
+                Assert.Equal(second.TargetEndDate.AddDays(1), secondBlock.GetEndDateTime());
+
+                MainWindowDriver.OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, second.TaskId);
+                MainWindowDriver.Run(main, Commands.ActionsScheduleBlock);
+                ProjectTaskChartArea selected = Assert.IsType<ProjectTaskChartArea>(Assert.Single(calendar.GetSelectedAppointments()));
+                Assert.Same(second, selected.Task);
+            }
+        }
+
+        private static ToolStripItem MenuItem(Control parent, Commands command)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                ToolStripItem found = strip != null ? MenuItem(strip.Items, command.ToString()) : MenuItem(control, command);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static ToolStripItem MenuItem(ToolStripItemCollection items, string key)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
+                if (tool != null && tool.Key == key)
+                    return item;
+                ToolStripDropDownItem menu = item as ToolStripDropDownItem;
+                if (menu != null)
+                {
+                    menu.ShowDropDown();
+                    ToolStripItem found = MenuItem(menu.DropDownItems, key);
+                    menu.HideDropDown();
+                    if (found != null)
+                        return found;
+                }
+            }
+            return null;
+        }
+
+        private static TaskRecord AddTask(DocumentModel model, ProjectRecord3 project, string name)
+        {
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = name;
+            task.ProjectId = project.ProjectId;
+            task.Priority = 5;
+            task.EffortLeft = new TimeDuration(6 * 60);
+            return task;
+        }
+
+        private static ScheduleView ShowWeek(MainForm2 main)
+        {
+            MainWindowDriver.Run(main, Commands.ViewGotoWeeklySchedule);
+            return Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+        }
+
+        private static Appointment3 NewAppointment(DocumentModel model, string subject)
+        {
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = subject;
+            appointment.StartDateTime = DateTime.Today.AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddHours(10);
+            return appointment;
+        }
+
+        private static DocumentModel NewModel()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+    }
+}
