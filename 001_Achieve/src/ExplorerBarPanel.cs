@@ -234,14 +234,16 @@ public partial class ExplorerBarPanel : System.Windows.Forms.UserControl
     Hashtable commandIds = new Hashtable();
 
     /// <summary>
-    /// Runs the command of the clicked item through the shortcut router (the active view first).
+    /// Runs the command of the clicked item through the shortcut router, on the view of the window
+    /// that holds the pane.
     /// </summary>
     private void exitemClickHandler(object sender, Infragistics.Win.UltraWinExplorerBar.ItemEventArgs e)
     {
         object commandId = commandIds[e.Item.Key];
+        ViewContainerForm container = FindForm() as ViewContainerForm;
         if (commandId != null)
         {
-            ShortcutRouter.GetInstance().TryExecuteCommand((long)commandId, null, true);
+            ShortcutRouter.GetInstance().TryExecuteCommand((long)commandId, container != null ? container.ChildView : null, true);
         }
     }
 }

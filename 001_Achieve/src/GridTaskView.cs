@@ -100,6 +100,55 @@ public partial class GridTaskView : ChildViewBase
 		RefreshView();
 	}
 
+	/// <summary>
+	/// View > Active Tasks / Completed Tasks / All Tasks: the list shows the open tasks, the closed
+	/// ones (completed, by the flag or the status, or cancelled) or all of them.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskActiveTasks)]
+	protected void OnViewActiveTasks(CommandInfo command)
+	{
+		ShowTasksByCompletion(false);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskCompletedTasks)]
+	protected void OnViewCompletedTasks(CommandInfo command)
+	{
+		ShowTasksByCompletion(true);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskAllTasks)]
+	protected void OnViewAllTasks(CommandInfo command)
+	{
+		ShowTasksByCompletion(null);
+	}
+
+	private void ShowTasksByCompletion(object closed)
+	{
+		filterPanel.RemoveSelectCriteria("CompletedTasks");
+		if (true.Equals(closed))
+		{
+			RecordSelectCriteria criteria = new RecordSelectCriteria("CompletedTasks", false);
+			criteria.AddFilter("IsCompleted", RecordFilterOperator.IsTrue, null);
+			criteria.AddFilter("Status", RecordFilterOperator.ListHas, new int[] { (int)TaskStatus.Completed, (int)TaskStatus.Cancelled });
+			filterPanel.AddSelectCriteria(criteria);
+		}
+		else if (false.Equals(closed))
+		{
+			RecordSelectCriteria open = new RecordSelectCriteria(true);
+			open.AddFilter("Status", RecordFilterOperator.NotEqual, (int)TaskStatus.Completed);
+			open.AddFilter("Status", RecordFilterOperator.NotEqual, (int)TaskStatus.Cancelled);
+			RecordSelectCriteria status = new RecordSelectCriteria(false);
+			status.AddFilter("Status", RecordFilterOperator.IsNull, null);
+			status.AddCriteria(open);
+			RecordSelectCriteria criteria = new RecordSelectCriteria("CompletedTasks", true);
+			criteria.AddFilter("IsCompleted", RecordFilterOperator.IsFalse, null);
+			criteria.AddCriteria(status);
+			filterPanel.AddSelectCriteria(criteria);
+		}
+		filterPanel.Refresh();
+		RefreshView();
+	}
+
 	public override void OnViewContainerDataLoaded(bool msg)
 	{
 		base.OnViewContainerDataLoaded (msg);

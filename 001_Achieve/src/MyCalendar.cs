@@ -67,6 +67,8 @@ public class ToolbarHostForm : ViewContainerForm
 		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool( StringDecoder.Decode( "ᒶᓎᓝᓛᓒᓌᒪᓌᓝᓒᓘᓗᓜᒪᓍᓍᒽᓛᓊᓌᓔᓒᓗᓐᒮᓗᓝᓛᓢ" ) );
 		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool( StringDecoder.Decode( "ᒶᓎᓝᓛᓒᓌᒪᓌᓝᓒᓘᓗᓜᒿᓒᓎᓠᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎᒰᓛᓊᓙᓑ" ) );
 		Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool4 = new Infragistics.Win.UltraWinToolbars.ButtonTool( StringDecoder.Decode( "ᒶᓎᓝᓛᓒᓌᒪᓌᓝᓒᓘᓗᓜᒿᓒᓎᓠᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎᒰᓛᓊᓙᓑ" ) );
+		Infragistics.Win.UltraWinToolbars.ButtonTool changeOwnerInMenu = new Infragistics.Win.UltraWinToolbars.ButtonTool( Dalriza.Achieve.Commands.MetricActionsChangeOwner.ToString() );
+		Infragistics.Win.UltraWinToolbars.ButtonTool changeOwner = new Infragistics.Win.UltraWinToolbars.ButtonTool( Dalriza.Achieve.Commands.MetricActionsChangeOwner.ToString() );
 		this.toolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager( this.components );
 		this.leftDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.rightDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
@@ -97,14 +99,19 @@ public class ToolbarHostForm : ViewContainerForm
 		popupMenuTool2.SharedProps.CustomizerCaption = StringDecoder.Decode( "ᒪᓌᓝᓒᓘᓗᓜᒉᒶᓎᓗᓞ" );
 		popupMenuTool2.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
         buttonTool2,
+        changeOwnerInMenu,
         buttonTool3});
 		buttonTool4.SharedProps.Caption = StringDecoder.Decode( "ᒏᒿᓒᓎᓠᒉᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎᒉᒰᓛᓊᓙᓑᒗᒗᒗ" );
 		buttonTool4.SharedProps.Category = StringDecoder.Decode( "ᒪᓌᓝᓒᓘᓗᓜ" );
 		buttonTool4.SharedProps.CustomizerCaption = StringDecoder.Decode( "ᒿᓒᓎᓠᒉᒹᓎᓛᓏᓘᓛᓖᓊᓗᓌᓎᒉᒰᓛᓊᓙᓑ" );
+		changeOwner.SharedProps.Caption = "Change &Owner...";
+		changeOwner.SharedProps.Category = StringDecoder.Decode( "ᒪᓌᓝᓒᓘᓗᓜ" );
+		changeOwner.SharedProps.CustomizerCaption = "Change Owner";
 		this.toolbarsManager.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
         buttonTool1,
         popupMenuTool2,
-        buttonTool4});
+        buttonTool4,
+        changeOwner});
 		// 
 		// leftDockArea
 		// 

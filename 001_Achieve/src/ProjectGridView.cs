@@ -203,6 +203,39 @@ public class ProjectGridView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Convert to Goal / Convert to Project: the selected projects change their type, a new
+	/// goal getting its goal record as the goal form makes it; one undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsConvertToGoal)]
+	protected void OnConvertToGoal(CommandInfo command)
+	{
+		ConvertSelectedProjects(ProjectGoalType.Goal);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.OutlineActionsConvertToProject)]
+	protected void OnConvertToProject(CommandInfo command)
+	{
+		ConvertSelectedProjects(ProjectGoalType.Project);
+	}
+
+	private void ConvertSelectedProjects(ProjectGoalType type)
+	{
+		CompositeAction action = new CompositeAction("Convert to " + type);
+		foreach (object record in GetSelectedRecords())
+		{
+			ProjectRecord3 project = record as ProjectRecord3;
+			if (project == null || project.ProjectType == type)
+				continue;
+			action.AddAction(new PropertyUndoAction(action.GetName(), project, typeof(ProjectRecord3).GetProperty("ProjectType")));
+			project.ProjectType = type;
+			if (type == ProjectGoalType.Goal)
+				project.GetOrCreateGoalRecord(true);
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+	}
+
+	/// <summary>
 	/// Actions > View E-mail: the mail the selected project was made from, shown in Outlook.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ProjectActionsViewEmail)]

@@ -39,6 +39,7 @@ public partial class RecordGridView : ChildViewBase
 		outlineView.Load();
 		outlineView.AddOutlineChangedHandler(new ObjectEventHandler(OnOutlineChanged));
 		SetRecordList(new OutlineRecordList(outlineView));
+		rdGrid.AddBeforeRecordInsertHandler(new RecordGrid.ItemEventHandler(RecordGridInsertRequested));
 	}
 
 	#region Overridable methods for ZoomGridViewContainer
@@ -619,6 +620,100 @@ public partial class RecordGridView : ChildViewBase
 		CompositeAction action = new CompositeAction();
 		recordGrid.MoveSelectedRecordDown(action);
 		GetModel().UndoManager.RecordAction(action);
+	}
+
+	/// <summary>
+	/// Insert Row Before / Child / After: a new row beside or under the active row, as the Insert
+	/// key makes it; its type is asked for as for a new item.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsInsertBefore)]
+	protected void OnActionsInsertBefore(CommandInfo command)
+	{
+		recordGrid.ProcessInsert(true, Dalriza.Record.RecordGridInsertMode.InsertBefore, true, false);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ActionsInsertAsChild)]
+	protected void OnActionsInsertAsChild(CommandInfo command)
+	{
+		recordGrid.ProcessInsert(true, Dalriza.Record.RecordGridInsertMode.InsertAsChild, true, false);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ActionsInsertAfter)]
+	protected void OnActionsInsertAfter(CommandInfo command)
+	{
+		recordGrid.ProcessInsert(true, Dalriza.Record.RecordGridInsertMode.InsertAfter, true, false);
+	}
+
+	/// <summary>
+	/// View > Zoom In shows only the branch one level down towards the selected row, Zoom to Item
+	/// only the selected row's branch; Zoom Out goes one level up and Clear Zoom shows the whole
+	/// outline again.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewZoomIn)]
+	protected void OnViewZoomIn(CommandInfo command)
+	{
+		RecordNode node = SelectedNode();
+		RecordNode top = outlineView.IsZoomed ? outlineView.ZoomRoot : outlineView.Root;
+		while (node != null && node.Parent != top)
+		{
+			node = node.Parent;
+		}
+		if (node != null)
+		{
+			outlineView.Zoom(node);
+		}
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewZoomToItem)]
+	protected void OnViewZoomToItem(CommandInfo command)
+	{
+		RecordNode node = SelectedNode();
+		if (node != null)
+		{
+			outlineView.Zoom(node);
+		}
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewZoomOut)]
+	protected void OnViewZoomOut(CommandInfo command)
+	{
+		outlineView.ZoomOut();
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewClearZoom)]
+	protected void OnViewClearZoom(CommandInfo command)
+	{
+		outlineView.Zoom(null);
+	}
+
+	[Notify((long)Dalriza.Achieve.Commands.ViewZoomOut)]
+	[Notify((long)Dalriza.Achieve.Commands.ViewClearZoom)]
+	protected void UpdateZoomOut(ActionEventArgs e)
+	{
+		if (e.State != null)
+		{
+			e.State.Enabled = outlineView.IsZoomed;
+		}
+	}
+
+	private RecordNode SelectedNode()
+	{
+		ArrayList rows = GetSelectedRecords();
+		OutlineRecord row = rows.Count > 0 ? rows[0] as OutlineRecord : null;
+		return row != null ? row.GetOutlineNode() : null;
+	}
+
+	/// <summary>
+	/// View > Outline Commands Panel shows the window's commands pane.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.OutlineViewCommandsPane)]
+	protected void OnOutlineViewCommandsPane(CommandInfo command)
+	{
+		MainWindow window = ViewContainer as MainWindow;
+		if (window != null)
+		{
+			window.ActivateChart();
+		}
 	}
 
 

@@ -16,9 +16,9 @@ public class ToolbarsHostForm : ViewContainerForm
 	private WishGridPage m_recordListView;
 
 	/// <summary>
-	/// The toolbar is registered before its caption is edited. Every "View" in the
-	/// ShowInGraphicView caption and customizer caption is replaced by the model's plural display
-	/// name.
+	/// The toolbar is registered before its caption is edited. The placeholder word in the
+	/// Convert to Dream caption and customizer caption is replaced by the model's goal word, as the
+	/// main window does for New Dream.
 	/// </summary>
 	public ToolbarsHostForm( DocumentModel p_recordModel, bool p_showStandardToolbar ) : base( p_recordModel, p_showStandardToolbar )
 	{
@@ -26,9 +26,9 @@ public class ToolbarsHostForm : ViewContainerForm
 
 		RegisterToolbarsManager( ultraToolbarsManager );
 		
-		Infragistics.Win.UltraWinToolbars.ToolBase toolbases = this.ultraToolbarsManager.Tools[ "ShowInGraphicView" ];
-		toolbases.SharedProps.Caption = toolbases.SharedProps.Caption.Replace( "View", p_recordModel.GetGoalWord() );
-		toolbases.SharedProps.CustomizerCaption = toolbases.SharedProps.CustomizerCaption.Replace( "View", p_recordModel.GetGoalWord() );
+		Infragistics.Win.UltraWinToolbars.ToolBase toolbases = this.ultraToolbarsManager.Tools[ Dalriza.Achieve.Commands.WishActionsConvertToDream.ToString() ];
+		toolbases.SharedProps.Caption = toolbases.SharedProps.Caption.Replace( StringDecoder.Decode( "ᒭᓛᓎᓊᓖ" ), p_recordModel.GetGoalWord() );
+		toolbases.SharedProps.CustomizerCaption = toolbases.SharedProps.CustomizerCaption.Replace( StringDecoder.Decode( "ᒭᓛᓎᓊᓖ" ), p_recordModel.GetGoalWord() );
 	}	
 
 	/// <summary>
@@ -69,9 +69,9 @@ public class ToolbarsHostForm : ViewContainerForm
 		UltraToolbar mainMenuToolbar = new UltraToolbar( StringDecoder.Decode( "ᒶᓊᓒᓗᒶᓎᓗᓞ" ) );
 		PopupMenuTool actionsMenuInToolbar = new PopupMenuTool( StringDecoder.Decode( "ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ" ) );
 		PopupMenuTool actionsMenu = new PopupMenuTool( StringDecoder.Decode( "ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ" ) );
-		ButtonTool firstConvertInMenu = new ButtonTool( "ShowInGraphicView" );
+		ButtonTool firstConvertInMenu = new ButtonTool( Dalriza.Achieve.Commands.WishActionsConvertToDream.ToString() );
 		ButtonTool secondConvertInMenu = new ButtonTool( StringDecoder.Decode( "ᓀᓒᓜᓑᒪᓌᓝᓒᓘᓗᓜᒬᓘᓗᓟᓎᓛᓝᒽᓘᒰᓘᓊᓕ" ) );
-		ButtonTool firstConvert = new ButtonTool( "ShowInGraphicView" );
+		ButtonTool firstConvert = new ButtonTool( Dalriza.Achieve.Commands.WishActionsConvertToDream.ToString() );
 		ButtonTool secondConvert = new ButtonTool( StringDecoder.Decode( "ᓀᓒᓜᓑᒪᓌᓝᓒᓘᓗᓜᒬᓘᓗᓟᓎᓛᓝᒽᓘᒰᓘᓊᓕ" ) );
 		this.ultraToolbarsManager = new UltraToolbarsManager( this.components );
 		this.leftDockArea = new UltraToolbarsDockArea();

@@ -43,7 +43,7 @@ public partial class RecordGrid : UltraGrid {
         }
     }
 
-    protected void ProcessInsert(bool keepColumn, RecordGridInsertMode insertMode, bool force, bool insertOption) {
+    protected internal void ProcessInsert(bool keepColumn, RecordGridInsertMode insertMode, bool force, bool insertOption) {
         if (!(force || AllowsDirectInsert())) {
             this.InsertMode = insertMode;
             OnInsertRequested (EventArgs.Empty);
