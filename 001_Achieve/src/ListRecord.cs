@@ -79,6 +79,14 @@ public class ListRecord : InformationRecord
 		return new RecordDetailForm4(session, recordId, isNew);
 	}
 
+	/// <summary>
+	/// Under a project a subproject or a task (types 1, 2) may be made, as CreateNewRecord makes them.
+	/// </summary>
+	public override int[] GetAvailableChildTypes(OutlineRecord record, bool forCopy)
+	{
+		return new int[] { 1, 2 };
+	}
+
 	public override bool CanConvertToTask
 	{
 		get { return true; }

@@ -43,6 +43,15 @@ public class ResultAreaRecord2 : InformationRecord
 		}
 	}
 
+	/// <summary>
+	/// Under a result area a result area or a project (types 0, 1) may be made, as CreateNewRecord
+	/// makes them.
+	/// </summary>
+	public override int[] GetAvailableChildTypes(OutlineRecord record, bool forCopy)
+	{
+		return new int[] { 0, 1 };
+	}
+
 	public override string Title
 	{
 		get { return GetResultArea().Name; }

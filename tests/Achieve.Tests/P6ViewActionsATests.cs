@@ -184,36 +184,50 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 21: the commands pane's Indent, Outdent, Move Up and Insert Row After act on the active
+        // outline row as the menus do, and the result is there after save and reopen.
         [Fact]
-        public void Scratch_PaneMoves()
+        public void MasterOutline_CommandsPaneMovesAndInsertsRows()
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 a = new ProjectRecord3(db); a.Name = "A"; a.Priority = 1;
-            ProjectRecord3 b = new ProjectRecord3(db); b.Name = "B"; b.Priority = 2;
-            ProjectRecord3 c = new ProjectRecord3(db); c.Name = "C"; c.Priority = 3;
+            foreach (string name in new string[] { "Build shed", "Paint house", "Plant trees" })
+                new ProjectRecord3(db).Name = name;
+            ProjectRecord3[] rows = new ProjectRecord3[3];
+            ProjectDataSet reopened;
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
-                MainWindowDriver.Run(main, Commands.ViewGotoMasterOutline);
-                MainWindow window = (MainWindow)main.FindViewContainer((int)DocumentViewContainerId.MasterOutline);
+                MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, null);
                 RecordGrid grid = MainWindowDriver.Find<RecordGrid>(window.View);
-                Console.WriteLine("start " + Names(grid));
-                ProjectRecord3 mid = (ProjectRecord3)((OutlineRecord)grid.GetRecord(grid.Rows[1])).Record;
-                Assert.True(window.View.SelectById(mid.ProjectId));
-                grid.ActiveRow.Selected = true;
-                window.View.ActivateView();
+                for (int i = 0; i < 3; i++)
+                {
+                    rows[i] = (ProjectRecord3)((OutlineRecord)grid.GetRecord(grid.Rows[i])).Record;
+                    rows[i].Priority = i + 1;
+                }
+                MainWindowDriver.OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, rows[1].ProjectId);
                 ClickPane(window, (long)Commands.ActionsMoveUp);
-                Console.WriteLine("pane up " + Names(grid) + " prios " + a.Priority + b.Priority + c.Priority);
-                ClickPane(window, (long)Commands.ActionsMoveDown);
-                Console.WriteLine("pane down " + Names(grid) + " prios " + a.Priority + b.Priority + c.Priority);
+                Assert.Equal(1, rows[1].Priority);
+                Assert.Equal(2, rows[0].Priority);
                 ClickPane(window, (long)Commands.ActionsIndent);
-                Console.WriteLine("pane indent parent " + mid.ParentProject);
+                Assert.Equal(rows[0].ProjectId, rows[1].ParentProjectId);
                 ClickPane(window, (long)Commands.ActionsOutdent);
-                Console.WriteLine("pane outdent parent " + mid.ParentProject);
-                Answer<ItemPickerForm>(dialog => { Console.WriteLine("picker"); dialog.DialogResult = DialogResult.OK; });
+                Assert.False(DataRecord.IsValidId(rows[1].ParentProjectId));
+                Answer<ItemPickerForm>(dialog =>
+                {
+                    foreach (ListViewItem type in Field<ListView>(dialog, "typeList").Items)
+                        type.Selected = 1.Equals(type.Tag);
+                    dialog.DialogResult = DialogResult.OK;
+                });
                 ClickPane(window, (long)Commands.ActionsInsertAfter);
-                Console.WriteLine("insert after " + Names(grid) + " areas " + db.ResultAreas.GetAllRecords().Count + " undo " + model.UndoManager.CanUndo);
+                Assert.Equal(4, db.Projects.GetAllRecords().Count);
+                foreach (Form open in new ArrayList(Application.OpenForms))
+                    if (!(open is MainForm2) && open.MdiParent == null)
+                        open.Dispose();
+                reopened = SaveAndReopen(model);
             }
+            Assert.Equal(4, reopened.Projects.GetAllRecords().Count);
+            ProjectRecord3 moved = (ProjectRecord3)reopened.Projects.FindById(rows[1].ProjectId);
+            Assert.False(DataRecord.IsValidId(moved.ParentProjectId));
         }
     }
 }
