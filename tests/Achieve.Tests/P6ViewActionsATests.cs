@@ -229,5 +229,121 @@ namespace Achieve.Tests
             ProjectRecord3 moved = (ProjectRecord3)reopened.Projects.FindById(rows[1].ProjectId);
             Assert.False(DataRecord.IsValidId(moved.ParentProjectId));
         }
+
+        private static string Shown(Control view)
+        {
+            RecordGrid grid = MainWindowDriver.Find<RecordGrid>(view);
+            ArrayList names = new ArrayList();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+            {
+                TaskRecord task = grid.GetRecord(row) as TaskRecord;
+                if (task != null)
+                    names.Add(task.Name);
+            }
+            names.Sort();
+            return string.Join(",", (string[])names.ToArray(typeof(string)));
+        }
+
+        // Jobs 15, 18: the project list's Actions > Convert into Goal makes the selected project a goal
+        // (with its goal record) in one undo step, kept after save and reopen; Convert into Project
+        // makes it a project again.
+        [Fact]
+        public void ProjectList_ConvertsTheSelectedProjectToAGoalAndBack()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 fit = new ProjectRecord3(db);
+            fit.Name = "Get fit";
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                ViewContainerForm list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, fit.ProjectId);
+                ClickMenu(list, Commands.OutlineActionsConvertToGoal.ToString());
+                Assert.Equal(ProjectGoalType.Goal, fit.ProjectType);
+                Assert.NotNull(fit.GetOrCreateGoalRecord(false));
+                Assert.Equal(ProjectGoalType.Project, shed.ProjectType);
+                model.UndoManager.Undo();
+                Assert.Equal(ProjectGoalType.Project, fit.ProjectType);
+                model.UndoManager.Redo();
+                ProjectDataSet reopened = SaveAndReopen(model);
+                Assert.Equal(ProjectGoalType.Goal, ((ProjectRecord3)reopened.Projects.FindById(fit.ProjectId)).ProjectType);
+
+                ClickMenu(list, Commands.OutlineActionsConvertToProject.ToString());
+                Assert.Equal(ProjectGoalType.Project, fit.ProjectType);
+            }
+        }
+
+        // Job 19: the task list's View > Completed Tasks shows the completed and cancelled tasks, Active
+        // Tasks the open ones and All Tasks every task.
+        [Fact]
+        public void TaskList_ShowsTheTasksByTheirCompletedState()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            new TaskRecord(db).Name = "Buy wood";
+            TaskRecord paint = new TaskRecord(db);
+            paint.Name = "Paint";
+            GridTaskView.CompleteTask(paint);
+            TaskRecord dropped = new TaskRecord(db);
+            dropped.Name = "Dig pond";
+            dropped.Status = TaskStatus.Cancelled;
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                ViewContainerForm tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
+                ClickMenu(tasks, Commands.ViewTaskCompletedTasks.ToString());
+                Assert.Equal("Dig pond,Paint", Shown(tasks.ChildView));
+                ClickMenu(tasks, Commands.ViewTaskActiveTasks.ToString());
+                Assert.Equal("Buy wood", Shown(tasks.ChildView));
+                ClickMenu(tasks, Commands.ViewTaskAllTasks.ToString());
+                Assert.Equal("Buy wood,Dig pond,Paint", Shown(tasks.ChildView));
+            }
+        }
+
+        // Job 7: the wish list's Actions > Convert to Dream makes a dream of the selected wish, kept
+        // after save and reopen.
+        [Fact]
+        public void WishList_ConvertToDreamFromTheActionsMenu()
+        {
+            DocumentModel model = NewDocument();
+            MotivationWish wish = new MotivationWish(model.GetDatabase());
+            wish.Title = "See Japan";
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                ViewContainerForm wishes = OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
+                ClickMenu(wishes, Commands.WishActionsConvertToDream.ToString());
+                ProjectDataSet reopened = SaveAndReopen(model);
+                ProjectRecord3 dream = (ProjectRecord3)Assert.Single(reopened.Projects.GetAllRecords());
+                Assert.Equal("See Japan", dream.Name);
+                Assert.Equal(ProjectGoalType.Dream, dream.ProjectType);
+            }
+        }
+
+        // Job 36: the metrics' Actions > Change Owner gives the selected metric the goal picked, kept
+        // after save and reopen.
+        [Fact]
+        public void Metrics_ChangeOwnerFromTheActionsMenu()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            Metric3 metric = new Metric3(db);
+            metric.Title = "Running";
+            ProjectRecord3 goalProject = new ProjectRecord3(db);
+            goalProject.Name = "Fitness";
+            goalProject.ProjectType = ProjectGoalType.Goal;
+            ProjectRecord goal = ProjectRecord.FromProject(goalProject);
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                ViewContainerForm metrics = OpenOn(main, Commands.ViewGotoMetrics, DocumentViewContainerId.Metrics, metric.MetricId);
+                Answer<GoalSelectionDialog>(dialog =>
+                {
+                    dialog.SelectNodeByKey(goal.GoalId);
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                ClickMenu(metrics, Commands.MetricActionsChangeOwner.ToString());
+                ProjectDataSet reopened = SaveAndReopen(model);
+                Assert.Equal(goal.GoalId, ((Metric3)reopened.Metrics.FindById(metric.MetricId)).OwnerId);
+            }
+        }
     }
 }
