@@ -27,6 +27,9 @@ public class MasterOutlineView : OutlineView
 		AddColumn(new OutlineColumn(1020, "Name"));
 		AddColumn(new OutlineColumn(1060, "Deadline"));
 		AddColumn(new OutlineColumn(1150, "Description"));
+		Dalriza.Record.RecordSelectCriteria byPriority = new Dalriza.Record.RecordSelectCriteria();
+		byPriority.AddSort("Priority", true);
+		SetSorter(new RecordSorter(this, byPriority), false);
 	}
 
 	/// <summary>

@@ -184,30 +184,32 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: the commands pane's Indent, Outdent, Move Up and Insert Row After act on the active
-        // outline row as the menus do, and the result is there after save and reopen.
+        // Job 21: the commands pane's Move Up, Move Down, Indent, Outdent and Insert Row After act on
+        // the active outline row as the menus do, and the result is there after save and reopen.
         [Fact]
         public void MasterOutline_CommandsPaneMovesAndInsertsRows()
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            foreach (string name in new string[] { "Build shed", "Paint house", "Plant trees" })
-                new ProjectRecord3(db).Name = name;
             ProjectRecord3[] rows = new ProjectRecord3[3];
+            string[] names = { "Build shed", "Paint house", "Plant trees" };
+            for (int i = 0; i < 3; i++)
+            {
+                rows[i] = new ProjectRecord3(db);
+                rows[i].Name = names[i];
+                rows[i].Priority = i + 1;
+            }
             ProjectDataSet reopened;
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
-                MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, null);
+                MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, rows[1].ProjectId);
                 RecordGrid grid = MainWindowDriver.Find<RecordGrid>(window.View);
-                for (int i = 0; i < 3; i++)
-                {
-                    rows[i] = (ProjectRecord3)((OutlineRecord)grid.GetRecord(grid.Rows[i])).Record;
-                    rows[i].Priority = i + 1;
-                }
-                MainWindowDriver.OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, rows[1].ProjectId);
+                Assert.Equal("Build shed,Paint house,Plant trees", Names(grid));
                 ClickPane(window, (long)Commands.ActionsMoveUp);
+                Assert.Equal("Paint house,Build shed,Plant trees", Names(grid));
                 Assert.Equal(1, rows[1].Priority);
-                Assert.Equal(2, rows[0].Priority);
+                ClickPane(window, (long)Commands.ActionsMoveDown);
+                Assert.Equal("Build shed,Paint house,Plant trees", Names(grid));
                 ClickPane(window, (long)Commands.ActionsIndent);
                 Assert.Equal(rows[0].ProjectId, rows[1].ParentProjectId);
                 ClickPane(window, (long)Commands.ActionsOutdent);
