@@ -79,6 +79,10 @@ public class ProjectMenuForm : ViewContainerForm {
         Infragistics.Win.UltraWinToolbars.PopupMenuTool emEditMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Edit");
         Infragistics.Win.UltraWinToolbars.ButtonTool validateJournalAplicationItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Command_ValidateJournals");
         Infragistics.Win.UltraWinToolbars.ButtonTool validateJournalAplication = new Infragistics.Win.UltraWinToolbars.ButtonTool("Command_ValidateJournals");
+        Infragistics.Win.UltraWinToolbars.PopupMenuTool actionsMenuInBar = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ"));
+        Infragistics.Win.UltraWinToolbars.PopupMenuTool actionsMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ"));
+        Infragistics.Win.UltraWinToolbars.ButtonTool scheduleAppointmentInMenu = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ContactActionsScheduleAppointment.ToString());
+        Infragistics.Win.UltraWinToolbars.ButtonTool scheduleAppointment = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ContactActionsScheduleAppointment.ToString());
         this.menuToolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.menuContainer);
         this.menuDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
         this.rightDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
@@ -97,6 +101,7 @@ public class ProjectMenuForm : ViewContainerForm {
         mainMenuBar.Text = "MainMenu";
         mainMenuBar.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
                                                                 journalMenu});
+        mainMenuBar.Tools.Add(actionsMenuInBar);
         this.menuToolbarsManager.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
                                                                 mainMenuBar});
         // 
@@ -117,6 +122,14 @@ public class ProjectMenuForm : ViewContainerForm {
         this.menuToolbarsManager.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
                                                                                  emEditMenu,
                                                                                  validateJournalAplication});
+        actionsMenu.SharedProps.Caption = StringDecoder.Decode("ᒏᒪᓌᓝᓒᓘᓗᓜ");
+        actionsMenu.SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+        actionsMenu.Tools.Add(scheduleAppointmentInMenu);
+        scheduleAppointment.SharedProps.Caption = "&Schedule Appointment...";
+        scheduleAppointment.SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+        this.menuToolbarsManager.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+                                                                                 actionsMenu,
+                                                                                 scheduleAppointment});
         // 
         // menuDockArea
         // 

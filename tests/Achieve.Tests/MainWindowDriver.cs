@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Achieve.PTA;
 using Dalriza.Command;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace Achieve.Tests
@@ -50,6 +51,48 @@ namespace Achieve.Tests
                 T found = child as T ?? Find<T>(child);
                 if (found != null)
                     return found;
+            }
+            return null;
+        }
+
+        /// <summary>Opens the menus of the form's own bars and clicks the tool with the key, as the user does.</summary>
+        internal static void ClickMenu(Control form, string key)
+        {
+            ToolStripItem item = FindItem(form, key);
+            Assert.NotNull(item);
+            Assert.True(item.Enabled, key + " is disabled");
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        internal static ToolStripItem FindItem(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                ToolStripItem found = strip != null ? FindItem(strip.Items, key) : FindItem(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        internal static ToolStripItem FindItem(ToolStripItemCollection items, string key)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolBase tool = item.Tag as ToolBase;
+                if (tool != null && tool.Key == key && !(item is ToolStripDropDownItem && ((ToolStripDropDownItem)item).HasDropDownItems))
+                    return item;
+                ToolStripDropDownItem menu = item as ToolStripDropDownItem;
+                if (menu != null)
+                {
+                    menu.ShowDropDown();
+                    ToolStripItem found = FindItem(menu.DropDownItems, key);
+                    menu.HideDropDown();
+                    if (found != null)
+                        return found;
+                }
             }
             return null;
         }

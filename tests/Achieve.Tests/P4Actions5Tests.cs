@@ -167,7 +167,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 33: Schedule Appointment makes an appointment with the selected contact and opens its form.
+        // Job 33: Actions > Schedule Appointment makes an appointment with the selected contact and opens its form.
         [Fact]
         public void Contacts_ScheduleAppointmentWithTheContact()
         {
@@ -180,7 +180,7 @@ namespace Achieve.Tests
             using (MainForm2 main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoContacts, DocumentViewContainerId.Contacts, contact.ContactId);
-                Run(main, Commands.ContactActionsScheduleAppointment);
+                MainWindowDriver.ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.Contacts), Commands.ContactActionsScheduleAppointment.ToString());
                 Appointment3 appointment = Assert.IsType<Appointment3>(Assert.Single(db.Appointments.SelectBase((Dalriza.Record.RecordSelectCriteria)null)));
                 Assert.Equal("Ann Lee", appointment.Subject);
                 Assert.Equal("Acme", appointment.CompanyText);

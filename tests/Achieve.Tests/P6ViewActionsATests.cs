@@ -24,48 +24,6 @@ namespace Achieve.Tests
             return new DocumentModel();
         }
 
-        /// <summary>Opens the menus of the form's own bars and clicks the tool with the key, as the user does.</summary>
-        private static void ClickMenu(Control form, string key)
-        {
-            ToolStripItem item = FindItem(form, key);
-            Assert.NotNull(item);
-            Assert.True(item.Enabled, key + " is disabled");
-            item.PerformClick();
-            Application.DoEvents();
-        }
-
-        private static ToolStripItem FindItem(Control parent, string key)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                ToolStrip strip = control as ToolStrip;
-                ToolStripItem found = strip != null ? FindItem(strip.Items, key) : FindItem(control, key);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        private static ToolStripItem FindItem(ToolStripItemCollection items, string key)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                ToolBase tool = item.Tag as ToolBase;
-                if (tool != null && tool.Key == key && !(item is ToolStripDropDownItem && ((ToolStripDropDownItem)item).HasDropDownItems))
-                    return item;
-                ToolStripDropDownItem menu = item as ToolStripDropDownItem;
-                if (menu != null)
-                {
-                    menu.ShowDropDown();
-                    ToolStripItem found = FindItem(menu.DropDownItems, key);
-                    menu.HideDropDown();
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
-        }
-
         /// <summary>Clicks the item of the master outline's commands pane that runs the command.</summary>
         private static void ClickPane(MainWindow window, long commandId)
         {
@@ -161,25 +119,25 @@ namespace Achieve.Tests
             {
                 MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, nails.TaskId);
                 RecordGrid grid = MainWindowDriver.Find<RecordGrid>(window.View);
-                Assert.False(FindItem(window, Commands.ViewClearZoom.ToString()).Enabled);
-                ClickMenu(window, Commands.ViewZoomIn.ToString());
+                Assert.False(MainWindowDriver.FindItem(window, Commands.ViewClearZoom.ToString()).Enabled);
+                MainWindowDriver.ClickMenu(window, Commands.ViewZoomIn.ToString());
                 Assert.Equal("Buy wood,Buy nails", Names(grid));
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, nails.TaskId);
-                ClickMenu(window, Commands.ViewZoomIn.ToString());
+                MainWindowDriver.ClickMenu(window, Commands.ViewZoomIn.ToString());
                 Assert.Equal("Buy nails", Names(grid));
-                ClickMenu(window, Commands.ViewZoomOut.ToString());
+                MainWindowDriver.ClickMenu(window, Commands.ViewZoomOut.ToString());
                 Assert.Equal("Buy wood,Buy nails", Names(grid));
-                ClickMenu(window, Commands.ViewClearZoom.ToString());
+                MainWindowDriver.ClickMenu(window, Commands.ViewClearZoom.ToString());
                 Assert.Equal(4, grid.Rows.Count);
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, wood.TaskId);
-                ClickMenu(window, Commands.ViewZoomToItem.ToString());
+                MainWindowDriver.ClickMenu(window, Commands.ViewZoomToItem.ToString());
                 Assert.Equal("Buy nails", Names(grid));
 
                 Infragistics.Win.UltraWinDock.UltraDockManager dock = Field<Infragistics.Win.UltraWinDock.UltraDockManager>(window, "_dockArea");
                 Infragistics.Win.UltraWinDock.DockablePaneBase pane = dock.PaneFromControl(Field<ExplorerBarPanel>(window, "_explorerBarPanel"));
                 pane.Close();
                 Assert.False(pane.IsVisible);
-                ClickMenu(window, Commands.OutlineViewCommandsPane.ToString());
+                MainWindowDriver.ClickMenu(window, Commands.OutlineViewCommandsPane.ToString());
                 Assert.True(pane.IsVisible);
             }
         }
@@ -261,7 +219,7 @@ namespace Achieve.Tests
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, fit.ProjectId);
-                ClickMenu(list, Commands.OutlineActionsConvertToGoal.ToString());
+                MainWindowDriver.ClickMenu(list, Commands.OutlineActionsConvertToGoal.ToString());
                 Assert.Equal(ProjectGoalType.Goal, fit.ProjectType);
                 Assert.NotNull(fit.GetOrCreateGoalRecord(false));
                 Assert.Equal(ProjectGoalType.Project, shed.ProjectType);
@@ -271,7 +229,7 @@ namespace Achieve.Tests
                 ProjectDataSet reopened = SaveAndReopen(model);
                 Assert.Equal(ProjectGoalType.Goal, ((ProjectRecord3)reopened.Projects.FindById(fit.ProjectId)).ProjectType);
 
-                ClickMenu(list, Commands.OutlineActionsConvertToProject.ToString());
+                MainWindowDriver.ClickMenu(list, Commands.OutlineActionsConvertToProject.ToString());
                 Assert.Equal(ProjectGoalType.Project, fit.ProjectType);
             }
         }
@@ -293,11 +251,11 @@ namespace Achieve.Tests
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
-                ClickMenu(tasks, Commands.ViewTaskCompletedTasks.ToString());
+                MainWindowDriver.ClickMenu(tasks, Commands.ViewTaskCompletedTasks.ToString());
                 Assert.Equal("Dig pond,Paint", Shown(tasks.ChildView));
-                ClickMenu(tasks, Commands.ViewTaskActiveTasks.ToString());
+                MainWindowDriver.ClickMenu(tasks, Commands.ViewTaskActiveTasks.ToString());
                 Assert.Equal("Buy wood", Shown(tasks.ChildView));
-                ClickMenu(tasks, Commands.ViewTaskAllTasks.ToString());
+                MainWindowDriver.ClickMenu(tasks, Commands.ViewTaskAllTasks.ToString());
                 Assert.Equal("Buy wood,Dig pond,Paint", Shown(tasks.ChildView));
             }
         }
@@ -313,7 +271,7 @@ namespace Achieve.Tests
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm wishes = OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
-                ClickMenu(wishes, Commands.WishActionsConvertToDream.ToString());
+                MainWindowDriver.ClickMenu(wishes, Commands.WishActionsConvertToDream.ToString());
                 ProjectDataSet reopened = SaveAndReopen(model);
                 ProjectRecord3 dream = (ProjectRecord3)Assert.Single(reopened.Projects.GetAllRecords());
                 Assert.Equal("See Japan", dream.Name);
@@ -342,7 +300,7 @@ namespace Achieve.Tests
                     dialog.SelectNodeByKey(goal.GoalId);
                     dialog.DialogResult = DialogResult.OK;
                 });
-                ClickMenu(metrics, Commands.MetricActionsChangeOwner.ToString());
+                MainWindowDriver.ClickMenu(metrics, Commands.MetricActionsChangeOwner.ToString());
                 ProjectDataSet reopened = SaveAndReopen(model);
                 Assert.Equal(goal.GoalId, ((Metric3)reopened.Metrics.FindById(metric.MetricId)).OwnerId);
             }
