@@ -392,6 +392,19 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<ProjectRecord>("Goals"); }
 	}
 
+	// Tables the list of top searchable tables names that this data set does not hold: their empty
+	// id matches no table.
+	private static readonly AbsentTable ActivityRecipients, ActivityDocuments, ActivityProjects, Certificates,
+		AssociatedIndicators, ProjectInterfacePoints, ProjectActivities, ProjectOutcomes, ProjectImpacts, ProjectReports,
+		ActivityPlans, ProjectDocuments, ProjectApprovals, CategoryIndicators, CircumferenceProject, EmailActivities,
+		TaskInterfacePoints, TaskTeamRoles, TaskActivities, TaskDocuments, TaskCertificates, TaskProjects,
+		VoucherConfigurations, TaskClaims, WikiPages, Wikis, Videos, CurriculumVitaes, SkillCategories, Skills, Employees;
+
+	private struct AbsentTable
+	{
+		public Guid TableId { get { return Guid.Empty; } }
+	}
+
 	public ProjectDataSetTable<ResultArea> ResultAreas
 	{
 		get { return GetRecordTable<ResultArea>("ResultAreas"); }
