@@ -5,14 +5,11 @@ using Dalriza.Achieve;
 using Dalriza.Record;
 
 /// <summary>
-/// A role in a goal's team (the Objectives table): the goal team counterpart of the dream team
-/// roles (TeamRole) and project team roles (ProjectTeamRole), with the same columns under the
-/// goal's id. Roles nest under a parent role.
+/// A role in a goal's team (the Objectives table): a dream team role (TeamRole) with the same
+/// columns under the goal's id, kept in the goal team's own table. Roles nest under a parent role.
 /// </summary>
-public class GoalTeamRole : ScheduleRecordBase
+public class GoalTeamRole : TeamRole
 {
-	private GoalChildRoleCollection childRoles;
-
 	public GoalTeamRole(ProjectDataSet database)
 	{
 		database.Objectives.InitializeRecord(this);
@@ -54,170 +51,58 @@ public class GoalTeamRole : ScheduleRecordBase
 		return new GoalTeamRole(this);
 	}
 
-	public virtual ProjectDataSet Database
+	/// <summary>
+	/// The role alone, as for other records: the dream team role's deep copy copies dream roles.
+	/// </summary>
+	public override DataRecord CopyDeep(Hashtable copies)
 	{
-		get { return (ProjectDataSet)DatabaseBase; }
+		DataRecord copy = CopyShallow();
+		if (copies != null)
+			copies[this] = copy;
+		return copy;
 	}
 
-	[Label("RecordId")]
-	public override object RecordId
+	public override DataRecord ParentRecord
 	{
-		get { return RoleId; }
-		set { RoleId = (Guid)value; }
+		get { return Database != null && HasPotentialParentInCollection() ? Database.Objectives.FindById(ParentRoleId) : null; }
 	}
 
-	public override object ParentId
+	/// <summary>
+	/// Goal roles keep the kind their table gives, not the dream team role's.
+	/// </summary>
+	public override int RecordType
 	{
-		get { return ParentRoleId; }
-	}
-
-	[Column("RoleId")]
-	[FieldName("RoleId")]
-	public virtual Guid RoleId
-	{
-		get { return ToGuid(this[0]); }
-		set { this[0] = DataRecord.IsValidId(value) ? (object)value : DBNull.Value; }
+		get { return DatabaseTable != null ? DatabaseTable.RecordType : 0; }
 	}
 
 	[Column("GoalId")]
 	[FieldName("GoalId")]
 	public virtual Guid GoalId
 	{
-		get { return ToGuid(this[1]); }
-		set { this[1] = DataRecord.IsValidId(value) ? (object)value : DBNull.Value; }
+		get { return DreamId; }
+		set { DreamId = value; }
 	}
 
-	/// <summary>
-	/// A missing priority reads as 100000, as for the other team roles.
-	/// </summary>
-	[Column("Priority")]
-	[FieldName("Priority")]
-	public virtual int Priority
+	protected override RoleChildRoleCollection CreateChildRolesCollection()
 	{
-		get { return Math.Min(ValueOrDefault(this[2], 100000), 100000); }
-		set { this[2] = value; }
-	}
-
-	[Column("ParentRoleId")]
-	[FieldName("ParentRoleId")]
-	public virtual Guid ParentRoleId
-	{
-		get { return ToGuid(this[3]); }
-		set { this[3] = DataRecord.IsValidId(value) ? (object)value : DBNull.Value; }
-	}
-
-	[Column("IsExpanded")]
-	[FieldName("IsExpanded")]
-	public virtual bool IsExpanded
-	{
-		get { return ValueOrDefault(this[4], true); }
-		set { this[4] = value; }
-	}
-
-	[Column("Type")]
-	[FieldName("Type")]
-	public virtual TeamRoleType Type
-	{
-		get { return (TeamRoleType)ValueOrDefault(this[5], 0); }
-		set { this[5] = (int)value; }
-	}
-
-	[Column("Title")]
-	[FieldName("Title")]
-	[SearchableField("Title", SearchableFieldType.String)]
-	public virtual string Title
-	{
-		get { return ValueOrDefault(this[6], string.Empty); }
-		set { this[6] = value; }
-	}
-
-	[Column("Description")]
-	[FieldName("Description")]
-	[SearchableField("Description", SearchableFieldType.String)]
-	public virtual string Description
-	{
-		get { return ValueOrDefault(this[7], string.Empty); }
-		set { this[7] = value; }
-	}
-
-	[Column("IdealCandidate")]
-	[FieldName("IdealCandidate")]
-	public virtual string IdealCandidate
-	{
-		get { return ValueOrDefault(this[8], string.Empty); }
-		set { this[8] = value; }
-	}
-
-	[Column("Candidates")]
-	[FieldName("Candidates")]
-	public virtual string Candidates
-	{
-		get { return ValueOrDefault(this[9], string.Empty); }
-		set { this[9] = value; }
-	}
-
-	[Column("IsFilled")]
-	[FieldName("IsFilled")]
-	public virtual bool IsFilled
-	{
-		get { return ValueOrDefault(this[10], false); }
-		set { this[10] = value; }
-	}
-
-	[Column("PersonName")]
-	[FieldName("PersonName")]
-	public virtual string PersonName
-	{
-		get { return ValueOrDefault(this[11], string.Empty); }
-		set { this[11] = value; }
-	}
-
-	[Column("WorkResourceId")]
-	[FieldName("WorkResourceId")]
-	public virtual Guid WorkResourceId
-	{
-		get { return ToGuid(this[12]); }
-		set { this[12] = DataRecord.IsValidId(value) ? (object)value : DBNull.Value; }
-	}
-
-	public virtual GoalChildRoleCollection ChildRoles
-	{
-		get
-		{
-			if (childRoles == null)
-				childRoles = new GoalChildRoleCollection(this);
-			return childRoles;
-		}
-	}
-
-	public class EmptyRoleInfo
-	{
+		return new GoalChildRoleCollection(this);
 	}
 
 	/// <summary>
 	/// The roles under one role of a goal team.
 	/// </summary>
-	public class GoalChildRoleCollection : RecordCollection
+	public class GoalChildRoleCollection : RoleChildRoleCollection
 	{
-		private ProjectDataSet database;
 		private GoalTeamRole parent;
 
-		public GoalChildRoleCollection(GoalTeamRole parent)
+		public GoalChildRoleCollection(GoalTeamRole parent) : base(parent)
 		{
-			this.database = parent.Database;
 			this.parent = parent;
-		}
-
-		public override RecordSelectCriteria GetSelectCriteria()
-		{
-			RecordSelectCriteria criteria = new RecordSelectCriteria(true);
-			criteria.AddRecordIdFilter("ParentRoleId", RecordFilterOperator.Equal, parent.RecordId);
-			return criteria;
 		}
 
 		public override IRecordTable GetTable()
 		{
-			return database.Objectives;
+			return parent.Database.Objectives;
 		}
 
 		protected override void AssociateRecord(DataRecord record)

@@ -78,6 +78,13 @@ public class TeamRole : ScheduleRecordBase
     }
   }
 
+  /// <summary>
+  /// For roles kept in another table (GoalTeamRole), which load their values themselves.
+  /// </summary>
+  protected TeamRole()
+  {
+  }
+
   #endregion Constructors
 
   #region Methods

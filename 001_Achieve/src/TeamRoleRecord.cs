@@ -23,28 +23,8 @@ public class TeamRoleRecord : ProjectTeamRole
 	}
 
 	/// <summary>
-	/// A new project team role with the values of a goal team role (when goals become
-	/// projects); the caller places it under its project or parent role.
-	/// </summary>
-	public static TeamRoleRecord Create(ProjectDataSet database, GoalTeamRole role)
-	{
-		TeamRoleRecord newRole = new TeamRoleRecord(database);
-		newRole.Priority = role.Priority;
-		newRole.IsExpanded = role.IsExpanded;
-		newRole.Title = role.Title;
-		newRole.Description = role.Description;
-		newRole.Type = role.Type;
-		newRole.IdealCandidate = role.IdealCandidate;
-		newRole.Candidates = role.Candidates;
-		newRole.IsFilled = role.IsFilled;
-		newRole.PersonName = role.PersonName;
-		newRole.WorkResourceId = role.WorkResourceId;
-		return newRole;
-	}
-
-	/// <summary>
-	/// A new project team role with the values of a dream team role (when dreams become
-	/// projects); the caller places it under its project or parent role.
+	/// A new project team role with the values of a dream or goal team role (when dreams or
+	/// goals become projects); the caller places it under its project or parent role.
 	/// </summary>
 	public static TeamRoleRecord Create(ProjectDataSet database, TeamRole role)
 	{
