@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 
 using Dalriza.Record;
@@ -12,6 +13,7 @@ using Dalriza.Record;
 public class RecordCollection10 : DataViewRecordList
 {
 	private ProjectDataSet database;
+	private object defaultGoalId;
 
 	public RecordCollection10(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
 	{
@@ -21,7 +23,7 @@ public class RecordCollection10 : DataViewRecordList
 	}
 
 	/// <summary>
-	/// Same named goal filter as the other goal lists; null clears it.
+	/// Same named goal filter as the other goal lists; null clears it. New obstacles get that goal.
 	/// </summary>
 	public virtual void FilterOnGoalId(object filter)
 	{
@@ -32,7 +34,15 @@ public class RecordCollection10 : DataViewRecordList
 			criteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, filter);
 			AddSelectCriteria(criteria);
 		}
+		defaultGoalId = filter;
 		Refresh();
+	}
+
+	protected override void AdjustNewRecord(DataRecord newRecord)
+	{
+		if (DataRecord.IsValidId(defaultGoalId))
+			((ObstacleRollup)newRecord).GoalId = (Guid)defaultGoalId;
+		base.AdjustNewRecord(newRecord);
 	}
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)

@@ -98,6 +98,31 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 11: an obstacle added as a new row of the goal form's Obstacles grid belongs to the goal and
+        // is listed again after save and reopen.
+        [Fact]
+        public void GoalForm_NewObstacleRowShowsAfterReopening()
+        {
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            using (MainForm2 main = Show(model))
+            {
+                GoalMainForm form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, goal.ProjectId, typeof(GoalMainForm), false);
+                RecordGrid grid = Field<RecordGrid>(Field<BaselineRecordsPanel>(form, "baselineRecordsPanel1"), "actionPlanGrid");
+                ObstacleRollup added = (ObstacleRollup)((DataViewRecordList)grid.DataSource).AddNewRecord(true);
+                added.Title = "No time";
+                Assert.True(form.Save());
+                form.Close();
+
+                form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, goal.ProjectId, typeof(GoalMainForm), false);
+                grid = Field<RecordGrid>(Field<BaselineRecordsPanel>(form, "baselineRecordsPanel1"), "actionPlanGrid");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("No time", ((ObstacleRollup)grid.GetRecord(grid.Rows[0])).Title);
+                form.Close();
+            }
+        }
+
         /// <summary>Runs the action; the recurrence dialog it opens is set to weekly and OK is clicked.</summary>
         private static void AnswerWeekly(Action action)
         {
