@@ -49,6 +49,25 @@ namespace Achieve.Tests
             AssertWeeklyFromStart(task);
         }
 
+        // Job 27 on the project form: the same tool stores a weekly rule from the project's planned start.
+        [Fact]
+        public void ProjectForm_SetRecurrenceStoresAWeeklyRule()
+        {
+            ProjectRecord3 project = task.Project;
+            project.PlannedStartDate = Start;
+            using (MainForm2 main = Show(model))
+            {
+                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                AnswerWeekly(() => FindTool(form, Commands.ActionsSetRecurrence.ToString()).PerformClick());
+                Assert.True(form.Save());
+                form.Close();
+            }
+            Assert.True(project.IsRecurring);
+            RecurrenceRule rule = RecurrenceRule.FromBytes(project.BinRecurrenceData);
+            Assert.Equal(RecurrencePattern.Weekly, rule.Pattern);
+            Assert.Equal(Start, rule.StartDate);
+        }
+
         // Job 27 in the task list: Set Recurrence on the selected task stores the rule; Undo takes it back.
         [Fact]
         public void TaskList_SetRecurrenceStoresTheRuleAndUndoClearsIt()
