@@ -49,6 +49,25 @@ namespace Achieve.Tests
             AssertWeeklyFromStart(task);
         }
 
+        // Job 27 on the project form: the same tool stores a weekly rule from the project's planned start.
+        [Fact]
+        public void ProjectForm_SetRecurrenceStoresAWeeklyRule()
+        {
+            ProjectRecord3 project = task.Project;
+            project.PlannedStartDate = Start;
+            using (MainForm2 main = Show(model))
+            {
+                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                AnswerWeekly(() => FindTool(form, Commands.ActionsSetRecurrence.ToString()).PerformClick());
+                Assert.True(form.Save());
+                form.Close();
+            }
+            Assert.True(project.IsRecurring);
+            RecurrenceRule rule = RecurrenceRule.FromBytes(project.BinRecurrenceData);
+            Assert.Equal(RecurrencePattern.Weekly, rule.Pattern);
+            Assert.Equal(Start, rule.StartDate);
+        }
+
         // Job 27 in the task list: Set Recurrence on the selected task stores the rule; Undo takes it back.
         [Fact]
         public void TaskList_SetRecurrenceStoresTheRuleAndUndoClearsIt()
@@ -95,6 +114,31 @@ namespace Achieve.Tests
                 RecordDetailForm4 project = Assert.IsType<RecordDetailForm4>(model.GetInformationForm(20, dream.ProjectId));
                 Assert.Equal("Sail round Skye", project.DocumentCaption);
                 project.Close();
+            }
+        }
+
+        // Job 11: an obstacle added as a new row of the goal form's Obstacles grid belongs to the goal and
+        // is listed again after save and reopen.
+        [Fact]
+        public void GoalForm_NewObstacleRowShowsAfterReopening()
+        {
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            using (MainForm2 main = Show(model))
+            {
+                GoalMainForm form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, goal.ProjectId, typeof(GoalMainForm), false);
+                RecordGrid grid = Field<RecordGrid>(Field<BaselineRecordsPanel>(form, "baselineRecordsPanel1"), "actionPlanGrid");
+                ObstacleRollup added = (ObstacleRollup)((DataViewRecordList)grid.DataSource).AddNewRecord(true);
+                added.Title = "No time";
+                Assert.True(form.Save());
+                form.Close();
+
+                form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, goal.ProjectId, typeof(GoalMainForm), false);
+                grid = Field<RecordGrid>(Field<BaselineRecordsPanel>(form, "baselineRecordsPanel1"), "actionPlanGrid");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("No time", ((ObstacleRollup)grid.GetRecord(grid.Rows[0])).Title);
+                form.Close();
             }
         }
 
