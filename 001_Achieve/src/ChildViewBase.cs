@@ -836,6 +836,33 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.ToggleFilterRow(!recordGrid.IsFilterUiTypeCustom());
 	}
 
+	/// <summary>
+	/// File > Print: the view's grid, laid out by its print hooks, once the print dialog is
+	/// accepted.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FilePrint)]
+	protected void OnFilePrint(CommandInfo command)
+	{
+		if (recordGrid == null)
+			return;
+		using (PrintDialog dialog = new PrintDialog())
+		{
+			dialog.PrinterSettings = document != null ? document.PrinterSettings : new System.Drawing.Printing.PrinterSettings();
+			if (AppInfo.ShowDialog(dialog, this) == DialogResult.OK)
+				recordGrid.Print();
+		}
+	}
+
+	/// <summary>
+	/// File > Print Preview: the view's grid as it prints.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FilePrintPreview)]
+	protected void OnFilePrintPreview(CommandInfo command)
+	{
+		if (recordGrid != null)
+			recordGrid.PrintPreview();
+	}
+
 	#endregion
 
 	#region Document changes

@@ -144,6 +144,20 @@ public partial class ScheduleView
 		Model.ViewFlags = CurrentDocument() ? Model.ViewFlags | 8 : Model.ViewFlags & ~8;
 	}
 
+	/// <summary>
+	/// File > Page Setup: the page settings the week view keeps.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FilePageSetup)]
+	protected void OnFilePageSetup(CommandInfo command)
+	{
+		using (System.Windows.Forms.PageSetupDialog dialog = new System.Windows.Forms.PageSetupDialog())
+		{
+			dialog.PageSettings = GetPageSettings();
+			if (AppInfo.ShowDialog(dialog, this) == System.Windows.Forms.DialogResult.OK)
+				SetPageSettings(dialog.PageSettings);
+		}
+	}
+
 	[Command((long)Dalriza.Achieve.Commands.ViewGoToToday)]
 	protected void OnViewGoToToday(CommandInfo command)
 	{

@@ -171,6 +171,62 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 45: File > Print Preview shows the task grid's rows as they print; File > Print reaches the print
+        // dialog (cancelled: no printer here); File > Page Setup of the week view opens on its page settings.
+        [Fact]
+        public void Print_PreviewShowsTheGridRowsAndPrintReachesThePrintDialog()
+        {
+            DocumentModel model = NewModel();
+            new TaskRecord(model.GetDatabase()).Name = "Paint the fence";
+            new TaskRecord(model.GetDatabase()).Name = "Call the plumber";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
+                int printRows = 0;
+                Find<RecordGrid>(tasks).InitializePrintPreview += delegate(object sender, Infragistics.Win.UltraWinGrid.CancelablePrintPreviewEventArgs e) { printRows = e.PrintLayout.Rows.Count; };
+                int lines = 0;
+                WhenShown(open => open.Text == "Print Preview", open =>
+                {
+                    lines = TextLines((System.Drawing.Bitmap)Find<PictureBox>(open).Image);
+                    open.Close();
+                });
+                Run(main, Commands.FilePrintPreview);
+                Assert.Equal(2, printRows);
+                Assert.Equal(3, lines);
+
+                bool printDialog = false;
+                WhenShown(open => !(open is MainForm2) && open.TopLevel, open => { printDialog = true; open.Close(); });
+                Run(main, Commands.FilePrint);
+                Assert.True(printDialog);
+
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                ScheduleView week = (ScheduleView)main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
+                week.ActivateView();
+                // With no printer the page setup dialog can only say so; it is reached from the week view.
+                bool pageSetup = false;
+                WhenShown(open => !(open is MainForm2) && open.TopLevel, open => { pageSetup = true; open.Close(); });
+                Run(main, Commands.FilePageSetup);
+                Assert.True(pageSetup);
+            }
+        }
+
+        /// <summary>The bands of rows of the page that hold dark pixels: one a printed line.</summary>
+        private static int TextLines(System.Drawing.Bitmap page)
+        {
+            int lines = 0;
+            bool inLine = false;
+            for (int y = 0; y < page.Height; y++)
+            {
+                bool dark = false;
+                for (int x = 0; x < page.Width && !dark; x++)
+                    dark = page.GetPixel(x, y).GetBrightness() < 0.5f;
+                if (dark && !inLine)
+                    lines++;
+                inLine = dark;
+            }
+            return lines;
+        }
+
         // Job 43: File > Save with automatic backup on copies the data file into the backup folder once a day,
         // keeps the set number of daily copies and warns when the folder holds more files than allowed.
         [Fact]

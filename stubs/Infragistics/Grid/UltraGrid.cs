@@ -28,18 +28,40 @@ namespace Infragistics.Win.UltraWinGrid
 				document.Print();
 		}
 
-		/// <summary>Shows the print preview, after InitializePrintPreview lets it.</summary>
+		/// <summary>Shows the print preview, after InitializePrintPreview lets it: the pages drawn as they
+		/// print, on letter paper with inch margins, without asking a printer (as the preview dialog does).</summary>
 		public void PrintPreview()
 		{
 			CancelablePrintPreviewEventArgs e = new CancelablePrintPreviewEventArgs(CreatePrintLayout());
 			OnInitializePrintPreview(e);
 			if (e.Cancel)
 				return;
-			using (PrintDocument document = CreatePrintDocument(e.PrintLayout))
-			using (PrintPreviewDialog dialog = new PrintPreviewDialog())
+			PagePrinter printer = new PagePrinter(this, e.PrintLayout);
+			using (Form dialog = new Form())
 			{
-				dialog.Document = document;
+				dialog.Text = "Print Preview";
+				dialog.AutoScroll = true;
+				dialog.ClientSize = new Size(440, 560);
+				PrintPageEventArgs page;
+				do
+				{
+					Bitmap image = new Bitmap(850, 1100);
+					using (Graphics graphics = Graphics.FromImage(image))
+					{
+						graphics.Clear(Color.White);
+						page = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
+						printer.PrintPage(this, page);
+					}
+					PictureBox view = new PictureBox();
+					view.Image = image;
+					view.SizeMode = PictureBoxSizeMode.Zoom;
+					view.Bounds = new Rectangle(10, 10 + dialog.Controls.Count * 560, 425, 550);
+					dialog.Controls.Add(view);
+				}
+				while (page.HasMorePages);
 				dialog.ShowDialog(this);
+				foreach (Control view in dialog.Controls)
+					((PictureBox)view).Image.Dispose();
 			}
 		}
 
@@ -56,41 +78,60 @@ namespace Infragistics.Win.UltraWinGrid
 		private PrintDocument CreatePrintDocument(UltraGridLayout printLayout)
 		{
 			PrintDocument document = new PrintDocument();
-			List<KeyValuePair<UltraGridRow, int>> rows = new List<KeyValuePair<UltraGridRow, int>>(DisplayRows);
-			int next = 0;
-			document.PrintPage += delegate (object sender, PrintPageEventArgs e)
+			PagePrinter printer = new PagePrinter(this, printLayout);
+			document.BeginPrint += delegate { printer.Next = 0; };
+			document.PrintPage += printer.PrintPage;
+			return document;
+		}
+
+		/// <summary>Draws the shown rows page after page: the column captions, then the rows that fit.</summary>
+		private sealed class PagePrinter
+		{
+			private readonly UltraGrid grid;
+			private readonly UltraGridLayout printLayout;
+			private readonly List<KeyValuePair<UltraGridRow, int>> rows;
+			internal int Next;
+
+			internal PagePrinter(UltraGrid grid, UltraGridLayout printLayout)
 			{
+				this.grid = grid;
+				this.printLayout = printLayout;
+				rows = new List<KeyValuePair<UltraGridRow, int>>(grid.DisplayRows);
+			}
+
+			internal void PrintPage(object sender, PrintPageEventArgs e)
+			{
+				Font font = grid.Font;
 				Rectangle bounds = e.MarginBounds;
 				int y = bounds.Top;
-				int lineHeight = Font.Height + 4;
-				if (DisplayLayout.Bands.Count > 0)
+				int lineHeight = font.Height + 4;
+				if (grid.DisplayLayout.Bands.Count > 0)
 				{
 					int x = bounds.Left + printLayout.Override.RowSelectorWidth;
-					foreach (KeyValuePair<UltraGridColumn, int> column in ColumnWidths(DisplayLayout.Bands[0], bounds.Width))
+					foreach (KeyValuePair<UltraGridColumn, int> column in grid.ColumnWidths(grid.DisplayLayout.Bands[0], bounds.Width))
 					{
-						e.Graphics.DrawString(column.Key.Header.Caption, Font, Brushes.Black, new RectangleF(x, y, column.Value, lineHeight));
+						e.Graphics.DrawString(column.Key.Header.Caption, font, Brushes.Black, new RectangleF(x, y, column.Value, lineHeight));
 						x += column.Value;
 					}
 					y += lineHeight;
 				}
-				while (next < rows.Count && y + lineHeight <= bounds.Bottom)
+				while (Next < rows.Count && y + lineHeight <= bounds.Bottom)
 				{
-					UltraGridRow row = rows[next].Key;
-					int x = bounds.Left + printLayout.Override.RowSelectorWidth + rows[next].Value * Indent;
+					UltraGridRow row = rows[Next].Key;
+					int x = bounds.Left + printLayout.Override.RowSelectorWidth + rows[Next].Value * Indent;
 					if (row.IsGroupByRow)
-						e.Graphics.DrawString(((UltraGridGroupByRow)row).GetDescriptionText(), Font, Brushes.Black, x, y);
+						e.Graphics.DrawString(((UltraGridGroupByRow)row).GetDescriptionText(), font, Brushes.Black, x, y);
 					else
-						foreach (KeyValuePair<UltraGridColumn, int> column in ColumnWidths(row.Band, bounds.Width))
+						foreach (KeyValuePair<UltraGridColumn, int> column in grid.ColumnWidths(row.Band, bounds.Width))
 						{
-							e.Graphics.DrawString(row.Cells[column.Key].Text, Font, Brushes.Black, new RectangleF(x, y, column.Value, lineHeight));
+							e.Graphics.DrawString(row.Cells[column.Key].Text, font, Brushes.Black, new RectangleF(x, y, column.Value, lineHeight));
 							x += column.Value;
 						}
 					y += lineHeight;
-					next++;
+					Next++;
 				}
-				e.HasMorePages = next < rows.Count;
-			};
-			return document;
+				e.HasMorePages = Next < rows.Count;
+			}
 		}
 	}
 
