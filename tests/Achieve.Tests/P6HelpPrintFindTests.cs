@@ -195,7 +195,7 @@ namespace Achieve.Tests
                 Assert.Equal(3, lines);
 
                 bool printDialog = false;
-                WhenShown(open => !(open is MainForm2) && open.TopLevel, open => { printDialog = true; open.Close(); });
+                WhenShown(open => open.Modal && !(open is MainForm2), open => { printDialog = true; open.Close(); });
                 Run(main, Commands.FilePrint);
                 Assert.True(printDialog);
 
@@ -204,7 +204,7 @@ namespace Achieve.Tests
                 week.ActivateView();
                 // With no printer the page setup dialog can only say so; it is reached from the week view.
                 bool pageSetup = false;
-                WhenShown(open => !(open is MainForm2) && open.TopLevel, open => { pageSetup = true; open.Close(); });
+                WhenShown(open => open.Modal && !(open is MainForm2), open => { pageSetup = true; open.Close(); });
                 Run(main, Commands.FilePageSetup);
                 Assert.True(pageSetup);
             }
