@@ -22,6 +22,20 @@ public class ProjectReport : ReportProcessor
 		base.SetSubReportTemplate( StringDecoder.Decode("ᓍ") );
 	}
 
+	/// <summary>
+	/// The project's tasks follow the project as sub-reports, one a task; no template is registered
+	/// for them, so each stands in as the task's fields.
+	/// </summary>
+	public override void ProcessObjectReport( object mainObject, IReport report, ReportProcessOptions state )
+	{
+		base.ProcessObjectReport( mainObject, report, state );
+
+		if ( project != null )
+		{
+			AddRecordSubReports( report, project.Tasks.CopyRecords(), typeof( TaskRecord ).Name, typeof( TaskRecord ).Name, 0 );
+		}
+	}
+
 	protected override int GetRecordSubreportOutlineLevel( DataRecord record )
 	{
 		// Project records are placed at the top outline level; all others use the base rule.

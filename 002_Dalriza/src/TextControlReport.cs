@@ -10,7 +10,8 @@ using TXTextControl;
 /// A report held in a text control. Its template, rich or plain text, is rendered by the
 /// TemplateRenderer: each value tag "[!!Object_Property]" takes the report object's property value
 /// as the processor formats it, and a condition on a field name holds when that value is not empty.
-/// Sub-reports are appended after the report's own content.
+/// Sub-reports are appended after the report's own content. A template whose file is missing stands
+/// in as the plainest one the report's own objects give (BuildStandInTemplate).
 /// </summary>
 public class TextControlReport : IReport, IDisposable
 {
@@ -21,6 +22,7 @@ public class TextControlReport : IReport, IDisposable
 	private ReportProcessor processor;
 	private ReportProcessOptions options;
 	private Hashtable reportObjects = new Hashtable();
+	private ArrayList ownObjects = new ArrayList();
 	private string template = string.Empty;
 	private int leftIndent;
 
@@ -41,7 +43,34 @@ public class TextControlReport : IReport, IDisposable
 
 	public void LoadTemplate(string fileName)
 	{
-		template = (fileName != null && File.Exists(fileName)) ? File.ReadAllText(fileName) : string.Empty;
+		template = (fileName != null && File.Exists(fileName)) ? File.ReadAllText(fileName) : BuildStandInTemplate();
+	}
+
+	/// <summary>
+	/// The stand-in for a missing template: each field (property with a FieldNameAttribute) of the
+	/// objects given to this report, not those a sub-report inherits, as a value tag, one line each.
+	/// </summary>
+	private string BuildStandInTemplate()
+	{
+		StringBuilder text = new StringBuilder();
+		foreach (string name in ownObjects)
+		{
+			object value = reportObjects[name];
+			if (value == null)
+			{
+				continue;
+			}
+			Hashtable written = new Hashtable();
+			foreach (PropertyInfo property in value.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (property.GetIndexParameters().Length == 0 && !written.ContainsKey(property.Name) && Attribute.IsDefined(property, typeof(FieldNameAttribute)))
+				{
+					written[property.Name] = true;
+					text.Append(property.Name).Append(": [!!").Append(name).Append('_').Append(property.Name).Append("]\n");
+				}
+			}
+		}
+		return text.ToString();
 	}
 
 	public void LoadTemplateFromString(string template)
@@ -52,6 +81,10 @@ public class TextControlReport : IReport, IDisposable
 	public void SetReportObject(string name, object value)
 	{
 		reportObjects[name] = value;
+		if (!ownObjects.Contains(name))
+		{
+			ownObjects.Add(name);
+		}
 	}
 
 	public IReport CreateSubReport(bool inheritObjects)

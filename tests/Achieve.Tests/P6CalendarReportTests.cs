@@ -173,6 +173,94 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 44: File > View Report on a project shows the project's and its tasks' values; the report
+        // window's Save As writes them as RTF and as text, and Print reaches the print dialog.
+        [Fact]
+        public void ProjectReport_ShowsTheProjectAndItsTasksAndIsSavedAndPrinted()
+        {
+            DocumentModel model = NewModel();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            AddTask(model, project, "Order tiles");
+            AddTask(model, project, "Lay floor");
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
+                MainWindowDriver.Run(main, Commands.FileViewReport);
+                ReportEditorForm window = null;
+                foreach (Form open in Application.OpenForms)
+                    window = open as ReportEditorForm ?? window;
+                Assert.NotNull(window);
+                string text = Field<TXTextControl.TextControl>(window, "text").Text;
+                Assert.Contains("Name: Kitchen", text);
+                Assert.True(text.IndexOf("Name: Order tiles") > text.IndexOf("Name: Kitchen"));
+                Assert.Contains("Name: Lay floor", text);
+                string rtf = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rtf");
+                string plain = Path.ChangeExtension(rtf, ".txt");
+                SaveAs(window, rtf, 0);
+                SaveAs(window, plain, 1);
+                TXTextControl.TextControl readBack = new TXTextControl.TextControl();
+                readBack.Load(rtf, TXTextControl.StreamType.RichTextFormat);
+                Assert.Contains("Name: Kitchen", readBack.Text);
+                Assert.Contains("Name: Lay floor", readBack.Text);
+                Assert.Contains("Name: Order tiles", File.ReadAllText(plain));
+                File.Delete(rtf);
+                File.Delete(plain);
+
+                Form printDialog = null;
+                WhenShown(delegate(Form dialog) { printDialog = dialog; dialog.DialogResult = DialogResult.Cancel; });
+                Assert.True(window.RouteCommand(new CommandInfo("FilePrint", 0x100011171L), CommandHandleCode.Execute, null));
+                Assert.Equal("Print", printDialog.Text);
+                window.Close();
+            }
+        }
+
+        // Answers the report window's Save As dialog with the file and the type (0: RTF, 1: text).
+        private static void SaveAs(ReportEditorForm window, string file, int type)
+        {
+            WhenShown(delegate(Form dialog)
+            {
+                ArrayList combos = new ArrayList();
+                Collect(dialog, combos);
+                ((ComboBox)combos[0]).SelectedIndex = type;
+                ((ComboBox)combos[1]).Text = file;
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            Assert.True(window.RouteCommand(new CommandInfo("FileSaveAs", 0x100011170L), CommandHandleCode.Execute, null));
+            Assert.True(File.Exists(file));
+        }
+
+        private static void Collect(Control parent, ArrayList combos)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child.GetType() == typeof(ComboBox))
+                    combos.Add(child);
+                Collect(child, combos);
+            }
+        }
+
+        // Acts on the next dialog (a window outside the main window) once it shows.
+        private static void WhenShown(Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && open.Modal)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         private static ToolStripItem MenuItem(Control parent, Commands command)
         {
             foreach (Control control in parent.Controls)
