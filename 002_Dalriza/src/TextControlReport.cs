@@ -60,12 +60,17 @@ public class TextControlReport : IReport, IDisposable
 			{
 				continue;
 			}
-			Hashtable written = new Hashtable();
-			foreach (PropertyInfo property in value.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			// A name that two properties share (one hiding the other) would not be found by name.
+			PropertyInfo[] properties = value.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
+			Hashtable names = new Hashtable();
+			foreach (PropertyInfo property in properties)
 			{
-				if (property.GetIndexParameters().Length == 0 && !written.ContainsKey(property.Name) && Attribute.IsDefined(property, typeof(FieldNameAttribute)))
+				names[property.Name] = names.ContainsKey(property.Name);
+			}
+			foreach (PropertyInfo property in properties)
+			{
+				if (!(bool)names[property.Name] && property.GetGetMethod() != null && property.GetIndexParameters().Length == 0 && Attribute.IsDefined(property, typeof(FieldNameAttribute)))
 				{
-					written[property.Name] = true;
 					text.Append(property.Name).Append(": [!!").Append(name).Append('_').Append(property.Name).Append("]\n");
 				}
 			}
