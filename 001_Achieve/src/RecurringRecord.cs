@@ -105,13 +105,16 @@ public partial class SchedulerView : CalendarSource
 
 	/// <summary>
 	/// The blocks the block scheduler placed: each task of a block-scheduled project that has its
-	/// target days shows as a block of its project from its target start through its target end day.
+	/// target days shows, on each day from its target start to its target end, as a block of its
+	/// project over the document's working day.
 	/// </summary>
 	protected virtual void AddProjectBlocks(DateTime start, DateTime end, ArrayList result)
 	{
 		DocumentModel document = this.GetContext();
 		if (document == null)
 			return;
+		TimeSpan dayStart = document.WorkDayStart.TimeOfDay;
+		TimeSpan dayEnd = document.WorkDayEnd.TimeOfDay;
 		foreach (ProjectRecord3 project in document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null))
 		{
 			if (!project.IsScheduled)
@@ -120,14 +123,16 @@ public partial class SchedulerView : CalendarSource
 			{
 				if (!task.HasTargetStartDate || !task.HasTargetEndDate)
 					continue;
-				DateTime blockEnd = task.TargetEndDate.TimeOfDay == TimeSpan.Zero ? task.TargetEndDate.AddDays(1) : task.TargetEndDate;
-				if (task.TargetStartDate >= end || blockEnd <= start)
-					continue;
-				ProjectTaskChartArea block = new ProjectTaskChartArea(new Dalriza.WeekView.CompositeKey(task.TaskId), task, project);
-				block.SetStartDateTime(task.TargetStartDate, false);
-				block.SetEndDateTime(blockEnd, true);
-				block.Update();
-				result.Add(block);
+				for (DateTime day = task.TargetStartDate.Date; day <= task.TargetEndDate.Date && day < end; day = day.AddDays(1))
+				{
+					if (day < start)
+						continue;
+					ProjectTaskChartArea block = new ProjectTaskChartArea(new Dalriza.WeekView.CompositeKey(task.TaskId, Guid.Empty, day), task, project);
+					block.SetStartDateTime(day + dayStart, false);
+					block.SetEndDateTime(day + dayEnd, true);
+					block.Update();
+					result.Add(block);
+				}
 			}
 		}
 	}

@@ -137,7 +137,8 @@ namespace Achieve.Tests
         }
 
         // Job 28: New Project Block schedules the project, whose tasks then show as blocks in the week
-        // over the days the scheduler placed them on; Schedule Block on a task selects its block.
+        // over the working day of each day the scheduler placed them on; Schedule Block on a task
+        // selects its block.
         [Fact]
         public void ProjectBlocks_ShowInTheWeekAndScheduleBlockSelectsTheTasksBlock()
         {
@@ -158,13 +159,13 @@ namespace Achieve.Tests
                 SchedulerView calendar = Field<SchedulerView>(Assert.IsType<ScheduleView>(main.ActiveMdiChild), "calendar");
                 ArrayList blocks = new ArrayList();
                 foreach (object item in calendar.GetAppointmentsInRange(DateTime.Today, second.TargetEndDate))
-                    if (item is ProjectTaskChartArea)
+                    if (item is ProjectTaskChartArea && ((ProjectTaskChartArea)item).Task == second)
                         blocks.Add(item);
-                Assert.Equal(2, blocks.Count);
-                ProjectTaskChartArea secondBlock = (ProjectTaskChartArea)(((ProjectTaskChartArea)blocks[0]).Task == second ? blocks[0] : blocks[1]);
-                Assert.Same(project, secondBlock.Project);
-                Assert.Equal(second.TargetStartDate, secondBlock.GetStartDateTime());
-                Assert.Equal(second.TargetEndDate.AddDays(1), secondBlock.GetEndDateTime());
+                Assert.Equal((second.TargetEndDate.Date - second.TargetStartDate.Date).Days + 1, blocks.Count);
+                ProjectTaskChartArea firstDay = (ProjectTaskChartArea)blocks[0];
+                Assert.Same(project, firstDay.Project);
+                Assert.Equal(second.TargetStartDate.Date + model.WorkDayStart.TimeOfDay, firstDay.GetStartDateTime());
+                Assert.Equal(second.TargetEndDate.Date + model.WorkDayEnd.TimeOfDay, ((ProjectTaskChartArea)blocks[blocks.Count - 1]).GetEndDateTime());
 
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, second.TaskId);
                 MainWindowDriver.Run(main, Commands.ActionsScheduleBlock);
