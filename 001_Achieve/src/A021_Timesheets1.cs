@@ -149,7 +149,9 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
     {
         if (e.IsAppointment())
         {
-            OpenAppointment((AppointmentItem3)e.GetItem(), false);
+            // A project block (ProjectTaskChartArea) has no appointment to open.
+            if (e.GetItem() is AppointmentItem3)
+                OpenAppointment((AppointmentItem3)e.GetItem(), false);
             return;
         }
         OpenEvent((CalendarEventInstance)e.GetItem(), false);
