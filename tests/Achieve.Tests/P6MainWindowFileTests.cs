@@ -26,8 +26,8 @@ namespace Achieve.Tests
 
         private DocumentModel NewDocument()
         {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
+            // A new application: no default file of earlier tests to ask about.
+            new AchieveApplication();
             // The window manager the running program starts with.
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
@@ -119,6 +119,92 @@ namespace Achieve.Tests
                 Assert.Equal((long)CommandContexts.TaskView, main.GetCommandContextId());
                 Run(main, Commands.TaskActionsCompleteTask);
                 Assert.True(task.IsClosed);
+            }
+        }
+
+        // Job 40: File > the recent files list shows the files last opened and opens the one chosen in a
+        // main window of its own.
+        [Fact]
+        public void FileMenu_RecentFilesListOpensTheChosenFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "P6Recent" + Guid.NewGuid().ToString("N") + ".dat");
+            Assert.True(NewDocument().SaveModel(file));
+            AchieveApplication.DetailSyncEnabled().RecentFiles.Insert("Shed", file, null, false);
+            try
+            {
+                using (MainForm2 main = Show(new DocumentModel()))
+                {
+                    ToolStripDropDownItem menu = (ToolStripDropDownItem)FindMenuItem(main, "FileMenu");
+                    menu.ShowDropDown();
+                    ToolStripMenuItem list = null;
+                    foreach (ToolStripItem item in menu.DropDownItems)
+                        if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key == "FileRecentFileList")
+                            list = (ToolStripMenuItem)item;
+                    Assert.True(list.Enabled);
+                    list.ShowDropDown();
+                    Assert.Equal("Shed", list.DropDownItems[0].Text);
+                    list.DropDownItems[0].PerformClick();
+                    menu.HideDropDown();
+                    MainForm2 opened = null;
+                    foreach (Form form in Application.OpenForms)
+                        if (form is MainForm2 && ((DocumentModel)((MainForm2)form).GetModel()).FileName == file)
+                            opened = (MainForm2)form;
+                    Assert.NotNull(opened);
+                    Assert.Equal("Buy wood", ((DocumentModel)opened.GetModel()).GetDatabase().Tasks.FindById(task.TaskId).Name);
+                    opened.Close(true);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // File > Save with two documents open saves the one whose window's menu was used, not the
+        // window in front.
+        [Fact]
+        public void FileSave_SavesTheDocumentOfTheWindowWhoseMenuWasUsed()
+        {
+            string fileA = Path.Combine(Path.GetTempPath(), "P6SaveA" + Guid.NewGuid().ToString("N") + ".dat");
+            string fileB = Path.Combine(Path.GetTempPath(), "P6SaveB" + Guid.NewGuid().ToString("N") + ".dat");
+            DocumentModel first = NewDocument();
+            TaskRecord firstTask = task;
+            DocumentModel second = NewDocument();
+            try
+            {
+                Assert.True(first.SaveModel(fileA));
+                Assert.True(second.SaveModel(fileB));
+                firstTask.Name = "Buy nails";
+                task.Name = "Buy screws";
+                using (MainForm2 a = Show(first))
+                using (MainForm2 b = Show(second))
+                {
+                    Activate(a);
+                    ClickMenu(b, "FileMenu", "FileSave");
+                    Assert.False(second.IsModified);
+                    Assert.True(first.IsModified);
+                    DocumentModel reread = new DocumentModel();
+                    Assert.True(reread.OpenModel(fileB));
+                    Assert.Equal("Buy screws", reread.GetDatabase().Tasks.FindById(task.TaskId).Name);
+                }
+            }
+            finally
+            {
+                File.Delete(fileA);
+                File.Delete(fileB);
+            }
+        }
+
+        // The menu captions keep runs of capitals and of digits as one word.
+        [Fact]
+        public void MenuCaptions_KeepCapitalsAndDigitsTogether()
+        {
+            using (MainForm2 main = Show(NewDocument()))
+            {
+                Assert.Equal("XML Dump", MenuItem(main, "FileMenu", "FileXMLDump").Text);
+                Assert.Equal("Open From XML", MenuItem(main, "FileMenu", "FileOpenFromXML").Text);
+                Assert.Equal("Layout 2", MenuItem(main, "WindowMenu", "WindowLayout2").Text);
+                Assert.Equal("Master Outline", MenuItem(main, "ViewMenu", "ViewGotoMasterOutline").Text);
             }
         }
 
