@@ -168,8 +168,21 @@ public class ModelApplication
         AppInfo.ShowMessage("The registration of this copy is missing, not valid or has expired. The program stops.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
     }
 
+    /// <summary>
+    /// The loop ends once the message loop is idle again: an exit asked while the last window
+    /// closes after a message box (the question on unsaved changes) is lost under Mono.
+    /// </summary>
     private void OnModelRemoved(object sender, ModelFormManager.ModelRemovedEventArgs e)
     {
+        if (formManager.ModelCount == 0)
+        {
+            Application.Idle += new EventHandler(OnIdleAfterLastModel);
+        }
+    }
+
+    private void OnIdleAfterLastModel(object sender, EventArgs e)
+    {
+        Application.Idle -= new EventHandler(OnIdleAfterLastModel);
         if (formManager.ModelCount == 0)
         {
             Application.ExitThread();

@@ -208,6 +208,114 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 40: File > Exit with unsaved changes asks: Cancel keeps the window and the changes, Yes
+        // saves the document and closes it; run as the program starts.
+        [Fact]
+        public void FileExit_WithUnsavedChangesAsksAndYesSaves()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "p6exit-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(home, "Plan.dat");
+            Directory.CreateDirectory(home);
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                open.Dispose();
+            int step = 0;
+            bool keptOnCancel = false;
+            Exception failure = null;
+            System.Collections.ArrayList answers = new System.Collections.ArrayList();
+            DateTime deadline = DateTime.Now.AddSeconds(60);
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                // A failure ends the run from the next tick: an exit asked right after a message box is lost under Mono.
+                if (step > 0)
+                {
+                    if (failure != null)
+                        Application.ExitThread();
+                    return;
+                }
+                step = 1;
+                try
+                {
+                    MainForm2 main = null;
+                    foreach (Form form in Application.OpenForms)
+                        if (form is MainForm2 && form.Visible)
+                            main = (MainForm2)form;
+                    if (main == null && DateTime.Now < deadline)
+                    {
+                        step = 0;
+                        return;
+                    }
+                    DocumentModel model = (DocumentModel)main.GetModel();
+                    Assert.True(model.SaveModel(file));
+                    new TaskRecord(model.GetDatabase()).Name = "Order tiles";
+                    answers.Add(AnswerNextMessage(DialogResult.Cancel));
+                    ClickMenu(main, "FileMenu", "FileExit");
+                    keptOnCancel = main.Visible && !main.IsDisposed && model.IsModified;
+                    answers.Add(AnswerNextMessage(DialogResult.Yes));
+                    ClickMenu(main, "FileMenu", "FileExit");
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                        form.Dispose();
+                }
+            };
+            timer.Start();
+            try
+            {
+                PlaceholderMarker.Run(new string[0]);
+                Assert.Null(failure);
+                Assert.True(keptOnCancel);
+                DocumentModel reread = new DocumentModel();
+                Assert.True(reread.OpenModel(file));
+                Assert.Contains("Order tiles", (string[])Names(reread).ToArray(typeof(string)));
+            }
+            finally
+            {
+                timer.Dispose();
+                foreach (Timer answer in answers)
+                    answer.Dispose();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                try { Directory.Delete(home, true); } catch (IOException) { }
+            }
+        }
+
+        private static System.Collections.ArrayList Names(DocumentModel model)
+        {
+            System.Collections.ArrayList names = new System.Collections.ArrayList();
+            foreach (TaskRecord t in model.GetDatabase().Tasks.SelectBase(null))
+                names.Add(t.Name);
+            return names;
+        }
+
+        // Clicks the answer's button of the next message box, as the user does.
+        private static Timer AnswerNextMessage(DialogResult answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && open.Modal && open.DialogResult == DialogResult.None)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        foreach (Control button in open.Controls)
+                            if (button is Button && button.Text == answer.ToString())
+                                ((Button)button).PerformClick();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         // Opens the menu of the main window and returns its item of the tool, as the menu shows it.
         private static ToolStripItem MenuItem(MainForm2 main, string menuKey, string toolKey)
         {
@@ -298,3 +406,4 @@ namespace Achieve.Tests
         }
     }
 }
+
