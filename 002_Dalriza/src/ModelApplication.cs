@@ -158,7 +158,9 @@ public class ModelApplication
             SavePreferences();
             if (instanceMutex != null)
             {
+                // Closed with the run, so a later run in the same process (the tests) may start.
                 instanceMutex.ReleaseMutex();
+                instanceMutex.Close();
             }
         }
     }
