@@ -250,6 +250,7 @@ namespace Achieve.Tests
                     }
                     DocumentModel model = (DocumentModel)main.GetModel();
                     Assert.True(model.SaveModel(file));
+                    new TaskRecord(model.GetDatabase()).Name = "Fix sink";
                     new TaskRecord(model.GetDatabase()).Name = "Order tiles";
                     answers.Add(AnswerNextMessage(DialogResult.Cancel));
                     ClickMenu(main, "FileMenu", "FileExit");
@@ -272,7 +273,7 @@ namespace Achieve.Tests
                 Assert.True(keptOnCancel);
                 DocumentModel reread = new DocumentModel();
                 Assert.True(reread.OpenModel(file));
-                Assert.Contains("Order tiles", (string[])Names(reread).ToArray(typeof(string)));
+                Assert.Equal(new string[] { "Fix sink", "Order tiles" }, (string[])Names(reread).ToArray(typeof(string)));
             }
             finally
             {
@@ -289,6 +290,7 @@ namespace Achieve.Tests
             System.Collections.ArrayList names = new System.Collections.ArrayList();
             foreach (TaskRecord t in model.GetDatabase().Tasks.SelectBase(null))
                 names.Add(t.Name);
+            names.Sort();
             return names;
         }
 
