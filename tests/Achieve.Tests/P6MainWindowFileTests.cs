@@ -26,8 +26,8 @@ namespace Achieve.Tests
 
         private DocumentModel NewDocument()
         {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
+            // A new application: no default file of earlier tests to ask about.
+            new AchieveApplication();
             // The window manager the running program starts with.
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
@@ -122,6 +122,202 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 40: File > the recent files list shows the files last opened and opens the one chosen in a
+        // main window of its own.
+        [Fact]
+        public void FileMenu_RecentFilesListOpensTheChosenFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "P6Recent" + Guid.NewGuid().ToString("N") + ".dat");
+            Assert.True(NewDocument().SaveModel(file));
+            AchieveApplication.DetailSyncEnabled().RecentFiles.Insert("Shed", file, null, false);
+            try
+            {
+                using (MainForm2 main = Show(new DocumentModel()))
+                {
+                    ToolStripDropDownItem menu = (ToolStripDropDownItem)FindMenuItem(main, "FileMenu");
+                    menu.ShowDropDown();
+                    ToolStripMenuItem list = null;
+                    foreach (ToolStripItem item in menu.DropDownItems)
+                        if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key == "FileRecentFileList")
+                            list = (ToolStripMenuItem)item;
+                    Assert.True(list.Enabled);
+                    list.ShowDropDown();
+                    Assert.Equal("Shed", list.DropDownItems[0].Text);
+                    list.DropDownItems[0].PerformClick();
+                    menu.HideDropDown();
+                    MainForm2 opened = null;
+                    foreach (Form form in Application.OpenForms)
+                        if (form is MainForm2 && ((DocumentModel)((MainForm2)form).GetModel()).FileName == file)
+                            opened = (MainForm2)form;
+                    Assert.NotNull(opened);
+                    Assert.Equal("Buy wood", ((DocumentModel)opened.GetModel()).GetDatabase().Tasks.FindById(task.TaskId).Name);
+                    opened.Close(true);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // File > Save with two documents open saves the one whose window's menu was used, not the
+        // window in front.
+        [Fact]
+        public void FileSave_SavesTheDocumentOfTheWindowWhoseMenuWasUsed()
+        {
+            string fileA = Path.Combine(Path.GetTempPath(), "P6SaveA" + Guid.NewGuid().ToString("N") + ".dat");
+            string fileB = Path.Combine(Path.GetTempPath(), "P6SaveB" + Guid.NewGuid().ToString("N") + ".dat");
+            DocumentModel first = NewDocument();
+            TaskRecord firstTask = task;
+            DocumentModel second = NewDocument();
+            try
+            {
+                Assert.True(first.SaveModel(fileA));
+                Assert.True(second.SaveModel(fileB));
+                firstTask.Name = "Buy nails";
+                task.Name = "Buy screws";
+                using (MainForm2 a = Show(first))
+                using (MainForm2 b = Show(second))
+                {
+                    Activate(a);
+                    ClickMenu(b, "FileMenu", "FileSave");
+                    Assert.False(second.IsModified);
+                    Assert.True(first.IsModified);
+                    DocumentModel reread = new DocumentModel();
+                    Assert.True(reread.OpenModel(fileB));
+                    Assert.Equal("Buy screws", reread.GetDatabase().Tasks.FindById(task.TaskId).Name);
+                }
+            }
+            finally
+            {
+                File.Delete(fileA);
+                File.Delete(fileB);
+            }
+        }
+
+        // The menu captions keep runs of capitals and of digits as one word.
+        [Fact]
+        public void MenuCaptions_KeepCapitalsAndDigitsTogether()
+        {
+            using (MainForm2 main = Show(NewDocument()))
+            {
+                Assert.Equal("XML Dump", MenuItem(main, "FileMenu", "FileXMLDump").Text);
+                Assert.Equal("Open From XML", MenuItem(main, "FileMenu", "FileOpenFromXML").Text);
+                Assert.Equal("Layout 2", MenuItem(main, "WindowMenu", "WindowLayout2").Text);
+                Assert.Equal("Master Outline", MenuItem(main, "ViewMenu", "ViewGotoMasterOutline").Text);
+            }
+        }
+
+        // Job 40: File > Exit with unsaved changes asks: Cancel keeps the window and the changes, Yes
+        // saves the document and closes it; run as the program starts.
+        [Fact]
+        public void FileExit_WithUnsavedChangesAsksAndYesSaves()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "p6exit-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(home, "Plan.dat");
+            Directory.CreateDirectory(home);
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                open.Dispose();
+            int step = 0;
+            bool keptOnCancel = false;
+            Exception failure = null;
+            System.Collections.ArrayList answers = new System.Collections.ArrayList();
+            DateTime deadline = DateTime.Now.AddSeconds(60);
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                // A failure ends the run from the next tick: an exit asked right after a message box is lost under Mono.
+                if (step > 0)
+                {
+                    if (failure != null)
+                        Application.ExitThread();
+                    return;
+                }
+                step = 1;
+                try
+                {
+                    MainForm2 main = null;
+                    foreach (Form form in Application.OpenForms)
+                        if (form is MainForm2 && form.Visible)
+                            main = (MainForm2)form;
+                    if (main == null && DateTime.Now < deadline)
+                    {
+                        step = 0;
+                        return;
+                    }
+                    DocumentModel model = (DocumentModel)main.GetModel();
+                    Assert.True(model.SaveModel(file));
+                    new TaskRecord(model.GetDatabase()).Name = "Fix sink";
+                    new TaskRecord(model.GetDatabase()).Name = "Order tiles";
+                    answers.Add(AnswerNextMessage(DialogResult.Cancel));
+                    ClickMenu(main, "FileMenu", "FileExit");
+                    keptOnCancel = main.Visible && !main.IsDisposed && model.IsModified;
+                    answers.Add(AnswerNextMessage(DialogResult.Yes));
+                    ClickMenu(main, "FileMenu", "FileExit");
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                        form.Dispose();
+                }
+            };
+            timer.Start();
+            try
+            {
+                PlaceholderMarker.Run(new string[0]);
+                Assert.Null(failure);
+                Assert.True(keptOnCancel);
+                DocumentModel reread = new DocumentModel();
+                Assert.True(reread.OpenModel(file));
+                Assert.Equal(new string[] { "Fix sink", "Order tiles" }, (string[])Names(reread).ToArray(typeof(string)));
+            }
+            finally
+            {
+                timer.Dispose();
+                foreach (Timer answer in answers)
+                    answer.Dispose();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                try { Directory.Delete(home, true); } catch (IOException) { }
+            }
+        }
+
+        private static System.Collections.ArrayList Names(DocumentModel model)
+        {
+            System.Collections.ArrayList names = new System.Collections.ArrayList();
+            foreach (TaskRecord t in model.GetDatabase().Tasks.SelectBase(null))
+                names.Add(t.Name);
+            names.Sort();
+            return names;
+        }
+
+        // Clicks the answer's button of the next message box, as the user does.
+        private static Timer AnswerNextMessage(DialogResult answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && open.Modal && open.DialogResult == DialogResult.None)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        foreach (Control button in open.Controls)
+                            if (button is Button && button.Text == answer.ToString())
+                                ((Button)button).PerformClick();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         // Opens the menu of the main window and returns its item of the tool, as the menu shows it.
         private static ToolStripItem MenuItem(MainForm2 main, string menuKey, string toolKey)
         {
@@ -212,3 +408,4 @@ namespace Achieve.Tests
         }
     }
 }
+
