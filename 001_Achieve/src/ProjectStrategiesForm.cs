@@ -1,3 +1,4 @@
+using Dalriza.Record;
 using System.Windows.Forms;
 public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation {
     public ProjectStrategiesForm() : base() {
@@ -20,6 +21,19 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
             hea.SetDataSource(hed);
             hea.ApplyGridLayout(this.CurrentDocument().GetGridLayout(8000L));
         }
+        // The wizard's items are the document's open projects (as in the next action capture
+        // wizard); it starts on the project it was opened on.
+        if (GetItemList() == null) {
+            System.Collections.ArrayList projects = new System.Collections.ArrayList();
+            int start = 0;
+            foreach (ProjectRecord3 project in MainDatabaseConnection().Projects.SelectBase(null)) {
+                if (project.IsClosed) continue;
+                if (project.ProjectId == base.DetailSyncEnabled().GetProjectId()) start = projects.Count;
+                projects.Add(project);
+            }
+            SetItemList(projects);
+            CurrentItemNumber = start;
+        }
     }
     protected override void SaveData() {
         base.SaveData();
@@ -31,8 +45,24 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
         return true;
     }
 
+    /// <summary>
+    /// Shows the tasks of the project at the current item; its tasks are copied into the wizard's
+    /// data the first time it is shown.
+    /// </summary>
     protected override void UpdateItemInfo() {
         base.UpdateItemInfo();
+        if (hed == null || GetItemList() == null || GetItemList().Count == 0) return;
+        ProjectRecord3 project = (ProjectRecord3)GetItemList()[CurrentItemNumber];
+        base.DetailSyncEnabled().SetProjectId(project.ProjectId);
+        RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
+        selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equals, project.ProjectId);
+        if (ClonedDatabaseConnection().Tasks.SelectBase(selectCriteria).Count == 0) {
+            // Copying the tasks in is no change of the user's.
+            base.DetailSyncEnabled().BeginLoadData();
+            ClonedDatabaseConnection().Tasks.LoadRecords(MainDatabaseConnection().Tasks, selectCriteria);
+            base.DetailSyncEnabled().EndLoadData();
+        }
+        hed.FilterOnProjectId(project.ProjectId);
     }
     protected override void Dispose(bool disposing) {
         if (disposing) {

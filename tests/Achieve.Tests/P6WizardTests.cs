@@ -244,6 +244,41 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 23: the project capture wizard opens on the project selected in the main window and
+        // steps through the projects, its grid showing each project's tasks.
+        [Fact]
+        public void ProjectCapture_StepsThroughTheProjects()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 shed = ProjectWithTask(model, "Build shed", "Buy wood");
+            ProjectWithTask(model, "Paint fence", "Buy paint");
+            MainForm2 main = OpenMain(model);
+            // A question the wizard asks (e.g. to save on closing) is answered no and reported.
+            string modal = "";
+            EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal) { modal += f.Text; f.Close(); break; } };
+            Application.Idle += idle;
+            try
+            {
+                MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
+                ProjectForm wizard = OpenWizard<ProjectForm>(main, Commands.ToolsProjectCaptureWizard);
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "hea");
+                Assert.Equal("Buy wood", GridNames(grid));
+                // The projects come in the table's order: the selected one may be the last.
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                if (GridNames(grid) == "Buy wood")
+                    Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Assert.Equal("Buy paint", GridNames(grid));
+                Assert.NotEqual(shed.ProjectId, wizard.GetProjectId());
+                wizard.Close();
+                Assert.Equal("", modal);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+                main.Close();
+            }
+        }
+
         // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
         // priority A not yet started.
         [Fact]
