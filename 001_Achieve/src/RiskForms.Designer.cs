@@ -191,6 +191,8 @@ public partial class TaskSchedulePage
 		this.assignmentGrid.TabIndex = 14;
 		this.assignmentGrid.SetCaption("Resources");
 		this.assignmentGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(this.OnResourceGridSelected));
+		// No typed rows: Insert asks for the resource (OnResourceGridAdd).
+		this.assignmentGrid.SetAllowAddNew(false);
 		this.assignmentGrid.AddInsertRequestedHandler(new EventHandler(this.OnResourceGridAdd));
 		this.Controls.Add(this.effortDrivenCheck);
 		this.Controls.Add(this.isMilestoneCheck);

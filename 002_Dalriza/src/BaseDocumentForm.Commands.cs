@@ -210,6 +210,27 @@ public partial class BaseDocumentForm
 	}
 
 	/// <summary>
+	/// Add Item > Insert Top Level / Before / After / As Child add a row to the focused record grid.
+	/// </summary>
+	[Command((long)StandardCommands.ActionsInsertTopLevel)]
+	[Command((long)StandardCommands.ActionsInsertBefore)]
+	[Command((long)StandardCommands.ActionsInsertAfter)]
+	[Command((long)StandardCommands.ActionsInsertAsChild)]
+	protected void OnActionsInsert(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid == null)
+			return;
+		switch (command.a())
+		{
+			case (long)StandardCommands.ActionsInsertTopLevel: grid.InsertRow(Dalriza.Record.RecordGridInsertMode.InsertAtEnd); break;
+			case (long)StandardCommands.ActionsInsertBefore: grid.InsertRow(Dalriza.Record.RecordGridInsertMode.InsertBefore); break;
+			case (long)StandardCommands.ActionsInsertAfter: grid.InsertRow(Dalriza.Record.RecordGridInsertMode.InsertAfter); break;
+			default: grid.InsertRow(Dalriza.Record.RecordGridInsertMode.InsertAsChild); break;
+		}
+	}
+
+	/// <summary>
 	/// The record grid the control is or lies in (a grid's cell editor is a child of the grid).
 	/// </summary>
 	private static RecordGrid FindRecordGrid(Control control)

@@ -82,6 +82,15 @@ public partial class RecordGrid : UltraGrid {
         }
     }
 
+    /// <summary>
+    /// The Add Item tools: a new row at the top level (InsertAtEnd), before or after the active row,
+    /// or as its child, as Ctrl+Shift+Insert, Insert, Shift+Insert and Ctrl+Insert add one.
+    /// </summary>
+    public void InsertRow(RecordGridInsertMode insertMode) {
+        bool atEnd = insertMode == RecordGridInsertMode.InsertAtEnd;
+        ProcessInsert(!atEnd, insertMode, false, atEnd);
+    }
+
     protected UltraGridGroupByRow FindGroupByRow(RowsCollection rows, string columnKey, object value) {
         foreach (UltraGridRow row in rows) {
             if (IsGroupByRow(row)) {

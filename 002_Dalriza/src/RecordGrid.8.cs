@@ -285,7 +285,9 @@ public partial class RecordGrid : UltraGrid
 
 	protected bool AllowsDirectInsert()
 	{
-		return IsEditable() && recordSource != null && ((IBindingList)recordSource).AllowNew
+		// New rows go through the source's AddNewRecord (InsertRecordRow); its IBindingList.AllowNew
+		// stays false so bound controls never call AddNew.
+		return IsEditable() && recordSource != null
 			&& DisplayLayout.Override.AllowAddNew != AllowAddNew.No;
 	}
 

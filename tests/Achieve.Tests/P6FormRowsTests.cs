@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Dalriza.Common;
+using Xunit;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 18: the information forms' page grids take new rows (Add Item tools), and the forms'
+    /// menus, the note form's save and the grid actions of their menus reach the code that does the work.
+    /// </summary>
+    public class P6FormRowsTests
+    {
+        private readonly DocumentModel model = new DocumentModel();
+
+        private MainForm2 OpenMain()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return MainWindowDriver.Show(model);
+        }
+
+        private static BaseDocumentForm OpenFrom(MainForm2 main, Commands command, DataRecord record)
+        {
+            MainWindowDriver.Run(main, command);
+            BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void Route(BaseDocumentForm form, StandardCommands command)
+        {
+            Assert.True(form.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
+            Application.DoEvents();
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child))
+                    yield return inner;
+            }
+        }
+
+        /// <summary>Selects the form's tabs in turn until the page holding the named grid shows.</summary>
+        private static RecordGrid ShowGrid(Form form, string name)
+        {
+            foreach (Control control in All(form))
+            {
+                ActiproSoftware.UIStudio.TabStrip.TabStrip strip = control as ActiproSoftware.UIStudio.TabStrip.TabStrip;
+                if (strip == null)
+                    continue;
+                for (int i = 0; i < strip.Pages.Count; i++)
+                {
+                    strip.SelectedIndex = i;
+                    Application.DoEvents();
+                    foreach (Control inner in All(strip.Pages[i]))
+                        if (inner is RecordGrid && inner.Name == name)
+                            return (RecordGrid)inner;
+                }
+            }
+            return null;
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        // Xvfb runs no window manager, so the test gives the form the input focus as a window
+        // manager gives it to the window the user activates.
+        private static void Activate(Form form)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
+        }
+
+        /// <summary>Add Item > Insert Top Level in the named grid, then types the text into the row's column.</summary>
+        private static void AddRow(BaseDocumentForm form, string gridName, string column, string text)
+        {
+            RecordGrid grid = ShowGrid(form, gridName);
+            Activate(form);
+            grid.Focus();
+            Application.DoEvents();
+            int rows = grid.Rows.Count;
+            Route(form, StandardCommands.ActionsInsertTopLevel);
+            Assert.Equal(rows + 1, grid.Rows.Count);
+            grid.ActiveCell = grid.ActiveRow.Cells[column];
+            grid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.EnterEditMode);
+            SendKeys.SendWait(text);
+            Application.DoEvents();
+        }
+
+        /// <summary>The form reopened on the record shows the text in the grid, and the table holds it under the owner's id.</summary>
+        private void AssertRowKept(MainForm2 main, Commands view, DataRecord record, string gridName, string table, string ownerColumn, object ownerId, string column, string text)
+        {
+            BaseDocumentForm form = OpenFrom(main, view, record);
+            RecordGrid grid = ShowGrid(form, gridName);
+            List<string> shown = new List<string>();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                shown.Add(row.Cells[column].Text);
+            Assert.Contains(text, shown);
+            form.Close();
+            DataRow[] stored = model.GetDatabase().GetDataSet().Tables[table].Select(column + " = '" + text + "'");
+            Assert.Single(stored);
+            Assert.Equal(ownerId, stored[0][ownerColumn]);
+        }
+
+        // Job 16: rows typed into the project form's Objectives, Risks and Issues grids are the project's after save and reopen.
+        [Fact]
+        public void ProjectForm_AddItemRowsInItsGrids_AreKeptForTheProject()
+        {
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            MainForm2 main = OpenMain();
+            try
+            {
+                BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoProjects, project);
+                AddRow(form, "mObjectivesGrid", "Title", "New worktop");
+                AddRow(form, "mRisksGrid", "Title", "Late delivery");
+                AddRow(form, "mIssuesGrid", "Summary", "Permit missing");
+                Route(form, StandardCommands.IFCommitAndClose);
+                Assert.True(form.IsDisposed);
+
+                AssertRowKept(main, Commands.ViewGotoProjects, project, "mObjectivesGrid", "ProjectObjectives", "ProjectId", project.ProjectId, "Title", "New worktop");
+                AssertRowKept(main, Commands.ViewGotoProjects, project, "mRisksGrid", "ProjectRisks", "ProjectId", project.ProjectId, "Title", "Late delivery");
+                AssertRowKept(main, Commands.ViewGotoProjects, project, "mIssuesGrid", "ProjectIssues", "ProjectId", project.ProjectId, "Summary", "Permit missing");
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Job 11: rows typed into the goal form's Benefits and Rewards grids are the goal's after save and reopen.
+        [Fact]
+        public void GoalForm_AddItemRowsInItsGrids_AreKeptForTheGoal()
+        {
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            object goalId = goal.GetOrCreateGoalRecord(true).GoalId;
+            MainForm2 main = OpenMain();
+            try
+            {
+                BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoGoals, goal);
+                AddRow(form, "mBenefitsGrid", "Title", "More energy");
+                AddRow(form, "mRewardsGrid", "Title", "New shoes");
+                Route(form, StandardCommands.IFCommitAndClose);
+                Assert.True(form.IsDisposed);
+
+                AssertRowKept(main, Commands.ViewGotoGoals, goal, "mBenefitsGrid", "Benefits", "GoalId", goalId, "Title", "More energy");
+                AssertRowKept(main, Commands.ViewGotoGoals, goal, "mRewardsGrid", "Rewards", "GoalId", goalId, "Title", "New shoes");
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Job 33: an e-mail address typed into the contact form's e-mail grid is the contact's after save and reopen.
+        [Fact]
+        public void ContactForm_AddItemRowInTheEmailGrid_IsKeptForTheContact()
+        {
+            Contact contact = new Contact(model.GetDatabase());
+            contact.LastName = "Ross";
+            MainForm2 main = OpenMain();
+            try
+            {
+                BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoContacts, contact);
+                AddRow(form, "MeetingGrid", "Address", "ross.example.org");
+                Route(form, StandardCommands.IFCommitAndClose);
+                Assert.True(form.IsDisposed);
+
+                AssertRowKept(main, Commands.ViewGotoContacts, contact, "MeetingGrid", "EmailAddresses", "ContactId", contact.ContactId, "Address", "ross.example.org");
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
