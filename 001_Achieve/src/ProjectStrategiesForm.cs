@@ -46,6 +46,14 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
     }
 
     /// <summary>
+    /// The tasks typed for a project are its before the wizard moves to another.
+    /// </summary>
+    protected override void SaveItemInfo() {
+        base.SaveItemInfo();
+        hea.UpdateData();
+    }
+
+    /// <summary>
     /// Shows the tasks of the project at the current item; its tasks are copied into the wizard's
     /// data the first time it is shown.
     /// </summary>

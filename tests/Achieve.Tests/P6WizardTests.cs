@@ -244,16 +244,16 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 23: the project capture wizard opens on the project selected in the main window and
-        // steps through the projects, its grid showing each project's tasks.
+        // Job 23: the project capture wizard opens on the project selected in the main window, steps
+        // through the projects, and the tasks typed for each are the project's after Save and Close.
         [Fact]
-        public void ProjectCapture_StepsThroughTheProjects()
+        public void ProjectCapture_StepsThroughTheProjectsAndStoresTheirTypedTasks()
         {
             DocumentModel model = new DocumentModel();
             ProjectRecord3 shed = ProjectWithTask(model, "Build shed", "Buy wood");
-            ProjectWithTask(model, "Paint fence", "Buy paint");
+            ProjectRecord3 fence = ProjectWithTask(model, "Paint fence", "Buy paint");
             MainForm2 main = OpenMain(model);
-            // A question the wizard asks (e.g. to save on closing) is answered no and reported.
+            // A message the wizard shows is closed and reported.
             string modal = "";
             EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal) { modal += f.Text; f.Close(); break; } };
             Application.Idle += idle;
@@ -263,20 +263,72 @@ namespace Achieve.Tests
                 ProjectForm wizard = OpenWizard<ProjectForm>(main, Commands.ToolsProjectCaptureWizard);
                 RecordGrid grid = Field<RecordGrid>(Page(wizard), "hea");
                 Assert.Equal("Buy wood", GridNames(grid));
+                AddRow(wizard, grid, "Name", "Cut boards");
                 // The projects come in the table's order: the selected one may be the last.
                 Wizard(wizard, Commands.WizardInformationNextItem);
-                if (GridNames(grid) == "Buy wood")
+                if (GridNames(grid).StartsWith("Buy wood"))
                     Wizard(wizard, Commands.WizardInformationPreviousItem);
                 Assert.Equal("Buy paint", GridNames(grid));
-                Assert.NotEqual(shed.ProjectId, wizard.GetProjectId());
-                wizard.Close();
+                AddRow(wizard, grid, "Name", "Sand fence");
+                Click(wizard, "IFFileMenu", "IFCommitAndClose");
                 Assert.Equal("", modal);
+                Assert.True(wizard.IsDisposed);
+
+                Assert.Equal(shed.ProjectId, StoredTask(model, "Cut boards").ProjectId);
+                Assert.Equal(fence.ProjectId, StoredTask(model, "Sand fence").ProjectId);
             }
             finally
             {
                 Application.Idle -= idle;
                 main.Close();
             }
+        }
+
+        private static TaskRecord StoredTask(DocumentModel model, string name)
+        {
+            foreach (TaskRecord task in model.GetDatabase().Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (task.Name == name)
+                    return task;
+            throw new InvalidOperationException(name + " was not stored");
+        }
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Insert Top Level in the grid (the Add Item command the form routes), then types the text
+        /// into the new row's column. Xvfb runs no window manager, so the form gets the input focus
+        /// as a window manager gives it.
+        /// </summary>
+        private static void AddRow(BaseDocumentForm form, RecordGrid grid, string column, string text)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            grid.Focus();
+            Application.DoEvents();
+            int rows = grid.Rows.Count;
+            // The user is in the grid's column, as after a click in a row's cell.
+            if (rows > 0)
+                grid.ActiveCell = grid.Rows[0].Cells[column];
+            Assert.True(form.RouteCommand(new CommandInfo("ActionsInsertTopLevel", (long)Dalriza.Common.StandardCommands.ActionsInsertTopLevel), CommandHandleCode.Execute, null));
+            Application.DoEvents();
+            Assert.Equal(rows + 1, grid.Rows.Count);
+            // The user clicks into the new, empty row.
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                if (row.Cells[column].Text == "")
+                    grid.ActiveRow = row;
+            grid.ActiveCell = grid.ActiveRow.Cells[column];
+            grid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.EnterEditMode);
+            SendKeys.SendWait(text);
+            Application.DoEvents();
         }
 
         // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
