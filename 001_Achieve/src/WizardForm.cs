@@ -67,6 +67,8 @@ using Dalriza.Achieve.Model;
 			/// </summary>
 			public virtual void NextPage()
 			{
+				// What was typed in the page's grids is theirs before the page goes.
+				FlushRecordGrids();
 				NextTab(false);
 			}
 
@@ -75,6 +77,7 @@ using Dalriza.Achieve.Model;
 			/// </summary>
 			public virtual void PreviousPage()
 			{
+				FlushRecordGrids();
 				PreviousTab(false);
 			}
 

@@ -213,7 +213,7 @@ namespace Achieve.Tests
         // Job 8: the wish brainstorming wizard goes through the pages of one result area, back to the
         // first page for another area, and Finish stores the wishes typed under each area.
         [Fact]
-        public void WishBrainstorming_StepsThroughTwoAreas()
+        public void WishBrainstorming_StepsThroughTwoAreasAndStoresTheirTypedWishes()
         {
             DocumentModel model = new DocumentModel();
             ResultArea health = new ResultArea(model.GetDatabase());
@@ -228,20 +228,35 @@ namespace Achieve.Tests
                 Assert.Same(health, wizard.SelectedResultArea);
                 Wizard(wizard, Commands.WizardInformationNextPage);
                 Assert.Equal("WishCollectionView", ActivePage(wizard));
+                AddRow(wizard, Field<RecordGrid>(Page(wizard), "wishesGrid"), "Title", "Run a marathon");
                 Assert.Equal("ResultAreaDetailForm,WishCollectionView,CandidateWishList,PriorityWishList,AlternateWishesPage,ResultAreaDetailForm2,AppointmentWizardStep", "ResultAreaDetailForm," + StepTo(wizard, "AppointmentWizardStep"));
                 Field<Button>(Page(wizard), "cancelButton").PerformClick();
                 Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
-                AutoCompleteCombo areas = Field<AutoCompleteCombo>(Page(wizard), "comboResultArea");
-                areas.SelectMatchingItem(wealth.ResultAreaId, 0);
+                Field<AutoCompleteCombo>(Page(wizard), "comboResultArea").SelectMatchingItem(wealth.ResultAreaId, 0);
                 Assert.Same(wealth, wizard.SelectedResultArea);
                 Wizard(wizard, Commands.WizardInformationNextPage);
                 Assert.Equal("Wealth", Field<AutoCompleteCombo>(Page(wizard), "wResultAreaCombo").Text);
-                wizard.Close();
+                AddRow(wizard, Field<RecordGrid>(Page(wizard), "wishesGrid"), "Title", "Save money");
+                StepTo(wizard, "AppointmentWizardStep");
+                Field<Button>(Page(wizard), "nextButton").PerformClick();
+                Assert.True(wizard.IsDisposed);
+
+                Assert.Equal(health.ResultAreaId, StoredWish(model, "Run a marathon").ResultAreaId);
+                Assert.Equal(wealth.ResultAreaId, StoredWish(model, "Save money").ResultAreaId);
+                Assert.Equal(Dalriza.Achieve.DGP.MotivationType.WantAndDontHave, StoredWish(model, "Save money").Type);
             }
             finally
             {
                 main.Close();
             }
+        }
+
+        private static MotivationWish StoredWish(DocumentModel model, string title)
+        {
+            foreach (MotivationWish wish in model.GetDatabase().Wishes.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (wish.Title == title)
+                    return wish;
+            throw new InvalidOperationException(title + " was not stored");
         }
 
         // Job 23: the project capture wizard opens on the project selected in the main window, steps
