@@ -213,7 +213,7 @@ namespace Achieve.Tests
         // Job 8: the wish brainstorming wizard goes through the pages of one result area, back to the
         // first page for another area, and Finish stores the wishes typed under each area.
         [Fact]
-        public void WishBrainstorming_StepsThroughTwoAreas()
+        public void WishBrainstorming_StepsThroughTwoAreasAndStoresTheirTypedWishes()
         {
             DocumentModel model = new DocumentModel();
             ResultArea health = new ResultArea(model.GetDatabase());
@@ -228,20 +228,122 @@ namespace Achieve.Tests
                 Assert.Same(health, wizard.SelectedResultArea);
                 Wizard(wizard, Commands.WizardInformationNextPage);
                 Assert.Equal("WishCollectionView", ActivePage(wizard));
+                AddRow(wizard, Field<RecordGrid>(Page(wizard), "wishesGrid"), "Title", "Run a marathon");
                 Assert.Equal("ResultAreaDetailForm,WishCollectionView,CandidateWishList,PriorityWishList,AlternateWishesPage,ResultAreaDetailForm2,AppointmentWizardStep", "ResultAreaDetailForm," + StepTo(wizard, "AppointmentWizardStep"));
                 Field<Button>(Page(wizard), "cancelButton").PerformClick();
                 Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
-                AutoCompleteCombo areas = Field<AutoCompleteCombo>(Page(wizard), "comboResultArea");
-                areas.SelectMatchingItem(wealth.ResultAreaId, 0);
+                Field<AutoCompleteCombo>(Page(wizard), "comboResultArea").SelectMatchingItem(wealth.ResultAreaId, 0);
                 Assert.Same(wealth, wizard.SelectedResultArea);
                 Wizard(wizard, Commands.WizardInformationNextPage);
                 Assert.Equal("Wealth", Field<AutoCompleteCombo>(Page(wizard), "wResultAreaCombo").Text);
-                wizard.Close();
+                AddRow(wizard, Field<RecordGrid>(Page(wizard), "wishesGrid"), "Title", "Save money");
+                StepTo(wizard, "AppointmentWizardStep");
+                Field<Button>(Page(wizard), "nextButton").PerformClick();
+                Assert.True(wizard.IsDisposed);
+
+                Assert.Equal(health.ResultAreaId, StoredWish(model, "Run a marathon").ResultAreaId);
+                Assert.Equal(wealth.ResultAreaId, StoredWish(model, "Save money").ResultAreaId);
+                Assert.Equal(Dalriza.Achieve.DGP.MotivationType.WantAndDontHave, StoredWish(model, "Save money").Type);
             }
             finally
             {
                 main.Close();
             }
+        }
+
+        private static MotivationWish StoredWish(DocumentModel model, string title)
+        {
+            foreach (MotivationWish wish in model.GetDatabase().Wishes.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (wish.Title == title)
+                    return wish;
+            throw new InvalidOperationException(title + " was not stored");
+        }
+
+        // Job 23: the project capture wizard opens on the project selected in the main window, steps
+        // through the projects, and the tasks typed for each are the project's after Save and Close.
+        [Fact]
+        public void ProjectCapture_StepsThroughTheProjectsAndStoresTheirTypedTasks()
+        {
+            DocumentModel model = new DocumentModel();
+            ProjectRecord3 shed = ProjectWithTask(model, "Build shed", "Buy wood");
+            ProjectRecord3 fence = ProjectWithTask(model, "Paint fence", "Buy paint");
+            MainForm2 main = OpenMain(model);
+            // A message the wizard shows is closed and reported.
+            string modal = "";
+            EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal) { modal += f.Text; f.Close(); break; } };
+            Application.Idle += idle;
+            try
+            {
+                MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
+                ProjectForm wizard = OpenWizard<ProjectForm>(main, Commands.ToolsProjectCaptureWizard);
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "hea");
+                Assert.Equal("Buy wood", GridNames(grid));
+                AddRow(wizard, grid, "Name", "Cut boards");
+                // The projects come in the table's order: the selected one may be the last.
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                if (GridNames(grid).StartsWith("Buy wood"))
+                    Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Assert.Equal("Buy paint", GridNames(grid));
+                AddRow(wizard, grid, "Name", "Sand fence");
+                Click(wizard, "IFFileMenu", "IFCommitAndClose");
+                Assert.Equal("", modal);
+                Assert.True(wizard.IsDisposed);
+
+                Assert.Equal(shed.ProjectId, StoredTask(model, "Cut boards").ProjectId);
+                Assert.Equal(fence.ProjectId, StoredTask(model, "Sand fence").ProjectId);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+                main.Close();
+            }
+        }
+
+        private static TaskRecord StoredTask(DocumentModel model, string name)
+        {
+            foreach (TaskRecord task in model.GetDatabase().Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                if (task.Name == name)
+                    return task;
+            throw new InvalidOperationException(name + " was not stored");
+        }
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Insert Top Level in the grid (the Add Item command the form routes), then types the text
+        /// into the new row's column. Xvfb runs no window manager, so the form gets the input focus
+        /// as a window manager gives it.
+        /// </summary>
+        private static void AddRow(BaseDocumentForm form, RecordGrid grid, string column, string text)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            grid.Focus();
+            Application.DoEvents();
+            int rows = grid.Rows.Count;
+            // The user is in the grid's column, as after a click in a row's cell.
+            if (rows > 0)
+                grid.ActiveCell = grid.Rows[0].Cells[column];
+            Assert.True(form.RouteCommand(new CommandInfo("ActionsInsertTopLevel", (long)Dalriza.Common.StandardCommands.ActionsInsertTopLevel), CommandHandleCode.Execute, null));
+            Application.DoEvents();
+            Assert.Equal(rows + 1, grid.Rows.Count);
+            // The user clicks into the new, empty row.
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                if (row.Cells[column].Text == "")
+                    grid.ActiveRow = row;
+            grid.ActiveCell = grid.ActiveRow.Cells[column];
+            grid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.EnterEditMode);
+            SendKeys.SendWait(text);
+            Application.DoEvents();
         }
 
         // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
