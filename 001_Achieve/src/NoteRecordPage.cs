@@ -45,6 +45,18 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         flagCombo.SelectMatchingItem(record.Flag, 0);
         notesEditor.SetRtfText(record.Notes);
     }
+    protected override void SaveData() {
+        base.SaveData();
+        NoteItem record = TypedInformationForm();
+        record.Title = titleBox.Text;
+        record.Subject = subjectCombo.Text;
+        record.Keywords = keywordsBox.Text;
+        // The note's date has no setter, so the date shown is not written back.
+        if (flagCombo.HasSelectedItem()) {
+            record.Flag = (NoteFlag)flagCombo.GetSelectedValue();
+        }
+        record.Notes = notesEditor.GetRtfText();
+    }
     protected override bool ValidateData() {
         if (!base.ValidateData()) {
             return false;

@@ -981,18 +981,24 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
             #region Toolbars
 
-            // The standard toolbar is optional. If it does not exist, no menus are placed on it
-            // and the menus exist only in the manager.
-            if (_mgr.Toolbars.Exists("StandardToolbar")) {
+            // The menus go on the standard toolbar, or on the main menu bar of a form that has no
+            // standard toolbar (the note and file-item forms' "MenuBarToolbar").
+            UltraToolbar menuBar = _mgr.Toolbars.Exists("StandardToolbar") ? _mgr.Toolbars["StandardToolbar"] : null;
+            foreach (UltraToolbar toolbar in _mgr.Toolbars) {
+                if (menuBar == null && toolbar.IsMainMenuBar) {
+                    menuBar = toolbar;
+                }
+            }
+            if (menuBar != null) {
 
-                if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("IFFileMenu")) {
+                if (!menuBar.Tools.Exists("IFFileMenu")) {
                     // File and Edit always take slots 0 and 1 when they are inserted. Other menus
                     // are inserted after them by position.
-                    _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(0, "IFFileMenu");
+                    menuBar.Tools.InsertTool(0, "IFFileMenu");
                 }
 
-                if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("EditMenu")) {
-                    _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(1, "EditMenu");
+                if (!menuBar.Tools.Exists("EditMenu")) {
+                    menuBar.Tools.InsertTool(1, "EditMenu");
                 }
 
                 // The running slot advances for each enabled menu even when that menu is already
@@ -1003,8 +1009,8 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
                 if (enableActionTools) {
 
-                    if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("ActionsAddItemMenu")) {
-                        _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(_nextToolPosition, "ActionsAddItemMenu");
+                    if (!menuBar.Tools.Exists("ActionsAddItemMenu")) {
+                        menuBar.Tools.InsertTool(_nextToolPosition, "ActionsAddItemMenu");
                     }
 
                     _nextToolPosition++;
@@ -1012,22 +1018,22 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
                 if (enableActionTools || enableActionStateTools || enableOutlineToolsAsMenu || enableOutlineToolsAsToolbar) {
 
-                    if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("StructureActionsMenu")) {
-                        _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(_nextToolPosition, "StructureActionsMenu");
+                    if (!menuBar.Tools.Exists("StructureActionsMenu")) {
+                        menuBar.Tools.InsertTool(_nextToolPosition, "StructureActionsMenu");
                     }
 
                     _nextToolPosition++;
                 }
 
                 if (enableFormatTools) {
-                    if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("FormatMenu")) {
+                    if (!menuBar.Tools.Exists("FormatMenu")) {
                         // An explicit position replaces only the Format menu's own slot. The
                         // running counter still advances, so later menus keep their slots as if
                         // Format were at its default.
                         if (formatToolPosition >= 0) {
-                            _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(formatToolPosition, "FormatMenu");
+                            menuBar.Tools.InsertTool(formatToolPosition, "FormatMenu");
                         } else {
-                            _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(_nextToolPosition, "FormatMenu");
+                            menuBar.Tools.InsertTool(_nextToolPosition, "FormatMenu");
                         }
                     }
 
@@ -1035,17 +1041,17 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
                 }
 
                 if (useRecordTools) {
-                    if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("IFActionsMenu")) {
-                        _mgr.Toolbars["StandardToolbar"].Tools.InsertTool(_nextToolPosition, "IFActionsMenu");
+                    if (!menuBar.Tools.Exists("IFActionsMenu")) {
+                        menuBar.Tools.InsertTool(_nextToolPosition, "IFActionsMenu");
                     }
 
                     _nextToolPosition++;
                 }
 
-                if (!_mgr.Toolbars["StandardToolbar"].Tools.Exists("HelpMenu")) {
+                if (!menuBar.Tools.Exists("HelpMenu")) {
                     // Help is appended rather than inserted, so it always follows every menu
                     // placed by position.
-                    _mgr.Toolbars["StandardToolbar"].Tools.AddTool("HelpMenu");
+                    menuBar.Tools.AddTool("HelpMenu");
                 }
             }
 

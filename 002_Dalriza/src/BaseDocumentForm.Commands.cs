@@ -231,6 +231,19 @@ public partial class BaseDocumentForm
 	}
 
 	/// <summary>
+	/// The Format commands (Bold, Bullets, Indent ...) act on the focused text editor.
+	/// </summary>
+	[RangeAttribute2((long)StandardCommands.FormatFont, (long)StandardCommands.FormatDecreaseIndent)]
+	protected void OnFormatCommand(CommandInfo command)
+	{
+		TXTextControl.TextControl editor = GetActiveControl() as TXTextControl.TextControl;
+		if (editor != null)
+		{
+			TextCommands.Execute(command.GetId(), editor);
+		}
+	}
+
+	/// <summary>
 	/// The record grid the control is or lies in (a grid's cell editor is a child of the grid).
 	/// </summary>
 	private static RecordGrid FindRecordGrid(Control control)

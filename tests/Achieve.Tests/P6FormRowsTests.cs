@@ -89,6 +89,52 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        private static ToolStripDropDownItem FindMenu(Control parent, string key)
+        {
+            foreach (Control control in All(parent))
+                if (control is ToolStrip)
+                    foreach (ToolStripItem item in ((ToolStrip)control).Items)
+                        if (item is ToolStripDropDownItem && item.Tag is Infragistics.Win.UltraWinToolbars.ToolBase && ((Infragistics.Win.UltraWinToolbars.ToolBase)item.Tag).Key == key)
+                            return (ToolStripDropDownItem)item;
+            return null;
+        }
+
+        /// <summary>Clicks the item of the form's menu as the user picks it.</summary>
+        private static void ClickMenu(Form form, string menuKey, StandardCommands command)
+        {
+            ToolStripDropDownItem menu = FindMenu(form, menuKey);
+            Assert.True(menu != null, "no menu " + menuKey);
+            menu.ShowDropDown();
+            ToolStripItem found = null;
+            foreach (ToolStripItem item in menu.DropDownItems)
+                if (item.Tag is Infragistics.Win.UltraWinToolbars.ToolBase && ((Infragistics.Win.UltraWinToolbars.ToolBase)item.Tag).Key == command.ToString())
+                    found = item;
+            Assert.True(found != null, "no item " + command + " in " + menuKey + ": " + menu.DropDownItems.Count);
+            menu.HideDropDown();
+            found.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static AddressForm OpenArea(BaseDocumentForm chartForm)
+        {
+            Assert.True(chartForm.RouteCommand(new CommandInfo("TMIOpenTimeChartArea", (long)Commands.TMIOpenTimeChartArea), CommandHandleCode.Execute, null));
+            foreach (Form open in Application.OpenForms)
+                if (open is AddressForm)
+                    return (AddressForm)open;
+            return null;
+        }
+
         /// <summary>Add Item > Insert Top Level in the named grid, then types the text into the row's column.</summary>
         private static void AddRow(BaseDocumentForm form, string gridName, string column, string text)
         {
@@ -187,6 +233,98 @@ namespace Achieve.Tests
                 Assert.True(form.IsDisposed);
 
                 AssertRowKept(main, Commands.ViewGotoContacts, contact, "MeetingGrid", "EmailAddresses", "ContactId", contact.ContactId, "Address", "ross.example.org");
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+        // Jobs 34, 50: in the note form a title, subject, flag and a body made bold from the
+        // Format menu come back after File > Save and Close and reopening.
+        [Fact]
+        public void NoteForm_FormatAndSaveFromItsMenus_KeepsWhatWasTyped()
+        {
+            NoteItem note = new NoteItem(model.GetDatabase());
+            note.Title = "Ideas";
+            MainForm2 main = OpenMain();
+            try
+            {
+                BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoNotes, note);
+                NoteRecordPage page = Field<NoteRecordPage>(form, "detailPage");
+                Field<TextBox>(page, "titleBox").Text = "Garden ideas";
+                Field<AutoCompleteCombo>(page, "subjectCombo").Text = "Home";
+                Field<AutoCompleteCombo>(page, "flagCombo").SetSelectedValue(Dalriza.Achieve.EFL.NoteFlag.Green);
+                RichNotesEditor body = Field<RichNotesEditor>(page, "notesEditor");
+                Activate(form);
+                body.Focus();
+                SendKeys.SendWait("Plant roses");
+                Application.DoEvents();
+                body.SelectAll();
+                ClickMenu(form, "FormatMenu", StandardCommands.FormatBold);
+                ClickMenu(form, "IFFileMenu", StandardCommands.IFCommitAndClose);
+                Assert.True(form.IsDisposed);
+
+                form = OpenFrom(main, Commands.ViewGotoNotes, note);
+                page = Field<NoteRecordPage>(form, "detailPage");
+                Assert.Equal("Garden ideas", Field<TextBox>(page, "titleBox").Text);
+                Assert.Equal("Home", Field<AutoCompleteCombo>(page, "subjectCombo").Text);
+                Assert.Equal(Dalriza.Achieve.EFL.NoteFlag.Green, Field<AutoCompleteCombo>(page, "flagCombo").GetSelectedValue());
+                body = Field<RichNotesEditor>(page, "notesEditor");
+                Assert.Equal("Plant roses", body.Text.Trim());
+                body.SelectAll();
+                Assert.True(body.Selection.Bold);
+                form.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Jobs 35, 36, 29: the file item, metric and time chart area forms keep an edited title
+        // through File > Save and Close.
+        [Fact]
+        public void FileItemMetricAndAreaForms_SaveAndCloseFromTheFileMenu_KeepTheEditedText()
+        {
+            ProjectDataSet db = model.GetDatabase();
+            FileItemRecordWithDefaults item = new FileItemRecordWithDefaults(db);
+            item.Title = "Tax papers";
+            Metric3 metric = new Metric3(db);
+            metric.Title = "Weight";
+            TimeChart chart = new TimeChart(db);
+            chart.Name = "Work week";
+            ChartItem area = new ChartItem(db);
+            area.TimeChartId = chart.TimeChartId;
+            area.Weekday = DayOfWeek.Wednesday;
+            area.StartTime = DateTime.Today.AddHours(9);
+            area.Duration = TimeSpan.FromHours(2);
+            area.Text = "Deep work";
+            MainForm2 main = OpenMain();
+            try
+            {
+                BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoFileOrganizer, item);
+                Field<TextBox>(Field<Control>(form, "detailPage"), "titleTextBox").Text = "Tax papers 2026";
+                ClickMenu(form, "IFFileMenu", StandardCommands.IFCommitAndClose);
+                Assert.True(form.IsDisposed);
+                Assert.Equal("Tax papers 2026", item.Title);
+
+                form = OpenFrom(main, Commands.ViewGotoMetrics, metric);
+                Field<Control>(Field<Control>(form, "generalPage"), "titleEditor").Text = "Body weight";
+                ClickMenu(form, "IFFileMenu", StandardCommands.IFCommitAndClose);
+                Assert.True(form.IsDisposed);
+                Assert.Equal("Body weight", metric.Title);
+
+                // The area form edits the time chart form's copy of the areas; reopened, it shows the saved text.
+                BaseDocumentForm chartForm = OpenFrom(main, Commands.ViewGotoTimeCharts, chart);
+                Field<ListView>(Field<Control>(chartForm, "detailForm"), "areaList").Items[0].Selected = true;
+                AddressForm areaForm = OpenArea(chartForm);
+                Field<TextBox>(Field<Control>(areaForm, "editorPanel"), "Street").Text = "Focus work";
+                ClickMenu(areaForm, "IFFileMenu", StandardCommands.IFCommitAndClose);
+                Assert.True(areaForm.IsDisposed);
+                areaForm = OpenArea(chartForm);
+                Assert.Equal("Focus work", Field<TextBox>(Field<Control>(areaForm, "editorPanel"), "Street").Text);
+                areaForm.Close();
+                ClickMenu(chartForm, "IFFileMenu", StandardCommands.IFCommitAndClose);
             }
             finally
             {
