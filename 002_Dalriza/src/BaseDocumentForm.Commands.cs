@@ -80,25 +80,55 @@ public partial class BaseDocumentForm
 		}
 	}
 
+	/// <summary>
+	/// In a record grid Copy keeps the selected records for Paste; in a text box, the selected text.
+	/// </summary>
 	[Command((long)StandardCommands.EditCopy)]
 	protected void OnEditCopy(CommandInfo command)
 	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
 		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
-		if (textBox != null)
+		if (grid != null && !(grid.ActiveCell != null && grid.ActiveCell.IsInEditMode))
+		{
+			copiedGrid = grid;
+			copiedRecords = grid.GetSelectedRecords(true);
+		}
+		else if (textBox != null)
 		{
 			textBox.Copy();
 		}
 	}
 
+	/// <summary>
+	/// In the grid the records were copied from, Paste adds copies of them after the active row
+	/// (PasteRows, one undo step); in a text box, the clipboard's text.
+	/// </summary>
 	[Command((long)StandardCommands.EditPaste)]
 	protected void OnEditPaste(CommandInfo command)
 	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
 		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
-		if (textBox != null)
+		if (grid != null && grid == copiedGrid && !(grid.ActiveCell != null && grid.ActiveCell.IsInEditMode))
+		{
+			RecordGrid.RecordLoadEventArgs args = new RecordGrid.RecordLoadEventArgs(grid.ActiveRow, Dalriza.Record.RecordDropPlacement.After);
+			foreach (DataRecord record in copiedRecords)
+			{
+				Infragistics.Win.UltraWinGrid.UltraGridRow row = grid.FindRecordRow(record, grid.Rows, true);
+				if (row != null)
+				{
+					args.AddRow(row);
+				}
+			}
+			PasteRows(grid, args);
+		}
+		else if (textBox != null)
 		{
 			textBox.Paste();
 		}
 	}
+
+	private RecordGrid copiedGrid;
+	private System.Collections.ArrayList copiedRecords;
 
 	/// <summary>
 	/// In a record grid Delete deletes the selected records (one undo step); in a text box, the
@@ -139,6 +169,11 @@ public partial class BaseDocumentForm
 		Control control = GetActiveControl();
 		RecordGrid grid = FindRecordGrid(control);
 		EditMenuStateUpdater.UpdateEditItemState(e.Command, e.State, undoManager, grid != null ? grid : control);
+		// Rows copied from the grid can be pasted into it with no cell active.
+		if (e.State != null && e.Command.GetId() == (long)StandardCommands.EditPaste && grid != null && grid == copiedGrid)
+		{
+			e.State.Enabled = true;
+		}
 	}
 
 	[Command((long)StandardCommands.ActionsIndent)]
@@ -207,6 +242,43 @@ public partial class BaseDocumentForm
 		{
 			grid.ExpandAllRows(false);
 		}
+	}
+
+	/// <summary>
+	/// Actions > Open Selected Records opens the rows selected in the focused record grid.
+	/// </summary>
+	[Command((long)StandardCommands.IFOpenSelectedItems)]
+	protected void OnOpenSelectedItems(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid != null)
+		{
+			grid.OpenSelectedRows();
+		}
+	}
+
+	/// <summary>
+	/// Expand All Children, Expand To Level 1-9 and Expand / Collapse All Groups on the focused
+	/// record grid, as one undo step each.
+	/// </summary>
+	[Command((long)StandardCommands.ActionsExpandAllChildren)]
+	[Command((long)StandardCommands.ActionsExpandAllGroups)]
+	[Command((long)StandardCommands.ActionsCollapseAllGroups)]
+	[RangeAttribute2((long)StandardCommands.ActionsExpandToLevel1, (long)StandardCommands.ActionsExpandToLevel9)]
+	protected void OnActionsExpand(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		if (grid == null)
+			return;
+		long id = command.GetId();
+		if (id == (long)StandardCommands.ActionsExpandAllChildren)
+			AddAction(grid.ExpandAllChildRecords(true));
+		else if (id == (long)StandardCommands.ActionsExpandAllGroups)
+			AddAction(grid.ExpandAllRecords(true));
+		else if (id == (long)StandardCommands.ActionsCollapseAllGroups)
+			AddAction(grid.CollapseAllRecords(true));
+		else
+			AddAction(grid.SetOutlineLevel((int)(id - (long)StandardCommands.ActionsExpandToLevel1) + 1, true));
 	}
 
 	/// <summary>

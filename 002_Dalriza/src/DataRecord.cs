@@ -357,11 +357,21 @@ public partial class DataRecord
 	}
 
 	/// <summary>
-	/// Makes an action that puts the record back to its values before the last edit; with
-	/// applyNow the values are put back at once and the action's Undo restores the edit.
+	/// Makes an action that puts the record back to its values before the last edit, or that
+	/// takes out a record added and never edited since (a pasted copy); with applyNow this is done
+	/// at once and the action's Undo restores the edit.
 	/// </summary>
 	public virtual IUndoableAction CreateUndoAction(bool applyNow)
 	{
+		if (valuesBeforeEdit == null && dataRow != null && dataRow.RowState == DataRowState.Added)
+		{
+			DataRowAddAction added = new DataRowAddAction(dataRow);
+			if (applyNow)
+			{
+				added.Redo();
+			}
+			return added;
+		}
 		RecordValuesAction action = new RecordValuesAction(this, valuesBeforeEdit);
 		if (applyNow)
 		{

@@ -331,5 +331,89 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
+        private static List<string> Titles(RecordGrid grid)
+        {
+            List<string> titles = new List<string>();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                titles.Add(row.Cells["Title"].Text);
+            return titles;
+        }
+
+        /// <summary>The project form on the Risks page, its one risk row selected in the focused grid.</summary>
+        private BaseDocumentForm OpenOnRisk(MainForm2 main, out RecordGrid grid)
+        {
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            RiskRecord risk = new RiskRecord(model.GetDatabase());
+            risk.ProjectId = project.ProjectId;
+            risk.Title = "Late delivery";
+            BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoProjects, project);
+            grid = ShowGrid(form, "mRisksGrid");
+            Activate(form);
+            grid.Focus();
+            grid.ActiveRow = grid.Rows[0];
+            grid.ActiveRow.Selected = true;
+            Application.DoEvents();
+            return form;
+        }
+
+        // Job 49: a risk row copied in the project form pastes into the same grid, and Edit > Undo takes the copy back.
+        [Fact]
+        public void ProjectForm_CopyAndPasteARiskRow_UndoTakesTheCopyBack()
+        {
+            MainForm2 main = OpenMain();
+            try
+            {
+                RecordGrid grid;
+                BaseDocumentForm form = OpenOnRisk(main, out grid);
+                ClickMenu(form, "EditMenu", StandardCommands.EditCopy);
+                ClickMenu(form, "EditMenu", StandardCommands.EditPaste);
+                Assert.Equal(new[] { "Late delivery", "Late delivery" }, Titles(grid));
+                ClickMenu(form, "EditMenu", StandardCommands.EditUndo);
+                Assert.Equal(new[] { "Late delivery" }, Titles(grid));
+                form.Dispose();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Job 16: Actions > Open Selected Records opens the selected risk's dialog; Structure > Expand
+        // To Level 1 collapses its row and Expand All Children expands it again.
+        [Fact]
+        public void ProjectForm_OpenSelectedRecordsAndExpandCommands_ActOnTheSelectedRow()
+        {
+            MainForm2 main = OpenMain();
+            string opened = null;
+            EventHandler idle = delegate
+            {
+                foreach (Form open in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (open.Modal)
+                    {
+                        opened = open.GetType().Name;
+                        open.Close();
+                    }
+            };
+            Application.Idle += idle;
+            try
+            {
+                RecordGrid grid;
+                BaseDocumentForm form = OpenOnRisk(main, out grid);
+                ClickMenu(form, "IFActionsMenu", StandardCommands.IFOpenSelectedItems);
+                Assert.Equal("RiskDetailsForm", opened);
+                DataRecord record = grid.GetRecord(grid.Rows[0]);
+                ClickMenu(form, "StructureActionsMenu", StandardCommands.ActionsExpandToLevel1);
+                Assert.False(record.GetExpansionState());
+                ClickMenu(form, "StructureActionsMenu", StandardCommands.ActionsExpandAllChildren);
+                Assert.True(record.GetExpansionState());
+                form.Dispose();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+                main.Close();
+            }
+        }
     }
 }
