@@ -96,5 +96,24 @@ namespace Achieve.Tests
             }
             return null;
         }
+
+        /// <summary>
+        /// Sends a key combination with SendKeys, then lets go of its modifier keys: Mono's SendKeys
+        /// leaves Ctrl, Shift and Alt down in its keyboard state, so the keys a later test types would
+        /// arrive as shortcuts (a typed "w" as Ctrl+W, which closes the form).
+        /// </summary>
+        internal static void SendShortcut(string keys)
+        {
+            SendKeys.SendWait(keys);
+            Application.DoEvents();
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            object keyboard = x11 == null ? null : x11.GetField("Keyboard", flags).GetValue(null);
+            if (keyboard == null)
+                return;
+            byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", flags).GetValue(keyboard);
+            foreach (Keys key in new Keys[] { Keys.ControlKey, Keys.LControlKey, Keys.RControlKey, Keys.ShiftKey, Keys.LShiftKey, Keys.RShiftKey, Keys.Menu, Keys.LMenu, Keys.RMenu })
+                state[(int)key] = 0;
+        }
     }
 }

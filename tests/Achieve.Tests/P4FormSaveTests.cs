@@ -30,7 +30,7 @@ namespace Achieve.Tests
                 name.Focus();
                 name.SelectAll();
                 name.Text = "New kitchen";
-                SendKeys.SendWait("^s");
+                MainWindowDriver.SendShortcut("^s");
                 Application.DoEvents();
 
                 Assert.False(form.IsDirty);

@@ -45,7 +45,7 @@ namespace Achieve.Tests
                 RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
                 Activate(form);
                 Assert.Same(form, Form.ActiveForm);
-                SendKeys.SendWait("^w");
+                MainWindowDriver.SendShortcut("^w");
                 Application.DoEvents();
 
                 Assert.True(form.IsDisposed);

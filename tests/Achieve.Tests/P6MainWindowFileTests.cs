@@ -96,10 +96,10 @@ namespace Achieve.Tests
 
                 // Ctrl+Z and Ctrl+Y in the main window do the same.
                 Activate(main);
-                SendKeys.SendWait("^z");
+                MainWindowDriver.SendShortcut("^z");
                 Application.DoEvents();
                 Assert.Equal(day.AddHours(9), appointment.StartDateTime);
-                SendKeys.SendWait("^y");
+                MainWindowDriver.SendShortcut("^y");
                 Application.DoEvents();
                 Assert.Equal(day.AddHours(10), appointment.StartDateTime);
             }
