@@ -545,7 +545,7 @@ public partial class RecordGrid : UltraGrid {
                             // exception from entering edit mode is ignored.
                             if (base.ActiveCell == null) {
                                 // This gets around error where no cell is selected in the new record.
-                                base.PerformAction (UltraGridAction.FirstRowInGrid);
+                                base.PerformAction (UltraGridAction.FirstCellInRow);
                                 ActivateRowFirstCell (ActiveRow);
                                 base.PerformAction (UltraGridAction.EnterEditMode);
                             } else {

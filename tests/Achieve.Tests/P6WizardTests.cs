@@ -336,10 +336,8 @@ namespace Achieve.Tests
             Assert.True(form.RouteCommand(new CommandInfo("ActionsInsertTopLevel", (long)Dalriza.Common.StandardCommands.ActionsInsertTopLevel), CommandHandleCode.Execute, null));
             Application.DoEvents();
             Assert.Equal(rows + 1, grid.Rows.Count);
-            // The user clicks into the new, empty row.
-            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
-                if (row.Cells[column].Text == "")
-                    grid.ActiveRow = row;
+            // The new, empty row is the active one, ready for typing.
+            Assert.Equal("", grid.ActiveRow.Cells[column].Text);
             grid.ActiveCell = grid.ActiveRow.Cells[column];
             grid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.EnterEditMode);
             SendKeys.SendWait(text);
