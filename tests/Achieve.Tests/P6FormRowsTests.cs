@@ -192,7 +192,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 11: rows typed into the goal form's Benefits and Rewards grids are the goal's after save and reopen.
+        // Job 11: rows typed into the goal form's Benefits, Rewards and Obstacles grids are the goal's after save and reopen.
         [Fact]
         public void GoalForm_AddItemRowsInItsGrids_AreKeptForTheGoal()
         {
@@ -206,11 +206,13 @@ namespace Achieve.Tests
                 BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoGoals, goal);
                 AddRow(form, "mBenefitsGrid", "Title", "More energy");
                 AddRow(form, "mRewardsGrid", "Title", "New shoes");
+                AddRow(form, StringDecoder.Decode("ᓖᒸᓋᓜᓝᓊᓌᓕᓎᓜᒰᓛᓒᓍ"), "Title", "No time");
                 Route(form, StandardCommands.IFCommitAndClose);
                 Assert.True(form.IsDisposed);
 
                 AssertRowKept(main, Commands.ViewGotoGoals, goal, "mBenefitsGrid", "Benefits", "GoalId", goalId, "Title", "More energy");
                 AssertRowKept(main, Commands.ViewGotoGoals, goal, "mRewardsGrid", "Rewards", "GoalId", goalId, "Title", "New shoes");
+                AssertRowKept(main, Commands.ViewGotoGoals, goal, StringDecoder.Decode("ᓖᒸᓋᓜᓝᓊᓌᓕᓎᓜᒰᓛᓒᓍ"), "Obstacles", "GoalId", goalId, "Title", "No time");
             }
             finally
             {
