@@ -1,5 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Achieve.PTA;
@@ -53,6 +56,17 @@ namespace Achieve.Tests
                     return found;
             }
             return null;
+        }
+
+        /// <summary>The controls within the parent, at every depth.</summary>
+        internal static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child))
+                    yield return inner;
+            }
         }
 
         /// <summary>Opens the menus of the form's own bars and clicks the tool with the key, as the user does.</summary>
@@ -114,6 +128,120 @@ namespace Achieve.Tests
             byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", flags).GetValue(keyboard);
             foreach (Keys key in new Keys[] { Keys.ControlKey, Keys.LControlKey, Keys.RControlKey, Keys.ShiftKey, Keys.LShiftKey, Keys.RShiftKey, Keys.Menu, Keys.LMenu, Keys.RMenu })
                 state[(int)key] = 0;
+        }
+
+        /// <summary>A new document of the running program (its application made first if none is).</summary>
+        internal static DocumentModel NewDocument()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            return new DocumentModel();
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
+        internal static void Answer<T>(Action<T> handler) where T : Form
+        {
+            EventHandler answer = null;
+            answer = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    T dialog = form as T;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        Application.Idle -= answer;
+                        handler(dialog);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+        }
+
+        internal static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && match(open))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        // Xvfb runs no window manager, so the test gives the form the input focus as a window
+        // manager gives it to the window the user activates.
+        internal static void Activate(Form form)
+        {
+            form.Activate();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
+        }
+
+        /// <summary>The item of the tool with the key on the form's bars (a menu or a button of a bar, not a menu's item).</summary>
+        internal static ToolStripItem FindTool(Control parent, string key)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip strip = control as ToolStrip;
+                if (strip != null)
+                {
+                    foreach (ToolStripItem item in strip.Items)
+                    {
+                        ToolBase tool = item.Tag as ToolBase;
+                        if (tool != null && tool.Key == key)
+                            return item;
+                    }
+                }
+                ToolStripItem found = FindTool(control, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        internal static void Drag(WeekViewControl week, System.Drawing.Point from, System.Drawing.Point to)
+        {
+            Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
+            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, new System.Drawing.Point(from.X, (from.Y + to.Y) / 2));
+            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, to);
+            Mouse(week, "OnMouseUp", MouseButtons.Left, 1, to);
+        }
+
+        internal static void Mouse(Control control, string method, MouseButtons button, int clicks, System.Drawing.Point point)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(button, clicks, point.X, point.Y, 0) });
         }
     }
 }

@@ -6,6 +6,8 @@ using Dalriza.Achieve;
 using Dalriza.Common;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     public class P0StartTests : IDisposable
@@ -29,30 +31,10 @@ namespace Achieve.Tests
             try { Directory.Delete(home, true); } catch (IOException) { }
         }
 
-        private static ToolStripItem FindMenuItem(Control parent, string key)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                if (control is ToolStrip)
-                {
-                    foreach (ToolStripItem item in ((ToolStrip)control).Items)
-                    {
-                        Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
-                        if (tool != null && tool.Key == key)
-                            return item;
-                    }
-                }
-                ToolStripItem found = FindMenuItem(control, key);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
         // Opens the File menu of the main window and clicks the command's item, as the user does.
         private static void ClickMenu(MainForm2 form, string key)
         {
-            ToolStripDropDownItem menu = FindMenuItem(form, "FileMenu") as ToolStripDropDownItem;
+            ToolStripDropDownItem menu = FindTool(form, "FileMenu") as ToolStripDropDownItem;
             Assert.NotNull(menu);
             menu.ShowDropDown();
             ToolStripItem item = null;

@@ -46,26 +46,6 @@ namespace Achieve.Tests
             return model;
         }
 
-        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
-        private static void Answer<T>(Action<T> handler) where T : Form
-        {
-            EventHandler answer = null;
-            answer = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    T dialog = form as T;
-                    if (dialog != null && dialog.Visible)
-                    {
-                        Application.Idle -= answer;
-                        handler(dialog);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
-        }
-
         private ProjectRecord3 FindProject(DocumentModel model, string name)
         {
             foreach (ProjectRecord3 p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))

@@ -8,6 +8,8 @@ using Dalriza.Achieve.PTA;
 using Dalriza.Command;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -16,26 +18,6 @@ namespace Achieve.Tests
     /// </summary>
     public class P4Actions5Tests
     {
-        private static DocumentModel NewDocument()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static MainForm2 Show(DocumentModel model)
-        {
-            MainForm2 main = new MainForm2(model);
-            main.Show();
-            return main;
-        }
-
-        private static void Run(MainForm2 main, Commands command, object param = null)
-        {
-            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
-            Application.DoEvents();
-        }
-
         /// <summary>Opens the view and makes the rows of the records its selected rows.</summary>
         private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, params object[] recordIds)
         {
@@ -62,40 +44,9 @@ namespace Achieve.Tests
                 row.Selected = true;
         }
 
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
-        private static void Answer<T>(Action<T> handler) where T : Form
-        {
-            EventHandler answer = null;
-            answer = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    T dialog = form as T;
-                    if (dialog != null && dialog.Visible)
-                    {
-                        Application.Idle -= answer;
-                        handler(dialog);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
         }
 
         private static T OpenForm<T>() where T : Form

@@ -5,6 +5,8 @@ using Dalriza.Command;
 using Dalriza.Common.Recurrence;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -17,7 +19,7 @@ namespace Achieve.Tests
         [Fact]
         public void RecurrenceCommand_MakesTheAppointmentWeeklyAndTheWeekShowsItsOccurrences()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewAppointment(model, "Team meeting");
             using (MainForm2 main = new MainForm2(model))
             {
@@ -39,7 +41,7 @@ namespace Achieve.Tests
         [Fact]
         public void LabelCommand_PicksTheLabelTheFormSaves()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
             label.Name = "Family";
             Appointment3 appointment = NewAppointment(model, "Dinner");
@@ -61,7 +63,7 @@ namespace Achieve.Tests
         [Fact]
         public void DeleteRange_OnAnOccurrenceDeletesItAloneAndTheRestOfTheSeriesStays()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewWeekly(model, "Yoga");
             using (MainForm2 main = new MainForm2(model))
             {
@@ -81,7 +83,7 @@ namespace Achieve.Tests
         [Fact]
         public void WeekCommands_MarkTheSelectedAppointmentCompleteAndSetItsProject()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewAppointment(model, "Site visit");
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Garage";
@@ -100,7 +102,7 @@ namespace Achieve.Tests
         [Fact]
         public void ReminderSetOnTheForm_IsRegisteredWithTheReminderManager()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewAppointment(model, "Dentist");
             using (MainForm2 main = new MainForm2(model))
             {
@@ -125,7 +127,7 @@ namespace Achieve.Tests
         [Fact]
         public void DraggedAppointments_ReachTheirRecords()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 single = NewAppointment(model, "Call");
             Appointment3 series = NewWeekly(model, "Run");
             SchedulerView calendar = new SchedulerView(model, new ComboBinder(model.GetDatabase(), null), new BlockModel(model.GetDatabase(), null));
@@ -156,7 +158,7 @@ namespace Achieve.Tests
         [Fact]
         public void RecurrenceRecordAndRule_MapBothWaysKeepingTheMonthAndTheEnd()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             RecurrenceOccurrence stored = new RecurrenceOccurrence(model.GetDatabase());
             stored.RecurrencePattern = RecurrencePattern.YearlyFloatingOld;
             stored.Period = 3;
@@ -211,44 +213,6 @@ namespace Achieve.Tests
         private static bool Route(AppointmentForm form, Dalriza.Achieve.Commands command, object parameter)
         {
             return form.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, parameter);
-        }
-
-        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Visible && match(open))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        action(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

@@ -6,6 +6,8 @@ using Dalriza.Command;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -38,17 +40,6 @@ namespace Achieve.Tests
             ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
             Assert.NotNull(container);
             return Find<RecordGrid>(container.ChildView);
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         private static System.Collections.Generic.List<string> VisibleKeys(RecordGrid grid)

@@ -7,6 +7,8 @@ using Dalriza.Command;
 using Infragistics.Win.UltraWinEditors;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -15,35 +17,10 @@ namespace Achieve.Tests
     /// </summary>
     public class P4Dialogs2Tests
     {
-        private static DocumentModel NewDocument()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static MainForm2 Show(DocumentModel model)
-        {
-            MainForm2 main = new MainForm2(model);
-            main.Show();
-            return main;
-        }
-
         private static void Run(MainForm2 main, Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         private static T OpenForm<T>() where T : Form

@@ -6,6 +6,8 @@ using Dalriza.Achieve;
 using Dalriza.Command;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -14,60 +16,15 @@ namespace Achieve.Tests
     /// </summary>
     public class P4DialogsTests
     {
-        private static DocumentModel NewDocument()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static MainForm2 Show(DocumentModel model)
-        {
-            MainForm2 main = new MainForm2(model);
-            main.Show();
-            return main;
-        }
-
         private static void Run(MainForm2 main, Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         private static void Call(object owner, string method)
         {
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { owner, EventArgs.Empty });
-        }
-
-        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
-        private static void Answer<T>(Action<T> handler) where T : Form
-        {
-            EventHandler answer = null;
-            answer = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    T dialog = form as T;
-                    if (dialog != null && dialog.Visible)
-                    {
-                        Application.Idle -= answer;
-                        handler(dialog);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
         }
 
         private static T OpenForm<T>() where T : Form

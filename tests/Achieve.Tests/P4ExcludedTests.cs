@@ -5,6 +5,8 @@ using Dalriza.Achieve;
 using Dalriza.Command;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -40,26 +42,6 @@ namespace Achieve.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
-        /// <summary>Answers the first visible dialog of the type with the given handler.</summary>
-        private static void Answer<T>(Action<T> handler) where T : Form
-        {
-            EventHandler answer = null;
-            answer = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    T dialog = form as T;
-                    if (dialog != null && dialog.Visible)
-                    {
-                        Application.Idle -= answer;
-                        handler(dialog);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
         }
 
         /// <summary>Picks the item in the project picker and closes it with OK.</summary>
@@ -147,17 +129,6 @@ namespace Achieve.Tests
                 Assert.Equal(garden.ResultAreaId, copy.ResultAreaId);
                 Assert.Equal(Guid.Empty, copy.ParentProjectId);
             }
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
     }
 }

@@ -7,6 +7,8 @@ using Dalriza.Command;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -22,23 +24,6 @@ namespace Achieve.Tests
             MainForm2 main = new MainForm2(model);
             main.Show();
             return main;
-        }
-
-        private static void Run(MainForm2 main, Commands command, object param = null)
-        {
-            Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
-            Application.DoEvents();
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         /// <summary>The records of the grid's rows that its filters leave visible.</summary>

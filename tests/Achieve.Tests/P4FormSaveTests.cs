@@ -1,10 +1,11 @@
 using System;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Dalriza.Command;
 using Dalriza.Common;
 using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
@@ -18,7 +19,7 @@ namespace Achieve.Tests
         public void SaveKeyInTheProjectForm_StoresTheTypedName()
         {
             AchieveApplication.InitializeEngine();
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = new MainForm2(model))
@@ -45,7 +46,7 @@ namespace Achieve.Tests
         [Fact]
         public void CloseCommandOnAnEditedTaskForm_AsksToSaveTheEdits()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";
             using (MainForm2 main = new MainForm2(model))
@@ -87,47 +88,9 @@ namespace Achieve.Tests
             timer.Start();
         }
 
-        [DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
-
-        // Xvfb runs no window manager, so the test gives the form the input focus as a window
-        // manager gives it to the window the user activates.
-        private static void Activate(Form form)
-        {
-            form.Activate();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(display);
-            Application.DoEvents();
-        }
-
         private static CommandInfo Command(StandardCommands id)
         {
             return new CommandInfo(id.ToString(), (long)id);
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

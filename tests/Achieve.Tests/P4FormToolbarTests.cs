@@ -1,8 +1,9 @@
 using System;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
@@ -15,7 +16,7 @@ namespace Achieve.Tests
         [Fact]
         public void ToolClickOnTheProjectForm_SwitchesItToTheGoalForm()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Run a marathon";
             using (MainForm2 main = new MainForm2(model))
@@ -36,7 +37,7 @@ namespace Achieve.Tests
         public void CloseShortcutInTheActiveProjectForm_ClosesIt()
         {
             AchieveApplication.InitializeEngine();
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Run a marathon";
             using (MainForm2 main = new MainForm2(model))
@@ -57,7 +58,7 @@ namespace Achieve.Tests
         [Fact]
         public void OpenSelectedItemsInTheFileMenu_OpensTheSelectedProjectsForm()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Build shed";
             System.IO.File.Delete(ModelApplication.Instance.GetLayoutFileName());
@@ -82,65 +83,6 @@ namespace Achieve.Tests
                 RecordDetailForm4 form = Assert.IsType<RecordDetailForm4>(model.GetInformationForm(20, project.ProjectId));
                 form.Close();
             }
-        }
-
-        [DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
-
-        // Xvfb runs no window manager, so the test gives the form the input focus as a window
-        // manager gives it to the window the user activates.
-        private static void Activate(Form form)
-        {
-            form.Activate();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(display);
-            Application.DoEvents();
-        }
-
-        private static ToolStripItem FindTool(Control parent, string key)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                ToolStrip strip = control as ToolStrip;
-                if (strip != null)
-                {
-                    foreach (ToolStripItem item in strip.Items)
-                    {
-                        Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
-                        if (tool != null && tool.Key == key)
-                            return item;
-                    }
-                }
-                ToolStripItem found = FindTool(control, key);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

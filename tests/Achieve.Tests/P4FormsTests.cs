@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Dalriza.Command;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -15,7 +17,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_OpensFromTheProjectListAndSavesTheName()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = new MainForm2(model))
@@ -36,7 +38,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskForm_OpensFromTheTaskListAndSavesTheName()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";
             task.Company = "Acme";
@@ -63,7 +65,7 @@ namespace Achieve.Tests
         [Fact]
         public void NewAppointment_OpensItsFormFromTheFileMenuAndSavesTheSubject()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -86,7 +88,7 @@ namespace Achieve.Tests
         [Fact]
         public void FoundAppointment_OpensInItsFormWhoseShowAsAndDeleteCommandsWork()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = new Appointment3(model.GetDatabase());
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
@@ -110,7 +112,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectBlock_GrowsTheSelectedProjectsBlockAndShowsTheWeek()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -128,7 +130,7 @@ namespace Achieve.Tests
         [Fact]
         public void BlockSchedulingOptions_OpenFromTheToolsMenuAndSaveTheWorkWeek()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Monday;
             using (MainForm2 main = new MainForm2(model))
             {
@@ -146,7 +148,7 @@ namespace Achieve.Tests
         [Fact]
         public void Reminders_DueMetricReminderIsListedInTheRemindersWindow()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Metric3 metric = new Metric3(model.GetDatabase());
             metric.Title = "Weigh in";
             metric.ReminderTime = DateTime.Now.AddMinutes(-5);
@@ -168,7 +170,7 @@ namespace Achieve.Tests
         [Fact]
         public void Reminders_SnoozedReminderComesDueAgainAndDismissedOneIsSwitchedOff()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Metric3 metric = new Metric3(model.GetDatabase());
             metric.Title = "Weigh in";
             metric.ReminderTime = DateTime.Now.AddMinutes(-5);
@@ -198,7 +200,7 @@ namespace Achieve.Tests
         [Fact]
         public void AdvancedFind_FindsTheProjectAndOpensItsForm()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Paint the fence";
             using (MainForm2 main = new MainForm2(model))
@@ -226,7 +228,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_GoalFormCommandReopensTheProjectInTheGoalForm()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Run a marathon";
             RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
@@ -242,7 +244,7 @@ namespace Achieve.Tests
         [Fact]
         public void Options_OpenFromTheToolsMenuAndSaveTheSyncPeriod()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             model.SyncPeriod = 30;
             decimal shown = 0;
             using (MainForm2 main = new MainForm2(model))
@@ -289,36 +291,9 @@ namespace Achieve.Tests
             }
         }
 
-        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Visible && match(open))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        action(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         private static void Run(MainForm2 main, Dalriza.Achieve.Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
         }
 
         /// <summary>
@@ -327,7 +302,7 @@ namespace Achieve.Tests
         /// </summary>
         private static DocumentModel StartedModel()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ModelApplication application = ModelApplication.Instance;
             if (application.Settings == null)
             {
@@ -335,17 +310,6 @@ namespace Achieve.Tests
                 typeof(AchieveApplication).GetMethod("OnFirstUseStartUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(application, null);
             }
             return model;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

@@ -6,6 +6,8 @@ using Dalriza.Achieve;
 using Dalriza.Command;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -69,16 +71,6 @@ namespace Achieve.Tests
             Form form = (Form)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
             Application.DoEvents();
             return form;
-        }
-
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in All(child))
-                    yield return inner;
-            }
         }
 
         /// <summary>Selects each tab in turn; the grids of the given page types that list no row.</summary>

@@ -7,6 +7,8 @@ using Dalriza.Command;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -43,13 +45,6 @@ namespace Achieve.Tests
             task.Name = "Buy wood";
             task.ProjectId = project.ProjectId;
             return model;
-        }
-
-        private static MainForm2 Show(DocumentModel model)
-        {
-            MainForm2 main = new MainForm2(model);
-            main.Show();
-            return main;
         }
 
         private static void Run(MainForm2 main, Commands command)
@@ -92,17 +87,6 @@ namespace Achieve.Tests
                 if (Equals(record.RecordId, id))
                     return true;
             return false;
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? Find<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         private static string NodeTexts(Infragistics.Win.UltraWinTree.TreeNodesCollection nodes, string texts)

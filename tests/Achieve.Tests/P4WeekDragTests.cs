@@ -6,6 +6,8 @@ using Dalriza.Command;
 using Dalriza.Common.Recurrence;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -20,7 +22,7 @@ namespace Achieve.Tests
         [Fact]
         public void WeekDrag_MovesTheAppointmentAndDragsOutANewOne()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -57,7 +59,7 @@ namespace Achieve.Tests
         [Fact]
         public void SeriesReminder_ComesDueBeforeTheNextOccurrenceAndItsDismissalIsSaved()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = new Appointment3(model.GetDatabase());
             appointment.Subject = "Standup";
             appointment.StartDateTime = DateTime.Today.AddDays(-14).AddHours(9);
@@ -84,7 +86,7 @@ namespace Achieve.Tests
         [Fact]
         public void MetricRecurrence_StoredBackKeepsTheMonthOfTheOldYearlyFloatingPattern()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Metric3 metric = new Metric3(model.GetDatabase());
             metric.HasRecurrence = true;
             metric.RecurrenceStart = new DateTime(2024, 1, 1);
@@ -105,7 +107,7 @@ namespace Achieve.Tests
         [Fact]
         public void DeletingAMovedOccurrence_LeavesItsDateOutOfTheSeries()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 series = NewAppointment(model, "Swim");
             RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
             recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
@@ -130,7 +132,7 @@ namespace Achieve.Tests
         [Fact]
         public void AppointmentMadeRecurringInItsForm_StaysEditable()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewAppointment(model, "Lesson");
             using (MainForm2 main = new MainForm2(model))
             {
@@ -163,61 +165,10 @@ namespace Achieve.Tests
             return form.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null);
         }
 
-        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Visible && match(open))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        action(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        private static void Drag(WeekViewControl week, Point from, Point to)
-        {
-            Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
-            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, new Point(from.X, (from.Y + to.Y) / 2));
-            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, to);
-            Mouse(week, "OnMouseUp", MouseButtons.Left, 1, to);
-        }
-
-        private static void Mouse(Control control, string method, MouseButtons button, int clicks, Point point)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(button, clicks, point.X, point.Y, 0) });
-        }
-
         private static ScheduleView ShowWeek(MainForm2 main)
         {
             Assert.True(main.RouteCommand(new CommandInfo("ViewGotoWeeklySchedule", (long)Dalriza.Achieve.Commands.ViewGotoWeeklySchedule), CommandHandleCode.Execute, null));
             return Assert.IsType<ScheduleView>(main.ActiveMdiChild);
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

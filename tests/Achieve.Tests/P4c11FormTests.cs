@@ -3,6 +3,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -81,17 +83,6 @@ namespace Achieve.Tests
                 Assert.True(form.Save());
             }
             Assert.Equal("Speak Gaelic", model.GetDatabase().Projects.FindById(goal.ProjectId).Name);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

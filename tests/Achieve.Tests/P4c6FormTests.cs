@@ -3,6 +3,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -183,17 +185,6 @@ namespace Achieve.Tests
                 Assert.Equal(0, ((ImageEntryRecord)dialog.Images[0]).Order);
             }
             Assert.Equal(2, model.GetDatabase().Images.Count);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         private static void Invoke(object owner, string name)

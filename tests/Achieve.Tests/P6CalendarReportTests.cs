@@ -9,6 +9,8 @@ using Dalriza.Common.Recurrence;
 using Xunit;
 using Commands = Dalriza.Achieve.Commands;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -22,7 +24,7 @@ namespace Achieve.Tests
         [Fact]
         public void SavedSeries_ReopenedShowsItsOccurrencesInTheWeek()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 series = NewAppointment(model, "Choir");
             RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
             recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
@@ -46,7 +48,7 @@ namespace Achieve.Tests
         [Fact]
         public void WeekRightClickCommands_ChangeTheSelectedAppointmentAndUndoTakesThemBack()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewAppointment(model, "Lunch");
             ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
             appointment.LabelId = label.LabelId;
@@ -96,7 +98,7 @@ namespace Achieve.Tests
         [Fact]
         public void ViewAppointmentTasks_SelectsTheAppointmentsTask()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "House";
             TaskRecord task = AddTask(model, project, "Paint the door");
@@ -119,7 +121,7 @@ namespace Achieve.Tests
         [Fact]
         public void AppointmentMenu_SetsShowTimeAsAndDeletes()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             Appointment3 appointment = NewAppointment(model, "Dentist");
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
@@ -142,7 +144,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectBlocks_ShowInTheWeekAndScheduleBlockSelectsTheTasksBlock()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
@@ -179,7 +181,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectReport_ShowsTheProjectAndItsTasksAndIsSavedAndPrinted()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Kitchen";
             AddTask(model, project, "Order tiles");
@@ -317,24 +319,6 @@ namespace Achieve.Tests
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
             return appointment;
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Command;
 using Dalriza.Common;
 using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
@@ -39,16 +40,6 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in All(child))
-                    yield return inner;
-            }
-        }
-
         /// <summary>Selects the form's tabs in turn until the page holding the named grid shows.</summary>
         private static RecordGrid ShowGrid(Form form, string name)
         {
@@ -67,37 +58,6 @@ namespace Achieve.Tests
                 }
             }
             return null;
-        }
-
-        [DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
-
-        // Xvfb runs no window manager, so the test gives the form the input focus as a window
-        // manager gives it to the window the user activates.
-        private static void Activate(Form form)
-        {
-            form.Activate();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(display);
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                System.Reflection.FieldInfo field = type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         private static ToolStripDropDownItem FindMenu(Control parent, string key)

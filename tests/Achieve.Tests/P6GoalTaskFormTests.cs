@@ -184,35 +184,5 @@ namespace Achieve.Tests
             Assert.Equal(Start.AddDays(7), next.Date);
             Assert.Equal(Start.AddDays(14), after.Date);
         }
-
-        private static ToolStripItem FindTool(Control parent, string key)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                ToolStrip strip = control as ToolStrip;
-                if (strip != null)
-                    foreach (ToolStripItem item in strip.Items)
-                    {
-                        Infragistics.Win.UltraWinToolbars.ToolBase tool = item.Tag as Infragistics.Win.UltraWinToolbars.ToolBase;
-                        if (tool != null && tool.Key == key)
-                            return item;
-                    }
-                ToolStripItem found = FindTool(control, key);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
     }
 }

@@ -21,7 +21,7 @@ namespace Achieve.Tests
         [Fact]
         public void Find_GoToAndOpenReachTheRecordOfEachHit()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Zebra task";
             new TaskRecord(model.GetDatabase()).Name = "Other task";
@@ -81,7 +81,7 @@ namespace Achieve.Tests
         [Fact]
         public void Options_TableFontReachesOpenGridsAndMonthViewStaysOff()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "First";
             new TaskRecord(model.GetDatabase()).Name = "Second";
             string prefs = System.IO.Path.GetTempFileName();
@@ -133,7 +133,7 @@ namespace Achieve.Tests
         [Fact]
         public void Help_MenuItemsReachTheirHelpAndSyncFormsOpenWithoutABrowser()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "First";
             new TaskRecord(model.GetDatabase()).Name = "Second";
             model.Settings.OutlookIntroductionShown = false;
@@ -176,7 +176,7 @@ namespace Achieve.Tests
         [Fact]
         public void Print_PreviewShowsTheGridRowsAndPrintReachesThePrintDialog()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "Paint the fence";
             new TaskRecord(model.GetDatabase()).Name = "Call the plumber";
             using (MainForm2 main = Show(model))
@@ -232,7 +232,7 @@ namespace Achieve.Tests
         [Fact]
         public void Save_BacksUpTheFileOnceADayKeepingTheRotation()
         {
-            DocumentModel model = NewModel();
+            DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "First";
             new TaskRecord(model.GetDatabase()).Name = "Second";
             string folder = Path.Combine(Path.GetTempPath(), "P6Backup_" + Guid.NewGuid().ToString("N"));
@@ -279,33 +279,6 @@ namespace Achieve.Tests
             }
         }
 
-        private static void WhenShown(Func<Form, bool> match, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Visible && match(open))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        action(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        private static DocumentModel NewModel()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
         /// <summary>
         /// The document's main window as the program opens it, under a window manager of its own (the
         /// application's commands, File > Save and Help > Contents, act on the manager's documents).
@@ -320,17 +293,6 @@ namespace Achieve.Tests
         private static object Invoke(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args.Length == 0 ? null : args);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Achieve.PTA;
@@ -134,7 +133,7 @@ namespace Achieve.Tests
             {
                 using (MainForm2 main = Show(new DocumentModel()))
                 {
-                    ToolStripDropDownItem menu = (ToolStripDropDownItem)FindMenuItem(main, "FileMenu");
+                    ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(main, "FileMenu");
                     menu.ShowDropDown();
                     ToolStripMenuItem list = null;
                     foreach (ToolStripItem item in menu.DropDownItems)
@@ -321,7 +320,7 @@ namespace Achieve.Tests
         // Opens the menu of the main window and returns its item of the tool, as the menu shows it.
         private static ToolStripItem MenuItem(MainForm2 main, string menuKey, string toolKey)
         {
-            ToolStripDropDownItem menu = (ToolStripDropDownItem)FindMenuItem(main, menuKey);
+            ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(main, menuKey);
             menu.ShowDropDown();
             ToolStripItem found = null;
             foreach (ToolStripItem candidate in menu.DropDownItems)
@@ -341,70 +340,6 @@ namespace Achieve.Tests
             Assert.True(item.Enabled);
             item.PerformClick();
             Application.DoEvents();
-        }
-
-        private static ToolStripItem FindMenuItem(Control parent, string key)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                if (control is ToolStrip)
-                {
-                    foreach (ToolStripItem item in ((ToolStrip)control).Items)
-                    {
-                        ToolBase tool = item.Tag as ToolBase;
-                        if (tool != null && tool.Key == key)
-                            return item;
-                    }
-                }
-                ToolStripItem found = FindMenuItem(control, key);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        [DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
-
-        // Xvfb runs no window manager: the window gets the input focus as one gives it to the window
-        // the user activates.
-        private static void Activate(Form form)
-        {
-            form.Activate();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(display);
-            Application.DoEvents();
-        }
-
-        private static void Drag(WeekViewControl week, Point from, Point to)
-        {
-            Mouse(week, "OnMouseDown", MouseButtons.Left, 1, from);
-            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, new Point(from.X, (from.Y + to.Y) / 2));
-            Mouse(week, "OnMouseMove", MouseButtons.Left, 0, to);
-            Mouse(week, "OnMouseUp", MouseButtons.Left, 1, to);
-        }
-
-        private static void Mouse(Control control, string method, MouseButtons button, int clicks, Point point)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(button, clicks, point.X, point.Y, 0) });
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

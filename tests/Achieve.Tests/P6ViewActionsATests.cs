@@ -8,6 +8,8 @@ using Dalriza.Achieve.PTA;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -17,13 +19,6 @@ namespace Achieve.Tests
     /// </summary>
     public class P6ViewActionsATests
     {
-        private static DocumentModel NewDocument()
-        {
-            if (!(ModelApplication.Instance is AchieveApplication))
-                new AchieveApplication();
-            return new DocumentModel();
-        }
-
         /// <summary>Clicks the item of the master outline's commands pane that runs the command.</summary>
         private static void ClickPane(MainWindow window, long commandId)
         {
@@ -42,36 +37,12 @@ namespace Achieve.Tests
             Assert.True(false, "no pane item runs " + commandId);
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         private static string Names(RecordGrid grid)
         {
             string names = "";
             foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
                 names += (names.Length > 0 ? "," : "") + row.Cells["Name"].Text;
             return names;
-        }
-
-        private static void Answer<T>(Action<T> handler) where T : Form
-        {
-            EventHandler answer = null;
-            answer = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    T dialog = form as T;
-                    if (dialog != null && dialog.Visible)
-                    {
-                        Application.Idle -= answer;
-                        handler(dialog);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
         }
 
         private static ProjectDataSet SaveAndReopen(DocumentModel model)

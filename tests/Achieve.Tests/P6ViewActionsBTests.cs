@@ -23,16 +23,6 @@ namespace Achieve.Tests
             return Show(model);
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null) return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         private static T OpenedForm<T>() where T : Form
         {
             foreach (Form form in Application.OpenForms)

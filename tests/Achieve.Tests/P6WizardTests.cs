@@ -9,6 +9,8 @@ using Dalriza.Command;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
+using static Achieve.Tests.MainWindowDriver;
+
 namespace Achieve.Tests
 {
     /// <summary>
@@ -55,32 +57,6 @@ namespace Achieve.Tests
         private static void Wizard(Form form, Commands command)
         {
             Click(form, "WizardMenu", command.ToString());
-        }
-
-        private static ToolStripItem FindTool(Control parent, string key)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                ToolStrip strip = control as ToolStrip;
-                if (strip != null)
-                    foreach (ToolStripItem item in strip.Items)
-                        if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key == key)
-                            return item;
-                ToolStripItem found = FindTool(control, key);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null) return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         private static Control Page(WizardForm wizard)
@@ -307,15 +283,6 @@ namespace Achieve.Tests
             throw new InvalidOperationException(name + " was not stored");
         }
 
-        [System.Runtime.InteropServices.DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [System.Runtime.InteropServices.DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        [System.Runtime.InteropServices.DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
-
         /// <summary>
         /// Insert Top Level in the grid (the Add Item command the form routes), then types the text
         /// into the new row's column. Xvfb runs no window manager, so the form gets the input focus
@@ -323,10 +290,7 @@ namespace Achieve.Tests
         /// </summary>
         private static void AddRow(BaseDocumentForm form, RecordGrid grid, string column, string text)
         {
-            form.Activate();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(display);
+            Activate(form);
             grid.Focus();
             Application.DoEvents();
             int rows = grid.Rows.Count;
