@@ -310,11 +310,16 @@ public partial class ProjectDataSet
 
 	/// <summary>
 	/// Merges the rows of the other data set into this one; mergedRecords gets, by key, the record
-	/// of each merged row.
+	/// of each merged row. With preserveChanges only the rows the other set changed are taken, so the
+	/// rows it holds unchanged leave this set's values alone; the changed rows overwrite them.
 	/// </summary>
 	private void Merge(ProjectDataSet source, Hashtable mergedRecords, bool preserveChanges)
 	{
-		dataSet.Merge(source.dataSet, preserveChanges);
+		DataSet changes = preserveChanges ? source.dataSet.GetChanges() : source.dataSet;
+		if (changes != null)
+		{
+			dataSet.Merge(changes, false);
+		}
 		OpenAllTables();
 		foreach (IRecordTable table in recordTables.Values)
 		{
