@@ -310,16 +310,12 @@ public partial class ProjectDataSet
 
 	/// <summary>
 	/// Merges the rows of the other data set into this one; mergedRecords gets, by key, the record
-	/// of each merged row. With preserveChanges only the rows the other set changed are taken, so the
-	/// rows it holds unchanged leave this set's values alone; the changed rows overwrite them.
+	/// of each merged row. A row the other set changed gives its values to this set's row, which the
+	/// merge keeping this set's changes leaves as it was.
 	/// </summary>
 	private void Merge(ProjectDataSet source, Hashtable mergedRecords, bool preserveChanges)
 	{
-		DataSet changes = preserveChanges ? source.dataSet.GetChanges() : source.dataSet;
-		if (changes != null)
-		{
-			dataSet.Merge(changes, false);
-		}
+		dataSet.Merge(source.dataSet, preserveChanges);
 		OpenAllTables();
 		foreach (IRecordTable table in recordTables.Values)
 		{
@@ -334,6 +330,10 @@ public partial class ProjectDataSet
 				DataRecord record = table.GetBaseRecordWithId(row[key]);
 				if (record != null)
 				{
+					if (row.RowState == DataRowState.Modified)
+					{
+						record.DataRow.ItemArray = row.ItemArray;
+					}
 					mergedRecords[row[key]] = record;
 				}
 			}
