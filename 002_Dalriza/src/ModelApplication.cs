@@ -263,14 +263,15 @@ public class ModelApplication
     }
 
     /// <summary>
-    /// File New, Open, Save, Save As and Exit, and the help and options commands.
+    /// File New, Open, Save, Save As and Exit, and the help, options and keyboard commands.
     /// </summary>
     public virtual bool RouteCommand(CommandInfo command, CommandHandleCode code, object data)
     {
         long id = command.GetId();
         if (id != (long)StandardCommands.FileNew && id != (long)StandardCommands.FileOpen && id != (long)StandardCommands.FileSave
             && id != (long)StandardCommands.FileSaveAs && id != (long)StandardCommands.FileExit && id != (long)StandardCommands.HelpContents
-            && id != (long)StandardCommands.HelpIndex && id != (long)StandardCommands.ToolsOptions)
+            && id != (long)StandardCommands.HelpIndex && id != (long)StandardCommands.ToolsOptions
+            && id != (long)StandardCommands.ToolsCustomizeKeyboard)
         {
             return false;
         }
@@ -335,6 +336,10 @@ public class ModelApplication
         else if (id == (long)StandardCommands.ToolsOptions && SettingsRequested != null)
         {
             SettingsRequested();
+        }
+        else if (id == (long)StandardCommands.ToolsCustomizeKeyboard)
+        {
+            ShortcutRouter.GetInstance().RefreshAll();
         }
         return true;
     }
