@@ -828,6 +828,8 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		popupMenuTool15.SharedPropsInternal.Caption = StringDecoder.Decode("ᒏᒵᓊᓋᓎᓕ");
 		popupMenuTool15.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝ");
 		popupMenuTool15.SharedPropsInternal.CustomizerCaption = StringDecoder.Decode("ᒵᓊᓋᓎᓕ");
+		popupMenuTool15.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+			new Infragistics.Win.UltraWinToolbars.StateButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕᒷᓘᓗᓎ"), StringDecoder.Decode("")), new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒵᓊᓋᓎᓕᒮᓍᓒᓝ"))});
 		stateButtonTool26.SharedPropsInternal.Caption = StringDecoder.Decode("ᒷᓘᓗᓎ");
 		stateButtonTool26.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝ");
 		stateButtonTool26.SharedPropsInternal.CustomizerCaption = StringDecoder.Decode("ᒷᓘᓗᓎ");
