@@ -105,8 +105,9 @@ public partial class SchedulerView : CalendarSource
 
 	/// <summary>
 	/// The blocks the block scheduler placed: each task of a block-scheduled project that has its
-	/// target days shows, on each day from its target start to its target end, as a block of its
-	/// project over the document's working day.
+	/// target days shows, on each day of the work week (the five days from the calendar options' first
+	/// day of the work week) from its target start to its target end, as a block of its project over
+	/// the document's working day.
 	/// </summary>
 	protected virtual void AddProjectBlocks(DateTime start, DateTime end, ArrayList result)
 	{
@@ -115,6 +116,7 @@ public partial class SchedulerView : CalendarSource
 			return;
 		TimeSpan dayStart = document.WorkDayStart.TimeOfDay;
 		TimeSpan dayEnd = document.WorkDayEnd.TimeOfDay;
+		DayOfWeek firstDay = document.CalendarViewSettings.FirstDayOfWeek;
 		foreach (ProjectRecord3 project in document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null))
 		{
 			if (!project.IsScheduled)
@@ -125,7 +127,7 @@ public partial class SchedulerView : CalendarSource
 					continue;
 				for (DateTime day = task.TargetStartDate.Date; day <= task.TargetEndDate.Date && day < end; day = day.AddDays(1))
 				{
-					if (day < start)
+					if (day < start || ((int)day.DayOfWeek - (int)firstDay + 7) % 7 >= 5)
 						continue;
 					ProjectTaskChartArea block = new ProjectTaskChartArea(new Dalriza.WeekView.CompositeKey(task.TaskId, Guid.Empty, day), task, project);
 					block.SetStartDateTime(day + dayStart, false);
