@@ -128,6 +128,12 @@ public class MainForm3 : ViewContainerForm
 		Infragistics.Win.UltraWinToolbars.ButtonTool NewProjectFromTemplateTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒯᓒᓕᓎᒷᓎᓠᒹᓛᓘᓓᓎᓌᓝᒯᓛᓘᓖᒽᓎᓖᓙᓕᓊᓝᓎ"));
 		Infragistics.Win.UltraWinToolbars.PopupMenuTool EditMenuTool = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒮᓍᓒᓝᒶᓎᓗᓞ"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool EditMoveProject = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒪᓌᓝᓒᓘᓗᓜᒶᓘᓟᓎᒹᓛᓘᓓᓎᓌᓝ"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool NewProjectBlock = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsNewProjectBlock.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool IncreaseProjectBlockSize = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsIncreaseProjectBlockSize.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool DecreaseProjectBlockSize = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDecreaseProjectBlockSize.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool NewProjectBlockTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsNewProjectBlock.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool IncreaseProjectBlockSizeTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsIncreaseProjectBlockSize.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool DecreaseProjectBlockSizeTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDecreaseProjectBlockSize.ToString());
 		this.theToolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
 		this.theLeftDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.rightDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
@@ -177,6 +183,7 @@ public class MainForm3 : ViewContainerForm
 		CompleteProject.InstanceProps.IsFirstInGroup = true;
 		MoveProject.InstanceProps.IsFirstInGroup = true;
 		ViewEmail.InstanceProps.IsFirstInGroup = true;
+		NewProjectBlock.InstanceProps.IsFirstInGroup = true;
 		ActionsMenuTool.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             NewProjectFromTemplate,
             ViewTasks,
@@ -185,8 +192,20 @@ public class MainForm3 : ViewContainerForm
             ConvertToGoal,
             ConvertToProject,
             ConvertToTask,
+            NewProjectBlock,
+            IncreaseProjectBlockSize,
+            DecreaseProjectBlockSize,
             ViewEmail,
             ViewAttachments});
+		// 
+		// NewProjectBlockTool, IncreaseProjectBlockSizeTool, DecreaseProjectBlockSizeTool
+		// 
+		NewProjectBlockTool.SharedPropsInternal.Caption = "New Project &Block";
+		NewProjectBlockTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+		IncreaseProjectBlockSizeTool.SharedPropsInternal.Caption = "&Increase Project Block Size";
+		IncreaseProjectBlockSizeTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+		DecreaseProjectBlockSizeTool.SharedPropsInternal.Caption = "&Decrease Project Block Size";
+		DecreaseProjectBlockSizeTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
 		// 
 		// CompleteProjectTool
 		// 
@@ -340,7 +359,10 @@ public class MainForm3 : ViewContainerForm
             ConvertToProjectTool,
             ConvertToGoalTool,
             NewProjectFromTemplateTool,
-            EditMenuTool});
+            EditMenuTool,
+            NewProjectBlockTool,
+            IncreaseProjectBlockSizeTool,
+            DecreaseProjectBlockSizeTool});
 		// 
 		// theLeftDockArea
 		// 
