@@ -49,7 +49,7 @@ namespace Achieve.Tests
         public void ProjectBlocks_OnlyOnTheWorkWeeksDays()
         {
             DocumentModel model = NewDocument();
-            model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Monday;
+            model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Sunday;
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
@@ -65,9 +65,9 @@ namespace Achieve.Tests
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 SchedulerView calendar = Field<SchedulerView>(main.ActiveMdiChild, "calendar");
-                Assert.Equal(9, Blocks(calendar, monday, task, DayOfWeek.Saturday, DayOfWeek.Sunday));
-                model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Sunday;
                 Assert.Equal(9, Blocks(calendar, monday, task, DayOfWeek.Friday, DayOfWeek.Saturday));
+                model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Monday;
+                Assert.Equal(9, Blocks(calendar, monday, task, DayOfWeek.Saturday, DayOfWeek.Sunday));
             }
         }
 
