@@ -163,11 +163,15 @@ namespace Achieve.Tests
                 foreach (object item in calendar.GetAppointmentsInRange(DateTime.Today, second.TargetEndDate))
                     if (item is ProjectTaskChartArea && ((ProjectTaskChartArea)item).Task == second)
                         blocks.Add(item);
-                Assert.Equal((second.TargetEndDate.Date - second.TargetStartDate.Date).Days + 1, blocks.Count);
+                ArrayList workDays = new ArrayList();
+                for (DateTime day = second.TargetStartDate.Date; day <= second.TargetEndDate.Date; day = day.AddDays(1))
+                    if (day.DayOfWeek != DayOfWeek.Saturday && day.DayOfWeek != DayOfWeek.Sunday)
+                        workDays.Add(day);
+                Assert.Equal(workDays.Count, blocks.Count);
                 ProjectTaskChartArea firstDay = (ProjectTaskChartArea)blocks[0];
                 Assert.Same(project, firstDay.Project);
-                Assert.Equal(second.TargetStartDate.Date + model.WorkDayStart.TimeOfDay, firstDay.GetStartDateTime());
-                Assert.Equal(second.TargetEndDate.Date + model.WorkDayEnd.TimeOfDay, ((ProjectTaskChartArea)blocks[blocks.Count - 1]).GetEndDateTime());
+                Assert.Equal((DateTime)workDays[0] + model.WorkDayStart.TimeOfDay, firstDay.GetStartDateTime());
+                Assert.Equal((DateTime)workDays[workDays.Count - 1] + model.WorkDayEnd.TimeOfDay, ((ProjectTaskChartArea)blocks[blocks.Count - 1]).GetEndDateTime());
 
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, second.TaskId);
                 MainWindowDriver.Run(main, Commands.ActionsScheduleBlock);
