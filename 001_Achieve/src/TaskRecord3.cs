@@ -72,6 +72,30 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	}
 
 	/// <summary>
+	/// As FindNodeMatchingParentRecord reads them: under a project row the task leaves its parent
+	/// task for the project, under an area row its parent task and project for the area; under a
+	/// task row it gets that parent task.
+	/// </summary>
+	public override void SetParent(DataRecord parent)
+	{
+		if (!(parent is ListRecord || parent is ResultAreaRecord2))
+		{
+			base.SetParent(parent);
+			return;
+		}
+		if (ParentRecord == parent)
+		{
+			return;
+		}
+		Task.ParentTaskId = Guid.Empty;
+		Task.ProjectId = parent is ListRecord ? (Guid)parent.MainInstance.RecordId : Guid.Empty;
+		if (parent is ResultAreaRecord2)
+		{
+			Task.ResultAreaId = (Guid)parent.MainInstance.RecordId;
+		}
+	}
+
+	/// <summary>
 	/// The parent comes from the task's own ids, so it cannot be set directly.
 	/// </summary>
 	public override void SetParentRecordId(object parentId)

@@ -1,0 +1,90 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Infragistics.Win.UltraWinExplorerBar;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 28: the master outline's Outdent onto a project or area row, and the task list's Set
+    /// Recurrence, Defer and Link Tasks reached from its menus.
+    /// </summary>
+    public class P7OutlineTaskListTests
+    {
+        /// <summary>Clicks the item of the master outline's commands pane that runs the command.</summary>
+        private static void ClickPane(MainWindow window, Commands command)
+        {
+            ExplorerBarPanel pane = Field<ExplorerBarPanel>(window, "_explorerBarPanel");
+            Hashtable ids = Field<Hashtable>(pane, "commandIds");
+            UltraExplorerBar bar = Field<UltraExplorerBar>(pane, "excalendar");
+            foreach (UltraExplorerBarGroup group in bar.Groups)
+                foreach (UltraExplorerBarItem item in group.Items)
+                    if (ids[item.Key] is long && (long)ids[item.Key] == (long)command)
+                    {
+                        typeof(UltraExplorerBar).GetMethod("OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(bar, new object[] { new Infragistics.Win.UltraWinExplorerBar.ItemEventArgs(item) });
+                        Application.DoEvents();
+                        return;
+                    }
+            Assert.True(false, "no pane item runs " + command);
+        }
+
+        // Job 21: a task indented under the task above and outdented again is back under its project
+        // (no parent task, its project kept), under an area likewise back in the area; Edit > Undo
+        // takes each step back.
+        [Fact]
+        public void MasterOutline_IndentThenOutdentGivesTheTaskBackAndUndoes()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ResultArea health = new ResultArea(db);
+            health.Name = "Health";
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            TaskRecord[] tasks = new TaskRecord[4];
+            string[] names = { "Buy wood", "Buy nails", "Walk", "Stretch" };
+            for (int i = 0; i < 4; i++)
+            {
+                tasks[i] = new TaskRecord(db);
+                tasks[i].Name = names[i];
+                tasks[i].Priority = i % 2 + 1;
+                if (i < 2)
+                    tasks[i].ProjectId = shed.ProjectId;
+                else
+                    tasks[i].ResultAreaId = health.ResultAreaId;
+            }
+            using (MainForm2 main = Show(model))
+            {
+                MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, tasks[1].TaskId).Parent;
+                RecordGrid grid = Find<RecordGrid>(window.View);
+                ClickPane(window, Commands.ActionsIndent);
+                Assert.Equal(tasks[0].TaskId, tasks[1].ParentTaskId);
+                ClickPane(window, Commands.ActionsOutdent);
+                Assert.Equal(Guid.Empty, tasks[1].ParentTaskId);
+                Assert.Equal(shed.ProjectId, tasks[1].ProjectId);
+                OutlineRecord row = (OutlineRecord)grid.GetRecord(grid.FindRowById(tasks[1].TaskId, grid.Rows, true));
+                Assert.Same(shed, row.ParentRecord.MainInstance);
+                Assert.Equal(1, row.Level);
+                ClickMenu(main, "EditUndo");
+                Assert.Equal(tasks[0].TaskId, tasks[1].ParentTaskId);
+                ClickMenu(main, "EditUndo");
+                Assert.Equal(Guid.Empty, tasks[1].ParentTaskId);
+                Assert.Equal(shed.ProjectId, tasks[1].ProjectId);
+
+                OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, tasks[3].TaskId);
+                ClickPane(window, Commands.ActionsIndent);
+                Assert.Equal(tasks[2].TaskId, tasks[3].ParentTaskId);
+                ClickPane(window, Commands.ActionsOutdent);
+                Assert.Equal(Guid.Empty, tasks[3].ParentTaskId);
+                Assert.Equal(Guid.Empty, tasks[3].ProjectId);
+                Assert.Equal(health.ResultAreaId, tasks[3].ResultAreaId);
+            }
+        }
+    }
+}
