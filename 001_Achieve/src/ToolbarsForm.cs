@@ -467,6 +467,23 @@ public partial class ToolbarsForm : ViewContainerForm
             buttonTool55,
             buttonTool56});
         // 
+        // Set Recurrence, Defer and Link Tasks, after Group Tasks in both Actions menus
+        // 
+        Infragistics.Win.UltraWinToolbars.ButtonTool setRecurrence = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsSetRecurrence.ToString());
+        Infragistics.Win.UltraWinToolbars.ButtonTool defer = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDefer.ToString());
+        Infragistics.Win.UltraWinToolbars.ButtonTool linkTasks = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsLinkTasks.ToString());
+        setRecurrence.SharedProps.Caption = "Set &Recurrence...";
+        defer.SharedProps.Caption = "&Defer...";
+        linkTasks.SharedProps.Caption = "&Link Tasks";
+        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, defer, linkTasks };
+        for (int i = 0; i < taskActions.Length; i++)
+        {
+            taskActions[i].SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+            this.toolbarsManager.Tools.Add(taskActions[i]);
+            popupMenuTool4.Tools.InsertTool(popupMenuTool4.Tools.IndexOf(buttonTool9) + 1 + i, taskActions[i].Key);
+            popupMenuTool8.Tools.InsertTool(popupMenuTool8.Tools.IndexOf(buttonTool48) + 1 + i, taskActions[i].Key);
+        }
+        // 
         // leftDockArea
         // 
         this.leftDockArea.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;

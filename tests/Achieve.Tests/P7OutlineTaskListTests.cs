@@ -86,5 +86,47 @@ namespace Achieve.Tests
                 Assert.Equal(health.ResultAreaId, tasks[3].ResultAreaId);
             }
         }
+
+        // Job 19: the task list's Actions menu runs Link Tasks (the second selected task follows the
+        // first), Set Recurrence (the dialog's rule is stored on the task) and Defer (the task's form
+        // opens, where the date is set).
+        [Fact]
+        public void TaskList_ActionsMenuSetsRecurrenceDefersAndLinksTasks()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            TaskRecord wood = new TaskRecord(db);
+            wood.Name = "Buy wood";
+            wood.ProjectId = shed.ProjectId;
+            wood.TargetStartDate = new DateTime(2030, 3, 1);
+            wood.TargetEndDate = new DateTime(2030, 3, 5);
+            TaskRecord nails = new TaskRecord(db);
+            nails.Name = "Buy nails";
+            nails.ProjectId = shed.ProjectId;
+            using (MainForm2 main = Show(model))
+            {
+                Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId).Parent;
+                RecordGrid grid = Find<RecordGrid>(list);
+                grid.FindRowById(nails.TaskId, grid.Rows, true).Selected = true;
+                ClickMenu(list, Commands.ActionsLinkTasks.ToString());
+                Assert.True(nails.IsPredecessor(wood.TaskId));
+                Assert.Equal(wood.TargetEndDate, nails.TargetStartDate);
+
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId);
+                Answer<RecurrenceDialog>(dialog => Field<Button>(dialog, "OkButton").PerformClick());
+                ClickMenu(list, Commands.ActionsSetRecurrence.ToString());
+                Assert.True(wood.IsRecurring);
+
+                ClickMenu(list, Commands.ActionsDefer.ToString());
+                RecordDetailForm3 form = null;
+                foreach (Form open in Application.OpenForms)
+                    form = open as RecordDetailForm3 ?? form;
+                Assert.NotNull(form);
+                Assert.Equal(wood.TaskId, form.RecordId);
+                form.Dispose();
+            }
+        }
     }
 }
