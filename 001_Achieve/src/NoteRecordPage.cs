@@ -56,6 +56,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
             record.Flag = (NoteFlag)flagCombo.GetSelectedValue();
         }
         record.Notes = notesEditor.GetRtfText();
+        record.NoteText = notesEditor.Text;
     }
     protected override bool ValidateData() {
         if (!base.ValidateData()) {

@@ -1,0 +1,113 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 27, items 4 and 5 (jobs 34, 46): a body typed in the note form is found by Advanced Find, and
+    /// Ctrl+Insert in the notes grid makes a child of the selected note.
+    /// </summary>
+    public class P7NotesTests
+    {
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [System.Runtime.InteropServices.DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
+
+        /// <summary>Presses Ctrl+Insert on the X keyboard (Mono's SendKeys sends Insert as the minus key).</summary>
+        private static void CtrlInsert()
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            uint ctrl = XKeysymToKeycode(display, (IntPtr)0xffe3), insert = XKeysymToKeycode(display, (IntPtr)0xff63);
+            XTestFakeKeyEvent(display, ctrl, true, IntPtr.Zero);
+            XTestFakeKeyEvent(display, insert, true, IntPtr.Zero);
+            XTestFakeKeyEvent(display, insert, false, IntPtr.Zero);
+            XTestFakeKeyEvent(display, ctrl, false, IntPtr.Zero);
+            XCloseDisplay(display);
+            for (int i = 0; i < 20; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
+            }
+        }
+
+        private static T Opened<T>() where T : Form
+        {
+            foreach (Form open in Application.OpenForms)
+                if (open is T)
+                    return (T)open;
+            return null;
+        }
+
+        // Jobs 34, 46: a word typed in the note form's body, saved with Save and Close, is found by
+        // Edit > Advanced Find in that note.
+        [Fact]
+        public void NoteForm_BodyTypedThereIsFoundByAdvancedFind()
+        {
+            DocumentModel model = NewDocument();
+            NoteItem note = new NoteItem(model.GetDatabase());
+            note.Title = "Ideas";
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, note.RecordId);
+                ClickMenu(main, "FileOpenSelectedItems");
+                NoteRecordForm form = Opened<NoteRecordForm>();
+                RichNotesEditor body = Field<RichNotesEditor>(Field<NoteRecordPage>(form, "detailPage"), "notesEditor");
+                Activate(form);
+                body.Focus();
+                SendKeys.SendWait("Plant marigolds");
+                Application.DoEvents();
+                ClickMenu(form, "IFCommitAndClose");
+                Assert.True(form.IsDisposed);
+
+                ClickMenu(main, "EditAdvancedFind");
+                FindForm find = Opened<FindForm>();
+                Field<Control>(find, "txtSearchText").Text = "marigolds";
+                Field<Button>(find, "cmdFind").PerformClick();
+                Application.DoEvents();
+                ListView matches = Field<ListView>(find, "lvMatches");
+                Assert.NotEqual(0, matches.Items.Count);
+                Assert.Equal(note.RecordId, ((DataRecord)((PatternMatchInfo)matches.Items[0].Tag).Data).RecordId);
+                find.Close();
+            }
+        }
+
+        // Job 34: Ctrl+Insert on a note in the notes grid adds a note under it: the new row follows its
+        // parent's row, one outline level in.
+        [Fact]
+        public void NotesGrid_CtrlInsertAddsAChildOfTheSelectedNote()
+        {
+            DocumentModel model = NewDocument();
+            NoteItem parent = new NoteItem(model.GetDatabase());
+            parent.Title = "Garden";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, parent.RecordId);
+                RecordGrid grid = Find<RecordGrid>(view);
+                Activate(main);
+                // The first focus change only takes the category combo out of its edit mode.
+                grid.Focus();
+                grid.Focus();
+                Application.DoEvents();
+                CtrlInsert();
+                ArrayList notes = model.GetDatabase().Notes.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
+                Assert.Equal(2, notes.Count);
+                NoteItem child = (NoteItem)notes[((NoteItem)notes[0]).RecordId.Equals(parent.RecordId) ? 1 : 0];
+                Assert.Equal(parent.NoteItemId, child.ParentNoteId);
+                Assert.Equal(parent.RecordId, grid.GetRecord(grid.Rows[0]).RecordId);
+                DataRecord shown = grid.GetRecord(grid.Rows[1]);
+                Assert.Equal(child.RecordId, shown.RecordId);
+                Assert.Equal(1, shown.GetOutlineLevel(true));
+            }
+        }
+    }
+}
