@@ -53,6 +53,7 @@ public class Note : ScheduleRecordBase
 
 	public Note(DataRowView dataRowView, DataViewRecordList baseCollection) : base(dataRowView, baseCollection)
 	{
+		ParentCollection = baseCollection;
 		if (!DataRecord.IsValidId(NoteItemId))
 		{
 			NoteItemId = Guid.NewGuid();
@@ -667,11 +668,11 @@ public class Note : ScheduleRecordBase
 		return 60;
 	}
 
-	public virtual ParentNoteCollection Collection
+	public virtual NoteCollection2 Collection
 	{
 		get
 		{
-			return (ParentNoteCollection)this.ParentCollection;
+			return (NoteCollection2)this.ParentCollection;
 		}
 		set
 		{

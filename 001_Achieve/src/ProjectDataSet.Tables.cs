@@ -763,6 +763,9 @@ public class ProjectDataSetTable<TRecord> : RecordTable, IRebindableTable where 
 	{
 		this.tableName = table.TableName;
 		SetRecordLink(new RecordStrategy.RecordLink(CreateRowRecord));
+		// Notes form a tree: the table passes a change of a note's parent on to the note lists.
+		if (tableName == "Notes")
+			SetParentColumnName("ParentNoteId");
 	}
 
 	public override string Name
