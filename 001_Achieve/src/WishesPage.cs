@@ -93,6 +93,8 @@ using Infragistics.Win.UltraWinGrid;
 			{
 				// Always return to the first item when the result area changes
 				this.CurrentItemNumber = 0;
+				// The last area's row, now hidden, is no sibling for the next Insert.
+				this.wishesGrid.ActiveRow = null;
 
 				// Load the Result Area Description text.
 				if (DetailSyncEnabled.SelectedResultArea != null)

@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 27: the wish wizard's Insert after a change of area, the goal Convert to Goal makes, and
+    /// the goal review opened from the planning wizards.
+    /// </summary>
+    public class P7LifePlanTests
+    {
+        private static T Opened<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form is T && form.Visible) return (T)form;
+            throw new InvalidOperationException(typeof(T).Name + " did not open");
+        }
+
+        private static Control Page(Form wizard)
+        {
+            return (Control)typeof(BaseDocumentForm).GetProperty("ActiveFormPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+        }
+
+        /// <summary>Clicks the tool in the form's menu (File or Wizard) as the user does.</summary>
+        private static void Click(Form wizard, string menuKey, string toolKey)
+        {
+            ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(wizard, menuKey);
+            menu.ShowDropDown();
+            ToolStripItem item = FindItem(menu.DropDownItems, toolKey);
+            menu.HideDropDown();
+            Assert.True(item != null, toolKey + " is not in " + menuKey + " of " + wizard.GetType().Name);
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>Presses Insert in the grid and types the text, if any, into the new row's Title.</summary>
+        private static void InsertRow(Form form, RecordGrid grid, string text)
+        {
+            Activate(form);
+            grid.Focus();
+            // Mono's SendKeys types "{INS}" as a minus sign, so the key is handed to the grid as X11 hands it on.
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Insert) });
+            Application.DoEvents();
+            if (text == null) return;
+            grid.ActiveCell = grid.ActiveRow.Cells["Title"];
+            grid.PerformAction(UltraGridAction.EnterEditMode);
+            SendKeys.SendWait(text);
+            Application.DoEvents();
+        }
+
+        // Job 8: on the Want page, after Insert in Health's grid and a pick of Career in the area combo,
+        // Insert adds the row to Career's grid, and the wish typed there is stored under Career.
+        [Fact]
+        public void WishBrainstorming_InsertAfterAChangeOfAreaAddsTheRowToTheAreaShown()
+        {
+            DocumentModel model = NewDocument();
+            ResultArea health = new ResultArea(model.GetDatabase());
+            health.Name = "Health";
+            ResultArea career = new ResultArea(model.GetDatabase());
+            career.Name = "Career";
+            MotivationWish wish = new MotivationWish(model.GetDatabase());
+            wish.Title = "Run a marathon";
+            wish.ResultAreaId = health.ResultAreaId;
+            wish.Type = Dalriza.Achieve.DGP.MotivationType.WantAndDontHave;
+            using (MainForm2 main = Show(model))
+            {
+                ClickMenu(main, Commands.ToolsWishBrainstormingWizard.ToString());
+                ResultAreaForm wizard = Opened<ResultAreaForm>();
+                Click(wizard, "WizardMenu", Commands.WizardInformationNextPage.ToString());
+                AutoCompleteCombo combo = Field<AutoCompleteCombo>(Page(wizard), "wResultAreaCombo");
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "wishesGrid");
+                combo.SelectMatchingItem(health.ResultAreaId, 0);
+                grid.ActiveCell = grid.Rows[0].Cells["Title"];
+                InsertRow(wizard, grid, null);
+                combo.SelectMatchingItem(career.ResultAreaId, 0);
+                InsertRow(wizard, grid, "Get promoted");
+                UltraGridRow shown = Assert.Single(grid.Rows.Cast<UltraGridRow>().Where(row => !row.Hidden));
+                Assert.Equal("Get promoted", shown.Cells["Title"].Text);
+                Click(wizard, "IFFileMenu", "IFCommit");
+                Assert.Equal(3, model.GetDatabase().Wishes.Count);
+                foreach (MotivationWish stored in model.GetDatabase().Wishes.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    Assert.Equal(stored.Title == "Get promoted" ? career.ResultAreaId : health.ResultAreaId, stored.ResultAreaId);
+                wizard.Close();
+            }
+        }
+    }
+}
