@@ -105,6 +105,8 @@ public class WishGridPage : ChildViewBase
             converted.Priority = wish.Priority;
             converted.ResultAreaId = wish.ResultAreaId;
             this.ExecuteCommand(new CreateItemCommand(type.ToString(), converted));
+            if (type == Dalriza.Achieve.PTA.ProjectGoalType.Goal)
+                converted.GetOrCreateGoalRecord(true);
         }
     }
 

@@ -92,5 +92,24 @@ namespace Achieve.Tests
                 wizard.Close();
             }
         }
+
+        // Jobs 7, 14: the wish list's Actions > Convert to Goal makes a goal that Tools > Thought Master
+        // shows.
+        [Fact]
+        public void WishList_ConvertToGoalMakesAGoalThoughtMasterShows()
+        {
+            DocumentModel model = NewDocument();
+            MotivationWish wish = new MotivationWish(model.GetDatabase());
+            wish.Title = "Run a marathon";
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
+                ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.WishList), Commands.WishActionsConvertToGoal.ToString());
+                ClickMenu(main, Commands.ToolsThoughtMaster.ToString());
+                ItemBrowserForm browser = Opened<ItemBrowserForm>();
+                Assert.Equal("Run a marathon", Field<TextBox>(browser, "mobjTitleEdit").Text);
+                browser.Close();
+            }
+        }
     }
 }
