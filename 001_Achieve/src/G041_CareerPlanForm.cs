@@ -84,6 +84,7 @@ public partial class DateRangeForm : WizardForm {
   protected override void InitializeFormControls() {
     AddStandardMenus(false, -1, false, true, false, true);
     AddWizardMenu(2, false, true);
+    AddWizardMenuTool("ToolsGoalProgress", "&Goal Progress...");
     RegisterTab(0L, _rangePage);
     RegisterTab(1L, _calendarPage);
     SetActiveTab(_rangePage);

@@ -90,6 +90,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   protected override void InitializeFormControls() {
     AddStandardMenus(false, -1, false, true, false, true);
     AddWizardMenu(2, false, true);
+    AddWizardMenuTool("ToolsGoalProgress", "&Goal Progress...");
     RegisterTab(0L, _introductionPage);
     RegisterTab(1L, _focusAreasPage);
     RegisterTab(2L, _timeChartPage);

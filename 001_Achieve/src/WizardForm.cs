@@ -220,6 +220,27 @@ using Dalriza.Achieve.Model;
 				}
 			}
 
+			/// <summary>
+			/// Adds a tool of the wizard's own, such as Goal Progress, at the end of the wizard menu.
+			/// </summary>
+			protected virtual void AddWizardMenuTool(string key, string caption)
+			{
+				UltraToolbarsManager toolbarsManager = ToolbarsManager;
+				if (toolbarsManager == null || !toolbarsManager.Tools.Exists("WizardMenu"))
+					return;
+				if (!toolbarsManager.Tools.Exists(key))
+				{
+					ButtonTool buttonTool = new ButtonTool(key);
+					buttonTool.SharedProps.Caption = caption;
+					buttonTool.SharedProps.Category = "Wizard";
+					buttonTool.SharedProps.CustomizerCaption = caption.Replace("&", "");
+					toolbarsManager.Tools.Add(buttonTool);
+				}
+				PopupMenuTool popupTool = (PopupMenuTool)toolbarsManager.Tools["WizardMenu"];
+				popupTool.Tools.AddTool(key);
+				popupTool.Tools[key].InstanceProps.IsFirstInGroup = true;
+			}
+
 			[Command((long)Dalriza.Achieve.Commands.WizardInformationNextPage)]
 			protected void OnNextPage(CommandInfo command)
 			{

@@ -111,5 +111,32 @@ namespace Achieve.Tests
                 browser.Close();
             }
         }
+
+        // Job 12: the weekly and the daily planning wizard's Wizard > Goal Progress opens the review of
+        // the goals due, on the goal with a daily review.
+        [Fact]
+        public void PlanningWizards_GoalProgressReviewsTheGoalsDue()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = ProjectGoalType.Goal;
+            goal.Priority = 10;
+            goal.Status = ProjectStatus.NotStarted;
+            goal.GetOrCreateGoalRecord(true).ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Daily;
+            using (MainForm2 main = Show(model))
+            {
+                foreach (Commands wizardCommand in new[] { Commands.ToolsWeeklyPlanningWizard, Commands.ToolsDailyPlanningWizard })
+                {
+                    ClickMenu(main, wizardCommand.ToString());
+                    WizardForm wizard = Opened<WizardForm>();
+                    string reviewed = null;
+                    Answer<ReviewScheduleDialog>(dialog => { reviewed = Field<Control>(dialog, "projectText").Text; dialog.Close(); });
+                    Click(wizard, "WizardMenu", Commands.ToolsGoalProgress.ToString());
+                    Assert.Contains("Get fit", reviewed);
+                    wizard.Close();
+                }
+            }
+        }
     }
 }
