@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Achieve.PTA;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 using static Achieve.Tests.MainWindowDriver;
