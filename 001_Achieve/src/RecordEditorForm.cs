@@ -196,6 +196,15 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 		detailForm.areaList_ItemActivate(this, EventArgs.Empty);
 	}
 
+	/// <summary>
+	/// Edit > Delete on the areas page deletes the selected area; elsewhere it goes to the base form.
+	/// </summary>
+	[Command((long)Dalriza.Common.StandardCommands.EditDelete)]
+	protected bool OnDeleteTimeChartArea(CommandInfo command)
+	{
+		return tabStrip.SelectedPage == detailTab && detailForm.DeleteSelectedArea();
+	}
+
 	#region Windows Form Designer generated code
 	/// <summary>
 	/// Required method for Designer support - do not modify
@@ -631,6 +640,19 @@ public class DetailPanel : RecordEditorForm.EditorFormAccessor
 	internal void ReloadAreas()
 	{
 		LoadData(false);
+	}
+
+	/// <summary>
+	/// Deletes the selected area from the form's working copy and lists the areas again; false when
+	/// none is selected.
+	/// </summary>
+	internal bool DeleteSelectedArea()
+	{
+		if (areaList.SelectedItems.Count == 0)
+			return false;
+		((ChartItem)areaList.SelectedItems[0].Tag).DeleteRecord(false, true);
+		ReloadAreas();
+		return true;
 	}
 
 	internal void areaList_ItemActivate(object sender, EventArgs e)
