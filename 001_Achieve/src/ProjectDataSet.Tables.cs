@@ -311,7 +311,7 @@ public partial class ProjectDataSet
 	/// <summary>
 	/// Merges the rows of the other data set into this one; mergedRecords gets, by key, the record
 	/// of each merged row. A row the other set changed gives its values to this set's row, which the
-	/// merge keeping this set's changes leaves as it was.
+	/// merge keeping this set's changes leaves as it was; a row the other set deleted deletes it.
 	/// </summary>
 	private void Merge(ProjectDataSet source, Hashtable mergedRecords, bool preserveChanges)
 	{
@@ -327,6 +327,15 @@ public partial class ProjectDataSet
 			DataColumn key = sourceTable.Columns[0];
 			foreach (DataRow row in sourceTable.Rows)
 			{
+				if (row.RowState == DataRowState.Deleted)
+				{
+					DataRecord deleted = table.GetBaseRecordWithId(row[key, DataRowVersion.Original]);
+					if (deleted != null)
+					{
+						deleted.DeleteRecord(false, true);
+					}
+					continue;
+				}
 				DataRecord record = table.GetBaseRecordWithId(row[key]);
 				if (record != null)
 				{
