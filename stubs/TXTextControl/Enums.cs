@@ -70,6 +70,16 @@ namespace TXTextControl
 	public enum ListType
 	{
 		None,
-		Bulleted
+		Bulleted,
+		Numbered
+	}
+
+	/// <summary>Paragraph alignment; the first three have WinForms' HorizontalAlignment values.</summary>
+	public enum HorizontalAlignment
+	{
+		Left,
+		Right,
+		Center,
+		Justify
 	}
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace TXTextControl
 {
-	/// <summary>List formatting of paragraphs: bulleted or not, and the bullet indent in pixels.</summary>
+	/// <summary>List formatting of paragraphs: bulleted, numbered or neither, and the bullet indent in pixels.</summary>
 	public class ListFormat
 	{
 		private ListType type;
@@ -21,6 +21,11 @@ namespace TXTextControl
 		{
 			get { return bulletIndent; }
 			set { bulletIndent = value; }
+		}
+
+		internal ListFormat Copy()
+		{
+			return (ListFormat)MemberwiseClone();
 		}
 	}
 
@@ -54,6 +59,11 @@ namespace TXTextControl
 		{
 			get { return hangingIndent; }
 			set { hangingIndent = value; }
+		}
+
+		internal ParagraphFormat Copy()
+		{
+			return (ParagraphFormat)MemberwiseClone();
 		}
 	}
 
@@ -148,6 +158,11 @@ namespace TXTextControl
 				{
 					return listFormat;
 				}
+				ListFormat kept = owner.GetParagraph(owner.ListFormats);
+				if (kept != null)
+				{
+					return kept.Copy();
+				}
 				ListFormat format = new ListFormat();
 				format.Type = owner.SelectionBullet ? ListType.Bulleted : ListType.None;
 				format.BulletIndent = owner.BulletIndent;
@@ -164,6 +179,7 @@ namespace TXTextControl
 					listFormat = value;
 					return;
 				}
+				owner.SetParagraphs(owner.ListFormats, value.Copy);
 				owner.SelectionBullet = value.Type == ListType.Bulleted;
 				owner.BulletIndent = value.BulletIndent;
 			}
@@ -177,8 +193,13 @@ namespace TXTextControl
 				{
 					return paragraphFormat;
 				}
+				ParagraphFormat kept = owner.GetParagraph(owner.ParagraphFormats);
+				if (kept != null)
+				{
+					return kept.Copy();
+				}
 				ParagraphFormat format = new ParagraphFormat();
-				format.Alignment = owner.SelectionAlignment;
+				format.Alignment = (HorizontalAlignment)owner.SelectionAlignment;
 				format.LeftIndent = owner.SelectionIndent;
 				format.RightIndent = owner.SelectionRightIndent;
 				format.HangingIndent = owner.SelectionHangingIndent;
@@ -195,7 +216,8 @@ namespace TXTextControl
 					paragraphFormat = value;
 					return;
 				}
-				owner.SelectionAlignment = value.Alignment;
+				owner.SetParagraphs(owner.ParagraphFormats, value.Copy);
+				owner.SelectionAlignment = value.Alignment == HorizontalAlignment.Justify ? System.Windows.Forms.HorizontalAlignment.Left : (System.Windows.Forms.HorizontalAlignment)value.Alignment;
 				owner.SelectionIndent = value.LeftIndent;
 				owner.SelectionRightIndent = value.RightIndent;
 				owner.SelectionHangingIndent = value.HangingIndent;

@@ -1,7 +1,8 @@
 // Working replacement: the rich-text editor, built on WinForms' RichTextBox. It loads and saves
-// rich text (RTF) and plain text, keeps hypertext links over ranges of its text, finds text and
-// prints. InternalFormat is RTF with the link table, so links survive a copy through it; RTF and
-// plain text keep the text and its look but not the links. WordprocessingML and XMLFormat files
+// rich text (RTF) and plain text, keeps hypertext links over ranges of its text and paragraph and
+// list formats by paragraph, shows font and paragraph dialogs, finds text and prints.
+// InternalFormat is RTF with the link table, so links survive a copy through it; RTF and plain
+// text keep the text and its look but not the links. WordprocessingML and XMLFormat files
 // hold the plain paragraphs.
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,12 @@ namespace TXTextControl
 		private ViewMode viewMode = ViewMode.Normal;
 		private string formattingStyleName = string.Empty;
 		private string printText;
+
+		// The paragraph and list formats set through the selection, by paragraph number. The
+		// RichTextBox shows what it can of them: it has no full alignment or numbering, and
+		// Mono's keeps no bullets or indents.
+		internal readonly Dictionary<int, ParagraphFormat> ParagraphFormats = new Dictionary<int, ParagraphFormat>();
+		internal readonly Dictionary<int, ListFormat> ListFormats = new Dictionary<int, ListFormat>();
 
 		public event EventHandler Changed;
 
@@ -151,6 +158,138 @@ namespace TXTextControl
 			}
 		}
 
+		/// <summary>The number of the paragraph that the 0-based position lies in.</summary>
+		private int ParagraphAt(int position)
+		{
+			return CountParagraphBreaks(CurrentText, 0, Math.Min(position, CurrentText.Length));
+		}
+
+		private static int CountParagraphBreaks(string text, int start, int length)
+		{
+			int count = 0;
+			for (int i = start; i < start + length; i++)
+			{
+				if (text[i] == '\n')
+				{
+					count++;
+				}
+			}
+			return count;
+		}
+
+		/// <summary>The format kept for the first selected paragraph, or null.</summary>
+		internal T GetParagraph<T>(Dictionary<int, T> formats) where T : class
+		{
+			T format;
+			formats.TryGetValue(ParagraphAt(SelectionStart), out format);
+			return format;
+		}
+
+		/// <summary>Keeps a new copy of a format for each selected paragraph.</summary>
+		internal void SetParagraphs<T>(Dictionary<int, T> formats, Func<T> copy)
+		{
+			int last = ParagraphAt(SelectionStart + Math.Max(0, SelectionLength - 1));
+			for (int paragraph = ParagraphAt(SelectionStart); paragraph <= last; paragraph++)
+			{
+				formats[paragraph] = copy();
+			}
+		}
+
+		/// <summary>After an edit at the paragraph first, the formats of the removed paragraphs go and the later ones move.</summary>
+		private static void ShiftParagraphs<T>(Dictionary<int, T> formats, int first, int removed, int added)
+		{
+			Dictionary<int, T> old = new Dictionary<int, T>(formats);
+			formats.Clear();
+			foreach (KeyValuePair<int, T> entry in old)
+			{
+				if (entry.Key <= first || entry.Key > first + removed)
+				{
+					formats[entry.Key <= first ? entry.Key : entry.Key + added - removed] = entry.Value;
+				}
+			}
+		}
+
+		/// <summary>Shows the font dialog on the selection's font and colour and gives the selection what the user chose.</summary>
+		public DialogResult FontDialog()
+		{
+			using (System.Windows.Forms.FontDialog dialog = new System.Windows.Forms.FontDialog())
+			{
+				dialog.Font = SelectionFont ?? Font;
+				dialog.ShowColor = true;
+				dialog.Color = SelectionColor;
+				DialogResult result = dialog.ShowDialog(this);
+				if (result == DialogResult.OK)
+				{
+					SelectionFont = dialog.Font;
+					SelectionColor = dialog.Color;
+				}
+				return result;
+			}
+		}
+
+		/// <summary>Shows a dialog of the selected paragraphs' alignment and indents and gives them what the user chose.</summary>
+		public DialogResult ParagraphFormatDialog()
+		{
+			ParagraphFormat format = selection.ParagraphFormat;
+			using (Form dialog = new Form())
+			{
+				ComboBox alignment = new ComboBox();
+				alignment.Name = "alignment";
+				alignment.DropDownStyle = ComboBoxStyle.DropDownList;
+				alignment.Items.AddRange(Enum.GetNames(typeof(HorizontalAlignment)));
+				alignment.SelectedIndex = (int)format.Alignment;
+				NumericUpDown left = IndentBox("leftIndent", format.LeftIndent);
+				NumericUpDown right = IndentBox("rightIndent", format.RightIndent);
+				NumericUpDown hanging = IndentBox("hangingIndent", format.HangingIndent);
+				Button ok = new Button();
+				ok.Text = "OK";
+				ok.DialogResult = DialogResult.OK;
+				Button cancel = new Button();
+				cancel.Text = "Cancel";
+				cancel.DialogResult = DialogResult.Cancel;
+				TableLayoutPanel table = new TableLayoutPanel();
+				table.Dock = DockStyle.Fill;
+				table.ColumnCount = 2;
+				string[] captions = { "Alignment:", "Left indent:", "Right indent:", "Hanging indent:" };
+				Control[] fields = { alignment, left, right, hanging };
+				for (int i = 0; i < fields.Length; i++)
+				{
+					Label label = new Label();
+					label.Text = captions[i];
+					table.Controls.Add(label);
+					table.Controls.Add(fields[i]);
+				}
+				table.Controls.Add(ok);
+				table.Controls.Add(cancel);
+				dialog.Text = "Paragraph";
+				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dialog.ClientSize = new Size(260, 170);
+				dialog.AcceptButton = ok;
+				dialog.CancelButton = cancel;
+				dialog.Controls.Add(table);
+				DialogResult result = dialog.ShowDialog(this);
+				if (result == DialogResult.OK)
+				{
+					format.Alignment = (HorizontalAlignment)alignment.SelectedIndex;
+					format.LeftIndent = (int)left.Value;
+					format.RightIndent = (int)right.Value;
+					format.HangingIndent = (int)hanging.Value;
+					selection.ParagraphFormat = format;
+				}
+				return result;
+			}
+		}
+
+		/// <summary>A box of an indent in pixels.</summary>
+		private static NumericUpDown IndentBox(string name, int value)
+		{
+			NumericUpDown box = new NumericUpDown();
+			box.Name = name;
+			box.Maximum = 1000;
+			box.Value = Math.Max(0, Math.Min(1000, value));
+			return box;
+		}
+
 		/// <summary>
 		/// Finds text from the 0-based start (backwards with Reverse); selects it unless
 		/// NoHighlight, and tells the user when nothing is found unless NoMessageBox. Returns the
@@ -212,6 +351,8 @@ namespace TXTextControl
 		public void Load(string data, StringStreamType type)
 		{
 			hypertextLinks.Clear();
+			ParagraphFormats.Clear();
+			ListFormats.Clear();
 			switch (type)
 			{
 				case StringStreamType.PlainText:
@@ -245,6 +386,8 @@ namespace TXTextControl
 		public void Load(byte[] data, BinaryStreamType type)
 		{
 			hypertextLinks.Clear();
+			ParagraphFormats.Clear();
+			ListFormats.Clear();
 			LoadInternal(Encoding.UTF8.GetString(data));
 		}
 
@@ -441,6 +584,11 @@ namespace TXTextControl
 				suffix = lastText.Length - prefix;
 			}
 			hypertextLinks.Shift(prefix, lastText.Length - prefix - suffix, text.Length - prefix - suffix);
+			int paragraph = ParagraphAt(prefix);
+			int removed = CountParagraphBreaks(lastText, prefix, lastText.Length - prefix - suffix);
+			int added = CountParagraphBreaks(text, prefix, text.Length - prefix - suffix);
+			ShiftParagraphs(ParagraphFormats, paragraph, removed, added);
+			ShiftParagraphs(ListFormats, paragraph, removed, added);
 			lastText = text;
 			base.OnTextChanged(e);
 			OnChanged(EventArgs.Empty);
