@@ -2,9 +2,9 @@ using TXTextControl;
 
 /// <summary>
 /// The Format commands (ids 4294997296 to 4294997326) as a notes editor carries them out on its
-/// selection: they are enabled while the editor can be edited; Font and Paragraph open the editor's
-/// dialogs (the font dialog also sets the colour and size); Bold, Underline, Italic and
-/// Strikethrough switch on the selection; Align Left, Center, Right and Full align the selected
+/// selection: they are enabled while the editor can be edited; Font, Paragraph and Bullets and
+/// Numbering open the editor's dialogs (the font dialog also sets the colour and size); Bold,
+/// Underline, Italic and Strikethrough switch on the selection; Align Left, Center, Right and Full align the selected
 /// paragraphs; Bullets and Numbering switch their list; Increase and Decrease Indent
 /// (4294997309, 4294997326) move their left indent by one step. Every command then brings the
 /// editor forward.
@@ -29,6 +29,8 @@ public static class TextCommands
 			editor.FontDialog();
 		else if (commandId == 4294997297L)
 			editor.ParagraphFormatDialog();
+		else if (commandId == 4294997310L)
+			editor.ListFormatDialog();
 		else if (commandId == 4294997298L)
 			editor.Selection.Bold = !editor.Selection.Bold;
 		else if (commandId == 4294997299L)

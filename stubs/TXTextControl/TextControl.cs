@@ -1,6 +1,6 @@
 // Working replacement: the rich-text editor, built on WinForms' RichTextBox. It loads and saves
 // rich text (RTF) and plain text, keeps hypertext links over ranges of its text and paragraph and
-// list formats by paragraph, shows font and paragraph dialogs, finds text and prints.
+// list formats by paragraph, shows font, paragraph and list dialogs, finds text and prints.
 // InternalFormat is RTF with the link table, so links survive a copy through it; RTF and plain
 // text keep the text and its look but not the links. WordprocessingML and XMLFormat files
 // hold the plain paragraphs.
@@ -231,16 +231,43 @@ namespace TXTextControl
 		public DialogResult ParagraphFormatDialog()
 		{
 			ParagraphFormat format = selection.ParagraphFormat;
+			ComboBox alignment = ChoiceBox("alignment", typeof(HorizontalAlignment), (int)format.Alignment);
+			NumericUpDown left = IndentBox("leftIndent", format.LeftIndent);
+			NumericUpDown right = IndentBox("rightIndent", format.RightIndent);
+			NumericUpDown hanging = IndentBox("hangingIndent", format.HangingIndent);
+			DialogResult result = ShowFieldsDialog("Paragraph", new string[] { "Alignment:", "Left indent:", "Right indent:", "Hanging indent:" }, alignment, left, right, hanging);
+			if (result == DialogResult.OK)
+			{
+				format.Alignment = (HorizontalAlignment)alignment.SelectedIndex;
+				format.LeftIndent = (int)left.Value;
+				format.RightIndent = (int)right.Value;
+				format.HangingIndent = (int)hanging.Value;
+				selection.ParagraphFormat = format;
+			}
+			return result;
+		}
+
+		/// <summary>Shows a dialog of the selected paragraphs' list (none, bulleted or numbered) and its indent and gives them what the user chose.</summary>
+		public DialogResult ListFormatDialog()
+		{
+			ListFormat format = selection.ListFormat;
+			ComboBox type = ChoiceBox("listType", typeof(ListType), (int)format.Type);
+			NumericUpDown indent = IndentBox("bulletIndent", format.BulletIndent);
+			DialogResult result = ShowFieldsDialog("Bullets and Numbering", new string[] { "List:", "Indent:" }, type, indent);
+			if (result == DialogResult.OK)
+			{
+				format.Type = (ListType)type.SelectedIndex;
+				format.BulletIndent = (int)indent.Value;
+				selection.ListFormat = format;
+			}
+			return result;
+		}
+
+		/// <summary>A dialog of captioned fields with OK and Cancel.</summary>
+		private DialogResult ShowFieldsDialog(string title, string[] captions, params Control[] fields)
+		{
 			using (Form dialog = new Form())
 			{
-				ComboBox alignment = new ComboBox();
-				alignment.Name = "alignment";
-				alignment.DropDownStyle = ComboBoxStyle.DropDownList;
-				alignment.Items.AddRange(Enum.GetNames(typeof(HorizontalAlignment)));
-				alignment.SelectedIndex = (int)format.Alignment;
-				NumericUpDown left = IndentBox("leftIndent", format.LeftIndent);
-				NumericUpDown right = IndentBox("rightIndent", format.RightIndent);
-				NumericUpDown hanging = IndentBox("hangingIndent", format.HangingIndent);
 				Button ok = new Button();
 				ok.Text = "OK";
 				ok.DialogResult = DialogResult.OK;
@@ -250,8 +277,6 @@ namespace TXTextControl
 				TableLayoutPanel table = new TableLayoutPanel();
 				table.Dock = DockStyle.Fill;
 				table.ColumnCount = 2;
-				string[] captions = { "Alignment:", "Left indent:", "Right indent:", "Hanging indent:" };
-				Control[] fields = { alignment, left, right, hanging };
 				for (int i = 0; i < fields.Length; i++)
 				{
 					Label label = new Label();
@@ -261,23 +286,25 @@ namespace TXTextControl
 				}
 				table.Controls.Add(ok);
 				table.Controls.Add(cancel);
-				dialog.Text = "Paragraph";
+				dialog.Text = title;
 				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
-				dialog.ClientSize = new Size(260, 170);
+				dialog.ClientSize = new Size(260, 40 + 32 * fields.Length);
 				dialog.AcceptButton = ok;
 				dialog.CancelButton = cancel;
 				dialog.Controls.Add(table);
-				DialogResult result = dialog.ShowDialog(this);
-				if (result == DialogResult.OK)
-				{
-					format.Alignment = (HorizontalAlignment)alignment.SelectedIndex;
-					format.LeftIndent = (int)left.Value;
-					format.RightIndent = (int)right.Value;
-					format.HangingIndent = (int)hanging.Value;
-					selection.ParagraphFormat = format;
-				}
-				return result;
+				return dialog.ShowDialog(this);
 			}
+		}
+
+		/// <summary>A list of an enumeration's names, the one of the value chosen.</summary>
+		private static ComboBox ChoiceBox(string name, Type values, int value)
+		{
+			ComboBox box = new ComboBox();
+			box.Name = name;
+			box.DropDownStyle = ComboBoxStyle.DropDownList;
+			box.Items.AddRange(Enum.GetNames(values));
+			box.SelectedIndex = value;
+			return box;
 		}
 
 		/// <summary>A box of an indent in pixels.</summary>

@@ -52,7 +52,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Format > Font... and Format > Paragraph... give the selection what their dialogs are answered.
+        // Format > Font..., Paragraph... and Bullets and Numbering... give the selection what their dialogs are answered.
         [Fact]
         public void FontAndParagraphDialogs_GiveTheSelectionTheirChoice()
         {
@@ -80,6 +80,14 @@ namespace Achieve.Tests
                 ClickMenu(form, "FormatMenu", StandardCommands.FormatParagraph);
                 Assert.Equal(TXTextControl.HorizontalAlignment.Right, body.Selection.ParagraphFormat.Alignment);
                 Assert.Equal(40, body.Selection.ParagraphFormat.LeftIndent);
+
+                WhenShown(dialog => dialog.Text == "Bullets and Numbering", dialog =>
+                {
+                    ((ComboBox)All(dialog).First(control => control.Name == "listType")).SelectedIndex = (int)TXTextControl.ListType.Numbered;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                ClickMenu(form, "FormatMenu", StandardCommands.FormatBulletsAndNumbering);
+                Assert.Equal(TXTextControl.ListType.Numbered, body.Selection.ListFormat.Type);
                 ClickMenu(form, "IFFileMenu", StandardCommands.IFCommitAndClose);
             }
             finally
