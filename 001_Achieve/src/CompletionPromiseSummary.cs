@@ -61,6 +61,7 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
         this.m_EstimatedCostHighEditor.Text = promise.ExpectedCostHighText;
         this.m_ActualCostEditor.Text = promise.ActualCostText;
 		this.m_DescriptionEditor.Text = promise.Description;
+		this.m_LoadedDescription = this.m_DescriptionEditor.Text;
 		
 		DateTime date = promise.DateCreated;
 		// A date that fails IsValidDate is shown as an empty box. This also replaces the

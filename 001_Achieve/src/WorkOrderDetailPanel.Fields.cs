@@ -31,6 +31,9 @@ public partial class WorkOrderDetailPanel
 	private Label m_EstimatedCostLowLabel;
 	private CostBox m_EstimatedCostEditor;
 	private Label m_EstimatedCostLabel;
+	// The description as loaded: the general page edits it too, so it is written back only when
+	// changed here.
+	private string m_LoadedDescription;
 
 	/// <summary>
 	/// Writes the editors back into the project. The cost fields locked by LoadData (the project
@@ -43,7 +46,8 @@ public partial class WorkOrderDetailPanel
 		promise.BillingInformation = this.m_ExtraTextArea.Text;
 		promise.Mileage = this.m_MileageEditor.Text;
 		promise.Company = this.m_CompanyEditor.Text;
-		promise.Description = this.m_DescriptionEditor.Text;
+		if (this.m_DescriptionEditor.Text != this.m_LoadedDescription)
+			promise.Description = this.m_DescriptionEditor.Text;
 		if (!this.m_EstimatedCostEditor.ReadOnly)
 		{
 			promise.ExpectedCostText = this.m_EstimatedCostEditor.Text;

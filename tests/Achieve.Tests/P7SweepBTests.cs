@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Sweep of the project and task jobs (15-24) as a new user runs them from the main window.
+    /// </summary>
+    public class P7SweepBTests
+    {
+        // Job 16: a description typed on the project form's General page is kept after File > Save
+        // and Close, and the Details page, which shows it too, shows it on reopening.
+        [Fact]
+        public void ProjectForm_DescriptionTypedOnTheGeneralPageIsKept()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            shed.Name = "Build shed";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
+                RecordDetailForm4 form = (RecordDetailForm4)list.OpenRecordForm(shed, false);
+                Field<TextBox>(Find<ProjectGeneralPage>(form), "descriptionBox").Text = "Timber, 2 x 3 m";
+                ClickMenu(form, "IFCommitAndClose");
+                Assert.Equal("Timber, 2 x 3 m", shed.Description);
+
+                form = (RecordDetailForm4)list.OpenRecordForm(shed, false);
+                Assert.Equal("Timber, 2 x 3 m", Field<MultilineTextEditor>(Find<WorkOrderDetailPanel>(form), "m_DescriptionEditor").Text);
+                form.Close();
+            }
+        }
+    }
+}
