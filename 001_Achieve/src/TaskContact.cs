@@ -373,7 +373,8 @@ public class TaskContact : ScheduleRecordBase {
   [FieldName("TaskContactId")]
   public virtual System.Guid TaskContactId {
     get {
-      return (System.Guid) this[0];
+      object value = this[0];
+      return value is System.Guid ? (System.Guid) value : System.Guid.Empty;
     }
     set {
       // An unusable identity is stored as DBNull rather than as the value.
@@ -393,7 +394,8 @@ public class TaskContact : ScheduleRecordBase {
   [Column("TaskId")]
   public virtual System.Guid TaskId {
     get {
-      return (System.Guid) this[1];
+      object value = this[1];
+      return value is System.Guid ? (System.Guid) value : System.Guid.Empty;
     }
     set {
       if ( DataRecord.IsValidId( value ) ) {
@@ -428,7 +430,8 @@ public class TaskContact : ScheduleRecordBase {
   [FieldName("ContactId")]
   public virtual System.Guid ContactId {
     get {
-      return (System.Guid) this[2];
+      object value = this[2];
+      return value is System.Guid ? (System.Guid) value : System.Guid.Empty;
     }
     set {
       if ( DataRecord.IsValidId( value ) ) {
@@ -444,7 +447,8 @@ public class TaskContact : ScheduleRecordBase {
   [Column("ParentTaskContactId")]
   public virtual System.Guid ParentTaskContactId {
     get {
-      return (System.Guid) this[3];
+      object value = this[3];
+      return value is System.Guid ? (System.Guid) value : System.Guid.Empty;
     }
     set {
       if ( DataRecord.IsValidId( value ) ) {

@@ -32,5 +32,36 @@ namespace Achieve.Tests
                 form.Close();
             }
         }
+    
+
+        // Job 20: a contact added as a new row of the task form's Contacts page belongs to the task
+        // after File > Save and Close and is listed again on reopening.
+        [Fact]
+        public void TaskForm_NewContactRowIsKept()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            TaskRecord wood = new TaskRecord(db);
+            wood.Name = "Buy wood";
+            Contact miller = new Contact(db);
+            miller.LastName = "Miller";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase list = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId);
+                RecordDetailForm3 form = (RecordDetailForm3)list.OpenRecordForm(wood, false);
+                RecordGrid grid = Field<RecordGrid>(Find<ContactsPage>(form), "contactsGrid");
+                TaskContact added = (TaskContact)((DataViewRecordList)grid.DataSource).AddNewRecord(true);
+                added.ContactId = miller.ContactId;
+                ClickMenu(form, "IFCommitAndClose");
+
+                form = (RecordDetailForm3)list.OpenRecordForm(wood, false);
+                grid = Field<RecordGrid>(Find<ContactsPage>(form), "contactsGrid");
+                Assert.Equal(1, grid.Rows.Count);
+                TaskContact shown = (TaskContact)grid.GetRecord(grid.Rows[0]);
+                Assert.Equal(miller.ContactId, shown.ContactId);
+                Assert.Equal(wood.TaskId, shown.TaskId);
+                form.Close();
+            }
+        }
     }
 }
