@@ -1,0 +1,84 @@
+using System.Linq;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Command;
+using Dalriza.Common;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep of the life-planning jobs (6, 9-14): result areas, dreams, the goal tree and
+    /// form, goal reviews and rewards, the life plan and the motivation tools.
+    /// </summary>
+    public class P7SweepATests
+    {
+        private static void Route(BaseDocumentForm form, StandardCommands command)
+        {
+            Assert.True(form.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
+            Application.DoEvents();
+        }
+
+        /// <summary>Shows the form's tab holding the grid, then Add Item > Insert Top Level there and types the title.</summary>
+        private static void AddRow(BaseDocumentForm form, RecordGrid grid, string text)
+        {
+            foreach (ActiproSoftware.UIStudio.TabStrip.TabStrip strip in All(form).OfType<ActiproSoftware.UIStudio.TabStrip.TabStrip>().ToList())
+                for (int i = 0; i < strip.Pages.Count; i++)
+                    if (All(strip.Pages[i]).Contains(grid))
+                        strip.SelectedIndex = i;
+            Activate(form);
+            grid.Focus();
+            Application.DoEvents();
+            Route(form, StandardCommands.ActionsInsertTopLevel);
+            grid.ActiveCell = grid.ActiveRow.Cells["Title"];
+            grid.PerformAction(UltraGridAction.EnterEditMode);
+            SendKeys.SendWait(text);
+            Application.DoEvents();
+        }
+
+        private static T Opened<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().First(form => form.Visible);
+        }
+
+        // Job 12: a reward typed into the goal form's Rewards grid is listed by Tools > Goal Progress >
+        // Export (the open rewards), and Award marks it awarded.
+        [Fact]
+        public void GoalProgress_RewardsListsTheGoalsOpenRewardAndAwardsIt()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            goal.Priority = 10;
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoGoals);
+                BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(goal, false);
+                AddRow(form, All(form).OfType<RecordGrid>().First(grid => grid.Name == "mRewardsGrid"), "New shoes");
+                Route(form, StandardCommands.IFCommitAndClose);
+
+                ClickMenu(main, Commands.ToolsGoalProgress.ToString());
+                ProgressChartForm chart = Opened<ProgressChartForm>();
+                string listed = null;
+                Answer<RewardListForm>(dialog =>
+                {
+                    Infragistics.Win.UltraWinListView.UltraListView rewards = Field<Infragistics.Win.UltraWinListView.UltraListView>(dialog, "rewardListView");
+                    listed = string.Join(",", rewards.Items.Cast<Infragistics.Win.UltraWinListView.UltraListViewItem>().Select(item => item.Value));
+                    if (rewards.Items.Count > 0)
+                        rewards.SelectedItems.Add(rewards.Items[0]);
+                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.Close());
+                    Field<Infragistics.Win.Misc.UltraButton>(dialog, "awardButton").PerformClick();
+                    dialog.Close();
+                });
+                Field<Infragistics.Win.Misc.UltraButton>(chart, "ExportProjects").PerformClick();
+                chart.Close();
+                Assert.Equal("New shoes", listed);
+                Assert.True(goal.GetOrCreateGoalRecord(false).Rewards.Cast<MetricTrackingGroup>().Single().Awarded);
+            }
+        }
+    }
+}
