@@ -359,8 +359,27 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler(OnGridInitializeRow);
 			recordGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(OnGridRowOpen));
 			recordGrid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(OnGridBeforeCellUpdate);
+			recordGrid.AddDeleteRequestedHandler(new EventHandler(OnGridDeleteRequested));
 			InitializeGridIconImages(recordGrid);
 		}
+	}
+
+	/// <summary>
+	/// Delete on the grid's selected rows deletes their records as one undo step; when one has
+	/// records under it, the user is asked first.
+	/// </summary>
+	private void OnGridDeleteRequested(object sender, EventArgs e)
+	{
+		ArrayList records = GetSelectedRecords();
+		foreach (DataRecord record in records)
+			if (IsDeletingRecordWithChildren(record) && AppInfo.ShowMessage("The items under it are deleted too. Delete the selected items?", "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+				return;
+		CompositeAction action = new CompositeAction("Delete");
+		foreach (DataRecord record in records)
+			if (record.IsValid)
+				action.AddAction(record.DeleteRecord(true, true));
+		document.UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
 	}
 
 	/// <summary>

@@ -80,5 +80,30 @@ namespace Achieve.Tests
                 Assert.True(goal.GetOrCreateGoalRecord(false).Rewards.Cast<MetricTrackingGroup>().Single().Awarded);
             }
         }
+
+        // Jobs 10, 6: Delete on the selected row of the goal tree deletes the goal, and Edit > Undo
+        // brings it back.
+        [Fact]
+        public void GoalTree_DeleteKeyDeletesTheSelectedGoalAndUndoBringsItBack()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            System.Guid goalId = goal.ProjectId;
+            using (MainForm2 main = Show(model))
+            {
+                RecordGrid grid = Find<RecordGrid>(OpenOn(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals, goalId));
+                Activate(main);
+                grid.Focus();
+                grid.ActiveCell = null;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                Application.DoEvents();
+                Assert.Null(model.GetDatabase().Projects.FindById(goalId));
+                Assert.Equal(0, grid.Rows.Count);
+                ClickMenu(main, "EditUndo");
+                Assert.Equal("Get fit", model.GetDatabase().Projects.FindById(goalId).Name);
+            }
+        }
     }
 }
