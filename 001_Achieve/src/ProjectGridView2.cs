@@ -8,6 +8,14 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 	}
 
 	#region Overridden Methods
+	protected override void InitializeControls()
+	{
+		base.InitializeControls();
+
+		// Registered with the base class, so an opened row reaches OnGridRowOpen.
+		RegisterRecordGrid(projectGrid);
+	}
+
 	protected override void LoadData(bool forReal)
 	{
 		base.LoadData(forReal);

@@ -105,5 +105,33 @@ namespace Achieve.Tests
                 Assert.Equal("Get fit", model.GetDatabase().Projects.FindById(goalId).Name);
             }
         }
+
+        // Job 11: a metric of the goal, opened (Ctrl+Enter) on the goal form's Metrics page, opens in
+        // the metric form.
+        [Fact]
+        public void GoalForm_OpeningAMetricRowOpensTheMetricForm()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            Metric3 metric = new Metric3(model.GetDatabase());
+            metric.Title = "Weight";
+            metric.OwnerId = goal.ProjectId;
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoGoals);
+                BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(goal, false);
+                RecordGrid grid = Field<RecordGrid>(Field<Control>(form, "projectGridView1"), "projectGrid");
+                grid.ActiveRow = grid.Rows[0];
+                grid.ActiveRow.Selected = true;
+                grid.OpenSelectedRows();
+                Application.DoEvents();
+                AppointmentInfoForm metricForm = Assert.IsType<AppointmentInfoForm>(model.GetInformationForm(250, metric.MetricId));
+                Assert.Equal("Weight", metricForm.Text);
+                metricForm.Close();
+                form.Close();
+            }
+        }
     }
 }
