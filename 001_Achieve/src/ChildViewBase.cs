@@ -359,6 +359,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler(OnGridInitializeRow);
 			recordGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(OnGridRowOpen));
 			recordGrid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(OnGridBeforeCellUpdate);
+			recordGrid.AddRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(OnGridRecordsDropped));
 			InitializeGridIconImages(recordGrid);
 		}
 	}
@@ -373,6 +374,20 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		if (record != null && document != null && !recordGrid.IsSuspended())
 			document.UndoManager.RecordAction(new CellValueAction(recordGrid, record.RecordId, e.Cell.Column.Key,
 				e.Cell.Value, e.NewValue, DataRecord.ChangeType.Update));
+	}
+
+	/// <summary>
+	/// Rows dragged in the grid move before, after or under the row they were dropped on, as one
+	/// undoable action of the document.
+	/// </summary>
+	private void OnGridRecordsDropped(object sender, RecordGrid.RecordLoadEventArgs e)
+	{
+		CompositeAction action = new CompositeAction();
+		foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in e.Rows)
+			recordGrid.GetRecord(row).MoveRelativeTo(recordGrid.GetRecord(e.Row), e.Placement, action);
+		if (document != null)
+			document.UndoManager.RecordAction(action);
+		recordGrid.RefreshDisplay(false);
 	}
 
 	/// <summary>

@@ -70,11 +70,21 @@ public partial class BaseDocumentForm
 		}
 	}
 
+	/// <summary>
+	/// In a record grid Cut keeps the selected records as Copy does and deletes them (one undo
+	/// step); Paste copies only records still in the grid. In a text box, it cuts the selected text.
+	/// </summary>
 	[Command((long)StandardCommands.EditCut)]
 	protected void OnEditCut(CommandInfo command)
 	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
 		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
-		if (textBox != null)
+		if (grid != null && !(grid.ActiveCell != null && grid.ActiveCell.IsInEditMode))
+		{
+			OnEditCopy(command);
+			PerformActiveRecordDelete(grid);
+		}
+		else if (textBox != null)
 		{
 			textBox.Cut();
 		}
@@ -113,7 +123,7 @@ public partial class BaseDocumentForm
 			RecordGrid.RecordLoadEventArgs args = new RecordGrid.RecordLoadEventArgs(grid.ActiveRow, Dalriza.Record.RecordDropPlacement.After);
 			foreach (DataRecord record in copiedRecords)
 			{
-				Infragistics.Win.UltraWinGrid.UltraGridRow row = grid.FindRecordRow(record, grid.Rows, true);
+				Infragistics.Win.UltraWinGrid.UltraGridRow row = record.IsValid ? grid.FindRecordRow(record, grid.Rows, true) : null;
 				if (row != null)
 				{
 					args.AddRow(row);

@@ -27,7 +27,8 @@ public partial class BaseDocumentForm
     }
 
     /// <summary>
-    /// Every record grid is registered with the form, and its delete request deletes its active record.
+    /// Every record grid is registered with the form, its delete request deletes its active record
+    /// and rows dragged in it are dropped by OnRecordsDropped.
     /// </summary>
     protected virtual void HookRecordGrids(Control parent) {
         foreach (Control control in parent.Controls) {
@@ -36,9 +37,33 @@ public partial class BaseDocumentForm
                 this.RegisterRecordGrid(grid);
                 grid.RemoveDeleteRequestedHandler(new EventHandler(this.OnActiveRecordDeleteRequested));
                 grid.AddDeleteRequestedHandler(new EventHandler(this.OnActiveRecordDeleteRequested));
+                grid.RemoveRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(this.OnRecordsDropped));
+                grid.AddRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(this.OnRecordsDropped));
             } else {
                 this.HookRecordGrids(control);
             }
+        }
+    }
+
+    /// <summary>
+    /// Rows dropped with Ctrl held are copied (PasteRows); else in an outline each is moved beside
+    /// the target row (under its parent) or under it, one undo step; in a flat grid MoveRows.
+    /// </summary>
+    private void OnRecordsDropped(object sender, RecordGrid.RecordLoadEventArgs e) {
+        RecordGrid grid = (RecordGrid) sender;
+        if ((Control.ModifierKeys & Keys.Control) != 0) {
+            this.PasteRows(grid, e);
+        } else if (!grid.SupportsHierarchy()) {
+            this.MoveRows(grid, e);
+        } else {
+            DataRecord target = grid.GetRecord(e.Row);
+            DataRecord parent = e.Placement == Dalriza.Record.RecordDropPlacement.Child ? target : target.ParentRecord;
+            CompositeAction action = new CompositeAction();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in e.Rows) {
+                this.PerformRecordDrop(grid, false, e.Placement, target, parent, grid.GetRecord(row), action, null);
+            }
+            this.AddAction(action);
+            grid.RefreshDisplay(false);
         }
     }
 

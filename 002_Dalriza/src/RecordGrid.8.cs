@@ -45,7 +45,7 @@ public partial class RecordGrid : UltraGrid
 	protected Infragistics.Win.ISelectionManager selectionManager;
 	private DragSelectionController aox;
 	private string aph = string.Empty, api = string.Empty;
-	private bool aov, aou = true, aqu = true, apj, apn = true, apx, apy, apz, aqk = true, aqs, aqp = true, aqo = true, aqw = true, ara, aqv;
+	private bool aov, aou = true, aqu = true, apj, apn = true, apx, apy, apz = true, aqk = true, aqs, aqp = true, aqo = true, aqw = true, ara, aqv;
 	private int aqx, aqy = 5, aqn, aqa, ape;
 	private ExpansionSnapshot aqb;
 	private ArrayList ard = new ArrayList();
