@@ -100,8 +100,8 @@ public partial class BaseDocumentForm
 	}
 
 	/// <summary>
-	/// In the grid the records were copied from, Paste adds copies of them after the active row
-	/// (PasteRows, one undo step); in a text box, the clipboard's text.
+	/// In the grid the records were copied from, Paste adds copies of those still there after the
+	/// active row (PasteRows, one undo step); in a text box, the clipboard's text.
 	/// </summary>
 	[Command((long)StandardCommands.EditPaste)]
 	protected void OnEditPaste(CommandInfo command)
@@ -113,7 +113,7 @@ public partial class BaseDocumentForm
 			RecordGrid.RecordLoadEventArgs args = new RecordGrid.RecordLoadEventArgs(grid.ActiveRow, Dalriza.Record.RecordDropPlacement.After);
 			foreach (DataRecord record in copiedRecords)
 			{
-				Infragistics.Win.UltraWinGrid.UltraGridRow row = grid.FindRecordRow(record, grid.Rows, true);
+				Infragistics.Win.UltraWinGrid.UltraGridRow row = record.IsValid ? grid.FindRecordRow(record, grid.Rows, true) : null;
 				if (row != null)
 				{
 					args.AddRow(row);
