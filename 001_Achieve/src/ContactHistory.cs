@@ -503,7 +503,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[FieldNameAttribute("HasStartDateTime")]
 	public virtual bool HasStartDateTime {
 		get {
-			// A DBNull start time means none was recorded; StartDateTime has no setter here.
+			// A DBNull start time means none was recorded.
 			return !(this[2] is System.DBNull);
 		}
 	}
@@ -519,6 +519,9 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual System.DateTime StartDateTime {
 		get {
 			return ScheduleRecordBase.ToDateTime(this[2]);
+		}
+		set {
+			this[2] = value;
 		}
 	}
 

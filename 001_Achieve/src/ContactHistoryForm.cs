@@ -68,7 +68,7 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 	{
 		base.LoadData(bInitial);
 
-		// Copies the entry's values into the controls; nothing in this class writes them back.
+		// Copies the entry's values into the controls; SaveData writes them back.
 		ContactHistoryEntry entry = TypedInformationForm();
 		subjectEdit.Text = entry.Subject;
 		typeCombo.SelectMatchingItem(entry.Type, 0);
@@ -79,6 +79,23 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		startTimeEditor.SetTime(entry.StartDateTime);
 		durationEditor.Text = new TimeDuration(entry.Duration).FormatWithUnitNameAuto();
 		notesEditor.SetRtfText(entry.Notes);
+	}
+
+	protected override void SaveData()
+	{
+		base.SaveData();
+
+		ContactHistoryEntry entry = TypedInformationForm();
+		entry.Subject = subjectEdit.Text;
+		if (typeCombo.HasSelectedItem())
+			entry.Type = (Dalriza.Achieve.CRM.ContactHistoryType)typeCombo.GetSelectedValue();
+		if (contextCombo.HasSelectedItem())
+			entry.Context = (Dalriza.Achieve.CRM.ContactHistoryContext)contextCombo.GetSelectedValue();
+		if (startDateEditor.HasDate)
+			entry.StartDateTime = startDateEditor.GetDate(entry.StartDateTime).Date + startTimeEditor.ReactivateValueListOwner().TimeOfDay;
+		Dalriza.TimeDurationUnits units;
+		entry.Duration = TimeSpan.FromMinutes(durationEditor.GetTimeDuration(out units).TotalMinutes);
+		entry.Notes = notesEditor.GetRtfText();
 	}
 	#endregion
 	#region Clean up methods
