@@ -69,6 +69,16 @@ namespace Achieve.Tests
             }
         }
 
+        /// <summary>The newest visible open form of the type (an earlier test may have left one open), or null.</summary>
+        internal static T Opened<T>() where T : Form
+        {
+            T found = null;
+            foreach (Form open in Application.OpenForms)
+                if (open.Visible)
+                    found = open as T ?? found;
+            return found;
+        }
+
         /// <summary>Opens the menus of the form's own bars and clicks the tool with the key, as the user does.</summary>
         internal static void ClickMenu(Control form, string key)
         {

@@ -17,13 +17,6 @@ namespace Achieve.Tests
     /// </summary>
     public class P7LifePlanTests
     {
-        private static T Opened<T>() where T : Form
-        {
-            foreach (Form form in Application.OpenForms)
-                if (form is T && form.Visible) return (T)form;
-            throw new InvalidOperationException(typeof(T).Name + " did not open");
-        }
-
         private static Control Page(Form wizard)
         {
             return (Control)typeof(BaseDocumentForm).GetProperty("ActiveFormPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);

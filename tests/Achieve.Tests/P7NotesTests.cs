@@ -40,15 +40,6 @@ namespace Achieve.Tests
             }
         }
 
-        /// <summary>The newest open form of the type (an earlier test may have left one open).</summary>
-        private static T Opened<T>() where T : Form
-        {
-            T found = null;
-            foreach (Form open in Application.OpenForms)
-                found = open as T ?? found;
-            return found;
-        }
-
         // Jobs 34, 46: a word typed in the note form's body, saved with Save and Close, is found by
         // Edit > Advanced Find in that note.
         [Fact]

@@ -39,11 +39,6 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        private static T Opened<T>() where T : Form
-        {
-            return Application.OpenForms.OfType<T>().First(form => form.Visible);
-        }
-
         // Job 12: a reward typed into the goal form's Rewards grid is listed by Tools > Goal Progress >
         // Export (the open rewards), and Award marks it awarded.
         [Fact]
