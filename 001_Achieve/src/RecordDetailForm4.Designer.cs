@@ -16,7 +16,7 @@ public partial class RecordDetailForm4 {
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __flinksPage;
 	private ProjectStrategyPage __flinks;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fsharesPage;
-	private ProjectNotesPage __fshares;
+	private SharesTabControl __fshares;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fitemGridPage;
 	private ItemGridForm __fitemGrid;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fprojectItemsPage;
@@ -66,7 +66,7 @@ public partial class RecordDetailForm4 {
 		this.__flinksPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this.__flinks = new ProjectStrategyPage();
 		this.__fsharesPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
-		this.__fshares = new ProjectNotesPage();
+		this.__fshares = new SharesTabControl();
 		this.__fitemGridPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this.__fitemGrid = new ItemGridForm();
 		this.__fprojectItemsPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();

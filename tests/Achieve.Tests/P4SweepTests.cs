@@ -219,7 +219,7 @@ namespace Achieve.Tests
             {
                 Form form = OpenFrom(main, Commands.ViewGotoProjects, doc.Project);
                 AssertPagesShow(form, new[] { "Projects.", "Kitchen" }, "ProjectGeneralPage", "ProjectDetailForm2", "ProjectVisionPage", "StakeholderGridForm",
-                    "ObjectiveListControl", "ProjectStrategyPage", "ProjectNotesPage", "ProjectItemsPage", "WorkOrderDetailPanel");
+                    "ObjectiveListControl", "ProjectStrategyPage", "SharesTabControl", "ProjectItemsPage", "WorkOrderDetailPanel");
                 Assert.Equal("ScopeDetailsForm,StakeholderDialog,RiskDetailsForm,ItemPropertiesDialog,ItemEditorForm", string.Join(",", OpenRows(form, "attachmentsGrid")));
                 form.Close();
             }

@@ -1,0 +1,73 @@
+using Dalriza.Record;
+
+/// <summary>
+/// The Team page of a project's information form: the project's team roles.
+/// </summary>
+public class SharesTabControl : RecordDetailForm4.FormAccessor
+{
+	private RecordGrid gridRecords;
+	private ProjectRecordCollection2 m_projectRecords;
+
+	public SharesTabControl()
+	{
+		InitializeComponent();
+	}
+
+	protected override void InitializeControls()
+	{
+		base.InitializeControls();
+		RegisterRecordGrid(gridRecords);
+	}
+
+	protected override void LoadData(bool newControl)
+	{
+		base.LoadData(newControl);
+		// Data sources are built only on first load; grid edits go to the cloned database.
+		if (newControl)
+		{
+			ClonedDatabaseConnection().ProjectTeamRoles.LoadRecords(CurrentDocument().GetDatabase().ProjectTeamRoles, DetailRecordSelectCriteria());
+			RegisterRecordTable(ClonedDatabaseConnection().ProjectTeamRoles);
+			m_projectRecords = new ProjectRecordCollection2(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			m_projectRecords.FilterOnProjectId(CurrentRecordId());
+			gridRecords.SetDataSource(m_projectRecords);
+			ColumnSettings2 gridLayout = CurrentDocument().GetGridLayout(3060L);
+			gridRecords.ApplyGridLayout(gridLayout);
+		}
+	}
+
+	protected override void SaveData()
+	{
+		base.SaveData();
+		gridRecords.UpdateData();
+	}
+
+	private void InitializeComponent()
+	{
+		this.gridRecords = new RecordGrid();
+		((System.ComponentModel.ISupportInitialize)(this.gridRecords)).BeginInit();
+		this.SuspendLayout();
+		// 
+		// gridRecords
+		// 
+		this.gridRecords.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			| System.Windows.Forms.AnchorStyles.Left) 
+			| System.Windows.Forms.AnchorStyles.Right)));
+		this.gridRecords.SetHintText(StringDecoder.Decode("ᒽᓎᓊᓖᒉᒥᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒧ"));
+		this.gridRecords.Location = new System.Drawing.Point(8, 8);
+		this.gridRecords.Name = StringDecoder.Decode("ᓖᒽᓎᓊᓖᒰᓛᓒᓍ");
+		this.gridRecords.SetCaption(StringDecoder.Decode("ᒽᓎᓊᓖ"));
+		this.gridRecords.SetEditable(true);
+		this.gridRecords.SetAllowAddNew(true);
+		this.gridRecords.Size = new System.Drawing.Size(432, 176);
+		this.gridRecords.TabIndex = 0;
+		this.gridRecords.Text = StringDecoder.Decode("ᒽᓎᓊᓖ");
+		// 
+		// SharesTabControl
+		// 
+		this.Controls.Add(this.gridRecords);
+		this.Name = "SharesTabControl";
+		this.Size = new System.Drawing.Size(448, 192);
+		((System.ComponentModel.ISupportInitialize)(this.gridRecords)).EndInit();
+		this.ResumeLayout(false);
+	}
+}
