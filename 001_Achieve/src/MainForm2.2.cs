@@ -193,7 +193,8 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
     /// <summary>
     /// The options the views take: the table font on their grids, and the month calendars of the
-    /// week view shown or not (the month view of the calendar options).
+    /// week view shown or not (the month view of the calendar options) and its weekends shown or not
+    /// (the calendar options' Show weekends).
     /// </summary>
     private void ApplyViewOptions(Control control)
     {
@@ -202,7 +203,10 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
             grid.SetFontNameAndSize(model.TableFontName, model.TableFontSize);
         ScheduleView schedule = control as ScheduleView;
         if (schedule != null)
+        {
             schedule.DetailSyncEnabled((model.ViewFlags & 8) != 0);
+            schedule.ShowWeekends(model.CalendarViewSettings.ShowWeekends);
+        }
         foreach (Control child in control.Controls)
             this.ApplyViewOptions(child);
     }

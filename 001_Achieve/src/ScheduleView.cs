@@ -324,6 +324,13 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	{
 		return monthView.Visible;
 	}
+	/// <summary>
+	/// Without weekends the week leaves out Saturday and Sunday, as the work week mode does.
+	/// </summary>
+	public void ShowWeekends( bool bShow )
+	{
+		ScheduleArea.SetHideWeekends( !bShow );
+	}
 	public void DetailSyncEnabled( bool bShow )
 	{
 		if ( bShow )

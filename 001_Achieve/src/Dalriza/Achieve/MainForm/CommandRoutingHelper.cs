@@ -290,7 +290,11 @@ namespace Dalriza.Achieve.MainForm
                 using (ScheduleSettingsDialog dialog = new ScheduleSettingsDialog(model))
                 {
                     if (AppInfo.ShowDialog(dialog, form) == DialogResult.OK)
+                    {
                         model.ScheduleProjects();
+                        // The open windows take the changed options (the week view's weekends).
+                        model.GetSettings().UpdateVisualStyle();
+                    }
                 }
                 return;
             }

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 32, item 4 (jobs 25, 28): the calendar options' Show weekends leaves Saturday and Sunday
+    /// out of the open week view, and brings them back.
+    /// </summary>
+    public class P8ShowWeekendsTests
+    {
+        [Fact]
+        public void ShowWeekendsUnticked_TheWeekLeavesOutSaturdayAndSunday()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                ScheduleView view = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                Run(main, Commands.View7Days);
+                WeekViewControl week = Field<WeekViewControl>(view, "ScheduleArea");
+                week.SetActiveDay(DateTime.Today.AddDays(-((int)DateTime.Today.DayOfWeek + 6) % 7));
+
+                SetShowWeekends(main, false);
+                HashSet<DayOfWeek> days = Days(week);
+                Assert.Equal(5, days.Count);
+                Assert.DoesNotContain(DayOfWeek.Saturday, days);
+                Assert.DoesNotContain(DayOfWeek.Sunday, days);
+
+                SetShowWeekends(main, true);
+                Assert.Equal(7, Days(week).Count);
+            }
+        }
+
+        // Tools > Project Block Scheduling Options: Show weekends set, OK.
+        private static void SetShowWeekends(MainForm2 main, bool show)
+        {
+            WhenShown(open => open is ScheduleSettingsDialog, open =>
+            {
+                Field<CheckBox>(open, "m_chkShowWeekends").Checked = show;
+                Field<Button>(open, "m_btnOk").PerformClick();
+            });
+            ClickMenu(main, Commands.ToolsProjectBlockSchedulingOptions.ToString());
+        }
+
+        private static HashSet<DayOfWeek> Days(WeekViewControl week)
+        {
+            HashSet<DayOfWeek> days = new HashSet<DayOfWeek>();
+            for (int col = 0; col < week.GetColumnCount(); col++)
+                days.Add(week.GetColumnDate(col).DayOfWeek);
+            return days;
+        }
+    }
+}
