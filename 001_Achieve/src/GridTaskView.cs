@@ -124,13 +124,23 @@ public partial class GridTaskView : ChildViewBase
 
 	private void ShowTasksByCompletion(object closed)
 	{
-		filterPanel.RemoveSelectCriteria("CompletedTasks");
+		SelectByCompletion(filterPanel, closed);
+		RefreshView();
+	}
+
+	/// <summary>
+	/// The list keeps its open records, its closed ones or all of them; projects and tasks share the
+	/// completed flag and the status numbers.
+	/// </summary>
+	public static void SelectByCompletion(DataViewRecordList records, object closed)
+	{
+		records.RemoveSelectCriteria("CompletedTasks");
 		if (true.Equals(closed))
 		{
 			RecordSelectCriteria criteria = new RecordSelectCriteria("CompletedTasks", false);
 			criteria.AddFilter("IsCompleted", RecordFilterOperator.IsTrue, null);
 			criteria.AddFilter("Status", RecordFilterOperator.ListHas, new int[] { (int)TaskStatus.Completed, (int)TaskStatus.Cancelled });
-			filterPanel.AddSelectCriteria(criteria);
+			records.AddSelectCriteria(criteria);
 		}
 		else if (false.Equals(closed))
 		{
@@ -143,10 +153,9 @@ public partial class GridTaskView : ChildViewBase
 			RecordSelectCriteria criteria = new RecordSelectCriteria("CompletedTasks", true);
 			criteria.AddFilter("IsCompleted", RecordFilterOperator.IsFalse, null);
 			criteria.AddCriteria(status);
-			filterPanel.AddSelectCriteria(criteria);
+			records.AddSelectCriteria(criteria);
 		}
-		filterPanel.Refresh();
-		RefreshView();
+		records.Refresh();
 	}
 
 	public override void OnViewContainerDataLoaded(bool msg)

@@ -62,6 +62,33 @@ public class ProjectGridView : ChildViewBase
 		OpenRecordForm(project, true);
 	}
 
+	/// <summary>
+	/// View > Active Projects / Completed Projects / All Projects: the list shows the open projects,
+	/// the closed ones (completed, by the flag or the status, or cancelled) or all of them. The
+	/// active project place, description, schedule and delegation views show the active projects.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjects)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDelegation)]
+	protected void OnViewActiveProjects(CommandInfo command)
+	{
+		GridTaskView.SelectByCompletion(projects, false);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectCompletedProjects)]
+	protected void OnViewCompletedProjects(CommandInfo command)
+	{
+		GridTaskView.SelectByCompletion(projects, true);
+	}
+
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectAllProjects)]
+	protected void OnViewAllProjects(CommandInfo command)
+	{
+		GridTaskView.SelectByCompletion(projects, null);
+	}
+
 	#region Project actions
 
 	/// <summary>
