@@ -64,14 +64,9 @@ public class ProjectGridView : ChildViewBase
 
 	/// <summary>
 	/// View > Active Projects / Completed Projects / All Projects: the list shows the open projects,
-	/// the closed ones (completed, by the flag or the status, or cancelled) or all of them. The
-	/// active project place, description, schedule and delegation views show the active projects.
+	/// the closed ones (completed, by the flag or the status, or cancelled) or all of them.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjects)]
-	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace)]
-	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription)]
-	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule)]
-	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDelegation)]
 	protected void OnViewActiveProjects(CommandInfo command)
 	{
 		GridTaskView.SelectByCompletion(projects, false);
