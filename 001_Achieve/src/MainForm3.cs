@@ -134,6 +134,12 @@ public class MainForm3 : ViewContainerForm
 		Infragistics.Win.UltraWinToolbars.ButtonTool NewProjectBlockTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsNewProjectBlock.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool IncreaseProjectBlockSizeTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsIncreaseProjectBlockSize.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool DecreaseProjectBlockSizeTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDecreaseProjectBlockSize.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjects = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool CompletedProjects = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectCompletedProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool AllProjects = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectAllProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool CompletedProjectsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectCompletedProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool AllProjectsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectAllProjects.ToString());
 		this.theToolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
 		this.theLeftDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.rightDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
@@ -249,6 +255,17 @@ public class MainForm3 : ViewContainerForm
 		ViewMenuTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒏᒿᓒᓎᓠ");
 		ViewMenuTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
 		ViewMenuTool.SharedPropsInternal.CustomizerCaption = StringDecoder.Decode("ᒿᓒᓎᓠᒉᒶᓎᓗᓞ");
+		CompletedProjects.InstanceProps.IsFirstInGroup = true;
+		ViewMenuTool.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+            ActiveProjects,
+            CompletedProjects,
+            AllProjects});
+		ActiveProjectsTool.SharedPropsInternal.Caption = "&Active Projects";
+		ActiveProjectsTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
+		CompletedProjectsTool.SharedPropsInternal.Caption = "&Completed Projects";
+		CompletedProjectsTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
+		AllProjectsTool.SharedPropsInternal.Caption = "All &Projects";
+		AllProjectsTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
 		// 
 		// ViewAttachmentsTool
 		// 
@@ -362,7 +379,10 @@ public class MainForm3 : ViewContainerForm
             EditMenuTool,
             NewProjectBlockTool,
             IncreaseProjectBlockSizeTool,
-            DecreaseProjectBlockSizeTool});
+            DecreaseProjectBlockSizeTool,
+            ActiveProjectsTool,
+            CompletedProjectsTool,
+            AllProjectsTool});
 		// 
 		// theLeftDockArea
 		// 
