@@ -479,6 +479,18 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		get { return false; }
 	}
 
+	/// <summary>
+	/// Actions > View in Outline: the master outline opens with the first selected record selected.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsViewInOutline)]
+	protected void OnViewInOutline(CommandInfo command)
+	{
+		ArrayList selected = GetSelectedRecords();
+		MainForm2 main = GetMainForm() as MainForm2;
+		if (CanViewInOutline && main != null && selected.Count > 0)
+			main.SetOutlineSelection((DataRecord)selected[0]);
+	}
+
 	protected virtual void ChangeGridView()
 	{
 		RefreshFilters();

@@ -467,15 +467,17 @@ public partial class ToolbarsForm : ViewContainerForm
             buttonTool55,
             buttonTool56});
         // 
-        // Set Recurrence, Defer and Link Tasks, after Group Tasks in both Actions menus
+        // Set Recurrence, Defer, Link Tasks and View in Outline, after Group Tasks in both Actions menus
         // 
         Infragistics.Win.UltraWinToolbars.ButtonTool setRecurrence = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsSetRecurrence.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool defer = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDefer.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool linkTasks = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsLinkTasks.ToString());
+        Infragistics.Win.UltraWinToolbars.ButtonTool viewInOutline = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsViewInOutline.ToString());
         setRecurrence.SharedProps.Caption = "Set &Recurrence...";
         defer.SharedProps.Caption = "&Defer...";
         linkTasks.SharedProps.Caption = "&Link Tasks";
-        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, defer, linkTasks };
+        viewInOutline.SharedProps.Caption = "View in &Outline";
+        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, defer, linkTasks, viewInOutline };
         for (int i = 0; i < taskActions.Length; i++)
         {
             taskActions[i].SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
