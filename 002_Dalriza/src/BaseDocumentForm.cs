@@ -470,9 +470,11 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
             StatusTextManager.RegisterGrid(grid);
         }
         // A grid registered twice is kept once, so FlushRecordGrids commits each grid a single
-        // time.
+        // time and each cell edit becomes one undoable action.
         if (!activeRecords.Contains(grid)) {
             activeRecords.Add(grid);
+            grid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(this.HandleBeforeCellUpdate);
+            grid.AfterRowUpdate += new Infragistics.Win.UltraWinGrid.RowEventHandler(this.AfterRowUpdateHandler);
         }
     }
 

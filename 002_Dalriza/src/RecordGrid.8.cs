@@ -370,7 +370,7 @@ public partial class RecordGrid : UltraGrid
 			EndUpdate();
 			isRefreshing = false;
 		}
-		if (keepActive && active != null)
+		if (keepActive && active != null && active.IsValid)
 			ScrollToRecord(active);
 		else if (resetScroll)
 			ScrollToFirstRow();

@@ -1,0 +1,95 @@
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Issue 32, item 3 (job 48): cell edits and row deletes in an information form's grid are undone
+    /// and redone from the form's Edit menu.
+    /// </summary>
+    public class P8FormGridUndoTests
+    {
+        /// <summary>The project form on its Risks page, the risk's row active and selected in the focused grid.</summary>
+        private static RecordGrid OpenOnRisks(MainForm2 main, ProjectRecord3 project, out BaseDocumentForm form)
+        {
+            ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
+            form = (BaseDocumentForm)list.OpenRecordForm(project, false);
+            ActiproSoftware.UIStudio.TabStrip.TabStrip strip = Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(form);
+            RecordGrid grid = null;
+            for (int i = 0; grid == null; i++)
+            {
+                strip.SelectedIndex = i;
+                Application.DoEvents();
+                foreach (Control control in All(strip.Pages[i]))
+                    if (control is RecordGrid && control.Name == "mRisksGrid")
+                        grid = (RecordGrid)control;
+            }
+            Activate(form);
+            grid.Focus();
+            grid.ActiveRow = grid.Rows[0];
+            grid.ActiveRow.Selected = true;
+            Application.DoEvents();
+            return grid;
+        }
+
+        /// <summary>A project of a new document with one risk, Late delivery.</summary>
+        private static ProjectRecord3 ProjectWithRisk(DocumentModel model)
+        {
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            RiskRecord risk = new RiskRecord(model.GetDatabase());
+            risk.ProjectId = project.ProjectId;
+            risk.Title = "Late delivery";
+            return project;
+        }
+
+        // A risk title typed into the project form's Risks grid is put back by Edit > Undo and made
+        // again by Edit > Redo.
+        [Fact]
+        public void ProjectForm_RiskTitleTyped_UndoPutsItBackAndRedoMakesItAgain()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = ProjectWithRisk(model);
+            using (MainForm2 main = Show(model))
+            {
+                BaseDocumentForm form;
+                RecordGrid grid = OpenOnRisks(main, project, out form);
+                grid.ActiveCell = grid.ActiveRow.Cells["Title"];
+                grid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.EnterEditMode);
+                SendKeys.SendWait("Early delivery");
+                Application.DoEvents();
+                grid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.ExitEditMode);
+                Assert.Equal("Early delivery", grid.Rows[0].Cells["Title"].Text);
+
+                ClickMenu(form, "EditUndo");
+                Assert.Equal("Late delivery", grid.Rows[0].Cells["Title"].Text);
+                ClickMenu(form, "EditRedo");
+                Assert.Equal("Early delivery", grid.Rows[0].Cells["Title"].Text);
+                form.Dispose();
+            }
+        }
+
+        // Edit > Delete of a risk row in the project form, then Edit > Undo, brings the row back.
+        [Fact]
+        public void ProjectForm_RiskRowDeleted_UndoBringsItBack()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = ProjectWithRisk(model);
+            using (MainForm2 main = Show(model))
+            {
+                BaseDocumentForm form;
+                RecordGrid grid = OpenOnRisks(main, project, out form);
+                ClickMenu(form, "EditDelete");
+                Assert.Equal(0, grid.Rows.Count);
+
+                ClickMenu(form, "EditUndo");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("Late delivery", grid.Rows[0].Cells["Title"].Text);
+                form.Dispose();
+            }
+        }
+    }
+}
