@@ -131,6 +131,50 @@ public partial class BaseDocumentForm
 	private System.Collections.ArrayList copiedRecords;
 
 	/// <summary>
+	/// Edit > Pickup Record keeps the selected records of the focused record grid.
+	/// </summary>
+	[Command((long)StandardCommands.ActionsRecordPickup)]
+	protected void OnRecordPickup(CommandInfo command)
+	{
+		pickedUpGrid = FindRecordGrid(GetActiveControl());
+		pickedUpRecords = pickedUpGrid != null ? pickedUpGrid.GetSelectedRecords(true) : null;
+	}
+
+	/// <summary>
+	/// Edit > Drop at Same Level / Drop As Child move the picked-up records beside or under the
+	/// active row of their grid, Drop Copy at Same Level / Drop Copy as Child put copies there
+	/// (PerformRecordDrop, one undo step).
+	/// </summary>
+	[RangeAttribute2((long)StandardCommands.ActionsRecordDropAsChild, (long)StandardCommands.ActionsRecordDropCopyAtSameLevel)]
+	protected void OnRecordDrop(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		DataRecord target = grid != null && grid == pickedUpGrid ? grid.GetRecord(grid.ActiveRow) : null;
+		if (target == null)
+		{
+			return;
+		}
+		long id = command.GetId();
+		bool copy = id == (long)StandardCommands.ActionsRecordDropCopyAsChild || id == (long)StandardCommands.ActionsRecordDropCopyAtSameLevel;
+		bool asChild = id == (long)StandardCommands.ActionsRecordDropAsChild || id == (long)StandardCommands.ActionsRecordDropCopyAsChild;
+		CompositeAction action = new CompositeAction();
+		System.Collections.Hashtable renamedSets = new System.Collections.Hashtable();
+		foreach (DataRecord record in pickedUpRecords)
+		{
+			if (record.IsValid && record != target)
+			{
+				PerformRecordDrop(grid, copy, asChild ? Dalriza.Record.RecordDropPlacement.Child : Dalriza.Record.RecordDropPlacement.After,
+					target, asChild ? target : target.ParentRecord, record, action, renamedSets);
+			}
+		}
+		AddAction(action);
+		grid.RefreshDisplay(false);
+	}
+
+	private RecordGrid pickedUpGrid;
+	private System.Collections.ArrayList pickedUpRecords;
+
+	/// <summary>
 	/// In a record grid Delete deletes the selected records (one undo step); in a text box, the
 	/// selected text.
 	/// </summary>

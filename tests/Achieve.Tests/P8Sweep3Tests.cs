@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Common;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep 3 of jobs 33-55.
+    /// </summary>
+    public class P8Sweep3Tests
+    {
+        /// <summary>The project form on its Risks page, its grid focused.</summary>
+        private static BaseDocumentForm OpenRisks(MainForm2 main, ProjectRecord3 project, out RecordGrid grid)
+        {
+            Run(main, Commands.ViewGotoProjects);
+            BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(project, false);
+            Application.DoEvents();
+            grid = null;
+            foreach (Control control in All(form))
+            {
+                ActiproSoftware.UIStudio.TabStrip.TabStrip strip = control as ActiproSoftware.UIStudio.TabStrip.TabStrip;
+                for (int i = 0; strip != null && grid == null && i < strip.Pages.Count; i++)
+                {
+                    strip.SelectedIndex = i;
+                    Application.DoEvents();
+                    foreach (Control inner in All(strip.Pages[i]))
+                        if (inner is RecordGrid && inner.Name == "mRisksGrid")
+                            grid = (RecordGrid)inner;
+                }
+            }
+            Activate(form);
+            grid.Focus();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void SelectRow(RecordGrid grid, Guid id)
+        {
+            UltraGridRow row = grid.FindRowById(id, grid.Rows, true);
+            grid.Selected.Rows.Clear();
+            grid.ActiveRow = row;
+            row.Selected = true;
+            Application.DoEvents();
+        }
+
+        // Job 49: in the project form Edit > Pickup Record on a risk, then Drop As Child on another
+        // risk moves it under that one (Edit > Undo takes it back), and Drop Copy at Same Level
+        // puts a copy beside the active risk.
+        [Fact]
+        public void ProjectForm_PickupRecordAndDrop_MovesOrCopiesTheRiskWhereItIsDropped()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            RiskRecord late = new RiskRecord(model.GetDatabase());
+            late.ProjectId = project.ProjectId;
+            late.Title = "Late delivery";
+            RiskRecord rain = new RiskRecord(model.GetDatabase());
+            rain.ProjectId = project.ProjectId;
+            rain.Title = "Rain";
+            using (MainForm2 main = Show(model))
+            {
+                RecordGrid grid;
+                BaseDocumentForm form = OpenRisks(main, project, out grid);
+                SelectRow(grid, rain.RiskId);
+                ClickMenu(form, StandardCommands.ActionsRecordPickup.ToString());
+                SelectRow(grid, late.RiskId);
+                ClickMenu(form, StandardCommands.ActionsRecordDropAsChild.ToString());
+                RiskRecord moved = (RiskRecord)grid.GetRecord(grid.FindRowById(rain.RiskId, grid.Rows, true));
+                Assert.Equal(late.RiskId, moved.ParentRiskId);
+                ClickMenu(form, StandardCommands.EditUndo.ToString());
+                Assert.Equal(Guid.Empty, moved.ParentRiskId);
+
+                SelectRow(grid, late.RiskId);
+                ClickMenu(form, StandardCommands.ActionsRecordDropCopyAtSameLevel.ToString());
+                List<string> titles = new List<string>();
+                foreach (UltraGridRow row in grid.Rows)
+                    titles.Add(row.Cells["Title"].Text);
+                titles.Sort();
+                Assert.Equal(new[] { "Late delivery", "Rain", "Rain" }, titles);
+                form.Dispose();
+            }
+        }
+    }
+}
