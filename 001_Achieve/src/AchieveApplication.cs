@@ -186,6 +186,15 @@ public partial class AchieveApplication : ModelApplication
         form.Activate();
     }
 
+    /// <summary>
+    /// Help > About of the windows that leave it to the application (the information forms).
+    /// </summary>
+    [Command((long)StandardCommands.HelpAbout)]
+    protected void OnHelpAbout(CommandInfo command)
+    {
+        ShowAbout();
+    }
+
     public static void OpenSupportSite()
     {
         try

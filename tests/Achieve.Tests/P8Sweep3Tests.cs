@@ -87,5 +87,34 @@ namespace Achieve.Tests
                 form.Dispose();
             }
         }
+
+        // Job 53: Help > About of an information form (here the contact form) opens the about
+        // box, as the main window's Help > About does.
+        [Fact]
+        public void ContactForm_HelpAbout_OpensTheAboutBox()
+        {
+            DocumentModel model = NewDocument();
+            ModelApplication application = ModelApplication.Instance;
+            if (application.Settings == null)
+            {
+                // The registration the program's start sets up, which the about box shows.
+                application.SetRegistration(new PreferenceSet(LicenseToken.LoadFromDisk(PreferenceSet.StorageId)));
+                typeof(AchieveApplication).GetMethod("OnFirstUseStartUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(application, null);
+            }
+            Contact contact = new Contact(model.GetDatabase());
+            contact.LastName = "Ross";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoContacts);
+                BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(contact, false);
+                Application.DoEvents();
+                Activate(form);
+                ClickMenu(form, StandardCommands.HelpAbout.ToString());
+                AboutForm2 about = Opened<AboutForm2>();
+                Assert.NotNull(about);
+                about.Close();
+                form.Dispose();
+            }
+        }
     }
 }
