@@ -193,6 +193,19 @@ public partial class BaseDocumentForm
 		}
 	}
 
+	/// <summary>
+	/// Edit > Clear takes the selected text out of the focused text box.
+	/// </summary>
+	[Command((long)StandardCommands.EditClear)]
+	protected void OnEditClear(CommandInfo command)
+	{
+		TextBoxBase textBox = GetActiveControl() as TextBoxBase;
+		if (textBox != null)
+		{
+			textBox.SelectedText = string.Empty;
+		}
+	}
+
 	[Command((long)StandardCommands.EditSelectAll)]
 	protected void OnEditSelectAll(CommandInfo command)
 	{

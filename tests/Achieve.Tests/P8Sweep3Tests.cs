@@ -116,5 +116,29 @@ namespace Achieve.Tests
                 form.Dispose();
             }
         }
+
+        // Job 49: in an information form Edit > Clear takes the selected text out of the focused
+        // text box (here the contact form's last name).
+        [Fact]
+        public void ContactForm_EditClear_RemovesTheSelectedText()
+        {
+            DocumentModel model = NewDocument();
+            Contact contact = new Contact(model.GetDatabase());
+            contact.LastName = "Ross Smith";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoContacts);
+                BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(contact, false);
+                Application.DoEvents();
+                Activate(form);
+                TextBox lastName = Field<TextBox>(Field<Control>(form, "m_mainPage"), "LastNameText");
+                lastName.Focus();
+                lastName.Select(4, 6);
+                Application.DoEvents();
+                ClickMenu(form, StandardCommands.EditClear.ToString());
+                Assert.Equal("Ross", lastName.Text);
+                form.Dispose();
+            }
+        }
     }
 }
