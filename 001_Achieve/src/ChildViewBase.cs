@@ -361,8 +361,21 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(OnGridBeforeCellUpdate);
 			recordGrid.AddDeleteRequestedHandler(new EventHandler(OnGridDeleteRequested));
 			recordGrid.AddRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(OnGridRecordsDropped));
+			recordGrid.AddContextMenuRequestedHandler(new EventHandler(OnGridContextMenuRequested));
 			InitializeGridIconImages(recordGrid);
 		}
+	}
+
+	/// <summary>
+	/// A right-click (or the menu key) on the grid opens its window's grid context menu, where the
+	/// window has one.
+	/// </summary>
+	private void OnGridContextMenuRequested(object sender, EventArgs e)
+	{
+		string menu = StringDecoder.Decode("ᒰᓛᓒᓍᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ");
+		DocumentFormBase container = viewContainer as DocumentFormBase;
+		if (container != null && container.ToolbarsManager != null && container.ToolbarsManager.Tools.Exists(menu))
+			container.ToolbarsManager.ShowPopup(menu, recordGrid);
 	}
 
 	/// <summary>

@@ -1,0 +1,75 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep of jobs 6-19: result areas, wishes, dreams, goals, the life plan, projects
+    /// and the task list.
+    /// </summary>
+    public class P8Sweep1Tests
+    {
+        /// <summary>A point of the grid inside the row of the record.</summary>
+        private static Point PointInRow(RecordGrid grid, object recordId)
+        {
+            UltraGridRow row = grid.FindRowById(recordId, grid.Rows, true);
+            for (int y = 0; y < grid.Height; y++)
+            {
+                Infragistics.Win.UIElement element = grid.DisplayLayout.UIElement.ElementFromPoint(new Point(grid.Width / 2, y));
+                if (element != null && element.GetContext(typeof(UltraGridRow)) == row)
+                    return new Point(grid.Width / 2, y);
+            }
+            Assert.True(false, "the row is not shown");
+            return Point.Empty;
+        }
+
+        /// <summary>Clicks the row of the record, right-clicks it and clicks the item with the key in the menu that opens.</summary>
+        private static void RightClick(ViewContainerForm window, object recordId, string key)
+        {
+            RecordGrid grid = Find<RecordGrid>(window);
+            Point point = PointInRow(grid, recordId);
+            Mouse(grid, "OnMouseDown", MouseButtons.Left, 1, point);
+            Mouse(grid, "OnMouseUp", MouseButtons.Left, 1, point);
+            Mouse(grid, "OnMouseDown", MouseButtons.Right, 1, point);
+            Mouse(grid, "OnMouseUp", MouseButtons.Right, 1, point);
+            ContextMenuStrip popup = Field<ContextMenuStrip>(window.ToolbarsManager, "popup");
+            Assert.True(popup != null && popup.Visible, "no menu opened");
+            FindItem(popup.Items, key).PerformClick();
+            Application.DoEvents();
+        }
+
+        // Jobs 19, 15: right-clicking a row of the task list or the project list opens the window's
+        // right-click menu on that row; its Complete Task / Complete Project completes that record.
+        [Fact]
+        public void TaskAndProjectLists_RightClickOpensTheRowMenu()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            TaskRecord wood = new TaskRecord(db);
+            wood.Name = "Buy wood";
+            TaskRecord nails = new TaskRecord(db);
+            nails.Name = "Buy nails";
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            ProjectRecord3 garden = new ProjectRecord3(db);
+            garden.Name = "Plant garden";
+            using (MainForm2 main = Show(model))
+            {
+                RightClick((ViewContainerForm)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null).Parent,
+                    nails.TaskId, "__CX__" + Commands.TaskActionsCompleteTask);
+                Assert.True(nails.IsClosed);
+                Assert.False(wood.IsClosed);
+
+                RightClick((ViewContainerForm)OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, null).Parent,
+                    garden.ProjectId, "__CX__" + Commands.ProjectActionsCompleteProject);
+                Assert.True(garden.IsCompleted);
+                Assert.False(shed.IsCompleted);
+            }
+        }
+    }
+}
