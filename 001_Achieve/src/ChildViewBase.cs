@@ -360,6 +360,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(OnGridRowOpen));
 			recordGrid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(OnGridBeforeCellUpdate);
 			recordGrid.AddDeleteRequestedHandler(new EventHandler(OnGridDeleteRequested));
+			recordGrid.AddInsertRequestedHandler(new EventHandler(OnGridInsertRequested));
 			recordGrid.AddRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(OnGridRecordsDropped));
 			recordGrid.AddContextMenuRequestedHandler(new EventHandler(OnGridContextMenuRequested));
 			InitializeGridIconImages(recordGrid);
@@ -376,6 +377,15 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		DocumentFormBase container = viewContainer as DocumentFormBase;
 		if (container != null && container.ToolbarsManager != null && container.ToolbarsManager.Tools.Exists(menu))
 			container.ToolbarsManager.ShowPopup(menu, recordGrid);
+	}
+
+	/// <summary>
+	/// Insert (or a double click below the rows) on a grid that takes no typed rows makes a new
+	/// item of the view's kind.
+	/// </summary>
+	private void OnGridInsertRequested(object sender, EventArgs e)
+	{
+		NewItem();
 	}
 
 	/// <summary>

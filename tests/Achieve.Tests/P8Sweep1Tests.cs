@@ -71,5 +71,39 @@ namespace Achieve.Tests
                 Assert.False(shed.IsCompleted);
             }
         }
+
+        // Jobs 6, 7: Insert in the result area list and in the wish list, whose grids take no typed
+        // rows, makes a new result area or wish (in the selected one's area) and opens its form.
+        [Fact]
+        public void ResultAreaAndWishLists_InsertKeyMakesANewItem()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ResultArea health = new ResultArea(db);
+            health.Name = "Health";
+            MotivationWish run = new MotivationWish(db);
+            run.Title = "Run a marathon";
+            run.ResultAreaId = health.ResultAreaId;
+            System.Reflection.MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            using (MainForm2 main = Show(model))
+            {
+                RecordGrid grid = Find<RecordGrid>(OpenOn(main, Commands.ViewGotoResultAreas, DocumentViewContainerId.ResultAreas, health.ResultAreaId));
+                keyDown.Invoke(grid, new object[] { new KeyEventArgs(Keys.Insert) });
+                Application.DoEvents();
+                Assert.Equal(2, db.ResultAreas.Count);
+                RecordDetailForm areaForm = Opened<RecordDetailForm>();
+                Assert.NotNull(areaForm);
+                areaForm.Dispose();
+
+                grid = Find<RecordGrid>(OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, run.WishId));
+                keyDown.Invoke(grid, new object[] { new KeyEventArgs(Keys.Insert) });
+                Application.DoEvents();
+                Assert.Equal(2, db.Wishes.Count);
+                MotivationForm wishForm = Opened<MotivationForm>();
+                Assert.NotNull(wishForm);
+                Assert.Equal(health.ResultAreaId, ((MotivationWish)wishForm.Record).ResultAreaId);
+                wishForm.Dispose();
+            }
+        }
     }
 }
