@@ -123,6 +123,10 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 	/// Actions > Set Recurrence: the project's recurrence is edited in the recurrence dialog and
 	/// saved with the form.
 	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ProjectActionsViewEmail)]
+	protected void ViewEmail(CommandInfo command) {
+		GridTaskView.ViewEmail(Document.GetDatabase(), MainRecord.ProjectId);
+	}
 	[Command((long)Dalriza.Achieve.Commands.ActionsSetRecurrence)]
 	protected void SetRecurrence(CommandInfo command) {
 		if (MainRecord.SetRecurrence(Document))

@@ -105,5 +105,28 @@ namespace Achieve.Tests
                 wishForm.Dispose();
             }
         }
+
+        // Job 16: the project form's Actions > View Email shows the mail the project was made from
+        // in Outlook, as the project list's does.
+        [Fact]
+        public void ProjectForm_ViewEmailShowsTheLinkedMail()
+        {
+            DocumentModel model = NewDocument();
+            Microsoft.Office.Interop.Outlook.Application.StoreFile = null;
+            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            shed.Name = "Build shed";
+            Dalriza.Achieve.Sync.SyncRecordBase link = new SyncRecord(model.GetDatabase());
+            link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
+            link.InternalItemId = shed.ProjectId;
+            link.ExternalItemId = "mail-1";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
+                RecordDetailForm4 form = (RecordDetailForm4)view.OpenRecordForm(shed, false);
+                Activate(form);
+                ClickMenu(form, Commands.ProjectActionsViewEmail.ToString());
+                form.Dispose();
+            }
+        }
     }
 }
