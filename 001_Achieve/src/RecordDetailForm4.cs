@@ -120,13 +120,16 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 		}
 	}
 	/// <summary>
-	/// Actions > Set Recurrence: the project's recurrence is edited in the recurrence dialog and
-	/// saved with the form.
+	/// Actions > View Email: the mail the project was made from, shown in Outlook.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ProjectActionsViewEmail)]
 	protected void ViewEmail(CommandInfo command) {
 		GridTaskView.ViewEmail(Document.GetDatabase(), MainRecord.ProjectId);
 	}
+	/// <summary>
+	/// Actions > Set Recurrence: the project's recurrence is edited in the recurrence dialog and
+	/// saved with the form.
+	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ActionsSetRecurrence)]
 	protected void SetRecurrence(CommandInfo command) {
 		if (MainRecord.SetRecurrence(Document))
