@@ -360,9 +360,21 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(OnGridRowOpen));
 			recordGrid.BeforeCellUpdate += new Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventHandler(OnGridBeforeCellUpdate);
 			recordGrid.AddDeleteRequestedHandler(new EventHandler(OnGridDeleteRequested));
+			recordGrid.AddContextMenuRequestedHandler(new EventHandler(OnGridContextMenuRequested));
 			recordGrid.AddRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(OnGridRecordsDropped));
 			InitializeGridIconImages(recordGrid);
 		}
+	}
+
+	/// <summary>
+	/// A right-click (or the menu key) on the grid shows its window's grid context menu.
+	/// </summary>
+	private void OnGridContextMenuRequested(object sender, EventArgs e)
+	{
+		DocumentFormBase container = FindForm() as DocumentFormBase;
+		string key = StringDecoder.Decode("ᒰᓛᓒᓍᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ");
+		if (container != null && container.ToolbarsManager != null && container.ToolbarsManager.Tools.Exists(key))
+			container.ToolbarsManager.ShowPopup(key, recordGrid);
 	}
 
 	/// <summary>

@@ -1,0 +1,53 @@
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep of the task form, master outline, task chooser, wizards, resources, calendar,
+    /// planning and reminders (jobs 20-32).
+    /// </summary>
+    public class P8Sweep2Tests
+    {
+        /// <summary>Right-clicks the row of the record in the view's grid; the popup menu its window shows.</summary>
+        private static ContextMenuStrip RightClick(ChildViewBase view, object recordId)
+        {
+            RecordGrid grid = Find<RecordGrid>(view);
+            UltraGridRow row = grid.FindRowById(recordId, grid.Rows, true);
+            System.Drawing.Rectangle rect = grid.DisplayLayout.UIElement.GetDescendant(typeof(RowUIElement), row).Rect;
+            Mouse(grid, "OnMouseUp", MouseButtons.Right, 1, new System.Drawing.Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2));
+            ContextMenuStrip popup = Field<ContextMenuStrip>(((DocumentFormBase)view.FindForm()).ToolbarsManager, "popup");
+            Assert.True(popup.Visible);
+            return popup;
+        }
+
+        // Job 21: right-click a task row in the master outline, Complete Item(s) completes the task.
+        [Fact]
+        public void OutlineRightClick_CompleteCompletesTheTask()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Shed";
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Buy wood";
+            task.ProjectId = project.ProjectId;
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
+                ContextMenuStrip popup = RightClick(view, task.TaskId);
+                ToolStripItem complete = null;
+                foreach (ToolStripItem item in popup.Items)
+                    if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key.EndsWith(Commands.OutlineActionsComplete.ToString()))
+                        complete = item;
+                complete.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(TaskStatus.Completed, task.Status);
+            }
+        }
+    }
+}
