@@ -445,8 +445,10 @@ public class DocumentMainForm : Form, ICommandRouter, ICommandContext, IViewActi
 		router.RegisterManagerWithHandler(manager, handler);
 		foreach (ToolBase tool in manager.Tools)
 		{
-			if (Enum.IsDefined(typeof(Dalriza.Achieve.Commands), tool.Key))
-				router.RegisterToolCommand((long)(Dalriza.Achieve.Commands)Enum.Parse(typeof(Dalriza.Achieve.Commands), tool.Key), manager, tool.Key);
+			// A context menu's copy of a tool has the command's name behind a prefix.
+			string key = ShortcutRouter.StripPrefix(tool.Key);
+			if (Enum.IsDefined(typeof(Dalriza.Achieve.Commands), key))
+				router.RegisterToolCommand((long)(Dalriza.Achieve.Commands)Enum.Parse(typeof(Dalriza.Achieve.Commands), key), manager, tool.Key);
 		}
 	}
 

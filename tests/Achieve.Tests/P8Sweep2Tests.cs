@@ -40,13 +40,45 @@ namespace Achieve.Tests
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
                 ContextMenuStrip popup = RightClick(view, task.TaskId);
-                ToolStripItem complete = null;
-                foreach (ToolStripItem item in popup.Items)
-                    if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key.EndsWith(Commands.OutlineActionsComplete.ToString()))
-                        complete = item;
-                complete.PerformClick();
+                PopupItem(popup, Commands.OutlineActionsComplete).PerformClick();
                 Application.DoEvents();
                 Assert.Equal(TaskStatus.Completed, task.Status);
+            }
+        }
+
+        /// <summary>The item of the popup whose tool runs the command (its key may have a prefix).</summary>
+        private static ToolStripItem PopupItem(ContextMenuStrip popup, Commands command)
+        {
+            foreach (ToolStripItem item in popup.Items)
+                if (item.Tag is ToolBase && ((ToolBase)item.Tag).Key.EndsWith(command.ToString()))
+                    return item;
+            return null;
+        }
+
+        // Job 22: right-click a task in the task chooser, Schedule Block shows the week schedule with
+        // the task's block selected.
+        [Fact]
+        public void TaskChooserRightClick_ScheduleBlockSelectsTheTasksBlock()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Garage";
+            project.Priority = 5;
+            project.Status = ProjectStatus.NotStarted;
+            project.EffortDriven = true;
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Paint";
+            task.ProjectId = project.ProjectId;
+            task.Priority = 5;
+            task.EffortLeft = new TimeDuration(6 * 60);
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser, null);
+                PopupItem(RightClick(view, task.TaskId), Commands.ActionsScheduleBlock).PerformClick();
+                Application.DoEvents();
+                ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                ProjectTaskChartArea block = Assert.IsType<ProjectTaskChartArea>(Assert.Single(Field<SchedulerView>(week, "calendar").GetSelectedAppointments()));
+                Assert.Same(task, block.Task);
             }
         }
     }

@@ -315,9 +315,11 @@ namespace Dalriza.Achieve.MainForm
                     form.SetWeekScheduleItem(project);
                     return;
                 }
-                if (record is TaskRecord && id == (long)Commands.ActionsScheduleBlock)
+                // A task chooser entry stands for its task.
+                TaskRecord task = (record is TaskChooserEntry ? ((TaskChooserEntry)record).EntryRecord : record) as TaskRecord;
+                if (task != null && id == (long)Commands.ActionsScheduleBlock)
                 {
-                    form.SetWeekSchedulePeriod((TaskRecord)record);
+                    form.SetWeekSchedulePeriod(task);
                     return;
                 }
             }
