@@ -55,12 +55,8 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Job 22: right-click a task in the task chooser, Schedule Block shows the week schedule with
-        // the task's block selected.
-        [Fact]
-        public void TaskChooserRightClick_ScheduleBlockSelectsTheTasksBlock()
+        private static TaskRecord BlockScheduledTask(DocumentModel model)
         {
-            DocumentModel model = NewDocument();
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
@@ -71,14 +67,46 @@ namespace Achieve.Tests
             task.ProjectId = project.ProjectId;
             task.Priority = 5;
             task.EffortLeft = new TimeDuration(6 * 60);
+            return task;
+        }
+
+        /// <summary>The week schedule is the active window, with the task's block selected.</summary>
+        private static void AssertBlockShown(MainForm2 main, TaskRecord task)
+        {
+            ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+            ProjectTaskChartArea block = Assert.IsType<ProjectTaskChartArea>(Assert.Single(Field<SchedulerView>(week, "calendar").GetSelectedAppointments()));
+            Assert.Same(task, block.Task);
+        }
+
+        // Job 21: right-click a task row in the master outline, Schedule Block in Calendar shows the
+        // week schedule with the task's block selected.
+        [Fact]
+        public void OutlineRightClick_ScheduleBlockSelectsTheTasksBlock()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord task = BlockScheduledTask(model);
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
+                PopupItem(RightClick(view, task.TaskId), Commands.ActionsScheduleBlock).PerformClick();
+                Application.DoEvents();
+                AssertBlockShown(main, task);
+            }
+        }
+
+        // Job 22: right-click a task in the task chooser, Schedule Block shows the week schedule with
+        // the task's block selected.
+        [Fact]
+        public void TaskChooserRightClick_ScheduleBlockSelectsTheTasksBlock()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord task = BlockScheduledTask(model);
             using (MainForm2 main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser, null);
                 PopupItem(RightClick(view, task.TaskId), Commands.ActionsScheduleBlock).PerformClick();
                 Application.DoEvents();
-                ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
-                ProjectTaskChartArea block = Assert.IsType<ProjectTaskChartArea>(Assert.Single(Field<SchedulerView>(week, "calendar").GetSelectedAppointments()));
-                Assert.Same(task, block.Task);
+                AssertBlockShown(main, task);
             }
         }
     }

@@ -322,6 +322,13 @@ namespace Dalriza.Achieve.MainForm
                     form.SetWeekSchedulePeriod(task);
                     return;
                 }
+                // A master outline row shows its task or project.
+                InformationRecord row = record as InformationRecord;
+                if (row != null && row.CanScheduleBlock && id == (long)Commands.ActionsScheduleBlock)
+                {
+                    row.ScheduleBlock(form);
+                    return;
+                }
             }
         }
 
