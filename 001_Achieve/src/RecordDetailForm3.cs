@@ -436,6 +436,15 @@ public class RecordDetailForm3 : DocumentInformationForm
     }
 
     /// <summary>
+    /// Actions > View E-mail: the mail the task was made from, shown as the task list shows it.
+    /// </summary>
+    [Command((long)Dalriza.Achieve.Commands.TaskActionsViewEmail)]
+    protected void ViewEmail(CommandInfo command)
+    {
+        GridTaskView.ViewEmail(Document.GetDatabase(), TypedInformationForm().TaskId);
+    }
+
+    /// <summary>
     /// Mix-in editor to show the attachments tab page
     /// </summary>
     public override void ViewAttachments()

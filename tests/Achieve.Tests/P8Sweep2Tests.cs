@@ -109,5 +109,28 @@ namespace Achieve.Tests
                 AssertBlockShown(main, task);
             }
         }
+
+        // Job 20: the task form's Actions > View E-mail is there to be clicked for a task made from a
+        // mail (it was greyed out: the form handled no such command).
+        [Fact]
+        public void TaskForm_ViewEmailCanBeClicked()
+        {
+            DocumentModel model = NewDocument();
+            Microsoft.Office.Interop.Outlook.Application.StoreFile = null;
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Reply to Ann";
+            Dalriza.Achieve.Sync.SyncRecordBase link = new SyncRecord(model.GetDatabase());
+            link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
+            link.InternalItemId = task.TaskId;
+            link.ExternalItemId = "mail-1";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
+                Form form = (Form)view.OpenRecordForm(task, false);
+                Application.DoEvents();
+                ClickMenu(form, Commands.TaskActionsViewEmail.ToString());
+                form.Close();
+            }
+        }
     }
 }
