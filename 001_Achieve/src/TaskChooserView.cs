@@ -147,6 +147,17 @@ public class TaskChooserView : ChildViewBase
 			main.SetOutlineSelection(entry.Task);
 	}
 
+	/// <summary>
+	/// View E-mail: the mail the current entry's task was made from, shown as the task list shows it.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsViewEmail)]
+	protected void ViewCurrentTaskEmail(CommandInfo command)
+	{
+		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
+		if (entry != null)
+			GridTaskView.ViewEmail(GetModel().GetDatabase(), entry.Task.TaskId);
+	}
+
 	protected override void OnLoad(EventArgs e)
 	{
 		base.OnLoad(e);

@@ -132,5 +132,27 @@ namespace Achieve.Tests
                 form.Close();
             }
         }
+
+        // Job 22: the task chooser's Actions > View E-mail is there to be clicked for a chosen task
+        // made from a mail (it was greyed out: the chooser handled no such command).
+        [Fact]
+        public void TaskChooser_ViewEmailCanBeClicked()
+        {
+            DocumentModel model = NewDocument();
+            Microsoft.Office.Interop.Outlook.Application.StoreFile = null;
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Reply to Ann";
+            Dalriza.Achieve.Sync.SyncRecordBase link = new SyncRecord(model.GetDatabase());
+            link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
+            link.InternalItemId = task.TaskId;
+            link.ExternalItemId = "mail-1";
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser, null);
+                RecordGrid grid = Find<RecordGrid>(view);
+                grid.ActiveRow = grid.Rows[0];
+                ClickMenu(view.FindForm(), Commands.TaskActionsViewEmail.ToString());
+            }
+        }
     }
 }
