@@ -77,6 +77,18 @@ public partial class ScheduleView
 	}
 
 	/// <summary>
+	/// The window layout brought back the view's data: the week shows the days and the time chart
+	/// it showed when the layout was saved.
+	/// </summary>
+	protected override void OnViewContainerDataLoaded(bool loadingSucceeded)
+	{
+		base.OnViewContainerDataLoaded(loadingSucceeded);
+		ScheduleArea.SetDayCount(GetViewHours());
+		if (ViewContainerData.HasProperty(StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ")))
+			timeChartCombo.SelectMatchingItem(ViewContainerData.GetProperty(StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ")), 0);
+	}
+
+	/// <summary>
 	/// Shows the placed block of a project or task (Actions > Schedule Block): the projects' blocks
 	/// are scheduled again, then the week goes to the first appointment of the item from its
 	/// scheduled start on, which is selected.
