@@ -363,8 +363,20 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.AddInsertRequestedHandler(new EventHandler(OnGridInsertRequested));
 			recordGrid.AddRecordLoadHandler(new RecordGrid.RecordLoadEventHandler(OnGridRecordsDropped));
 			recordGrid.AddContextMenuRequestedHandler(new EventHandler(OnGridContextMenuRequested));
+			recordGrid.InitializePrint += new Infragistics.Win.UltraWinGrid.InitializePrintEventHandler(OnGridInitializePrint);
+			recordGrid.InitializePrintPreview += new Infragistics.Win.UltraWinGrid.InitializePrintPreviewEventHandler(OnGridInitializePrint);
 			InitializeGridIconImages(recordGrid);
 		}
+	}
+
+	/// <summary>
+	/// The printed (or previewed) pages of the grid carry the view's page header.
+	/// </summary>
+	private void OnGridInitializePrint(object sender, Infragistics.Win.UltraWinGrid.CancelablePrintEventArgs e)
+	{
+		StringBuilder header = new StringBuilder();
+		GetPrintPageHeader(header);
+		e.DefaultLogicalPageLayoutInfo.PageHeader = header.ToString();
 	}
 
 	/// <summary>

@@ -55,5 +55,31 @@ namespace Achieve.Tests
                 File.Delete(ModelApplication.Instance.GetLayoutFileName());
             }
         }
+
+        // Job 45: in the master outline zoomed to a project, File > Print Preview: the pages carry
+        // the outline's page header, which names the zoomed project.
+        [Fact]
+        public void MasterOutlineZoomed_PrintPreviewPagesNameTheZoomedItem()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            shed.Name = "Build shed";
+            TaskRecord wood = new TaskRecord(model.GetDatabase());
+            wood.Name = "Buy wood";
+            wood.ProjectId = shed.ProjectId;
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                ChildViewBase outline = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, shed.ProjectId);
+                ClickMenu(main.ActiveMdiChild, Commands.ViewZoomToItem.ToString());
+                string header = null;
+                Find<RecordGrid>(outline).InitializePrintPreview += delegate(object sender, Infragistics.Win.UltraWinGrid.CancelablePrintPreviewEventArgs e)
+                {
+                    header = e.DefaultLogicalPageLayoutInfo.PageHeader;
+                    e.Cancel = true;
+                };
+                Run(main, Commands.FilePrintPreview);
+                Assert.Equal("Zoom: Build shed", header);
+            }
+        }
     }
 }

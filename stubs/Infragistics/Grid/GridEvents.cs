@@ -196,8 +196,16 @@ namespace Infragistics.Win.UltraWinGrid
 	public class CancelablePrintEventArgs : CancelEventArgs
 	{
 		private UltraGridLayout printLayout;
+		private LogicalPageLayoutInfo pageLayoutInfo = new LogicalPageLayoutInfo();
 		public CancelablePrintEventArgs(UltraGridLayout printLayout) { this.printLayout = printLayout; }
 		public UltraGridLayout PrintLayout { get { return printLayout; } }
+		public LogicalPageLayoutInfo DefaultLogicalPageLayoutInfo { get { return pageLayoutInfo; } }
+	}
+
+	/// <summary>What each printed page carries besides the rows: the header text at its top.</summary>
+	public class LogicalPageLayoutInfo
+	{
+		public string PageHeader { get; set; }
 	}
 
 	public class CancelablePrintPreviewEventArgs : CancelablePrintEventArgs

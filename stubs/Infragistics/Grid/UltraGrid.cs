@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinGrid
 			OnInitializePrint(e);
 			if (e.Cancel)
 				return;
-			using (PrintDocument document = CreatePrintDocument(e.PrintLayout))
+			using (PrintDocument document = CreatePrintDocument(e.PrintLayout, e.DefaultLogicalPageLayoutInfo))
 				document.Print();
 		}
 
@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinGrid
 			OnInitializePrintPreview(e);
 			if (e.Cancel)
 				return;
-			PagePrinter printer = new PagePrinter(this, e.PrintLayout);
+			PagePrinter printer = new PagePrinter(this, e.PrintLayout, e.DefaultLogicalPageLayoutInfo);
 			using (Form dialog = new Form())
 			{
 				dialog.Text = "Print Preview";
@@ -75,27 +75,29 @@ namespace Infragistics.Win.UltraWinGrid
 			return print;
 		}
 
-		private PrintDocument CreatePrintDocument(UltraGridLayout printLayout)
+		private PrintDocument CreatePrintDocument(UltraGridLayout printLayout, LogicalPageLayoutInfo pageLayoutInfo)
 		{
 			PrintDocument document = new PrintDocument();
-			PagePrinter printer = new PagePrinter(this, printLayout);
+			PagePrinter printer = new PagePrinter(this, printLayout, pageLayoutInfo);
 			document.BeginPrint += delegate { printer.Next = 0; };
 			document.PrintPage += printer.PrintPage;
 			return document;
 		}
 
-		/// <summary>Draws the shown rows page after page: the column captions, then the rows that fit.</summary>
+		/// <summary>Draws the shown rows page after page: the page header, the column captions, then the rows that fit.</summary>
 		private sealed class PagePrinter
 		{
 			private readonly UltraGrid grid;
 			private readonly UltraGridLayout printLayout;
+			private readonly LogicalPageLayoutInfo pageLayoutInfo;
 			private readonly List<KeyValuePair<UltraGridRow, int>> rows;
 			internal int Next;
 
-			internal PagePrinter(UltraGrid grid, UltraGridLayout printLayout)
+			internal PagePrinter(UltraGrid grid, UltraGridLayout printLayout, LogicalPageLayoutInfo pageLayoutInfo)
 			{
 				this.grid = grid;
 				this.printLayout = printLayout;
+				this.pageLayoutInfo = pageLayoutInfo;
 				rows = new List<KeyValuePair<UltraGridRow, int>>(grid.DisplayRows);
 			}
 
@@ -105,6 +107,11 @@ namespace Infragistics.Win.UltraWinGrid
 				Rectangle bounds = e.MarginBounds;
 				int y = bounds.Top;
 				int lineHeight = font.Height + 4;
+				if (!string.IsNullOrEmpty(pageLayoutInfo.PageHeader))
+				{
+					e.Graphics.DrawString(pageLayoutInfo.PageHeader, font, Brushes.Black, new RectangleF(bounds.Left, y, bounds.Width, lineHeight));
+					y += 2 * lineHeight;
+				}
 				if (grid.DisplayLayout.Bands.Count > 0)
 				{
 					int x = bounds.Left + printLayout.Override.RowSelectorWidth;
