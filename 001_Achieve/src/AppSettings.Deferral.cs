@@ -16,6 +16,7 @@ public partial class AppSettings
 	/// own thresholds. Otherwise a priority of ForPriority or lower, an enabled status, or a
 	/// target start ForTargetStartPeriod or more days ahead (0 = off) defers it.
 	/// </summary>
+	[System.Serializable]
 	public class DeferralSettings
 	{
 		private int forDeadline = 7;

@@ -2,6 +2,7 @@
 /// The settings kept with a document. This part holds those of the Google Calendar
 /// synchronisation.
 /// </summary>
+[System.Serializable]
 public partial class AppSettings
 {
 	private SyncSettings sync = new SyncSettings();
@@ -43,6 +44,7 @@ public partial class AppSettings
 	/// EnableSso imports, EnableOAuth exports, EnableAutoResolve propagates deletions,
 	/// EnableConflictNotify asks before deleting, RedirectUri names the calendar.
 	/// </summary>
+	[System.Serializable]
 	public class SyncSettings
 	{
 		/// <summary>

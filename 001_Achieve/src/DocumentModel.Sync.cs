@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Dalriza.Achieve.Sync;
 
@@ -10,10 +12,33 @@ using Dalriza.Achieve.Sync;
 public partial class DocumentModel
 {
     private AppSettings settings = new AppSettings();
+    private const string SettingsKey = "DocumentSettings";
 
     public AppSettings Settings
     {
         get { return settings; }
+    }
+
+    /// <summary>
+    /// The settings go into the data set's properties (as a blob), so they are saved with the
+    /// document's file.
+    /// </summary>
+    private void PutSettingsInDataSet()
+    {
+        using (MemoryStream stream = new MemoryStream())
+        {
+            new BinaryFormatter().Serialize(stream, settings);
+            database.GetDataSet().ExtendedProperties[SettingsKey] = stream.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// The settings the opened file was saved with; the defaults when it has none.
+    /// </summary>
+    private void TakeSettingsFromDataSet()
+    {
+        byte[] data = database.GetDataSet().ExtendedProperties[SettingsKey] as byte[];
+        settings = data != null ? (AppSettings)new BinaryFormatter().Deserialize(new MemoryStream(data)) : new AppSettings();
     }
 
     /// <summary>

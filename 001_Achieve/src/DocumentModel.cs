@@ -750,6 +750,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
             return false;
         }
         database.LoadDataSet(file.GetDataSet());
+        TakeSettingsFromDataSet();
         database.ClearDirty();
         gridLayouts.Clear();
         this.fileName = fileName;
@@ -776,6 +777,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
             SaveViewDataRequested(this, EventArgs.Empty);
         }
         SaveGridLayouts();
+        PutSettingsInDataSet();
         using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
         {
             if (password != null)

@@ -6,6 +6,7 @@ using System.IO;
 /// appended to a text file beside the document (or in the temporary folder while the document has
 /// no file). A failure to write is ignored, so logging never stops a sync.
 /// </summary>
+[Serializable]
 public class SyncLogger
 {
 	private string logFilePath;

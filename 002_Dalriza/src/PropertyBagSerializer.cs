@@ -44,7 +44,8 @@ public class PropertyBagSerializer
 			bw.Write(propName);
 			
 			Object value = pc[propName];
-			StoreFieldType sh = StoreFieldType.FromType(value.GetType());
+			// A blob goes under the object code, which ReadProperties reads back as a byte array.
+			StoreFieldType sh = value is byte[] ? StoreFieldType.Object : StoreFieldType.FromType(value.GetType());
 			bw.Write(sh.RawCode);
 			DataRowSerializer.WriteValue(bw, value, value.GetType());
 		}

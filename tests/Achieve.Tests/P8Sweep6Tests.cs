@@ -81,5 +81,50 @@ namespace Achieve.Tests
                 Assert.Equal("Zoom: Build shed", header);
             }
         }
+
+        // Job 38: Tools > Outlook Synchronization > Settings, the Outlook task folder typed and OK;
+        // the file saved, then opened again: the settings show the folder typed.
+        [Fact]
+        public void OutlookTaskSettings_AreKeptInTheSavedFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "P8Sync" + Guid.NewGuid().ToString("N") + ".dat");
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            try
+            {
+                using (MainForm2 main = MainWindowDriver.Show(model))
+                {
+                    OutlookTaskSettings(main, delegate(OutlookTaskSettingsForm settings) { Field<TextBox>(settings, "txtTaskSyncFolder").Text = "Planner tasks"; });
+                    Assert.True(model.SaveModel(file));
+                }
+
+                DocumentModel reopened = new DocumentModel();
+                Assert.True(reopened.OpenModel(file));
+                string folder = null;
+                using (MainForm2 main = MainWindowDriver.Show(reopened))
+                    OutlookTaskSettings(main, delegate(OutlookTaskSettingsForm settings) { folder = Field<TextBox>(settings, "txtTaskSyncFolder").Text; });
+                Assert.Equal("Planner tasks", folder);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>Tools > Outlook Synchronization, its Settings button; the settings are worked, then OK, and the sync form closed.</summary>
+        private static void OutlookTaskSettings(MainForm2 main, Action<OutlookTaskSettingsForm> work)
+        {
+            WhenShown(open => open is OutlookSyncForm, open =>
+            {
+                WhenShown(settings => settings is OutlookTaskSettingsForm, settings =>
+                {
+                    work((OutlookTaskSettingsForm)settings);
+                    Field<Button>(settings, "btnOK").PerformClick();
+                });
+                Field<Button>(open, "optionsButton").PerformClick();
+                Field<Button>(open, "cancelButton").PerformClick();
+            });
+            Run(main, Commands.ToolsOutlookSynchronization);
+        }
     }
 }

@@ -8,6 +8,7 @@ namespace Dalriza.Achieve.Outlook
 	/// tasks are named and filtered on export, how conflicts and deletions are handled, and the
 	/// log the run writes to.
 	/// </summary>
+	[Serializable]
 	public class OutlookPreferences
 	{
 		private SyncLogger logger = new SyncLogger();
