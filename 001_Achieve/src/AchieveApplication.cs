@@ -86,6 +86,7 @@ public partial class AchieveApplication : ModelApplication
 
     public static void InitializeEngine() 
     {
+        ReportEditorForm.RegisterCommands();
         BaseDocumentForm.RegisterCommandBindings(true, true);
     }
 

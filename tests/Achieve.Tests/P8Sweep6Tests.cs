@@ -126,5 +126,26 @@ namespace Achieve.Tests
             });
             Run(main, Commands.ToolsOutlookSynchronization);
         }
+
+        // Job 44: File > View Report on a project opens the report window; its Ctrl+W closes it, as
+        // its File > Close does.
+        [Fact]
+        public void ReportWindow_CtrlWClosesIt()
+        {
+            AchieveApplication.InitializeEngine();
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
+                Run(main, Commands.FileViewReport);
+                ReportEditorForm report = Opened<ReportEditorForm>();
+                Assert.NotNull(report);
+                Activate(report);
+                SendShortcut("^w");
+                Assert.True(report.IsDisposed);
+            }
+        }
     }
 }
