@@ -32,6 +32,8 @@ public partial class ScheduleView
 		navigatorPane.Bind(model, false, ModelApplication.Instance.Preferences);
 		navigatorPane.ItemDoubleClicked += new ModelUpdatedHandler(OnNavigatorItemDoubleClicked);
 		RefreshTimeChartList();
+		// The window is its own view: the view in front while the week is.
+		OnClientViewLoaded(this);
 	}
 
 	private const int AppointmentFormId = DocumentModel.AppointmentFormId;
@@ -329,6 +331,22 @@ public partial class ScheduleView
 				Model.UndoManager.RecordAction(undo);
 		}
 		RefreshSchedule();
+	}
+
+	/// <summary>
+	/// Open (the right-click menu's): the selected appointments and events show in their forms, as a double
+	/// click shows them.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FileOpenSelectedItems)]
+	protected void OnFileOpenSelectedItems(CommandInfo command)
+	{
+		foreach (object item in calendar.GetSelectedAppointments())
+		{
+			if (item is CalendarEventInstance)
+				ShowEvent((CalendarEventInstance)item, false);
+			else
+				ShowAppointment(item as AppointmentItem3, false);
+		}
 	}
 
 	/// <summary>

@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep 4: the menus, toolbars and right-click menus of the main window and the views it
+    /// opens.
+    /// </summary>
+    public class P8Sweep4Tests
+    {
+        // Week schedule: right-click an appointment, Open shows that appointment in its form (it went
+        // to the view active before the week, opening that view's selected record).
+        [Fact]
+        public void WeekRightClick_OpenShowsTheAppointmentsForm()
+        {
+            DocumentModel model = NewDocument();
+            ResultArea area = new ResultArea(model.GetDatabase());
+            area.Name = "Health";
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = "Lunch";
+            appointment.StartDateTime = DateTime.Today.AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddHours(10);
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                ScheduleView view = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                WeekViewControl week = Field<WeekViewControl>(view, "ScheduleArea");
+                week.SetActiveDay(DateTime.Today);
+                Activate(view);
+                week.Focus();
+                Application.DoEvents();
+                IAppointment item = (IAppointment)Assert.Single(Field<SchedulerView>(view, "calendar").GetAppointmentsInRange(DateTime.Today, DateTime.Today));
+                System.Drawing.Rectangle rect = week.GetAppointmentRectInColumn(item, 0, false);
+                Mouse(week, "OnMouseDown", MouseButtons.Right, 1, new System.Drawing.Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2));
+                ContextMenuStrip popup = Field<ContextMenuStrip>(Field<UltraToolbarsManager>(view, "toolbarsManager"), "popup");
+                Assert.True(popup.Visible);
+                FindItem(popup.Items, Commands.FileOpenSelectedItems.ToString()).PerformClick();
+                Application.DoEvents();
+                AppointmentForm form = Opened<AppointmentForm>();
+                Assert.NotNull(form);
+                Assert.Null(Opened<RecordDetailForm>());
+                Assert.Contains("Lunch", form.Text);
+                form.Close();
+            }
+        }
+    }
+}
