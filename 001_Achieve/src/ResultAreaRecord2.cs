@@ -58,6 +58,14 @@ public class ResultAreaRecord2 : InformationRecord
 	}
 
 	/// <summary>
+	/// The result area shows itself in the result area list.
+	/// </summary>
+	public override void ViewDetailItem(MainForm2 presenter)
+	{
+		presenter.SelectResultAreaById(GetResultArea().ResultAreaId);
+	}
+
+	/// <summary>
 	/// The result area opens in the result area form, as from the result area list.
 	/// </summary>
 	public override DocumentInformationForm CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)

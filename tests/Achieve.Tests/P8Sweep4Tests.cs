@@ -49,5 +49,24 @@ namespace Achieve.Tests
                 form.Close();
             }
         }
+
+        // Master outline: on a result area's row, Actions > View Item shows the result area list with
+        // that area selected, as it shows a task's or project's row in its list (it did nothing).
+        [Fact]
+        public void OutlineViewItem_OnAResultAreaRowSelectsItInTheResultAreaList()
+        {
+            DocumentModel model = NewDocument();
+            new ResultArea(model.GetDatabase()).Name = "Work";
+            ResultArea health = new ResultArea(model.GetDatabase());
+            health.Name = "Health";
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                ChildViewBase outline = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, health.ResultAreaId);
+                ClickMenu(outline.FindForm(), Commands.OutlineActionsViewItem.ToString());
+                ViewContainerForm list = Assert.IsType<ToolbarHostForm4>(main.ActiveMdiChild);
+                RecordGrid grid = Find<RecordGrid>(list.ChildView);
+                Assert.Equal(health.ResultAreaId, ((ResultArea)grid.GetRecord(grid.ActiveRow)).ResultAreaId);
+            }
+        }
     }
 }
