@@ -68,5 +68,24 @@ namespace Achieve.Tests
                 Assert.Equal(health.ResultAreaId, ((ResultArea)grid.GetRecord(grid.ActiveRow)).ResultAreaId);
             }
         }
+
+        // Master outline (the view in front at the start): on a project's row, File > View Report
+        // shows the project's report, as from the project list (it did nothing for outline rows).
+        [Fact]
+        public void OutlineProjectRow_FileViewReportShowsTheProjectsReport()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, project.ProjectId);
+                ClickMenu(main, Commands.FileViewReport.ToString());
+                ReportEditorForm window = Opened<ReportEditorForm>();
+                Assert.NotNull(window);
+                Assert.Contains("Name: Kitchen", Field<TXTextControl.TextControl>(window, "text").Text);
+                window.Close();
+            }
+        }
     }
 }

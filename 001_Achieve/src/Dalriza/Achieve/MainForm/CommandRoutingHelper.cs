@@ -346,8 +346,10 @@ namespace Dalriza.Achieve.MainForm
             ReportProcessor processor = null;
             ScheduleRecordBase reported = null;
             string title = null;
-            foreach (object record in container.ChildView.GetSelectedRecords())
+            foreach (object selected in container.ChildView.GetSelectedRecords())
             {
+                // A master outline row reports the record it shows.
+                object record = selected is OutlineRecord ? ((OutlineRecord)selected).Record : selected;
                 ProjectRecord goal = record as ProjectRecord;
                 if (goal == null && record is ProjectRecord3 && ((ProjectRecord3)record).IsGoalOrDream)
                     goal = ((ProjectRecord3)record).GetOrCreateGoalRecord(false);
