@@ -16,6 +16,8 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	{
 		InitializeComponent();
 		presenter = new Presenter(mainForm as MainForm2, document);
+		// The window is its own view: the view in front while the overview is.
+		OnClientViewLoaded(this);
 	}
 
 	public virtual bool IsViewValid

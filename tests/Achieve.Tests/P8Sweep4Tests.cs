@@ -40,11 +40,12 @@ namespace Achieve.Tests
                 Mouse(week, "OnMouseDown", MouseButtons.Right, 1, new System.Drawing.Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2));
                 ContextMenuStrip popup = Field<ContextMenuStrip>(Field<UltraToolbarsManager>(view, "toolbarsManager"), "popup");
                 Assert.True(popup.Visible);
+                RecordDetailForm before = Opened<RecordDetailForm>();
                 FindItem(popup.Items, Commands.FileOpenSelectedItems.ToString()).PerformClick();
                 Application.DoEvents();
                 AppointmentForm form = Opened<AppointmentForm>();
                 Assert.NotNull(form);
-                Assert.Null(Opened<RecordDetailForm>());
+                Assert.Same(before, Opened<RecordDetailForm>());
                 Assert.Contains("Lunch", form.Text);
                 form.Close();
             }
@@ -85,6 +86,28 @@ namespace Achieve.Tests
                 Assert.NotNull(window);
                 Assert.Contains("Name: Kitchen", Field<TXTextControl.TextControl>(window, "text").Text);
                 window.Close();
+            }
+        }
+
+        // Home overview: with the overview in front, File > Open Selected Items opens nothing of a
+        // window behind it (it opened the project list's selected project).
+        [Fact]
+        public void HomeOverviewInFront_OpenSelectedItemsOpensNoRecordOfAnotherWindow()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
+                Run(main, Commands.ViewGotoHomeOverview);
+                Assert.IsType<ModelEditorView>(main.ActiveMdiChild);
+                RecordDetailForm4 before = Opened<RecordDetailForm4>();
+                ToolStripItem open = FindItem(main, Commands.FileOpenSelectedItems.ToString());
+                if (open.Enabled)
+                    open.PerformClick();
+                Application.DoEvents();
+                Assert.Same(before, Opened<RecordDetailForm4>());
             }
         }
     }
