@@ -373,11 +373,19 @@ public partial class AchieveApplication : ModelApplication
         {
             base.Preferences.SetProperty(StringDecoder.Decode("ᒮᓟᓊᓕᓞᓊᓝᓒᓘᓗᒘᒾᓜᓎᓛᒾᓗᓒᓚᓞᓎᒲᓍ"), Guid.NewGuid());
         }
+        // The keyboard schemes made in Tools > Customize Keyboard and the active one.
+        if (base.Preferences.HasProperty(KeyboardSchemesKey))
+        {
+            ShortcutRouter.Instance.LoadState((byte[]) base.Preferences.GetProperty(KeyboardSchemesKey));
+        }
     }
+
+    private const string KeyboardSchemesKey = "Keyboard/Schemes";
 
     private void SaveFormSettings()
     {
         base.Preferences.SetProperty(StringDecoder.Decode("ᒻᓎᓌᓎᓗᓝᒯᓒᓕᓎᓜᒛ"), this.recentFiles);
+        base.Preferences.SetProperty(KeyboardSchemesKey, ShortcutRouter.Instance.SaveState());
     }
 
     /// <summary>
