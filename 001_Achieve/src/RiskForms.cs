@@ -308,7 +308,7 @@ public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
 		{
 			ClonedDatabaseConnection().TaskContacts.LoadRecords(CurrentDocument().Database.TaskContacts, DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().TaskContacts);
-			contactsSource = new NoteCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			contactsSource = new TaskContactCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			contactsSource.FilterOnTaskId (CurrentRecordId());
 			contactsGrid.SetDataSource (contactsSource);
 		}

@@ -1,0 +1,80 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Common;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep 5: the information forms and wizards, page by page.
+    /// </summary>
+    public class P8Sweep5Tests
+    {
+        /// <summary>The form of the record opened from the view, on the page holding the named grid, its row at index selected.</summary>
+        private static BaseDocumentForm OpenOnGrid(MainForm2 main, Commands view, DataRecord record, string gridName, out RecordGrid grid)
+        {
+            Run(main, view);
+            BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
+            Application.DoEvents();
+            grid = null;
+            foreach (Control control in All(form))
+            {
+                ActiproSoftware.UIStudio.TabStrip.TabStrip strip = control as ActiproSoftware.UIStudio.TabStrip.TabStrip;
+                for (int i = 0; strip != null && grid == null && i < strip.Pages.Count; i++)
+                {
+                    strip.SelectedIndex = i;
+                    Application.DoEvents();
+                    foreach (Control inner in All(strip.Pages[i]))
+                        if (inner is RecordGrid && inner.Name == gridName)
+                            grid = (RecordGrid)inner;
+                }
+            }
+            Activate(form);
+            grid.Focus();
+            return form;
+        }
+
+        private static void SelectRow(RecordGrid grid, Guid id)
+        {
+            Infragistics.Win.UltraWinGrid.UltraGridRow row = grid.FindRowById(id, grid.Rows, true);
+            grid.Selected.Rows.Clear();
+            grid.ActiveRow = row;
+            row.Selected = true;
+            Application.DoEvents();
+        }
+
+        // Job 20: on the task form's Contacts page, Structure > Indent puts a contact under the one
+        // above it and Structure > Outdent takes it out again (the page listed the links in a plain
+        // list, not the task contacts' own, so reading a link's parent threw).
+        [Fact]
+        public void TaskForm_ContactsIndentAndOutdent()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            TaskRecord task = new TaskRecord(db);
+            task.Name = "Buy wood";
+            ProjectContact2 ann = new ProjectContact2(db);
+            ann.TaskId = task.TaskId;
+            ann.ContactId = new Contact(db).ContactId;
+            ProjectContact2 bob = new ProjectContact2(db);
+            bob.TaskId = task.TaskId;
+            bob.ContactId = new Contact(db).ContactId;
+            using (MainForm2 main = Show(model))
+            {
+                RecordGrid grid;
+                BaseDocumentForm form = OpenOnGrid(main, Commands.ViewGotoTasks, task, "mContactsGrid", out grid);
+                TaskContact first = (TaskContact)grid.GetRecord(grid.Rows[0]);
+                TaskContact second = (TaskContact)grid.GetRecord(grid.Rows[1]);
+                SelectRow(grid, second.TaskContactId);
+                ClickMenu(form, StandardCommands.ActionsIndent.ToString());
+                Assert.Equal(first.TaskContactId, second.ParentTaskContactId);
+                ClickMenu(form, StandardCommands.ActionsOutdent.ToString());
+                Assert.Equal(Guid.Empty, second.ParentTaskContactId);
+                form.Dispose();
+            }
+        }
+    }
+}
