@@ -49,7 +49,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
       {
          ClonedDatabaseConnection().ProjectContacts.LoadRecords(CurrentDocument().GetDatabase().ProjectContacts, DetailRecordSelectCriteria());
          RegisterRecordTable(ClonedDatabaseConnection().ProjectContacts);
-         ProjectContactView contacts = new ProjectContactView(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+         ProjectContactView contacts = new DialogHelper(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
          contacts.FilterOnProjectId(CurrentRecordId());
          _RecordGrid.SetDataSource(contacts);
       }

@@ -76,5 +76,36 @@ namespace Achieve.Tests
                 form.Dispose();
             }
         }
+
+        // Job 16: on the project form's Contacts page, Structure > Indent puts a contact under the
+        // one above it and Structure > Outdent takes it out again (the page listed the links in the
+        // base ProjectContactView, not the project contacts' own, so reading a link's parent threw).
+        [Fact]
+        public void ProjectForm_ContactsIndentAndOutdent()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 project = new ProjectRecord3(db);
+            project.Name = "Kitchen";
+            foreach (string name in new[] { "Ann", "Bob" })
+            {
+                TaskContact2 link = new TaskContact2(db);
+                link.ProjectId = project.ProjectId;
+                link.ContactId = new Contact(db).ContactId;
+            }
+            using (MainForm2 main = Show(model))
+            {
+                RecordGrid grid;
+                BaseDocumentForm form = OpenOnGrid(main, Commands.ViewGotoProjects, project, "_RecordGrid", out grid);
+                ProjectContact first = (ProjectContact)grid.GetRecord(grid.Rows[0]);
+                ProjectContact second = (ProjectContact)grid.GetRecord(grid.Rows[1]);
+                SelectRow(grid, second.AssociationId);
+                ClickMenu(form, StandardCommands.ActionsIndent.ToString());
+                Assert.Equal(first.AssociationId, second.ParentProjectContactId);
+                ClickMenu(form, StandardCommands.ActionsOutdent.ToString());
+                Assert.Equal(Guid.Empty, second.ParentProjectContactId);
+                form.Dispose();
+            }
+        }
     }
 }
