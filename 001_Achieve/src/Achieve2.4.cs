@@ -439,7 +439,7 @@ public class StrategyItem
 	[Column("ParentStrategyId")]
 	public virtual System.Guid ParentStrategyId
 	{
-		get { return ((System.Guid)this[3]); }
+		get { return ValueOrDefault(this[3], System.Guid.Empty); }
 		set
 		{
 			if (DataRecord.IsValidId(value))

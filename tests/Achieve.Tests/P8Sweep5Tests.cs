@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Common;
@@ -105,6 +106,47 @@ namespace Achieve.Tests
                 ClickMenu(form, StandardCommands.ActionsOutdent.ToString());
                 Assert.Equal(Guid.Empty, second.ParentProjectContactId);
                 form.Dispose();
+            }
+        }
+
+        // Job 30: on the weekly planning wizard's Focus Areas page, Edit > Copy and Edit > Paste on
+        // a project with strategies copy it as one step that Edit > Undo takes back (a top-level
+        // strategy's parent id is stored empty, which its getter could not read, so the copy threw
+        // half way and left no undo step).
+        [Fact]
+        public void WeeklyPlanning_CopyPasteProjectCopiesItsStrategies()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ResultArea area = new ResultArea(db);
+            area.Name = "Home";
+            ProjectRecord3 project = new ProjectRecord3(db);
+            project.Name = "Kitchen";
+            project.ResultAreaId = area.ResultAreaId;
+            DataRow row = db.Strategies.Table.NewRow();
+            row["StrategyId"] = Guid.NewGuid();
+            row["ProjectId"] = project.ProjectId;
+            db.Strategies.Table.Rows.Add(row);
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ToolsWeeklyPlanningWizard);
+                WeekPlannerForm wizard = Opened<WeekPlannerForm>();
+                ActiproSoftware.UIStudio.TabStrip.TabStrip strip = Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(wizard);
+                strip.SelectedIndex = 1;
+                Application.DoEvents();
+                RecordGrid grid = null;
+                foreach (Control control in All(strip.Pages[1]))
+                    if (control is RecordGrid && ((RecordGrid)control).FindRowById(project.ProjectId, ((RecordGrid)control).Rows, true) != null)
+                        grid = (RecordGrid)control;
+                Activate(wizard);
+                grid.Focus();
+                SelectRow(grid, project.ProjectId);
+                ClickMenu(wizard, StandardCommands.EditCopy.ToString());
+                ClickMenu(wizard, StandardCommands.EditPaste.ToString());
+                Assert.Equal(2, grid.Rows.Count);
+                ClickMenu(wizard, StandardCommands.EditUndo.ToString());
+                Assert.Equal(1, grid.Rows.Count);
+                wizard.Dispose();
             }
         }
     }
