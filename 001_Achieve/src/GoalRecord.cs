@@ -42,9 +42,7 @@ public class GoalRecord : ScheduleRecordBase
   #region Inherited
   public override DataRecord CopyShallow()
   {
-    // MemberwiseClone copies the cached Goal reference and its key along with every other field,
-    // so the clone shares them with the source.
-    GoalRecord l_Copy = (GoalRecord) this.MemberwiseClone();
+    GoalRecord l_Copy = new StrategyRecord((StrategyRecord) this);
     return l_Copy;
   }
   

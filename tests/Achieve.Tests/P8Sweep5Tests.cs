@@ -149,5 +149,30 @@ namespace Achieve.Tests
                 wizard.Dispose();
             }
         }
+
+        // Job 11: on the goal form's Resources/Environment page, Edit > Copy and Edit > Paste on an
+        // environment change add a copy of it (the copy was the same record as the original, so
+        // nothing was added).
+        [Fact]
+        public void GoalForm_EnvironmentCopyPasteAddsACopy()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 goal = new ProjectRecord3(db);
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            StrategyRecord quiet = new StrategyRecord(db);
+            quiet.GoalId = goal.GetOrCreateGoalRecord(true).GoalId;
+            using (MainForm2 main = Show(model))
+            {
+                RecordGrid grid;
+                BaseDocumentForm form = OpenOnGrid(main, Commands.ViewGotoGoals, goal, "mEnvironmentGrid", out grid);
+                SelectRow(grid, quiet.EnvironmentId);
+                ClickMenu(form, StandardCommands.EditCopy.ToString());
+                ClickMenu(form, StandardCommands.EditPaste.ToString());
+                Assert.Equal(2, grid.Rows.Count);
+                form.Dispose();
+            }
+        }
     }
 }
