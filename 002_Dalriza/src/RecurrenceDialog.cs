@@ -229,7 +229,7 @@ public class RecurrenceDialog : Form {
                 this.YearlyFloatingRadioButton.Checked = true;
                 this.YearlyWeekCombo.SelectMatchingItem(this.recurrence.YearlyWeek, 0);
                 this.YearlyWeekdayCombo.SelectMatchingItem(this.recurrence.YearlyWeekday, 0);
-                this.YearlyFloatingMonthCombo.SelectMatchingItem(this.recurrence.YearlyMonth, 0);
+                this.YearlyFloatingMonthCombo.SelectMatchingItem(this.recurrence.YearlyFloatingMonth, 0);
                 break;
 
             // Handle regeneration cases

@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Common.Recurrence;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Sweep of jobs 26, 27, 29, 32 and 36 (appointments, recurrence, time charts, reminders,
+    /// metrics), each driven from the main window.
+    /// </summary>
+    public class P8Sweep9Tests
+    {
+        // Job 27: a task that recurs yearly on the second Tuesday of March; in the task list,
+        // Actions > Set Recurrence and OK leaves it in March.
+        [Fact]
+        public void TaskList_SetRecurrence_KeepsTheMonthOfAYearlyFloatingRule()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "File taxes";
+            RecurrenceRule rule = new RecurrenceRule(new DateTime(2030, 1, 1));
+            rule.SetYearlyFloating(new DateTime(2030, 1, 1), RecurrenceWeek.Second, RecurrenceWeekday.Tuesday, 3, 1);
+            task.BinRecurrenceData = rule.ToBytes();
+            task.IsRecurring = true;
+            using (MainForm2 main = Show(model))
+            {
+                Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId).Parent;
+                Answer<RecurrenceDialog>(dialog => Field<Button>(dialog, "OkButton").PerformClick());
+                ClickMenu(list, Commands.ActionsSetRecurrence.ToString());
+
+                Assert.True(task.IsRecurring);
+                RecurrenceRule saved = RecurrenceRule.FromBytes(task.BinRecurrenceData);
+                Assert.Equal(RecurrenceWeekday.Tuesday, saved.YearlyWeekday);
+                Assert.Equal(3, saved.YearlyFloatingMonth);
+            }
+        }
+    }
+}
