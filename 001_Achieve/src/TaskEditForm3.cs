@@ -418,8 +418,8 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 
 	//************************************************************
 	/// <summary>
-	/// Edits the recurrence (a new one from today when the metric has none); it is saved with the
-	/// page.
+	/// Edits the recurrence (a new one from today when the metric has none); the remove button
+	/// ends it. It is saved with the page.
 	/// </summary>
 	private void OnSetRecurrenceClick(object sender, EventArgs e)
 	{
@@ -428,7 +428,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		{
 			if (AppInfo.ShowDialog(dialog, null) == DialogResult.OK)
 			{
-				this.recurrence = rule;
+				this.recurrence = dialog.RegenerateRequested ? null : rule;
 				this.UpdateRecurrenceText(this.recurrence);
 			}
 		}

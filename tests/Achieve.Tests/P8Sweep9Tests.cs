@@ -38,5 +38,28 @@ namespace Achieve.Tests
                 Assert.Equal(3, saved.YearlyFloatingMonth);
             }
         }
+
+        // Job 36 / 27: a metric recurring daily; in the metrics view its form opened, Set Recurrence
+        // and the dialog's Remove Recurrence, then Save and Close: the metric no longer recurs.
+        [Fact]
+        public void MetricForm_RemoveRecurrence_SwitchesTheRecurrenceOff()
+        {
+            DocumentModel model = NewDocument();
+            Metric3 metric = new Metric3(model.GetDatabase());
+            metric.Title = "Weigh in";
+            metric.SetRecurrence(new RecurrenceRule(DateTime.Today));
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase metrics = OpenOn(main, Commands.ViewGotoMetrics, DocumentViewContainerId.Metrics, metric.MetricId);
+                BaseDocumentForm form = (BaseDocumentForm)metrics.OpenRecordForm(metric, false);
+                Application.DoEvents();
+                Answer<RecurrenceDialog>(dialog => Field<Button>(dialog, "DeleteButton").PerformClick());
+                Field<Button>(Field<Control>(form, "generalPage"), "setRecurrenceButton").PerformClick();
+                Assert.True(form.RouteCommand(new CommandInfo("IFCommitAndClose", (long)Dalriza.Common.StandardCommands.IFCommitAndClose), Dalriza.Command.CommandHandleCode.Execute, null));
+                Application.DoEvents();
+
+                Assert.False(metric.HasRecurrence);
+            }
+        }
     }
 }
