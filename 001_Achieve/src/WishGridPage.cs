@@ -77,9 +77,11 @@ public class WishGridPage : ChildViewBase
     #endregion
 
     /// <summary>
-    /// Actions > Convert to Dream / Convert to Goal: each checked wish becomes a dream or a goal (a
-    /// project of that type) in the wish's result area, with its title, description, purpose and
-    /// priority, added as an undoable action (the goal tree and project views then list it).
+    /// Actions > Convert to Dream... / Convert to Goal...: each checked wish is shown in the wish
+    /// conversion dialog (SettingsForm2) to be rephrased; on OK it becomes a dream or a goal (a
+    /// project of that type) in the wish's result area, with the dialog's title, description and
+    /// purpose and the wish's priority, added as an undoable action (the goal tree and project views
+    /// then list it). Cancel leaves that wish as it is.
     /// </summary>
     [Command((long)Dalriza.Achieve.Commands.WishActionsConvertToDream)]
     protected void ConvertToDream(CommandInfo command)
@@ -96,12 +98,18 @@ public class WishGridPage : ChildViewBase
     private void ConvertSelectedWishes(Dalriza.Achieve.PTA.ProjectGoalType type)
     {
         foreach (MotivationWish wish in GetSelectedRecords())
+        using (SettingsForm2 dialog = new SettingsForm2())
         {
+            dialog.NameText = wish.Title;
+            dialog.NotesText = wish.Description;
+            dialog.ExtraText = wish.Purpose;
+            if (AppInfo.ShowDialog(dialog, null) != DialogResult.OK)
+                continue;
             ProjectRecord3 converted = new ProjectRecord3(this.GetModel().GetDatabase());
             converted.ProjectType = type;
-            converted.Name = wish.Title;
-            converted.Description = wish.Description;
-            converted.Purpose = wish.Purpose;
+            converted.Name = dialog.NameText;
+            converted.Description = dialog.NotesText;
+            converted.Purpose = dialog.ExtraText;
             converted.Priority = wish.Priority;
             converted.ResultAreaId = wish.ResultAreaId;
             this.ExecuteCommand(new CreateItemCommand(type.ToString(), converted));

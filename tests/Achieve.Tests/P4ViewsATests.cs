@@ -137,6 +137,7 @@ namespace Achieve.Tests
                 ChildViewBase wishes = Open(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList);
                 Assert.True(wishes.SelectById(wish.WishId));
                 wishes.ActivateView();
+                MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
                 Run(main, Commands.WishActionsConvertToGoal);
                 ChildViewBase goals = Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals);
                 ProjectRecord3 converted = null;

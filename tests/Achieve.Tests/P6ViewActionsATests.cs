@@ -242,6 +242,7 @@ namespace Achieve.Tests
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm wishes = OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
+                MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
                 MainWindowDriver.ClickMenu(wishes, Commands.WishActionsConvertToDream.ToString());
                 ProjectDataSet reopened = SaveAndReopen(model);
                 ProjectRecord3 dream = (ProjectRecord3)Assert.Single(reopened.Projects.GetAllRecords());

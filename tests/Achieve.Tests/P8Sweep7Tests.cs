@@ -1,0 +1,43 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Sweep of job 51 (options and settings dialogs).
+    /// </summary>
+    public class P8Sweep7Tests
+    {
+        // Job 51 (SettingsForm2, the wish conversion dialog): the wish list's Actions > Convert to Goal...
+        // shows the wish in the conversion dialog; the title rephrased there and OK make the goal.
+        [Fact]
+        public void ConvertToGoal_ShowsTheWishConversionDialogAndTakesItsTitle()
+        {
+            DocumentModel model = NewDocument();
+            MotivationWish wish = new MotivationWish(model.GetDatabase());
+            wish.Title = "Not be overweight";
+            string shown = null;
+            using (MainForm2 main = MainWindowDriver.Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
+                WhenShown(open => open is SettingsForm2, open =>
+                {
+                    TextBox title = Field<TextBox>(open, "nameTextBox");
+                    shown = title.Text;
+                    title.Text = "Reach a healthy weight";
+                    Field<Button>(open, "okButton").PerformClick();
+                });
+                ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.WishList), Commands.WishActionsConvertToGoal.ToString());
+                Assert.Equal("Not be overweight", shown);
+                ProjectRecord3 goal = (ProjectRecord3)Assert.Single(model.GetDatabase().Projects.GetAllRecords());
+                Assert.Equal("Reach a healthy weight", goal.Name);
+                Assert.Equal(ProjectGoalType.Goal, goal.ProjectType);
+            }
+        }
+    }
+}
