@@ -241,7 +241,7 @@ public partial class ScheduleView
 	}
 
 	// The commands on the week's selected appointments: mark them complete, not complete or neither (kept for
-	// Undo), set their project (the one given with the command or picked), and delete them; an occurrence of a
+	// Undo), set their project (the one given with the command or picked, one Undo step), and delete them; an occurrence of a
 	// series is deleted alone or with its series, as the user picks.
 	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified, (long)Dalriza.Achieve.Commands.AppointmentNotCompleted)]
 	protected void OnAppointmentCompletion(CommandInfo command)
@@ -265,8 +265,16 @@ public partial class ScheduleView
 			project = GridTaskView.PickProject(Model, ((AppointmentItem3)items[0]).DetailSyncEnabled.MasterProject, this);
 		if (project == null)
 			return;
+		CompositeAction action = new CompositeAction("Set Project");
 		foreach (AppointmentItem3 item in items)
-			item.DetailSyncEnabled.ProjectId = project.ProjectId;
+		{
+			Appointment3 appointment = item.DetailSyncEnabled;
+			appointment.BeginEdit();
+			appointment.ProjectId = project.ProjectId;
+			appointment.EndEdit();
+			action.AddAction(appointment.CreateUndoAction(false));
+		}
+		Model.UndoManager.RecordAction(action);
 		RefreshSchedule();
 	}
 
