@@ -240,8 +240,8 @@ public partial class ScheduleView
 			pane.Activate();
 	}
 
-	// The commands on the week's selected appointments: mark them complete, not complete or neither (kept for
-	// Undo), set their project (the one given with the command or picked, one Undo step), and delete them; an occurrence of a
+	// The commands on the week's selected appointments: mark them complete, not complete or neither, set their
+	// project (the one given with the command or picked) and delete them, each kept for Undo; an occurrence of a
 	// series is deleted alone or with its series, as the user picks.
 	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified, (long)Dalriza.Achieve.Commands.AppointmentNotCompleted)]
 	protected void OnAppointmentCompletion(CommandInfo command)
@@ -281,6 +281,7 @@ public partial class ScheduleView
 	[Command((long)Dalriza.Achieve.Commands.AppointmentDeleteRange)]
 	protected void OnAppointmentDeleteRange(CommandInfo command)
 	{
+		CompositeAction action = new CompositeAction("Delete");
 		foreach (AppointmentItem3 item in SelectedAppointments())
 		{
 			Appointment3 appointment = item.DetailSyncEnabled;
@@ -294,16 +295,17 @@ public partial class ScheduleView
 						return;
 					if (choice.IsRow)
 					{
-						appointment.DeleteAppointmentOccurrence(item.GetAppointmentId().RangeStart, false);
+						action.AddAction(appointment.DeleteAppointmentOccurrence(item.GetAppointmentId().RangeStart, true));
 						continue;
 					}
 				}
 			}
 			// An appointment moved off a series leaves its date deleted from the series.
 			if (appointment.BreaksRecurrence)
-				appointment.DeleteAppointmentOccurrence(appointment.RecurrenceDate, false);
-			appointment.DeleteRecord(false, true);
+				action.AddAction(appointment.DeleteAppointmentOccurrence(appointment.RecurrenceDate, true));
+			action.AddAction(appointment.DeleteRecord(true, true));
 		}
+		Model.UndoManager.RecordAction(action);
 		RefreshSchedule();
 	}
 

@@ -54,5 +54,31 @@ namespace Achieve.Tests
                 Assert.Equal(project.ProjectId, appointment.ProjectId);
             }
         }
+
+        // The week's Delete Range on a selected appointment is one Undo step named Delete.
+        [Fact]
+        public void Week_DeleteRange_UndoBringsTheAppointmentBackAndRedoDeletesItAgain()
+        {
+            DocumentModel model = NewDocument();
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = "Site visit";
+            appointment.StartDateTime = DateTime.Today.AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddHours(10);
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                SchedulerView calendar = Field<SchedulerView>(main.ActiveMdiChild, "calendar");
+                calendar.SelectAppointment((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today)), false);
+                Run(main, Commands.AppointmentDeleteRange);
+                Assert.Empty(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today));
+                Assert.Equal("Undo Delete", EditItem(main, "EditUndo"));
+                ClickMenu(main, "EditUndo");
+                Assert.True(appointment.IsValid);
+                Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today));
+                Assert.Equal("Redo Delete", EditItem(main, "EditRedo"));
+                ClickMenu(main, "EditRedo");
+                Assert.Empty(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today));
+            }
+        }
     }
 }
