@@ -302,7 +302,12 @@ public abstract partial class CalendarSource
 			{
 				DateTime occurrence = item.GetAppointmentId().RangeStart.Date + record.StartDateTime.TimeOfDay;
 				if (start != occurrence || end - start != record.Duration)
-					record.CreateRecurrenceExceptionRecord(occurrence, start).EndDateTime = end;
+				{
+					Appointment3 exception = record.CreateRecurrenceExceptionRecord(occurrence, start);
+					exception.EndDateTime = end;
+					if (_achieveUI != null)
+						_achieveUI.ExecuteCommand(new CreateItemCommand("Change Appointment", exception), true, null);
+				}
 			}
 			else if (start != record.StartDateTime || end != record.EndDateTime)
 			{

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Dalriza.Achieve;
-using Dalriza.Command;
+using Dalriza.Common.Recurrence;
 using Dalriza.WeekView;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -78,6 +78,43 @@ namespace Achieve.Tests
                 Assert.Equal("Redo Delete", EditItem(main, "EditRedo"));
                 ClickMenu(main, "EditRedo");
                 Assert.Empty(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today));
+            }
+        }
+
+        // An occurrence of a weekly series dragged an hour later in the week is one Undo step named
+        // Change Appointment: Undo shows the occurrence at its time again, Redo moves it again.
+        [Fact]
+        public void Week_SeriesOccurrenceDragged_UndoPutsItBackAndRedoMovesItAgain()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoWeeklySchedule);
+                ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
+                WeekViewControl area = Field<WeekViewControl>(week, "ScheduleArea");
+                SchedulerView calendar = Field<SchedulerView>(week, "calendar");
+                DateTime day = area.GetColumnDate(0);
+                Appointment3 series = new Appointment3(model.GetDatabase());
+                series.Subject = "Standup";
+                series.StartDateTime = day.AddDays(-7).AddHours(9);
+                series.EndDateTime = day.AddDays(-7).AddHours(10);
+                RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
+                recurrence.AssignRule(new RecurrenceRule(day.AddDays(-7)));
+                series.RecurrenceId = recurrence.RecurrenceId;
+                series.IsRecurring = true;
+                area.RefreshDisplay(true);
+                IAppointment item = (IAppointment)Assert.Single(calendar.GetAppointmentsInRange(day, day));
+                System.Drawing.Rectangle rect = area.GetAppointmentRectInColumn(item, 0, false);
+                System.Drawing.Point grab = new System.Drawing.Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+                Drag(area, grab, new System.Drawing.Point(grab.X, grab.Y + area.ComputeTimeYCoord(day.AddHours(10)) - area.ComputeTimeYCoord(day.AddHours(9))));
+                Assert.Equal(day.AddHours(10), ((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(day, day))).GetStartDateTime());
+
+                Assert.Equal("Undo Change Appointment", EditItem(main, "EditUndo"));
+                ClickMenu(main, "EditUndo");
+                Assert.Equal(day.AddHours(9), ((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(day, day))).GetStartDateTime());
+                Assert.Equal("Redo Change Appointment", EditItem(main, "EditRedo"));
+                ClickMenu(main, "EditRedo");
+                Assert.Equal(day.AddHours(10), ((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(day, day))).GetStartDateTime());
             }
         }
     }
