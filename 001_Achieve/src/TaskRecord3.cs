@@ -230,9 +230,16 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		return new RecordDetailForm3(session, recordId, isNew) ;
 	}
 
+	/// <summary>
+	/// The task's recurrence dialog; on OK the rule is stored as one undo step, as in the task list.
+	/// </summary>
 	public override void SetRecurrence(DocumentModel session)
 	{
-		Task.SetRecurrence(session);
+		Task.BeginEdit();
+		bool set = Task.SetRecurrence(session);
+		Task.EndEdit();
+		if (set)
+			session.UndoManager.RecordAction(Task.CreateUndoAction(false));
 	}
 
 	public override int GetDisplayAppearancePriority(bool columnIsVisible, bool checkTaskStatus)

@@ -117,5 +117,30 @@ namespace Achieve.Tests
                 Assert.Equal(day.AddHours(10), ((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(day, day))).GetStartDateTime());
             }
         }
+
+        // Actions > Set Recurrence on a task row of the master outline is one Undo step, as in the
+        // task list: Undo makes the task one-off again, Redo makes it recur again.
+        [Fact]
+        public void Outline_SetRecurrence_UndoTakesTheRecurrenceBackAndRedoSetsItAgain()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Home";
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Water plants";
+            task.ProjectId = project.ProjectId;
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
+                Answer<RecurrenceDialog>(dialog => Field<Button>(dialog, "OkButton").PerformClick());
+                Run(main, Commands.ActionsSetRecurrence);
+                Assert.True(task.IsRecurring);
+                Assert.Equal("Undo", EditItem(main, "EditUndo"));
+                ClickMenu(main, "EditUndo");
+                Assert.False(task.IsRecurring);
+                ClickMenu(main, "EditRedo");
+                Assert.True(task.IsRecurring);
+            }
+        }
     }
 }
