@@ -247,8 +247,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
             // second keys differ.
             router.AssignChordShortcut(4294997303L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.E);
             router.AssignChordShortcut(4294997302L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.L);
-            // A second chord for the same command adds another key sequence for it.
-            router.AssignChordShortcut(4294997302L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.R);
+            router.AssignChordShortcut(4294997304L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.R);
             router.AssignShortcut(4294997298L, Keys.B | Keys.Control);
             router.AssignShortcut(4294997300L, Keys.I | Keys.Control);
             router.AssignShortcut(4294997299L, Keys.U | Keys.Control);
