@@ -357,6 +357,9 @@ public class Project2 : ScheduleRecordBase
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
                 foreach (TeamRoleRecord teamRole in goalsDatabase.ProjectTeamRoles.SelectBase(selectCriteria))
                 {
+                    // A sub-role is copied with its parent role, under the parent's copy.
+                    if (teamRole.HasPotentialParentInCollection())
+                        continue;
                     TeamRoleRecord teamRoleCopy;
                     teamRoleCopy = (TeamRoleRecord) CopyRelatedRecord(teamRole, "ProjectId", copiedRecords);
                     if (teamRoleCopy != null)
@@ -417,6 +420,9 @@ public class Project2 : ScheduleRecordBase
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
                 foreach (TaskRecord linkedTask in goalsDatabase.Tasks.SelectBase(selectCriteria))
                 {
+                    // A subtask is copied with its parent task, under the parent's copy.
+                    if (linkedTask.HasPotentialParentInCollection())
+                        continue;
                     TaskRecord linkedTaskCopy;
                     linkedTaskCopy = (TaskRecord) CopyRelatedRecord(linkedTask, "ProjectId", copiedRecords);
                     if (linkedTaskCopy != null)

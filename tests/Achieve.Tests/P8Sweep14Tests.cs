@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep 14 of jobs 8-14 and 18: life planning, goals and projects from templates.
+    /// </summary>
+    public class P8Sweep14Tests
+    {
+        // Job 18: File > New Project from Template copies a subtask and a sub-role once each into
+        // the new project, under the copies of their parent task and role (whatever order the
+        // template's rows come in).
+        [Fact]
+        public void File_NewProjectFromTemplateCopiesSubtasksAndSubRolesUnderTheirParentsCopies()
+        {
+            if (!(ModelApplication.Instance is AchieveApplication))
+                new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 template = new ProjectRecord3(db);
+            template.Name = "Build shed";
+            for (int i = 0; i < 6; i++)
+            {
+                TaskRecord sub = new TaskRecord(db);
+                sub.Name = "Saw boards";
+                sub.ProjectId = template.ProjectId;
+                TaskRecord task = new TaskRecord(db);
+                task.Name = "Buy wood";
+                task.ProjectId = template.ProjectId;
+                sub.ParentTaskId = task.TaskId;
+                TeamRoleRecord subRole = new TeamRoleRecord(db);
+                subRole.Title = "Carpenter";
+                subRole.ProjectId = template.ProjectId;
+                TeamRoleRecord role = new TeamRoleRecord(db);
+                role.Title = "Builder";
+                role.ProjectId = template.ProjectId;
+                subRole.ParentRoleId = role.RoleId;
+            }
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.FileNewProjectFromTemplate, template);
+                Assert.Equal(24, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                Assert.Equal(24, db.ProjectTeamRoles.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                foreach (TaskRecord t in db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (t.Name == "Saw boards")
+                    {
+                        TaskRecord parent = db.Tasks.FindById(t.ParentTaskId);
+                        Assert.NotNull(parent);
+                        Assert.Equal(t.ProjectId, parent.ProjectId);
+                    }
+                foreach (TeamRoleRecord r in db.ProjectTeamRoles.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (r.Title == "Carpenter")
+                    {
+                        TeamRoleRecord parent = db.ProjectTeamRoles.FindById(r.ParentRoleId);
+                        Assert.NotNull(parent);
+                        Assert.Equal(r.ProjectId, parent.ProjectId);
+                    }
+            }
+        }
+    }
+}
