@@ -342,6 +342,9 @@ public class Project2 : ScheduleRecordBase
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
                 foreach (DecisionRecord strategy in goalsDatabase.Strategies.SelectBase(selectCriteria))
                 {
+                    // A sub-strategy is copied with its parent strategy, under the parent's copy.
+                    if (strategy.HasPotentialParentInCollection())
+                        continue;
                     DecisionRecord strategyCopy;
                     strategyCopy = (DecisionRecord) CopyRelatedRecord(strategy, "ProjectId", copiedRecords);
                     if (strategyCopy != null)

@@ -12,11 +12,11 @@ namespace Achieve.Tests
     /// </summary>
     public class P8Sweep14Tests
     {
-        // Job 18: File > New Project from Template copies a subtask and a sub-role once each into
-        // the new project, under the copies of their parent task and role (whatever order the
+        // Job 18: File > New Project from Template copies a subtask, a sub-role and a sub-strategy once each into
+        // the new project, under the copies of their parent task, role and strategy (whatever order the
         // template's rows come in).
         [Fact]
-        public void File_NewProjectFromTemplateCopiesSubtasksAndSubRolesUnderTheirParentsCopies()
+        public void File_NewProjectFromTemplateCopiesSubtasksSubRolesAndSubStrategiesUnderTheirParentsCopies()
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
@@ -40,12 +40,23 @@ namespace Achieve.Tests
                 role.Title = "Builder";
                 role.ProjectId = template.ProjectId;
                 subRole.ParentRoleId = role.RoleId;
+                DecisionRecord subStrategy = new DecisionRecord(db);
+                subStrategy.Title = "Borrow tools";
+                subStrategy.ProjectId = template.ProjectId;
+                DecisionRecord strategy = new DecisionRecord(db);
+                strategy.Title = "Do it myself";
+                strategy.ProjectId = template.ProjectId;
+                subStrategy.ParentStrategyId = strategy.StrategyId;
             }
             using (MainForm2 main = Show(model))
             {
                 Run(main, Commands.FileNewProjectFromTemplate, template);
                 Assert.Equal(24, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
                 Assert.Equal(24, db.ProjectTeamRoles.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                Assert.Equal(24, db.Strategies.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
+                foreach (DecisionRecord s in db.Strategies.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                    if (s.Title == "Borrow tools")
+                        Assert.Equal(s.ProjectId, db.Strategies.FindById(s.ParentStrategyId).ProjectId);
                 foreach (TaskRecord t in db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (t.Name == "Saw boards")
                     {
