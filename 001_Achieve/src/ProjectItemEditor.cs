@@ -79,6 +79,7 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 	protected override void SaveData()
 	{
 		base.SaveData();
+		SaveItemInfo();
 		projectGrid.UpdateData();
 	}
 
