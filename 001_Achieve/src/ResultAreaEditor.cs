@@ -103,6 +103,15 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		return base.NextItem();
 	}
 
+	/// <summary>
+	/// The mission statement typed for the area is its before the wizard moves to another.
+	/// </summary>
+	protected override void SaveItemInfo()
+	{
+		base.SaveItemInfo();
+		editMissionStatement_Leave(this, EventArgs.Empty);
+	}
+
 	#endregion
 
 	#region Validation

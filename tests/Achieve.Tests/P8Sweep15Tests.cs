@@ -40,5 +40,36 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
+            // Job 30: the mission statement typed for a focus area on the weekly planning wizard's
+        // Focus Areas page is kept for that area when Wizard > Next Item goes on to the next one.
+        [Fact]
+        public void WeeklyPlanning_NextItemKeepsTheMissionStatementTypedForTheArea()
+        {
+            DocumentModel model = NewDocument();
+            new ResultArea(model.GetDatabase()).Name = "Home";
+            new ResultArea(model.GetDatabase()).Name = "Work";
+            MainForm2 main = Show(model);
+            try
+            {
+                Run(main, Commands.ToolsWeeklyPlanningWizard);
+                WeekPlannerForm wizard = Opened<WeekPlannerForm>();
+                Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(wizard).SelectedIndex = 1;
+                Application.DoEvents();
+                ResultAreaEditor page = Find<ResultAreaEditor>(wizard);
+                ResultArea first = Field<ResultArea>(page, "m_currentResultArea");
+                Activate(wizard);
+                Control mission = Field<Control>(page, "editMissionStatement");
+                mission.Focus();
+                mission.Text = "Calm";
+                ClickMenu(wizard, Commands.WizardInformationNextItem.ToString());
+                Assert.NotSame(first, Field<ResultArea>(page, "m_currentResultArea"));
+                Assert.Equal("Calm", first.MissionStatement);
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
