@@ -104,7 +104,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 	}
 
 	/// <summary>
-	/// The mission statement typed for the area is its before the wizard moves to another.
+	/// Keeps the mission statement typed for the area before the wizard moves to another.
 	/// </summary>
 	protected override void SaveItemInfo()
 	{
