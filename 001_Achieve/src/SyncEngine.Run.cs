@@ -266,6 +266,15 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             {
                 continue;
             }
+            // An item the run did not meet (older than the last sync) may still be in Outlook.
+            IDisposable item = link.SyncItemType == SyncItemType.Appointment ? (IDisposable)engine.GetAppointmentById(link.ExternalItemId, false, null)
+                : link.SyncItemType == SyncItemType.Task ? engine.GetTaskById(link.ExternalItemId, null) : null;
+            if (item != null)
+            {
+                item.Dispose();
+                link.ReadyForSyncCleanup = false;
+                continue;
+            }
             if (link.SyncItemType == SyncItemType.Appointment && preferences.PropagateImportAppointmentDelete)
             {
                 Appointment3 appointment = database.Appointments.FindById(link.InternalItemId);
