@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolbars;
 
 /// <summary>
 /// Hosts a StepListForm under a toolbar manager that docks on all four sides of this view.
@@ -15,18 +14,7 @@ public class ToolbarHostView: ViewContainerForm
 		// The toolbar manager is registered after InitializeComponent, because only then does it
 		// exist.
 		RegisterToolbarsManager(toolbarsManager2);
-		// Actions > View in Outline
-		PopupMenuTool actionsMenu = new PopupMenuTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ"));
-		actionsMenu.SharedProps.Caption = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
-		ButtonTool viewInOutline = new ButtonTool(Dalriza.Achieve.Commands.ActionsViewInOutline.ToString());
-		viewInOutline.SharedProps.Caption = "View in &Outline";
-		viewInOutline.SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
-		UltraToolbar menuBar = new UltraToolbar(StringDecoder.Decode("ᒶᓊᓒᓗᒶᓎᓗᓞ"));
-		menuBar.IsMainMenuBar = true;
-		toolbarsManager2.Tools.AddRange(new ToolBase[] { actionsMenu, viewInOutline });
-		actionsMenu.Tools.AddTool(viewInOutline.Key);
-		toolbarsManager2.Toolbars.Add(menuBar);
-		menuBar.Tools.AddTool(actionsMenu.Key);
+		AddViewInOutlineMenu(toolbarsManager2);
 	}
 
 	protected override ChildViewBase CreateChildView(DocumentModel neuron)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 
 /// <summary>
 /// A document window that holds one record view. The derived window builds its toolbars in its
@@ -17,6 +18,25 @@ public abstract class ViewContainerForm : DocumentFormBase
 	}
 
 	protected abstract ChildViewBase CreateChildView(DocumentModel document);
+
+	/// <summary>
+	/// A menu bar with Actions > View in Outline, for the windows whose view can show its records
+	/// in the master outline and that have no menu of their own.
+	/// </summary>
+	protected static void AddViewInOutlineMenu(UltraToolbarsManager manager)
+	{
+		PopupMenuTool actionsMenu = new PopupMenuTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ"));
+		actionsMenu.SharedProps.Caption = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+		ButtonTool viewInOutline = new ButtonTool(Dalriza.Achieve.Commands.ActionsViewInOutline.ToString());
+		viewInOutline.SharedProps.Caption = "View in &Outline";
+		viewInOutline.SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
+		UltraToolbar menuBar = new UltraToolbar(StringDecoder.Decode("ᒶᓊᓒᓗᒶᓎᓗᓞ"));
+		menuBar.IsMainMenuBar = true;
+		manager.Tools.AddRange(new ToolBase[] { actionsMenu, viewInOutline });
+		actionsMenu.Tools.AddTool(viewInOutline.Key);
+		manager.Toolbars.Add(menuBar);
+		menuBar.Tools.AddTool(actionsMenu.Key);
+	}
 
 	/// <summary>
 	/// True when the window was made to be shown inside a dialog rather than as a main window tab.

@@ -17,18 +17,7 @@ public partial class ToolbarHostForm4 : ViewContainerForm
         // the base view.
         InitializeObject();
         RegisterToolbarsManager(udockManager);
-        // Actions > View in Outline
-        PopupMenuTool actionsMenu = new PopupMenuTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒶᓎᓗᓞ"));
-        actionsMenu.SharedProps.Caption = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
-        ButtonTool viewInOutline = new ButtonTool(Dalriza.Achieve.Commands.ActionsViewInOutline.ToString());
-        viewInOutline.SharedProps.Caption = "View in &Outline";
-        viewInOutline.SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
-        UltraToolbar menuBar = new UltraToolbar(StringDecoder.Decode("ᒶᓊᓒᓗᒶᓎᓗᓞ"));
-        menuBar.IsMainMenuBar = true;
-        udockManager.Tools.AddRange(new ToolBase[] { actionsMenu, viewInOutline });
-        actionsMenu.Tools.AddTool(viewInOutline.Key);
-        udockManager.Toolbars.Add(menuBar);
-        menuBar.Tools.AddTool(actionsMenu.Key);
+        AddViewInOutlineMenu(udockManager);
     }
 
     /// <summary>

@@ -17,6 +17,31 @@ namespace Achieve.Tests
     /// </summary>
     internal static class MainWindowDriver
     {
+        /// <summary>The project form on its Risks page, its grid focused.</summary>
+        internal static BaseDocumentForm OpenRisks(MainForm2 main, ProjectRecord3 project, out RecordGrid grid)
+        {
+            Run(main, Commands.ViewGotoProjects);
+            BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(project, false);
+            Application.DoEvents();
+            grid = null;
+            foreach (Control control in All(form))
+            {
+                ActiproSoftware.UIStudio.TabStrip.TabStrip strip = control as ActiproSoftware.UIStudio.TabStrip.TabStrip;
+                for (int i = 0; strip != null && grid == null && i < strip.Pages.Count; i++)
+                {
+                    strip.SelectedIndex = i;
+                    Application.DoEvents();
+                    foreach (Control inner in All(strip.Pages[i]))
+                        if (inner is RecordGrid && inner.Name == "mRisksGrid")
+                            grid = (RecordGrid)inner;
+                }
+            }
+            Activate(form);
+            grid.Focus();
+            Application.DoEvents();
+            return form;
+        }
+
         internal static MainForm2 Show(DocumentModel model)
         {
             MainForm2 main = new MainForm2(model);

@@ -15,20 +15,8 @@ namespace Achieve.Tests
         /// <summary>The project form on its Risks page, the risk's row active and selected in the focused grid.</summary>
         private static RecordGrid OpenOnRisks(MainForm2 main, ProjectRecord3 project, out BaseDocumentForm form)
         {
-            ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
-            form = (BaseDocumentForm)list.OpenRecordForm(project, false);
-            ActiproSoftware.UIStudio.TabStrip.TabStrip strip = Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(form);
-            RecordGrid grid = null;
-            for (int i = 0; grid == null; i++)
-            {
-                strip.SelectedIndex = i;
-                Application.DoEvents();
-                foreach (Control control in All(strip.Pages[i]))
-                    if (control is RecordGrid && control.Name == "mRisksGrid")
-                        grid = (RecordGrid)control;
-            }
-            Activate(form);
-            grid.Focus();
+            RecordGrid grid;
+            form = OpenRisks(main, project, out grid);
             grid.ActiveRow = grid.Rows[0];
             grid.ActiveRow.Selected = true;
             Application.DoEvents();
