@@ -100,6 +100,21 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         return records.Count > 0 ? (SyncRecord)records[0] : null;
     }
 
+    /// <summary>
+    /// The project of the given name, or null.
+    /// </summary>
+    protected ProjectRecord3 FindProject(string name)
+    {
+        if (string.IsNullOrEmpty(name))
+        {
+            return null;
+        }
+        RecordSelectCriteria criteria = new RecordSelectCriteria(true);
+        criteria.AddFilter(StringDecoder.Decode("ᒷᓊᓖᓎ"), RecordFilterOperator.Equal, name);
+        ArrayList records = database.Projects.SelectBase(criteria);
+        return records.Count > 0 ? (ProjectRecord3)records[0] : null;
+    }
+
     protected SyncRecord CreateLink(SyncItemType itemType, SyncDirection direction, Guid internalId, string entryId, DateTime outlookModified)
     {
         SyncRecord link = new SyncRecord(database);
@@ -122,6 +137,15 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             DataRecord record = link.SyncItemType == SyncItemType.Project
                 ? (DataRecord)database.Projects.FindById(link.InternalItemId)
                 : (DataRecord)database.Tasks.FindById(link.InternalItemId);
+            // A task that came from Outlook and was marked complete there goes, when the preferences ask.
+            TaskRecord imported = record as TaskRecord;
+            if (imported != null && link.IsImport() && userOutlookPreferences.DeleteTasksInAPWhenDeletedInOutlook && importTask.Complete && !imported.IsCompleted
+                && userOutlookPreferences.RequestOutlookDataDeleteConfirmation(StringDecoder.Decode("ᒽᓊᓜᓔ"), imported.Name))
+            {
+                imported.DeleteRecord(false, true);
+                link.ReadyForSyncCleanup = false;
+                return;
+            }
             importTask.SynchronizeTaskWithLog(document, record, link, userOutlookPreferences, ref modified);
             link.LastSyncDate = DateTime.Now;
         }
@@ -129,6 +153,12 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         {
             TaskRecord task = new TaskRecord(database);
             importTask.SyncTask(task, userOutlookPreferences, ref modified);
+            // An Outlook task brings no project: it goes under the project the preferences name.
+            ProjectRecord3 project = FindProject(userOutlookPreferences.OutlookTaskImportProjectName);
+            if (project != null)
+            {
+                task.ProjectId = project.ProjectId;
+            }
             CreateLink(SyncItemType.Task, SyncDirection.Import, task.TaskId, importTask.EntryId, importTask.LastModificationTime);
         }
     }
@@ -281,6 +311,14 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
                 if (appointment != null && preferences.RequestOutlookDataDeleteConfirmation("Appointment", appointment.Subject))
                 {
                     appointment.DeleteRecord(false, true);
+                }
+            }
+            else if (link.SyncItemType == SyncItemType.Task && link.IsImport() && preferences.DeleteTasksInAPWhenDeletedInOutlook)
+            {
+                TaskRecord task = database.Tasks.FindById(link.InternalItemId);
+                if (task != null && preferences.RequestOutlookDataDeleteConfirmation(StringDecoder.Decode("ᒽᓊᓜᓔ"), task.Name))
+                {
+                    task.DeleteRecord(false, true);
                 }
             }
             link.DeleteRecord(false, true);

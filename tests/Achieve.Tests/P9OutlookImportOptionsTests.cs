@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>Job 38: the import-side Outlook task options of Tools > Outlook Synchronization.</summary>
+    public class P9OutlookImportOptionsTests
+    {
+        private static void OutlookSync(MainForm2 main)
+        {
+            WhenShown(open => open is OutlookSyncForm, open =>
+            {
+                ((IButtonControl)((Form)open).AcceptButton).PerformClick();
+                ((IButtonControl)((Form)open).CancelButton).PerformClick();
+            });
+            Run(main, Commands.ToolsOutlookSynchronization);
+        }
+
+        private static Outlook.TaskItem NewOutlookTask(string subject)
+        {
+            Outlook.TaskItem item = (Outlook.TaskItem)new Outlook.Application().CreateItem(Outlook.OlItemType.olTaskItem);
+            item.Subject = subject;
+            item.Save();
+            return item;
+        }
+
+        private static int TasksNamed(DocumentModel model, string name)
+        {
+            int count = 0;
+            foreach (TaskRecord task in model.Database.Tasks.SelectBase(null))
+                if (task.Name == name)
+                    count++;
+            return count;
+        }
+
+        // "Delete Outlook tasks in AP when they are deleted or marked complete in Outlook": a task
+        // that came from Outlook goes when its Outlook task is deleted, or marked complete, there.
+        [Fact]
+        public void TaskFromOutlookIsDeletedWhenDeletedOrCompletedThere()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            model.Settings.Outlook.ConfirmOutlookDataDeletes = false;
+            model.Settings.Outlook.DeleteTasksInAPWhenDeletedInOutlook = true;
+            try
+            {
+                Outlook.TaskItem passport = NewOutlookTask("Renew passport");
+                Outlook.TaskItem car = NewOutlookTask("Wash the car");
+                using (MainForm2 main = MainWindowDriver.Show(model))
+                {
+                    OutlookSync(main);
+                    Assert.Equal(1, TasksNamed(model, "Renew passport"));
+                    Assert.Equal(1, TasksNamed(model, "Wash the car"));
+                    passport.Delete();
+                    car.Complete = true;
+                    car.Save();
+                    OutlookSync(main);
+                }
+                Assert.Equal(0, TasksNamed(model, "Renew passport"));
+                Assert.Equal(0, TasksNamed(model, "Wash the car"));
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
+
+        // "If tasks have no project info, just assign them all to this project:": a task taken in
+        // from Outlook goes under the project of that name.
+        [Fact]
+        public void TaskFromOutlookGoesUnderTheNamedProject()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            model.Settings.Outlook.OutlookTaskImportProjectName = "Errands";
+            ProjectRecord3 errands = new ProjectRecord3(model.Database);
+            errands.Name = "Errands";
+            try
+            {
+                NewOutlookTask("Buy stamps");
+                using (MainForm2 main = MainWindowDriver.Show(model))
+                    OutlookSync(main);
+                TaskRecord stamps = null;
+                foreach (TaskRecord task in model.Database.Tasks.SelectBase(null))
+                    if (task.Name == "Buy stamps")
+                        stamps = task;
+                Assert.NotNull(stamps);
+                Assert.Equal(errands.ProjectId, stamps.ProjectId);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
+    }
+}
