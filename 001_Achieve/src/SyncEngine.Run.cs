@@ -101,7 +101,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
     }
 
     /// <summary>
-    /// The project of the given name, or null.
+    /// The project of the given name, made when there is none yet; null for no name.
     /// </summary>
     protected ProjectRecord3 FindProject(string name)
     {
@@ -112,7 +112,13 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         RecordSelectCriteria criteria = new RecordSelectCriteria(true);
         criteria.AddFilter(StringDecoder.Decode("ᒷᓊᓖᓎ"), RecordFilterOperator.Equal, name);
         ArrayList records = database.Projects.SelectBase(criteria);
-        return records.Count > 0 ? (ProjectRecord3)records[0] : null;
+        if (records.Count > 0)
+        {
+            return (ProjectRecord3)records[0];
+        }
+        ProjectRecord3 project = new ProjectRecord3(database);
+        project.Name = name;
+        return project;
     }
 
     protected SyncRecord CreateLink(SyncItemType itemType, SyncDirection direction, Guid internalId, string entryId, DateTime outlookModified)

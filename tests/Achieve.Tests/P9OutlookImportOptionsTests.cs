@@ -74,8 +74,8 @@ namespace Achieve.Tests
             }
         }
 
-        // "If tasks have no project info, just assign them all to this project:": a task taken in
-        // from Outlook goes under the project of that name.
+        // "If tasks have no project info, just assign them all to this project:": the tasks taken in
+        // from Outlook go under one project of that name, made when the document has none.
         [Fact]
         public void TaskFromOutlookGoesUnderTheNamedProject()
         {
@@ -84,19 +84,20 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;
             model.Settings.Outlook.OutlookTaskImportProjectName = "Errands";
-            ProjectRecord3 errands = new ProjectRecord3(model.Database);
-            errands.Name = "Errands";
             try
             {
                 NewOutlookTask("Buy stamps");
+                NewOutlookTask("Post letters");
                 using (MainForm2 main = MainWindowDriver.Show(model))
                     OutlookSync(main);
-                TaskRecord stamps = null;
+                Guid projectId = Guid.Empty;
                 foreach (TaskRecord task in model.Database.Tasks.SelectBase(null))
-                    if (task.Name == "Buy stamps")
-                        stamps = task;
-                Assert.NotNull(stamps);
-                Assert.Equal(errands.ProjectId, stamps.ProjectId);
+                {
+                    Assert.NotEqual(Guid.Empty, task.ProjectId);
+                    Assert.True(projectId == Guid.Empty || projectId == task.ProjectId);
+                    projectId = task.ProjectId;
+                }
+                Assert.Equal("Errands", model.Database.Projects.FindById(projectId).Name);
             }
             finally
             {
