@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Dalriza.Achieve.Outlook;
+using Dalriza.Achieve.PTA;
 using Dalriza.Achieve.Sync;
 using Dalriza.Record;
 
@@ -221,11 +222,11 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
         }
 
-        if (preferences.ExportTasks && preferences.IncludeTasksInTaskExport)
+        if (preferences.ExportTasks)
         {
             foreach (TaskRecord task in database.Tasks.SelectBase(null))
             {
-                if (linked.ContainsKey(task.TaskId) || (task.IsCompleted && !preferences.ExportCompletedTasksToOutlook))
+                if (linked.ContainsKey(task.TaskId) || (task.IsCompleted && !preferences.ExportCompletedTasksToOutlook) || !IsExportedTask(task, preferences))
                 {
                     continue;
                 }
@@ -233,6 +234,41 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
                 {
                     item.PushTask(task, preferences);
                     CreateLink(SyncItemType.Task, SyncDirection.Export, task.TaskId, item.EntryId, item.LastModificationTime);
+                }
+            }
+            foreach (ProjectRecord3 project in database.Projects.SelectBase(null))
+            {
+                if (linked.ContainsKey(project.ProjectId) || project.IsGoalOrDream || (project.IsCompleted && !preferences.ExportCompletedTasksToOutlook) || !IsExportedTask(project, preferences))
+                {
+                    continue;
+                }
+                using (TaskItem item = engine.CreateTask())
+                {
+                    item.PushProject(project, preferences);
+                    CreateLink(SyncItemType.Project, SyncDirection.Export, project.ProjectId, item.EntryId, item.LastModificationTime);
+                }
+            }
+        }
+
+        // An Outlook task sent for a task or project the options now leave out is deleted with its
+        // link; a project's link is kept while its Outlook task is there, as a task's is.
+        foreach (SyncRecord link in database.SyncRecords.SelectBase(null))
+        {
+            DataRecord record = link.SyncItemType == SyncItemType.Project ? (DataRecord)database.Projects.FindById(link.InternalItemId)
+                : link.SyncItemType == SyncItemType.Task ? database.Tasks.FindById(link.InternalItemId) : null;
+            bool leftOut = record != null && preferences.DeleteNonExportedTasksInOutlook && link.SyncDirection == SyncDirection.Export && !IsExportedTask(record, preferences);
+            if (leftOut || (record is ProjectRecord3 && link.ReadyForSyncCleanup))
+            {
+                using (TaskItem item = engine.GetTaskById(link.ExternalItemId, null))
+                {
+                    if (item != null && !leftOut)
+                    {
+                        link.ReadyForSyncCleanup = false;
+                    }
+                    else if (item != null && item.TryDeleteTask(preferences))
+                    {
+                        link.DeleteRecord(false, true);
+                    }
                 }
             }
         }
@@ -252,6 +288,33 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The task export options take this task or project: tasks or projects are included, a task
+    /// has no subtasks when only leaf tasks go, its project is a personal one or a work one as those
+    /// are chosen, and its own priority or its project's passes the priority filter.
+    /// </summary>
+    public static bool IsExportedTask(DataRecord record, OutlookPreferences preferences)
+    {
+        TaskRecord task = record as TaskRecord;
+        ProjectRecord3 project = task != null ? task.Project : (ProjectRecord3)record;
+        if (task != null ? !preferences.IncludeTasksInTaskExport || (preferences.OnlyExportLeafTasks && task.GetChildRecords().Count > 0) : !preferences.IncludeProjectsInTaskExport)
+        {
+            return false;
+        }
+        if (project != null && !(project.Sensitivity == ProjectSensitivity.Personal ? preferences.ExportPersonalPTs : preferences.ExportWorkPTs))
+        {
+            return false;
+        }
+        return (task != null && IsWithinPriorityFilter(task.Priority, preferences)) || (project != null && IsWithinPriorityFilter(project.Priority, preferences));
+    }
+
+    private static bool IsWithinPriorityFilter(int priority, OutlookPreferences preferences)
+    {
+        PriorityRange range = DataRecord.GetPriorityRange(priority);
+        return preferences.TaskExportPriorityFilter == TaskExportPriorityFilter.AllPriorities || range == PriorityRange.High
+            || (preferences.TaskExportPriorityFilter == TaskExportPriorityFilter.HighAndMedium && range == PriorityRange.Medium);
     }
 
     /// <summary>

@@ -24,6 +24,8 @@ namespace Dalriza.Achieve.Outlook
 			ReimportAppointmentChanges = true;
 			ReimportContactChanges = true;
 			IncludeTasksInTaskExport = true;
+			ExportWorkPTs = true;
+			ExportPersonalPTs = true;
 			SyncTaskDates = true;
 			ExportTaskNotes = true;
 			ConfirmOutlookDataDeletes = true;
