@@ -220,6 +220,17 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   } // end of OpenEvent method
 
   /// <summary>
+  /// Open (the right-click menu's): the selected appointments and events open as a double click opens them.
+  /// </summary>
+  [Command((long)Dalriza.Achieve.Commands.FileOpenSelectedItems)]
+  protected void OnFileOpenSelectedItems(CommandInfo command) {
+    foreach (object item in ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments()) {
+      if (item is CalendarEventInstance) OpenEvent((CalendarEventInstance)item, false);
+      else if (item is AppointmentItem3) OpenAppointment((AppointmentItem3)item, false);
+    }
+  } // end of OnFileOpenSelectedItems method
+
+  /// <summary>
   /// Reuses the form already registered for this id, or builds and registers a new one. For a
   /// recurring appointment the user chooses occurrence or series, and cancelling returns before any
   /// form opens.

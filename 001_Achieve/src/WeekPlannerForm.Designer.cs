@@ -53,6 +53,18 @@ public partial class WeekPlannerForm
 		standardBar.DockedColumn = 0;
 		standardBar.DockedRow = 1;
 		this._tmgrUltraToolbarsManager.Toolbars.AddRange(new UltraToolbar[] { menuToolbar, standardBar });
+		// The time chart page's right-click menus (as the week view's), with the tools the wizard carries out.
+		PopupMenuTool appointmentMenu = new PopupMenuTool(StringDecoder.Decode("ᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"));
+		PopupMenuTool nonAppointmentMenu = new PopupMenuTool(StringDecoder.Decode("ᒷᓘᓗᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒬᓘᓗᓝᓎᓡᓝᒶᓎᓗᓞ"));
+		ButtonTool openTool = new ButtonTool(StringDecoder.Decode("ᒯᓒᓕᓎᒸᓙᓎᓗᒼᓎᓕᓎᓌᓝᓎᓍᒲᓝᓎᓖᓜ"));
+		ButtonTool undoTool = new ButtonTool(StringDecoder.Decode("ᒮᓍᓒᓝᒾᓗᓍᓘ"));
+		ButtonTool redoTool = new ButtonTool(StringDecoder.Decode("ᒮᓍᓒᓝᒻᓎᓍᓘ"));
+		openTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒏᒸᓙᓎᓗᒉᒼᓎᓕᓎᓌᓝᓎᓍᒉᒲᓝᓎᓖᒑᓜᒒ");
+		undoTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒏᒾᓗᓍᓘ");
+		redoTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒏᒻᓎᓍᓘ");
+		appointmentMenu.Tools.AddRange(new ToolBase[] { new ButtonTool(openTool.Key) });
+		nonAppointmentMenu.Tools.AddRange(new ToolBase[] { new ButtonTool(undoTool.Key), new ButtonTool(redoTool.Key) });
+		this._tmgrUltraToolbarsManager.Tools.AddRange(new ToolBase[] { appointmentMenu, nonAppointmentMenu, openTool, undoTool, redoTool });
 		// 
 		// status bar
 		// 
