@@ -368,6 +368,8 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
         }
 
         LoadTimeChartPicker();
+        // The calendar rereads its items, which it took before the source had its document.
+        _calnProjects.RefreshDisplay(true);
     } // end of LoadData method 
 
     /// <summary>

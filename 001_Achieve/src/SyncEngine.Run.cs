@@ -286,22 +286,16 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
         }
 
-        // An Outlook task sent for a task or project the options now leave out is deleted with its
-        // link; a project's link is kept while its Outlook task is there, as a task's is.
+        // An Outlook task sent for a task or project the options now leave out is deleted with its link.
         foreach (SyncRecord link in database.SyncRecords.SelectBase(null))
         {
             DataRecord record = link.SyncItemType == SyncItemType.Project ? (DataRecord)database.Projects.FindById(link.InternalItemId)
                 : link.SyncItemType == SyncItemType.Task ? database.Tasks.FindById(link.InternalItemId) : null;
-            bool leftOut = record != null && preferences.DeleteNonExportedTasksInOutlook && link.SyncDirection == SyncDirection.Export && !IsExportedTask(record, preferences);
-            if (leftOut || (record is ProjectRecord3 && link.ReadyForSyncCleanup))
+            if (record != null && preferences.DeleteNonExportedTasksInOutlook && link.SyncDirection == SyncDirection.Export && !IsExportedTask(record, preferences))
             {
                 using (TaskItem item = engine.GetTaskById(link.ExternalItemId, null))
                 {
-                    if (item != null && !leftOut)
-                    {
-                        link.ReadyForSyncCleanup = false;
-                    }
-                    else if (item != null && item.TryDeleteTask(preferences))
+                    if (item != null && item.TryDeleteTask(preferences))
                     {
                         link.DeleteRecord(false, true);
                     }
@@ -367,7 +361,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
             // An item the run did not meet (older than the last sync) may still be in Outlook.
             IDisposable item = link.SyncItemType == SyncItemType.Appointment ? (IDisposable)engine.GetAppointmentById(link.ExternalItemId, false, null)
-                : link.SyncItemType == SyncItemType.Task ? engine.GetTaskById(link.ExternalItemId, null) : null;
+                : link.SyncItemType == SyncItemType.Task || link.SyncItemType == SyncItemType.Project ? engine.GetTaskById(link.ExternalItemId, null) : null;
             if (item != null)
             {
                 item.Dispose();

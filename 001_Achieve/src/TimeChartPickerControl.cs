@@ -92,6 +92,8 @@ public partial class TimeChartPickerControl : DateRangeView
         // The picker is reloaded on every load, whether first or repeated, so it reflects current
         // data.
         LoadTimeChartPicker();
+        // The calendar rereads its items, which it took before the source had its document.
+        _calnProjects.RefreshDisplay(true);
     }
 
 	protected override void SaveData()

@@ -23,8 +23,6 @@ namespace Achieve.Tests
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            // The calendar pages read the day's items when their time chart picker takes its first chart.
-            new TimeChart(model.GetDatabase()).Name = "Work";
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
                 RightClickOpens<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard, "TimeChartPlannerEditor", appointment);
