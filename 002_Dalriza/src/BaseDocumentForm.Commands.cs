@@ -217,6 +217,21 @@ public partial class BaseDocumentForm
 	}
 
 	/// <summary>
+	/// Fill Down (Ctrl+Shift+D) gives the active cell of the focused record grid the value of the
+	/// cell above it (one undo step, through the grid's cell update).
+	/// </summary>
+	[Command((long)StandardCommands.EditFillDown)]
+	protected void OnEditFillDown(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		Infragistics.Win.UltraWinGrid.UltraGridCell cell = grid != null ? grid.ActiveCell : null;
+		if (cell != null && !cell.IsInEditMode && !cell.Column.IsReadOnly && cell.Row.Index > 0)
+		{
+			cell.Value = cell.Row.ParentCollection[cell.Row.Index - 1].Cells[cell.Column.Key].Value;
+		}
+	}
+
+	/// <summary>
 	/// The Edit items' state (and the Undo/Redo text) follow the focused control and the undo
 	/// history.
 	/// </summary>
