@@ -684,7 +684,7 @@ public partial class ProgressChartForm : Form
 		this.exportButton.Name = "exportButton";
 		this.exportButton.TabIndex = 7;
 		this.exportButton.Text = "E&xport ...";
-		this.exportButton.Click += new System.EventHandler(this.CloseButton_Click);
+		this.exportButton.Click += new System.EventHandler(this.HideNameFilterButton_Clicked);
 		// 
 		// CloseButton
 		// 
@@ -693,7 +693,7 @@ public partial class ProgressChartForm : Form
 		this.CloseButton.Name = "CloseButton";
 		this.CloseButton.TabIndex = 5;
 		this.CloseButton.Text = "&Close";
-		this.CloseButton.Click += new System.EventHandler(this.HideNameFilterButton_Clicked);
+		this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
 		// 
 		// hideNameFilterButton
 		// 
