@@ -661,7 +661,7 @@ public partial class ProgressChartForm : Form
 		this.ProjectNameFilter.Location = new System.Drawing.Point(672, 536);
 		this.ProjectNameFilter.Name = "ProjectNameFilter";
 		this.ProjectNameFilter.TabIndex = 6;
-		this.ProjectNameFilter.Text = "F&ilter...";
+		this.ProjectNameFilter.Text = "&Print...";
 		this.ProjectNameFilter.Click += new System.EventHandler(this.ExportChart_Click);
 		// 
 		// schesduledCheckbox
