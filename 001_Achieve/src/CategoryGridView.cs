@@ -39,6 +39,10 @@ public partial class CategoryGridView : ChildViewBase
     {
         return m_RouterObject.Handle(this, _Message, _HandleProcedure, _State);
     }
+    public override long GetCommandContextId()
+    {
+        return (long)Dalriza.Achieve.CommandContexts.ResultAreaView;
+    }
     /// <summary>
     /// A new record inherits its category and parent from the first selected record, if any. The
     /// edit filter is queued and the display refreshed before the form opens, so the new record
