@@ -11,6 +11,7 @@ public abstract class ViewContainerForm : DocumentFormBase
 {
 	private ChildViewBase childView;
 	private bool isInDialog;
+	private bool viewDataLoaded;
 
 	protected ViewContainerForm(DocumentModel document, bool isInDialog) : base(document)
 	{
@@ -63,6 +64,9 @@ public abstract class ViewContainerForm : DocumentFormBase
 			AddChildView(childView);
 			OnClientViewLoaded(childView);
 			childView.BringToFront();
+			// A layout restored before the view was made: the view takes the state it kept there.
+			if (viewDataLoaded && ViewContainerData.HasProperty(childView.ViewPreferencePath != null ? childView.ViewPreferencePath : childView.GetType().Name))
+				childView.OnViewContainerDataLoaded(true);
 		}
 	}
 
@@ -75,6 +79,7 @@ public abstract class ViewContainerForm : DocumentFormBase
 	protected override void OnViewContainerDataLoaded(bool loadingSucceeded)
 	{
 		base.OnViewContainerDataLoaded(loadingSucceeded);
+		viewDataLoaded = loadingSucceeded;
 		if (childView != null)
 			childView.OnViewContainerDataLoaded(loadingSucceeded);
 	}
