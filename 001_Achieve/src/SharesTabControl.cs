@@ -17,6 +17,17 @@ public class SharesTabControl : RecordDetailForm4.FormAccessor
 	{
 		base.InitializeControls();
 		RegisterRecordGrid(gridRecords);
+		gridRecords.AddRecordCommittingHandler(new RecordGrid.RecordCommittingEventHandler(gridRecords_RecordActivated));
+	}
+
+	/// <summary>
+	/// A role row opened (double click, Enter or Open) opens the role's form, as on the goal form's Team page.
+	/// </summary>
+	private void gridRecords_RecordActivated(object sender, RecordGrid.RowOpenEventArgs record)
+	{
+		DataRecord currentRecord = gridRecords.GetRecord(record.Row);
+		if (currentRecord is TeamRoleRecord)
+			OpenInformationForm(160, currentRecord.RecordId, DetailSyncEnabled, CurrentDocument(), ClonedDatabaseConnection(), typeof(RecordMainForm), false);
 	}
 
 	protected override void LoadData(bool newControl)
@@ -27,6 +38,7 @@ public class SharesTabControl : RecordDetailForm4.FormAccessor
 		{
 			ClonedDatabaseConnection().ProjectTeamRoles.LoadRecords(CurrentDocument().GetDatabase().ProjectTeamRoles, DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().ProjectTeamRoles);
+			RegisterDetailRecordType(12, ClonedDatabaseConnection().ProjectTeamRoles);
 			m_projectRecords = new ProjectRecordCollection2(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			m_projectRecords.FilterOnProjectId(CurrentRecordId());
 			gridRecords.SetDataSource(m_projectRecords);
