@@ -220,7 +220,7 @@ namespace Achieve.Tests
                 Form form = OpenFrom(main, Commands.ViewGotoProjects, doc.Project);
                 AssertPagesShow(form, new[] { "Projects.", "Kitchen" }, "ProjectGeneralPage", "ProjectDetailForm2", "ProjectVisionPage", "StakeholderGridForm",
                     "ObjectiveListControl", "ProjectStrategyPage", "SharesTabControl", "ProjectItemsPage", "WorkOrderDetailPanel");
-                Assert.Equal("ScopeDetailsForm,StakeholderDialog,RiskDetailsForm,ItemPropertiesDialog,ItemEditorForm", string.Join(",", OpenRows(form, "attachmentsGrid")));
+                Assert.Equal("ScopeDetailsForm,StakeholderDialog,RiskDetailsForm,RecordMainForm,ItemPropertiesDialog,ItemEditorForm", string.Join(",", OpenRows(form, "attachmentsGrid")));
                 form.Close();
             }
             finally
