@@ -1042,6 +1042,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	/// </summary>
 	public virtual void OnViewContainerDataLoaded(bool loadingSucceeded)
 	{
+		LoadLayoutData(GetFilterState());
 		RefreshFilters();
 	}
 

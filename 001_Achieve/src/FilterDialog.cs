@@ -8,6 +8,7 @@ using Dalriza.Model.Persistence;
 /// keys, so renaming one orphans data saved under the old name.
 /// </summary>
 [PersistentClass("{0AA75BAB-2BFA-4d4a-A7CD-6ED9012A134B}", 1, StoreStructureLayout.Fixed)]
+[Serializable]
 public class SearchCriteria
 {
     [PersistedField("MatchAll", 0)]

@@ -9,6 +9,7 @@ using Dalriza.Achieve.EFL;
 /// leaves out notes flagged done. The other values are only kept and edited in the dialog.
 /// </summary>
 [PersistentClass("{7C2E4A91-3B5D-4F08-9E61-2A4D8B0C5F17}", 1, StoreStructureLayout.Fixed)]
+[Serializable]
 public class NoteItemFilter
 {
     [PersistedField("NamePrompt", 0)]

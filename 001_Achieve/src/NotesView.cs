@@ -161,6 +161,7 @@ Dalriza.Model.Preferences settings=GetFilterState();
 if(settings!=null) {
 settings.SetProperty("NotesGridSplitterDistance", gridSplitRatio, true);
 settings.SetProperty("NotesWindowSortNoteSplitterDistance", sideBySideSplitRatio, true);
+settings.SetProperty("MyToDoFilter", noteFilter, true);
 }
 }
 protected void CaptureSplitRatio() {

@@ -120,6 +120,15 @@ public partial class Record2 : ChildViewBase
         }
     }
 
+    /// <summary>
+    /// The current filter is kept in the view's layout data, where LoadLayoutData reads it back.
+    /// </summary>
+    protected override void SaveViewDataToDocument()
+    {
+        base.SaveViewDataToDocument();
+        GetFilterState().SetProperty(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛ"), currentFilter, true);
+    }
+
     protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e)
     {
         base.RowCellAppearanceHandler(sender, e);

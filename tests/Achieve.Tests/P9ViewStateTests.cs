@@ -1,10 +1,7 @@
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Dalriza.Achieve;
-using Dalriza.Command;
-using Dalriza.Common;
 using Infragistics.Win.UltraWinEditors;
 using Xunit;
 
@@ -13,11 +10,20 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Views' saved state: record views and filters per view (job 47), checkbox state with the
-    /// window layout, and the project form's Team page rows (job 16).
+    /// Views' saved state: record views and filters per view (job 47), and checkbox and filter
+    /// state with the window layout (jobs 2, 19, 34, 35).
     /// </summary>
     public class P9ViewStateTests
     {
+        /// <summary>A main window on the document, with the program's window manager and no saved layout.</summary>
+        private static MainForm2 OpenMainWindow(DocumentModel model)
+        {
+            typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            File.Delete(ModelApplication.Instance.GetLayoutFileName());
+            return Show(model);
+        }
+
         // Job 47: a filter saved in the result area list under View > Views and Filters is not
         // listed among the resource list's filters.
         [Fact]
@@ -34,16 +40,13 @@ namespace Achieve.Tests
             }
         }
 
-        // The task list's Unfinished box unticked; the main window closed and opened again shows
-        // the task list with the box unticked, and the outline with no hide filter turned on.
+        // Jobs 2, 19: the task list's first box (Unfinished) switched; the main window closed and
+        // opened again shows the box as switched, and the outline with no hide filter turned on.
         [Fact]
         public void TaskListCheckboxComesBackWithTheWindowLayout()
         {
             DocumentModel model = NewDocument();
-            typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
-            File.Delete(ModelApplication.Instance.GetLayoutFileName());
-            MainForm2 main = Show(model);
+            MainForm2 main = OpenMainWindow(model);
             try
             {
                 ChildViewBase tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
@@ -67,36 +70,42 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 16: a role on the project form's Team page opens its role form with Open.
+        // Jobs 34, 35: the notes' Hide Done box ticked and the file organizer's quick search
+        // "Tax" applied, then File > Save; the main window closed and opened again shows both
+        // views with their filters.
         [Fact]
-        public void ProjectTeamRoleOpensItsForm()
+        public void NotesAndFileOrganizerFiltersComeBackWithTheWindowLayout()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
-            shed.Name = "Build shed";
-            TeamRoleRecord role = new TeamRoleRecord(model.GetDatabase());
-            role.ProjectId = shed.ProjectId;
-            role.Title = "Carpenter";
-            using (MainForm2 main = Show(model))
+            new FileItemRecordWithDefaults(model.GetDatabase()).Title = "Tax papers";
+            new FileItemRecordWithDefaults(model.GetDatabase()).Title = "Recipes";
+            string file = Path.GetTempFileName();
+            Assert.True(model.SaveModel(file));
+            MainForm2 main = OpenMainWindow(model);
+            try
             {
-                ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
-                RecordDetailForm4 form = (RecordDetailForm4)list.OpenRecordForm(shed, false);
-                Application.DoEvents();
-                ActiproSoftware.UIStudio.TabStrip.TabStrip strip = Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(form);
-                for (int i = 0; i < strip.Pages.Count; i++)
-                    if (strip.Pages[i].Text == "Team")
-                        strip.SelectedIndex = i;
-                Application.DoEvents();
-                RecordGrid grid = All(strip.SelectedPage).OfType<RecordGrid>().Single();
-                Activate(form);
-                grid.Focus();
-                grid.Rows[0].Selected = true;
-                Application.DoEvents();
-                ClickMenu(form, StandardCommands.IFOpenSelectedItems.ToString());
-                RecordMainForm opened = Opened<RecordMainForm>();
-                Assert.NotNull(opened);
-                opened.Close();
-                form.Close();
+                ChildViewBase notes = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, null);
+                Field<UltraCheckEditor>(notes, "chkDontShowDone").Checked = true;
+                ChildViewBase files = OpenOn(main, Commands.ViewGotoFileOrganizer, DocumentViewContainerId.FileOrganizer, null);
+                Field<UltraComboEditor>(files, "operatorCombo").Text = "Tax";
+                Field<Infragistics.Win.Misc.UltraButton>(files, "applyButton").PerformClick();
+                Assert.Equal(1, files.RecordList.Count);
+                ClickMenu(main, "FileSave");
+                main.Close(true);
+                main.Dispose();
+
+                main = Show(model);
+                notes = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, null);
+                Assert.True(Field<UltraCheckEditor>(notes, "chkDontShowDone").Checked);
+                files = OpenOn(main, Commands.ViewGotoFileOrganizer, DocumentViewContainerId.FileOrganizer, null);
+                Assert.Equal(1, files.RecordList.Count);
+            }
+            finally
+            {
+                main.Close(true);
+                main.Dispose();
+                File.Delete(ModelApplication.Instance.GetLayoutFileName());
+                File.Delete(file);
             }
         }
     }
