@@ -8,6 +8,7 @@ public class Reminder : IReminder
 {
 	private Metric3 metric;
 	private Appointment3 appointment;
+	private TaskRecord task;
 	private ReminderManager manager;
 	private DateTime dueDateTime;
 	private DateTime reminderTime;
@@ -34,6 +35,16 @@ public class Reminder : IReminder
 	}
 
 	/// <summary>
+	/// The reminder of a task with a reminder set: it comes due at the task's reminder date and time.
+	/// </summary>
+	public Reminder(TaskRecord task, ReminderManager manager)
+	{
+		this.task = task;
+		this.manager = manager;
+		Refresh();
+	}
+
+	/// <summary>
 	/// Takes the reminder time over from the metric (or appointment) again; a snooze is dropped.
 	/// </summary>
 	public void Refresh()
@@ -49,6 +60,13 @@ public class Reminder : IReminder
 				start = next.Date + start.TimeOfDay;
 			isActive = appointment.HasReminder && !(appointment.HasLastExpiredReminder && appointment.LastExpiredReminder >= start);
 			dueDateTime = start.AddMinutes(-appointment.ReminderTime);
+			reminderTime = dueDateTime;
+			return;
+		}
+		if (task != null)
+		{
+			isActive = task.ReminderSet;
+			dueDateTime = task.ReminderDateTime;
 			reminderTime = dueDateTime;
 			return;
 		}
@@ -90,6 +108,8 @@ public class Reminder : IReminder
 	{
 		if (appointment != null)
 			Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm((DocumentModel)model, appointment);
+		else if (task != null)
+			ViewFactory.OpenInformationForm((DocumentModel)model, 120, task.TaskId, typeof(RecordDetailForm3), false);
 		else
 			ViewFactory.OpenInformationForm((DocumentModel)model, 250, metric.RecordId, typeof(AppointmentInfoForm), false);
 	}
@@ -105,6 +125,13 @@ public class Reminder : IReminder
 		{
 			// The occurrence reminded of is kept as the last one dismissed.
 			appointment.LastExpiredReminder = dueDateTime.AddMinutes(appointment.ReminderTime);
+			Refresh();
+			return;
+		}
+		if (task != null)
+		{
+			// A task reminds once: dismissed, its reminder is switched off.
+			task.ReminderSet = false;
 			Refresh();
 			return;
 		}
@@ -150,7 +177,7 @@ public class Reminder : IReminder
 
 	public string DisplayText
 	{
-		get { return appointment != null ? appointment.Subject : metric.Title; }
+		get { return appointment != null ? appointment.Subject : task != null ? task.Name : metric.Title; }
 	}
 
 	/// <summary>
@@ -174,12 +201,12 @@ public class Reminder : IReminder
 
 	public bool HasAssociatedProject
 	{
-		get { return false; }
+		get { return task != null && DataRecord.IsValidId(task.ProjectId); }
 	}
 
 	public object ProjectId
 	{
-		get { return null; }
+		get { return task != null ? (object)task.ProjectId : null; }
 	}
 
 	public bool DismissOnViewTasks

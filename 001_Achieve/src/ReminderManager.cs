@@ -34,6 +34,7 @@ public partial class ReminderManager : IDisposable
 		((ProjectDataSet) _manager.Database).Metrics.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
 		// A change of an appointment reloads the reminders (UpdateReminders), appointments' included.
 		((ProjectDataSet) _manager.Database).Appointments.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
+		((ProjectDataSet) _manager.Database).Tasks.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
 	}
 
 	/// <summary>
@@ -115,6 +116,20 @@ public partial class ReminderManager : IDisposable
 			if (!reminder.IsExpired)
 				_service.RegisterReminder (reminder);
 			reminders[appointment.RecordId] = reminder;
+		}
+
+		// So are the tasks with a reminder date set.
+		foreach (TaskRecord task in ((ProjectDataSet) _manager.Database).Tasks.SelectBase ((RecordSelectCriteria) null))
+		{
+			if (!task.ReminderSet || !task.HasReminderDateTime)
+				continue;
+			Reminder reminder = (Reminder) _remindersTable [task.RecordId];
+			if (reminder == null)
+				reminder = new Reminder (task, this);
+			reminder.Refresh ();
+			if (!reminder.IsExpired)
+				_service.RegisterReminder (reminder);
+			reminders[task.RecordId] = reminder;
 		}
 
 		_remindersTable = reminders;
@@ -397,6 +412,7 @@ public partial class ReminderManager : IDisposable
 		if (disposing && _service != null)
 		{
 			((ProjectDataSet) _manager.Database).Metrics.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
+			((ProjectDataSet) _manager.Database).Tasks.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
 			_service.ReminderExpired -= new ReminderExpiredHandler (_service_ReminderExpired);
 			_service.Dispose ();
 			_service = null;

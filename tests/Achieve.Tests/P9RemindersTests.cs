@@ -1,0 +1,43 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Reminders (job 32): task reminders pop up in the reminders window.
+    /// </summary>
+    public class P9RemindersTests
+    {
+        [Fact]
+        public void ReminderSetOnTheTaskForm_PopsUpAndIsSwitchedOffWhenDismissed()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Call the builder";
+            using (MainForm2 main = Show(model))
+            {
+                ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
+                RecordDetailForm3 form = (RecordDetailForm3)tasks.ChildView.OpenRecordForm(task, false);
+                TaskEditForm2 basics = Field<TaskEditForm2>(form, "taskBasicsTemplate");
+                DateTime due = DateTime.Now.AddMinutes(-5);
+                Field<CheckBox>(basics, "chkSetReminder").Checked = true;
+                Field<DatePicker>(basics, "dtpReminderDate").SetDate(due, true);
+                Field<TimeOfDayComboBox>(basics, "dtpReminderTime").SetTime(due);
+                Assert.True(form.Save());
+                form.Close();
+
+                main.GetReminderManager().Service.CheckReminders(DateTime.Now);
+                ReminderWindow window = model.FindRemindersWindow(false);
+                Assert.Equal(1, window.Reminders.Count);
+                Assert.Equal("Call the builder", ((IReminder)window.Reminders[0]).DisplayText);
+                Field<ListBox>(window, "reminderList").SelectedIndex = 0;
+                Field<Button>(window, "dismissButton").PerformClick();
+                Assert.Equal(0, window.Reminders.Count);
+                Assert.False(model.GetDatabase().Tasks.FindById(task.TaskId).ReminderSet);
+                window.Close();
+            }
+        }
+    }
+}
