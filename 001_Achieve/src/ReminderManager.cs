@@ -412,6 +412,7 @@ public partial class ReminderManager : IDisposable
 		if (disposing && _service != null)
 		{
 			((ProjectDataSet) _manager.Database).Metrics.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
+			((ProjectDataSet) _manager.Database).Appointments.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
 			((ProjectDataSet) _manager.Database).Tasks.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
 			_service.ReminderExpired -= new ReminderExpiredHandler (_service_ReminderExpired);
 			_service.Dispose ();

@@ -6,7 +6,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Reminders (job 32): task reminders pop up in the reminders window.
+    /// Reminders (job 32): task reminders pop up in the reminders window; a closed main window's
+    /// reminders no longer follow the document's appointments.
     /// </summary>
     public class P9RemindersTests
     {
@@ -38,6 +39,22 @@ namespace Achieve.Tests
                 Assert.False(model.GetDatabase().Tasks.FindById(task.TaskId).ReminderSet);
                 window.Close();
             }
+        }
+
+        [Fact]
+        public void ClosedMainWindow_NoLongerReloadsRemindersOnAnAppointmentChange()
+        {
+            DocumentModel model = NewDocument();
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = "Dentist";
+            appointment.StartDateTime = DateTime.Today.AddDays(1).AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddDays(1).AddHours(10);
+            appointment.InitializeReminder(15);
+            // Closed for good (as File > Exit closes it), not to the tray.
+            Show(model).Close(true);
+            Application.DoEvents();
+            appointment.Subject = "Dentist at ten";
+            Assert.Equal("Dentist at ten", model.GetDatabase().Appointments.FindById(appointment.AppointmentId).Subject);
         }
     }
 }
