@@ -45,7 +45,7 @@ public class Reminder : IReminder
 	}
 
 	/// <summary>
-	/// Takes the reminder time over from the metric (or appointment) again; a snooze is dropped.
+	/// Takes the reminder time over from the metric (or appointment) again; a snooze stays while the due time is the same.
 	/// </summary>
 	public void Refresh()
 	{
@@ -59,20 +59,24 @@ public class Reminder : IReminder
 			if (recurrence != null && recurrence.HasNextDate(appointment.HasLastExpiredReminder, ref next, DateTime.Today))
 				start = next.Date + start.TimeOfDay;
 			isActive = appointment.HasReminder && !(appointment.HasLastExpiredReminder && appointment.LastExpiredReminder >= start);
-			dueDateTime = start.AddMinutes(-appointment.ReminderTime);
-			reminderTime = dueDateTime;
+			SetDue(start.AddMinutes(-appointment.ReminderTime));
 			return;
 		}
 		if (task != null)
 		{
 			isActive = task.ReminderSet;
-			dueDateTime = task.ReminderDateTime;
-			reminderTime = dueDateTime;
+			SetDue(task.ReminderDateTime);
 			return;
 		}
 		isActive = metric.HasReminder;
-		dueDateTime = metric.GetReminderTime();
-		reminderTime = dueDateTime;
+		SetDue(metric.GetReminderTime());
+	}
+
+	private void SetDue(DateTime due)
+	{
+		if (due != dueDateTime || reminderTime < due)
+			reminderTime = due;
+		dueDateTime = due;
 	}
 
 	public bool Matches(IReminderTiming reminderDescriptor)

@@ -56,5 +56,29 @@ namespace Achieve.Tests
             appointment.Subject = "Dentist at ten";
             Assert.Equal("Dentist at ten", model.GetDatabase().Appointments.FindById(appointment.AppointmentId).Subject);
         }
+
+        [Fact]
+        public void SnoozedReminder_StaysSnoozedWhenAnotherTaskChanges()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Call the builder";
+            task.ReminderDateTime = DateTime.Now.AddMinutes(-5);
+            task.ReminderSet = true;
+            TaskRecord other = new TaskRecord(model.GetDatabase());
+            using (MainForm2 main = Show(model))
+            {
+                ReminderService service = main.GetReminderManager().Service;
+                service.CheckReminders(DateTime.Now);
+                ReminderWindow window = model.FindRemindersWindow(false);
+                Field<ListBox>(window, "reminderList").SelectedIndex = 0;
+                Field<NumericUpDown>(window, "snoozeMinutesBox").Value = 10;
+                Field<Button>(window, "snoozeButton").PerformClick();
+                other.Name = "Order the tiles";
+                service.CheckReminders(DateTime.Now.AddMinutes(1));
+                Assert.Equal(0, window.Reminders.Count);
+                window.Close();
+            }
+        }
     }
 }
