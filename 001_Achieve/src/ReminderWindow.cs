@@ -13,6 +13,7 @@ public class ReminderWindow : Form
 	private Button snoozeButton;
 	private Button dismissButton;
 	private Button openButton;
+	private Button viewTasksButton;
 	private IModel model;
 
 	public ReminderWindow(IModel model)
@@ -33,6 +34,9 @@ public class ReminderWindow : Form
 		openButton = new Button();
 		openButton.Text = "Open Item";
 		openButton.Click += new EventHandler(OnOpenClick);
+		viewTasksButton = new Button();
+		viewTasksButton.Text = "View Tasks";
+		viewTasksButton.Click += new EventHandler(OnViewTasksClick);
 		snoozeMinutesBox = new NumericUpDown();
 		snoozeMinutesBox.Minimum = 1;
 		snoozeMinutesBox.Maximum = 1440;
@@ -41,6 +45,7 @@ public class ReminderWindow : Form
 		buttons.Controls.Add(snoozeButton);
 		buttons.Controls.Add(snoozeMinutesBox);
 		buttons.Controls.Add(openButton);
+		buttons.Controls.Add(viewTasksButton);
 		Controls.Add(reminderList);
 		Controls.Add(buttons);
 		Text = "Reminders";
@@ -82,6 +87,23 @@ public class ReminderWindow : Form
 		IReminder reminder = SelectedReminder;
 		if (reminder != null)
 			reminder.OpenItem(model);
+	}
+
+	/// <summary>
+	/// Shows the tasks of the selected reminder's project in the task view of the document's main
+	/// window (its IReminderDisplay).
+	/// </summary>
+	private void OnViewTasksClick(object sender, EventArgs e)
+	{
+		IReminder reminder = SelectedReminder;
+		if (reminder == null || !reminder.HasAssociatedProject)
+			return;
+		IReminderDisplay display = null;
+		foreach (Form form in Application.OpenForms)
+			if (form is IReminderDisplay && ((DocumentMainForm)form).GetModel() == model)
+				display = (IReminderDisplay)form;
+		if (display != null)
+			display.DisplayReminderTasks(reminder.ProjectId);
 	}
 
 	private IReminder SelectedReminder

@@ -6,8 +6,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Reminders (job 32): task reminders pop up in the reminders window; a closed main window's
-    /// reminders no longer follow the document's appointments.
+    /// Reminders (job 32): task reminders pop up in the reminders window, keep their snooze and show
+    /// their project's tasks; a closed main window's reminders no longer follow the appointments.
     /// </summary>
     public class P9RemindersTests
     {
@@ -77,6 +77,29 @@ namespace Achieve.Tests
                 other.Name = "Order the tiles";
                 service.CheckReminders(DateTime.Now.AddMinutes(1));
                 Assert.Equal(0, window.Reminders.Count);
+                window.Close();
+            }
+        }
+
+        [Fact]
+        public void ViewTasksInTheRemindersWindow_ShowsTheTasksOfTheRemindedTasksProject()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            project.Name = "Kitchen";
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Call the builder";
+            task.ProjectId = project.ProjectId;
+            task.ReminderDateTime = DateTime.Now.AddMinutes(-5);
+            task.ReminderSet = true;
+            using (MainForm2 main = Show(model))
+            {
+                main.GetReminderManager().Service.CheckReminders(DateTime.Now);
+                ReminderWindow window = model.FindRemindersWindow(false);
+                Field<ListBox>(window, "reminderList").SelectedIndex = 0;
+                Field<Button>(window, "viewTasksButton").PerformClick();
+                GridTaskView tasks = ((ToolbarsForm)main.FindViewContainer((int)DocumentViewContainerId.Tasks)).GetChildView();
+                Assert.Equal(project.ProjectId, Field<object>(tasks, "selectedTaskId"));
                 window.Close();
             }
         }
