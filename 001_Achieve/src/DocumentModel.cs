@@ -330,6 +330,12 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         columns[11L] = new string[] { "FirstName", "LastName", "Company", "JobTitle", "Department" };
         columns[12L] = new string[] { "Priority", "Title", "Category", "Units", "ObjectiveTarget", "Active" };
         columns[13L] = new string[] { "Priority", "Name", "Deadline", "Description" };
+        // The task and project lists' views that show other columns of the same list, by their
+        // command id (View > Task Schedule, Active Project Place and the like).
+        columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace] = new string[] { "Priority", "Name", "Place" };
+        columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription] = new string[] { "Priority", "Name", "Description", "Purpose" };
+        columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule] = new string[] { "Priority", "Name", "PlannedStartDate", "TargetEndDate", "Deadline", "Duration", "PercentCompleted" };
+        columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDelegation] = new string[] { "Priority", "Name", "Assigned", "AssignedTo" };
         columns[150L] = new string[] { "ResourceName", "MaxUnits", "Effectiveness", "Description" };
         columns[200L] = new string[] { "Priority", "Name", "Description", "Importance" };
         columns[11000L] = new string[] { "ScoreText", "PriorityText", "Name", "Deadline", "EffortLeftText", "StateText" };

@@ -135,9 +135,17 @@ public class MainForm3 : ViewContainerForm
 		Infragistics.Win.UltraWinToolbars.ButtonTool IncreaseProjectBlockSizeTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsIncreaseProjectBlockSize.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool DecreaseProjectBlockSizeTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDecreaseProjectBlockSize.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjects = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectPlace = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectDescription = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectSchedule = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectDelegation = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectDelegation.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool CompletedProjects = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectCompletedProjects.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool AllProjects = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectAllProjects.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjects.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectPlaceTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectDescriptionTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectScheduleTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule.ToString());
+		Infragistics.Win.UltraWinToolbars.ButtonTool ActiveProjectDelegationTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectActiveProjectDelegation.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool CompletedProjectsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectCompletedProjects.ToString());
 		Infragistics.Win.UltraWinToolbars.ButtonTool AllProjectsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ViewProjectAllProjects.ToString());
 		this.theToolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
@@ -258,10 +266,22 @@ public class MainForm3 : ViewContainerForm
 		CompletedProjects.InstanceProps.IsFirstInGroup = true;
 		ViewMenuTool.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             ActiveProjects,
+            ActiveProjectPlace,
+            ActiveProjectDescription,
+            ActiveProjectSchedule,
+            ActiveProjectDelegation,
             CompletedProjects,
             AllProjects});
 		ActiveProjectsTool.SharedPropsInternal.Caption = "&Active Projects";
 		ActiveProjectsTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
+		ActiveProjectPlaceTool.SharedPropsInternal.Caption = "Active Project &Place";
+		ActiveProjectPlaceTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
+		ActiveProjectDescriptionTool.SharedPropsInternal.Caption = "Active Project &Description";
+		ActiveProjectDescriptionTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
+		ActiveProjectScheduleTool.SharedPropsInternal.Caption = "Active Project &Schedule";
+		ActiveProjectScheduleTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
+		ActiveProjectDelegationTool.SharedPropsInternal.Caption = "Active Project De&legation";
+		ActiveProjectDelegationTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
 		CompletedProjectsTool.SharedPropsInternal.Caption = "&Completed Projects";
 		CompletedProjectsTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒿᓒᓎᓠ");
 		AllProjectsTool.SharedPropsInternal.Caption = "All &Projects";
@@ -381,6 +401,10 @@ public class MainForm3 : ViewContainerForm
             IncreaseProjectBlockSizeTool,
             DecreaseProjectBlockSizeTool,
             ActiveProjectsTool,
+            ActiveProjectPlaceTool,
+            ActiveProjectDescriptionTool,
+            ActiveProjectScheduleTool,
+            ActiveProjectDelegationTool,
             CompletedProjectsTool,
             AllProjectsTool});
 		// 

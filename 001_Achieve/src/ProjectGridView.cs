@@ -64,23 +64,41 @@ public class ProjectGridView : ChildViewBase
 
 	/// <summary>
 	/// View > Active Projects / Completed Projects / All Projects: the list shows the open projects,
-	/// the closed ones (completed, by the flag or the status, or cancelled) or all of them.
+	/// the closed ones (completed, by the flag or the status, or cancelled) or all of them, in the
+	/// view's own columns.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjects)]
 	protected void OnViewActiveProjects(CommandInfo command)
 	{
+		projectGrid.ApplyGridLayout(GetModel().GetGridLayout(GetCommandContextId()));
+		GridTaskView.SelectByCompletion(projects, false);
+	}
+
+	/// <summary>
+	/// View > Active Project Place / Description / Schedule / Delegation: the open projects in the
+	/// columns of that view, kept in the document under the command's id.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule)]
+	[Command((long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDelegation)]
+	protected void OnViewActiveProjectColumns(CommandInfo command)
+	{
+		projectGrid.ApplyGridLayout(GetModel().GetGridLayout(command.GetId()));
 		GridTaskView.SelectByCompletion(projects, false);
 	}
 
 	[Command((long)Dalriza.Achieve.Commands.ViewProjectCompletedProjects)]
 	protected void OnViewCompletedProjects(CommandInfo command)
 	{
+		projectGrid.ApplyGridLayout(GetModel().GetGridLayout(GetCommandContextId()));
 		GridTaskView.SelectByCompletion(projects, true);
 	}
 
 	[Command((long)Dalriza.Achieve.Commands.ViewProjectAllProjects)]
 	protected void OnViewAllProjects(CommandInfo command)
 	{
+		projectGrid.ApplyGridLayout(GetModel().GetGridLayout(GetCommandContextId()));
 		GridTaskView.SelectByCompletion(projects, null);
 	}
 
