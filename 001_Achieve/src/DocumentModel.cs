@@ -332,6 +332,9 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         columns[13L] = new string[] { "Priority", "Name", "Deadline", "Description" };
         // The task and project lists' views that show other columns of the same list, by their
         // command id (View > Task Schedule, Active Project Place and the like).
+        columns[(long)Dalriza.Achieve.Commands.ViewTaskScheduleTasks] = new string[] { "Priority", "Name", "TargetStartDate", "TargetEndDate", "Deadline", "Duration", "PercentCompleted" };
+        columns[(long)Dalriza.Achieve.Commands.ViewTaskEstimateTasks] = new string[] { "Priority", "Name", "ExpectedEffortLow", "ExpectedEffortBest", "ExpectedEffortHigh", "ExpectedCostLow", "ExpectedCostHigh" };
+        columns[(long)Dalriza.Achieve.Commands.ViewTaskBudgetTasks] = new string[] { "Priority", "Name", "ExpectedCostLow", "ExpectedCostHigh", "ActualCost", "ActualEffort", "EffortLeft" };
         columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace] = new string[] { "Priority", "Name", "Place" };
         columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription] = new string[] { "Priority", "Name", "Description", "Purpose" };
         columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule] = new string[] { "Priority", "Name", "PlannedStartDate", "TargetEndDate", "Deadline", "Duration", "PercentCompleted" };

@@ -122,8 +122,26 @@ public partial class GridTaskView : ChildViewBase
 		ShowTasksByCompletion(null);
 	}
 
+	/// <summary>
+	/// View > Task Schedule / Task Estimation / Task Budget: the open tasks in the columns of that
+	/// view, kept in the document under the command's id.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskScheduleTasks)]
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskEstimateTasks)]
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskBudgetTasks)]
+	protected void OnViewTaskColumns(CommandInfo command)
+	{
+		ShowTasksByCompletion(false, command.GetId());
+	}
+
 	private void ShowTasksByCompletion(object closed)
 	{
+		ShowTasksByCompletion(closed, GetCommandContextId());
+	}
+
+	private void ShowTasksByCompletion(object closed, long layoutId)
+	{
+		taskGrid.ApplyGridLayout(GetModel().GetGridLayout(layoutId));
 		SelectByCompletion(filterPanel, closed);
 		RefreshView();
 	}

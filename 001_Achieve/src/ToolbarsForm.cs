@@ -486,6 +486,11 @@ public partial class ToolbarsForm : ViewContainerForm
             popupMenuTool8.Tools.InsertTool(popupMenuTool8.Tools.IndexOf(buttonTool48) + 1 + i, taskActions[i].Key);
         }
         // 
+        // Task Estimation and Task Budget, after Task Schedule Details in the View menu
+        // 
+        popupMenuTool5.Tools.InsertTool(popupMenuTool5.Tools.IndexOf(buttonTool22) + 1, buttonTool27.Key);
+        popupMenuTool5.Tools.InsertTool(popupMenuTool5.Tools.IndexOf(buttonTool22) + 2, buttonTool28.Key);
+        // 
         // leftDockArea
         // 
         this.leftDockArea.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;

@@ -53,5 +53,25 @@ namespace Achieve.Tests
                 Assert.Equal("Build shed,Paint fence: Priority,Name,Description,Place,TargetEndDate,Deadline,PercentCompleted", Switch(list, grid, Commands.ViewProjectAllProjects));
             }
         }
+
+        [Fact]
+        public void TaskList_ViewsShowTheActiveTasksInTheirColumns()
+        {
+            DocumentModel model = NewDocument();
+            new TaskRecord(model.GetDatabase()).Name = "Buy wood";
+            TaskRecord paint = new TaskRecord(model.GetDatabase());
+            paint.Name = "Paint";
+            GridTaskView.CompleteTask(paint);
+            using (MainForm2 main = Show(model))
+            {
+                ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
+                ViewContainerForm list = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Tasks);
+                RecordGrid grid = Find<RecordGrid>(view);
+                Assert.Equal("Buy wood: Priority,Name,TargetStartDate,TargetEndDate,Deadline,Duration,PercentCompleted", Switch(list, grid, Commands.ViewTaskScheduleTasks));
+                Assert.Equal("Buy wood: Priority,Name,ExpectedEffortLow,ExpectedEffortBest,ExpectedEffortHigh,ExpectedCostLow,ExpectedCostHigh", Switch(list, grid, Commands.ViewTaskEstimateTasks));
+                Assert.Equal("Buy wood: Priority,Name,ExpectedCostLow,ExpectedCostHigh,ActualCost,ActualEffort,EffortLeft", Switch(list, grid, Commands.ViewTaskBudgetTasks));
+                Assert.Equal("Buy wood,Paint: Priority,Name,Description,Place,TargetStartDate,TargetEndDate,Deadline,PercentCompleted", Switch(list, grid, Commands.ViewTaskAllTasks));
+            }
+        }
     }
 }
