@@ -335,6 +335,8 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
         columns[(long)Dalriza.Achieve.Commands.ViewTaskScheduleTasks] = new string[] { "Priority", "Name", "TargetStartDate", "TargetEndDate", "Deadline", "Duration", "PercentCompleted" };
         columns[(long)Dalriza.Achieve.Commands.ViewTaskEstimateTasks] = new string[] { "Priority", "Name", "ExpectedEffortLow", "ExpectedEffortBest", "ExpectedEffortHigh", "ExpectedCostLow", "ExpectedCostHigh" };
         columns[(long)Dalriza.Achieve.Commands.ViewTaskBudgetTasks] = new string[] { "Priority", "Name", "ExpectedCostLow", "ExpectedCostHigh", "ActualCost", "ActualEffort", "EffortLeft" };
+        columns[(long)Dalriza.Achieve.Commands.ViewTaskActiveTaskDetails] = new string[] { "Priority", "Name", "Description" };
+        columns[(long)Dalriza.Achieve.Commands.ViewTaskActiveTaskScheduleDetails] = new string[] { "Priority", "Name", "ActualStartDate", "TargetStartDate", "TargetEndDate", "ConstraintDate", "Deadline", "Duration", "EffortLeft", "PercentCompleted" };
         columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectPlace] = new string[] { "Priority", "Name", "Place" };
         columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectDescription] = new string[] { "Priority", "Name", "Description", "Purpose" };
         columns[(long)Dalriza.Achieve.Commands.ViewProjectActiveProjectSchedule] = new string[] { "Priority", "Name", "PlannedStartDate", "TargetEndDate", "Deadline", "Duration", "PercentCompleted" };

@@ -123,12 +123,14 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
-	/// View > Task Schedule / Task Estimation / Task Budget: the open tasks in the columns of that
-	/// view, kept in the document under the command's id.
+	/// View > Task Schedule / Task Estimation / Task Budget / Active Task Description / Task Schedule
+	/// Details: the open tasks in the columns of that view, kept in the document under the command's id.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.ViewTaskScheduleTasks)]
 	[Command((long)Dalriza.Achieve.Commands.ViewTaskEstimateTasks)]
 	[Command((long)Dalriza.Achieve.Commands.ViewTaskBudgetTasks)]
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskActiveTaskDetails)]
+	[Command((long)Dalriza.Achieve.Commands.ViewTaskActiveTaskScheduleDetails)]
 	protected void OnViewTaskColumns(CommandInfo command)
 	{
 		ShowTasksByCompletion(false, command.GetId());

@@ -70,6 +70,7 @@ namespace Achieve.Tests
                 Assert.Equal("Buy wood: Priority,Name,TargetStartDate,TargetEndDate,Deadline,Duration,PercentCompleted", Switch(list, grid, Commands.ViewTaskScheduleTasks));
                 Assert.Equal("Buy wood: Priority,Name,ExpectedEffortLow,ExpectedEffortBest,ExpectedEffortHigh,ExpectedCostLow,ExpectedCostHigh", Switch(list, grid, Commands.ViewTaskEstimateTasks));
                 Assert.Equal("Buy wood: Priority,Name,ExpectedCostLow,ExpectedCostHigh,ActualCost,ActualEffort,EffortLeft", Switch(list, grid, Commands.ViewTaskBudgetTasks));
+                Assert.Equal("Buy wood: Priority,Name,ActualStartDate,TargetStartDate,TargetEndDate,ConstraintDate,Deadline,Duration,EffortLeft,PercentCompleted", Switch(list, grid, Commands.ViewTaskActiveTaskScheduleDetails));
                 Assert.Equal("Buy wood,Paint: Priority,Name,Description,Place,TargetStartDate,TargetEndDate,Deadline,PercentCompleted", Switch(list, grid, Commands.ViewTaskAllTasks));
             }
         }
