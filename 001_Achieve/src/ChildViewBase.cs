@@ -13,7 +13,7 @@ using Dalriza.Record;
 /// information form, records its edits as undoable actions of the document and refreshes when the
 /// document tells it of a change.
 /// </summary>
-public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext, IRecordViewSelector
+public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext, IRecordViewSelector, INavigationMemento
 {
 	/// <summary>
 	/// The router every view's own router falls back to.
@@ -288,6 +288,21 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 		if (first != null)
 			recordGrid.ActiveCell = row.Cells[first];
 		return true;
+	}
+
+	/// <summary>
+	/// Back and Forward: the view's place is the record of its grid's active row, selected again
+	/// when the user comes back to it.
+	/// </summary>
+	public object GetViewNavigationMemento()
+	{
+		DataRecord record = recordGrid != null && recordGrid.ActiveRow != null ? recordGrid.GetRecord(recordGrid.ActiveRow) : null;
+		return record != null ? record.RecordId : null;
+	}
+
+	public void NavigateToViewMemento(object memento)
+	{
+		SelectById(memento);
 	}
 
 	protected void SetItemName(string name)
