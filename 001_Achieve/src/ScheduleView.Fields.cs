@@ -25,6 +25,10 @@ public partial class ScheduleView
 		ScheduleArea.SetDataSource(calendar);
 		ScheduleArea.ItemDoubleClicked += new WeekViewItemEventHandler(OnItemDoubleClicked);
 		ScheduleArea.ItemRightClicked += new WeekViewItemEventHandler(OnItemRightClicked);
+		// Projects and tasks dragged from the project tree (treeRecords_SelectionDragStart).
+		ScheduleArea.AllowDrop = true;
+		ScheduleArea.DragEnter += new System.Windows.Forms.DragEventHandler(OnScheduleDragEnter);
+		ScheduleArea.BlockDropped += new WeekViewItemEventHandler(OnScheduleBlockDropped);
 		calendar.AddDataChangedHandler(new System.EventHandler(OnCalendarDataChanged));
 		model.GetDatabase().Appointments.RecordChanged += new RecordChangeHandler(OnDataChanged);
 		model.GetDatabase().TimeCharts.RecordChanged += new RecordChangeHandler(OnTimeChartsChanged);
@@ -111,6 +115,44 @@ public partial class ScheduleView
 			}
 		}
 		ScheduleArea.SetActiveDay(day);
+	}
+
+	/// <summary>
+	/// A project or task dragged in from the project tree becomes a block of it (ProjectTaskChartArea,
+	/// a drop-mode block) one time-scale step long, which follows the mouse until it is dropped.
+	/// </summary>
+	private void OnScheduleDragEnter(object sender, System.Windows.Forms.DragEventArgs e)
+	{
+		object record = null;
+		foreach (string format in e.Data.GetFormats())
+			record = record ?? e.Data.GetData(format);
+		TaskRecord task = record as TaskRecord;
+		ProjectRecord3 project = task != null ? task.Project : record as ProjectRecord3;
+		if (project == null)
+			return;
+		ProjectTaskChartArea block = new ProjectTaskChartArea(new Dalriza.WeekView.CompositeKey(task != null ? task.TaskId : project.ProjectId), task, project);
+		System.DateTime start = ScheduleArea.GetActiveDay().Date + GetStartTime().TimeOfDay;
+		block.SetStartDateTime(start, false);
+		block.SetEndDateTime(start.AddMinutes(ScheduleArea.GetTimeScale()), true);
+		block.Update();
+		ScheduleArea.EnterDropMode(block);
+		e.Effect = System.Windows.Forms.DragDropEffects.Copy;
+	}
+
+	/// <summary>
+	/// The dropped block is made an appointment of its project and task over the block's time, as a
+	/// commitment's block is in the weekly planning wizard.
+	/// </summary>
+	private void OnScheduleBlockDropped(object sender, WeekViewItemEventArgs e)
+	{
+		ProjectTaskChartArea block = e.GetItem() as ProjectTaskChartArea;
+		AppointmentItem3 appointment = block == null ? null : (AppointmentItem3)calendar.CreateNewAppointment(block.GetStartDateTime(), block.GetEndDateTime());
+		if (appointment == null || block.Project == null)
+			return;
+		appointment.DetailSyncEnabled.ProjectId = block.Project.ProjectId;
+		if (block.Task != null)
+			appointment.DetailSyncEnabled.TaskId = block.Task.TaskId;
+		calendar.CompleteAppointmentCreate(appointment, true);
 	}
 
 	private void OnCalendarDataChanged(object sender, System.EventArgs e)

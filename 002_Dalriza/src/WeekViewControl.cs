@@ -955,6 +955,38 @@ public class WeekViewControl : Control, ChartControl, SchedulerControl
 		}
 	}
 
+	/// <summary>
+	/// A drag that starts outside the week (as DropModeController's OnDragEnter, OnDragOver,
+	/// OnDragDrop and OnDragLeave drive it): the block its DragEnter handler put in drop mode follows
+	/// the mouse and is placed where it is dropped (BlockDropped); a drop off the days or leaving the
+	/// week cancels it.
+	/// </summary>
+	protected override void OnDragOver(DragEventArgs e)
+	{
+		base.OnDragOver(e);
+		if (dropBlock != null)
+		{
+			e.Effect = MoveDropBlock(PointToClient(new Point(e.X, e.Y))) ? DragDropEffects.Copy : DragDropEffects.None;
+		}
+	}
+
+	protected override void OnDragDrop(DragEventArgs e)
+	{
+		base.OnDragDrop(e);
+		if (dropBlock != null)
+		{
+			Point point = PointToClient(new Point(e.X, e.Y));
+			OnDropModeMouseDown(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
+			CancelDropMode();
+		}
+	}
+
+	protected override void OnDragLeave(EventArgs e)
+	{
+		base.OnDragLeave(e);
+		CancelDropMode();
+	}
+
 	protected override bool IsInputKey(Keys keyData)
 	{
 		return (keyData == Keys.Escape && (dropBlock != null || dragHandler != null)) || base.IsInputKey(keyData);
