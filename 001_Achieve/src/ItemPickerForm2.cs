@@ -87,6 +87,8 @@ public class ItemPickerForm2 : System.Windows.Forms.Form
 		this.itemList.Location = new System.Drawing.Point(8, 8);
 		this.itemList.Size = new System.Drawing.Size(296, 238);
 		this.itemList.TabIndex = 0;
+		// A record is listed by the name the user knows it by.
+		this.itemList.DisplayMember = "RecordDisplayName";
 		this.itemList.DoubleClick += new EventHandler(this.itemList_DoubleClick);
 		this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 		this.okButton.DialogResult = DialogResult.OK;

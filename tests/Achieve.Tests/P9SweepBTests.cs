@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep B of jobs 25-37 and 40-55: the calendar, contacts, notes, files, metrics,
+    /// home overview, file commands, reports, editing aids and settings.
+    /// </summary>
+    public class P9SweepBTests
+    {
+        // Job 37: the home overview's Prioritize Tasks link asks for the project in a picker that
+        // lists the projects by their names; the picked one's tasks are then shown in the task list.
+        [Fact]
+        public void HomeOverview_PrioritizeTasksPickerListsTheProjectsByName()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            new ProjectRecord3(db).Name = "Plant garden";
+            MainForm2 main = Show(model);
+            try
+            {
+                Run(main, Commands.ViewGotoHomeOverview);
+                LinkLabel link = null;
+                foreach (Control control in All(main.ActiveMdiChild))
+                    if (control.Name == "mPrioritizeTasks")
+                        link = (LinkLabel)control;
+                List<string> listed = new List<string>();
+                Answer<ItemPickerForm2>(picker =>
+                {
+                    ListBox list = Field<ListBox>(picker, "itemList");
+                    foreach (object item in list.Items)
+                        listed.Add(list.GetItemText(item));
+                    list.SelectedItem = shed;
+                    picker.DialogResult = DialogResult.OK;
+                });
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Application.DoEvents();
+                Assert.Equal(new[] { "Build shed", "Plant garden" }, listed.ToArray());
+                Assert.IsType<ToolbarsForm>(main.ActiveMdiChild);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
