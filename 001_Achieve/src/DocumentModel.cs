@@ -56,7 +56,8 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     /// </summary>
     public string EditKeywords(string keywords)
     {
-        ArrayList names = new ArrayList();
+        // The document's keywords are those kept in Tools > Options, and any in the keyword table.
+        ArrayList names = KeywordEditorDialog.SplitKeywords(Options.Keywords);
         foreach (KeywordRecord keyword in database.Keywords.SelectBase(null))
             names.Add(keyword.Name);
         using (KeywordEditorDialog dialog = new KeywordEditorDialog(names, keywords))

@@ -52,5 +52,45 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
+
+        // Jobs 51, 34: the keywords kept in Tools > Options are the ones the keyword picker of a
+        // note's Keywords button offers; the keyword checked there goes into the note's box.
+        [Fact]
+        public void OptionsKeywords_AreOfferedByTheNoteFormsKeywordPicker()
+        {
+            DocumentModel model = NewDocument();
+            MainForm2 main = Show(model);
+            try
+            {
+                WhenShown(open => open is SettingsDialog, open =>
+                {
+                    Field<TextBox>(open, "keywordsBox").Text = "Home; Work";
+                    open.DialogResult = DialogResult.OK;
+                });
+                Run(main, Commands.ToolsOptions);
+                Run(main, Commands.FileNewNote);
+                NoteRecordForm form = Opened<NoteRecordForm>();
+                NoteRecordPage page = Find<NoteRecordPage>(form);
+                List<string> offered = new List<string>();
+                Answer<KeywordEditorDialog>(dialog =>
+                {
+                    CheckedListBox list = Find<CheckedListBox>(dialog);
+                    foreach (object item in list.Items)
+                        offered.Add((string)item);
+                    if (offered.Contains("Work"))
+                        list.SetItemChecked(offered.IndexOf("Work"), true);
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Field<Control>(page, "suggestButton"), new object[] { System.EventArgs.Empty });
+                Assert.Equal(new[] { "Home", "Work" }, offered.ToArray());
+                Assert.Equal("Work", Field<TextBox>(page, "keywordsBox").Text);
+                form.Dispose();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
