@@ -20,29 +20,29 @@ public class LinkDialog : Form
 	}
 
 	/// <summary>
-	/// The link's address.
+	/// The text shown for the link (the editor's InsertLink makes it the link's text).
 	/// </summary>
 	public string a()
-	{
-		return txtAddress.Text;
-	}
-
-	public void a(string link)
-	{
-		txtAddress.Text = link;
-	}
-
-	/// <summary>
-	/// The text shown for the link.
-	/// </summary>
-	public string b()
 	{
 		return txtText.Text;
 	}
 
+	public void a(string link)
+	{
+		txtText.Text = link;
+	}
+
+	/// <summary>
+	/// The link's address (its target).
+	/// </summary>
+	public string b()
+	{
+		return txtAddress.Text;
+	}
+
 	public void b(string alt)
 	{
-		txtText.Text = alt;
+		txtAddress.Text = alt;
 	}
 
 	private void InitializeComponent()

@@ -92,5 +92,41 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
+
+        // Job 50: Insert Link of a note's text editor (its right-click menu) shows the text typed
+        // for the link and points it at the address typed.
+        [Fact]
+        public void NoteEditorInsertLink_ShowsTheTextAndTargetsTheAddress()
+        {
+            DocumentModel model = NewDocument();
+            MainForm2 main = Show(model);
+            try
+            {
+                Run(main, Commands.FileNewNote);
+                NoteRecordForm form = Opened<NoteRecordForm>();
+                RichNotesEditor body = Field<RichNotesEditor>(Find<NoteRecordPage>(form), "notesEditor");
+                Activate(form);
+                body.Focus();
+                Answer<LinkDialog>(dialog =>
+                {
+                    Field<TextBox>(dialog, "txtAddress").Text = "http://example.org";
+                    Field<TextBox>(dialog, "txtText").Text = "Garden club";
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                foreach (MenuItem item in body.ContextMenu.MenuItems)
+                    if (item.Text == "Insert &Link")
+                        item.PerformClick();
+                Application.DoEvents();
+                Assert.Equal("Garden club", body.Text);
+                foreach (TXTextControl.HypertextLink link in body.HypertextLinks)
+                    Assert.Equal("http://example.org", link.Target);
+                Assert.Equal(1, body.HypertextLinks.Count);
+                form.Dispose();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
