@@ -92,6 +92,18 @@ public partial class ScheduleView
 		ScheduleArea.SetDayCount(GetViewHours());
 		if (ViewContainerData.HasProperty(StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ")))
 			timeChartCombo.SelectMatchingItem(ViewContainerData.GetProperty(StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒪᓌᓝᓒᓟᓎᒽᓒᓖᓎᒬᓑᓊᓛᓝᒲᓍ")), 0);
+		// The dock layout OnDockLayoutChanged saved (the project tree shown or closed).
+		if (ViewContainerData.HasProperty(StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒭᓘᓌᓔᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ")))
+			DockPaneHelper.LoadLayout(dockManager, ViewContainerData.GetProperty(StringDecoder.Decode("ᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒘᒭᓘᓌᓔᒵᓊᓢᓘᓞᓝᒭᓊᓝᓊ")) as string);
+	}
+
+	/// <summary>
+	/// The window layout is taken: the dock layout as it is now goes with it.
+	/// </summary>
+	public override ContainerRecord GetContainerLayoutData()
+	{
+		OnDockLayoutChanged(this, System.EventArgs.Empty);
+		return base.GetContainerLayoutData();
 	}
 
 	/// <summary>
