@@ -631,6 +631,17 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Skip Recurrence: the selected recurring task moves on to its next occurrence.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsSkipRecurrence)]
+	protected void OnSkipRecurrence(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count > 0 && tasks[0] is TaskRecord && ((TaskRecord)tasks[0]).SkipRecurrence(GetModel()))
+			UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
 	/// Actions > Defer: the selected tasks are deferred until the date given with the command (the
 	/// task chooser and the task list's deferred filter hide them until then), one undo step;
 	/// without a date the selected task's form opens, where "Defer until" is set.

@@ -822,6 +822,17 @@ public partial class RecordGridView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Skip Recurrence: the selected task row moves on to its next occurrence.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsSkipRecurrence)]
+	protected void OnActionsSkipRecurrence(CommandInfo command)
+	{
+		TaskRecord3 row = SelectedRow() as TaskRecord3;
+		if (row != null && row.Task.SkipRecurrence(GetModel()))
+			UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
 	/// Actions > Convert to Project / Convert to Goal: each selected task becomes a project (or a goal)
 	/// as the task list converts it; Convert to Task turns each selected project without subprojects
 	/// into a task as the project list does. One undo step each.

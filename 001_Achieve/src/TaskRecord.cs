@@ -891,6 +891,32 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	}
 
 	/// <summary>
+	/// Skips the task on to its rule's next occurrence (TryGetNthOccurrence after the instances
+	/// passed): its target start moves there, its target end and deadline as far; false when it does
+	/// not recur, has no target start or the rule has ended. One undo step, as Set Recurrence.
+	/// </summary>
+	public bool SkipRecurrence(DocumentModel document)
+	{
+		if (!IsRecurring || !HasTargetStartDate)
+			return false;
+		int instance = Math.Max(RecurrenceInstance, 0) + 1;
+		DateTime next = TargetStartDate.Date;
+		if (!RecurrenceRule.FromBytes(BinRecurrenceData).TryGetNthOccurrence(instance, ref next))
+			return false;
+		TimeSpan shift = next - TargetStartDate.Date;
+		BeginEdit();
+		TargetStartDate = TargetStartDate.Add(shift);
+		if (HasTargetEndDate)
+			TargetEndDate = TargetEndDate.Add(shift);
+		if (HasDeadline)
+			Deadline = Deadline.Add(shift);
+		RecurrenceInstance = instance;
+		EndEdit();
+		document.UndoManager.RecordAction(CreateUndoAction(false));
+		return true;
+	}
+
+	/// <summary>
 	/// The recurrence dialog on a stored rule, or on a new one from start; false when cancelled.
 	/// </summary>
 	internal static bool EditRecurrence(ref bool recurring, ref byte[] data, DateTime start)

@@ -467,17 +467,19 @@ public partial class ToolbarsForm : ViewContainerForm
             buttonTool55,
             buttonTool56});
         // 
-        // Set Recurrence, Defer, Link Tasks and View in Outline, after Group Tasks in both Actions menus
+        // Set Recurrence, Skip Recurrence, Defer, Link Tasks and View in Outline, after Group Tasks in both Actions menus
         // 
         Infragistics.Win.UltraWinToolbars.ButtonTool setRecurrence = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsSetRecurrence.ToString());
+        Infragistics.Win.UltraWinToolbars.ButtonTool skipRecurrence = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsSkipRecurrence.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool defer = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDefer.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool linkTasks = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsLinkTasks.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool viewInOutline = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsViewInOutline.ToString());
         setRecurrence.SharedProps.Caption = "Set &Recurrence...";
+        skipRecurrence.SharedProps.Caption = "S&kip Recurrence";
         defer.SharedProps.Caption = "&Defer...";
         linkTasks.SharedProps.Caption = "&Link Tasks";
         viewInOutline.SharedProps.Caption = "View in &Outline";
-        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, defer, linkTasks, viewInOutline };
+        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, skipRecurrence, defer, linkTasks, viewInOutline };
         for (int i = 0; i < taskActions.Length; i++)
         {
             taskActions[i].SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
