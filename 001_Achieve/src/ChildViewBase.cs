@@ -989,6 +989,22 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 			recordGrid.PrintPreview();
 	}
 
+	/// <summary>
+	/// File > Export To Excel: the view's grid written to the workbook the user names.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.FileExportToExcel)]
+	protected void OnFileExportToExcel(CommandInfo command)
+	{
+		if (recordGrid == null)
+			return;
+		using (SaveFileDialog dialog = new SaveFileDialog())
+		{
+			dialog.DefaultExt = "xls";
+			if (AppInfo.ShowDialog(dialog, this) == DialogResult.OK)
+				new Infragistics.Win.UltraWinGrid.ExcelExport.UltraGridExcelExporter().Export(recordGrid, dialog.FileName);
+		}
+	}
+
 	#endregion
 
 	#region Document changes

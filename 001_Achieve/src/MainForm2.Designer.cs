@@ -18,7 +18,7 @@ public partial class MainForm2
     private static readonly string[][] mainMenus = new string[][] {
         new string[] { "File", "FileNew", "FileOpen", "FileOpenSelectedItems", "FileSave", "FileSaveAs", "FileNewTask", "FileNewProject", "FileNewGoal", "FileNewDream", "FileNewWish",
             "FileNewResultArea", "FileNewAppointment", "FileNewCalendarEvent", "FileNewContact", "FileNewNote",
-            "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport", "FileSetPassword", "FileXMLDump", "FileOpenFromXML", "FilePageSetup", "FilePrintPreview", "FilePrint", "FileRecentFileList", "FileExit" },
+            "FileNewFileItem", "FileNewResource", "FileNewMetric", "FileViewReport", "FileSetPassword", "FileXMLDump", "FileOpenFromXML", "FilePageSetup", "FilePrintPreview", "FilePrint", "FileExportToExcel", "FileRecentFileList", "FileExit" },
         new string[] { "Edit", "EditUndo", "EditRedo", "EditAdvancedFind" },
         new string[] { "View", "ViewGotoHomeOverview", "ViewGotoResultAreas", "ViewGotoWishList", "ViewGotoGoals",
             "ViewGotoLifePlan", "ViewGotoProjects", "ViewGotoTasks", "ViewGotoMasterOutline", "ViewGotoTaskChooser",

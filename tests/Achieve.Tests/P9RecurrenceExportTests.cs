@@ -35,5 +35,36 @@ namespace Achieve.Tests
                 Assert.Equal(new DateTime(2030, 3, 4), task.TargetStartDate);
             }
         }
+
+        // Job 45: File > Export To Excel in the task list writes the grid's rows to the workbook named
+        // in the save dialog.
+        [Fact]
+        public void TaskList_ExportToExcel_WritesTheRowsToAWorkbook()
+        {
+            DocumentModel model = NewDocument();
+            new TaskRecord(model.GetDatabase()).Name = "Paint the fence";
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p9export-" + Guid.NewGuid().ToString("N") + ".xls");
+            using (MainForm2 main = Show(model))
+            {
+                OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
+                WhenShown(open => open.Modal && !(open is MainForm2), open =>
+                {
+                    foreach (Control control in All(open))
+                        if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                            control.Text = file;
+                    foreach (Control control in All(open))
+                        if (control is Button && control.Text == "Save")
+                            ((Button)control).PerformClick();
+                });
+                Run(main, Commands.FileExportToExcel);
+            }
+            using (System.IO.FileStream stream = System.IO.File.OpenRead(file))
+            {
+                NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                Assert.Equal(1, sheet.LastRowNum);
+                Assert.Contains(sheet.GetRow(1).Cells, cell => cell.StringCellValue == "Paint the fence");
+            }
+            System.IO.File.Delete(file);
+        }
     }
 }
