@@ -394,6 +394,49 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Group Tasks: a new task takes the first selected task's project and parent, the
+	/// selected tasks become its subtasks, and its form opens for its name. One undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.TaskActionsGroup)]
+	protected void OnGroupTasks(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		TaskRecord group = new TaskRecord(GetModel().GetDatabase());
+		CreateItemCommand create = new CreateItemCommand(StringDecoder.Decode("ᒰᓛᓘᓞᓙᒉᒽᓊᓜᓔᓜ"), group);
+		create.Execute();
+		CompositeAction action = new CompositeAction(StringDecoder.Decode("ᒰᓛᓘᓞᓙᒉᒽᓊᓜᓔᓜ"));
+		action.AddAction(create);
+		group.BeginEdit();
+		group.ProjectId = ((TaskRecord)tasks[0]).ProjectId;
+		group.ParentTaskId = ((TaskRecord)tasks[0]).ParentTaskId;
+		SetInheritedTaskData(GetModel(), group, true);
+		group.EndEdit(true);
+		foreach (object record in tasks)
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+				continue;
+			task.BeginEdit();
+			try
+			{
+				task.ProjectId = group.ProjectId;
+				task.ParentTaskId = group.TaskId;
+			}
+			finally
+			{
+				task.EndEdit();
+			}
+			action.AddAction(task.CreateUndoAction(false));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
+		SelectById(group.TaskId);
+		OpenRecordForm(group, true);
+	}
+
+	/// <summary>
 	/// Actions > Record Work/Expenses: the work dialog on the selected task.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.TaskActionsRecordWorkExpenses)]

@@ -1,0 +1,65 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Job 19: the task list's Actions menu groups the selected tasks.
+    /// </summary>
+    public class P9TaskActionsTests
+    {
+        private TaskRecord wood;
+        private TaskRecord nails;
+
+        private DocumentModel NewShed()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            ProjectRecord3 shed = new ProjectRecord3(db);
+            shed.Name = "Build shed";
+            wood = new TaskRecord(db);
+            wood.Name = "Buy wood";
+            wood.ProjectId = shed.ProjectId;
+            nails = new TaskRecord(db);
+            nails.Name = "Buy nails";
+            nails.ProjectId = shed.ProjectId;
+            return model;
+        }
+
+        private static Form OpenList(MainForm2 main, TaskRecord first, TaskRecord second)
+        {
+            Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, first.TaskId).Parent;
+            RecordGrid grid = Find<RecordGrid>(list);
+            grid.FindRowById(second.TaskId, grid.Rows, true).Selected = true;
+            return list;
+        }
+
+        // Actions > Group Tasks puts the selected tasks under a new task of their project and opens
+        // its form; Undo takes them out again.
+        [Fact]
+        public void TaskList_GroupTasksPutsTheSelectedTasksUnderANewTask()
+        {
+            DocumentModel model = NewShed();
+            using (MainForm2 main = Show(model))
+            {
+                Form list = OpenList(main, wood, nails);
+                ClickMenu(list, Commands.TaskActionsGroup.ToString());
+                TaskRecord group = wood.ParentTask;
+                Assert.NotNull(group);
+                Assert.Equal(group.TaskId, nails.ParentTaskId);
+                Assert.Equal(wood.ProjectId, group.ProjectId);
+                RecordDetailForm3 form = Opened<RecordDetailForm3>();
+                Assert.NotNull(form);
+                Assert.Equal(group.TaskId, form.RecordId);
+                form.Dispose();
+                model.UndoManager.Undo();
+                Assert.Null(wood.ParentTask);
+                Assert.Null(nails.ParentTask);
+            }
+        }
+    }
+}
