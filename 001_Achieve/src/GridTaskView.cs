@@ -437,6 +437,42 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
+	/// Actions > Set Context: a task's contexts are its keywords (the task chooser sorts and
+	/// matches contexts on them); the keyword picker on the first selected task's, and on OK every
+	/// selected task takes the picked ones. One undo step.
+	/// </summary>
+	[Command((long)Dalriza.Achieve.Commands.ActionsSetContext)]
+	protected void OnSetContext(CommandInfo command)
+	{
+		ArrayList tasks = GetSelectedRecords();
+		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
+			return;
+		string keywords = ((TaskRecord)tasks[0]).Keywords;
+		string contexts = GetModel().EditKeywords(keywords);
+		if (contexts == keywords)
+			return;
+		CompositeAction action = new CompositeAction("Set Context");
+		foreach (object record in tasks)
+		{
+			TaskRecord task = record as TaskRecord;
+			if (task == null)
+				continue;
+			task.BeginEdit();
+			try
+			{
+				task.Keywords = contexts;
+			}
+			finally
+			{
+				task.EndEdit();
+			}
+			action.AddAction(task.CreateUndoAction(false));
+		}
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
 	/// Actions > Record Work/Expenses: the work dialog on the selected task.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.TaskActionsRecordWorkExpenses)]

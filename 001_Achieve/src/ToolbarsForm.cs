@@ -467,17 +467,19 @@ public partial class ToolbarsForm : ViewContainerForm
             buttonTool55,
             buttonTool56});
         // 
-        // Set Recurrence, Defer, Link Tasks and View in Outline, after Group Tasks in both Actions menus
+        // Set Recurrence, Defer, Link Tasks, View in Outline and Set Context, after Group Tasks in both Actions menus
         // 
         Infragistics.Win.UltraWinToolbars.ButtonTool setRecurrence = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsSetRecurrence.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool defer = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsDefer.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool linkTasks = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsLinkTasks.ToString());
         Infragistics.Win.UltraWinToolbars.ButtonTool viewInOutline = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsViewInOutline.ToString());
+        Infragistics.Win.UltraWinToolbars.ButtonTool setContext = new Infragistics.Win.UltraWinToolbars.ButtonTool(Dalriza.Achieve.Commands.ActionsSetContext.ToString());
         setRecurrence.SharedProps.Caption = "Set &Recurrence...";
         defer.SharedProps.Caption = "&Defer...";
         linkTasks.SharedProps.Caption = "&Link Tasks";
         viewInOutline.SharedProps.Caption = "View in &Outline";
-        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, defer, linkTasks, viewInOutline };
+        setContext.SharedProps.Caption = "Set Conte&xt...";
+        Infragistics.Win.UltraWinToolbars.ButtonTool[] taskActions = { setRecurrence, defer, linkTasks, viewInOutline, setContext };
         for (int i = 0; i < taskActions.Length; i++)
         {
             taskActions[i].SharedProps.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");

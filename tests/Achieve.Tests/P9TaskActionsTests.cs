@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 19: the task list's Actions menu groups the selected tasks.
+    /// Job 19: the task list's Actions menu groups the selected tasks and sets their context.
     /// </summary>
     public class P9TaskActionsTests
     {
@@ -59,6 +59,29 @@ namespace Achieve.Tests
                 model.UndoManager.Undo();
                 Assert.Null(wood.ParentTask);
                 Assert.Null(nails.ParentTask);
+            }
+        }
+
+        // Actions > Set Context: the context picked in the keyword picker goes to every selected task.
+        [Fact]
+        public void TaskList_SetContextGivesTheSelectedTasksThePickedContext()
+        {
+            DocumentModel model = NewShed();
+            model.Options.Keywords = "Errands; Home";
+            using (MainForm2 main = Show(model))
+            {
+                Form list = OpenList(main, wood, nails);
+                Answer<KeywordEditorDialog>(dialog =>
+                {
+                    CheckedListBox contexts = Find<CheckedListBox>(dialog);
+                    contexts.SetItemChecked(contexts.Items.IndexOf("Errands"), true);
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                ClickMenu(list, Commands.ActionsSetContext.ToString());
+                Assert.Equal("Errands", wood.Keywords);
+                Assert.Equal("Errands", nails.Keywords);
+                model.UndoManager.Undo();
+                Assert.True(string.IsNullOrEmpty(wood.Keywords));
             }
         }
     }
