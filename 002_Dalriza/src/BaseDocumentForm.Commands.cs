@@ -296,6 +296,51 @@ public partial class BaseDocumentForm
 		}
 	}
 
+	/// <summary>
+	/// Structure > Remove Gaps in Priority Sequence and Reprioritize Unique renumber the ranked
+	/// records that share the active record's priority sequence (the records its prioritizer relates
+	/// to it), in their order from the first one's priority: closing the gaps and keeping equal
+	/// priorities equal, or giving each record a priority of its own (one undo step).
+	/// </summary>
+	[Command((long)StandardCommands.ActionsRemovePriorityGaps)]
+	[Command((long)StandardCommands.ActionsReprioritizeUnique)]
+	protected void OnActionsReprioritize(CommandInfo command)
+	{
+		RecordGrid grid = FindRecordGrid(GetActiveControl());
+		DataRecord record = grid != null ? grid.GetRecord(grid.ActiveRow) : null;
+		ITaskPriorityRules rules = record != null ? record.RecordPrioritizer : null;
+		if (rules == null || !rules.IsRankPrioritized(record))
+		{
+			return;
+		}
+		System.Collections.Generic.List<DataRecord> sequence = new System.Collections.Generic.List<DataRecord>();
+		foreach (DataRecord related in rules.GetRelatedRecords(record, null))
+		{
+			sequence.Add(related);
+		}
+		sequence.Add(record);
+		sequence.Sort(delegate(DataRecord x, DataRecord y) { return x.PriorityCompare(y, true); });
+		bool unique = command.GetId() == (long)StandardCommands.ActionsReprioritizeUnique;
+		CompositeAction action = new CompositeAction();
+		int place = rules.GetPriority(sequence[0]);
+		int previous = place;
+		for (int i = 0; i < sequence.Count; i++)
+		{
+			int priority = rules.GetPriority(sequence[i]);
+			if (i > 0 && (unique || priority != previous))
+			{
+				place++;
+			}
+			previous = priority;
+			if (place != priority)
+			{
+				action.AddAction(rules.SetPriority(sequence[i], place, rules.GetOrdinal(sequence[i]), true));
+			}
+		}
+		AddAction(action);
+		grid.RefreshDisplay(false);
+	}
+
 	[Command((long)StandardCommands.ActionsExpandAll)]
 	protected void OnActionsExpandAll(CommandInfo command)
 	{

@@ -344,6 +344,12 @@ namespace Dalriza.Record
             {
                 return column + (mOperator == RecordFilterOperator.NotEqual ? " IS NOT NULL" : " IS NULL");
             }
+            if (mOperator == RecordFilterOperator.Equal && Guid.Empty.Equals(mValue))
+            {
+                // An empty id (a top-level record's parent) is kept as a null column, which the
+                // records' getters read back as Guid.Empty.
+                return "(" + column + " IS NULL OR " + column + " = " + Literal(mValue) + ")";
+            }
             return column + " " + OperatorText(mOperator) + " " + Literal(mValue);
         }
 
