@@ -54,6 +54,11 @@ internal partial class GoogleCalendarSync
 		{
 			syncStartDate = startDate;
 		}
+		// The dialog's Synchronize Until date, when checked, ends the window in place of the look-ahead.
+		if (syncSettings != null && ScheduleRecordBase.HasDate(syncSettings.SyncUntilDate))
+		{
+			syncEndDate = syncSettings.SyncUntilDate;
+		}
 		if (!ReportStep(StringDecoder.Decode("ᒬᓘᓗᓗᓎᓌᓝᓒᓗᓐᒉᒽᓘᒉᒰᓘᓘᓐᓕᓎᒉᒬᓊᓕᓎᓗᓍᓊᓛᒉᒼᓎᓛᓟᓒᓌᓎ")))
 		{
 			return false;

@@ -30,6 +30,11 @@ public partial class SyncSettings
     public bool AllowDeletes { get { return chkSyncAttendees.Checked; } }
 
     /// <summary>
+    /// The end of the sync window while Synchronize Until is checked; none otherwise.
+    /// </summary>
+    public System.DateTime SyncUntilDate { get { return chkSyncUntilDateEnable.Checked ? dteEndDate.GetDate(System.DateTime.MinValue) : System.DateTime.MinValue; } }
+
+    /// <summary>
     /// Set once the Sync button has been clicked.
     /// </summary>
     public bool SyncEnabled { get { return !Initializing; } }
