@@ -46,14 +46,14 @@ public partial class SyncEngine
             this.SyncTasks(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
 
-        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportAppointments || pPreferences.ExportAppointments))
+        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportAppointments || pPreferences.ExportAppointments) && pDocument.Options.Outlook.SyncAppointments)
         {
             DateTime lStart = pPreferences.PerformFullSync ? DateTime.Today.AddDays(-14) : pPreferences.LastAppointmentOutlookSyncDateTime;
             this.SyncAppointmentsFromDate(lStart, lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
             this.SyncRecurringAppointments(lStart, lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
 
-        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportContacts || pPreferences.ExportContacts))
+        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportContacts || pPreferences.ExportContacts) && pDocument.Options.Outlook.SyncContacts)
         {
             this.SyncContacts(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
@@ -242,7 +242,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             linked[link.InternalItemId] = link;
         }
 
-        if (preferences.ExportAppointments)
+        if (preferences.ExportAppointments && document.Options.Outlook.SyncAppointments)
         {
             foreach (Appointment3 appointment in database.Appointments.SelectBase(null))
             {
@@ -303,7 +303,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
         }
 
-        if (preferences.ExportContacts)
+        if (preferences.ExportContacts && document.Options.Outlook.SyncContacts)
         {
             foreach (Contact contact in database.Contacts.SelectBase(null))
             {

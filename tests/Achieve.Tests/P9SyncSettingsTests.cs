@@ -3,8 +3,10 @@ using System.IO;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Dalriza.Command;
+using static Achieve.Tests.MainWindowDriver;
 using Google.GData.Calendar;
 using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Achieve.Tests
 {
@@ -85,6 +87,67 @@ namespace Achieve.Tests
                 CalendarService.StoreFolder = null;
                 if (Directory.Exists(folder))
                     Directory.Delete(folder, true);
+            }
+        }
+
+        // Tools > Options, Outlook tab: the checks are set as given and OK is clicked; then Tools >
+        // Outlook Synchronization runs once. The options are put back afterwards.
+        private static Outlook.NameSpace OutlookSyncWithOptions(DocumentModel model, bool appointments, bool contacts, bool privateItems)
+        {
+            DocumentModel.OutlookOptions options = model.Options.Outlook;
+            bool[] kept = { options.SyncAppointments, options.SyncContacts, options.SyncPrivate };
+            try
+            {
+                using (MainForm2 main = Show(model))
+                {
+                    WhenShown(open => open is SettingsDialog, open =>
+                    {
+                        Field<CheckBox>(open, "syncAppointmentsCheck").Checked = appointments;
+                        Field<CheckBox>(open, "syncContactsCheck").Checked = contacts;
+                        Field<CheckBox>(open, "syncPrivateCheck").Checked = privateItems;
+                        open.DialogResult = DialogResult.OK;
+                    });
+                    Run(main, Commands.ToolsOptions);
+                    WhenShown(open => open is OutlookSyncForm, open =>
+                    {
+                        ((IButtonControl)open.AcceptButton).PerformClick();
+                        ((IButtonControl)open.CancelButton).PerformClick();
+                    });
+                    Run(main, Commands.ToolsOutlookSynchronization);
+                }
+            }
+            finally
+            {
+                options.SyncAppointments = kept[0];
+                options.SyncContacts = kept[1];
+                options.SyncPrivate = kept[2];
+            }
+            return new Outlook.Application().Session;
+        }
+
+        // Job 38: with Appointments and Contacts unchecked on the Outlook tab of Tools > Options,
+        // Tools > Outlook Synchronization sends the task but leaves appointments and contacts.
+        [Fact]
+        public void OutlookSyncLeavesAppointmentsAndContactsUncheckedInOptions()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            new TaskRecord(model.Database).Name = "Write report";
+            AddAppointment(model, "Dentist", 2);
+            new Contact(model.GetDatabase()).LastName = "Miller";
+            try
+            {
+                Outlook.NameSpace session = OutlookSyncWithOptions(model, false, false, false);
+                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks).Items.Count);
+                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
+                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Count);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
             }
         }
     }
