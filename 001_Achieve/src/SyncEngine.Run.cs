@@ -181,7 +181,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             link.LastSyncDate = DateTime.Now;
             return SyncItemResultStatus.Success;
         }
-        if (!userOutlookPreferences.ImportAppointments || importAppointment.IsPrivate)
+        if (!userOutlookPreferences.ImportAppointments || (importAppointment.IsPrivate && !document.Options.Outlook.SyncPrivate))
         {
             return SyncItemResultStatus.Skipped;
         }
@@ -202,7 +202,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             link.LastSyncDate = DateTime.Now;
             return SyncItemResultStatus.Success;
         }
-        if (!userOutlookPreferences.ImportContacts || importContact.IsSensitive)
+        if (!userOutlookPreferences.ImportContacts || (importContact.IsSensitive && !document.Options.Outlook.SyncPrivate))
         {
             return SyncItemResultStatus.Skipped;
         }
@@ -246,7 +246,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         {
             foreach (Appointment3 appointment in database.Appointments.SelectBase(null))
             {
-                if (linked.ContainsKey(appointment.AppointmentId) || appointment.IsPrivate || !SyncEngine.IsWithinSyncWindow(appointment.StartDateTime))
+                if (linked.ContainsKey(appointment.AppointmentId) || (appointment.IsPrivate && !document.Options.Outlook.SyncPrivate) || !SyncEngine.IsWithinSyncWindow(appointment.StartDateTime))
                 {
                     continue;
                 }

@@ -150,5 +150,27 @@ namespace Achieve.Tests
                 File.Delete(store);
             }
         }
+
+        // Job 38: with Private items checked on the Outlook tab of Tools > Options, a private
+        // appointment goes to Outlook with the others.
+        [Fact]
+        public void OutlookSyncSendsPrivateAppointmentsCheckedInOptions()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            AddAppointment(model, "Doctor", 2).IsPrivate = true;
+            try
+            {
+                Outlook.NameSpace session = OutlookSyncWithOptions(model, true, true, true);
+                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
     }
 }
