@@ -2,11 +2,11 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Dalriza.Achieve;
-using Dalriza.Command;
-using static Achieve.Tests.MainWindowDriver;
 using Google.GData.Calendar;
 using Xunit;
 using Outlook = Microsoft.Office.Interop.Outlook;
+
+using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
@@ -15,32 +15,6 @@ namespace Achieve.Tests
     /// </summary>
     public class P9SyncSettingsTests
     {
-        private static void RunCommand<T>(MainForm2 main, Commands id, Action<T> drive) where T : Form
-        {
-            EventHandler idle = null;
-            idle = delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is T && open.Visible)
-                    {
-                        Application.Idle -= idle;
-                        drive((T)open);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += idle;
-            try
-            {
-                main.RouteCommand(new CommandInfo(id.ToString(), (long)id), CommandHandleCode.Execute, null);
-            }
-            finally
-            {
-                Application.Idle -= idle;
-            }
-        }
-
         private static Appointment3 AddAppointment(DocumentModel model, string subject, int days)
         {
             Appointment3 appointment = new Appointment3(model.Database);
@@ -63,20 +37,20 @@ namespace Achieve.Tests
             model.Settings.Sync.EnableOAuth = true;
             AddAppointment(model, "Review", 3);
             AddAppointment(model, "Audit", 60);
-            Action<SyncSettings> syncUntil = delegate(SyncSettings form)
-            {
-                ((CheckBox)form.Controls.Find("chkSyncUntilDateEnable", true)[0]).Checked = true;
-                ((DatePicker)form.Controls.Find("dteEndDate", true)[0]).Value = DateTime.Today.AddDays(30);
-                ((Button)form.Controls.Find("btnAuthenticate", true)[0]).PerformClick();
-                ((Button)form.Controls.Find("btnSync", true)[0]).PerformClick();
-                ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
-            };
             try
             {
-                if (!(ModelApplication.Instance is AchieveApplication))
-                    new AchieveApplication();
-                using (MainForm2 main = new MainForm2(model))
-                    RunCommand(main, Commands.ToolsGoogleCalendarSync, syncUntil);
+                using (MainForm2 main = Show(model))
+                {
+                    WhenShown(open => open is SyncSettings, form =>
+                    {
+                        Field<CheckBox>(form, "chkSyncUntilDateEnable").Checked = true;
+                        Field<DatePicker>(form, "dteEndDate").Value = DateTime.Today.AddDays(30);
+                        Field<Button>(form, "btnAuthenticate").PerformClick();
+                        Field<Button>(form, "btnSync").PerformClick();
+                        Field<Button>(form, "btnOk").PerformClick();
+                    });
+                    Run(main, Commands.ToolsGoogleCalendarSync);
+                }
 
                 EventFeed feed = new CalendarService("P9 test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
                 Assert.Equal(1, feed.Entries.Count);
