@@ -46,14 +46,14 @@ public partial class SyncEngine
             this.SyncTasks(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
 
-        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportAppointments || pPreferences.ExportAppointments))
+        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportAppointments || pPreferences.ExportAppointments) && pDocument.Options.Outlook.SyncAppointments)
         {
             DateTime lStart = pPreferences.PerformFullSync ? DateTime.Today.AddDays(-14) : pPreferences.LastAppointmentOutlookSyncDateTime;
             this.SyncAppointmentsFromDate(lStart, lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
             this.SyncRecurringAppointments(lStart, lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
 
-        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportContacts || pPreferences.ExportContacts))
+        if (pSyncContext.ShouldContinueWithSync() && (pPreferences.ImportContacts || pPreferences.ExportContacts) && pDocument.Options.Outlook.SyncContacts)
         {
             this.SyncContacts(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
@@ -181,7 +181,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             link.LastSyncDate = DateTime.Now;
             return SyncItemResultStatus.Success;
         }
-        if (!userOutlookPreferences.ImportAppointments || importAppointment.IsPrivate)
+        if (!userOutlookPreferences.ImportAppointments || (importAppointment.IsPrivate && !document.Options.Outlook.SyncPrivate))
         {
             return SyncItemResultStatus.Skipped;
         }
@@ -202,7 +202,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             link.LastSyncDate = DateTime.Now;
             return SyncItemResultStatus.Success;
         }
-        if (!userOutlookPreferences.ImportContacts || importContact.IsSensitive)
+        if (!userOutlookPreferences.ImportContacts || (importContact.IsSensitive && !document.Options.Outlook.SyncPrivate))
         {
             return SyncItemResultStatus.Skipped;
         }
@@ -242,11 +242,11 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             linked[link.InternalItemId] = link;
         }
 
-        if (preferences.ExportAppointments)
+        if (preferences.ExportAppointments && document.Options.Outlook.SyncAppointments)
         {
             foreach (Appointment3 appointment in database.Appointments.SelectBase(null))
             {
-                if (linked.ContainsKey(appointment.AppointmentId) || appointment.IsPrivate || !SyncEngine.IsWithinSyncWindow(appointment.StartDateTime))
+                if (linked.ContainsKey(appointment.AppointmentId) || (appointment.IsPrivate && !document.Options.Outlook.SyncPrivate) || !SyncEngine.IsWithinSyncWindow(appointment.StartDateTime))
                 {
                     continue;
                 }
@@ -303,7 +303,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
         }
 
-        if (preferences.ExportContacts)
+        if (preferences.ExportContacts && document.Options.Outlook.SyncContacts)
         {
             foreach (Contact contact in database.Contacts.SelectBase(null))
             {

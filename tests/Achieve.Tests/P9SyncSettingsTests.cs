@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Google.GData.Calendar;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Jobs 38 and 39: choices of the sync dialogs that the sync runs act on.
+    /// </summary>
+    public class P9SyncSettingsTests
+    {
+        private static Appointment3 AddAppointment(DocumentModel model, string subject, int days)
+        {
+            Appointment3 appointment = new Appointment3(model.Database);
+            appointment.Subject = subject;
+            appointment.StartDateTime = DateTime.Today.AddDays(days).AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddDays(days).AddHours(10);
+            return appointment;
+        }
+
+        // Job 39: with Synchronize Until checked in Tools > Google Calendar Sync, the sync window
+        // ends on that date, so an appointment after it is not sent to the calendar.
+        [Fact]
+        public void GoogleSyncStopsAtTheSynchronizeUntilDate()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "P9Calendar" + Guid.NewGuid().ToString("N"));
+            CalendarService.StoreFolder = folder;
+            DocumentModel model = new DocumentModel();
+            model.Settings.Sync.EnableDeltaSync = true;
+            model.Settings.Sync.RedirectUri = "planner";
+            model.Settings.Sync.EnableOAuth = true;
+            AddAppointment(model, "Review", 3);
+            AddAppointment(model, "Audit", 60);
+            try
+            {
+                using (MainForm2 main = Show(model))
+                {
+                    WhenShown(open => open is SyncSettings, form =>
+                    {
+                        Field<CheckBox>(form, "chkSyncUntilDateEnable").Checked = true;
+                        Field<DatePicker>(form, "dteEndDate").Value = DateTime.Today.AddDays(30);
+                        Field<Button>(form, "btnAuthenticate").PerformClick();
+                        Field<Button>(form, "btnSync").PerformClick();
+                        Field<Button>(form, "btnOk").PerformClick();
+                    });
+                    Run(main, Commands.ToolsGoogleCalendarSync);
+                }
+
+                EventFeed feed = new CalendarService("P9 test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
+                Assert.Equal(1, feed.Entries.Count);
+                Assert.Equal("Review", feed.Entries[0].Title.Text);
+            }
+            finally
+            {
+                CalendarService.StoreFolder = null;
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+
+        // Tools > Options, Outlook tab: the checks are set as given and OK is clicked; then Tools >
+        // Outlook Synchronization runs once. The options are put back afterwards.
+        private static Outlook.NameSpace OutlookSyncWithOptions(DocumentModel model, bool appointments, bool contacts, bool privateItems)
+        {
+            DocumentModel.OutlookOptions options = model.Options.Outlook;
+            bool[] kept = { options.SyncAppointments, options.SyncContacts, options.SyncPrivate };
+            try
+            {
+                using (MainForm2 main = Show(model))
+                {
+                    WhenShown(open => open is SettingsDialog, open =>
+                    {
+                        Field<CheckBox>(open, "syncAppointmentsCheck").Checked = appointments;
+                        Field<CheckBox>(open, "syncContactsCheck").Checked = contacts;
+                        Field<CheckBox>(open, "syncPrivateCheck").Checked = privateItems;
+                        open.DialogResult = DialogResult.OK;
+                    });
+                    Run(main, Commands.ToolsOptions);
+                    WhenShown(open => open is OutlookSyncForm, open =>
+                    {
+                        ((IButtonControl)open.AcceptButton).PerformClick();
+                        ((IButtonControl)open.CancelButton).PerformClick();
+                    });
+                    Run(main, Commands.ToolsOutlookSynchronization);
+                }
+            }
+            finally
+            {
+                options.SyncAppointments = kept[0];
+                options.SyncContacts = kept[1];
+                options.SyncPrivate = kept[2];
+            }
+            return new Outlook.Application().Session;
+        }
+
+        // Job 38: with Appointments and Contacts unchecked on the Outlook tab of Tools > Options,
+        // Tools > Outlook Synchronization sends the task but leaves appointments and contacts.
+        [Fact]
+        public void OutlookSyncLeavesAppointmentsAndContactsUncheckedInOptions()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            new TaskRecord(model.Database).Name = "Write report";
+            AddAppointment(model, "Dentist", 2);
+            new Contact(model.GetDatabase()).LastName = "Miller";
+            try
+            {
+                Outlook.NameSpace session = OutlookSyncWithOptions(model, false, false, false);
+                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks).Items.Count);
+                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
+                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Count);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
+
+        // Job 38: with Private items checked on the Outlook tab of Tools > Options, a private
+        // appointment goes to Outlook with the others.
+        [Fact]
+        public void OutlookSyncSendsPrivateAppointmentsCheckedInOptions()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            Outlook.Application.StoreFile = store;
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            AddAppointment(model, "Doctor", 2).IsPrivate = true;
+            try
+            {
+                Outlook.NameSpace session = OutlookSyncWithOptions(model, true, true, true);
+                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
+            }
+            finally
+            {
+                Outlook.Application.StoreFile = null;
+                File.Delete(store);
+            }
+        }
+    }
+}
