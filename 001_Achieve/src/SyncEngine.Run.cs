@@ -41,7 +41,7 @@ public partial class SyncEngine
             this.SyncSelectedMailItems(pMailItemType, lProcessor, pPreferences);
         }
 
-        if (pPreferences.ImportTasks || pPreferences.ExportTasks)
+        if ((pPreferences.ImportTasks || pPreferences.ExportTasks) && pDocument.Options.Outlook.SyncTasks)
         {
             this.SyncTasks(lProcessor, pPreferences, ref pShouldContinueWithIntensiveTestsIfPossible, pSyncContext);
         }
@@ -258,7 +258,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
         }
 
-        if (preferences.ExportTasks)
+        if (preferences.ExportTasks && document.Options.Outlook.SyncTasks)
         {
             foreach (TaskRecord task in database.Tasks.SelectBase(null))
             {

@@ -66,16 +66,17 @@ namespace Achieve.Tests
 
         // Tools > Options, Outlook tab: the checks are set as given and OK is clicked; then Tools >
         // Outlook Synchronization runs once. The options are put back afterwards.
-        private static Outlook.NameSpace OutlookSyncWithOptions(DocumentModel model, bool appointments, bool contacts, bool privateItems)
+        private static Outlook.NameSpace OutlookSyncWithOptions(DocumentModel model, bool tasks, bool appointments, bool contacts, bool privateItems)
         {
             DocumentModel.OutlookOptions options = model.Options.Outlook;
-            bool[] kept = { options.SyncAppointments, options.SyncContacts, options.SyncPrivate };
+            bool[] kept = { options.SyncAppointments, options.SyncContacts, options.SyncPrivate, options.SyncTasks };
             try
             {
                 using (MainForm2 main = Show(model))
                 {
                     WhenShown(open => open is SettingsDialog, open =>
                     {
+                        Field<CheckBox>(open, "syncTasksCheck").Checked = tasks;
                         Field<CheckBox>(open, "syncAppointmentsCheck").Checked = appointments;
                         Field<CheckBox>(open, "syncContactsCheck").Checked = contacts;
                         Field<CheckBox>(open, "syncPrivateCheck").Checked = privateItems;
@@ -95,14 +96,15 @@ namespace Achieve.Tests
                 options.SyncAppointments = kept[0];
                 options.SyncContacts = kept[1];
                 options.SyncPrivate = kept[2];
+                options.SyncTasks = kept[3];
             }
             return new Outlook.Application().Session;
         }
 
-        // Job 38: with Appointments and Contacts unchecked on the Outlook tab of Tools > Options,
-        // Tools > Outlook Synchronization sends the task but leaves appointments and contacts.
+        // Job 38: with Tasks and Appointments unchecked on the Outlook tab of Tools > Options,
+        // Tools > Outlook Synchronization sends the contact but leaves tasks and appointments.
         [Fact]
-        public void OutlookSyncLeavesAppointmentsAndContactsUncheckedInOptions()
+        public void OutlookSyncLeavesTasksAndAppointmentsUncheckedInOptions()
         {
             string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
@@ -113,10 +115,10 @@ namespace Achieve.Tests
             new Contact(model.GetDatabase()).LastName = "Miller";
             try
             {
-                Outlook.NameSpace session = OutlookSyncWithOptions(model, false, false, false);
-                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks).Items.Count);
+                Outlook.NameSpace session = OutlookSyncWithOptions(model, false, false, true, false);
+                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderTasks).Items.Count);
                 Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
-                Assert.Equal(0, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Count);
+                Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Count);
             }
             finally
             {
@@ -137,7 +139,7 @@ namespace Achieve.Tests
             AddAppointment(model, "Doctor", 2).IsPrivate = true;
             try
             {
-                Outlook.NameSpace session = OutlookSyncWithOptions(model, true, true, true);
+                Outlook.NameSpace session = OutlookSyncWithOptions(model, true, true, true, true);
                 Assert.Equal(1, session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Count);
             }
             finally
