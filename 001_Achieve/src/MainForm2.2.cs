@@ -189,6 +189,24 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         this.CurrentDocument();
         foreach (Form form in this.MdiChildren)
             this.ApplyViewOptions(form);
+        this.ApplySyncOptions();
+    }
+
+    private System.Windows.Forms.Timer autoSyncTimer;
+
+    /// <summary>
+    /// Synchronize automatically (Tools > Options): every sync period (minutes) the Outlook
+    /// synchronisation runs on its own, in the sync form's auto-sync mode.
+    /// </summary>
+    private void ApplySyncOptions()
+    {
+        if (this.autoSyncTimer == null)
+        {
+            this.autoSyncTimer = new System.Windows.Forms.Timer();
+            this.autoSyncTimer.Tick += delegate { if (model != null) new OutlookSyncForm(model.Settings.Outlook, model, true).Show(); };
+        }
+        this.autoSyncTimer.Interval = Math.Max(1, model.SyncPeriod) * 60000;
+        this.autoSyncTimer.Enabled = model.SyncAutomatic;
     }
 
     /// <summary>

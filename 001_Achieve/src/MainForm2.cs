@@ -479,6 +479,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         reminderManager = new ReminderManager(uiModel);
         reminderManager.RefreshReminders();
         uiModel.GetSettings().AddChangedListener(new EventHandler(OnSettingsChanged));
+        ApplySyncOptions();
         CurrentDocument();
         uiModel.AddHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
         RegisterOpenForm(this);
@@ -848,6 +849,8 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 model.RemoveHotKeyChangedHandler(new EventHandler(RefreshHotKeys));
             }
             model = null;
+            if (autoSyncTimer != null)
+                autoSyncTimer.Dispose();
             if (reminderManager != null)
             {
                 reminderManager.Dispose();

@@ -1,0 +1,87 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Infragistics.Win.UltraWinEditors;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// Options whose saved settings nothing read (jobs 51, 22): Tools > Options' Synchronize
+    /// automatically and Sync period, and the task chooser's Time window.
+    /// </summary>
+    public class P9OptionsReadTests
+    {
+        // Job 51: Synchronize automatically runs the Outlook synchronisation on its own (the sync
+        // form's auto-sync mode) once every sync period.
+        [Fact]
+        public void SynchronizeAutomatically_StartsTheOutlookSyncEverySyncPeriod()
+        {
+            DocumentModel model = NewDocument();
+            using (MainForm2 main = Show(model))
+            {
+                try
+                {
+                    WhenShown(open => open is SettingsDialog, open =>
+                    {
+                        Field<UltraCheckEditor>(open, "syncAutomaticEdit").Checked = true;
+                        Field<NumericUpDown>(open, "syncPeriodEdit").Value = 5;
+                        open.DialogResult = DialogResult.OK;
+                    });
+                    Run(main, Commands.ToolsOptions);
+                    Timer timer = Field<Timer>(main, "autoSyncTimer");
+                    Assert.True(timer.Enabled);
+                    Assert.Equal(5 * 60000, timer.Interval);
+                    typeof(Timer).GetMethod("OnTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(timer, new object[] { EventArgs.Empty });
+                    OutlookSyncForm sync = Opened<OutlookSyncForm>();
+                    Assert.NotNull(sync);
+                    Assert.True(Field<bool>(sync, "autoSync"));
+                    sync.Close();
+                }
+                finally
+                {
+                    model.SyncAutomatic = false;
+                }
+            }
+        }
+
+        // Job 22: the chooser's Time window (minutes) leaves out the tasks that start after it.
+        [Fact]
+        public void TaskChooserTimeWindow_LeavesOutTasksStartingLater()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord task = new TaskRecord(model.GetDatabase());
+            task.Name = "Paint the shed";
+            task.TargetStartDate = DateTime.Now.AddHours(3);
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoTaskChooser);
+                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
+                TaskChooserView view = (TaskChooserView)container.ChildView;
+                Assert.Contains(task, Tasks(view));
+                WhenShown(open => open is TaskChooserForm, open =>
+                {
+                    Field<NumericUpDown>(open, "viewHoursEditor").Value = 60;
+                    open.DialogResult = DialogResult.OK;
+                });
+                ClickMenu(container, "TaskChooserOptions");
+                Assert.DoesNotContain(task, Tasks(view));
+            }
+        }
+
+        private static System.Collections.Generic.List<TaskRecord> Tasks(TaskChooserView view)
+        {
+            System.Collections.Generic.List<TaskRecord> tasks = new System.Collections.Generic.List<TaskRecord>();
+            foreach (TaskChooserEntry entry in view.GetFilterState())
+            {
+                TaskChooserTaskEntry taskEntry = entry as TaskChooserTaskEntry;
+                if (taskEntry != null)
+                    tasks.Add(taskEntry.Task);
+            }
+            return tasks;
+        }
+    }
+}
