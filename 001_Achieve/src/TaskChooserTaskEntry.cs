@@ -151,8 +151,8 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 	}
 
 	/// <summary>
-	/// Open tasks only: not completed or cancelled, not deferred past today, and milestones only
-	/// when the options include them.
+	/// Open tasks only: not completed or cancelled, not deferred past today, not starting after the
+	/// options' time window (minutes from now), and milestones only when the options include them.
 	/// </summary>
 	public override bool IsSelectable(TaskChooserOptions jt, DocumentModel pc)
 	{
@@ -165,6 +165,10 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 			return false;
 		}
 		if (DataRecord.IsValidDate(task.DeferredDate) && task.DeferredDate.Date > DateTime.Today)
+		{
+			return false;
+		}
+		if (task.HasTargetStartDate && task.TargetStartDate > DateTime.Now.AddMinutes(jt.TimeWindowLimit))
 		{
 			return false;
 		}
