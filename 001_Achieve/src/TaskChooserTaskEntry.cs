@@ -152,7 +152,8 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 
 	/// <summary>
 	/// Open tasks only: not completed or cancelled, not deferred past today, not starting after the
-	/// options' time window (minutes from now), and milestones only when the options include them.
+	/// options' time window (minutes from now), of the options' result areas, and milestones only
+	/// when the options include them.
 	/// </summary>
 	public override bool IsSelectable(TaskChooserOptions jt, DocumentModel pc)
 	{
@@ -171,6 +172,15 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 		if (task.HasTargetStartDate && task.TargetStartDate > DateTime.Now.AddMinutes(jt.TimeWindowLimit))
 		{
 			return false;
+		}
+		// The options' result areas: all, or only the work (non-work) ones by their category.
+		if (jt.ResultAreaCategoryFilter != TaskChooserResultAreaCategoryFilter.AllResultAreas)
+		{
+			Guid category = jt.ResultAreaCategoryFilter == TaskChooserResultAreaCategoryFilter.WorkResultAreas ? ProjectDataSet.WorkCategoryId : ProjectDataSet.NonWorkCategoryId;
+			if (task.DirectResultArea == null || !task.DirectResultArea.CategoryId.Equals(category))
+			{
+				return false;
+			}
 		}
 		return true;
 	}

@@ -72,6 +72,41 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 22: the chooser's Result areas (work / non-work) leaves out the tasks of the other ones.
+        [Fact]
+        public void TaskChooserResultAreas_NonWorkLeavesOutTheWorkTasks()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet database = model.GetDatabase();
+            ResultArea office = new ResultArea(database);
+            office.Name = "Office";
+            office.CategoryId = ProjectDataSet.WorkCategoryId;
+            ResultArea home = new ResultArea(database);
+            home.Name = "Home";
+            home.CategoryId = ProjectDataSet.NonWorkCategoryId;
+            TaskRecord report = new TaskRecord(database);
+            report.Name = "Write the report";
+            report.ResultAreaId = office.ResultAreaId;
+            TaskRecord garden = new TaskRecord(database);
+            garden.Name = "Mow the lawn";
+            garden.ResultAreaId = home.ResultAreaId;
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoTaskChooser);
+                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
+                TaskChooserView view = (TaskChooserView)container.ChildView;
+                Assert.Contains(report, Tasks(view));
+                WhenShown(open => open is TaskChooserForm, open =>
+                {
+                    Field<AutoCompleteCombo>(open, "resultAreaFilterList").SelectMatchingItem(Dalriza.Achieve.PTA.TaskChooser.TaskChooserResultAreaCategoryFilter.NonWorkResultAreas, 0);
+                    open.DialogResult = DialogResult.OK;
+                });
+                ClickMenu(container, "TaskChooserOptions");
+                Assert.DoesNotContain(report, Tasks(view));
+                Assert.Contains(garden, Tasks(view));
+            }
+        }
+
         private static System.Collections.Generic.List<TaskRecord> Tasks(TaskChooserView view)
         {
             System.Collections.Generic.List<TaskRecord> tasks = new System.Collections.Generic.List<TaskRecord>();
