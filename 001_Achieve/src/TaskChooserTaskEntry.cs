@@ -152,8 +152,8 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 
 	/// <summary>
 	/// Open tasks only: not completed or cancelled, not deferred past today, not starting after the
-	/// options' time window (minutes from now), of the options' result areas, and milestones only
-	/// when the options include them.
+	/// options' time window (minutes from now), of the options' result areas, and milestones and
+	/// subtasks only when the options include them.
 	/// </summary>
 	public override bool IsSelectable(TaskChooserOptions jt, DocumentModel pc)
 	{
@@ -162,6 +162,10 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 			return false;
 		}
 		if (task.IsMilestone && !jt.IncludeMilestones)
+		{
+			return false;
+		}
+		if (DataRecord.IsValidId(task.ParentTaskId) && !jt.IncludeSubtasks)
 		{
 			return false;
 		}

@@ -107,6 +107,33 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 22: the chooser offers a task's subtasks only with Include subtasks ticked.
+        [Fact]
+        public void TaskChooserIncludeSubtasks_BringsInTheSubtasks()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord shed = new TaskRecord(model.GetDatabase());
+            shed.Name = "Build the shed";
+            TaskRecord measure = new TaskRecord(model.GetDatabase());
+            measure.Name = "Measure";
+            measure.ParentTaskId = shed.TaskId;
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoTaskChooser);
+                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
+                TaskChooserView view = (TaskChooserView)container.ChildView;
+                Assert.Contains(shed, Tasks(view));
+                Assert.DoesNotContain(measure, Tasks(view));
+                WhenShown(open => open is TaskChooserForm, open =>
+                {
+                    Field<CheckBox>(open, "includeSubtasksCheckBox").Checked = true;
+                    open.DialogResult = DialogResult.OK;
+                });
+                ClickMenu(container, "TaskChooserOptions");
+                Assert.Contains(measure, Tasks(view));
+            }
+        }
+
         private static System.Collections.Generic.List<TaskRecord> Tasks(TaskChooserView view)
         {
             System.Collections.Generic.List<TaskRecord> tasks = new System.Collections.Generic.List<TaskRecord>();
