@@ -81,6 +81,8 @@ public class TaskChooserView : ChildViewBase
 				form.SaveSettings(options);
 				if (chooserState != null)
 					chooserState.Refresh();
+				// Show priority shows or hides the list's priority column.
+				entryGrid.DisplayLayout.Bands[0].Columns["PriorityText"].Hidden = !options.ShowPriority;
 			}
 		}
 	}

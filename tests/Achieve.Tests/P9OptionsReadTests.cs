@@ -134,6 +134,33 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 22: the chooser's Show priority (Display) shows or hides the list's priority column.
+        [Fact]
+        public void TaskChooserShowPriority_HidesThePriorityColumn()
+        {
+            DocumentModel model = NewDocument();
+            TaskRecord shed = new TaskRecord(model.GetDatabase());
+            shed.Name = "Build the shed";
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoTaskChooser);
+                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
+                RecordGrid grid = Find<RecordGrid>(container.ChildView);
+                Assert.False(grid.DisplayLayout.Bands[0].Columns["PriorityText"].Hidden);
+                WhenShown(open => open is TaskChooserForm, open =>
+                {
+                    Field<UltraCheckEditor>(open, "showPriorityCheckEditor").Checked = false;
+                    open.DialogResult = DialogResult.OK;
+                });
+                ClickMenu(container, "TaskChooserOptions");
+                TaskRecord paint = new TaskRecord(model.GetDatabase());
+                paint.Name = "Paint the shed";
+                model.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Database);
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.True(grid.DisplayLayout.Bands[0].Columns["PriorityText"].Hidden);
+            }
+        }
+
         private static System.Collections.Generic.List<TaskRecord> Tasks(TaskChooserView view)
         {
             System.Collections.Generic.List<TaskRecord> tasks = new System.Collections.Generic.List<TaskRecord>();
