@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Dalriza.Achieve;
 using Infragistics.Win.UltraWinEditors;
@@ -10,7 +11,8 @@ namespace Achieve.Tests
 {
     /// <summary>
     /// Options whose saved settings nothing read (jobs 51, 22): Tools > Options' Synchronize
-    /// automatically and Sync period, and the task chooser's Time window.
+    /// automatically with its Sync period, and the task chooser options' Time window, Result areas,
+    /// Include subtasks and Show priority.
     /// </summary>
     public class P9OptionsReadTests
     {
@@ -34,6 +36,7 @@ namespace Achieve.Tests
                     Timer timer = Field<Timer>(main, "autoSyncTimer");
                     Assert.True(timer.Enabled);
                     Assert.Equal(5 * 60000, timer.Interval);
+                    // The period passes.
                     typeof(Timer).GetMethod("OnTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(timer, new object[] { EventArgs.Empty });
                     OutlookSyncForm sync = Opened<OutlookSyncForm>();
@@ -58,17 +61,10 @@ namespace Achieve.Tests
             task.TargetStartDate = DateTime.Now.AddHours(3);
             using (MainForm2 main = Show(model))
             {
-                Run(main, Commands.ViewGotoTaskChooser);
-                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
-                TaskChooserView view = (TaskChooserView)container.ChildView;
-                Assert.Contains(task, Tasks(view));
-                WhenShown(open => open is TaskChooserForm, open =>
-                {
-                    Field<NumericUpDown>(open, "viewHoursEditor").Value = 60;
-                    open.DialogResult = DialogResult.OK;
-                });
-                ClickMenu(container, "TaskChooserOptions");
-                Assert.DoesNotContain(task, Tasks(view));
+                ViewContainerForm chooser = OpenChooser(main);
+                Assert.Contains(task, Tasks(chooser));
+                SetOptions(chooser, open => Field<NumericUpDown>(open, "viewHoursEditor").Value = 60);
+                Assert.DoesNotContain(task, Tasks(chooser));
             }
         }
 
@@ -79,10 +75,8 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectDataSet database = model.GetDatabase();
             ResultArea office = new ResultArea(database);
-            office.Name = "Office";
             office.CategoryId = ProjectDataSet.WorkCategoryId;
             ResultArea home = new ResultArea(database);
-            home.Name = "Home";
             home.CategoryId = ProjectDataSet.NonWorkCategoryId;
             TaskRecord report = new TaskRecord(database);
             report.Name = "Write the report";
@@ -92,18 +86,12 @@ namespace Achieve.Tests
             garden.ResultAreaId = home.ResultAreaId;
             using (MainForm2 main = Show(model))
             {
-                Run(main, Commands.ViewGotoTaskChooser);
-                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
-                TaskChooserView view = (TaskChooserView)container.ChildView;
-                Assert.Contains(report, Tasks(view));
-                WhenShown(open => open is TaskChooserForm, open =>
-                {
-                    Field<AutoCompleteCombo>(open, "resultAreaFilterList").SelectMatchingItem(Dalriza.Achieve.PTA.TaskChooser.TaskChooserResultAreaCategoryFilter.NonWorkResultAreas, 0);
-                    open.DialogResult = DialogResult.OK;
-                });
-                ClickMenu(container, "TaskChooserOptions");
-                Assert.DoesNotContain(report, Tasks(view));
-                Assert.Contains(garden, Tasks(view));
+                ViewContainerForm chooser = OpenChooser(main);
+                Assert.Contains(report, Tasks(chooser));
+                SetOptions(chooser, open => Field<AutoCompleteCombo>(open, "resultAreaFilterList")
+                    .SelectMatchingItem(Dalriza.Achieve.PTA.TaskChooser.TaskChooserResultAreaCategoryFilter.NonWorkResultAreas, 0));
+                Assert.DoesNotContain(report, Tasks(chooser));
+                Assert.Contains(garden, Tasks(chooser));
             }
         }
 
@@ -119,18 +107,11 @@ namespace Achieve.Tests
             measure.ParentTaskId = shed.TaskId;
             using (MainForm2 main = Show(model))
             {
-                Run(main, Commands.ViewGotoTaskChooser);
-                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
-                TaskChooserView view = (TaskChooserView)container.ChildView;
-                Assert.Contains(shed, Tasks(view));
-                Assert.DoesNotContain(measure, Tasks(view));
-                WhenShown(open => open is TaskChooserForm, open =>
-                {
-                    Field<CheckBox>(open, "includeSubtasksCheckBox").Checked = true;
-                    open.DialogResult = DialogResult.OK;
-                });
-                ClickMenu(container, "TaskChooserOptions");
-                Assert.Contains(measure, Tasks(view));
+                ViewContainerForm chooser = OpenChooser(main);
+                Assert.Contains(shed, Tasks(chooser));
+                Assert.DoesNotContain(measure, Tasks(chooser));
+                SetOptions(chooser, open => Field<CheckBox>(open, "includeSubtasksCheckBox").Checked = true);
+                Assert.Contains(measure, Tasks(chooser));
             }
         }
 
@@ -139,37 +120,42 @@ namespace Achieve.Tests
         public void TaskChooserShowPriority_HidesThePriorityColumn()
         {
             DocumentModel model = NewDocument();
-            TaskRecord shed = new TaskRecord(model.GetDatabase());
-            shed.Name = "Build the shed";
+            new TaskRecord(model.GetDatabase()).Name = "Build the shed";
             using (MainForm2 main = Show(model))
             {
-                Run(main, Commands.ViewGotoTaskChooser);
-                ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
-                RecordGrid grid = Find<RecordGrid>(container.ChildView);
+                ViewContainerForm chooser = OpenChooser(main);
+                RecordGrid grid = Find<RecordGrid>(chooser.ChildView);
                 Assert.False(grid.DisplayLayout.Bands[0].Columns["PriorityText"].Hidden);
-                WhenShown(open => open is TaskChooserForm, open =>
-                {
-                    Field<UltraCheckEditor>(open, "showPriorityCheckEditor").Checked = false;
-                    open.DialogResult = DialogResult.OK;
-                });
-                ClickMenu(container, "TaskChooserOptions");
-                TaskRecord paint = new TaskRecord(model.GetDatabase());
-                paint.Name = "Paint the shed";
+                SetOptions(chooser, open => Field<UltraCheckEditor>(open, "showPriorityCheckEditor").Checked = false);
+                new TaskRecord(model.GetDatabase()).Name = "Paint the shed";
                 model.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Database);
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.True(grid.DisplayLayout.Bands[0].Columns["PriorityText"].Hidden);
             }
         }
 
-        private static System.Collections.Generic.List<TaskRecord> Tasks(TaskChooserView view)
+        private static ViewContainerForm OpenChooser(MainForm2 main)
         {
-            System.Collections.Generic.List<TaskRecord> tasks = new System.Collections.Generic.List<TaskRecord>();
-            foreach (TaskChooserEntry entry in view.GetFilterState())
+            Run(main, Commands.ViewGotoTaskChooser);
+            return (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);
+        }
+
+        // The chooser window's Actions > Options..., set and closed with OK.
+        private static void SetOptions(ViewContainerForm chooser, Action<Form> set)
+        {
+            WhenShown(open => open is TaskChooserForm, open =>
             {
-                TaskChooserTaskEntry taskEntry = entry as TaskChooserTaskEntry;
-                if (taskEntry != null)
-                    tasks.Add(taskEntry.Task);
-            }
+                set(open);
+                open.DialogResult = DialogResult.OK;
+            });
+            ClickMenu(chooser, "TaskChooserOptions");
+        }
+
+        private static List<TaskRecord> Tasks(ViewContainerForm chooser)
+        {
+            List<TaskRecord> tasks = new List<TaskRecord>();
+            foreach (TaskChooserEntry entry in ((TaskChooserView)chooser.ChildView).GetFilterState())
+                tasks.Add(((TaskChooserTaskEntry)entry).Task);
             return tasks;
         }
     }
