@@ -151,8 +151,9 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 	}
 
 	/// <summary>
-	/// Open tasks only: not completed or cancelled, not deferred past today, and milestones only
-	/// when the options include them.
+	/// Open tasks only: not completed or cancelled, not deferred past today, not starting after the
+	/// options' time window (minutes from now), of the options' result areas, and milestones and
+	/// subtasks only when the options include them.
 	/// </summary>
 	public override bool IsSelectable(TaskChooserOptions jt, DocumentModel pc)
 	{
@@ -164,9 +165,26 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 		{
 			return false;
 		}
+		if (DataRecord.IsValidId(task.ParentTaskId) && !jt.IncludeSubtasks)
+		{
+			return false;
+		}
 		if (DataRecord.IsValidDate(task.DeferredDate) && task.DeferredDate.Date > DateTime.Today)
 		{
 			return false;
+		}
+		if (task.HasTargetStartDate && task.TargetStartDate > DateTime.Now.AddMinutes(jt.TimeWindowLimit))
+		{
+			return false;
+		}
+		// The options' result areas: all, or only the work (non-work) ones by their category.
+		if (jt.ResultAreaCategoryFilter != TaskChooserResultAreaCategoryFilter.AllResultAreas)
+		{
+			Guid category = jt.ResultAreaCategoryFilter == TaskChooserResultAreaCategoryFilter.WorkResultAreas ? ProjectDataSet.WorkCategoryId : ProjectDataSet.NonWorkCategoryId;
+			if (task.DirectResultArea == null || !task.DirectResultArea.CategoryId.Equals(category))
+			{
+				return false;
+			}
 		}
 		return true;
 	}
