@@ -74,7 +74,7 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
 	/// </summary>
 	protected int RandomCollectionIndex()
 	{
-		int randomValue = FormatInfo.a(this.mnRandomCollectionSize);
+		int randomValue = FormatInfo.a(this.mnRandomCollectionSize) + 1;
 		int index = 0;
 		while ((index < this.mltActualCollection.Count) &&
 		(randomValue > (int) this.mltRandomCollection[index]))
