@@ -432,6 +432,7 @@ public partial class MetricTargetDialog : Form
   /// </summary>
   private void OnDateValueChanged(object sender, EventArgs e)
   {
+    this.trackingDate = this.datePicker.GetDate(this.trackingDate);
     this.Recalculate();
   }
 
