@@ -830,6 +830,8 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     /// </summary>
     public void SaveXmlDump(string fileName)
     {
+        // GetDataSet stamps the format version, so Open From XML reads a new document's dump as current.
+        database.GetDataSet();
         database.SaveSchemaToFile(fileName);
     }
 

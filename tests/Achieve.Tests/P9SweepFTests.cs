@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Record;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep of jobs 1 and 40-43 (start-up, file commands, password, XML dump, backup).
+    /// </summary>
+    public class P9SweepFTests
+    {
+        // Types the file name into the file dialog and presses its Save or Open button.
+        private static void AnswerFileDialog(string file)
+        {
+            WhenShown(open => open.Modal && !(open is MainForm2), open =>
+            {
+                foreach (Control control in All(open))
+                    if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                        control.Text = file;
+                foreach (Control control in All(open))
+                    if (control is Button && (control.Text == "Save" || control.Text == "Open"))
+                    {
+                        ((Button)control).PerformClick();
+                        return;
+                    }
+            });
+        }
+
+        // Job 42: File > XML Dump of a new, never saved document and File > Open From XML give a new
+        // window with the same records; the dump is read as the current format, not upgraded as an
+        // old file (which folded the own category away and stopped on a duplicate category).
+        [Fact]
+        public void XmlDumpOfANewDocument_OpensFromXmlWithItsOwnCategory()
+        {
+            new AchieveApplication();
+            typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            DocumentModel model = new DocumentModel();
+            ResourceCategoryRecord hobbies = new ResourceCategoryRecord(model.GetDatabase());
+            hobbies.CategoryId = Guid.NewGuid();
+            hobbies.Name = "Hobbies";
+            ResultArea music = new ResultArea(model.GetDatabase());
+            music.Name = "Music";
+            music.CategoryId = hobbies.CategoryId;
+            string xml = Path.Combine(Path.GetTempPath(), "p9swf-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                using (MainForm2 main = Show(model))
+                {
+                    AnswerFileDialog(xml);
+                    Run(main, Commands.FileXMLDump);
+                    AnswerFileDialog(xml);
+                    Run(main, Commands.FileOpenFromXML);
+                    MainForm2 opened = null;
+                    foreach (Form form in Application.OpenForms)
+                        if (form is MainForm2 && form != main && !form.IsDisposed)
+                            opened = (MainForm2)form;
+                    ProjectDataSet db = ((DocumentModel)opened.GetModel()).GetDatabase();
+                    opened.Close(true);
+                    ResultArea area = (ResultArea)db.ResultAreas.SelectBase((RecordSelectCriteria)null)[0];
+                    Assert.Equal("Music", area.Name);
+                    Assert.Equal(hobbies.CategoryId, area.CategoryId);
+                    Assert.Equal(3, db.ResourceCategories.SelectBase((RecordSelectCriteria)null).Count);
+                }
+            }
+            finally
+            {
+                File.Delete(xml);
+            }
+        }
+    }
+}
