@@ -1034,6 +1034,8 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         {
             if (form.LayoutFormId == layoutFormId)
             {
+                // A layout window closed to the tray comes back from it first.
+                form.MinimizeHandler();
                 form.Activate();
                 return;
             }

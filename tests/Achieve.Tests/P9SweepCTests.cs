@@ -1,0 +1,48 @@
+using System.Reflection;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep C of jobs 2, 3, 52 and 53: the main window's Window menu, tray icon, dock
+    /// panes, status bar, global hot keys and Help menu.
+    /// </summary>
+    public class P9SweepCTests
+    {
+        // Job 2: a layout window the user closes goes to the tray; Window > Layout of that layout,
+        // chosen in the first window, brings it back from the tray.
+        [Fact]
+        public void WindowLayout_BringsBackItsWindowClosedToTheTray()
+        {
+            DocumentModel model = NewDocument();
+            typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+            MainForm2 first = Show(model);
+            MainForm2 second = null;
+            try
+            {
+                ClickMenu(first, "WindowLayout2");
+                foreach (Form open in Application.OpenForms)
+                    if (open is MainForm2 && open != first)
+                        second = (MainForm2)open;
+                second.Close();
+                Application.DoEvents();
+                Assert.False(second.Visible);
+                ClickMenu(first, "WindowLayout2");
+                Assert.True(second.Visible);
+                Assert.False(Field<NotifyIcon>(second, "trayIcon").Visible);
+            }
+            finally
+            {
+                if (second != null)
+                    second.Close(true);
+                first.Close(true);
+                System.IO.File.Delete(ModelApplication.Instance.GetLayoutFileName());
+            }
+        }
+    }
+}
