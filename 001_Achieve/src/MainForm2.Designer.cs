@@ -124,6 +124,8 @@ public partial class MainForm2
             this.trayMenuItemFirst, this.trayMenuItemSecond, this.trayMenuItemThird,
             this.trayMenuItemFourth, this.trayMenuItemFifth });
         this.trayIcon.ContextMenu = this.contextMenu;
+        // The tray shows a notify icon only when it has an icon: the window's own.
+        this.trayIcon.Icon = this.Icon;
         this.trayIcon.DoubleClick += new EventHandler(this.OnTrayOpen);
         this.trayIcon.Visible = false;
 

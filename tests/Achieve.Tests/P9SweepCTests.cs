@@ -44,5 +44,28 @@ namespace Achieve.Tests
                 System.IO.File.Delete(ModelApplication.Instance.GetLayoutFileName());
             }
         }
+
+        // Job 2: a main window the user closes goes to the tray, whose icon shows (a notify icon
+        // without an icon stays out of the tray); its double-click brings the window back.
+        [Fact]
+        public void ClosedMainWindow_ShowsATrayIconWhoseDoubleClickBringsItBack()
+        {
+            MainForm2 main = Show(NewDocument());
+            try
+            {
+                main.Close();
+                Application.DoEvents();
+                NotifyIcon tray = Field<NotifyIcon>(main, "trayIcon");
+                Assert.False(main.Visible);
+                Assert.True(tray.Visible);
+                Assert.NotNull(tray.Icon);
+                typeof(NotifyIcon).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tray, new object[] { System.EventArgs.Empty });
+                Assert.True(main.Visible);
+            }
+            finally
+            {
+                main.Close(true);
+            }
+        }
     }
 }
