@@ -116,7 +116,7 @@ public class SpecialDate : ScheduleRecordBase
 	{
 		if (this.DateType == SpecialDateType.NonDefault)
 		{
-			return new TimeDuration(this.WorkHours);
+			return new TimeDuration(this.WorkHours, Dalriza.TimeDurationUnits.Hours);
 		}
 		return new TimeDuration(0);
 	}
@@ -207,8 +207,8 @@ public class SpecialDate : ScheduleRecordBase
 	}
 
 	/// <summary>
-	/// The working time of each day of a non-default special date, in minutes (as the resources'
-	/// work hours).
+	/// The working time of each day of a non-default special date, in hours (as the special date
+	/// dialog takes and the dates list shows it).
 	/// </summary>
 	[FieldName("WorkHours")]
 	[Column("WorkHours")]
