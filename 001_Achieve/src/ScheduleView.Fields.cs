@@ -31,7 +31,8 @@ public partial class ScheduleView
 		ScheduleArea.BlockDropped += new WeekViewItemEventHandler(OnScheduleBlockDropped);
 		calendar.AddDataChangedHandler(new System.EventHandler(OnCalendarDataChanged));
 		model.GetDatabase().Appointments.RecordChanged += new RecordChangeHandler(OnDataChanged);
-		model.GetDatabase().TimeCharts.RecordChanged += new RecordChangeHandler(OnTimeChartsChanged);
+		// The chart list follows the time chart table's rows, also once a chart is deleted.
+		model.GetDatabase().TimeCharts.Table.DefaultView.ListChanged += new System.ComponentModel.ListChangedEventHandler(OnTimeChartsListChanged);
 
 		navigatorPane.Bind(model, false, ModelApplication.Instance.Preferences);
 		navigatorPane.ItemDoubleClicked += new ModelUpdatedHandler(OnNavigatorItemDoubleClicked);
@@ -170,11 +171,6 @@ public partial class ScheduleView
 	private void OnCalendarDataChanged(object sender, System.EventArgs e)
 	{
 		ScheduleArea.RefreshDisplay(true);
-	}
-
-	private void OnTimeChartsChanged(object sender, RecordChangeArgs e)
-	{
-		RefreshTimeChartList();
 	}
 
 	// The week schedule's View, Go and File > New commands (context 4): the days shown, the work week, the month
