@@ -93,10 +93,17 @@ public class Calendar3 : Calendar2 {
   }
 
   /// <summary>
-  /// The base calendar every calendar falls back on (the one with the fixed BaseCalendarId).
+  /// The base calendar every calendar falls back on (the one with the fixed BaseCalendarId), made
+  /// on first use.
   /// </summary>
   public static Calendar3 GetBaseCalendar( ProjectDataSet database ) {
-    return database.Calendars.FindById( BaseCalendarId );
+    Calendar3 calendar = database.Calendars.FindById( BaseCalendarId );
+    if ( calendar == null ) {
+      calendar = new Calendar3( database );
+      calendar.CalendarId = BaseCalendarId;
+      calendar.IsBaseCalendar = true;
+    }
+    return calendar;
   }
   #endregion
 

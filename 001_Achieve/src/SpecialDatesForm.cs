@@ -36,11 +36,6 @@ public partial class SpecialDatesForm : Form {
     public static void EditBaseCalendar(DocumentModel document, IWin32Window owner) {
         ProjectDataSet database = document.GetDatabase();
         Calendar3 calendar = Calendar3.GetBaseCalendar(database);
-        if (calendar == null) {
-            calendar = new Calendar3(database);
-            calendar.CalendarId = Calendar3.BaseCalendarId;
-            calendar.IsBaseCalendar = true;
-        }
         using (SpecialDatesForm dialog = new SpecialDatesForm(document)) {
             dialog.SetCalendar(calendar);
             if (AppInfo.ShowDialog(dialog, owner) == DialogResult.OK) {

@@ -9,7 +9,8 @@ namespace Achieve.Tests
 {
     /// <summary>
     /// New-user sweep G of jobs 24, 28 and 29 (resources and working time, block scheduling, time
-    /// charts): a special date's working hours, and the week's time chart list after a delete.
+    /// charts): a special date's working hours, a resource calendar's base calendar, and the
+    /// week's time chart list after a delete.
     /// </summary>
     public class P9SweepGTests
     {
@@ -49,6 +50,44 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 24: a resource's calendar made with the resource form's Edit Calendar... before the
+        // base calendar exists still falls back on it: a holiday set later with Tools > Change
+        // Working Time leaves the resource no work that day.
+        [Fact]
+        public void ResourceCalendar_MadeFirst_TakesTheWorkingTimesHoliday()
+        {
+            DocumentModel model = NewDocument();
+            Resource ann = new Resource(model.GetDatabase());
+            ann.ResourceName = "Ann";
+            DateTime monday = NextMonday();
+            using (MainForm2 main = Show(model))
+            {
+                Run(main, Commands.ViewGotoResources);
+                Form form = (Form)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(ann, false);
+                Application.DoEvents();
+                WhenShown(f => f is SpecialDatesForm, f => Field<Button>(f, "okButton").PerformClick());
+                Field<Button>(Field<ResourceEditForm>(form, "recordForm"), "ActionButton").PerformClick();
+                Assert.True(((RecordDetailForm2)form).Save());
+                form.Close();
+                WhenShown(f => f is SpecialDatesForm, f =>
+                {
+                    WhenShown(g => g is SpecialDateEditorDialog, g =>
+                    {
+                        Field<DateTimePicker>(g, "startDatePicker").Value = monday;
+                        Field<DateTimePicker>(g, "endDatePicker").Value = monday;
+                        Field<ComboBox>(g, "typeCombo").SelectedIndex = (int)Dalriza.Achieve.CRM.SpecialDateType.Holiday;
+                        Field<Button>(g, "okButton").PerformClick();
+                    });
+                    Field<Button>(f, "addButton").PerformClick();
+                    Field<Button>(f, "okButton").PerformClick();
+                });
+                Run(main, Commands.ToolsChangeWorkingTime);
+                ResourceCalendar work = new ResourceCalendar(ann);
+                Assert.Equal(0, work.GetAvailableEffort(monday).TotalMinutes);
+                Assert.Equal(480, work.GetAvailableEffort(monday.AddDays(1)).TotalMinutes);
+            }
+        }
+
         // Job 29: a time chart deleted in View > Time Charts (Delete on its row) leaves the week
         // schedule's time chart list; Undo brings it back to the list.
         [Fact]
@@ -73,5 +112,6 @@ namespace Achieve.Tests
                 Assert.Equal(2, charts.Items.Count);
             }
         }
+
     }
 }
