@@ -112,6 +112,5 @@ namespace Achieve.Tests
                 Assert.Equal(2, charts.Items.Count);
             }
         }
-
     }
 }
