@@ -202,7 +202,7 @@ public partial class ProjectDataSet
 	/// <summary>
 	/// Gives the data set every table and column of the current format that it lacks (a new
 	/// data set, or a file written by an older version), each table keyed by its first column and
-	/// each IsCompleted and Awarded column starting false (as the records read an unset one and the
+	/// each IsCompleted, Awarded and IsRecurring column starting false and CompletionState 0 (as the records read an unset one and the
 	/// selections filter on it), and lets the data set's rows find this database.
 	/// </summary>
 	private void BuildTables(DataSet ds)
@@ -221,7 +221,8 @@ public partial class ProjectDataSet
 				if (!table.Columns.Contains((string)schema[i]))
 				{
 					DataColumn column = table.Columns.Add((string)schema[i], (Type)schema[i + 1]);
-					if (column.ColumnName == "IsCompleted" || column.ColumnName == "Awarded") column.DefaultValue = false;
+					if (column.ColumnName == "IsCompleted" || column.ColumnName == "Awarded" || column.ColumnName == "IsRecurring") column.DefaultValue = false;
+					if (column.ColumnName == "CompletionState") column.DefaultValue = 0;
 				}
 			}
 			if (table.PrimaryKey.Length == 0 && name == "PooledResources")

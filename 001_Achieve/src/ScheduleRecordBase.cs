@@ -218,6 +218,17 @@ public abstract class ScheduleRecordBase : DataRecord
 	}
 
 	/// <summary>
+	/// Searches the record's fields and, with the Subrecords option, the records that belong to it.
+	/// </summary>
+	public override void PerformSearch(SearchContext search, ArrayList searchProperties, string recordName,
+		string recordType, string searchId, object searchArg, object partId, object context)
+	{
+		base.PerformSearch(search, searchProperties, recordName, recordType, searchId, searchArg, partId, context);
+		if (search.SearchSubrecords && search.ContinueSearch)
+			DeepSearchHelper(search, searchId, partId != null ? partId : this, context);
+	}
+
+	/// <summary>
 	/// The records directly below this one.
 	/// </summary>
 	public virtual ArrayList GetChildRecords()
