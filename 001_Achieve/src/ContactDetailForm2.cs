@@ -59,6 +59,8 @@ public partial class ContactDetailForm2
             // The grid layout is looked up by a fixed id.
             ReceiptGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(4000L));
 
+            // The contact too, so an address made primary finds its contact and clears the others.
+            ClonedDatabaseConnection().Contacts.LoadRecords(this.CurrentDocument().Database.Contacts, this.DetailRecordSelectCriteria());
             ClonedDatabaseConnection().EmailAddresses.LoadRecords(this.CurrentDocument().Database.EmailAddresses, this.DetailRecordSelectCriteria());
             RegisterRecordTable(ClonedDatabaseConnection().EmailAddresses);
             // Built the same way as the activity grid, but over the e-mail table and with its own

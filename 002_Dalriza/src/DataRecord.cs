@@ -1334,7 +1334,13 @@ public partial class DataRecord
 
 		public override void SetValue(object component, object value)
 		{
-			((DataRecord)component).DataRow[column.ColumnName] = value == null ? DBNull.Value : value;
+			// A record's own property of the column's name carries the value, with what it does besides
+			// (an address made primary clears the contact's others).
+			PropertyInfo property = component.GetType().GetProperty(column.ColumnName);
+			if (property != null && property.CanWrite && property.PropertyType.IsInstanceOfType(value))
+				property.SetValue(component, value, null);
+			else
+				((DataRecord)component).DataRow[column.ColumnName] = value == null ? DBNull.Value : value;
 			OnValueChanged(component, EventArgs.Empty);
 		}
 
