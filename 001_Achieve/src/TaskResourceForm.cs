@@ -217,7 +217,45 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		Resource resource = items != null && items.Count > 0 ? (Resource)items[this.CurrentItemNumber] : null;
 		this.item_name_label.Text = resource != null ? resource.ResourceName : string.Empty;
 		if (resource != null)
-			this.browserGridItems.SetDataSource(base.DetailSyncEnabled.GetProjectTimeCommitments(resource), this.m_gridLayout);
+		{
+			PIProjectCollection commitments = base.DetailSyncEnabled.GetProjectTimeCommitments(resource);
+			// The page's check boxes: only projects with no sub-projects, no deferred projects
+			// (deferred by their target start date too, when asked).
+			commitments.FilterObject = new CommitmentFilter(this.CurrentDocument(), chkMyResourceList.Checked, chkMyTaskList.Checked, chkMyEventList.Checked);
+			this.browserGridItems.SetDataSource(commitments, this.m_gridLayout);
+		}
+	}
+
+	private class CommitmentFilter : IRecordVisibilityFilter
+	{
+		private DocumentModel document;
+		private bool leafOnly;
+		private bool hideDeferred;
+		private bool useTargetStart;
+
+		public CommitmentFilter(DocumentModel document, bool leafOnly, bool hideDeferred, bool useTargetStart)
+		{
+			this.document = document;
+			this.leafOnly = leafOnly;
+			this.hideDeferred = hideDeferred;
+			this.useTargetStart = useTargetStart;
+		}
+
+		public bool IsRecordVisible(DataRecord record)
+		{
+			ProjectScheduleEntry entry = record as ProjectScheduleEntry;
+			ProjectRecord3 project = entry != null ? entry.GetProjectTask() : null;
+			if (project == null)
+				return true;
+			if (leafOnly && project.ChildProjects.Count > 0)
+				return false;
+			return !(hideDeferred && project.IsDeferredInHierarchy(document, useTargetStart));
+		}
+
+		public bool ShowChildrenOfHiddenParents
+		{
+			get { return true; }
+		}
 	}
 
 	/// <summary>

@@ -1,0 +1,67 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Dalriza.Achieve;
+using Dalriza.Achieve.PTA;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// New-user sweep E of jobs 8, 23, 30 and 31: the wish brainstorming wizard, the capture wizards
+    /// and the weekly and daily planning wizards.
+    /// </summary>
+    public class P9SweepETests
+    {
+        // Job 30: Hide deferred projects on the weekly planning wizard's Summary page hides the
+        // resource's postponed (deferred) project from the commitments grid.
+        [Fact]
+        public void WeeklyPlanning_HideDeferredProjectsHidesThePostponedProject()
+        {
+            DocumentModel model = NewDocument();
+            model.IssueResourceCheck();
+            ArrayList resources = new ArrayList();
+            model.GetUserResources().AddResources(resources);
+            Resource me = (Resource)resources[0];
+            foreach (string name in new[] { "Garden", "Shed" })
+            {
+                ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+                project.Name = name;
+                project.Priority = 10;
+                project.Status = name == "Shed" ? ProjectStatus.Postponed : ProjectStatus.NotStarted;
+                project.DefaultResourceId = me.ResourceId;
+            }
+            MainForm2 main = Show(model);
+            try
+            {
+                Run(main, Commands.ToolsWeeklyPlanningWizard);
+                WeekPlannerForm wizard = Opened<WeekPlannerForm>();
+                Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(wizard).SelectedIndex = 4;
+                Application.DoEvents();
+                TaskResourceForm page = Find<TaskResourceForm>(wizard);
+                RecordGrid grid = Field<RecordGrid>(page, "browserGridItems");
+                Assert.Equal("Garden;Shed", Shown(grid));
+                Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(page, "chkMyTaskList").Checked = true;
+                Application.DoEvents();
+                Assert.Equal("Garden", Shown(grid));
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        private static string Shown(RecordGrid grid)
+        {
+            List<string> names = new List<string>();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                if (!row.Hidden)
+                    names.Add(((ProjectScheduleEntry)grid.GetRecord(row)).Name);
+            names.Sort();
+            return string.Join(";", names);
+        }
+    }
+}
