@@ -223,7 +223,39 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 			// (deferred by their target start date too, when asked).
 			commitments.FilterObject = new CommitmentFilter(this.CurrentDocument(), chkMyResourceList.Checked, chkMyTaskList.Checked, chkMyEventList.Checked);
 			this.browserGridItems.SetDataSource(commitments, this.m_gridLayout);
+			commitments.Changed -= new EventHandler(this.Commitments_Changed);
+			commitments.Changed += new EventHandler(this.Commitments_Changed);
+			this.ShowTotals(resource, commitments);
 		}
+	}
+
+	/// <summary>
+	/// The resource's description, its work time in the planned week, the time committed to its
+	/// projects and what is left of the work time.
+	/// </summary>
+	private void ShowTotals(Resource resource, PIProjectCollection commitments)
+	{
+		TimeDuration available = new TimeDuration(0);
+		for (int day = 0; day < 7; day++)
+		{
+			DateTime date = base.DetailSyncEnabled.GetWeekStartDate().AddDays(day);
+			available.Add(resource.ApplyCalendarHours(date, resource.Calendar, resource.GetDayWorkTime(date.DayOfWeek), 10000, 10000));
+		}
+		TimeDuration committed = new TimeDuration(0);
+		foreach (ProjectScheduleEntry entry in commitments)
+			committed.Add(entry.GetCommittedTime());
+		TimeDuration left = new TimeDuration(available.TotalMinutes - committed.TotalMinutes);
+		this.item_description_label.Text = resource.Description;
+		this.item_author_label.Text = available.FormatWithUnitNameDefault(Dalriza.TimeDurationUnits.Hours);
+		this.item_modified_date_label.Text = committed.FormatWithUnitNameDefault(Dalriza.TimeDurationUnits.Hours);
+		this.item_modified_by_label.Text = left.FormatWithUnitNameDefault(Dalriza.TimeDurationUnits.Hours);
+		this.item_created_by_label.Text = PercentConverter.FormatPercentWhole(available.TotalMinutes > 0 ? PercentConverter.FractionToBasisPoints((double)left.TotalMinutes / available.TotalMinutes) : 0);
+	}
+
+	private void Commitments_Changed(object sender, EventArgs e)
+	{
+		PIProjectCollection commitments = (PIProjectCollection)sender;
+		this.ShowTotals(commitments.GetResource(), commitments);
 	}
 
 	private class CommitmentFilter : IRecordVisibilityFilter

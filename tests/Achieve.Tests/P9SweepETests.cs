@@ -54,6 +54,40 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 30: the weekly planning wizard's Summary page shows the resource's work time in the
+        // week, and the time committed and left follow a commitment typed into its grid.
+        [Fact]
+        public void WeeklyPlanning_SummaryShowsTheTimeCommittedAndLeft()
+        {
+            DocumentModel model = NewDocument();
+            model.IssueResourceCheck();
+            ArrayList resources = new ArrayList();
+            model.GetUserResources().AddResources(resources);
+            ProjectRecord3 garden = new ProjectRecord3(model.GetDatabase());
+            garden.Name = "Garden";
+            garden.DefaultResourceId = ((Resource)resources[0]).ResourceId;
+            MainForm2 main = Show(model);
+            try
+            {
+                Run(main, Commands.ToolsWeeklyPlanningWizard);
+                WeekPlannerForm wizard = Opened<WeekPlannerForm>();
+                Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(wizard).SelectedIndex = 4;
+                Application.DoEvents();
+                TaskResourceForm page = Find<TaskResourceForm>(wizard);
+                Assert.Equal("40 Hours", Field<Control>(page, "item_author_label").Text);
+                Field<RecordGrid>(page, "browserGridItems").Rows[0].Cells["TimeCommitmentText"].Value = "10h";
+                Application.DoEvents();
+                Assert.Equal("10 Hours", Field<Control>(page, "item_modified_date_label").Text);
+                Assert.Equal("30 Hours", Field<Control>(page, "item_modified_by_label").Text);
+                Assert.Equal("75 %", Field<Control>(page, "item_created_by_label").Text);
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         private static string Shown(RecordGrid grid)
         {
             List<string> names = new List<string>();
