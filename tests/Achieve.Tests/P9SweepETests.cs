@@ -42,8 +42,11 @@ namespace Achieve.Tests
                 Application.DoEvents();
                 TaskResourceForm page = Find<TaskResourceForm>(wizard);
                 RecordGrid grid = Field<RecordGrid>(page, "browserGridItems");
+                Infragistics.Win.UltraWinEditors.UltraCheckEditor hideDeferred = Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(page, "chkMyTaskList");
+                hideDeferred.Checked = false;
+                Application.DoEvents();
                 Assert.Equal("Garden;Shed", Shown(grid));
-                Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(page, "chkMyTaskList").Checked = true;
+                hideDeferred.Checked = true;
                 Application.DoEvents();
                 Assert.Equal("Garden", Shown(grid));
                 wizard.Close();
