@@ -96,7 +96,10 @@ public partial class RecordGrid : UltraGrid
 		if (cancel.Cancel)
 			return;
 		if (recordSource != null)
+		{
 			((IBindingList)recordSource).ListChanged -= new ListChangedEventHandler(HandleListChanged);
+			recordSource.RecordVisibilityChanged -= new EventHandler(HandleRecordVisibilityChanged);
+		}
 		recordSource = source;
 		ColumnSettingsSet = settings;
 		app = true;
@@ -109,9 +112,21 @@ public partial class RecordGrid : UltraGrid
 			app = false;
 		}
 		if (recordSource != null)
+		{
 			((IBindingList)recordSource).ListChanged += new ListChangedEventHandler(HandleListChanged);
+			recordSource.RecordVisibilityChanged += new EventHandler(HandleRecordVisibilityChanged);
+		}
 		ResolveColumnIndexes();
 		OnDataSourceReset(EventArgs.Empty);
+	}
+
+	/// <summary>
+	/// The source's visibility filter changed: the rows are shown or hidden again, as after a reset
+	/// of the list.
+	/// </summary>
+	private void HandleRecordVisibilityChanged(object sender, EventArgs e)
+	{
+		HandleListChanged(sender, new ListChangedEventArgs(ListChangedType.Reset, -1));
 	}
 
 	protected RecordCollection2 GetRecordSource()

@@ -91,6 +91,53 @@ namespace Achieve.Tests
             }
         }
 
+
+        // Job 23: the next action capture wizard's Hide completed check box, checked when it opens,
+        // hides the project's completed task, and unchecking it shows the task again (a changed
+        // visibility filter of a grid's records now shows or hides its rows).
+        [Fact]
+        public void NextActionCapture_HideCompletedHidesTheCompletedTask()
+        {
+            DocumentModel model = NewDocument();
+            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            shed.Name = "Build shed";
+            foreach (string name in new[] { "Buy wood", "Clear site" })
+            {
+                TaskRecord task = new TaskRecord(model.GetDatabase());
+                task.Name = name;
+                task.ProjectId = shed.ProjectId;
+                if (name == "Clear site")
+                    task.Status = TaskStatus.Completed;
+            }
+            MainForm2 main = Show(model);
+            try
+            {
+                Run(main, Commands.ToolsNextActionCaptureWizard);
+                WizardMainForm wizard = Opened<WizardMainForm>();
+                ProjectItemEditor page = Find<ProjectItemEditor>(wizard);
+                RecordGrid grid = Field<RecordGrid>(page, "projectGrid");
+                Assert.Equal("Buy wood", ShownTasks(grid));
+                Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(page, "filterCheckBox1").Checked = false;
+                Application.DoEvents();
+                Assert.Equal("Buy wood;Clear site", ShownTasks(grid));
+                wizard.Dispose();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        private static string ShownTasks(RecordGrid grid)
+        {
+            List<string> names = new List<string>();
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in grid.Rows)
+                if (!row.Hidden)
+                    names.Add(((TaskRecord)grid.GetRecord(row)).Name);
+            names.Sort();
+            return string.Join(";", names);
+        }
+
         private static string Shown(RecordGrid grid)
         {
             List<string> names = new List<string>();
