@@ -46,6 +46,9 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 
 		RegisterRecordGrid(projectGrid);
 		base.DetailSyncEnabled.RegisterNonModifyControl(itemInfoBox);
+		// The filter check boxes change what the grid shows, not the data.
+		foreach (Control filterBox in filterPanel.Controls)
+			base.DetailSyncEnabled.RegisterNonModifyControl(filterBox);
 		projectGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(8030L));
 	}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -124,6 +125,35 @@ namespace Achieve.Tests
             }
             finally
             {
+                main.Close();
+            }
+        }
+
+
+        // Job 23: unchecking Hide completed in the next action capture wizard changes no data, so
+        // File > Close closes the wizard without asking to save changes.
+        [Fact]
+        public void NextActionCapture_FilterChangeAsksNoSaveOnClose()
+        {
+            DocumentModel model = NewDocument();
+            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
+            MainForm2 main = Show(model);
+            string asked = "";
+            EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal && f.Visible) { asked += f.Text; f.Close(); break; } };
+            Application.Idle += idle;
+            try
+            {
+                Run(main, Commands.ToolsNextActionCaptureWizard);
+                WizardMainForm wizard = Opened<WizardMainForm>();
+                Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(Find<ProjectItemEditor>(wizard), "filterCheckBox1").Checked = false;
+                Application.DoEvents();
+                ClickMenu(wizard, Dalriza.Common.StandardCommands.IFClose.ToString());
+                Assert.Equal("", asked);
+                Assert.True(wizard.IsDisposed);
+            }
+            finally
+            {
+                Application.Idle -= idle;
                 main.Close();
             }
         }
