@@ -1244,7 +1244,6 @@ public class RecurrenceEditorForm : Form
 		this.yearlyIntervalTextBox.Size = new System.Drawing.Size(48, 20);
 		this.yearlyIntervalTextBox.TabIndex = 1;
 		this.yearlyIntervalTextBox.Text = "1";
-		this.yearlyIntervalTextBox.TextChanged += new System.EventHandler(this.OnYearlyDateChanged);
 		// 
 		// yearlyDayTextBox
 		// 

@@ -1,0 +1,47 @@
+using System;
+using System.Windows.Forms;
+using Dalriza.Command;
+using Dalriza.Common.Recurrence;
+using Xunit;
+
+using static Achieve.Tests.MainWindowDriver;
+
+namespace Achieve.Tests
+{
+    /// <summary>
+    /// P9 sweep L (jobs 25, 26, 27): the appointment recurrence dialog, reached from the
+    /// appointment form as the program reaches it.
+    /// </summary>
+    public class P9SweepLTests
+    {
+        [Fact]
+        public void YearlyFloating_KeepsItsOptionWhenTheYearsAreTyped()
+        {
+            DocumentModel model = NewDocument();
+            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            appointment.Subject = "Anniversary";
+            appointment.StartDateTime = DateTime.Today.AddHours(9);
+            appointment.EndDateTime = DateTime.Today.AddHours(10);
+            using (MainForm2 main = new MainForm2(model))
+            {
+                main.Show();
+                main.OpenFindObject(appointment, null);
+                AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
+                WhenShown(open => open is RecurrenceEditorForm, open =>
+                {
+                    Field<RadioButton>(open, "yearlyRadio").PerformClick();
+                    Field<AutoCompleteCombo>(open, "yearlyWeekCombo").SelectMatchingItem(RecurrenceWeek.Fourth, 0);
+                    Field<TextBox>(open, "yearlyIntervalTextBox").Text = "2";
+                    Field<Button>(open, "applyButton").PerformClick();
+                });
+                Assert.True(form.RouteCommand(new CommandInfo("AIAppointmentRecurrence", (long)Dalriza.Achieve.Commands.AIAppointmentRecurrence), CommandHandleCode.Execute, null));
+                Assert.True(form.Save());
+                form.Close();
+            }
+            RecurrenceRule rule = appointment.GetRecurrencePattern().CreateWorkingMaster();
+            Assert.Equal(RecurrencePattern.YearlyFloatingNew, rule.Pattern);
+            Assert.Equal(RecurrenceWeek.Fourth, rule.YearlyWeek);
+            Assert.Equal(2, rule.Interval);
+        }
+    }
+}
