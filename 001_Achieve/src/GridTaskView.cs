@@ -413,23 +413,11 @@ public partial class GridTaskView : ChildViewBase
 		group.ParentTaskId = ((TaskRecord)tasks[0]).ParentTaskId;
 		SetInheritedTaskData(GetModel(), group, true);
 		group.EndEdit(true);
-		foreach (object record in tasks)
+		EditTasks(action, tasks, delegate(TaskRecord task)
 		{
-			TaskRecord task = record as TaskRecord;
-			if (task == null)
-				continue;
-			task.BeginEdit();
-			try
-			{
-				task.ProjectId = group.ProjectId;
-				task.ParentTaskId = group.TaskId;
-			}
-			finally
-			{
-				task.EndEdit();
-			}
-			action.AddAction(task.CreateUndoAction(false));
-		}
+			task.ProjectId = group.ProjectId;
+			task.ParentTaskId = group.TaskId;
+		});
 		GetModel().UndoManager.RecordAction(action);
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
 		SelectById(group.TaskId);
@@ -452,7 +440,17 @@ public partial class GridTaskView : ChildViewBase
 		if (contexts == keywords)
 			return;
 		CompositeAction action = new CompositeAction("Set Context");
-		foreach (object record in tasks)
+		EditTasks(action, tasks, delegate(TaskRecord task) { task.Keywords = contexts; });
+		GetModel().UndoManager.RecordAction(action);
+		UpdateDocumentViews(this, DocumentChangeLevel.Database);
+	}
+
+	/// <summary>
+	/// Makes the edit on each of the tasks among the records, each an undo step of the action.
+	/// </summary>
+	private static void EditTasks(CompositeAction action, ArrayList records, Action<TaskRecord> edit)
+	{
+		foreach (object record in records)
 		{
 			TaskRecord task = record as TaskRecord;
 			if (task == null)
@@ -460,7 +458,7 @@ public partial class GridTaskView : ChildViewBase
 			task.BeginEdit();
 			try
 			{
-				task.Keywords = contexts;
+				edit(task);
 			}
 			finally
 			{
@@ -468,8 +466,6 @@ public partial class GridTaskView : ChildViewBase
 			}
 			action.AddAction(task.CreateUndoAction(false));
 		}
-		GetModel().UndoManager.RecordAction(action);
-		UpdateDocumentViews(this, DocumentChangeLevel.Database);
 	}
 
 	/// <summary>
@@ -737,22 +733,7 @@ public partial class GridTaskView : ChildViewBase
 			return;
 		}
 		CompositeAction action = new CompositeAction("Defer");
-		foreach (object record in tasks)
-		{
-			TaskRecord task = record as TaskRecord;
-			if (task == null)
-				continue;
-			task.BeginEdit();
-			try
-			{
-				task.DeferredDate = ((DateTime)param).Date;
-			}
-			finally
-			{
-				task.EndEdit();
-			}
-			action.AddAction(task.CreateUndoAction(false));
-		}
+		EditTasks(action, tasks, delegate(TaskRecord task) { task.DeferredDate = ((DateTime)param).Date; });
 		GetModel().UndoManager.RecordAction(action);
 		UpdateDocumentViews(this, DocumentChangeLevel.Database);
 	}

@@ -49,6 +49,17 @@ namespace Achieve.Tests
             return main;
         }
 
+        /// <summary>Tools > Outlook Synchronization: Sync, then Close.</summary>
+        internal static void OutlookSync(MainForm2 main)
+        {
+            WhenShown(open => open is OutlookSyncForm, open =>
+            {
+                ((IButtonControl)open.AcceptButton).PerformClick();
+                ((IButtonControl)open.CancelButton).PerformClick();
+            });
+            Run(main, Commands.ToolsOutlookSynchronization);
+        }
+
         internal static void Run(MainForm2 main, Commands command, object param = null)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));

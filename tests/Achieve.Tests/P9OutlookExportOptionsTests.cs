@@ -16,16 +16,6 @@ namespace Achieve.Tests
     /// <summary>Job 38: the Outlook task export options of Tools > Outlook Synchronization > Options.</summary>
     public class P9OutlookExportOptionsTests
     {
-        private static void OutlookSync(MainForm2 main)
-        {
-            WhenShown(open => open is OutlookSyncForm, open =>
-            {
-                ((IButtonControl)((Form)open).AcceptButton).PerformClick();
-                ((IButtonControl)((Form)open).CancelButton).PerformClick();
-            });
-            Run(main, Commands.ToolsOutlookSynchronization);
-        }
-
         private static TaskRecord NewTask(DocumentModel model, string name, int priority, ProjectRecord3 project, TaskRecord parent)
         {
             TaskRecord task = new TaskRecord(model.Database);

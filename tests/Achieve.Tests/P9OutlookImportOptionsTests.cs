@@ -12,16 +12,6 @@ namespace Achieve.Tests
     /// <summary>Job 38: the import-side Outlook task options of Tools > Outlook Synchronization.</summary>
     public class P9OutlookImportOptionsTests
     {
-        private static void OutlookSync(MainForm2 main)
-        {
-            WhenShown(open => open is OutlookSyncForm, open =>
-            {
-                ((IButtonControl)((Form)open).AcceptButton).PerformClick();
-                ((IButtonControl)((Form)open).CancelButton).PerformClick();
-            });
-            Run(main, Commands.ToolsOutlookSynchronization);
-        }
-
         private static Outlook.TaskItem NewOutlookTask(string subject)
         {
             Outlook.TaskItem item = (Outlook.TaskItem)new Outlook.Application().CreateItem(Outlook.OlItemType.olTaskItem);

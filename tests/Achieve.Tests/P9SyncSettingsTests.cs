@@ -83,12 +83,7 @@ namespace Achieve.Tests
                         open.DialogResult = DialogResult.OK;
                     });
                     Run(main, Commands.ToolsOptions);
-                    WhenShown(open => open is OutlookSyncForm, open =>
-                    {
-                        ((IButtonControl)open.AcceptButton).PerformClick();
-                        ((IButtonControl)open.CancelButton).PerformClick();
-                    });
-                    Run(main, Commands.ToolsOutlookSynchronization);
+                    OutlookSync(main);
                 }
             }
             finally
