@@ -158,7 +158,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
     } // end of InitializeComponent method
 
     /// <summary>
-    /// Any item that is not an appointment is cast as a calendar event.
+    /// Appointments and events are opened; clicks on anything else are ignored.
     /// </summary>
     private void _calnProjects_ItemDoubleClick(object sender, WeekViewItemEventArgs e)
     {
@@ -169,7 +169,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
                 OpenAppointment((AppointmentItem3)e.GetItem(), false);
             return;
         }
-        OpenEvent((CalendarEventInstance)e.GetItem(), false);
+        if (e.IsEvent()) OpenEvent((CalendarEventInstance)e.GetItem(), false);
     } // end of _calnProjects_ItemDoubleClick method
 
     /// <summary>
