@@ -222,10 +222,10 @@ public class ActionRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return (Guid)this[0];
+			return this[0] is System.DBNull ? Guid.Empty : (Guid)this[0];
 		}
-		// Values that fail the validity check are stored as DBNull, which makes the getter throw
-		// on the cast.
+		// Values that fail the validity check are stored as DBNull, which the getter reads back
+		// as Guid.Empty.
 		set
 		{
 			if (DataRecord.IsValidId(value))
@@ -247,7 +247,7 @@ public class ActionRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return (Guid)this[1];
+			return this[1] is System.DBNull ? Guid.Empty : (Guid)this[1];
 		}
 		set
 		{
