@@ -97,7 +97,7 @@ public partial class ContactItem : IDisposable
                         // Saving changes the Outlook modification time, so it is read again.
                         // Otherwise this export would look like an Outlook edit on the next sync.
                         syncRecord.LastExternalItemModificationDate=_contact.LastModificationTime;
-                    }catch{}
+                    }catch{ throw; }
                 }
             }
         }
@@ -109,6 +109,7 @@ public partial class ContactItem : IDisposable
             {
                 ExportContact(record,_contact,false);
                 _contact.Save();
+                syncRecord.LastExternalItemModificationDate=_contact.LastModificationTime;
                 return;
             }
 
