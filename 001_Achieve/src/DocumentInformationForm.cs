@@ -330,7 +330,7 @@ public class DocumentInformationForm : BaseDocumentForm
 			if (!recordId.Equals(recordEventArgs.GetRecord().RecordId))
 				return;
 
-			isDeleteAction = true;
+			isDeleteAction = recordEventArgs.GetAction() == System.Data.DataRowAction.Delete;
 
 			if (recordEventArgs.GetAction() == System.Data.DataRowAction.Delete)
 			{
