@@ -54,7 +54,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // dreamItems.Count, one past the last dream, which acts as the end position.
         if (CanMoveToNextItem == true)
         {
-            goalIndex++;
+            goalIndex = (goalIndex >= goalItems.Count) ? goalItems.Count : goalIndex + 1;
             if (goalIndex >= goalItems.Count)
             {
                 // The dream note is handed to its record before the note boxes are cleared below,
