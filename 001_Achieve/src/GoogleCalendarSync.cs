@@ -640,6 +640,10 @@ internal partial class GoogleCalendarSync
 		}
 		catch (System.Exception)
 		{
+			if (update)
+			{
+				throw;
+			}
 			return entry;
 		}
 	}
@@ -834,14 +838,15 @@ internal partial class GoogleCalendarSync
 							try
 							{
 								MergeRecord(appointment, entry, syncRecord);
+								// A failed update leaves LastSyncDate as it was, so the change is sent again.
+								if (syncRecord.IsValid)
+								{
+									syncRecord.LastSyncDate = System.DateTime.Now;
+								}
 							}
 							catch (System.Exception mergeException)
 							{
 								LogError(StringDecoder.Decode("ᒼᓢᓗᓌᒉᒮᓡᓙᓘᓛᓝᒉᒪᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒉᒬᓑᓊᓗᓐᓎᓜ"), mergeException);
-							}
-							if (syncRecord.IsValid)
-							{
-								syncRecord.LastSyncDate = System.DateTime.Now;
 							}
 						}
 						else
@@ -1169,13 +1174,15 @@ internal partial class GoogleCalendarSync
 		criteria.AddFilter(StringDecoder.Decode("ᒲᓗᓝᓎᓛᓗᓊᓕᒲᓝᓎᓖᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, appointment.AppointmentId);
 		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 		// Every calendar-event record of this appointment is relinked to the entry. A new record
-		// is made only when the appointment has no sync records at all.
+		// is made only when the appointment has no calendar-event sync record.
+		System.Boolean linked = false;
 		if (records.Count > 0)
 		{
 			foreach (SyncRecord record in records)
 			{
 				if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent)
 				{
+					linked = true;
 					record.ExternalItemId = entry.EventId;
 					if (syncRecordsByExternalId != null)
 					{
@@ -1187,7 +1194,7 @@ internal partial class GoogleCalendarSync
 				}
 			}
 		}
-		else
+		if (!linked)
 		{
 			CreateSyncRecord(entry, appointment);
 		}
