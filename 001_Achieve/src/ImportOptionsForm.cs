@@ -222,7 +222,8 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		// The patterns are queried one after another, so results are grouped by extension and not
 		// merged or sorted across groups.
 		string[] files =Directory.GetFiles(sPath,"*.doc");
-		list.AddRange(files);
+		foreach (string f in files)
+			if (string.Equals(Path.GetExtension(f), ".doc", StringComparison.OrdinalIgnoreCase)) list.Add(f);
 		files =Directory.GetFiles(sPath,"*.docx");
 		list.AddRange(files);
 		files =Directory.GetFiles(sPath,"*.ppt");
