@@ -4,8 +4,8 @@
 public partial class AppSettings
 {
 	/// <summary>
-	/// Whether the master outline's command pane was hidden by the user (it then stays closed when the
-	/// outline opens again).
+	/// Whether the master outline's command pane was last brought into view (it then opens again with
+	/// the outline); closing the pane clears it.
 	/// </summary>
 	public bool CmplDocAutoHidden { get; set; }
 }

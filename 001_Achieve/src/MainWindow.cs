@@ -33,9 +33,9 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
 		InitializeComponent(); // Create and initialize the controls
 		this.RegisterToolbarsManager(this._toolbarsManager); // Register toolbar managers
 
-		// The pane is opened at construction only when a model exists and its setting is false; a
+		// The pane is opened at construction only when a model exists and its setting is true; a
 		// null editor leaves the pane as the designer laid it out.
-		if (editor != null && !editor.Settings.CmplDocAutoHidden) {
+		if (editor != null && editor.Settings.CmplDocAutoHidden) {
 			DockPaneHelper.ShowPane(
 				this._dockArea,
 				_explorerBarPanel, true, true);
