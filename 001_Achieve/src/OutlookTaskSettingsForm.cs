@@ -252,10 +252,10 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         this.acbConflictResolution.SetLimitToList(true);
         this.acbConflictResolution.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
-        this.acbConflictResolution.Location = new System.Drawing.Point(112, 120);
+        this.acbConflictResolution.Location = new System.Drawing.Point(216, 216);
         this.acbConflictResolution.Name = "acbConflictResolution";
-        this.acbConflictResolution.Size = new System.Drawing.Size(184, 21);
-        this.acbConflictResolution.TabIndex = 6;
+        this.acbConflictResolution.Size = new System.Drawing.Size(160, 21);
+        this.acbConflictResolution.TabIndex = 11;
         // 
         // lblProjectNameEncoding
         // 
@@ -318,10 +318,10 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         this.acbProjectNameEncoding.SetLimitToList(true);
         this.acbProjectNameEncoding.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
-        this.acbProjectNameEncoding.Location = new System.Drawing.Point(216, 216);
+        this.acbProjectNameEncoding.Location = new System.Drawing.Point(112, 120);
         this.acbProjectNameEncoding.Name = "acbProjectNameEncoding";
-        this.acbProjectNameEncoding.Size = new System.Drawing.Size(160, 21);
-        this.acbProjectNameEncoding.TabIndex = 11;
+        this.acbProjectNameEncoding.Size = new System.Drawing.Size(184, 21);
+        this.acbProjectNameEncoding.TabIndex = 6;
         // 
         // lblPriorityEncoding
         // 
