@@ -450,14 +450,16 @@ public partial class ProjectDataSet : DatabaseContext
 
 
 
-                        // A new record is created for the default ID on every match, so several
-                        // matching categories each create one; the old category is deleted only
-                        // after its result areas point at the default ID.
-                        ResourceCategoryRecord newCategory = new ResourceCategoryRecord(this);
-                        newCategory.CategoryId = WorkCategoryId;
-                        newCategory.Name = StringDecoder.Decode("ᓀᓘᓛᓔ");
-                        newCategory.DefaultResourceId = T.DefaultResourceId;
-                        newCategory.WorkRelated = true;
+                        // A record for the default ID is created only when none exists yet; the
+                        // old category is deleted only after its result areas point at the default ID.
+                        if (!HasCategory(WorkCategoryId))
+                        {
+                            ResourceCategoryRecord newCategory = new ResourceCategoryRecord(this);
+                            newCategory.CategoryId = WorkCategoryId;
+                            newCategory.Name = StringDecoder.Decode("ᓀᓘᓛᓔ");
+                            newCategory.DefaultResourceId = T.DefaultResourceId;
+                            newCategory.WorkRelated = true;
+                        }
 
                         RecordSelectCriteria SC = new RecordSelectCriteria(false);
                         SC.AddRecordIdFilter(StringDecoder.Decode("ᒬᓊᓝᓎᓐᓘᓛᓢᒲᓍ"), RecordFilterOperator.Equals, catToMove);
@@ -476,11 +478,14 @@ public partial class ProjectDataSet : DatabaseContext
                         //Merges all the non-work categories.
                         Guid catToMove = T.CategoryId;
 
-                        ResourceCategoryRecord newCategory = new ResourceCategoryRecord(this);
-                        newCategory.CategoryId = NonWorkCategoryId;
-                        newCategory.Name = StringDecoder.Decode("ᒹᓎᓛᓜᓘᓗᓊᓕ");
-                        newCategory.DefaultResourceId = T.DefaultResourceId;
-                        newCategory.WorkRelated = false;
+                        if (!HasCategory(NonWorkCategoryId))
+                        {
+                            ResourceCategoryRecord newCategory = new ResourceCategoryRecord(this);
+                            newCategory.CategoryId = NonWorkCategoryId;
+                            newCategory.Name = StringDecoder.Decode("ᒹᓎᓛᓜᓘᓗᓊᓕ");
+                            newCategory.DefaultResourceId = T.DefaultResourceId;
+                            newCategory.WorkRelated = false;
+                        }
 
                         RecordSelectCriteria SC = new RecordSelectCriteria(false);
                         SC.AddRecordIdFilter(StringDecoder.Decode("ᒬᓊᓝᓎᓐᓘᓛᓢᒲᓍ"), RecordFilterOperator.Equals, catToMove);
@@ -500,6 +505,18 @@ public partial class ProjectDataSet : DatabaseContext
         // not show up as a pending edit.
         ResourceCategories.Table.AcceptChanges();
 
+    }
+
+    private bool HasCategory(Guid id)
+    {
+        foreach (ResourceCategoryRecord c in ResourceCategories.SelectBase(null))
+        {
+            if (c.CategoryId.Equals(id))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     protected override void PreDataSetLoad(DataSet ds, int previousFileVersionMajor, int previousFileVersionMinor, int fileVersionMajor, int fileVersionMinor)
