@@ -271,6 +271,17 @@ public class ProjectRecord : DreamGoal {
   /// Gets / sets the date the task must be completed by.
   /// </summary>
   public override DateTime Deadline {
+    get {
+      if ( fIsWritingThroughToProject ) {
+        return base.Deadline;
+      }
+      ProjectRecord3 projectBase = this.Project;
+      if ( projectBase != null ) {
+        return projectBase.Deadline;
+      } else {
+        return base.Deadline;
+      }
+    }
     set {
       if ( fIsWritingThroughToProject ) {
         base.Deadline = value;
