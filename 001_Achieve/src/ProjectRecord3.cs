@@ -3065,41 +3065,42 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 					return StoredGridNotifications; // known to be valid
 
 				// Do full computation
-				SetRecordGridNotifications(new short[count]);
+				short[] codes = new short[count];
+				SetRecordGridNotifications(codes);
 				int i = 0;
 				if (notes)
 				{
-					StoredGridNotifications[i] = ItemIndexNotes;
+					codes[i] = ItemIndexNotes;
 					i++;
 				}
 				if (attachments)
 				{
-					StoredGridNotifications[i] = ItemIndexAttachment;
+					codes[i] = ItemIndexAttachment;
 					i++;
 				}
 				if (isRecurring)
 				{
-					StoredGridNotifications[i] = ItemIndexRecurring;
+					codes[i] = ItemIndexRecurring;
 					i++;
 				}
 				if (goal)
 				{
-					StoredGridNotifications[i] = ItemIndexGoal;
+					codes[i] = ItemIndexGoal;
 					i++;
 				}
 				if (dream)
 				{
-					StoredGridNotifications[i] = ItemIndexDream;
+					codes[i] = ItemIndexDream;
 					i++;
 				}
 				if (planned)
 				{
-					StoredGridNotifications[i] = ItemIndexPlanned;
+					codes[i] = ItemIndexPlanned;
 					i++;
 				}
 
 				SetNotificationMask(b);
-				return StoredGridNotifications;
+				return codes;
 			}
 			return null;
 		} // get
