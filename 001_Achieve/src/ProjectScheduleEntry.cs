@@ -741,6 +741,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 			_commitedAmount = _oldAllotted;
 			_commitedAmountDurationUnits = _oldAllottedDU;
 			_isMVP = _oldIsMVP;
+			this.ResetBlockSchedulePriority();
 			if ( (_project != null) && _project.IsValid )
 			{
 				_project.CancelEdit();
