@@ -122,7 +122,8 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		treeRecords.BeginUpdate();
 
 		// Sorting is switched to Descending while nodes are added and then set back to None in the
-		// finally block. The comparer below is installed before that final Sort assignment.
+		// finally block. The comparer is installed before any nodes are added.
+		this.treeRecords.Override.SortComparer= this.chkDateComplete.Checked ? new PriorityComparer() : null;
 		treeRecords.Override.Sort= SortType.Descending;
 
 		try
