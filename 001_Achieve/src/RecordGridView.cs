@@ -1294,7 +1294,7 @@ public partial class RecordGridView : ChildViewBase
 							filter.ClearFilterConditions();
 							// The text to match includes the leading spaces of the "Completed"
 							// value list entry, so the two strings must stay identical.
-							filter.FilterConditions.Add( Infragistics.Win.UltraWinGrid.FilterComparisionOperator.Contains, "      Completed" );
+							filter.FilterConditions.Add( Infragistics.Win.UltraWinGrid.FilterComparisionOperator.DoesNotContain, "      Completed" );
 						}
 					}
 				}
