@@ -414,7 +414,7 @@ public class ReviewForm : System.Windows.Forms.Form
         this.skipOne.Name = "skipOne";
         this.skipOne.TabIndex = 11;
         this.skipOne.Text = "Skip";
-        this.skipOne.Click += new System.EventHandler(this.CancelClicked);
+        this.skipOne.Click += new System.EventHandler(this.SkipFindClicked);
         // 
         // replaceCancel
         // 
