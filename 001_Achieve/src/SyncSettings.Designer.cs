@@ -409,7 +409,7 @@ public partial class SyncSettings {
         this.btnCancel.Size = new System.Drawing.Size(75, 23);
         this.btnCancel.TabIndex = 3;
         this.btnCancel.Text = "Cancel";
-        this.btnCancel.Click += new System.EventHandler(this.OnHelpClick);
+        this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         // 
         // btnRemoveAuthentication
         // 
