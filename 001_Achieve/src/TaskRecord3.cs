@@ -633,14 +633,14 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 
 
 	/// <summary>
-	/// Accepts a braced Guid or a task number. Index 0 is read without a length check, so the text
-	/// must be non-empty. The Guid branch sits outside the try, so its parse errors are not
+	/// Accepts a braced Guid or a task number. Index 0 is read only when the text is non-empty;
+	/// empty text fails as an invalid number. The Guid branch sits outside the try, so its parse errors are not
 	/// converted to RecordCollection7.
 	/// </summary>
 	protected object ParsePredecessorReference(string taskIdOrTaskNumber)
 	{
 		taskIdOrTaskNumber = taskIdOrTaskNumber.Trim();
-		if (taskIdOrTaskNumber[0] == '{')
+		if (taskIdOrTaskNumber.Length > 0 && taskIdOrTaskNumber[0] == '{')
 		{
 			return new Guid(taskIdOrTaskNumber) ;
 		}
