@@ -258,12 +258,13 @@ public class ThemeStyler
                 else
                 {
                     // An explicit colour replaces the gradient, so the second colour is cleared
-                    // while the first is overwritten. No refresh is requested here, so the grid
-                    // repaints only if a reset below also runs.
+                    // while the first is overwritten. A refresh is requested when the first
+                    // colour changes.
                     ResetBackColor2 = true;
                     if (!(Grid.DisplayLayout.Appearance.BackColor.Equals(newBackColor)))
                     {
                         Grid.DisplayLayout.Appearance.BackColor = newBackColor;
+                        Refresh = true;
                     }
                 }
             }
