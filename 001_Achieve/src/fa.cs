@@ -101,6 +101,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         else if( on == Keys.Enter  &&  ActiveControl != detailsTextBox )
         {
             b( okButton, EventArgs.Empty );
+            return true;
         }
 
         return base.ProcessDialogKey( on );
