@@ -97,7 +97,7 @@ public class ConfigScope {
     return (string)mStrings[a];
   }
   public bool HasBool(string a) {
-    if (mStrings.ContainsKey(a)) { return true; }
+    if (mBools.ContainsKey(a)) { return true; }
     return (mParent == null ? false : mParent.HasBool(a));
   }
   public FieldWriteHandler GetObject(string a) {
