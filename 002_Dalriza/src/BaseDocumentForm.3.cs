@@ -239,7 +239,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
             #region Format Tools
 
             // When format tools are off, none of the Format tools or the Format menu are created
-            // by this call. The font toolbar section further down still tries to add them by key.
+            // by this call. The font toolbar section further down is skipped as well.
             if (enableFormatTools) {
 
                 #region Font Attributes
@@ -1088,7 +1088,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
             // Fills the text-formatting toolbar in a fixed order: font, size, colour | bold,
             // italic, underline | alignment | bullets, numbering | indents. Strikethrough is left
             // off this toolbar.
-            if (_mgr.Toolbars.Exists("qbt_fontattributes_toolmenus")) {
+            if (enableFormatTools && _mgr.Toolbars.Exists("qbt_fontattributes_toolmenus")) {
                 UltraToolbar tbFontAttributes;
                 tbFontAttributes = _mgr.Toolbars["qbt_fontattributes_toolmenus"];
                 if (!tbFontAttributes.Tools.Exists(this.GetMenuToolKey(StandardCommands.FormatFontSelector))) {
