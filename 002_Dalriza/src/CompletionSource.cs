@@ -26,7 +26,7 @@ public class CompletionSource : ICountable
 
   public void SetCurrentKey(object owner)
   {
-    if (!lists.Contains(owner)) {
+    if (owner != null && !lists.Contains(owner)) {
       owner = null;
     }
     if (currentKey == null || !currentKey.Equals(owner)) {
