@@ -249,6 +249,15 @@ using System.ComponentModel;
 						}
 					}
 				}
+
+				// place the controls again so they follow the new spring width
+				xPosition = 0;
+				foreach( LayoutEntry control in _widthItems )
+				{
+					int x = xPosition + (int) ( control.Proportion * _formSize.Width );
+					control.HostedControl.Location = new System.Drawing.Point( x, control.HostedControl.Location.Y );
+					xPosition = control.HostedControl.Right;
+				}
 			}
                 #endregion WhereControlsAreSubjectToReLayout
             }
