@@ -1075,7 +1075,7 @@ public class DayBlockList
 			// The head is laid out as its own block ending where the found block starts, capped by
 			// the range end, and the returned time becomes the new start so the overlap test below
 			// only sees the remainder.
-			dayStart = FillBlock(null, binfo, dayStart, DateUtil.Max(dayEnd, block.StartTime()));
+			dayStart = FillBlock(null, binfo, dayStart, dayEnd < block.StartTime() ? dayEnd : block.StartTime());
 		}
 
 		// If the found block can handle the part of our time then add the intersection.
