@@ -312,7 +312,7 @@ public class DataRowSerializer
 					break;
 
 				case 9:
-					binaryWriter.Write((ushort)value);
+					binaryWriter.Write((short)value);
 					break;
 
 				case 10:
