@@ -137,10 +137,8 @@ public class DataTableSerializer
 			// no casting problems?
 			if( unique != null )
 			{
-				foreach( DataColumn column in unique.Columns )
-				{
-					RemoveDuplicateRows( column );
-				}
+				// the constraint's columns are checked together as one key
+				RemoveDuplicateRows( unique.Columns );
 			}
 		}
 	}
@@ -164,16 +162,20 @@ public class DataTableSerializer
 		}
 	}
 
-	protected void RemoveDuplicateRows( DataColumn column )
+	protected void RemoveDuplicateRows( params DataColumn[] columns )
 	{
 		// store the column values
-		Hashtable table = new Hashtable();
+		Hashtable table = new Hashtable( StructuralComparisons.StructuralEqualityComparer );
 		ArrayList removeRows = new ArrayList();
 		foreach( DataRow row in this.m_DataTable.Rows )
 		{
-			object val = row[column];
-			// The first row with a value is kept and later rows with the same value are collected
-			// as duplicates. DBNull values count as equal to each other.
+			object[] val = new object[ columns.Length ];
+			for( int i = 0 ; i < columns.Length ; i ++ )
+			{
+				val[ i ] = row[ columns[ i ] ];
+			}
+			// The first row with a value is kept and later rows with the same values in all the
+			// columns are collected as duplicates. DBNull values count as equal to each other.
 			if( table.ContainsKey( val ) )
 				removeRows.Add( row );
 			else
@@ -184,14 +186,19 @@ public class DataTableSerializer
 		if( removeRows.Count > 0 )
 		{
 			// Throw exception and remove rows if the column is part of a primary key
+			string caption = columns[ 0 ].Caption;
+			for( int i = 1 ; i < columns.Length ; i ++ )
+			{
+				caption += ", " + columns[ i ].Caption;
+			}
 			Exception tsException = new ConstraintException(
-				String.Format( StringDecryptor.Decrypt( "ᒾᓗᓒᓚᓞᓎᒖᒬᒮᒣᒉᓤᒙᓦᒉᓤᒚᓦᒉᓤᒛᓦ" ), removeRows.Count, column.Caption, this.m_DataTable.TableName ) );
+				String.Format( StringDecryptor.Decrypt( "ᒾᓗᓒᓚᓞᓎᒖᒬᒮᒣᒉᓤᒙᓦᒉᓤᒚᓦᒉᓤᒛᓦ" ), removeRows.Count, caption, this.m_DataTable.TableName ) );
 			ErrorReporter.LogTransientPseudoException( tsException, false );
 
 			bool isPrimary = false;
 			foreach( DataColumn col in this.m_DataTable.PrimaryKey )
 			{
-				if( col == column )
+				if( Array.IndexOf( columns, col ) >= 0 )
 				{
 					isPrimary = true;
 					break;
