@@ -558,9 +558,9 @@ public abstract class DataViewRecordList : RecordCollection2
 			// Read-only lists get an additional sort key appended.
 			if(filter.Length > 0)
 			{
-				// The argument order makes RecordID the leading key: filter "Name ASC" becomes
-				// "RecordID,Name ASC DESC".
-				filter = string.Format("{1},{0} DESC", filter, "RecordID");
+				// RecordID is appended as the last key: filter "Name ASC" becomes
+				// "Name ASC,RecordID DESC".
+				filter = string.Format("{0},{1} DESC", filter, "RecordID");
 			}
 			else
 			{
