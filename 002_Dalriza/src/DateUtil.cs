@@ -9,14 +9,14 @@ public class DateUtil {
     private static string shortTimeSource;
 
     public static DateTime Min(DateTime first, DateTime second) {
-        if (!(first < second)) {
+        if (first < second) {
             return first;
         }
         return second;
     }
 
     public static DateTime Max(DateTime first, DateTime second) {
-        if (!(first < second)) {
+        if (first < second) {
             return second;
         }
         return first;
