@@ -26,10 +26,10 @@ public class DecimalFormatter {
         int whole = (int)value;
         value -= whole;
         StringBuilder builder = new StringBuilder();
-        builder.Append(whole.ToString());
+        builder.Append(whole == 0 && value < 0 ? "-" + whole.ToString() : whole.ToString());
         // A zero fraction appends nothing, so 2.0 gives just the whole part.
         if (value > double.Epsilon || value < -double.Epsilon) {
-            builder.Append(value.ToString(fractionFormats[digits]));
+            builder.Append(Math.Abs(value).ToString(fractionFormats[digits]));
         }
         return builder.ToString();
     }
