@@ -48,7 +48,7 @@ public class DropDownTrigger: IDisposable
 	public DropDownTrigger(Control Parent)
 	{
 		// Parent must not be null; the handlers hooked below keep this object reachable for as
-		// long as the control is.
+		// long as the control is, until Dispose unhooks them.
 		this.m_ctlParent = Parent;
 		this.m_tmrPop.Tick += new EventHandler(OnHideTimerTick);
 		this.m_tmrHover.Tick += new EventHandler(OnShowTimerTick);
@@ -254,6 +254,14 @@ public class DropDownTrigger: IDisposable
 		// path only sets the flag.
 		if(disposing) 
 		{
+			if (this.m_ctlParent != null)
+			{
+				this.m_ctlParent.MouseEnter -= new EventHandler(this.OnMouseEnter);
+				this.m_ctlParent.MouseLeave -= new EventHandler(this.OnMouseLeave);
+				this.m_ctlParent.MouseDown -= new MouseEventHandler(this.OnMouseDown);
+				this.m_ctlParent.KeyDown -= new KeyEventHandler(this.OnKeyDown);
+			}
+
 			if (this.m_tmrPop != null)
 			{
 				this.m_tmrPop.Dispose();
@@ -555,7 +563,10 @@ public class DropDownTrigger: IDisposable
 				// ReshowDelay instead of the full ShowDelay.
 				this.StopResetTimer();
 				this.State = DataTipManagerState.PotentialReshow;
-				this.StartReshowTimer();
+				if (this.Active)
+				{
+					this.StartReshowTimer();
+				}
 				break;
 		}
 	}
