@@ -619,7 +619,7 @@ public class ExtendedTreeBase : UltraTree
 		UltraTreeNode node = this.FindNode(item);
 
 		// Selection is cleared first. If the item has no node (null item, null key or unknown
-		// key), the first root node becomes active instead.
+		// key), the first root node, if there is one, becomes active instead.
 		this.SelectedNodes.Clear();
 
 		if (node != null)
@@ -628,7 +628,7 @@ public class ExtendedTreeBase : UltraTree
 			node.Selected = true;
 
 		}
-		else
+		else if (this.Nodes.Count > 0)
 		{
 			this.ActiveNode = this.Nodes[0];
 			this.ActiveNode.Selected = true;
@@ -1599,7 +1599,7 @@ public class ExtendedTreeBase : UltraTree
 		foreach(UltraTreeNode node in nodes)
 		{
 			// Nodes not found in the table keep their current expansion.
-			if (savedStates.ContainsKey(node.Key))
+			if (node.Key != null && savedStates.ContainsKey(node.Key))
 			{
 				node.Expanded = (bool)savedStates[node.Key];
 			}
