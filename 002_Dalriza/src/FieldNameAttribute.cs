@@ -17,8 +17,8 @@ using System;
 
 		 public FieldNameAttribute( string description, string title )
 			 {
-			 this.mTitleText = description;
-			 this.mDescriptionText = title;
+			 this.mTitleText = title;
+			 this.mDescriptionText = description;
 			 }
 
 		 public object DefaultValue
