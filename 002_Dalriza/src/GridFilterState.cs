@@ -380,8 +380,9 @@ class CellGroupByEvaluator : IGroupByEvaluatorEx, IGroupByEvaluator {
     Object IGroupByEvaluator.GetGroupByValue(UltraGridGroupByRow
     _row, UltraGridRow row) {
         string val = string.Empty;
-        if (_row.Value != null) {
-            val = _row.Value.ToString();
+        UltraGridColumn column = _row.Column;
+        if (column != null) {
+            val = row.GetCellText(column);
         }
         return val;
     }
