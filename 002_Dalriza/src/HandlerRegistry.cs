@@ -139,7 +139,7 @@ public class HandlerRegistry
 					current.Invoke(target, new object[]{args});
 				}
 			}
-			return args.a();
+			return args != null && args.a();
 		}
 		return false;
 	}
