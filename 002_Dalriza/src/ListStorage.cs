@@ -42,7 +42,7 @@ public class ListStorage : IFieldDataStore, IFieldDataLoader {
     IList list = null;
     if (currentNotNull) {
       list = (IList)currentInstance;
-    } else if (typeof(IList).IsAssignableFrom(currentClosedType)) {
+    } else if (typeof(IList).IsAssignableFrom(currentClosedType) && !currentClosedType.IsAbstract) {
       list = Activator.CreateInstance(currentClosedType, true) as IList;
     } else {
       list = new ArrayList();
