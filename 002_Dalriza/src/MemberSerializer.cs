@@ -142,7 +142,7 @@ public class MemberSerializer {
     /// dimension's length.
     /// </summary>
     protected virtual object ConvertArrayData(object val) {
-        if (val.GetType().IsArray) {
+        if (val != null && val.GetType().IsArray) {
             Array valArray = (Array)val;
             Type storeType = this.GetStoreType();
 
