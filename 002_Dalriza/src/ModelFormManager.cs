@@ -352,6 +352,9 @@ public class ModelFormManager
         {
             ArrayList formList = GetFormList( model );
             formList.Remove( form );
+            mFormToModelMap.Remove( form );
+            form.Closing -= FormClosingEH;
+            form.Closed -= FormClosedEH;
 
             if ( formList.Count == 0 )
             {
