@@ -105,7 +105,7 @@ public class OptionTreeControl : ExtendedTreeBase {
     protected virtual void LoadOptionElement(UltraTreeNode parent, OptionElement element)
     {
         UltraTreeNode node = AddChildNode(parent, element, false);
-        if (parent == null) {
+        if (parent == null && node != null) {
             Nodes.Add(node);
         }
         if (node != null) {
