@@ -44,7 +44,7 @@ public class PropertyValuesAction : UndoAction
 	public override bool CanUndo()
 	{
 		return ((this.cachedMainInstanceRecord != null || this.instanceRecord != null)
-			&& (!this.handleInEdit || (this.cachedMainInstanceRecord.IsValid || this.instanceRecord.IsValid)));
+			&& (!this.handleInEdit || ((this.cachedMainInstanceRecord != null && this.cachedMainInstanceRecord.IsValid) || (this.instanceRecord != null && this.instanceRecord.IsValid))));
 	}
 	public override bool Undo()
 	{
@@ -68,7 +68,7 @@ public class PropertyValuesAction : UndoAction
 	public override bool CanRedo()
 	{
 		return ((this.cachedMainInstanceRecord != null || this.instanceRecord != null)
-			&& (!this.handleInEdit || (this.cachedMainInstanceRecord.IsValid || this.instanceRecord.IsValid)));
+			&& (!this.handleInEdit || ((this.cachedMainInstanceRecord != null && this.cachedMainInstanceRecord.IsValid) || (this.instanceRecord != null && this.instanceRecord.IsValid))));
 	}
 	/// <summary>
 	/// Redo before any Undo has no saved values; SetValues then does nothing.
