@@ -538,6 +538,10 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 				}
 			}
 			
+			// a row without a record ends the climb
+			else
+				destRow = null;
+
 			// if we have a row, and it is visible we are done
 			if (destRow != null && !destRow.Hidden)
 				break;
