@@ -367,12 +367,12 @@ public class RecurrenceDialog : Form {
                     }
                     return false;
                 }
-                // SetWeekly is called before the day check. When it returns false, the rule has
-                // still been updated with a week set in which no day is chosen.
-                bool any = recurrence.SetWeekly(startDate, weekInterval, this.SundayCheckBox.Checked, this.MondayCheckBox.Checked,
-                    this.TuesdayCheckBox.Checked, this.WednesdayCheckBox.Checked,
-                    this.ThursdayCheckBox.Checked, this.FridayCheckBox.Checked,
-                    this.SaturdayCheckBox.Checked);
+                // The day check runs before SetWeekly, so a week set in which no day is chosen
+                // never reaches the rule.
+                bool any = this.SundayCheckBox.Checked || this.MondayCheckBox.Checked
+                    || this.TuesdayCheckBox.Checked || this.WednesdayCheckBox.Checked
+                    || this.ThursdayCheckBox.Checked || this.FridayCheckBox.Checked
+                    || this.SaturdayCheckBox.Checked;
                 if (!any) {
                     if (showError) {
                         AppInfo.ShowMessage(StringDecryptor.Decrypt("ᒪᓝᒉᓕᓎᓊᓜᓝᒉᓘᓗᓎᒉᓘᓏᒉᓝᓑᓎᒉᓠᓎᓎᓔᓍᓊᓢᓜᒉᓖᓞᓜᓝᒉᓋᓎᒉᓜᓎᓕᓎᓌᓝᓎᓍ"), StringDecryptor.Decrypt("ᒲᓗᓟᓊᓕᓒᓍᒉᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎᒉᒹᓊᓝᓝᓎᓛᓗ"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -381,6 +381,10 @@ public class RecurrenceDialog : Form {
                     }
                     return false;
                 }
+                recurrence.SetWeekly(startDate, weekInterval, this.SundayCheckBox.Checked, this.MondayCheckBox.Checked,
+                    this.TuesdayCheckBox.Checked, this.WednesdayCheckBox.Checked,
+                    this.ThursdayCheckBox.Checked, this.FridayCheckBox.Checked,
+                    this.SaturdayCheckBox.Checked);
             } else if (this.RegenerateWeeklyRadioButton.Checked) {
                 int regenerateWeeks = 0;
                 if (!this.TryReadPositiveInt(this.RegenerateWeeklyEditor, showError, true, ref regenerateWeeks)) {
@@ -447,6 +451,12 @@ public class RecurrenceDialog : Form {
                 }
                 // The casts rely on the combo's DataValue being the enum value added in the
                 // constructor.
+                if (this.MonthlyWeekCombo.SelectedItem == null || this.MonthlyWeekdayCombo.SelectedItem == null) {
+                    if (showError) {
+                        (this.MonthlyWeekCombo.SelectedItem == null ? this.MonthlyWeekCombo : this.MonthlyWeekdayCombo).Focus();
+                    }
+                    return false;
+                }
                 recurrence.SetMonthlyFloating(startDate, ofMonths, (RecurrenceWeek) this.MonthlyWeekCombo.SelectedItem.DataValue, (RecurrenceWeekday) this.MonthlyWeekdayCombo.SelectedItem.DataValue);
             } else if (this.RegenerateMonthlyRadioButton.Checked) {
                 int count = 0;
@@ -1623,6 +1633,7 @@ public class RecurrenceDialog : Form {
         this.WeeklyPanel.Visible = false;
         this.MonthlyPanel.Visible = false;
         this.YearlyPanel.Visible = false;
+        this.UpdateEndByDateState();
     }
 
     /// <summary>
@@ -1636,6 +1647,7 @@ public class RecurrenceDialog : Form {
         this.DailyPanel.Visible = false;
         this.MonthlyPanel.Visible = false;
         this.YearlyPanel.Visible = false;
+        this.UpdateEndByDateState();
     }
 
     /// <summary>
@@ -1649,6 +1661,7 @@ public class RecurrenceDialog : Form {
         this.DailyPanel.Visible = false;
         this.WeeklyPanel.Visible = false;
         this.YearlyPanel.Visible = false;
+        this.UpdateEndByDateState();
     }
 
     /// <summary>
@@ -1662,6 +1675,22 @@ public class RecurrenceDialog : Form {
         this.DailyPanel.Visible = false;
         this.WeeklyPanel.Visible = false;
         this.MonthlyPanel.Visible = false;
+        this.UpdateEndByDateState();
+    }
+
+    /// <summary>
+    /// Enables the end-by-date choice unless the chosen pattern uses regeneration.
+    /// </summary>
+    private void UpdateEndByDateState() {
+        bool regenerate = (this.DailyRadioButton.Checked && this.RegenerateDailyRadioButton.Checked)
+            || (this.WeeklyRadioButton.Checked && this.RegenerateWeeklyRadioButton.Checked)
+            || (this.MonthlyRadioButton.Checked && this.RegenerateMonthlyRadioButton.Checked)
+            || (this.YearlyRadioButton.Checked && this.RegenerateYearlyRadioButton.Checked);
+        if (regenerate && this.ByRadioButton.Checked) {
+            this.NoEndDateRadioButton.Checked = true;
+        }
+        this.ByRadioButton.Enabled = !regenerate;
+        this.DateByEditor.Enabled = !regenerate;
     }
 
     /// <summary>
