@@ -62,13 +62,13 @@ public class RecurrenceRule
     public void AlignStart(System.DateTime date)
     {
         // For YearlyFloatingNew the start must remain the 1st of the pattern's month. A date later
-        // in the same year moves it to the next year. Example: a March pattern aligned to a date
+        // in its year than that month moves it to the next year. Example: a March pattern aligned to a date
         // in May of the start year starts from March 1 of the following year.
         if (this.Pattern == Dalriza.Common.Recurrence.RecurrencePattern.YearlyFloatingNew)
         {
             int year = date.Year;
             int month = date.Month;
-            if (year == startDate.Year && month > startDate.Month)
+            if (month > startDate.Month)
             {
                 year++;
             }
@@ -717,7 +717,7 @@ public class RecurrenceRule
             case Dalriza.Common.Recurrence.RecurrencePattern.YearlyFloatingNew:
                 years = YearsBetween(first, last, false) / step;
                 floating = FloatingDateOfYear(last.Year);
-                if (last.Month >= floating.Month && last.Day >= floating.Day)
+                if (last.Month > floating.Month || (last.Month == floating.Month && last.Day >= floating.Day))
                 {
                     return years;
                 }
