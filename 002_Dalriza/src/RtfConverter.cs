@@ -158,7 +158,8 @@ public class RtfConverter {
 			builder.Append((int)System.Math.Round(2 * font.SizeInPoints, 0));
 			builder.Append(StringDecryptor.Decrypt("ᒉ"));
 
-			// Newline, tab, backslash and apostrophe get their own escapes. Printable ASCII 32 to
+			// Newline, tab, backslash and apostrophe get their own escapes, and braces are preceded
+			// by a backslash. Printable ASCII 32 to
 			// 127 is copied as is, other values below 256 become a two-digit hex escape, and
 			// anything higher becomes a Unicode escape.
 			foreach(char ch in txt) {
@@ -173,6 +174,7 @@ public class RtfConverter {
 				} else {
 					int ich=(int)ch;
 					if(ich>=32 && ich < 128) {
+						if(ch=='{' || ch=='}') builder.Append('\\');
 						builder.Append(ch);
 					} else if(ich < 256) {
 						builder.Append(StringDecryptor.Decrypt("ᓅᒐ"));
