@@ -171,7 +171,7 @@ public class RtfParser {
 				rds=RtfParser.DestinationState.RDSNormal;
 				skipDestinationIfUnknown=false;
 				skipping=0;
-				uc=0;
+				uc=1;
 				encoding=System.Text.Encoding.Default;
 				
 				int rtfLen=_rtfString.Length;
@@ -290,7 +290,10 @@ public class RtfParser {
 					return(false);
 				}
 
-			} catch(Exception) {}
+			} catch(Exception) {
+				parseError=RtfParser.RTFParseError.Assertion;
+				return(false);
+			}
 
 			// remove last \r\n in text
 			if(textBuilder.Length>1 && textBuilder[textBuilder.Length-1]=='\n' && textBuilder[textBuilder.Length-2]=='\r') {
