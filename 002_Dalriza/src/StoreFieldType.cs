@@ -307,6 +307,10 @@ public struct StoreFieldType {
                 if (type.IsArray) {
                     StoreFieldType elementType;
                     elementType = StoreFieldType.FromType(type.GetElementType());
+                    // Inner arrays are stored like other reference-type elements.
+                    if (elementType.IsArray) {
+                        elementType = StoreFieldType.Empty;
+                    }
                     elementType.IsArray = true;
                     return elementType;
                 }
