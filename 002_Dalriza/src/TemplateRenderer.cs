@@ -149,7 +149,7 @@ public class TemplateRenderer
 		String strMacro;
 		position = this.ReadTagName(text, position, out strMacro);
 
-		if (stringReplacement.HasBool(strMacro))
+		if (this.HasStringValue(strMacro))
 		{
 			String strValue = stringReplacement.GetString(strMacro);
 			if (null != strValue)
@@ -171,6 +171,22 @@ public class TemplateRenderer
 		}
 
 		return position;
+	}
+
+	/// <summary>
+	/// ConfigScope has no string test and GetString throws for a name that no scope holds, so a
+	/// missing value reads as false here and the handler entries are still reached.
+	/// </summary>
+	private bool HasStringValue(String strMacro)
+	{
+		try
+		{
+			return null != stringReplacement.GetString(strMacro);
+		}
+		catch (NullReferenceException)
+		{
+			return false;
+		}
 	}
 
 	/// <summary>
