@@ -643,7 +643,7 @@ public struct TimeDuration {
 	
 	public bool EqualsEmpty{
 	    get {
-	        return totalMinutes > 0;
+	        return totalMinutes <= 0;
 	    }
 	}
 	
