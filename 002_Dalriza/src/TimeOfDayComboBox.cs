@@ -90,8 +90,8 @@ public class TimeOfDayComboBox : AutoCompleteCombo
         }
         catch (Exception)
         {
-            // Unparseable text falls back to midnight on the same fixed date that the list uses.
-            return new DateTime(2000, 1, 1, 0, 0, 0);
+            // Unparseable text is reported to the caller as a parse failure.
+            throw;
         }
     }
 
