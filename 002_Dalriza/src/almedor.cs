@@ -97,12 +97,14 @@ public class ItemClickTracker : ControllerBase	// ItemClickController
 							// A second press on the same item but too far away still counts as a
 							// click, yet the stored clicked item and region stay those of the
 							// first press.
+							StopDoubleClickTimer();
 							SetState(ItemClickControllerState.PotentialClick);
 						}
 					}
 					else
 					{
 						// Do single click.
+						StopDoubleClickTimer();
 						_ClickRegion = region;
 						_ClickedItem = _CurrentControllerItem;
 
