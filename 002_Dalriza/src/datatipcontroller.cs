@@ -163,6 +163,10 @@ public class DataTipController : ControllerBase
 
 	protected virtual void ProcessDataTipItem(ref ControllerMouseEvent mouseActionData, IDataTipProvider item)
 	{
+		if (!dataTipsEnabled)
+		{
+			item = null;
+		}
 		switch (dataTipState)
 		{
 		case DataTipManagerState.Ready:
