@@ -682,7 +682,7 @@ public class RecordTreeBinder
 	{
 		if (e.KeyCode == Keys.Down) {
 			Infragistics.Win.Misc.UltraDropDownButton b = sender as Infragistics.Win.Misc.UltraDropDownButton;
-			if (b != null && b.IsDroppedDown && !masterInformationTree.ContainsFocus) {
+			if (b != null && b.IsDroppedDown && masterInformationTree != null && !masterInformationTree.ContainsFocus) {
 				masterInformationTree.Focus();		// Necessary to get PageUp/Down to hover, rather than follow.
 			}
 		}
