@@ -336,7 +336,7 @@ public class DateTimeInputEditor : Infragistics.Win.DateTimeEditor
 		{
 			if(null == fuzzMatch)
 			{
-				fuzzMatch = new Regex(@"(^d[+|-]\d*)");
+				fuzzMatch = new Regex(@"^d([+|-]\d*)");
 			}
 			return fuzzMatch;
 		}
@@ -452,7 +452,7 @@ public class DateTimeInputEditor : Infragistics.Win.DateTimeEditor
 
 			if(updatedValue.IndexOf( '/' ) >= 0)
 			{
-				updatedValue = value.Trim();
+				updatedValue = updatedValue.Trim();
 			}
 			if ( updatedValue.IndexOf( '/' ) >= 0 )
 			{
