@@ -277,14 +277,14 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   } // end of CreateTimeChart method
 
   /// <summary>
-  /// Any item that is not an appointment is cast as a calendar event.
+  /// Appointments and events are opened; clicks on anything else are ignored.
   /// </summary>
   private void _calnProjects_ItemDoubleClick(object sender, WeekViewItemEventArgs e) {
     if (e.IsAppointment()) {
       OpenAppointment((AppointmentItem3)e.GetItem(), false);
       return;
     }
-    OpenEvent((CalendarEventInstance)e.GetItem(), false);
+    if (e.IsEvent()) OpenEvent((CalendarEventInstance)e.GetItem(), false);
   } // end of _calnProjects_ItemDoubleClick method
 
   private void _calnProjects_ItemRightClick(object sender, WeekViewItemEventArgs e) {
