@@ -312,5 +312,57 @@ namespace Achieve.Tests
                     Directory.Delete(folder, true);
             }
         }
+
+        // Job 39: with matching on, an appointment that Outlook also syncs is linked to the same
+        // appointment already in Google, and is not sent there a second time.
+        [Fact]
+        public void GoogleSyncLinksAMatchingAppointmentThatOutlookAlsoSyncs()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            CalendarService.StoreFolder = folder;
+            Action<SyncSettings> sync = delegate(SyncSettings form)
+            {
+                ((Button)form.Controls.Find("btnAuthenticate", true)[0]).PerformClick();
+                ((Button)form.Controls.Find("btnSync", true)[0]).PerformClick();
+                ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+            };
+            try
+            {
+                DocumentModel[] models = new DocumentModel[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    DocumentModel model = new DocumentModel();
+                    model.Settings.Sync.RedirectUri = "planner";
+                    model.Settings.Sync.EnableSso = true;
+                    model.Settings.Sync.EnableOAuth = true;
+                    model.Settings.Sync.EnableConflictChecks = true;
+                    Appointment3 review = new Appointment3(model.Database);
+                    review.Subject = "Review";
+                    review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
+                    review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);
+                    SyncRecord outlook = new SyncRecord(model.Database);
+                    outlook.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Appointment;
+                    outlook.InternalItemId = review.AppointmentId;
+                    outlook.ExternalItemId = "outlook-review";
+                    models[i] = model;
+                }
+                foreach (DocumentModel model in models)
+                {
+                    using (MainForm2 main = OpenMainWindow(model))
+                    {
+                        RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
+                    }
+                }
+
+                EventFeed feed = new CalendarService("P5 test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
+                Assert.Equal(1, feed.Entries.Count);
+            }
+            finally
+            {
+                CalendarService.StoreFolder = null;
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }

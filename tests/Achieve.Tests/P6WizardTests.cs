@@ -135,6 +135,38 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 30: on the weekly planning's dreams and goals page, Previous from a dream's first goal
+        // goes back to the dream before, and Next from there comes back to that goal.
+        [Fact]
+        public void WeeklyPlanning_NextAfterPreviousComesBackToTheGoal()
+        {
+            DocumentModel model = new DocumentModel();
+            foreach (string name in new[] { "Health", "Wealth" })
+            {
+                ProjectRecord3 dream = Goal(model, name);
+                dream.ProjectType = ProjectGoalType.Dream;
+                Goal(model, name == "Health" ? "Get fit" : "Save money").ParentProjectId = dream.ProjectId;
+            }
+            MainForm2 main = OpenMain(model);
+            try
+            {
+                WeekPlannerForm wizard = OpenWizard<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard);
+                Control goalName = Field<Control>(Page(wizard), "goalNameBox");
+                string first = goalName.Text;
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                string second = goalName.Text;
+                Assert.Equal("Get fit;Save money", string.Join(";", new[] { first, second }.OrderBy(n => n)));
+                Wizard(wizard, Commands.WizardInformationPreviousItem);
+                Wizard(wizard, Commands.WizardInformationNextItem);
+                Assert.Equal(second, goalName.Text);
+                wizard.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         private class NoFocus : ITimeCommitmentOwner
         {
             public bool IsFocusArea(ResultArea resultArea) { return false; }
