@@ -309,6 +309,17 @@ public class ProjectRecord : DreamGoal {
   /// Gets / sets the date.
   /// </summary>
   public override DateTime TargetStartDate {
+    get {
+      if ( fIsWritingThroughToProject ) {
+        return base.TargetStartDate;
+      }
+      ProjectRecord3 projectBase = this.Project;
+      if ( projectBase != null ) {
+        return projectBase.TargetStartDate;
+      } else {
+        return base.TargetStartDate;
+      }
+    }
     set {
       if ( fIsWritingThroughToProject ) {
         base.TargetStartDate = value;
@@ -336,6 +347,17 @@ public class ProjectRecord : DreamGoal {
   /// Gets / sets the actual start date.
   /// </summary>
   public override DateTime ActualStartDate {
+    get {
+      if ( fIsWritingThroughToProject ) {
+        return base.ActualStartDate;
+      }
+      ProjectRecord3 projectBase = this.Project;
+      if ( projectBase != null ) {
+        return projectBase.ActualStartDate;
+      } else {
+        return base.ActualStartDate;
+      }
+    }
     set {
       if ( fIsWritingThroughToProject ) {
         base.ActualStartDate = value;
@@ -416,6 +438,17 @@ public class ProjectRecord : DreamGoal {
   /// Gets / sets the date the task was completed on.
   /// </summary>
   public override DateTime DateCompleted {
+    get {
+      if ( fIsWritingThroughToProject ) {
+        return base.DateCompleted;
+      }
+      ProjectRecord3 projectBase = this.Project;
+      if ( projectBase != null ) {
+        return projectBase.CompletedDate;
+      } else {
+        return base.DateCompleted;
+      }
+    }
     set {
       if ( fIsWritingThroughToProject ) {
         base.DateCompleted = value;
