@@ -117,6 +117,26 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 11: the goal's dates, set on its goal record, are read back from it as set (they are
+        // kept on the goal's project).
+        [Fact]
+        public void GoalRecord_DatesSetAreReadBack()
+        {
+            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            goal.Name = "Run a marathon";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            ProjectRecord record = goal.GetOrCreateGoalRecord(true);
+            record.Deadline = Start.AddDays(30);
+            record.TargetStartDate = Start;
+            record.ActualStartDate = Start.AddDays(1);
+            record.DateCompleted = Start.AddDays(20);
+            Assert.True(record.HasDeadline);
+            Assert.Equal(Start.AddDays(30), record.Deadline);
+            Assert.Equal(Start, record.TargetStartDate);
+            Assert.Equal(Start.AddDays(1), record.ActualStartDate);
+            Assert.Equal(Start.AddDays(20), record.DateCompleted);
+        }
+
         // Job 11: an obstacle added as a new row of the goal form's Obstacles grid belongs to the goal and
         // is listed again after save and reopen.
         [Fact]

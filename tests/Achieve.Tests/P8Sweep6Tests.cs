@@ -111,6 +111,20 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 38: in the Outlook task settings each drop-down stands on the row of its own label.
+        [Fact]
+        public void OutlookTaskSettings_DropDownsStandBesideTheirLabels()
+        {
+            DocumentModel model = NewDocument();
+            model.Settings.OutlookIntroductionShown = true;
+            using (MainForm2 main = MainWindowDriver.Show(model))
+                OutlookTaskSettings(main, delegate(OutlookTaskSettingsForm settings)
+                {
+                    Assert.Equal(Field<Label>(settings, "lblConflictResolution").Top, Field<Control>(settings, "acbConflictResolution").Top);
+                    Assert.Equal(Field<Label>(settings, "lblProjectNameEncoding").Top, Field<Control>(settings, "acbProjectNameEncoding").Top);
+                });
+        }
+
         /// <summary>Tools > Outlook Synchronization, its Settings button; the settings are worked, then OK, and the sync form closed.</summary>
         private static void OutlookTaskSettings(MainForm2 main, Action<OutlookTaskSettingsForm> work)
         {

@@ -74,5 +74,28 @@ namespace Achieve.Tests
                 File.Delete(xml);
             }
         }
+
+        // Job 40: a file written by an older version (no version mark) with an own category opens,
+        // its category folded into a default one that stays single.
+        [Fact]
+        public void OldFileWithAnOwnCategory_OpensWithItFoldedIntoADefaultCategory()
+        {
+            new AchieveApplication();
+            DocumentModel model = new DocumentModel();
+            ResourceCategoryRecord hobbies = new ResourceCategoryRecord(model.GetDatabase());
+            hobbies.CategoryId = Guid.NewGuid();
+            hobbies.Name = "Hobbies";
+            ResultArea music = new ResultArea(model.GetDatabase());
+            music.Name = "Music";
+            music.CategoryId = hobbies.CategoryId;
+            System.Data.DataSet old = model.GetDatabase().GetDataSet().Copy();
+            old.ExtendedProperties.Remove("FileVersionMajor");
+            old.ExtendedProperties.Remove("FileVersionMinor");
+            ProjectDataSet db = new DocumentModel().GetDatabase();
+            db.LoadDataSet(old);
+            Assert.Equal(2, db.ResourceCategories.SelectBase((RecordSelectCriteria)null).Count);
+            ResultArea area = (ResultArea)db.ResultAreas.SelectBase((RecordSelectCriteria)null)[0];
+            Assert.Contains(area.CategoryId, new[] { ProjectDataSet.WorkCategoryId, ProjectDataSet.NonWorkCategoryId });
+        }
     }
 }
