@@ -128,5 +128,26 @@ namespace Achieve.Tests
                 form.Dispose();
             }
         }
+
+        // Job 21: a predecessor typed as a task's name instead of its number is refused as an
+        // invalid entry in the master outline, not a crash.
+        [Fact]
+        public void MasterOutline_PredecessorGivenByNameIsRefusedAsInvalid()
+        {
+            DocumentModel model = NewDocument();
+            ProjectDataSet db = model.GetDatabase();
+            TaskRecord wood = new TaskRecord(db);
+            wood.Name = "Buy wood";
+            TaskRecord nails = new TaskRecord(db);
+            nails.Name = "Buy nails";
+            using (MainForm2 main = Show(model))
+            {
+                MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, nails.TaskId).Parent;
+                RecordGrid grid = Find<RecordGrid>(window.View);
+                OutlineRecord row = (OutlineRecord)grid.GetRecord(grid.FindRowById(nails.TaskId, grid.Rows, true));
+                Assert.Throws<DataFormatException>(() => row.SetOutlineFieldValue(new OutlineColumn(1240, "Predecessors"), "Buy wood"));
+                Assert.False(nails.IsPredecessor(wood.TaskId));
+            }
+        }
     }
 }

@@ -143,5 +143,25 @@ namespace Achieve.Tests
                 File.Delete(store);
             }
         }
+
+        // Job 39: Cancel in Tools > Google Calendar Sync closes the dialog.
+        [Fact]
+        public void GoogleSyncSettingsCancelClosesTheDialog()
+        {
+            DocumentModel model = NewDocument();
+            model.Settings.Sync.EnableDeltaSync = true;
+            DialogResult result = DialogResult.None;
+            using (MainForm2 main = Show(model))
+            {
+                WhenShown(open => open is SyncSettings, form =>
+                {
+                    Field<Button>(form, "btnCancel").PerformClick();
+                    result = form.DialogResult;
+                    form.Close();
+                });
+                Run(main, Commands.ToolsGoogleCalendarSync);
+            }
+            Assert.Equal(DialogResult.Cancel, result);
+        }
     }
 }
