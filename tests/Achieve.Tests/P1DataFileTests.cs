@@ -67,5 +67,19 @@ namespace Achieve.Tests
             AssertSameRows(ds, opened.GetDataSet());
             File.Delete(path);
         }
+
+        [Fact]
+        public void DataSetWithShortColumnLoadsBackEqual()
+        {
+            string path = Path.GetTempFileName();
+            DataSet ds = MakeDataSet();
+            ds.Tables["Tasks"].Columns.Add("Order", typeof(short));
+            ds.Tables["Tasks"].Rows[0]["Order"] = (short)-2;
+            ds.Tables["Tasks"].Rows[1]["Order"] = (short)7;
+            DataSetCacheFile opened = SaveAndOpen(path, ds, null);
+            Assert.True(opened.LoadDefault());
+            AssertSameRows(ds, opened.GetDataSet());
+            File.Delete(path);
+        }
     }
 }

@@ -21,6 +21,12 @@ namespace Achieve.Tests
             protected override Type GetRecordComponentType() { return typeof(TaskItem); }
         }
 
+        private class ReadOnlyTaskList : TaskList
+        {
+            public ReadOnlyTaskList(DataTable table) : base(table) { }
+            public override bool IsReadOnly { get { return true; } }
+        }
+
         private static DataTable MakeTable()
         {
             DataSet data = new DataSet("Plan");
@@ -76,6 +82,24 @@ namespace Achieve.Tests
                 Assert.Equal("Pay all bills", record.Name);
                 Assert.Equal("Pay all bills", table.Rows.Find(record.DataRow["Id"])["Name"]);
             }
+        }
+
+        // Job 21: a read-only record list sorted by a column lists its records in that order.
+        [Fact]
+        public void ReadOnlyListSortsByColumn()
+        {
+            DataTable table = MakeTable();
+            table.Columns.Add("RecordID", typeof(int));
+            for (int i = 0; i < table.Rows.Count; i++)
+                table.Rows[i]["RecordID"] = table.Rows.Count - i;
+            table.AcceptChanges();
+            ReadOnlyTaskList list = new ReadOnlyTaskList(table);
+
+            list.SetCustomSorting("Name", true, null, false, null, false, null, false, new System.Collections.ArrayList());
+
+            Assert.Equal("Call the bank", ((TaskItem)list[0]).Name);
+            Assert.Equal("Pay bills", ((TaskItem)list[1]).Name);
+            Assert.Equal("Plan week", ((TaskItem)list[2]).Name);
         }
     }
 }
