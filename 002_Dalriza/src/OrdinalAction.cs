@@ -21,7 +21,7 @@ public class OrdinalAction : UndoAction
     public OrdinalAction(string name, DataRecord rec) : 
         base(name)
     {
-        instanceRecord = rec.MainInstance;
+        instanceRecord = (rec != null) ? rec.MainInstance : null;
 
         if (instanceRecord != null && instanceRecord.IsValid)
         {
