@@ -568,6 +568,9 @@ public partial class RecordGrid : UltraGrid {
 						finalRow = row;
 					}
 				}
+				if (rowCount == 0 && row != null && !row.HiddenResolved) {
+					finalRow = row;
+				}
 				row = finalRow;
 				if (row != null) {
 					if (column != null) {
