@@ -494,8 +494,20 @@ public class RecurrenceDialog : Form {
                 }
                 // The month comes from the DataValue of the combo item, filled with the integers
                 // 1..12 in the constructor.
+                if (this.YearlyMonthCombo.SelectedItem == null) {
+                    if (showError) {
+                        this.YearlyMonthCombo.Focus();
+                    }
+                    return false;
+                }
                 recurrence.SetYearlyDate(startDate, ofDays, (int) this.YearlyMonthCombo.SelectedItem.DataValue, 1);
             } else if (this.YearlyFloatingRadioButton.Checked) {
+                if (this.YearlyWeekCombo.SelectedItem == null || this.YearlyWeekdayCombo.SelectedItem == null || this.YearlyFloatingMonthCombo.SelectedItem == null) {
+                    if (showError) {
+                        (this.YearlyWeekCombo.SelectedItem == null ? this.YearlyWeekCombo : this.YearlyWeekdayCombo.SelectedItem == null ? this.YearlyWeekdayCombo : this.YearlyFloatingMonthCombo).Focus();
+                    }
+                    return false;
+                }
                 recurrence.SetYearlyFloating(startDate, (RecurrenceWeek) this.YearlyWeekCombo.SelectedItem.DataValue, (RecurrenceWeekday) this.YearlyWeekdayCombo.SelectedItem.DataValue,
                     (int) this.YearlyFloatingMonthCombo.SelectedItem.DataValue, 1);
             } else if (this.RegenerateYearlyRadioButton.Checked) {
