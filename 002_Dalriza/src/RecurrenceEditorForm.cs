@@ -435,9 +435,9 @@ public class RecurrenceEditorForm : Form
 				}
 				return false;
 			}
-			// SetWeekly reports whether any weekday was chosen. With none chosen the rule has
-			// still been called, and false is returned.
-			bool hasDays = rule.SetWeekly(startDay, weeks, sundayCheckBox.Checked, mondayCheckBox.Checked, tuesdayCheckBox.Checked, wednesdayCheckBox.Checked, thursdayCheckBox.Checked, fridayCheckBox.Checked, saturdayCheckBox.Checked);
+			// The weekdays are checked before SetWeekly, so a week with no day chosen never
+			// reaches the rule.
+			bool hasDays = sundayCheckBox.Checked || mondayCheckBox.Checked || tuesdayCheckBox.Checked || wednesdayCheckBox.Checked || thursdayCheckBox.Checked || fridayCheckBox.Checked || saturdayCheckBox.Checked;
 			if (!hasDays)
 			{
 				if (AllowPopUp)
@@ -447,6 +447,7 @@ public class RecurrenceEditorForm : Form
 				}
 				return false;
 			}
+			rule.SetWeekly(startDay, weeks, sundayCheckBox.Checked, mondayCheckBox.Checked, tuesdayCheckBox.Checked, wednesdayCheckBox.Checked, thursdayCheckBox.Checked, fridayCheckBox.Checked, saturdayCheckBox.Checked);
 		}
 		else if (monthlyRadio.Checked)
 		{
@@ -528,8 +529,13 @@ public class RecurrenceEditorForm : Form
 					}
 					return false;
 				}
-				// SelectedItem is read without a null check. SetDefaults and LoadFromRecurrence
-				// are what put a selection in these combos.
+				// Text typed into a combo that matches no item leaves its SelectedItem null.
+				if (monthlyWeekCombo.SelectedItem == null || monthlyWeekdayCombo.SelectedItem == null)
+				{
+					if (AllowPopUp)
+						(monthlyWeekCombo.SelectedItem == null ? monthlyWeekCombo : monthlyWeekdayCombo).Focus();
+					return false;
+				}
 				rule.SetMonthlyFloating(startDay, months, (RecurrenceWeek)monthlyWeekCombo.SelectedItem.DataValue, (RecurrenceWeekday)monthlyWeekdayCombo.SelectedItem.DataValue);
 			}
 			else  //Should not get here.
@@ -578,6 +584,12 @@ public class RecurrenceEditorForm : Form
 					return false;
 				}
 
+				if (yearlyMonthCombo.SelectedItem == null)
+				{
+					if (AllowPopUp)
+						yearlyMonthCombo.Focus();
+					return false;
+				}
 				int month = (int)yearlyMonthCombo.SelectedItem.DataValue;
 
 				// Only February is checked here. Day 31 in a 30-day month passes without a
@@ -599,7 +611,15 @@ public class RecurrenceEditorForm : Form
 				rule.SetYearlyDate(startDay, day, month, years);
 			}
 			else if (yearlyFloatingRadio.Checked)
+			{
+				if (yearlyWeekCombo.SelectedItem == null || yearlyWeekdayCombo.SelectedItem == null || yearlyFloatingMonthCombo.SelectedItem == null)
+				{
+					if (AllowPopUp)
+						(yearlyWeekCombo.SelectedItem == null ? yearlyWeekCombo : yearlyWeekdayCombo.SelectedItem == null ? yearlyWeekdayCombo : yearlyFloatingMonthCombo).Focus();
+					return false;
+				}
 				rule.SetYearlyFloating(startDay, (RecurrenceWeek)yearlyWeekCombo.SelectedItem.DataValue, (RecurrenceWeekday)yearlyWeekdayCombo.SelectedItem.DataValue, (int)yearlyFloatingMonthCombo.SelectedItem.DataValue, years);
+			}
 			else
 				return false;
 		}
