@@ -23,5 +23,16 @@ namespace Achieve.Tests
             Assert.False(rule.TryGetNthOccurrence(4, ref occurrence));
             Assert.Equal(4, rule.CountOccurrences(new DateTime(2024, 1, 1), new DateTime(2024, 1, 10)));
         }
+
+        [Fact]
+        public void YearlyFloatingCountKeepsTheFinalYearAfterItsDate()
+        {
+            RecurrenceRule rule = new RecurrenceRule(new DateTime(2030, 1, 1));
+            rule.SetYearlyFloating(new DateTime(2030, 1, 1), Dalriza.Common.Recurrence.RecurrenceWeek.Second, Dalriza.Common.Recurrence.RecurrenceWeekday.Tuesday, 3, 1);
+
+            // The second Tuesday of March 2032 is March 9; a day in May of that year is past it.
+            int atDate = rule.CountOccurrences(new DateTime(2030, 3, 12), new DateTime(2032, 3, 9));
+            Assert.Equal(atDate, rule.CountOccurrences(new DateTime(2030, 3, 12), new DateTime(2032, 5, 5)));
+        }
     }
 }

@@ -96,6 +96,39 @@ namespace Achieve.Tests
             Assert.Equal(new DateTime(2024, 1, 15), occurrence.Date);
         }
 
+        // Job 27: a monthly weekday choice whose week box is emptied is refused, not a crash.
+        [Fact]
+        public void RecurrenceDialogRefusesAnEmptyWeekChoice()
+        {
+            RecurrenceRule shown = new RecurrenceRule(new DateTime(2024, 1, 1));
+            shown.SetMonthlyFloating(new DateTime(2024, 1, 1), 1, RecurrenceWeek.First, RecurrenceWeekday.Monday);
+
+            using (RuleDialog dialog = new RuleDialog(shown))
+            {
+                MainWindowDriver.Field<AutoCompleteCombo>(dialog, "MonthlyWeekCombo").Text = "";
+                Assert.False(dialog.Apply(new RecurrenceRule(new DateTime(2024, 1, 1))));
+            }
+        }
+
+        // Job 27: leaving a regenerating weekly pattern for the daily one makes "end by date"
+        // available again.
+        [Fact]
+        public void RecurrenceDialogEndsByDateAgainAfterLeavingRegeneration()
+        {
+            RecurrenceRule shown = new RecurrenceRule(new DateTime(2024, 1, 1));
+            shown.SetDaily(new DateTime(2024, 1, 1), 1);
+
+            using (RuleDialog dialog = new RuleDialog(shown))
+            {
+                dialog.Show();
+                MainWindowDriver.Field<System.Windows.Forms.RadioButton>(dialog, "WeeklyRadioButton").PerformClick();
+                MainWindowDriver.Field<System.Windows.Forms.RadioButton>(dialog, "RegenerateWeeklyRadioButton").PerformClick();
+                Assert.False(MainWindowDriver.Field<System.Windows.Forms.RadioButton>(dialog, "ByRadioButton").Enabled);
+                MainWindowDriver.Field<System.Windows.Forms.RadioButton>(dialog, "DailyRadioButton").PerformClick();
+                Assert.True(MainWindowDriver.Field<System.Windows.Forms.RadioButton>(dialog, "ByRadioButton").Enabled);
+            }
+        }
+
         private class RenameAction : UndoAction
         {
             public bool Undone;

@@ -101,5 +101,25 @@ namespace Achieve.Tests
             Assert.Equal("Pay bills", ((TaskItem)list[1]).Name);
             Assert.Equal("Plan week", ((TaskItem)list[2]).Name);
         }
+
+        // Job 21: Page Up on the second row reaches the first row; Page Down on the second-last
+        // row reaches the last.
+        [Fact]
+        public void PageKeysReachTheFirstAndLastRows()
+        {
+            TaskList list = new TaskList(MakeTable());
+            System.Reflection.MethodInfo keyDown = typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            using (RecordGrid grid = new RecordGrid())
+            {
+                grid.SetDataSource(list);
+                grid.ActiveRow = grid.Rows[1];
+                keyDown.Invoke(grid, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.PageUp) });
+                Assert.Same(grid.Rows[0], grid.ActiveRow);
+
+                grid.ActiveRow = grid.Rows[1];
+                keyDown.Invoke(grid, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.PageDown) });
+                Assert.Same(grid.Rows[2], grid.ActiveRow);
+            }
+        }
     }
 }
