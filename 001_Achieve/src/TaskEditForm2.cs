@@ -183,6 +183,13 @@ using Dalriza.Achieve.PTA;
 		{
             if (!base.ValidateData())
                 return false;
+            // A reminder time that does not parse blocks saving instead of failing half way through SaveData.
+            if (ScheduleRecordBase.HasDate(dtpReminderDate.GetDate(DataRecord.MinDateTime)) && !dtpReminderTime.ExitEditModeIfActive())
+            {
+                AppInfo.ShowMessage(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓒᓖᓎᒉᓟᓊᓕᓞᓎ"), StringDecoder.Decode("ᒽᓒᓖᓎᒉᒿᓊᓕᓞᓎ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                dtpReminderTime.Focus();
+                return false;
+            }
             return true;
         }
 
