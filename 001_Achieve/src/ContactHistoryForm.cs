@@ -97,6 +97,20 @@ public class ContactHistoryForm : RecordMainForm2.ChildFormContext
 		entry.Duration = TimeSpan.FromMinutes(durationEditor.GetTimeDuration(out units).TotalMinutes);
 		entry.Notes = notesEditor.GetRtfText();
 	}
+
+	protected override bool ValidateData()
+	{
+		if (!base.ValidateData())
+			return false;
+		// A start time that does not parse blocks saving instead of failing half way through SaveData.
+		if (startDateEditor.HasDate && !startTimeEditor.ExitEditModeIfActive())
+		{
+			AppInfo.ShowMessage(StringDecoder.Decode("ᒲᓗᓟᓊᓕᓒᓍᒉᓝᓒᓖᓎᒉᓟᓊᓕᓞᓎ"), StringDecoder.Decode("ᒽᓒᓖᓎᒉᒿᓊᓕᓞᓎ"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			startTimeEditor.Focus();
+			return false;
+		}
+		return true;
+	}
 	#endregion
 	#region Clean up methods
 
