@@ -144,6 +144,32 @@ namespace Achieve.Tests
             }
         }
 
+        // Metric reminder: text that is no time is refused rather than read as midnight.
+        [Fact]
+        public void TimeOfDayBoxRefusesTextThatIsNoTime()
+        {
+            using (Form form = new Form())
+            {
+                TimeOfDayComboBox box = new TimeOfDayComboBox();
+                form.Controls.Add(box);
+                form.Show();
+
+                box.RefreshListValues();
+                box.EnterEditMode(false);
+                box.EditorWithCombo.SetText("lunch");
+                Assert.False(box.ExitEditModeIfActive());
+            }
+        }
+
+        // Date boxes: "d+3" is read as three days from today.
+        [Fact]
+        public void DateTextCountsDaysFromToday()
+        {
+            bool success = true;
+            Assert.Equal(DateTime.Today.AddDays(3), DateTimeInputEditor.ParseDate("d+3", ref success));
+            Assert.True(success);
+        }
+
         private class LeavableDateEditor : DateEditor
         {
             public bool CanLeave()

@@ -67,6 +67,17 @@ namespace Achieve.Tests
             }
         }
 
+        // Job 44: a template value given as text is written in place of its tag.
+        [Fact]
+        public void ReportTemplateWritesTextValue()
+        {
+            TemplateRenderer renderer = new TemplateRenderer();
+            renderer.DefineValue("Owner", "Career");
+            System.Text.StringBuilder result = new System.Text.StringBuilder();
+            renderer.RenderText("Goals of [!!Owner]", result);
+            Assert.Equal("Goals of Career", result.ToString());
+        }
+
         private class RuleDialog : RecurrenceDialog
         {
             public RuleDialog(RecurrenceRule rule) : base(rule) { }

@@ -101,5 +101,19 @@ namespace Achieve.Tests
                 Assert.Equal(1, shown.GetOutlineLevel(true));
             }
         }
+
+        // Job 34: a note body with braces keeps them when its text is read back for searching.
+        [Fact]
+        public void NoteBodyKeepsBracesInItsText()
+        {
+            Assert.Equal("Budget {draft}", RtfConverter.ToPlainText(RtfConverter.ToRtf("Budget {draft}")));
+        }
+
+        // Job 34: the fallback letter after a Unicode character is not read as text.
+        [Fact]
+        public void NoteBodyDropsTheUnicodeFallbackLetter()
+        {
+            Assert.Equal("5 \u20ac", RtfConverter.ToPlainText(@"{\rtf1 5 \u8364E}"));
+        }
     }
 }
