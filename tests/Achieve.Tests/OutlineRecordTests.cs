@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P1OutlineTests
+    public class OutlineRecordTests
     {
         private class OutlineItem : DataRecord
         {

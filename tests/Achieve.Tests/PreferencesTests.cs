@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P1PreferencesTests
+    public class PreferencesTests
     {
         private static Preferences MakePreferences()
         {

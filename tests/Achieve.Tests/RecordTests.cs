@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P1RecordTests
+    public class RecordTests
     {
         private class TaskItem : DataRecord
         {

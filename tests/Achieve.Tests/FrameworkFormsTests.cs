@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P2FormsTests
+    public class FrameworkFormsTests
     {
         private class Goal
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P2ControlsTests
+    public class ControlsTests
     {
         private readonly TreeFolder calendar = new TreeFolder(Guid.NewGuid(), "Calendar");
         private readonly OptionsPageNode display = new OptionsPageNode(Guid.NewGuid(), "Display", null, null);

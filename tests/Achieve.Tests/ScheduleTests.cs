@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3ScheduleTests
+    public class ScheduleTests
     {
         [Fact]
         public void DailyRecurrenceGivesItsOccurrencesDayAfterDay()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3OutlineUndoTests
+    public class OutlineUndoTests
     {
         [Fact]
         public void UndoableTaskEditPutsTheTaskBackAndRedoes()

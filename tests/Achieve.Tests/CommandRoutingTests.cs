@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P2CommandRoutingTests
+    public class CommandRoutingTests
     {
         private class SaveForm
         {

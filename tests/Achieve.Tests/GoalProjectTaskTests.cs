@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3CoreTests
+    public class GoalProjectTaskTests
     {
         [Fact]
         public void GoalWithProjectAndTasksIsReadBackWithItsLinks()

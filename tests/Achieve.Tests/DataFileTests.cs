@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P1DataFileTests
+    public class DataFileTests
     {
         private static DataSet MakeDataSet()
         {

@@ -10,14 +10,14 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    public class P0StartTests : IDisposable
+    public class StartTests : IDisposable
     {
         private readonly string home;
         private readonly string oldConfig;
 
         // The program keeps its preferences and registration under the user's application data
         // folder; each test gets an empty one.
-        public P0StartTests()
+        public StartTests()
         {
             home = Path.Combine(Path.GetTempPath(), "p0start-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);

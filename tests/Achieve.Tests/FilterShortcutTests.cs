@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3ShortcutTests
+    public class FilterShortcutTests
     {
         [Fact]
         public void FilterShortcutsAreStoredAndReadBack()

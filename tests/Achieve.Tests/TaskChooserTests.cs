@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3ChooserTests
+    public class TaskChooserTests
     {
         private static TaskRecord AddTask(ProjectDataSet database, string name, int priority, TaskStatus status)
         {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3OutlineSearchTests
+    public class OutlineSearchTests
     {
         [Fact]
         public void TasksAreSelectedByCriteriaAndFoundBySearch()

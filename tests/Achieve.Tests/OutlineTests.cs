@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P3OutlineTests
+    public class OutlineTests
     {
         [Fact]
         public void OutlineHoldsAreaProjectAndTasksAndFollowsAnUndoneIndent()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P2GridTests
+    public class RecordGridTests
     {
         private class TaskItem : DataRecord
         {

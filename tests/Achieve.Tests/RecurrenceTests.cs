@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P1RecurrenceTests
+    public class RecurrenceTests
     {
         [Fact]
         public void WeeklyRuleGivesItsOccurrences()
