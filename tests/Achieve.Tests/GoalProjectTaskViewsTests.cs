@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// P4 views (a): each view opens as the program opens it, through a command of the main window
     /// on a document holding records, and shows those records or saves what the user adds.
     /// </summary>
-    public class P4ViewsATests
+    public class GoalProjectTaskViewsTests
     {
         private ResultArea area;
         private MotivationWish wish;

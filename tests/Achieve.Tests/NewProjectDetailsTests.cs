@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// Files once left out of the build, opened as the program opens them on a document holding
     /// records.
     /// </summary>
-    public class P4ExcludedTests
+    public class NewProjectDetailsTests
     {
         private ResultArea area;
         private ProjectRecord3 template;

@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// P4 forms: the information forms and dialogs the main window or its views open on a
     /// document's records (jobs 16, 20, 26, 28, 32, 46, 47, 51, 53), each opened as the program does.
     /// </summary>
-    public class P4FormsTests
+    public class FormsTests
     {
         [Fact]
         public void ProjectForm_OpensFromTheProjectListAndSavesTheName()

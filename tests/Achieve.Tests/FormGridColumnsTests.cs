@@ -17,7 +17,7 @@ namespace Achieve.Tests
     /// grid shows its records' columns, a changed layout comes back with the file, and the outline
     /// and project labels show unset values empty.
     /// </summary>
-    public class P4Columns2Tests
+    public class FormGridColumnsTests
     {
         private static RecordGrid OpenGrid(MainForm2 main, Commands command, DocumentViewContainerId id)
         {

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// P4: opening what is there: an existing record's form from its view, the goal review from the
     /// planning wizards, and the main window's start (active tab, command states).
     /// </summary>
-    public class P4OpenTests
+    public class OpenExistingTests
     {
         private static MainForm2 OpenMain(DocumentModel model)
         {

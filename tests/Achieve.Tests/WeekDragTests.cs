@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// view driven by the mouse as the user drives it, reminders of series, metric recurrence and
     /// deleting an occurrence broken off its series.
     /// </summary>
-    public class P4WeekDragTests
+    public class WeekDragTests
     {
         // An appointment dragged one hour down has its record moved; a drag over empty slots makes a new
         // appointment of that range, selected.

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P4FileCommandsTests
+    public class FileCommandsTests
     {
         private static MainForm2 OpenMainWindow(DocumentModel model)
         {

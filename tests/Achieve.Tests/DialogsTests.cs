@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// P4 dialogs opened from other dialogs and forms, opened through their openers on a document
     /// holding records: what they show and what they save.
     /// </summary>
-    public class P4DialogsTests
+    public class DialogsTests
     {
         private static void Run(MainForm2 main, Commands command)
         {

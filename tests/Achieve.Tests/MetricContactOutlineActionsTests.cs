@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// P4 actions, fifth part: the metric, contact, time chart and master outline actions run
     /// through their views and forms on a document holding records.
     /// </summary>
-    public class P4Actions5Tests
+    public class MetricContactOutlineActionsTests
     {
         /// <summary>Opens the view and makes the rows of the records its selected rows.</summary>
         private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, params object[] recordIds)

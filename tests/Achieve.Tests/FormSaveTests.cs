@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// Jobs 11, 16, 20: the information forms' Save and Close commands, as their tools and keys route
     /// them, store what the user typed; closing a form with unsaved edits asks first.
     /// </summary>
-    public class P4FormSaveTests
+    public class FormSaveTests
     {
         [Fact]
         public void SaveKeyInTheProjectForm_StoresTheTypedName()

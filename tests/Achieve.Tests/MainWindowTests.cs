@@ -9,7 +9,7 @@ namespace Achieve.Tests
     /// P4: the main window on a document: its default layout of views, View > Go To with Back,
     /// the saved layouts and the tools it opens.
     /// </summary>
-    public class P4MainWindowTests
+    public class MainWindowTests
     {
         /// <summary>
         /// A main window on the document with no saved layout, shown so its views open.

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// commands and its reminder, and the week schedule's commands on its appointments, each
     /// reached as the program reaches it.
     /// </summary>
-    public class P4AppointmentTests
+    public class AppointmentTests
     {
         [Fact]
         public void RecurrenceCommand_MakesTheAppointmentWeeklyAndTheWeekShowsItsOccurrences()

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// P4 outline view, home overview and goal review: the master outline window on a document,
     /// the home overview's links and the review schedule dialog's opener.
     /// </summary>
-    public class P4OutlineViewTests
+    public class OutlineViewTests
     {
         [Fact]
         public void MasterOutline_ShowsTheDocumentsRecordsAndMakesANewTaskByType()

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// Job 4 on the information forms: a click on a tool of the form's own toolbar and a shortcut key
     /// pressed in the active form reach the form's commands.
     /// </summary>
-    public class P4FormToolbarTests
+    public class FormToolbarTests
     {
         [Fact]
         public void ToolClickOnTheProjectForm_SwitchesItToTheGoalForm()

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// P4 actions, third part: link tasks, defer, projects from templates, and the project list's
     /// selection, run through the main window on a document holding records.
     /// </summary>
-    public class P4Actions3Tests
+    public class LinkDeferTemplateActionsTests
     {
         private ResultArea area;
         private ProjectRecord3 project;

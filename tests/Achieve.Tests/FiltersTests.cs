@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// P4 views and filters (job 47): a list view's saved filters, filter shortcuts and filter row,
     /// through the main window's commands on a document holding records.
     /// </summary>
-    public class P4FiltersTests
+    public class FiltersTests
     {
         private static MainForm2 Show(DocumentModel model)
         {

@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// P4 dialogs and pages reached from other forms, opened through their openers on a document
     /// holding records: what they show and what they save.
     /// </summary>
-    public class P4Dialogs2Tests
+    public class PageDialogsTests
     {
         private static void Run(MainForm2 main, Commands command)
         {

@@ -13,14 +13,14 @@ namespace Achieve.Tests
     /// <summary>
     /// P4 pages that showed nothing: each now lists the document's records of its form's record.
     /// </summary>
-    public class P4PagesTests
+    public class FormPagesTests
     {
         private DocumentModel model = new DocumentModel();
         private ProjectRecord3 goal, project;
         private TaskRecord task;
 
         /// <summary>A goal, a project with a task and a contact; each table owned by one of them gets a row of it.</summary>
-        public P4PagesTests()
+        public FormPagesTests()
         {
             ProjectDataSet db = model.GetDatabase();
             goal = new ProjectRecord3(db);

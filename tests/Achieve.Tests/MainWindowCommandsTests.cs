@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// P4 actions, second part: the remaining Actions, File, View, Tools and Window commands run
     /// through the main window on a document holding records.
     /// </summary>
-    public class P4Actions2Tests
+    public class MainWindowCommandsTests
     {
         private ResultArea area;
         private ProjectRecord3 project;

@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// does on a document holding a record of each kind; every tab page is selected and must show its
     /// record's data, and every grid row a page lists must open the dialog or form that edits it.
     /// </summary>
-    public class P4SweepTests
+    public class EachFormPageTests
     {
         private sealed class Doc
         {

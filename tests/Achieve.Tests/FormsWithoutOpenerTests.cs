@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// Forms the P4 sweep found with no opener, each opened through the opener its code implies, on a
     /// document holding records.
     /// </summary>
-    public class P4NoCallerTests
+    public class FormsWithoutOpenerTests
     {
         private static MainForm2 OpenMain(DocumentModel model)
         {

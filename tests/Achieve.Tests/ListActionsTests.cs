@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// P4 actions: the Actions commands of the project list, the task list and the task chooser
     /// run through the main window on a document holding records and change those records.
     /// </summary>
-    public class P4ActionsTests
+    public class ListActionsTests
     {
         private ResultArea area;
         private ProjectRecord3 project;

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// P4c11: the contact form's details page (job 33), the project form's issues page (job 16) and
     /// the goal form's details page, each opened on a document holding records.
     /// </summary>
-    public class P4c11FormTests
+    public class DetailsPagesTests
     {
         [Fact]
         public void ContactForm_DetailsPageShowsTheContactAndSavesItsFields()

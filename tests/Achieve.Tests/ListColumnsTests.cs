@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// P4 list grids: on a new document each list grid shows its columns, and the column layout the
     /// document keeps for it is what the grid shows.
     /// </summary>
-    public class P4ColumnsTests
+    public class ListColumnsTests
     {
         private ProjectRecord3 project;
         private TaskRecord task;

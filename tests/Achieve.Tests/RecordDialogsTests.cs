@@ -9,7 +9,7 @@ namespace Achieve.Tests
     /// P4c: dialogs and pages opened on a record of a document's data set; each checks what the
     /// dialog shows and what it saves back into the record.
     /// </summary>
-    public class P4cFormTests
+    public class RecordDialogsTests
     {
         [Fact]
         public void ReasonEditForm_ShowsAndSavesTheStrategy()

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// P4 views B: resources, week schedule, time charts, the planning wizards, contacts, notes, file
     /// organizer and metrics, each opened from the main window's command on a document holding records.
     /// </summary>
-    public class P4ViewsBTests
+    public class ResourceCalendarContactViewsTests
     {
         private static MainForm2 OpenMain(DocumentModel model)
         {

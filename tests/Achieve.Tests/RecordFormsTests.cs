@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// metric report, the goal progress chart and the project task capture wizard, each opened
     /// on a document holding records.
     /// </summary>
-    public class P4c6FormTests
+    public class RecordFormsTests
     {
         [Fact]
         public void ResultAreaForm_ShowsTheAreasWishesAndSavesANewOne()
