@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P5CalendarFormatterTests
+    public class CalendarFormatterTests
     {
         [Fact]
         public void RecurrenceTextIsReadForItsStartAndEnd()

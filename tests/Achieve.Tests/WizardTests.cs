@@ -17,7 +17,7 @@ namespace Achieve.Tests
     /// Issue 19: the wizards the Tools menu opens step through their pages and items from their Wizard
     /// menu, and save what was entered from their File menu.
     /// </summary>
-    public class P6WizardTests
+    public class WizardTests
     {
         private static MainForm2 OpenMain(DocumentModel model)
         {

@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// Issue 18: the information forms' page grids take new rows (Add Item tools), and the forms'
     /// menus, the note form's save and the grid actions of their menus reach the code that does the work.
     /// </summary>
-    public class P6FormRowsTests
+    public class FormRowsTests
     {
         private readonly DocumentModel model = new DocumentModel();
 

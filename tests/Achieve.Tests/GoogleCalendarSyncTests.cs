@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    public class P5GoogleCalendarSyncTests
+    public class GoogleCalendarSyncTests
     {
         [Fact]
         public void EventsChangedAndDeletedInGoogleComeBackOnTheNextSync()

@@ -17,7 +17,7 @@ namespace Achieve.Tests
     /// pane, the project list's conversions, the task list's completed-state views, the wish list's
     /// Convert to Dream and the metrics' Change Owner.
     /// </summary>
-    public class P6ViewActionsATests
+    public class ViewActionsTests
     {
         /// <summary>Clicks the item of the master outline's commands pane that runs the command.</summary>
         private static void ClickPane(MainWindow window, long commandId)

@@ -18,7 +18,7 @@ namespace Achieve.Tests
     /// document, file commands on the window whose menu was used, the view in front keeping its
     /// command state, the menu captions; driven from the main window's menus.
     /// </summary>
-    public class P6MainWindowFileTests
+    public class MainWindowFileTests
     {
         private TaskRecord task;
         private TaskRecord other;

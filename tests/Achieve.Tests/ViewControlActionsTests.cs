@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// resources list, the notes editor on save and the project explorer's completed filter, each
     /// driven from the main window on a document of several records.
     /// </summary>
-    public class P6ViewActionsBTests
+    public class ViewControlActionsTests
     {
         private static MainForm2 OpenMain(DocumentModel model)
         {

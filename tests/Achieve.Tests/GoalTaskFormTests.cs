@@ -13,13 +13,13 @@ namespace Achieve.Tests
     /// Issue 18, items 5-7: Set Recurrence on the task form and in the task views (job 27), the goal
     /// form's Project Form tool (jobs 9, 18), and the goal form's pages (jobs 11, 12).
     /// </summary>
-    public class P6GoalTaskFormTests
+    public class GoalTaskFormTests
     {
         private readonly DocumentModel model;
         private readonly TaskRecord task;
         private static readonly DateTime Start = new DateTime(2027, 3, 1);
 
-        public P6GoalTaskFormTests()
+        public GoalTaskFormTests()
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();

@@ -7,7 +7,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Reminders (job 32): the reminder window opens the item a due reminder reminds of.
     /// </summary>
-    public class P6ReminderTests
+    public class ReminderWindowTests
     {
         [Fact]
         public void OpenItemInReminderWindowOpensTheMetricForm()

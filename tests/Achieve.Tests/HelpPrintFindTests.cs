@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// Issue 20, items 7 to 11: help (job 53), automatic backup (job 43), print (job 45), find's Go To and
     /// Open (job 46) and the options' table font and month-view calendar (job 51), each from the main window.
     /// </summary>
-    public class P6HelpPrintFindTests
+    public class HelpPrintFindTests
     {
         // Job 46: Edit > Advanced Find, a hit in a task, a project and a contact: Go To selects the record in
         // its view, Open opens its form.

@@ -9,7 +9,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Achieve.Tests
 {
-    public class P5OutlookSyncTests
+    public class OutlookSyncTests
     {
         [Fact]
         public void AppointmentPushedToOutlookAndChangeThereIsPulledBack()

@@ -18,7 +18,7 @@ namespace Achieve.Tests
     /// right-click commands with Undo, the appointment form's Appointment menu, project blocks in the
     /// week, and the reports' bodies.
     /// </summary>
-    public class P6CalendarReportTests
+    public class CalendarReportTests
     {
         // Job 27: a weekly series saved to a file and opened again shows its occurrences in the week.
         [Fact]

@@ -11,7 +11,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Achieve.Tests
 {
-    public class P5SyncCommandTests
+    public class SyncCommandTests
     {
         // Runs a Tools command of the main window; the modal form it opens is handed to drive
         // once it is up, and drive closes it.
