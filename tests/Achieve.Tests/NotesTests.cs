@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// Issue 27, items 4 and 5 (jobs 34, 46): a body typed in the note form is found by Advanced Find, and
     /// Ctrl+Insert in the notes grid makes a child of the selected note.
     /// </summary>
-    public class P7NotesTests
+    public class NotesTests
     {
         [System.Runtime.InteropServices.DllImport("libX11")]
         private static extern IntPtr XOpenDisplay(IntPtr name);

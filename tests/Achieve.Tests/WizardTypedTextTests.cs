@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// New-user sweep 15 of jobs 23, 30 and 31: the capture wizards and the weekly and daily
     /// planning wizards.
     /// </summary>
-    public class P8Sweep15Tests
+    public class WizardTypedTextTests
     {
         // Job 23: the purpose typed for the project the next action capture wizard shows is stored
         // by File > Commit and Close, and shown again when the wizard is opened next.

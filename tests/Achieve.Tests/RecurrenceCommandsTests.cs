@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// Sweep of jobs 26, 27, 29, 32 and 36 (appointments, recurrence, time charts, reminders,
     /// metrics), each driven from the main window.
     /// </summary>
-    public class P8Sweep9Tests
+    public class RecurrenceCommandsTests
     {
         // Job 27: a task that recurs yearly on the second Tuesday of March; in the task list,
         // Actions > Set Recurrence and OK leaves it in March.

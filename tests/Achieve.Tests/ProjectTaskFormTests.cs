@@ -9,7 +9,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Sweep of the project and task jobs (15-24) as a new user runs them from the main window.
     /// </summary>
-    public class P7SweepBTests
+    public class ProjectTaskFormTests
     {
         // Job 16: a description typed on the project form's General page is kept after File > Save
         // and Close, and the Details page, which shows it too, shows it on reopening.

@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// Issue 28 in the week (jobs 25, 28): the right-click Label submenu, project blocks only on the
     /// work week's days, and the project block actions in the projects' Actions menu.
     /// </summary>
-    public class P7WeekTests
+    public class WeekTests
     {
         // Job 25: right-click an appointment in the week, Label > None clears its label.
         [Fact]

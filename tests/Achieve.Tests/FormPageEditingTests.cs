@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// <summary>
     /// New-user sweep 5: the information forms and wizards, page by page.
     /// </summary>
-    public class P8Sweep5Tests
+    public class FormPageEditingTests
     {
         /// <summary>The form of the record opened from the view, on the page holding the named grid, its row at index selected.</summary>
         private static BaseDocumentForm OpenOnGrid(MainForm2 main, Commands view, DataRecord record, string gridName, out RecordGrid grid)

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// New-user sweep 14 of jobs 8-14 and 18: life planning, goals and projects from templates.
     /// </summary>
-    public class P8Sweep14Tests
+    public class ProjectTemplateCopyTests
     {
         // Job 18: File > New Project from Template copies a subtask, a sub-role and a sub-strategy once each into
         // the new project, under the copies of their parent task, role and strategy (whatever order the

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// Issue 32 item 2: Actions > View in Outline of the task list, the result area list and the
     /// goal tree (jobs 6, 10, 19, 21).
     /// </summary>
-    public class P8ViewInOutlineTests
+    public class ViewInOutlineTests
     {
         // The record selected in each view is the one selected in the master outline that its
         // Actions > View in Outline opens.

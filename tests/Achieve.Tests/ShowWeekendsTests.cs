@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// Issue 32, item 4 (jobs 25, 28): the calendar options' Show weekends leaves Saturday and Sunday
     /// out of the open week view, and brings them back.
     /// </summary>
-    public class P8ShowWeekendsTests
+    public class ShowWeekendsTests
     {
         [Fact]
         public void ShowWeekendsUnticked_TheWeekLeavesOutSaturdayAndSunday()

@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// New-user sweep 4: the menus, toolbars and right-click menus of the main window and the views it
     /// opens.
     /// </summary>
-    public class P8Sweep4Tests
+    public class ViewMenusTests
     {
         // Week schedule: right-click an appointment, Open shows that appointment in its form (it went
         // to the view active before the week, opening that view's selected record).

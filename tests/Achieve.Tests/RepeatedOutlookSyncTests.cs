@@ -10,7 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>New-user sweep 13 of jobs 38-40: repeated Outlook syncs.</summary>
-    public class P8Sweep13Tests
+    public class RepeatedOutlookSyncTests
     {
         private static void OutlookSync(MainForm2 main)
         {

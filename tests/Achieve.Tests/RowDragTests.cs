@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// Jobs 21 and 49: rows dragged in a record grid move (or with Ctrl copy) onto the row they are
     /// dropped on, and Edit > Cut takes rows out of a grid for Paste.
     /// </summary>
-    public class P7RowDragTests
+    public class RowDragTests
     {
         /// <summary>Where the row is shown in the grid.</summary>
         private static Rectangle RowRect(UIElement element, UltraGridRow row)

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Sweep of job 51 (options and settings dialogs).
     /// </summary>
-    public class P8Sweep7Tests
+    public class WishConversionDialogTests
     {
         // Job 51 (SettingsForm2, the wish conversion dialog): the wish list's Actions > Convert to Goal...
         // shows the wish in the conversion dialog; the title rephrased there and OK make the goal.

@@ -8,7 +8,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Job 52: a key assigned in Tools > Customize Keyboard is kept across a restart.
     /// </summary>
-    public class P8KeyboardSchemeTests
+    public class KeyboardSchemeTests
     {
         // Ctrl+Shift+F8 assigned to View > Go To Notes; the program's preferences are saved as at
         // its end, the router goes back to the built-in scheme, the preferences are read as at

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// New-user sweep 12 of jobs 3 and 4: navigating between the views and the shortcuts of the
     /// default keyboard scheme.
     /// </summary>
-    public class P8Sweep12Tests
+    public class DefaultShortcutsTests
     {
         /// <summary>Sends the keys with Alt held (the X11 SendKeys drops Alt's key state).</summary>
         static void AltChord(string keys)

@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// Issue 28: the master outline's Outdent onto a project or area row, and the task list's Set
     /// Recurrence, Defer and Link Tasks reached from its menus.
     /// </summary>
-    public class P7OutlineTaskListTests
+    public class OutlineTaskListTests
     {
         /// <summary>Clicks the item of the master outline's commands pane that runs the command.</summary>
         private static void ClickPane(MainWindow window, Commands command)

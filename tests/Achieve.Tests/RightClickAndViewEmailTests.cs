@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// New-user sweep of the task form, master outline, task chooser, wizards, resources, calendar,
     /// planning and reminders (jobs 20-32).
     /// </summary>
-    public class P8Sweep2Tests
+    public class RightClickAndViewEmailTests
     {
         /// <summary>Right-clicks the row of the record in the view's grid; the popup menu its window shows.</summary>
         private static ContextMenuStrip RightClick(ChildViewBase view, object recordId)

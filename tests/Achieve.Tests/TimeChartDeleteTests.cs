@@ -10,7 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>Issue 28 items 4 and 5 (job 29): Edit > Delete on the time chart form's areas page, and its save.</summary>
-    public class P7TimeChartDeleteTests
+    public class TimeChartDeleteTests
     {
         private static List<string> Areas(DocumentModel model)
         {

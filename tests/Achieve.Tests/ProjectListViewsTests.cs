@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Job 15: the project list's View menu shows the projects by their completed state.
     /// </summary>
-    public class P8ProjectListViewsTests
+    public class ProjectListViewsTests
     {
         private static string Shown(RecordGrid grid)
         {

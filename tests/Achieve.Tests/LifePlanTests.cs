@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// Issue 27: the wish wizard's Insert after a change of area, the goal Convert to Goal makes, and
     /// the goal review opened from the planning wizards.
     /// </summary>
-    public class P7LifePlanTests
+    public class LifePlanTests
     {
         private static Control Page(Form wizard)
         {

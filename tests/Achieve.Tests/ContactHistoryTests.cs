@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// New-user sweep of contacts, file organizer, metrics, files, options and help (jobs 33-53).
     /// </summary>
-    public class P7SweepCTests
+    public class ContactHistoryTests
     {
         /// <summary>Selects the form's tabs in turn until the page holding the named grid shows.</summary>
         private static RecordGrid ShowGrid(Form form, string name)

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// New-user sweep of the life-planning jobs (6, 9-14): result areas, dreams, the goal tree and
     /// form, goal reviews and rewards, the life plan and the motivation tools.
     /// </summary>
-    public class P7SweepATests
+    public class GoalTests
     {
         private static void Route(BaseDocumentForm form, StandardCommands command)
         {

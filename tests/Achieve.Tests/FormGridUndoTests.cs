@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// Issue 32, item 3 (job 48): cell edits and row deletes in an information form's grid are undone
     /// and redone from the form's Edit menu.
     /// </summary>
-    public class P8FormGridUndoTests
+    public class FormGridUndoTests
     {
         /// <summary>The project form on its Risks page, the risk's row active and selected in the focused grid.</summary>
         private static RecordGrid OpenOnRisks(MainForm2 main, ProjectRecord3 project, out BaseDocumentForm form)

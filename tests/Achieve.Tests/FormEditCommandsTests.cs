@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// <summary>
     /// New-user sweep 3 of jobs 33-55.
     /// </summary>
-    public class P8Sweep3Tests
+    public class FormEditCommandsTests
     {
         private static void SelectRow(RecordGrid grid, Guid id)
         {

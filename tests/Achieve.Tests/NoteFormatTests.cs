@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     // Job 50: the note form's Format menu formats the selected text of the note's body.
-    public class P7FormatTests
+    public class NoteFormatTests
     {
         private readonly DocumentModel model = NewDocument();
 

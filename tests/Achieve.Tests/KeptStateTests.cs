@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// New-user sweep 6 of jobs 1-5 and 38-45: what the user sets is kept when the window or the
     /// file is closed and opened again.
     /// </summary>
-    public class P8Sweep6Tests
+    public class KeptStateTests
     {
         /// <summary>A main window on the document, with the program's window manager and no saved layout.</summary>
         private static MainForm2 OpenMainWindow(DocumentModel model)

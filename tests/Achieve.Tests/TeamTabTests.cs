@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Issue 32, item 1 (job 16): the project form's Team page lists the project's team roles.
     /// </summary>
-    public class P8TeamTabTests
+    public class TeamTabTests
     {
         /// <summary>The project's form, opened from the project list, on its Team page; the page's grid.</summary>
         private static RecordGrid OpenTeam(ChildViewBase list, ProjectRecord3 project, out RecordDetailForm4 form)

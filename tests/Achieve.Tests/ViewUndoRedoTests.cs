@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// Job 48 (Undo / redo) in the main window's views: each change made there is taken back by
     /// Edit > Undo, which names it, and made again by Edit > Redo.
     /// </summary>
-    public class P8Sweep10Tests
+    public class ViewUndoRedoTests
     {
         private static string EditItem(MainForm2 main, string toolKey)
         {

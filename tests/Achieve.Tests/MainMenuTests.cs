@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// Issue 29, items 1 and 3: the View menu's filter commands (job 47) and Tools > Customize
     /// Keyboard (job 52), from the main window's menus.
     /// </summary>
-    public class P7MainMenuTests
+    public class MainMenuTests
     {
         private static int VisibleRows(RecordGrid grid)
         {

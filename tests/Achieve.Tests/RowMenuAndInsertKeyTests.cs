@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// New-user sweep of jobs 6-19: result areas, wishes, dreams, goals, the life plan, projects
     /// and the task list.
     /// </summary>
-    public class P8Sweep1Tests
+    public class RowMenuAndInsertKeyTests
     {
         /// <summary>A point of the grid inside the row of the record.</summary>
         private static Point PointInRow(RecordGrid grid, object recordId)
