@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// New-user sweep of jobs 12-14: goal reviews, progress entries and rewards, the life plan, and
     /// the motivation tools (Motivation Images, Thought Master).
     /// </summary>
-    public class P9SweepDTests
+    public class ThoughtMasterTests
     {
         // Job 14: Tools > Thought Master, the Random button picks among all the goals by their
         // weights, the last goal too.

@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// <summary>
     /// New-user sweep of jobs 1 and 40-43 (start-up, file commands, password, XML dump, backup).
     /// </summary>
-    public class P9SweepFTests
+    public class XmlDumpTests
     {
         // Types the file name into the file dialog and presses its Save or Open button.
         private static void AnswerFileDialog(string file)

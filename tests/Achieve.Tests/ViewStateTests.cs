@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// Views' saved state: record views and filters per view (job 47), and checkbox and filter
     /// state with the window layout (jobs 2, 19, 34, 35).
     /// </summary>
-    public class P9ViewStateTests
+    public class ViewStateTests
     {
         /// <summary>A main window on the document, with the program's window manager and no saved layout.</summary>
         private static MainForm2 OpenMainWindow(DocumentModel model)

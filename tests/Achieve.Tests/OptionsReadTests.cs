@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// automatically with its Sync period, and the task chooser options' Time window, Result areas,
     /// Include subtasks and Show priority.
     /// </summary>
-    public class P9OptionsReadTests
+    public class OptionsReadTests
     {
         // Job 51: Synchronize automatically runs the Outlook synchronisation on its own (the sync
         // form's auto-sync mode) once every sync period.

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// Job 49: Fill Down (Ctrl+Shift+D, which every information form binds to EditFillDown) in an
     /// information form's grid.
     /// </summary>
-    public class P9FindFillLockTests
+    public class FindFillLockTests
     {
         // In the project form's Risks grid, Ctrl+Shift+D on the second row's Title gives it the
         // title of the row above; Edit > Undo puts the old title back.

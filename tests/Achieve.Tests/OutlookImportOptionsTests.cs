@@ -10,7 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>Job 38: the import-side Outlook task options of Tools > Outlook Synchronization.</summary>
-    public class P9OutlookImportOptionsTests
+    public class OutlookImportOptionsTests
     {
         private static Outlook.TaskItem NewOutlookTask(string subject)
         {

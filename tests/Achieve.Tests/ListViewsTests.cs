@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// Jobs 15 and 19: the project and task lists' View menus show the open records in the columns
     /// of the view picked (place, description, schedule, delegation; schedule, estimation, budget).
     /// </summary>
-    public class P9ListViewsTests
+    public class ListViewsTests
     {
         // The shown rows' names, then the shown columns in their order.
         private static string Shown(RecordGrid grid)

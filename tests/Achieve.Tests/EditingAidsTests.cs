@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// New-user sweep B of jobs 25-37 and 40-55: the calendar, contacts, notes, files, metrics,
     /// home overview, file commands, reports, editing aids and settings.
     /// </summary>
-    public class P9SweepBTests
+    public class EditingAidsTests
     {
         // Job 37: the home overview's Prioritize Tasks link asks for the project in a picker that
         // lists the projects by their names; the picked one's tasks are then shown in the task list.

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Goal progress (job 12): the chart's Print button prints and its Close button closes it.
     /// </summary>
-    public class P9GoalProgressTests
+    public class GoalProgressTests
     {
         // Job 12: Tools > Goal Progress, the button captioned Print opens the page setup for the chart,
         // and the one captioned Close closes the chart.

@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// charts): a special date's working hours, a resource calendar's base calendar, and the
     /// week's time chart list after a delete.
     /// </summary>
-    public class P9SweepGTests
+    public class WorkingTimeTests
     {
         private static DateTime NextMonday()
         {

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// View > Navigate Back and Forward (job 3).
     /// </summary>
-    public class P9NavigationTests
+    public class NavigationTests
     {
         /// <summary>The id of the record of the active row of the active view's grid.</summary>
         private static object ActiveRecord(MainForm2 main)

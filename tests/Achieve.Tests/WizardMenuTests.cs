@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// Issue 35 item 1: a right-click in the weekly and daily planning wizards' calendars shows the
     /// appointment menu, whose Open opens the appointment, and on a free slot the other menu.
     /// </summary>
-    public class P9WizardMenuTests
+    public class WizardMenuTests
     {
         [Fact]
         public void WizardCalendars_RightClickOpenOpensTheAppointment()

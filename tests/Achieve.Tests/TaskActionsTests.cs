@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Job 19: the task list's Actions menu groups the selected tasks and sets their context.
     /// </summary>
-    public class P9TaskActionsTests
+    public class TaskActionsTests
     {
         private TaskRecord wood;
         private TaskRecord nails;

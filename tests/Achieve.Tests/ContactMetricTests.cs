@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Contacts and metrics revisited (jobs 33, 36).
     /// </summary>
-    public class P9ContactMetricTests
+    public class ContactMetricTests
     {
         // Job 36: in Actions > Add Tracking Entry, picking another date suggests that day's target
         // (the metric's weekday target), and the entry keeps it for the chart.

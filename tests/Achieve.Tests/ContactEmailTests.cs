@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// <summary>
     /// New-user sweep of jobs 47 (views and filters) and 33 (contacts).
     /// </summary>
-    public class P9SweepITests
+    public class ContactEmailTests
     {
         // Job 33: in the contact form's e-mail grid the user ticks Primary on the second address;
         // after Save and Close it is the contact's one primary address (the grid wrote the row

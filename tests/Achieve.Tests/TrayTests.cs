@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// New-user sweep C of jobs 2, 3, 52 and 53: the main window's Window menu, tray icon, dock
     /// panes, status bar, global hot keys and Help menu.
     /// </summary>
-    public class P9SweepCTests
+    public class TrayTests
     {
         // Job 2: a layout window the user closes goes to the tray; Window > Layout of that layout,
         // chosen in the first window, brings it back from the tray.

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Jobs 27 and 45 revisited (skip recurrence, export to Excel), driven from the main window.
     /// </summary>
-    public class P9RecurrenceExportTests
+    public class RecurrenceExportTests
     {
         // Job 27: a task recurring weekly on Mondays; in the task list, Actions > Skip Recurrence moves
         // it to the next Monday (its end as far), and Undo puts it back.

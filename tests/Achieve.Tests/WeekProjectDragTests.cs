@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Jobs 25 and 28: a project dragged from the week schedule's project tree into the week.
     /// </summary>
-    public class P9DragCopyTests
+    public class WeekProjectDragTests
     {
         private static UltraTreeNode NodeOf(TreeNodesCollection nodes, object record)
         {

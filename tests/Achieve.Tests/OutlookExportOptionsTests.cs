@@ -14,7 +14,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>Job 38: the Outlook task export options of Tools > Outlook Synchronization > Options.</summary>
-    public class P9OutlookExportOptionsTests
+    public class OutlookExportOptionsTests
     {
         private static TaskRecord NewTask(DocumentModel model, string name, int priority, ProjectRecord3 project, TaskRecord parent)
         {

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Menu items of the information forms that nothing handled.
     /// </summary>
-    public class P9FormMenusTests
+    public class FormMenusTests
     {
         /// <summary>The priorities the form's grid shows for the risks.</summary>
         private static int[] Priorities(RecordGrid grid, RiskRecord[] risks)

@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Jobs 38 and 39: choices of the sync dialogs that the sync runs act on.
     /// </summary>
-    public class P9SyncSettingsTests
+    public class SyncSettingsTests
     {
         private static Appointment3 AddAppointment(DocumentModel model, string subject, int days)
         {

@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>Job 25: the week schedule's dock layout.</summary>
-    public class P9MergeDockPlanTests
+    public class WeekDockLayoutTests
     {
         // Job 25: the week schedule's project tree closed with View > Project Explorer stays closed
         // when the window layout is opened again by the next main window.

@@ -9,7 +9,7 @@ namespace Achieve.Tests
     /// Reminders (job 32): task reminders pop up in the reminders window, keep their snooze and show
     /// their project's tasks; a closed main window's reminders no longer follow the appointments.
     /// </summary>
-    public class P9RemindersTests
+    public class RemindersTests
     {
         [Fact]
         public void ReminderSetOnTheTaskForm_PopsUpAndIsSwitchedOffWhenDismissed()

@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>
     /// Job 46 sweep: Edit > Advanced Find over the record kinds its options name.
     /// </summary>
-    public class P9SweepHTests
+    public class AdvancedFindTests
     {
         // With the options as the find window opens (past items left out), a coming appointment is found.
         [Fact]

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// New-user sweep E of jobs 8, 23, 30 and 31: the wish brainstorming wizard, the capture wizards
     /// and the weekly and daily planning wizards.
     /// </summary>
-    public class P9SweepETests
+    public class PlanningWizardFiltersTests
     {
         // Job 30: Hide deferred projects on the weekly planning wizard's Summary page hides the
         // resource's postponed (deferred) project from the commitments grid.

@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// P9 sweep L (jobs 25, 26, 27): the appointment recurrence dialog, reached from the
     /// appointment form as the program reaches it.
     /// </summary>
-    public class P9SweepLTests
+    public class RecurrenceDialogTests
     {
         [Fact]
         public void YearlyFloating_KeepsItsOptionWhenTheYearsAreTyped()
