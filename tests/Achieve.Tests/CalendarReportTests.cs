@@ -20,7 +20,7 @@ namespace Achieve.Tests
     /// </summary>
     public class CalendarReportTests
     {
-        // Job 27: a weekly series saved to a file and opened again shows its occurrences in the week.
+        // A weekly series saved to a file and opened again shows its occurrences in the week.
         [Fact]
         public void SavedSeries_ReopenedShowsItsOccurrencesInTheWeek()
         {
@@ -43,7 +43,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 25: each right-click item changes the selected appointment and Undo takes back the last
+        // Each right-click item changes the selected appointment and Undo takes back the last
         // change alone; Delete takes one occurrence out of a series and Undo brings it back.
         [Fact]
         public void WeekRightClickCommands_ChangeTheSelectedAppointmentAndUndoTakesThemBack()
@@ -117,7 +117,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 26: the form's Appointment menu sets the show-as time and deletes the appointment.
+        // The form's Appointment menu sets the show-as time and deletes the appointment.
         [Fact]
         public void AppointmentMenu_SetsShowTimeAsAndDeletes()
         {
@@ -138,7 +138,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 28: New Project Block schedules the project, whose tasks then show as blocks in the week
+        // New Project Block schedules the project, whose tasks then show as blocks in the week
         // over the working day of each day the scheduler placed them on; Schedule Block on a task
         // selects its block.
         [Fact]
@@ -180,7 +180,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 44: File > View Report on a project shows the project's and its tasks' values; the report
+        // File > View Report on a project shows the project's and its tasks' values; the report
         // window's Save As writes them as RTF and as text, and Print reaches the print dialog.
         [Fact]
         public void ProjectReport_ShowsTheProjectAndItsTasksAndIsSavedAndPrinted()

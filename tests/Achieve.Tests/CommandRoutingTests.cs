@@ -26,7 +26,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 4: a command id reaches the [Command] handler of the form through the router, and the
+        // A command id reaches the [Command] handler of the form through the router, and the
         // UpdateUI request reaches its [Notify] handler.
         [Fact]
         public void CommandIdReachesItsHandlerThroughTheRouter()
@@ -47,7 +47,7 @@ namespace Achieve.Tests
             Assert.False(router.RouteCommand(form, null, null, other, CommandHandleCode.Execute, null));
         }
 
-        // Job 52: a shortcut of the keyboard scheme, registered as the shortcut router does, finds
+        // A shortcut of the keyboard scheme, registered as the shortcut router does, finds
         // its command from the key pressed, and the command reaches its handler.
         [Fact]
         public void ShortcutReachesItsCommandThroughTheKeyboardScheme()
@@ -80,7 +80,7 @@ namespace Achieve.Tests
             Assert.Null(registry.Match((int)Keys.S, Keys.Alt, null));
         }
 
-        // Job 52: a chord's first key only starts it; the second key completes it.
+        // A chord's first key only starts it; the second key completes it.
         [Fact]
         public void ChordShortcutNeedsItsSecondKey()
         {
@@ -105,7 +105,7 @@ namespace Achieve.Tests
             public override bool Redo() { Undone = false; return false; }
         }
 
-        // Jobs 4 / 48: the information form's Edit > Undo and Redo ids reach the form's own handlers
+        // The information form's Edit > Undo and Redo ids reach the form's own handlers
         // through its router, and the Undo item's state follows the form's undo history.
         [Fact]
         public void EditUndoReachesTheFormsHandler()

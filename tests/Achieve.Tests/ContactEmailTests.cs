@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ContactEmailTests
     {
-        // Job 33: in the contact form's e-mail grid the user ticks Primary on the second address;
+        // In the contact form's e-mail grid the user ticks Primary on the second address;
         // after Save and Close it is the contact's one primary address (the grid wrote the row
         // past ContactRecord2.IsPrimary, and the form's copy of the data held no contact to ask).
         [Fact]

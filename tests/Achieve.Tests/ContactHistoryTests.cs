@@ -27,7 +27,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Job 33: a contact history entry opened from the contact form's history page keeps the
+        // A contact history entry opened from the contact form's history page keeps the
         // subject and duration edited in its form after File > Save and Close in both forms.
         [Fact]
         public void ContactHistoryForm_SaveAndCloseKeepsTheEdits()

@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ContactMetricTests
     {
-        // Job 36: in Actions > Add Tracking Entry, picking another date suggests that day's target
+        // In Actions > Add Tracking Entry, picking another date suggests that day's target
         // (the metric's weekday target), and the entry keeps it for the chart.
         [Fact]
         public void Metrics_TrackingEntryDateTakesThatDaysTarget()

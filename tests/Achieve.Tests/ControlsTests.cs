@@ -34,7 +34,7 @@ namespace Achieve.Tests
             return tree.GetNodeByKey(element.GetGuid().ToString());
         }
 
-        // Job 51: the options dialog's tree shows its folders and pages as nodes, titled and nested
+        // The options dialog's tree shows its folders and pages as nodes, titled and nested
         // as the option tree holds them, with only the first root opened.
         [Fact]
         public void OptionTreeShowsFoldersAndPages()
@@ -56,7 +56,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 51: activating a page node makes it the page the dialog shows; activating a folder
+        // Activating a page node makes it the page the dialog shows; activating a folder
         // shows the page last opened in that folder.
         [Fact]
         public void ActivatedNodeGivesThePageToShow()
@@ -76,7 +76,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 51: the dialog saves which branches were open and opens them again after the tree is
+        // The dialog saves which branches were open and opens them again after the tree is
         // rebuilt.
         [Fact]
         public void ExpansionStateSurvivesAReload()

@@ -22,7 +22,7 @@ namespace Achieve.Tests
             SendShortcut(keys);
         }
 
-        // Job 4: in a note's form the chords Ctrl+Shift+Alt+F, L and Ctrl+Shift+Alt+F, R align the
+        // In a note's form the chords Ctrl+Shift+Alt+F, L and Ctrl+Shift+Alt+F, R align the
         // selected paragraph left and right, as Format > Align Left and Align Right do.
         [Fact]
         public void NoteForm_AlignChordsAlignLeftAndRight()

@@ -41,7 +41,7 @@ namespace Achieve.Tests
             view.ActivateView();
         }
 
-        // Job 44: File > View Report on a selected goal opens the goal report (ReportForm) and on a
+        // File > View Report on a selected goal opens the goal report (ReportForm) and on a
         // selected result area the result area report (AppointmentReportView), each in a report
         // window titled by its record.
         [Fact]
@@ -74,7 +74,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 17 (labels): the label editor's Add asks the name in the input dialog and adds the label.
+        // The label editor's Add asks the name in the input dialog and adds the label.
         [Fact]
         public void LabelEditor_AddAsksTheNameInTheInputDialog()
         {
@@ -126,7 +126,7 @@ namespace Achieve.Tests
             Assert.Contains("Helpers", names);
         }
 
-        // Job 37 (progress chart): Export lists the goals in the reward list, and the name filter opens
+        // In the progress chart, Export lists the goals in the reward list, and the name filter opens
         // the date range dialog on the last seven days.
         [Fact]
         public void ProgressChart_RewardListAndDateRangeDialogs()

@@ -209,7 +209,7 @@ namespace Achieve.Tests
             return opened;
         }
 
-        // Job 16: the project form opened from the project list.
+        // The project form opened from the project list.
         [Fact]
         public void ProjectForm_EachPageShowsTheProjectsRecordsAndOpensThem()
         {
@@ -229,7 +229,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 20: the task form opened from the task list.
+        // The task form opened from the task list.
         [Fact]
         public void TaskForm_EachPageShowsTheTasksRecordsAndOpensThem()
         {
@@ -248,7 +248,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 6: the result area form opened from the result area list.
+        // The result area form opened from the result area list.
         [Fact]
         public void ResultAreaForm_EachPageShowsTheAreasRecordsAndOpensThem()
         {
@@ -267,7 +267,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 33: the contact form opened from the contact list.
+        // The contact form opened from the contact list.
         [Fact]
         public void ContactForm_EachPageShowsTheContactsRecordsAndOpensThem()
         {
@@ -286,7 +286,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 7, 34, 35, 36: the one-page forms of a wish, a note, a file item and a metric, each
+        // The one-page forms of a wish, a note, a file item and a metric, each
         // opened from its list.
         [Fact]
         public void OnePageForms_ShowTheirRecords()
@@ -313,7 +313,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 8, 23, 30: the wizards the Tools menu opens; each page shows the document's records.
+        // The wizards the Tools menu opens; each page shows the document's records.
         [Fact]
         public void Wizards_EachPageShowsTheDocumentsRecords()
         {
@@ -341,7 +341,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 10, 11: the goal form opened from the goal tree; each page shows the goal's records,
+        // The goal form opened from the goal tree; each page shows the goal's records,
         // and each listed record opens its dialog.
         [Fact]
         public void GoalForm_EachPageShowsTheGoalsRecordsAndOpensThem()

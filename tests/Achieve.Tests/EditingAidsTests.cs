@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// </summary>
     public class EditingAidsTests
     {
-        // Job 37: the home overview's Prioritize Tasks link asks for the project in a picker that
+        // The home overview's Prioritize Tasks link asks for the project in a picker that
         // lists the projects by their names; the picked one's tasks are then shown in the task list.
         [Fact]
         public void HomeOverview_PrioritizeTasksPickerListsTheProjectsByName()
@@ -53,7 +53,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 51, 34: the keywords kept in Tools > Options are the ones the keyword picker of a
+        // The keywords kept in Tools > Options are the ones the keyword picker of a
         // note's Keywords button offers; the keyword checked there goes into the note's box.
         [Fact]
         public void OptionsKeywords_AreOfferedByTheNoteFormsKeywordPicker()
@@ -93,7 +93,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 50: Insert Link of a note's text editor (its right-click menu) shows the text typed
+        // Insert Link of a note's text editor (its right-click menu) shows the text typed
         // for the link and points it at the address typed.
         [Fact]
         public void NoteEditorInsertLink_ShowsTheTextAndTargetsTheAddress()

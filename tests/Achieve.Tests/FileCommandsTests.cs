@@ -99,9 +99,9 @@ namespace Achieve.Tests
             return model;
         }
 
-        // Job 42: File > XML Dump writes the document to the chosen XML file and File > Open From XML
+        // File > XML Dump writes the document to the chosen XML file and File > Open From XML
         // opens it in a new main window with the same records.
-        // Job 41: File > Set Password makes the next save encrypt the file; opening it asks for the
+        // File > Set Password makes the next save encrypt the file; opening it asks for the
         // password and opens only with the right one.
         [Fact]
         public void SetPasswordThenSavedFileOpensOnlyWithThePassword()

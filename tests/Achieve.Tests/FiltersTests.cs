@@ -36,7 +36,7 @@ namespace Achieve.Tests
             return records;
         }
 
-        // Job 47: a column filter saved as a named filter of the contact list, bound to shortcut 1,
+        // A column filter saved as a named filter of the contact list, bound to shortcut 1,
         // hides the other contacts again when View > Filter Shortcut 1 applies it; View > Customize
         // Current View keeps the grid's changed filters in it; View > Toggle Filter Row shows the
         // grid's filter row.

@@ -24,7 +24,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Job 49: in the project form Edit > Pickup Record on a risk, then Drop As Child on another
+        // In the project form Edit > Pickup Record on a risk, then Drop As Child on another
         // risk moves it under that one (Edit > Undo takes it back), and Drop Copy at Same Level
         // puts a copy beside the active risk.
         [Fact]
@@ -63,7 +63,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 53: Help > About of an information form (here the contact form) opens the about
+        // Help > About of an information form (here the contact form) opens the about
         // box, as the main window's Help > About does.
         [Fact]
         public void ContactForm_HelpAbout_OpensTheAboutBox()
@@ -92,7 +92,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 49: in an information form Edit > Clear takes the selected text out of the focused
+        // In an information form Edit > Clear takes the selected text out of the focused
         // text box (here the contact form's last name).
         [Fact]
         public void ContactForm_EditClear_RemovesTheSelectedText()

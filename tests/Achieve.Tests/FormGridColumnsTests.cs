@@ -48,7 +48,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 16: the project form's stakeholders page lists the project's stakeholders under the
+        // The project form's stakeholders page lists the project's stakeholders under the
         // stakeholder's own columns, in the default order, with their values.
         [Fact]
         public void ProjectForm_StakeholdersPageShowsTheStakeholdersColumnsWithValues()
@@ -72,7 +72,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 40, 47: a column hidden and one moved in a list's layout are so again when the
+        // A column hidden and one moved in a list's layout are so again when the
         // saved file is opened in a new document and its list shown.
         [Fact]
         public void HiddenAndMovedColumns_ComeBackAfterSaveAndReopen()
@@ -106,7 +106,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: the master outline leaves a project's and a task's unset deadline empty, as
+        // The master outline leaves a project's and a task's unset deadline empty, as
         // the task list does, and shows one that is set.
         [Fact]
         public void MasterOutline_ShowsAnUnsetDeadlineEmpty()
@@ -144,7 +144,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 15, 17: a project given no priority shows none (not "D99700", the text of the
+        // A project given no priority shows none (not "D99700", the text of the
         // 100000 its Priority reads), and one given a priority shows it.
         [Fact]
         public void ProjectWithoutPriority_ShowsNoPriorityText()

@@ -47,7 +47,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Job 20: on the task form's Contacts page, Structure > Indent puts a contact under the one
+        // On the task form's Contacts page, Structure > Indent puts a contact under the one
         // above it and Structure > Outdent takes it out again (the page listed the links in a plain
         // list, not the task contacts' own, so reading a link's parent threw).
         [Fact]
@@ -78,7 +78,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 16: on the project form's Contacts page, Structure > Indent puts a contact under the
+        // On the project form's Contacts page, Structure > Indent puts a contact under the
         // one above it and Structure > Outdent takes it out again (the page listed the links in the
         // base ProjectContactView, not the project contacts' own, so reading a link's parent threw).
         [Fact]
@@ -109,7 +109,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 30: on the weekly planning wizard's Focus Areas page, Edit > Copy and Edit > Paste on
+        // On the weekly planning wizard's Focus Areas page, Edit > Copy and Edit > Paste on
         // a project with strategies copy it as one step that Edit > Undo takes back (a top-level
         // strategy's parent id is stored empty, which its getter could not read, so the copy threw
         // half way and left no undo step).
@@ -150,7 +150,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 11: on the goal form's Resources/Environment page, Edit > Copy and Edit > Paste on an
+        // On the goal form's Resources/Environment page, Edit > Copy and Edit > Paste on an
         // environment change add a copy of it (the copy was the same record as the original, so
         // nothing was added).
         [Fact]

@@ -112,7 +112,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Job 10: the goal form's Obstacles tab lists the goal's obstacles, and a row opens the obstacle dialog.
+        // The goal form's Obstacles tab lists the goal's obstacles, and a row opens the obstacle dialog.
         [Fact]
         public void GoalForm_ObstaclesPageListsTheGoalsObstaclesAndOpensTheirDialog()
         {
@@ -161,7 +161,7 @@ namespace Achieve.Tests
             return list;
         }
 
-        // Job 16: the project form's contacts and attachments pages list the project's records.
+        // The project form's contacts and attachments pages list the project's records.
         [Fact]
         public void ProjectForm_ContactsAndAttachmentsPagesListTheProjectsRecords()
         {
@@ -178,7 +178,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 20: the task form's contacts and attachments pages list the task's records.
+        // The task form's contacts and attachments pages list the task's records.
         [Fact]
         public void TaskForm_ContactsAndAttachmentsPagesListTheTasksRecords()
         {

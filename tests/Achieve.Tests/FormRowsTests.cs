@@ -126,7 +126,7 @@ namespace Achieve.Tests
             Assert.Equal(ownerId, stored[0][ownerColumn]);
         }
 
-        // Job 16: rows typed into the project form's Objectives, Risks and Issues grids are the project's after save and reopen.
+        // Rows typed into the project form's Objectives, Risks and Issues grids are the project's after save and reopen.
         [Fact]
         public void ProjectForm_AddItemRowsInItsGrids_AreKeptForTheProject()
         {
@@ -152,7 +152,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 11: rows typed into the goal form's Benefits, Rewards and Obstacles grids are the goal's after save and reopen.
+        // Rows typed into the goal form's Benefits, Rewards and Obstacles grids are the goal's after save and reopen.
         [Fact]
         public void GoalForm_AddItemRowsInItsGrids_AreKeptForTheGoal()
         {
@@ -180,7 +180,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 33: an e-mail address typed into the contact form's e-mail grid is the contact's after save and reopen.
+        // An e-mail address typed into the contact form's e-mail grid is the contact's after save and reopen.
         [Fact]
         public void ContactForm_AddItemRowInTheEmailGrid_IsKeptForTheContact()
         {
@@ -201,7 +201,7 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
-        // Jobs 34, 50: in the note form a title, subject, flag and a body made bold from the
+        // In the note form a title, subject, flag and a body made bold from the
         // Format menu come back after File > Save and Close and reopening.
         [Fact]
         public void NoteForm_FormatAndSaveFromItsMenus_KeepsWhatWasTyped()
@@ -243,7 +243,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 35, 36, 29: the file item, metric and time chart area forms keep an edited title
+        // The file item, metric and time chart area forms keep an edited title
         // through File > Save and Close.
         [Fact]
         public void FileItemMetricAndAreaForms_SaveAndCloseFromTheFileMenu_KeepTheEditedText()
@@ -319,7 +319,7 @@ namespace Achieve.Tests
             return form;
         }
 
-        // Job 49: a risk row copied in the project form pastes into the same grid, and Edit > Undo takes the copy back.
+        // A risk row copied in the project form pastes into the same grid, and Edit > Undo takes the copy back.
         [Fact]
         public void ProjectForm_CopyAndPasteARiskRow_UndoTakesTheCopyBack()
         {
@@ -341,7 +341,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 16: Actions > Open Selected Records opens the selected risk's dialog; Structure > Expand
+        // Actions > Open Selected Records opens the selected risk's dialog; Structure > Expand
         // To Level 1 collapses its row and Expand All Children expands it again.
         [Fact]
         public void ProjectForm_OpenSelectedRecordsAndExpandCommands_ActOnTheSelectedRow()

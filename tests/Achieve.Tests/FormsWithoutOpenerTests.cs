@@ -39,7 +39,7 @@ namespace Achieve.Tests
             throw new MissingFieldException(owner.GetType().Name, name);
         }
 
-        // Job 30: the weekly planner's time chart page is the editor page, whose picker lists the
+        // The weekly planner's time chart page is the editor page, whose picker lists the
         // document's time charts.
         [Fact]
         public void WeeklyPlanner_TimeChartPageListsTheTimeCharts()

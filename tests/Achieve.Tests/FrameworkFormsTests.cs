@@ -38,7 +38,7 @@ namespace Achieve.Tests
             public string DueText { get { return goal.DueText; } }
         }
 
-        // Job 44: a report template is rendered from records: the main template's fields take the
+        // A report template is rendered from records: the main template's fields take the
         // report objects' values, and one row sub-report per record follows it.
         [Fact]
         public void ReportTemplateIsRenderedFromRecords()
@@ -84,7 +84,7 @@ namespace Achieve.Tests
             public bool Apply(RecurrenceRule rule) { return TrySaveRecurrence(rule, false); }
         }
 
-        // Job 27: the recurrence dialog shows a rule and applies what it shows to the task's rule.
+        // The recurrence dialog shows a rule and applies what it shows to the task's rule.
         [Fact]
         public void RecurrenceDialogAppliesItsRule()
         {
@@ -150,7 +150,7 @@ namespace Achieve.Tests
             public override bool Redo() { Undone = false; return false; }
         }
 
-        // Job 48: the Edit menu's Undo and Redo items follow the undo manager: enabled with the
+        // The Edit menu's Undo and Redo items follow the undo manager: enabled with the
         // action's name while there is something to undo or redo.
         [Fact]
         public void UndoAndRedoItemsFollowTheUndoManager()

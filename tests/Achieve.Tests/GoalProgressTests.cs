@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class GoalProgressTests
     {
-        // Job 12: Tools > Goal Progress, the button captioned Print opens the page setup for the chart,
+        // Tools > Goal Progress, the button captioned Print opens the page setup for the chart,
         // and the one captioned Close closes the chart.
         [Fact]
         public void GoalProgress_PrintButtonPrintsAndCloseButtonClosesTheChart()

@@ -96,7 +96,7 @@ namespace Achieve.Tests
             return texts;
         }
 
-        // Job 6: View > Go To Result Areas lists the document's areas; File > New Result Area adds one.
+        // View > Go To Result Areas lists the document's areas; File > New Result Area adds one.
         [Fact]
         public void ResultAreas_ListTheAreasAndFileNewAddsOne()
         {
@@ -112,7 +112,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 7: the wish list shows the wishes; File > New Wish adds one to the document.
+        // The wish list shows the wishes; File > New Wish adds one to the document.
         [Fact]
         public void WishList_ShowsTheWishesAndFileNewAddsOne()
         {
@@ -127,7 +127,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 7: Actions > Convert to Goal turns the selected wish into a goal the goal tree lists.
+        // Actions > Convert to Goal turns the selected wish into a goal the goal tree lists.
         [Fact]
         public void WishList_ConvertsTheSelectedWishIntoAGoal()
         {
@@ -149,7 +149,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 10: the goal tree lists the goals, not the projects; File > New Goal adds a goal.
+        // The goal tree lists the goals, not the projects; File > New Goal adds a goal.
         [Fact]
         public void GoalTree_ListsTheGoalsAndFileNewGoalAddsOne()
         {
@@ -165,7 +165,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 13: the life plan writes each area with its goals and projects.
+        // The life plan writes each area with its goals and projects.
         [Fact]
         public void LifePlan_WritesTheAreasGoalsAndProjects()
         {
@@ -181,7 +181,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 15: the project list shows the projects; File > New Project adds one.
+        // The project list shows the projects; File > New Project adds one.
         [Fact]
         public void ProjectList_ShowsTheProjectsAndFileNewAddsOne()
         {
@@ -197,7 +197,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 17: the week schedule's project explorer shows the project with its task.
+        // The week schedule's project explorer shows the project with its task.
         [Fact]
         public void ProjectExplorer_ShowsTheProjectTree()
         {
@@ -211,7 +211,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: the task list shows the tasks; File > New Task adds one.
+        // The task list shows the tasks; File > New Task adds one.
         [Fact]
         public void TaskList_ShowsTheTasksAndFileNewAddsOne()
         {
@@ -226,7 +226,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: the task chooser scores the open tasks and leaves out the completed ones.
+        // The task chooser scores the open tasks and leaves out the completed ones.
         [Fact]
         public void TaskChooser_ScoresTheOpenTasks()
         {
@@ -244,7 +244,7 @@ namespace Achieve.Tests
             }
         }
     
-        // Job 22: Complete in the task chooser completes the chosen task, which leaves the list.
+        // Complete in the task chooser completes the chosen task, which leaves the list.
         [Fact]
         public void TaskChooser_CompleteCompletesTheChosenTask()
         {

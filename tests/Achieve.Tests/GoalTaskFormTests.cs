@@ -32,7 +32,7 @@ namespace Achieve.Tests
             task.TargetStartDate = Start;
         }
 
-        // Job 27 on the task form: Actions > Set Recurrence, weekly in the dialog, is stored with the
+        // On the task form: Actions > Set Recurrence, weekly in the dialog, is stored with the
         // form, and the task's next dates fall a week apart from its start.
         [Fact]
         public void TaskForm_SetRecurrenceStoresAWeeklyRule()
@@ -49,7 +49,7 @@ namespace Achieve.Tests
             AssertWeeklyFromStart(task);
         }
 
-        // Job 27 on the project form: the same tool stores a weekly rule from the project's planned start.
+        // On the project form: the same tool stores a weekly rule from the project's planned start.
         [Fact]
         public void ProjectForm_SetRecurrenceStoresAWeeklyRule()
         {
@@ -68,7 +68,7 @@ namespace Achieve.Tests
             Assert.Equal(Start, rule.StartDate);
         }
 
-        // Job 27 in the task list: Set Recurrence on the selected task stores the rule; Undo takes it back.
+        // In the task list: Set Recurrence on the selected task stores the rule; Undo takes it back.
         [Fact]
         public void TaskList_SetRecurrenceStoresTheRuleAndUndoClearsIt()
         {
@@ -82,7 +82,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 27 in the master outline: Set Recurrence on the selected task row stores the rule.
+        // In the master outline: Set Recurrence on the selected task row stores the rule.
         [Fact]
         public void MasterOutline_SetRecurrenceOnATaskRowStoresTheRule()
         {
@@ -94,7 +94,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 9 and 18: the dream form's Project Form tool turns the dream into a project and opens it
+        // The dream form's Project Form tool turns the dream into a project and opens it
         // in the project form.
         [Fact]
         public void DreamForm_ProjectFormToolTurnsItIntoAProject()
@@ -117,7 +117,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 11: the goal's dates, set on its goal record, are read back from it as set (they are
+        // The goal's dates, set on its goal record, are read back from it as set (they are
         // kept on the goal's project).
         [Fact]
         public void GoalRecord_DatesSetAreReadBack()
@@ -137,7 +137,7 @@ namespace Achieve.Tests
             Assert.Equal(Start.AddDays(20), record.DateCompleted);
         }
 
-        // Job 11: an obstacle added as a new row of the goal form's Obstacles grid belongs to the goal and
+        // An obstacle added as a new row of the goal form's Obstacles grid belongs to the goal and
         // is listed again after save and reopen.
         [Fact]
         public void GoalForm_NewObstacleRowShowsAfterReopening()

@@ -39,7 +39,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Job 12: a reward typed into the goal form's Rewards grid is listed by Tools > Goal Progress >
+        // A reward typed into the goal form's Rewards grid is listed by Tools > Goal Progress >
         // Export (the open rewards), and Award marks it awarded.
         [Fact]
         public void GoalProgress_RewardsListsTheGoalsOpenRewardAndAwardsIt()
@@ -76,7 +76,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 10, 6: Delete on the selected row of the goal tree deletes the goal, and Edit > Undo
+        // Delete on the selected row of the goal tree deletes the goal, and Edit > Undo
         // brings it back.
         [Fact]
         public void GoalTree_DeleteKeyDeletesTheSelectedGoalAndUndoBringsItBack()
@@ -101,7 +101,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 11: a metric of the goal, opened (Ctrl+Enter) on the goal form's Metrics page, opens in
+        // A metric of the goal, opened (Ctrl+Enter) on the goal form's Metrics page, opens in
         // the metric form.
         [Fact]
         public void GoalForm_OpeningAMetricRowOpensTheMetricForm()

@@ -57,7 +57,7 @@ namespace Achieve.Tests
             Directory.Delete(folder, true);
         }
 
-        // Job 39: a weekly series with one occurrence deleted and one moved goes to Google as the
+        // A weekly series with one occurrence deleted and one moved goes to Google as the
         // series and two exceptions, and another document taking the calendar in gets both back.
         [Fact]
         public void RecurrenceExceptionsGoToGoogleAndComeBackIntoAnotherDocument()

@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class HelpPrintFindTests
     {
-        // Job 46: Edit > Advanced Find, a hit in a task, a project and a contact: Go To selects the record in
+        // Edit > Advanced Find, a hit in a task, a project and a contact: Go To selects the record in
         // its view, Open opens its form.
         [Fact]
         public void Find_GoToAndOpenReachTheRecordOfEachHit()
@@ -75,7 +75,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 51: Tools > Options, a table font and the month view off: the open task grid takes the font, the
+        // Tools > Options, a table font and the month view off: the open task grid takes the font, the
         // week view hides its month calendars, and after a restart (preferences written and read again) the
         // week view opens without them.
         [Fact]
@@ -126,7 +126,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 53: the Help menu holds Contents, the guide (the manual) and the training center (the support
+        // The Help menu holds Contents, the guide (the manual) and the training center (the support
         // site); Contents reaches the application's help, F1's command the help topics, and with no browser
         // here the pages fail quietly. The first open of the Outlook and Google Calendar synchronization
         // shows its form although its introduction page cannot be opened.
@@ -171,7 +171,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 45: File > Print Preview shows the task grid's rows as they print; File > Print reaches the print
+        // File > Print Preview shows the task grid's rows as they print; File > Print reaches the print
         // dialog (cancelled: no printer here); File > Page Setup of the week view opens on its page settings.
         [Fact]
         public void Print_PreviewShowsTheGridRowsAndPrintReachesThePrintDialog()
@@ -227,7 +227,7 @@ namespace Achieve.Tests
             return lines;
         }
 
-        // Job 43: File > Save with automatic backup on copies the data file into the backup folder once a day,
+        // File > Save with automatic backup on copies the data file into the backup folder once a day,
         // keeps the set number of daily copies and warns when the folder holds more files than allowed.
         [Fact]
         public void Save_BacksUpTheFileOnceADayKeepingTheRotation()

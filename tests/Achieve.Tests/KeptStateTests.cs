@@ -24,7 +24,7 @@ namespace Achieve.Tests
             return MainWindowDriver.Show(model);
         }
 
-        // Job 2: in the week schedule View > 7 Days and the Home time chart chosen; the main window
+        // In the week schedule View > 7 Days and the Home time chart chosen; the main window
         // closed and opened again shows the week over 7 days with the Home time chart.
         [Fact]
         public void WeekSchedule_DaysAndTimeChartComeBackWithTheWindowLayout()
@@ -56,7 +56,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 45: in the master outline zoomed to a project, File > Print Preview: the pages carry
+        // In the master outline zoomed to a project, File > Print Preview: the pages carry
         // the outline's page header, which names the zoomed project.
         [Fact]
         public void MasterOutlineZoomed_PrintPreviewPagesNameTheZoomedItem()
@@ -82,7 +82,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 38: Tools > Outlook Synchronization > Settings, the Outlook task folder typed and OK;
+        // Tools > Outlook Synchronization > Settings, the Outlook task folder typed and OK;
         // the file saved, then opened again: the settings show the folder typed.
         [Fact]
         public void OutlookTaskSettings_AreKeptInTheSavedFile()
@@ -141,7 +141,7 @@ namespace Achieve.Tests
             Run(main, Commands.ToolsOutlookSynchronization);
         }
 
-        // Job 44: File > View Report on a project opens the report window; its Ctrl+W closes it, as
+        // File > View Report on a project opens the report window; its Ctrl+W closes it, as
         // its File > Close does.
         [Fact]
         public void ReportWindow_CtrlWClosesIt()

@@ -49,7 +49,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Job 8: on the Want page, after Insert in Health's grid and a pick of Career in the area combo,
+        // On the Want page, after Insert in Health's grid and a pick of Career in the area combo,
         // Insert adds the row to Career's grid, and the wish typed there is stored under Career.
         [Fact]
         public void WishBrainstorming_InsertAfterAChangeOfAreaAddsTheRowToTheAreaShown()
@@ -85,7 +85,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 7, 14: the wish list's Actions > Convert to Goal makes a goal that Tools > Thought Master
+        // The wish list's Actions > Convert to Goal makes a goal that Tools > Thought Master
         // shows.
         [Fact]
         public void WishList_ConvertToGoalMakesAGoalThoughtMasterShows()
@@ -105,7 +105,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 12: the weekly and the daily planning wizard's Wizard > Goal Progress opens the review of
+        // The weekly and the daily planning wizard's Wizard > Goal Progress opens the review of
         // the goals due, on the goal with a daily review.
         [Fact]
         public void PlanningWizards_GoalProgressReviewsTheGoalsDue()

@@ -45,7 +45,7 @@ namespace Achieve.Tests
             return model;
         }
 
-        // Fault: selecting the second project in the project list makes it the one the actions run on.
+        // Selecting the second project in the project list makes it the one the actions run on.
         [Fact]
         public void ProjectList_SelectingTheSecondProjectSelectsOnlyIt()
         {
@@ -68,7 +68,7 @@ namespace Achieve.Tests
             grid.FindRowById(recordId, grid.Rows, true).Selected = true;
         }
 
-        // Job 19: Actions > Link Tasks makes the second selected task follow the first; Undo removes the link.
+        // Actions > Link Tasks makes the second selected task follow the first; Undo removes the link.
         [Fact]
         public void TaskList_LinkTasksMakesTheSecondFollowTheFirst()
         {
@@ -88,7 +88,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: Actions > Defer with a date defers the selected task until then.
+        // Actions > Defer with a date defers the selected task until then.
         [Fact]
         public void TaskList_DeferSetsTheDeferredDate()
         {
@@ -105,7 +105,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 18: File > New Project from Template copies the template project with its tasks; Undo removes the copy.
+        // File > New Project from Template copies the template project with its tasks; Undo removes the copy.
         [Fact]
         public void File_NewProjectFromTemplateCopiesTheProjectAndItsTasks()
         {
@@ -131,7 +131,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 18: Outline > Create Project from Template puts the copy under the selected outline project.
+        // Outline > Create Project from Template puts the copy under the selected outline project.
         [Fact]
         public void MasterOutline_CreateProjectFromTemplateCopiesUnderTheSelectedProject()
         {

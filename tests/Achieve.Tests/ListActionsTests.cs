@@ -41,7 +41,7 @@ namespace Achieve.Tests
             return model;
         }
 
-        // Job 15: Actions > Complete Project completes the selected project; Undo reopens it.
+        // Actions > Complete Project completes the selected project; Undo reopens it.
         [Fact]
         public void ProjectList_CompleteProjectCompletesAndUndoReopens()
         {
@@ -59,7 +59,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: Actions > Complete Task completes the selected task.
+        // Actions > Complete Task completes the selected task.
         [Fact]
         public void TaskList_CompleteTaskCompletesTheTask()
         {
@@ -73,7 +73,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: Actions > Change Project moves the selected task to the given project; Undo moves it back.
+        // Actions > Change Project moves the selected task to the given project; Undo moves it back.
         [Fact]
         public void TaskList_ChangeProjectMovesTheTaskAndUndoMovesItBack()
         {
@@ -88,7 +88,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: Actions > Convert to Project turns the task into a project with the task's fields.
+        // Actions > Convert to Project turns the task into a project with the task's fields.
         [Fact]
         public void TaskList_ConvertToProjectReplacesTheTaskWithAProject()
         {
@@ -106,7 +106,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: Record Work/Expenses in the chooser opens the work dialog; Mark Completed completes the task.
+        // Record Work/Expenses in the chooser opens the work dialog; Mark Completed completes the task.
         [Fact]
         public void TaskChooser_RecordWorkWithMarkCompletedCompletesTheTask()
         {

@@ -60,7 +60,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Jobs 19, 21: on a new document the task list and the master outline show their columns,
+        // On a new document the task list and the master outline show their columns,
         // the record's name among them with its value in the row.
         [Fact]
         public void NewDocument_TaskListAndOutlineShowTheirColumnsWithTheNames()
@@ -84,7 +84,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 47: a column the document's layout hides stays hidden in the list, also after the
+        // A column the document's layout hides stays hidden in the list, also after the
         // list is refreshed, and the other columns keep showing.
         [Fact]
         public void HiddenColumnOfTheLayout_StaysHiddenAfterARefresh()

@@ -22,7 +22,7 @@ namespace Achieve.Tests
             return count;
         }
 
-        // Job 47: in the contact list, View > Filter Shortcut 1 applies the saved filter bound to
+        // In the contact list, View > Filter Shortcut 1 applies the saved filter bound to
         // it, View > Customize Current View keeps the grid's changed filters in that filter and
         // View > Toggle Filter Row shows the grid's filter row.
         [Fact]
@@ -58,7 +58,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 52: Tools > Customize Keyboard opens the editor; Ctrl+Shift+F8 assigned there to
+        // Tools > Customize Keyboard opens the editor; Ctrl+Shift+F8 assigned there to
         // View > Go To Notes then opens the notes view when pressed in the main window.
         [Fact]
         public void ToolsCustomizeKeyboard_AssignedKeyRunsTheCommand()

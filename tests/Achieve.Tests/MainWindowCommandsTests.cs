@@ -54,7 +54,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Job 19 fault: with the main window open, Convert to Project keeps the new project under
+        // With the main window open, Convert to Project keeps the new project under
         // the task's project and moves the subtasks into the new project.
         [Fact]
         public void TaskList_ConvertToProjectKeepsParentAndSubtasksWithWindowOpen()
@@ -70,7 +70,7 @@ namespace Achieve.Tests
                 Assert.Equal(converted.ProjectId, subtask.ProjectId);
             }
         }
-        // Job 15: Actions > Convert to Task turns the project into a task; its tasks become subtasks.
+        // Actions > Convert to Task turns the project into a task; its tasks become subtasks.
         [Fact]
         public void ProjectList_ConvertToTaskReplacesTheProjectWithATask()
         {
@@ -90,7 +90,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: Actions > View E-mail shows the mail a task was made from.
+        // Actions > View E-mail shows the mail a task was made from.
         [Fact]
         public void TaskList_ViewEmailShowsTheLinkedMail()
         {
@@ -109,7 +109,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 17: View > Project Explorer hides and shows the week schedule's project tree.
+        // View > Project Explorer hides and shows the week schedule's project tree.
         [Fact]
         public void WeekSchedule_ProjectExplorerTogglesTheProjectTree()
         {
@@ -127,7 +127,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 24: Tools > Change Working Time edits the document's base calendar.
+        // Tools > Change Working Time edits the document's base calendar.
         [Fact]
         public void Tools_ChangeWorkingTimeEditsTheBaseCalendar()
         {
@@ -161,7 +161,7 @@ namespace Achieve.Tests
                 Assert.True(grid.ContainsFocus);
             }
         }
-        // Job 20: Actions > Estimation takes the three effort estimates into the task; Undo puts them back.
+        // Actions > Estimation takes the three effort estimates into the task; Undo puts them back.
         [Fact]
         public void TaskList_EstimationSetsTheEffortEstimates()
         {
@@ -187,7 +187,7 @@ namespace Achieve.Tests
                 Assert.Equal(0, task.ExpectedEffortHigh.TotalMinutes);
             }
         }
-        // Job 9: File > New Dream makes a dream record through the goals view.
+        // File > New Dream makes a dream record through the goals view.
         [Fact]
         public void File_NewDreamCreatesADream()
         {

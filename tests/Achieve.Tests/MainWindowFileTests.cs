@@ -43,7 +43,7 @@ namespace Achieve.Tests
             return model;
         }
 
-        // Job 48: Complete Task, a task renamed in the outline and an appointment dragged in the week
+        // Complete Task, a task renamed in the outline and an appointment dragged in the week
         // are each undone and redone from the Edit menu, whose items name the action.
         [Fact]
         public void EditMenu_UndoesAndRedoesCompleteTaskOutlineRenameAndAppointmentDrag()
@@ -121,7 +121,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 40: File > the recent files list shows the files last opened and opens the one chosen in a
+        // File > the recent files list shows the files last opened and opens the one chosen in a
         // main window of its own.
         [Fact]
         public void FileMenu_RecentFilesListOpensTheChosenFile()
@@ -207,7 +207,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 40: File > Exit with unsaved changes asks: Cancel keeps the window and the changes, Yes
+        // File > Exit with unsaved changes asks: Cancel keeps the window and the changes, Yes
         // saves the document and closes it; run as the program starts.
         [Fact]
         public void FileExit_WithUnsavedChangesAsksAndYesSaves()

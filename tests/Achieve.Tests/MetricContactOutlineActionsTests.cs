@@ -64,7 +64,7 @@ namespace Achieve.Tests
                     open.Dispose();
         }
 
-        // Job 36: Add Tracking Entry records the entry the dialog suggests and the user adjusts; Change
+        // Add Tracking Entry records the entry the dialog suggests and the user adjusts; Change
         // Owner gives the metric the goal picked; View Performance Graph shows the metric's chart.
         [Fact]
         public void Metrics_AddTrackingEntryChangeOwnerAndViewGraph()
@@ -118,7 +118,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 33: Actions > Schedule Appointment makes an appointment with the selected contact and opens its form.
+        // Actions > Schedule Appointment makes an appointment with the selected contact and opens its form.
         [Fact]
         public void Contacts_ScheduleAppointmentWithTheContact()
         {
@@ -143,7 +143,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 29: in the time chart form, New Time Chart Area adds an area to the chart (saved with the
+        // In the time chart form, New Time Chart Area adds an area to the chart (saved with the
         // chart) and opens it; Open Time Chart Area opens the area selected on the areas page.
         [Fact]
         public void TimeChartForm_NewAndOpenTimeChartArea()
@@ -188,7 +188,7 @@ namespace Achieve.Tests
             return window.View.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param);
         }
 
-        // Job 21: Complete, Move Item and Delete Row act on the selected outline rows (a task and a
+        // Complete, Move Item and Delete Row act on the selected outline rows (a task and a
         // project) in one undo step each.
         [Fact]
         public void MasterOutline_CompleteMoveAndDeleteTheSelectedRows()
@@ -229,7 +229,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: Convert to Project, Convert to Goal and Convert to Task turn the selected rows into
+        // Convert to Project, Convert to Goal and Convert to Task turn the selected rows into
         // the other kind as the task and project lists do.
         [Fact]
         public void MasterOutline_ConvertsTasksAndProjects()
@@ -276,7 +276,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: View Item, View Tasks and Schedule Block show the selected project in the project
+        // View Item, View Tasks and Schedule Block show the selected project in the project
         // list, the task list and the week schedule, View Attachments opens its form; Record
         // Work/Expenses opens the work dialog on a task.
         [Fact]
@@ -313,7 +313,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21 fault: project and result area rows of the outline open their information forms
+        // Project and result area rows of the outline open their information forms
         // (they opened none; only task rows had a form).
         [Fact]
         public void MasterOutline_ProjectAndAreaRowsOpenTheirForms()

@@ -19,7 +19,7 @@ namespace Achieve.Tests
             return grid.GetRecord(grid.ActiveRow).RecordId;
         }
 
-        // Job 3: the task list visited twice, on one task and then on another; Back goes through
+        // The task list visited twice, on one task and then on another; Back goes through
         // each visit and selects the task of that visit again, Forward likewise.
         [Fact]
         public void BackAndForwardSelectTheRecordOfEachVisit()

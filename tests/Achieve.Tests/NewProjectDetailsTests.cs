@@ -62,7 +62,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Job 18: File > New Project from Template opens the New Project Details dialog; the template
+        // File > New Project from Template opens the New Project Details dialog; the template
         // and parent picked there and the details entered go into the copy.
         [Fact]
         public void ResourceAssignmentForm_NewProjectDetailsGoIntoTheTemplateCopy()
@@ -98,7 +98,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 18: Outline > Create Project from Template starts the dialog on the selected result
+        // Outline > Create Project from Template starts the dialog on the selected result
         // area; the copy goes into that area, not the template's, and takes no parent project.
         [Fact]
         public void ResourceAssignmentForm_OutlineStartsOnTheSelectedArea()

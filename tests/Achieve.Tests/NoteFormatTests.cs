@@ -10,7 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    // Job 50: the note form's Format menu formats the selected text of the note's body.
+    // The note form's Format menu formats the selected text of the note's body.
     public class NoteFormatTests
     {
         private readonly DocumentModel model = NewDocument();

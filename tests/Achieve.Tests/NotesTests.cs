@@ -40,7 +40,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 34, 46: a word typed in the note form's body, saved with Save and Close, is found by
+        // A word typed in the note form's body, saved with Save and Close, is found by
         // Edit > Advanced Find in that note.
         [Fact]
         public void NoteForm_BodyTypedThereIsFoundByAdvancedFind()
@@ -73,7 +73,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 34: Ctrl+Insert on a note in the notes grid adds a note under it: the new row follows its
+        // Ctrl+Insert on a note in the notes grid adds a note under it: the new row follows its
         // parent's row, one outline level in.
         [Fact]
         public void NotesGrid_CtrlInsertAddsAChildOfTheSelectedNote()

@@ -54,7 +54,7 @@ namespace Achieve.Tests
             return form;
         }
 
-        // Jobs 10, 11, 15, 16, 19, 20: a goal, project or task row opens its information form on it.
+        // A goal, project or task row opens its information form on it.
         [Fact]
         public void ExistingRow_OpensItsInformationFormInGoalProjectAndTaskViews()
         {
@@ -117,7 +117,7 @@ namespace Achieve.Tests
             return shown;
         }
 
-        // Job 12: a goal on a weekly progress review is reviewed from the weekly planning wizard, not
+        // A goal on a weekly progress review is reviewed from the weekly planning wizard, not
         // from the daily one.
         [Fact]
         public void PlanningWizards_GoalProgressReviewsTheGoalsDue()
@@ -141,7 +141,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 2: the master outline is the active tab once the main window is shown.
+        // The master outline is the active tab once the main window is shown.
         [Fact]
         public void Start_MasterOutlineIsTheActiveTab()
         {
@@ -156,7 +156,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 2: a purchased registration of no task edition disables the task commands from the
+        // A purchased registration of no task edition disables the task commands from the
         // start, not only after the registration changes.
         [Fact]
         public void Start_CommandStatesFollowTheEdition()

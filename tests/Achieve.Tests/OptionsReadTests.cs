@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class OptionsReadTests
     {
-        // Job 51: Synchronize automatically runs the Outlook synchronisation on its own (the sync
+        // Synchronize automatically runs the Outlook synchronisation on its own (the sync
         // form's auto-sync mode) once every sync period.
         [Fact]
         public void SynchronizeAutomatically_StartsTheOutlookSyncEverySyncPeriod()
@@ -51,7 +51,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: the chooser's Time window (minutes) leaves out the tasks that start after it.
+        // The chooser's Time window (minutes) leaves out the tasks that start after it.
         [Fact]
         public void TaskChooserTimeWindow_LeavesOutTasksStartingLater()
         {
@@ -68,7 +68,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: the chooser's Result areas (work / non-work) leaves out the tasks of the other ones.
+        // The chooser's Result areas (work / non-work) leaves out the tasks of the other ones.
         [Fact]
         public void TaskChooserResultAreas_NonWorkLeavesOutTheWorkTasks()
         {
@@ -95,7 +95,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: the chooser offers a task's subtasks only with Include subtasks ticked.
+        // The chooser offers a task's subtasks only with Include subtasks ticked.
         [Fact]
         public void TaskChooserIncludeSubtasks_BringsInTheSubtasks()
         {
@@ -115,7 +115,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: the chooser's Show priority (Display) shows or hides the list's priority column.
+        // The chooser's Show priority (Display) shows or hides the list's priority column.
         [Fact]
         public void TaskChooserShowPriority_HidesThePriorityColumn()
         {

@@ -35,7 +35,7 @@ namespace Achieve.Tests
             Assert.True(false, "no pane item runs " + command);
         }
 
-        // Job 21: a task indented under the task above and outdented again is back under its project
+        // A task indented under the task above and outdented again is back under its project
         // (no parent task, its project kept), under an area likewise back in the area; Edit > Undo
         // takes each step back.
         [Fact]
@@ -87,7 +87,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: the task list's Actions menu runs Link Tasks (the second selected task follows the
+        // The task list's Actions menu runs Link Tasks (the second selected task follows the
         // first), Set Recurrence (the dialog's rule is stored on the task) and Defer (the task's form
         // opens, where the date is set).
         [Fact]

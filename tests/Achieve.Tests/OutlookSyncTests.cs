@@ -116,7 +116,7 @@ namespace Achieve.Tests
             File.Delete(store);
         }
 
-        // Job 38: a task changed on both sides since the last run asks through the conflict
+        // A task changed on both sides since the last run asks through the conflict
         // prompt; the Outlook data chosen there is taken, and kept for later conflicts.
         [Fact]
         public void TaskChangedOnBothSidesIsSettledByTheConflictPrompt()
@@ -182,7 +182,7 @@ namespace Achieve.Tests
             Assert.Equal(OutlookSyncConflictResolution.UseOutlookData, preferences.TaskConflictResolution);
         }
 
-        // Job 38: a mail selected in Outlook becomes a task of the document, once.
+        // A mail selected in Outlook becomes a task of the document, once.
         [Fact]
         public void SelectedMailBecomesATaskOnce()
         {

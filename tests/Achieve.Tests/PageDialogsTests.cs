@@ -31,7 +31,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        // Job 29 (areas): the area form opened from the time chart form's areas page shows the area's
+        // The area form opened from the time chart form's areas page shows the area's
         // weekday and text.
         [Fact]
         public void TimeChartAreaForm_ShowsTheAreasWeekdayAndText()

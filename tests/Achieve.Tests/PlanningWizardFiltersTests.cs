@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class PlanningWizardFiltersTests
     {
-        // Job 30: Hide deferred projects on the weekly planning wizard's Summary page hides the
+        // Hide deferred projects on the weekly planning wizard's Summary page hides the
         // resource's postponed (deferred) project from the commitments grid.
         [Fact]
         public void WeeklyPlanning_HideDeferredProjectsHidesThePostponedProject()
@@ -58,7 +58,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 30: the weekly planning wizard's Summary page shows the resource's work time in the
+        // The weekly planning wizard's Summary page shows the resource's work time in the
         // week, and the time committed and left follow a commitment typed into its grid.
         [Fact]
         public void WeeklyPlanning_SummaryShowsTheTimeCommittedAndLeft()
@@ -93,7 +93,7 @@ namespace Achieve.Tests
         }
 
 
-        // Job 23: the next action capture wizard's Hide completed check box, checked when it opens,
+        // The next action capture wizard's Hide completed check box, checked when it opens,
         // hides the project's completed task, and unchecking it shows the task again (a changed
         // visibility filter of a grid's records now shows or hides its rows).
         [Fact]
@@ -130,7 +130,7 @@ namespace Achieve.Tests
         }
 
 
-        // Job 23: unchecking Hide completed in the next action capture wizard changes no data, so
+        // Unchecking Hide completed in the next action capture wizard changes no data, so
         // File > Close closes the wizard without asking to save changes.
         [Fact]
         public void NextActionCapture_FilterChangeAsksNoSaveOnClose()

@@ -11,7 +11,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ProjectTaskFormTests
     {
-        // Job 16: a description typed on the project form's General page is kept after File > Save
+        // A description typed on the project form's General page is kept after File > Save
         // and Close, and the Details page, which shows it too, shows it on reopening.
         [Fact]
         public void ProjectForm_DescriptionTypedOnTheGeneralPageIsKept()
@@ -34,7 +34,7 @@ namespace Achieve.Tests
         }
     
 
-        // Job 20: a contact added as a new row of the task form's Contacts page belongs to the task
+        // A contact added as a new row of the task form's Contacts page belongs to the task
         // after File > Save and Close and is listed again on reopening.
         [Fact]
         public void TaskForm_NewContactRowIsKept()

@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ProjectTemplateCopyTests
     {
-        // Job 18: File > New Project from Template copies a subtask, a sub-role and a sub-strategy once each into
+        // File > New Project from Template copies a subtask, a sub-role and a sub-strategy once each into
         // the new project, under the copies of their parent task, role and strategy (whatever order the
         // template's rows come in).
         [Fact]

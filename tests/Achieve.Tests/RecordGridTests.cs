@@ -42,7 +42,7 @@ namespace Achieve.Tests
             return table;
         }
 
-        // Job 21 / 47: the record grid shows a record list, one row per record, each row's cells
+        // The record grid shows a record list, one row per record, each row's cells
         // holding the record's values and the row giving back its record.
         [Fact]
         public void RecordGridShowsARecordList()
@@ -64,7 +64,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: a cell edited in the grid reaches the record and its data row.
+        // A cell edited in the grid reaches the record and its data row.
         [Fact]
         public void EditedCellReachesTheRecord()
         {

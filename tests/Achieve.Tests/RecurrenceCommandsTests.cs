@@ -14,7 +14,7 @@ namespace Achieve.Tests
     /// </summary>
     public class RecurrenceCommandsTests
     {
-        // Job 27: a task that recurs yearly on the second Tuesday of March; in the task list,
+        // A task that recurs yearly on the second Tuesday of March; in the task list,
         // Actions > Set Recurrence and OK leaves it in March.
         [Fact]
         public void TaskList_SetRecurrence_KeepsTheMonthOfAYearlyFloatingRule()
@@ -39,7 +39,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 36 / 27: a metric recurring daily; in the metrics view its form opened, Set Recurrence
+        // A metric recurring daily; in the metrics view its form opened, Set Recurrence
         // and the dialog's Remove Recurrence, then Save and Close: the metric no longer recurs.
         [Fact]
         public void MetricForm_RemoveRecurrence_SwitchesTheRecurrenceOff()

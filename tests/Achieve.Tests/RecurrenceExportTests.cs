@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// </summary>
     public class RecurrenceExportTests
     {
-        // Job 27: a task recurring weekly on Mondays; in the task list, Actions > Skip Recurrence moves
+        // A task recurring weekly on Mondays; in the task list, Actions > Skip Recurrence moves
         // it to the next Monday (its end as far), and Undo puts it back.
         [Fact]
         public void TaskList_SkipRecurrence_MovesTheTaskToItsNextOccurrence()
@@ -36,7 +36,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 45: File > Export To Excel in the task list writes the grid's rows to the workbook named
+        // File > Export To Excel in the task list writes the grid's rows to the workbook named
         // in the save dialog.
         [Fact]
         public void TaskList_ExportToExcel_WritesTheRowsToAWorkbook()

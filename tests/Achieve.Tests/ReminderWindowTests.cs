@@ -5,7 +5,7 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Reminders (job 32): the reminder window opens the item a due reminder reminds of.
+    /// Reminders: the reminder window opens the item a due reminder reminds of.
     /// </summary>
     public class ReminderWindowTests
     {

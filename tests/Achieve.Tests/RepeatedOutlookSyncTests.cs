@@ -25,7 +25,7 @@ namespace Achieve.Tests
             Run(main, Commands.ToolsOutlookSynchronization);
         }
 
-        // Job 38: an appointment of yesterday sent to Outlook by Tools > Outlook Synchronization
+        // An appointment of yesterday sent to Outlook by Tools > Outlook Synchronization
         // stays one item there through the runs that follow (its link was dropped when the run,
         // which reads only from the last sync on, did not meet it, and it was sent again).
         [Fact]

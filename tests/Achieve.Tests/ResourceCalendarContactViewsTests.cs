@@ -46,7 +46,7 @@ namespace Achieve.Tests
             return false;
         }
 
-        // Job 24: View > Go To Resources lists the document's resources; File > New Resource adds one.
+        // View > Go To Resources lists the document's resources; File > New Resource adds one.
         [Fact]
         public void Resources_ListsTheResourcesAndNewResourceAddsOne()
         {
@@ -63,7 +63,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 25: the week schedule shows today's appointment; View and time scale commands reach it, and
+        // The week schedule shows today's appointment; View and time scale commands reach it, and
         // File > New Appointment adds an appointment on the active day.
         [Fact]
         public void WeekSchedule_ShowsTheAppointmentAndTakesItsViewCommands()
@@ -96,7 +96,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 29: View > Go To Time Charts lists the document's time charts.
+        // View > Go To Time Charts lists the document's time charts.
         [Fact]
         public void TimeCharts_ListsTheTimeCharts()
         {
@@ -110,7 +110,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 29: a time chart opened from the time charts view shows its name in its information form and
+        // A time chart opened from the time charts view shows its name in its information form and
         // saves the edited name.
         [Fact]
         public void TimeChartForm_OpenedFromTheViewSavesTheName()
@@ -131,7 +131,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 30: Tools > Weekly Planning opens the weekly planning wizard on the document.
+        // Tools > Weekly Planning opens the weekly planning wizard on the document.
         [Fact]
         public void WeeklyPlanning_OpensOnTheDocument()
         {
@@ -147,7 +147,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 31: Tools > Daily Planning opens the daily planning wizard on the document.
+        // Tools > Daily Planning opens the daily planning wizard on the document.
         [Fact]
         public void DailyPlanning_OpensOnTheDocument()
         {
@@ -163,7 +163,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 33: View > Go To Contacts lists the document's contacts.
+        // View > Go To Contacts lists the document's contacts.
         [Fact]
         public void Contacts_ListsTheContacts()
         {
@@ -177,7 +177,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 34: View > Go To Notes lists the document's notes.
+        // View > Go To Notes lists the document's notes.
         [Fact]
         public void Notes_ListsTheNotes()
         {
@@ -191,7 +191,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 35: View > Go To File Organizer lists the document's file items.
+        // View > Go To File Organizer lists the document's file items.
         [Fact]
         public void FileOrganizer_ListsTheFileItems()
         {
@@ -205,7 +205,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 36: View > Go To Metrics lists the document's metrics.
+        // View > Go To Metrics lists the document's metrics.
         [Fact]
         public void Metrics_ListsTheMetrics()
         {

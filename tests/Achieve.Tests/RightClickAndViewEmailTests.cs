@@ -26,7 +26,7 @@ namespace Achieve.Tests
             return popup;
         }
 
-        // Job 21: right-click a task row in the master outline, Complete Item(s) completes the task.
+        // Right-click a task row in the master outline, Complete Item(s) completes the task.
         [Fact]
         public void OutlineRightClick_CompleteCompletesTheTask()
         {
@@ -78,7 +78,7 @@ namespace Achieve.Tests
             Assert.Same(task, block.Task);
         }
 
-        // Job 21: right-click a task row in the master outline, Schedule Block in Calendar shows the
+        // Right-click a task row in the master outline, Schedule Block in Calendar shows the
         // week schedule with the task's block selected.
         [Fact]
         public void OutlineRightClick_ScheduleBlockSelectsTheTasksBlock()
@@ -94,7 +94,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: right-click a task in the task chooser, Schedule Block shows the week schedule with
+        // Right-click a task in the task chooser, Schedule Block shows the week schedule with
         // the task's block selected.
         [Fact]
         public void TaskChooserRightClick_ScheduleBlockSelectsTheTasksBlock()
@@ -110,7 +110,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 20: the task form's Actions > View E-mail is there to be clicked for a task made from a
+        // The task form's Actions > View E-mail is there to be clicked for a task made from a
         // mail (it was greyed out: the form handled no such command).
         [Fact]
         public void TaskForm_ViewEmailCanBeClicked()
@@ -133,7 +133,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 22: the task chooser's Actions > View E-mail is there to be clicked for a chosen task
+        // The task chooser's Actions > View E-mail is there to be clicked for a chosen task
         // made from a mail (it was greyed out: the chooser handled no such command).
         [Fact]
         public void TaskChooser_ViewEmailCanBeClicked()

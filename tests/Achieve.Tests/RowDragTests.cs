@@ -58,7 +58,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Job 21: in the master outline a task dragged onto another project's row goes under that
+        // In the master outline a task dragged onto another project's row goes under that
         // project; Edit > Undo puts it back.
         [Fact]
         public void MasterOutline_DragTaskOntoAnotherProject_MovesItThereAndUndoes()
@@ -92,7 +92,7 @@ namespace Achieve.Tests
             return titles;
         }
 
-        // Jobs 49: in the project form a risk dragged onto another goes under it, Edit > Undo takes it
+        // In the project form a risk dragged onto another goes under it, Edit > Undo takes it
         // back; dragged with Ctrl held it is copied.
         [Fact]
         public void ProjectForm_DragRiskOntoRisk_MovesUnderItAndCtrlDragCopies()

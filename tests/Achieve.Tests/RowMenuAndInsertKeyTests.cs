@@ -43,7 +43,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Jobs 19, 15: right-clicking a row of the task list or the project list opens the window's
+        // Right-clicking a row of the task list or the project list opens the window's
         // right-click menu on that row; its Complete Task / Complete Project completes that record.
         [Fact]
         public void TaskAndProjectLists_RightClickOpensTheRowMenu()
@@ -72,7 +72,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 6, 7: Insert in the result area list and in the wish list, whose grids take no typed
+        // Insert in the result area list and in the wish list, whose grids take no typed
         // rows, makes a new result area or wish (in the selected one's area) and opens its form.
         [Fact]
         public void ResultAreaAndWishLists_InsertKeyMakesANewItem()
@@ -106,7 +106,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 16: the project form's Actions > View Email shows the mail the project was made from
+        // The project form's Actions > View Email shows the mail the project was made from
         // in Outlook, as the project list's does.
         [Fact]
         public void ProjectForm_ViewEmailShowsTheLinkedMail()

@@ -75,7 +75,7 @@ namespace Achieve.Tests
             task.Name = name;
         }
 
-        // Job 0.1: the program starts through the registration check and the splash on a new
+        // The program starts through the registration check and the splash on a new
         // document; File > Save writes it, File > New opens another, the saved file opens back
         // with its data, and File > Exit ends the program, whose preferences are then saved.
         [Fact]
@@ -169,7 +169,7 @@ namespace Achieve.Tests
             Assert.Equal(file, recent[0].Value);
         }
 
-        // Job 0.4: the view whose tab is in front is the main window's active view, so commands
+        // The view whose tab is in front is the main window's active view, so commands
         // go to it first, and its command context is one the shortcut router knows, under the
         // main window's.
         [Fact]
@@ -201,7 +201,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 0.1: a file that is not a data file is refused, and the open document keeps its
+        // A file that is not a data file is refused, and the open document keeps its
         // data and its file.
         [Fact]
         public void FileThatIsNotADataFileIsRefused()

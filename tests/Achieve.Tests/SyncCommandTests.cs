@@ -67,7 +67,7 @@ namespace Achieve.Tests
             ((IButtonControl)form.CancelButton).PerformClick();
         }
 
-        // Job 38: Tools > Outlook Synchronization sends the document's task and appointment to the
+        // Tools > Outlook Synchronization sends the document's task and appointment to the
         // Outlook stand-in, and a change made there comes back on the next run.
         [Fact]
         public void OutlookSyncRunsFromTheMainWindowBothWays()
@@ -115,7 +115,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 38: task settings changed through the sync form's Options (tasks left out of the
+        // Task settings changed through the sync form's Options (tasks left out of the
         // export) hold for the run that follows.
         [Fact]
         public void TaskSettingsFromOptionsHoldForTheNextRun()
@@ -166,7 +166,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 38: the sync form opened for a timed run starts the run on its own timer, with no
+        // The sync form opened for a timed run starts the run on its own timer, with no
         // prompt, and closes itself when done.
         [Fact]
         public void TimedOutlookSyncRunsAndClosesByItself()
@@ -195,7 +195,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 39: Tools > Google Calendar Sync sends the appointments to the calendar; one changed
+        // Tools > Google Calendar Sync sends the appointments to the calendar; one changed
         // and one deleted there come back with the next sync.
         [Fact]
         public void GoogleSyncRunsFromTheMainWindowBothWays()
@@ -259,7 +259,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 39: with "use the planner's data" chosen in the settings dialog, an appointment changed
+        // With "use the planner's data" chosen in the settings dialog, an appointment changed
         // in both places keeps the planner's change and sends it to Google, though Google's is newer.
         [Fact]
         public void GoogleConflictPolicyOfTheDialogDecidesWhichChangeWins()

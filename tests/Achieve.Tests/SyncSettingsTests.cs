@@ -24,7 +24,7 @@ namespace Achieve.Tests
             return appointment;
         }
 
-        // Job 39: with Synchronize Until checked in Tools > Google Calendar Sync, the sync window
+        // With Synchronize Until checked in Tools > Google Calendar Sync, the sync window
         // ends on that date, so an appointment after it is not sent to the calendar.
         [Fact]
         public void GoogleSyncStopsAtTheSynchronizeUntilDate()
@@ -96,7 +96,7 @@ namespace Achieve.Tests
             return new Outlook.Application().Session;
         }
 
-        // Job 38: with Tasks and Appointments unchecked on the Outlook tab of Tools > Options,
+        // With Tasks and Appointments unchecked on the Outlook tab of Tools > Options,
         // Tools > Outlook Synchronization sends the contact but leaves tasks and appointments.
         [Fact]
         public void OutlookSyncLeavesTasksAndAppointmentsUncheckedInOptions()
@@ -122,7 +122,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 38: with Private items checked on the Outlook tab of Tools > Options, a private
+        // With Private items checked on the Outlook tab of Tools > Options, a private
         // appointment goes to Outlook with the others.
         [Fact]
         public void OutlookSyncSendsPrivateAppointmentsCheckedInOptions()

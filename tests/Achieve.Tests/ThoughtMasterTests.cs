@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ThoughtMasterTests
     {
-        // Job 14: Tools > Thought Master, the Random button picks among all the goals by their
+        // Tools > Thought Master, the Random button picks among all the goals by their
         // weights, the last goal too.
         [Fact]
         public void ThoughtMaster_RandomReachesEveryGoal()

@@ -13,7 +13,7 @@ namespace Achieve.Tests
     /// </summary>
     public class TrayTests
     {
-        // Job 2: a layout window the user closes goes to the tray; Window > Layout of that layout,
+        // A layout window the user closes goes to the tray; Window > Layout of that layout,
         // chosen in the first window, brings it back from the tray.
         [Fact]
         public void WindowLayout_BringsBackItsWindowClosedToTheTray()
@@ -45,7 +45,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 2: a main window the user closes goes to the tray, whose icon shows (a notify icon
+        // A main window the user closes goes to the tray, whose icon shows (a notify icon
         // without an icon stays out of the tray); its double-click brings the window back.
         [Fact]
         public void ClosedMainWindow_ShowsATrayIconWhoseDoubleClickBringsItBack()

@@ -67,7 +67,7 @@ namespace Achieve.Tests
             return (ViewContainerForm)main.FindViewContainer((int)id);
         }
 
-        // Job 21: View > Zoom In shows the selected row's top branch, Zoom to Item the row's own branch,
+        // View > Zoom In shows the selected row's top branch, Zoom to Item the row's own branch,
         // Zoom Out and Clear Zoom (enabled only while zoomed) the whole outline again; View > Outline
         // Commands Panel brings back the closed commands pane.
         [Fact]
@@ -113,7 +113,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: the commands pane's Move Up, Move Down, Indent, Outdent and Insert Row After act on
+        // The commands pane's Move Up, Move Down, Indent, Outdent and Insert Row After act on
         // the active outline row as the menus do, and the result is there after save and reopen.
         [Fact]
         public void MasterOutline_CommandsPaneMovesAndInsertsRows()
@@ -175,7 +175,7 @@ namespace Achieve.Tests
             return string.Join(",", (string[])names.ToArray(typeof(string)));
         }
 
-        // Jobs 15, 18: the project list's Actions > Convert into Goal makes the selected project a goal
+        // The project list's Actions > Convert into Goal makes the selected project a goal
         // (with its goal record) in one undo step, kept after save and reopen; Convert into Project
         // makes it a project again.
         [Fact]
@@ -205,7 +205,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 19: the task list's View > Completed Tasks shows the completed and cancelled tasks, Active
+        // The task list's View > Completed Tasks shows the completed and cancelled tasks, Active
         // Tasks the open ones and All Tasks every task.
         [Fact]
         public void TaskList_ShowsTheTasksByTheirCompletedState()
@@ -231,7 +231,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 7: the wish list's Actions > Convert to Dream makes a dream of the selected wish, kept
+        // The wish list's Actions > Convert to Dream makes a dream of the selected wish, kept
         // after save and reopen.
         [Fact]
         public void WishList_ConvertToDreamFromTheActionsMenu()
@@ -251,7 +251,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 36: the metrics' Actions > Change Owner gives the selected metric the goal picked, kept
+        // The metrics' Actions > Change Owner gives the selected metric the goal picked, kept
         // after save and reopen.
         [Fact]
         public void Metrics_ChangeOwnerFromTheActionsMenu()

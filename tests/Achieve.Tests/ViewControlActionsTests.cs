@@ -37,7 +37,7 @@ namespace Achieve.Tests
             main.Close();
         }
 
-        // Job 37: the home overview's Quick Task Entry link opens the quick entry form.
+        // The home overview's Quick Task Entry link opens the quick entry form.
         [Fact]
         public void HomeOverview_QuickTaskEntryLinkOpensTheQuickEntryForm()
         {
@@ -53,7 +53,7 @@ namespace Achieve.Tests
             CloseOpenedForms(main);
         }
 
-        // Job 14: Tools > Thought Master steps through the goals by Next and Previous, shows the goal
+        // Tools > Thought Master steps through the goals by Next and Previous, shows the goal
         // a goal flows to, and Details opens the shown goal's form.
         [Fact]
         public void ThoughtMaster_ButtonsStepThroughTheGoalsAndOpenTheGoal()
@@ -95,7 +95,7 @@ namespace Achieve.Tests
             CloseOpenedForms(main);
         }
 
-        // Job 24: View > Go To Resources shows the document's resources by name in the view's grid.
+        // View > Go To Resources shows the document's resources by name in the view's grid.
         [Fact]
         public void Resources_GridShowsTheResources()
         {
@@ -114,7 +114,7 @@ namespace Achieve.Tests
             CloseOpenedForms(main);
         }
 
-        // Job 34: text typed into the notes view's editor is in the file File > Save writes.
+        // Text typed into the notes view's editor is in the file File > Save writes.
         [Fact]
         public void Notes_EditorTextIsSavedWithTheFile()
         {
@@ -142,7 +142,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 17: a project completed from the project list leaves the week schedule's project
+        // A project completed from the project list leaves the week schedule's project
         // explorer while Show Completed Projects is off, and comes back when it is ticked.
         [Fact]
         public void ProjectExplorer_HidesCompletedProjectsUnlessShown()

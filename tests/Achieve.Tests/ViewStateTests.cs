@@ -24,7 +24,7 @@ namespace Achieve.Tests
             return Show(model);
         }
 
-        // Job 47: a filter saved in the result area list under View > Views and Filters is not
+        // A filter saved in the result area list under View > Views and Filters is not
         // listed among the resource list's filters.
         [Fact]
         public void ResultAreaFilterIsNotAResourceFilter()
@@ -40,7 +40,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 2, 19: the task list's first box (Unfinished) switched; the main window closed and
+        // The task list's first box (Unfinished) switched; the main window closed and
         // opened again shows the box as switched, and the outline with no hide filter turned on.
         [Fact]
         public void TaskListCheckboxComesBackWithTheWindowLayout()
@@ -70,7 +70,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Jobs 34, 35: the notes' Hide Done box ticked and the file organizer's quick search
+        // The notes' Hide Done box ticked and the file organizer's quick search
         // "Tax" applied, then File > Save; the main window closed and opened again shows both
         // views with their filters.
         [Fact]

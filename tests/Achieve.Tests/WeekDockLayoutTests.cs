@@ -10,7 +10,7 @@ namespace Achieve.Tests
     /// <summary>Job 25: the week schedule's dock layout.</summary>
     public class WeekDockLayoutTests
     {
-        // Job 25: the week schedule's project tree closed with View > Project Explorer stays closed
+        // The week schedule's project tree closed with View > Project Explorer stays closed
         // when the window layout is opened again by the next main window.
         [Fact]
         public void WeekSchedule_ProjectTreeClosed_StaysClosedInTheRestoredLayout()

@@ -15,7 +15,7 @@ namespace Achieve.Tests
     /// </summary>
     public class WeekTests
     {
-        // Job 25: right-click an appointment in the week, Label > None clears its label.
+        // Right-click an appointment in the week, Label > None clears its label.
         [Fact]
         public void WeekRightClick_LabelNoneClearsTheLabel()
         {
@@ -43,7 +43,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 28: a block-scheduled task from a Monday to the next week's Thursday has a block on each
+        // A block-scheduled task from a Monday to the next week's Thursday has a block on each
         // day of the work week the calendar options give, none on the days it leaves free.
         [Fact]
         public void ProjectBlocks_OnlyOnTheWorkWeeksDays()
@@ -87,7 +87,7 @@ namespace Achieve.Tests
             return count;
         }
 
-        // Job 28: the projects' Actions menu reaches New Project Block, Increase and Decrease Project
+        // The projects' Actions menu reaches New Project Block, Increase and Decrease Project
         // Block Size on the selected project, each showing the week.
         [Fact]
         public void ProjectsActionsMenu_NewProjectBlockAndBlockSize()

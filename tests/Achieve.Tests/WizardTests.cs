@@ -92,7 +92,7 @@ namespace Achieve.Tests
             return goal;
         }
 
-        // Job 30: weekly planning lists the goal, steps through its pages, and closing it after a
+        // Weekly planning lists the goal, steps through its pages, and closing it after a
         // commitment is typed stores the commitment and marks the week planned.
         [Fact]
         public void WeeklyPlanning_StepsThroughItsPagesStoresTheCommitmentAndPlansTheWeek()
@@ -191,7 +191,7 @@ namespace Achieve.Tests
             return project;
         }
 
-        // Job 23: the next action capture wizard steps through the projects, its grid showing each
+        // The next action capture wizard steps through the projects, its grid showing each
         // project's tasks.
         [Fact]
         public void NextActionCapture_StepsThroughTheProjects()
@@ -218,7 +218,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 8: the wish brainstorming wizard goes through the pages of one result area, back to the
+        // The wish brainstorming wizard goes through the pages of one result area, back to the
         // first page for another area, and Finish stores the wishes typed under each area.
         [Fact]
         public void WishBrainstorming_StepsThroughTwoAreasAndStoresTheirTypedWishes()
@@ -267,7 +267,7 @@ namespace Achieve.Tests
             throw new InvalidOperationException(title + " was not stored");
         }
 
-        // Job 23: the project capture wizard opens on the project selected in the main window, steps
+        // The project capture wizard opens on the project selected in the main window, steps
         // through the projects, and the tasks typed for each are the project's after Save and Close.
         [Fact]
         public void ProjectCapture_StepsThroughTheProjectsAndStoresTheirTypedTasks()
@@ -340,7 +340,7 @@ namespace Achieve.Tests
             Application.DoEvents();
         }
 
-        // Job 31: daily planning steps through its pages, and its Goals page lists the goal of
+        // Daily planning steps through its pages, and its Goals page lists the goal of
         // priority A not yet started.
         [Fact]
         public void DailyPlanning_StepsThroughItsPagesAndListsTheGoal()

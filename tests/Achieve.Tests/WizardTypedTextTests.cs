@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// </summary>
     public class WizardTypedTextTests
     {
-        // Job 23: the purpose typed for the project the next action capture wizard shows is stored
+        // The purpose typed for the project the next action capture wizard shows is stored
         // by File > Commit and Close, and shown again when the wizard is opened next.
         [Fact]
         public void NextActionCapture_CommitStoresThePurposeTypedForTheShownProject()
@@ -40,7 +40,7 @@ namespace Achieve.Tests
                 main.Close();
             }
         }
-            // Job 30: the mission statement typed for a focus area on the weekly planning wizard's
+            // The mission statement typed for a focus area on the weekly planning wizard's
         // Focus Areas page is kept for that area when Wizard > Next Item goes on to the next one.
         [Fact]
         public void WeeklyPlanning_NextItemKeepsTheMissionStatementTypedForTheArea()

@@ -19,7 +19,7 @@ namespace Achieve.Tests
             return DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
         }
 
-        // Job 24: Tools > Change Working Time, New... a day of non-default hours, 4 hours: the
+        // Tools > Change Working Time, New... a day of non-default hours, 4 hours: the
         // scheduler's resource on the base calendar has 4 hours (not 4 minutes) of work that day.
         [Fact]
         public void ChangeWorkingTime_NonDefaultHoursAreHoursOfWork()
@@ -50,7 +50,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 24: a resource's calendar made with the resource form's Edit Calendar... before the
+        // A resource's calendar made with the resource form's Edit Calendar... before the
         // base calendar exists still falls back on it: a holiday set later with Tools > Change
         // Working Time leaves the resource no work that day.
         [Fact]
@@ -88,7 +88,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 29: a time chart deleted in View > Time Charts (Delete on its row) leaves the week
+        // A time chart deleted in View > Time Charts (Delete on its row) leaves the week
         // schedule's time chart list; Undo brings it back to the list.
         [Fact]
         public void TimeChartDeleted_LeavesTheWeeksTimeChartList()

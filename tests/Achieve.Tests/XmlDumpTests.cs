@@ -32,7 +32,7 @@ namespace Achieve.Tests
             });
         }
 
-        // Job 42: File > XML Dump of a new, never saved document and File > Open From XML give a new
+        // File > XML Dump of a new, never saved document and File > Open From XML give a new
         // window with the same records; the dump is read as the current format, not upgraded as an
         // old file (which folded the own category away and stopped on a duplicate category).
         [Fact]
