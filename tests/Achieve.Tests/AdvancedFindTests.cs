@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 46 sweep: Edit > Advanced Find over the record kinds its options name.
+    /// Edit > Advanced Find over the record kinds its options name.
     /// </summary>
     public class AdvancedFindTests
     {

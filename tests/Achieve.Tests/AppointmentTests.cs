@@ -10,9 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 appointments (jobs 25, 26, 27, 32): the appointment form's recurrence, label and delete
-    /// commands and its reminder, and the week schedule's commands on its appointments, each
-    /// reached as the program reaches it.
+    /// The appointment form's recurrence, label and delete commands and its reminder, and the week
+    /// schedule's commands on its appointments, each reached as the program reaches it.
     /// </summary>
     public class AppointmentTests
     {

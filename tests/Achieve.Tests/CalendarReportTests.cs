@@ -14,9 +14,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P6 calendar and reports (jobs 25-28, 44): a series saved and reopened in the week, the week's
-    /// right-click commands with Undo, the appointment form's Appointment menu, project blocks in the
-    /// week, and the reports' bodies.
+    /// Calendar and reports: a series saved and reopened in the week, the week's right-click
+    /// commands with Undo, the appointment form's Appointment menu, project blocks in the week, and
+    /// the reports' bodies.
     /// </summary>
     public class CalendarReportTests
     {

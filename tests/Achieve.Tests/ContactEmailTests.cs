@@ -10,7 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of jobs 47 (views and filters) and 33 (contacts).
+    /// The contact form's e-mail grid: one primary address.
     /// </summary>
     public class ContactEmailTests
     {

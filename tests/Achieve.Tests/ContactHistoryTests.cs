@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of contacts, file organizer, metrics, files, options and help (jobs 33-53).
+    /// Contact history: an entry edited in its form from the contact form's history page.
     /// </summary>
     public class ContactHistoryTests
     {

@@ -10,7 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Contacts and metrics revisited (jobs 33, 36).
+    /// Contacts and metrics: the target a tracking entry's date takes.
     /// </summary>
     public class ContactMetricTests
     {

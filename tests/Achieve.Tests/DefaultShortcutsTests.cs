@@ -7,8 +7,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 12 of jobs 3 and 4: navigating between the views and the shortcuts of the
-    /// default keyboard scheme.
+    /// Navigating between the views and the shortcuts of the default keyboard scheme.
     /// </summary>
     public class DefaultShortcutsTests
     {

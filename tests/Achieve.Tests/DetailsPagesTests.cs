@@ -8,8 +8,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4c11: the contact form's details page (job 33), the project form's issues page (job 16) and
-    /// the goal form's details page, each opened on a document holding records.
+    /// The contact form's details page, the project form's issues page and the goal form's details
+    /// page, each opened on a document holding records.
     /// </summary>
     public class DetailsPagesTests
     {

@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 dialogs opened from other dialogs and forms, opened through their openers on a document
+    /// Dialogs opened from other dialogs and forms, opened through their openers on a document
     /// holding records: what they show and what they save.
     /// </summary>
     public class DialogsTests

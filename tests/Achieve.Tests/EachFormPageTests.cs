@@ -11,9 +11,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 sweep: each information form, wizard and the dialogs their pages open, opened as the program
-    /// does on a document holding a record of each kind; every tab page is selected and must show its
-    /// record's data, and every grid row a page lists must open the dialog or form that edits it.
+    /// Each information form, wizard and the dialogs their pages open, opened as the program does on
+    /// a document holding a record of each kind; every tab page is selected and must show its record's
+    /// data, and every grid row a page lists must open the dialog or form that edits it.
     /// </summary>
     public class EachFormPageTests
     {

@@ -9,8 +9,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep B of jobs 25-37 and 40-55: the calendar, contacts, notes, files, metrics,
-    /// home overview, file commands, reports, editing aids and settings.
+    /// Editing aids: the home overview's project picker, the keywords of the note form's keyword
+    /// picker and the note editor's Insert Link.
     /// </summary>
     public class EditingAidsTests
     {

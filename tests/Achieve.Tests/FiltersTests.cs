@@ -12,8 +12,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 views and filters (job 47): a list view's saved filters, filter shortcuts and filter row,
-    /// through the main window's commands on a document holding records.
+    /// Views and filters: a list view's saved filters, filter shortcuts and filter row, through the
+    /// main window's commands on a document holding records.
     /// </summary>
     public class FiltersTests
     {

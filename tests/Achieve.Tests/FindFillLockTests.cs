@@ -7,7 +7,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 49: Fill Down (Ctrl+Shift+D, which every information form binds to EditFillDown) in an
+    /// Fill Down (Ctrl+Shift+D, which every information form binds to EditFillDown) in an
     /// information form's grid.
     /// </summary>
     public class FindFillLockTests

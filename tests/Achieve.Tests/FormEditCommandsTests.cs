@@ -11,7 +11,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 3 of jobs 33-55.
+    /// Edit and Help commands of the information forms: Pick Up Record and Drop on the project
+    /// form's risks, and the contact form's Help > About and Edit > Clear.
     /// </summary>
     public class FormEditCommandsTests
     {

@@ -13,7 +13,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 grids of the information forms and the column layouts the document keeps: a form's page
+    /// Grids of the information forms and the column layouts the document keeps: a form's page
     /// grid shows its records' columns, a changed layout comes back with the file, and the outline
     /// and project labels show unset values empty.
     /// </summary>

@@ -7,8 +7,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 32, item 3 (job 48): cell edits and row deletes in an information form's grid are undone
-    /// and redone from the form's Edit menu.
+    /// Cell edits and row deletes in an information form's grid are undone and redone from the
+    /// form's Edit menu.
     /// </summary>
     public class FormGridUndoTests
     {

@@ -10,7 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 5: the information forms and wizards, page by page.
+    /// Editing on the pages of the information forms and wizards: Indent and Outdent in the
+    /// contacts grids, Copy and Paste of strategies and environment rows.
     /// </summary>
     public class FormPageEditingTests
     {

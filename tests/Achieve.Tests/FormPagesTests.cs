@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 pages that showed nothing: each now lists the document's records of its form's record.
+    /// Form pages: each lists the document's records of its form's record.
     /// </summary>
     public class FormPagesTests
     {

@@ -12,8 +12,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 18: the information forms' page grids take new rows (Add Item tools), and the forms'
-    /// menus, the note form's save and the grid actions of their menus reach the code that does the work.
+    /// The information forms' page grids take new rows (Add Item tools), and the forms' menus, the
+    /// note form's save and the grid actions of their menus reach the code that does the work.
     /// </summary>
     public class FormRowsTests
     {

@@ -10,8 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Jobs 11, 16, 20: the information forms' Save and Close commands, as their tools and keys route
-    /// them, store what the user typed; closing a form with unsaved edits asks first.
+    /// The information forms' Save and Close commands, as their tools and keys route them, store
+    /// what the user typed; closing a form with unsaved edits asks first.
     /// </summary>
     public class FormSaveTests
     {

@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 4 on the information forms: a click on a tool of the form's own toolbar and a shortcut key
+    /// On the information forms, a click on a tool of the form's own toolbar and a shortcut key
     /// pressed in the active form reach the form's commands.
     /// </summary>
     public class FormToolbarTests

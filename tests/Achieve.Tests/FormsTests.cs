@@ -9,8 +9,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 forms: the information forms and dialogs the main window or its views open on a
-    /// document's records (jobs 16, 20, 26, 28, 32, 46, 47, 51, 53), each opened as the program does.
+    /// The information forms and dialogs the main window or its views open on a document's records,
+    /// each opened as the program does.
     /// </summary>
     public class FormsTests
     {

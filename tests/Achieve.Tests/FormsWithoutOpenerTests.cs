@@ -8,8 +8,8 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Forms the P4 sweep found with no opener, each opened through the opener its code implies, on a
-    /// document holding records.
+    /// Forms with no opener, each opened through the opener its code implies, on a document holding
+    /// records.
     /// </summary>
     public class FormsWithoutOpenerTests
     {

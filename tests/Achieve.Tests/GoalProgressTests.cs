@@ -12,7 +12,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Goal progress (job 12): the chart's Print button prints and its Close button closes it.
+    /// Goal progress: the chart's Print button prints and its Close button closes it.
     /// </summary>
     public class GoalProgressTests
     {

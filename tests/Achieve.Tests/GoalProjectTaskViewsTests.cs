@@ -12,8 +12,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 views (a): each view opens as the program opens it, through a command of the main window
-    /// on a document holding records, and shows those records or saves what the user adds.
+    /// Views of result areas, wishes, goals, the life plan, projects and tasks: each view opens as
+    /// the program opens it, through a command of the main window on a document holding records, and
+    /// shows those records or saves what the user adds.
     /// </summary>
     public class GoalProjectTaskViewsTests
     {

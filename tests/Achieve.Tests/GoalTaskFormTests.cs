@@ -10,8 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 18, items 5-7: Set Recurrence on the task form and in the task views (job 27), the goal
-    /// form's Project Form tool (jobs 9, 18), and the goal form's pages (jobs 11, 12).
+    /// Set Recurrence on the task form and in the task views, the goal form's Project Form tool, and
+    /// the goal form's pages.
     /// </summary>
     public class GoalTaskFormTests
     {

@@ -11,8 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of the life-planning jobs (6, 9-14): result areas, dreams, the goal tree and
-    /// form, goal reviews and rewards, the life plan and the motivation tools.
+    /// Goals: the rewards of goal progress, Delete in the goal tree and the goal form's metric rows.
     /// </summary>
     public class GoalTests
     {

@@ -11,8 +11,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 20, items 7 to 11: help (job 53), automatic backup (job 43), print (job 45), find's Go To and
-    /// Open (job 46) and the options' table font and month-view calendar (job 51), each from the main window.
+    /// Help, automatic backup, print, find's Go To and Open, and the options' table font and
+    /// month-view calendar, each from the main window.
     /// </summary>
     public class HelpPrintFindTests
     {

@@ -10,8 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 6 of jobs 1-5 and 38-45: what the user sets is kept when the window or the
-    /// file is closed and opened again.
+    /// What the user sets is kept when the window or the file is closed and opened again.
     /// </summary>
     public class KeptStateTests
     {

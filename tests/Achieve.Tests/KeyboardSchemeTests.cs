@@ -6,7 +6,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 52: a key assigned in Tools > Customize Keyboard is kept across a restart.
+    /// A key assigned in Tools > Customize Keyboard is kept across a restart.
     /// </summary>
     public class KeyboardSchemeTests
     {

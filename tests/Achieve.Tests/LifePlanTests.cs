@@ -12,8 +12,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 27: the wish wizard's Insert after a change of area, the goal Convert to Goal makes, and
-    /// the goal review opened from the planning wizards.
+    /// The wish wizard's Insert after a change of area, the goal Convert to Goal makes, and the goal
+    /// review opened from the planning wizards.
     /// </summary>
     public class LifePlanTests
     {

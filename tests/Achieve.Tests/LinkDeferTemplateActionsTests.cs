@@ -11,8 +11,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 actions, third part: link tasks, defer, projects from templates, and the project list's
-    /// selection, run through the main window on a document holding records.
+    /// Link tasks, defer, projects from templates, and the project list's selection, run through the
+    /// main window on a document holding records.
     /// </summary>
     public class LinkDeferTemplateActionsTests
     {

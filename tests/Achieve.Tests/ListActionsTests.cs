@@ -11,8 +11,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 actions: the Actions commands of the project list, the task list and the task chooser
-    /// run through the main window on a document holding records and change those records.
+    /// The Actions commands of the project list, the task list and the task chooser run through the
+    /// main window on a document holding records and change those records.
     /// </summary>
     public class ListActionsTests
     {

@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 list grids: on a new document each list grid shows its columns, and the column layout the
+    /// List grids: on a new document each list grid shows its columns, and the column layout the
     /// document keeps for it is what the grid shows.
     /// </summary>
     public class ListColumnsTests

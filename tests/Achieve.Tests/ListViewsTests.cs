@@ -8,8 +8,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Jobs 15 and 19: the project and task lists' View menus show the open records in the columns
-    /// of the view picked (place, description, schedule, delegation; schedule, estimation, budget).
+    /// The project and task lists' View menus show the open records in the columns of the view
+    /// picked (place, description, schedule, delegation; schedule, estimation, budget).
     /// </summary>
     public class ListViewsTests
     {
