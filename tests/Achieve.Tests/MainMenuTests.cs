@@ -8,8 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 29, items 1 and 3: the View menu's filter commands (job 47) and Tools > Customize
-    /// Keyboard (job 52), from the main window's menus.
+    /// The View menu's filter commands and Tools > Customize Keyboard, from the main window's menus.
     /// </summary>
     public class MainMenuTests
     {

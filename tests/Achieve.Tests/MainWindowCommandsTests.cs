@@ -11,8 +11,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 actions, second part: the remaining Actions, File, View, Tools and Window commands run
-    /// through the main window on a document holding records.
+    /// Actions, File, View, Tools and Window commands run through the main window on a document
+    /// holding records.
     /// </summary>
     public class MainWindowCommandsTests
     {

@@ -14,9 +14,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 20, items 1-6: Edit > Undo / Redo, the recent files, the question on closing a changed
-    /// document, file commands on the window whose menu was used, the view in front keeping its
-    /// command state, the menu captions; driven from the main window's menus.
+    /// Edit > Undo / Redo, the recent files, the question on closing a changed document, file commands
+    /// on the window whose menu was used, the view in front keeping its command state, the menu
+    /// captions; driven from the main window's menus.
     /// </summary>
     public class MainWindowFileTests
     {

@@ -6,8 +6,8 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4: the main window on a document: its default layout of views, View > Go To with Back,
-    /// the saved layouts and the tools it opens.
+    /// The main window on a document: its default layout of views, View > Go To with Back, the saved
+    /// layouts and the tools it opens.
     /// </summary>
     public class MainWindowTests
     {

@@ -13,8 +13,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 actions, fifth part: the metric, contact, time chart and master outline actions run
-    /// through their views and forms on a document holding records.
+    /// The metric, contact, time chart and master outline actions run through their views and forms
+    /// on a document holding records.
     /// </summary>
     public class MetricContactOutlineActionsTests
     {

@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// View > Navigate Back and Forward (job 3).
+    /// View > Navigate Back and Forward.
     /// </summary>
     public class NavigationTests
     {

@@ -10,8 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Files once left out of the build, opened as the program opens them on a document holding
-    /// records.
+    /// The New Project Details dialog, opened as the program opens it on a document holding records.
     /// </summary>
     public class NewProjectDetailsTests
     {

@@ -9,8 +9,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 27, items 4 and 5 (jobs 34, 46): a body typed in the note form is found by Advanced Find, and
-    /// Ctrl+Insert in the notes grid makes a child of the selected note.
+    /// A body typed in the note form is found by Advanced Find, and Ctrl+Insert in the notes grid
+    /// makes a child of the selected note.
     /// </summary>
     public class NotesTests
     {

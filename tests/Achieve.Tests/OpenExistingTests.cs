@@ -11,7 +11,7 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4: opening what is there: an existing record's form from its view, the goal review from the
+    /// Opening what is there: an existing record's form from its view, the goal review from the
     /// planning wizards, and the main window's start (active tab, command states).
     /// </summary>
     public class OpenExistingTests

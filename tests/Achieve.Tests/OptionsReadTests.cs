@@ -10,9 +10,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Options whose saved settings nothing read (jobs 51, 22): Tools > Options' Synchronize
-    /// automatically with its Sync period, and the task chooser options' Time window, Result areas,
-    /// Include subtasks and Show priority.
+    /// Saved options the program acts on: Tools > Options' Synchronize automatically with its Sync
+    /// period, and the task chooser options' Time window, Result areas, Include subtasks and Show
+    /// priority.
     /// </summary>
     public class OptionsReadTests
     {

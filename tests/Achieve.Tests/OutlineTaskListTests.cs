@@ -12,8 +12,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 28: the master outline's Outdent onto a project or area row, and the task list's Set
-    /// Recurrence, Defer and Link Tasks reached from its menus.
+    /// The master outline's Outdent onto a project or area row, and the task list's Set Recurrence,
+    /// Defer and Link Tasks reached from its menus.
     /// </summary>
     public class OutlineTaskListTests
     {

@@ -8,8 +8,8 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 outline view, home overview and goal review: the master outline window on a document,
-    /// the home overview's links and the review schedule dialog's opener.
+    /// Outline view, home overview and goal review: the master outline window on a document, the home
+    /// overview's links and the review schedule dialog's opener.
     /// </summary>
     public class OutlineViewTests
     {

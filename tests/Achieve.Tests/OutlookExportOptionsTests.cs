@@ -13,7 +13,7 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    /// <summary>Job 38: the Outlook task export options of Tools > Outlook Synchronization > Options.</summary>
+    /// <summary>The Outlook task export options of Tools > Outlook Synchronization > Options.</summary>
     public class OutlookExportOptionsTests
     {
         private static TaskRecord NewTask(DocumentModel model, string name, int priority, ProjectRecord3 project, TaskRecord parent)

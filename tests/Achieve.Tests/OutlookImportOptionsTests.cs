@@ -9,7 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    /// <summary>Job 38: the import-side Outlook task options of Tools > Outlook Synchronization.</summary>
+    /// <summary>The import-side Outlook task options of Tools > Outlook Synchronization.</summary>
     public class OutlookImportOptionsTests
     {
         private static Outlook.TaskItem NewOutlookTask(string subject)

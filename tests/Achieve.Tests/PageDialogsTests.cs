@@ -12,7 +12,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 dialogs and pages reached from other forms, opened through their openers on a document
+    /// Dialogs and pages reached from other forms, opened through their openers on a document
     /// holding records: what they show and what they save.
     /// </summary>
     public class PageDialogsTests

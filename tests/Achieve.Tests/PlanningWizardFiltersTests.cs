@@ -11,8 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep E of jobs 8, 23, 30 and 31: the wish brainstorming wizard, the capture wizards
-    /// and the weekly and daily planning wizards.
+    /// The filters and summary of the weekly planning and next action capture wizards.
     /// </summary>
     public class PlanningWizardFiltersTests
     {

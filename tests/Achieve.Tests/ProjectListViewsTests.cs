@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 15: the project list's View menu shows the projects by their completed state.
+    /// The project list's View menu shows the projects by their completed state.
     /// </summary>
     public class ProjectListViewsTests
     {

@@ -7,7 +7,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Sweep of the project and task jobs (15-24) as a new user runs them from the main window.
+    /// The project and task forms as a new user fills them in from the main window.
     /// </summary>
     public class ProjectTaskFormTests
     {

@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 14 of jobs 8-14 and 18: life planning, goals and projects from templates.
+    /// Projects from templates: the copy keeps the subtasks, roles and strategies under their parents.
     /// </summary>
     public class ProjectTemplateCopyTests
     {

@@ -6,8 +6,8 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4c: dialogs and pages opened on a record of a document's data set; each checks what the
-    /// dialog shows and what it saves back into the record.
+    /// Dialogs and pages opened on a record of a document's data set; each checks what the dialog
+    /// shows and what it saves back into the record.
     /// </summary>
     public class RecordDialogsTests
     {

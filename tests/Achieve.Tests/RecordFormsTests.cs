@@ -8,9 +8,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4c6: the wish-brainstorming wizard, the resource form with its calendar dialog, the
-    /// metric report, the goal progress chart and the project task capture wizard, each opened
-    /// on a document holding records.
+    /// The wish-brainstorming wizard, the resource form with its calendar dialog, the metric report,
+    /// the goal progress chart and the project task capture wizard, each opened on a document holding
+    /// records.
     /// </summary>
     public class RecordFormsTests
     {

@@ -9,8 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Sweep of jobs 26, 27, 29, 32 and 36 (appointments, recurrence, time charts, reminders,
-    /// metrics), each driven from the main window.
+    /// Recurrence commands of the task list and the metric form, each driven from the main window.
     /// </summary>
     public class RecurrenceCommandsTests
     {

@@ -9,8 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P9 sweep L (jobs 25, 26, 27): the appointment recurrence dialog, reached from the
-    /// appointment form as the program reaches it.
+    /// The appointment recurrence dialog, reached from the appointment form as the program reaches it.
     /// </summary>
     public class RecurrenceDialogTests
     {

@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Jobs 27 and 45 revisited (skip recurrence, export to Excel), driven from the main window.
+    /// Skip recurrence and export to Excel, driven from the main window.
     /// </summary>
     public class RecurrenceExportTests
     {

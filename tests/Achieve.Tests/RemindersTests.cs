@@ -6,8 +6,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Reminders (job 32): task reminders pop up in the reminders window, keep their snooze and show
-    /// their project's tasks; a closed main window's reminders no longer follow the appointments.
+    /// Reminders: task reminders pop up in the reminders window, keep their snooze and show their
+    /// project's tasks; a closed main window's reminders no longer follow the appointments.
     /// </summary>
     public class RemindersTests
     {

@@ -9,7 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    /// <summary>New-user sweep 13 of jobs 38-40: repeated Outlook syncs.</summary>
+    /// <summary>Repeated Outlook syncs.</summary>
     public class RepeatedOutlookSyncTests
     {
         private static void OutlookSync(MainForm2 main)

@@ -8,8 +8,9 @@ using Xunit;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 views B: resources, week schedule, time charts, the planning wizards, contacts, notes, file
-    /// organizer and metrics, each opened from the main window's command on a document holding records.
+    /// Views of resources, the week schedule, time charts, the planning wizards, contacts, notes, the
+    /// file organizer and metrics, each opened from the main window's command on a document holding
+    /// records.
     /// </summary>
     public class ResourceCalendarContactViewsTests
     {

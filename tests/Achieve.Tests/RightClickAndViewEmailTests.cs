@@ -9,8 +9,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of the task form, master outline, task chooser, wizards, resources, calendar,
-    /// planning and reminders (jobs 20-32).
+    /// The right-click menus of the master outline and the task chooser, and View E-mail on the task
+    /// form and in the task chooser.
     /// </summary>
     public class RightClickAndViewEmailTests
     {

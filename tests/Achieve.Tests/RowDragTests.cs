@@ -13,8 +13,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Jobs 21 and 49: rows dragged in a record grid move (or with Ctrl copy) onto the row they are
-    /// dropped on, and Edit > Cut takes rows out of a grid for Paste.
+    /// Rows dragged in a record grid move (or with Ctrl copy) onto the row they are dropped on, and
+    /// Edit > Cut takes rows out of a grid for Paste.
     /// </summary>
     public class RowDragTests
     {

@@ -9,8 +9,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of jobs 6-19: result areas, wishes, dreams, goals, the life plan, projects
-    /// and the task list.
+    /// The right-click row menus of the lists, the Insert key in the result area and wish lists, and
+    /// View E-mail on the project form.
     /// </summary>
     public class RowMenuAndInsertKeyTests
     {

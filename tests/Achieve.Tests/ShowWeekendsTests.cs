@@ -9,8 +9,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 32, item 4 (jobs 25, 28): the calendar options' Show weekends leaves Saturday and Sunday
-    /// out of the open week view, and brings them back.
+    /// The calendar options' Show weekends leaves Saturday and Sunday out of the open week view, and
+    /// brings them back.
     /// </summary>
     public class ShowWeekendsTests
     {

@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Jobs 38 and 39: choices of the sync dialogs that the sync runs act on.
+    /// Choices of the sync dialogs that the sync runs act on.
     /// </summary>
     public class SyncSettingsTests
     {

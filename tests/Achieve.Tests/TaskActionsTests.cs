@@ -8,7 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 19: the task list's Actions menu groups the selected tasks and sets their context.
+    /// The task list's Actions menu groups the selected tasks and sets their context.
     /// </summary>
     public class TaskActionsTests
     {

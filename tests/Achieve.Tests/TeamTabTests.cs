@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 32, item 1 (job 16): the project form's Team page lists the project's team roles.
+    /// The project form's Team page lists the project's team roles.
     /// </summary>
     public class TeamTabTests
     {

@@ -10,8 +10,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of jobs 12-14: goal reviews, progress entries and rewards, the life plan, and
-    /// the motivation tools (Motivation Images, Thought Master).
+    /// The Thought Master's Random button.
     /// </summary>
     public class ThoughtMasterTests
     {

@@ -9,7 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    /// <summary>Issue 28 items 4 and 5 (job 29): Edit > Delete on the time chart form's areas page, and its save.</summary>
+    /// <summary>Edit > Delete on the time chart form's areas page, and its save.</summary>
     public class TimeChartDeleteTests
     {
         private static List<string> Areas(DocumentModel model)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Achieve.Tests
 {
-    /// <summary>Job 29: the time chart form keeps what its area forms save.</summary>
+    /// <summary>The time chart form keeps what its area forms save.</summary>
     public class TimeChartTests
     {
         private static T Field<T>(object owner, string name)

@@ -8,8 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep C of jobs 2, 3, 52 and 53: the main window's Window menu, tray icon, dock
-    /// panes, status bar, global hot keys and Help menu.
+    /// The main window's Window menu and tray icon.
     /// </summary>
     public class TrayTests
     {

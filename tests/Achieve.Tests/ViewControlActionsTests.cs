@@ -10,9 +10,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P6 view actions B: the home overview's quick entry link, the Thought Master's buttons, the
-    /// resources list, the notes editor on save and the project explorer's completed filter, each
-    /// driven from the main window on a document of several records.
+    /// The home overview's quick entry link, the Thought Master's buttons, the resources list, the
+    /// notes editor on save and the project explorer's completed filter, each driven from the main
+    /// window on a document of several records.
     /// </summary>
     public class ViewControlActionsTests
     {

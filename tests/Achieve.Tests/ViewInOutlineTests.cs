@@ -8,8 +8,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 32 item 2: Actions > View in Outline of the task list, the result area list and the
-    /// goal tree (jobs 6, 10, 19, 21).
+    /// Actions > View in Outline of the task list, the result area list and the goal tree.
     /// </summary>
     public class ViewInOutlineTests
     {

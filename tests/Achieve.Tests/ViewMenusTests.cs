@@ -9,8 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 4: the menus, toolbars and right-click menus of the main window and the views it
-    /// opens.
+    /// The menus, toolbars and right-click menus of the main window and the views it opens.
     /// </summary>
     public class ViewMenusTests
     {

@@ -10,8 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Views' saved state: record views and filters per view (job 47), and checkbox and filter
-    /// state with the window layout (jobs 2, 19, 34, 35).
+    /// Views' saved state: record views and filters per view, and checkbox and filter state with the
+    /// window layout.
     /// </summary>
     public class ViewStateTests
     {

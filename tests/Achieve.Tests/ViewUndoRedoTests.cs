@@ -11,8 +11,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Job 48 (Undo / redo) in the main window's views: each change made there is taken back by
-    /// Edit > Undo, which names it, and made again by Edit > Redo.
+    /// Undo / redo in the main window's views: each change made there is taken back by Edit > Undo,
+    /// which names it, and made again by Edit > Redo.
     /// </summary>
     public class ViewUndoRedoTests
     {

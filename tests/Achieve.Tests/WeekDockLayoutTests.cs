@@ -7,7 +7,7 @@ using static Achieve.Tests.MainWindowDriver;
 
 namespace Achieve.Tests
 {
-    /// <summary>Job 25: the week schedule's dock layout.</summary>
+    /// <summary>The week schedule's dock layout.</summary>
     public class WeekDockLayoutTests
     {
         // The week schedule's project tree closed with View > Project Explorer stays closed

@@ -11,9 +11,9 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// P4 week schedule drags and the appointment faults beside them (jobs 25, 26, 32, 36): the week
-    /// view driven by the mouse as the user drives it, reminders of series, metric recurrence and
-    /// deleting an occurrence broken off its series.
+    /// Week schedule drags and the appointment behaviour beside them: the week view driven by the
+    /// mouse as the user drives it, reminders of series, metric recurrence and deleting an occurrence
+    /// broken off its series.
     /// </summary>
     public class WeekDragTests
     {

@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Jobs 25 and 28: a project dragged from the week schedule's project tree into the week.
+    /// A project dragged from the week schedule's project tree into the week.
     /// </summary>
     public class WeekProjectDragTests
     {

@@ -10,8 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 28 in the week (jobs 25, 28): the right-click Label submenu, project blocks only on the
-    /// work week's days, and the project block actions in the projects' Actions menu.
+    /// The week's right-click Label submenu, project blocks only on the work week's days, and the
+    /// project block actions in the projects' Actions menu.
     /// </summary>
     public class WeekTests
     {

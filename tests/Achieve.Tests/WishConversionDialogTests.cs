@@ -9,7 +9,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Sweep of job 51 (options and settings dialogs).
+    /// The wish conversion dialog.
     /// </summary>
     public class WishConversionDialogTests
     {

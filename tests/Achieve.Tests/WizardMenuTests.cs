@@ -10,8 +10,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 35 item 1: a right-click in the weekly and daily planning wizards' calendars shows the
-    /// appointment menu, whose Open opens the appointment, and on a free slot the other menu.
+    /// A right-click in the weekly and daily planning wizards' calendars shows the appointment menu,
+    /// whose Open opens the appointment, and on a free slot the other menu.
     /// </summary>
     public class WizardMenuTests
     {

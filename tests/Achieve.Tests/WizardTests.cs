@@ -14,8 +14,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// Issue 19: the wizards the Tools menu opens step through their pages and items from their Wizard
-    /// menu, and save what was entered from their File menu.
+    /// The wizards the Tools menu opens step through their pages and items from their Wizard menu,
+    /// and save what was entered from their File menu.
     /// </summary>
     public class WizardTests
     {

@@ -7,8 +7,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep 15 of jobs 23, 30 and 31: the capture wizards and the weekly and daily
-    /// planning wizards.
+    /// What is typed in the next action capture and weekly planning wizards is kept.
     /// </summary>
     public class WizardTypedTextTests
     {

@@ -8,9 +8,8 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep G of jobs 24, 28 and 29 (resources and working time, block scheduling, time
-    /// charts): a special date's working hours, a resource calendar's base calendar, and the
-    /// week's time chart list after a delete.
+    /// Resources, working time and time charts: a special date's working hours, a resource calendar's
+    /// base calendar, and the week's time chart list after a delete.
     /// </summary>
     public class WorkingTimeTests
     {

@@ -11,7 +11,7 @@ using static Achieve.Tests.MainWindowDriver;
 namespace Achieve.Tests
 {
     /// <summary>
-    /// New-user sweep of jobs 1 and 40-43 (start-up, file commands, password, XML dump, backup).
+    /// File > XML Dump and Open From XML.
     /// </summary>
     public class XmlDumpTests
     {
