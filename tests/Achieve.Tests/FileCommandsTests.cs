@@ -106,7 +106,7 @@ namespace Achieve.Tests
         [Fact]
         public void SetPasswordThenSavedFileOpensOnlyWithThePassword()
         {
-            string file = Path.Combine(Path.GetTempPath(), "P4Locked" + Guid.NewGuid().ToString("N") + ".dat");
+            string file = Path.Combine(Path.GetTempPath(), "Locked" + Guid.NewGuid().ToString("N") + ".dat");
             DocumentModel model = ModelWithTasks();
             try
             {

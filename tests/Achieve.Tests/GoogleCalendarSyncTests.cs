@@ -13,7 +13,7 @@ namespace Achieve.Tests
         [Fact]
         public void EventsChangedAndDeletedInGoogleComeBackOnTheNextSync()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "Calendar" + Guid.NewGuid().ToString("N"));
             CalendarService.StoreFolder = folder;
             DocumentModel document = new DocumentModel();
             document.Settings.Sync.EnableSso = true;
@@ -32,7 +32,7 @@ namespace Achieve.Tests
 
             Assert.True(new GoogleCalendarSync(document, null, "planner", new SyncLogger()).Synchronize(false, DateTime.MinValue));
 
-            CalendarService service = new CalendarService("P5 test");
+            CalendarService service = new CalendarService("Achieve test");
             EventQuery query = new EventQuery("https://www.google.com/calendar/feeds/planner/private/full");
             EventFeed feed = service.Query(query);
             Assert.Equal(2, feed.Entries.Count);
@@ -62,7 +62,7 @@ namespace Achieve.Tests
         [Fact]
         public void RecurrenceExceptionsGoToGoogleAndComeBackIntoAnotherDocument()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "Calendar" + Guid.NewGuid().ToString("N"));
             CalendarService.StoreFolder = folder;
             DateTime monday = DateTime.Today.AddDays(1);
             while (monday.DayOfWeek != DayOfWeek.Monday)
@@ -83,7 +83,7 @@ namespace Achieve.Tests
             try
             {
                 Assert.True(new GoogleCalendarSync(document, null, "planner", new SyncLogger()).Synchronize(false, DateTime.MinValue));
-                EventFeed feed = new CalendarService("P5 test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
+                EventFeed feed = new CalendarService("Achieve test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
                 Assert.Equal(3, feed.Entries.Count);
 
                 DocumentModel other = new DocumentModel();

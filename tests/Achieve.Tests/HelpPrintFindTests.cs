@@ -235,7 +235,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "First";
             new TaskRecord(model.GetDatabase()).Name = "Second";
-            string folder = Path.Combine(Path.GetTempPath(), "P6Backup_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "Backup_" + Guid.NewGuid().ToString("N"));
             string backups = Path.Combine(folder, "Backups");
             Directory.CreateDirectory(backups);
             string file = Path.Combine(folder, "Plan.ach");

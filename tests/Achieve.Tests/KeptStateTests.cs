@@ -86,7 +86,7 @@ namespace Achieve.Tests
         [Fact]
         public void OutlookTaskSettings_AreKeptInTheSavedFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "P8Sync" + Guid.NewGuid().ToString("N") + ".dat");
+            string file = Path.Combine(Path.GetTempPath(), "Sync" + Guid.NewGuid().ToString("N") + ".dat");
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;
             try

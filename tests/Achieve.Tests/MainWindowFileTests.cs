@@ -126,7 +126,7 @@ namespace Achieve.Tests
         [Fact]
         public void FileMenu_RecentFilesListOpensTheChosenFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "P6Recent" + Guid.NewGuid().ToString("N") + ".dat");
+            string file = Path.Combine(Path.GetTempPath(), "Recent" + Guid.NewGuid().ToString("N") + ".dat");
             Assert.True(NewDocument().SaveModel(file));
             AchieveApplication.DetailSyncEnabled().RecentFiles.Insert("Shed", file, null, false);
             try
@@ -164,8 +164,8 @@ namespace Achieve.Tests
         [Fact]
         public void FileSave_SavesTheDocumentOfTheWindowWhoseMenuWasUsed()
         {
-            string fileA = Path.Combine(Path.GetTempPath(), "P6SaveA" + Guid.NewGuid().ToString("N") + ".dat");
-            string fileB = Path.Combine(Path.GetTempPath(), "P6SaveB" + Guid.NewGuid().ToString("N") + ".dat");
+            string fileA = Path.Combine(Path.GetTempPath(), "SaveA" + Guid.NewGuid().ToString("N") + ".dat");
+            string fileB = Path.Combine(Path.GetTempPath(), "SaveB" + Guid.NewGuid().ToString("N") + ".dat");
             DocumentModel first = NewDocument();
             TaskRecord firstTask = task;
             DocumentModel second = NewDocument();
@@ -212,7 +212,7 @@ namespace Achieve.Tests
         [Fact]
         public void FileExit_WithUnsavedChangesAsksAndYesSaves()
         {
-            string home = Path.Combine(Path.GetTempPath(), "p6exit-" + Guid.NewGuid().ToString("N"));
+            string home = Path.Combine(Path.GetTempPath(), "exit-" + Guid.NewGuid().ToString("N"));
             string file = Path.Combine(home, "Plan.dat");
             Directory.CreateDirectory(home);
             string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");

@@ -45,7 +45,7 @@ namespace Achieve.Tests
 
         private static void WithStore(Action action)
         {
-            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             try
             {

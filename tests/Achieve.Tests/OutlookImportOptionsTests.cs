@@ -34,7 +34,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskFromOutlookIsDeletedWhenDeletedOrCompletedThere()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;
@@ -69,7 +69,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskFromOutlookGoesUnderTheNamedProject()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;

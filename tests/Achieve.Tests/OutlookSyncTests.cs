@@ -14,7 +14,7 @@ namespace Achieve.Tests
         [Fact]
         public void AppointmentPushedToOutlookAndChangeThereIsPulledBack()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             ProjectDataSet database = new ProjectDataSet();
             Appointment3 appointment = new Appointment3(database);
@@ -71,7 +71,7 @@ namespace Achieve.Tests
         [Fact]
         public void SyncRunSendsTheDocumentToOutlookAndTakesBackAChangeMadeThere()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel document = new DocumentModel();
             ProjectDataSet database = document.GetDatabase();
@@ -121,7 +121,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskChangedOnBothSidesIsSettledByTheConflictPrompt()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel document = new DocumentModel();
             TaskRecord task = new TaskRecord(document.GetDatabase());
@@ -186,7 +186,7 @@ namespace Achieve.Tests
         [Fact]
         public void SelectedMailBecomesATaskOnce()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel document = new DocumentModel();
             OutlookPreferences preferences = new OutlookPreferences();

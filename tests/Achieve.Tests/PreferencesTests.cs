@@ -42,7 +42,7 @@ namespace Achieve.Tests
         [Fact]
         public void PreferencesSavedToAFileReadBack()
         {
-            string path = Path.Combine(Path.GetTempPath(), "P1Prefs_" + System.Guid.NewGuid().ToString("N") + ".bin");
+            string path = Path.Combine(Path.GetTempPath(), "Prefs_" + System.Guid.NewGuid().ToString("N") + ".bin");
             try
             {
                 MakePreferences().Save(path, true);

@@ -43,7 +43,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "Paint the fence";
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p9export-" + Guid.NewGuid().ToString("N") + ".xls");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xls");
             using (MainForm2 main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);

@@ -31,7 +31,7 @@ namespace Achieve.Tests
         [Fact]
         public void OutlookSync_AnOlderAppointmentIsNotSentAgain()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P8Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;

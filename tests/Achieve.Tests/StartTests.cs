@@ -19,7 +19,7 @@ namespace Achieve.Tests
         // folder; each test gets an empty one.
         public StartTests()
         {
-            home = Path.Combine(Path.GetTempPath(), "p0start-" + Guid.NewGuid().ToString("N"));
+            home = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);

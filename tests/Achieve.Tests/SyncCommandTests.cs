@@ -72,7 +72,7 @@ namespace Achieve.Tests
         [Fact]
         public void OutlookSyncRunsFromTheMainWindowBothWays()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = new DocumentModel();
             model.Settings.OutlookIntroductionShown = true;
@@ -120,7 +120,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskSettingsFromOptionsHoldForTheNextRun()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = new DocumentModel();
             model.Settings.OutlookIntroductionShown = true;
@@ -171,7 +171,7 @@ namespace Achieve.Tests
         [Fact]
         public void TimedOutlookSyncRunsAndClosesByItself()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P5Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = new DocumentModel();
             Appointment3 appointment = new Appointment3(model.Database);
@@ -200,7 +200,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoogleSyncRunsFromTheMainWindowBothWays()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "Calendar" + Guid.NewGuid().ToString("N"));
             CalendarService.StoreFolder = folder;
             DocumentModel model = new DocumentModel();
             model.Settings.Sync.EnableDeltaSync = true;
@@ -229,7 +229,7 @@ namespace Achieve.Tests
                 {
                     RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
 
-                    CalendarService service = new CalendarService("P5 test");
+                    CalendarService service = new CalendarService("Achieve test");
                     EventFeed feed = service.Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
                     Assert.Equal(2, feed.Entries.Count);
                     Thread.Sleep(1100);
@@ -264,7 +264,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoogleConflictPolicyOfTheDialogDecidesWhichChangeWins()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "P5Calendar" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "Calendar" + Guid.NewGuid().ToString("N"));
             CalendarService.StoreFolder = folder;
             DocumentModel model = new DocumentModel();
             model.Settings.Sync.EnableDeltaSync = true;
@@ -282,7 +282,7 @@ namespace Achieve.Tests
                 ((Button)form.Controls.Find("btnSync", true)[0]).PerformClick();
                 ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
             };
-            CalendarService service = new CalendarService("P5 test");
+            CalendarService service = new CalendarService("Achieve test");
             EventQuery query = new EventQuery("https://www.google.com/calendar/feeds/planner/private/full");
             try
             {

@@ -29,7 +29,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoogleSyncStopsAtTheSynchronizeUntilDate()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "P9Calendar" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "Calendar" + Guid.NewGuid().ToString("N"));
             CalendarService.StoreFolder = folder;
             DocumentModel model = new DocumentModel();
             model.Settings.Sync.EnableDeltaSync = true;
@@ -52,7 +52,7 @@ namespace Achieve.Tests
                     Run(main, Commands.ToolsGoogleCalendarSync);
                 }
 
-                EventFeed feed = new CalendarService("P9 test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
+                EventFeed feed = new CalendarService("Achieve test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
                 Assert.Equal(1, feed.Entries.Count);
                 Assert.Equal("Review", feed.Entries[0].Title.Text);
             }
@@ -101,7 +101,7 @@ namespace Achieve.Tests
         [Fact]
         public void OutlookSyncLeavesTasksAndAppointmentsUncheckedInOptions()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;
@@ -127,7 +127,7 @@ namespace Achieve.Tests
         [Fact]
         public void OutlookSyncSendsPrivateAppointmentsCheckedInOptions()
         {
-            string store = Path.Combine(Path.GetTempPath(), "P9Outlook" + Guid.NewGuid().ToString("N") + ".xml");
+            string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;

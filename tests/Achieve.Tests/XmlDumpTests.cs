@@ -48,7 +48,7 @@ namespace Achieve.Tests
             ResultArea music = new ResultArea(model.GetDatabase());
             music.Name = "Music";
             music.CategoryId = hobbies.CategoryId;
-            string xml = Path.Combine(Path.GetTempPath(), "p9swf-" + Guid.NewGuid().ToString("N") + ".xml");
+            string xml = Path.Combine(Path.GetTempPath(), "xmldump-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
                 using (MainForm2 main = Show(model))
