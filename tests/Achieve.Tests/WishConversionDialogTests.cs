@@ -13,8 +13,8 @@ namespace Achieve.Tests
     /// </summary>
     public class WishConversionDialogTests
     {
-        // The wish list's Actions > Convert to Goal...
-        // shows the wish in the conversion dialog (SettingsForm2); the title rephrased there and OK make the goal.
+        // The wish list's Actions > Convert to Goal... shows the wish in the conversion dialog
+        // (SettingsForm2); the title rephrased there and OK make the goal.
         [Fact]
         public void ConvertToGoal_ShowsTheWishConversionDialogAndTakesItsTitle()
         {
