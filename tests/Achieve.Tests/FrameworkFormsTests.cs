@@ -67,7 +67,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 44: a template value given as text is written in place of its tag.
+        // A template value given as text is written in place of its tag.
         [Fact]
         public void ReportTemplateWritesTextValue()
         {
@@ -107,7 +107,7 @@ namespace Achieve.Tests
             Assert.Equal(new DateTime(2024, 1, 15), occurrence.Date);
         }
 
-        // Job 27: a monthly weekday choice whose week box is emptied is refused, not a crash.
+        // A monthly weekday choice whose week box is emptied is refused, not a crash.
         [Fact]
         public void RecurrenceDialogRefusesAnEmptyWeekChoice()
         {
@@ -121,7 +121,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 27: leaving a regenerating weekly pattern for the daily one makes "end by date"
+        // Leaving a regenerating weekly pattern for the daily one makes "end by date"
         // available again.
         [Fact]
         public void RecurrenceDialogEndsByDateAgainAfterLeavingRegeneration()

@@ -110,7 +110,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 38: in the Outlook task settings each drop-down stands on the row of its own label.
+        // In the Outlook task settings each drop-down stands on the row of its own label.
         [Fact]
         public void OutlookTaskSettings_DropDownsStandBesideTheirLabels()
         {

@@ -102,14 +102,14 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 34: a note body with braces keeps them when its text is read back for searching.
+        // A note body with braces keeps them when its text is read back for searching.
         [Fact]
         public void NoteBodyKeepsBracesInItsText()
         {
             Assert.Equal("Budget {draft}", RtfConverter.ToPlainText(RtfConverter.ToRtf("Budget {draft}")));
         }
 
-        // Job 34: the fallback letter after a Unicode character is not read as text.
+        // The fallback letter after a Unicode character is not read as text.
         [Fact]
         public void NoteBodyDropsTheUnicodeFallbackLetter()
         {

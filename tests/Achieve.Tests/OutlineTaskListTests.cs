@@ -129,7 +129,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: a predecessor typed as a task's name instead of its number is refused as an
+        // A predecessor typed as a task's name instead of its number is refused as an
         // invalid entry in the master outline, not a crash.
         [Fact]
         public void MasterOutline_PredecessorGivenByNameIsRefusedAsInvalid()

@@ -84,7 +84,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 21: a read-only record list sorted by a column lists its records in that order.
+        // A read-only record list sorted by a column lists its records in that order.
         [Fact]
         public void ReadOnlyListSortsByColumn()
         {
@@ -102,7 +102,7 @@ namespace Achieve.Tests
             Assert.Equal("Plan week", ((TaskItem)list[2]).Name);
         }
 
-        // Job 21: Page Up on the second row reaches the first row; Page Down on the second-last
+        // Page Up on the second row reaches the first row; Page Down on the second-last
         // row reaches the last.
         [Fact]
         public void PageKeysReachTheFirstAndLastRows()

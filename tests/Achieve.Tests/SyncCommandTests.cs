@@ -313,7 +313,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 39: with matching on, an appointment that Outlook also syncs is linked to the same
+        // With matching on, an appointment that Outlook also syncs is linked to the same
         // appointment already in Google, and is not sent there a second time.
         [Fact]
         public void GoogleSyncLinksAMatchingAppointmentThatOutlookAlsoSyncs()
@@ -354,7 +354,7 @@ namespace Achieve.Tests
                     }
                 }
 
-                EventFeed feed = new CalendarService("P5 test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
+                EventFeed feed = new CalendarService("Achieve test").Query(new EventQuery("https://www.google.com/calendar/feeds/planner/private/full"));
                 Assert.Equal(1, feed.Entries.Count);
             }
             finally

@@ -144,7 +144,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 39: Cancel in Tools > Google Calendar Sync closes the dialog.
+        // Cancel in Tools > Google Calendar Sync closes the dialog.
         [Fact]
         public void GoogleSyncSettingsCancelClosesTheDialog()
         {

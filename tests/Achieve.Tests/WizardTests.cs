@@ -135,7 +135,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 30: on the weekly planning's dreams and goals page, Previous from a dream's first goal
+        // On the weekly planning's dreams and goals page, Previous from a dream's first goal
         // goes back to the dream before, and Next from there comes back to that goal.
         [Fact]
         public void WeeklyPlanning_NextAfterPreviousComesBackToTheGoal()

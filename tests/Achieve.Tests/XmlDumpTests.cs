@@ -75,7 +75,7 @@ namespace Achieve.Tests
             }
         }
 
-        // Job 40: a file written by an older version (no version mark) with an own category opens,
+        // A file written by an older version (no version mark) with an own category opens,
         // its category folded into a default one that stays single.
         [Fact]
         public void OldFileWithAnOwnCategory_OpensWithItFoldedIntoADefaultCategory()
