@@ -15,15 +15,15 @@ public partial class ProjectDataSet
 	/// </summary>
 	private static readonly object[][] TableSchemas = new object[][]
 	{
-		// ProjectContact (Achieve2.2.cs)
+		// ProjectContact (ProjectContact.cs)
 		new object[] { "ProjectContacts", "AssociationId", typeof(Guid), "ProjectId", typeof(Guid), "ContactId", typeof(Guid), "ParentProjectContactId", typeof(Guid), "IsExpanded", typeof(Boolean), "Name", typeof(String), "Association", typeof(String) },
-		// ProjectCategory (Achieve2.2.cs)
+		// ProjectCategory (ProjectContact.cs)
 		new object[] { "ProjectCategories", "CategoryId", typeof(Guid), "ProjectId", typeof(Guid), "Text", typeof(String) },
-		// MetricTrackingEntry (Achieve2.3.cs)
+		// MetricTrackingEntry (MetricTrackingEntry.cs)
 		new object[] { "MetricTrackingEntries", "TrackingId", typeof(Guid), "MetricId", typeof(Guid), "EntryDateTime", typeof(DateTime), "Target", typeof(Double), "Value", typeof(Double), "Type", typeof(Int32) },
-		// StrategyItem (Achieve2.4.cs)
+		// StrategyItem (StrategyItem.cs)
 		new object[] { "Strategies", "StrategyId", typeof(Guid), "ProjectId", typeof(Guid), "Priority", typeof(Int32), "ParentStrategyId", typeof(Guid), "IsExpanded", typeof(Boolean), "Title", typeof(String), "Description", typeof(String), "Advantages", typeof(String), "Disadvantages", typeof(String), "Decision", typeof(String) },
-		// TimeChartRecord (Achieve2.Data.TimeChart.cs)
+		// TimeChartRecord (TimeChartRecord.cs)
 		new object[] { "TimeCharts", "TimeChartId", typeof(Guid), "Name", typeof(String), "Description", typeof(String) },
 		// ActionRecord (ActionRecord.cs)
 		new object[] { "GoalActionEntries", "TrackingId", typeof(Guid), "ActionId", typeof(Guid), "Date", typeof(DateTime), "Completed", typeof(Boolean), "Contribution", typeof(Double) },
@@ -65,7 +65,7 @@ public partial class ProjectDataSet
 		new object[] { "GoalActions", "ActionId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Purpose", typeof(String), "Priority", typeof(Int32), "ParentActionId", typeof(Guid), "IsExpanded", typeof(Boolean), "Type", typeof(Int32), "IsTracked", typeof(Boolean), "TrackStyle", typeof(Int32), "ContributionQuestion", typeof(String), "HasTarget", typeof(Boolean), "TrackTarget", typeof(Double), "TrackVariable", typeof(Int32), "TargetReached", typeof(Boolean), "IsCompleted", typeof(Boolean), "DateCompleted", typeof(DateTime) },
 		// GoalRecord (GoalRecord.cs)
 		new object[] { "GoalEnvironmentChanges", "EnvironmentId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Reason", typeof(String) },
-		// GoalResourceRecord (GoalResource.cs)
+		// GoalResourceRecord (GoalResourceRecord.cs)
 		new object[] { "GoalResources", "ResourceId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Type", typeof(Int32) },
 		// ImageRecord (ImageRecord.cs)
 		new object[] { "Images", "ImageId", typeof(Guid), "OwnerId", typeof(Guid), "StaticPath", typeof(String), "RelativePath", typeof(String), "Caption", typeof(String), "Order", typeof(Int32) },
@@ -103,19 +103,19 @@ public partial class ProjectDataSet
 		new object[] { "ProjectTimeCommitments", "ProjectTimeCommitmentId", typeof(Guid), "ProjectId", typeof(Guid), "ResourceId", typeof(Guid), "WeekStart", typeof(DateTime), "TimeCommitment", typeof(Int32), "IsMVP", typeof(Boolean), "TimeCommitmentUnits", typeof(Byte) },
 		// RecordGridFilter (RecordGridFilter.cs)
 		new object[] { "RecordGridFilters", "FilterId", typeof(Guid), "Name", typeof(String), "RecordViewId", typeof(Guid), "ColumnFilter", typeof(String), "Sort1Name", typeof(String), "Sort1Ascending", typeof(Boolean), "Sort2Name", typeof(String), "Sort2Ascending", typeof(Boolean), "Sort3Name", typeof(String), "Sort3Ascending", typeof(Boolean), "Sort4Name", typeof(String), "Sort4Ascending", typeof(Boolean), "LogicalOperator", typeof(Int32), "CustomData", typeof(String) },
-		// RecurrenceRecord (RecurringRecord.cs)
+		// RecurrenceRecord (RecurrenceRecord.cs)
 		new object[] { "Recurrences", "RecurrenceId", typeof(Guid), "RecurrencePattern", typeof(Int32), "Period", typeof(Int32), "Data1", typeof(Int32), "Data2", typeof(Int32), "RangeStart", typeof(DateTime), "RangeType", typeof(Int32), "RangePeriod", typeof(Int32), "RangeEnd", typeof(DateTime), "DateModified", typeof(DateTime) },
 		// ResourcePool (ResourcePool.cs)
 		new object[] { "ResourcePools", "PoolId", typeof(Guid), "Name", typeof(String) },
-		// ResourceRecordBase (ResourcesAPI.cs)
+		// ResourceRecordBase (ResourceRecordBase.cs)
 		new object[] { "Resources", "ResourceId", typeof(Guid), "ContactId", typeof(Guid), "ResourceName", typeof(String), "MaxUnits", typeof(Int32), "Effectiveness", typeof(Int32), "WorkHoursMonday", typeof(Int32), "WorkHoursTuesday", typeof(Int32), "WorkHoursWednesday", typeof(Int32), "WorkHoursThursday", typeof(Int32), "WorkHoursFriday", typeof(Int32), "WorkHoursSaturday", typeof(Int32), "WorkHoursSunday", typeof(Int32), "Description", typeof(String), "CalendarId", typeof(Guid) },
 		// ResultAreaRecord (ResultAreaRecord.cs)
 		new object[] { "ResultAreas", "ResultAreaId", typeof(Guid), "UserId", typeof(Guid), "CategoryId", typeof(Guid), "Name", typeof(String), "Description", typeof(String), "ParentResultAreaId", typeof(Guid), "IsExpanded", typeof(Boolean), "Importance", typeof(Int32), "ImportanceReason", typeof(String), "MissionStatement", typeof(String), "IdealVisionOuterExperience", typeof(String), "IdealVisionInnerExperience", typeof(String), "LabelDataId", typeof(Guid), "Strengths", typeof(String), "Weaknesses", typeof(String), "Opportunities", typeof(String), "Threats", typeof(String), "Baseline", typeof(String), "DefaultResourceId", typeof(Guid), "Priority", typeof(Int32), "ModifiedDate", typeof(DateTime), "Notes", typeof(String) },
 		// RewardRecord (RewardRecord.cs)
 		new object[] { "Rewards", "RewardId", typeof(Guid), "GoalId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Condition", typeof(String), "Awarded", typeof(Boolean), "Priority", typeof(Int32), "ParentRewardId", typeof(Guid), "IsExpanded", typeof(Boolean), "DateAwarded", typeof(DateTime) },
-		// RiskRecord (RiskRow.cs)
+		// RiskRecord (RiskRecord.cs)
 		new object[] { "ProjectRisks", "RiskId", typeof(Guid), "ProjectId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Owners", typeof(String), "Probability", typeof(Int32), "Severity", typeof(Int32), "Priority", typeof(Int32), "Detection", typeof(String), "Prevention", typeof(String), "Mitigation", typeof(String), "ParentRiskId", typeof(Guid), "IsExpanded", typeof(Boolean) },
-		// AvailabilityRecord (RuntimeContentRecords.cs)
+		// AvailabilityRecord (Contact.cs)
 		new object[] { "ResourceAvailabilities", "AvailabilityId", typeof(Guid), "ResourceId", typeof(Guid), "StartDate", typeof(DateTime), "EndDate", typeof(DateTime), "Availability", typeof(Int32), "AsPercentage", typeof(Boolean) },
 		// Task (Task.cs)
 		new object[] { "Tasks", "TaskId", typeof(Guid), "ProjectId", typeof(Guid), "ResultAreaId", typeof(Guid), "Name", typeof(String), "Priority", typeof(Int32), "Description", typeof(String), "ActualStartDate", typeof(DateTime), "TargetStartDate", typeof(DateTime), "TargetEndDate", typeof(DateTime), "CompletedDate", typeof(DateTime), "Deadline", typeof(DateTime), "Duration", typeof(Int32), "ExpectedEffortLow", typeof(Int32), "ExpectedEffortHigh", typeof(Int32), "ExpectedEffortBest", typeof(Int32), "ActualEffort", typeof(Int32), "EffortLeft", typeof(Int32), "ExpectedCostLow", typeof(Decimal), "ExpectedCostHigh", typeof(Decimal), "ActualCost", typeof(Decimal), "ParentTaskId", typeof(Guid), "Expanded", typeof(Boolean), "Sensitivity", typeof(Int32), "Assigned", typeof(Boolean), "BillingInformation", typeof(String), "Company", typeof(String), "Mileage", typeof(String), "Status", typeof(Int32), "PercentCompleted", typeof(Int32), "DateCreated", typeof(DateTime), "DateModified", typeof(DateTime), "Notes", typeof(String), "IsMilestone", typeof(Boolean), "EffortDriven", typeof(Boolean), "ConstraintType", typeof(Int32), "ConstraintDate", typeof(DateTime), "IsForeign", typeof(Boolean), "IsCompleted", typeof(Boolean), "Keywords", typeof(String), "WBS", typeof(String), "Place", typeof(String), "IsRecurring", typeof(Boolean), "BinRecurrenceData", typeof(Byte[]), "LeadTime", typeof(Int32), "RecurrenceInstance", typeof(Int32), "Focus", typeof(Boolean), "ReminderSet", typeof(Boolean), "ReminderDateTime", typeof(DateTime), "UserText1", typeof(String), "UserText2", typeof(String), "UserText3", typeof(String), "UserNum1", typeof(Int32), "UserNum2", typeof(Double), "UserBool1", typeof(Boolean), "UserDate1", typeof(DateTime), "ReminderSetUO", typeof(Boolean), "DeadlineLeadTime", typeof(Int32), "DeadlineLeadTimeSource", typeof(Int32), "DeferredDate", typeof(DateTime), "ReminderSnooze", typeof(Int32), "TCPriority", typeof(Int32), "DurationUnits", typeof(Byte), "ExpectedEffortLowUnits", typeof(Byte), "ExpectedEffortHighUnits", typeof(Byte), "ExpectedEffortBestUnits", typeof(Byte), "ActualEffortUnits", typeof(Byte), "EffortLeftUnits", typeof(Byte) },
@@ -141,9 +141,9 @@ public partial class ProjectDataSet
 		new object[] { "WebSites", "WebId", typeof(Guid), "ContactId", typeof(Guid), "Name", typeof(String), "Address", typeof(String), "Notes", typeof(String) },
 		// Wish (Wish.cs)
 		new object[] { "Wishes", "WishId", typeof(Guid), "UserId", typeof(Guid), "ResultAreaId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Priority", typeof(Int32), "Purpose", typeof(String), "Type", typeof(Int32), "ParentWishId", typeof(Guid), "IsExpanded", typeof(Boolean) },
-		// ContactRecord (contactTitle.cs)
+		// ContactRecord (ContactRecord.cs)
 		new object[] { "ContactDates", "DateId", typeof(Guid), "ContactId", typeof(Guid), "Name", typeof(String), "Date", typeof(DateTime), "Remind", typeof(Boolean), "RemindValue", typeof(Int32), "Reminded", typeof(Boolean), "NextRemind", typeof(Int32), "IsRecurring", typeof(Boolean), "Notes", typeof(String) },
-		// Objective (objective.cs)
+		// Objective (Objective.cs)
 		new object[] { "ProjectObjectives", "ObjectiveId", typeof(Guid), "ProjectId", typeof(Guid), "Title", typeof(String), "Description", typeof(String), "Priority", typeof(Int32), "Criteria", typeof(String), "Stakeholders", typeof(String), "ParentObjectiveId", typeof(Guid), "IsExpanded", typeof(Boolean) },
 		// SyncRecordBase (Dalriza/Achieve/Sync/SyncRecordBase.cs)
 		new object[] { "SyncRecords", "SyncRecordId", typeof(Guid), "SyncItemType", typeof(Int32), "SyncDirection", typeof(Int32), "InternalItemId", typeof(Guid), "ExternalItemId", typeof(String), "LastSyncDate", typeof(DateTime), "LastExternalItemModificationDate", typeof(DateTime), "ReadyForSyncCleanup", typeof(Boolean), "SkipSynchronization", typeof(Boolean) },
