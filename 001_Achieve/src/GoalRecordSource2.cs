@@ -3,8 +3,8 @@ using System.Data;
 using Dalriza.Record;
 
 /// <summary>
-/// A record list of a goal's progress entries, filtered by goal. b(true) keeps the scored entries
-/// (score 1-10), a(true) keeps the wins (score 0); a new entry in a list of wins is made a win.
+/// A record list of a goal's progress entries, filtered by goal. ShowScoredOnly(true) keeps the scored entries
+/// (score 1-10), ShowWinsOnly(true) keeps the wins (score 0); a new entry in a list of wins is made a win.
 /// </summary>
 public class GoalRecordSource2 : DataViewRecordList
 {
@@ -22,7 +22,7 @@ public class GoalRecordSource2 : DataViewRecordList
 	/// <summary>
 	/// Keeps only the wins (entries without a score) when on is true.
 	/// </summary>
-	public virtual void a(bool on)
+	public virtual void ShowWinsOnly(bool on)
 	{
 		_winsOnly = on;
 		FilterOnScore(on ? RecordFilterOperator.Equal : (RecordFilterOperator?)null);
@@ -31,7 +31,7 @@ public class GoalRecordSource2 : DataViewRecordList
 	/// <summary>
 	/// Keeps only the scored entries when on is true.
 	/// </summary>
-	public virtual void b(bool on)
+	public virtual void ShowScoredOnly(bool on)
 	{
 		_winsOnly = false;
 		FilterOnScore(on ? RecordFilterOperator.GreaterThan : (RecordFilterOperator?)null);

@@ -67,13 +67,13 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             // The two sources use the same criteria and goal filter. They differ only in the flag
             // set just after construction.
             upperSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
-            upperSource.b(true);
+            upperSource.ShowScoredOnly(true);
             upperSource.FilterOnGoalId(this.CurrentRecordId);
             upperGrid.SetDataSource(upperSource);
             ColumnSettings2 upperLayout = this.CurrentDocument().GetGridLayout(604L);
             upperGrid.ApplyGridLayout(upperLayout);
             lowerSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
-            lowerSource.a(true);
+            lowerSource.ShowWinsOnly(true);
             lowerSource.FilterOnGoalId(this.CurrentRecordId);
             lowerGrid.SetDataSource(lowerSource);
             ColumnSettings2 lowerLayout = this.CurrentDocument().GetGridLayout(605L);
