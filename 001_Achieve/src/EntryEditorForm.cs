@@ -40,8 +40,8 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     private System.ComponentModel.Container components = null;
     private MainForm2 mainForm;
     private DocumentModel documentModel;
-    private System.Guid firstRecordId;
-    private System.Guid secondRecordId;
+    private System.Guid selectedProjectId;
+    private System.Guid selectedResultAreaId;
     private System.Guid thirdRecordId;
 
     #region Standard Windows Methods
@@ -49,7 +49,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Called when the form has closed
     /// </summary>
-    protected override void OnClosed(System.EventArgs on)
+    protected override void OnClosed(System.EventArgs e)
     {
         // Placement is kept in static fields so the next instance of this form reopens where this
         // one was closed. The flag marks that a real position now exists.
@@ -57,7 +57,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         savedLocation = Location;
         savedSize = Size;
 
-        base.OnClosed(on);
+        base.OnClosed(e);
 
         // The check box states become the starting values for the next instance. They are read
         // after base.OnClosed, so the controls must still be readable at that point.
@@ -69,9 +69,9 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Called when the form is loaded
     /// </summary>
-    protected override void OnLoad(System.EventArgs on)
+    protected override void OnLoad(System.EventArgs e)
     {
-        base.OnLoad(on);
+        base.OnLoad(e);
 
         // On the first open the flag is false, so the designer's CenterScreen placement is used.
         // Later opens take the size and location from the last closed instance.
@@ -91,28 +91,28 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Called when a key is pressed
     /// </summary>
-    protected override bool ProcessDialogKey( Keys on )
+    protected override bool ProcessDialogKey( Keys keyData )
     {
         // Escape closes the form, and the key is still passed on to the base handling below.
-        if( on == Keys.Escape )
+        if( keyData == Keys.Escape )
         {
             Close();
         }
-        else if( on == Keys.Enter  &&  ActiveControl != detailsTextBox )
+        else if( keyData == Keys.Enter  &&  ActiveControl != detailsTextBox )
         {
-            b( okButton, EventArgs.Empty );
+            OnOkButtonClick( okButton, EventArgs.Empty );
             return true;
         }
 
-        return base.ProcessDialogKey( on );
+        return base.ProcessDialogKey( keyData );
     }
 
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>
-    protected override void Dispose( bool on )
+    protected override void Dispose( bool disposing )
     {
-        if( on )
+        if( disposing )
         {
             // Unhooking from the main form's events stops it from raising Closed or Closing into a
             // disposed dialog. It also stops it from keeping this form reachable.
@@ -131,7 +131,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
             }
         }
 
-        base.Dispose( on );
+        base.Dispose( disposing );
     }
 
     #endregion Standard Windows Methods
@@ -182,7 +182,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         this.browseButton.Size = new System.Drawing.Size(75, 23);
         this.browseButton.TabIndex = 11;
         this.browseButton.Text = StringDecoder.Decode("ᒏᒹᓛᓘᓓᓎᓌᓝᒗᒗᒗ");
-        this.browseButton.Click += new System.EventHandler(this.d);
+        this.browseButton.Click += new System.EventHandler(this.OnBrowseButtonClick);
         // 
         // selectionTextBox
         // 
@@ -217,7 +217,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         this.okButton.Size = new System.Drawing.Size(75, 23);
         this.okButton.TabIndex = 16;
         this.okButton.Text = StringDecoder.Decode("ᒏᒪᓍᓍ");
-        this.okButton.Click += new System.EventHandler(this.b);
+        this.okButton.Click += new System.EventHandler(this.OnOkButtonClick);
         // 
         // closeButton
         // 
@@ -412,7 +412,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Closes this form when the main form has closed
     /// </summary>
-    private void OnMainFormClosed(object on, System.EventArgs @or)
+    private void OnMainFormClosed(object sender, System.EventArgs e)
     {
         // When the owning window goes away, this dialog goes with it.
         Close();
@@ -420,14 +420,14 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Closes the dialog box
     /// </summary>
-    private void OnCloseButtonClick(object on, System.EventArgs @or)
+    private void OnCloseButtonClick(object sender, System.EventArgs e)
     {
         Close();
     }
     /// <summary>
     /// Updates the list text through the document model
     /// </summary>
-    private void OnPrincipleButtonClick(object on, System.EventArgs @or)
+    private void OnPrincipleButtonClick(object sender, System.EventArgs e)
     {
         // This needs documentModel to be set before the button is used. The list text is replaced
         // by whatever the model returns for the current text.
@@ -436,7 +436,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Forwards the request to the main form
     /// </summary>
-    private void OnSyncButtonClick(object on, System.EventArgs @or)
+    private void OnSyncButtonClick(object sender, System.EventArgs e)
     {
         // This needs mainForm to be set before the button is used.
         mainForm.DetailSyncEnabled();
@@ -460,7 +460,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Browse: picks the project (or result area) the entered tasks go into.
     /// </summary>
-    private void d( object on, System.EventArgs @or )
+    private void OnBrowseButtonClick( object sender, System.EventArgs e )
     {
         using( RecordSelectionDialog dialog = new RecordSelectionDialog( documentModel ) )
         {
@@ -470,8 +470,8 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
             }
             ProjectRecord3 project = dialog.SelectedRecord as ProjectRecord3;
             ResultArea area = dialog.SelectedRecord as ResultArea;
-            firstRecordId = project != null ? project.ProjectId : Guid.Empty;
-            secondRecordId = area != null ? (Guid)area.RecordId : Guid.Empty;
+            selectedProjectId = project != null ? project.ProjectId : Guid.Empty;
+            selectedResultAreaId = area != null ? (Guid)area.RecordId : Guid.Empty;
             selectionTextBox.Text = project != null ? project.GetParentPathName(true, true) : area != null ? area.Name : string.Empty;
         }
     }
@@ -479,13 +479,13 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// OK: adds one task per line of the text to the chosen project, each as an undoable step.
     /// </summary>
-    private void b( object on, System.EventArgs @or )
+    private void OnOkButtonClick( object sender, System.EventArgs e )
     {
-        if( firstRecordId == Guid.Empty )
+        if( selectedProjectId == Guid.Empty )
         {
-            d( on, @or );
+            OnBrowseButtonClick( sender, e );
         }
-        ProjectRecord3 project = firstRecordId == Guid.Empty ? null : documentModel.GetDatabase().Projects.FindById( firstRecordId );
+        ProjectRecord3 project = selectedProjectId == Guid.Empty ? null : documentModel.GetDatabase().Projects.FindById( selectedProjectId );
         if( project == null )
         {
             return;
@@ -509,14 +509,14 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// The user is asked before the owning window closes while this form is open. The second
     /// button, No, is the default, so a stray Enter keeps both windows open.
     /// </summary>
-    private void OnMainFormClosing( object on, System.ComponentModel.CancelEventArgs @or)
+    private void OnMainFormClosing( object sender, System.ComponentModel.CancelEventArgs e)
     {
         DialogResult cancelinitialise = AppInfo.ShowMessage( StringDecoder.Decode("ᒺᓞᓒᓌᓔᒉᒽᓊᓜᓔᒉᒮᓗᓝᓛᓢᒉᓏᓘᓛᓖᒉᓒᓜᒉᓘᓙᓎᓗᒗᒉᒬᓕᓘᓜᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓊᓗᓢᓠᓊᓢᒨ"), StringDecoder.Decode("ᒬᓕᓘᓜᓎᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒨ"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 );
 
         // Answering No cancels the owner's close, so this form and the owner both stay open.
         if( cancelinitialise == DialogResult.No )
         {
-            @or.Cancel = true;
+            e.Cancel = true;
         }
     }
 
@@ -571,32 +571,32 @@ public class ItemPropertiesDialog : DialogFormBase
     /// Copy data from an object in to the dialog box
     /// </summary>
     /// <remarks>Prefills the data before displaying the dialog box</remarks>
-    /// <param name="on">Object to read</param>
-    public void LoadItem( TaskContact2 on )
+    /// <param name="item">Object to read</param>
+    public void LoadItem( TaskContact2 item )
     {
-        nameTextBox.Text = on.Name;
+        nameTextBox.Text = item.Name;
         // When the entry is linked to a contact, the name is shown but locked. SaveItem skips
         // writing the name in the same case, so the two checks must stay in step.
-        nameTextBox.ReadOnly = DataRecord.IsValidId(on.ContactId);
+        nameTextBox.ReadOnly = DataRecord.IsValidId(item.ContactId);
 
-        associationEditor.Text = on.Association;
+        associationEditor.Text = item.Association;
     }
 
     /// <summary>
     /// Copy data from the dialog box in to an object
     /// </summary>
     /// <remarks>Copies the data once the dialog box has closed</remarks>
-    /// <param name="on">Object to set</param>
-    public void SaveItem( TaskContact2 on )
+    /// <param name="item">Object to set</param>
+    public void SaveItem( TaskContact2 item )
     {
         // This keeps the object's existing name whenever it is linked to a contact, even if the
         // text box somehow changed.
-        if( !DataRecord.IsValidId(on.ContactId) )
+        if( !DataRecord.IsValidId(item.ContactId) )
         {
-            on.Name = nameTextBox.Text;
+            item.Name = nameTextBox.Text;
         }
         // The association is always written back, whatever the sync state.
-        on.Association = associationEditor.Text;
+        item.Association = associationEditor.Text;
     }
 
     /// <summary>
@@ -617,9 +617,9 @@ public class ItemPropertiesDialog : DialogFormBase
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>
-    protected override void Dispose( bool on )
+    protected override void Dispose( bool disposing )
     {
-        if( on )
+        if( disposing )
         {
             if (components != null)
             {
@@ -627,7 +627,7 @@ public class ItemPropertiesDialog : DialogFormBase
             }
         }
 
-        base.Dispose( on );
+        base.Dispose( disposing );
     }
 
     #endregion Standard Windows Methods

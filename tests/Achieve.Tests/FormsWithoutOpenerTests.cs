@@ -70,7 +70,7 @@ namespace Achieve.Tests
             MainForm2 main = OpenMain(model);
             Assert.True(main.RouteCommand(new CommandInfo("ToolsQuickTaskEntry", (long)Commands.ToolsQuickTaskEntry), CommandHandleCode.Execute, null));
             EntryEditorForm entry = OpenedForm<EntryEditorForm>();
-            typeof(EntryEditorForm).GetField("firstRecordId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entry, project.ProjectId);
+            typeof(EntryEditorForm).GetField("selectedProjectId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entry, project.ProjectId);
             Field<TextBox>(entry, "detailsTextBox").Text = "Buy wood\r\n\r\nCut boards";
             Field<Infragistics.Win.Misc.UltraButton>(entry, "okButton").PerformClick();
             System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
