@@ -45,7 +45,7 @@ public class ActionEventArgs : EventArgs
 		set { mHandled = value; }
 	}
 
-	public bool a()
+	public bool IsHandled()
 	{
 		return mHandled;
 	}
@@ -126,7 +126,7 @@ public class CommandEventArgs : EventArgs
 		get { return mSource; }
 	}
 
-	public void b(object source)
+	public void SetSource(object source)
 	{
 		mSource = source;
 	}
@@ -140,7 +140,7 @@ public class CommandEventArgs : EventArgs
 		set { mCancel = value; }
 	}
 
-	public bool b()
+	public bool IsCancelled()
 	{
 		return mCancel;
 	}
@@ -151,7 +151,7 @@ public class CommandEventArgs : EventArgs
 		set { mHandled = value; }
 	}
 
-	public bool a()
+	public bool IsHandled()
 	{
 		return mHandled;
 	}

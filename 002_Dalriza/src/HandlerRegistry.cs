@@ -117,7 +117,7 @@ public class HandlerRegistry
 					current.Invoke(target, new object[]{args});
 				}
 			}
-			return args.a();
+			return args.IsHandled();
 		}
 		return false;
 	}
@@ -139,7 +139,7 @@ public class HandlerRegistry
 					current.Invoke(target, new object[]{args});
 				}
 			}
-			return args != null && args.a();
+			return args != null && args.IsHandled();
 		}
 		return false;
 	}

@@ -785,7 +785,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		bool previousInCommand = inCommand;
 		inCommand = true;
 
-		args.b(source);
+		args.SetSource(source);
 
 		try
 		{
@@ -1457,7 +1457,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			this.RouteNotify(command, args, router, e.Tool);
 			// The notification uses the dropdown event code even though this is activation. The
 			// handler can cancel activation through the args.
-			e.Cancel = args.b();
+			e.Cancel = args.IsCancelled();
 		}
 	}
 
@@ -1534,7 +1534,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 					{
 						CommandEventArgs args = new CommandEventArgs(command, CommandEventCode.BeforeToolDropdown);
 						this.RouteNotify(command, args, router, e.Tool);
-						e.Cancel = args.b();
+						e.Cancel = args.IsCancelled();
 					}
 				}
 			}
