@@ -410,7 +410,7 @@ public partial class BaseDocumentForm
 		RecordGrid grid = FindRecordGrid(GetActiveControl());
 		if (grid == null)
 			return;
-		switch (command.a())
+		switch (command.GetCommandId())
 		{
 			case (long)StandardCommands.ActionsInsertTopLevel: grid.InsertRow(Dalriza.Record.RecordGridInsertMode.InsertAtEnd); break;
 			case (long)StandardCommands.ActionsInsertBefore: grid.InsertRow(Dalriza.Record.RecordGridInsertMode.InsertBefore); break;

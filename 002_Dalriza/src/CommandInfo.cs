@@ -44,7 +44,7 @@ public class CommandInfo
 	/// <summary>
 	/// The command id.
 	/// </summary>
-	public long a()
+	public long GetCommandId()
 	{
 		return mId;
 	}
@@ -52,7 +52,7 @@ public class CommandInfo
 	/// <summary>
 	/// The description shown in the customizer and the status bar.
 	/// </summary>
-	public string c()
+	public string GetDescription()
 	{
 		return mDescription;
 	}
@@ -60,7 +60,7 @@ public class CommandInfo
 	/// <summary>
 	/// Ties the command to a context.
 	/// </summary>
-	public void a(HierarchyNode context)
+	public void SetContext(HierarchyNode context)
 	{
 		mContext = context;
 	}
@@ -68,12 +68,12 @@ public class CommandInfo
 	/// <summary>
 	/// Forgets the shortcuts of the previous scheme.
 	/// </summary>
-	public void cxi()
+	public void ClearShortcuts()
 	{
 		mShortcuts.Clear();
 	}
 
-	public void a(Shortcut2 shortcut)
+	public void AddShortcut(Shortcut2 shortcut)
 	{
 		mShortcuts.Add(shortcut);
 	}
@@ -86,7 +86,7 @@ public class CommandInfo
 	/// <summary>
 	/// True when the command has a shortcut or a shortcut text to show.
 	/// </summary>
-	public bool b()
+	public bool HasShortcut()
 	{
 		return mShortcuts.Count > 0 || mShortcutText != null;
 	}
@@ -94,12 +94,12 @@ public class CommandInfo
 	/// <summary>
 	/// Sets the text shown in place of a shortcut, for keys the control handles itself.
 	/// </summary>
-	public void d(string text)
+	public void SetShortcutText(string text)
 	{
 		mShortcutText = text;
 	}
 
-	public string e()
+	public string GetShortcutText()
 	{
 		return mShortcutText;
 	}
@@ -108,7 +108,7 @@ public class CommandInfo
 	/// The shortcut that applies in the context: the one of the nearest enclosing context, else
 	/// one without a context. Null when none applies.
 	/// </summary>
-	public Shortcut2 cxk(HierarchyNode context)
+	public Shortcut2 GetShortcutFor(HierarchyNode context)
 	{
 		Shortcut2 best = null;
 		int bestDepth = -1;
@@ -133,9 +133,9 @@ public class CommandInfo
 	/// <summary>
 	/// The status bar text: the description, followed by the shortcut for the context.
 	/// </summary>
-	public string cxj(HierarchyNode context)
+	public string GetStatusBarText(HierarchyNode context)
 	{
-		Shortcut2 shortcut = cxk(context);
+		Shortcut2 shortcut = GetShortcutFor(context);
 		string text = mDescription != null ? mDescription : mName;
 		if (shortcut != null)
 		{
@@ -147,7 +147,7 @@ public class CommandInfo
 	/// <summary>
 	/// Replaces the pattern in the name and the description.
 	/// </summary>
-	public void a(Regex pattern, string replacement)
+	public void ReplaceInNameAndDescription(Regex pattern, string replacement)
 	{
 		if (mName != null)
 		{

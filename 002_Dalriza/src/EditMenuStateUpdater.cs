@@ -12,7 +12,7 @@ using TXTextControl;
 		if (item == null)
 			return;
 
-		long commandId = command.a();
+		long commandId = command.GetCommandId();
 
 		// The undo branch checks the focused TextControl first, so the editor's own undo history
 		// wins over the shared undo manager whenever a text editor has focus.
@@ -141,7 +141,7 @@ using TXTextControl;
 	{
 		if (item == null)
 			return;
-		long commandId = command.a();
+		long commandId = command.GetCommandId();
 		if (commandId == ((long) 0x100002710)) {
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (undoStack != null) {
@@ -186,7 +186,7 @@ using TXTextControl;
 	{
 		if (item == null)
 			return;
-		long commandId = command.a();
+		long commandId = command.GetCommandId();
 		if (commandId == ((long) 0x100002710)) {
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (action == null || !action.CanUndo()) {

@@ -369,14 +369,14 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			{
 				foreach (CommandInfo command in this.commandHash.Values)
 				{
-					command.cxi();
+					command.ClearShortcuts();
 
-					System.Collections.ArrayList arrayList = activeScheme.GetShortcutList(command.a());
+					System.Collections.ArrayList arrayList = activeScheme.GetShortcutList(command.GetCommandId());
 					if (arrayList != null)
 					{
 						foreach (Shortcut2 shortcut in arrayList)
 						{
-							command.a(shortcut);
+							command.AddShortcut(shortcut);
 							this.hotkeyRegistry.Register(command, shortcut);
 						}
 					}
@@ -495,7 +495,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 				{
 					toolBase.SharedProps.Shortcut = System.Windows.Forms.Shortcut.None;
 				}
-				toolBase.SharedProps.CustomizerDescription = command.c();
+				toolBase.SharedProps.CustomizerDescription = command.GetDescription();
 			}
 		}
 	}
@@ -512,10 +512,10 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 	public void RegisterCommand(CommandInfo command)
 	{
-		this.commandHash[command.a()] = command;
+		this.commandHash[command.GetCommandId()] = command;
 		if (CurrentContext != null)
 		{
-			command.a(CurrentContext);
+			command.SetContext(CurrentContext);
 		}
 	}
 
@@ -590,7 +590,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		CommandInfo command = this.FindCommand(commandId);
 		if (command != null)
 		{
-			command.d(argument);
+			command.SetShortcutText(argument);
 		}
 	}
 
@@ -600,7 +600,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		HierarchyNode context = GetContext(contextId);
 		// No null check is made here. An unknown command id throws, and an unknown context id
 		// passes null to the command.
-		command.a(context);
+		command.SetContext(context);
 	}
 
 	public void ApplyCurrentContext(long commandId)
@@ -609,7 +609,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		HierarchyNode context = CurrentContext;
 		if (context != null)
 		{
-			command.a(context);
+			command.SetContext(context);
 		}
 	}
 
@@ -1024,7 +1024,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 		foreach (CommandInfo command in this.commandHash.Values)
 		{
-			command.a(pattern, newString);
+			command.ReplaceInNameAndDescription(pattern, newString);
 		}
 	}
 
@@ -1333,13 +1333,13 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			status.SaveStatusState();
 			if (command != null)
 			{
-				status.CurrentCommandStatusInformation(command.cxj(context), command, context);
+				status.CurrentCommandStatusInformation(command.GetStatusBarText(context), command, context);
 			}
 		}
 
 		if (command != null)
 		{
-			bool notify = this.IsCommandDisabled(command.a());
+			bool notify = this.IsCommandDisabled(command.GetCommandId());
 			bool onToolbar = e.Tool.OwningToolbar != null;
 
 			if (notify || onToolbar)
@@ -1362,7 +1362,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleAfterToolCloseupEvent(object sender, ToolDropdownEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1387,7 +1387,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 		CommandInfo command = this.FindToolCommand(e.Tool);
 
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1398,7 +1398,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleAfterToolDropdownEvent(object sender, ToolDropdownEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1449,7 +1449,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
 
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1530,7 +1530,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 					// The command is looked up again for the dropped-down tool itself. Inside the
 					// popup branch, command last held a child tool's command.
 					command = this.FindToolCommand(e.Tool, ultraToolbarsManager, tools);
-					if (command != null && IsCommandDisabled(command.a()))
+					if (command != null && IsCommandDisabled(command.GetCommandId()))
 					{
 						CommandEventArgs args = new CommandEventArgs(command, CommandEventCode.BeforeToolDropdown);
 						this.RouteNotify(command, args, router, e.Tool);
@@ -1567,7 +1567,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 					ICommandRouter router = GetManagerHandler(ultraToolbarsManager);
 
 					this.RouteExecute(command, e, router);
-					if (IsCommandDisabled(command.a()))
+					if (IsCommandDisabled(command.GetCommandId()))
 					{
 						this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.Click), router, e.Tool);
 					}
@@ -1579,7 +1579,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleToolDoubleClickEvent(object sender, ToolEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1590,7 +1590,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleToolKeyDownEvent(object sender, ToolKeyEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1601,7 +1601,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleToolKeyPressEvent(object sender, ToolKeyPressEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1612,7 +1612,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleToolKeyUpEvent(object sender, ToolKeyEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1623,7 +1623,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	private void HandleToolValueChangedEvent(object sender, ToolEventArgs e)
 	{
 		CommandInfo command = this.FindToolCommand(e.Tool);
-		if (command != null && IsCommandDisabled(command.a()))
+		if (command != null && IsCommandDisabled(command.GetCommandId()))
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
@@ -1975,37 +1975,37 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 	private void ApplyShortcutText(ToolBase tool, CommandInfo command)
 	{
-		bool hasShortcut = command.b();
+		bool hasShortcut = command.HasShortcut();
 
 		if (hasShortcut)
 		{
 			HierarchyNode context = FindFormContext();
-			Shortcut2 shortcut = command.cxk(context);
+			Shortcut2 shortcut = command.GetShortcutFor(context);
 
-			this.SetShortcutText(tool.SharedProps, shortcut, command.e(), hasShortcut);
+			this.SetShortcutText(tool.SharedProps, shortcut, command.GetShortcutText(), hasShortcut);
 
 			if (tool.UnderlyingTool != null)
 			{
-				this.SetShortcutText(tool.UnderlyingTool.SharedProps, shortcut, command.e(), hasShortcut);
+				this.SetShortcutText(tool.UnderlyingTool.SharedProps, shortcut, command.GetShortcutText(), hasShortcut);
 			}
 
 			if (tool.AttachedParentTool != null)
 			{
-				this.SetShortcutText(tool.AttachedParentTool.SharedProps, shortcut, command.e(), hasShortcut);
+				this.SetShortcutText(tool.AttachedParentTool.SharedProps, shortcut, command.GetShortcutText(), hasShortcut);
 			}
 		}
 		else
 		{
-			this.SetShortcutText(tool.SharedProps, null, command.e(), hasShortcut);
+			this.SetShortcutText(tool.SharedProps, null, command.GetShortcutText(), hasShortcut);
 
 			if (tool.UnderlyingTool != null)
 			{
-				this.SetShortcutText(tool.UnderlyingTool.SharedProps, null, command.e(), hasShortcut);
+				this.SetShortcutText(tool.UnderlyingTool.SharedProps, null, command.GetShortcutText(), hasShortcut);
 			}
 
 			if (tool.AttachedParentTool != null)
 			{
-				this.SetShortcutText(tool.AttachedParentTool.SharedProps, null, command.e(), hasShortcut);
+				this.SetShortcutText(tool.AttachedParentTool.SharedProps, null, command.GetShortcutText(), hasShortcut);
 			}
 		}
 	}

@@ -61,11 +61,11 @@ namespace Achieve.Tests
             HotkeyRegistry registry = new HotkeyRegistry();
             foreach (Shortcut2 shortcut in scheme.GetShortcutList(saveId))
             {
-                save.a(shortcut);
+                save.AddShortcut(shortcut);
                 registry.Register(save, shortcut);
             }
-            Assert.True(save.b());
-            Assert.Equal(new Shortcut2(Keys.Control | Keys.S), save.cxk(null));
+            Assert.True(save.HasShortcut());
+            Assert.Equal(new Shortcut2(Keys.Control | Keys.S), save.GetShortcutFor(null));
 
             ArrayList matches = registry.Match((int)Keys.S, Keys.Control, null);
             Assert.Single(matches);
