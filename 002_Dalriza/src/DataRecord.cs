@@ -143,7 +143,7 @@ public partial class DataRecord
 	/// </summary>
 	public virtual bool HasPotentialParentInCollection()
 	{
-		return a(ParentId);
+		return IdHasValue(ParentId);
 	}
 
 	internal void Attach(DataRow row, IRecordTable table)
@@ -197,7 +197,7 @@ public partial class DataRecord
 			{
 				return parentCollection.GetParentRecord(this);
 			}
-			return (recordTable != null && a(ParentId)) ? recordTable.GetBaseRecordWithId(ParentId) : null;
+			return (recordTable != null && IdHasValue(ParentId)) ? recordTable.GetBaseRecordWithId(ParentId) : null;
 		}
 		set
 		{
@@ -443,7 +443,7 @@ public partial class DataRecord
 		DataColumn column = GetParentColumn();
 		if (column != null && dataRow != null)
 		{
-			dataRow[column] = a(state) ? state : DBNull.Value;
+			dataRow[column] = IdHasValue(state) ? state : DBNull.Value;
 		}
 	}
 
@@ -696,7 +696,7 @@ public partial class DataRecord
 	/// </summary>
 	public bool CanOutdent
 	{
-		get { return a(ParentId) && ParentRecord != null; }
+		get { return IdHasValue(ParentId) && ParentRecord != null; }
 	}
 
 	/// <summary>
@@ -857,7 +857,7 @@ public partial class DataRecord
 	/// </summary>
 	public virtual DataRecord MakeTopLevelFromDrop(DataRecord target, bool rearrange, CompositeAction action, bool doUpdate)
 	{
-		if (action != null && a(ParentId))
+		if (action != null && IdHasValue(ParentId))
 		{
 			action.AddAction(new ParentStateAction(this));
 		}
@@ -1093,7 +1093,7 @@ public partial class DataRecord
 	/// <summary>
 	/// True for an id that names a record: not null, not DBNull and not an empty Guid.
 	/// </summary>
-	public static bool a(object id)
+	public static bool IdHasValue(object id)
 	{
 		if (id == null || id is DBNull)
 		{
@@ -1108,12 +1108,12 @@ public partial class DataRecord
 
 	public static bool IsValidId(object id)
 	{
-		return a(id);
+		return IdHasValue(id);
 	}
 
 	public static bool s_ObjectHasValue(object id)
 	{
-		return a(id);
+		return IdHasValue(id);
 	}
 
 	/// <summary>
@@ -1121,7 +1121,7 @@ public partial class DataRecord
 	/// </summary>
 	public static bool IsSpecialRecordId(Guid id)
 	{
-		return a(id);
+		return IdHasValue(id);
 	}
 
 	/// <summary>
@@ -1136,7 +1136,7 @@ public partial class DataRecord
 	/// <summary>
 	/// The searchable fields of a record class, from its [SearchableField] properties.
 	/// </summary>
-	public static ArrayList a(Type recordClass)
+	public static ArrayList GetSearchableFields(Type recordClass)
 	{
 		ArrayList list = new ArrayList();
 		if (recordClass == null)

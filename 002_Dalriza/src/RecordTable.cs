@@ -105,8 +105,8 @@ public partial class RecordTable : IRecordTable
 
 	public DataRecord GetBaseRecordWithId(object id)
 	{
-		// Ids rejected by DataRecord.a never reach the record store and yield null.
-		if (!DataRecord.a(id))
+		// Ids rejected by DataRecord.IdHasValue never reach the record store and yield null.
+		if (!DataRecord.IdHasValue(id))
 		{
 			return null;
 		}
@@ -295,7 +295,7 @@ public partial class RecordTable : IRecordTable
 		if (searchProperties == null)
 		{
 			// Search properties are computed once per table from the record class and then reused.
-			searchProperties = DataRecord.a(recordClass);
+			searchProperties = DataRecord.GetSearchableFields(recordClass);
 		}
 
 		ArrayList itbrs = SelectBase(rsc);
