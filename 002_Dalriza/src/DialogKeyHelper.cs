@@ -80,7 +80,7 @@ public partial class DialogKeyHelper
 	/// <summary>
 	/// True when the control is a text control (Select All and the clipboard commands apply).
 	/// </summary>
-	public static bool b(Control control)
+	public static bool IsTextControl(Control control)
 	{
 		return control is TextBoxBase || (control is ComboBox && ((ComboBox)control).DropDownStyle != ComboBoxStyle.DropDownList);
 	}
@@ -88,7 +88,7 @@ public partial class DialogKeyHelper
 	/// <summary>
 	/// True when the text control has selected text (Cut, Copy and Clear apply).
 	/// </summary>
-	public static bool c(Control control)
+	public static bool HasSelectedText(Control control)
 	{
 		if (control is TextBoxBase)
 		{
@@ -104,9 +104,9 @@ public partial class DialogKeyHelper
 	/// <summary>
 	/// True when the control is an editable text control and the clipboard holds text (Paste applies).
 	/// </summary>
-	public static bool d(Control control)
+	public static bool CanPasteText(Control control)
 	{
-		if (!b(control) || (control is TextBoxBase && ((TextBoxBase)control).ReadOnly))
+		if (!IsTextControl(control) || (control is TextBoxBase && ((TextBoxBase)control).ReadOnly))
 		{
 			return false;
 		}

@@ -87,7 +87,7 @@ using TXTextControl;
 						}
 					} else item.Enabled = false;
 					return;
-				} else if (DialogKeyHelper.b(control) && DialogKeyHelper.c(control)) {
+				} else if (DialogKeyHelper.IsTextControl(control) && DialogKeyHelper.HasSelectedText(control)) {
 					item.Enabled = true;
 					return;
 				}
@@ -97,12 +97,12 @@ using TXTextControl;
 				if (control is RecordGrid) {
 					// A grid enables this entry if either its own check or the dialog helper check
 					// passes. Any other control relies only on the helper check.
-					item.Enabled = ((RecordGrid) control).CanPasteText() || DialogKeyHelper.d(control);
+					item.Enabled = ((RecordGrid) control).CanPasteText() || DialogKeyHelper.CanPasteText(control);
 					return;
-				} else item.Enabled = DialogKeyHelper.d(control);
+				} else item.Enabled = DialogKeyHelper.CanPasteText(control);
 				return;
 			} else if (commandId == ((long) 0x10000271A)) {
-				item.Enabled = DialogKeyHelper.b(control);
+				item.Enabled = DialogKeyHelper.IsTextControl(control);
 				return;
 			} else if (commandId == ((long) 0x100002716)) {
 				// This entry only requires some focused control. A null control disables it.
