@@ -9,11 +9,11 @@ public interface IReport
 	/// <summary>
 	/// The processor that fills the report; it formats the field values.
 	/// </summary>
-	void a(ReportProcessor processor);
+	void SetProcessor(ReportProcessor processor);
 	/// <summary>
 	/// The options the report was last processed with.
 	/// </summary>
-	ReportProcessOptions a();
+	ReportProcessOptions GetProcessOptions();
 	void LoadTemplate(string fileName);
 	void LoadTemplateFromString(string template);
 	void SetReportObject(string name, object value);

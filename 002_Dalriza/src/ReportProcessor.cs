@@ -139,7 +139,7 @@ using System.Windows.Forms;
 					 // The sub-report is processed before it is loaded into the parent. The offset
 					 // returned is the last loaded one, or the incoming offset when records is
 					 // empty.
-					 subReport.ProcessReport( parentReport.a() );
+					 subReport.ProcessReport( parentReport.GetProcessOptions() );
 					 lastOffset = parentReport.LoadSubReport( subReport );
 					 }
 				 finally
@@ -172,7 +172,7 @@ using System.Windows.Forms;
 					 {
 					 // The report receives a reference back to this processor whenever a non-null
 					 // report is assigned.
-					 value.a( this );
+					 value.SetProcessor( this );
 					 }
 				 }
 			 }

@@ -31,12 +31,12 @@ public class TextControlReport : IReport, IDisposable
 		get { return textControl; }
 	}
 
-	public void a(ReportProcessor processor)
+	public void SetProcessor(ReportProcessor processor)
 	{
 		this.processor = processor;
 	}
 
-	public ReportProcessOptions a()
+	public ReportProcessOptions GetProcessOptions()
 	{
 		return options;
 	}
