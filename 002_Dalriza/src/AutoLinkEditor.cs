@@ -864,12 +864,12 @@ public class AutoLinkEditor : TXTextControl.TextControl
 		string alt = string.Empty;
 		using (LinkDialog straightURIDlg = new LinkDialog())
 		{
-			straightURIDlg.a(link);
-			straightURIDlg.b(alt);
+			straightURIDlg.SetLinkText(link);
+			straightURIDlg.SetAddress(alt);
 			if (AppInfo.ShowDialog(straightURIDlg, null) == DialogResult.OK)
 			{
-				link = straightURIDlg.a();
-				alt = straightURIDlg.b();
+				link = straightURIDlg.GetLinkText();
+				alt = straightURIDlg.GetAddress();
 				if (StringUtil.IsBlank(link))
 				{
 					link = alt;

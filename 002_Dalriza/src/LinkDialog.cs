@@ -22,27 +22,27 @@ public class LinkDialog : Form
 	/// <summary>
 	/// The text shown for the link (the editor's InsertLink makes it the link's text).
 	/// </summary>
-	public string a()
+	public string GetLinkText()
 	{
 		return txtText.Text;
 	}
 
-	public void a(string link)
+	public void SetLinkText(string text)
 	{
-		txtText.Text = link;
+		txtText.Text = text;
 	}
 
 	/// <summary>
 	/// The link's address (its target).
 	/// </summary>
-	public string b()
+	public string GetAddress()
 	{
 		return txtAddress.Text;
 	}
 
-	public void b(string alt)
+	public void SetAddress(string address)
 	{
-		txtAddress.Text = alt;
+		txtAddress.Text = address;
 	}
 
 	private void InitializeComponent()
