@@ -22,7 +22,7 @@ public class MessageFormatter
 		return string.Format(CultureInfo.CurrentCulture, text, args);
 	}
 
-	public static string a(string key, string defaultText, object[] args)
+	public static string FormatWithArguments(string key, string defaultText, object[] args)
 	{
 		return Format(key, defaultText, args);
 	}

@@ -120,7 +120,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		string fallback = StringDecryptor.Decrypt("ᒑᓤᒙᓦᒒᒉᓠᓊᓜᒉᓙᓛᓎᓜᓜᓎᓍᒗᒉᓀᓊᓒᓝᓒᓗᓐᒉᓏᓘᓛᒉᓜᓎᓌᓘᓗᓍᒉᓔᓎᓢᒉᓘᓏᒉᓌᓑᓘᓛᓍᒗᒗᒗ");
 		object[] args = new object[1];
 		args[0] = text;
-		return MessageFormatter.a(key, fallback, args);
+		return MessageFormatter.FormatWithArguments(key, fallback, args);
 	}
 
 	public static string FormatMessage(string text, string text2)
@@ -130,7 +130,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		object[] args = new object[2];
 		args[0] = text;
 		args[1] = text2;
-		return MessageFormatter.a(key, fallback, args);
+		return MessageFormatter.FormatWithArguments(key, fallback, args);
 	}
 
 	#endregion
