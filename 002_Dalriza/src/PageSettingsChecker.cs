@@ -11,7 +11,7 @@ public class PageSettingsChecker
 	{
 	}
 
-	public static bool a(PageSettings settings)
+	public static bool CanRead(PageSettings settings)
 	{
 		if (settings == null)
 		{

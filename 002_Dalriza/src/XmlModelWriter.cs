@@ -186,7 +186,7 @@ public class XmlModelWriter : IModelWriter
 	{
 		// When the check fails nothing is written, not even the named element, so the reader's
 		// PageSettings(name, ...) would fail to find it.
-		if (PageSettingsChecker.a(val))
+		if (PageSettingsChecker.CanRead(val))
 		{
 			writer.WriteStartElement(name);
 				Write(StringDecryptor.Decrypt("ᒬᓘᓕᓘᓛ"), val.Color);
