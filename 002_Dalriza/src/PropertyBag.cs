@@ -26,7 +26,7 @@ public class PropertyBag : ICustomTypeDescriptor
 	/// <summary>
 	/// The specs of the bag's properties.
 	/// </summary>
-	public PropertySpecCollection a()
+	public PropertySpecCollection GetPropertySpecs()
 	{
 		return properties;
 	}
@@ -34,7 +34,7 @@ public class PropertyBag : ICustomTypeDescriptor
 	/// <summary>
 	/// The bag as one line of text: each property's value as its converter writes it.
 	/// </summary>
-	public string b()
+	public string GetValuesText()
 	{
 		string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator + " ";
 		string text = "";
@@ -51,10 +51,10 @@ public class PropertyBag : ICustomTypeDescriptor
 	}
 
 	/// <summary>
-	/// Sets the properties from text in the form b() gives, one value per property in order.
+	/// Sets the properties from text in the form GetValuesText() gives, one value per property in order.
 	/// Read-only properties and values the text leaves out are skipped.
 	/// </summary>
-	public void b(string text)
+	public void SetValuesFromText(string text)
 	{
 		if (text == null)
 			return;

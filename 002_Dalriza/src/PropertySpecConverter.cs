@@ -43,7 +43,7 @@ public class PropertySpecConverter : ExpandableObjectConverter
 		PropertyBag table = context.Instance as PropertyBag;
 		if (table != null)
 		{
-			table.b((string)o);
+			table.SetValuesFromText((string)o);
 			return table;
 		}
 
@@ -63,7 +63,7 @@ public class PropertySpecConverter : ExpandableObjectConverter
 			{
 				// Only used for a PropertyBag instance. Anything else falls back to the base
 				// conversion.
-				return table.b();
+				return table.GetValuesText();
 			}
 		}
 

@@ -14,7 +14,7 @@ public class PropertyTable : PropertyValueBag
 	
 	public virtual void Clear()
 	{
-		this.a().Clear();
+		this.GetPropertySpecs().Clear();
 		values.Clear();
         tables.Clear();
 	}
@@ -38,7 +38,7 @@ public class PropertyTable : PropertyValueBag
 	public virtual void AddTable(PropertySpec psi, PropertyTable item)
 	{
 		item.SetName(psi.GetName());
-		this.a().Add(psi);
+		this.GetPropertySpecs().Add(psi);
 
         // The child is kept both as a value and in tables, so the value lookup and GetTable both
         // find it.
@@ -56,7 +56,7 @@ public class PropertyTable : PropertyValueBag
 
 	public virtual void InitializeValues(object obj)
 	{
-		foreach(PropertySpec psi in this.a())
+		foreach(PropertySpec psi in this.GetPropertySpecs())
 		{
 			if (psi.PropertyInfo != null)
 			{
@@ -123,7 +123,7 @@ public class PropertyTable : PropertyValueBag
 
 		// The sender is found by the name AddTable gave it. A table not registered here is
 		// ignored.
-		PropertySpec psi = this.a().GetPropertySpec(table.GetName());
+		PropertySpec psi = this.GetPropertySpecs().GetPropertySpec(table.GetName());
 		if (psi != null)
 		{
 			// Puts this level's spec at the front of the path, then raises from this table so its
