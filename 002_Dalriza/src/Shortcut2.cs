@@ -60,7 +60,7 @@ public class Shortcut2
 	/// <summary>
 	/// True when the shortcut is a chord, so its first key only starts it.
 	/// </summary>
-	public bool a()
+	public bool IsChord()
 	{
 		return mSecond != Keys.None;
 	}
@@ -68,7 +68,7 @@ public class Shortcut2
 	/// <summary>
 	/// True when the key completes this chord.
 	/// </summary>
-	public bool a(int keyCode, Keys modifiers)
+	public bool CompletesChord(int keyCode, Keys modifiers)
 	{
 		return mSecond != Keys.None && (Keys)(keyCode | (int)modifiers) == mSecond;
 	}

@@ -1862,7 +1862,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		bool hasMatchedNotEnded = false;
 		foreach (Shortcut2 shortcut in matches)
 		{
-			if (dontRestrictYet && shortcut.a())
+			if (dontRestrictYet && shortcut.IsChord())
 			{
 				chordKeys.Add(shortcut);
 				hasMatchedNotEnded = true;
@@ -1910,7 +1910,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		System.Collections.ArrayList matches = new ArrayList(chordKeys.Count);
 		foreach (Shortcut2 shortcut in chordKeys)
 		{
-			if (shortcut.a(keyCode, modifiers))
+			if (shortcut.CompletesChord(keyCode, modifiers))
 			{
 				matches.Add(shortcut);
 			}

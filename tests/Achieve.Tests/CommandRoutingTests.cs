@@ -88,9 +88,9 @@ namespace Achieve.Tests
             Shortcut2 chord = new Shortcut2(Keys.Control | Keys.K, Keys.Control | Keys.C);
             scheme.AssignShortcut(42L, chord);
 
-            Assert.True(chord.a());
-            Assert.True(chord.a((int)Keys.C, Keys.Control));
-            Assert.False(chord.a((int)Keys.D, Keys.Control));
+            Assert.True(chord.IsChord());
+            Assert.True(chord.CompletesChord((int)Keys.C, Keys.Control));
+            Assert.False(chord.CompletesChord((int)Keys.D, Keys.Control));
             Assert.True(scheme.HasShortcut(new Shortcut2(Keys.Control | Keys.K, Keys.Control | Keys.C)));
             Assert.False(scheme.HasShortcut(new Shortcut2(Keys.Control | Keys.K)));
         }
