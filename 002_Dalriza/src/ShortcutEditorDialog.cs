@@ -51,7 +51,7 @@ public class ShortcutEditorDialog : Form
 	/// <summary>
 	/// Fills the dialog from the router's commands and active scheme.
 	/// </summary>
-	public void a()
+	public void LoadCommands()
 	{
 		commandList.Items.Clear();
 		foreach (CommandInfo command in ShortcutRouter.Instance.GetCommands())

@@ -2094,7 +2094,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 	{
 		using (ShortcutEditorDialog dialog = new ShortcutEditorDialog())
 		{
-			dialog.a();
+			dialog.LoadCommands();
 			dialog.ShowDialog();
 		}
 	}
