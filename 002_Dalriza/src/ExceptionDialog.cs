@@ -270,7 +270,7 @@ public class ExceptionDialog : Form
 		// The report viewer is modal and disposed on close.
 		using (ReportDialog reportDialog = new ReportDialog())
 		{
-			reportDialog.a(this.reportText);
+			reportDialog.SetReportText(this.reportText);
 			reportDialog.ShowDialog();
 		}
 	}

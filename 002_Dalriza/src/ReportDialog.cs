@@ -15,7 +15,7 @@ public class ReportDialog : Form
 		InitializeComponent();
 	}
 
-	public void a(string reportText)
+	public void SetReportText(string reportText)
 	{
 		txtReport.Text = reportText;
 		txtReport.Select(0, 0);
