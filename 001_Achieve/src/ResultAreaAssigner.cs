@@ -206,7 +206,7 @@ class ResultAreaAssigner
 	}
 }
 
-public class SplashForm : ep
+public class SplashForm : AutoCloseForm
 {
     private Infragistics.Win.UltraWinEditors.UltraPictureBox objPictureBox;
     private System.ComponentModel.Container components;
@@ -239,7 +239,7 @@ public class SplashForm : ep
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SplashForm));
         this.objPictureBox = new Infragistics.Win.UltraWinEditors.UltraPictureBox();
         this.SuspendLayout();
-            this.a.Enabled = true;
+            this.closeTimer.Enabled = true;
             // 
             // objPictureBox
             // 

@@ -6,15 +6,15 @@ using System.Windows.Forms;
 /// A form that closes itself: its timer, once enabled, closes it at the first tick, and a click on
 /// the form closes it sooner.
 /// </summary>
-public class ep : Form
+public class AutoCloseForm : Form
 {
     private IContainer timerComponents = new Container();
-    protected Timer a;
+    protected Timer closeTimer;
 
-    public ep()
+    public AutoCloseForm()
     {
-        a = new Timer(timerComponents);
-        a.Tick += new EventHandler(OnTimerTick);
+        closeTimer = new Timer(timerComponents);
+        closeTimer.Tick += new EventHandler(OnTimerTick);
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public class ep : Form
     /// </summary>
     protected void CloseAfter(int milliseconds)
     {
-        a.Interval = milliseconds;
+        closeTimer.Interval = milliseconds;
     }
 
     protected override void OnControlAdded(ControlEventArgs e)
@@ -39,7 +39,7 @@ public class ep : Form
 
     private void OnTimerTick(object sender, EventArgs e)
     {
-        a.Enabled = false;
+        closeTimer.Enabled = false;
         Close();
     }
 
