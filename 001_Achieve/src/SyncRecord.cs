@@ -76,7 +76,7 @@ using Dalriza.Achieve.Sync;
 			return false;
 		}
 
-		public class RecordProxy : SyncRecordBase.ve
+		public class RecordProxy : SyncRecordBase.RecordProxyBase
 		{
 			public RecordProxy()
 			{

@@ -140,7 +140,7 @@ namespace Dalriza.Achieve.Sync
 			get { return (ProjectDataSet)this.DatabaseBase; }
 		}
 
-		public class ve
+		public class RecordProxyBase
 		{
 		}
 	}
