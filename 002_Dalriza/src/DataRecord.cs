@@ -425,7 +425,7 @@ public partial class DataRecord
 	/// <summary>
 	/// Called when a field of the record changed.
 	/// </summary>
-	public virtual void cvt()
+	public virtual void OnFieldChanged()
 	{
 	}
 

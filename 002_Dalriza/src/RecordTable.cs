@@ -341,7 +341,7 @@ public partial class RecordTable : IRecordTable
 		{
 			if (record != null && action == DataRowAction.Change)
 			{
-				record.cvt();
+				record.OnFieldChanged();
 			}
 
 			if (this.recordChanged != null)
@@ -417,7 +417,7 @@ public partial class RecordTable : IRecordTable
 		if (this.detailRecordChanged != null)
 			this.detailRecordChanged(this, new RecordChangeArgs(record, action, par_id, org_id));
 
-		// A changed detail record also marks its parent record through cvt, except during a bulk
+		// A changed detail record also marks its parent record through OnFieldChanged, except during a bulk
 		// load.
 		if ((!inTableOperation) && (action == DataRowAction.Change))
 		{
@@ -425,7 +425,7 @@ public partial class RecordTable : IRecordTable
 
 			if (parent != null)
 			{
-				parent.cvt();
+				parent.OnFieldChanged();
 			}
 		}
 	}
