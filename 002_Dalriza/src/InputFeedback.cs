@@ -26,7 +26,7 @@ public class InputFeedback
 	/// <summary>
 	/// A shortcut or chord that matches no command.
 	/// </summary>
-	public static void czo()
+	public static void RejectShortcut()
 	{
 		Win32Helper.PlaySystemBeep(MessageBeepType.Simple);
 	}

@@ -257,7 +257,7 @@ public partial class RecordGrid : UltraGrid {
 				} else if (!base.ActiveCell.IsInEditMode) {
 					// Left with no edit in progress goes to the parent record only on Ctrl+Left or
 					// from the first cell; otherwise the base grid moves the cell. When there is
-					// no parent, InputFeedback.czo is called.
+					// no parent, InputFeedback.RejectShortcut is called.
 					if (!e.Control && !atFirstCell) {
 						break;
 					}
@@ -265,7 +265,7 @@ public partial class RecordGrid : UltraGrid {
 						if (base.ActiveCell.Row.ParentRow != null) {
 							ActivateRow(base.ActiveCell.Row.ParentRow);
 						} else {
-							InputFeedback.czo();
+							InputFeedback.RejectShortcut();
 						}
 					}
 					e.Handled = true;
@@ -278,7 +278,7 @@ public partial class RecordGrid : UltraGrid {
 					if (base.ActiveRow.ParentRow != null) {
 						ActivateRow(base.ActiveRow.ParentRow);
 					} else {
-						InputFeedback.czo();
+						InputFeedback.RejectShortcut();
 					}
 				}
 				e.Handled = true;

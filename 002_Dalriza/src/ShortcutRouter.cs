@@ -1794,7 +1794,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		{
 			// Cancelling also tells the notifier, passing Escape as the second key, so the UI can
 			// clear its pending chord display.
-			InputFeedback.czo();
+			InputFeedback.RejectShortcut();
 
 			FindFormContext();
 			IChordNotifier notifier = FindChordNotifier();
@@ -1828,7 +1828,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 			matches = this.MatchChordKeys(keyCode, modifiers);
 			if (matches == null || matches.Count == 0)
 			{
-				InputFeedback.czo();
+				InputFeedback.RejectShortcut();
 
 				if (notifier != null)
 				{
