@@ -2,9 +2,9 @@ using System;
 
 public partial class IssueRecordView:DataViewRecordList
 {
-	private System.Object fkj;
-	private System.Object b;
-	private ProjectDataSet fki;
+	private System.Object defaultProjectId;
+	private System.Object defaultParentIssueId;
+	private ProjectDataSet database;
 
 	/// <summary>
 	/// Registers this view with the given selection criteria before Initialize runs, so the initial
@@ -118,32 +118,32 @@ public partial class IssueRecordView:DataViewRecordList
 	public virtual System.Object DefaultProjectId
 	{
 		get
-		{return fkj;}
+		{return defaultProjectId;}
 		set
-		{fkj=value;}
+		{defaultProjectId=value;}
 	}
 	
 	public virtual System.Object DefaultParentIssueId
 	{
 		get
-		{return this.b;}
+		{return this.defaultParentIssueId;}
 		set
-		{this.b=value;}
+		{this.defaultParentIssueId=value;}
 	}
 	
 	public virtual ProjectDataSet Database
 	{
 		get
-		{return fki;}
+		{return database;}
 		set
-		{fki=value;}
+		{database=value;}
 	}
 	
 	public override IRecordTable DatabaseTable
 	{
 		get
 		{
-			return ((ProjectDataSet)fki).ProjectIssues;
+			return ((ProjectDataSet)database).ProjectIssues;
 		}
 	}
 }

@@ -2,9 +2,9 @@ using System;
 
 public partial class RiskRecordView:DataViewRecordList
 {
-	private System.Object fkh;
-	private System.Object b;
-	private ProjectDataSet fkg;
+	private System.Object defaultProjectId;
+	private System.Object defaultParentRiskId;
+	private ProjectDataSet database;
 
 	/// <summary>
 	/// Registers this view with the given selection criteria before Initialize runs, so the initial
@@ -119,32 +119,32 @@ public partial class RiskRecordView:DataViewRecordList
 	public virtual System.Object DefaultProjectId
 	{
 		get
-		{return fkh;}
+		{return defaultProjectId;}
 		set
-		{fkh=value;}
+		{defaultProjectId=value;}
 	}
 	
 	public virtual System.Object DefaultParentRiskId
 	{
 		get
-		{return this.b;}
+		{return this.defaultParentRiskId;}
 		set
-		{this.b=value;}
+		{this.defaultParentRiskId=value;}
 	}
 	
 	public virtual ProjectDataSet Database
 	{
 		get
-		{return fkg;}
+		{return database;}
 		set
-		{fkg=value;}
+		{database=value;}
 	}
 	
 	public override IRecordTable DatabaseTable
 	{
 		get
 		{
-			return ((ProjectDataSet)fkg).ProjectRisks;
+			return ((ProjectDataSet)database).ProjectRisks;
 		}
 	}
 }
