@@ -12,7 +12,7 @@ public partial class ProjectForm : WizardForm {
     /// did not handle it.
     /// </summary>
     protected override bool RouteFormCommand(CommandInfo subordinate, CommandHandleCode code, Object data) {
-        bool handled = hdn.Handle(this, subordinate, code, data);
+        bool handled = commandRouter.Handle(this, subordinate, code, data);
         if (handled == false) {
             handled = base.RouteFormCommand(subordinate, code, data);
         }
@@ -38,16 +38,16 @@ public partial class ProjectForm : WizardForm {
         SetDirty(false);
 
         ProjectRecord3 project = Document.GetCaptureProject(true);
-        hdx = project.ProjectId;
+        currentProjectId = project.ProjectId;
     }
 
     protected override void InitializeFormControls() {
         AddStandardMenus(false, -1, false, false, false, false);
         AddWizardMenu(2, false, true);
         RegisterTab(0L,
-            (System.Windows.Forms.Control) hdt);
+            (System.Windows.Forms.Control) tasksPage);
         SetActiveTab(
-            (System.Windows.Forms.Control) hdt);
+            (System.Windows.Forms.Control) tasksPage);
         base.InitializeFormControls();
     }
     /// <summary>
@@ -59,7 +59,7 @@ public partial class ProjectForm : WizardForm {
 
         RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
         selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equals, 
-                hdx);
+                currentProjectId);
 
         ClonedDatabase.Tasks.LoadRecords(
                 MainDatabase.Tasks, selectCriteria);
@@ -87,34 +87,34 @@ public partial class ProjectForm : WizardForm {
 
     protected override void Dispose(bool disposing) {
         if (disposing) {
-            if (hdw != null) hdw.Dispose();
+            if (components != null) components.Dispose();
         }
         base.Dispose( disposing );
     }
 
     public System.Guid GetProjectId()
     {
-        return hdx;
+        return currentProjectId;
     }
 
     public void SetProjectId(System.Guid projectId)
     {
-        hdx = projectId;
+        currentProjectId = projectId;
     }
 
     protected override Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager
     {
-        get { return hdp; }
+        get { return toolbarsManager; }
     }
 
     protected override Infragistics.Win.UltraWinStatusBar.UltraStatusBar StatusBar
     {
-        get { return hdo; }
+        get { return statusBar; }
     }
 
     protected override ActiproSoftware.UIStudio.TabStrip.TabStrip TabStrip
     {
-        get { return hdu; }
+        get { return tabStrip; }
     }
 
     protected override int ApplicationFormId
@@ -123,7 +123,7 @@ public partial class ProjectForm : WizardForm {
     }
 
     static ProjectForm() {
-        hdn = new AttributeCommandRouter(typeof(ProjectForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+        commandRouter = new AttributeCommandRouter(typeof(ProjectForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
     }
 
     /// <summary>
@@ -143,88 +143,88 @@ public partial class ProjectForm : WizardForm {
 // the status bar, as in the next action capture wizard (WizardMainForm).
 public partial class ProjectForm
 {
-	private static AttributeCommandRouter hdn;
+	private static AttributeCommandRouter commandRouter;
 
-	private System.Guid hdx;
-	private System.ComponentModel.IContainer hdw;
-	private UltraToolbarsManager hdp;
+	private System.Guid currentProjectId;
+	private System.ComponentModel.IContainer components;
+	private UltraToolbarsManager toolbarsManager;
 	private UltraToolbarsDockArea leftDockArea;
 	private UltraToolbarsDockArea rightDockArea;
 	private UltraToolbarsDockArea topDockArea;
 	private UltraToolbarsDockArea bottomDockArea;
-	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar hdo;
-	private ActiproSoftware.UIStudio.TabStrip.TabStrip hdu;
+	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
+	private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage tasksTabPage;
-	private ProjectStrategiesForm hdt;
+	private ProjectStrategiesForm tasksPage;
 
 	private void InitializeComponent()
 	{
-		this.hdw = new System.ComponentModel.Container();
+		this.components = new System.ComponentModel.Container();
 		UltraToolbar mainMenu = new UltraToolbar("MenuToolbar");
 		UltraToolbar standardBar = new UltraToolbar(StringDecoder.Decode("ᒼᓝᓊᓗᓍᓊᓛᓍᒽᓘᓘᓕᓋᓊᓛ"));
-		this.hdp = new UltraToolbarsManager(this.hdw);
+		this.toolbarsManager = new UltraToolbarsManager(this.components);
 		this.leftDockArea = new UltraToolbarsDockArea();
 		this.rightDockArea = new UltraToolbarsDockArea();
 		this.topDockArea = new UltraToolbarsDockArea();
 		this.bottomDockArea = new UltraToolbarsDockArea();
-		this.hdo = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
-		this.hdu = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
+		this.statusBar = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
+		this.tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
 		this.tasksTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
-		this.hdt = new ProjectStrategiesForm();
-		((System.ComponentModel.ISupportInitialize)(this.hdp)).BeginInit();
-		((System.ComponentModel.ISupportInitialize)(this.hdu)).BeginInit();
-		this.hdu.SuspendLayout();
+		this.tasksPage = new ProjectStrategiesForm();
+		((System.ComponentModel.ISupportInitialize)(this.toolbarsManager)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
+		this.tabStrip.SuspendLayout();
 		this.tasksTabPage.SuspendLayout();
 		this.SuspendLayout();
-		// hdp (toolbars)
-		this.hdp.DockWithinContainer = this;
-		this.hdp.ShowFullMenusDelay = 500;
+		// toolbarsManager (toolbars)
+		this.toolbarsManager.DockWithinContainer = this;
+		this.toolbarsManager.ShowFullMenusDelay = 500;
 		mainMenu.DockedColumn = 0;
 		mainMenu.DockedRow = 0;
 		mainMenu.IsMainMenuBar = true;
 		mainMenu.Text = "Main Menu";
 		standardBar.DockedColumn = 0;
 		standardBar.DockedRow = 1;
-		this.hdp.Toolbars.AddRange(new UltraToolbar[] { mainMenu, standardBar });
+		this.toolbarsManager.Toolbars.AddRange(new UltraToolbar[] { mainMenu, standardBar });
 		// dock areas
 		this.leftDockArea.DockedPosition = DockedPosition.Left;
-		this.leftDockArea.ToolbarsManager = this.hdp;
+		this.leftDockArea.ToolbarsManager = this.toolbarsManager;
 		this.rightDockArea.DockedPosition = DockedPosition.Right;
-		this.rightDockArea.ToolbarsManager = this.hdp;
+		this.rightDockArea.ToolbarsManager = this.toolbarsManager;
 		this.topDockArea.DockedPosition = DockedPosition.Top;
-		this.topDockArea.ToolbarsManager = this.hdp;
+		this.topDockArea.ToolbarsManager = this.toolbarsManager;
 		this.bottomDockArea.DockedPosition = DockedPosition.Bottom;
-		this.bottomDockArea.ToolbarsManager = this.hdp;
-		// hdo (status bar)
-		this.hdo.Name = "statusBar";
-		this.hdo.Size = new System.Drawing.Size(712, 23);
-		// hdt (the tasks page)
-		((DetailRecordController)this.hdt).DetailSyncEnabled = true;
-		this.hdt.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.hdt.Name = "tasksPage";
+		this.bottomDockArea.ToolbarsManager = this.toolbarsManager;
+		// statusBar (status bar)
+		this.statusBar.Name = "statusBar";
+		this.statusBar.Size = new System.Drawing.Size(712, 23);
+		// tasksPage (the tasks page)
+		((DetailRecordController)this.tasksPage).DetailSyncEnabled = true;
+		this.tasksPage.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.tasksPage.Name = "tasksPage";
 		// tasksTabPage
-		this.tasksTabPage.Controls.Add(this.hdt);
+		this.tasksTabPage.Controls.Add(this.tasksPage);
 		this.tasksTabPage.Key = "TasksPage";
 		this.tasksTabPage.Name = "tasksTabPage";
 		this.tasksTabPage.Text = "Tasks";
-		// hdu (tab strip)
-		this.hdu.Controls.Add(this.tasksTabPage);
-		this.hdu.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.hdu.Name = "tabStrip";
-		this.hdu.Renderer = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();
+		// tabStrip (tab strip)
+		this.tabStrip.Controls.Add(this.tasksTabPage);
+		this.tabStrip.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.tabStrip.Name = "tabStrip";
+		this.tabStrip.Renderer = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();
 		// ProjectForm
 		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 		this.ClientSize = new System.Drawing.Size(712, 480);
-		this.Controls.Add(this.hdu);
+		this.Controls.Add(this.tabStrip);
 		this.Controls.Add(this.leftDockArea);
 		this.Controls.Add(this.rightDockArea);
 		this.Controls.Add(this.topDockArea);
 		this.Controls.Add(this.bottomDockArea);
-		this.Controls.Add(this.hdo);
+		this.Controls.Add(this.statusBar);
 		this.Name = "ProjectForm";
-		((System.ComponentModel.ISupportInitialize)(this.hdp)).EndInit();
-		((System.ComponentModel.ISupportInitialize)(this.hdu)).EndInit();
-		this.hdu.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.toolbarsManager)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).EndInit();
+		this.tabStrip.ResumeLayout(false);
 		this.tasksTabPage.ResumeLayout(false);
 		this.ResumeLayout(false);
 	}
