@@ -15,11 +15,11 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
 
             // The source starts with no criteria. Until the project filter below is applied, it is
             // not narrowed.
-            hed = new TaskCollection(ClonedDatabaseConnection(), null);
-            hed.FilterOnProjectId(base.DetailSyncEnabled().GetProjectId());
+            tasks = new TaskCollection(ClonedDatabaseConnection(), null);
+            tasks.FilterOnProjectId(base.DetailSyncEnabled().GetProjectId());
 
-            hea.SetDataSource(hed);
-            hea.ApplyGridLayout(this.CurrentDocument().GetGridLayout(8000L));
+            tasksGrid.SetDataSource(tasks);
+            tasksGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(8000L));
         }
         // The wizard's items are the document's open projects (as in the next action capture
         // wizard); it starts on the project it was opened on.
@@ -38,7 +38,7 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
     protected override void SaveData() {
         base.SaveData();
         // Pushes pending grid edits to the source after the base save.
-        hea.UpdateData();
+        tasksGrid.UpdateData();
     }
     protected override bool ValidateData() {
         if (!base.ValidateData()) return false;
@@ -50,7 +50,7 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
     /// </summary>
     protected override void SaveItemInfo() {
         base.SaveItemInfo();
-        hea.UpdateData();
+        tasksGrid.UpdateData();
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
     /// </summary>
     protected override void UpdateItemInfo() {
         base.UpdateItemInfo();
-        if (hed == null || GetItemList() == null || GetItemList().Count == 0) return;
+        if (tasks == null || GetItemList() == null || GetItemList().Count == 0) return;
         ProjectRecord3 project = (ProjectRecord3)GetItemList()[CurrentItemNumber];
         base.DetailSyncEnabled().SetProjectId(project.ProjectId);
         RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
@@ -70,11 +70,11 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
             ClonedDatabaseConnection().Tasks.LoadRecords(MainDatabaseConnection().Tasks, selectCriteria);
             base.DetailSyncEnabled().EndLoadData();
         }
-        hed.FilterOnProjectId(project.ProjectId);
+        tasks.FilterOnProjectId(project.ProjectId);
     }
     protected override void Dispose(bool disposing) {
         if (disposing) {
-            if (heb != null) heb.Dispose();
+            if (components != null) components.Dispose();
         }
         base.Dispose( disposing );
     }
@@ -94,25 +94,25 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
 /// </summary>
 public partial class ProjectStrategiesForm
 {
-	private System.ComponentModel.IContainer heb;
-	private RecordGrid hea;
-	private TaskCollection hed;
+	private System.ComponentModel.IContainer components;
+	private RecordGrid tasksGrid;
+	private TaskCollection tasks;
 
 	private void InitializeComponent()
 	{
-		this.heb = new System.ComponentModel.Container();
-		this.hea = new RecordGrid();
-		((System.ComponentModel.ISupportInitialize)(this.hea)).BeginInit();
+		this.components = new System.ComponentModel.Container();
+		this.tasksGrid = new RecordGrid();
+		((System.ComponentModel.ISupportInitialize)(this.tasksGrid)).BeginInit();
 		this.SuspendLayout();
-		this.hea.Dock = DockStyle.Fill;
-		this.hea.Name = "tasksGrid";
-		this.hea.TabIndex = 0;
-		this.hea.SetCaption("Tasks");
-		this.hea.AddCellEditCompletedHandler(new ContextEventHandler(this.OnRecordUpdated));
-		this.Controls.Add(this.hea);
+		this.tasksGrid.Dock = DockStyle.Fill;
+		this.tasksGrid.Name = "tasksGrid";
+		this.tasksGrid.TabIndex = 0;
+		this.tasksGrid.SetCaption("Tasks");
+		this.tasksGrid.AddCellEditCompletedHandler(new ContextEventHandler(this.OnRecordUpdated));
+		this.Controls.Add(this.tasksGrid);
 		this.Name = "ProjectStrategiesForm";
 		this.Size = new System.Drawing.Size(496, 392);
-		((System.ComponentModel.ISupportInitialize)(this.hea)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.tasksGrid)).EndInit();
 		this.ResumeLayout(false);
 	}
 }

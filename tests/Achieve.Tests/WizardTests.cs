@@ -284,7 +284,7 @@ namespace Achieve.Tests
             {
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
                 ProjectForm wizard = OpenWizard<ProjectForm>(main, Commands.ToolsProjectCaptureWizard);
-                RecordGrid grid = Field<RecordGrid>(Page(wizard), "hea");
+                RecordGrid grid = Field<RecordGrid>(Page(wizard), "tasksGrid");
                 Assert.Equal("Buy wood", GridNames(grid));
                 AddRow(wizard, grid, "Name", "Cut boards");
                 // The projects come in the table's order: the selected one may be the last.
