@@ -20,7 +20,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     private System.Data.DataTable chartData;
     private System.DateTime firstDate = System.DateTime.MinValue;
     private System.DateTime lastDate = System.DateTime.MaxValue;
-    private Metric3 hrl;
+    private Metric3 metric;
 
     public MetricChart() {
         this.InitializeComponent();
@@ -31,7 +31,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     /// the initial view.
     /// </summary>
     public void SetMetric(Metric3 metric) {
-        hrl = metric;
+        this.metric = metric;
         this.UpdateChart();
     }
 
@@ -57,20 +57,20 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     protected void UpdateChart() {
         // An invalid metric is dropped here, so later calls treat the panel as having no metric at
         // all.
-        if (this.hrl != null && !this.hrl.IsValid) {
-            this.hrl = null;
+        if (this.metric != null && !this.metric.IsValid) {
+            this.metric = null;
         }
         // A null metric passed to SetMetric also ends up here and shows the empty message.
-        if (this.hrl == null) {
+        if (this.metric == null) {
             this.ShowEmptyMessage();
             return;
         }
         this.ShowChart();
-        this.chart.TitleTop.Text = string.Format(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒣᒉᓤᒙᓦᒕᒉᒺᓞᓎᓜᓝᓒᓘᓗᒣᒉᓤᒚᓦ"), this.hrl.Title, this.hrl.Question);
+        this.chart.TitleTop.Text = string.Format(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒣᒉᓤᒙᓦᒕᒉᒺᓞᓎᓜᓝᓒᓘᓗᒣᒉᓤᒚᓦ"), this.metric.Title, this.metric.Question);
         this.chart.TitleTop.FontSizeBestFit = true;
         this.chart.TitleTop.HorizontalAlign = System.Drawing.StringAlignment.Center;
         this.chart.TitleTop.Visible = true;
-        this.chart.TitleLeft.Text = this.hrl.Units;
+        this.chart.TitleLeft.Text = this.metric.Units;
         this.chart.TitleLeft.FontSizeBestFit = true;
         this.chart.TitleLeft.VerticalAlign = System.Drawing.StringAlignment.Center;
         this.chart.TitleLeft.HorizontalAlign = System.Drawing.StringAlignment.Center;
@@ -84,7 +84,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         // weekly ticks.
         this.firstDate = System.DateTime.MaxValue;
         this.lastDate = System.DateTime.MinValue;
-        switch (this.hrl.Type) {
+        switch (this.metric.Type) {
             case Dalriza.Achieve.DGP.MetricType.Total:
                 this.LoadTotalData();
                 break;
@@ -105,10 +105,10 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         this.chart.Axis.Y.TickmarkStyle = Infragistics.UltraChart.Shared.Styles.AxisTickStyle.Smart;
         // Stored scales are floored at 0.001, so a saved zero or negative scale is never applied.
         // For example, a stored 0 becomes 0.001.
-        double xScale = System.Math.Max(0.001, this.hrl.GraphXScale);
-        double xScroll = this.hrl.GraphXScroll;
-        double yScale = System.Math.Max(0.001, this.hrl.GraphYScale);
-        double yScroll = this.hrl.GraphYScroll;
+        double xScale = System.Math.Max(0.001, this.metric.GraphXScale);
+        double xScroll = this.metric.GraphXScroll;
+        double yScale = System.Math.Max(0.001, this.metric.GraphYScale);
+        double yScroll = this.metric.GraphYScroll;
         // Each restore step sits in its own try. A value the chart rejects then leaves only that
         // one setting unchanged, and the remaining steps still run.
         try {
@@ -140,7 +140,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         table.Columns.Add(column);
         column = new System.Data.DataColumn(StringDecoder.Decode("ᒽᓊᓛᓐᓎᓝ"), typeof(double));
         table.Columns.Add(column);
-        EntryCollection entries = this.hrl.GetEntries();
+        EntryCollection entries = this.metric.GetEntries();
         double minValue = double.MaxValue;
         double maxValue = double.MinValue;
         System.DateTime entryDate;
@@ -209,7 +209,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         if (this.optionCheckBox.Checked) {
             table.Columns.Add(new System.Data.DataColumn(StringDecoder.Decode("ᒽᓊᓛᓐᓎᓝ"), typeof(double)));
         }
-        EntryCollection entries = this.hrl.GetEntries();
+        EntryCollection entries = this.metric.GetEntries();
         foreach (MetricTrackingEntry2 entry in entries) {
             System.DateTime entryDate = entry.EntryDateTime.Date;
             if (!DataRecord.IsValidDate(entryDate)) {
@@ -217,9 +217,9 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
             }
             System.Data.DataRow row = table.NewRow();
             row[0] = entryDate;
-            row[1] = cumulative ? entry.GetTotalValue(this.hrl, entries) : entry.Value;
+            row[1] = cumulative ? entry.GetTotalValue(this.metric, entries) : entry.Value;
             if (this.optionCheckBox.Checked) {
-                row[2] = cumulative ? entry.GetTotalTarget(this.hrl, entries) : entry.Target;
+                row[2] = cumulative ? entry.GetTotalTarget(this.metric, entries) : entry.Target;
             }
             table.Rows.Add(row);
             if (entryDate < this.firstDate) {
@@ -244,7 +244,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     }
 
     protected void ApplyTickmarkInterval() {
-        if (this.hrl == null || !this.hrl.IsValid) {
+        if (this.metric == null || !this.metric.IsValid) {
             return;
         }
         // An empty or single-day range gets one-week ticks.
@@ -460,13 +460,13 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     /// </summary>
     private void OnChartScaling(object sender, Infragistics.UltraChart.Shared.Events.ChartScrollScaleEventArgs e) {
         this.ApplyTickmarkInterval();
-        if (this.hrl != null && this.hrl.IsValid) {
+        if (this.metric != null && this.metric.IsValid) {
             // All four values are saved on the metric, so the next SetMetric or reload restores
             // the same view. Nothing is saved when no valid metric is set.
-            this.hrl.GraphXScale = this.chart.Axis.X.ScrollScale.Scale;
-            this.hrl.GraphXScroll = this.chart.Axis.X.ScrollScale.Scroll;
-            this.hrl.GraphYScale = this.chart.Axis.Y.ScrollScale.Scale;
-            this.hrl.GraphYScroll = this.chart.Axis.Y.ScrollScale.Scroll;
+            this.metric.GraphXScale = this.chart.Axis.X.ScrollScale.Scale;
+            this.metric.GraphXScroll = this.chart.Axis.X.ScrollScale.Scroll;
+            this.metric.GraphYScale = this.chart.Axis.Y.ScrollScale.Scale;
+            this.metric.GraphYScroll = this.chart.Axis.Y.ScrollScale.Scroll;
         }
     }
 
@@ -475,11 +475,11 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     /// with the chart.
     /// </summary>
     private void OnChartScrolling(object sender, Infragistics.UltraChart.Shared.Events.ChartScrollScaleEventArgs e) {
-        if (this.hrl != null && this.hrl.IsValid) {
-            this.hrl.GraphXScale = this.chart.Axis.X.ScrollScale.Scale;
-            this.hrl.GraphXScroll = this.chart.Axis.X.ScrollScale.Scroll;
-            this.hrl.GraphYScale = this.chart.Axis.Y.ScrollScale.Scale;
-            this.hrl.GraphYScroll = this.chart.Axis.Y.ScrollScale.Scroll;
+        if (this.metric != null && this.metric.IsValid) {
+            this.metric.GraphXScale = this.chart.Axis.X.ScrollScale.Scale;
+            this.metric.GraphXScroll = this.chart.Axis.X.ScrollScale.Scroll;
+            this.metric.GraphYScale = this.chart.Axis.Y.ScrollScale.Scale;
+            this.metric.GraphYScroll = this.chart.Axis.Y.ScrollScale.Scroll;
         }
     }
 }
