@@ -8,7 +8,7 @@ using Dalriza.Model.Persistence;
 [PersistentClass("{1DFEC407-EED7-4d8c-918E-B9A96CF90E79}", 0, StoreStructureLayout.Variable)]
 public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, IFieldDataStore, IFieldDataLoader, ISaveHooks, IObjectDataBinder
 {
-	private Hashtable aln;
+	private Hashtable hashtable;
 
 	public HashtableObjectStore()
 	{
@@ -18,17 +18,17 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 	public virtual bool PreSaveObjectData(SaveContext it)
 	{
-		if (aln != null)
+		if (hashtable != null)
 		{
 			// For example, a map of 3 entries becomes a 3-by-2 array: row i holds key i in column
 			// 0 and its value in column 1.
-			object[,] store = new object[aln.Count, 2];
+			object[,] store = new object[hashtable.Count, 2];
 
 			int index = 0;
-			foreach (object key in aln.Keys)
+			foreach (object key in hashtable.Keys)
 			{
 				store[index, 0] = key;
-				store[index, 1] = aln[key];
+				store[index, 1] = hashtable[key];
 
 				index++;
 
@@ -66,15 +66,15 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 	{
 		if (row_object != null)
 		{
-			if (aln == null)
+			if (hashtable == null)
 			{
-				aln = new Hashtable();
+				hashtable = new Hashtable();
 			}
 			else
 			{
 				// Reuses the existing map; the stored pairs replace its whole contents, and a
 				// duplicate key makes Hashtable.Add throw.
-				aln.Clear();
+				hashtable.Clear();
 			}
 
 			object[,] store = (object[,])row_object;
@@ -83,12 +83,12 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 			for (int i = 0; i < count; ++i)
 			{
-				aln.Add(store[i, 0], store[i, 1]);
+				hashtable.Add(store[i, 0], store[i, 1]);
 			}
 		}
 		else
 		{
-			aln = null;
+			hashtable = null;
 		}
 	}
 
@@ -102,7 +102,7 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 	public virtual void SetRealObject(Object real_object)
 	{
-		aln = (Hashtable)real_object;
+		hashtable = (Hashtable)real_object;
 	}
 
 	#endregion
@@ -120,7 +120,7 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 	public virtual Object GetFieldData(string fieldname, int format, StoreFieldType store_field_type)
 	{
-		if (aln != null)
+		if (hashtable != null)
 		{
 			return this;
 		}
@@ -136,7 +136,7 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 
 	public virtual Object GetSaveObjectInstance()
 	{
-		return aln;
+		return hashtable;
 	}
 
 	#endregion
@@ -155,12 +155,12 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 	public virtual Object GetRealObject()
 	{
 		// Never returns null; the map is created on first request.
-		if (aln == null)
+		if (hashtable == null)
 		{
-			aln = new Hashtable();
+			hashtable = new Hashtable();
 		}
 
-		return aln;
+		return hashtable;
 	}
 
 	#endregion
@@ -199,7 +199,7 @@ public class HashtableObjectStore : ISaveObjectSurrogate, IRealObjectProvider, I
 	{
 		get
 		{
-			return aln;
+			return hashtable;
 		}
 	}
 
