@@ -24,19 +24,19 @@ public partial class ResourceCalendar
 
 	private System.Collections.Hashtable cache;
 	// The resource and its calendar; both null for the default resource.
-	private Resource gsd;
-	private Calendar3 gsi;
+	private Resource resource;
+	private Calendar3 calendar;
 
 	private static DateTime maxDate;
 
 	/// <summary>
 	/// With a null resource every per-day hours field and weeklyHours stay unset, so only the
-	/// static defaults and the members that check gsd can be used.
+	/// static defaults and the members that check resource can be used.
 	/// </summary>
 	public ResourceCalendar(Resource resource)
 	{
 		cache = new System.Collections.Hashtable();
-		gsd = resource;
+		this.resource = resource;
 		if (resource != null)
 		{
 			mondayHours = resource.DetailSyncEnabled();
@@ -50,7 +50,7 @@ public partial class ResourceCalendar
 			weeklyHours = new TimeDuration(mondayHours.TotalMinutes + tuesdayHours.TotalMinutes + wednesdayHours.TotalMinutes + thursdayHours.TotalMinutes + fridayHours.TotalMinutes + saturdayHours.TotalMinutes + sundayHours.TotalMinutes);
 			effectiveness = resource.Effectiveness;
 			maxUnits = resource.MaxUnits;
-			gsi = resource.Calendar;
+			calendar = resource.Calendar;
 		}
 	}
 
@@ -60,9 +60,9 @@ public partial class ResourceCalendar
 	/// </summary>
 	public virtual DateTime GetNextAvailableFutureWorkDate(DateTime date)
 	{
-		if (gsd != null)
+		if (resource != null)
 		{
-			return gsd.GetNextAvailableFutureWorkDate(date);
+			return resource.GetNextAvailableFutureWorkDate(date);
 		}
 		DateTime limit = maxDate;
 		while (date < limit)
@@ -79,11 +79,11 @@ public partial class ResourceCalendar
 				date = date.AddDays(1.0);
 			}
 			DateTime availableDate = date;
-			// gsd is always null on this path, so availableDate equals date and the first working
+			// resource is always null on this path, so availableDate equals date and the first working
 			// day found is returned.
-			if (gsd != null)
+			if (resource != null)
 			{
-				availableDate = gsd.SetStartTime(date);
+				availableDate = resource.SetStartTime(date);
 			}
 			if (date == availableDate)
 			{
@@ -117,9 +117,9 @@ public partial class ResourceCalendar
 			return (TimeDuration)cached;
 		}
 		TimeDuration effort = GetDefaultAvailableEffort(date.DayOfWeek);
-		if (gsd != null)
+		if (resource != null)
 		{
-			effort = gsd.ApplyCalendarHours(date, gsi, effort, maxUnits, effectiveness);
+			effort = resource.ApplyCalendarHours(date, calendar, effort, maxUnits, effectiveness);
 		}
 		cache[date] = effort;
 		return effort;
@@ -133,19 +133,19 @@ public partial class ResourceCalendar
 		switch (day)
 		{
 			case DayOfWeek.Monday:
-				return (gsd != null) ? mondayHours : DefaultMondayHours;
+				return (resource != null) ? mondayHours : DefaultMondayHours;
 			case DayOfWeek.Tuesday:
-				return (gsd != null) ? tuesdayHours : DefaultTuesdayHours;
+				return (resource != null) ? tuesdayHours : DefaultTuesdayHours;
 			case DayOfWeek.Wednesday:
-				return (gsd != null) ? wednesdayHours : DefaultWednesdayHours;
+				return (resource != null) ? wednesdayHours : DefaultWednesdayHours;
 			case DayOfWeek.Thursday:
-				return (gsd != null) ? thursdayHours : DefaultThursdayHours;
+				return (resource != null) ? thursdayHours : DefaultThursdayHours;
 			case DayOfWeek.Friday:
-				return (gsd != null) ? fridayHours : DefaultFridayHours;
+				return (resource != null) ? fridayHours : DefaultFridayHours;
 			case DayOfWeek.Saturday:
-				return (gsd != null) ? saturdayHours : DefaultSaturdayHours;
+				return (resource != null) ? saturdayHours : DefaultSaturdayHours;
 			default:
-				return (gsd != null) ? sundayHours : DefaultSundayHours;
+				return (resource != null) ? sundayHours : DefaultSundayHours;
 		}
 	}
 
@@ -155,7 +155,7 @@ public partial class ResourceCalendar
 	/// </summary>
 	public virtual bool HasAvailableFutureWorkEffort(DateTime date)
 	{
-		if (gsd != null && (maxUnits <= 0 || effectiveness <= 0))
+		if (resource != null && (maxUnits <= 0 || effectiveness <= 0))
 		{
 			return false;
 		}
@@ -184,7 +184,7 @@ public partial class ResourceCalendar
 	{
 		get
 		{
-			return gsd == null;
+			return resource == null;
 		}
 	}
 
@@ -192,9 +192,9 @@ public partial class ResourceCalendar
 	{
 		get
 		{
-			if (gsd != null)
+			if (resource != null)
 			{
-				return gsd.ResourceId;
+				return resource.ResourceId;
 			}
 			return DefaultResourceId;
 		}
@@ -204,9 +204,9 @@ public partial class ResourceCalendar
 	{
 		get
 		{
-			if (gsd != null)
+			if (resource != null)
 			{
-				return gsd.ResourceName;
+				return resource.ResourceName;
 			}
 			return StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒉᒻᓎᓜᓘᓞᓛᓌᓎ");
 		}
