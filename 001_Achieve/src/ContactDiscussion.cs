@@ -294,13 +294,13 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public class ChildrenCollection : RecordCollection {
         private ContactDiscussion parentDiscussion;
-        private ProjectDataSet a;
+        private ProjectDataSet database;
         public ChildrenCollection(ContactDiscussion parent) {
-            this.a = parent.Database;
+            this.database = parent.Database;
             parentDiscussion = parent;
         }
         public override RecordSelectCriteria GetSelectCriteria() { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, parentDiscussion.RecordId); return criteria; }
-        public override IRecordTable GetTable() { return this.a.ContactDiscussions; }
+        public override IRecordTable GetTable() { return this.database.ContactDiscussions; }
         /// <summary>
         /// Adding a record to this collection reparents it under the owning discussion and drops
         /// the cached list, so the next read reselects from the database.

@@ -763,11 +763,11 @@ public class Note : ScheduleRecordBase
 	public class ChildNoteCollection : RecordCollection
 	{
 		private Note note;
-		private ProjectDataSet a;
+		private ProjectDataSet database;
 
 		public ChildNoteCollection(Note note)
 		{
-			this.a = note.Database;
+			this.database = note.Database;
 			this.note = note;
 		}
 
@@ -781,7 +781,7 @@ public class Note : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return ((ProjectDataSet)this.a).Notes;
+			return ((ProjectDataSet)this.database).Notes;
 		}
 
 		protected override void AssociateRecord(DataRecord record)

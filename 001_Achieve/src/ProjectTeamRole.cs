@@ -864,28 +864,28 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// dbo_ProjectTeamRole Child Record Searcher
     /// </summary>
     public class ChildRoleCollection : RecordCollection {
-        private ProjectDataSet a;
-        private ProjectTeamRole all;
+        private ProjectDataSet database;
+        private ProjectTeamRole parentRole;
         public ChildRoleCollection(ProjectTeamRole p_RecordOwner) {
-            this.a = p_RecordOwner.Database;
-            all = p_RecordOwner;
+            this.database = p_RecordOwner.Database;
+            parentRole = p_RecordOwner;
         }
 
         public override Dalriza.Record.RecordSelectCriteria GetSelectCriteria() {
             Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
-            selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, all.RecordId);
+            selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, parentRole.RecordId);
             return selectCriteria;
         }
 
         public override IRecordTable GetTable() {
-            return this.a.ProjectTeamRoles;
+            return this.database.ProjectTeamRoles;
         }
 
         protected override void AssociateRecord(DataRecord p_Record) {
             TeamRoleRecord record = (TeamRoleRecord)p_Record;
             // A record added to this collection is attached by setting its parent to the owner's
             // RoleId, and the cached contents are then invalidated so the next read sees it.
-            record.ParentRoleId = this.all.RoleId;
+            record.ParentRoleId = this.parentRole.RoleId;
 
             InvalidateCache();
         }
