@@ -15,13 +15,13 @@ public partial class Record2 : ChildViewBase
 		InitializeComponent();
 
 		currentFilter = new SearchCriteria();
-		gax = new GoalRecordCollection(document.GetDatabase(), null);
-		SetRecordList(gax);
+		goalList = new GoalRecordCollection(document.GetDatabase(), null);
+		SetRecordList(goalList);
 	}
 
     private static AttributeCommandRouter formRegistry;
     private SearchCriteria currentFilter;
-    private GoalRecordCollection gax;
+    private GoalRecordCollection goalList;
 
     static Record2()
     {
@@ -81,9 +81,9 @@ public partial class Record2 : ChildViewBase
         {
             // The old filter criteria are removed before the current ones are added, so repeated
             // view changes never stack filter criteria on top of each other.
-            gax.BaseSelectCriteria.RemoveCriteria(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛᒼᓎᓕᓎᓌᓝᒬᓛᓒᓝᓎᓛᓒᓊ"));
-            gax.BaseSelectCriteria.AddCriteria(currentFilter.CreateSelectCriteria());
-            gax.Refresh();
+            goalList.BaseSelectCriteria.RemoveCriteria(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛᒼᓎᓕᓎᓌᓝᒬᓛᓒᓝᓎᓛᓒᓊ"));
+            goalList.BaseSelectCriteria.AddCriteria(currentFilter.CreateSelectCriteria());
+            goalList.Refresh();
         }
 
         // The check box is synchronised from the grid after a view change; setting Checked raises
@@ -179,10 +179,10 @@ public partial class Record2 : ChildViewBase
     /// </summary>
     private void UpdateFileItemFilter()
     {
-        gax.BaseSelectCriteria.RemoveCriteria(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛᒼᓎᓕᓎᓌᓝᒬᓛᓒᓝᓎᓛᓒᓊ"));
+        goalList.BaseSelectCriteria.RemoveCriteria(StringDecoder.Decode("ᒯᓒᓕᓎᒲᓝᓎᓖᒯᓒᓕᓝᓎᓛᒼᓎᓕᓎᓌᓝᒬᓛᓒᓝᓎᓛᓒᓊ"));
         if (currentFilter.IsFiltered())
-            gax.BaseSelectCriteria.AddCriteria(currentFilter.CreateSelectCriteria());
-        gax.Refresh();
+            goalList.BaseSelectCriteria.AddCriteria(currentFilter.CreateSelectCriteria());
+        goalList.Refresh();
         ShowGridHelpTips();
     }
 
