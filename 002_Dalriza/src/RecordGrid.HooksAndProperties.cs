@@ -19,246 +19,246 @@ public partial class RecordGrid : UltraGrid
 	#region CellDataChanged
 	public void AddCellDataChangedHandler( EventHandler H )
 	{
-		this.aod += H;
+		this.cellDataChangedHandler += H;
 	}
 	public void RemoveCellDataChangedHandler( EventHandler H )
 	{
-		this.aod -= H;
+		this.cellDataChangedHandler -= H;
 	}
 	#endregion // CellDataChanged
 
 	#region ActionRequested
 	public void AddActionRequestedHandler( RecordInsertEventHandler H )
 	{
-		this.aoe += H;
+		this.actionRequestedHandler += H;
 	}
 	public void RemoveActionRequestedHandler( RecordInsertEventHandler H )
 	{
-		this.aoe -= H;
+		this.actionRequestedHandler -= H;
 	}
 	#endregion // ActionRequested
 
 	#region Validating
 	public void AddValidatingHandler( CancelEventHandler H )
 	{
-		this.aof += H;
+		this.validatingHandler += H;
 	}
 	public void RemoveValidatingHandler( CancelEventHandler H )
 	{
-		this.aof -= H;
+		this.validatingHandler -= H;
 	}
 	#endregion // Validating
 
 	#region CellEdited
 	public void AddCellEditedHandler( ContextEventHandler H )
 	{
-		this.aog += H;
+		this.cellEditedHandler += H;
 	}
 	public void RemoveCellEditedHandler( ContextEventHandler H )
 	{
-		this.aog -= H;
+		this.cellEditedHandler -= H;
 	}
 	#endregion // CellEdited
 
 	#region CellEditCompleted
 	public void AddCellEditCompletedHandler( ContextEventHandler H )
 	{
-		this.aoh += H;
+		this.cellEditCompletedHandler += H;
 	}
 	public void RemoveCellEditCompletedHandler( ContextEventHandler H )
 	{
-		this.aoh -= H;
+		this.cellEditCompletedHandler -= H;
 	}
 	#endregion // CellEditCompleted
 
 	#region RowAdded
 	public void AddRowAddedHandler( EventHandler H )
 	{
-		this.aoi += H;
+		this.rowAddedHandler += H;
 	}
 	public void RemoveRowAddedHandler( EventHandler H )
 	{
-		this.aoi -= H;
+		this.rowAddedHandler -= H;
 	}
 	#endregion // RowAdded
 
 	#region Refreshed
 	public void AddRefreshedHandler( EventHandler H )
 	{
-		this.aoj += H;
+		this.gridRefreshedHandler += H;
 	}
 	public void RemoveRefreshedHandler( EventHandler H )
 	{
-		this.aoj -= H;
+		this.gridRefreshedHandler -= H;
 	}
 	protected void OnRefreshed( EventArgs e )
 	{
 		// Raisers check for subscribers first, because invoking a delegate with no handlers would
 		// throw.
-		if (null != aoj )
-			this.aoj( this, e );
+		if (null != gridRefreshedHandler )
+			this.gridRefreshedHandler( this, e );
 	}
 	#endregion // Refreshed
 
 	#region Scrolled
 	public void AddScrolledHandler( EventHandler H )
 	{
-		this.aok += H;
+		this.scrolledHandler += H;
 	}
 	public void RemoveScrolledHandler( EventHandler H )
 	{
-		this.aok -= H;
+		this.scrolledHandler -= H;
 	}
 	protected void OnScrolled( EventArgs e )
 	{
-		if (null != aok )
-			this.aok( this, e );
+		if (null != scrolledHandler )
+			this.scrolledHandler( this, e );
 	}
 	#endregion // Scrolled
 
 	#region Sorted
 	public void AddSortedHandler( EventHandler H )
 	{
-		this.aol += H;
+		this.sortedHandler += H;
 	}
 	public void RemoveSortedHandler( EventHandler H )
 	{
-		this.aol -= H;
+		this.sortedHandler -= H;
 	}
 	protected void OnSorted( EventArgs e )
 	{
-		if (null != aol )
-			this.aol( this, e );
+		if (null != sortedHandler )
+			this.sortedHandler( this, e );
 	}
 	#endregion // Sorted
 
 	#region Filtered
 	public void AddFilteredHandler( EventHandler H )
 	{
-		this.aom += H;
+		this.filteredHandler += H;
 	}
 	public void RemoveFilteredHandler( EventHandler H )
 	{
-		this.aom -= H;
+		this.filteredHandler -= H;
 	}
 	protected void OnFiltered( EventArgs e )
 	{
-		if (null != aom )
-			this.aom( this, e );
+		if (null != filteredHandler )
+			this.filteredHandler( this, e );
 	}
 	#endregion // Filtered
 
 	#region Expanded
 	public void AddExpandedHandler( EventHandler H )
 	{
-		this.aon += H;
+		this.expandedHandler += H;
 	}
 	public void RemoveExpandedHandler( EventHandler H )
 	{
-		this.aon -= H;
+		this.expandedHandler -= H;
 	}
 	protected void OnExpanded( EventArgs e )
 	{
-		if (null != aon )
-			this.aon( this, e );
+		if (null != expandedHandler )
+			this.expandedHandler( this, e );
 	}
 	#endregion // Expanded
 
 	#region Collapsed
 	public void AddCollapsedHandler( EventHandler H )
 	{
-		this.aoo += H;
+		this.collapsedHandler += H;
 	}
 	public void RemoveCollapsedHandler( EventHandler H )
 	{
-		this.aoo -= H;
+		this.collapsedHandler -= H;
 	}
 	protected void OnCollapsed( EventArgs e )
 	{
-		if (null != aoo )
-			this.aoo( this, e );
+		if (null != collapsedHandler )
+			this.collapsedHandler( this, e );
 	}
 	#endregion // Collapsed
 
 	#region RowSelectionChanged
 	public void AddRowSelectionChangedHandler( ExceptionEventHandler H )
 	{
-		this.aop += H;
+		this.rowSelectionChangedHandler += H;
 	}
 	public void RemoveRowSelectionChangedHandler( ExceptionEventHandler H )
 	{
-		this.aop -= H;
+		this.rowSelectionChangedHandler -= H;
 	}
 	protected void OnRowSelectionChanged( ExceptionEventArgs e )
 	{
-		if (null != aop )
-			this.aop( this, e );
+		if (null != rowSelectionChangedHandler )
+			this.rowSelectionChangedHandler( this, e );
 	}
 	#endregion // RowSelectionChanged
 
 	#region LayoutChanged
 	public void AddLayoutChangedHandler( EventHandler H )
 	{
-		this.aoq += H;
+		this.layoutChangedHandler += H;
 	}
 	public void RemoveLayoutChangedHandler( EventHandler H )
 	{
-		this.aoq -= H;
+		this.layoutChangedHandler -= H;
 	}
 	protected void OnLayoutChanged( EventArgs e )
 	{
-		if (null != aoq )
-			this.aoq( this, e );
+		if (null != layoutChangedHandler )
+			this.layoutChangedHandler( this, e );
 	}
 	#endregion // LayoutChanged
 
 	#region CellActivated
 	public void AddCellActivatedHandler( ItemEventHandler H )
 	{
-		this.aor += H;
+		this.cellActivatedHandler += H;
 	}
 	public void RemoveCellActivatedHandler( ItemEventHandler H )
 	{
-		this.aor -= H;
+		this.cellActivatedHandler -= H;
 	}
 	protected void OnCellActivated( ItemView e )
 	{
-		if (null != aor )
-			this.aor( this, e );
+		if (null != cellActivatedHandler )
+			this.cellActivatedHandler( this, e );
 	}
 	#endregion // CellActivated
 
 	#region ResettingRecordCollection
 	public void AddResettingRecordsHandler( CancelEventHandler H )
 	{
-		this.aos += H;
+		this.resettingRecordsHandler += H;
 	}
 	public void RemoveResettingRecordsHandler( CancelEventHandler H )
 	{
-		this.aos -= H;
+		this.resettingRecordsHandler -= H;
 	}
 	protected virtual void OnResettingRecordCollection( CancelEventArgs e )
 	{
 		// A handler can set Cancel on the arguments. The caller reads it afterwards to decide
 		// whether the reset goes ahead.
-		if (null != aos )
-			this.aos( this, e );
+		if (null != resettingRecordsHandler )
+			this.resettingRecordsHandler( this, e );
 	}
 	#endregion // ResettingRecordCollection
 
 	#region LayoutReInitialized
 	public void AddLayoutInitializedHandler( InitializeLayoutEventHandler H )
 	{
-		this.aot += H;
+		this.layoutInitializedHandler += H;
 	}
 	public void RemoveLayoutInitializedHandler( InitializeLayoutEventHandler H )
 	{
-		this.aot -= H;
+		this.layoutInitializedHandler -= H;
 	}
 	protected virtual void OnLayoutReInitialized( InitializeLayoutEventArgs e )
 	{
-		if (null != aot )
-			this.aot( this, e );
+		if (null != layoutInitializedHandler )
+			this.layoutInitializedHandler( this, e );
 	}
 	#endregion // LayoutReInitialized
 	#endregion // Event Hooking and Raising

@@ -159,8 +159,8 @@ public partial class RecordGrid : UltraGrid
 	}
 	protected virtual void OnDataSourceReset(System.EventArgs e)
 	{
-		if (any!=null) {
-			any(this,e);
+		if (dataSourceResetHandler!=null) {
+			dataSourceResetHandler(this,e);
 		}
 	}
 	protected override void OnError(Infragistics.Win.UltraWinGrid.ErrorEventArgs e)
@@ -791,12 +791,12 @@ public partial class RecordGrid : UltraGrid
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void AddDataSourceResetHandler(System.EventHandler handler)
 	{
-		any+=handler;
+		dataSourceResetHandler+=handler;
 	}
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void RemoveDataSourceResetHandler(System.EventHandler handler)
 	{
-		any-=handler;
+		dataSourceResetHandler-=handler;
 	}
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void AddDataSourceChangedHandler(DataSourceChangedEventHandler handler)

@@ -54,13 +54,13 @@ public partial class RecordGrid : UltraGrid
 	public static Infragistics.Win.Appearance HighlightRowSelectorAppearance = new Infragistics.Win.Appearance();
 	public static Infragistics.Win.Appearance PlainRowSelectorAppearance = new Infragistics.Win.Appearance();
 
-	private event EventHandler any, aod, aoi, aoj, aok, aol, aom, aon, aoo, aoq;
-	private event RecordInsertEventHandler aoe;
-	private event CancelEventHandler aof, aos;
-	private event ContextEventHandler aog, aoh;
-	private event ExceptionEventHandler aop;
-	private event ItemEventHandler aor;
-	private event InitializeLayoutEventHandler aot;
+	private event EventHandler dataSourceResetHandler, cellDataChangedHandler, rowAddedHandler, gridRefreshedHandler, scrolledHandler, sortedHandler, filteredHandler, expandedHandler, collapsedHandler, layoutChangedHandler;
+	private event RecordInsertEventHandler actionRequestedHandler;
+	private event CancelEventHandler validatingHandler, resettingRecordsHandler;
+	private event ContextEventHandler cellEditedHandler, cellEditCompletedHandler;
+	private event ExceptionEventHandler rowSelectionChangedHandler;
+	private event ItemEventHandler cellActivatedHandler;
+	private event InitializeLayoutEventHandler layoutInitializedHandler;
 	private event BeforeRowFilterDropDownPopulateEventHandler beforeRowFilterDropDownPopulateHandler;
 	private event RecordLoadEventHandler recordLoadHandler;
 	private event DataSourceChangedEventHandler dataSourceChangedHandler;
