@@ -267,17 +267,17 @@ public partial class RecordGrid : UltraGrid
 
 	public bool IsLoading()
 	{
-		return app;
+		return isLoading;
 	}
 
 	public bool IsRowsRefreshPending()
 	{
-		return aov;
+		return rowsRefreshPending;
 	}
 
 	public void SetRowsRefreshPending(bool setting)
 	{
-		aov = setting;
+		rowsRefreshPending = setting;
 		// Changing the flag reformats every top-level row straight away, so the rows' appearance
 		// reflects the new state without waiting for a refresh.
 		this.FormatRows(this.Rows);
@@ -290,12 +290,12 @@ public partial class RecordGrid : UltraGrid
 
 	public bool IsEditable()
 	{
-		return aou;
+		return editable;
 	}
 
 	public void SetEditable(bool setting)
 	{
-		aou = setting;
+		editable = setting;
 	}
 
 	public bool HasActiveCell()
@@ -332,93 +332,93 @@ public partial class RecordGrid : UltraGrid
 	{
 		// The counter allows nested suspends. The grid stays suspended until every one has been
 		// undone.
-		return ape > 0;
+		return actionEventsSuspendCount > 0;
 	}
 
 	public string GetFilterText()
 	{
-		return aph;
+		return filterText;
 	}
 
 	public void SetFilterText(string text)
 	{
-		aph = text;
+		filterText = text;
 		// The caption is rebuilt on every change so that it always shows the current filter text.
 		this.UpdateCaptionText(false, false);
 	}
 
 	public string GetCaption()
 	{
-		return api;
+		return captionText;
 	}
 
 	public void SetCaption(string text)
 	{
-		api = text;
+		captionText = text;
 		// The caption is rebuilt here for the same reason as for the filter text.
 		this.UpdateCaptionText(false, false);
 	}
 
 	public bool IsAutoSizing()
 	{
-		return apj;
+		return autoSizing;
 	}
 
 	public void SetAutoSizing(bool setting)
 	{
-		apj = setting;
+		autoSizing = setting;
 	}
 
 	public bool AreHeadersShown()
 	{
-		return apn;
+		return headersShown;
 	}
 
 	public void SetHeadersShown(bool setting)
 	{
-		apn = setting;
+		headersShown = setting;
 	}
 
 	public bool AreFootersShown()
 	{
-		return apx;
+		return footersShown;
 	}
 
 	public void SetFootersShown(bool setting)
 	{
-		apx = setting;
+		footersShown = setting;
 	}
 
 	public int GetMinimumRowHeight()
 	{
-		return aqx;
+		return minimumRowHeight;
 	}
 
 	public void SetMinimumRowHeight(int value)
 	{
-		aqx = value;
+		minimumRowHeight = value;
 	}
 
 	public int GetMaximumDepth()
 	{
-		return aqy;
+		return maximumDepth;
 	}
 
 	public void SetMaximumDepth(int value)
 	{
 		// The depth is clamped to the range 1 to 5. For example, 0 is stored as 1, 9 is stored as
 		// 5, and 3 is kept as 3.
-		aqy = Math.Max(1, Math.Min(5,value));
+		maximumDepth = Math.Max(1, Math.Min(5,value));
 	}
 
 	public bool IsSelectableTextEnabled()
 	{
-		return apy;
+		return selectableTextEnabled;
 	}
 
 	public void SetSelectableTextEnabled(bool setting)
 	{
-		apy = setting;
+		selectableTextEnabled = setting;
 	}
 
 	public bool CanCopySelectableText()
@@ -573,12 +573,12 @@ public partial class RecordGrid : UltraGrid
 
 	public bool IsMultiSelectAllowed()
 	{
-		return aqu;
+		return multiSelectAllowed;
 	}
 
 	public void SetMultiSelectAllowed(bool setting)
 	{
-		aqu = setting;
+		multiSelectAllowed = setting;
 	}
 
 	public bool CanOutdentRow()
@@ -684,39 +684,39 @@ public partial class RecordGrid : UltraGrid
 
 	public bool IsDragEnabled()
 	{
-		return apz;
+		return dragEnabled;
 	}
 
 	public void SetDragEnabled(bool setting)
 	{
-		apz = setting;
+		dragEnabled = setting;
 	}
 
 	public bool IsMultiSelect()
 	{
-		return aqk;
+		return multiSelect;
 	}
 
 	public void SetMultiSelect(bool setting)
 	{
-		aqk = setting;
+		multiSelect = setting;
 	}
 
 	public bool IsBatchActive()
 	{
 		// The batch state is a nesting counter in the same way, and it is active while the count
 		// is above zero.
-		return aqa > 0;
+		return dataUpdateDepth > 0;
 	}
 
 	public bool AllowsFilter()
 	{
-		return aqs;
+		return allowFilter;
 	}
 
 	public void SetAllowFilter(bool setting)
 	{
-		aqs = setting;
+		allowFilter = setting;
 	}
 
 	public bool IsBandedStyle()
@@ -726,47 +726,47 @@ public partial class RecordGrid : UltraGrid
 
 	public bool AllowsExpand()
 	{
-		return aqp;
+		return allowExpand;
 	}
 
 	public void SetAllowExpand(bool setting)
 	{
-		aqp = setting;
+		allowExpand = setting;
 	}
 
 	public bool AllowsSort()
 	{
-		return aqo;
+		return allowSort;
 	}
 
 	public void SetAllowSort(bool setting)
 	{
-		aqo = setting;
+		allowSort = setting;
 	}
 
 	public bool AllowsIndent()
 	{
-		return aqw;
+		return allowIndent;
 	}
 
 	public void SetAllowIndent(bool setting)
 	{
-		aqw = setting;
+		allowIndent = setting;
 	}
 
 	public bool KeepsSelection()
 	{
-		return ara;
+		return keepsSelection;
 	}
 
 	public void SetKeepsSelection(bool setting)
 	{
-		ara = setting;
+		keepsSelection = setting;
 	}
 
 	public ArrayList GetSavedRows()
 	{
-		return ard;
+		return savedRows;
 	}
 
 	public bool IsFilterUiTypeCustom()
@@ -778,11 +778,11 @@ public partial class RecordGrid : UltraGrid
 	{
 		// The controller is created on first use and bound to the grid's selection manager. After
 		// a SetDragController(null) the next call builds a new one.
-		if (null == aox)
+		if (null == dragController)
 		{
-			aox = new DragSelectionController(this, selectionManager);
+			dragController = new DragSelectionController(this, selectionManager);
 		}
-		return aox;
+		return dragController;
 	}
 
 	internal void SetDragController(DragSelectionController controller)
@@ -790,47 +790,47 @@ public partial class RecordGrid : UltraGrid
 		// The previous controller is disposed only when it is being replaced by a different
 		// instance. Passing the current controller again keeps it alive, and passing null disposes
 		// it.
-		if (null != aox && aox != controller)
+		if (null != dragController && dragController != controller)
 		{
-			aox.Dispose();
-			aox = null;
+			dragController.Dispose();
+			dragController = null;
 		}
-		aox = controller;
+		dragController = controller;
 	}
 
 	internal bool HasDragController()
 	{
-		return null != aox;
+		return null != dragController;
 	}
 
 	internal int GetLayoutDepth()
 	{
-		return aqn;
+		return layoutDepth;
 	}
 
 	internal void SetLayoutDepth(int value)
 	{
-		aqn = value;
+		layoutDepth = value;
 	}
 
 	internal bool IsLayoutPending()
 	{
-		return aqv;
+		return layoutPending;
 	}
 
 	internal void SetLayoutPending(bool setting)
 	{
-		aqv = setting;
+		layoutPending = setting;
 	}
 
 	public ExpansionSnapshot GetModeState()
 	{
-		return aqb;
+		return modeState;
 	}
 
 	public void SetModeState(ExpansionSnapshot state)
 	{
-		aqb = state;
+		modeState = state;
 	}
 	#endregion
 

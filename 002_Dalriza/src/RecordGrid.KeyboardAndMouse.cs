@@ -861,7 +861,7 @@ public partial class RecordGrid : UltraGrid {
 		// An update that is not part of a commit ends the pending record.
 		if (pendingRecord != null && !isCommitting) {
 			pendingRecord = null;
-			if (!app) {
+			if (!isLoading) {
 				RaiseActivated();
 			}
 		}

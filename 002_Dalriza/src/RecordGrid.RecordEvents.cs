@@ -433,7 +433,7 @@ public partial class RecordGrid : UltraGrid
 					if (!string.Equals(Text,focusedCaption))
 						Text=focusedCaption;
 				}
-				else if (!StringUtil.IsNullOrEmpty(api)) {
+				else if (!StringUtil.IsNullOrEmpty(captionText)) {
 					Text="";
 				}
 				if (!StringUtil.IsNullOrEmpty(Text) && DisplayLayout!=null) {
@@ -441,9 +441,9 @@ public partial class RecordGrid : UltraGrid
 				}
 			}
 			else {
-				if (!StringUtil.IsNullOrEmpty(api)) {
-					if (!string.Equals(Text,api))
-						Text=api;
+				if (!StringUtil.IsNullOrEmpty(captionText)) {
+					if (!string.Equals(Text,captionText))
+						Text=captionText;
 				}
 				else if (!StringUtil.IsNullOrEmpty(focusedCaption)) {
 					Text="";

@@ -280,9 +280,9 @@ public partial class RecordGrid : UltraGrid {
     // Handle record source events
     //----------------------------------------------------------------------------------------------------
     protected void HandleListChanged(object sender, ListChangedEventArgs e) {
-        // The app flag is set while InsertRecordRow runs, so list changes caused by the insert
+        // The isLoading flag is set while InsertRecordRow runs, so list changes caused by the insert
         // itself are ignored here. The insert rebuilds the rows itself afterwards.
-        if (app) {
+        if (isLoading) {
             return;
         }
         // While a cell is being edited, rebuilding would disturb the editor. Structural changes
@@ -345,9 +345,9 @@ public partial class RecordGrid : UltraGrid {
             PerformAction (UltraGridAction.ExitEditMode);
         }
         UltraGridRow row = null;
-        // The app flag stays set until the finally block below, even on the early returns. While
+        // The isLoading flag stays set until the finally block below, even on the early returns. While
         // it is set, HandleListChanged ignores list events.
-        app = true;
+        isLoading = true;
         try {
             System.ComponentModel.CancelEventArgs closing = new System.ComponentModel.CancelEventArgs();
             // A listener can cancel the insert here. In that case nothing is committed, and the
@@ -575,7 +575,7 @@ public partial class RecordGrid : UltraGrid {
                 } else return null;
             }
         } finally {
-            app = false;
+            isLoading = false;
             OnRecordInsertCompleted(EventArgs.Empty);
         }
         return row;

@@ -38,17 +38,17 @@ public partial class RecordGrid : UltraGrid
 	protected bool firstColumnActive = true, secondColumnActive = true, thirdColumnActive = true, fourthColumnActive = true;
 	protected string focusedCaption = string.Empty;
 	protected string alternateCaption = string.Empty;
-	protected bool app, clickPending, cellErrorPending, cancelPending, errorSuppressed, suppressKeyPress, suppressRowChange;
+	protected bool isLoading, clickPending, cellErrorPending, cancelPending, errorSuppressed, suppressKeyPress, suppressRowChange;
 	protected bool isBatchUpdating, isRefreshing, isCommitting, isGroupByPending, hiddenChanged, pendingRowSelection;
 	protected bool ListChangedPending, DeferListChanges, ReloadPending, HasMultiLineColumns, InsertFailed, KeepScrollPosition;
 	protected bool IsPrinting, rowDoubleClickOpens = true;
 	protected Infragistics.Win.ISelectionManager selectionManager;
-	private DragSelectionController aox;
-	private string aph = string.Empty, api = string.Empty;
-	private bool aov, aou = true, aqu = true, apj, apn = true, apx, apy, apz = true, aqk = true, aqs, aqp = true, aqo = true, aqw = true, ara, aqv;
-	private int aqx, aqy = 5, aqn, aqa, ape;
-	private ExpansionSnapshot aqb;
-	private ArrayList ard = new ArrayList();
+	private DragSelectionController dragController;
+	private string filterText = string.Empty, captionText = string.Empty;
+	private bool rowsRefreshPending, editable = true, multiSelectAllowed = true, autoSizing, headersShown = true, footersShown, selectableTextEnabled, dragEnabled = true, multiSelect = true, allowFilter, allowExpand = true, allowSort = true, allowIndent = true, keepsSelection, layoutPending;
+	private int minimumRowHeight, maximumDepth = 5, layoutDepth, dataUpdateDepth, actionEventsSuspendCount;
+	private ExpansionSnapshot modeState;
+	private ArrayList savedRows = new ArrayList();
 
 	public static Infragistics.Win.Appearance DefaultRowSelectorAppearance = new Infragistics.Win.Appearance();
 	public static Infragistics.Win.Appearance HighlightRowSelectorAppearance = new Infragistics.Win.Appearance();
@@ -102,14 +102,14 @@ public partial class RecordGrid : UltraGrid
 		}
 		recordSource = source;
 		ColumnSettingsSet = settings;
-		app = true;
+		isLoading = true;
 		try
 		{
 			DataSource = source;
 		}
 		finally
 		{
-			app = false;
+			isLoading = false;
 		}
 		if (recordSource != null)
 		{
@@ -508,14 +508,14 @@ public partial class RecordGrid : UltraGrid
 	{
 		if (endEdit && IsEditingCell())
 			PerformAction(UltraGridAction.ExitEditMode, false, false);
-		ape++;
+		actionEventsSuspendCount++;
 	}
 
 	/// <summary>Undoes one SuspendActionEvents; refreshRows then shows the records' new state and order.</summary>
 	public void ResumeActionEvents(bool refreshRows)
 	{
-		if (ape > 0)
-			ape--;
+		if (actionEventsSuspendCount > 0)
+			actionEventsSuspendCount--;
 		if (refreshRows)
 			RefreshRowStates();
 	}
@@ -538,17 +538,17 @@ public partial class RecordGrid : UltraGrid
 	/// </summary>
 	public void OnBeginDataUpdate(bool captureExpansion)
 	{
-		if (aqa == 0 && captureExpansion)
+		if (dataUpdateDepth == 0 && captureExpansion)
 			SetModeState(CaptureExpansionSnapshot());
-		aqa++;
+		dataUpdateDepth++;
 	}
 
 	/// <summary>Ends one OnBeginDataUpdate; the last one rebuilds the rows when the records changed meanwhile.</summary>
 	public void OnEndDataUpdate(bool resetScroll)
 	{
-		if (aqa > 0)
-			aqa--;
-		if (aqa > 0)
+		if (dataUpdateDepth > 0)
+			dataUpdateDepth--;
+		if (dataUpdateDepth > 0)
 			return;
 		ExpansionSnapshot snapshot = GetModeState();
 		SetModeState(null);

@@ -848,9 +848,9 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 
 		// The snapshot is restored after scrolling to the first row, so the restored expansion
 		// applies to the reset view.
-		if (aqb != null)
+		if (modeState != null)
 		{
-			aqb.Apply(base.Rows);
+			modeState.Apply(base.Rows);
 		}
 	}
 	
