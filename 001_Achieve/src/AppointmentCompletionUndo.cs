@@ -10,22 +10,22 @@ public class AppointmentCompletionUndo : UndoAction
     /// </summary>
     AppointmentCompletionState _oldCompletionState;
     AppointmentCompletionState _newCompletionState;
-    Appointment3 a;
-    IUndoableAction jfg;
+    Appointment3 _appointment;
+    IUndoableAction _innerAction;
 
     public AppointmentCompletionUndo(String bindKey, Appointment3 appointment)
         : base(bindKey)
     {
         _oldCompletionState = appointment.CompletionState;
-        a = appointment;
+        _appointment = appointment;
     }
     #region UIUnitTransaction Members
     /// <summary>
-    /// With an appointment set this is always true, whatever jfg reports.
+    /// With an appointment set this is always true, whatever _innerAction reports.
     /// </summary>
     public override bool CanUndo()
     {
-        return a != null || (jfg != null && jfg.CanUndo());
+        return _appointment != null || (_innerAction != null && _innerAction.CanUndo());
     }
 
     /// <summary>
@@ -35,16 +35,16 @@ public class AppointmentCompletionUndo : UndoAction
     {
         if (CanUndo())
         {
-            if (jfg != null)
+            if (_innerAction != null)
             {
-                jfg.Undo();
+                _innerAction.Undo();
             }
             else
             {
                 // Saved before restoring, so Redo reapplies the state the appointment had at undo
                 // time.
-                _newCompletionState = a.CompletionState;
-                a.CompletionState = _oldCompletionState;
+                _newCompletionState = _appointment.CompletionState;
+                _appointment.CompletionState = _oldCompletionState;
             }
         }
         return false;
@@ -52,7 +52,7 @@ public class AppointmentCompletionUndo : UndoAction
 
     public override bool CanRedo()
     {
-        return a != null || (jfg != null && jfg.CanRedo());
+        return _appointment != null || (_innerAction != null && _innerAction.CanRedo());
     }
 
     /// <summary>
@@ -62,13 +62,13 @@ public class AppointmentCompletionUndo : UndoAction
     {
         if (CanRedo())
         {
-            if (jfg != null)
+            if (_innerAction != null)
             {
-                jfg.Redo();
+                _innerAction.Redo();
             }
             else
             {
-                a.CompletionState = _newCompletionState;
+                _appointment.CompletionState = _newCompletionState;
             }
         }
         return false;
