@@ -12,8 +12,8 @@ public partial class AssignmentLookup
 	DateTime firstDate = DateTime.MaxValue;
 	DateTime lastLookupDate = DateTime.MinValue;
 	// The open-ended assignment that applies past the last dated one, and the last lookup's result.
-	SortableAssociationRecord fgz;
-	SortableAssociationRecord fhd;
+	SortableAssociationRecord fallbackAssignment;
+	SortableAssociationRecord lastLookupAssignment;
 	#endregion Fields
 	#region Constructors
 	/// <summary>
@@ -35,8 +35,8 @@ public partial class AssignmentLookup
 	{
 		assignments.Clear();
 		assignmentCache.Clear();
-		fgz = null;
-		fhd = null;
+		fallbackAssignment = null;
+		lastLookupAssignment = null;
 		lastLookupDate = DateTime.MinValue;
 		firstDate = DateTime.MaxValue;
 		lastDate = DateTime.MinValue;
@@ -47,7 +47,7 @@ public partial class AssignmentLookup
 		{
 			if(!assignment.Constrained)
 			{
-				if(fgz == null) fgz = assignment;
+				if(fallbackAssignment == null) fallbackAssignment = assignment;
 				continue;
 			}
 			assignments.Add(assignment);
@@ -66,27 +66,27 @@ public partial class AssignmentLookup
 	public virtual SortableAssociationRecord GetAssignment(DateTime date)
 	{
 		// With no assignments and no fallback record there is nothing to return for any date.
-		if(assignments.Count == 0 && fgz == null) return null;
+		if(assignments.Count == 0 && fallbackAssignment == null) return null;
 		// Only the day matters; dropping the time makes the cache and the last-lookup check hit
 		// for any time on the same day.
 		date = date.Date;
-		// Dates after the last loaded date resolve to the fallback record fgz rather than a
+		// Dates after the last loaded date resolve to the fallback record fallbackAssignment rather than a
 		// search.
-		if(date > lastDate) return fgz;
+		if(date > lastDate) return fallbackAssignment;
 		if(date < firstDate)
 		{
 			// Before the first loaded date there is no assignment when assignments exist; with
-			// none, fgz applies to every date.
+			// none, fallbackAssignment applies to every date.
 			if(assignments.Count > 0) return null;
-			return fgz;
+			return fallbackAssignment;
 		}
 		// Repeated lookups for the same day return the previous result without touching the cache.
-		if(date == lastLookupDate) return fhd;
+		if(date == lastLookupDate) return lastLookupAssignment;
 		lastLookupDate = date;
 		SortableAssociationRecord assignment = (SortableAssociationRecord)assignmentCache[date];
 		if(assignment != null)
 		{
-			fhd = assignment;
+			lastLookupAssignment = assignment;
 			return assignment;
 		}
 		if(assignments.Count > 0)
@@ -101,12 +101,12 @@ public partial class AssignmentLookup
 		}
 		else
 		{
-			assignment = fgz;
+			assignment = fallbackAssignment;
 		}
 		// A miss is cached as null too, but a null cache entry reads as a miss, so that date is
 		// searched again.
 		assignmentCache[date] = assignment;
-		fhd = assignment;
+		lastLookupAssignment = assignment;
 		return assignment;
 	}
 	#endregion Public Methods
