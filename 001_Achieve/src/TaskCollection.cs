@@ -166,25 +166,25 @@ public class TaskCollection : DataViewRecordList
         get { return true; }
     }
 
-    private Object DP;
+    private Object defaultProjectId;
     public virtual Object DefaultProjectId
     {
-        get { return DP; }
-        set { DP = value; }
+        get { return defaultProjectId; }
+        set { defaultProjectId = value; }
     }
 
-    private Object DR;
+    private Object defaultResultAreaId;
     public virtual Object DefaultResultAreaId
     {
-        get { return DR; }
-        set { DR = value; }
+        get { return defaultResultAreaId; }
+        set { defaultResultAreaId = value; }
     }
 
-    private Object DY;
+    private Object defaultParentTaskId;
     public virtual Object DefaultParentTaskId
     {
-        get { return DY; }
-        set { DY = value; }
+        get { return defaultParentTaskId; }
+        set { defaultParentTaskId = value; }
     }
 
     private ProjectDataSet db_Database;
