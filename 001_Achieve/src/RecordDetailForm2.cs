@@ -84,7 +84,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	/// The localized text stored under key in the program's string table; the key itself where the
 	/// table holds none.
 	/// </summary>
-	private static string uTXT( string key )
+	private static string LocalizedText( string key )
 	{
 		string text = new System.Resources.ResourceManager( "Strings", typeof( RecordDetailForm2 ).Assembly ).GetString( key );
 		return text != null ? text : key;
@@ -100,7 +100,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 
 		// The caption is built from the editor's DetailSyncEnabled value followed by a localized
 		// suffix.
-		textString = recordForm.DetailSyncEnabled + uTXT( "TaskForm3896" );
+		textString = recordForm.DetailSyncEnabled + LocalizedText( "TaskForm3896" );
 
 		// Text is assigned only when the new caption differs from the current one.
 		if ( oldCaption != textString ) Text = textString;
