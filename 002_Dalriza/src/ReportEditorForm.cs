@@ -27,11 +27,11 @@ public class ReportEditorForm : Form, ICommandRouter, ICommandContext, IReportHo
 	/// One router per type, shared by all instances. It dispatches to the methods carrying Command
 	/// attributes.
 	/// </summary>
-	static AttributeCommandRouter g__; static ReportEditorForm(){ g__ = new AttributeCommandRouter(typeof(ReportEditorForm), null, null); }
+	static AttributeCommandRouter commandRouter; static ReportEditorForm(){ commandRouter = new AttributeCommandRouter(typeof(ReportEditorForm), null, null); }
 public virtual bool RouteCommand( CommandInfo commandObject, CommandHandleCode commandCode, object e)
 {
-	bool __ = g__.Handle(this, commandObject, commandCode, e);
-	return __;
+	bool handled = commandRouter.Handle(this, commandObject, commandCode, e);
+	return handled;
 }
 
 	public virtual long GetCommandContextId()
