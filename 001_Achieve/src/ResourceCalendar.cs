@@ -39,13 +39,13 @@ public partial class ResourceCalendar
 		this.resource = resource;
 		if (resource != null)
 		{
-			mondayHours = resource.DetailSyncEnabled();
-			tuesdayHours = resource.TypedInformationForm();
-			wednesdayHours = resource.CurrentRecordId();
-			thursdayHours = resource.CurrentRecord();
-			fridayHours = resource.DetailRecordSelectCriteria();
-			saturdayHours = resource.MainDatabaseConnection();
-			sundayHours = resource.ApplyHighlightColor();
+			mondayHours = resource.GetMondayHours();
+			tuesdayHours = resource.GetTuesdayHours();
+			wednesdayHours = resource.GetWednesdayHours();
+			thursdayHours = resource.GetThursdayHours();
+			fridayHours = resource.GetFridayHours();
+			saturdayHours = resource.GetSaturdayHours();
+			sundayHours = resource.GetSundayHours();
 			// Weekly total is the sum of the seven day values; GetWeightedEffort divides by it.
 			weeklyHours = new TimeDuration(mondayHours.TotalMinutes + tuesdayHours.TotalMinutes + wednesdayHours.TotalMinutes + thursdayHours.TotalMinutes + fridayHours.TotalMinutes + saturdayHours.TotalMinutes + sundayHours.TotalMinutes);
 			effectiveness = resource.Effectiveness;

@@ -1154,13 +1154,13 @@ using Dalriza.Achieve.PTA;
         {
             switch (day)
             {
-                case DayOfWeek.Monday: return DetailSyncEnabled();
-                case DayOfWeek.Tuesday: return TypedInformationForm();
-                case DayOfWeek.Wednesday: return CurrentRecordId();
-                case DayOfWeek.Thursday: return CurrentRecord();
-                case DayOfWeek.Friday: return DetailRecordSelectCriteria();
-                case DayOfWeek.Saturday: return MainDatabaseConnection();
-                default: return ApplyHighlightColor();
+                case DayOfWeek.Monday: return GetMondayHours();
+                case DayOfWeek.Tuesday: return GetTuesdayHours();
+                case DayOfWeek.Wednesday: return GetWednesdayHours();
+                case DayOfWeek.Thursday: return GetThursdayHours();
+                case DayOfWeek.Friday: return GetFridayHours();
+                case DayOfWeek.Saturday: return GetSaturdayHours();
+                default: return GetSundayHours();
             }
         }
 
@@ -1296,7 +1296,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursMonday value
 		/// </summary>
-		public new TimeDuration DetailSyncEnabled()
+		public TimeDuration GetMondayHours()
         {
             return new TimeDuration(WorkHoursMonday);
         }
@@ -1312,7 +1312,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursTuesday value
 		/// </summary>
-		public TimeDuration TypedInformationForm()
+		public TimeDuration GetTuesdayHours()
         {
             return new TimeDuration(WorkHoursTuesday);
         }
@@ -1328,7 +1328,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursWednesday value
 		/// </summary>
-		public TimeDuration CurrentRecordId()
+		public TimeDuration GetWednesdayHours()
         {
             return new TimeDuration(WorkHoursWednesday);
         }
@@ -1344,7 +1344,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursThursday value
 		/// </summary>
-		public TimeDuration CurrentRecord()
+		public TimeDuration GetThursdayHours()
         {
             return new TimeDuration(WorkHoursThursday);
         }
@@ -1360,7 +1360,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursFriday value
 		/// </summary>
-		public TimeDuration DetailRecordSelectCriteria()
+		public TimeDuration GetFridayHours()
         {
             return new TimeDuration(WorkHoursFriday);
         }
@@ -1376,7 +1376,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursSaturday value
 		/// </summary>
-		public TimeDuration MainDatabaseConnection()
+		public TimeDuration GetSaturdayHours()
         {
             return new TimeDuration(WorkHoursSaturday);
         }
@@ -1392,7 +1392,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the WorkHoursSunday value
 		/// </summary>
-		public TimeDuration ApplyHighlightColor()
+		public TimeDuration GetSundayHours()
         {
             return new TimeDuration(WorkHoursSunday);
         }
