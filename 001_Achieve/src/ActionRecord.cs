@@ -372,7 +372,7 @@ public class ActionRecord : ScheduleRecordBase
 
 	#region ~~~ RecordType field and property
 	/// <summary>
-	/// This value must match DetailSyncEnabled below, which returns the same 40.
+	/// This value must match StaticRecordType below, which returns the same 40.
 	/// </summary>
 	public override int RecordType
 	{
@@ -382,7 +382,7 @@ public class ActionRecord : ScheduleRecordBase
 		}
 	}	// public int RecordType
 	/// <summary> Read:  Returns the value for this record.</summary>
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get
 		{

@@ -458,7 +458,7 @@ public class Address : ScheduleRecordBase {
       }
     }
 
-  public static int DetailSyncEnabled {
+  public static int StaticRecordType {
     get {
       return 48;
       }

@@ -1394,11 +1394,11 @@ public partial class Appointment2 : ScheduleRecordBase
 		get
 		{
 			// The record type is always 0 for appointments.
-			return DetailSyncEnabled;
+			return StaticRecordType;
 		}
 	}
 	
-	public static Int32 DetailSyncEnabled
+	public static Int32 StaticRecordType
 	{
 		get
 		{

@@ -380,7 +380,7 @@ public class AssociationRecord : ScheduleRecordBase
 	/// <summary>
 	/// Returns the same value as RecordType.
 	/// </summary>
-	public static new int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 7;
 	}

@@ -563,7 +563,7 @@ public class Attachment3 : ScheduleRecordBase
    {
       get
       {
-         // Must match the number returned by DetailSyncEnabled.
+         // Must match the number returned by GetRecordType.
          return 14;
       }
    }
@@ -572,7 +572,7 @@ public class Attachment3 : ScheduleRecordBase
    /// Gets the type number of this kind of record.
    /// </summary>
    [System.Runtime.CompilerServices.SpecialName]
-   public static int DetailSyncEnabled()
+   public static int GetRecordType()
    {
       // Same type number as RecordType, 14, offered without an instance.
       return 14;

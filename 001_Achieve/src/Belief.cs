@@ -638,7 +638,7 @@ public class Belief : ScheduleRecordBase
 		get { return 42; }
 	}
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{ return 42; }
 
 	public virtual BeliefRecordCollection Collection

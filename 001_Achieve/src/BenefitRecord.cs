@@ -724,7 +724,7 @@ public partial class BenefitRecord
 		}
 	}
 
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get
 		{

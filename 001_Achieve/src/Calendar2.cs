@@ -576,7 +576,7 @@ public class Calendar2 : ScheduleRecordBase
 	{
 		get
 		{
-			// This must stay equal to DetailSyncEnabled.
+			// This must stay equal to GetRecordType.
 			return 62;
 		}
 	}
@@ -585,7 +585,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// Gets the record type of this class.
 	/// </summary>
 	/// <returns>The record type.</returns>
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 62;
 	}

@@ -390,7 +390,7 @@ public class CategoryRecord : ScheduleRecordBase
         }
     }
 
-    public static int DetailSyncEnabled()
+    public static int GetRecordType()
     {
         return 27;
     }

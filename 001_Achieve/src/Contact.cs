@@ -693,7 +693,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		}
 	}
 	
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 18;
 	}

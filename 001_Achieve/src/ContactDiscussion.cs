@@ -278,10 +278,10 @@ public class ContactDiscussion : ScheduleRecordBase {
     public virtual ExpansionCombo NameLevelExpansionCombo { get { return new ExpansionCombo(this); } set { if (value != null) { Title = value.Name; IsExpanded = value.IsExpanded; } else { Title = String.Empty; IsExpanded = true; } } }
 
     /// <summary>
-    /// DetailSyncEnabled returns the same type number, 53; the two must stay equal.
+    /// GetRecordType returns the same type number, 53; the two must stay equal.
     /// </summary>
     public override int RecordType { get { return 53; } }
-    public static int DetailSyncEnabled() { return 53; }
+    public static int GetRecordType() { return 53; }
 
     public virtual ContactDiscussionList Collection { get { return (ContactDiscussionList)ParentCollection; } set { ParentCollection = value; } }
 

@@ -1385,7 +1385,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 
 	/// <summary>
-	/// DetailSyncEnabled returns the same number; change both together.
+	/// GetRecordType returns the same number; change both together.
 	/// </summary>
 	public override int RecordType
 	{
@@ -1395,7 +1395,7 @@ public partial class ContactEntity : ScheduleRecordBase
 		}
 	}
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 47;
 	}

@@ -855,14 +855,14 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// </summary>
 	public override int RecordType {
 		get {
-			// RecordType and the static DetailSyncEnabled must return the same number.
+			// RecordType and the static GetRecordType must return the same number.
 			return 54;
 		}
 	}
 	/// <summary>
 	/// Access the record type identifier without an instance of the record.
 	/// </summary>
-	public static int DetailSyncEnabled() {
+	public static int GetRecordType() {
 		return 54;
 	}
 	/// <summary>

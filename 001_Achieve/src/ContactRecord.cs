@@ -387,14 +387,14 @@ public class ContactRecord : ScheduleRecordBase
     #endregion
 
     /// <summary>
-    /// Same value as the static DetailSyncEnabled, so the type id can be read without an instance.
+    /// Same value as the static GetRecordType, so the type id can be read without an instance.
     /// </summary>
     public override int RecordType
     {
         get { return 52; }
     }
 
-    public static int DetailSyncEnabled()
+    public static int GetRecordType()
     {
         return 52;
     }

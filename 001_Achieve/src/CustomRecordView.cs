@@ -297,14 +297,14 @@ public class CustomRecordView : ScheduleRecordBase
 	}
 
 	/// <summary>
-	/// Fixed type code for this record kind. DetailSyncEnabled returns the same value, 72.
+	/// Fixed type code for this record kind. StaticRecordType returns the same value, 72.
 	/// </summary>
 	public override int RecordType
 	{
 		get { return 72; }
 	}
 
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get { return 72; }
 	}

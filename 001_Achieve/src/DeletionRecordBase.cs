@@ -300,12 +300,12 @@ public partial class DeletionRecordBase
 
 	public override int RecordType
 	{
-		get { return DeletionRecordBase.DetailSyncEnabled; }
+		get { return DeletionRecordBase.StaticRecordType; }
 	}
 
 	/// Uniquely integer-identifies records of this type. Found as the
 	/// RecordType property value on record instances.
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		// Type code 2 identifies deletion records wherever RecordType is compared.
 		get { return 2; }

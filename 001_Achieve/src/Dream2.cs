@@ -1273,7 +1273,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     }
   }
   //************************************************************************
-  public static int DetailSyncEnabled() {
+  public static int GetRecordType() {
     return 30;
   }
   //************************************************************************

@@ -1544,7 +1544,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			// This number must stay equal to the one DetailSyncEnabled returns.
+			// This number must stay equal to the one GetRecordType returns.
 			return 33;
 		}
 	}
@@ -1552,7 +1552,7 @@ public partial class DreamGoal
 	/// <summary>
 	///		Identifies this record type
 	/// </summary>
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		// Returns the same number as RecordType.
 		return 33;

@@ -501,7 +501,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     }
 
     /// <summary>
-    /// Type code 59 identifies file item records; DetailSyncEnabled returns the same number.
+    /// Type code 59 identifies file item records; GetRecordType returns the same number.
     /// </summary>
     public override int RecordType
     {
@@ -511,7 +511,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         }
     }
 
-    public static int DetailSyncEnabled()
+    public static int GetRecordType()
     {
         return 59;
     }

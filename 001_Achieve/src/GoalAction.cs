@@ -1245,7 +1245,7 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    public static int DetailSyncEnabled()
+    public static int GetRecordType()
     {
         return 39;
     }

@@ -265,10 +265,10 @@ public class GoalRecord : ScheduleRecordBase
   #region Accessors
   public override int RecordType
   {
-    get { return DetailSyncEnabled; }
+    get { return StaticRecordType; }
   }
 
-  static public new int DetailSyncEnabled    {        get { return 37; }    }
+  static public int StaticRecordType    {        get { return 37; }    }
   public new virtual GoalFilteredPrincipleList Collection
   {
     get { return (GoalFilteredPrincipleList) ParentCollection; }

@@ -350,7 +350,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 	}
 
 	///<nodoc>
-	public static int DetailSyncEnabled() {return 35;}
+	public static int GetRecordType() {return 35;}
 
 	public virtual  GoalCollection2 Collection
 	{

@@ -964,7 +964,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			// This number must match DetailSyncEnabled, which gives the same type code without an
+			// This number must match GetRecordType, which gives the same type code without an
 			// instance.
 			return 38;
 		}
@@ -974,7 +974,7 @@ public class GoalStep : ScheduleRecordBase
 	/// Gets the value for the RecordType property for all instances of this class.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		// Kept equal to RecordType so the type can be recognised without creating a record.
 		return 38;

@@ -264,14 +264,14 @@ public class ImageRecord : ScheduleRecordBase {
 
 
     /// <summary>
-    /// Must match DetailSyncEnabled.
+    /// Must match GetRecordType.
     /// </summary>
     public override int RecordType {
         get {
             return 70;
         }
     } // read-only
-    public static int DetailSyncEnabled() {
+    public static int GetRecordType() {
         return 70;
     }
 

@@ -377,14 +377,14 @@ public class ImpactRecord : ScheduleRecordBase {
 
 
     /// <summary>
-    /// Must stay in step with DetailSyncEnabled, which returns the same number.
+    /// Must stay in step with GetRecordType, which returns the same number.
     /// </summary>
     public override int RecordType {
         get {
             return 31;
         }
     } // read-only
-    public static int DetailSyncEnabled() {
+    public static int GetRecordType() {
         return 31;
     }
 

@@ -692,7 +692,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Table
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{	return 9;
 	}
 

@@ -434,7 +434,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	{
 		get
 		{
-			// This number must match DetailSyncEnabled, which gives the same type code without an
+			// This number must match GetRecordType, which gives the same type code without an
 			// instance.
 			return 56;
 		}
@@ -447,7 +447,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// The value for the RecordType property for all instances of this class.
 	/// </returns>
 	[System.Runtime.CompilerServices.SpecialName]
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		// Kept equal to RecordType so the type can be recognised without creating a record.
 		return 56;

@@ -303,7 +303,7 @@ public class LabelledRecord : ScheduleRecordBase
 
 	public override int RecordType => 26;
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 26;
 	}

@@ -297,12 +297,12 @@ public partial class MappingRecord
 	public override int RecordType
 	{
 		// Type code 69 identifies mapping records wherever RecordType is compared.
-		get { return MappingRecord.DetailSyncEnabled; }
+		get { return MappingRecord.StaticRecordType; }
 	}
 
 	/// Uniquely integer-identifies records of this type. Found as the
 	/// RecordType property value on record instances.
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get { return 69; }
 	}

@@ -1224,11 +1224,11 @@ public partial class Metric2 : ScheduleRecordBase
 	{
 		get
 		{
-			// The record type and DetailSyncEnabled both return 64.
+			// The record type and StaticRecordType both return 64.
 			return 64;
 		}
 	}
-	static public int DetailSyncEnabled
+	static public int StaticRecordType
 	{
 		get
 		{

@@ -372,7 +372,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// <summary>
     /// Returns the same constant as RecordType.
     /// </summary>
-    public static int DetailSyncEnabled() {
+    public static int GetRecordType() {
         return 65;
     }
     

@@ -658,12 +658,12 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			// RecordType must equal DetailSyncEnabled; both return 60.
+			// RecordType must equal GetRecordType; both return 60.
 			return 60;
 		}
 	}
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 60;
 	}

@@ -14,19 +14,19 @@ public class NoteItem : Note, IInformationFormProvider
 	public NoteItem(ProjectDataSet database)
 		: base((ProjectDataSet)database)
 	{
-		DetailSyncEnabled();
+		GetRecordType();
 	}
 
 	public NoteItem(NoteItem record)
 		: base(record)
 	{
-		DetailSyncEnabled();
+		GetRecordType();
 	}
 
 	public NoteItem(DataRowView dataRowView, DataViewRecordList schemaProvider)
 		: base(dataRowView, schemaProvider)
 	{
-		DetailSyncEnabled();
+		GetRecordType();
 	}
 
 	public NoteItem(DataRow dataRow)

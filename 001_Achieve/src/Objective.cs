@@ -1072,7 +1072,7 @@ public class Objective : ScheduleRecordBase
     /// returns the object type
     /// </summary>
     /// <returns>the reserved object type</returns>
-    public static int DetailSyncEnabled ()
+    public static int GetRecordType ()
     {
         return 4;
     }

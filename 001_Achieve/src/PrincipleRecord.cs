@@ -760,7 +760,7 @@ public class PrincipleRecord : ScheduleRecordBase
         get { return 41; }
     }
 
-    public static int DetailSyncEnabled()
+    public static int GetRecordType()
     {
         return 41;
     }

@@ -332,7 +332,7 @@ public class PriorityRecord : ScheduleRecordBase
 	}
 
 
-	public static new int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 5;
 	}

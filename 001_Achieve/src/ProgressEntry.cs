@@ -326,13 +326,13 @@ public partial class ProgressEntry : ScheduleRecordBase
 	{
 		get
 		{
-			// The record type is always the fixed value returned by DetailSyncEnabled, which is
+			// The record type is always the fixed value returned by GetRecordType, which is
 			// 46.
-			return DetailSyncEnabled();
+			return GetRecordType();
 		}
 	}
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 46;
 	}

@@ -2838,7 +2838,7 @@ public class Project2 : ScheduleRecordBase
         }
     }
     /// <summary>
-    /// The type code is the constant 3, the same value DetailSyncEnabled returns.
+    /// The type code is the constant 3, the same value GetRecordType returns.
     /// </summary>
     public override int RecordType
     {
@@ -2847,7 +2847,7 @@ public class Project2 : ScheduleRecordBase
             return 3;
         }
     }
-    public static int DetailSyncEnabled()
+    public static int GetRecordType()
     {
         return 3;
     }

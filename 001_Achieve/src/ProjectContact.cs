@@ -1076,14 +1076,14 @@ public virtual ProjectContact.ExpansionCombo NameLevelExpansionCombo
 /// </summary>
 public override int RecordType
 {
-    // Must stay equal to the value returned by DetailSyncEnabled.
+    // Must stay equal to the value returned by GetRecordType.
     get { return 13;}
 }
 
 /// <summary>
 /// Returns the static record type for project contact records.
 /// </summary>
-public static int DetailSyncEnabled()
+public static int GetRecordType()
 {
     // Must stay equal to the RecordType property.
     return 13;
@@ -1623,14 +1623,14 @@ public virtual ProjectRecord3 MasterProject
 /// </summary>
 public override int RecordType
 {
-    // Must stay equal to the value returned by DetailSyncEnabled.
+    // Must stay equal to the value returned by GetRecordType.
     get { return 10;}
 }
 
 /// <summary>
 /// Returns the static record type for project category records.
 /// </summary>
-public static int DetailSyncEnabled()
+public static int GetRecordType()
 {
     // Must stay equal to the RecordType property.
     return 10;

@@ -970,7 +970,7 @@ public class Stakeholder : ScheduleRecordBase
     /// </summary>
     public override int RecordType
     {
-        // Type code 8; DetailSyncEnabled returns the same number.
+        // Type code 8; StaticRecordType returns the same number.
         get
         {
             return 8;
@@ -982,7 +982,7 @@ public class Stakeholder : ScheduleRecordBase
     /// ProjectStakeholder - RecordTypeCode
     /// Get the int containing the value that is uniquely associated with the ProjectStakeholder type
     /// </summary>
-    public static int DetailSyncEnabled
+    public static int StaticRecordType
     {
         get
         {

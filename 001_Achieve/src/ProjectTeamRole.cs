@@ -755,7 +755,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <summary>
     /// dbo_ProjectTeamRole Record Type Number
     /// </summary>
-    public static int DetailSyncEnabled() {
+    public static int GetRecordType() {
         // Returns the same record type number as RecordType.
         return 12;
     }

@@ -424,14 +424,14 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     public override int RecordType
     {
         // get function for accessing RecordType
-        get { return ProjectTimeCommitment.DetailSyncEnabled; }
+        get { return ProjectTimeCommitment.StaticRecordType; }
     }
 
 	//------------------------------------------------------------------
 	// record type number
 	//------------------------------------------------------------------
     // get function for accessing the record type number
-    public static int DetailSyncEnabled
+    public static int StaticRecordType
     {
         // get function for accessing the record type number
         get { return 16; }

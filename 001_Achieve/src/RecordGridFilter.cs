@@ -740,7 +740,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <returns>Returns an integer beginning with 1.</returns>
     public override int RecordType {
         get {
-            // The fixed type code 71 must match the value returned by DetailSyncEnabled.
+            // The fixed type code 71 must match the value returned by GetRecordType.
             return 71;
         }
     }
@@ -752,7 +752,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <para>This corresponds to the RecordType property, which is the type of thing this record represents.</para> 
     /// </remarks>
     [System.Runtime.CompilerServices.SpecialName]
-    public static int DetailSyncEnabled() {
+    public static int GetRecordType() {
         // This returns the same type code as RecordType. Keep the two values equal.
         return 71;    
     }

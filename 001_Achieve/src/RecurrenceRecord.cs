@@ -1051,7 +1051,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#region DetailSyncEnabled
 
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get
 		{

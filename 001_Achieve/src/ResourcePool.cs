@@ -510,7 +510,7 @@ public class ResourcePool : ScheduleRecordBase
 	{
 		get
 		{
-			// This must stay equal to DetailSyncEnabled, which returns the same code without an
+			// This must stay equal to GetRecordType, which returns the same code without an
 			// instance.
 			return 15;
 		}
@@ -520,7 +520,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// Gets the record type of this class.
 	/// </summary>
 	/// <returns>The record type.</returns>
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{
 		return 15;
 	}

@@ -44,7 +44,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Gets the record type number of resource records.
 		/// </summary>
-		public static int DetailSyncEnabled ()
+		public static int GetRecordType ()
 		{
 			return 17;
 		}

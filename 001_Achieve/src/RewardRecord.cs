@@ -596,11 +596,11 @@ public partial class RewardRecord : ScheduleRecordBase {
     #endregion Name/Level/Expansion
 
     public override int RecordType {
-        // Same type code that DetailSyncEnabled returns; change both together.
+        // Same type code that GetRecordType returns; change both together.
         get { return 44; }
     }
 
-    public static int DetailSyncEnabled() {
+    public static int GetRecordType() {
         return 44;
     }
 

@@ -633,11 +633,11 @@ public class StrategyItem
 	{
 		get
 		{
-			return StrategyItem.DetailSyncEnabled;
+			return StrategyItem.StaticRecordType;
 		}
 	}
 
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get
 		{

@@ -2477,13 +2477,13 @@ public class Task : ScheduleRecordBase
   {
     get
     {
-      // The value 20 is this record type's code. DetailSyncEnabled returns the same value.
+      // The value 20 is this record type's code. GetRecordType returns the same value.
       return 20;
     }
   }
 
   [SpecialName]
-  public static int DetailSyncEnabled()
+  public static int GetRecordType()
   {
     return 20;
   }

@@ -427,14 +427,14 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// </summary>
 	public override int RecordType {
 		get {
-			// Must match DetailSyncEnabled.
+			// Must match GetRecordType.
 			return 22;
 		}
 	}
 	/// <summary>
 	/// Access the record type identifier without an instance of the record.
 	/// </summary>
-	public static int DetailSyncEnabled() {
+	public static int GetRecordType() {
 		return 22;
 	}
 	/// <summary>

@@ -661,7 +661,7 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Returns the same number as RecordType.
   /// </summary>
-  public static int DetailSyncEnabled {
+  public static int StaticRecordType {
     get {
       return 23;
     }

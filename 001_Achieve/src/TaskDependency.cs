@@ -459,14 +459,14 @@ public class TaskDependency : ScheduleRecordBase
     public override int RecordType
     {
         // get function for accessing RecordType
-        get { return TaskDependency.DetailSyncEnabled; }
+        get { return TaskDependency.StaticRecordType; }
     }
 
 	//------------------------------------------------------------------
 	// record type number
 	//------------------------------------------------------------------
     // get function for accessing the record type number
-    public static int DetailSyncEnabled
+    public static int StaticRecordType
     {
         // get function for accessing the record type number
         get { return 21; }

@@ -426,7 +426,7 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// Returns 32, the same value as RecordType.
   /// </summary>
-  public static int DetailSyncEnabled()
+  public static int GetRecordType()
   {
     return 32;
   }

@@ -783,7 +783,7 @@ public class TimeChartArea : ScheduleRecordBase
    {
       get
       {
-         // Must match the number returned by DetailSyncEnabled.
+         // Must match the number returned by GetRecordType.
          return 58;
       }
    }
@@ -792,7 +792,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// Gets the type number of this kind of record.
    /// </summary>
    [System.Runtime.CompilerServices.SpecialName]
-   public static int DetailSyncEnabled()
+   public static int GetRecordType()
    {
       // Same type number as RecordType, 58, offered without an instance.
       return 58;

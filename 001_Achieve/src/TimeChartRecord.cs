@@ -395,7 +395,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	{
 		get
 		{
-			// Must stay equal to the static DetailSyncEnabled value.
+			// Must stay equal to the StaticRecordType value.
 			return 57;
 		}
 	}
@@ -403,7 +403,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Gets the RecordType as int.
 	/// </summary>
-	public static int DetailSyncEnabled
+	public static int StaticRecordType
 	{
 		get
 		{

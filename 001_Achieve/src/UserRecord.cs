@@ -497,7 +497,7 @@ public class UserRecord : ScheduleRecordBase
 	
 
 	/// <summary>
-	/// The number returned here is the same one DetailSyncEnabled returns, so the two must be
+	/// The number returned here is the same one GetRecordType returns, so the two must be
 	/// changed together.
 	/// </summary>
 	public override int RecordType 
@@ -508,7 +508,7 @@ public class UserRecord : ScheduleRecordBase
 		}
 	}
 
-	public static int DetailSyncEnabled() 
+	public static int GetRecordType() 
 	{
 		return 55;
 	}

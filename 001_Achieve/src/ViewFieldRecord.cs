@@ -449,13 +449,13 @@ public class ViewFieldRecord : ScheduleRecordBase
     {
         get
         {
-            // RecordType and DetailSyncEnabled return the same value, so both must change
+            // RecordType and StaticRecordType return the same value, so both must change
             // together.
             return 68;
         }
     }
     
-    public static int DetailSyncEnabled
+    public static int StaticRecordType
     {
         get
         {

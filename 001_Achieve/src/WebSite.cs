@@ -262,7 +262,7 @@ public class WebSite : ScheduleRecordBase
 		get { return 51; }
 	}
 
-	public static int DetailSyncEnabled()
+	public static int GetRecordType()
 	{ return 51; }
 
 	public virtual ContactNoteSource Collection

@@ -683,7 +683,7 @@ public partial class Wish : ScheduleRecordBase
 	#region Key helpers
 	public override int RecordType { get { return 29;}}
 
-	public static int DetailSyncEnabled { get { return 29;}}
+	public static int StaticRecordType { get { return 29;}}
 
 	public virtual MotivationRecordSource Collection
 	{
