@@ -25,7 +25,7 @@ public class AboutForm2 : Form
 {
     public AboutForm2()
     {
-        AchieveApplication application = AchieveApplication.DetailSyncEnabled();
+        AchieveApplication application = AchieveApplication.GetApplication();
         Label label = new Label();
         label.Dock = DockStyle.Fill;
         label.TextAlign = ContentAlignment.MiddleCenter;

@@ -422,7 +422,7 @@ public partial class AchieveApplication : ModelApplication
         return base.IsRegistered();
     }
 
-    public static AchieveApplication DetailSyncEnabled()
+    public static AchieveApplication GetApplication()
     {
         return (AchieveApplication)ModelApplication.Instance;
     }

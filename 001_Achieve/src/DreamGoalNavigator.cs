@@ -205,7 +205,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     protected override void LoadData(bool Initialize)
     {
         base.LoadData(Initialize);
-        AchieveApplication ciGlobal = AchieveApplication.DetailSyncEnabled();
+        AchieveApplication ciGlobal = AchieveApplication.GetApplication();
 
         // Must be set before the dream loader runs, because the loader returns an empty list when
         // this is false.

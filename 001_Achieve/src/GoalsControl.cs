@@ -65,7 +65,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 	/// </summary>
 	protected new void DetailSyncEnabled()
 	{
-		if ( AchieveApplication.DetailSyncEnabled().AllowsNoteCommands )
+		if ( AchieveApplication.GetApplication().AllowsNoteCommands )
 		{
 			RecordSelectCriteria factory = new RecordSelectCriteria(true);
 			factory.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);

@@ -26,7 +26,7 @@ public partial class MainForm2
         }
         if (id == (long)Commands.FileRecentFileList)
         {
-            MRUItemList recent = AchieveApplication.DetailSyncEnabled().RecentFiles;
+            MRUItemList recent = AchieveApplication.GetApplication().RecentFiles;
             ToolClickEventArgs click = param as ToolClickEventArgs;
             if (code == CommandHandleCode.UpdateUI)
             {

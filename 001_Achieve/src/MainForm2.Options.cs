@@ -63,7 +63,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         {
             // The title, highlight colour and layout reset are applied before any view is closed,
             // so they follow the edition and do not depend on which windows survive.
-            AchieveApplication app = AchieveApplication.DetailSyncEnabled();
+            AchieveApplication app = AchieveApplication.GetApplication();
             base.SetProductTitle(app.ProductTitle);
             this.ApplyHighlightColor();
             base.OnLayoutReset(null, EventArgs.Empty);
@@ -136,7 +136,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// </summary>
     private void UpdateCommandStates()
     {
-        AchieveApplication app = AchieveApplication.DetailSyncEnabled();
+        AchieveApplication app = AchieveApplication.GetApplication();
         bool enabled = app.AllowsTaskCommands;
         this.UpdateAppCommand(Dalriza.Achieve.Commands.ViewGotoProjects, enabled);
         this.UpdateAppCommand(Dalriza.Achieve.Commands.FileNewProject, enabled);

@@ -463,7 +463,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 tool.SharedProps.CustomizerCaption.Replace(StringDecoder.Decode("ᒭᓛᓎᓊᓖ"), uiModel.GetGoalWord());
         }
 
-        AchieveApplication settings = AchieveApplication.DetailSyncEnabled();
+        AchieveApplication settings = AchieveApplication.GetApplication();
         base.SetProductTitle(settings.ProductTitle);
         
         // Load main form layout
@@ -509,7 +509,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
             // The about form opens every time the form becomes visible while this setting returns
             // true.
-            if (AchieveApplication.DetailSyncEnabled().CurrentDocument)
+            if (AchieveApplication.GetApplication().CurrentDocument)
             {
                 AboutForm2 ws = new AboutForm2();
                 ws.Show();
@@ -654,7 +654,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
 
 
         // Which views can be created depends on these three settings, as the switch below shows.
-        AchieveApplication uiSettings = AchieveApplication.DetailSyncEnabled();
+        AchieveApplication uiSettings = AchieveApplication.GetApplication();
         bool boundToParent    = uiSettings.AllowsTaskCommands;
         bool separateInMemory = uiSettings.AllowsContactCommands;
         bool separateAsFile   = uiSettings.AllowsNoteCommands;
@@ -892,7 +892,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         if (application.IsTitleInfoEnabled())
         {
             // The registration info is added to the title only when title info is enabled.
-            base.SetTitleSuffix(StringDecoder.Decode("ᒉᓄ") + AchieveApplication.DetailSyncEnabled().TypedInformationForm + StringDecoder.Decode("ᓆ"));
+            base.SetTitleSuffix(StringDecoder.Decode("ᒉᓄ") + AchieveApplication.GetApplication().TypedInformationForm + StringDecoder.Decode("ᓆ"));
         }
     }
 

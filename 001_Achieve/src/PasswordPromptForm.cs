@@ -23,7 +23,7 @@ public class PasswordPromptForm : Form {
 		// The designer text is kept as a template so SetFileMessage can be called again with a
 		// different file name.
 		messageTemplate = messageLabel.Text;
-		this.Text = string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒹᓊᓜᓜᓠᓘᓛᓍ"), AchieveApplication.DetailSyncEnabled().ProductTitle);
+		this.Text = string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒹᓊᓜᓜᓠᓘᓛᓍ"), AchieveApplication.GetApplication().ProductTitle);
 	}
 
 	public void SetFileMessage(string filename) {

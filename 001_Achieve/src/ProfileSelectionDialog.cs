@@ -131,14 +131,14 @@ public partial class ProfileSelectionDialog : Form {
     /// form event
     /// </summary>
     private void HelpLink_Click(object sender, EventArgs e) {
-        AchieveApplication.DetailSyncEnabled().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓋ"));
+        AchieveApplication.GetApplication().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓋ"));
     }
 
     /// <summary>
     /// form event
     /// </summary>
     private void benefitPercentsMoneyCalcLabel_LinkClicked(object sender, Infragistics.Win.FormattedLinkLabel.LinkClickedEventArgs e) {
-        AchieveApplication.DetailSyncEnabled().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓋᓕ"));
+        AchieveApplication.GetApplication().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓋᓕ"));
 
         // The click shows a help topic instead, and OpenLink false keeps the label from also
         // opening its own link.
@@ -149,7 +149,7 @@ public partial class ProfileSelectionDialog : Form {
     /// form event
     /// </summary>
     private void loserRatioPriceModLabel_LinkClicked(object sender, Infragistics.Win.FormattedLinkLabel.LinkClickedEventArgs e) {
-        AchieveApplication.DetailSyncEnabled().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓠᓕ"));
+        AchieveApplication.GetApplication().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓠᓕ"));
 
         e.OpenLink = false;
     }
@@ -158,7 +158,7 @@ public partial class ProfileSelectionDialog : Form {
     /// form event
     /// </summary>        
     private void colorMoneyCalcLabel_LinkClicked(object sender, Infragistics.Win.FormattedLinkLabel.LinkClickedEventArgs e) {
-        AchieveApplication.DetailSyncEnabled().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓝᓎᓕ"));
+        AchieveApplication.GetApplication().ShowApplicationHelp(StringDecoder.Decode("ᓛᓍᓝᓎᓕ"));
 
         e.OpenLink = false;
     }

@@ -274,7 +274,7 @@ namespace Achieve.Tests
                 AboutForm2 about = null;
                 foreach (Form open in Application.OpenForms)
                     about = about ?? open as AboutForm2;
-                Assert.Equal(AchieveApplication.DetailSyncEnabled().ProductTitle, about.Text);
+                Assert.Equal(AchieveApplication.GetApplication().ProductTitle, about.Text);
                 about.Close();
 
                 string reports = System.IO.Path.Combine(ModelApplication.GetDataFolder(), "Reports");

@@ -128,7 +128,7 @@ namespace Achieve.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "Recent" + Guid.NewGuid().ToString("N") + ".dat");
             Assert.True(NewDocument().SaveModel(file));
-            AchieveApplication.DetailSyncEnabled().RecentFiles.Insert("Shed", file, null, false);
+            AchieveApplication.GetApplication().RecentFiles.Insert("Shed", file, null, false);
             try
             {
                 using (MainForm2 main = Show(new DocumentModel()))

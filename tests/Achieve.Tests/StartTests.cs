@@ -161,10 +161,10 @@ namespace Achieve.Tests
             Assert.Equal(3, step);
             Assert.Empty(MainForms());
             Assert.Equal(new string[] { "Plan the week", "Review goals" }, (string[])reopened.ToArray(typeof(string)));
-            Assert.StartsWith(AchieveApplication.DetailSyncEnabled().ProductTitle, firstTitle);
+            Assert.StartsWith(AchieveApplication.GetApplication().ProductTitle, firstTitle);
             Assert.StartsWith("Plan - ", reopenedTitle);
             Assert.Single(Directory.GetFiles(ModelApplication.GetDataFolder(), "*.prefs"));
-            MRUItemList recent = AchieveApplication.DetailSyncEnabled().RecentFiles;
+            MRUItemList recent = AchieveApplication.GetApplication().RecentFiles;
             Assert.Equal(1, recent.Count);
             Assert.Equal(file, recent[0].Value);
         }

@@ -177,7 +177,7 @@ namespace Dalriza.Achieve.MainForm
                 if (handleCode == CommandHandleCode.Execute && id == (long)Commands.HelpHelp)
                     form.ShowHelpTopics();
                 else if (handleCode == CommandHandleCode.Execute && id == (long)Commands.HelpGettingStartedGuide)
-                    AchieveApplication.DetailSyncEnabled().OpenManual();
+                    AchieveApplication.GetApplication().OpenManual();
                 else if (handleCode == CommandHandleCode.Execute)
                     AchieveApplication.OpenSupportSite();
                 return true;
@@ -267,7 +267,7 @@ namespace Dalriza.Achieve.MainForm
             }
             else if (id == (long)Commands.HelpAbout)
             {
-                AchieveApplication.DetailSyncEnabled().ShowAbout();
+                AchieveApplication.GetApplication().ShowAbout();
             }
             else
             {
