@@ -852,11 +852,11 @@ public partial class GridTaskView : ChildViewBase
 	/// Colours one cell by the task's schedule status. When add is false, the cell's appearance is
 	/// cleared. A status not listed below leaves app null, which also clears the cell.
 	/// </summary>
-	public static void InitStatusColumn(DocumentModel container, TaskRecord on, UltraGridCell or, bool add)
+	public static void InitStatusColumn(DocumentModel container, TaskRecord task, UltraGridCell cell, bool add)
 	{
 		if(add)
 		{
-			TaskScheduleStatus ss	= on.GetScheduleStatus();
+			TaskScheduleStatus ss	= task.GetScheduleStatus();
 			Infragistics.Win.Appearance app			= null;
 			Color cr				=TaskRecord.GetScheduleColor(ss, container);
 			switch(ss)
@@ -899,11 +899,11 @@ public partial class GridTaskView : ChildViewBase
 				}
 			}
 
-			or.Appearance = app;
+			cell.Appearance = app;
 		}
 		else
 		{
-			or.Appearance			=null;
+			cell.Appearance			=null;
 		}
 	}
 
@@ -934,13 +934,13 @@ public partial class GridTaskView : ChildViewBase
 		base.RefreshFilters ();
 	}
 
-	protected override void UpdateDocumentViews(IView on, DocumentChangeLevel or)
+	protected override void UpdateDocumentViews(IView view, DocumentChangeLevel level)
 	{
-		base.UpdateDocumentViews (on, or);
+		base.UpdateDocumentViews (view, level);
 
 		if(GetModel() != null)
 		{
-			GetModel().UpdateDocumentViews(on, or);
+			GetModel().UpdateDocumentViews(view, level);
 		}
 	}
 
@@ -952,11 +952,11 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 
-	protected override void RowCellAppearanceHandler(object on, RecordGrid.RecordInsertEventArgs or)
+	protected override void RowCellAppearanceHandler(object sender, RecordGrid.RecordInsertEventArgs e)
 	{
-		base.RowCellAppearanceHandler (on, or);
+		base.RowCellAppearanceHandler (sender, e);
 
-		TaskRecord task				= (TaskRecord) or.Position;
+		TaskRecord task				= (TaskRecord) e.Position;
 		if(task != null)
 		{
 			try
@@ -965,9 +965,9 @@ public partial class GridTaskView : ChildViewBase
 				// the next call looks it up again instead of using a stale index.
 				if(descriptionColumnIndex < 0)
 				{
-					descriptionColumnIndex	= or.Row.Band.Columns[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Index;
+					descriptionColumnIndex	= e.Row.Band.Columns[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Index;
 				}
-				InitStatusColumn(GetModel(), task, or.Row.Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
+				InitStatusColumn(GetModel(), task, e.Row.Cells[descriptionColumnIndex], AllowColorInRowCellAppearance);
 			}
 			catch
 			{
