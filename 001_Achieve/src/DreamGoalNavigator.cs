@@ -809,8 +809,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     /// Called when user clicked on the dream's button; opens the current dream.
     /// </summary>
     /// <param name="sender"></param>
-    /// <param name="lea"></param>
-    private void dreamOpenButton_Click(object sender, EventArgs lea)
+    /// <param name="e"></param>
+    private void dreamOpenButton_Click(object sender, EventArgs e)
     {
         // Range check is needed because dreamIndex can be -1 before loading or equal to the count
         // at the end position.
@@ -826,8 +826,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     /// Called when user clicked on the goal's button; opens the current goal.
     /// </summary>
     /// <param name="sender"></param>
-    /// <param name="lea"></param>
-    private void goalOpenButton_Click(object sender, EventArgs lea)
+    /// <param name="e"></param>
+    private void goalOpenButton_Click(object sender, EventArgs e)
     {
         // goalIndex can hold -1 or int.MaxValue, so it is range-checked before indexing.
         if (goalIndex >= 0 && goalIndex < goalItems.Count)

@@ -5,5 +5,5 @@ using Dalriza.Record;
 /// </summary>
 public class GoalRecordSource : GoalRewardList
 {
-    public GoalRecordSource( ProjectDataSet on, RecordSelectCriteria or ) : base( on, or ) { }
+    public GoalRecordSource( ProjectDataSet database, RecordSelectCriteria selectCriteria ) : base( database, selectCriteria ) { }
 }

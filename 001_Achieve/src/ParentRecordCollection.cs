@@ -5,5 +5,5 @@ public class ParentRecordCollection : DreamResultAreaList
     /// <summary>
     /// Passes the data set and criteria to DreamResultAreaList unchanged.
     /// </summary>
-    public ParentRecordCollection( ProjectDataSet on, RecordSelectCriteria or ) : base( on, or ) { }
+    public ParentRecordCollection( ProjectDataSet database, RecordSelectCriteria selectCriteria ) : base( database, selectCriteria ) { }
 }
