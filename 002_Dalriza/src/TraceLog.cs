@@ -126,12 +126,12 @@ public class LogMessage {
 public class LogEntry {
     private string text;
     private Dalriza.LogLevel lvl = Dalriza.LogLevel.Med;
-    private int n1 = -1;
-    private int n2 = -1;
+    private int primaryCode = -1;
+    private int secondaryCode = -1;
 
     public LogEntry(int i1, int i2) {
-        n1 = i1;
-        n2 = i2;
+        primaryCode = i1;
+        secondaryCode = i2;
     }
 
     public LogEntry() {
@@ -168,23 +168,23 @@ public class LogEntry {
     }
     #endregion
 
-    #region N1
+    #region PrimaryCode
     public int GetPrimaryCode() {
-        return n1;
+        return primaryCode;
     }
 
     public void SetPrimaryCode(int value) {
-        n1 = value;
+        primaryCode = value;
     }
     #endregion
 
-    #region N2
+    #region SecondaryCode
     public int GetSecondaryCode() {
-        return n2;
+        return secondaryCode;
     }
 
     public void SetSecondaryCode(int value) {
-        n2 = value;
+        secondaryCode = value;
     }
     #endregion
 }
