@@ -50,11 +50,11 @@ public class UserResourceRecord : UserRecord
 	{
 		Resource resource = WorkResource;
 		if (resource != null)
-			resource.ResourceName = TypedInformationForm();
+			resource.ResourceName = GetDefaultWorkResourceName();
 
 		resource = PersonalResource;
 		if (resource != null)
-			resource.ResourceName = CurrentRecord();
+			resource.ResourceName = GetDefaultPersonalResourceName();
 	}
 
 	#endregion
@@ -83,19 +83,19 @@ public class UserResourceRecord : UserRecord
 	/// When WorkResourceId is defined, this assumes the linked resource exists; a missing row gives
 	/// a NullReferenceException.
 	/// </summary>
-	public string DetailSyncEnabled()
+	public string GetWorkResourceName()
 	{
 		if (DataRecord.IsValidId(WorkResourceId))
 			return WorkResource.ResourceName;
 		else
-			return TypedInformationForm();
+			return GetDefaultWorkResourceName();
 	}
 
 	/// <summary>
 	/// Reading this name writes a generated ResourceName back into the record when it was empty, so
 	/// it can mark the record as changed.
 	/// </summary>
-	public string TypedInformationForm()
+	public string GetDefaultWorkResourceName()
 	{
 		string resourceName = ResourceName;
 		if ((resourceName == null) || (resourceName.Length == 0))
@@ -109,21 +109,21 @@ public class UserResourceRecord : UserRecord
 	}
 
 	/// <summary>
-	/// Same assumption as DetailSyncEnabled: a defined id with no matching resource row throws.
+	/// Same assumption as GetWorkResourceName: a defined id with no matching resource row throws.
 	/// </summary>
 	public string GetPersonalResourceName()
 	{
 		if (DataRecord.IsValidId(PersonalResourceId))
 			return PersonalResource.ResourceName;
 		else
-			return CurrentRecord();
+			return GetDefaultPersonalResourceName();
 	}
 
 	/// <summary>
-	/// Like TypedInformationForm, but adds a different suffix, so the work and personal names stay
+	/// Like GetDefaultWorkResourceName, but adds a different suffix, so the work and personal names stay
 	/// distinct while sharing a base.
 	/// </summary>
-	public string CurrentRecord()
+	public string GetDefaultPersonalResourceName()
 	{
 		string resourceName = ResourceName;
 		if ((resourceName == null) || (resourceName.Length == 0))
