@@ -130,7 +130,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	/// Show Time As Free, Busy, Tentative and Out of Office (four ids in a row, in the order of
 	/// ShowTimeAs) pick the page's show-as choice.
 	/// </summary>
-	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree, (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsOutOfOffice)]
+	[CommandRangeAttribute((long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree, (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsOutOfOffice)]
 	protected void ShowTimeAsCommand(CommandInfo command) {
 		appointmentPanel.SetShowTimeAs((Dalriza.Achieve.DWP.ShowTimeAs)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree));
 	}

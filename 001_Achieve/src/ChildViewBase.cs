@@ -329,12 +329,12 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 
 	#region Grid
 
-	private RecordCollection2 recordList;
+	private RecordListBase recordList;
 
 	/// <summary>
 	/// The records the view's grid shows.
 	/// </summary>
-	public RecordCollection2 RecordList
+	public RecordListBase RecordList
 	{
 		get { return recordList; }
 	}
@@ -345,14 +345,14 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	/// the view gave no column settings gets those the document keeps under the view's command
 	/// context id (its saved column filters and record views rest on them).
 	/// </summary>
-	protected void SetRecordList(RecordCollection2 list)
+	protected void SetRecordList(RecordListBase list)
 	{
 		recordList = list;
 		if (recordGrid == null)
 			AttachGrid(FindGrid(this));
 		if (recordGrid != null && list != null)
 		{
-			ColumnSettings2 settings = recordGrid.GetRowStateSource();
+			GridLayout settings = recordGrid.GetRowStateSource();
 			if (settings == null && document != null)
 				settings = document.GetGridLayout(GetCommandContextId());
 			recordGrid.SetDataSource(list, settings);
@@ -898,7 +898,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	/// <summary>
 	/// View > Filter Shortcut 1-9: applies the saved filter bound to the shortcut.
 	/// </summary>
-	[RangeAttribute2((long)Dalriza.Achieve.Commands.ViewFilterShortcut1, (long)Dalriza.Achieve.Commands.ViewFilterShortcut9)]
+	[CommandRangeAttribute((long)Dalriza.Achieve.Commands.ViewFilterShortcut1, (long)Dalriza.Achieve.Commands.ViewFilterShortcut9)]
 	protected void OnFilterShortcut(CommandInfo command)
 	{
 		int slot = (int)(command.GetId() - (long)Dalriza.Achieve.Commands.ViewFilterShortcut1) + 1;

@@ -698,11 +698,11 @@ public class AvailabilityRecord : ScheduleRecordBase
 		return 18;
 	}
 	
-	public virtual RecordCollection2 Collection
+	public virtual RecordListBase Collection
 	{
 		get
 		{
-			return (RecordCollection2)(object)ParentCollection;
+			return (RecordListBase)(object)ParentCollection;
 		}
 		set
 		{

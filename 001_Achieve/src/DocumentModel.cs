@@ -170,12 +170,12 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     /// width, caption), and kept while the document is open; the grid writes column size and
     /// order changes back to it.
     /// </summary>
-    public ColumnSettings2 GetGridLayout(long gridId)
+    public GridLayout GetGridLayout(long gridId)
     {
-        ColumnSettings2 layout = (ColumnSettings2)gridLayouts[gridId];
+        GridLayout layout = (GridLayout)gridLayouts[gridId];
         if (layout == null)
         {
-            layout = new ColumnSettings2();
+            layout = new GridLayout();
             string[] keys = (string[])defaultGridColumns[gridId];
             if (keys != null)
             {
@@ -241,7 +241,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     /// <summary>
     /// Takes what the document's record view of the grid keeps of each column into the layout.
     /// </summary>
-    private void LoadGridLayout(long gridId, ColumnSettings2 layout)
+    private void LoadGridLayout(long gridId, GridLayout layout)
     {
         CustomRecordView view = FindGridRecordView(gridId, false);
         if (view == null)
@@ -279,7 +279,7 @@ public partial class DocumentModel : IDocumentModel, IModelFile, IDocumentFile, 
     {
         foreach (DictionaryEntry entry in gridLayouts)
         {
-            ColumnSettings2 layout = (ColumnSettings2)entry.Value;
+            GridLayout layout = (GridLayout)entry.Value;
             if (layout.GetColumns().Count == 0)
             {
                 continue;

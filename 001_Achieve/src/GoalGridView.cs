@@ -34,7 +34,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 			goalRecordSource.FilterOnGoalId(CurrentRecordId);
 
 			recordGrid.SetDataSource(goalRecordSource);
-			ColumnSettings2 metricValue = CurrentDocument().GetGridLayout(580L);
+			GridLayout metricValue = CurrentDocument().GetGridLayout(580L);
 			recordGrid.ApplyGridLayout(metricValue);
 		}
 	}

@@ -70,13 +70,13 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             upperSource.ShowScoredOnly(true);
             upperSource.FilterOnGoalId(this.CurrentRecordId);
             upperGrid.SetDataSource(upperSource);
-            ColumnSettings2 upperLayout = this.CurrentDocument().GetGridLayout(604L);
+            GridLayout upperLayout = this.CurrentDocument().GetGridLayout(604L);
             upperGrid.ApplyGridLayout(upperLayout);
             lowerSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             lowerSource.ShowWinsOnly(true);
             lowerSource.FilterOnGoalId(this.CurrentRecordId);
             lowerGrid.SetDataSource(lowerSource);
-            ColumnSettings2 lowerLayout = this.CurrentDocument().GetGridLayout(605L);
+            GridLayout lowerLayout = this.CurrentDocument().GetGridLayout(605L);
             lowerGrid.ApplyGridLayout(lowerLayout);
         }
     }

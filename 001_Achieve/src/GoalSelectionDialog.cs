@@ -104,7 +104,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		}
 	}
 	
-	protected void AddDreamNode(RecordCollection2 recordBasedDatasource, UltraTreeNode parentNode, DreamGoal2 Dream, bool searchForParents)
+	protected void AddDreamNode(RecordListBase recordBasedDatasource, UltraTreeNode parentNode, DreamGoal2 Dream, bool searchForParents)
 	{
 		string title = Dream.Title;
 

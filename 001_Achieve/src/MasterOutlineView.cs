@@ -183,7 +183,7 @@ public class MasterOutlineView : OutlineView
 /// The rows the master outline grid shows: the outline's visible rows in outline order, read again
 /// whenever the outline changes. Each row's parent is the row of its parent node.
 /// </summary>
-public class OutlineRecordList : RecordCollection2
+public class OutlineRecordList : RecordListBase
 {
 	private OutlineView outline;
 

@@ -241,7 +241,7 @@ TextCommands.UpdateState(action.Command.GetId(), action, rtbNote);
 }
 }
 }
-[RangeAttribute2(4294997296L, 4294997326L)]
+[CommandRangeAttribute(4294997296L, 4294997326L)]
 protected void FocusEditorForCommand(CommandInfo command) {
 if(currentNote!=null) {
 TextCommands.Execute(command.GetId(), rtbNote);

@@ -48,7 +48,7 @@ public class ObjectiveListControl : RecordDetailForm4.FormAccessor
             // The filter narrows the grid to risks of the current record id.
             filter.FilterOnProjectId(CurrentRecordId());
             riskGrid.SetDataSource(filter);
-            ColumnSettings2 gridSettings = CurrentDocument().GetGridLayout(3020L);
+            GridLayout gridSettings = CurrentDocument().GetGridLayout(3020L);
             riskGrid.ApplyGridLayout(gridSettings);
         }
     }

@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// week (the ProjectTimeCommitments table). An entry sits under the entry of its nearest ancestor
 /// project in the list. Changed fires when an entry's data changes.
 /// </summary>
-public class PIProjectCollection : RecordCollection2
+public class PIProjectCollection : RecordListBase
 {
 	private DocumentModel document;
 	private ProjectCollection projects;

@@ -47,7 +47,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 
 			projectGrid.SetDataSource(projectRecordSource);
 
-			ColumnSettings2 objRow = CurrentDocument().GetGridLayout(10030L);
+			GridLayout objRow = CurrentDocument().GetGridLayout(10030L);
 			projectGrid.ApplyGridLayout(objRow);
 		}
 	}

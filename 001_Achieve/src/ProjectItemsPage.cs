@@ -37,7 +37,7 @@ public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
 			projectItemSource = new IssueCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			projectItemSource.FilterOnProjectId (CurrentRecordId());
 			projectItemsGrid.SetDataSource (projectItemSource);
-			ColumnSettings2 command = CurrentDocument().GetGridLayout(3080L);
+			GridLayout command = CurrentDocument().GetGridLayout(3080L);
 			projectItemsGrid.ApplyGridLayout (command);
 		}
 	}

@@ -30,7 +30,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
             this.m_projectRecords = new ProjectRecordCollection2(this.ClonedDatabaseConnection(), criteria1);
             this.m_projectRecords.FilterOnProjectId(editedComponent.ProjectId);
             this.gridRecords.SetDataSource(this.m_projectRecords);
-            ColumnSettings2 menuProcessor1 = this.CurrentDocument().GetGridLayout(3060L);
+            GridLayout menuProcessor1 = this.CurrentDocument().GetGridLayout(3060L);
             this.gridRecords.ApplyGridLayout(menuProcessor1);
         }
     }

@@ -155,7 +155,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 		return DataRecord.IsValidId(_parentId);
 	}
 
-	public virtual DataRecord FindParentInCollection(RecordCollection2 collection)
+	public virtual DataRecord FindParentInCollection(RecordListBase collection)
 	{
 		if (DataRecord.IsValidId(_parentId))
 		{
@@ -169,7 +169,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 		get { return _editing; }
 	}
 
-	public override RecordCollection2 ParentCollection
+	public override RecordListBase ParentCollection
 	{
 		get { return base.ParentCollection; }
 		set

@@ -293,7 +293,7 @@ public partial class ScheduleView
 	// The commands on the week's selected appointments: mark them complete, not complete or neither, set their
 	// project (the one given with the command or picked) and delete them, each kept for Undo; an occurrence of a
 	// series is deleted alone or with its series, as the user picks.
-	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified, (long)Dalriza.Achieve.Commands.AppointmentNotCompleted)]
+	[CommandRangeAttribute((long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified, (long)Dalriza.Achieve.Commands.AppointmentNotCompleted)]
 	protected void OnAppointmentCompletion(CommandInfo command)
 	{
 		foreach (AppointmentItem3 item in SelectedAppointments())
@@ -361,7 +361,7 @@ public partial class ScheduleView
 
 	// The right-click menu's Show Time As, Is MVP, Label and Delete on the week's selected appointments, each
 	// change kept for Undo; an occurrence of a series is deleted alone, as in its form.
-	[RangeAttribute2((long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree, (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsOutOfOffice)]
+	[CommandRangeAttribute((long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree, (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsOutOfOffice)]
 	protected void OnAppointmentShowTimeAs(CommandInfo command)
 	{
 		Dalriza.Achieve.DWP.ShowTimeAs showTimeAs = (Dalriza.Achieve.DWP.ShowTimeAs)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree);

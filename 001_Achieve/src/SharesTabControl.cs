@@ -42,7 +42,7 @@ public class SharesTabControl : RecordDetailForm4.FormAccessor
 			m_projectRecords = new ProjectRecordCollection2(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			m_projectRecords.FilterOnProjectId(CurrentRecordId());
 			gridRecords.SetDataSource(m_projectRecords);
-			ColumnSettings2 gridLayout = CurrentDocument().GetGridLayout(3060L);
+			GridLayout gridLayout = CurrentDocument().GetGridLayout(3060L);
 			gridRecords.ApplyGridLayout(gridLayout);
 		}
 	}

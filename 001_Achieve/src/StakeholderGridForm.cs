@@ -46,7 +46,7 @@ public class StakeholderGridForm : RecordDetailForm4.FormAccessor
             projectStakeholders.FilterOnProjectId(CurrentRecordId());
             childStakeholdersGrid.SetDataSource(projectStakeholders);
 
-            ColumnSettings2 gridForm = CurrentDocument().GetGridLayout(3000L);
+            GridLayout gridForm = CurrentDocument().GetGridLayout(3000L);
             childStakeholdersGrid.ApplyGridLayout(gridForm);
         }
     }

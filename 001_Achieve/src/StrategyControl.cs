@@ -40,7 +40,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 
 			//Register to the grid
 			m_gridTasks.SetDataSource(m_drvTask);
-			ColumnSettings2 trackerMenu = CurrentDocument().GetGridLayout(520L);
+			GridLayout trackerMenu = CurrentDocument().GetGridLayout(520L);
 			m_gridTasks.ApplyGridLayout(trackerMenu);
 		}
 	}

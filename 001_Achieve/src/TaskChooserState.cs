@@ -6,7 +6,7 @@ using System.Collections;
 /// the chooser options and kept best first. The chooser grid shows this list; Refresh scores the
 /// tasks again after the document changed.
 /// </summary>
-public class TaskChooserState : RecordCollection2
+public class TaskChooserState : RecordListBase
 {
 	private DocumentModel document;
 	private TaskChooserOptions options;

@@ -32,7 +32,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 	private ArrayList m_allItems;
 	private SearchContext m_searchContext;
-	private ColumnSettings2 m_gridLayout;
+	private GridLayout m_gridLayout;
 
 	public TaskResourceForm()
 	{
@@ -43,7 +43,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 
 		// The grid layout is built once per form and kept in m_gridLayout. Columns appear in the
 		// order they are added.
-		ColumnSettings2 gridLayout = new ColumnSettings2(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᒬᓘᓖᓖᓒᓝᓖᓎᓗᓝᒉᒿᓒᓎᓠ"), 0L);
+		GridLayout gridLayout = new GridLayout(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒉᒬᓘᓖᓖᓒᓝᓖᓎᓗᓝᒉᒿᓒᓎᓠ"), 0L);
 
 		ColumnSettings column = new ColumnSettings(new Guid(StringDecoder.Decode("ᓊᒢᓌᒝᒙᒞᒞᒛᒖᒛᓊᒢᓋᒖᒝᒛᒢᓎᒖᒡᓊᒠᒢᒖᒜᒢᒚᒙᒟᓎᓌᒢᒚᓊᒞᓊ")), StringDecoder.Decode("ᒪᓋᓋᓛᓎᓟᓒᓊᓝᓎᓍᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ"), 5, 7, 5);
 		column.SetEnumType(typeof(Dalriza.Achieve.PTA.TaskChooser.AbbreviatedStateEnum));

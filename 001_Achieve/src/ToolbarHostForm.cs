@@ -220,7 +220,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 			// grid never shows other goals.
 			this.recordSource.FilterOnGoalId( CurrentRecordId );
 			recordGrid.SetDataSource( this.recordSource );
-			ColumnSettings2 gridLayout = CurrentDocument().GetGridLayout( 530L );
+			GridLayout gridLayout = CurrentDocument().GetGridLayout( 530L );
 			recordGrid.ApplyGridLayout( gridLayout );
 		}
 	}

@@ -60,7 +60,7 @@ public class AttributeCommandRouter
                         {
                             RegisterNotifyHandler(method, command.Id);
                         }
-                        else if (attribute is RangeAttribute2 commandRange)
+                        else if (attribute is CommandRangeAttribute commandRange)
                         {
                             RegisterCommandHandlerRange(method, commandRange.FirstValue, commandRange.SecondValue, commandRange.Enabled);
                         }

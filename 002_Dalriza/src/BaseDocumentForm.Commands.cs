@@ -145,7 +145,7 @@ public partial class BaseDocumentForm
 	/// active row of their grid, Drop Copy at Same Level / Drop Copy as Child put copies there
 	/// (PerformRecordDrop, one undo step).
 	/// </summary>
-	[RangeAttribute2((long)StandardCommands.ActionsRecordDropAsChild, (long)StandardCommands.ActionsRecordDropCopyAtSameLevel)]
+	[CommandRangeAttribute((long)StandardCommands.ActionsRecordDropAsChild, (long)StandardCommands.ActionsRecordDropCopyAtSameLevel)]
 	protected void OnRecordDrop(CommandInfo command)
 	{
 		RecordGrid grid = FindRecordGrid(GetActiveControl());
@@ -381,7 +381,7 @@ public partial class BaseDocumentForm
 	[Command((long)StandardCommands.ActionsExpandAllChildren)]
 	[Command((long)StandardCommands.ActionsExpandAllGroups)]
 	[Command((long)StandardCommands.ActionsCollapseAllGroups)]
-	[RangeAttribute2((long)StandardCommands.ActionsExpandToLevel1, (long)StandardCommands.ActionsExpandToLevel9)]
+	[CommandRangeAttribute((long)StandardCommands.ActionsExpandToLevel1, (long)StandardCommands.ActionsExpandToLevel9)]
 	protected void OnActionsExpand(CommandInfo command)
 	{
 		RecordGrid grid = FindRecordGrid(GetActiveControl());
@@ -422,7 +422,7 @@ public partial class BaseDocumentForm
 	/// <summary>
 	/// The Format commands (Bold, Bullets, Indent ...) act on the focused text editor.
 	/// </summary>
-	[RangeAttribute2((long)StandardCommands.FormatFont, (long)StandardCommands.FormatDecreaseIndent)]
+	[CommandRangeAttribute((long)StandardCommands.FormatFont, (long)StandardCommands.FormatDecreaseIndent)]
 	protected void OnFormatCommand(CommandInfo command)
 	{
 		TXTextControl.TextControl editor = GetActiveControl() as TXTextControl.TextControl;

@@ -170,7 +170,7 @@ public class ColumnSettings
 /// click action and whether rows can be filtered. Column size and order changes made in the grid
 /// are written back to it.
 /// </summary>
-public class ColumnSettings2
+public class GridLayout
 {
 	private ArrayList columns = new ArrayList();
 	private ArrayList groupByColumns = new ArrayList();
@@ -184,12 +184,12 @@ public class ColumnSettings2
 	private string name;
 	private long id;
 
-	public ColumnSettings2()
+	public GridLayout()
 	{
 	}
 
 	/// <summary>A named layout; id 0 is a layout the page keeps itself.</summary>
-	public ColumnSettings2(string name, long id)
+	public GridLayout(string name, long id)
 	{
 		this.name = name;
 		this.id = id;

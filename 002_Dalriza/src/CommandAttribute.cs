@@ -35,17 +35,17 @@ public class CommandAttribute : Attribute
 /// Marks a method as the handler that executes every command of an id range, both ends included.
 /// </summary>
 [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-public class RangeAttribute2 : Attribute
+public class CommandRangeAttribute : Attribute
 {
 	private long mFirst;
 	private long mLast;
 	private bool mUsesCustomParam;
 
-	public RangeAttribute2(long first, long last) : this(first, last, false)
+	public CommandRangeAttribute(long first, long last) : this(first, last, false)
 	{
 	}
 
-	public RangeAttribute2(long first, long last, bool usesCustomParam)
+	public CommandRangeAttribute(long first, long last, bool usesCustomParam)
 	{
 		mFirst = first;
 		mLast = last;

@@ -90,7 +90,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode().ToString()), message);
+			ErrorHandler.ThrowWithContext(-1, new PreconditionFailure(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -120,7 +120,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode().ToString(), cause), message);
+			ErrorHandler.ThrowWithContext(-1, new PreconditionFailure(ErrorHandler.GetErrorCode().ToString(), cause), message);
 			return;
 		}
 	}
@@ -146,7 +146,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new PreconditionException2(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒹᓛᓎᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new PreconditionFailure(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒹᓛᓎᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}
@@ -172,7 +172,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode().ToString()), message);
+			ErrorHandler.ThrowWithContext(-1, new PostconditionFailure(ErrorHandler.GetErrorCode().ToString()), message);
 			return;
 		}
 	}
@@ -198,7 +198,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode().ToString(), cause), message);
+			ErrorHandler.ThrowWithContext(-1, new PostconditionFailure(ErrorHandler.GetErrorCode().ToString(), cause), message);
 			return;
 		}
 	}
@@ -224,7 +224,7 @@ public sealed class ContractChecks
 		}
 		if (!condition)
 		{
-			ErrorHandler.ThrowWithContext(-1, new InvariantException2(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒹᓘᓜᓝᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
+			ErrorHandler.ThrowWithContext(-1, new PostconditionFailure(ErrorHandler.GetErrorCode().ToString()), StringDecryptor.Decrypt("ᒹᓘᓜᓝᓌᓘᓗᓍᓒᓝᓒᓘᓗᒉᓏᓊᓒᓕᓎᓍᒗ"));
 			return;
 		}
 	}

@@ -279,8 +279,8 @@ public class ControllerBase : System.ComponentModel.Component, IController {
         return (IDragItemHandler)Client;
     }
 
-    protected ISelectionManager2 GetSelectionClient() {
-        return (ISelectionManager2)Client;
+    protected ISelectionClient GetSelectionClient() {
+        return (ISelectionClient)Client;
     }
 
     protected IPivotSelection GetHitTestClient() {

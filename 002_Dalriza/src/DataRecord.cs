@@ -27,7 +27,7 @@ public partial class DataRecord
 	protected IRecordTable recordTable;
 
 	protected DataRowView dataRowView;
-	private RecordCollection2 parentCollection;
+	private RecordListBase parentCollection;
 
 	private object[] valuesBeforeEdit;
 	private int editLevel;
@@ -70,7 +70,7 @@ public partial class DataRecord
 	/// <summary>
 	/// The record list that shows this record, if any.
 	/// </summary>
-	public virtual RecordCollection2 ParentCollection
+	public virtual RecordListBase ParentCollection
 	{
 		get { return parentCollection; }
 		set { parentCollection = value; }

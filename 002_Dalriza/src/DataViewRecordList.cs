@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// <summary>
 /// This is the base definition of a record collection used for indirect binding against a DataView.
 /// </summary>
-public abstract class DataViewRecordList : RecordCollection2
+public abstract class DataViewRecordList : RecordListBase
 {
 	/// <summary>
 	/// This is the data view for the query.

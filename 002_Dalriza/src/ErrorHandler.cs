@@ -292,8 +292,8 @@ using Dalriza;
 					// Our personal assertion exception classes....
 					exceptionMap[ typeof( AssertionFailure ) ] = Dalriza.StandardExceptionId.AssertionException;
 					exceptionMap[ typeof( InvariantFailure ) ] = Dalriza.StandardExceptionId.InvariantException;
-					exceptionMap[ typeof( PreconditionException2 ) ] = Dalriza.StandardExceptionId.PreconditionException;
-					exceptionMap[ typeof( InvariantException2 ) ] = Dalriza.StandardExceptionId.PostconditionException;
+					exceptionMap[ typeof( PreconditionFailure ) ] = Dalriza.StandardExceptionId.PreconditionException;
+					exceptionMap[ typeof( PostconditionFailure ) ] = Dalriza.StandardExceptionId.PostconditionException;
 					}
 			 // As a fallback, SystemException gives 0, ApplicationException gives 100 and anything
 			 // else gives -1.

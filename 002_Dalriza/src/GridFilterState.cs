@@ -14,7 +14,7 @@ public class GridFilterState {
     private bool isDirty;
     private Guid id;
     private string name;
-    private ColumnSettings2 engine;
+    private GridLayout engine;
     private ArrayList filters = new ArrayList();
     private RGFilterLogicalOperator logicalOperator;
     private Dalriza.Model.Preferences nestedState;
@@ -27,13 +27,13 @@ public class GridFilterState {
     private string fourthOperand;
     private bool fourthFlag;
 
-    public GridFilterState(ColumnSettings2
+    public GridFilterState(GridLayout
     _engine) {
         engine = _engine;
         id = Guid.NewGuid();
     }
 
-    public GridFilterState(ColumnSettings2
+    public GridFilterState(GridLayout
     _engine, System.Guid Id) {
         engine = _engine;
         id = Id;
@@ -168,11 +168,11 @@ public class GridFilterState {
 
     #region Engine
 
-    public ColumnSettings2 GetOwner() {
+    public GridLayout GetOwner() {
         return engine;
     }
 
-    public void SetOwner(ColumnSettings2 value) {
+    public void SetOwner(GridLayout value) {
         engine = value;
     }
     #endregion

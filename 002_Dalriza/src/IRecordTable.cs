@@ -12,7 +12,7 @@ public interface IRecordTable {
     IRecordSelector GetMatchingIndex(RecordSelectCriteria criteria);
     DataRecord GetBaseRecordWithId(object idVal);
     ArrayList SelectBase(RecordSelectCriteria criteria);
-    RecordCollection2 GetRecordCollection(RecordSelectCriteria criteria);
+    RecordListBase GetRecordCollection(RecordSelectCriteria criteria);
     void NotifyParentChanged(DataRecord record);
     DataRecord ImportRecord(DataRecord recordTemplate, bool signalChange);
 

@@ -22,13 +22,13 @@ public interface IStoreStructureSerializer: IBinarySerializer
 	/// Descriptors are shared per record type, and isNew reports whether this one still has to be
 	/// written.
 	/// </summary>
-	ObjectId2 GetStoreStructureDescriptorId(ObjectRecord record, out bool isNew);
+	StoreStructureDescriptorId GetStoreStructureDescriptorId(ObjectRecord record, out bool isNew);
 	void WriteStoreStructureId(BindingContext structureId);
-	void WriteStoreStructureDescriptorId(ObjectId2 descriptorId);
-	ObjectId2 ReadStoreStructureDescriptorId();
+	void WriteStoreStructureDescriptorId(StoreStructureDescriptorId descriptorId);
+	StoreStructureDescriptorId ReadStoreStructureDescriptorId();
 
 	void RegisterStoreStructureDescriptor(StoreStructureDescriptor descriptor, bool flag);
-	StoreStructureDescriptor GetRegisteredStoreStructureDescriptor(ObjectId2 descriptorId, bool flag);
+	StoreStructureDescriptor GetRegisteredStoreStructureDescriptor(StoreStructureDescriptorId descriptorId, bool flag);
 	void WriteStoreStructureDescriptor(ObjectRecord record, StoreStructureDescriptor descriptor);
 	void SaveFieldData(ObjectRecord record, FieldData fieldData);
 

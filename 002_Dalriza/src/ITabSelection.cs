@@ -1,7 +1,7 @@
 /// <summary>
 /// Selection that also supports moving between items with Tab.
 /// </summary>
-public interface ITabSelection : ISelectionManager2 {
+public interface ITabSelection : ISelectionClient {
     IElementInteraction GetNextTabItem(IElementInteraction item);
     IElementInteraction GetPreviousTabItem(IElementInteraction item);
     void ScrollTabItemIntoView(IElementInteraction item);

@@ -12,16 +12,16 @@ public class IdRegistry
 	/// Identities are compared by the key's Equals and GetHashCode; a repeated identity returns its
 	/// first id with exists set, and new ids start at 1 and rise by one.
 	/// </summary>
-	public virtual ObjectId2 GetId(BindingContext identity, out bool exists)
+	public virtual StoreStructureDescriptorId GetId(BindingContext identity, out bool exists)
 	{
 		exists = false;
 		if (uids.ContainsKey(identity))
 		{
 			exists = true;
-			return (ObjectId2) uids[identity];
+			return (StoreStructureDescriptorId) uids[identity];
 		}
 
-		ObjectId2 id = new ObjectId2(idIndex);
+		StoreStructureDescriptorId id = new StoreStructureDescriptorId(idIndex);
 		idIndex++;
 		uids[identity] = id;
 		return id;

@@ -83,7 +83,7 @@ public class InsertionController : DragController {
         if (handled && newCurrent != null) {
             bool canGetFocus = true;
             bool canChangeSelection = true;
-            if (Client is ISelectionManager2) {
+            if (Client is ISelectionClient) {
                 // The client may veto focus. canChangeSelection is an additional output of the
                 // same call.
                 canGetFocus = GetSelectionClient().CanChangeSelection(ref canChangeSelection);
@@ -146,7 +146,7 @@ public class InsertionController : DragController {
         bool canGetFocus = true;
         bool canChangeSelection = true;
         bool selectable = false;
-        ISelectionManager2 selectionClient = Client as ISelectionManager2;
+        ISelectionClient selectionClient = Client as ISelectionClient;
         if (position != null) {
             if (selectionClient != null && 
                 selectionClient.HasSelection) {

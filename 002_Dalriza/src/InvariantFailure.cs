@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Catching InvariantException2 does not catch this; catch AppFailure for both.
+/// Catching PostconditionFailure does not catch this; catch AppFailure for both.
 /// </summary>
 public class InvariantFailure: AppFailure 
 {

@@ -28,7 +28,7 @@ using System.Windows.Forms;
         /// <param name="clearSelOnNothingSel">Clear the selection when the 
         /// mouse butter is clicked on empty space.</param>
         /// <param name="allowMultiSelect">Allow multi select property</param>
-        public ItemSelectionHandler(ISelectionManager2 viewClient,
+        public ItemSelectionHandler(ISelectionClient viewClient,
             bool dragEnabled,
             bool clearSelOnNothingSel,
             bool allowMultiSelect)
@@ -51,7 +51,7 @@ using System.Windows.Forms;
         /// mouse butter is clicked on empty space.</param>
         /// <param name="allowMultiSelect">Allow multi select property</param>
         /// <param name="allowPivot">Allow range selection when the client supports a pivot item.</param>
-        public ItemSelectionHandler(ISelectionManager2 viewClient,
+        public ItemSelectionHandler(ISelectionClient viewClient,
             bool dragEnabled,
             bool clearSelOnNothingSel,
             bool allowMultiSelect,
@@ -102,7 +102,7 @@ using System.Windows.Forms;
             // we show that no item is there; we want to unselect it.
 
 			IElementInteraction currentItem = CurrentItem;
-            ISelectionManager2 viewClient = GetSelectionClient();
+            ISelectionClient viewClient = GetSelectionClient();
 
 			// The current item is passed to the hit test, so a subclass overriding CurrentItem
 			// changes what a click lands on.
@@ -284,7 +284,7 @@ using System.Windows.Forms;
                 {
                     bool canChange = true;
                     bool add = true;
-                    ISelectionManager2 viewClient = GetSelectionClient();
+                    ISelectionClient viewClient = GetSelectionClient();
                     canChange = viewClient.CanChangeSelection(ref add);
                     if (canChange)
                     {
@@ -330,7 +330,7 @@ using System.Windows.Forms;
 
 			IElementInteraction currentItem = CurrentItem;
 
-            ISelectionManager2 viewClient = GetSelectionClient();
+            ISelectionClient viewClient = GetSelectionClient();
 
             IElementInteraction hitItem = viewClient.SelectItemHitTest(e.Point, currentItem);
 

@@ -54,7 +54,7 @@ public class ObjectRecord
         // attribute is reported through GenerateException.
         this.InitializeStoreStructureId(this.GetInstance(), storage);
         bool newtype;
-        ObjectId2 descr = storage.GetStoreStructureDescriptorId(this, out newtype);
+        StoreStructureDescriptorId descr = storage.GetStoreStructureDescriptorId(this, out newtype);
 
         // A known descriptor is written as an id only. A new one is written in full and then
         // registered, so later objects of the same type can refer to it by id.
@@ -238,7 +238,7 @@ public class ObjectRecord
         // carries its descriptor inline.
         if (ExistingDescriptorOnLoad==true)
         {
-            ObjectId2 id = storage.ReadStoreStructureDescriptorId();
+            StoreStructureDescriptorId id = storage.ReadStoreStructureDescriptorId();
             this.SetDescriptor(storage.GetRegisteredStoreStructureDescriptor(id, true));
 
             if (this.GetDescriptor() == null)
@@ -257,7 +257,7 @@ public class ObjectRecord
         this.SetStoreStructure(this.GetDescriptor());
     }
 
-    protected virtual StoreStructureDescriptor CreateStoreStructureDescriptor(ObjectId2 id, IStoreStructureSerializer storage)
+    protected virtual StoreStructureDescriptor CreateStoreStructureDescriptor(StoreStructureDescriptorId id, IStoreStructureSerializer storage)
     {
         StoreStructureDescriptor s = new StoreStructureDescriptor(this.GetInstance(), id);
 

@@ -168,9 +168,9 @@ public partial class RecordGrid : UltraGrid
   {
     private UltraGridRow row;
     private DataRecord position;
-    private ColumnSettings2 action;
+    private GridLayout action;
 
-    public RecordInsertEventArgs(UltraGridRow row, DataRecord position, ColumnSettings2 action)
+    public RecordInsertEventArgs(UltraGridRow row, DataRecord position, GridLayout action)
     {
       this.row = row;
       this.position = position;
@@ -187,7 +187,7 @@ public partial class RecordGrid : UltraGrid
       get { return position; }
     }
 
-    public ColumnSettings2 Action
+    public GridLayout Action
     {
       get { return action; }
     }

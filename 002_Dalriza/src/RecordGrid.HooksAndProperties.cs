@@ -323,7 +323,7 @@ public partial class RecordGrid : UltraGrid
 		return false;
 	}
 
-	public RecordCollection2 GetParentChildSupport()
+	public RecordListBase GetParentChildSupport()
 	{
 		return recordSource;
 	}
@@ -672,12 +672,12 @@ public partial class RecordGrid : UltraGrid
 		return null != recordSource && recordSource.SupportsParentChildRelationships;
 	}
 
-	public ColumnSettings2 GetRowStateSource()
+	public GridLayout GetRowStateSource()
 	{
 		return ColumnSettingsSet;
 	}
 
-	public void ApplyGridLayout(ColumnSettings2 source)
+	public void ApplyGridLayout(GridLayout source)
 	{
 		ApplyRowStateSource(source);
 	}

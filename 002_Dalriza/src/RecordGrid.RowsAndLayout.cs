@@ -684,7 +684,7 @@ public partial class RecordGrid : UltraGrid {
             charSize = CharSize;
         }
 
-        RecordCollection2 source = GetRecordSource ();
+        RecordListBase source = GetRecordSource ();
         if (source != null) {
             string expansionColumn = source.GetNameLevelExpansionColumn ();
             if (expansionColumn != null && base.DisplayLayout.Bands [0].Columns.Exists (expansionColumn)) {

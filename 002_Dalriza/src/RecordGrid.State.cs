@@ -13,8 +13,8 @@ public partial class RecordGrid : UltraGrid
 {
 	#region State
 
-	private RecordCollection2 recordSource;
-	protected ColumnSettings2 ColumnSettingsSet;
+	private RecordListBase recordSource;
+	protected GridLayout ColumnSettingsSet;
 	protected RecordGridInsertMode InsertMode = RecordGridInsertMode.InsertAfter;
 	protected DataRecord pendingRecord;
 	protected object PendingRecordId;
@@ -84,12 +84,12 @@ public partial class RecordGrid : UltraGrid
 	#region Record source
 
 	/// <summary>Shows the records of the collection, with the column settings given (or the ones set before).</summary>
-	public void SetDataSource(RecordCollection2 source)
+	public void SetDataSource(RecordListBase source)
 	{
 		SetDataSource(source, ColumnSettingsSet);
 	}
 
-	public void SetDataSource(RecordCollection2 source, ColumnSettings2 settings)
+	public void SetDataSource(RecordListBase source, GridLayout settings)
 	{
 		CancelEventArgs cancel = new CancelEventArgs();
 		OnResettingRecordCollection(cancel);
@@ -129,19 +129,19 @@ public partial class RecordGrid : UltraGrid
 		HandleListChanged(sender, new ListChangedEventArgs(ListChangedType.Reset, -1));
 	}
 
-	protected RecordCollection2 GetRecordSource()
+	protected RecordListBase GetRecordSource()
 	{
 		return recordSource;
 	}
 
 	/// <summary>Takes the column settings and lays the columns out again.</summary>
-	protected void ApplyRowStateSource(ColumnSettings2 source)
+	protected void ApplyRowStateSource(GridLayout source)
 	{
 		ColumnSettingsSet = source;
 		ConfigureLayout(DisplayLayout, false);
 	}
 
-	protected void ResetCollection(RecordCollection2 source)
+	protected void ResetCollection(RecordListBase source)
 	{
 		SetDataSource(source != null ? source : recordSource);
 	}

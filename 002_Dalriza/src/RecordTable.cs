@@ -137,7 +137,7 @@ public partial class RecordTable : IRecordTable
 	/// Subclasses must implement this method to return a record collection
 	/// </summary>
 
-	public virtual RecordCollection2 GetRecordCollection(Dalriza.Record.RecordSelectCriteria rsc)
+	public virtual RecordListBase GetRecordCollection(Dalriza.Record.RecordSelectCriteria rsc)
 	{
 		return null;
 	}

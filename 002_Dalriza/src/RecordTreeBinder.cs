@@ -29,7 +29,7 @@ public class RecordTreeBinder
 	/// <param name="formattedNameField">A field name to use for the formatted name for the records</param>
 	public RecordTreeBinder(string caption,
 		IMasterSelectionHost mainNavWindow,
-		RecordCollection2 records,
+		RecordListBase records,
 		int recordTypeOfInterest,
 		Infragistics.Win.Misc.UltraButtonBase quickAccess,
 		Infragistics.Win.UltraWinTree.UltraTree masterInformationTree,
@@ -692,7 +692,7 @@ public class RecordTreeBinder
 	private System.ComponentModel.CancelEventHandler masterInformationTreeLoading;
 	private EventHandler masterInformationTreeLoaded;
 	private IMasterSelectionHost mainNavWindow;
-	private RecordCollection2 records;
+	private RecordListBase records;
 	private int recordTypeOfInterest;
 	private Infragistics.Win.Misc.UltraButtonBase quickAccess;
 	private Infragistics.Win.UltraWinTree.UltraTree masterInformationTree;

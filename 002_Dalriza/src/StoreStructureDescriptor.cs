@@ -8,7 +8,7 @@ using Dalriza.Model.Persistence;
 /// is written once per store pass; later records of the same class refer to it by its id.
 /// </summary>
 public class StoreStructureDescriptor : BindingContext {
-    private ObjectId2 descriptorId;
+    private StoreStructureDescriptorId descriptorId;
     private StoreStructureLayout layout;
     private Type objectType;
     private ArrayList fields = new ArrayList();
@@ -18,12 +18,12 @@ public class StoreStructureDescriptor : BindingContext {
     /// </summary>
     public StoreStructureDescriptor() {}
 
-    public StoreStructureDescriptor(object instance, ObjectId2 descriptorId) {
+    public StoreStructureDescriptor(object instance, StoreStructureDescriptorId descriptorId) {
         this.descriptorId = descriptorId;
         this.objectType = instance.GetType();
     }
 
-    public ObjectId2 DescriptorId { get { return descriptorId; } }
+    public StoreStructureDescriptorId DescriptorId { get { return descriptorId; } }
     public StoreStructureLayout Layout { get { return layout; } }
     public Type ObjectType { get { return objectType; } }
     public ArrayList Fields { get { return fields; } }
@@ -56,7 +56,7 @@ public class StoreStructureDescriptor : BindingContext {
     }
 
     public void Load(IStoreStructureSerializer storage) {
-        descriptorId = ObjectId2.Read(storage);
+        descriptorId = StoreStructureDescriptorId.Read(storage);
         BindingContext id = storage.ReadStoreStructureId();
         SetId(id.Id, id.Version);
         layout = (StoreStructureLayout)storage.Byte();

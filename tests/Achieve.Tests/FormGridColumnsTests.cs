@@ -79,7 +79,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
-            ColumnSettings2 layout = model.GetGridLayout(2L);
+            GridLayout layout = model.GetGridLayout(2L);
             layout.GetSortField("Description").SetVisible(false);
             System.Collections.Hashtable positions = new System.Collections.Hashtable();
             positions["Name"] = 0;

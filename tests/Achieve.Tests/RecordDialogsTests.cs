@@ -228,7 +228,7 @@ namespace Achieve.Tests
         {
             using (TaskResourceForm page = new TaskResourceForm())
             {
-                ColumnSettings2 layout = Field<ColumnSettings2>(page, "m_gridLayout");
+                GridLayout layout = Field<GridLayout>(page, "m_gridLayout");
                 Assert.Equal(11, layout.GetColumns().Count);
                 int hidden = 0;
                 foreach (ColumnSettings column in layout.GetColumns())

@@ -3,7 +3,7 @@ using System.Drawing;
 /// <summary>
 /// Manages item selection. The boolean methods report whether the selection changed or was allowed.
 /// </summary>
-public interface ISelectionManager2 {
+public interface ISelectionClient {
     bool HasSelection { get; }
     bool IsItemSelected(IElementInteraction item);
     System.Collections.ArrayList GetSelectedItems();

@@ -3,10 +3,10 @@ using System;
 /// <summary>
 /// Id of a structure descriptor within one store pass. Equality and hashing use only the number.
 /// </summary>
-public struct ObjectId2 {
+public struct StoreStructureDescriptorId {
     private long id;
 
-    public ObjectId2(long id) {
+    public StoreStructureDescriptorId(long id) {
         this.id = id;
     }
 
@@ -16,12 +16,12 @@ public struct ObjectId2 {
         w.WriteID(id);
     }
 
-    public static ObjectId2 Read(IBinarySerializer r) {
-        return new ObjectId2(r.ReadID());
+    public static StoreStructureDescriptorId Read(IBinarySerializer r) {
+        return new StoreStructureDescriptorId(r.ReadID());
     }
 
     public override bool Equals(object obj) {
-        return (obj is ObjectId2) && ((ObjectId2)obj).id == id;
+        return (obj is StoreStructureDescriptorId) && ((StoreStructureDescriptorId)obj).id == id;
     }
 
     public override int GetHashCode() {

@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// record id, list change events, custom and group-by sorting, parent/child queries and a record
 /// visibility filter with its cache.
 /// </summary>
-public abstract class RecordCollection2 : IBindingList, ITypedList
+public abstract class RecordListBase : IBindingList, ITypedList
 {
 	/// <summary>
 	/// The event sent for a full refresh of the list.
@@ -47,7 +47,7 @@ public abstract class RecordCollection2 : IBindingList, ITypedList
 
 	public event EventHandler RecordVisibilityChanged;
 
-	protected RecordCollection2()
+	protected RecordListBase()
 	{
 	}
 
@@ -665,10 +665,10 @@ public abstract class RecordCollection2 : IBindingList, ITypedList
 	/// </summary>
 	private class GroupOrderComparer : IComparer
 	{
-		private RecordCollection2 owner;
+		private RecordListBase owner;
 		private object[] records;
 
-		public GroupOrderComparer(RecordCollection2 owner, object[] records)
+		public GroupOrderComparer(RecordListBase owner, object[] records)
 		{
 			this.owner = owner;
 			this.records = records;
