@@ -593,11 +593,11 @@ public class Calendar2 : ScheduleRecordBase
 	/// <summary>
 	/// Gets or sets the owning collection.
 	/// </summary>
-	public virtual CalendarCollection2 Collection
+	public virtual CalendarRecordCollection Collection
 	{
 		get
 		{
-			return (CalendarCollection2)this.ParentCollection;
+			return (CalendarRecordCollection)this.ParentCollection;
 		}
 		set
 		{

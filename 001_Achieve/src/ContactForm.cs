@@ -456,7 +456,7 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
     /// equally.
     /// </summary>
     private Dalriza.Common.Layout.Springer m_layout;
-    private ContactRecordList3 m_historyTable;
+    private ContactDateList m_historyTable;
 
     /// <summary>
     /// The controls must exist before the layout gets the panels, so InitializeControl runs first.
@@ -509,7 +509,7 @@ public partial class ContactDetailForm : ContactForm.ContactFormBase
         {
             ClonedDatabaseConnection().ContactDates.LoadRecords(CurrentDocument().GetDatabase().ContactDates, DetailRecordSelectCriteria());
             RegisterRecordTable(ClonedDatabaseConnection().ContactDates);
-            m_historyTable = new ContactRecordList3(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+            m_historyTable = new ContactDateList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // The list gets a second filter on the current record id on top of the selection
             // criteria.
             m_historyTable.FilterOnContactId(CurrentRecordId());

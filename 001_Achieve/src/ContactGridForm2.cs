@@ -40,7 +40,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
             ClonedDatabaseConnection().ContactHistories.LoadRecords(CurrentDocument().GetDatabase().ContactHistories, DetailRecordSelectCriteria());
 
             RegisterRecordTable(ClonedDatabaseConnection().ContactHistories);
-            m_RosterList = new ContactRecordSet3(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+            m_RosterList = new ContactHistoryList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // Only rows for the current contact are shown.
             m_RosterList.FilterOnContactId(CurrentRecordId());
 
@@ -135,7 +135,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
 
     private System.ComponentModel.IContainer components = null;
     private RecordGrid m_Roster;
-    private ContactRecordSet3 m_RosterList;
+    private ContactHistoryList m_RosterList;
 }
 #region NotesForm
 public partial class NotesForm : RecordDetailForm.OwnerFormInformation

@@ -868,9 +868,9 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <summary>
 	/// The Parent records by accessing the underlying collection.
 	/// </summary>
-	public virtual ContactRecordSet3 Collection {
+	public virtual ContactHistoryList Collection {
 		get {
-			return (ContactRecordSet3)ParentCollection;
+			return (ContactHistoryList)ParentCollection;
 		}
 		set {
 			ParentCollection = value;

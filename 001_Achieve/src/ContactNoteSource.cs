@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
 /// <summary>
-/// Adds no members; all behavior is inherited from ContactRecordSet2.
+/// Adds no members; all behavior is inherited from ContactWebSiteList.
 /// </summary>
-public class ContactNoteSource : ContactRecordSet2
+public class ContactNoteSource : ContactWebSiteList
 {
     public ContactNoteSource(ProjectDataSet dbDriver, RecordSelectCriteria selectCriteria) : base(dbDriver, selectCriteria) { }
 }

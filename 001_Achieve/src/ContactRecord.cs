@@ -402,9 +402,9 @@ public class ContactRecord : ScheduleRecordBase
     /// <summary>
     /// Casts the parent collection, so it throws if the record sits in any other collection type.
     /// </summary>
-    public virtual ContactRecordList3 Collection
+    public virtual ContactDateList Collection
     {
-        get { return (ContactRecordList3)ParentCollection; }
+        get { return (ContactDateList)ParentCollection; }
         set { ParentCollection = value; }
     }
 

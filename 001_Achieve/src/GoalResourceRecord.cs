@@ -352,11 +352,11 @@ public class GoalResourceRecord : ScheduleRecordBase
 	///<nodoc>
 	public static int GetRecordType() {return 35;}
 
-	public virtual  GoalCollection2 Collection
+	public virtual  GoalResourceList Collection
 	{
 		get
 		{
-			return (GoalCollection2)(object) base.ParentCollection;
+			return (GoalResourceList)(object) base.ParentCollection;
 		}
 		set
 		{

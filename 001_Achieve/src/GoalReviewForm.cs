@@ -16,8 +16,8 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     private Infragistics.Win.UltraWinEditors.UltraCheckEditor scorecardCheckEditor;
     private System.ComponentModel.IContainer layoutComponents;
     private Dalriza.Common.Layout.Springer springer;
-    private GoalRecordSource2 upperSource;
-    private GoalRecordSource2 lowerSource;
+    private ProgressEntryList upperSource;
+    private ProgressEntryList lowerSource;
 
     public GoalReviewForm() : base() {
         this.InitializeComponent();
@@ -66,13 +66,13 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             RegisterRecordTable(ClonedDatabaseConnection().ProgressEntries);
             // The two sources use the same criteria and goal filter. They differ only in the flag
             // set just after construction.
-            upperSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+            upperSource = new ProgressEntryList(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             upperSource.ShowScoredOnly(true);
             upperSource.FilterOnGoalId(this.CurrentRecordId);
             upperGrid.SetDataSource(upperSource);
             GridLayout upperLayout = this.CurrentDocument().GetGridLayout(604L);
             upperGrid.ApplyGridLayout(upperLayout);
-            lowerSource = new GoalRecordSource2(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+            lowerSource = new ProgressEntryList(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             lowerSource.ShowWinsOnly(true);
             lowerSource.FilterOnGoalId(this.CurrentRecordId);
             lowerGrid.SetDataSource(lowerSource);

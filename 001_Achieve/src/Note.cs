@@ -668,11 +668,11 @@ public class Note : ScheduleRecordBase
 		return 60;
 	}
 
-	public virtual NoteCollection2 Collection
+	public virtual NoteList Collection
 	{
 		get
 		{
-			return (NoteCollection2)this.ParentCollection;
+			return (NoteList)this.ParentCollection;
 		}
 		set
 		{

@@ -9,7 +9,7 @@ public partial class NotesView : ChildViewBase{
 	{
 		InitializeComponent();
 		noteFilter=new NoteItemFilter();
-		noteList=new NoteCollection2(document.GetDatabase(), null);
+		noteList=new NoteList(document.GetDatabase(), null);
 		SetRecordList(noteList);
 	}
 
@@ -392,7 +392,7 @@ private System.ComponentModel.IContainer components;
 private ResultAreaRecordList primaryRecordList;
 private ResultAreaRecordList secondaryRecordList;
 private NoteItemFilter noteFilter;
-private NoteCollection2 noteList;
+private NoteList noteList;
 private NoteItem currentNote;
 private double gridSplitRatio;
 private double sideBySideSplitRatio;

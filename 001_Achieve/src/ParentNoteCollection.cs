@@ -3,7 +3,7 @@ using Dalriza.Record;
 /// <summary>
 /// Notes with the excluded item id filtered out.
 /// </summary>
-public class ParentNoteCollection : NoteCollection2
+public class ParentNoteCollection : NoteList
 {
   #region Constructors
 

@@ -337,11 +337,11 @@ public partial class ProgressEntry : ScheduleRecordBase
 		return 46;
 	}
 
-	public virtual GoalRecordSource2 Collection
+	public virtual ProgressEntryList Collection
 	{
 		get
 		{
-			return (GoalRecordSource2)this.ParentCollection;
+			return (ProgressEntryList)this.ParentCollection;
 		}
 		set
 		{

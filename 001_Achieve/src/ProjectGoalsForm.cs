@@ -10,7 +10,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	private RecordGrid benefitGrid;
 	private System.ComponentModel.Container components = null;
 	private Dalriza.Common.Layout.Springer springLayout;
-	private GoalCollection2 benefitRecordList;
+	private GoalResourceList benefitRecordList;
 	private GoalFilteredPrincipleList outcomeRecordList;
 	public ProjectGoalsForm() {
 		this.InitializeComponent();
@@ -35,7 +35,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		if (initializing) {
 			this.ClonedDatabaseConnection().GoalResources.LoadRecords(base.CurrentDocument().GetDatabase().GoalResources, this.DetailRecordSelectCriteria());
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().GoalResources);
-			this.benefitRecordList = new GoalCollection2(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+			this.benefitRecordList = new GoalResourceList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.benefitRecordList.FilterOnGoalId(CurrentRecordId);
 			this.benefitGrid.SetDataSource(this.benefitRecordList);
 			// The numeric argument picks the stored grid layout for this grid. The outcome grid

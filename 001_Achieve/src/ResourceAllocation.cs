@@ -5,7 +5,7 @@ public partial class ResourceAllocation : IComparable
 	private bool isCopy;
 	private AssignmentSource owner = null;
 	private ResourceCalendar resource = null;
-	private AssignmentLookup2 allocations = null;
+	private TaskAssignmentLookup allocations = null;
 	private AssignmentLookup allocationType = null;
 	private int positionIndex = -1;
 	private ResourceAllocation copyOf;
@@ -102,7 +102,7 @@ public partial class ResourceAllocation : IComparable
 	{
 		TimeDuration available = resource.GetAvailableEffort(time);
 		int units = -1;
-		AssignmentLookup2 taskAssignments = TaskAssignments;
+		TaskAssignmentLookup taskAssignments = TaskAssignments;
 		if (taskAssignments != null)
 		{
 			TaskResource assignment = taskAssignments.GetAssignment(time);
@@ -138,7 +138,7 @@ public partial class ResourceAllocation : IComparable
 		// A null context or a copy leaves allocations unchanged.
 		if( context != null && !this.isCopy )
 		{
-			allocations = new AssignmentLookup2(context, this.owner, (object)this.resource.ResourceId);
+			allocations = new TaskAssignmentLookup(context, this.owner, (object)this.resource.ResourceId);
 		}
 	}
 	#endregion
@@ -180,7 +180,7 @@ public partial class ResourceAllocation : IComparable
 		}
 	}
 
-	protected virtual AssignmentLookup2 TaskAssignments
+	protected virtual TaskAssignmentLookup TaskAssignments
 	{
 		get
 		{

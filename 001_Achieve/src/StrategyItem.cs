@@ -1072,12 +1072,12 @@ public class ProjectCollection : DataViewRecordList
 }//class ProjectCollection
 
 #region Collection
-public class ContactRecordSet2 : DataViewRecordList
+public class ContactWebSiteList : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultContactId;
 
-	public ContactRecordSet2(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
+	public ContactWebSiteList(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
 		database.WebSites.InitializeCollection(this, selectCriteria);
 		this.Initialize();
@@ -1154,7 +1154,7 @@ public class ContactRecordSet2 : DataViewRecordList
 	#endregion
 
 	/// <summary>
-	/// Manages a connection to the underlying database for this ContactRecordSet2.
+	/// Manages a connection to the underlying database for this ContactWebSiteList.
 	/// </summary>
 	public virtual ProjectDataSet Database
 	{
@@ -1175,5 +1175,5 @@ public class ContactRecordSet2 : DataViewRecordList
 			return ((ProjectDataSet)this.database).WebSites;
 		}
 	}//DatabaseTable
-}//class ContactRecordSet2
+}//class ContactWebSiteList
 #endregion

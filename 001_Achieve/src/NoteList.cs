@@ -7,14 +7,14 @@ using Dalriza.Record;
 /// Notes, arranged as a parent/child tree. New notes default to the parent set by the current
 /// filter.
 /// </summary>
-public class NoteCollection2 : ParentChildGrid
+public class NoteList : ParentChildGrid
 {
   private ProjectDataSet _database;
   private object _defaultParentNoteId;
 
   #region Constructors
 
-  public NoteCollection2(ProjectDataSet database,
+  public NoteList(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
     database.Notes.InitializeCollection(this, rsc);

@@ -4,7 +4,7 @@ using Dalriza.Record;
 /// <summary>
 /// Adds no members of its own, so all behaviour comes from ProjectTaskList.
 /// </summary>
-public class ContactRecordSet3: ProjectTaskList 
+public class ContactHistoryList: ProjectTaskList 
 {
-	public ContactRecordSet3(ProjectDataSet dataSet,RecordSelectCriteria criteria):base(dataSet,criteria)  {}
+	public ContactHistoryList(ProjectDataSet dataSet,RecordSelectCriteria criteria):base(dataSet,criteria)  {}
 }

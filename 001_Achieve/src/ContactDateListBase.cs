@@ -6,9 +6,9 @@ using Dalriza.Record;
 /// Record list of contacts that can be narrowed by contact id; the filter also sets the default for
 /// new records.
 /// </summary>
-public class ContactRecordList2 : DataViewRecordList
+public class ContactDateListBase : DataViewRecordList
 {
-	public ContactRecordList2(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+	public ContactDateListBase(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
 		database.ContactDates.InitializeCollection(this, selectCriteria);
 		Initialize();

@@ -6,13 +6,13 @@ using Dalriza.Record;
 /// A record list of a goal's progress entries, filtered by goal. ShowScoredOnly(true) keeps the scored entries
 /// (score 1-10), ShowWinsOnly(true) keeps the wins (score 0); a new entry in a list of wins is made a win.
 /// </summary>
-public class GoalRecordSource2 : DataViewRecordList
+public class ProgressEntryList : DataViewRecordList
 {
 	private object _defaultGoalId;
 	private bool _winsOnly;
 	private ProjectDataSet _Database;
 
-	public GoalRecordSource2(ProjectDataSet db, RecordSelectCriteria selectCriteria)
+	public ProgressEntryList(ProjectDataSet db, RecordSelectCriteria selectCriteria)
 	{
 		_Database = db;
 		db.ProgressEntries.InitializeCollection(this, selectCriteria);

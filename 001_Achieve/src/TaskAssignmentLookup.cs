@@ -1,10 +1,10 @@
 using System ;
 
-#region AssignmentLookup2 Class
+#region TaskAssignmentLookup Class
 /// <summary>
 /// Finds the assignment of a resource
 /// </summary>
-public partial class AssignmentLookup2{
+public partial class TaskAssignmentLookup{
 
 	private TaskResource m_Assignment;
 
@@ -12,7 +12,7 @@ public partial class AssignmentLookup2{
 	/// <summary>
 	/// Constructs from params
 	/// </summary>
-	public AssignmentLookup2(ProjectDataSet view,AssignmentSource agendaSet,object aResource)
+	public TaskAssignmentLookup(ProjectDataSet view,AssignmentSource agendaSet,object aResource)
 	{
 		LoadData(view,agendaSet,aResource);
 	}
