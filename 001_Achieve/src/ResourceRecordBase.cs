@@ -1195,7 +1195,7 @@ using Dalriza.Achieve.PTA;
 					{
 						// Only a different record with the same name counts as a clash, so a
 						// resource can keep its own name. The clash is thrown as
-						// RecordCollection7, not returned as false.
+						// DataFormatException, not returned as false.
 						if ( ! obj.ResourceId.Equals(ResourceId))
 							throw new DataFormatException (
 								String.Format(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒉᓠᓒᓝᓑᒉᓗᓊᓖᓎᒉᒐᓤᒙᓦᒐᒉᓊᓕᓛᓎᓊᓍᓢᒉᓎᓡᓒᓜᓝᓜᒗᒉᒻᓎᓜᓘᓞᓛᓌᓎᒉᓗᓊᓖᓎᓜᒉᓖᓞᓜᓝᒉᓋᓎᒉᓞᓗᓒᓚᓞᓎᒗ"), resourceName),

@@ -635,7 +635,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// <summary>
 	/// Accepts a braced Guid or a task number. Index 0 is read only when the text is non-empty;
 	/// empty text fails as an invalid number. The Guid branch sits outside the try, so its parse errors are not
-	/// converted to RecordCollection7.
+	/// converted to DataFormatException.
 	/// </summary>
 	protected object ParsePredecessorReference(string taskIdOrTaskNumber)
 	{
