@@ -392,11 +392,11 @@ public class ActionRecord : ScheduleRecordBase
 	#endregion ~~~~ end RecordType )
 
 	#region " ~~~ cast "
-	public virtual RecordCollection5 Collection
+	public virtual GoalActionEntryList Collection
 	{
 		get
 		{
-			return (RecordCollection5)ParentCollection;
+			return (GoalActionEntryList)ParentCollection;
 		}
 		set
 		{

@@ -57,7 +57,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 
 			// The record set comes from the same cloned connection, so grid edits stay in the
 			// clone until saved.
-			planRecords = new RecordCollection10(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			planRecords = new ObstacleList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			planRecords.FilterOnGoalId(CurrentRecordId);
 			actionPlanGrid.SetDataSource(planRecords);
 			
@@ -287,7 +287,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 
 	private System.ComponentModel.Container components;
 	private Dalriza.Common.Layout.Springer _Springer;
-	private RecordCollection10 planRecords;
+	private ObstacleList planRecords;
 	private System.Windows.Forms.Panel outerPanel;
 	private System.Windows.Forms.Panel limitingFactorPanel;
 	private MultilineTextEditor limitingFactorText;

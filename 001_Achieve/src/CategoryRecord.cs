@@ -395,11 +395,11 @@ public class CategoryRecord : ScheduleRecordBase
         return 27;
     }
 
-    public virtual RecordCollection3 Collection
+    public virtual ResourceCategoryList Collection
     {
         get
         {
-            return (RecordCollection3)this.ParentCollection;
+            return (ResourceCategoryList)this.ParentCollection;
         }
         set
         {

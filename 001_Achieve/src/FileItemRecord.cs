@@ -521,11 +521,11 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// <summary>
     /// Gets / Sets the collection to which this Record component is parented
     /// </summary>
-    public virtual RecordCollection8 Collection
+    public virtual FileItemList Collection
     {
         get
         {
-            return (RecordCollection8)this.ParentCollection;
+            return (FileItemList)this.ParentCollection;
         }
         set
         {

@@ -1250,11 +1250,11 @@ public class GoalAction : ScheduleRecordBase
         return 39;
     }
 
-    public virtual RecordCollection4 Collection
+    public virtual GoalActionList Collection
     {
         get
         {
-            return (RecordCollection4)ParentCollection;
+            return (GoalActionList)ParentCollection;
         }
         set
         {

@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
 /// <summary>
-/// Declares no members, so all list behaviour comes from ProjectRecordList4.
+/// Declares no members, so all list behaviour comes from GoalCollectionBase.
 /// </summary>
-public class GoalCollection : ProjectRecordList4 {
+public class GoalCollection : GoalCollectionBase {
     public GoalCollection(ProjectDataSet dataSet, RecordSelectCriteria criteria)
         : base(dataSet, criteria) {
 

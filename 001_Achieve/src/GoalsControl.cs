@@ -41,7 +41,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		if( bLoad )
 		{
 			RegisterRecordTable(MainDatabaseConnection().Projects);
-			m_drvGoalActions = new RecordCollection4( MainDatabaseConnection(),null);
+			m_drvGoalActions = new GoalActionList( MainDatabaseConnection(),null);
 			m_gridChallenge.SetDataSource(m_drvGoalActions);
 			m_gridChallenge.ApplyGridLayout(CurrentDocument().GetGridLayout(520L));
 		}
@@ -516,7 +516,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 	private MultilineTextEditor m_tbCompletedTaskWhy;
 	private System.ComponentModel.IContainer components = null;
 	private ArrayList m_scedOutcomes;
-	private RecordCollection4 m_drvGoalActions;
+	private GoalActionList m_drvGoalActions;
 	#endregion
 }
 

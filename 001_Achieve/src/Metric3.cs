@@ -598,9 +598,9 @@ public class Metric3 : Metric2
  private static TimeSpan zeroInterval;
  private static DateTime baseDate;
 }
-public class RecordCollection7 : DataViewRecordList
+public class RecurrenceList : DataViewRecordList
 {
- public RecordCollection7(ProjectDataSet dataSet, RecordSelectCriteria criteria)
+ public RecurrenceList(ProjectDataSet dataSet, RecordSelectCriteria criteria)
  {
   dataSet.Recurrences.InitializeCollection(this, criteria);
   Initialize();

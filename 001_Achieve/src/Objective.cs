@@ -1081,11 +1081,11 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// gets or sets the objective's owning collection
     /// </summary>
-    public virtual ProjectRecordList2 Collection
+    public virtual ProjectObjectiveList Collection
 	{
 		get
 		{
-			return (ProjectRecordList2) ParentCollection;
+			return (ProjectObjectiveList) ParentCollection;
 		}
         set
         {

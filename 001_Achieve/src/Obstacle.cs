@@ -1036,11 +1036,11 @@ public partial class Obstacle: ScheduleRecordBase
 		get {return 34;}
 	}
 
-	public virtual RecordCollection10 Collection
+	public virtual ObstacleList Collection
 	{
 		get
 		{
-			return (RecordCollection10)this.ParentCollection;
+			return (ObstacleList)this.ParentCollection;
 		}
 		set
 		{

@@ -48,7 +48,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 
 			// set the current record table and select the appropriate records
 
-			itemList = new ProjectRecordList2( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
+			itemList = new ProjectObjectiveList( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
 
 			itemList.FilterOnProjectId( CurrentRecordId() );
 
@@ -213,5 +213,5 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 	private System.ComponentModel.IContainer layoutHost;
 	private Dalriza.Common.Layout.Springer layoutManager;
 
-	private ProjectRecordList2 itemList;
+	private ProjectObjectiveList itemList;
 }

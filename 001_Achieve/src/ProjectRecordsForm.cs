@@ -27,7 +27,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
             this.ClonedDatabaseConnection().ProjectTeamRoles.LoadRecords(this.CurrentDocument().GetDatabase().ProjectTeamRoles, criteria1);
             RegisterRecordTable(this.ClonedDatabaseConnection().ProjectTeamRoles);
             RegisterDetailRecordType(12, this.ClonedDatabaseConnection().ProjectTeamRoles);
-            this.m_projectRecords = new ProjectRecordCollection2(this.ClonedDatabaseConnection(), criteria1);
+            this.m_projectRecords = new ProjectTeamRoleList(this.ClonedDatabaseConnection(), criteria1);
             this.m_projectRecords.FilterOnProjectId(editedComponent.ProjectId);
             this.gridRecords.SetDataSource(this.m_projectRecords);
             GridLayout menuProcessor1 = this.CurrentDocument().GetGridLayout(3060L);
@@ -60,7 +60,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
     }
     #region Initialization
     private RecordGrid gridRecords;
-    private ProjectRecordCollection2 m_projectRecords;
+    private ProjectTeamRoleList m_projectRecords;
     private System.ComponentModel.Container m_refreshTask = null;
 
     private void InitializeComponent()

@@ -760,8 +760,8 @@ public class ProjectTeamRole : ScheduleRecordBase {
         return 12;
     }
 
-    public virtual ProjectRecordCollection2 Collection {
-        get { return (ProjectRecordCollection2)this.ParentCollection; }
+    public virtual ProjectTeamRoleList Collection {
+        get { return (ProjectTeamRoleList)this.ParentCollection; }
         set { this.ParentCollection = value; }
     }
 

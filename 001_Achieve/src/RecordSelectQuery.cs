@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
 /// <summary>
-/// Declares no members, so all list behaviour comes from ResourceCollection2.
+/// Declares no members, so all list behaviour comes from SyncRecordList.
 /// </summary>
-public class RecordSelectQuery : ResourceCollection2 {
+public class RecordSelectQuery : SyncRecordList {
 	public RecordSelectQuery(ProjectDataSet dataSet, RecordSelectCriteria criteria) : base(dataSet, criteria) {
 	
 	}	

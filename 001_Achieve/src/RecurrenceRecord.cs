@@ -1063,11 +1063,11 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	#region Collection
 
-	public virtual RecordCollection7 Collection
+	public virtual RecurrenceList Collection
 	{
 		get
 		{
-			return (RecordCollection7)this.ParentCollection;
+			return (RecurrenceList)this.ParentCollection;
 		}
 		set
 		{

@@ -6,7 +6,7 @@ using Dalriza.Record;
 public class SharesTabControl : RecordDetailForm4.FormAccessor
 {
 	private RecordGrid gridRecords;
-	private ProjectRecordCollection2 m_projectRecords;
+	private ProjectTeamRoleList m_projectRecords;
 
 	public SharesTabControl()
 	{
@@ -39,7 +39,7 @@ public class SharesTabControl : RecordDetailForm4.FormAccessor
 			ClonedDatabaseConnection().ProjectTeamRoles.LoadRecords(CurrentDocument().GetDatabase().ProjectTeamRoles, DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().ProjectTeamRoles);
 			RegisterDetailRecordType(12, ClonedDatabaseConnection().ProjectTeamRoles);
-			m_projectRecords = new ProjectRecordCollection2(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			m_projectRecords = new ProjectTeamRoleList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			m_projectRecords.FilterOnProjectId(CurrentRecordId());
 			gridRecords.SetDataSource(m_projectRecords);
 			GridLayout gridLayout = CurrentDocument().GetGridLayout(3060L);

@@ -33,7 +33,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 			ClonedDatabaseConnection().GoalActions.LoadRecords(CurrentDocument().GetDatabase().GoalActions, DetailRecordSelectCriteria()); 
 			//Add the table to the current session
 			RegisterRecordTable(ClonedDatabaseConnection().GoalActions);
-			m_drvTask = new RecordCollection4(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			m_drvTask = new GoalActionList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 
 			//Set the goal filter
 			m_drvTask.FilterOnGoalId(CurrentRecordId);
@@ -169,6 +169,6 @@ public class StrategyControl : GoalMainForm.GoalInformation
 	private System.Windows.Forms.Label m_lbStrategy;
 	private MultilineTextEditor m_tbStrategy;
 	private System.ComponentModel.IContainer components = null;
-	private RecordCollection4 m_drvTask;
+	private GoalActionList m_drvTask;
 	#endregion
 }

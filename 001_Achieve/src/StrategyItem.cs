@@ -648,11 +648,11 @@ public class StrategyItem
 	/// <summary>
 	/// Specifies the collection to which this record belongs.
 	/// </summary>
-	public virtual RecordCollection6 Collection
+	public virtual StrategyList Collection
 	{
 		get
 		{
-			return (RecordCollection6)this.ParentCollection;
+			return (StrategyList)this.ParentCollection;
 		}
 		set
 		{

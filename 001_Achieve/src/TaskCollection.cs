@@ -210,12 +210,12 @@ public class TaskCollection : DataViewRecordList
 /// <summary>
 /// Type-safe collection of sync records
 /// </summary>
-public class ResourceCollection2 : DataViewRecordList
+public class SyncRecordList : DataViewRecordList
 {
     /// <summary>
     /// Constructor
     /// </summary>
-    public ResourceCollection2(ProjectDataSet DB, RecordSelectCriteria C)
+    public SyncRecordList(ProjectDataSet DB, RecordSelectCriteria C)
     {
         ((ProjectDataSet)DB).SyncRecords.InitializeCollection(this, C);
         Initialize();

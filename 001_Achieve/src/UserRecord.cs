@@ -513,11 +513,11 @@ public class UserRecord : ScheduleRecordBase
 		return 55;
 	}
 
-	public virtual RecordCollection9 Collection 
+	public virtual UserList Collection 
 	{
 		get
 		{
-			return (RecordCollection9)this.ParentCollection;
+			return (UserList)this.ParentCollection;
 		}
 		set
 		{

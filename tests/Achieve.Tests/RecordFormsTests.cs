@@ -88,7 +88,7 @@ namespace Achieve.Tests
         {
             ProjectDataSet database = new ProjectDataSet();
             Metric3 metric = new Metric3(database);
-            ProjectReport2 report = new ProjectReport2();
+            MetricReport report = new MetricReport();
             Assert.False(report.GetUseStringTemplate());
             Assert.EndsWith(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, report.GetSubReportTemplate());
             Assert.NotNull(report.GetTemplate(report.GetTemplateName()));
@@ -163,7 +163,7 @@ namespace Achieve.Tests
                 TextBox name = Field<TextBox>(details, "valueBox");
                 Assert.Equal("Get fit", name.Text);
                 ProjectRecordsForm roles = Field<ProjectRecordsForm>(form, "projectRecordsForm1");
-                Assert.Equal(1, Field<ProjectRecordCollection2>(roles, "m_projectRecords").Count);
+                Assert.Equal(1, Field<ProjectTeamRoleList>(roles, "m_projectRecords").Count);
                 name.Text = "Run a marathon";
                 Assert.True(form.Save());
             }

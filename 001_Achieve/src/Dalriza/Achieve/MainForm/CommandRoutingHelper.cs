@@ -335,7 +335,7 @@ namespace Dalriza.Achieve.MainForm
         /// <summary>
         /// File > View Report: the report of the first record selected in the active view that has one
         /// (a goal: ReportForm, a goal's or dream's project row standing for its goal; a project: ProjectReport;
-        /// a metric: ProjectReport2; a result area: AppointmentReportView), shown in a report window that
+        /// a metric: MetricReport; a result area: AppointmentReportView), shown in a report window that
         /// saves and prints it. Without such a selection nothing opens.
         /// </summary>
         private static void ViewReport(MainForm2 form)
@@ -362,7 +362,7 @@ namespace Dalriza.Achieve.MainForm
                 else if (record is ProjectRecord3)
                     processor = new ProjectReport();
                 else if (record is Metric3)
-                    processor = new ProjectReport2();
+                    processor = new MetricReport();
                 else if (record is ResultArea)
                     processor = new AppointmentReportView();
                 if (processor != null)

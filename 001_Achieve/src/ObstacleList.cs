@@ -10,12 +10,12 @@ using Dalriza.Record;
 /// <summary>
 /// The obstacle list (Obstacles table) that an obstacle record names as its collection.
 /// </summary>
-public class RecordCollection10 : DataViewRecordList
+public class ObstacleList : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultGoalId;
 
-	public RecordCollection10(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
+	public ObstacleList(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
 	{
 		database = dataSet;
 		dataSet.Obstacles.InitializeCollection(this, criteria);

@@ -7,9 +7,9 @@ using Dalriza.Record;
 /// Record list of projects that can be narrowed by project id; the filter also sets the default for
 /// new records.
 /// </summary>
-public class ProjectRecordList4 : DataViewRecordList
+public class GoalCollectionBase : DataViewRecordList
 {
-	public ProjectRecordList4(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+	public GoalCollectionBase(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
 		database.Goals.InitializeCollection(this, selectCriteria);
 		Initialize();

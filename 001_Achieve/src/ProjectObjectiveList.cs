@@ -6,7 +6,7 @@ using Infragistics.Win.UltraWinGrid;
 /// <summary>
 /// Declares no members of its own, so all behaviour is inherited from ObjectiveList.
 /// </summary>
-public class ProjectRecordList2 : ObjectiveList
+public class ProjectObjectiveList : ObjectiveList
 {
-	public ProjectRecordList2( ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria ) : base( dataSet, criteria ) { }
+	public ProjectObjectiveList( ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria ) : base( dataSet, criteria ) { }
 }

@@ -1,10 +1,10 @@
 using Dalriza.Record;
 
-public class RecordCollection6 : StrategyBrowser {
+public class StrategyList : StrategyBrowser {
     /// <summary>
     /// Passes dataSet and criteria unchanged, so StrategyBrowser decides which records load.
     /// </summary>
-    public RecordCollection6(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
+    public StrategyList(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
         : base(dataSet, criteria) {
     }
 }

@@ -3,12 +3,12 @@ using Dalriza.Record;
 using Infragistics.Win.UltraWinGrid;
 using Dalriza.Achieve.Model;
 
-public class ProjectRecordCollection2 : ResourceAssignmentCollection
+public class ProjectTeamRoleList : ResourceAssignmentCollection
 {
 	/// <summary>
 	/// Forwards both arguments unchanged to the base constructor; adds no state.
 	/// </summary>
-	public ProjectRecordCollection2(ProjectDataSet dataSet, RecordSelectCriteria criteria) : base(dataSet, criteria)
+	public ProjectTeamRoleList(ProjectDataSet dataSet, RecordSelectCriteria criteria) : base(dataSet, criteria)
 	{
 	}
 }

@@ -4,7 +4,7 @@ using Dalriza.Record;
 /// <summary>
 /// Adds no members of its own, so all behaviour comes from GoalTrackingEntryCollection.
 /// </summary>
-public class RecordCollection4 : GoalTrackingEntryCollection 
+public class GoalActionList : GoalTrackingEntryCollection 
 {
-	public RecordCollection4(ProjectDataSet dataSet,RecordSelectCriteria criteria):base(dataSet,(criteria))  {}
+	public GoalActionList(ProjectDataSet dataSet,RecordSelectCriteria criteria):base(dataSet,(criteria))  {}
 }

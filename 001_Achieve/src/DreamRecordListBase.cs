@@ -6,13 +6,13 @@ using System.Collections;
 /// <summary>
 /// Provides querying and update services for the record set.
 /// </summary>
-public class ProjectRecordList3 : DataViewRecordList {
+public class DreamRecordListBase : DataViewRecordList {
 
   #region Construction
   /// <summary>
   /// Constructor from database
   /// </summary>
-  public ProjectRecordList3( ProjectDataSet database, RecordSelectCriteria criteria ) {
+  public DreamRecordListBase( ProjectDataSet database, RecordSelectCriteria criteria ) {
     database.Dreams.InitializeCollection( this, criteria );
     this.Initialize();
   }

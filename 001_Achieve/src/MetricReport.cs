@@ -3,9 +3,9 @@ using System.Globalization;
 /// <summary>
 /// Report area that binds the project metric and this area into the report template by name.
 /// </summary>
-public class ProjectReport2 : ReportProcessor
+public class MetricReport : ReportProcessor
 {
-	public ProjectReport2()
+	public MetricReport()
 	{
 		SetTemplate(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝ"), ViewFactory.GetReportTemplatePath(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒻᓎᓙᓘᓛᓝᒗᓛᓝᓏ")));
 
