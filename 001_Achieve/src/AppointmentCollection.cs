@@ -46,14 +46,14 @@ public partial class AppointmentCollection : DataViewRecordList
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView dataRowView)
 	{
-		// Rows in this collection are wrapped as Appointment3 records, which must match the type
+		// Rows in this collection are wrapped as AppointmentRecord records, which must match the type
 		// reported below.
-		return new Appointment3(dataRowView, this);
+		return new AppointmentRecord(dataRowView, this);
 	}
 	
 	protected override System.Type GetRecordComponentType()
 	{
-		return typeof(Appointment3);
+		return typeof(AppointmentRecord);
 	}
 
 	/// <summary>

@@ -10,10 +10,10 @@ public class AppointmentCompletionUndo : UndoAction
     /// </summary>
     AppointmentCompletionState _oldCompletionState;
     AppointmentCompletionState _newCompletionState;
-    Appointment3 _appointment;
+    AppointmentRecord _appointment;
     IUndoableAction _innerAction;
 
-    public AppointmentCompletionUndo(String bindKey, Appointment3 appointment)
+    public AppointmentCompletionUndo(String bindKey, AppointmentRecord appointment)
         : base(bindKey)
     {
         _oldCompletionState = appointment.CompletionState;

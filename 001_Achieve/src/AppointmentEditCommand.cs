@@ -18,10 +18,10 @@ public class AppointmentEditCommand : UndoAction
     DateTime redoEnd;
     string redoSubject;
 
-    Appointment3 cal;
+    AppointmentRecord cal;
     IUndoableAction undoCmd;
 	
-	public AppointmentEditCommand(string name, Appointment3 cal) : base(name)
+	public AppointmentEditCommand(string name, AppointmentRecord cal) : base(name)
 	{		
 		start = cal.StartDateTime;
 		end = cal.EndDateTime;

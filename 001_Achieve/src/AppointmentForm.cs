@@ -40,7 +40,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	private System.ComponentModel.IContainer components;
 
 	private Dalriza.WeekView.CompositeKey appointmentSource;
-	private Appointment3 appointment;
+	private AppointmentRecord appointment;
 	private bool isViewOnly;
 	private bool isRecurrenceBroken;
 	private RecurrenceRecord recurrenceRecord;
@@ -88,7 +88,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	/// <param name="view_only">If true, the appointment is only viewed.</param>
 	/// <param name="option">Passed on to the base form.</param>
 	//------------------------------------------------------------------------------
-	public AppointmentForm(DocumentModel database, Dalriza.WeekView.CompositeKey document, Appointment3 appoint,
+	public AppointmentForm(DocumentModel database, Dalriza.WeekView.CompositeKey document, AppointmentRecord appoint,
 		DateTime start_time, DateTime end_time, bool view_only, bool option
 		) : base(database, option)
 	{
@@ -317,7 +317,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		base.MergeDatabaseChanges();
 
 		// Get variables out for easy quick access.
-		Appointment3 appointment = this.appointment;
+		AppointmentRecord appointment = this.appointment;
 		// Stays null unless an existing pattern is fetched below; a null here later means a new
 		// recurrence must be created.
 		RecurrenceOccurrence recurrence = null;
@@ -372,7 +372,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	/// Makes the given appointment recurring.
 	/// </summary>
 	//------------------------------------------------------------------------------
-	protected RecurrenceOccurrence CreateRecurrenceRecord(Appointment3 appointment)
+	protected RecurrenceOccurrence CreateRecurrenceRecord(AppointmentRecord appointment)
 	{
 		RecurrenceOccurrence recurrence = new RecurrenceOccurrence(Document.Database);
 
@@ -397,7 +397,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	/// Breaks the recurrence rule while still retaining this occurrence.
 	/// </summary>
 	//------------------------------------------------------------------------------
-	protected void RemoveRecurrence(Appointment3 appointment)
+	protected void RemoveRecurrence(AppointmentRecord appointment)
 	{
 		// Removes the rule while this occurrence stays as a standalone appointment.
 		appointment.MakeNonRecurring(false);
@@ -730,7 +730,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		/// member under a reused name, so the returned type is not what the name suggests.
 		/// </summary>
 		protected new Dalriza.WeekView.CompositeKey TypedInformationForm { get { return DetailSyncEnabled.appointmentSource; } }
-		protected new Appointment3 CurrentRecordId { get { return DetailSyncEnabled.appointment; }	}
+		protected new AppointmentRecord CurrentRecordId { get { return DetailSyncEnabled.appointment; }	}
 		protected new bool CurrentRecord { get { return DetailSyncEnabled.isViewOnly; } }
 		protected new bool DetailRecordSelectCriteria { get { return DetailSyncEnabled.isRecurrenceBroken; } }
 		protected bool GetKeepRecurrence { get { return DetailSyncEnabled.keepRecurrence; } }

@@ -14,9 +14,9 @@ public class AppointmentInstanceManager
 		appointments.ListChanged += new ListChangedEventHandler(OnListChanged);
 	}
 
-	public virtual AppointmentItem2 CreateNewAppointment(DateTime startDateTime, DateTime endDateTime)
+	public virtual ScheduleWeekViewItem CreateNewAppointment(DateTime startDateTime, DateTime endDateTime)
 	{
-		Appointment3 appointment = (Appointment3)appointments.AddNewRecord(true);
+		AppointmentRecord appointment = (AppointmentRecord)appointments.AddNewRecord(true);
 
 		// AddNewRecord may return null, and then no instance is made.
 		if (appointment != null)
@@ -29,7 +29,7 @@ public class AppointmentInstanceManager
 
 			appointment.EndEdit();
 
-			AppointmentItem2 newAppointment = GetAppointmentInstance(appointment);
+			ScheduleWeekViewItem newAppointment = GetAppointmentInstance(appointment);
 
 			return newAppointment;
 		}
@@ -51,7 +51,7 @@ public class AppointmentInstanceManager
 		DateTime rangeEnd = end.Date.AddDays(1).AddTicks(-1);
 		ArrayList result = new ArrayList();
 
-		foreach (Appointment3 appointment in appointments.FastSelect(start, rangeEnd, false, false))
+		foreach (AppointmentRecord appointment in appointments.FastSelect(start, rangeEnd, false, false))
 		{
 			result.Add(GetAppointmentInstance(appointment));
 		}
@@ -61,7 +61,7 @@ public class AppointmentInstanceManager
 		return result;
 	}
 
-	public virtual AppointmentItem2 GetAppointmentInstance(Appointment3 appointment, Dalriza.WeekView.CompositeKey key)
+	public virtual ScheduleWeekViewItem GetAppointmentInstance(AppointmentRecord appointment, Dalriza.WeekView.CompositeKey key)
 	{
 		if (appointment.IsRecurring)
 		{
@@ -91,10 +91,10 @@ public class AppointmentInstanceManager
 		return GetAppointmentInstance(appointment);
 	}
 
-	protected virtual AppointmentItem2 GetAppointmentInstance(Appointment3 record)
+	protected virtual ScheduleWeekViewItem GetAppointmentInstance(AppointmentRecord record)
 	{
 		Dalriza.WeekView.CompositeKey key = record.GetKey();
-		AppointmentItem2 appointment = GetAppointmentInstance(key);
+		ScheduleWeekViewItem appointment = GetAppointmentInstance(key);
 
 		if (appointment == null)
 		{
@@ -104,14 +104,14 @@ public class AppointmentInstanceManager
 		return appointment;
 	}
 
-	protected virtual AppointmentItem2 GetAppointmentInstance(Dalriza.WeekView.CompositeKey key)
+	protected virtual ScheduleWeekViewItem GetAppointmentInstance(Dalriza.WeekView.CompositeKey key)
 	{
-		return (AppointmentItem2)instances[key];
+		return (ScheduleWeekViewItem)instances[key];
 	}
 
-	protected virtual AppointmentItem2 CreateAppointmentInstance(Dalriza.WeekView.CompositeKey key, Appointment3 appointment)
+	protected virtual ScheduleWeekViewItem CreateAppointmentInstance(Dalriza.WeekView.CompositeKey key, AppointmentRecord appointment)
 	{
-		AppointmentItem2 instance = new AppointmentItem3(key, appointment);
+		ScheduleWeekViewItem instance = new AppointmentWeekViewItem(key, appointment);
 		instances[key] = instance;
 		return instance;
 	}
@@ -120,14 +120,14 @@ public class AppointmentInstanceManager
 	{
 		RecurrenceOccurrence recurrence;
 
-		foreach(Appointment3 appointment in appointments)
+		foreach(AppointmentRecord appointment in appointments)
 		{
 			recurrence = appointment.GetRecurrencePattern();
 			ProcessRecurrence(rangeStartDate, rangeEndDate, appointment, recurrence, targetAppointments);
 		}
 	}
 
-	protected virtual void ProcessRecurrence(DateTime rangeStartDate, DateTime rangeEndDate, Appointment3 appointment, RecurrenceOccurrence recurrence, ArrayList targetAppointments)
+	protected virtual void ProcessRecurrence(DateTime rangeStartDate, DateTime rangeEndDate, AppointmentRecord appointment, RecurrenceOccurrence recurrence, ArrayList targetAppointments)
 	{
 		recurrence.StartCalculator();
 
@@ -138,7 +138,7 @@ public class AppointmentInstanceManager
 
 		while (fRecurs)
 		{ 
-			AppointmentItem2 instance = CreateRecurrenceInstance(appointment, recurrence, lastRecurrence);
+			ScheduleWeekViewItem instance = CreateRecurrenceInstance(appointment, recurrence, lastRecurrence);
 			
 			// add each instance to the the supplied target collection
 			targetAppointments.Add(instance);
@@ -150,12 +150,12 @@ public class AppointmentInstanceManager
 		recurrence.TypedInformationForm();
 	}
 
-	protected virtual AppointmentItem2 CreateRecurrenceInstance(Appointment3 appointment, RecurrenceOccurrence recurrence, DateTime recurrenceDate)
+	protected virtual ScheduleWeekViewItem CreateRecurrenceInstance(AppointmentRecord appointment, RecurrenceOccurrence recurrence, DateTime recurrenceDate)
 	{
 		// The key holds appointment id, recurrence id and date, so each occurrence gets its own
 		// cache entry.
 		Dalriza.WeekView.CompositeKey key = new Dalriza.WeekView.CompositeKey(appointment.AppointmentId, recurrence.RecurrenceId, recurrenceDate);
-		AppointmentItem2 instance = GetAppointmentInstance(key);
+		ScheduleWeekViewItem instance = GetAppointmentInstance(key);
 			
 		if (instance == null)
 		{

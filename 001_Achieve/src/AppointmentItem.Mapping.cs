@@ -15,7 +15,7 @@ public partial class AppointmentItem
 	/// Outlook into the planner. Outlook ends an all-day item at midnight after its last day; the
 	/// planner keeps the last day as its end.
 	/// </summary>
-	protected void MapAppointment(OutlookPreferences outlookPreferences, Appointment3 appointment, OutlookAppointmentItem outlookItem, ref bool skipNextAppCreated)
+	protected void MapAppointment(OutlookPreferences outlookPreferences, AppointmentRecord appointment, OutlookAppointmentItem outlookItem, ref bool skipNextAppCreated)
 	{
 		appointment.Subject = outlookItem.Subject;
 		appointment.Location = outlookItem.Location;
@@ -67,7 +67,7 @@ public partial class AppointmentItem
 	/// <summary>
 	/// The planner into Outlook.
 	/// </summary>
-	protected void MapAppointment(OutlookPreferences outlookPreferences, Appointment3 appointment, OutlookAppointmentItem outlookItem, bool isNewItem)
+	protected void MapAppointment(OutlookPreferences outlookPreferences, AppointmentRecord appointment, OutlookAppointmentItem outlookItem, bool isNewItem)
 	{
 		outlookItem.Subject = appointment.Subject;
 		outlookItem.Location = appointment.Location;
@@ -131,14 +131,14 @@ public partial class AppointmentItem
 	/// Outlook into the planner: the planner record an item was made from is known by its
 	/// AchieveAppointmentId tag, which only the planner writes, so nothing comes back.
 	/// </summary>
-	protected void MapUserProperties(OutlookPreferences outlookPreferences, Appointment3 appointment, OutlookAppointmentItem outlookItem, ref bool skipNextAppCreated)
+	protected void MapUserProperties(OutlookPreferences outlookPreferences, AppointmentRecord appointment, OutlookAppointmentItem outlookItem, ref bool skipNextAppCreated)
 	{
 	}
 
 	/// <summary>
 	/// The planner into Outlook: tags the item with the id of its planner appointment.
 	/// </summary>
-	protected void MapUserProperties(OutlookPreferences outlookPreferences, Appointment3 appointment, OutlookAppointmentItem outlookItem)
+	protected void MapUserProperties(OutlookPreferences outlookPreferences, AppointmentRecord appointment, OutlookAppointmentItem outlookItem)
 	{
 		this.SetUserProperty(outlookItem, "AchieveAppointmentId", appointment.AppointmentId.ToString());
 	}
@@ -149,7 +149,7 @@ public partial class AppointmentItem
 	/// <summary>
 	/// Takes the Outlook item into a new planner appointment.
 	/// </summary>
-	public void ImportAppointment(OutlookPreferences outlookPreferences, Appointment3 appointment, ref bool skipNextAppCreated)
+	public void ImportAppointment(OutlookPreferences outlookPreferences, AppointmentRecord appointment, ref bool skipNextAppCreated)
 	{
 		this.MapAppointment(outlookPreferences, appointment, this.m_appointment, ref skipNextAppCreated);
 		this.MapUserProperties(outlookPreferences, appointment, this.m_appointment, ref skipNextAppCreated);

@@ -76,7 +76,7 @@ public partial class AppointmentItem : IDisposable
 	/// <param name="skipNextAppCreated">Skip next appointment created flag</param>
 	public void SyncAppointment(OutlookPreferences outlookPreferences, SyncRecord outlookData, ProjectDataSet infoAddData, ref bool skipNextAppCreated)
 	{
-		Appointment3 appointment = infoAddData.Appointments.FindById(outlookData.InternalItemId);
+		AppointmentRecord appointment = infoAddData.Appointments.FindById(outlookData.InternalItemId);
 		DateTime oldLastExternalItemModifiedDate = outlookData.LastExternalItemModificationDate;
 		DateTime oldLastSyncDate = outlookData.LastSyncDate;
 
@@ -317,7 +317,7 @@ public partial class AppointmentItem : IDisposable
 	/// </summary>
 	/// <param name="outlookPreferences">Outlook Preferences</param>
 	/// <param name="appointment">Achieve appointment</param>
-	public void ExportAppointment(OutlookPreferences outlookPreferences, Appointment3 appointment)
+	public void ExportAppointment(OutlookPreferences outlookPreferences, AppointmentRecord appointment)
 	{
 		// The tag is set first so that the single Save below writes it together with the mapped
 		// fields.
@@ -362,7 +362,7 @@ public partial class AppointmentItem : IDisposable
 
 		ArrayList appointmentList = documentModel.Database.Appointments.SelectBase(criteria);
 
-		foreach (Appointment3 appointment in appointmentList)
+		foreach (AppointmentRecord appointment in appointmentList)
 		{
 			// MatchesRecord runs first, so the user is only asked about real candidates; the first
 			// confirmed record ends the search, and declining every one returns false.
@@ -431,7 +431,7 @@ public partial class AppointmentItem : IDisposable
 	/// </summary>
 	/// <param name="appointment">Achieve appointment</param>
 	/// <returns>True if matching</returns>
-	protected bool MatchesRecord(Appointment3 appointment)
+	protected bool MatchesRecord(AppointmentRecord appointment)
 	{
 		// An all-day record only matches an all-day Outlook item. Outlook ends an all-day item at
 		// midnight after its last day, so an item on the 10th runs from 10th 00:00 to 11th 00:00,

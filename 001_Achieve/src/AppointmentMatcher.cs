@@ -9,7 +9,7 @@ using System.Collections.Generic;
 internal class AppointmentMatcher
 {
 	private DocumentModel document;
-	private Dictionary<DateTime, List<Appointment3>> appointmentsByDate = new Dictionary<DateTime, List<Appointment3>>();
+	private Dictionary<DateTime, List<AppointmentRecord>> appointmentsByDate = new Dictionary<DateTime, List<AppointmentRecord>>();
 
 	public AppointmentMatcher(DocumentModel document)
 	{
@@ -24,15 +24,15 @@ internal class AppointmentMatcher
 	{
 		appointmentsByDate.Clear();
 		ArrayList appointments = document.Database.Appointments.SelectBase(null);
-		foreach (Appointment3 appointment in appointments)
+		foreach (AppointmentRecord appointment in appointments)
 		{
 			DateTime start = appointment.StartDateTime;
 			if (start >= rangeStart && start <= rangeEnd)
 			{
-				List<Appointment3> list;
+				List<AppointmentRecord> list;
 				if (!appointmentsByDate.TryGetValue(start.Date, out list))
 				{
-					list = new List<Appointment3>();
+					list = new List<AppointmentRecord>();
 					appointmentsByDate[start.Date] = list;
 				}
 				list.Add(appointment);
@@ -43,9 +43,9 @@ internal class AppointmentMatcher
 	/// <summary>
 	/// The appointments starting on the date, or null when there are none.
 	/// </summary>
-	public List<Appointment3> FindByDate(DateTime date)
+	public List<AppointmentRecord> FindByDate(DateTime date)
 	{
-		List<Appointment3> list;
+		List<AppointmentRecord> list;
 		if (appointmentsByDate.TryGetValue(date.Date, out list))
 		{
 			return list;

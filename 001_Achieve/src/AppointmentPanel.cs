@@ -108,10 +108,10 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 		reminderCombo.SelectMatchingItem(15, 0);
 
 
-		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒯᓛᓎᓎ"), ShowTimeAs.Free, Appointment3.CalendarGreen);
-		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒫᓞᓜᓢ"), ShowTimeAs.Busy, Appointment3.CalendarOrange);
-		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒽᓎᓗᓝᓊᓝᓒᓟᓎ"), ShowTimeAs.Tentative, Appointment3.CalendarBlue, Appointment3.CalendarDarkBlue, Appointment3.CalendarLightBlue);
-		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒸᓞᓝᒉᓘᓏᒉᓘᓏᓏᓒᓌᓎ"), ShowTimeAs.OutOfOffice, Appointment3.CalendarMagenta);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒯᓛᓎᓎ"), ShowTimeAs.Free, AppointmentRecord.CalendarGreen);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒫᓞᓜᓢ"), ShowTimeAs.Busy, AppointmentRecord.CalendarOrange);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒽᓎᓗᓝᓊᓝᓒᓟᓎ"), ShowTimeAs.Tentative, AppointmentRecord.CalendarBlue, AppointmentRecord.CalendarDarkBlue, AppointmentRecord.CalendarLightBlue);
+		showTimeAsCombo.AddLabel(StringDecoder.Decode("ᒸᓞᓝᒉᓘᓏᒉᓘᓏᓏᓒᓌᓎ"), ShowTimeAs.OutOfOffice, AppointmentRecord.CalendarMagenta);
 			
 		reminderCombo.SelectMatchingItem(15, 0);
 		// Fills the calendar list without keeping a selection, since nothing has been chosen yet
@@ -167,7 +167,7 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 	{
 		base.LoadData(isInitialLoad);
 
-		Appointment3 appointment = base.CurrentRecordId;
+		AppointmentRecord appointment = base.CurrentRecordId;
 		loadingTimes = true;
 		try {
 			subjectBox.Text = appointment.Subject;
@@ -230,7 +230,7 @@ public partial class AppointmentPanel : AppointmentForm.AppointmentPanelBase
 		if(IsOccurrenceOnly)
 			return;
 
-		Appointment3 appointment = base.CurrentRecordId;
+		AppointmentRecord appointment = base.CurrentRecordId;
 		appointment.Subject = subjectBox.Text;
 		appointment.Location = locationBox.Text;
 		appointment.Notes = notesBox.Text;

@@ -182,7 +182,7 @@ public abstract partial class CalendarSource
 	public virtual ItemList GetAppointmentIcons(IAppointment appointment)
 	{
 		ItemList icons = new ItemList();
-		AppointmentItem2 item = appointment as AppointmentItem2;
+		ScheduleWeekViewItem item = appointment as ScheduleWeekViewItem;
 
 		if (appointment.HasCompletionState)
 		{
@@ -249,7 +249,7 @@ public abstract partial class CalendarSource
 
 	public virtual Brush GetAppointmentBackgroundBrush(IAppointment appointment)
 	{
-		AppointmentItem2 item = appointment as AppointmentItem2;
+		ScheduleWeekViewItem item = appointment as ScheduleWeekViewItem;
 
 		if (item != null)
 		{
@@ -260,7 +260,7 @@ public abstract partial class CalendarSource
 
 	public virtual Brush GetAppointmentTimeBarBrush(IAppointment appointment)
 	{
-		AppointmentItem2 item = appointment as AppointmentItem2;
+		ScheduleWeekViewItem item = appointment as ScheduleWeekViewItem;
 
 		if (item != null)
 		{
@@ -291,8 +291,8 @@ public abstract partial class CalendarSource
 	/// </summary>
 	public virtual void AppointmentChanged(IAppointment appointment)
 	{
-		AppointmentItem2 item = appointment as AppointmentItem2;
-		Appointment3 record = item is AppointmentItem3 ? ((AppointmentItem3)item).DetailSyncEnabled : null;
+		ScheduleWeekViewItem item = appointment as ScheduleWeekViewItem;
+		AppointmentRecord record = item is AppointmentWeekViewItem ? ((AppointmentWeekViewItem)item).DetailSyncEnabled : null;
 
 		if (record != null && record.IsValid)
 		{
@@ -303,7 +303,7 @@ public abstract partial class CalendarSource
 				DateTime occurrence = item.GetAppointmentId().RangeStart.Date + record.StartDateTime.TimeOfDay;
 				if (start != occurrence || end - start != record.Duration)
 				{
-					Appointment3 exception = record.CreateRecurrenceExceptionRecord(occurrence, start);
+					AppointmentRecord exception = record.CreateRecurrenceExceptionRecord(occurrence, start);
 					exception.EndDateTime = end;
 					if (_achieveUI != null)
 						_achieveUI.ExecuteCommand(new CreateItemCommand("Change Appointment", exception), true, null);

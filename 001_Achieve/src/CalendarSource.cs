@@ -235,9 +235,9 @@ public abstract partial class CalendarSource : ICalendarView, IDisposable
 	/// <returns>The brush to use or a null reference.</returns>
 	public virtual Brush GetTimeChartAreaBrush(ITimeChartAppointment timeChartArea)
 	{
-		TimeChartArea2 achieveTimeChartArea = null;
+		TimeChartAreaWeekViewItem achieveTimeChartArea = null;
 
-		achieveTimeChartArea = timeChartArea as TimeChartArea2;
+		achieveTimeChartArea = timeChartArea as TimeChartAreaWeekViewItem;
 
 		if (achieveTimeChartArea != null)
 		{
@@ -837,7 +837,7 @@ public abstract partial class CalendarSource : ICalendarView, IDisposable
 		}
 		else if (appointments != null && appointments.Count == 1)
 		{
-			AppointmentItem2 apt = (AppointmentItem2)appointments[0];
+			ScheduleWeekViewItem apt = (ScheduleWeekViewItem)appointments[0];
 
 			ret = apt.IsMVP;
 		}

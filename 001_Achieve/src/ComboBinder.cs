@@ -26,9 +26,9 @@ public class ComboBinder: AppointmentCollection
 		DateTime dtEventEnd;
 
 
-        // Each entry is cast to Appointment3, so any other record type in InnerList throws
+        // Each entry is cast to AppointmentRecord, so any other record type in InnerList throws
         // InvalidCastException.
-        foreach (Appointment3 eventdg in InnerList)
+        foreach (AppointmentRecord eventdg in InnerList)
         {
 			// Both flags must match exactly, so passing false selects only timed or one-off
 			// events, never "either kind".
@@ -77,7 +77,7 @@ public class ComboBinder: AppointmentCollection
     public virtual ArrayList FastSelectRecurring(bool allDayFilterValue)
     {
         ArrayList arlEvents = new ArrayList();
-        foreach (Appointment3 eventdg in InnerList)
+        foreach (AppointmentRecord eventdg in InnerList)
         {
             if ( (eventdg.IsRecurring == true) && (eventdg.IsAllDayEvent == allDayFilterValue))
             {

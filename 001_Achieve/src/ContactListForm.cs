@@ -114,7 +114,7 @@ public class ContactListForm : ChildViewBase
 			return;
 
 		DateTime dStart = DateTime.Today.AddHours(DateTime.Now.Hour + 1);
-		Appointment3 objAppointment = new Appointment3(this.GetModel().GetDatabase());
+		AppointmentRecord objAppointment = new AppointmentRecord(this.GetModel().GetDatabase());
 		objAppointment.Subject = objContact.FullName;
 		objAppointment.CompanyText = objContact.Company;
 		objAppointment.StartDateTime = dStart;

@@ -211,7 +211,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
     _calnProjects.RefreshDisplay(true);
   } // end of UndoRedoPerformed method
 
-  protected virtual void OpenAppointment(AppointmentItem3 item, bool showViewHours) {
+  protected virtual void OpenAppointment(AppointmentWeekViewItem item, bool showViewHours) {
     ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled, item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
   } // end of OpenAppointment method
 
@@ -226,7 +226,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   protected void OnFileOpenSelectedItems(CommandInfo command) {
     foreach (object item in ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments()) {
       if (item is CalendarEventInstance) OpenEvent((CalendarEventInstance)item, false);
-      else if (item is AppointmentItem3) OpenAppointment((AppointmentItem3)item, false);
+      else if (item is AppointmentWeekViewItem) OpenAppointment((AppointmentWeekViewItem)item, false);
     }
   } // end of OnFileOpenSelectedItems method
 
@@ -235,7 +235,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   /// recurring appointment the user chooses occurrence or series, and cancelling returns before any
   /// form opens.
   /// </summary>
-  protected virtual void ShowAppointmentInformationForm(Dalriza.WeekView.CompositeKey appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours) {
+  protected virtual void ShowAppointmentInformationForm(Dalriza.WeekView.CompositeKey appointmentId, AppointmentRecord appointment, DateTime start, DateTime end, bool showViewHours) {
     AppointmentForm appointmentForm = CurrentDocument().FindAppointmentForm(appointmentId);
     if (appointmentForm != null) {
       appointmentForm.Activate();
@@ -281,7 +281,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   /// </summary>
   private void _calnProjects_ItemDoubleClick(object sender, WeekViewItemEventArgs e) {
     if (e.IsAppointment()) {
-      OpenAppointment((AppointmentItem3)e.GetItem(), false);
+      OpenAppointment((AppointmentWeekViewItem)e.GetItem(), false);
       return;
     }
     if (e.IsEvent()) OpenEvent((CalendarEventInstance)e.GetItem(), false);

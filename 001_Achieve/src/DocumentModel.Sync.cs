@@ -66,7 +66,7 @@ public partial class DocumentModel
     /// Asks whether an Outlook appointment that matches a planner appointment is that appointment,
     /// so the two are linked instead of the Outlook one being imported again.
     /// </summary>
-    public bool RequestOutlookAppointmentDescriptionConfirmation(AppointmentItem item, Appointment3 appointment)
+    public bool RequestOutlookAppointmentDescriptionConfirmation(AppointmentItem item, AppointmentRecord appointment)
     {
         string text = string.Format("The Outlook appointment \"{0}\" ({1}) matches the appointment \"{2}\" ({3}).\n\nAre they the same appointment?",
             item.Appointment.Subject, item.Appointment.Start, appointment.Subject, appointment.StartDateTime);

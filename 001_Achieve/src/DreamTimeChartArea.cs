@@ -5,7 +5,7 @@ using Dalriza.Achieve.DWP;
 /// <summary>
 /// A time chart area for a dream's schedule entry.
 /// </summary>
-public class DreamTimeChartArea : AppointmentItem2
+public class DreamTimeChartArea : ScheduleWeekViewItem
 {
 	#region Constructors
 

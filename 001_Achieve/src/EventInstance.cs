@@ -3,7 +3,7 @@ using System.Drawing;
 
 /// <summary>
 /// Base of the all-day events the planner shows in the week view's event row; like
-/// AppointmentItem2 it shows no MVP mark until a subclass says otherwise.
+/// ScheduleWeekViewItem it shows no MVP mark until a subclass says otherwise.
 /// </summary>
 public abstract class EventInstance : WeekViewEvent
 {
@@ -41,9 +41,9 @@ public abstract class EventInstance : WeekViewEvent
 /// </summary>
 public class CalendarEventInstance : EventInstance
 {
-	private Appointment3 appointment;
+	private AppointmentRecord appointment;
 
-	public CalendarEventInstance(Dalriza.WeekView.CompositeKey eventKey, Appointment3 appointment) : base(eventKey)
+	public CalendarEventInstance(Dalriza.WeekView.CompositeKey eventKey, AppointmentRecord appointment) : base(eventKey)
 	{
 		this.appointment = appointment;
 		Update();
@@ -52,7 +52,7 @@ public class CalendarEventInstance : EventInstance
 	/// <summary>
 	/// The stored appointment behind the event.
 	/// </summary>
-	public Appointment3 GetAppointment()
+	public AppointmentRecord GetAppointment()
 	{
 		return appointment;
 	}

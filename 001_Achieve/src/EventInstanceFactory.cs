@@ -16,7 +16,7 @@ public partial class EventInstanceFactory
 		scheduleTable.AddListChangedHandler(new System.ComponentModel.ListChangedEventHandler(OnListChanged));
 	}
 	public virtual EventInstance CreateNewEvent(DateTime start, DateTime end) {
-		Appointment3 newEvent = (Appointment3)scheduleTable.AddNewRecord(true);
+		AppointmentRecord newEvent = (AppointmentRecord)scheduleTable.AddNewRecord(true);
 		 if (newEvent != null)
          {
              newEvent.BeginEdit();
@@ -41,7 +41,7 @@ public partial class EventInstanceFactory
 	 public virtual ArrayList GetEventsInRange(DateTime start, DateTime end) {
 		 DateTime rangeEnd = end.Date.AddDays(1).AddTicks(-1);
 		 ArrayList result = new ArrayList();
-		 foreach (Appointment3 rec in scheduleTable.FastSelect(start, rangeEnd, true, false)) {
+		 foreach (AppointmentRecord rec in scheduleTable.FastSelect(start, rangeEnd, true, false)) {
 			 result.Add(GetCalendarEventInstance(rec));
 		 }
 		 ProcessRecurringAppointments(start, rangeEnd, scheduleTable.FastSelectRecurring(true), result);
@@ -58,7 +58,7 @@ public partial class EventInstanceFactory
 	 /// For a recurring root, an explicit recurrence start in the key takes precedence over the
 	 /// pattern's range start; null is returned when neither applies or when SetStartTime succeeds.
 	 /// </summary>
-	 public virtual EventInstance GetCalendarEventInstance(Appointment3 rootEvent, Dalriza.WeekView.CompositeKey instanceKey) {
+	 public virtual EventInstance GetCalendarEventInstance(AppointmentRecord rootEvent, Dalriza.WeekView.CompositeKey instanceKey) {
          if(rootEvent.IsRecurring) {
              RecurrenceOccurrence recurrenceInfo = rootEvent.RecurrenceRecord;
              if(recurrenceInfo != null)  {
@@ -75,7 +75,7 @@ public partial class EventInstanceFactory
          return GetCalendarEventInstance(rootEvent);
 	 }
 
-	 protected virtual EventInstance GetCalendarEventInstance(Appointment3 rootEvent) {
+	 protected virtual EventInstance GetCalendarEventInstance(AppointmentRecord rootEvent) {
          Dalriza.WeekView.CompositeKey instanceKey = rootEvent.GetKey();
          EventInstance returnEvent = GetCalendarEventInstance(instanceKey);
          if(returnEvent == null) {
@@ -91,7 +91,7 @@ public partial class EventInstanceFactory
          return (EventInstance)appointments[instanceKey];
 	 }
 
-	 protected virtual EventInstance CreateCalendarEventInstance(Dalriza.WeekView.CompositeKey instanceKey, Appointment3 rootEvent) {
+	 protected virtual EventInstance CreateCalendarEventInstance(Dalriza.WeekView.CompositeKey instanceKey, AppointmentRecord rootEvent) {
          EventInstance cal = new CalendarEventInstance(instanceKey, rootEvent);
          appointments[instanceKey] = cal;
          return cal;
@@ -100,7 +100,7 @@ public partial class EventInstanceFactory
 	 protected virtual void ProcessRecurringAppointments(System.DateTime StartDate, System.DateTime EndDate, System.Collections.ArrayList recurringAppointments, System.Collections.ArrayList newAppointments)
      {
 		 //now for any recurring appointments
-         foreach(Appointment3 rec in recurringAppointments) {
+         foreach(AppointmentRecord rec in recurringAppointments) {
              RecurrenceOccurrence recurrenceInfo = rec.GetRecurrencePattern();
              // loop to find events that fall within our range 
              ProcessRecurrence(StartDate, EndDate, rec, recurrenceInfo, newAppointments);
@@ -111,7 +111,7 @@ public partial class EventInstanceFactory
      /// Each occurrence found between StartDate and EndDate is appended to newAppointments; an
      /// empty range adds nothing.
      /// </summary>
-     protected virtual void ProcessRecurrence(System.DateTime StartDate, System.DateTime EndDate, Appointment3 rec, RecurrenceOccurrence recurrenceInfo, System.Collections.ArrayList newAppointments) {
+     protected virtual void ProcessRecurrence(System.DateTime StartDate, System.DateTime EndDate, AppointmentRecord rec, RecurrenceOccurrence recurrenceInfo, System.Collections.ArrayList newAppointments) {
 
 
          // loop to find events that fall within our range 
@@ -126,7 +126,7 @@ public partial class EventInstanceFactory
          recurrenceInfo.TypedInformationForm();
      }
 
-	 protected virtual EventInstance CreateRecurrenceInstance(Appointment3 rec, RecurrenceOccurrence recurrenceInfo, DateTime start) {
+	 protected virtual EventInstance CreateRecurrenceInstance(AppointmentRecord rec, RecurrenceOccurrence recurrenceInfo, DateTime start) {
              // The key combines appointment id, recurrence id and occurrence start, so each
              // occurrence of the same appointment gets its own cached instance.
              Dalriza.WeekView.CompositeKey instanceKey = new Dalriza.WeekView.CompositeKey(rec.AppointmentId, recurrenceInfo.RecurrenceId, start);

@@ -77,7 +77,7 @@ internal partial class EventInstanceMap
 	/// Whether the appointment is the same as the event: same subject, start and end (for a
 	/// recurring event, those of its first occurrence).
 	/// </summary>
-	public Boolean Matches(Appointment3 appointment)
+	public Boolean Matches(AppointmentRecord appointment)
 	{
 		if (current == null)
 		{

@@ -51,7 +51,7 @@ internal partial class GoogleCalendarSync
 	/// The time of a single appointment. Whole-day events end at midnight after their last day,
 	/// while the appointment keeps its last day as its end.
 	/// </summary>
-	protected Google.GData.Extensions.When CreateEventTime(Appointment3 appointment)
+	protected Google.GData.Extensions.When CreateEventTime(AppointmentRecord appointment)
 	{
 		if (appointment.IsAllDayEvent)
 		{
@@ -63,7 +63,7 @@ internal partial class GoogleCalendarSync
 	/// <summary>
 	/// Writes the appointment's recurrence as iCalendar text; a single appointment has none.
 	/// </summary>
-	protected void ApplyRecurrence(Appointment3 appointment, Google.GData.Calendar.EventEntry entry)
+	protected void ApplyRecurrence(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
 		RecurrenceOccurrence recurrence = appointment.IsRecurring ? appointment.GetRecurrencePattern() : null;
 		if (recurrence == null)
@@ -79,7 +79,7 @@ internal partial class GoogleCalendarSync
 	/// Copies the event into the appointment: subject, notes, place, reminder, times and, for a
 	/// recurring event, its rule.
 	/// </summary>
-	protected void ApplyEventToRecord(Appointment3 appointment, Google.GData.Calendar.EventEntry entry)
+	protected void ApplyEventToRecord(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
 		appointment.Subject = ((Google.GData.Client.AtomEntry)entry).Title.Text;
 		appointment.Notes = ((Google.GData.Client.AtomEntry)entry).Content.Content;
@@ -126,7 +126,7 @@ internal partial class GoogleCalendarSync
 	/// Settles a linked pair. Only a side changed since the last sync is copied; when both
 	/// changed, the conflict policy decides. A missing appointment is left to the cleanup.
 	/// </summary>
-	protected void MergeRecord(Appointment3 appointment, Google.GData.Calendar.EventEntry entry, SyncRecord syncRecord)
+	protected void MergeRecord(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry, SyncRecord syncRecord)
 	{
 		if (appointment == null)
 		{
@@ -171,7 +171,7 @@ internal partial class GoogleCalendarSync
 	/// <summary>
 	/// Links the appointment to the event with a new sync record.
 	/// </summary>
-	protected SyncRecord CreateSyncRecord(Google.GData.Calendar.EventEntry entry, Appointment3 appointment)
+	protected SyncRecord CreateSyncRecord(Google.GData.Calendar.EventEntry entry, AppointmentRecord appointment)
 	{
 		SyncRecord syncRecord = new SyncRecord(document.Database);
 		syncRecord.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent;
@@ -196,7 +196,7 @@ internal partial class GoogleCalendarSync
 	/// Sends the changed and deleted occurrences of a recurring appointment that lie in the window
 	/// as exceptions of its event, replacing those the event had.
 	/// </summary>
-	protected void ExportRecurrenceExceptions(Appointment3 appointment, Google.GData.Calendar.EventEntry entry)
+	protected void ExportRecurrenceExceptions(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
 		RecurrenceOccurrence recurrence = appointment.GetRecurrencePattern();
 		if (recurrence == null)
@@ -210,7 +210,7 @@ internal partial class GoogleCalendarSync
 			((Google.GData.Client.AtomEntry)old).Delete();
 		}
 		group.ClearExceptions();
-		foreach (Appointment3 occurrence in recurrence.Appointments)
+		foreach (AppointmentRecord occurrence in recurrence.Appointments)
 		{
 			if (occurrence.BreaksRecurrence && IsInWindow(occurrence.RecurrenceDate))
 			{
@@ -237,7 +237,7 @@ internal partial class GoogleCalendarSync
 	/// <summary>
 	/// An exception entry for the occurrence of the series that was due on the given date.
 	/// </summary>
-	protected Google.GData.Calendar.EventEntry CreateExceptionEntry(Google.GData.Calendar.EventEntry series, System.DateTime occurrenceDate, Appointment3 appointment)
+	protected Google.GData.Calendar.EventEntry CreateExceptionEntry(Google.GData.Calendar.EventEntry series, System.DateTime occurrenceDate, AppointmentRecord appointment)
 	{
 		Google.GData.Calendar.EventEntry exception = new Google.GData.Calendar.EventEntry();
 		Google.GData.Extensions.OriginalEvent original = new Google.GData.Extensions.OriginalEvent();
@@ -253,11 +253,11 @@ internal partial class GoogleCalendarSync
 	/// The appointments to send: single ones that start in the window and recurring series, but
 	/// not the changed occurrences of a series, which go as its exceptions.
 	/// </summary>
-	protected System.Collections.Generic.List<Appointment3> GetAppointmentsToExport()
+	protected System.Collections.Generic.List<AppointmentRecord> GetAppointmentsToExport()
 	{
-		System.Collections.Generic.List<Appointment3> result = new System.Collections.Generic.List<Appointment3>();
+		System.Collections.Generic.List<AppointmentRecord> result = new System.Collections.Generic.List<AppointmentRecord>();
 		System.Collections.ArrayList appointments = document.Database.Appointments.SelectBase(null);
-		foreach (Appointment3 appointment in appointments)
+		foreach (AppointmentRecord appointment in appointments)
 		{
 			if (appointment.BreaksRecurrence)
 			{

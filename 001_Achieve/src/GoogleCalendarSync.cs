@@ -388,7 +388,7 @@ internal partial class GoogleCalendarSync
 			LogError(StringDecoder.Decode("ᒮᓗᓝᓛᓢᒗᒲᒭᒉᒮᓡᓌᓎᓙᓝᓒᓘᓗ"), lookupException);
 			return false;
 		}
-		Appointment3 appointment;
+		AppointmentRecord appointment;
 		try
 		{
 			if (syncRecord != null)
@@ -449,14 +449,14 @@ internal partial class GoogleCalendarSync
 		return null;
 	}
 
-	protected Appointment3 CreateRecordForEvent(Google.GData.Calendar.EventEntry entry)
+	protected AppointmentRecord CreateRecordForEvent(Google.GData.Calendar.EventEntry entry)
 	{
 		// When matching is on, an existing local appointment is linked instead of creating a
 		// duplicate. In that case no new record is created here.
-		Appointment3 appointment = FindMatchingRecord(entry);
+		AppointmentRecord appointment = FindMatchingRecord(entry);
 		if (appointment == null)
 		{
-			appointment = new Appointment3(document.Database);
+			appointment = new AppointmentRecord(document.Database);
 			ApplyEventToRecord(appointment, entry);
 			SyncRecord syncRecord = CreateSyncRecord(entry, appointment);
 			syncRecord.LastSyncDate = System.DateTime.Now;
@@ -502,7 +502,7 @@ internal partial class GoogleCalendarSync
 		return System.DateTime.MinValue;
 	}
 
-	protected void SyncRecurrenceExceptions(Appointment3 appointment, RecurrenceOccurrence recurrence, Google.GData.Calendar.EventEntry entry)
+	protected void SyncRecurrenceExceptions(AppointmentRecord appointment, RecurrenceOccurrence recurrence, Google.GData.Calendar.EventEntry entry)
 	{
 		EventInstanceMap group = GetOrCreateEventGroup(entry.EventId);
 		System.Collections.Hashtable deletedDates = new System.Collections.Hashtable();
@@ -522,7 +522,7 @@ internal partial class GoogleCalendarSync
 					continue;
 				}
 				System.DateTime newStart = GetEventStart(exceptionEntry);
-				Appointment3 exceptionRecord = appointment.CreateRecurrenceExceptionRecord(originalStart, newStart);
+				AppointmentRecord exceptionRecord = appointment.CreateRecurrenceExceptionRecord(originalStart, newStart);
 				ApplyEventToRecord(exceptionRecord, exceptionEntry);
 				changedDates[originalStart.Date] = (System.Object)true;
 			}
@@ -530,7 +530,7 @@ internal partial class GoogleCalendarSync
 		// Local exceptions with no remote counterpart are removed, but only those from today up to
 		// the window end. Past exceptions are kept.
 		System.Collections.ArrayList obsolete = new System.Collections.ArrayList();
-		foreach (Appointment3 occurrence in recurrence.Appointments)
+		foreach (AppointmentRecord occurrence in recurrence.Appointments)
 		{
 			if (occurrence.BreaksRecurrence && !changedDates.ContainsKey(occurrence.RecurrenceDate.Date) && IsUpcoming(occurrence.RecurrenceDate))
 			{
@@ -557,7 +557,7 @@ internal partial class GoogleCalendarSync
 		}
 	}
 
-	protected Google.GData.Calendar.EventEntry UpdateEventFromRecord(Appointment3 appointment, Google.GData.Calendar.EventEntry entry, System.Boolean update)
+	protected Google.GData.Calendar.EventEntry UpdateEventFromRecord(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry, System.Boolean update)
 	{
 		System.Boolean hadRecurrence = false;
 		System.Boolean isRecurring = appointment.IsRecurring;
@@ -677,7 +677,7 @@ internal partial class GoogleCalendarSync
 		group.RetireCurrent();
 	}
 
-	protected Appointment3 FindMatchingRecord(Google.GData.Calendar.EventEntry entry)
+	protected AppointmentRecord FindMatchingRecord(Google.GData.Calendar.EventEntry entry)
 	{
 		System.DateTime eventDate;
 		if (matchExistingAppointments)
@@ -688,10 +688,10 @@ internal partial class GoogleCalendarSync
 				appointmentMatcher.LoadRange(SyncStartDate, SyncEndDate);
 			}
 			eventDate = GetEventDate(entry);
-			System.Collections.Generic.List<Appointment3> candidates = appointmentMatcher.FindByDate(eventDate);
+			System.Collections.Generic.List<AppointmentRecord> candidates = appointmentMatcher.FindByDate(eventDate);
 			if (candidates != null)
 			{
-				foreach (Appointment3 candidate in candidates)
+				foreach (AppointmentRecord candidate in candidates)
 				{
 					if (MatchesRecord(candidate, entry))
 					{
@@ -789,12 +789,12 @@ internal partial class GoogleCalendarSync
 
 	protected System.Boolean ProcessPendingRecords()
 	{
-		System.Collections.Generic.List<Appointment3> appointments = GetAppointmentsToExport();
+		System.Collections.Generic.List<AppointmentRecord> appointments = GetAppointmentsToExport();
 		if (appointments != null)
 		{
 			System.Int32 total = appointments.Count;
 			System.Int32 processed = 0;
-			foreach (Appointment3 appointment in appointments)
+			foreach (AppointmentRecord appointment in appointments)
 			{
 				try
 				{
@@ -814,7 +814,7 @@ internal partial class GoogleCalendarSync
 		return true;
 	}
 
-	protected void SyncRecord(Appointment3 appointment)
+	protected void SyncRecord(AppointmentRecord appointment)
 	{
 		LogInfo(System.String.Format(StringDecoder.Decode("ᒮᓡᓙᓘᓛᓝᓒᓗᓐᒉᒪᒹᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒉᒐᓤᒙᓦᒐᒉᓛᓎᓌᓘᓛᓍᒉᓝᓘᒉᒰᓘᓘᓐᓕᓎᒉᒣᒉᓤᒚᓦ"), appointment.Subject, ((object)appointment.RecordId).ToString()));
 		System.Boolean createRemote = false;
@@ -957,7 +957,7 @@ internal partial class GoogleCalendarSync
 		return null;
 	}
 
-	protected Google.GData.Calendar.EventEntry CreateRemoteEntry(Appointment3 appointment)
+	protected Google.GData.Calendar.EventEntry CreateRemoteEntry(AppointmentRecord appointment)
 	{
 		return new Google.GData.Calendar.EventEntry();
 	}
@@ -975,7 +975,7 @@ internal partial class GoogleCalendarSync
 		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(null);
 		if (IsSyncActive)
 		{
-			System.Collections.Generic.List<Appointment3> appointmentsToDelete = new System.Collections.Generic.List<Appointment3>();
+			System.Collections.Generic.List<AppointmentRecord> appointmentsToDelete = new System.Collections.Generic.List<AppointmentRecord>();
 			System.Collections.Generic.List<EventInstanceMap> eventsToDelete = new System.Collections.Generic.List<EventInstanceMap>();
 			System.Collections.Generic.List<SyncRecord> syncRecordsToDelete = new System.Collections.Generic.List<SyncRecord>();
 			foreach (SyncRecord record in records)
@@ -990,7 +990,7 @@ internal partial class GoogleCalendarSync
 					{
 						LogInfo(StringDecoder.Decode("ᒰᒬᒪᒵᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉᓛᓎᓊᓍᓢᒉᓏᓘᓛᒉᓌᓕᓎᓊᓗᓞᓙᒉ") + record.ExternalItemId);
 						System.Boolean inScope = true;
-						Appointment3 appointment = document.Database.Appointments.FindById(record.InternalItemId);
+						AppointmentRecord appointment = document.Database.Appointments.FindById(record.InternalItemId);
 						// A single appointment outside the window is left alone, since its remote
 						// event could not have been fetched.
 						if (appointment != null && !appointment.IsRecurring && !IsInWindow(appointment.StartDateTime))
@@ -1098,7 +1098,7 @@ internal partial class GoogleCalendarSync
 			}
 			if (proceed)
 			{
-				foreach (Appointment3 appointment in appointmentsToDelete)
+				foreach (AppointmentRecord appointment in appointmentsToDelete)
 				{
 					try
 					{
@@ -1151,7 +1151,7 @@ internal partial class GoogleCalendarSync
 				if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent && record.ReadyForSyncCleanup && !record.SkipSynchronization && record.IsStale())
 				{
 					LogInfo(StringDecoder.Decode("ᒰᒬᒪᒵᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉᓛᓎᓊᓍᓢᒉᓏᓘᓛᒉᓗᓘᓗᒖᓍᓎᓕᓎᓝᓒᓘᓗᒉᓌᓕᓎᓊᓗᓞᓙᒉ") + record.ExternalItemId);
-					Appointment3 appointment = document.Database.Appointments.FindById(record.InternalItemId);
+					AppointmentRecord appointment = document.Database.Appointments.FindById(record.InternalItemId);
 					if (appointment == null)
 					{
 						LogInfo(StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᓎᓡᓙᓒᓛᓎᓍᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᒉ") + record.ExternalItemId);
@@ -1162,13 +1162,13 @@ internal partial class GoogleCalendarSync
 		}
 	}
 
-	protected System.Boolean MatchesRecord(Appointment3 appointment, Google.GData.Calendar.EventEntry entry)
+	protected System.Boolean MatchesRecord(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
 		EventInstanceMap group = GetOrCreateEventGroup(entry.EventId);
 		return group.Matches(appointment);
 	}
 
-	protected void LinkRecordToEvent(Appointment3 appointment, Google.GData.Calendar.EventEntry entry)
+	protected void LinkRecordToEvent(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒲᓗᓝᓎᓛᓗᓊᓕᒲᓝᓎᓖᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, appointment.AppointmentId);
@@ -1288,7 +1288,7 @@ internal partial class GoogleCalendarSync
 		}
 	}
 
-	protected Google.GData.Extensions.Reminder ApplyReminder(Appointment3 appointment, Google.GData.Extensions.Reminder reminder)
+	protected Google.GData.Extensions.Reminder ApplyReminder(AppointmentRecord appointment, Google.GData.Extensions.Reminder reminder)
 	{
 		if (appointment.HasReminder)
 		{
@@ -1310,7 +1310,7 @@ internal partial class GoogleCalendarSync
 		return reminder;
 	}
 
-	protected Google.GData.Extensions.Where ApplyLocation(Appointment3 appointment, Google.GData.Extensions.Where location)
+	protected Google.GData.Extensions.Where ApplyLocation(AppointmentRecord appointment, Google.GData.Extensions.Where location)
 	{
 		if (location == null)
 		{

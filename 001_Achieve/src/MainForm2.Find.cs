@@ -37,9 +37,9 @@ public partial class MainForm2
         {
             return;
         }
-        if (findObject is Appointment3)
+        if (findObject is AppointmentRecord)
         {
-            CommandRoutingHelper.OpenAppointmentForm(model, (Appointment3)findObject);
+            CommandRoutingHelper.OpenAppointmentForm(model, (AppointmentRecord)findObject);
             return;
         }
         object recordId;

@@ -321,7 +321,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
                 this.EnterDropMode(area);
                 return;
             }
-            AppointmentItem3 appointment = (AppointmentItem3)this._gsttimsTimesheetGridDataManager.CreateNewAppointment(dateTime, value);
+            AppointmentWeekViewItem appointment = (AppointmentWeekViewItem)this._gsttimsTimesheetGridDataManager.CreateNewAppointment(dateTime, value);
             // The time sheet is only marked when the block starts more than 20 minutes from now. A
             // block starting at 09:10 when it is 09:00 gives 10 minutes, so it is not marked.
             TimeSpan timeSpan = dateTime - DateTime.Now;
@@ -349,7 +349,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         }
     }
 
-    protected virtual void SavePTCAppointmentData(ProjectScheduleEntry entry, AppointmentItem3 appointment)
+    protected virtual void SavePTCAppointmentData(ProjectScheduleEntry entry, AppointmentWeekViewItem appointment)
     {
         Guid guid = entry.SaveToDatabase();
         appointment.DetailSyncEnabled.ProjectId = entry.GetEntryId();
@@ -373,7 +373,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         // Appointments are processed in the order the chart returns them, and each one sees the
         // bounds already trimmed by earlier ones. A later appointment can therefore shrink the
         // block to zero or less.
-        foreach (AppointmentItem2 appointment in appointmentsInRange)
+        foreach (ScheduleWeekViewItem appointment in appointmentsInRange)
         {
             if (start < appointment.GetStartDateTime())
             {

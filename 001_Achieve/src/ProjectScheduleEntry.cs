@@ -845,7 +845,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 			// The range spans the start day plus six more, which is one week of appointments.
 			DateTime end = start.AddDays(6);
 			ArrayList pip = outlook.GetAppointmentsInRange(start, end);
-			foreach ( AppointmentItem2 pi in pip )
+			foreach ( ScheduleWeekViewItem pi in pip )
 			{
 				// Only appointments tagged with this project's time-commitment id count toward the
 				// scheduled time.

@@ -5,7 +5,7 @@ using Dalriza.Record;
 using Dalriza.WeekView;
 using Dalriza.Achieve.PTA;
 
-public partial class ProjectTaskChartArea : AppointmentItem2 {
+public partial class ProjectTaskChartArea : ScheduleWeekViewItem {
     private ProjectRecord3 project;
     private TaskRecord task;
 
@@ -45,7 +45,7 @@ public partial class ProjectTaskChartArea : AppointmentItem2 {
         base.Update();        
 
         //update the label
-        SetText(Appointment3.BuildDisplayText(null, Project, Task, null));
+        SetText(AppointmentRecord.BuildDisplayText(null, Project, Task, null));
     }
 
     public override System.Drawing.Brush CreateBackgroundBrush() {

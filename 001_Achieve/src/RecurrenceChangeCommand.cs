@@ -8,7 +8,7 @@ public class RecurrenceChangeCommand : UndoAction {
     /// <summary>
     /// Remembers the recurrence state of the given appointment.
     /// </summary>
-    public RecurrenceChangeCommand(Appointment3 targetWorkload) {
+    public RecurrenceChangeCommand(AppointmentRecord targetWorkload) {
         // This snapshot must be taken before the appointment's recurrence changes, because Undo
         // restores exactly these values.
         this.breaksRecurrence = targetWorkload.BreaksRecurrence;
@@ -72,6 +72,6 @@ public class RecurrenceChangeCommand : UndoAction {
     private bool breaksRecurrence;
     private Guid recurrenceId;
     private DateTime recurrenceDate;
-    private Appointment3 workload;
+    private AppointmentRecord workload;
     #endregion INSTANCE VARIABLES
 }

@@ -182,7 +182,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 
 	public bool HasBreakingAppointments()
 	{
-		foreach (Appointment3 recurrenceAppointment in this.Appointments)
+		foreach (AppointmentRecord recurrenceAppointment in this.Appointments)
 		{
 			if (recurrenceAppointment.BreaksRecurrence)
 				return true;
@@ -216,7 +216,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 				}
 			}
 
-			foreach (Appointment3 recurrenceAppointment in this.Appointments)
+			foreach (AppointmentRecord recurrenceAppointment in this.Appointments)
 			{
 				if (recurrenceAppointment.BreaksRecurrence)
 				{
@@ -288,7 +288,7 @@ public class RecurrenceOccurrence : RecurrenceRecord
 				recurrenceDeletion.DeleteRecord(false, false);
 		}
 
-		foreach (Appointment3 recurrenceAppointment in new System.Collections.ArrayList(this.Appointments))
+		foreach (AppointmentRecord recurrenceAppointment in new System.Collections.ArrayList(this.Appointments))
 		{
 			if (recurrenceAppointment.IsValid && recurrenceAppointment.BreaksRecurrence)
 				recurrenceAppointment.DeleteRecord(false, false);

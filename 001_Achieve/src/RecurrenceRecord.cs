@@ -324,17 +324,17 @@ public partial class SchedulerView : CalendarSource
 		{
 			ArrayList newSelected = new ArrayList();
 
-			foreach (AppointmentItem2 selected in selectedAppointments)
+			foreach (ScheduleWeekViewItem selected in selectedAppointments)
 			{
 				// A project block stays selected as it is.
-				AppointmentItem3 k = selected as AppointmentItem3;
+				AppointmentWeekViewItem k = selected as AppointmentWeekViewItem;
 				if (k == null)
 					newSelected.Add(selected);
 				// Items whose key is no longer valid, or whose instance no longer exists, drop out
 				// of the selection.
 				else if (k.DetailSyncEnabled.IsValid)
 				{
-					AppointmentItem2 it = m_appointmentManager.GetAppointmentInstance(k.DetailSyncEnabled, k.GetAppointmentId());
+					ScheduleWeekViewItem it = m_appointmentManager.GetAppointmentInstance(k.DetailSyncEnabled, k.GetAppointmentId());
 
 					if (it != null)
 					{
@@ -348,7 +348,7 @@ public partial class SchedulerView : CalendarSource
 			// can't be changed while it is being enumerated.
 			selectedAppointments.Clear();
 
-			foreach (AppointmentItem2 r in newSelected)
+			foreach (ScheduleWeekViewItem r in newSelected)
 			{
 				selectedAppointments.Add(r);
 			}
@@ -1185,7 +1185,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		{
 			// The foreign key is set before the cache is invalidated so the next read reselects
 			// with the new link in place.
-			Appointment3 recurrenceAppointment = (Appointment3)record;
+			AppointmentRecord recurrenceAppointment = (AppointmentRecord)record;
 
 			// Set the value for the foreign key on the record
 			// being added to this collection

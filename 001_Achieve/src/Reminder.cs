@@ -7,7 +7,7 @@ using System;
 public class Reminder : IReminder
 {
 	private Metric3 metric;
-	private Appointment3 appointment;
+	private AppointmentRecord appointment;
 	private TaskRecord task;
 	private ReminderManager manager;
 	private DateTime dueDateTime;
@@ -27,7 +27,7 @@ public class Reminder : IReminder
 	/// The reminder of an appointment with a reminder set: it comes due the appointment's reminder
 	/// minutes before its start (a series': before its next occurrence).
 	/// </summary>
-	public Reminder(Appointment3 appointment, ReminderManager manager)
+	public Reminder(AppointmentRecord appointment, ReminderManager manager)
 	{
 		this.appointment = appointment;
 		this.manager = manager;

@@ -105,7 +105,7 @@ public partial class ReminderManager : IDisposable
 		}
 
 		// The appointments with a reminder set are timed the same way.
-		foreach (Appointment3 appointment in ((ProjectDataSet) _manager.Database).Appointments.SelectBase ((RecordSelectCriteria) null))
+		foreach (AppointmentRecord appointment in ((ProjectDataSet) _manager.Database).Appointments.SelectBase ((RecordSelectCriteria) null))
 		{
 			if (!appointment.HasReminder)
 				continue;

@@ -118,7 +118,7 @@ public partial class ScheduleView
 		RefreshSchedule();
 
 		System.DateTime day = project != null ? project.GetScheduledStart(true) : System.DateTime.Today;
-		foreach (AppointmentItem2 item in calendar.GetAppointmentsInRange(day, day.AddYears(1)))
+		foreach (ScheduleWeekViewItem item in calendar.GetAppointmentsInRange(day, day.AddYears(1)))
 		{
 			if ((project != null && item.IsForProject(project.ProjectId)) || (task != null && item.IsForTask(task.TaskId)))
 			{
@@ -159,7 +159,7 @@ public partial class ScheduleView
 	private void OnScheduleBlockDropped(object sender, WeekViewItemEventArgs e)
 	{
 		ProjectTaskChartArea block = e.GetItem() as ProjectTaskChartArea;
-		AppointmentItem3 appointment = block == null ? null : (AppointmentItem3)calendar.CreateNewAppointment(block.GetStartDateTime(), block.GetEndDateTime());
+		AppointmentWeekViewItem appointment = block == null ? null : (AppointmentWeekViewItem)calendar.CreateNewAppointment(block.GetStartDateTime(), block.GetEndDateTime());
 		if (appointment == null || block.Project == null)
 			return;
 		appointment.DetailSyncEnabled.ProjectId = block.Project.ProjectId;
@@ -259,7 +259,7 @@ public partial class ScheduleView
 	protected void OnFileNewAppointment(CommandInfo command)
 	{
 		System.DateTime start = ScheduleArea.GetActiveDay().Date + GetStartTime().TimeOfDay;
-		AppointmentItem3 appointment = (AppointmentItem3)calendar.CreateNewAppointment(start, start.AddMinutes(ScheduleArea.GetTimeScale()));
+		AppointmentWeekViewItem appointment = (AppointmentWeekViewItem)calendar.CreateNewAppointment(start, start.AddMinutes(ScheduleArea.GetTimeScale()));
 		if (appointment == null)
 			return;
 		calendar.CompleteAppointmentCreate(appointment, true);
@@ -296,7 +296,7 @@ public partial class ScheduleView
 	[CommandRangeAttribute((long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified, (long)Dalriza.Achieve.Commands.AppointmentNotCompleted)]
 	protected void OnAppointmentCompletion(CommandInfo command)
 	{
-		foreach (AppointmentItem3 item in SelectedAppointments())
+		foreach (AppointmentWeekViewItem item in SelectedAppointments())
 		{
 			Model.UndoManager.RecordAction(new AppointmentCompletionUndo("Completion", item.DetailSyncEnabled));
 			item.CompletionState = (Dalriza.WeekView.CompletionState)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentCompletionUnspecified);
@@ -312,13 +312,13 @@ public partial class ScheduleView
 			return;
 		ProjectRecord3 project = param as ProjectRecord3;
 		if (project == null)
-			project = GridTaskView.PickProject(Model, ((AppointmentItem3)items[0]).DetailSyncEnabled.MasterProject, this);
+			project = GridTaskView.PickProject(Model, ((AppointmentWeekViewItem)items[0]).DetailSyncEnabled.MasterProject, this);
 		if (project == null)
 			return;
 		CompositeAction action = new CompositeAction("Set Project");
-		foreach (AppointmentItem3 item in items)
+		foreach (AppointmentWeekViewItem item in items)
 		{
-			Appointment3 appointment = item.DetailSyncEnabled;
+			AppointmentRecord appointment = item.DetailSyncEnabled;
 			appointment.BeginEdit();
 			appointment.ProjectId = project.ProjectId;
 			appointment.EndEdit();
@@ -332,9 +332,9 @@ public partial class ScheduleView
 	protected void OnAppointmentDeleteRange(CommandInfo command)
 	{
 		CompositeAction action = new CompositeAction("Delete");
-		foreach (AppointmentItem3 item in SelectedAppointments())
+		foreach (AppointmentWeekViewItem item in SelectedAppointments())
 		{
-			Appointment3 appointment = item.DetailSyncEnabled;
+			AppointmentRecord appointment = item.DetailSyncEnabled;
 			if (!appointment.IsValid)
 				continue;
 			if (appointment.IsRecurring && !appointment.BreaksRecurrence)
@@ -365,19 +365,19 @@ public partial class ScheduleView
 	protected void OnAppointmentShowTimeAs(CommandInfo command)
 	{
 		Dalriza.Achieve.DWP.ShowTimeAs showTimeAs = (Dalriza.Achieve.DWP.ShowTimeAs)(command.GetId() - (long)Dalriza.Achieve.Commands.AppointmentShowTimeAsFree);
-		EditSelectedAppointments(delegate(Appointment3 appointment) { appointment.ShowTimeAs = showTimeAs; });
+		EditSelectedAppointments(delegate(AppointmentRecord appointment) { appointment.ShowTimeAs = showTimeAs; });
 	}
 
 	[Command((long)Dalriza.Achieve.Commands.AppointmentIsMVP)]
 	protected void OnAppointmentIsMVP(CommandInfo command)
 	{
-		EditSelectedAppointments(delegate(Appointment3 appointment) { appointment.IsMVP = !appointment.IsMVP; });
+		EditSelectedAppointments(delegate(AppointmentRecord appointment) { appointment.IsMVP = !appointment.IsMVP; });
 	}
 
 	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelNone)]
 	protected void OnAppointmentLabelNone(CommandInfo command)
 	{
-		EditSelectedAppointments(delegate(Appointment3 appointment) { appointment.LabelId = System.Guid.Empty; });
+		EditSelectedAppointments(delegate(AppointmentRecord appointment) { appointment.LabelId = System.Guid.Empty; });
 	}
 
 	[Command((long)Dalriza.Achieve.Commands.AppointmentLabelEdit)]
@@ -391,9 +391,9 @@ public partial class ScheduleView
 	[Command((long)Dalriza.Achieve.Commands.AppointmentDelete)]
 	protected void OnAppointmentDelete(CommandInfo command)
 	{
-		foreach (AppointmentItem3 item in SelectedAppointments())
+		foreach (AppointmentWeekViewItem item in SelectedAppointments())
 		{
-			Appointment3 appointment = item.DetailSyncEnabled;
+			AppointmentRecord appointment = item.DetailSyncEnabled;
 			IUndoableAction undo;
 			if (appointment.IsRecurring && !appointment.BreaksRecurrence)
 				undo = appointment.DeleteAppointmentOccurrence(item.GetAppointmentId().RangeStart, true);
@@ -417,7 +417,7 @@ public partial class ScheduleView
 			if (item is CalendarEventInstance)
 				ShowEvent((CalendarEventInstance)item, false);
 			else
-				ShowAppointment(item as AppointmentItem3, false);
+				ShowAppointment(item as AppointmentWeekViewItem, false);
 		}
 	}
 
@@ -429,7 +429,7 @@ public partial class ScheduleView
 	protected void OnViewAppointmentTasks(CommandInfo command)
 	{
 		MainForm2 main = base.GetMainForm() as MainForm2;
-		foreach (AppointmentItem3 item in SelectedAppointments())
+		foreach (AppointmentWeekViewItem item in SelectedAppointments())
 		{
 			if (main == null || !(item.HasTask || item.HasProject))
 				continue;
@@ -456,11 +456,11 @@ public partial class ScheduleView
 		RefreshSchedule();
 	}
 
-	private void EditSelectedAppointments(System.Action<Appointment3> edit)
+	private void EditSelectedAppointments(System.Action<AppointmentRecord> edit)
 	{
-		foreach (AppointmentItem3 item in SelectedAppointments())
+		foreach (AppointmentWeekViewItem item in SelectedAppointments())
 		{
-			Appointment3 appointment = item.DetailSyncEnabled;
+			AppointmentRecord appointment = item.DetailSyncEnabled;
 			appointment.BeginEdit();
 			edit(appointment);
 			appointment.EndEdit();
@@ -473,7 +473,7 @@ public partial class ScheduleView
 	{
 		System.Collections.ArrayList items = new System.Collections.ArrayList();
 		foreach (object item in calendar.GetSelectedAppointments())
-			if (item is AppointmentItem3 && ((AppointmentItem3)item).DetailSyncEnabled != null && ((AppointmentItem3)item).DetailSyncEnabled.IsValid)
+			if (item is AppointmentWeekViewItem && ((AppointmentWeekViewItem)item).DetailSyncEnabled != null && ((AppointmentWeekViewItem)item).DetailSyncEnabled.IsValid)
 				items.Add(item);
 		return items;
 	}

@@ -151,7 +151,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	}
 	public bool ShowFindObject( object objData )
 	{
-		Appointment3	objAppointment	= objData as Appointment3;
+		AppointmentRecord	objAppointment	= objData as AppointmentRecord;
 
 		// Anything other than an appointment is not handled here and returns false.
 		if ( objAppointment != null )
@@ -178,13 +178,13 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		// main form is not available.
 		ArrayList	rcTasks	= calendar.GetAppointmentsInRange( DateTime.Today, DateTime.Today );
 		
-		foreach ( AppointmentItem2 oPlanner in rcTasks )
+		foreach ( ScheduleWeekViewItem oPlanner in rcTasks )
 		{
 			if ( oPlanner.IsInContainer( System.DateTime.Now, 0 ) )
 			{
 				if ( oPlanner.HasProject || oPlanner.HasTask )
 				{
-					AppointmentItem3	pExchange	= oPlanner as AppointmentItem3;
+					AppointmentWeekViewItem	pExchange	= oPlanner as AppointmentWeekViewItem;
 					MainForm2	oSelector	= base.GetMainForm() as MainForm2;
 
 					if ( oSelector != null && pExchange != null )
@@ -204,7 +204,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	//
 	// ShowAppointment
 	//
-	protected void ShowAppointment( AppointmentItem3 crow, bool fMVP )
+	protected void ShowAppointment( AppointmentWeekViewItem crow, bool fMVP )
 	{
 		if ( crow != null && crow.DetailSyncEnabled != null )
 			OpenAppointmentWindow( crow.GetAppointmentId(), crow.DetailSyncEnabled, crow.GetStartDateTime(), crow.GetEndDateTime(), fMVP );
@@ -214,7 +214,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		OpenAppointmentWindow( crow.GetEventId(), crow.GetAppointment(), crow.GetStartDate(), crow.GetEndDate(), fMVP );
 	}
 
-	protected void OpenAppointmentWindow( Dalriza.WeekView.CompositeKey pkey, Appointment3 parow, System.DateTime dStart, System.DateTime dEnd, bool fMVP )
+	protected void OpenAppointmentWindow( Dalriza.WeekView.CompositeKey pkey, AppointmentRecord parow, System.DateTime dStart, System.DateTime dEnd, bool fMVP )
 	{
 		// Nothing opens for a missing, invalid or unsaved appointment.
 		if ( parow == null || !parow.IsValid || !DataRecord.IsValidId( parow.RecordId ) )
@@ -1255,7 +1255,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	private void OnItemDoubleClicked( object sender, WeekViewItemEventArgs e )
 	{
 		if ( e.IsAppointment() )
-			ShowAppointment( e.GetItem() as AppointmentItem3, false );
+			ShowAppointment( e.GetItem() as AppointmentWeekViewItem, false );
 		else
 			ShowEvent( ( CalendarEventInstance )e.GetItem(), false );
 	}

@@ -185,7 +185,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         {
             return SyncItemResultStatus.Skipped;
         }
-        Appointment3 appointment = new Appointment3(database);
+        AppointmentRecord appointment = new AppointmentRecord(database);
         importAppointment.ImportAppointment(userOutlookPreferences, appointment, ref skipNextAppCreated);
         CreateLink(SyncItemType.Appointment, SyncDirection.Import, appointment.AppointmentId, importAppointment.EntryId, importAppointment.Appointment.LastModificationTime);
         return SyncItemResultStatus.Success;
@@ -244,7 +244,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
 
         if (preferences.ExportAppointments && document.Options.Outlook.SyncAppointments)
         {
-            foreach (Appointment3 appointment in database.Appointments.SelectBase(null))
+            foreach (AppointmentRecord appointment in database.Appointments.SelectBase(null))
             {
                 if (linked.ContainsKey(appointment.AppointmentId) || (appointment.IsPrivate && !document.Options.Outlook.SyncPrivate) || !SyncEngine.IsWithinSyncWindow(appointment.StartDateTime))
                 {
@@ -370,7 +370,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             }
             if (link.SyncItemType == SyncItemType.Appointment && preferences.PropagateImportAppointmentDelete)
             {
-                Appointment3 appointment = database.Appointments.FindById(link.InternalItemId);
+                AppointmentRecord appointment = database.Appointments.FindById(link.InternalItemId);
                 if (appointment != null && preferences.RequestOutlookDataDeleteConfirmation("Appointment", appointment.Subject))
                 {
                     appointment.DeleteRecord(false, true);

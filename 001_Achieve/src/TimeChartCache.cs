@@ -5,7 +5,7 @@ using System.Collections;
 public partial class TimeChartCache
 {
     /// <summary>
-    /// mohashInstances maps each instance entity to its built TimeChartArea2 for one date;
+    /// mohashInstances maps each instance entity to its built TimeChartAreaWeekViewItem for one date;
     /// mohashTimeChartAreasByDayOfWeek groups the stored areas by weekday and is rebuilt lazily
     /// once set to null.
     /// </summary>
@@ -40,7 +40,7 @@ public partial class TimeChartCache
             foreach (ChartItem objTimeChartArea
                 in arylTimeChartAreas)
             {
-                TimeChartArea2 objInstance =
+                TimeChartAreaWeekViewItem objInstance =
                     GetTimeChartAreaInstance(
                     objTimeChartArea, dtmCurrent, dtmStartDate);
                 arylInstancesInRange.Add(objInstance);
@@ -54,7 +54,7 @@ public partial class TimeChartCache
     /// Stores a new area for the weekday of dtmStartTime with WeekOffset 0 and returns its instance
     /// for that date. Returns null when the provider adds no record.
     /// </summary>
-    public virtual TimeChartArea2 CreateNewTimeChartArea(
+    public virtual TimeChartAreaWeekViewItem CreateNewTimeChartArea(
         DateTime dtmStartDay, DateTime dtmStartTime, DateTime dtmEndTime)
     {
         ChartItem newTimeChartArea =
@@ -84,13 +84,13 @@ public partial class TimeChartCache
     /// Reuses a cached instance for this entity only when it is on the same calendar date;
     /// otherwise builds and caches a new one.
     /// </summary>
-    public virtual TimeChartArea2 GetTimeChartAreaInstance(
+    public virtual TimeChartAreaWeekViewItem GetTimeChartAreaInstance(
         ChartItem objTimeChartArea,
         DateTime dtmStartDateTime, DateTime dtmStartDayIntervalRange)
     {
         Dalriza.WeekView.CompositeKey objInstanceEntity =
             objTimeChartArea.SetStartTime(dtmStartDateTime);
-        TimeChartArea2 objInstance =
+        TimeChartAreaWeekViewItem objInstance =
             GetTimeChartAreaInstance(objInstanceEntity, dtmStartDateTime);
         if (objInstance == null)
         {
@@ -132,11 +132,11 @@ public partial class TimeChartCache
     /// An entry for another date is removed, so the cache holds at most one date per entity and the
     /// caller builds a fresh one.
     /// </summary>
-    protected virtual TimeChartArea2 GetTimeChartAreaInstance(
+    protected virtual TimeChartAreaWeekViewItem GetTimeChartAreaInstance(
         Dalriza.WeekView.CompositeKey objInstanceEntity, DateTime objStartDateTime)
     {
-        TimeChartArea2 objInstance =
-            (TimeChartArea2)mohashInstances[objInstanceEntity];
+        TimeChartAreaWeekViewItem objInstance =
+            (TimeChartAreaWeekViewItem)mohashInstances[objInstanceEntity];
         if (objInstance != null)
         {
             if (objInstance.GetStartDateTime().Date == objStartDateTime.Date)
@@ -152,12 +152,12 @@ public partial class TimeChartCache
         return null;
     }
 
-    protected virtual TimeChartArea2 CreateTimeChartAreaInstance(
+    protected virtual TimeChartAreaWeekViewItem CreateTimeChartAreaInstance(
         Dalriza.WeekView.CompositeKey objInstanceEntity, ChartItem objTimeChartArea,
         DateTime dtmStartDateTime, DateTime dtmStartDayIntervalRange)
     {
-        TimeChartArea2 newInstance =
-            new TimeChartArea2(
+        TimeChartAreaWeekViewItem newInstance =
+            new TimeChartAreaWeekViewItem(
                 objInstanceEntity, objTimeChartArea, 
                 dtmStartDateTime, dtmStartDayIntervalRange);
         mohashInstances[objInstanceEntity] = newInstance;
@@ -185,7 +185,7 @@ public partial class TimeChartCache
             // An edit keeps the cached instances but refreshes them, and drops the weekday table
             // since the weekday may have changed.
             case ListChangedType.ItemChanged:
-                foreach (TimeChartArea2 objTimeChartAreaInstance
+                foreach (TimeChartAreaWeekViewItem objTimeChartAreaInstance
                     in mohashInstances.Values)
                 {
                     objTimeChartAreaInstance.Update();

@@ -69,7 +69,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
         _calnProjects.RefreshDisplay(true);
     } // end of UndoRedoPerformed method
 
-    protected virtual void OpenAppointment(AppointmentItem3 item, bool showViewHours)
+    protected virtual void OpenAppointment(AppointmentWeekViewItem item, bool showViewHours)
     {
         ShowAppointmentInformationForm(item.GetAppointmentId(), item.DetailSyncEnabled, item.GetStartDateTime(), item.GetEndDateTime(), showViewHours);
     } // end of OpenAppointment method
@@ -89,8 +89,8 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
         {
             if (item is CalendarEventInstance)
                 OpenEvent((CalendarEventInstance)item, false);
-            else if (item is AppointmentItem3)
-                OpenAppointment((AppointmentItem3)item, false);
+            else if (item is AppointmentWeekViewItem)
+                OpenAppointment((AppointmentWeekViewItem)item, false);
         }
     } // end of OnFileOpenSelectedItems method
 
@@ -99,7 +99,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
     /// recurring appointment the user picks occurrence or series, and cancelling that dialog
     /// returns without opening anything and without applying view hours.
     /// </summary>
-    protected virtual void ShowAppointmentInformationForm(Dalriza.WeekView.CompositeKey appointmentId, Appointment3 appointment, DateTime start, DateTime end, bool showViewHours)
+    protected virtual void ShowAppointmentInformationForm(Dalriza.WeekView.CompositeKey appointmentId, AppointmentRecord appointment, DateTime start, DateTime end, bool showViewHours)
     {
         AppointmentForm appointmentForm = CurrentDocument().FindAppointmentForm(appointmentId);
         if (appointmentForm != null)
@@ -165,8 +165,8 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
         if (e.IsAppointment())
         {
             // A project block (ProjectTaskChartArea) has no appointment to open.
-            if (e.GetItem() is AppointmentItem3)
-                OpenAppointment((AppointmentItem3)e.GetItem(), false);
+            if (e.GetItem() is AppointmentWeekViewItem)
+                OpenAppointment((AppointmentWeekViewItem)e.GetItem(), false);
             return;
         }
         if (e.IsEvent()) OpenEvent((CalendarEventInstance)e.GetItem(), false);

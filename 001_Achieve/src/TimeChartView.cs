@@ -301,9 +301,9 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 	/// <param name="resultAreaId">The Guid id of the result area to be set for all seleceted TimeChartAreas.</param>
 	public virtual void SetSelectedTimeChartAreasResultAreaId(Guid resultAreaId)
 	{
-		// Every selected item must be a TimeChartArea2, or the cast throws partway through the
+		// Every selected item must be a TimeChartAreaWeekViewItem, or the cast throws partway through the
 		// loop.
-		foreach (TimeChartArea2 area in m_selection)
+		foreach (TimeChartAreaWeekViewItem area in m_selection)
 		{
 			area.Record.ResultAreaId = resultAreaId;
 			area.Update();
@@ -355,7 +355,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 		if(AreaManager != null)
 		{
 			ArrayList newSel = new ArrayList();
-			foreach(TimeChartArea2 area in m_selection)
+			foreach(TimeChartAreaWeekViewItem area in m_selection)
 			{
 				if(area.Record.IsValid)
 				{
@@ -375,7 +375,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 			// valid, or that have no instance, drop out of the selection. No selection event is
 			// raised here.
 			m_selection.Clear();
-			foreach(TimeChartArea2 area in newSel)
+			foreach(TimeChartAreaWeekViewItem area in newSel)
 				m_selection.Add(area);
 		}
 	}

@@ -3,10 +3,10 @@
 /// </summary>
 public class UndoRedoCommand : UndoAction
 {
-	private Appointment3 eapplication;
+	private AppointmentRecord eapplication;
 	private IUndoableAction redoIxvirix;
 
-	public UndoRedoCommand(string instrGuid, Appointment3 eapplication) : base(instrGuid)
+	public UndoRedoCommand(string instrGuid, AppointmentRecord eapplication) : base(instrGuid)
 	{
 		this.eapplication = eapplication;
 	}

@@ -17,7 +17,7 @@ namespace Achieve.Tests
         public void AdvancedFind_FindsAComingAppointment()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Quokka review";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);

@@ -19,7 +19,7 @@ namespace Achieve.Tests
         public void RecurrenceCommand_MakesTheAppointmentWeeklyAndTheWeekShowsItsOccurrences()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewAppointment(model, "Team meeting");
+            AppointmentRecord appointment = NewAppointment(model, "Team meeting");
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -43,7 +43,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
             label.Name = "Family";
-            Appointment3 appointment = NewAppointment(model, "Dinner");
+            AppointmentRecord appointment = NewAppointment(model, "Dinner");
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -63,7 +63,7 @@ namespace Achieve.Tests
         public void DeleteRange_OnAnOccurrenceDeletesItAloneAndTheRestOfTheSeriesStays()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewWeekly(model, "Yoga");
+            AppointmentRecord appointment = NewWeekly(model, "Yoga");
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -83,7 +83,7 @@ namespace Achieve.Tests
         public void WeekCommands_MarkTheSelectedAppointmentCompleteAndSetItsProject()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewAppointment(model, "Site visit");
+            AppointmentRecord appointment = NewAppointment(model, "Site visit");
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "Garage";
             using (MainForm2 main = new MainForm2(model))
@@ -102,7 +102,7 @@ namespace Achieve.Tests
         public void ReminderSetOnTheForm_IsRegisteredWithTheReminderManager()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewAppointment(model, "Dentist");
+            AppointmentRecord appointment = NewAppointment(model, "Dentist");
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -127,15 +127,15 @@ namespace Achieve.Tests
         public void DraggedAppointments_ReachTheirRecords()
         {
             DocumentModel model = NewDocument();
-            Appointment3 single = NewAppointment(model, "Call");
-            Appointment3 series = NewWeekly(model, "Run");
+            AppointmentRecord single = NewAppointment(model, "Call");
+            AppointmentRecord series = NewWeekly(model, "Run");
             SchedulerView calendar = new SchedulerView(model, new ComboBinder(model.GetDatabase(), null), new BlockModel(model.GetDatabase(), null));
-            foreach (AppointmentItem3 item in calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)))
+            foreach (AppointmentWeekViewItem item in calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)))
             {
                 item.Move(item.GetStartDateTime().AddHours(2));
                 calendar.AppointmentChanged(item);
             }
-            foreach (AppointmentItem3 item in calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today))
+            foreach (AppointmentWeekViewItem item in calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today))
             {
                 if (item.DetailSyncEnabled.AppointmentId == single.AppointmentId)
                 {
@@ -148,7 +148,7 @@ namespace Achieve.Tests
             Assert.Equal(DateTime.Today.AddHours(13), single.EndDateTime);
             Assert.Equal(DateTime.Today.AddHours(9), series.StartDateTime);
             calendar.UpdateData();
-            AppointmentItem3 moved = (AppointmentItem3)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)));
+            AppointmentWeekViewItem moved = (AppointmentWeekViewItem)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)));
             Assert.True(moved.DetailSyncEnabled.BreaksRecurrence);
             Assert.Equal(DateTime.Today.AddDays(7).AddHours(11), moved.DetailSyncEnabled.StartDateTime);
         }
@@ -179,9 +179,9 @@ namespace Achieve.Tests
             Assert.True(rule.MatchesRule(copy.CreateWorkingMaster()));
         }
 
-        private static Appointment3 NewWeekly(DocumentModel model, string subject)
+        private static AppointmentRecord NewWeekly(DocumentModel model, string subject)
         {
-            Appointment3 appointment = NewAppointment(model, subject);
+            AppointmentRecord appointment = NewAppointment(model, subject);
             RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
             recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
             appointment.RecurrenceId = recurrence.RecurrenceId;
@@ -200,9 +200,9 @@ namespace Achieve.Tests
             return Assert.IsType<ScheduleView>(main.ActiveMdiChild);
         }
 
-        private static Appointment3 NewAppointment(DocumentModel model, string subject)
+        private static AppointmentRecord NewAppointment(DocumentModel model, string subject)
         {
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = subject;
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);

@@ -25,7 +25,7 @@ namespace Achieve.Tests
         public void SavedSeries_ReopenedShowsItsOccurrencesInTheWeek()
         {
             DocumentModel model = NewDocument();
-            Appointment3 series = NewAppointment(model, "Choir");
+            AppointmentRecord series = NewAppointment(model, "Choir");
             RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
             recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
             series.RecurrenceId = recurrence.RecurrenceId;
@@ -49,7 +49,7 @@ namespace Achieve.Tests
         public void WeekRightClickCommands_ChangeTheSelectedAppointmentAndUndoTakesThemBack()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewAppointment(model, "Lunch");
+            AppointmentRecord appointment = NewAppointment(model, "Lunch");
             ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
             appointment.LabelId = label.LabelId;
             using (MainForm2 main = MainWindowDriver.Show(model))
@@ -78,7 +78,7 @@ namespace Achieve.Tests
                 MainWindowDriver.Run(main, Commands.EditUndo);
                 Assert.True(appointment.IsValid);
 
-                Appointment3 series = NewAppointment(model, "Run");
+                AppointmentRecord series = NewAppointment(model, "Run");
                 RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
                 recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
                 series.RecurrenceId = recurrence.RecurrenceId;
@@ -102,7 +102,7 @@ namespace Achieve.Tests
             ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
             project.Name = "House";
             TaskRecord task = AddTask(model, project, "Paint the door");
-            Appointment3 appointment = NewAppointment(model, "Painting");
+            AppointmentRecord appointment = NewAppointment(model, "Painting");
             appointment.ProjectId = project.ProjectId;
             appointment.TaskId = task.TaskId;
             using (MainForm2 main = MainWindowDriver.Show(model))
@@ -122,7 +122,7 @@ namespace Achieve.Tests
         public void AppointmentMenu_SetsShowTimeAsAndDeletes()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewAppointment(model, "Dentist");
+            AppointmentRecord appointment = NewAppointment(model, "Dentist");
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
                 main.OpenFindObject(appointment, null);
@@ -316,9 +316,9 @@ namespace Achieve.Tests
             return Assert.IsType<ScheduleView>(main.ActiveMdiChild);
         }
 
-        private static Appointment3 NewAppointment(DocumentModel model, string subject)
+        private static AppointmentRecord NewAppointment(DocumentModel model, string subject)
         {
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = subject;
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);

@@ -71,7 +71,7 @@ namespace Achieve.Tests
                 main.Show();
                 Run(main, Dalriza.Achieve.Commands.FileNewAppointment);
                 Assert.Equal(1, model.GetDatabase().Appointments.Count);
-                Appointment3 appointment = model.GetDatabase().Appointments.FindById(model.GetDatabase().GetDataSet().Tables["Appointments"].Rows[0]["AppointmentId"]);
+                AppointmentRecord appointment = model.GetDatabase().Appointments.FindById(model.GetDatabase().GetDataSet().Tables["Appointments"].Rows[0]["AppointmentId"]);
                 AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
                 AppointmentPanel panel = Field<AppointmentPanel>(form, "appointmentPanel");
                 TextBox subject = Field<TextBox>(panel, "subjectBox");
@@ -89,7 +89,7 @@ namespace Achieve.Tests
         public void FoundAppointment_OpensInItsFormWhoseShowAsAndDeleteCommandsWork()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);

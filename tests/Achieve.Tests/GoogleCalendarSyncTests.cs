@@ -20,11 +20,11 @@ namespace Achieve.Tests
             document.Settings.Sync.EnableOAuth = true;
             document.Settings.Sync.EnableAutoResolve = true;
             document.Settings.Sync.EnableConflictNotify = false;
-            Appointment3 review = new Appointment3(document.Database);
+            AppointmentRecord review = new AppointmentRecord(document.Database);
             review.Subject = "Review";
             review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
             review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);
-            Appointment3 lunch = new Appointment3(document.Database);
+            AppointmentRecord lunch = new AppointmentRecord(document.Database);
             lunch.Subject = "Lunch";
             lunch.StartDateTime = DateTime.Today.AddDays(4).AddHours(12);
             lunch.EndDateTime = DateTime.Today.AddDays(4).AddHours(13);
@@ -69,7 +69,7 @@ namespace Achieve.Tests
                 monday = monday.AddDays(1);
             DocumentModel document = new DocumentModel();
             document.Settings.Sync.EnableOAuth = true;
-            Appointment3 standup = new Appointment3(document.Database);
+            AppointmentRecord standup = new AppointmentRecord(document.Database);
             standup.Subject = "Standup";
             standup.StartDateTime = monday.AddHours(9);
             standup.EndDateTime = monday.AddHours(9.5);
@@ -78,7 +78,7 @@ namespace Achieve.Tests
             CalendarFormatter.ApplyRecurrenceRule("DTSTART:" + monday.ToString("yyyyMMdd") + "T090000\r\nRRULE:FREQ=WEEKLY;COUNT=6\r\n", recurrence);
             standup.IsRecurring = true;
             standup.DeleteAppointmentOccurrence(monday.AddDays(7).AddHours(9), false);
-            Appointment3 moved = standup.CreateRecurrenceExceptionRecord(monday.AddDays(14).AddHours(9), monday.AddDays(15).AddHours(9));
+            AppointmentRecord moved = standup.CreateRecurrenceExceptionRecord(monday.AddDays(14).AddHours(9), monday.AddDays(15).AddHours(9));
             moved.Subject = "Standup (Tuesday)";
             try
             {
@@ -90,8 +90,8 @@ namespace Achieve.Tests
                 other.Settings.Sync.EnableSso = true;
                 Assert.True(new GoogleCalendarSync(other, null, "planner", new SyncLogger()).Synchronize(false, DateTime.MinValue));
 
-                Appointment3 series = null;
-                foreach (Appointment3 appointment in other.Database.Appointments.SelectBase(null))
+                AppointmentRecord series = null;
+                foreach (AppointmentRecord appointment in other.Database.Appointments.SelectBase(null))
                 {
                     if (!appointment.BreaksRecurrence)
                     {
@@ -107,7 +107,7 @@ namespace Achieve.Tests
                 foreach (DeletionRecord deletion in imported.RecurrenceDeletions)
                     Assert.Equal(monday.AddDays(7), deletion.Date.Date);
                 int moves = 0;
-                foreach (Appointment3 occurrence in imported.Appointments)
+                foreach (AppointmentRecord occurrence in imported.Appointments)
                 {
                     if (!occurrence.BreaksRecurrence)
                         continue;

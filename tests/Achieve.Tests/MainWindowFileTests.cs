@@ -77,7 +77,7 @@ namespace Achieve.Tests
                 ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
                 WeekViewControl area = Field<WeekViewControl>(week, "ScheduleArea");
                 DateTime day = area.GetColumnDate(0);
-                Appointment3 appointment = new Appointment3(model.GetDatabase());
+                AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
                 appointment.Subject = "Review";
                 appointment.StartDateTime = day.AddHours(9);
                 appointment.EndDateTime = day.AddHours(10);

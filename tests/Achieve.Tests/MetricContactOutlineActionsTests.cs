@@ -132,7 +132,7 @@ namespace Achieve.Tests
             {
                 OpenOn(main, Commands.ViewGotoContacts, DocumentViewContainerId.Contacts, contact.ContactId);
                 MainWindowDriver.ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.Contacts), Commands.ContactActionsScheduleAppointment.ToString());
-                Appointment3 appointment = Assert.IsType<Appointment3>(Assert.Single(db.Appointments.SelectBase((Dalriza.Record.RecordSelectCriteria)null)));
+                AppointmentRecord appointment = Assert.IsType<AppointmentRecord>(Assert.Single(db.Appointments.SelectBase((Dalriza.Record.RecordSelectCriteria)null)));
                 Assert.Equal("Ann Lee", appointment.Subject);
                 Assert.Equal("Acme", appointment.CompanyText);
                 Assert.True(appointment.StartDateTime > DateTime.Now);

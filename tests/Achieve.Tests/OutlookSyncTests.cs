@@ -17,7 +17,7 @@ namespace Achieve.Tests
             string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             ProjectDataSet database = new ProjectDataSet();
-            Appointment3 appointment = new Appointment3(database);
+            AppointmentRecord appointment = new AppointmentRecord(database);
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
@@ -77,7 +77,7 @@ namespace Achieve.Tests
             ProjectDataSet database = document.GetDatabase();
             TaskRecord task = new TaskRecord(database);
             task.Name = "Write report";
-            Appointment3 appointment = new Appointment3(database);
+            AppointmentRecord appointment = new AppointmentRecord(database);
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);

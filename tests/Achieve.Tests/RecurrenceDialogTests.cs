@@ -17,7 +17,7 @@ namespace Achieve.Tests
         public void YearlyFloating_KeepsItsOptionWhenTheYearsAreTyped()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Anniversary";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);

@@ -45,7 +45,7 @@ namespace Achieve.Tests
         public void ClosedMainWindow_NoLongerReloadsRemindersOnAnAppointmentChange()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(1).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(1).AddHours(10);

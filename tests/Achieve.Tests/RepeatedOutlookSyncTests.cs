@@ -35,7 +35,7 @@ namespace Achieve.Tests
             Outlook.Application.StoreFile = store;
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;
-            Appointment3 appointment = new Appointment3(model.Database);
+            AppointmentRecord appointment = new AppointmentRecord(model.Database);
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(-1).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(-1).AddHours(10);

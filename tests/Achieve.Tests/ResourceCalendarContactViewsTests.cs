@@ -70,7 +70,7 @@ namespace Achieve.Tests
         public void WeekSchedule_ShowsTheAppointmentAndTakesItsViewCommands()
         {
             DocumentModel model = new DocumentModel();
-            Appointment3 meeting = new Appointment3(model.GetDatabase());
+            AppointmentRecord meeting = new AppointmentRecord(model.GetDatabase());
             meeting.Subject = "Meeting";
             meeting.StartDateTime = DateTime.Today.AddHours(9);
             meeting.EndDateTime = DateTime.Today.AddHours(10);
@@ -78,7 +78,7 @@ namespace Achieve.Tests
             Assert.True(Run(main, Commands.ViewGotoWeeklySchedule));
             ScheduleView schedule = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
             SchedulerView calendar = Field<SchedulerView>(schedule, "calendar");
-            AppointmentItem3 shown = (AppointmentItem3)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today));
+            AppointmentWeekViewItem shown = (AppointmentWeekViewItem)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today));
             Assert.Equal("Meeting", shown.DetailSyncEnabled.Subject);
 
             WeekViewControl week = Field<WeekViewControl>(schedule, "ScheduleArea");
@@ -244,7 +244,7 @@ namespace Achieve.Tests
             ProjectDataSet database = model.GetDatabase();
             SchedulerView calendar = new SchedulerView(model, new ComboBinder(database, null), new BlockModel(database, null));
             DateTime start = DateTime.Today.AddHours(14);
-            AppointmentItem3 created = (AppointmentItem3)calendar.CreateNewAppointment(start, start.AddHours(1));
+            AppointmentWeekViewItem created = (AppointmentWeekViewItem)calendar.CreateNewAppointment(start, start.AddHours(1));
             calendar.CompleteAppointmentCreate(created, false);
             Assert.Equal(start, created.DetailSyncEnabled.StartDateTime);
             Assert.Single(database.GetDataSet().Tables["Appointments"].Rows);

@@ -80,7 +80,7 @@ namespace Achieve.Tests
             model.Settings.Outlook.Logger.LogFilePath = Path.ChangeExtension(store, ".log");
             TaskRecord task = new TaskRecord(model.Database);
             task.Name = "Write report";
-            Appointment3 appointment = new Appointment3(model.Database);
+            AppointmentRecord appointment = new AppointmentRecord(model.Database);
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
@@ -126,7 +126,7 @@ namespace Achieve.Tests
             model.Settings.OutlookIntroductionShown = true;
             TaskRecord task = new TaskRecord(model.Database);
             task.Name = "Write report";
-            Appointment3 appointment = new Appointment3(model.Database);
+            AppointmentRecord appointment = new AppointmentRecord(model.Database);
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
@@ -174,7 +174,7 @@ namespace Achieve.Tests
             string store = Path.Combine(Path.GetTempPath(), "Outlook" + Guid.NewGuid().ToString("N") + ".xml");
             Outlook.Application.StoreFile = store;
             DocumentModel model = new DocumentModel();
-            Appointment3 appointment = new Appointment3(model.Database);
+            AppointmentRecord appointment = new AppointmentRecord(model.Database);
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
@@ -208,11 +208,11 @@ namespace Achieve.Tests
             model.Settings.Sync.EnableSso = true;
             model.Settings.Sync.EnableOAuth = true;
             model.Settings.Sync.EnableAutoResolve = true;
-            Appointment3 review = new Appointment3(model.Database);
+            AppointmentRecord review = new AppointmentRecord(model.Database);
             review.Subject = "Review";
             review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
             review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);
-            Appointment3 lunch = new Appointment3(model.Database);
+            AppointmentRecord lunch = new AppointmentRecord(model.Database);
             lunch.Subject = "Lunch";
             lunch.StartDateTime = DateTime.Today.AddDays(4).AddHours(12);
             lunch.EndDateTime = DateTime.Today.AddDays(4).AddHours(13);
@@ -272,7 +272,7 @@ namespace Achieve.Tests
             model.Settings.Sync.EnableSso = true;
             model.Settings.Sync.EnableOAuth = true;
             model.Settings.Sync.ConflictPolicy = AppSettings.SyncSettings.ConflictResolution.UseAchievePlannerData;
-            Appointment3 review = new Appointment3(model.Database);
+            AppointmentRecord review = new AppointmentRecord(model.Database);
             review.Subject = "Review";
             review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
             review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);
@@ -336,7 +336,7 @@ namespace Achieve.Tests
                     model.Settings.Sync.EnableSso = true;
                     model.Settings.Sync.EnableOAuth = true;
                     model.Settings.Sync.EnableConflictChecks = true;
-                    Appointment3 review = new Appointment3(model.Database);
+                    AppointmentRecord review = new AppointmentRecord(model.Database);
                     review.Subject = "Review";
                     review.StartDateTime = DateTime.Today.AddDays(3).AddHours(14);
                     review.EndDateTime = DateTime.Today.AddDays(3).AddHours(15);

@@ -15,9 +15,9 @@ namespace Achieve.Tests
     /// </summary>
     public class SyncSettingsTests
     {
-        private static Appointment3 AddAppointment(DocumentModel model, string subject, int days)
+        private static AppointmentRecord AddAppointment(DocumentModel model, string subject, int days)
         {
-            Appointment3 appointment = new Appointment3(model.Database);
+            AppointmentRecord appointment = new AppointmentRecord(model.Database);
             appointment.Subject = subject;
             appointment.StartDateTime = DateTime.Today.AddDays(days).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(days).AddHours(10);

@@ -21,7 +21,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ResultArea area = new ResultArea(model.GetDatabase());
             area.Name = "Health";
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Lunch";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);

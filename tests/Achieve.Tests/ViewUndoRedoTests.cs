@@ -33,7 +33,7 @@ namespace Achieve.Tests
         public void Week_SetProject_UndoPutsTheProjectBackAndRedoSetsItAgain()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Site visit";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
@@ -60,7 +60,7 @@ namespace Achieve.Tests
         public void Week_DeleteRange_UndoBringsTheAppointmentBackAndRedoDeletesItAgain()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Site visit";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
@@ -94,7 +94,7 @@ namespace Achieve.Tests
                 WeekViewControl area = Field<WeekViewControl>(week, "ScheduleArea");
                 SchedulerView calendar = Field<SchedulerView>(week, "calendar");
                 DateTime day = area.GetColumnDate(0);
-                Appointment3 series = new Appointment3(model.GetDatabase());
+                AppointmentRecord series = new AppointmentRecord(model.GetDatabase());
                 series.Subject = "Standup";
                 series.StartDateTime = day.AddDays(-7).AddHours(9);
                 series.EndDateTime = day.AddDays(-7).AddHours(10);

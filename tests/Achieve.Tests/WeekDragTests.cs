@@ -30,7 +30,7 @@ namespace Achieve.Tests
                 WeekViewControl week = Field<WeekViewControl>(view, "ScheduleArea");
                 SchedulerView calendar = Field<SchedulerView>(view, "calendar");
                 DateTime day = week.GetColumnDate(0);
-                Appointment3 appointment = new Appointment3(model.GetDatabase());
+                AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
                 appointment.Subject = "Review";
                 appointment.StartDateTime = day.AddHours(9);
                 appointment.EndDateTime = day.AddHours(10);
@@ -46,7 +46,7 @@ namespace Achieve.Tests
 
                 int x = week.GetAppointmentRectInColumn(item, 0, false).Left + 1;
                 Drag(week, new Point(x, week.ComputeTimeYCoord(day.AddHours(14))), new Point(x, week.ComputeTimeYCoord(day.AddHours(16))));
-                AppointmentItem3 created = (AppointmentItem3)Assert.Single(calendar.GetSelectedAppointments());
+                AppointmentWeekViewItem created = (AppointmentWeekViewItem)Assert.Single(calendar.GetSelectedAppointments());
                 Assert.Equal(day.AddHours(14), created.DetailSyncEnabled.StartDateTime);
                 Assert.Equal(day.AddHours(16), created.DetailSyncEnabled.EndDateTime);
                 Assert.Equal(2, calendar.GetAppointmentsInRange(day, day).Count);
@@ -60,7 +60,7 @@ namespace Achieve.Tests
         public void SeriesReminder_ComesDueBeforeTheNextOccurrenceAndItsDismissalIsSaved()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Standup";
             appointment.StartDateTime = DateTime.Today.AddDays(-14).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(-14).AddHours(10);
@@ -108,12 +108,12 @@ namespace Achieve.Tests
         public void DeletingAMovedOccurrence_LeavesItsDateOutOfTheSeries()
         {
             DocumentModel model = NewDocument();
-            Appointment3 series = NewAppointment(model, "Swim");
+            AppointmentRecord series = NewAppointment(model, "Swim");
             RecurrenceOccurrence recurrence = new RecurrenceOccurrence(model.GetDatabase());
             recurrence.AssignRule(new RecurrenceRule(DateTime.Today));
             series.RecurrenceId = recurrence.RecurrenceId;
             series.IsRecurring = true;
-            Appointment3 moved = series.CreateRecurrenceExceptionRecord(DateTime.Today.AddDays(7).AddHours(9), DateTime.Today.AddDays(7).AddHours(11));
+            AppointmentRecord moved = series.CreateRecurrenceExceptionRecord(DateTime.Today.AddDays(7).AddHours(9), DateTime.Today.AddDays(7).AddHours(11));
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -133,7 +133,7 @@ namespace Achieve.Tests
         public void AppointmentMadeRecurringInItsForm_StaysEditable()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = NewAppointment(model, "Lesson");
+            AppointmentRecord appointment = NewAppointment(model, "Lesson");
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
@@ -151,9 +151,9 @@ namespace Achieve.Tests
             }
         }
 
-        private static Appointment3 NewAppointment(DocumentModel model, string subject)
+        private static AppointmentRecord NewAppointment(DocumentModel model, string subject)
         {
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = subject;
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);

@@ -58,9 +58,9 @@ namespace Achieve.Tests
                 DragStep(week, "OnDragOver", data, drop);
                 DragStep(week, "OnDragDrop", data, drop);
 
-                AppointmentItem3 made = null;
+                AppointmentWeekViewItem made = null;
                 foreach (object item in Field<SchedulerView>(view, "calendar").GetAppointmentsInRange(day, day))
-                    made = item as AppointmentItem3 ?? made;
+                    made = item as AppointmentWeekViewItem ?? made;
                 Assert.NotNull(made);
                 Assert.Equal(shed.ProjectId, made.DetailSyncEnabled.ProjectId);
                 Assert.Equal(day.AddHours(14), made.DetailSyncEnabled.StartDateTime);

@@ -19,7 +19,7 @@ namespace Achieve.Tests
         public void WizardCalendars_RightClickOpenOpensTheAppointment()
         {
             DocumentModel model = NewDocument();
-            Appointment3 appointment = new Appointment3(model.GetDatabase());
+            AppointmentRecord appointment = new AppointmentRecord(model.GetDatabase());
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
@@ -30,7 +30,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static void RightClickOpens<T>(MainForm2 main, Commands wizardCommand, string calendarPage, Appointment3 appointment) where T : WizardForm
+        private static void RightClickOpens<T>(MainForm2 main, Commands wizardCommand, string calendarPage, AppointmentRecord appointment) where T : WizardForm
         {
             Run(main, wizardCommand);
             T wizard = Opened<T>();
@@ -44,7 +44,7 @@ namespace Achieve.Tests
             WeekViewControl week = Field<WeekViewControl>(page, "_calnProjects");
             IAppointment item = null;
             foreach (object found in Field<SchedulerView>(page, "_gsttimsTimesheetGridDataManager").GetAppointmentsInRange(DateTime.Today, DateTime.Today))
-                item = found as AppointmentItem3 ?? item;
+                item = found as AppointmentWeekViewItem ?? item;
             int column = 0;
             while (week.GetColumnDate(column) != DateTime.Today)
                 column++;
@@ -57,7 +57,7 @@ namespace Achieve.Tests
             open.PerformClick();
             Application.DoEvents();
             AppointmentForm opened = Opened<AppointmentForm>();
-            Assert.Equal(appointment.AppointmentId, Field<Appointment3>(opened, "appointment").AppointmentId);
+            Assert.Equal(appointment.AppointmentId, Field<AppointmentRecord>(opened, "appointment").AppointmentId);
             opened.Close();
 
             // A free slot, below the appointment, shows the other menu.

@@ -196,7 +196,7 @@ namespace Dalriza.Achieve.MainForm
         /// Opens the appointment (the whole appointment, at its own times) in its form, or activates
         /// the form already open on it.
         /// </summary>
-        public static void OpenAppointmentForm(DocumentModel model, Appointment3 appointment)
+        public static void OpenAppointmentForm(DocumentModel model, AppointmentRecord appointment)
         {
             Dalriza.WeekView.CompositeKey key = appointment.GetKey();
             AppointmentForm appointmentForm = model.FindAppointmentForm(key);

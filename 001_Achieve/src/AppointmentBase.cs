@@ -6,13 +6,13 @@ using Dalriza.Achieve.DWP;
 using System.Collections;
 using System.Reflection;
 
-public partial class Appointment2 : ScheduleRecordBase
+public partial class AppointmentBase : ScheduleRecordBase
 {
 	/// <summary>
 	/// Default constructor for the Appointment class.
 	/// </summary>
 	/// <param name="database">The database in which to locate the record.</param>
-	public Appointment2( ProjectDataSet database )
+	public AppointmentBase( ProjectDataSet database )
 	{
 		// The table fills this row's columns first, so the id check below only fills in an id the
 		// table did not already supply.
@@ -30,7 +30,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// CopyConstructor for the Appointment class.
 	/// </summary>
 	/// <param name="original">The Appointment that we're copying.</param>
-	public Appointment2( Appointment2 original )
+	public AppointmentBase( AppointmentBase original )
 	{
 		// A copy is created through the original's table, so an original without a database cannot
 		// be copied and throws instead.
@@ -54,7 +54,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">The DataRowView to be wrapped by the Appointment component.</param>
 	/// <param name="list">The list containing the Appointment component.</param>
-	public Appointment2( DataRowView dataRowView, DataViewRecordList list ) : base( dataRowView, list )
+	public AppointmentBase( DataRowView dataRowView, DataViewRecordList list ) : base( dataRowView, list )
 	{
 		if( !DataRecord.IsValidId( this.AppointmentId ) )
 		{
@@ -66,7 +66,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// Default constructor for the Appointment class.
 	/// </summary>
 	/// <param name="dataRow">The DataRow to be wrapped by the Appointment component.</param>
-	public Appointment2( DataRow dataRow ) : base( dataRow )
+	public AppointmentBase( DataRow dataRow ) : base( dataRow )
 	{
 		if( !DataRecord.IsValidId( this.AppointmentId ) )
 		{
@@ -80,9 +80,9 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// <returns>A copied Appointment</returns>
 	public override DataRecord CopyShallow()
 	{
-		// The copy is built as an Appointment3 by casting through object, so this only works when
-		// the instance really is an Appointment3.
-		Appointment3 newAppointment = new Appointment3( (Appointment3)(object)this );
+		// The copy is built as an AppointmentRecord by casting through object, so this only works when
+		// the instance really is an AppointmentRecord.
+		AppointmentRecord newAppointment = new AppointmentRecord( (AppointmentRecord)(object)this );
 		return newAppointment;
 	}
 	
@@ -100,7 +100,7 @@ public partial class Appointment2 : ScheduleRecordBase
 
 		// The helper body is empty, so a deep copy currently yields the same result as a shallow
 		// one and the table is left unchanged.
-		this.CopyDeepHelper( (Appointment3)(object)addRecord, translateTable );
+		this.CopyDeepHelper( (AppointmentRecord)(object)addRecord, translateTable );
 
 		return addRecord;
 	}
@@ -140,7 +140,7 @@ public partial class Appointment2 : ScheduleRecordBase
 		base.PerformSearch( searchContext, searchFunnel, fromString, typeString, searchString, matchedObject, parentObject, navigationUrl );
 	}
 
-	public static Appointment3 LoadById( ProjectDataSet database, System.Guid AppointmentID )
+	public static AppointmentRecord LoadById( ProjectDataSet database, System.Guid AppointmentID )
 	{
 		return database.Appointments.FindById( (object)AppointmentID );
 	}
@@ -218,7 +218,7 @@ public partial class Appointment2 : ScheduleRecordBase
 	/// </summary>
 	/// <param name="copy">The copy that we will be returning.</param>
 	/// <param name="translateTable">The table used to map copied records.</param>
-	private void CopyDeepHelper( Appointment3 copy, System.Collections.Hashtable translateTable )
+	private void CopyDeepHelper( AppointmentRecord copy, System.Collections.Hashtable translateTable )
 	{
 	}
 

@@ -6,7 +6,7 @@ using Dalriza.Achieve.DWP;
 /// Base for schedule items drawn by the planner; every property here defaults to false or Busy, so
 /// an item shows no icons until a subclass overrides them.
 /// </summary>
-public abstract class AppointmentItem2 : WeekViewAppointment
+public abstract class ScheduleWeekViewItem : WeekViewAppointment
 {
     /// <summary>
     /// Subclasses decide whether the item is linked to the given project or task key.
@@ -15,16 +15,16 @@ public abstract class AppointmentItem2 : WeekViewAppointment
     public abstract bool IsForTask(Guid taskIdKey);
 
     /// <summary>
-    /// Creates an <see cref="AppointmentItem2"/>.
+    /// Creates an <see cref="ScheduleWeekViewItem"/>.
     /// </summary>
-    public AppointmentItem2(Dalriza.WeekView.CompositeKey appointmentData) : base(appointmentData)
+    public ScheduleWeekViewItem(Dalriza.WeekView.CompositeKey appointmentData) : base(appointmentData)
     {
     }
     
     /// <summary>
-    /// Creates a copy of an <see cref="AppointmentItem2"/>.
+    /// Creates a copy of an <see cref="ScheduleWeekViewItem"/>.
     /// </summary>
-    public AppointmentItem2(AppointmentItem2 copy) : base(copy.GetAppointmentId(), copy.GetStartDateTime(), copy.GetEndDateTime(), copy.GetText())
+    public ScheduleWeekViewItem(ScheduleWeekViewItem copy) : base(copy.GetAppointmentId(), copy.GetStartDateTime(), copy.GetEndDateTime(), copy.GetText())
     {
     }
     
@@ -88,7 +88,7 @@ public abstract class AppointmentItem2 : WeekViewAppointment
     }
     
     /// <summary>
-    /// Flag indicating whether the <see cref="AppointmentItem2"/> is a part of a recurring series.
+    /// Flag indicating whether the <see cref="ScheduleWeekViewItem"/> is a part of a recurring series.
     /// </summary>
     public virtual bool IsRecurring
     {
@@ -96,7 +96,7 @@ public abstract class AppointmentItem2 : WeekViewAppointment
     }
 
     /// <summary>
-    /// Flag indicating whether the <see cref="AppointmentItem2"/> has a reminder.
+    /// Flag indicating whether the <see cref="ScheduleWeekViewItem"/> has a reminder.
     /// </summary>
     public virtual bool HasReminder
     {
@@ -104,7 +104,7 @@ public abstract class AppointmentItem2 : WeekViewAppointment
     }
     
     /// <summary>
-    /// Flag indicating whether the <see cref="AppointmentItem2"/> is an MVP.
+    /// Flag indicating whether the <see cref="ScheduleWeekViewItem"/> is an MVP.
     /// </summary>
     public virtual bool IsMVP
     {

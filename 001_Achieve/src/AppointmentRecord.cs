@@ -9,7 +9,7 @@ using Dalriza.Record;
 
 /// <summary>Represents an Appointment.</summary>
 [Caption("Subject")]
-public class Appointment3 : Appointment2, IInformationFormProvider {
+public class AppointmentRecord : AppointmentBase, IInformationFormProvider {
 	/// <summary>
 	/// Shared by every appointment; the time bar brush picks one of these by ShowTimeAs.
 	/// </summary>
@@ -36,13 +36,13 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	// ------------------------------------------------------------------------------
 	// Public Methods
 	// ------------------------------------------------------------------------------
-	public Appointment3(DataRowView rowView, DataViewRecordList recordContext)
+	public AppointmentRecord(DataRowView rowView, DataViewRecordList recordContext)
 		: base(rowView, recordContext) { }
-	public Appointment3(DataRow row)
+	public AppointmentRecord(DataRow row)
 		: base(row) { }
-	public Appointment3(ProjectDataSet dataSet)
+	public AppointmentRecord(ProjectDataSet dataSet)
 		: base(dataSet) { }
-	public Appointment3(Appointment3 original)
+	public AppointmentRecord(AppointmentRecord original)
 		: base(original) { }
 
 	public bool CanDisplayInMainForm{
@@ -77,7 +77,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	public static Dalriza.WeekView.CompositeKey GetPresentationRecord(DataRow row){
 		// Get the appointment
 		ProjectDataSet dataSet = (ProjectDataSet)row.Table.DataSet.ExtendedProperties["Database"];
-		Appointment3 appointment = ((ProjectDataSet)dataSet).Appointments.FindById(row["AppointmentId"]);
+		AppointmentRecord appointment = ((ProjectDataSet)dataSet).Appointments.FindById(row["AppointmentId"]);
 
 		Dalriza.WeekView.CompositeKey result = new Dalriza.WeekView.CompositeKey(appointment.AppointmentId);
 		return result;
@@ -157,10 +157,10 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	/// length. Like an appointment split off the series, it is not itself recurring, so the week
 	/// shows it once.
 	/// </summary>
-	public virtual Appointment3 CreateRecurrenceExceptionRecord(DateTime originalStart, DateTime newStart)
+	public virtual AppointmentRecord CreateRecurrenceExceptionRecord(DateTime originalStart, DateTime newStart)
 	{
 		TimeSpan length = this.Duration;
-		Appointment3 exception = new Appointment3(this.Database);
+		AppointmentRecord exception = new AppointmentRecord(this.Database);
 		exception.CopyContent(this, false);
 		exception.BeginEdit();
 		exception.IsRecurring = false;
@@ -217,7 +217,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	/// <summary>Copies the content of another appointment to this appointment.</summary>
 	/// <param name="source"></param>
 	/// <param name="copyDates"></param>
-	public virtual void CopyContent(Appointment3 source, bool copyDates){
+	public virtual void CopyContent(AppointmentRecord source, bool copyDates){
 		// Every assignment falls inside one edit, and EndEdit runs even if a setter throws, so the
 		// edit is never left open.
 		this.BeginEdit();
@@ -341,7 +341,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 		// Only appointments with the same StartDateTime share a bucket, so only those are
 		// compared. The bucket is created on the first lookup even if nothing is added.
 		ArrayList group = index.ListFor(this);
-		foreach(Appointment3 other in group){
+		foreach(AppointmentRecord other in group){
 			if (this.IsDuplicate(other)) {
 				return true;
 			}
@@ -361,7 +361,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	/// ranges intersect.</summary>
 	/// <param name="other"></param>
 	/// <returns></returns>
-	public virtual bool IsDuplicate(Appointment3 other){
+	public virtual bool IsDuplicate(AppointmentRecord other){
 		// An appointment is never its own duplicate, so checking one that is already in the index
 		// does not match itself.
 		if(this == other) {
@@ -553,7 +553,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 	// Print or Schedule Related Properties
 	// ------------------------------------------------------------------------------
 
-	public class AppointmentDefaults : Appointment2.AppointmentHelper{
+	public class AppointmentDefaults : AppointmentBase.AppointmentHelper{
 		public AppointmentDefaults(){
 		}
 	}
@@ -565,7 +565,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 			bookingTimeDateHash = new Hashtable();
 		}
 
-		public ArrayList ListFor(Appointment3 appointment){
+		public ArrayList ListFor(AppointmentRecord appointment){
 			return GetBucket(appointment);
 		}
 
@@ -586,7 +586,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 					}
 				}
 
-				foreach (Appointment3 appointment in appointments){
+				foreach (AppointmentRecord appointment in appointments){
 					if (syncItemHash.ContainsKey(appointment.AppointmentId)){
 						if (!appointment.ExistsIn(this, false)){
 							this.AddItem(appointment);
@@ -595,7 +595,7 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 				}
 			}
 
-			foreach (Appointment3 appointment in appointments){
+			foreach (AppointmentRecord appointment in appointments){
 				if (appointment.IsTaskOrProject()){
 					if (!appointment.ExistsIn(this, false)){
 						this.AddItem(appointment);
@@ -604,11 +604,11 @@ public class Appointment3 : Appointment2, IInformationFormProvider {
 			}
 		}
 
-		public void AddItem(Appointment3 appointment){
+		public void AddItem(AppointmentRecord appointment){
 			GetBucket(appointment).Add(appointment);
 		}
 
-		protected ArrayList GetBucket(Appointment3 appointment){
+		protected ArrayList GetBucket(AppointmentRecord appointment){
 			// Buckets are keyed by the exact start time, so appointments differing by even a
 			// second never meet.
 			DateTime key = appointment.StartDateTime;

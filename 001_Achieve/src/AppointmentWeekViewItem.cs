@@ -8,13 +8,13 @@ using Dalriza.WeekView;
 /// Week-view item that mirrors one stored appointment. Every value it reports is read from m_Apt
 /// when the appointment is valid, with a fixed fallback otherwise.
 /// </summary>
-public class AppointmentItem3 : AppointmentItem2
+public class AppointmentWeekViewItem : ScheduleWeekViewItem
 {
 	/// <summary>
 	/// The recurring flag is captured once at construction. Later changes to the stored appointment
 	/// do not change IsRecurring.
 	/// </summary>
-	public AppointmentItem3(Dalriza.WeekView.CompositeKey _Runtime, Appointment3 _Apt) : base(_Runtime)
+	public AppointmentWeekViewItem(Dalriza.WeekView.CompositeKey _Runtime, AppointmentRecord _Apt) : base(_Runtime)
 	{
 		m_Apt = _Apt;
 		
@@ -28,7 +28,7 @@ public class AppointmentItem3 : AppointmentItem2
 	/// The copy shares the same stored appointment rather than duplicating it. It does not call
 	/// Update, so display values come from the base copy.
 	/// </summary>
-	public AppointmentItem3(AppointmentItem3 _Source) : base(_Source)
+	public AppointmentWeekViewItem(AppointmentWeekViewItem _Source) : base(_Source)
 	{
 		m_Apt = _Source.m_Apt;
 
@@ -43,7 +43,7 @@ public class AppointmentItem3 : AppointmentItem2
 	/// </summary>
 	public override bool Equals(object _Object)
 	{
-		AppointmentItem3 WVA = _Object as AppointmentItem3;
+		AppointmentWeekViewItem WVA = _Object as AppointmentWeekViewItem;
 		if (WVA != null)
 		{
 			object WVATag = WVA.GetAppointmentId();
@@ -75,7 +75,7 @@ public class AppointmentItem3 : AppointmentItem2
 	}
 	public override ITimeChartAppointment CloneTimeChartArea()
 	{
-		ITimeChartAppointment Result = new AppointmentItem3(this);
+		ITimeChartAppointment Result = new AppointmentWeekViewItem(this);
 		return Result;
 	}
 	/// <summary>
@@ -119,7 +119,7 @@ public class AppointmentItem3 : AppointmentItem2
 	/// <summary>
 	/// Despite its name, this property gets and sets the stored appointment itself.
 	/// </summary>
-	public Appointment3 DetailSyncEnabled
+	public AppointmentRecord DetailSyncEnabled
 	{
 		get
 		{
@@ -203,7 +203,7 @@ public class AppointmentItem3 : AppointmentItem2
 		{
 			if (m_Apt.IsValid)
 			{
-				return Appointment3.BuildDisplayText(base.DisplayText, m_Apt.MasterProject, m_Apt.AssociatedTask, m_Apt.Location);
+				return AppointmentRecord.BuildDisplayText(base.DisplayText, m_Apt.MasterProject, m_Apt.AssociatedTask, m_Apt.Location);
 			}
 			return "";
 		}
@@ -339,6 +339,6 @@ public class AppointmentItem3 : AppointmentItem2
 			return m_Apt.ShowTimeAs == Dalriza.Achieve.DWP.ShowTimeAs.Tentative;
 		}
 	}
-	private Appointment3 m_Apt;
+	private AppointmentRecord m_Apt;
 	private bool m_IsRecurring = false;
 }

@@ -5,13 +5,13 @@ using System.Drawing;
 /// One day's showing of a weekly time chart area (a ChartItem record) in the week view: the area's
 /// time of day and length on the given date.
 /// </summary>
-public class TimeChartArea2 : WeekViewAppointment
+public class TimeChartAreaWeekViewItem : WeekViewAppointment
 {
 	private ChartItem record;
 	private DateTime date;
 	private DateTime rangeStart;
 
-	public TimeChartArea2(Dalriza.WeekView.CompositeKey key, ChartItem record, DateTime date, DateTime rangeStart)
+	public TimeChartAreaWeekViewItem(Dalriza.WeekView.CompositeKey key, ChartItem record, DateTime date, DateTime rangeStart)
 		: base(key)
 	{
 		this.record = record;
