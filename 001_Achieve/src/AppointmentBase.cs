@@ -1263,7 +1263,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	/// <summary>
 	/// Manages the <see cref="DataRecord"/> property, MasterProject.
 	/// </summary>
-	public virtual ProjectRecord3 MasterProject
+	public virtual ProjectEntity MasterProject
 	{
 		get
 		{
@@ -1272,10 +1272,10 @@ public partial class AppointmentBase : ScheduleRecordBase
 	}
 	#region caching mechanism
 
-	private ProjectRecord3 cachedProject = null;
+	private ProjectEntity cachedProject = null;
 	private object cachedProjectId = null;
 
-	protected ProjectRecord3 GetCachedMasterProject()
+	protected ProjectEntity GetCachedMasterProject()
 	{
 		object recordUid = this.ProjectId;
 		// Same cache rule as the label: reused only while ProjectId has not changed since it was

@@ -9,7 +9,7 @@ public class AppointmentDialog : System.Windows.Forms.Form
 	/// The metric is set after InitializeComponent, since the chart control does not exist before
 	/// then.
 	/// </summary>
-	public AppointmentDialog(Metric3 metric)
+	public AppointmentDialog(MetricRecord metric)
 	{
 		InitializeComponent();
 		chart.SetMetric(metric);

@@ -31,9 +31,9 @@ public class AppointmentInfoForm : DocumentInformationForm
 			get { return (AppointmentInfoForm)base.InformationForm; }
 		}
 
-		protected new Metric3 TypedInformationForm
+		protected new MetricRecord TypedInformationForm
 		{
-			get { return (Metric3)this.DetailSyncEnabled.Record; }
+			get { return (MetricRecord)this.DetailSyncEnabled.Record; }
 		}
 	}
 
@@ -70,7 +70,7 @@ public class AppointmentInfoForm : DocumentInformationForm
 	/// </summary>
 	protected override void UpdateCaption()
 	{
-		Metric3 metric = Record as Metric3;
+		MetricRecord metric = Record as MetricRecord;
 		string caption = metric != null ? metric.Title : string.Empty;
 		if (CurrentCaption != caption)
 			this.Text = caption;

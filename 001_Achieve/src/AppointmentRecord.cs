@@ -183,7 +183,7 @@ public class AppointmentRecord : AppointmentBase, IInformationFormProvider {
 			return label.CreateBrush();
 		}
 
-		ProjectRecord3 project = MasterProject;
+		ProjectEntity project = MasterProject;
 		if (project != null && project.HasLabel)
 			return project.CreateLabelBrush();
 
@@ -278,7 +278,7 @@ public class AppointmentRecord : AppointmentBase, IInformationFormProvider {
 	}
 
 	/// <summary>Builds the display text of an appointment from its parts.</summary>
-	public static string BuildDisplayText(string subject, ProjectRecord3 project, TaskRecord taskQuickView, string location){
+	public static string BuildDisplayText(string subject, ProjectEntity project, TaskRecord taskQuickView, string location){
 		// The location, and the task and project group, are appended whether or not a subject was
 		// written. With only a project, the group is written without a leading separator.
 		StringBuilder result = new StringBuilder();

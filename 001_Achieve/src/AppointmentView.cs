@@ -53,12 +53,12 @@ public partial class AppointmentView : ChildViewBase
     public override void NewItem() {
         // The first selected item is read but not passed on to the new item.
         System.Collections.ArrayList items = GetSelectedRecords();
-        Metric3 existingItem = null;
+        MetricRecord existingItem = null;
         if(items.Count > 0) { 
-            existingItem = (Metric3)items[0];
+            existingItem = (MetricRecord)items[0];
         }		
 					
-		Metric3 item = new Metric3(GetModel().GetDatabase());
+		MetricRecord item = new MetricRecord(GetModel().GetDatabase());
 		CreateItemCommand uCom = new CreateItemCommand(StringDecoder.Decode("ᒷᓎᓠᒉᒶᓎᓝᓛᓒᓌ"), item);
 		ExecuteCommand(uCom);					
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
@@ -68,9 +68,9 @@ public partial class AppointmentView : ChildViewBase
 	/// <summary>
 	/// The first selected metric, null when none is selected.
 	/// </summary>
-	protected Metric3 SelectedMetric() {
+	protected MetricRecord SelectedMetric() {
 		ArrayList items = GetSelectedRecords();
-		return items.Count > 0 ? items[0] as Metric3 : null;
+		return items.Count > 0 ? items[0] as MetricRecord : null;
 	}
 
 	/// <summary>
@@ -80,7 +80,7 @@ public partial class AppointmentView : ChildViewBase
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.MetricActionsAddTrackingEntry)]
 	protected void OnAddTrackingEntry(CommandInfo command) {
-		Metric3 metric = SelectedMetric();
+		MetricRecord metric = SelectedMetric();
 		if(metric == null)
 			return;
 		using(MetricTargetDialog dialog = new MetricTargetDialog()) {
@@ -110,11 +110,11 @@ public partial class AppointmentView : ChildViewBase
 	protected void OnChangeOwner(CommandInfo command) {
 		ArrayList items = GetSelectedRecords();
 		Guid ownerId;
-		if(items.Count == 0 || !Metric3.SelectOwner(GetModel(), out ownerId))
+		if(items.Count == 0 || !MetricRecord.SelectOwner(GetModel(), out ownerId))
 			return;
 		CompositeAction action = new CompositeAction("Change Owner");
 		foreach(object item in items) {
-			Metric3 metric = item as Metric3;
+			MetricRecord metric = item as MetricRecord;
 			if(metric == null)
 				continue;
 			metric.BeginEdit();
@@ -134,7 +134,7 @@ public partial class AppointmentView : ChildViewBase
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.MetricActionsViewPerformanceGraph)]
 	protected void OnViewPerformanceGraph(CommandInfo command) {
-		Metric3 metric = SelectedMetric();
+		MetricRecord metric = SelectedMetric();
 		if(metric == null)
 			return;
 		using(AppointmentDialog dialog = new AppointmentDialog(metric)) {
@@ -252,11 +252,11 @@ public partial class AppointmentView : ChildViewBase
     protected override void RowCellAppearanceHandler(object senders, RecordGrid.RecordInsertEventArgs e)
     {
         base.RowCellAppearanceHandler(senders, e);
-        Metric3 item = e.Position as Metric3;
+        MetricRecord item = e.Position as MetricRecord;
         // Colour is applied only when the row has that cell and the base view allows it.
         if(item != null && e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) && AllowColorInRowCellAppearance)
         {
-            e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = Metric3.GetScheduleColor(item.ScheduleStatus, GetModel());
+            e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = MetricRecord.GetScheduleColor(item.ScheduleStatus, GetModel());
         }
     }
 
@@ -461,7 +461,7 @@ public partial class AppointmentView : ChildViewBase
 	}
 
 	private void grdItems_AfterRowActivate(object sender, System.EventArgs e) {
-		Metric3 item = grdItems.GetRecord(grdItems.ActiveRow) as Metric3;
+		MetricRecord item = grdItems.GetRecord(grdItems.ActiveRow) as MetricRecord;
 		sampleSchedule.SetMetric(item);
 	}
 

@@ -328,14 +328,14 @@ public class AssociationRecord : ScheduleRecordBase
 		}
 	}
 
-	private ProjectRecord3 fCachedProject;
+	private ProjectEntity fCachedProject;
 	private object fCachedProjectKey;
 	/// <summary>
 	/// The project is cached together with the ProjectId it was loaded for. If ProjectId changes,
 	/// the cache misses and the project is fetched again. When there is no database, the result is
 	/// null after a key change.
 	/// </summary>
-	protected ProjectRecord3 LoadMasterProject()
+	protected ProjectEntity LoadMasterProject()
 	{
 		object projectKey = ProjectId;
 		if (fCachedProject != null)
@@ -352,14 +352,14 @@ public class AssociationRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			fCachedProject = (ProjectRecord3) database.Projects.FindById(projectKey);
+			fCachedProject = (ProjectEntity) database.Projects.FindById(projectKey);
 			fCachedProjectKey = projectKey;
 		}
 		return fCachedProject;
 	}
 
 
-	public virtual ProjectRecord3 MasterProject
+	public virtual ProjectEntity MasterProject
 	{
 		get
 		{

@@ -4,7 +4,7 @@ using System.Data;
 /// <summary>
 /// Attachment record that can take over the values of another attachment.
 /// </summary>
-public class AttachmentDraft : Attachment3
+public class AttachmentDraft : AttachmentBase
 {
 
    /// <summary>
@@ -52,7 +52,7 @@ public class AttachmentDraft : Attachment3
    /// Copies description, name, priority and URL from another attachment.
    /// </summary>
    /// <param name="source">Attachment to copy from.</param>
-   public void CopyFrom(Attachment2 source)
+   public void CopyFrom(TaskAttachment source)
    {
       // Copies only content fields; ids and the project link remain this record's own.
       Description = source.Description;
@@ -64,7 +64,7 @@ public class AttachmentDraft : Attachment3
    /// <summary>
    /// Type information for attachment draft records.
    /// </summary>
-   public class AttachmentDraftInfo : Attachment3.AttachmentTypeInfo
+   public class AttachmentDraftInfo : AttachmentBase.AttachmentTypeInfo
    {
    }
 }

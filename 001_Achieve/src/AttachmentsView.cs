@@ -49,7 +49,7 @@ public class AttachmentsView : DetailRecordController
 	{
 		if (grid != attachmentsGrid)
 			return;
-		Attachment3 attachment = attachmentsGrid.GetRecord(row) as Attachment3;
+		AttachmentBase attachment = attachmentsGrid.GetRecord(row) as AttachmentBase;
 		if (attachment != null && attachment.URL != null && attachment.URL.Length > 0)
 			AppInfo.OpenUrl(attachment.URL);
 	}

@@ -37,7 +37,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	{
 		base.LoadData(loadRecords);
 		// Fill baseline and barrier.
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		// Passing true creates the goal record when it is missing, so the reads below never get a
 		// null goal.
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
@@ -74,7 +74,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	{
 		base.SaveData();
 		
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
 
 		goal.Baseline = baselineText.Text;

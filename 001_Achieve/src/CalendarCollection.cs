@@ -55,17 +55,17 @@ public partial class CalendarCollection : DataViewRecordList
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView rowView_)
 	{
-		return new Calendar3(rowView_, this);
+		return new CalendarRecord(rowView_, this);
 	}
 
 	protected override System.Type GetRecordComponentType()
 	{
-		return typeof(Calendar3);
+		return typeof(CalendarRecord);
 	}
 
 	protected override void AdjustNewRecord(DataRecord record_)
 	{
-		Calendar2 calendar = (Calendar2)record_;
+		CalendarBase calendar = (CalendarBase)record_;
 		// A default is cast to Guid and applied only when one is set. Otherwise the new calendar
 		// keeps its own base id.
 		if (DataRecord.IsValidId(DefaultBaseCalendarId))

@@ -335,7 +335,7 @@ public	class ExpectedEffortUndoCommand : UndoAction
 /// </summary>
 public class ResultAreaUndoCommand : UndoAction
 {
-	private ProjectRecord3 m_MainInstance;
+	private ProjectEntity m_MainInstance;
 	private object m_OldResultAreaId;
 	private Guid m_OldParentProjectId;
 	private object m_AdjNewResultAreaId;
@@ -345,9 +345,9 @@ public class ResultAreaUndoCommand : UndoAction
 	/// The old area id is passed in by the caller, but the parent id is read from the project now,
 	/// so this must be built after the area change and before the parent changes.
 	/// </summary>
-	public ResultAreaUndoCommand(ProjectRecord3 project, object oldResultAreaId)
+	public ResultAreaUndoCommand(ProjectEntity project, object oldResultAreaId)
 	{
-		m_MainInstance = (ProjectRecord3)project.MainInstance;
+		m_MainInstance = (ProjectEntity)project.MainInstance;
 		m_OldResultAreaId = oldResultAreaId;
 		m_OldParentProjectId = project.ParentProjectId;
 	}
@@ -361,7 +361,7 @@ public class ResultAreaUndoCommand : UndoAction
 	public override bool Undo()
 	{
 		if (this.CanUndo()) {
-			ProjectRecord3 project = m_MainInstance;
+			ProjectEntity project = m_MainInstance;
 			m_AdjNewResultAreaId = project.ResultAreaId;
 			m_AdjNewParentProjectId = project.ParentProjectId;
 			
@@ -381,7 +381,7 @@ public class ResultAreaUndoCommand : UndoAction
 	public override bool Redo()
 	{
 		if (this.CanRedo()) {
-			ProjectRecord3 project = m_MainInstance;
+			ProjectEntity project = m_MainInstance;
 			// Requires a prior Undo to have stored the new id; otherwise the field is null and the
 			// cast throws.
 			project.ResultAreaId = (Guid)m_AdjNewResultAreaId;
@@ -400,7 +400,7 @@ public class ResultAreaUndoCommand : UndoAction
 /// </summary>
 public class ActualsUndoCommand : UndoAction
 {
-	private ProjectRecord3 m_MainInstance;
+	private ProjectEntity m_MainInstance;
 	private TimeDuration m_AdjOldEffortLeft;
 	private TimeDurationUnits m_AdjOldEffortLeftUnits;
 	private ProjectStatus m_AdjOldProjectStatus;
@@ -417,11 +417,11 @@ public class ActualsUndoCommand : UndoAction
 	private TimeDuration m_AdjNewActualEffort;
 	private decimal m_AdjNewActualCost;
 
-	public ActualsUndoCommand(ProjectRecord3 project)
+	public ActualsUndoCommand(ProjectEntity project)
 	{
 		// The values must be snapshotted before the caller edits the actuals, or Undo would
 		// restore the edited values.
-		m_MainInstance = (ProjectRecord3)project.MainInstance;
+		m_MainInstance = (ProjectEntity)project.MainInstance;
 		
 		// Save off old values 
 		m_AdjOldProjectStatus = project.Status;
@@ -442,7 +442,7 @@ public class ActualsUndoCommand : UndoAction
 	public override bool Undo()
 	{
 		if (this.CanUndo()) {
-			ProjectRecord3 project = m_MainInstance;
+			ProjectEntity project = m_MainInstance;
 			m_AdjNewCompletedDate = project.CompletedDate;
 			m_AdjNewActualEffort = project.ActualEffort;
 			m_AdjNewActualCost = project.ActualCost;
@@ -475,7 +475,7 @@ public class ActualsUndoCommand : UndoAction
 	public override bool Redo()
 	{
 		if (this.CanRedo()) {
-			ProjectRecord3 project = m_MainInstance;
+			ProjectEntity project = m_MainInstance;
 			project.Status = m_AdjNewProjectStatus;
 			project.ActualCost = m_AdjNewActualCost;
 			project.ActualEffort = m_AdjNewActualEffort;

@@ -64,7 +64,7 @@ public class DocumentView : ChildViewBase
 			{
 				if (goalRow.RowState == DataRowState.Deleted)
 					continue;
-				ProjectRecord3 goal = new ProjectRecord3(goalRow);
+				ProjectEntity goal = new ProjectEntity(goalRow);
 				if (goal.ResultAreaId != area.ResultAreaId || goal.ProjectType != Dalriza.Achieve.PTA.ProjectGoalType.Goal)
 					continue;
 				if (first)
@@ -80,7 +80,7 @@ public class DocumentView : ChildViewBase
 			{
 				if (projectRow.RowState == DataRowState.Deleted)
 					continue;
-				ProjectRecord3 project = new ProjectRecord3(projectRow);
+				ProjectEntity project = new ProjectEntity(projectRow);
 				if (project.ResultAreaId != area.ResultAreaId || project.ProjectType != Dalriza.Achieve.PTA.ProjectGoalType.Project)
 					continue;
 				if (first)

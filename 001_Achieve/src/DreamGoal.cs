@@ -10,7 +10,7 @@ using Dalriza.Achieve.DGP;
 public partial class DreamGoal
 	: ScheduleRecordBase
 {
-	private ProjectRecord3 projectCache;
+	private ProjectEntity projectCache;
 	private object projectCacheKey;
 	private ObstacleCollection obstacles;
 	private GoalResourceCollection goalResources;
@@ -1268,9 +1268,9 @@ public partial class DreamGoal
 
 	/// <summary>
 	///     Resolves the joined record in the Project Table
-	///     @type ProjectRecord3
+	///     @type ProjectEntity
 	/// </summary>
-	protected ProjectRecord3 LoadProject()
+	protected ProjectEntity LoadProject()
 	{
 		object fkValue = ProjectId;
 		if ( projectCache != null )
@@ -1296,7 +1296,7 @@ public partial class DreamGoal
 		return projectCache;
 	}
 
-	public virtual ProjectRecord3 Project
+	public virtual ProjectEntity Project
 	{
 		get
 		{

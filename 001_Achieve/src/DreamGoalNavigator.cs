@@ -291,11 +291,11 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
             ArrayList pclItems = MainDatabaseConnection().Projects.SelectBase(loSelectCriteria);
 
             dreamItems = new ArrayList(pclItems.Count);
-            ProjectRecord3 loItem;
+            ProjectEntity loItem;
             ProjectStatus lStatus;
             foreach (object item in pclItems)
             {
-                loItem = (ProjectRecord3)item;
+                loItem = (ProjectEntity)item;
                 // The query already filters by type code, but each record's ProjectType is still
                 // checked before it is kept.
                 if (loItem.ProjectType != ProjectGoalType.Dream)
@@ -340,11 +340,11 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
 
             goalItems = new ArrayList(pclItems.Count);
 
-            ProjectRecord3 loItem;
+            ProjectEntity loItem;
             ProjectStatus lStatus;
             foreach (object item in pclItems)
             {
-                loItem = (ProjectRecord3)item;
+                loItem = (ProjectEntity)item;
                 if (loItem.ProjectType != ProjectGoalType.Goal)
                     continue;
                 if (loItem.IsClosed == true)
@@ -369,19 +369,19 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     /// </summary>
     /// <param name="pcGoals"></param>
     /// <param name="poItem"></param>
-    protected void LoadChildGoals(ArrayList pcGoals, ProjectRecord3 poItem)
+    protected void LoadChildGoals(ArrayList pcGoals, ProjectEntity poItem)
     {
         RecordSelectCriteria loSelectCriteria = new RecordSelectCriteria(true);
         loSelectCriteria.AddFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒽᓢᓙᓎ"), RecordFilterOperator.Equal, 1);
         loSelectCriteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
         ArrayList pclSubItems = poItem.ChildProjects.SelectRecords(loSelectCriteria);
 
-        ProjectRecord3 loItem;
+        ProjectEntity loItem;
         ProjectStatus lStatus;
 
         foreach (object subitem in pclSubItems)
         {
-            loItem = (ProjectRecord3)subitem;
+            loItem = (ProjectEntity)subitem;
             if (loItem.ProjectType != ProjectGoalType.Goal)
                 continue;
             if (loItem.IsClosed == true)
@@ -407,9 +407,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
     /// </summary>
     protected void UpdateDreamNavigator()
     {
-        ProjectRecord3 dream = null;
+        ProjectEntity dream = null;
         if (dreamIndex >= 0 && dreamIndex < dreamItems.Count)
-            dream = (ProjectRecord3)dreamItems[dreamIndex];
+            dream = (ProjectEntity)dreamItems[dreamIndex];
         Guid dreamId = (dream != null) ? dream.ProjectId : Guid.Empty;
         if (dreamId != selectedDreamId)
             LoadGoalsForDream(dreamId);
@@ -418,9 +418,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         dreamDetailBox.Text = (dream != null) ? dream.Description : string.Empty;
         dreamOpenButton.Enabled = (dream != null);
 
-        ProjectRecord3 goal = null;
+        ProjectEntity goal = null;
         if (goalIndex >= 0 && goalIndex < goalItems.Count)
-            goal = (ProjectRecord3)goalItems[goalIndex];
+            goal = (ProjectEntity)goalItems[goalIndex];
         currentGoalId = (goal != null) ? goal.ProjectId : Guid.Empty;
         goalNameBox.Text = (goal != null) ? goal.Name : string.Empty;
         goalDetailBox.Text = (goal != null) ? goal.Description : string.Empty;
@@ -816,7 +816,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // at the end position.
         if (dreamIndex >= 0 && dreamIndex < dreamItems.Count)
         {
-            ProjectRecord3 d = (ProjectRecord3)dreamItems[dreamIndex];
+            ProjectEntity d = (ProjectEntity)dreamItems[dreamIndex];
             ViewFactory.OpenInformationForm(CurrentDocument(), 80, d.ProjectId, typeof(GoalMainForm), false);
         }
     }
@@ -832,7 +832,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // goalIndex can hold -1 or int.MaxValue, so it is range-checked before indexing.
         if (goalIndex >= 0 && goalIndex < goalItems.Count)
         {
-            ProjectRecord3 g = (ProjectRecord3)goalItems[goalIndex];
+            ProjectEntity g = (ProjectEntity)goalItems[goalIndex];
             ViewFactory.OpenInformationForm(CurrentDocument(), 80, g.ProjectId, typeof(GoalMainForm), false);
         }
     }

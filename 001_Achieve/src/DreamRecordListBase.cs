@@ -87,11 +87,11 @@ public class DreamRecordListBase : DataViewRecordList {
   }
 
   protected override DataRecord CreateRecord( DataRowView drvSource ) {
-    return new DreamGoal2( drvSource, this );
+    return new DreamRecord( drvSource, this );
   }
 
   protected override Type GetRecordComponentType() {
-    return typeof( DreamGoal2 );
+    return typeof( DreamRecord );
   }
 
   /// <summary>
@@ -101,7 +101,7 @@ public class DreamRecordListBase : DataViewRecordList {
   protected override void AdjustNewRecord( DataRecord record ) {
     // Each default is applied only when it is a usable identity. It is cast to Guid, so a non-Guid
     // value stored as a default throws here.
-    Dream2 newRecord = (Dream2) record;
+    DreamBase newRecord = (DreamBase) record;
 
     if ( DataRecord.IsValidId( DefaultResultAreaId ) ) {
       newRecord.ResultAreaId = (Guid) DefaultResultAreaId;

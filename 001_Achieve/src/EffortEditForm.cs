@@ -95,7 +95,7 @@ public partial class EffortEditForm : Form
     /// </summary>
     /// <param name="theProject"></param>
     /// <param name="hasCompletionDate"></param>
-    public virtual void LoadProject(ProjectRecord3 theProject, bool hasCompletionDate)
+    public virtual void LoadProject(ProjectEntity theProject, bool hasCompletionDate)
     {
         // Same loading as for a task, except the description area is collapsed at the end.
         this.TaskTitle = theProject.Name;

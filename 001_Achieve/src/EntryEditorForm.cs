@@ -468,7 +468,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
             {
                 return;
             }
-            ProjectRecord3 project = dialog.SelectedRecord as ProjectRecord3;
+            ProjectEntity project = dialog.SelectedRecord as ProjectEntity;
             ResultArea area = dialog.SelectedRecord as ResultArea;
             selectedProjectId = project != null ? project.ProjectId : Guid.Empty;
             selectedResultAreaId = area != null ? (Guid)area.RecordId : Guid.Empty;
@@ -485,7 +485,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         {
             OnBrowseButtonClick( sender, e );
         }
-        ProjectRecord3 project = selectedProjectId == Guid.Empty ? null : documentModel.GetDatabase().Projects.FindById( selectedProjectId );
+        ProjectEntity project = selectedProjectId == Guid.Empty ? null : documentModel.GetDatabase().Projects.FindById( selectedProjectId );
         if( project == null )
         {
             return;

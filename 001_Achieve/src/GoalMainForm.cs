@@ -58,7 +58,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
 		
 		// (re-)create the detail record selection criteria appropriately
 		{
-			ProjectRecord3 projectRecord = this.CurrentRecord;
+			ProjectEntity projectRecord = this.CurrentRecord;
 			if(projectRecord != null)
 			{	ProjectRecord goalRecord = projectRecord.GetOrCreateGoalRecord(true);
 				RecordSelectCriteria detailRS
@@ -158,8 +158,8 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
     protected override int ApplicationFormId
     {   get { return 80; }
     }
-    protected ProjectRecord3 CurrentRecord
-    {   get { return (ProjectRecord3) Record; }
+    protected ProjectEntity CurrentRecord
+    {   get { return (ProjectEntity) Record; }
     	set { Record = value; }
     }
 
@@ -682,12 +682,12 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         protected new GoalMainForm DetailSyncEnabled
         {   get { return (GoalMainForm) base.InformationForm; }
         }
-        protected new ProjectRecord3 TypedInformationForm
-        {   get { return (ProjectRecord3) this.DetailSyncEnabled.Record; }
+        protected new ProjectEntity TypedInformationForm
+        {   get { return (ProjectEntity) this.DetailSyncEnabled.Record; }
         }
         protected new object CurrentRecordId
         {   get
-            {   ProjectRecord3 projectRecord = this.TypedInformationForm;
+            {   ProjectEntity projectRecord = this.TypedInformationForm;
                 ProjectRecord goalRecord = projectRecord.GetOrCreateGoalRecord(true);
                 return goalRecord.GoalId;
             }

@@ -40,7 +40,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     /// </summary>
     protected override void LoadData(bool on) {
         base.LoadData(on);
-        ProjectRecord3 project = this.TypedInformationForm;
+        ProjectEntity project = this.TypedInformationForm;
         ProjectRecord goal = project.GetOrCreateGoalRecord(true);
         // All three options are cleared first. A schedule value outside these three cases then
         // leaves no option checked instead of keeping the previous goal's choice.
@@ -86,7 +86,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     /// </summary>
     protected override void SaveData() {
         base.SaveData();
-        ProjectRecord3 project = this.TypedInformationForm;
+        ProjectEntity project = this.TypedInformationForm;
         ProjectRecord goal = project.GetOrCreateGoalRecord(true);
         if (dailyOption.Checked) {
             goal.ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Daily;

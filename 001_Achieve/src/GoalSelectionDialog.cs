@@ -59,7 +59,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		}
 
 		DreamRecordList dreams = new DreamRecordList(document.Database, null);
-		foreach (DreamGoal2 dream in dreams)
+		foreach (DreamRecord dream in dreams)
 		{
 			AddDreamNode(dreams, null, dream, true);
 		}
@@ -104,7 +104,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		}
 	}
 	
-	protected void AddDreamNode(RecordListBase recordBasedDatasource, UltraTreeNode parentNode, DreamGoal2 Dream, bool searchForParents)
+	protected void AddDreamNode(RecordListBase recordBasedDatasource, UltraTreeNode parentNode, DreamRecord Dream, bool searchForParents)
 	{
 		string title = Dream.Title;
 
@@ -126,7 +126,7 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 					ArrayList children = recordBasedDatasource.GetChildrenInCollection(Dream);					
 					if (children != null)
 					{
-						foreach (DreamGoal2 child in children)
+						foreach (DreamRecord child in children)
 						{
 							AddDreamNode(recordBasedDatasource, node, child, false);
 						}

@@ -20,7 +20,7 @@ public class GoalStep : ScheduleRecordBase
 	private object cachedGoalId;
 	private StepRecord cachedParentStep;
 	private object cachedParentStepId;
-	private ProjectRecord3 cachedProject;
+	private ProjectEntity cachedProject;
 	private object cachedProjectId;
 	/// <summary>
 	/// Created on first use by ChildSteps and then reused for the life of this step.
@@ -877,7 +877,7 @@ public class GoalStep : ScheduleRecordBase
 	/// <summary>
 	/// Returns the project of this step, reloading it when the ProjectId has changed.
 	/// </summary>
-	protected ProjectRecord3 LoadProject()
+	protected ProjectEntity LoadProject()
 	{
 		object projectId = ProjectId;
 		if (cachedProject != null)
@@ -900,7 +900,7 @@ public class GoalStep : ScheduleRecordBase
 		return cachedProject;
 	}
 
-	public virtual ProjectRecord3 Project
+	public virtual ProjectEntity Project
 	{
 		get
 		{

@@ -73,7 +73,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 			factory.AddSort( StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true ) ;
 			ArrayList alItems = MainDatabaseConnection().Projects.SelectBase(factory);
 			m_scedOutcomes = new ArrayList(alItems.Count);
-			foreach (ProjectRecord3 outcome in alItems)
+			foreach (ProjectEntity outcome in alItems)
 			{
 				if (outcome.ProjectType == ProjectGoalType.Goal && !outcome.IsClosed)
 				{
@@ -88,7 +88,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 						if(outcome.ChildProjects.Count > 0)
 						{
 							bool hasGoals = false;
-							foreach(ProjectRecord3 childGoal in outcome.ChildProjects)
+							foreach(ProjectEntity childGoal in outcome.ChildProjects)
 							{
 								ProjectGoalType childType = childGoal.ProjectType;
 								if (childType == ProjectGoalType.Goal || childType == ProjectGoalType.Dream)
@@ -135,7 +135,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// empty.
 		if(m_chkServerAddAgenda.Checked && m_scedOutcomes.Count > CurrentItemNumber)
 		{
-			ProjectRecord3 outcome = (ProjectRecord3)m_scedOutcomes[CurrentItemNumber];
+			ProjectEntity outcome = (ProjectEntity)m_scedOutcomes[CurrentItemNumber];
 			ImportHelpers.ShowOwnerImages(CurrentDocument(),outcome.ProjectId);
 		}
 		return base.NextItem();
@@ -465,7 +465,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// The bounds check makes the button do nothing on an empty list or an out-of-range index.
 		if(CurrentItemNumber >=0 && CurrentItemNumber< m_scedOutcomes.Count)
 		{
-			ProjectRecord3 outcome = (ProjectRecord3) m_scedOutcomes[CurrentItemNumber] ;
+			ProjectEntity outcome = (ProjectEntity) m_scedOutcomes[CurrentItemNumber] ;
             ViewFactory.OpenInformationForm(CurrentDocument(), 80, outcome.ProjectId, typeof(GoalMainForm), false);
 		}
 	}
@@ -476,9 +476,9 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 	/// </summary>
 	protected virtual void SelectedGoalChanged()
 	{
-		ProjectRecord3 outcome = null;
+		ProjectEntity outcome = null;
 		if(m_scedOutcomes != null && CurrentItemNumber >= 0 && CurrentItemNumber < m_scedOutcomes.Count)
-			outcome = (ProjectRecord3) m_scedOutcomes[CurrentItemNumber];
+			outcome = (ProjectEntity) m_scedOutcomes[CurrentItemNumber];
 		// The goal's details are only read here: a goal without its detail record shows empty texts.
 		ProjectRecord goal = outcome != null ? outcome.GetOrCreateGoalRecord(false) : null;
 		m_tbTodaysGoal.Text = outcome != null ? outcome.Name : string.Empty;

@@ -54,7 +54,7 @@ public partial class GridTaskView : ChildViewBase
 		return 3L;
 	}
 
-	public static RecordDetailForm3 NewTaskWithPriority(DocumentModel container, ProjectRecord3 parentProject, TaskRecord parentTask)
+	public static RecordDetailForm3 NewTaskWithPriority(DocumentModel container, ProjectEntity parentProject, TaskRecord parentTask)
 	{
 		// The new record is registered through the create command before any fields are set, so
 		// the edits below apply to a task the document already holds.
@@ -92,7 +92,7 @@ public partial class GridTaskView : ChildViewBase
 	/// <summary>
 	/// Shows the tasks of the project, with its purpose above them; null shows every task.
 	/// </summary>
-	public void DisplaySelectedTask(ProjectRecord3 project)
+	public void DisplaySelectedTask(ProjectEntity project)
 	{
 		selectedTaskId		= project != null ? (object)project.ProjectId : null;
 		descriptionBox.Text	= project != null ? project.Purpose : string.Empty;
@@ -311,7 +311,7 @@ public partial class GridTaskView : ChildViewBase
 		ArrayList tasks = GetSelectedRecords();
 		if (tasks.Count == 0 || !(tasks[0] is TaskRecord))
 			return;
-		ProjectRecord3 project = param as ProjectRecord3;
+		ProjectEntity project = param as ProjectEntity;
 		if (project == null)
 			project = PickProject(GetModel(), ((TaskRecord)tasks[0]).Project, GetMainForm());
 		if (project == null)
@@ -333,7 +333,7 @@ public partial class GridTaskView : ChildViewBase
 	/// <summary>
 	/// The project picker over the document's projects, the current one chosen; null when cancelled.
 	/// </summary>
-	public static ProjectRecord3 PickProject(DocumentModel model, ProjectRecord3 current, IWin32Window owner)
+	public static ProjectEntity PickProject(DocumentModel model, ProjectEntity current, IWin32Window owner)
 	{
 		using (ItemPickerForm2 picker = new ItemPickerForm2())
 		{
@@ -346,14 +346,14 @@ public partial class GridTaskView : ChildViewBase
 			picker.SetAllowSetToDefault(false);
 			picker.AddPane(model.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null), true);
 			if (AppInfo.ShowDialog(picker, owner) == DialogResult.OK)
-				return picker.GetActivePane() as ProjectRecord3;
+				return picker.GetActivePane() as ProjectEntity;
 		}
 		return null;
 	}
 
 	/// <summary>
 	/// Actions > Convert to Project: each selected task becomes a project under the task's project,
-	/// with the task's fields, attachments and contacts (ProjectRecord3.CopyFromTask); its subtasks
+	/// with the task's fields, attachments and contacts (ProjectEntity.CopyFromTask); its subtasks
 	/// become the new project's tasks and the task is removed. One undo step.
 	/// </summary>
 	[Command((long)Dalriza.Achieve.Commands.TaskActionsConvertToProject)]
@@ -373,9 +373,9 @@ public partial class GridTaskView : ChildViewBase
 	/// <summary>
 	/// The task becomes a project as Convert to Project makes it; the steps go into action for Undo.
 	/// </summary>
-	public static ProjectRecord3 ConvertToProject(DocumentModel model, TaskRecord task, CompositeAction action)
+	public static ProjectEntity ConvertToProject(DocumentModel model, TaskRecord task, CompositeAction action)
 	{
-		ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+		ProjectEntity project = new ProjectEntity(model.GetDatabase());
 		CreateItemCommand create = new CreateItemCommand("New Project", project);
 		create.Execute();
 		action.AddAction(create);
@@ -829,7 +829,7 @@ public partial class GridTaskView : ChildViewBase
 	/// <summary>
 	/// This is the same as the task overload, but the new task is attached directly to a project.
 	/// </summary>
-	public static TaskRecord NewTask(ProjectRecord3 parent, string title)
+	public static TaskRecord NewTask(ProjectEntity parent, string title)
 	{
 		TaskRecord task		= new TaskRecord(parent.Database);
 		task.BeginEdit();
@@ -1464,7 +1464,7 @@ public partial class GridTaskView : ChildViewBase
 
 	private bool IncludeRecord(DataRecord rec)
 	{
-		ProjectRecord3 e		= rec as ProjectRecord3;
+		ProjectEntity e		= rec as ProjectEntity;
 		// Non-project records always pass. A completed project passes only when allowCompletedEdit
 		// is set.
 		return (e == null || (!e.IsCompleted || allowCompletedEdit));

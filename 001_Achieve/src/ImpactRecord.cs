@@ -12,7 +12,7 @@ using Dalriza.Record;
 /// impact, reason and mitigation.
 /// </summary>
 public class ImpactRecord : ScheduleRecordBase {
-    private DreamGoal2 masterDream;
+    private DreamRecord masterDream;
     private object masterDreamId;
     private ResultArea resultArea;
     private object resultAreaId;
@@ -321,7 +321,7 @@ public class ImpactRecord : ScheduleRecordBase {
     /// loaded for; otherwise it is fetched again. With no database the cache is kept, or stays
     /// null.
     /// </summary>
-    protected DreamGoal2 ResolveMasterDream() {
+    protected DreamRecord ResolveMasterDream() {
         object dreamId = DreamId;
         if (masterDream != null) {
             if ((dreamId != null) && dreamId.Equals(masterDreamId)) {
@@ -339,7 +339,7 @@ public class ImpactRecord : ScheduleRecordBase {
         return masterDream;
     } // end of Member ResolveMasterDream
 
-    public virtual DreamGoal2 MasterDream {
+    public virtual DreamRecord MasterDream {
         get {
             return ResolveMasterDream();
         }

@@ -146,7 +146,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		if (m_GoalsCheck.Checked || m_ProjectsCheck.Checked)
 		{
 			ArrayList recordList = m_app.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null);
-			foreach (ProjectRecord3 aProject in recordList)
+			foreach (ProjectEntity aProject in recordList)
 			{
 				// Records that fail this check are skipped, as are records whose priority maps to
 				// PriorityRange.None.

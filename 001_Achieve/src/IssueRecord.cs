@@ -7,7 +7,7 @@ public partial class IssueRecord : ScheduleRecordBase
 {
 	private ChildIssuesCollection childIssuesCollection;
 	private IssueRecord2 cachedParentIssue;
-	private ProjectRecord3 cachedProject;
+	private ProjectEntity cachedProject;
 	private object cachedParentId;
 	private object cachedProjectId;
 	public IssueRecord(ProjectDataSet database) : base()
@@ -577,7 +577,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	///
 	/// Master project
 
-	protected ProjectRecord3 GetCachedProject()
+	protected ProjectEntity GetCachedProject()
 	{	object id = ProjectId;
 
 		// The cached project is reused only while ProjectId is unchanged; when the id changes the
@@ -602,7 +602,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		return cachedProject;
 	}
 
-	public virtual ProjectRecord3 MasterProject
+	public virtual ProjectEntity MasterProject
 	{	get
 			{	return GetCachedProject();
 			}

@@ -5,19 +5,19 @@ using System;
 /// </summary>
 public class ListRecord : InformationRecord
 {
-	public ListRecord(RecordNode node, ProjectRecord3 project) : base(node, project)
+	public ListRecord(RecordNode node, ProjectEntity project) : base(node, project)
 	{
 	}
 
-	public ProjectRecord3 GetProject()
+	public ProjectEntity GetProject()
 	{
-		return (ProjectRecord3)Record;
+		return (ProjectEntity)Record;
 	}
 
 	public override RecordNode FindNodeMatchingParentRecord(OutlineView view, out bool broken)
 	{
 		broken = false;
-		ProjectRecord3 project = GetProject();
+		ProjectEntity project = GetProject();
 		Guid parentId = project.ParentProjectId;
 		if (!DataRecord.IsValidId(parentId))
 		{
@@ -37,7 +37,7 @@ public class ListRecord : InformationRecord
 	/// </summary>
 	public override object GetOutlineFieldValue(OutlineColumn field)
 	{
-		ProjectRecord3 project = GetProject();
+		ProjectEntity project = GetProject();
 		switch (field.Id)
 		{
 			case 1010:

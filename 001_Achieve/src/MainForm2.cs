@@ -177,7 +177,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// <summary>
     /// Passes the given task to the task view, if it can be displayed.
     /// </summary>
-    public void SelectTaskInView(ProjectRecord3 task)
+    public void SelectTaskInView(ProjectEntity task)
     {
         ToolbarsForm taskForm = DisplayViewContainer((int)DocumentViewContainerId.Tasks) as ToolbarsForm;
         if (taskForm != null)
@@ -208,7 +208,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         // An invalid id still opens the task view, with nothing selected.
         if (DataRecord.IsValidId(itemId))
         {
-            ProjectRecord3 task = GetViewHours().GetDatabase().Projects.FindById(itemId);
+            ProjectEntity task = GetViewHours().GetDatabase().Projects.FindById(itemId);
             SelectTaskInView(task);
             return;
         }
@@ -259,7 +259,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// <summary>
     /// Shows the given project in the week schedule.
     /// </summary>
-    public void SetWeekScheduleItem(ProjectRecord3 project)
+    public void SetWeekScheduleItem(ProjectEntity project)
     {
         ScheduleView view = DisplayViewContainer((int)DocumentViewContainerId.WeekSchedule) as ScheduleView;
         if (view != null)
@@ -300,7 +300,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         if (DataRecord.IsValidId(udr))
         {
             // An unknown id leaves the task view untouched and does not open it.
-            ProjectRecord3 task = model.GetDatabase().Projects.FindById(udr);
+            ProjectEntity task = model.GetDatabase().Projects.FindById(udr);
             if (task != null)
             {
                 SelectTaskInView(task);

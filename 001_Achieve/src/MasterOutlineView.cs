@@ -62,7 +62,7 @@ public class MasterOutlineView : OutlineView
 		}
 		else if (type == 1)
 		{
-			ProjectRecord3 project = new ProjectRecord3(database);
+			ProjectEntity project = new ProjectEntity(database);
 			if (parentArea != null)
 			{
 				project.ResultAreaId = parentArea.GetResultArea().ResultAreaId;
@@ -151,9 +151,9 @@ public class MasterOutlineView : OutlineView
 		{
 			node.Record = new TaskRecord3(node, (TaskRecord)record);
 		}
-		else if (record is ProjectRecord3)
+		else if (record is ProjectEntity)
 		{
-			node.Record = new ListRecord(node, (ProjectRecord3)record);
+			node.Record = new ListRecord(node, (ProjectEntity)record);
 		}
 		else if (record is ResultArea)
 		{

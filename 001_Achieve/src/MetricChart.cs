@@ -20,7 +20,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     private System.Data.DataTable chartData;
     private System.DateTime firstDate = System.DateTime.MinValue;
     private System.DateTime lastDate = System.DateTime.MaxValue;
-    private Metric3 metric;
+    private MetricRecord metric;
 
     public MetricChart() {
         this.InitializeComponent();
@@ -30,7 +30,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
     /// The metric is kept and the chart rebuilt at once. Its stored scale and scroll values drive
     /// the initial view.
     /// </summary>
-    public void SetMetric(Metric3 metric) {
+    public void SetMetric(MetricRecord metric) {
         this.metric = metric;
         this.UpdateChart();
     }

@@ -43,7 +43,7 @@ public class MetricCollection : PlainRecordCollection
     /// <param name="newRecord"></param>
     protected override void AdjustNewRecord(DataRecord newRecord)
     {
-        Metric3 metric = (Metric3)(Object)newRecord;
+        MetricRecord metric = (MetricRecord)(Object)newRecord;
         if (DataRecord.IsValidId(this.GetOwner()))
         {
             // An existing stored owner is cast to Guid, so owners passed to SetOwnerFilter must be

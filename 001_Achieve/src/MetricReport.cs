@@ -44,9 +44,9 @@ public class MetricReport : ReportProcessor
 		}
 		set
 		{
-			// Values that are not Metric3 store null, though the raw value is still passed to the
+			// Values that are not MetricRecord store null, though the raw value is still passed to the
 			// report below.
-			this.project = value as Metric3;
+			this.project = value as MetricRecord;
 
 			if (this.MainReport != null)
 			{
@@ -56,5 +56,5 @@ public class MetricReport : ReportProcessor
 		}
 	}
 
-	private Metric3 project;
+	private MetricRecord project;
 }

@@ -179,8 +179,8 @@ public partial class MetricTargetDialog : Form
   /// </summary>
   protected void Recalculate()
   {
-    double amount = Metric3.GetContributionTarget(this.trackingDate, this.metricId, this.metricType, this.targetEnabled, this.targetValue, this.rangeEnabled, this.rangeStart, this.rangeEnd, this.baselineValue, this.contributionTargetType, this.contributionValue1, this.contributionValue2, this.contributionValue3, this.contributionValue4, this.contributionValue5, this.contributionValue6, this.contributionValue7, this.contributionValue8, this.autoIncreaseType, this.autoIncreaseAmount, this.autoIncreaseFrom, this.autoIncreaseValue1, this.autoIncreaseValue2, this.entries);
-    this.amountTextBox.Text = Metric3.FormatNumber(amount);
+    double amount = MetricRecord.GetContributionTarget(this.trackingDate, this.metricId, this.metricType, this.targetEnabled, this.targetValue, this.rangeEnabled, this.rangeStart, this.rangeEnd, this.baselineValue, this.contributionTargetType, this.contributionValue1, this.contributionValue2, this.contributionValue3, this.contributionValue4, this.contributionValue5, this.contributionValue6, this.contributionValue7, this.contributionValue8, this.autoIncreaseType, this.autoIncreaseAmount, this.autoIncreaseFrom, this.autoIncreaseValue1, this.autoIncreaseValue2, this.entries);
+    this.amountTextBox.Text = MetricRecord.FormatNumber(amount);
   }
 
   /// <summary>
@@ -447,13 +447,13 @@ public partial class MetricTargetDialog : Form
       AppInfo.ShowMessage("You must pick a type before saving.", "Missed Info!");
       this.typeCombo.Focus();
     }
-    else if (!Metric3.ParseOwnerType(this.amountTextBox.Text))
+    else if (!MetricRecord.ParseOwnerType(this.amountTextBox.Text))
     {
       AppInfo.ShowMessage("You must enter a valid point amount for the entry.", "Missed Info!");
       this.amountTextBox.Focus();
       this.amountTextBox.SelectAll();
     }
-    else if (!Metric3.ParseOwnerType(this.pointsTextBox.Text))
+    else if (!MetricRecord.ParseOwnerType(this.pointsTextBox.Text))
     {
       AppInfo.ShowMessage("You must enter a valid amount adjustment for the entry.", "Missed Info!");
       this.pointsTextBox.Focus();
@@ -465,8 +465,8 @@ public partial class MetricTargetDialog : Form
       // secondaryResult keep their default of zero.
       this.trackingDate = this.datePicker.GetDate(DateTime.Now);
       this.trackingEntryType = (MetricTrackingEntryType)this.typeCombo.GetSelectedValue();
-      this.primaryResult = Metric3.ParseNumber(this.amountTextBox.Text, false);
-      this.secondaryResult = Metric3.ParseNumber(this.pointsTextBox.Text, false);
+      this.primaryResult = MetricRecord.ParseNumber(this.amountTextBox.Text, false);
+      this.secondaryResult = MetricRecord.ParseNumber(this.pointsTextBox.Text, false);
       // Setting DialogResult closes the modal dialog and reports OK to the caller.
       base.DialogResult = System.Windows.Forms.DialogResult.OK;
     }

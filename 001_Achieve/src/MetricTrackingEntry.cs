@@ -25,7 +25,7 @@ using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 
 public partial class MetricTrackingEntry : ScheduleRecordBase {
-    private Metric3 _fnRelated;
+    private MetricRecord _fnRelated;
     private object _oldkey;
     /// <summary>
     /// Registers the new entry with the table first, so the TrackingId check below sees any id the
@@ -341,7 +341,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// The metric is cached together with the key it was loaded for. Changing MetricId clears the
     /// cache and a fresh lookup follows. With no database, the cleared cache stays null.
     /// </summary>
-    protected Metric3 LoadMetric() {
+    protected MetricRecord LoadMetric() {
         object key = this.MetricId;
 
         if (this._fnRelated != null) {
@@ -356,14 +356,14 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         ProjectDataSet database = this.Database;
 
         if (database != null) {
-            this._fnRelated = (Metric3) ((ProjectDataSet)database).Metrics.FindById(key);
+            this._fnRelated = (MetricRecord) ((ProjectDataSet)database).Metrics.FindById(key);
             this._oldkey = key;
         }
         
         return this._fnRelated;
     }
 
-    public virtual Metric3 Metric {
+    public virtual MetricRecord Metric {
         get {
             return this.LoadMetric();
         }

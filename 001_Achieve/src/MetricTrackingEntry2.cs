@@ -57,7 +57,7 @@ using Infragistics.Win.UltraWinGrid;
         /// <param name="metric">Metric the entries belong to.</param>
         /// <param name="referenceCollection">Collection of entries to search through.</param>
         /// <returns></returns>
-        public double GetTotalValue(Metric3 metric, EntryCollection referenceCollection)
+        public double GetTotalValue(MetricRecord metric, EntryCollection referenceCollection)
         {
             // The sum starts at zero, so an empty collection, or one with no NewTotal entry before
             // this one, totals only the plain additions.
@@ -92,7 +92,7 @@ using Infragistics.Win.UltraWinGrid;
         /// <param name="metric">Metric the entries belong to.</param>
         /// <param name="referenceCollection">Collection of entries to search through.</param>
         /// <returns></returns>
-        public double GetTotalTarget(Metric3 metric, EntryCollection referenceCollection)
+        public double GetTotalTarget(MetricRecord metric, EntryCollection referenceCollection)
         {
             // This mirrors GetTotalValue but sums Target. The metric argument is not read in
             // either method.
@@ -129,15 +129,15 @@ using Infragistics.Win.UltraWinGrid;
 		{ 
 			get 
             {
-				// The target is shown through the shared Metric3 number format, so display and
+				// The target is shown through the shared MetricRecord number format, so display and
 				// parsing stay consistent.
-				return Metric3.FormatNumber( this.Target );
+				return MetricRecord.FormatNumber( this.Target );
 			}
 			set
 			{
 				// Setting the text parses it back into Target. The second argument is passed as
 				// true for both text setters.
-				this.Target = Metric3.ParseNumber( value, true );
+				this.Target = MetricRecord.ParseNumber( value, true );
 			}
 		}
 
@@ -150,11 +150,11 @@ using Infragistics.Win.UltraWinGrid;
 		{
 			get 
 			{
-				return Metric3.FormatNumber(this.Value);
+				return MetricRecord.FormatNumber(this.Value);
 			}
 			set
 			{
-				this.Value = Metric3.ParseNumber( value, true );
+				this.Value = MetricRecord.ParseNumber( value, true );
 			}
 		}
 

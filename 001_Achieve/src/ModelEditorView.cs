@@ -106,7 +106,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
         }
     }
 
-    protected ProjectRecord3 TypedInformationForm()
+    protected ProjectEntity TypedInformationForm()
     {
         // The project list is built on first use and reused for every later pick, so it keeps the
         // data context of the model current at that first call.
@@ -130,9 +130,9 @@ public partial class ModelEditorView : DocumentFormBase, IView
             // Show the Dialog
             if (AppInfo.ShowDialog(dlg, null) == DialogResult.OK)
             {
-                // Null when the dialog closes with OK but the active pane is not a ProjectRecord3;
+                // Null when the dialog closes with OK but the active pane is not a ProjectEntity;
                 // cancel also yields null below.
-                return dlg.GetActivePane() as ProjectRecord3;
+                return dlg.GetActivePane() as ProjectEntity;
             }
         }
 
@@ -619,7 +619,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	private void LaunchReaderView(object sender, LinkLabelLinkClickedEventArgs e)
 	{
 		// The picked project may be null when the user cancels, and it is passed on unchanged.
-		ProjectRecord3 project = TypedInformationForm();
+		ProjectEntity project = TypedInformationForm();
 		this.presenter.OpenReaderView(project);
 	}
 	
@@ -643,7 +643,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 
 	private void LaunchReaderView2(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		ProjectRecord3 project = TypedInformationForm();
+		ProjectEntity project = TypedInformationForm();
 		this.presenter.OpenReaderView(project);
 	}
 
@@ -659,7 +659,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 
 	private void LaunchReaderView3(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		ProjectRecord3 project = TypedInformationForm();
+		ProjectEntity project = TypedInformationForm();
 		this.presenter.OpenReaderView(project);
 	}
 	
@@ -765,7 +765,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		/// Links 7 and 14 (prioritizing a project's tasks, working on a specific project): the task
 		/// view shows the picked project's tasks; a cancelled pick shows nothing.
 		/// </summary>
-		public void OpenReaderView(ProjectRecord3 project)
+		public void OpenReaderView(ProjectEntity project)
 		{
 			if (project != null && mainForm != null)
 			{

@@ -66,10 +66,10 @@ public partial class NextItemsForm : System.Windows.Forms.Form
     {
         mDocument = pDocument;
 
-        ProjectRecord3 _parentProject = pDocument.GetReferenceTo_ParentProject(false);
-        ProjectRecord3 _nextProject = pDocument.GetReferenceTo_NextProject(false);
-        ProjectRecord3 _actualParent = pDocument.GetReferenceTo_ActualParent(false);
-        ProjectRecord3 _previousProject = pDocument.GetReferenceTo_PreviousProject(false);
+        ProjectEntity _parentProject = pDocument.GetReferenceTo_ParentProject(false);
+        ProjectEntity _nextProject = pDocument.GetReferenceTo_NextProject(false);
+        ProjectEntity _actualParent = pDocument.GetReferenceTo_ActualParent(false);
+        ProjectEntity _previousProject = pDocument.GetReferenceTo_PreviousProject(false);
 
         // The first argument is the project whose items are filtered; the other three are excluded
         // from it.
@@ -89,13 +89,13 @@ public partial class NextItemsForm : System.Windows.Forms.Form
     /// Collects the child projects whose start date has arrived and the open parallel tasks whose
     /// deferral has passed. Only child projects are filtered through pExclusions; tasks are not.
     /// </summary>
-    public static ArrayList CollectDueItems(ProjectRecord3 pModel, Hashtable pExclusions)
+    public static ArrayList CollectDueItems(ProjectEntity pModel, Hashtable pExclusions)
     {
         ArrayList _alexecutable = new ArrayList();
 
         // Compared against the date alone, so an item dated today is due for the whole day.
         DateTime _today = DateTime.Today;
-        foreach (ProjectRecord3 _project in ((ContactBeliefCollection)pModel.ChildProjects).GetItems())
+        foreach (ProjectEntity _project in ((ContactBeliefCollection)pModel.ChildProjects).GetItems())
         {
             if 
             (
@@ -146,7 +146,7 @@ public partial class NextItemsForm : System.Windows.Forms.Form
         }
 	}
 
-    protected void LoadProject(ProjectRecord3 pModel)
+    protected void LoadProject(ProjectEntity pModel)
     {
         // Invalid or missing records are skipped by moving straight to the next item, which may
         // close the form.
@@ -206,7 +206,7 @@ public partial class NextItemsForm : System.Windows.Forms.Form
 	/// Despite the parameter order, pProject is the one filtered; A, B and C are each listed in
 	/// full and then excluded from pProject's children.
 	/// </summary>
-	protected void AddExcludedProjects(ProjectRecord3 pProject, ProjectRecord3 pExcludedA, ProjectRecord3 pExcludedB, ProjectRecord3 pExcludedC)
+	protected void AddExcludedProjects(ProjectEntity pProject, ProjectEntity pExcludedA, ProjectEntity pExcludedB, ProjectEntity pExcludedC)
 	{
 	    System.Collections.Hashtable _exclusions = new Hashtable();
 
@@ -248,7 +248,7 @@ public partial class NextItemsForm : System.Windows.Forms.Form
 			AddProjectItems(pProject, _exclusions);
 	}
 
-    protected void AddProjectItems(ProjectRecord3 pModel, System.Collections.Hashtable pExclusions)
+    protected void AddProjectItems(ProjectEntity pModel, System.Collections.Hashtable pExclusions)
     {
         mItems.AddRange(CollectDueItems(pModel, pExclusions));
     }
@@ -379,8 +379,8 @@ public partial class NextItemsForm : System.Windows.Forms.Form
             Record2 _record = mItems[mCurrentIndex] as Record2;
             if (_record is TaskRecord)
                 ApplyEdits((TaskRecord)_record, true);
-            else if (_record is ProjectRecord3)
-                ApplyEdits((ProjectRecord3)_record, true);
+            else if (_record is ProjectEntity)
+                ApplyEdits((ProjectEntity)_record, true);
 
             mDocument.UpdateAllViews();
         }

@@ -14,7 +14,7 @@ public class NotesPage : GoalMainForm.GoalInformation
 	protected override void LoadData(bool loadRecords)
 	{
 		base.LoadData(loadRecords);
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		// The stored notes are parsed into the editor so their formatting is restored.
 		textEditor.SetRtfText(project.Notes);
 	}
@@ -22,7 +22,7 @@ public class NotesPage : GoalMainForm.GoalInformation
 	protected override void SaveData()
 	{
 		base.SaveData();
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		// The formatted text replaces the stored notes as a whole.
 		project.Notes = textEditor.GetRtfText();
 	}

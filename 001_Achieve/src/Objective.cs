@@ -915,7 +915,7 @@ public class Objective : ScheduleRecordBase
 	/// <summary>
 	/// Returns an objective's master project object.
 	/// </summary>
-	protected ProjectRecord3 LoadMasterProject3()
+	protected ProjectEntity LoadMasterProject3()
 	{
 		object projectId = ProjectId;
 		// The cached project is reused only while the project id still matches the id it was
@@ -946,7 +946,7 @@ public class Objective : ScheduleRecordBase
     /// <summary>
     /// Returns an objective's master project object.
     /// </summary>
-    public virtual ProjectRecord3 MasterProject
+    public virtual ProjectEntity MasterProject
     {
         get
         {
@@ -1200,7 +1200,7 @@ public class Objective : ScheduleRecordBase
 
 	#region FIELDS
 	private ChildObjectiveCollection objectives;
-	private ProjectRecord3 ourMasterProject;
+	private ProjectEntity ourMasterProject;
 	private ProjectObjective ourMasterParentObjective;
 	private object projectIdOfMastProject;
 	private object parentIdOfMasterParent;

@@ -62,7 +62,7 @@ public class PIProjectCollection : RecordListBase
 		loading = true;
 		try
 		{
-			foreach (ProjectRecord3 project in projects)
+			foreach (ProjectEntity project in projects)
 			{
 				ProjectTimeCommitment commitment = (ProjectTimeCommitment)commitments[project.ProjectId];
 				if (commitment == null && (project.IsClosed || project.GetEffectiveResourceId() != resource.ResourceId))

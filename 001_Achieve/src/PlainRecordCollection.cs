@@ -4,7 +4,7 @@ using Infragistics.Win.UltraWinGrid;
 using Dalriza.Record;
 
 /// <summary>
-/// Collection of Metric3 records from the metrics table.
+/// Collection of MetricRecord records from the metrics table.
 /// </summary>
 public class PlainRecordCollection : DataViewRecordList
 {
@@ -37,11 +37,11 @@ public class PlainRecordCollection : DataViewRecordList
 
     protected override DataRecord CreateRecord(System.Data.DataRowView recordDRV)
     {
-        return new Metric3(recordDRV, this);
+        return new MetricRecord(recordDRV, this);
     }
     protected override System.Type GetRecordComponentType()
     {
-        return typeof(Metric3);
+        return typeof(MetricRecord);
     }
 
     public virtual ProjectDataSet Database

@@ -40,14 +40,14 @@ public class PrioritizedProjectList
 	
 	public void RepairOrphans()
 	{
-		foreach (ProjectRecord3 _proj in mProjectList)
+		foreach (ProjectEntity _proj in mProjectList)
 			if (!_proj.HasParent)
 				_proj.UpdateIfRoot();
 	}
 	
 	public void CheckConsistency()
 	{
-		foreach (ProjectRecord3 _proj in mProjectList)
+		foreach (ProjectEntity _proj in mProjectList)
 		{
 			_proj.PerformConsistencyCheck();
 			// EndEdit follows each check so that any changes the check makes are committed one
@@ -58,7 +58,7 @@ public class PrioritizedProjectList
 	
 	public void UpdateEffortDriven(bool pForce)
 	{
-		foreach (ProjectRecord3 _proj in mProjectList)
+		foreach (ProjectEntity _proj in mProjectList)
 		{
 			// Projects that are not effort driven are always recalculated; pForce extends the
 			// recalculation to effort-driven ones too.
@@ -76,7 +76,7 @@ public class PrioritizedProjectList
         ScheduledProject _pp;
 
 		//For each project in the plan model
-		foreach (ProjectRecord3 _proj in mProjectList)
+		foreach (ProjectEntity _proj in mProjectList)
 		{
 			//Construct the prioritizable project
             _pp = new ScheduledProject(_proj, mScheduler);

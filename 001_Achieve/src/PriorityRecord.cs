@@ -285,12 +285,12 @@ public class PriorityRecord : ScheduleRecordBase
 		}
 	}
 
-	private ProjectRecord3 fCachedProject;
+	private ProjectEntity fCachedProject;
 	private object fCachedProjectKey;
 	/// <summary>
 	/// The cache is keyed by ProjectId, so a change of project forces a fresh lookup.
 	/// </summary>
-	protected ProjectRecord3 LoadMasterProject2()
+	protected ProjectEntity LoadMasterProject2()
 	{
 		object projectKey = ProjectId;
 		if (fCachedProject != null)
@@ -307,14 +307,14 @@ public class PriorityRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			fCachedProject = (ProjectRecord3) database.Projects.FindById(projectKey);
+			fCachedProject = (ProjectEntity) database.Projects.FindById(projectKey);
 			fCachedProjectKey = projectKey;
 		}
 		return fCachedProject;
 	}
 
 
-	public virtual ProjectRecord3 MasterProject
+	public virtual ProjectEntity MasterProject
 	{
 		get
 		{

@@ -85,7 +85,7 @@ public partial class ProgressChartForm : Form
 		criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
 
 		ArrayList projects = new ArrayList();
-		foreach (ProjectRecord3 project in m_context.MasterContext.SelectProjectReferences(criteria))
+		foreach (ProjectEntity project in m_context.MasterContext.SelectProjectReferences(criteria))
 		{
 			ProjectRecord goal = project.GetOrCreateGoalRecord(false);
 			if (allCheckBox.Checked || (goal != null && goal.ProgressReviewSchedule != GoalReviewSchedule.None))
@@ -97,7 +97,7 @@ public partial class ProgressChartForm : Form
 		try
 		{
 			projectList.Items.Clear();
-			foreach (ProjectRecord3 project in projects)
+			foreach (ProjectEntity project in projects)
 			{
 				UltraListViewItem item = projectList.Items.Add(null, project.Name);
 				item.Tag = project;
@@ -127,7 +127,7 @@ public partial class ProgressChartForm : Form
 		
 		System.Collections.ArrayList headerArray = new ArrayList();
 					
-		foreach (ProjectRecord3 pr in projectReferences)
+		foreach (ProjectEntity pr in projectReferences)
 		{
 			string catName = pr.ResultAreaName;
 			
@@ -209,7 +209,7 @@ public partial class ProgressChartForm : Form
 		{
 			if (nIndex + firstIndex < projectList.Items.Count)
 			{
-				ProjectRecord3 candidate = projectList.Items[firstIndex + nIndex].Tag as ProjectRecord3;
+				ProjectEntity candidate = projectList.Items[firstIndex + nIndex].Tag as ProjectEntity;
 				if (candidate != null)
 				{
 					ProjectRecord candidateGoal = candidate.GetOrCreateGoalRecord(false);
@@ -244,7 +244,7 @@ public partial class ProgressChartForm : Form
 			{
 				if (i < projectList.Items.Count)
 				{
-					ProjectRecord3 project = projectList.Items[i].Tag as ProjectRecord3;
+					ProjectEntity project = projectList.Items[i].Tag as ProjectEntity;
 					if (project != null)
 					{
 						ProjectRecord goal = project.GetOrCreateGoalRecord(true);
@@ -286,7 +286,7 @@ public partial class ProgressChartForm : Form
 						// of the 0..10 Y range set in InitializeComponent.
 						row[j + 1] = 5;
 						// allLists can be shorter than the selected rows when an item's Tag is not
-						// a ProjectRecord3, so later series keep the default value.
+						// a ProjectEntity, so later series keep the default value.
 						if (j < allLists.Count)
 						{
 							Hashtable list = (Hashtable) allLists[j];
@@ -444,7 +444,7 @@ public partial class ProgressChartForm : Form
 		
 		bool bSelectedProjectInList = false;
 		
-		ProjectRecord3 selectedPR = projectList.Items[selectedItemIndex].Tag as ProjectRecord3;
+		ProjectEntity selectedPR = projectList.Items[selectedItemIndex].Tag as ProjectEntity;
 		if (selectedPR != null)
 		{
 			this.chart.TitleTop.Text = string.Format(StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜᒣᒉᓤᒙᓦ"), selectedPR.Name);
@@ -571,7 +571,7 @@ public partial class ProgressChartForm : Form
 	{
 		if (item != null && item.Tag != null)
 		{
-			ProjectRecord3 pr = item.Tag as ProjectRecord3;
+			ProjectEntity pr = item.Tag as ProjectEntity;
 			
 			if (pr != null)
 			{
@@ -1171,7 +1171,7 @@ public partial class ProgressChartForm : Form
 		ArrayList projects = m_context.MasterContext.SelectProjectReferences(criteria);
 		StringBuilder exportableText = new StringBuilder();
 
-		foreach (ProjectRecord3 project in projects)
+		foreach (ProjectEntity project in projects)
 		{
 			// Projects without a goal record add nothing to the report.
 			ProjectRecord goal = project.GetOrCreateGoalRecord(false);

@@ -69,7 +69,7 @@ public class ProjectCloner
 	
 	protected static void CopyRootDreams(ProjectDataSet ds, ArrayList Dreams)
 	{
-		foreach (DreamGoal2 Dream in Dreams)
+		foreach (DreamRecord Dream in Dreams)
 		{
 			// Only dreams whose parent dream id is set start a copy from this pass; the rest are
 			// reached only as children.
@@ -84,7 +84,7 @@ public class ProjectCloner
 	/// Copies one dream into a new project under parentProject (null for a root), then recurses
 	/// into child dreams and goals under the new project.
 	/// </summary>
-	protected static void CopyDream(ProjectDataSet ds, DreamGoal2 Dream, ProjectRecord3 parentProject)
+	protected static void CopyDream(ProjectDataSet ds, DreamRecord Dream, ProjectEntity parentProject)
 	{
 		// only process a Dream once
 		if (processedDreams.ContainsKey(Dream.DreamId))
@@ -92,9 +92,9 @@ public class ProjectCloner
 
 		processedDreams.Add (Dream.DreamId, true);
 
-		ProjectRecord3 project = null;
+		ProjectEntity project = null;
 
-		project = new ProjectRecord3(ds);
+		project = new ProjectEntity(ds);
 		// Create events are turned off before the copy so filling in the new project does not fire
 		// them.
 		project.HandleCreateEvents = false;
@@ -118,7 +118,7 @@ public class ProjectCloner
 		// A null result from the query is treated as no children.
 		if (dreams != null)
 		{
-			foreach(DreamGoal2 childDream in dreams)
+			foreach(DreamRecord childDream in dreams)
 			{
 				CopyDream(ds, childDream, project);
 			}
@@ -151,7 +151,7 @@ public class ProjectCloner
 	/// and team roles move to the project and its steps become tasks, then its child goals
 	/// follow under the new project.
 	/// </summary>
-	protected static void CopyDream(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	protected static void CopyDream(ProjectDataSet ds, ProjectRecord goal, ProjectEntity parentProject)
 	{
 		// only process a goal once
 		if (processedDreams.ContainsKey(goal.GoalId))
@@ -159,7 +159,7 @@ public class ProjectCloner
 
 		processedDreams.Add (goal.GoalId, true);
 
-		ProjectRecord3 project = new ProjectRecord3(ds);
+		ProjectEntity project = new ProjectEntity(ds);
 		project.HandleCreateEvents = false;
 		project.CopyFrom (goal);
 		project.ParentProject = parentProject;
@@ -180,7 +180,7 @@ public class ProjectCloner
 	/// Copies a goal's steps under parentProject; every new task gets the parent project's
 	/// completion state, not the step's own.
 	/// </summary>
-	protected static void CopyGoalSteps(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	protected static void CopyGoalSteps(ProjectDataSet ds, ProjectRecord goal, ProjectEntity parentProject)
 	{
 		ArrayList steps = goal.Steps.CopyRecords();
 		// parentProject must not be null here.
@@ -201,9 +201,9 @@ public class ProjectCloner
 	/// parent project or the parent task; with neither parent, nothing is created and the children
 	/// are also visited with no parent.
 	/// </summary>
-	protected static void CopyStep(ProjectDataSet ds, StepRecord step, ProjectRecord3 parentProject, TaskRecord parentDcbTask, bool goalIsComplete)
+	protected static void CopyStep(ProjectDataSet ds, StepRecord step, ProjectEntity parentProject, TaskRecord parentDcbTask, bool goalIsComplete)
 	{
-		ProjectRecord3 newProject = null;
+		ProjectEntity newProject = null;
 		TaskRecord newTask = null;
 
 		if (parentProject != null)
@@ -242,33 +242,33 @@ public class ProjectCloner
 	/// Re-points every metric matched by the goal id to the new project; parentProject must not be
 	/// null.
 	/// </summary>
-	protected static void SetGoalOwner(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	protected static void SetGoalOwner(ProjectDataSet ds, ProjectRecord goal, ProjectEntity parentProject)
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), RecordFilterOperator.Equals, goal.GoalId);
 		
 		ArrayList goals = ds.Metrics.SelectBase(criteria);
-		foreach(Metric3 metric in goals)
+		foreach(MetricRecord metric in goals)
 		{
 			metric.OwnerId = parentProject.ProjectId;
 		}
 
 	}
 
-	protected static void SetDreamOwner(ProjectDataSet ds, DreamGoal2 Dream, ProjectRecord3 parentProject)
+	protected static void SetDreamOwner(ProjectDataSet ds, DreamRecord Dream, ProjectEntity parentProject)
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddRecordIdFilter(StringDecoder.Decode("ᒸᓠᓗᓎᓛᒲᓍ"), RecordFilterOperator.Equals, Dream.DreamId);
 		
 		ArrayList Dreams = ds.Metrics.SelectBase(criteria);
-		foreach(Metric3 metric in Dreams)
+		foreach(MetricRecord metric in Dreams)
 		{
 			metric.OwnerId = parentProject.ProjectId;
 		}
 
 	}
 	
-	protected static void CopyGoalRoles(ProjectDataSet ds, ProjectRecord goal, ProjectRecord3 parentProject)
+	protected static void CopyGoalRoles(ProjectDataSet ds, ProjectRecord goal, ProjectEntity parentProject)
 	{
 		
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
@@ -283,7 +283,7 @@ public class ProjectCloner
 		}
 	}
 	
-	protected static void CopyDreamRoles(ProjectDataSet ds, DreamGoal2 Dream, ProjectRecord3 parentProject)
+	protected static void CopyDreamRoles(ProjectDataSet ds, DreamRecord Dream, ProjectEntity parentProject)
 	{
 		
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
@@ -302,7 +302,7 @@ public class ProjectCloner
 	/// Recreates a role and its child roles; only the top role is attached to the project, and
 	/// children hang from their parent role.
 	/// </summary>
-	protected static void CopyProjectRole(ProjectDataSet ds, GoalTeamRole ptr, ProjectRecord3 parentProject, TeamRoleRecord parentPtr)
+	protected static void CopyProjectRole(ProjectDataSet ds, GoalTeamRole ptr, ProjectEntity parentProject, TeamRoleRecord parentPtr)
 	{
 		
 		TeamRoleRecord newPtr  = TeamRoleRecord.Create(ds, ptr);
@@ -322,7 +322,7 @@ public class ProjectCloner
 	
 	}
 
-	protected static void CopyTeamRole(ProjectDataSet ds, ProjectRecord2 ptr, ProjectRecord3 parentProject, TeamRoleRecord parentPtr)
+	protected static void CopyTeamRole(ProjectDataSet ds, ProjectRecord2 ptr, ProjectEntity parentProject, TeamRoleRecord parentPtr)
 	{
 		
 		TeamRoleRecord newPtr  = TeamRoleRecord.Create(ds, ptr);

@@ -223,7 +223,7 @@ public class ObjectiveList : DataViewRecordList
 
 public class ProjectContact : ScheduleRecordBase
 {
-private ProjectRecord3 project;
+private ProjectEntity project;
 private object projectKey;
 private Contact contact;
 private object contactKey;
@@ -893,7 +893,7 @@ public virtual string Association
 /// that represents the record that is looking up its foreign reference on
 /// behalf of this record by following the Project foreign key constraint. 
 /// </summary>
-protected ProjectRecord3 FetchProject()
+protected ProjectEntity FetchProject()
 {
     // ProjectId is a Guid, so the key is never null; an unset id is Guid.Empty and is looked up as
     // such.
@@ -924,7 +924,7 @@ protected ProjectRecord3 FetchProject()
     return project;
 }
 
-public virtual ProjectRecord3 Project
+public virtual ProjectEntity Project
 {
     get
     {
@@ -1258,7 +1258,7 @@ public class ChildProjectContactCollection : RecordCollection
 
 public class ProjectCategory : ScheduleRecordBase
 {
-private ProjectRecord3 masterProject;
+private ProjectEntity masterProject;
 private object masterProjectKey;
 
 public ProjectCategory(ProjectDataSet database)
@@ -1583,7 +1583,7 @@ public virtual string Text
 /// that represents the record being looked up based on the ProjectId
 /// column. 
 /// </summary>
-protected ProjectRecord3 FetchMasterProject()
+protected ProjectEntity FetchMasterProject()
 {
     // Same key-checked caching as the contact lookups, keyed on ProjectId.
     object keyValue = ProjectId;
@@ -1610,7 +1610,7 @@ protected ProjectRecord3 FetchMasterProject()
     return masterProject;
 }
 
-public virtual ProjectRecord3 MasterProject
+public virtual ProjectEntity MasterProject
 {
     get
     {

@@ -281,7 +281,7 @@ public partial class ProjectDataSet : DatabaseContext
             }
         }
 
-        foreach (ProjectRecord3 project in Projects.SelectBase(null))
+        foreach (ProjectEntity project in Projects.SelectBase(null))
         {
             string notes = project.Notes;
             if (IsMatchingNote(notes))
@@ -700,7 +700,7 @@ public partial class ProjectDataSet : DatabaseContext
                 }
             }
 
-            ProjectRecord3 project = T.Project;
+            ProjectEntity project = T.Project;
             if (project != null)
             {
                 project.InvalidateProjectCache();
@@ -721,7 +721,7 @@ public partial class ProjectDataSet : DatabaseContext
             return;
         }
 
-        ProjectRecord3 P = P_1.GetRecord() as ProjectRecord3;
+        ProjectEntity P = P_1.GetRecord() as ProjectEntity;
         if (P != null)
         {
             if (P_1.GetAction() == DataRowAction.Add || P_1.GetAction() == DataRowAction.Rollback)

@@ -49,7 +49,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 			this.ClonedDatabaseConnection().Goals.LoadRecords(this.CurrentDocument().GetDatabase().Goals, goalCriteria);
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().Goals);
 		}
-		ProjectRecord3 project = this.TypedInformationForm;
+		ProjectEntity project = this.TypedInformationForm;
 		// The goal record is fetched with create enabled, so the two goal fields can be read and
 		// written even on a project that has none yet.
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
@@ -63,7 +63,7 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 	/// </summary>
 	protected override void SaveData() {
 		base.SaveData();
-		ProjectRecord3 project = this.TypedInformationForm;
+		ProjectEntity project = this.TypedInformationForm;
 		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
 		project.IdealVision = this.idealVisionEditor.Text;
 		goal.KindOfPerson = this.kindOfPersonEditor.Text;

@@ -64,7 +64,7 @@ public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
 
 		// we need to copy the data we want saved OFF the form and INTO the store
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 
 		// The purpose is copied back after the base save, then pending grid edits are committed.
 		project.Purpose = purposeText.Text;

@@ -121,14 +121,14 @@ public class ProjectDetailForm3
 		// base appearance.
 		if(grid == _projectsGrid)
 		{
-			ProjectRecord3 project = (ProjectRecord3)args.Position;
+			ProjectEntity project = (ProjectEntity)args.Position;
 			// A row without this column is left alone, so a saved layout that hides the column
 			// does not fail here.
 			if( project != null
 				&& args.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")) )
 			{
 				args.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")
-					].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(
+					].Appearance.ForeColor = ProjectEntity.GetScheduleStatusColor(
 					project.GetScheduleStatus(), CurrentDocument());
 				return;
 			}
@@ -153,8 +153,8 @@ public class ProjectDetailForm3
 	protected new void DetailSyncEnabled()
 	{
 		// The selected project is looked up with true passed, and a row that is not a
-		// ProjectRecord3 yields null and leaves the tasks unchanged.
-		ProjectRecord3 selectedProject = _projectsGrid.GetSelectedRecord(true) as ProjectRecord3;
+		// ProjectEntity yields null and leaves the tasks unchanged.
+		ProjectEntity selectedProject = _projectsGrid.GetSelectedRecord(true) as ProjectEntity;
 		if(selectedProject != null)
 		{
 			// The filter is reapplied only when the project actually changes, so repeated cell

@@ -71,7 +71,7 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
     protected override void LoadData(bool initializing)
     {
         base.LoadData(initializing);
-        ProjectRecord3 project = TypedInformationForm;
+        ProjectEntity project = TypedInformationForm;
         ProjectRecord goal = project.GetOrCreateGoalRecord(true);
         valueBox.Text = project.Name;
         titleTextBox.Text = goal.Definition;
@@ -82,7 +82,7 @@ public partial class ProjectDetailsForm : GoalMainForm.GoalInformation
     protected override void SaveData()
     {
         base.SaveData();
-        ProjectRecord3 project = TypedInformationForm;
+        ProjectEntity project = TypedInformationForm;
         ProjectRecord goal = project.GetOrCreateGoalRecord(true);
         project.Name = valueBox.Text;
         goal.Definition = titleTextBox.Text;

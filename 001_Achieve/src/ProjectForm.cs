@@ -37,7 +37,7 @@ public partial class ProjectForm : WizardForm {
 
         SetDirty(false);
 
-        ProjectRecord3 project = Document.GetCaptureProject(true);
+        ProjectEntity project = Document.GetCaptureProject(true);
         currentProjectId = project.ProjectId;
     }
 
@@ -240,7 +240,7 @@ public partial class DocumentModel
     /// selected and create is true, a new project is added to the document (as File > New Project
     /// does) and returned.
     /// </summary>
-    public ProjectRecord3 GetCaptureProject(bool create)
+    public ProjectEntity GetCaptureProject(bool create)
     {
         foreach (Form form in Application.OpenForms)
         {
@@ -249,13 +249,13 @@ public partial class DocumentModel
                 continue;
             foreach (object record in container.ChildView.GetSelectedRecords())
             {
-                if (record is ProjectRecord3)
-                    return (ProjectRecord3)record;
+                if (record is ProjectEntity)
+                    return (ProjectEntity)record;
             }
         }
         if (!create)
             return null;
-        ProjectRecord3 project = new ProjectRecord3(GetDatabase());
+        ProjectEntity project = new ProjectEntity(GetDatabase());
         ExecuteCommand(new CreateItemCommand("New Project", project), true, null);
         return project;
     }

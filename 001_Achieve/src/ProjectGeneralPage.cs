@@ -35,7 +35,7 @@ public class ProjectGeneralPage : RecordDetailForm4.FormAccessor
 	{
 		get
 		{
-			ProjectRecord3 project = TypedInformationForm;
+			ProjectEntity project = TypedInformationForm;
 			if (project == null || !project.HasDateModified)
 				return DateTime.MinValue;
 			return project.DateModified;
@@ -62,7 +62,7 @@ public class ProjectGeneralPage : RecordDetailForm4.FormAccessor
 	{
 		base.LoadData(primary);
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		nameBox.Text = project.Name;
 		descriptionBox.Text = project.Description;
 		placeBox.Text = project.Place;
@@ -73,7 +73,7 @@ public class ProjectGeneralPage : RecordDetailForm4.FormAccessor
 	{
 		base.SaveData();
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		project.Name = nameBox.Text;
 		project.Description = descriptionBox.Text;
 		project.Place = placeBox.Text;

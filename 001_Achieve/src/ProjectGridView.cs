@@ -55,7 +55,7 @@ public class ProjectGridView : ChildViewBase
 	/// </summary>
 	public override void NewItem()
 	{
-		ProjectRecord3 project = new ProjectRecord3(GetModel().GetDatabase());
+		ProjectEntity project = new ProjectEntity(GetModel().GetDatabase());
 		CreateItemCommand command = new CreateItemCommand("New Project", project);
 		ExecuteCommand(command);
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
@@ -114,7 +114,7 @@ public class ProjectGridView : ChildViewBase
 		CompositeAction action = new CompositeAction("Complete Project");
 		foreach (object record in GetSelectedRecords())
 		{
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (project != null && !project.IsClosed)
 				action.AddAction(CompleteProject(project));
 		}
@@ -125,7 +125,7 @@ public class ProjectGridView : ChildViewBase
 	/// <summary>
 	/// Completes the project now; the returned edit puts the old status back.
 	/// </summary>
-	public static ProjectStatusUndoEdit CompleteProject(ProjectRecord3 project)
+	public static ProjectStatusUndoEdit CompleteProject(ProjectEntity project)
 	{
 		ProjectStatusUndoEdit edit = new ProjectStatusUndoEdit("Complete Project", project);
 		project.BeginEdit();
@@ -151,7 +151,7 @@ public class ProjectGridView : ChildViewBase
 		ArrayList projects = GetSelectedRecords();
 		MainForm2 main = GetMainForm() as MainForm2;
 		if (main != null && projects.Count > 0)
-			main.SelectTaskInView(projects[0] as ProjectRecord3);
+			main.SelectTaskInView(projects[0] as ProjectEntity);
 	}
 
 	/// <summary>
@@ -162,17 +162,17 @@ public class ProjectGridView : ChildViewBase
 	protected void OnMoveProject(CommandInfo command, object param)
 	{
 		ArrayList projects = GetSelectedRecords();
-		if (projects.Count == 0 || !(projects[0] is ProjectRecord3))
+		if (projects.Count == 0 || !(projects[0] is ProjectEntity))
 			return;
-		ProjectRecord3 parent = param as ProjectRecord3;
+		ProjectEntity parent = param as ProjectEntity;
 		if (parent == null)
-			parent = GridTaskView.PickProject(GetModel(), ((ProjectRecord3)projects[0]).ParentProject, GetMainForm());
+			parent = GridTaskView.PickProject(GetModel(), ((ProjectEntity)projects[0]).ParentProject, GetMainForm());
 		if (parent == null)
 			return;
 		CompositeAction action = new CompositeAction("Move Project");
 		foreach (object record in projects)
 		{
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (project == null)
 				continue;
 			// TrySetParentProject refuses the project itself and its own subprojects.
@@ -193,7 +193,7 @@ public class ProjectGridView : ChildViewBase
 		ArrayList projects = GetSelectedRecords();
 		if (projects.Count == 0)
 			return;
-		DocumentInformationForm form = OpenRecordForm(projects[0] as ProjectRecord3, false);
+		DocumentInformationForm form = OpenRecordForm(projects[0] as ProjectEntity, false);
 		if (form != null)
 			form.ViewAttachments();
 	}
@@ -210,7 +210,7 @@ public class ProjectGridView : ChildViewBase
 		CompositeAction action = new CompositeAction("Convert to Task");
 		foreach (object record in GetSelectedRecords())
 		{
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (project != null && project.ChildProjects.Count == 0)
 				ConvertToTask(GetModel(), project, action);
 		}
@@ -221,7 +221,7 @@ public class ProjectGridView : ChildViewBase
 	/// <summary>
 	/// The project becomes a task as Convert to Task makes it; the steps go into action for Undo.
 	/// </summary>
-	public static TaskRecord ConvertToTask(DocumentModel model, ProjectRecord3 project, CompositeAction action)
+	public static TaskRecord ConvertToTask(DocumentModel model, ProjectEntity project, CompositeAction action)
 	{
 		TaskRecord task = new TaskRecord(model.GetDatabase());
 		CreateItemCommand create = new CreateItemCommand("New Task", task);
@@ -263,10 +263,10 @@ public class ProjectGridView : ChildViewBase
 		CompositeAction action = new CompositeAction("Convert to " + type);
 		foreach (object record in GetSelectedRecords())
 		{
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (project == null || project.ProjectType == type)
 				continue;
-			action.AddAction(new PropertyUndoAction(action.GetName(), project, typeof(ProjectRecord3).GetProperty("ProjectType")));
+			action.AddAction(new PropertyUndoAction(action.GetName(), project, typeof(ProjectEntity).GetProperty("ProjectType")));
 			project.ProjectType = type;
 			if (type == ProjectGoalType.Goal)
 				project.GetOrCreateGoalRecord(true);
@@ -282,8 +282,8 @@ public class ProjectGridView : ChildViewBase
 	protected void OnViewEmail(CommandInfo command)
 	{
 		ArrayList projects = GetSelectedRecords();
-		if (projects.Count > 0 && projects[0] is ProjectRecord3)
-			GridTaskView.ViewEmail(GetModel().GetDatabase(), ((ProjectRecord3)projects[0]).ProjectId);
+		if (projects.Count > 0 && projects[0] is ProjectEntity)
+			GridTaskView.ViewEmail(GetModel().GetDatabase(), ((ProjectEntity)projects[0]).ProjectId);
 	}
 
 	/// <summary>
@@ -295,8 +295,8 @@ public class ProjectGridView : ChildViewBase
 	[Command((long)Dalriza.Achieve.Commands.FileNewProjectFromTemplate, true)]
 	protected void OnNewProjectFromTemplate(CommandInfo command, object param)
 	{
-		ProjectRecord3 template = param as ProjectRecord3;
-		ProjectRecord3 project;
+		ProjectEntity template = param as ProjectEntity;
+		ProjectEntity project;
 		if (template != null)
 			project = NewProjectFromTemplate(GetModel(), template);
 		else
@@ -316,10 +316,10 @@ public class ProjectGridView : ChildViewBase
 	/// Copies the template project with the records it owns into the document; every copied record
 	/// is created through one undoable action.
 	/// </summary>
-	public static ProjectRecord3 NewProjectFromTemplate(DocumentModel model, ProjectRecord3 template)
+	public static ProjectEntity NewProjectFromTemplate(DocumentModel model, ProjectEntity template)
 	{
 		Hashtable copies = new Hashtable();
-		ProjectRecord3 project = (ProjectRecord3)template.CopyDeep(copies);
+		ProjectEntity project = (ProjectEntity)template.CopyDeep(copies);
 		CompositeAction action = new CompositeAction("New Project from Template");
 		ArrayList records = new ArrayList(copies.Values);
 		if (!records.Contains(project))
@@ -371,7 +371,7 @@ public class ProjectGridView : ChildViewBase
 	{
 		base.RowCellAppearanceHandler(sender, e);
 
-		ProjectRecord3 project = e.Position as ProjectRecord3;
+		ProjectEntity project = e.Position as ProjectEntity;
 		if (project != null && e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 		{
 			ApplyScheduleStatusAppearance(GetModel(), project, e.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")], AllowColorInRowCellAppearance);
@@ -384,7 +384,7 @@ public class ProjectGridView : ChildViewBase
 	/// task statuses have the same members and numbers, so the task colours serve both, and a task's
 	/// cell is shown the same way.
 	/// </summary>
-	public static void ApplyScheduleStatusAppearance(DocumentModel container, ProjectRecord3 project, UltraGridCell cell, bool add)
+	public static void ApplyScheduleStatusAppearance(DocumentModel container, ProjectEntity project, UltraGridCell cell, bool add)
 	{
 		if (!add || project == null)
 		{

@@ -23,7 +23,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		if (forReal)
 		{
 			// The project id read here filters both the table select and the grid's source.
-			ProjectRecord3 objModelObj = TypedInformationForm;
+			ProjectEntity objModelObj = TypedInformationForm;
 
 			// Create a new record select request, the record select object handles is so that this view can selectively
 			// request additional fields.  Filters can be applied to the record select object so that only particular 
@@ -71,13 +71,13 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 
 	protected override void OnGridRowOpen(RecordGrid sender, Infragistics.Win.UltraWinGrid.UltraGridRow row)
 	{
-		// Rows that are not a Metric3 are ignored, so opening them does nothing.
+		// Rows that are not a MetricRecord are ignored, so opening them does nothing.
 		if (sender == this.projectGrid)
 		{
 			DataRecord objResult = sender.GetRecord(row);
 			if (objResult != null)
 			{
-				Metric3 objGoalItemMembership = objResult as Metric3;
+				MetricRecord objGoalItemMembership = objResult as MetricRecord;
 				if (objGoalItemMembership != null)
 				{
 					// Make sure the previous edit is committed.

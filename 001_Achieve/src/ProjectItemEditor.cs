@@ -115,7 +115,7 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 		// both lists must stay the same length and order.
 		if(SelectedItems != null && CurrentItemNumber < SelectedItems.Count)
 		{
-			ProjectRecord3 project = (ProjectRecord3)m_projects[CurrentItemNumber];
+			ProjectEntity project = (ProjectEntity)m_projects[CurrentItemNumber];
 
 			if(project != null && project.IsValid)
 			{
@@ -153,7 +153,7 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 		// written back only to a project that was shown.
 		if(SelectedItems != null && CurrentItemNumber < SelectedItems.Count)
 		{
-			ProjectRecord3 project = (ProjectRecord3)m_projects[CurrentItemNumber];
+			ProjectEntity project = (ProjectEntity)m_projects[CurrentItemNumber];
 
 			if(project != null && project.IsValid)
 			{
@@ -236,7 +236,7 @@ public partial class ProjectItemEditor
 	private void LoadProjectList()
 	{
 		m_projects.Clear();
-		foreach (ProjectRecord3 project in CurrentDocument().GetDatabase().Projects.SelectBase(null))
+		foreach (ProjectEntity project in CurrentDocument().GetDatabase().Projects.SelectBase(null))
 		{
 			if (!project.IsClosed)
 			{

@@ -46,7 +46,7 @@ public class ProjectRecord : DreamGoal {
   /// <summary>
   /// Assigning Project between BeginEdit and EndEdit(true) commits the link as one edit.
   /// </summary>
-  public static ProjectRecord FromProject( ProjectRecord3 projectBase ) {
+  public static ProjectRecord FromProject( ProjectEntity projectBase ) {
     ProjectRecord newProject = new ProjectRecord( projectBase.Database );
 
     newProject.BeginEdit();
@@ -75,7 +75,7 @@ public class ProjectRecord : DreamGoal {
   /// </summary>
   public void UpdateDetails( MotivationWish source, string name, string definition, string purpose ) {
 
-    ProjectRecord3 projectBase = this.Project;
+    ProjectEntity projectBase = this.Project;
     if ( projectBase != null ) {
       projectBase.BeginEdit();
       try {
@@ -206,7 +206,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.Title;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.Name;
       } else {
@@ -217,7 +217,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.Title = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.Name = value;
         }
@@ -234,7 +234,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.Priority;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.Priority;
       } else {
@@ -246,7 +246,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.Priority = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.Priority = value;
         }
@@ -275,7 +275,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.Deadline;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.Deadline;
       } else {
@@ -286,7 +286,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.Deadline = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.Deadline = value;
         }
@@ -313,7 +313,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.TargetStartDate;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.TargetStartDate;
       } else {
@@ -324,7 +324,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.TargetStartDate = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.TargetStartDate = value;
         }
@@ -351,7 +351,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.ActualStartDate;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.ActualStartDate;
       } else {
@@ -362,7 +362,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.ActualStartDate = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.ActualStartDate = value;
         }
@@ -380,7 +380,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.Purpose;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.Purpose;
       } else {
@@ -391,7 +391,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.Purpose = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.Purpose = value;
         }
@@ -404,7 +404,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.Strategy;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.Strategy;
       } else {
@@ -415,7 +415,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.Strategy = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.Strategy = value;
         }
@@ -442,7 +442,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.DateCompleted;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.CompletedDate;
       } else {
@@ -453,7 +453,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.DateCompleted = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           // The project side names this field CompletedDate.
           projectBase.CompletedDate = value;
@@ -471,7 +471,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.IsCompleted;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       // With no linked project, the record reports not completed.
       return ( projectBase != null ) && projectBase.IsCompleted;
     }
@@ -479,7 +479,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.IsCompleted = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.IsCompleted = value;
         }
@@ -492,7 +492,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         return base.Vision;
       }
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.IdealVision;
       } else {
@@ -503,7 +503,7 @@ public class ProjectRecord : DreamGoal {
       if ( fIsWritingThroughToProject ) {
         base.Vision = value;
       } else {
-        ProjectRecord3 projectBase = this.Project;
+        ProjectEntity projectBase = this.Project;
         if ( projectBase != null ) {
           projectBase.IdealVision = value;
         }
@@ -548,7 +548,7 @@ public class ProjectRecord : DreamGoal {
   [FieldName("HasNotes")]
   public virtual bool HasNotes {
     get {
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       return ( projectBase != null ) && projectBase.HasNotes;
     }
   }
@@ -556,7 +556,7 @@ public class ProjectRecord : DreamGoal {
   [FieldName("Notes")]
   public virtual string Notes {
     get {
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         return projectBase.Notes;
       } else {
@@ -564,7 +564,7 @@ public class ProjectRecord : DreamGoal {
       }
     }
     set {
-      ProjectRecord3 projectBase = this.Project;
+      ProjectEntity projectBase = this.Project;
       if ( projectBase != null ) {
         projectBase.Notes = value;
       }

@@ -77,7 +77,7 @@ public class ProjectRecordCollection : DataViewRecordList
     /// </summary>
     protected override void AdjustNewRecord(DataRecord record)
     {
-        Attachment3 attachment = ((Attachment3)(object)(record));
+        AttachmentBase attachment = ((AttachmentBase)(object)(record));
         // A null or unassigned default leaves the new record's project untouched; the cast below
         // assumes any assigned default is a Guid.
         if (DataRecord.IsValidId(DefaultProjectId))

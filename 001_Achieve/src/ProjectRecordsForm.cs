@@ -19,7 +19,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
         base.LoadData(newControl);
         // Data sources are built only on first load, so reloading does not rebuild the grid.
         if (newControl) {
-            ProjectRecord3 editedComponent = this.TypedInformationForm;
+            ProjectEntity editedComponent = this.TypedInformationForm;
             RecordSelectCriteria criteria1 = new RecordSelectCriteria(true);
             // Copies the matching projects from the current document's database into the cloned
             // connection, so grid edits go to the clone.

@@ -39,7 +39,7 @@ public class ProjectReport : ReportProcessor
 	protected override int GetRecordSubreportOutlineLevel( DataRecord record )
 	{
 		// Project records are placed at the top outline level; all others use the base rule.
-		if ( record is ProjectRecord3 )
+		if ( record is ProjectEntity )
 		{
 			return 0;
 		}
@@ -68,9 +68,9 @@ public class ProjectReport : ReportProcessor
 		get { return project; }
 		set 
 		{ 
-			// A value that is not a ProjectRecord3 leaves the project null, while the main report
+			// A value that is not a ProjectEntity leaves the project null, while the main report
 			// still receives the raw value.
-			project = value as ProjectRecord3;
+			project = value as ProjectEntity;
 
 			if ( MainReport != null )
 			{
@@ -79,5 +79,5 @@ public class ProjectReport : ReportProcessor
 		} 
 	} 
 
-	private ProjectRecord3 project;
+	private ProjectEntity project;
 }

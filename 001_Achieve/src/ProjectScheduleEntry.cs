@@ -19,7 +19,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 	private Guid _entryId;
 	private Guid _parentId;
 	private DateTime _startDate;
-	private ProjectRecord3 _project;
+	private ProjectEntity _project;
 	private Resource _parentPerson;
 	private ITimeCommitmentOwner _parentResultArea;
 	private ProjectTimeCommitment _projectTimeCommitment;
@@ -67,7 +67,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 	/// The entry of a project that has no time commitment of the resource for the week yet;
 	/// SaveToDatabase makes the commitment.
 	/// </summary>
-	public ProjectScheduleEntry(ITimeCommitmentOwner owner, ProjectRecord3 project, Resource resource, DateTime weekStart)
+	public ProjectScheduleEntry(ITimeCommitmentOwner owner, ProjectEntity project, Resource resource, DateTime weekStart)
 	{
 		_parentResultArea = owner;
 		_entryId = project.ProjectId;
@@ -113,7 +113,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 	{
 		TimeDuration available = new TimeDuration(0);
 		if (_parentPerson == null || !_parentPerson.IsValid) return available;
-		Calendar3 calendar = _parentPerson.Calendar;
+		CalendarRecord calendar = _parentPerson.Calendar;
 		for (int day = 0; day < 7; day++)
 		{
 			DateTime date = _startDate.Date.AddDays(day);
@@ -235,13 +235,13 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 		_entryId = value;
 	}
 
-	public ProjectRecord3 GetProjectTask()
+	public ProjectEntity GetProjectTask()
 	{
 		if (_project == null || !_project.IsValid) return null;
 		return _project;
 	}
 
-	public void SetProjectTask(ProjectRecord3 value)
+	public void SetProjectTask(ProjectEntity value)
 	{
 		_project = value;
 	}
@@ -774,7 +774,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 			if (_project.HasPotentialParentInCollection())
 			{
 				Guid potentialParentId = _project.ParentProjectId;
-				ProjectRecord3 tp = _project.ParentProject;
+				ProjectEntity tp = _project.ParentProject;
 				// If the direct parent project has no entry in this collection, the code climbs
 				// the ancestor projects until one has an entry. If none does, the entry ends up
 				// with no parent.
@@ -895,7 +895,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 	/// result area and every ancestor area. Each weight lies at or below 1.0, so deeper or
 	/// lower-priority chains give a smaller multiplier.
 	/// </summary>
-	protected virtual double GetBlockSchedulingPriorityMultiplier(ProjectRecord3 tp)
+	protected virtual double GetBlockSchedulingPriorityMultiplier(ProjectEntity tp)
 	{
 		if (tp == null || !tp.IsValid) return 1.0;
 		ResultArea ra = tp.ResultArea;

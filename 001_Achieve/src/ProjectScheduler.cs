@@ -109,7 +109,7 @@ public partial class ProjectScheduler {
 		// effort above zero minutes get a task record.
 		ArrayList tasks = m_Document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null);
 		TaskRecord jct;
-		foreach (ProjectRecord3 por in tasks) {
+		foreach (ProjectEntity por in tasks) {
 			if (!por.IsSummary && por.AreAllScheduled(null) && por.ProjectType == 0) {
 				if (por.EffortLeft.TotalMinutes > 0) {
 					jct = new TaskRecord(m_Document.GetDatabase());
@@ -283,9 +283,9 @@ public partial class ScheduledProject {
 	private bool m_HasDelayedAncestor;
 	private ArrayList m_Ancestors;
 	private ArrayList m_Tasks;
-	private ProjectRecord3 m_Project;
+	private ProjectEntity m_Project;
 
-	public ScheduledProject(ProjectRecord3 project, ProjectScheduler psc) {
+	public ScheduledProject(ProjectEntity project, ProjectScheduler psc) {
 		m_Scheduler = psc;
 		m_Project = project;
 	}
@@ -479,7 +479,7 @@ public partial class ScheduledProject {
 			return m_ProjectName;
 		}
 	}
-	public ProjectRecord3 Project {
+	public ProjectEntity Project {
 		get {
 			return m_Project;
 		}
@@ -521,7 +521,7 @@ public partial class ScheduledProject {
 				// The list holds this project and every parent, reversed so index 0 is the root
 				// and the last entry is this project.
 				m_Ancestors.Add(this);
-				for (ProjectRecord3 thisParentProject = m_Project.ParentProject; thisParentProject != null; thisParentProject = thisParentProject.ParentProject) {
+				for (ProjectEntity thisParentProject = m_Project.ParentProject; thisParentProject != null; thisParentProject = thisParentProject.ParentProject) {
 					ScheduledProject projectScheduling = m_Scheduler.ProjectList.GetNode(thisParentProject.ProjectId);
 					m_Ancestors.Add(projectScheduling);
 				}

@@ -16,7 +16,7 @@ public class Stakeholder : ScheduleRecordBase
     /// Caches for the master lookups; each holds the id it was loaded for, so a change of ProjectId
     /// or ParentStakeholderId forces a fresh select.
     /// </summary>
-    private ProjectRecord3 cachedMasterProject;
+    private ProjectEntity cachedMasterProject;
     private object cachedMasterProjectId;
     private ProjectStakeholder cachedMasterParentStakeholder;
     private object cachedMasterParentStakeholderId;
@@ -815,7 +815,7 @@ public class Stakeholder : ScheduleRecordBase
     /// Reloads when ProjectId differs from the cached id. Without a database the cache is cleared
     /// and null is returned.
     /// </summary>
-    protected ProjectRecord3 GetMasterProject()
+    protected ProjectEntity GetMasterProject()
     {
         object masterId = ProjectId;
 
@@ -842,7 +842,7 @@ public class Stakeholder : ScheduleRecordBase
     }
 
 
-    public virtual ProjectRecord3 MasterProject
+    public virtual ProjectEntity MasterProject
     {
         get
         {

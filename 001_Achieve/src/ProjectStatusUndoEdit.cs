@@ -8,7 +8,7 @@ using Dalriza.Achieve.PTA;
 /// </summary>
 public class ProjectStatusUndoEdit : UndoAction
 {
-	private ProjectRecord3 project;
+	private ProjectEntity project;
 
 	private bool captured;
 
@@ -35,9 +35,9 @@ public class ProjectStatusUndoEdit : UndoAction
 	/// <summary>
 	/// Takes the project's values as they are before the edit.
 	/// </summary>
-	public ProjectStatusUndoEdit(string name, ProjectRecord3 project) : base(name)
+	public ProjectStatusUndoEdit(string name, ProjectEntity project) : base(name)
 	{
-		this.project = (ProjectRecord3)project.MainInstance;
+		this.project = (ProjectEntity)project.MainInstance;
 		oldStatus = project.Status;
 		oldCompletedDate = project.CompletedDate;
 		oldEffortLeft = project.EffortLeft;

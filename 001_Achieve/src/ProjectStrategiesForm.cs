@@ -26,7 +26,7 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
         if (GetItemList() == null) {
             System.Collections.ArrayList projects = new System.Collections.ArrayList();
             int start = 0;
-            foreach (ProjectRecord3 project in MainDatabaseConnection().Projects.SelectBase(null)) {
+            foreach (ProjectEntity project in MainDatabaseConnection().Projects.SelectBase(null)) {
                 if (project.IsClosed) continue;
                 if (project.ProjectId == base.DetailSyncEnabled().GetProjectId()) start = projects.Count;
                 projects.Add(project);
@@ -60,7 +60,7 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
     protected override void UpdateItemInfo() {
         base.UpdateItemInfo();
         if (tasks == null || GetItemList() == null || GetItemList().Count == 0) return;
-        ProjectRecord3 project = (ProjectRecord3)GetItemList()[CurrentItemNumber];
+        ProjectEntity project = (ProjectEntity)GetItemList()[CurrentItemNumber];
         base.DetailSyncEnabled().SetProjectId(project.ProjectId);
         RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
         selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), RecordFilterOperator.Equals, project.ProjectId);

@@ -18,7 +18,7 @@ public class ProjectStrategyPage : RecordDetailForm4.FormAccessor
 	{
 		base.LoadData(primary);
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		strategyBox.Text = project.Strategy;
 	}
 
@@ -26,7 +26,7 @@ public class ProjectStrategyPage : RecordDetailForm4.FormAccessor
 	{
 		base.SaveData();
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		project.Strategy = strategyBox.Text;
 	}
 

@@ -6,14 +6,14 @@ using Dalriza.WeekView;
 using Dalriza.Achieve.PTA;
 
 public partial class ProjectTaskChartArea : ScheduleWeekViewItem {
-    private ProjectRecord3 project;
+    private ProjectEntity project;
     private TaskRecord task;
 
-    public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, ProjectRecord3 project) : base(workWeek) {
+    public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, ProjectEntity project) : base(workWeek) {
         this.project = project;
     }
 
-    public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, TaskRecord task, ProjectRecord3 project) : base(workWeek) {
+    public ProjectTaskChartArea(Dalriza.WeekView.CompositeKey workWeek, TaskRecord task, ProjectEntity project) : base(workWeek) {
         this.task = task;
         this.project = project;
     }
@@ -81,7 +81,7 @@ public partial class ProjectTaskChartArea : ScheduleWeekViewItem {
     /// A project that is no longer valid is exposed as null, so callers treat it the same as no
     /// project.
     /// </summary>
-    public ProjectRecord3 Project {
+    public ProjectEntity Project {
         get {
             if ((project == null) || !project.IsValid) {
                 return null;
@@ -90,7 +90,7 @@ public partial class ProjectTaskChartArea : ScheduleWeekViewItem {
         }
     }
 
-    public void SetProjectReference(ProjectRecord3 project) {
+    public void SetProjectReference(ProjectEntity project) {
         this.project = project;
     }
 

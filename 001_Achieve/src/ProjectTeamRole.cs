@@ -601,10 +601,10 @@ public class ProjectTeamRole : ScheduleRecordBase {
     /// <summary>
     /// Project
     /// </summary>
-    private ProjectRecord3 _Project;
+    private ProjectEntity _Project;
     private Object _ProjectId;
 
-    protected ProjectRecord3 ResolveProject() {
+    protected ProjectEntity ResolveProject() {
         // Read Project
         Object _key_value = this.ProjectId;
 
@@ -630,7 +630,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
         return this._Project;
     }
 
-    public virtual ProjectRecord3 Project {
+    public virtual ProjectEntity Project {
         get { return ResolveProject(); }
     }
 

@@ -345,13 +345,13 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         }
     }
 	// member variables
-    private ProjectRecord3 m_Project;
+    private ProjectEntity m_Project;
     private Object m_ProjectId;
 	//------------------------------------------------------------------
 	// get_Project function
 	//------------------------------------------------------------------
     // get function for accessing Project
-    protected ProjectRecord3 GetProject()
+    protected ProjectEntity GetProject()
     {
         // The project is reused only while ProjectId matches the cached id; without a database
         // attached the old cache is returned unchanged.
@@ -375,7 +375,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     }
 
     // get function for accessing Project
-    public virtual ProjectRecord3 Project
+    public virtual ProjectEntity Project
     {
         // get function for accessing Project
         get { return GetProject(); }

@@ -135,7 +135,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 			mldicResultAreas.Clear();
 			//add projects first
 			ArrayList larrRecords= mclsRecordProvider.Database.Projects.SelectBase(null);
-			foreach (ProjectRecord3 clsProject in larrRecords)
+			foreach (ProjectEntity clsProject in larrRecords)
 			{
 				// Every project is passed as top-level. AddProjectNode skips any project with a
 				// potential parent in the collection, because that project is added under its
@@ -203,7 +203,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
   /// added. Any exception while adding a subtree is swallowed, so one bad record leaves out only
   /// its own branch.
   /// </summary>
-  protected void AddProjectNode(ArrayList larrProjectsPool, UltraTreeNode clsParentNode, ProjectRecord3 clsCurrentProject, bool blnTopLevelOnly, bool blnOnlyIfPendingUpdate)
+  protected void AddProjectNode(ArrayList larrProjectsPool, UltraTreeNode clsParentNode, ProjectEntity clsCurrentProject, bool blnTopLevelOnly, bool blnOnlyIfPendingUpdate)
 	{
 		// When sorting by priority the priority text leads the label, otherwise the name leads.
 		// AddTaskNode uses the same two formats.
@@ -260,7 +260,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 					if (arrChildren != null)
 					{
 						blnHadChildren = (arrChildren.Count > 0);
-						foreach (ProjectRecord3 clsProject in arrChildren)
+						foreach (ProjectEntity clsProject in arrChildren)
 						{
 							AddProjectNode(larrProjectsPool, clsTreeNode, clsProject, false, blnOnlyIfPendingUpdate);
 						}
@@ -927,8 +927,8 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
         {
           return 1;
         }
-        ProjectRecord3 clsXProject= clsXNode.Tag as ProjectRecord3;
-        ProjectRecord3 clsYProject= clsYNode.Tag as ProjectRecord3;
+        ProjectEntity clsXProject= clsXNode.Tag as ProjectEntity;
+        ProjectEntity clsYProject= clsYNode.Tag as ProjectEntity;
         if (clsXProject != null && clsYProject != null)
         {
           return clsXProject.Priority.CompareTo(clsYProject.Priority);

@@ -45,14 +45,14 @@ public class ProjectTreeView : System.Windows.Forms.UserControl
             _filter = (TaskChooserEntry)plFilteredResultAreas[0];
 
         ResultArea _resultArea = null;
-        ProjectRecord3 _resultAreaProject;
+        ProjectEntity _resultAreaProject;
         TaskRecord _t;
 
         if (_filter != null)
         {
             if (_filter.IsProject)
             {
-                _resultAreaProject = (ProjectRecord3)_filter.EntryRecord;
+                _resultAreaProject = (ProjectEntity)_filter.EntryRecord;
                 if (_resultAreaProject != null)
                     _resultArea = _resultAreaProject.ResultArea;
             }
@@ -98,7 +98,7 @@ public class ProjectTreeView : System.Windows.Forms.UserControl
             
             if (_fltr.IsProject)
             {
-                ProjectRecord3 _asProj = _fltr.EntryRecord as ProjectRecord3;
+                ProjectEntity _asProj = _fltr.EntryRecord as ProjectEntity;
                 if (_asProj != null)
                 {
                     // A project type not listed here keeps the node's default image.

@@ -20,7 +20,7 @@ public class ProjectVisionPage : RecordDetailForm4.FormAccessor
 	{
 		base.LoadData(primary);
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		idealVisionBox.Text = project.IdealVision;
 		sufficientVisionBox.Text = project.SufficientVision;
 	}
@@ -29,7 +29,7 @@ public class ProjectVisionPage : RecordDetailForm4.FormAccessor
 	{
 		base.SaveData();
 
-		ProjectRecord3 project = TypedInformationForm;
+		ProjectEntity project = TypedInformationForm;
 		project.IdealVision = idealVisionBox.Text;
 		project.SufficientVision = sufficientVisionBox.Text;
 	}

@@ -32,8 +32,8 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 		}
 	}
 
-	protected ProjectRecord3 MainRecord {
-		get { return (ProjectRecord3)Record; }
+	protected ProjectEntity MainRecord {
+		get { return (ProjectEntity)Record; }
 		set { Record = value; }
 	}
 
@@ -49,8 +49,8 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 		protected RecordDetailForm4 DetailSyncEnabled {
 			get { return (RecordDetailForm4)base.InformationForm; }
 		}
-		protected ProjectRecord3 TypedInformationForm {
-			get { return (ProjectRecord3)this.DetailSyncEnabled.Record; }
+		protected ProjectEntity TypedInformationForm {
+			get { return (ProjectEntity)this.DetailSyncEnabled.Record; }
 		}
 		public FormAccessor() {
 		}

@@ -314,10 +314,10 @@ partial class RecordGridView
 		this.ConfigureCompletedColumn( grid );
 
 		// Initialize grid cell notification image
-		grid.SetNotificationImage(ProjectRecord3.ItemIndexAttachment, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
-		grid.SetNotificationImage(ProjectRecord3.ItemIndexRecurring, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));
-		grid.SetNotificationImage(ProjectRecord3.ItemIndexNotes, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Notes));
-		grid.SetNotificationImage(ProjectRecord3.ItemIndexPlanned, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Email));
+		grid.SetNotificationImage(ProjectEntity.ItemIndexAttachment, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
+		grid.SetNotificationImage(ProjectEntity.ItemIndexRecurring, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));
+		grid.SetNotificationImage(ProjectEntity.ItemIndexNotes, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Notes));
+		grid.SetNotificationImage(ProjectEntity.ItemIndexPlanned, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Email));
 
         grid.SetNotificationImage(TaskRecord.RowIconAttachmentKey, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Attachment));
         grid.SetNotificationImage(TaskRecord.RowIconRecurrenceKey, main.GetNotificationIcon(Dalriza.Achieve.MainForm.GridCellNotificationImages.Recurrence));

@@ -561,11 +561,11 @@ public partial class RecordGridView : ChildViewBase
 	[Command((long)Dalriza.Achieve.Commands.OutlineCreateProjectFromTemplate, true)]
 	protected void OnOutlineCreateProjectFromTemplate(CommandInfo command, object param)
 	{
-		ProjectRecord3 template = param as ProjectRecord3;
+		ProjectEntity template = param as ProjectEntity;
 		System.Collections.ArrayList selected = GetSelectedRecords();
-		ProjectRecord3 parent = selected.Count > 0 && selected[0] is ListRecord ? ((ListRecord)selected[0]).GetProject() : null;
+		ProjectEntity parent = selected.Count > 0 && selected[0] is ListRecord ? ((ListRecord)selected[0]).GetProject() : null;
 		ResultArea area = selected.Count > 0 && selected[0] is ResultAreaRecord2 ? ((ResultAreaRecord2)selected[0]).GetResultArea() : null;
-		ProjectRecord3 project;
+		ProjectEntity project;
 		if (template != null)
 		{
 			project = ProjectGridView.NewProjectFromTemplate(GetModel(), template);
@@ -756,7 +756,7 @@ public partial class RecordGridView : ChildViewBase
 		foreach (DataRecord record in SelectedItems())
 		{
 			TaskRecord task = record as TaskRecord;
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (task != null && !task.IsClosed)
 			{
 				action.AddAction(GridTaskView.CompleteTask(task));
@@ -870,7 +870,7 @@ public partial class RecordGridView : ChildViewBase
 		CompositeAction action = new CompositeAction("Convert to Task");
 		foreach (DataRecord record in SelectedItems())
 		{
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (project != null && project.ChildProjects.Count == 0)
 			{
 				ProjectGridView.ConvertToTask(GetModel(), project, action);
@@ -937,10 +937,10 @@ public partial class RecordGridView : ChildViewBase
 		{
 			return;
 		}
-		ProjectRecord3 target = param as ProjectRecord3;
+		ProjectEntity target = param as ProjectEntity;
 		if (target == null)
 		{
-			ProjectRecord3 current = items[0] is TaskRecord ? ((TaskRecord)items[0]).Project : (items[0] is ProjectRecord3 ? ((ProjectRecord3)items[0]).ParentProject : null);
+			ProjectEntity current = items[0] is TaskRecord ? ((TaskRecord)items[0]).Project : (items[0] is ProjectEntity ? ((ProjectEntity)items[0]).ParentProject : null);
 			target = GridTaskView.PickProject(GetModel(), current, GetMainForm());
 		}
 		if (target == null)
@@ -951,7 +951,7 @@ public partial class RecordGridView : ChildViewBase
 		foreach (DataRecord record in items)
 		{
 			TaskRecord task = record as TaskRecord;
-			ProjectRecord3 project = record as ProjectRecord3;
+			ProjectEntity project = record as ProjectEntity;
 			if (task != null)
 			{
 				action.AddAction(new TaskFieldsUndoCommand(task, task.ProjectId, task.ResultAreaId));

@@ -116,7 +116,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
             foreach (ResultArea child in area.ChildResultAreas) {
                 this.AddResultAreaNode(child, curNode);
             }
-            foreach (ProjectRecord3 proj in area.Projects) {
+            foreach (ProjectEntity proj in area.Projects) {
                 // Projects that have a potential parent in the collection are skipped here, so
                 // each one appears once, nested under its parent project.
                 if (!proj.HasPotentialParentInCollection()) {
@@ -133,7 +133,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
     /// Completed projects are never shown, and neither are their subprojects, because the recursion
     /// stops at a completed parent. Project nodes start collapsed, while area nodes start expanded.
     /// </summary>
-    protected void AddProjectNode(ProjectRecord3 project, Infragistics.Win.UltraWinTree.UltraTreeNode parentNode) {
+    protected void AddProjectNode(ProjectEntity project, Infragistics.Win.UltraWinTree.UltraTreeNode parentNode) {
         try {
             if (!project.IsCompleted) {
                 string name = project.Name;
@@ -146,7 +146,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
                 } else {
                     checkTree.Nodes.Add(curNode);
                 }
-                foreach (ProjectRecord3 subProject in project.ChildProjects) {
+                foreach (ProjectEntity subProject in project.ChildProjects) {
                     this.AddProjectNode(subProject, curNode);
                 }
                 curNode.Expanded = false;

@@ -117,7 +117,7 @@ public partial class SchedulerView : CalendarSource
 		TimeSpan dayStart = document.WorkDayStart.TimeOfDay;
 		TimeSpan dayEnd = document.WorkDayEnd.TimeOfDay;
 		DayOfWeek firstDay = document.CalendarViewSettings.FirstDayOfWeek;
-		foreach (ProjectRecord3 project in document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null))
+		foreach (ProjectEntity project in document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null))
 		{
 			if (!project.IsScheduled)
 				continue;

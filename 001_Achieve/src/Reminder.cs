@@ -6,7 +6,7 @@ using System;
 /// </summary>
 public class Reminder : IReminder
 {
-	private Metric3 metric;
+	private MetricRecord metric;
 	private AppointmentRecord appointment;
 	private TaskRecord task;
 	private ReminderManager manager;
@@ -16,7 +16,7 @@ public class Reminder : IReminder
 	private bool isExpired;
 	private bool dismissOnViewTasks;
 
-	public Reminder(Metric3 metric, ReminderManager manager)
+	public Reminder(MetricRecord metric, ReminderManager manager)
 	{
 		this.metric = metric;
 		this.manager = manager;

@@ -89,7 +89,7 @@ public partial class ReminderManager : IDisposable
 		// GetOrCreateReminder.
 		Hashtable reminders = new Hashtable (_remindersTable.Count);
 
-		foreach (Metric3 metric in list)
+		foreach (MetricRecord metric in list)
 		{
 			Reminder reminder = GetOrCreateReminder(metric);
 			reminder.Refresh();
@@ -158,7 +158,7 @@ public partial class ReminderManager : IDisposable
 	/// <summary>
 	/// Gets the reminder for the given metric if it exists.
 	/// </summary>
-	protected virtual Reminder GetReminder (Metric3 metric)
+	protected virtual Reminder GetReminder (MetricRecord metric)
 	{
 		return (Reminder) _remindersTable [metric.RecordId];
 	}
@@ -167,7 +167,7 @@ public partial class ReminderManager : IDisposable
 	/// <summary>
 	/// Gets the reminder for the given metric, creating it if it doesn't already exist.
 	/// </summary>
-	protected virtual Reminder GetOrCreateReminder (Metric3 metric)
+	protected virtual Reminder GetOrCreateReminder (MetricRecord metric)
 	{
 		Reminder reminder = GetReminder (metric);
 
@@ -186,7 +186,7 @@ public partial class ReminderManager : IDisposable
 	/// </summary>
 	/// <param name="metric">The metric that has been changed.</param>
 	/// <param name="updatetype">The update type for the metric.</param>
-	protected virtual void UpdateMetric (Metric3 metric, DataRowAction updatetype)
+	protected virtual void UpdateMetric (MetricRecord metric, DataRowAction updatetype)
 	{
 		if (updatetype == DataRowAction.Delete)
 		{
@@ -378,14 +378,14 @@ public partial class ReminderManager : IDisposable
 
 		if (e.GetAction() == DataRowAction.Delete || e.GetAction() == DataRowAction.Change || e.GetAction() == DataRowAction.Add)
 		{
-			if (e.GetRecord() is Metric3)
+			if (e.GetRecord() is MetricRecord)
 			{
-				Metric3 metric = (Metric3) e.GetRecord();
+				MetricRecord metric = (MetricRecord) e.GetRecord();
 				UpdateMetric (metric, e.GetAction());
 			}
 			else
 			{
-				// Any record that is not a Metric3 forces a full reload, because its effect on
+				// Any record that is not a MetricRecord forces a full reload, because its effect on
 				// reminders is not tracked.
 				RefreshReminders ();					
 			}

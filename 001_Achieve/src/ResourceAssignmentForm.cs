@@ -50,9 +50,9 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 
 	// The parent project set by ApplySelection, the template picked in the template dialog, and
 	// the projects that dialog lists.
-	private ProjectRecord3 parentProject;
+	private ProjectEntity parentProject;
 
-	private ProjectRecord3 template;
+	private ProjectEntity template;
 
 	private ProjectCollection projects;
 
@@ -67,7 +67,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	/// entered, and puts it under the parent project or into the result area chosen; what is
 	/// left empty keeps the template's value.
 	/// </summary>
-	public void ApplyDetails(ProjectRecord3 project)
+	public void ApplyDetails(ProjectEntity project)
 	{
 		if (nameTextBox.Text.Length > 0)
 			project.Name = nameTextBox.Text;
@@ -87,7 +87,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	/// A project takes precedence over a result area; when a project is given, resultAreaId stays
 	/// Guid.Empty, and with neither the parent text is cleared.
 	/// </summary>
-	public void ApplySelection(ProjectRecord3 project, ResultArea resultArea)
+	public void ApplySelection(ProjectEntity project, ResultArea resultArea)
 	{
 		parentProject = null;
 		resultAreaId = Guid.Empty;
@@ -119,7 +119,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	/// <summary>
 	/// Returns the template picked in the template dialog, not the parent set by ApplySelection.
 	/// </summary>
-	public ProjectRecord3 GetSelectedItem()
+	public ProjectEntity GetSelectedItem()
 	{
 		return template;
 	}
@@ -315,9 +315,9 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 			picker.SetAllowSetToDefault(false);
 			if (AppInfo.ShowDialog(picker, (System.Windows.Forms.IWin32Window)null) == System.Windows.Forms.DialogResult.OK)
 			{
-				// A picked item that is not a ProjectRecord3 clears the template; a cancelled
+				// A picked item that is not a ProjectEntity clears the template; a cancelled
 				// dialog leaves the previous choice as it was.
-				template = picker.GetActivePane() as ProjectRecord3;
+				template = picker.GetActivePane() as ProjectEntity;
 				if (template != null)
 				{
 					templateTextBox.Text = template.GetParentPathName(true, true);
@@ -344,7 +344,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 			picker.AddPane(document.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null), true);
 			if (AppInfo.ShowDialog(picker, this) == System.Windows.Forms.DialogResult.OK)
 			{
-				ApplySelection(picker.GetActivePane() as ProjectRecord3, picker.GetActivePane() as ResultArea);
+				ApplySelection(picker.GetActivePane() as ProjectEntity, picker.GetActivePane() as ResultArea);
 			}
 		}
 	}

@@ -25,7 +25,7 @@ public partial class ResourceCalendar
 	private System.Collections.Hashtable cache;
 	// The resource and its calendar; both null for the default resource.
 	private Resource resource;
-	private Calendar3 calendar;
+	private CalendarRecord calendar;
 
 	private static DateTime maxDate;
 

@@ -502,7 +502,7 @@ public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
             {
                 // EnsureCalendar runs before the dialog opens, so the calendar can be created even
                 // if the user cancels.
-                Calendar3 calendar = resource.EnsureCalendar();
+                CalendarRecord calendar = resource.EnsureCalendar();
                 dlg.SetCalendar(calendar);
                 if (AppInfo.ShowDialog(dlg, null) == System.Windows.Forms.DialogResult.OK)
                     dlg.ApplyBaseCalendar(calendar);

@@ -18,13 +18,13 @@ public class ResourceLeveler
 	}
 
 	/// <summary>
-	/// Builds the sources of every task of the given projects (ProjectRecord3 records); no task
+	/// Builds the sources of every task of the given projects (ProjectEntity records); no task
 	/// starts before the scheduler's today.
 	/// </summary>
 	public void SetProjects(ArrayList projects)
 	{
 		Clear();
-		foreach (ProjectRecord3 project in projects)
+		foreach (ProjectEntity project in projects)
 		{
 			foreach (TaskRecord task in project.Tasks.CopyRecords())
 			{

@@ -632,7 +632,7 @@ public class ResourcePool : ScheduleRecordBase
 		/// <param name="businessObject">Record object.</param>
 		protected override void AssociateRecord(DataRecord businessObject) 
 		{				
-			ProjectRecord3 businessObj = (ProjectRecord3)businessObject;
+			ProjectEntity businessObj = (ProjectEntity)businessObject;
 			// Linking a project sets its pool foreign key. InvalidateCache then makes the next
 			// read pick up the change.
 			businessObj.ResourcePoolId = projectsUsingPool.PoolId;
@@ -642,7 +642,7 @@ public class ResourcePool : ScheduleRecordBase
 
 		protected override void BreakAssociation(DataRecord businessObject)
 		{
-			ProjectRecord3 businessObj = (ProjectRecord3)businessObject;
+			ProjectEntity businessObj = (ProjectEntity)businessObject;
 			businessObj.ResourcePoolId = Guid.Empty;
 			InvalidateCache();
 		}

@@ -23,7 +23,7 @@ using Dalriza.Achieve.PTA;
 	/// </remarks>
 	public partial class ResourceRecordBase : ScheduleRecordBase
 	{
-		private Calendar3 _cachedCalendar;
+		private CalendarRecord _cachedCalendar;
 		private Contact _cachedContact;
 		private ProjectTeamRoleCollection _projectTeamRoles;
 		private ResourceAvailabilityCollection _resourceAvailabilityRecords;
@@ -300,9 +300,9 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( ProjectRecord3 object1 in ((ProjectDataSet) database).Projects.SelectBase(selectCriteria))
+				foreach ( ProjectEntity object1 in ((ProjectDataSet) database).Projects.SelectBase(selectCriteria))
 				{
-					ProjectRecord3 otherProject = (ProjectRecord3) CopyRelatedRecord (object1, StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
+					ProjectEntity otherProject = (ProjectEntity) CopyRelatedRecord (object1, StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
 					if (null != otherProject)
 						otherProject.DefaultResourceId = otherResource.ResourceId;
@@ -721,7 +721,7 @@ using Dalriza.Achieve.PTA;
 		/// Gets the calendar object that this object has a reference to.
 		/// </summary>
 		/// <returns>Calendar that pertains to this object.</returns>
-		protected Calendar3 LoadCalendar ()
+		protected CalendarRecord LoadCalendar ()
 		{
 			object value = CalendarId;
 
@@ -750,7 +750,7 @@ using Dalriza.Achieve.PTA;
 		/// Gets or sets the calendar object that this object has a reference to.
 		/// </summary>
 		/// <value>Calendar that pertains to this object.</value>
-		public virtual Calendar3 Calendar
+		public virtual CalendarRecord Calendar
 		{
 			get { return LoadCalendar (); }
 			// Assigning null stores Guid.Empty, which the CalendarId setter writes as DBNull when
@@ -1106,7 +1106,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Applies the calendar's working time for the given date and the two adjustments.
 		/// </summary>
-		public TimeDuration ApplyCalendarHours(DateTime date, Calendar3 calendar, TimeDuration workTime, int firstAdjustment, int secondAdjustment)
+		public TimeDuration ApplyCalendarHours(DateTime date, CalendarRecord calendar, TimeDuration workTime, int firstAdjustment, int secondAdjustment)
 		{
 			// A null calendar leaves workTime unchanged. Both adjustments are always applied,
 			// first then second.
@@ -1210,14 +1210,14 @@ using Dalriza.Achieve.PTA;
 		/// Returns the calendar of this resource, creating one if there is none.
 		/// </summary>
 		/// <returns>Calendar object associated to this resource.</returns>
-		public Calendar3 EnsureCalendar()
+		public CalendarRecord EnsureCalendar()
 		{
-			Calendar3 cal = Calendar;
+			CalendarRecord cal = Calendar;
 			if (cal == null)
 			{
 				// The new calendar takes the resource's name. It is linked through CalendarId, so
 				// Calendar returns it on later reads.
-				cal = new Calendar3(Database);
+				cal = new CalendarRecord(Database);
 				cal.Name = this.ResourceName;
 				cal.TypedInformationForm();
 				Calendar = cal;

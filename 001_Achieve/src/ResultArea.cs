@@ -101,7 +101,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 	{
 		result.Add(this);
 
-		foreach (ProjectRecord3 project in this.Projects)
+		foreach (ProjectEntity project in this.Projects)
 		{
 			if (!project.HasParent)
 				project.CollectTreeItems(result);

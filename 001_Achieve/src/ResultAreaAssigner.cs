@@ -16,8 +16,8 @@ class ResultAreaAssigner
 	private System.Collections.ArrayList arrProjectsRemovedIds = new System.Collections.ArrayList();
 	private System.Collections.ArrayList arrTasksRemovedIds = new System.Collections.ArrayList();
 
-	private ProjectRecord3 objNewProject;
-	private ProjectRecord3 objOldProject;
+	private ProjectEntity objNewProject;
+	private ProjectEntity objOldProject;
 	private ResultArea objNewArea;
 
 	public ResultAreaAssigner(DocumentModel objProfile)
@@ -38,10 +38,10 @@ class ResultAreaAssigner
 	{
 		// The current project is the default parent, so cancelling the picker leaves every orphan
 		// under it.
-		ProjectRecord3 objOldProject = this.objProfile.GetCaptureProject(true);
+		ProjectEntity objOldProject = this.objProfile.GetCaptureProject(true);
 
 		//need to reset the result area parents of any results, tasks and projects
-		ProjectRecord3 objNewProject = objOldProject;
+		ProjectEntity objNewProject = objOldProject;
 		ResultArea objNewArea = null;
 
 
@@ -63,9 +63,9 @@ class ResultAreaAssigner
 			// kept.
 			if(AppInfo.ShowDialog(frmResultAreaRemove, null) == DialogResult.OK)
 			{
-				if(frmResultAreaRemove.GetActivePane() is ProjectRecord3)
+				if(frmResultAreaRemove.GetActivePane() is ProjectEntity)
 				{
-					objNewProject = ((ProjectDataSet)this.objProfile.GetDatabase()).Projects.FindById((object)((ProjectRecord3)frmResultAreaRemove.GetActivePane()).ProjectId);
+					objNewProject = ((ProjectDataSet)this.objProfile.GetDatabase()).Projects.FindById((object)((ProjectEntity)frmResultAreaRemove.GetActivePane()).ProjectId);
 				}
 				else if(frmResultAreaRemove.GetActivePane() is ResultArea)
 				{
@@ -105,8 +105,8 @@ class ResultAreaAssigner
 
 	public void PropagateResultArea()
 	{
-		ProjectRecord3 objNewProjectCopy = this.objNewProject;
-		ProjectRecord3 objOldProjectCopy = this.objOldProject;
+		ProjectEntity objNewProjectCopy = this.objNewProject;
+		ProjectEntity objOldProjectCopy = this.objOldProject;
 		ResultArea objNewAreaCopy = this.objNewArea;
 
 		// The stored old project is null until AssignResultArea has run, so the current project
@@ -122,7 +122,7 @@ class ResultAreaAssigner
         //Projects
         foreach (object objProjectId in arrProjectsRemovedIds)
         {
-            ProjectRecord3 objProject = ((ProjectDataSet)objProfile.GetDatabase()).Projects.FindById(objProjectId);
+            ProjectEntity objProject = ((ProjectDataSet)objProfile.GetDatabase()).Projects.FindById(objProjectId);
 
             if (objProject != null)
             {
@@ -180,7 +180,7 @@ class ResultAreaAssigner
 		{
 			System.Collections.ArrayList arrProjects = ((ProjectDataSet)this.objOptions).Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
 
-			foreach(ProjectRecord3 objProject in arrProjects)
+			foreach(ProjectEntity objProject in arrProjects)
 			{
 				//if valid parents and no longer will have parents if changes were applied (ie. parents removed)
 				if((!DataRecord.IsValidId(objProject.ParentId)) && !(DataRecord.IsValidId(objProject.ResultAreaId)))

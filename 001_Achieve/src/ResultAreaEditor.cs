@@ -166,11 +166,11 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		// appearance.
 		if ((object)gridBase == (object)m_gridResultAreaSubLinks)
 		{
-			ProjectRecord3 project = (ProjectRecord3)(object)row.Position;
+			ProjectEntity project = (ProjectEntity)(object)row.Position;
 			// The cell is checked first because the column may not exist in the grid layout.
 			if (project != null && row.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))
 			{
-				row.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(project.ScheduleStatus, CurrentDocument());
+				row.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")].Appearance.ForeColor = ProjectEntity.GetScheduleStatusColor(project.ScheduleStatus, CurrentDocument());
 			}
 		}
 	}
@@ -226,7 +226,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 
 	private void detailForm_RecordSaved(object sender, RecordDetailForm4 e)
 	{
-		ProjectRecord3 project = e.Record as ProjectRecord3;
+		ProjectEntity project = e.Record as ProjectEntity;
 		if (project != null)
 		{
 			// Project effort is recalculated after a project detail form saves; other record types

@@ -242,9 +242,9 @@ using System.Xml.Serialization;
 			{
 				RecordSelectCriteria projectCriteria = new RecordSelectCriteria( true );
 				projectCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( ProjectRecord3 child in databaseBase.Projects.SelectBase( projectCriteria ) )
+				foreach ( ProjectEntity child in databaseBase.Projects.SelectBase( projectCriteria ) )
 				{
-					ProjectRecord3 copy = (ProjectRecord3) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
+					ProjectEntity copy = (ProjectEntity) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
@@ -274,9 +274,9 @@ using System.Xml.Serialization;
 
 				RecordSelectCriteria dreamCriteria = new RecordSelectCriteria( true );
 				dreamCriteria.AddRecordIdFilter( "ResultAreaId" , RecordFilterOperator.Equals , RecordId );
-				foreach ( DreamGoal2 child in databaseBase.Dreams.SelectBase( dreamCriteria ) )
+				foreach ( DreamRecord child in databaseBase.Dreams.SelectBase( dreamCriteria ) )
 				{
-					DreamGoal2 copy = (DreamGoal2) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
+					DreamRecord copy = (DreamRecord) base.CopyRelatedRecord( child , "ResultAreaId" , swizzleList );
 					if ( copy != null ) copy.ResultAreaId = (System.Guid)newResultArea.RecordId;
 				}
 
@@ -1143,14 +1143,14 @@ using System.Xml.Serialization;
 						
 			protected override void AssociateRecord(DataRecord childRecord)
 			{
-				ProjectRecord3 newRecord = (ProjectRecord3) childRecord;
+				ProjectEntity newRecord = (ProjectEntity) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
 				InvalidateCache();
 			}
 
 			protected override void BreakAssociation(DataRecord childRecord)
 			{
-				ProjectRecord3 newRecord = (ProjectRecord3)childRecord;
+				ProjectEntity newRecord = (ProjectEntity)childRecord;
 				newRecord.ResultAreaId = Guid.Empty;
 				InvalidateCache();
 			}
@@ -1291,14 +1291,14 @@ using System.Xml.Serialization;
 						
 			protected override void AssociateRecord(DataRecord childRecord)
 			{
-				DreamGoal2 newRecord = (DreamGoal2) childRecord;
+				DreamRecord newRecord = (DreamRecord) childRecord;
 				newRecord.ResultAreaId = record.ResultAreaId;
 				InvalidateCache();
 			}
 
 			protected override void BreakAssociation(DataRecord childRecord)
 			{
-				DreamGoal2 newRecord = (DreamGoal2)childRecord;
+				DreamRecord newRecord = (DreamRecord)childRecord;
 				newRecord.ResultAreaId = Guid.Empty;
 				InvalidateCache();
 			}

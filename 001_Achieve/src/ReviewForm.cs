@@ -79,7 +79,7 @@ public class ReviewForm : System.Windows.Forms.Form
 
 		recs = ((DatabaseContext)Application.GetDatabase()).Tables.ProjectTable.SelectRecords(null);
 		projects.Clear();
-		foreach (ProjectRecord3 record in recs)
+		foreach (ProjectEntity record in recs)
 		{
 			string aType = record.Notes;
 			if (Application.GetDatabase().FilterDataObject(aType))
@@ -134,7 +134,7 @@ public class ReviewForm : System.Windows.Forms.Form
 		}
 		else if(recIndex < numTasks + numProjects)
 		{
-			ProjectRecord3 p = (ProjectRecord3)projects[recIndex - numTasks];
+			ProjectEntity p = (ProjectEntity)projects[recIndex - numTasks];
 			YourNameTextBox.Text = string.Format (global::Events.UI5151, recIndex + 1, numTot, p.Name);
 			ShowNotes(p.Notes);
 			return true;
@@ -178,7 +178,7 @@ public class ReviewForm : System.Windows.Forms.Form
 		}
 		else if(recIndex < numTasks + numProjects)
 		{
-			ProjectRecord3 p = (ProjectRecord3)projects[recIndex - numTasks];
+			ProjectEntity p = (ProjectEntity)projects[recIndex - numTasks];
 			p.Notes = ViewFactory.ConvertTextToHTML(notesText);
 		}
 		else if(recIndex < numTasks + numProjects + numContacts)

@@ -79,7 +79,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 		ProjectStatus status;
 		ProjectRecord progressNote;
 		GoalReviewSchedule schedule;
-		foreach (ProjectRecord3 proj in projects)
+		foreach (ProjectEntity proj in projects)
 			{
 			status = proj.Status;
 			if (DataRecord.GetPriorityRange(proj.Priority) != PriorityRange.None)
@@ -116,7 +116,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 		if (_index < _goals.Count)
 			{
 			ProjectRecord goal = (ProjectRecord)_goals[_index];
-			ProjectRecord3 proj = goal.Project;
+			ProjectEntity proj = goal.Project;
 			string title = (proj != null) ? proj.GetParentPathName(true, true) : goal.Title;
 			projectText.Text = string.Format(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉᓤᒚᓦ"), goal.PriorityText, title);
 			projectDefinitionText.Text = goal.Definition;

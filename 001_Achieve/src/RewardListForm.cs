@@ -34,7 +34,7 @@ public class RewardListForm : Form
 	{
 		this.InitializeComponent();
 		items = new ArrayList();
-		foreach (ProjectRecord3 project in projects)
+		foreach (ProjectEntity project in projects)
 		{
 			if (DataRecord.GetPriorityRange(project.Priority) != PriorityRange.D)
 			{

@@ -562,9 +562,9 @@ public class RiskRecord : ScheduleRecordBase
 
     // simple way to cache project
     private object cachedMasterProjectId;
-    private ProjectRecord3 cachedMasterProject;
+    private ProjectEntity cachedMasterProject;
 
-    protected ProjectRecord3 ResolveMasterProject()
+    protected ProjectEntity ResolveMasterProject()
     {
         object oprjid = ProjectId;
         if (cachedMasterProject != null)
@@ -588,7 +588,7 @@ public class RiskRecord : ScheduleRecordBase
         return cachedMasterProject;
     }
 
-    public virtual ProjectRecord3 MasterProject 
+    public virtual ProjectEntity MasterProject 
     {
         get { return ResolveMasterProject(); }
     }

@@ -112,7 +112,7 @@ public partial class ScheduleView
 	/// are scheduled again, then the week goes to the first appointment of the item from its
 	/// scheduled start on, which is selected.
 	/// </summary>
-	public void ShowItems(ProjectRecord3 project, TaskRecord task)
+	public void ShowItems(ProjectEntity project, TaskRecord task)
 	{
 		Model.ScheduleProjects();
 		RefreshSchedule();
@@ -140,7 +140,7 @@ public partial class ScheduleView
 		foreach (string format in e.Data.GetFormats())
 			record = record ?? e.Data.GetData(format);
 		TaskRecord task = record as TaskRecord;
-		ProjectRecord3 project = task != null ? task.Project : record as ProjectRecord3;
+		ProjectEntity project = task != null ? task.Project : record as ProjectEntity;
 		if (project == null)
 			return;
 		ProjectTaskChartArea block = new ProjectTaskChartArea(new Dalriza.WeekView.CompositeKey(task != null ? task.TaskId : project.ProjectId), task, project);
@@ -310,7 +310,7 @@ public partial class ScheduleView
 		System.Collections.ArrayList items = SelectedAppointments();
 		if (items.Count == 0)
 			return;
-		ProjectRecord3 project = param as ProjectRecord3;
+		ProjectEntity project = param as ProjectEntity;
 		if (project == null)
 			project = GridTaskView.PickProject(Model, ((AppointmentWeekViewItem)items[0]).DetailSyncEnabled.MasterProject, this);
 		if (project == null)

@@ -1360,8 +1360,8 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 
 		if ( oSelector != null )
 		{
-			if ( e.GetPassData() is ProjectRecord3 )
-				oSelector.SelectTaskInView( ( ProjectRecord3 )e.GetPassData() );
+			if ( e.GetPassData() is ProjectEntity )
+				oSelector.SelectTaskInView( ( ProjectEntity )e.GetPassData() );
 			else if ( e.GetPassData() is TaskRecord )
 				oSelector.SelectTaskById( ( ( TaskRecord )e.GetPassData() ).TaskId );
 		}

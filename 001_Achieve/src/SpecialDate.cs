@@ -12,7 +12,7 @@ using Dalriza.Record;
 /// </summary>
 public class SpecialDate : ScheduleRecordBase
 {
-	private Calendar3 cachedCalendar;
+	private CalendarRecord cachedCalendar;
 	private object cachedCalendarId;
 
 	/// <summary>
@@ -221,7 +221,7 @@ public class SpecialDate : ScheduleRecordBase
 	/// <summary>
 	/// The calendar this special date belongs to.
 	/// </summary>
-	public virtual Calendar3 Calendar
+	public virtual CalendarRecord Calendar
 	{
 		get
 		{

@@ -23,9 +23,9 @@ public partial class SpecialDatesForm : Form {
     /// Shows the given calendar: the calendars to base it on, its base calendar and its special
     /// dates (the base calendar's ones locked).
     /// </summary>
-    public void SetCalendar(Calendar3 calendar) {
+    public void SetCalendar(CalendarRecord calendar) {
         this.LoadCalendars();
-        this.baseCalendarEdit.SelectMatchingItem(((Calendar2)calendar).BaseCalendarId, -1);
+        this.baseCalendarEdit.SelectMatchingItem(((CalendarBase)calendar).BaseCalendarId, -1);
         this.LoadSpecialDates(calendar);
     }
 
@@ -35,7 +35,7 @@ public partial class SpecialDatesForm : Form {
     /// </summary>
     public static void EditBaseCalendar(DocumentModel document, IWin32Window owner) {
         ProjectDataSet database = document.GetDatabase();
-        Calendar3 calendar = Calendar3.GetBaseCalendar(database);
+        CalendarRecord calendar = CalendarRecord.GetBaseCalendar(database);
         using (SpecialDatesForm dialog = new SpecialDatesForm(document)) {
             dialog.SetCalendar(calendar);
             if (AppInfo.ShowDialog(dialog, owner) == DialogResult.OK) {
@@ -49,9 +49,9 @@ public partial class SpecialDatesForm : Form {
     /// given calendar.
     /// </summary>
     /// <param name="calendar"></param>
-    public void ApplyBaseCalendar(Calendar3 calendar) {
+    public void ApplyBaseCalendar(CalendarRecord calendar) {
         if (this.baseCalendarEdit.HasSelectedItem()) {
-            ((Calendar2)calendar).BaseCalendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
+            ((CalendarBase)calendar).BaseCalendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
         }
         this.SaveSpecialDates(calendar);
     }
@@ -83,7 +83,7 @@ public partial class SpecialDatesForm : Form {
     /// Adds the set of special dates from this calendar to the specific date
     /// array.
     /// </summary>
-    protected void LoadSpecialDates(Calendar3 calendar) {
+    protected void LoadSpecialDates(CalendarRecord calendar) {
         // Base calendar dates are loaded first as locked entries, then this calendar's own dates
         // are added, and one sort orders them all.
         this.regularDates.Clear();
@@ -108,7 +108,7 @@ public partial class SpecialDatesForm : Form {
     /// Replaces the locked dates in the specific date array with the special
     /// dates of the given base calendar.
     /// </summary>
-    protected void RefreshSpecialDates(Calendar3 calendar) {
+    protected void RefreshSpecialDates(CalendarRecord calendar) {
         // Locked entries are collected first and removed afterwards, because removing from an
         // ArrayList inside its own foreach throws InvalidOperationException.
         ArrayList removedList = new ArrayList();
@@ -141,7 +141,7 @@ public partial class SpecialDatesForm : Form {
     /// <summary>
     /// Gets all the dates in the dialog and places them into the calendar.
     /// </summary>
-    protected void SaveSpecialDates(Calendar3 ical) {
+    protected void SaveSpecialDates(CalendarRecord ical) {
         // Add the new special dates appropriately.
         SpecialDate entryAlreadyThere;
         SpecialDate sp;
@@ -396,7 +396,7 @@ public partial class SpecialDatesForm : Form {
             // SelectedValue is cast straight to Guid, which matches the calendar keys used in
             // ApplyBaseCalendar.
             Guid calendarId = (Guid)this.baseCalendarEdit.GetSelectedValue();
-            Calendar3 ical = this.module.GetDatabase().Calendars.FindById(calendarId);
+            CalendarRecord ical = this.module.GetDatabase().Calendars.FindById(calendarId);
             if (ical != null) {
                 this.RefreshSpecialDates(ical);
                 this.RefreshList();
@@ -479,7 +479,7 @@ public partial class SpecialDatesForm : Form {
     private void NewCalendarClick(object sender, EventArgs e) {
         // The calendar is created before the dialog opens and is not discarded here if the dialog
         // is cancelled.
-        Calendar3 ical = new Calendar3(this.module.GetDatabase());
+        CalendarRecord ical = new CalendarRecord(this.module.GetDatabase());
         using (SpecialDatesForm dialog = new SpecialDatesForm(this.module)) {
             dialog.SetCalendar(ical);
             if (AppInfo.ShowDialog(dialog, null) == DialogResult.OK) {

@@ -91,15 +91,15 @@ public partial class StepListForm : ChildViewBase
 		// Only the first selected record becomes the parent; any further selections are ignored.
 		ArrayList selection = contentView.GetSelectedRecords(true);
 
-		ProjectRecord3 parent = null;
+		ProjectEntity parent = null;
 		if (selection.Count > 0)
 		{
-			// Cast assumes every selected record in this grid is a ProjectRecord3 and throws
+			// Cast assumes every selected record in this grid is a ProjectEntity and throws
 			// otherwise.
-			parent = (ProjectRecord3)selection[0];
+			parent = (ProjectEntity)selection[0];
 		}
 
-		ProjectRecord3 newRecord = new ProjectRecord3(GetModel().GetDatabase());
+		ProjectEntity newRecord = new ProjectEntity(GetModel().GetDatabase());
 
 		// Made a goal before the command runs, so it is listed in this view.
 		newRecord.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
@@ -129,7 +129,7 @@ public partial class StepListForm : ChildViewBase
 	[Command((long)Dalriza.Achieve.Commands.FileNewDream)]
 	protected void OnFileNewDream(CommandInfo command)
 	{
-		ProjectRecord3 dream = new ProjectRecord3(GetModel().GetDatabase());
+		ProjectEntity dream = new ProjectEntity(GetModel().GetDatabase());
 		dream.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Dream;
 		base.ExecuteCommand(new CreateItemCommand("New Dream", dream));
 		OpenRecordForm(dream, true);
@@ -179,12 +179,12 @@ public partial class StepListForm : ChildViewBase
 			return;
 		}
 
-		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexAttachment, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
-		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexRecurring, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
-		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexNotes, mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
-		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexGoal, mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
-		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexDream, mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
-		gridIcons.SetNotificationImage(ProjectRecord3.ItemIndexPlanned, mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
+		gridIcons.SetNotificationImage(ProjectEntity.ItemIndexAttachment, mainForm.GetNotificationIcon(GridCellNotificationImages.Attachment));
+		gridIcons.SetNotificationImage(ProjectEntity.ItemIndexRecurring, mainForm.GetNotificationIcon(GridCellNotificationImages.Recurrence));
+		gridIcons.SetNotificationImage(ProjectEntity.ItemIndexNotes, mainForm.GetNotificationIcon(GridCellNotificationImages.Notes));
+		gridIcons.SetNotificationImage(ProjectEntity.ItemIndexGoal, mainForm.GetNotificationIcon(GridCellNotificationImages.Goal));
+		gridIcons.SetNotificationImage(ProjectEntity.ItemIndexDream, mainForm.GetNotificationIcon(GridCellNotificationImages.Dream));
+		gridIcons.SetNotificationImage(ProjectEntity.ItemIndexPlanned, mainForm.GetNotificationIcon(GridCellNotificationImages.Email));
 	}
 
     /// <summary>
@@ -220,8 +220,8 @@ public partial class StepListForm : ChildViewBase
 
 	protected override void GetRecordCellAppearancePriorityInfo(bool forRow, DataRecord rec, long columnId, ref int prio, ref bool done, ref bool deleted, ref bool multiple, ref bool open)
 	{
-		ProjectRecord3 rinf = rec as ProjectRecord3;
-		// Column 460 and records that are not ProjectRecord3 keep the values passed in by the
+		ProjectEntity rinf = rec as ProjectEntity;
+		// Column 460 and records that are not ProjectEntity keep the values passed in by the
 		// caller.
 		if ((rinf != null) && (columnId != 460L))
 		{
@@ -284,7 +284,7 @@ public partial class StepListForm : ChildViewBase
 
     protected override bool IsDeletingRecordWithChildren(DataRecord rec)
     {
-        ProjectRecord3 prj = rec as ProjectRecord3;
+        ProjectEntity prj = rec as ProjectEntity;
         if (prj != null)
         {
             // A project counts as having children if it has any child project or any task.

@@ -23,7 +23,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		base.LoadData(bLoad);
 
 		// The strategy text is reloaded on every LoadData call, not only when bLoad is true.
-		ProjectRecord3 outcome = TypedInformationForm;
+		ProjectEntity outcome = TypedInformationForm;
         m_tbStrategy.Text = outcome.Strategy;
 
 		// Matching projects are copied into the cloned connection, so grid edits work on the
@@ -50,7 +50,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		// The base save runs first. Then the strategy text is written to the record and the grid
 		// pushes its pending rows.
 		base.SaveData();
-        ProjectRecord3 outcome = TypedInformationForm;
+        ProjectEntity outcome = TypedInformationForm;
         outcome.Strategy = m_tbStrategy.Text;
 		m_gridTasks.UpdateData();
 	}

@@ -503,7 +503,7 @@ public class StrategyItem
 		set { this[9] = value; }
 	}//Decision
 
-	protected ProjectRecord3 cachedProject = null;
+	protected ProjectEntity cachedProject = null;
 	protected object cachedProjectId = null;
 
 	/// <summary>
@@ -511,7 +511,7 @@ public class StrategyItem
 	/// change forces a new lookup. With no database, the cache is left cleared and null is
 	/// returned.
 	/// </summary>
-	protected ProjectRecord3 LoadProject()
+	protected ProjectEntity LoadProject()
 	{
 		object projectIdField = this.ProjectId;
 
@@ -529,13 +529,13 @@ public class StrategyItem
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			this.cachedProject = (ProjectRecord3)((ProjectDataSet)database).Projects.FindById(projectIdField);
+			this.cachedProject = (ProjectEntity)((ProjectDataSet)database).Projects.FindById(projectIdField);
 			this.cachedProjectId = projectIdField;
 		}
 		return this.cachedProject;
 	}//LoadProject
 
-	public virtual ProjectRecord3 Project
+	public virtual ProjectEntity Project
 	{
 		get
 		{
@@ -955,12 +955,12 @@ public class ProjectCollection : DataViewRecordList
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
-		return new ProjectRecord3(aView, (DataViewRecordList)this);
+		return new ProjectEntity(aView, (DataViewRecordList)this);
 	}
 
 	protected override System.Type GetRecordComponentType()
 	{
-		return typeof(ProjectRecord3);
+		return typeof(ProjectEntity);
 	}
 
 	/// <summary>
@@ -969,7 +969,7 @@ public class ProjectCollection : DataViewRecordList
 	/// </summary>
 	protected override void AdjustNewRecord(DataRecord rec)
 	{
-		Project2 record = (Project2)rec;
+		ProjectBase record = (ProjectBase)rec;
 		if (DataRecord.IsValidId(this.DefaultResultAreaId))
 			record.ResultAreaId = (System.Guid)this.DefaultResultAreaId;
 		if (DataRecord.IsValidId(this.DefaultParentProjectId))

@@ -104,7 +104,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
     /// <summary>
     /// The project of the given name, made when there is none yet; null for no name.
     /// </summary>
-    protected ProjectRecord3 FindProject(string name)
+    protected ProjectEntity FindProject(string name)
     {
         if (string.IsNullOrEmpty(name))
         {
@@ -115,9 +115,9 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         ArrayList records = database.Projects.SelectBase(criteria);
         if (records.Count > 0)
         {
-            return (ProjectRecord3)records[0];
+            return (ProjectEntity)records[0];
         }
-        ProjectRecord3 project = new ProjectRecord3(database);
+        ProjectEntity project = new ProjectEntity(database);
         project.Name = name;
         return project;
     }
@@ -161,7 +161,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
             TaskRecord task = new TaskRecord(database);
             importTask.SyncTask(task, userOutlookPreferences, ref modified);
             // An Outlook task brings no project: it goes under the project the preferences name.
-            ProjectRecord3 project = FindProject(userOutlookPreferences.OutlookTaskImportProjectName);
+            ProjectEntity project = FindProject(userOutlookPreferences.OutlookTaskImportProjectName);
             if (project != null)
             {
                 task.ProjectId = project.ProjectId;
@@ -272,7 +272,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
                     CreateLink(SyncItemType.Task, SyncDirection.Export, task.TaskId, item.EntryId, item.LastModificationTime);
                 }
             }
-            foreach (ProjectRecord3 project in database.Projects.SelectBase(null))
+            foreach (ProjectEntity project in database.Projects.SelectBase(null))
             {
                 if (linked.ContainsKey(project.ProjectId) || project.IsGoalOrDream || (project.IsCompleted && !preferences.ExportCompletedTasksToOutlook) || !IsExportedTask(project, preferences))
                 {
@@ -328,7 +328,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
     public static bool IsExportedTask(DataRecord record, OutlookPreferences preferences)
     {
         TaskRecord task = record as TaskRecord;
-        ProjectRecord3 project = task != null ? task.Project : (ProjectRecord3)record;
+        ProjectEntity project = task != null ? task.Project : (ProjectEntity)record;
         if (task != null ? !preferences.IncludeTasksInTaskExport || (preferences.OnlyExportLeafTasks && task.GetChildRecords().Count > 0) : !preferences.IncludeProjectsInTaskExport)
         {
             return false;

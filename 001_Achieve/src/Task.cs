@@ -15,7 +15,7 @@ using Dalriza.Record;
 /// </summary>
 public class Task : ScheduleRecordBase
 {
-    private ProjectRecord3 cachedProject;
+    private ProjectEntity cachedProject;
     private object cachedProjectKey;
     private ResultArea cachedResultArea;
     private object cachedResultAreaKey;
@@ -342,9 +342,9 @@ public class Task : ScheduleRecordBase
         RecordSelectCriteria attachmentCriteria = new RecordSelectCriteria(true);
         attachmentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
         ArrayList attachmentRecords = ((ProjectDataSet)database).Attachments.SelectBase(attachmentCriteria);
-        foreach(Attachment2 attachment in attachmentRecords)
+        foreach(TaskAttachment attachment in attachmentRecords)
         {
-          Attachment2 attachmentCopy = (Attachment2)base.CopyRelatedRecord(attachment, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
+          TaskAttachment attachmentCopy = (TaskAttachment)base.CopyRelatedRecord(attachment, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (attachmentCopy != null)
           {
@@ -2211,7 +2211,7 @@ public class Task : ScheduleRecordBase
     /// object without a lookup. A changed key drops the cache and reloads. With no database the
     /// result is the cached project, or null.
     /// </summary>
-    protected ProjectRecord3 LoadProject()
+    protected ProjectEntity LoadProject()
     {
       object key = this.ProjectId;
       if(null != this.cachedProject)
@@ -2237,7 +2237,7 @@ public class Task : ScheduleRecordBase
       return this.cachedProject;
     }
 
-    public virtual ProjectRecord3 Project
+    public virtual ProjectEntity Project
     {
       get
       {
@@ -2828,14 +2828,14 @@ public class Task : ScheduleRecordBase
     /// </summary>
     protected override void AssociateRecord(DataRecord record)
     {
-      Attachment2 attachment = (Attachment2)record;
+      TaskAttachment attachment = (TaskAttachment)record;
       attachment.TaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
 
     protected override void BreakAssociation(DataRecord record)
     {
-      Attachment2 attachment = (Attachment2)record;
+      TaskAttachment attachment = (TaskAttachment)record;
       attachment.TaskId = Guid.Empty;
       this.InvalidateCache();
     }

@@ -222,7 +222,7 @@ public class TaskChooserEntry :
         return MatchesRecordFilter(task.Project, list, lookup);
     }
 
-    protected static bool MatchesRecordFilter(ProjectRecord3 project, ArrayList list, Hashtable lookup)
+    protected static bool MatchesRecordFilter(ProjectEntity project, ArrayList list, Hashtable lookup)
     {
         if (project == null)
         {

@@ -203,7 +203,7 @@ public class TaskChooserTaskEntry : TaskChooserEntry
 		double completion = task.PercentCompleted / 100.0;
 		double score = 100.0 * priorityFactor * options.GetLevelFactor(task.EffortLeft.TotalMinutes, false);
 		score += options.GetTaskStatusPenalty(completion, task.Status);
-		ProjectRecord3 project = task.Project;
+		ProjectEntity project = task.Project;
 		if (project != null)
 		{
 			score += options.GetProjectStatusPenalty(completion, project.Status);

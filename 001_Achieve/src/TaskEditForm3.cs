@@ -62,7 +62,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 	{
 		base.LoadData(refresh);
 
-		Metric3 metric = base.TypedInformationForm;
+		MetricRecord metric = base.TypedInformationForm;
 
 		this.titleEditor.Text = metric.Title;
 		this.ownerEditor.Text = metric.OwnerText;
@@ -83,7 +83,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 	{
 		base.SaveData();
 
-		Metric3 metric = base.TypedInformationForm;
+		MetricRecord metric = base.TypedInformationForm;
 
 		metric.Title = this.titleEditor.Text;
 		metric.Category = this.categoryEditor.Text;
@@ -440,10 +440,10 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		Guid selectedOwnerId;
 
 		// If the selection is cancelled, the current owner id and text are kept.
-		if(Metric3.SelectOwner(this.CurrentDocument(), out selectedOwnerId))
+		if(MetricRecord.SelectOwner(this.CurrentDocument(), out selectedOwnerId))
 		{
 			this.ownerId = selectedOwnerId;
-			this.ownerEditor.Text = Metric3.GetOwnerText(this.MainDatabaseConnection(), this.ownerId, MetricOwnerType.None);
+			this.ownerEditor.Text = MetricRecord.GetOwnerText(this.MainDatabaseConnection(), this.ownerId, MetricOwnerType.None);
 		}
 	}
 }

@@ -58,7 +58,7 @@ public partial class TaskItem
   /// <summary>
   /// Update the planner project from the Outlook data
   /// </summary>
-  protected void UpdateAchieveRecord(ProjectRecord3 rcmProject, OutlookTaskItem npcOutlookTask, OutlookPreferences robPreferences, ref bool resultWasModified)
+  protected void UpdateAchieveRecord(ProjectEntity rcmProject, OutlookTaskItem npcOutlookTask, OutlookPreferences robPreferences, ref bool resultWasModified)
   {
     try
     {
@@ -102,7 +102,7 @@ public partial class TaskItem
     return JoinCategories(npcTask.Project == null ? null : npcTask.Project.Name, robPreferences);
   }
 
-  protected string CalculateOutlookCategories(ProjectRecord3 npcProject, OutlookPreferences robPreferences)
+  protected string CalculateOutlookCategories(ProjectEntity npcProject, OutlookPreferences robPreferences)
   {
     return JoinCategories(npcProject.Name, robPreferences);
   }

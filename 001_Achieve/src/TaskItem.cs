@@ -82,7 +82,7 @@ public partial class TaskItem : IDisposable
   /// <summary>
   /// Writes the planner project into the Outlook record and saves it
   /// </summary>
-  public void PushProject(ProjectRecord3 npcProject, OutlookPreferences robPreferences)
+  public void PushProject(ProjectEntity npcProject, OutlookPreferences robPreferences)
   {
     WriteProjectFields(npcProject, outlookItem, robPreferences);
     outlookItem.Save();
@@ -117,7 +117,7 @@ public partial class TaskItem : IDisposable
   /// <param name="resultWasModified">Flag whether the planner data was modified</param>
   public void SynchronizeTask(DocumentModel npcDocument, DataRecord npcRecord, SyncRecord rlcLocalResult, OutlookPreferences robPreferences, ref bool resultWasModified)
   {
-    // Records that are neither a TaskRecord nor a ProjectRecord3 are skipped entirely, and the
+    // Records that are neither a TaskRecord nor a ProjectEntity are skipped entirely, and the
     // sync record is not touched.
     if (npcRecord is TaskRecord)
     {
@@ -164,9 +164,9 @@ public partial class TaskItem : IDisposable
       rlcLocalResult.LastSyncDate = DateTime.Now;
       rlcLocalResult.ReadyForSyncCleanup = false;
     }
-    else if (npcRecord is ProjectRecord3) 
+    else if (npcRecord is ProjectEntity) 
     {
-      ProjectRecord3 lclProject = (ProjectRecord3)npcRecord;
+      ProjectEntity lclProject = (ProjectEntity)npcRecord;
 
       // determine if changes exist
       bool lclSyncAchieveWins, lclSyncOutlookWins;
@@ -261,9 +261,9 @@ public partial class TaskItem : IDisposable
       rlcLocalResult.LastSyncDate = DateTime.Now;
       rlcLocalResult.ReadyForSyncCleanup = false;
     }
-    else if (npcRecord is ProjectRecord3)
+    else if (npcRecord is ProjectEntity)
     {
-      ProjectRecord3 lclProject = (ProjectRecord3)npcRecord;
+      ProjectEntity lclProject = (ProjectEntity)npcRecord;
 
       // determine if changes exist
       bool lclSyncAchieveWins, lclSyncOutlookWins;
@@ -331,7 +331,7 @@ public partial class TaskItem : IDisposable
   /// <param name="npcProject">Project record</param>
   /// <param name="rblAchieveWins">Flag whether the planner side wins</param>
   /// <param name="rblOutlookWins">Flag whether the Outlook side wins</param>
-  protected void CompareProjectTimes(SyncRecord npcLocalResult, ProjectRecord3 npcProject, out bool rblAchieveWins, out bool rblOutlookWins)
+  protected void CompareProjectTimes(SyncRecord npcLocalResult, ProjectEntity npcProject, out bool rblAchieveWins, out bool rblOutlookWins)
   {
     DateTime lclOutlookModificationTime = DateTime.MinValue;
     try
@@ -443,7 +443,7 @@ public partial class TaskItem : IDisposable
   /// Shows a form that asks the user how to resolve a conflict between a planner project and the Outlook task
   /// </summary>
   /// <returns>The resolution chosen by the user</returns>
-  protected OutlookSyncConflictResolution ShowProjectConflictDialog(DocumentModel npcDocument, ProjectRecord3 npcProject, SyncRecord rlcLocalResult, OutlookPreferences robPreferences)
+  protected OutlookSyncConflictResolution ShowProjectConflictDialog(DocumentModel npcDocument, ProjectEntity npcProject, SyncRecord rlcLocalResult, OutlookPreferences robPreferences)
   {
     // show form
     string lclMessage;
@@ -469,7 +469,7 @@ public partial class TaskItem : IDisposable
   /// <param name="npcTask">Planner project</param>
   /// <param name="rcmOutlookTask">Outlook record</param>
   /// <param name="robPreferences">User preferences for synchronization</param>
-  protected void WriteProjectFields(ProjectRecord3 npcTask, OutlookTaskItem rcmOutlookTask, OutlookPreferences robPreferences)
+  protected void WriteProjectFields(ProjectEntity npcTask, OutlookTaskItem rcmOutlookTask, OutlookPreferences robPreferences)
   {
     // A single outer try covers the whole method. An exception not caught by an inner try stops
     // the remaining assignments, but fields already set stay on the item, and the caller still
@@ -862,7 +862,7 @@ public partial class TaskItem : IDisposable
     StringBuilder lclBuilder = new StringBuilder();
 
     // attach the project namem if required
-    ProjectRecord3 lclProject = _task.Project;
+    ProjectEntity lclProject = _task.Project;
     if (lclProject != null)
     {
       switch (_prefs.TaskProjectNameEncodingType)
@@ -931,7 +931,7 @@ public partial class TaskItem : IDisposable
   /// <param name="_task">Project record</param>
   /// <param name="_prefs">User preferences</param>
   /// <returns></returns>
-  protected string BuildProjectSubject(ProjectRecord3 _task, OutlookPreferences _prefs)
+  protected string BuildProjectSubject(ProjectEntity _task, OutlookPreferences _prefs)
   {
     // Project subjects start from the project name alone; only priority encoding applies to them.
     StringBuilder lclBuilder = new StringBuilder(_task.Name);

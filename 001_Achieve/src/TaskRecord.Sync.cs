@@ -51,7 +51,7 @@ public partial class TaskRecord : IKeywordsAccessor
 	{
 		get
 		{
-			ProjectRecord3 project = Project;
+			ProjectEntity project = Project;
 			if (project != null)
 				return project.LAP;
 			return string.Empty;

@@ -8,7 +8,7 @@ using Dalriza.Record;
 
 /// <summary>
 /// A task of the task table, with the schedule and display logic the views use (the task
-/// counterpart of ProjectRecord3).
+/// counterpart of ProjectEntity).
 /// </summary>
 [Caption("Name")]
 public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormProvider
@@ -388,7 +388,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	{
 		get
 		{
-			ProjectRecord3 project = Project;
+			ProjectEntity project = Project;
 			if (project != null)
 				return project.Name;
 			return string.Empty;
@@ -638,7 +638,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	/// </summary>
 	public static Color GetScheduleColor(TaskScheduleStatus status, DocumentModel document)
 	{
-		return ProjectRecord3.GetScheduleStatusColor((ProjectScheduleStatus)(int)status, document);
+		return ProjectEntity.GetScheduleStatusColor((ProjectScheduleStatus)(int)status, document);
 	}
 
 	/// <summary>
@@ -646,7 +646,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	/// result area, and with copyValues takes the project's name, priority, status, effort and
 	/// dates.
 	/// </summary>
-	public void SetSourceProject(ProjectRecord3 project, bool copyValues)
+	public void SetSourceProject(ProjectEntity project, bool copyValues)
 	{
 		ProjectId = project.ProjectId;
 		ResultAreaId = project.ResultAreaId;
@@ -714,7 +714,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 		InvalidateSchedule(false);
 		if (notifyProject)
 		{
-			ProjectRecord3 project = Project;
+			ProjectEntity project = Project;
 			if (project != null)
 				project.SetPendingScheduleUpdate(true);
 		}
@@ -849,7 +849,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 
 	/// <summary>
 	/// The priority a task's row is drawn with: the lowest ranked of its own, its parent tasks' and
-	/// its project's effective priority (as ProjectRecord3.GetEffectivePriority, with the same scope
+	/// its project's effective priority (as ProjectEntity.GetEffectivePriority, with the same scope
 	/// flags). With checkTaskStatus a closed task keeps its own priority.
 	/// </summary>
 	public int GetDisplayAppearancePriority(bool goalAndResultAreaScope, bool priority4FollowsScope, bool checkTaskStatus)
@@ -941,7 +941,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	{
 		if (Attachments.Count != 1)
 			return false;
-		foreach (Attachment2 attachment in Attachments)
+		foreach (TaskAttachment attachment in Attachments)
 			System.Diagnostics.Process.Start(attachment.URL);
 		return true;
 	}

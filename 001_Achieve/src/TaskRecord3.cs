@@ -154,7 +154,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			case 1170 :
 				// Shows the project's effective priority, or an empty string when the task has no
 				// project.
-				ProjectRecord3 project = Task.Project;
+				ProjectEntity project = Task.Project;
 				if (project != null)
 				{
 					return project.GetEffectivePriority(false, false);

@@ -59,18 +59,18 @@ public class TaskRecordList : DataViewRecordList
 
 	protected override DataRecord CreateRecord( System.Data.DataRowView record_row )
 	{
-		return new Attachment2( record_row, this );
+		return new TaskAttachment( record_row, this );
 	}
 
 	protected override Type GetRecordComponentType()
 	{
-		return typeof(Attachment2);
+		return typeof(TaskAttachment);
 	}
 
 	protected override void AdjustNewRecord( DataRecord record )
 	{
 		// A valid default task id is set before the base adjustment runs.
-		Attachment2 activity = (Attachment2) record;
+		TaskAttachment activity = (TaskAttachment) record;
 
 		if ( DataRecord.IsValidId( DefaultTaskId ) )
 			activity.TaskId = (Guid) DefaultTaskId;

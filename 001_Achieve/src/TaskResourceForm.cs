@@ -276,7 +276,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		public bool IsRecordVisible(DataRecord record)
 		{
 			ProjectScheduleEntry entry = record as ProjectScheduleEntry;
-			ProjectRecord3 project = entry != null ? entry.GetProjectTask() : null;
+			ProjectEntity project = entry != null ? entry.GetProjectTask() : null;
 			if (project == null)
 				return true;
 			if (leafOnly && project.ChildProjects.Count > 0)
@@ -319,7 +319,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
             // current layout. Only that cell's fore colour changes; the rest of the row keeps the
             // base formatting applied above.
             if (record != null && record.GetProjectTask() != null && cellDisplayParams.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")))
-                cellDisplayParams.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")].Appearance.ForeColor = ProjectRecord3.GetScheduleStatusColor(record.GetProjectTask().ScheduleStatus, this.CurrentDocument());
+                cellDisplayParams.Row.Cells[StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜ")].Appearance.ForeColor = ProjectEntity.GetScheduleStatusColor(record.GetProjectTask().ScheduleStatus, this.CurrentDocument());
         }
 	}
 

@@ -11,7 +11,7 @@ using Dalriza.Record;
 /// </summary>
 public class TeamRole : ScheduleRecordBase
 {
-  private DreamGoal2 _dream;
+  private DreamRecord _dream;
   private object _dreamKey;
   private ProjectRecord2 _masterParentRole;
   private object _masterParentRoleKey;
@@ -355,7 +355,7 @@ public class TeamRole : ScheduleRecordBase
   /// The cached dream is returned only while the cached key still equals the current DreamId.
   /// Otherwise it is looked up again, and it stays null when the record has no database.
   /// </summary>
-  protected DreamGoal2 GetDreamCached()
+  protected DreamRecord GetDreamCached()
   {
     object key = DreamId;
     if (_dream != null)
@@ -687,7 +687,7 @@ public class TeamRole : ScheduleRecordBase
     }
   }
 
-  public virtual DreamGoal2 Dream
+  public virtual DreamRecord Dream
   {
     get { return GetDreamCached(); }
   }

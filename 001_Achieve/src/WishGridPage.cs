@@ -105,7 +105,7 @@ public class WishGridPage : ChildViewBase
             dialog.ExtraText = wish.Purpose;
             if (AppInfo.ShowDialog(dialog, null) != DialogResult.OK)
                 continue;
-            ProjectRecord3 converted = new ProjectRecord3(this.GetModel().GetDatabase());
+            ProjectEntity converted = new ProjectEntity(this.GetModel().GetDatabase());
             converted.ProjectType = type;
             converted.Name = dialog.NameText;
             converted.Description = dialog.NotesText;

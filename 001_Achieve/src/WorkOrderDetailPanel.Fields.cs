@@ -42,7 +42,7 @@ public partial class WorkOrderDetailPanel
 	protected override void SaveData()
 	{
 		base.SaveData();
-		ProjectRecord3 promise = base.TypedInformationForm;
+		ProjectEntity promise = base.TypedInformationForm;
 		promise.BillingInformation = this.m_ExtraTextArea.Text;
 		promise.Mileage = this.m_MileageEditor.Text;
 		promise.Company = this.m_CompanyEditor.Text;

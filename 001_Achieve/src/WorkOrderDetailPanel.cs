@@ -49,7 +49,7 @@ public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
 		base.LoadData(change);
 
 		// Retrieve the current data object
-		ProjectRecord3 promise = base.TypedInformationForm;
+		ProjectEntity promise = base.TypedInformationForm;
 		
 		// Each editor is overwritten from the record on every load, so nothing typed for an
 		// earlier record stays on screen.

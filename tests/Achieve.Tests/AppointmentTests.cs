@@ -84,7 +84,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             AppointmentRecord appointment = NewAppointment(model, "Site visit");
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             using (MainForm2 main = new MainForm2(model))
             {

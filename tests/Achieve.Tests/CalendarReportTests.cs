@@ -99,7 +99,7 @@ namespace Achieve.Tests
         public void ViewAppointmentTasks_SelectsTheAppointmentsTask()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "House";
             TaskRecord task = AddTask(model, project, "Paint the door");
             AppointmentRecord appointment = NewAppointment(model, "Painting");
@@ -145,7 +145,7 @@ namespace Achieve.Tests
         public void ProjectBlocks_ShowInTheWeekAndScheduleBlockSelectsTheTasksBlock()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
             project.Status = ProjectStatus.NotStarted;
@@ -186,7 +186,7 @@ namespace Achieve.Tests
         public void ProjectReport_ShowsTheProjectAndItsTasksAndIsSavedAndPrinted()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             AddTask(model, project, "Order tiles");
             AddTask(model, project, "Lay floor");
@@ -300,7 +300,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        private static TaskRecord AddTask(DocumentModel model, ProjectRecord3 project, string name)
+        private static TaskRecord AddTask(DocumentModel model, ProjectEntity project, string name)
         {
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = name;

@@ -21,7 +21,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            Metric3 metric = new Metric3(db);
+            MetricRecord metric = new MetricRecord(db);
             metric.Title = "Running";
             metric.Type = MetricType.Total;
             metric.ContributionTargetType = MetricContributionTargetType.ByWeekday;

@@ -46,12 +46,12 @@ namespace Achieve.Tests
         public void ProjectForm_IssuesPageListsTheProjectsIssues()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             IssueRecord issue = new IssueRecord(model.GetDatabase());
             issue.ProjectId = project.ProjectId;
             issue.Summary = "Tiles late";
-            ProjectRecord3 other = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity other = new ProjectEntity(model.GetDatabase());
             IssueRecord otherIssue = new IssueRecord(model.GetDatabase());
             otherIssue.ProjectId = other.ProjectId;
             otherIssue.Summary = "Not this one";
@@ -71,7 +71,7 @@ namespace Achieve.Tests
         public void GoalForm_DetailsPageShowsTheGoalAndSavesItsName()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Learn Gaelic";
             using (GoalMainForm form = new GoalMainForm(model, goal.ProjectId, false))
             {

@@ -49,7 +49,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 goal = new ProjectRecord3(db);
+            ProjectEntity goal = new ProjectEntity(db);
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             string title = goal.GetOrCreateGoalRecord(true).Title;
@@ -132,7 +132,7 @@ namespace Achieve.Tests
         public void ProgressChart_RewardListAndDateRangeDialogs()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             MetricTrackingGroup reward = new MetricTrackingGroup(model.GetDatabase());

@@ -20,7 +20,7 @@ namespace Achieve.Tests
         private sealed class Doc
         {
             public DocumentModel Model = new DocumentModel();
-            public ProjectRecord3 Goal, Project;
+            public ProjectEntity Goal, Project;
             public TaskRecord Task;
             public ResultArea Area;
             public Contact Contact;
@@ -37,10 +37,10 @@ namespace Achieve.Tests
         {
             Doc doc = new Doc();
             ProjectDataSet db = doc.Model.GetDatabase();
-            doc.Goal = new ProjectRecord3(db);
+            doc.Goal = new ProjectEntity(db);
             doc.Goal.Name = "Get fit";
             doc.Goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
-            doc.Project = new ProjectRecord3(db);
+            doc.Project = new ProjectEntity(db);
             doc.Project.Name = "Kitchen";
             doc.Task = new TaskRecord(db);
             doc.Task.Name = "Buy wood";
@@ -297,7 +297,7 @@ namespace Achieve.Tests
             note.Title = "Ideas";
             FileItemRecordWithDefaults item = new FileItemRecordWithDefaults(db);
             item.Title = "Tax papers";
-            Metric3 metric = new Metric3(db);
+            MetricRecord metric = new MetricRecord(db);
             metric.Title = "Weight";
             MainForm2 main = OpenMain(doc.Model);
             try

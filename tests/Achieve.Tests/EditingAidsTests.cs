@@ -21,9 +21,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
-            new ProjectRecord3(db).Name = "Plant garden";
+            new ProjectEntity(db).Name = "Plant garden";
             MainForm2 main = Show(model);
             try
             {

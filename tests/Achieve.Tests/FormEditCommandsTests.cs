@@ -32,7 +32,7 @@ namespace Achieve.Tests
         public void ProjectForm_PickupRecordAndDrop_MovesOrCopiesTheRiskWhereItIsDropped()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             RiskRecord late = new RiskRecord(model.GetDatabase());
             late.ProjectId = project.ProjectId;

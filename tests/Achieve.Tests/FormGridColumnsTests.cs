@@ -54,7 +54,7 @@ namespace Achieve.Tests
         public void ProjectForm_StakeholdersPageShowsTheStakeholdersColumnsWithValues()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             Stakeholder landlord = new Stakeholder(model.GetDatabase());
             landlord.ProjectId = project.ProjectId;
@@ -78,7 +78,7 @@ namespace Achieve.Tests
         public void HiddenAndMovedColumns_ComeBackAfterSaveAndReopen()
         {
             DocumentModel model = NewDocument();
-            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
+            new ProjectEntity(model.GetDatabase()).Name = "Build shed";
             GridLayout layout = model.GetGridLayout(2L);
             layout.GetSortField("Description").SetVisible(false);
             System.Collections.Hashtable positions = new System.Collections.Hashtable();
@@ -112,7 +112,7 @@ namespace Achieve.Tests
         public void MasterOutline_ShowsAnUnsetDeadlineEmpty()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Buy wood";
@@ -150,7 +150,7 @@ namespace Achieve.Tests
         public void ProjectWithoutPriority_ShowsNoPriorityText()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             Assert.Equal(string.Empty, project.PriorityText);
             project.PriorityText = "B5";

@@ -13,7 +13,7 @@ namespace Achieve.Tests
     public class FormGridUndoTests
     {
         /// <summary>The project form on its Risks page, the risk's row active and selected in the focused grid.</summary>
-        private static RecordGrid OpenOnRisks(MainForm2 main, ProjectRecord3 project, out BaseDocumentForm form)
+        private static RecordGrid OpenOnRisks(MainForm2 main, ProjectEntity project, out BaseDocumentForm form)
         {
             RecordGrid grid;
             form = OpenRisks(main, project, out grid);
@@ -24,9 +24,9 @@ namespace Achieve.Tests
         }
 
         /// <summary>A project of a new document with one risk, Late delivery.</summary>
-        private static ProjectRecord3 ProjectWithRisk(DocumentModel model)
+        private static ProjectEntity ProjectWithRisk(DocumentModel model)
         {
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             RiskRecord risk = new RiskRecord(model.GetDatabase());
             risk.ProjectId = project.ProjectId;
@@ -40,7 +40,7 @@ namespace Achieve.Tests
         public void ProjectForm_RiskTitleTyped_UndoPutsItBackAndRedoMakesItAgain()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = ProjectWithRisk(model);
+            ProjectEntity project = ProjectWithRisk(model);
             using (MainForm2 main = Show(model))
             {
                 BaseDocumentForm form;
@@ -65,7 +65,7 @@ namespace Achieve.Tests
         public void ProjectForm_RiskRowDeleted_UndoBringsItBack()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = ProjectWithRisk(model);
+            ProjectEntity project = ProjectWithRisk(model);
             using (MainForm2 main = Show(model))
             {
                 BaseDocumentForm form;

@@ -25,7 +25,7 @@ namespace Achieve.Tests
         public void ProjectForm_RemovePriorityGapsAndReprioritizeUnique_RenumberTheRisks()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             RiskRecord[] risks = new RiskRecord[4];
             int[] priorities = { 2, 5, 5, 9 };

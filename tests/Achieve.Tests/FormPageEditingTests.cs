@@ -87,7 +87,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 project = new ProjectRecord3(db);
+            ProjectEntity project = new ProjectEntity(db);
             project.Name = "Kitchen";
             foreach (string name in new[] { "Ann", "Bob" })
             {
@@ -121,7 +121,7 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             ResultArea area = new ResultArea(db);
             area.Name = "Home";
-            ProjectRecord3 project = new ProjectRecord3(db);
+            ProjectEntity project = new ProjectEntity(db);
             project.Name = "Kitchen";
             project.ResultAreaId = area.ResultAreaId;
             DataRow row = db.Strategies.Table.NewRow();
@@ -159,7 +159,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 goal = new ProjectRecord3(db);
+            ProjectEntity goal = new ProjectEntity(db);
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             StrategyRecord quiet = new StrategyRecord(db);

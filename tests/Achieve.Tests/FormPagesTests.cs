@@ -16,17 +16,17 @@ namespace Achieve.Tests
     public class FormPagesTests
     {
         private DocumentModel model = new DocumentModel();
-        private ProjectRecord3 goal, project;
+        private ProjectEntity goal, project;
         private TaskRecord task;
 
         /// <summary>A goal, a project with a task and a contact; each table owned by one of them gets a row of it.</summary>
         public FormPagesTests()
         {
             ProjectDataSet db = model.GetDatabase();
-            goal = new ProjectRecord3(db);
+            goal = new ProjectEntity(db);
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
-            project = new ProjectRecord3(db);
+            project = new ProjectEntity(db);
             project.Name = "Kitchen";
             task = new TaskRecord(db);
             task.Name = "Buy wood";

@@ -130,7 +130,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_AddItemRowsInItsGrids_AreKeptForTheProject()
         {
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             MainForm2 main = OpenMain();
             try
@@ -156,7 +156,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoalForm_AddItemRowsInItsGrids_AreKeptForTheGoal()
         {
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             object goalId = goal.GetOrCreateGoalRecord(true).GoalId;
@@ -251,7 +251,7 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             FileItemRecordWithDefaults item = new FileItemRecordWithDefaults(db);
             item.Title = "Tax papers";
-            Metric3 metric = new Metric3(db);
+            MetricRecord metric = new MetricRecord(db);
             metric.Title = "Weight";
             TimeChart chart = new TimeChart(db);
             chart.Name = "Work week";
@@ -304,7 +304,7 @@ namespace Achieve.Tests
         /// <summary>The project form on the Risks page, its one risk row selected in the focused grid.</summary>
         private BaseDocumentForm OpenOnRisk(MainForm2 main, out RecordGrid grid)
         {
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             RiskRecord risk = new RiskRecord(model.GetDatabase());
             risk.ProjectId = project.ProjectId;

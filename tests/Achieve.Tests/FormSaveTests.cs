@@ -20,7 +20,7 @@ namespace Achieve.Tests
         {
             AchieveApplication.InitializeEngine();
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = new MainForm2(model))
             {

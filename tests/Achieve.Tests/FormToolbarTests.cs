@@ -17,7 +17,7 @@ namespace Achieve.Tests
         public void ToolClickOnTheProjectForm_SwitchesItToTheGoalForm()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
             using (MainForm2 main = new MainForm2(model))
             {
@@ -38,7 +38,7 @@ namespace Achieve.Tests
         {
             AchieveApplication.InitializeEngine();
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
             using (MainForm2 main = new MainForm2(model))
             {
@@ -59,7 +59,7 @@ namespace Achieve.Tests
         public void OpenSelectedItemsInTheFileMenu_OpensTheSelectedProjectsForm()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             System.IO.File.Delete(ModelApplication.Instance.GetLayoutFileName());
             using (MainForm2 main = new MainForm2(model))

@@ -18,7 +18,7 @@ namespace Achieve.Tests
         public void ProjectForm_OpensFromTheProjectListAndSavesTheName()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = new MainForm2(model))
             {
@@ -116,7 +116,7 @@ namespace Achieve.Tests
             using (MainForm2 main = new MainForm2(model))
             {
                 main.Show();
-                ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+                ProjectEntity project = new ProjectEntity(model.GetDatabase());
                 project.Name = "Garden";
                 project.ProjectBlockSize = 4;
                 ViewContainerForm projects = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Projects);
@@ -149,7 +149,7 @@ namespace Achieve.Tests
         public void Reminders_DueMetricReminderIsListedInTheRemindersWindow()
         {
             DocumentModel model = NewDocument();
-            Metric3 metric = new Metric3(model.GetDatabase());
+            MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weigh in";
             metric.ReminderTime = DateTime.Now.AddMinutes(-5);
             metric.HasReminder = true;
@@ -171,7 +171,7 @@ namespace Achieve.Tests
         public void Reminders_SnoozedReminderComesDueAgainAndDismissedOneIsSwitchedOff()
         {
             DocumentModel model = NewDocument();
-            Metric3 metric = new Metric3(model.GetDatabase());
+            MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weigh in";
             metric.ReminderTime = DateTime.Now.AddMinutes(-5);
             metric.HasReminder = true;
@@ -201,7 +201,7 @@ namespace Achieve.Tests
         public void AdvancedFind_FindsTheProjectAndOpensItsForm()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Paint the fence";
             using (MainForm2 main = new MainForm2(model))
             {
@@ -229,7 +229,7 @@ namespace Achieve.Tests
         public void ProjectForm_GoalFormCommandReopensTheProjectInTheGoalForm()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
             RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
             Field<TextBox>(Field<ProjectGeneralPage>(form, "__fclassDisplay"), "nameBox").Text = "Run two marathons";

@@ -65,7 +65,7 @@ namespace Achieve.Tests
         public void QuickTaskEntry_AddsEachLineAsATaskOfTheProject()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             MainForm2 main = OpenMain(model);
             Assert.True(main.RouteCommand(new CommandInfo("ToolsQuickTaskEntry", (long)Commands.ToolsQuickTaskEntry), CommandHandleCode.Execute, null));

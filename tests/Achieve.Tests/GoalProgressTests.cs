@@ -22,7 +22,7 @@ namespace Achieve.Tests
         public void GoalProgress_PrintButtonPrintsAndCloseButtonClosesTheChart()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             goal.GetOrCreateGoalRecord(true).ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Weekly;

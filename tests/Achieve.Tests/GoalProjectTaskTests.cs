@@ -13,10 +13,10 @@ namespace Achieve.Tests
         public void GoalWithProjectAndTasksIsReadBackWithItsLinks()
         {
             ProjectDataSet database = new ProjectDataSet();
-            ProjectRecord3 goal = new ProjectRecord3(database);
+            ProjectEntity goal = new ProjectEntity(database);
             goal.Name = "Run a marathon";
             goal.ProjectType = ProjectGoalType.Goal;
-            ProjectRecord3 project = new ProjectRecord3(database);
+            ProjectEntity project = new ProjectEntity(database);
             project.Name = "Training plan";
             Assert.True(project.TrySetParentProject(goal));
             TaskRecord task = new TaskRecord(database);
@@ -27,8 +27,8 @@ namespace Achieve.Tests
             subtask.ProjectId = project.ProjectId;
             subtask.ParentTaskId = task.TaskId;
 
-            ProjectRecord3 readGoal = database.Projects.FindById(goal.ProjectId);
-            ProjectRecord3 readProject = database.Projects.FindById(project.ProjectId);
+            ProjectEntity readGoal = database.Projects.FindById(goal.ProjectId);
+            ProjectEntity readProject = database.Projects.FindById(project.ProjectId);
             TaskRecord readTask = database.Tasks.FindById(task.TaskId);
             TaskRecord readSubtask = database.Tasks.FindById(subtask.TaskId);
 
@@ -51,7 +51,7 @@ namespace Achieve.Tests
         public void CompletedTaskBringsItsProjectBackOnSchedule()
         {
             ProjectDataSet database = new ProjectDataSet();
-            ProjectRecord3 project = new ProjectRecord3(database);
+            ProjectEntity project = new ProjectEntity(database);
             project.Name = "Move house";
             TaskRecord late = new TaskRecord(database);
             late.Name = "Cancel the lease";
@@ -80,7 +80,7 @@ namespace Achieve.Tests
         public void ProjectClonedFromTemplateGetsItsOwnTasksAndSubprojects()
         {
             ProjectDataSet database = new ProjectDataSet();
-            ProjectRecord3 template = new ProjectRecord3(database);
+            ProjectEntity template = new ProjectEntity(database);
             template.Name = "Monthly report";
             TaskRecord gather = new TaskRecord(database);
             gather.Name = "Gather figures";
@@ -88,11 +88,11 @@ namespace Achieve.Tests
             TaskRecord write = new TaskRecord(database);
             write.Name = "Write summary";
             write.ProjectId = template.ProjectId;
-            ProjectRecord3 review = new ProjectRecord3(database);
+            ProjectEntity review = new ProjectEntity(database);
             review.Name = "Review";
             review.ParentProjectId = template.ProjectId;
 
-            ProjectRecord3 copy = (ProjectRecord3)template.CopyDeep(new Hashtable());
+            ProjectEntity copy = (ProjectEntity)template.CopyDeep(new Hashtable());
 
             Assert.NotEqual(template.ProjectId, copy.ProjectId);
             Assert.Equal("Monthly report", copy.Name);
@@ -109,7 +109,7 @@ namespace Achieve.Tests
             Assert.Contains("Gather figures", names);
             Assert.Contains("Write summary", names);
             Assert.Single(copy.ChildProjects);
-            Assert.Equal("Review", ((ProjectRecord3)copy.ChildProjects[0]).Name);
+            Assert.Equal("Review", ((ProjectEntity)copy.ChildProjects[0]).Name);
             Assert.Equal(2, template.Tasks.Count);
             Assert.Single(template.ChildProjects);
         }

@@ -20,8 +20,8 @@ namespace Achieve.Tests
     {
         private ResultArea area;
         private MotivationWish wish;
-        private ProjectRecord3 goal;
-        private ProjectRecord3 project;
+        private ProjectEntity goal;
+        private ProjectEntity project;
         private TaskRecord task;
 
         private DocumentModel NewDocument()
@@ -35,11 +35,11 @@ namespace Achieve.Tests
             wish = new MotivationWish(db);
             wish.Title = "Run a marathon";
             wish.ResultAreaId = area.ResultAreaId;
-            goal = new ProjectRecord3(db);
+            goal = new ProjectEntity(db);
             goal.Name = "Get fit";
             goal.ProjectType = ProjectGoalType.Goal;
             goal.ResultAreaId = area.ResultAreaId;
-            project = new ProjectRecord3(db);
+            project = new ProjectEntity(db);
             project.Name = "Build shed";
             project.ResultAreaId = area.ResultAreaId;
             task = new TaskRecord(db);
@@ -141,8 +141,8 @@ namespace Achieve.Tests
                 MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
                 Run(main, Commands.WishActionsConvertToGoal);
                 ChildViewBase goals = Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals);
-                ProjectRecord3 converted = null;
-                foreach (ProjectRecord3 shown in Shown(goals))
+                ProjectEntity converted = null;
+                foreach (ProjectEntity shown in Shown(goals))
                     if (shown.Name == "Run a marathon")
                         converted = shown;
                 Assert.NotNull(converted);

@@ -24,7 +24,7 @@ namespace Achieve.Tests
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             model = new DocumentModel();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             task = new TaskRecord(model.GetDatabase());
             task.Name = "Water plants";
@@ -53,7 +53,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_SetRecurrenceStoresAWeeklyRule()
         {
-            ProjectRecord3 project = task.Project;
+            ProjectEntity project = task.Project;
             project.PlannedStartDate = Start;
             using (MainForm2 main = Show(model))
             {
@@ -99,7 +99,7 @@ namespace Achieve.Tests
         [Fact]
         public void DreamForm_ProjectFormToolTurnsItIntoAProject()
         {
-            ProjectRecord3 dream = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity dream = new ProjectEntity(model.GetDatabase());
             dream.Name = "Sail round Skye";
             dream.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Dream;
             using (MainForm2 main = Show(model))
@@ -122,7 +122,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoalRecord_DatesSetAreReadBack()
         {
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Run a marathon";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             ProjectRecord record = goal.GetOrCreateGoalRecord(true);
@@ -142,7 +142,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoalForm_NewObstacleRowShowsAfterReopening()
         {
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             using (MainForm2 main = Show(model))

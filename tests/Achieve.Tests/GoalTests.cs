@@ -44,7 +44,7 @@ namespace Achieve.Tests
         public void GoalProgress_RewardsListsTheGoalsOpenRewardAndAwardsIt()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             goal.Priority = 10;
@@ -81,7 +81,7 @@ namespace Achieve.Tests
         public void GoalTree_DeleteKeyDeletesTheSelectedGoalAndUndoBringsItBack()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             System.Guid goalId = goal.ProjectId;
@@ -106,10 +106,10 @@ namespace Achieve.Tests
         public void GoalForm_OpeningAMetricRowOpensTheMetricForm()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
-            Metric3 metric = new Metric3(model.GetDatabase());
+            MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weight";
             metric.OwnerId = goal.ProjectId;
             using (MainForm2 main = Show(model))

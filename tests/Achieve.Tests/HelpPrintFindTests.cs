@@ -25,9 +25,9 @@ namespace Achieve.Tests
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Zebra task";
             new TaskRecord(model.GetDatabase()).Name = "Other task";
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Zebra project";
-            new ProjectRecord3(model.GetDatabase()).Name = "Other project";
+            new ProjectEntity(model.GetDatabase()).Name = "Other project";
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Zebra";
             new Contact(model.GetDatabase()).LastName = "Other";

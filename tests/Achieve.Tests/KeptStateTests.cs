@@ -61,7 +61,7 @@ namespace Achieve.Tests
         public void MasterOutlineZoomed_PrintPreviewPagesNameTheZoomedItem()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             TaskRecord wood = new TaskRecord(model.GetDatabase());
             wood.Name = "Buy wood";
@@ -147,7 +147,7 @@ namespace Achieve.Tests
         {
             AchieveApplication.InitializeEngine();
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = MainWindowDriver.Show(model))
             {

@@ -111,7 +111,7 @@ namespace Achieve.Tests
         public void PlanningWizards_GoalProgressReviewsTheGoalsDue()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = ProjectGoalType.Goal;
             goal.Priority = 10;

@@ -17,8 +17,8 @@ namespace Achieve.Tests
     public class LinkDeferTemplateActionsTests
     {
         private ResultArea area;
-        private ProjectRecord3 project;
-        private ProjectRecord3 other;
+        private ProjectEntity project;
+        private ProjectEntity other;
         private TaskRecord task;
         private TaskRecord next;
 
@@ -30,10 +30,10 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             area = new ResultArea(db);
             area.Name = "Home";
-            project = new ProjectRecord3(db);
+            project = new ProjectEntity(db);
             project.Name = "Build shed";
             project.ResultAreaId = area.ResultAreaId;
-            other = new ProjectRecord3(db);
+            other = new ProjectEntity(db);
             other.Name = "Paint house";
             other.ResultAreaId = area.ResultAreaId;
             task = new TaskRecord(db);
@@ -57,7 +57,7 @@ namespace Achieve.Tests
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, other.ProjectId);
                 ArrayList selected = view.GetSelectedRecords();
                 Assert.Single(selected);
-                Assert.Equal(other.ProjectId, ((ProjectRecord3)selected[0]).ProjectId);
+                Assert.Equal(other.ProjectId, ((ProjectEntity)selected[0]).ProjectId);
             }
         }
 
@@ -118,8 +118,8 @@ namespace Achieve.Tests
                 Run(main, Commands.FileNewProjectFromTemplate, project);
                 Assert.Equal(projects + 1, db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
                 Assert.Equal(tasks + 2, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);
-                ProjectRecord3 copy = null;
-                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                ProjectEntity copy = null;
+                foreach (ProjectEntity p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (p.Name == "Build shed" && p.ProjectId != project.ProjectId)
                         copy = p;
                 Assert.NotNull(copy);
@@ -144,8 +144,8 @@ namespace Achieve.Tests
                 grid.ActivateRow(grid.FindRowById(other.ProjectId, grid.Rows, true));
                 CommandInfo create = new CommandInfo("OutlineCreateProjectFromTemplate", (long)Commands.OutlineCreateProjectFromTemplate);
                 Assert.True(window.View.RouteCommand(create, CommandHandleCode.Execute, project));
-                ProjectRecord3 copy = null;
-                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                ProjectEntity copy = null;
+                foreach (ProjectEntity p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (p.Name == "Build shed" && p.ProjectId != project.ProjectId)
                         copy = p;
                 Assert.NotNull(copy);

@@ -17,8 +17,8 @@ namespace Achieve.Tests
     public class ListActionsTests
     {
         private ResultArea area;
-        private ProjectRecord3 project;
-        private ProjectRecord3 other;
+        private ProjectEntity project;
+        private ProjectEntity other;
         private TaskRecord task;
 
         private DocumentModel NewDocument()
@@ -29,10 +29,10 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             area = new ResultArea(db);
             area.Name = "Home";
-            project = new ProjectRecord3(db);
+            project = new ProjectEntity(db);
             project.Name = "Build shed";
             project.ResultAreaId = area.ResultAreaId;
-            other = new ProjectRecord3(db);
+            other = new ProjectEntity(db);
             other.Name = "Paint house";
             other.ResultAreaId = area.ResultAreaId;
             task = new TaskRecord(db);
@@ -97,8 +97,8 @@ namespace Achieve.Tests
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsConvertToProject);
-                ProjectRecord3 converted = null;
-                foreach (ProjectRecord3 p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                ProjectEntity converted = null;
+                foreach (ProjectEntity p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (p.Name == "Buy wood")
                         converted = p;
                 Assert.NotNull(converted);

@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ListColumnsTests
     {
-        private ProjectRecord3 project;
+        private ProjectEntity project;
         private TaskRecord task;
 
         private DocumentModel NewDocument()
@@ -25,7 +25,7 @@ namespace Achieve.Tests
                 new AchieveApplication();
             DocumentModel model = new DocumentModel();
             ProjectDataSet db = model.GetDatabase();
-            project = new ProjectRecord3(db);
+            project = new ProjectEntity(db);
             project.Name = "Paint the fence";
             task = new TaskRecord(db);
             task.Name = "Buy paint";
@@ -97,7 +97,7 @@ namespace Achieve.Tests
                 RecordGrid projects = OpenGrid(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects);
                 Assert.DoesNotContain("Description", VisibleKeys(projects));
                 Assert.Contains("Name", VisibleKeys(projects));
-                ProjectRecord3 other = new ProjectRecord3(model.GetDatabase());
+                ProjectEntity other = new ProjectEntity(model.GetDatabase());
                 other.Name = "Fix the roof";
                 model.UpdateDocumentViews(null, DocumentChangeLevel.Database);
                 Application.DoEvents();

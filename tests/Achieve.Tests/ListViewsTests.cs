@@ -18,7 +18,7 @@ namespace Achieve.Tests
         {
             ArrayList names = new ArrayList();
             foreach (UltraGridRow row in grid.Rows)
-                names.Add(grid.GetRecord(row) is TaskRecord ? ((TaskRecord)grid.GetRecord(row)).Name : ((ProjectRecord3)grid.GetRecord(row)).Name);
+                names.Add(grid.GetRecord(row) is TaskRecord ? ((TaskRecord)grid.GetRecord(row)).Name : ((ProjectEntity)grid.GetRecord(row)).Name);
             names.Sort();
             SortedList columns = new SortedList();
             foreach (UltraGridColumn column in grid.DisplayLayout.Bands[0].Columns)
@@ -37,8 +37,8 @@ namespace Achieve.Tests
         public void ProjectList_ViewsShowTheActiveProjectsInTheirColumns()
         {
             DocumentModel model = NewDocument();
-            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
-            ProjectRecord3 fence = new ProjectRecord3(model.GetDatabase());
+            new ProjectEntity(model.GetDatabase()).Name = "Build shed";
+            ProjectEntity fence = new ProjectEntity(model.GetDatabase());
             fence.Name = "Paint fence";
             ProjectGridView.CompleteProject(fence);
             using (MainForm2 main = Show(model))

@@ -17,8 +17,8 @@ namespace Achieve.Tests
     public class MainWindowCommandsTests
     {
         private ResultArea area;
-        private ProjectRecord3 project;
-        private ProjectRecord3 other;
+        private ProjectEntity project;
+        private ProjectEntity other;
         private TaskRecord task;
         private TaskRecord subtask;
 
@@ -30,10 +30,10 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             area = new ResultArea(db);
             area.Name = "Home";
-            project = new ProjectRecord3(db);
+            project = new ProjectEntity(db);
             project.Name = "Build shed";
             project.ResultAreaId = area.ResultAreaId;
-            other = new ProjectRecord3(db);
+            other = new ProjectEntity(db);
             other.Name = "Paint house";
             other.ResultAreaId = area.ResultAreaId;
             task = new TaskRecord(db);
@@ -46,9 +46,9 @@ namespace Achieve.Tests
             return model;
         }
 
-        private ProjectRecord3 FindProject(DocumentModel model, string name)
+        private ProjectEntity FindProject(DocumentModel model, string name)
         {
-            foreach (ProjectRecord3 p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+            foreach (ProjectEntity p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                 if (p.Name == name)
                     return p;
             return null;
@@ -64,7 +64,7 @@ namespace Achieve.Tests
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsConvertToProject);
-                ProjectRecord3 converted = FindProject(model, "Buy wood");
+                ProjectEntity converted = FindProject(model, "Buy wood");
                 Assert.NotNull(converted);
                 Assert.Equal(project.ProjectId, converted.ParentProjectId);
                 Assert.Equal(converted.ProjectId, subtask.ProjectId);
@@ -138,7 +138,7 @@ namespace Achieve.Tests
                 Answer<SpecialDatesForm>(dialog => { shown = true; dialog.DialogResult = DialogResult.OK; });
                 Run(main, Commands.ToolsChangeWorkingTime);
                 Assert.True(shown);
-                Calendar3 calendar = Calendar3.GetBaseCalendar(model.GetDatabase());
+                CalendarRecord calendar = CalendarRecord.GetBaseCalendar(model.GetDatabase());
                 Assert.NotNull(calendar);
                 Assert.True(calendar.IsBaseCalendar);
             }
@@ -196,7 +196,7 @@ namespace Achieve.Tests
             {
                 Run(main, Commands.FileNewDream);
                 int dreams = 0;
-                foreach (ProjectRecord3 p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                foreach (ProjectEntity p in model.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (p.ProjectType == ProjectGoalType.Dream)
                         dreams++;
                 Assert.Equal(1, dreams);

@@ -18,7 +18,7 @@ namespace Achieve.Tests
     internal static class MainWindowDriver
     {
         /// <summary>The project form on its Risks page, its grid focused.</summary>
-        internal static BaseDocumentForm OpenRisks(MainForm2 main, ProjectRecord3 project, out RecordGrid grid)
+        internal static BaseDocumentForm OpenRisks(MainForm2 main, ProjectEntity project, out RecordGrid grid)
         {
             Run(main, Commands.ViewGotoProjects);
             BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(project, false);

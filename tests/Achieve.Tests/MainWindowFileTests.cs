@@ -32,7 +32,7 @@ namespace Achieve.Tests
                 .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
             DocumentModel model = new DocumentModel();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 project = new ProjectRecord3(db);
+            ProjectEntity project = new ProjectEntity(db);
             project.Name = "Build shed";
             task = new TaskRecord(db);
             task.Name = "Buy wood";

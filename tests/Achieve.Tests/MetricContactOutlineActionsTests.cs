@@ -71,12 +71,12 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            Metric3 metric = new Metric3(db);
+            MetricRecord metric = new MetricRecord(db);
             metric.Title = "Running";
             metric.Type = MetricType.Cumulative;
             metric.ContributionTargetType = MetricContributionTargetType.Default;
             metric.DefaultContributionTarget = 5;
-            ProjectRecord3 goalProject = new ProjectRecord3(db);
+            ProjectEntity goalProject = new ProjectEntity(db);
             goalProject.Name = "Fitness";
             goalProject.ProjectType = ProjectGoalType.Goal;
             ProjectRecord goal = ProjectRecord.FromProject(goalProject);
@@ -195,9 +195,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
-            ProjectRecord3 house = new ProjectRecord3(db);
+            ProjectEntity house = new ProjectEntity(db);
             house.Name = "Paint house";
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";
@@ -236,7 +236,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";
@@ -248,8 +248,8 @@ namespace Achieve.Tests
             {
                 MainWindow window = OpenOutline(main, wood.TaskId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsConvertToProject));
-                ProjectRecord3 woodProject = null, fitGoal = null;
-                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                ProjectEntity woodProject = null, fitGoal = null;
+                foreach (ProjectEntity p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (p.Name == "Buy wood")
                         woodProject = p;
                 Assert.NotNull(woodProject);
@@ -259,7 +259,7 @@ namespace Achieve.Tests
 
                 Select(window.View, fit.TaskId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsConvertToGoal));
-                foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+                foreach (ProjectEntity p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                     if (p.Name == "Get fit")
                         fitGoal = p;
                 Assert.NotNull(fitGoal);
@@ -284,7 +284,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";
@@ -322,7 +322,7 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             ResultArea area = new ResultArea(db);
             area.Name = "Home";
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             shed.ResultAreaId = area.ResultAreaId;
             using (MainForm2 main = Show(model))

@@ -15,8 +15,8 @@ namespace Achieve.Tests
     public class NewProjectDetailsTests
     {
         private ResultArea area;
-        private ProjectRecord3 template;
-        private ProjectRecord3 other;
+        private ProjectEntity template;
+        private ProjectEntity other;
 
         private DocumentModel NewDocument()
         {
@@ -26,10 +26,10 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             area = new ResultArea(db);
             area.Name = "Home";
-            template = new ProjectRecord3(db);
+            template = new ProjectEntity(db);
             template.Name = "Build shed";
             template.ResultAreaId = area.ResultAreaId;
-            other = new ProjectRecord3(db);
+            other = new ProjectEntity(db);
             other.Name = "Paint house";
             other.ResultAreaId = area.ResultAreaId;
             TaskRecord task = new TaskRecord(db);
@@ -53,9 +53,9 @@ namespace Achieve.Tests
             });
         }
 
-        private ProjectRecord3 FindCopy(ProjectDataSet db, string name)
+        private ProjectEntity FindCopy(ProjectDataSet db, string name)
         {
-            foreach (ProjectRecord3 p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+            foreach (ProjectEntity p in db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
                 if (p.Name == name && p.ProjectId != template.ProjectId && p.ProjectId != other.ProjectId)
                     return p;
             return null;
@@ -86,7 +86,7 @@ namespace Achieve.Tests
                 });
                 Assert.True(main.RouteCommand(new CommandInfo("FileNewProjectFromTemplate", (long)Commands.FileNewProjectFromTemplate), CommandHandleCode.Execute, null));
                 Application.DoEvents();
-                ProjectRecord3 copy = FindCopy(db, "Build barn");
+                ProjectEntity copy = FindCopy(db, "Build barn");
                 Assert.NotNull(copy);
                 Assert.Equal(other.ProjectId, copy.ParentProjectId);
                 Assert.Equal("B2", copy.PriorityText);
@@ -123,7 +123,7 @@ namespace Achieve.Tests
                 CommandInfo create = new CommandInfo("OutlineCreateProjectFromTemplate", (long)Commands.OutlineCreateProjectFromTemplate);
                 Assert.True(window.View.RouteCommand(create, CommandHandleCode.Execute, null));
                 Application.DoEvents();
-                ProjectRecord3 copy = FindCopy(db, "Raised beds");
+                ProjectEntity copy = FindCopy(db, "Raised beds");
                 Assert.NotNull(copy);
                 Assert.Equal(garden.ResultAreaId, copy.ResultAreaId);
                 Assert.Equal(Guid.Empty, copy.ParentProjectId);

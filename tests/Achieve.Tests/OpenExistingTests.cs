@@ -59,10 +59,10 @@ namespace Achieve.Tests
         public void ExistingRow_OpensItsInformationFormInGoalProjectAndTaskViews()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = ProjectGoalType.Goal;
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Buy wood";
@@ -123,7 +123,7 @@ namespace Achieve.Tests
         public void PlanningWizards_GoalProgressReviewsTheGoalsDue()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = ProjectGoalType.Goal;
             goal.Priority = 10;

@@ -45,7 +45,7 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             ResultArea health = new ResultArea(db);
             health.Name = "Health";
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             TaskRecord[] tasks = new TaskRecord[4];
             string[] names = { "Buy wood", "Buy nails", "Walk", "Stretch" };
@@ -95,7 +95,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";

@@ -12,7 +12,7 @@ namespace Achieve.Tests
             ProjectDataSet database = new ProjectDataSet();
             ResultArea area = new ResultArea(database);
             area.Name = "Health";
-            ProjectRecord3 project = new ProjectRecord3(database);
+            ProjectEntity project = new ProjectEntity(database);
             project.Name = "Run a marathon";
             project.ResultAreaId = area.ResultAreaId;
             TaskRecord shoes = new TaskRecord(database);

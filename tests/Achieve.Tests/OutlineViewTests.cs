@@ -20,7 +20,7 @@ namespace Achieve.Tests
             ProjectDataSet database = model.GetDatabase();
             ResultArea area = new ResultArea(database);
             area.Name = "Health";
-            ProjectRecord3 project = new ProjectRecord3(database);
+            ProjectEntity project = new ProjectEntity(database);
             project.Name = "Run a marathon";
             project.ResultAreaId = area.ResultAreaId;
             TaskRecord shoes = new TaskRecord(database);
@@ -56,7 +56,7 @@ namespace Achieve.Tests
         public void HomeOverview_DefineProjectsLinkRunsTheProjectCaptureWizard()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
             using (MainForm2 form = OpenMainForm(model))
             {
@@ -96,7 +96,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = new DocumentModel();
             ProjectDataSet database = model.GetDatabase();
-            ProjectRecord3 project = new ProjectRecord3(database);
+            ProjectEntity project = new ProjectEntity(database);
             project.Name = "Run a marathon";
             TaskRecord shoes = new TaskRecord(database);
             shoes.Name = "Buy shoes";

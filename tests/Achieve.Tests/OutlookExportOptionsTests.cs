@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// <summary>The Outlook task export options of Tools > Outlook Synchronization > Options.</summary>
     public class OutlookExportOptionsTests
     {
-        private static TaskRecord NewTask(DocumentModel model, string name, int priority, ProjectRecord3 project, TaskRecord parent)
+        private static TaskRecord NewTask(DocumentModel model, string name, int priority, ProjectEntity project, TaskRecord parent)
         {
             TaskRecord task = new TaskRecord(model.Database);
             task.Name = name;
@@ -28,9 +28,9 @@ namespace Achieve.Tests
             return task;
         }
 
-        private static ProjectRecord3 NewProject(DocumentModel model, string name, int priority, ProjectSensitivity sensitivity)
+        private static ProjectEntity NewProject(DocumentModel model, string name, int priority, ProjectSensitivity sensitivity)
         {
-            ProjectRecord3 project = new ProjectRecord3(model.Database);
+            ProjectEntity project = new ProjectEntity(model.Database);
             project.Name = name;
             project.Priority = priority;
             project.Sensitivity = sensitivity;
@@ -72,10 +72,10 @@ namespace Achieve.Tests
                 options.OnlyExportLeafTasks = true;
                 options.ExportPersonalPTs = false;
                 options.IncludeProjectsInTaskExport = true;
-                ProjectRecord3 house = NewProject(model, "House", 150, ProjectSensitivity.Normal);
+                ProjectEntity house = NewProject(model, "House", 150, ProjectSensitivity.Normal);
                 TaskRecord paint = NewTask(model, "Paint the house", 250, house, null);
                 NewTask(model, "Buy brushes", 250, house, paint);
-                ProjectRecord3 garden = NewProject(model, "Garden", 10, ProjectSensitivity.Personal);
+                ProjectEntity garden = NewProject(model, "Garden", 10, ProjectSensitivity.Personal);
                 NewTask(model, "Water plants", 10, garden, null);
                 NewTask(model, "File taxes", 10, null, null);
                 NewTask(model, "Sort socks", 250, null, null);

@@ -27,7 +27,7 @@ namespace Achieve.Tests
             Resource me = (Resource)resources[0];
             foreach (string name in new[] { "Garden", "Shed" })
             {
-                ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+                ProjectEntity project = new ProjectEntity(model.GetDatabase());
                 project.Name = name;
                 project.Priority = 10;
                 project.Status = name == "Shed" ? ProjectStatus.Postponed : ProjectStatus.NotStarted;
@@ -66,7 +66,7 @@ namespace Achieve.Tests
             model.IssueResourceCheck();
             ArrayList resources = new ArrayList();
             model.GetUserResources().AddResources(resources);
-            ProjectRecord3 garden = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity garden = new ProjectEntity(model.GetDatabase());
             garden.Name = "Garden";
             garden.DefaultResourceId = ((Resource)resources[0]).ResourceId;
             MainForm2 main = Show(model);
@@ -99,7 +99,7 @@ namespace Achieve.Tests
         public void NextActionCapture_HideCompletedHidesTheCompletedTask()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             foreach (string name in new[] { "Buy wood", "Clear site" })
             {
@@ -135,7 +135,7 @@ namespace Achieve.Tests
         public void NextActionCapture_FilterChangeAsksNoSaveOnClose()
         {
             DocumentModel model = NewDocument();
-            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
+            new ProjectEntity(model.GetDatabase()).Name = "Build shed";
             MainForm2 main = Show(model);
             string asked = "";
             EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal && f.Visible) { asked += f.Text; f.Close(); break; } };

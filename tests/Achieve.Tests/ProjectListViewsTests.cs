@@ -16,7 +16,7 @@ namespace Achieve.Tests
         {
             ArrayList names = new ArrayList();
             foreach (UltraGridRow row in grid.Rows)
-                names.Add(((ProjectRecord3)grid.GetRecord(row)).Name);
+                names.Add(((ProjectEntity)grid.GetRecord(row)).Name);
             names.Sort();
             return string.Join(",", (string[])names.ToArray(typeof(string)));
         }
@@ -27,8 +27,8 @@ namespace Achieve.Tests
         public void ProjectList_ShowsTheProjectsByTheirCompletedState()
         {
             DocumentModel model = NewDocument();
-            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
-            ProjectRecord3 fence = new ProjectRecord3(model.GetDatabase());
+            new ProjectEntity(model.GetDatabase()).Name = "Build shed";
+            ProjectEntity fence = new ProjectEntity(model.GetDatabase());
             fence.Name = "Paint fence";
             ProjectGridView.CompleteProject(fence);
             using (MainForm2 main = Show(model))

@@ -22,7 +22,7 @@ namespace Achieve.Tests
                 new AchieveApplication();
             DocumentModel model = new DocumentModel();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 template = new ProjectRecord3(db);
+            ProjectEntity template = new ProjectEntity(db);
             template.Name = "Build shed";
             for (int i = 0; i < 6; i++)
             {

@@ -47,7 +47,7 @@ namespace Achieve.Tests
         public void ProjectReport_TakesItsTemplatesFromTheProgramFolderAndKeepsTheProject()
         {
             ProjectDataSet document = new ProjectDataSet();
-            ProjectRecord3 project = new ProjectRecord3(document);
+            ProjectEntity project = new ProjectEntity(document);
             ProjectReport report = new ProjectReport();
             string template = report.GetTemplate(report.GetTemplateName());
             Assert.Equal(Application.StartupPath, Path.GetDirectoryName(template));

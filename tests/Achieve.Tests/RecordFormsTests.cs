@@ -62,7 +62,7 @@ namespace Achieve.Tests
         public void SpecialDatesForm_ListsTheCalendarsDatesAndRemovesOne()
         {
             DocumentModel model = new DocumentModel();
-            Calendar3 calendar = new Calendar3(model.GetDatabase());
+            CalendarRecord calendar = new CalendarRecord(model.GetDatabase());
             SpecialDate holiday = new SpecialDate(model.GetDatabase());
             holiday.Calendar = calendar;
             holiday.StartDate = new DateTime(2024, 12, 25);
@@ -87,7 +87,7 @@ namespace Achieve.Tests
         public void ProjectReport2_UsesFileTemplatesAndTheDateFormatAndKeepsTheMetric()
         {
             ProjectDataSet database = new ProjectDataSet();
-            Metric3 metric = new Metric3(database);
+            MetricRecord metric = new MetricRecord(database);
             MetricReport report = new MetricReport();
             Assert.False(report.GetUseStringTemplate());
             Assert.EndsWith(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, report.GetSubReportTemplate());
@@ -100,14 +100,14 @@ namespace Achieve.Tests
         public void ProgressChartForm_ListsTheReviewedGoalsAndKeepsItsCheckBoxes()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 reviewed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity reviewed = new ProjectEntity(model.GetDatabase());
             reviewed.Name = "Get fit";
             reviewed.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             reviewed.GetOrCreateGoalRecord(true).ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Weekly;
-            ProjectRecord3 unreviewed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity unreviewed = new ProjectEntity(model.GetDatabase());
             unreviewed.Name = "Learn Spanish";
             unreviewed.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
-            ProjectRecord3 plain = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity plain = new ProjectEntity(model.GetDatabase());
             plain.Name = "Paint the fence";
             bool allBefore = model.MasterContext.Preferences.ShowTaskTracker2AllTasks;
             try
@@ -151,7 +151,7 @@ namespace Achieve.Tests
         public void GoalMainForm_ShowsTheGoalAndItsTeamRolesAndSavesItsName()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             TeamRoleRecord role = new TeamRoleRecord(model.GetDatabase());
@@ -174,7 +174,7 @@ namespace Achieve.Tests
         public void DetailForm_AddsAndOrdersTheGoalsImages()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             using (DetailForm dialog = new DetailForm(model.GetDatabase(), goal.ProjectId))
             {

@@ -44,7 +44,7 @@ namespace Achieve.Tests
         public void MetricForm_RemoveRecurrence_SwitchesTheRecurrenceOff()
         {
             DocumentModel model = NewDocument();
-            Metric3 metric = new Metric3(model.GetDatabase());
+            MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weigh in";
             metric.SetRecurrence(new RecurrenceRule(DateTime.Today));
             using (MainForm2 main = Show(model))

@@ -15,7 +15,7 @@ namespace Achieve.Tests
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             DocumentModel document = new DocumentModel();
-            Metric3 metric = new Metric3(document.GetDatabase());
+            MetricRecord metric = new MetricRecord(document.GetDatabase());
             metric.Title = "Weigh in";
             metric.HasReminder = true;
             MainForm2 main = MainWindowDriver.Show(document);

@@ -85,7 +85,7 @@ namespace Achieve.Tests
         public void ViewTasksInTheRemindersWindow_ShowsTheTasksOfTheRemindedTasksProject()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";

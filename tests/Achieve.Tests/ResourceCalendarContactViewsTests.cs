@@ -211,7 +211,7 @@ namespace Achieve.Tests
         public void Metrics_ListsTheMetrics()
         {
             DocumentModel model = new DocumentModel();
-            Metric3 metric = new Metric3(model.GetDatabase());
+            MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weight";
             MainForm2 main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoMetrics);

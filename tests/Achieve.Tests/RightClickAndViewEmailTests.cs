@@ -31,7 +31,7 @@ namespace Achieve.Tests
         public void OutlineRightClick_CompleteCompletesTheTask()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Shed";
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Buy wood";
@@ -57,7 +57,7 @@ namespace Achieve.Tests
 
         private static TaskRecord BlockScheduledTask(DocumentModel model)
         {
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
             project.Status = ProjectStatus.NotStarted;

@@ -65,9 +65,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
-            ProjectRecord3 garden = new ProjectRecord3(db);
+            ProjectEntity garden = new ProjectEntity(db);
             garden.Name = "Garden";
             TaskRecord nails = new TaskRecord(db);
             nails.Name = "Buy nails";
@@ -98,7 +98,7 @@ namespace Achieve.Tests
         public void ProjectForm_DragRiskOntoRisk_MovesUnderItAndCtrlDragCopies()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             RiskRecord late = new RiskRecord(model.GetDatabase());
             late.ProjectId = project.ProjectId;

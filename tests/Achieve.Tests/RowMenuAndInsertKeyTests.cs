@@ -54,9 +54,9 @@ namespace Achieve.Tests
             wood.Name = "Buy wood";
             TaskRecord nails = new TaskRecord(db);
             nails.Name = "Buy nails";
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
-            ProjectRecord3 garden = new ProjectRecord3(db);
+            ProjectEntity garden = new ProjectEntity(db);
             garden.Name = "Plant garden";
             using (MainForm2 main = Show(model))
             {
@@ -113,7 +113,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             Microsoft.Office.Interop.Outlook.Application.StoreFile = null;
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             Dalriza.Achieve.Sync.SyncRecordBase link = new SyncRecord(model.GetDatabase());
             link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;

@@ -33,11 +33,11 @@ namespace Achieve.Tests
         {
             DocumentModel document = new DocumentModel();
             ProjectDataSet database = document.GetDatabase();
-            ProjectRecord3 urgent = new ProjectRecord3(database);
+            ProjectEntity urgent = new ProjectEntity(database);
             urgent.Name = "Urgent";
             urgent.Priority = 5;
             urgent.Status = Dalriza.Achieve.PTA.ProjectStatus.NotStarted;
-            ProjectRecord3 later = new ProjectRecord3(database);
+            ProjectEntity later = new ProjectEntity(database);
             later.Name = "Later";
             later.Priority = 150;
             later.Status = Dalriza.Achieve.PTA.ProjectStatus.NotStarted;
@@ -62,7 +62,7 @@ namespace Achieve.Tests
         {
             DocumentModel document = new DocumentModel();
             ProjectDataSet database = document.GetDatabase();
-            Metric3 metric = new Metric3(database);
+            MetricRecord metric = new MetricRecord(database);
             metric.Title = "Weigh in";
             metric.HasReminder = true;
 
@@ -97,11 +97,11 @@ namespace Achieve.Tests
             resource.WorkHoursFriday = 8 * 60;
             resource.WorkHoursSaturday = 0;
             resource.WorkHoursSunday = 0;
-            ProjectRecord3 project = new ProjectRecord3(database);
+            ProjectEntity project = new ProjectEntity(database);
             project.Name = "Garden";
             project.Status = Dalriza.Achieve.PTA.ProjectStatus.NotStarted;
             project.DefaultResourceId = resource.ResourceId;
-            ProjectRecord3 other = new ProjectRecord3(database);
+            ProjectEntity other = new ProjectEntity(database);
             other.Name = "Someone else's";
             DateTime weekStart = new DateTime(2030, 3, 4);
             ProjectCollection projects = new ProjectCollection(database, null);
@@ -148,7 +148,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static TaskRecord AddTask(ProjectDataSet database, ProjectRecord3 project, int priority, int minutes)
+        private static TaskRecord AddTask(ProjectDataSet database, ProjectEntity project, int priority, int minutes)
         {
             TaskRecord task = new TaskRecord(database);
             task.Name = project.Name + " task";

@@ -16,7 +16,7 @@ namespace Achieve.Tests
     public class TeamTabTests
     {
         /// <summary>The project's form, opened from the project list, on its Team page; the page's grid.</summary>
-        private static RecordGrid OpenTeam(ChildViewBase list, ProjectRecord3 project, out RecordDetailForm4 form)
+        private static RecordGrid OpenTeam(ChildViewBase list, ProjectEntity project, out RecordDetailForm4 form)
         {
             form = (RecordDetailForm4)list.OpenRecordForm(project, false);
             Application.DoEvents();
@@ -34,7 +34,7 @@ namespace Achieve.Tests
         public void ProjectForm_RoleTypedOnTheTeamPageIsKept()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             using (MainForm2 main = Show(model))
             {

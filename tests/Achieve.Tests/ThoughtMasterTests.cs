@@ -22,7 +22,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             foreach (string name in new[] { "Get fit", "Read more" })
             {
-                ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+                ProjectEntity goal = new ProjectEntity(model.GetDatabase());
                 goal.Name = name;
                 goal.ProjectType = ProjectGoalType.Goal;
                 goal.GetOrCreateGoalRecord(true);

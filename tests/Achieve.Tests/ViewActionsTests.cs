@@ -75,9 +75,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
-            ProjectRecord3 house = new ProjectRecord3(db);
+            ProjectEntity house = new ProjectEntity(db);
             house.Name = "Paint house";
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";
@@ -120,11 +120,11 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3[] rows = new ProjectRecord3[3];
+            ProjectEntity[] rows = new ProjectEntity[3];
             string[] names = { "Build shed", "Paint house", "Plant trees" };
             for (int i = 0; i < 3; i++)
             {
-                rows[i] = new ProjectRecord3(db);
+                rows[i] = new ProjectEntity(db);
                 rows[i].Name = names[i];
                 rows[i].Priority = i + 1;
             }
@@ -157,7 +157,7 @@ namespace Achieve.Tests
                 reopened = SaveAndReopen(model);
             }
             Assert.Equal(4, reopened.Projects.GetAllRecords().Count);
-            ProjectRecord3 moved = (ProjectRecord3)reopened.Projects.FindById(rows[1].ProjectId);
+            ProjectEntity moved = (ProjectEntity)reopened.Projects.FindById(rows[1].ProjectId);
             Assert.False(DataRecord.IsValidId(moved.ParentProjectId));
         }
 
@@ -183,9 +183,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            ProjectRecord3 fit = new ProjectRecord3(db);
+            ProjectEntity fit = new ProjectEntity(db);
             fit.Name = "Get fit";
-            ProjectRecord3 shed = new ProjectRecord3(db);
+            ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
@@ -198,7 +198,7 @@ namespace Achieve.Tests
                 Assert.Equal(ProjectGoalType.Project, fit.ProjectType);
                 model.UndoManager.Redo();
                 ProjectDataSet reopened = SaveAndReopen(model);
-                Assert.Equal(ProjectGoalType.Goal, ((ProjectRecord3)reopened.Projects.FindById(fit.ProjectId)).ProjectType);
+                Assert.Equal(ProjectGoalType.Goal, ((ProjectEntity)reopened.Projects.FindById(fit.ProjectId)).ProjectType);
 
                 MainWindowDriver.ClickMenu(list, Commands.OutlineActionsConvertToProject.ToString());
                 Assert.Equal(ProjectGoalType.Project, fit.ProjectType);
@@ -245,7 +245,7 @@ namespace Achieve.Tests
                 MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
                 MainWindowDriver.ClickMenu(wishes, Commands.WishActionsConvertToDream.ToString());
                 ProjectDataSet reopened = SaveAndReopen(model);
-                ProjectRecord3 dream = (ProjectRecord3)Assert.Single(reopened.Projects.GetAllRecords());
+                ProjectEntity dream = (ProjectEntity)Assert.Single(reopened.Projects.GetAllRecords());
                 Assert.Equal("See Japan", dream.Name);
                 Assert.Equal(ProjectGoalType.Dream, dream.ProjectType);
             }
@@ -258,9 +258,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            Metric3 metric = new Metric3(db);
+            MetricRecord metric = new MetricRecord(db);
             metric.Title = "Running";
-            ProjectRecord3 goalProject = new ProjectRecord3(db);
+            ProjectEntity goalProject = new ProjectEntity(db);
             goalProject.Name = "Fitness";
             goalProject.ProjectType = ProjectGoalType.Goal;
             ProjectRecord goal = ProjectRecord.FromProject(goalProject);
@@ -274,7 +274,7 @@ namespace Achieve.Tests
                 });
                 MainWindowDriver.ClickMenu(metrics, Commands.MetricActionsChangeOwner.ToString());
                 ProjectDataSet reopened = SaveAndReopen(model);
-                Assert.Equal(goal.GoalId, ((Metric3)reopened.Metrics.FindById(metric.MetricId)).OwnerId);
+                Assert.Equal(goal.GoalId, ((MetricRecord)reopened.Metrics.FindById(metric.MetricId)).OwnerId);
             }
         }
     }

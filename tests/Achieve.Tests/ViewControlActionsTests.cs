@@ -42,8 +42,8 @@ namespace Achieve.Tests
         public void HomeOverview_QuickTaskEntryLinkOpensTheQuickEntryForm()
         {
             DocumentModel model = new DocumentModel();
-            new ProjectRecord3(model.GetDatabase()).Name = "Build shed";
-            new ProjectRecord3(model.GetDatabase()).Name = "Paint house";
+            new ProjectEntity(model.GetDatabase()).Name = "Build shed";
+            new ProjectEntity(model.GetDatabase()).Name = "Paint house";
             MainForm2 main = OpenMain(model);
             ModelEditorView overview = (ModelEditorView)main.DisplayViewContainer((int)DocumentViewContainerId.HomeOverview);
             LinkLabel link = Field<LinkLabel>(overview, "primaryLinkLabel");
@@ -64,7 +64,7 @@ namespace Achieve.Tests
             string[] names = { "Get fit", "Run a marathon", "Write a book" };
             for (int i = 0; i < 3; i++)
             {
-                ProjectRecord3 goal = new ProjectRecord3(db);
+                ProjectEntity goal = new ProjectEntity(db);
                 goal.ProjectType = ProjectGoalType.Goal;
                 goal.Name = names[i];
                 goal.Priority = 3 - i;
@@ -148,9 +148,9 @@ namespace Achieve.Tests
         public void ProjectExplorer_HidesCompletedProjectsUnlessShown()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
-            new ProjectRecord3(model.GetDatabase()).Name = "Paint house";
+            new ProjectEntity(model.GetDatabase()).Name = "Paint house";
             MainForm2 main = OpenMain(model);
             OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
             Run(main, Commands.ProjectActionsCompleteProject);

@@ -21,7 +21,7 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             ResultArea health = new ResultArea(db);
             health.Name = "Health";
-            ProjectRecord3 run = new ProjectRecord3(db);
+            ProjectEntity run = new ProjectEntity(db);
             run.Name = "Run a marathon";
             run.ProjectType = ProjectGoalType.Goal;
             run.ResultAreaId = health.ResultAreaId;

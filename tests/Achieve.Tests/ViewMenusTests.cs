@@ -75,7 +75,7 @@ namespace Achieve.Tests
         public void OutlineProjectRow_FileViewReportShowsTheProjectsReport()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = MainWindowDriver.Show(model))
             {
@@ -94,7 +94,7 @@ namespace Achieve.Tests
         public void HomeOverviewInFront_OpenSelectedItemsOpensNoRecordOfAnotherWindow()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
             using (MainForm2 main = MainWindowDriver.Show(model))
             {

@@ -37,7 +37,7 @@ namespace Achieve.Tests
             appointment.Subject = "Site visit";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             using (MainForm2 main = Show(model))
             {
@@ -124,7 +124,7 @@ namespace Achieve.Tests
         public void Outline_SetRecurrence_UndoTakesTheRecurrenceBackAndRedoSetsItAgain()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Home";
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Water plants";

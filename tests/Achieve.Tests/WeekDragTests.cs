@@ -87,7 +87,7 @@ namespace Achieve.Tests
         public void MetricRecurrence_StoredBackKeepsTheMonthOfTheOldYearlyFloatingPattern()
         {
             DocumentModel model = NewDocument();
-            Metric3 metric = new Metric3(model.GetDatabase());
+            MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.HasRecurrence = true;
             metric.RecurrenceStart = new DateTime(2024, 1, 1);
             metric.RecurrencePattern = RecurrencePattern.YearlyFloatingOld;

@@ -40,7 +40,7 @@ namespace Achieve.Tests
         public void WeekSchedule_ProjectDraggedFromTheTreeBecomesItsAppointment()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             using (MainForm2 main = Show(model))
             {

@@ -50,7 +50,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Sunday;
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
             project.Status = ProjectStatus.NotStarted;
@@ -93,7 +93,7 @@ namespace Achieve.Tests
         public void ProjectsActionsMenu_NewProjectBlockAndBlockSize()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garden";
             project.ProjectBlockSize = 4;
             using (MainForm2 main = MainWindowDriver.Show(model))

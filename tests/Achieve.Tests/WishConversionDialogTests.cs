@@ -34,7 +34,7 @@ namespace Achieve.Tests
                 });
                 ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.WishList), Commands.WishActionsConvertToGoal.ToString());
                 Assert.Equal("Not be overweight", shown);
-                ProjectRecord3 goal = (ProjectRecord3)Assert.Single(model.GetDatabase().Projects.GetAllRecords());
+                ProjectEntity goal = (ProjectEntity)Assert.Single(model.GetDatabase().Projects.GetAllRecords());
                 Assert.Equal("Reach a healthy weight", goal.Name);
                 Assert.Equal(ProjectGoalType.Goal, goal.ProjectType);
             }

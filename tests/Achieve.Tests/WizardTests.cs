@@ -82,9 +82,9 @@ namespace Achieve.Tests
             return seen;
         }
 
-        private static ProjectRecord3 Goal(DocumentModel model, string name)
+        private static ProjectEntity Goal(DocumentModel model, string name)
         {
-            ProjectRecord3 goal = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = name;
             goal.ProjectType = ProjectGoalType.Goal;
             goal.Priority = 10;
@@ -103,7 +103,7 @@ namespace Achieve.Tests
             ArrayList resources = new ArrayList();
             model.GetUserResources().AddResources(resources);
             Resource me = (Resource)resources[0];
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garden";
             project.Status = ProjectStatus.NotStarted;
             project.DefaultResourceId = me.ResourceId;
@@ -143,7 +143,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             foreach (string name in new[] { "Health", "Wealth" })
             {
-                ProjectRecord3 dream = Goal(model, name);
+                ProjectEntity dream = Goal(model, name);
                 dream.ProjectType = ProjectGoalType.Dream;
                 Goal(model, name == "Health" ? "Get fit" : "Save money").ParentProjectId = dream.ProjectId;
             }
@@ -181,9 +181,9 @@ namespace Achieve.Tests
             return string.Join(";", names);
         }
 
-        private static ProjectRecord3 ProjectWithTask(DocumentModel model, string name, string taskName)
+        private static ProjectEntity ProjectWithTask(DocumentModel model, string name, string taskName)
         {
-            ProjectRecord3 project = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = name;
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = taskName;
@@ -273,8 +273,8 @@ namespace Achieve.Tests
         public void ProjectCapture_StepsThroughTheProjectsAndStoresTheirTypedTasks()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 shed = ProjectWithTask(model, "Build shed", "Buy wood");
-            ProjectRecord3 fence = ProjectWithTask(model, "Paint fence", "Buy paint");
+            ProjectEntity shed = ProjectWithTask(model, "Build shed", "Buy wood");
+            ProjectEntity fence = ProjectWithTask(model, "Paint fence", "Buy paint");
             MainForm2 main = OpenMain(model);
             // A message the wizard shows is closed and reported.
             string modal = "";
@@ -346,7 +346,7 @@ namespace Achieve.Tests
         public void DailyPlanning_StepsThroughItsPagesAndListsTheGoal()
         {
             DocumentModel model = new DocumentModel();
-            ProjectRecord3 goal = Goal(model, "Get fit");
+            ProjectEntity goal = Goal(model, "Get fit");
             MainForm2 main = OpenMain(model);
             try
             {

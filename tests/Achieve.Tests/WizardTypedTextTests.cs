@@ -17,7 +17,7 @@ namespace Achieve.Tests
         public void NextActionCapture_CommitStoresThePurposeTypedForTheShownProject()
         {
             DocumentModel model = NewDocument();
-            ProjectRecord3 shed = new ProjectRecord3(model.GetDatabase());
+            ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             MainForm2 main = Show(model);
             try

@@ -303,7 +303,7 @@ namespace Dalriza.Achieve.MainForm
                 return;
             foreach (object record in container.ChildView.GetSelectedRecords())
             {
-                ProjectRecord3 project = record as ProjectRecord3;
+                ProjectEntity project = record as ProjectEntity;
                 if (project != null)
                 {
                     if (id == (long)Commands.ActionsNewProjectBlock)
@@ -351,17 +351,17 @@ namespace Dalriza.Achieve.MainForm
                 // A master outline row reports the record it shows.
                 object record = selected is OutlineRecord ? ((OutlineRecord)selected).Record : selected;
                 ProjectRecord goal = record as ProjectRecord;
-                if (goal == null && record is ProjectRecord3 && ((ProjectRecord3)record).IsGoalOrDream)
-                    goal = ((ProjectRecord3)record).GetOrCreateGoalRecord(false);
+                if (goal == null && record is ProjectEntity && ((ProjectEntity)record).IsGoalOrDream)
+                    goal = ((ProjectEntity)record).GetOrCreateGoalRecord(false);
                 if (goal != null)
                 {
                     processor = new ReportForm();
                     reported = goal;
                     title = goal.Title;
                 }
-                else if (record is ProjectRecord3)
+                else if (record is ProjectEntity)
                     processor = new ProjectReport();
-                else if (record is Metric3)
+                else if (record is MetricRecord)
                     processor = new MetricReport();
                 else if (record is ResultArea)
                     processor = new AppointmentReportView();

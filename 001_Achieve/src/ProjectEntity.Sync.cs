@@ -1,7 +1,7 @@
 /// <summary>
 /// The project values the Outlook task synchronisation reads and writes (TaskItem).
 /// </summary>
-public partial class ProjectRecord3
+public partial class ProjectEntity
 {
 	/// <summary>
 	/// Marks the project for the user after a conflict the sync ignored: the project gets the

@@ -3,24 +3,24 @@ using System.Text;
 
 using Dalriza.Achieve.DGP;
 
-public class DreamGoal2 : Dream2
+public class DreamRecord : DreamBase
 {
-	public DreamGoal2( ProjectDataSet p_database ) : base( (ProjectDataSet) p_database )
+	public DreamRecord( ProjectDataSet p_database ) : base( (ProjectDataSet) p_database )
 	{
 		InitializeCustomFields();
 	}
 	
-	public DreamGoal2( DreamGoal2 record ) : base( record )
+	public DreamRecord( DreamRecord record ) : base( record )
 	{
 		InitializeCustomFields();
 	}
 	 
-	public DreamGoal2( DataRowView p_dataRowView, DataViewRecordList recordDatabaseTable ) : base( p_dataRowView, recordDatabaseTable )
+	public DreamRecord( DataRowView p_dataRowView, DataViewRecordList recordDatabaseTable ) : base( p_dataRowView, recordDatabaseTable )
 	{
 		InitializeCustomFields();
 	}
 	
-	public DreamGoal2( DataRow p_dataRow ) : base( p_dataRow )
+	public DreamRecord( DataRow p_dataRow ) : base( p_dataRow )
 	{
 	}
 
@@ -70,14 +70,14 @@ public class DreamGoal2 : Dream2
 	/// Walks up the parent chain and clears the first completed ancestor it finds, then stops.
 	/// Ancestors above that one stay untouched.
 	/// </summary>
-	protected void ClearCompletionUpward( DreamGoal2 child )
+	protected void ClearCompletionUpward( DreamRecord child )
 	{
 		if( IsCompleted )
 		{
 			IsCompleted = false;
 			return;
 		}
-		DreamGoal2 parent = ParentDream;
+		DreamRecord parent = ParentDream;
 		if( parent != null )
 			parent.ClearCompletionUpward( child );
 	}
@@ -89,7 +89,7 @@ public class DreamGoal2 : Dream2
 	protected override void ParentChanged()
 	{
 		base.ParentChanged();
-		DreamGoal2 parent = ParentDream;
+		DreamRecord parent = ParentDream;
 		if( parent != null && !IsCompleted )
 			parent.ClearCompletionUpward( this );
 	}
@@ -124,7 +124,7 @@ public class DreamGoal2 : Dream2
 		get { return DreamImpacts.Count > 0; }
 	}
 
-	public class DreamGoalHelper : Dream2.DreamPlaceholder
+	public class DreamGoalHelper : DreamBase.DreamPlaceholder
 	{
 	}
 }

@@ -6,19 +6,19 @@ using Dalriza.Record;
 /// An attachment of a task: an attachment record of the attachment table that also names the
 /// task it belongs to.
 /// </summary>
-public class Attachment2 : AttachmentDraft
+public class TaskAttachment : AttachmentDraft
 {
-   public Attachment2(ProjectDataSet database)
+   public TaskAttachment(ProjectDataSet database)
       : base(database)
    {
    }
 
-   public Attachment2(DataRowView row, DataViewRecordList list)
+   public TaskAttachment(DataRowView row, DataViewRecordList list)
       : base(row, list)
    {
    }
 
-   public Attachment2(DataRow row)
+   public TaskAttachment(DataRow row)
       : base(row)
    {
    }

@@ -9,9 +9,9 @@ using Dalriza.Record;
 /// <summary>
 /// Business object for a working-hours calendar.
 /// </summary>
-public class Calendar2 : ScheduleRecordBase
+public class CalendarBase : ScheduleRecordBase
 {
-	private Calendar3 baseCalendar;
+	private CalendarRecord baseCalendar;
 	private object baseCalendarKey;
 	private SpecialDatesCollection specialDates;
 
@@ -19,7 +19,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// Constructor.
 	/// </summary>
 	/// <param name="database">Database context.</param>
-	public Calendar2(ProjectDataSet database)
+	public CalendarBase(ProjectDataSet database)
     {
 		// InitNewRecord may already fill CalendarId. A new Guid is issued only when it is still
 		// null afterwards.
@@ -35,7 +35,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// Copy Constructor.
 	/// </summary>
 	/// <param name="other">Calendar object to copy from.</param>
-	public Calendar2(Calendar2 other)
+	public CalendarBase(CalendarBase other)
 	{
         // Copying needs the source's database context. A source without one throws
         // ArgumentException.
@@ -60,7 +60,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// </summary>
 	/// <param name="dataRowView">DataRowView object.</param>
 	/// <param name="parentCollection">Parent collection.</param>
-	public Calendar2(System.Data.DataRowView dataRowView, DataViewRecordList parentCollection) : 
+	public CalendarBase(System.Data.DataRowView dataRowView, DataViewRecordList parentCollection) : 
 		base(dataRowView, parentCollection)
 	{
 		// Every constructor guarantees a non-null CalendarId, so the child filters keyed on it
@@ -75,7 +75,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// Constructor from DataRow.
 	/// </summary>
 	/// <param name="dataRow">DataRow object.</param>
-	public Calendar2(System.Data.DataRow dataRow) : 
+	public CalendarBase(System.Data.DataRow dataRow) : 
 		base(dataRow)
 	{
 		if (!DataRecord.IsValidId(this.CalendarId))
@@ -93,7 +93,7 @@ public class Calendar2 : ScheduleRecordBase
 	public override DataRecord CopyShallow() 
 	{
 	
-		Calendar3 newCalendar = new Calendar3((Calendar3)this);
+		CalendarRecord newCalendar = new CalendarRecord((CalendarRecord)this);
 		return newCalendar;
 	}
 
@@ -115,7 +115,7 @@ public class Calendar2 : ScheduleRecordBase
 		// The shallow copy must exist before the resources and special dates can be re-pointed to
 		// it.
 		DataRecord newBusinessObject = CopyShallow();
-		this.CopyContainedObjects((Calendar3)newBusinessObject, objMap);
+		this.CopyContainedObjects((CalendarRecord)newBusinessObject, objMap);
 		
 		return newBusinessObject;
 	}
@@ -176,7 +176,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// <param name="database">The database context.</param>
 	/// <param name="calendarId">The Guid.</param>
 	/// <returns>Calendar.</returns>
-	public static Calendar3 LoadById(ProjectDataSet database, 
+	public static CalendarRecord LoadById(ProjectDataSet database, 
 			System.Guid calendarId)
 	{
 		return database.Calendars.FindById(calendarId);
@@ -275,7 +275,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// <param name="newCalendar">The object to copy to.</param>
 	/// <param name="objMap">Hashtable</param>
 	private void CopyContainedObjects(
-		Calendar3         newCalendar, 
+		CalendarRecord         newCalendar, 
 		Hashtable         objMap) 
 	{
 		ProjectDataSet database = Database;
@@ -501,7 +501,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// Loads the base calendar, reusing the cached one while its ID is unchanged.
 	/// </summary>
 	/// <returns>The base calendar.</returns>
-	protected Calendar3 LoadBaseCalendar()
+	protected CalendarRecord LoadBaseCalendar()
 	{
 		// The boxed Guid is never null, so the cache check below turns on whether the ID equals
 		// the cached key.
@@ -531,7 +531,7 @@ public class Calendar2 : ScheduleRecordBase
 	/// <summary>
 	/// Gets the base calendar.
 	/// </summary>
-	public virtual Calendar3 BaseCalendar
+	public virtual CalendarRecord BaseCalendar
 	{
 		get
 		{
@@ -654,13 +654,13 @@ public class Calendar2 : ScheduleRecordBase
 	public class SpecialDatesCollection : RecordCollection
 	{
 		private ProjectDataSet database;
-		private Calendar2 specialDates;
+		private CalendarBase specialDates;
 
 		/// <summary>
 		/// Default constructor.
 		/// </summary>
 		/// <param name="calendar">The parent.</param>
-		public SpecialDatesCollection(Calendar2 calendar)
+		public SpecialDatesCollection(CalendarBase calendar)
 		{
 			this.database = calendar.Database;
 			specialDates = calendar;
@@ -705,4 +705,4 @@ public class Calendar2 : ScheduleRecordBase
 		}
 	}	// SpecialDatesCollection
 
-}	// Calendar2
+}	// CalendarBase

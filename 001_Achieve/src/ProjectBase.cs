@@ -7,13 +7,13 @@ using Dalriza;
 using Dalriza.Achieve.PTA;
 using Dalriza.Record;
 
-public class Project2 : ScheduleRecordBase
+public class ProjectBase : ScheduleRecordBase
 {
     /// <summary>
     /// The record is registered with the projects table before the id is checked. An id already
     /// present after registration is kept, and a new Guid is assigned only when it is empty.
     /// </summary>
-    public Project2(ProjectDataSet database)
+    public ProjectBase(ProjectDataSet database)
     {
         database.Projects.InitializeRecord(this);
 
@@ -26,7 +26,7 @@ public class Project2 : ScheduleRecordBase
     /// The copy is registered in the source record's database. A source that belongs to no database
     /// raises ArgumentException rather than producing a detached record.
     /// </summary>
-    public Project2(Project2 record)
+    public ProjectBase(ProjectBase record)
     {
         ProjectDataSet database;
         database = record.Database;
@@ -47,7 +47,7 @@ public class Project2 : ScheduleRecordBase
     /// These constructors wrap an existing row. A fresh Guid is generated only when the row has no
     /// usable ProjectId, so loaded ids are never replaced.
     /// </summary>
-    public Project2(DataRowView dataRowView, DataViewRecordList dbTable) :
+    public ProjectBase(DataRowView dataRowView, DataViewRecordList dbTable) :
         base(dataRowView, dbTable)
     {
         if (!DataRecord.IsValidId(ProjectId))
@@ -55,7 +55,7 @@ public class Project2 : ScheduleRecordBase
             ProjectId = System.Guid.NewGuid();
         }
     }
-    public Project2(DataRow dataRow) :
+    public ProjectBase(DataRow dataRow) :
         base(dataRow)
     {
         if (!DataRecord.IsValidId(ProjectId))
@@ -69,8 +69,8 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public override DataRecord CopyShallow()
     {
-        ProjectRecord3 newData;
-        newData = new ProjectRecord3((ProjectRecord3) this);
+        ProjectEntity newData;
+        newData = new ProjectEntity((ProjectEntity) this);
         return newData;
     }
     /// <summary>
@@ -85,7 +85,7 @@ public class Project2 : ScheduleRecordBase
         }
         DataRecord newData;
         newData = CopyShallow();
-        staticCopyDeep((ProjectRecord3) newData, copiedRecords);
+        staticCopyDeep((ProjectEntity) newData, copiedRecords);
         return newData;
     }
     /// <summary>
@@ -129,7 +129,7 @@ public class Project2 : ScheduleRecordBase
         }
         base.RestoreParentState(stateData);
     }
-    public static ProjectRecord3 LoadById(ProjectDataSet goalsDatabase, System.Guid id)
+    public static ProjectEntity LoadById(ProjectDataSet goalsDatabase, System.Guid id)
     {
         // This passes straight through to the projects table.
         return goalsDatabase.Projects.FindById(id);
@@ -203,7 +203,7 @@ public class Project2 : ScheduleRecordBase
     /// so all copies made during one deep copy share it. A child whose copy comes back null is
     /// skipped and not re-linked.
     /// </summary>
-    private void staticCopyDeep(ProjectRecord3 copiedProject, System.Collections.Hashtable copiedRecords)
+    private void staticCopyDeep(ProjectEntity copiedProject, System.Collections.Hashtable copiedRecords)
     {
         ProjectDataSet goalsDatabase;
         goalsDatabase = Database;
@@ -218,12 +218,12 @@ public class Project2 : ScheduleRecordBase
                 // Sub-projects are linked through ParentProjectId, not ProjectId, and the copy is
                 // attached through MasterParentProject.
                 selectCriteria.AddRecordIdFilter("ParentProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (ProjectRecord3 projectsTableRecord in goalsDatabase.Projects.SelectBase(selectCriteria))
+                foreach (ProjectEntity projectsTableRecord in goalsDatabase.Projects.SelectBase(selectCriteria))
                 {
-                    ProjectRecord3 projectsTableRecordCopy;
+                    ProjectEntity projectsTableRecordCopy;
                     // The column name tells CopyChildRecord which foreign key in the child refers
                     // to the project being copied.
-                    projectsTableRecordCopy = (ProjectRecord3) CopyRelatedRecord(projectsTableRecord, "ParentProjectId", copiedRecords);
+                    projectsTableRecordCopy = (ProjectEntity) CopyRelatedRecord(projectsTableRecord, "ParentProjectId", copiedRecords);
                     if (projectsTableRecordCopy != null)
                     {
                         projectsTableRecordCopy.ParentProjectId = copiedProject.ProjectId;
@@ -632,8 +632,8 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public override void PropagateValues(DataRecord sourceRecord)
     {
-        Project2 sourceRecordStrongType;
-        sourceRecordStrongType = sourceRecord as Project2;
+        ProjectBase sourceRecordStrongType;
+        sourceRecordStrongType = sourceRecord as ProjectBase;
         if (sourceRecordStrongType == null)
         {
             return;
@@ -649,8 +649,8 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public override void PropagateRelatedProperties(DataRecord newParentProject)
     {
-        Project2 newParentStrongType;
-        newParentStrongType = newParentProject as Project2;
+        ProjectBase newParentStrongType;
+        newParentStrongType = newParentProject as ProjectBase;
         if (newParentStrongType != null)
         {
             ResultAreaId = newParentStrongType.ResultAreaId;
@@ -705,8 +705,8 @@ public class Project2 : ScheduleRecordBase
     protected override void ParentChanged()
     {
         base.ParentChanged();
-        Project2 parentRecord;
-        parentRecord = (Project2) ParentRecord;
+        ProjectBase parentRecord;
+        parentRecord = (ProjectBase) ParentRecord;
         if (parentRecord != null)
         {
             PropagateValues(parentRecord);
@@ -761,7 +761,7 @@ public class Project2 : ScheduleRecordBase
     /// The owning collection is asked first, and the projects table is used only if that gives
     /// nothing. Without a non-empty parent id, null is returned with no lookup.
     /// </summary>
-    public virtual ProjectRecord3 ParentProject
+    public virtual ProjectEntity ParentProject
     {
         get
         {
@@ -780,7 +780,7 @@ public class Project2 : ScheduleRecordBase
                     associatedParentProject = goalsDatabase.Projects.FindById(ParentId);
                 }
             }
-            return (ProjectRecord3) associatedParentProject;
+            return (ProjectEntity) associatedParentProject;
         }
         set
         {
@@ -867,7 +867,7 @@ public class Project2 : ScheduleRecordBase
             childRecords = GetChildRecords();
             if (childRecords != null)
             {
-                foreach (Project2 childProject in childRecords)
+                foreach (ProjectBase childProject in childRecords)
                 {
                     childProject.ResultAreaId = value;
                 }
@@ -875,8 +875,8 @@ public class Project2 : ScheduleRecordBase
             // If the new area differs from the parent's area, this project is detached from its
             // parent. A parent and its children are kept in the same result area. Children of this
             // project stay attached because they were given the same value above.
-            Project2 parentProject;
-            parentProject = (Project2) ParentRecord;
+            ProjectBase parentProject;
+            parentProject = (ProjectBase) ParentRecord;
             if (parentProject != null && !(value.Equals(parentProject.ResultAreaId)))
             {
                 SetParent(null);
@@ -2445,9 +2445,9 @@ public class Project2 : ScheduleRecordBase
     /// This uses the same cache rule, keyed on ParentProjectId. The deep copy assigns children
     /// through MasterParentProject.
     /// </summary>
-    protected ProjectRecord3 MasterParentProjectMasterRecord;
+    protected ProjectEntity MasterParentProjectMasterRecord;
     protected object MasterParentProjectId;
-    protected ProjectRecord3 GetMasterParentProject()
+    protected ProjectEntity GetMasterParentProject()
     {
         object newResult;
         newResult = ParentProjectId;
@@ -2469,7 +2469,7 @@ public class Project2 : ScheduleRecordBase
         }
         return MasterParentProjectMasterRecord;
     }
-    public virtual ProjectRecord3 MasterParentProject
+    public virtual ProjectEntity MasterParentProject
     {
         get
         {
@@ -2908,7 +2908,7 @@ public class Project2 : ScheduleRecordBase
     public class ParentStateSnapshot : RecordParentState
     {
         protected System.Guid ResultAreaId;
-        public ParentStateSnapshot(object oldParentKey, Project2 childProject) :
+        public ParentStateSnapshot(object oldParentKey, ProjectBase childProject) :
             base(oldParentKey)
         {
             SaveState(childProject);
@@ -2916,12 +2916,12 @@ public class Project2 : ScheduleRecordBase
         /// <summary>
         /// The parent key and area are captured together, so a restore returns both.
         /// </summary>
-        public virtual void SaveState(Project2 childProject)
+        public virtual void SaveState(ProjectBase childProject)
         {
             SetParentId(childProject.ParentProjectId);
             ResultAreaId = childProject.ResultAreaId;
         }
-        public virtual void RestoreState(Project2 childProject)
+        public virtual void RestoreState(ProjectBase childProject)
         {
             childProject.ParentProjectId = (System.Guid) ParentId;
             childProject.ResultAreaId = ResultAreaId;
@@ -2932,7 +2932,7 @@ public class Project2 : ScheduleRecordBase
     /// </summary>
     public class NameLevelCombo : DataRecord.GridRecord
     {
-        public NameLevelCombo(Project2 project) :
+        public NameLevelCombo(ProjectBase project) :
             base(project.Expanded, project.Name, project)
         {
         }
@@ -2948,10 +2948,10 @@ public class Project2 : ScheduleRecordBase
         /// </summary>
         public override bool AreRelated(DataRecord record1, DataRecord record2)
         {
-            Project2 project1;
-            Project2 project2;
-            project1 = record1 as Project2;
-            project2 = record2 as Project2;
+            ProjectBase project1;
+            ProjectBase project2;
+            project1 = record1 as ProjectBase;
+            project2 = record2 as ProjectBase;
             if (project1 == null || project2 == null)
             {
                 return false;
@@ -2974,14 +2974,14 @@ public class Project2 : ScheduleRecordBase
         /// </summary>
         protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord priorityRecord)
         {
-            Project2 priorityProject;
-            priorityProject = (Project2) priorityRecord;
+            ProjectBase priorityProject;
+            priorityProject = (ProjectBase) priorityRecord;
             return priorityProject.GetPrioritizationRelatedRecordCriteria();
         }
         public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord priorityRecord, bool sameParent)
         {
-            Project2 priorityProject;
-            priorityProject = (Project2) priorityRecord;
+            ProjectBase priorityProject;
+            priorityProject = (ProjectBase) priorityRecord;
             return priorityProject.GetPrioritizationSelectCriteria(sameParent);
         }
     }
@@ -2992,12 +2992,12 @@ public class Project2 : ScheduleRecordBase
     public class ChildProjectCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
+        private ProjectBase ThisParent;
         /// <summary>
         /// The database is taken from the parent when the collection is built. Later changes to the
         /// parent's database are not seen here.
         /// </summary>
-        public ChildProjectCollection(Project2 parentProject)
+        public ChildProjectCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3020,15 +3020,15 @@ public class Project2 : ScheduleRecordBase
         /// </summary>
         protected override void AssociateRecord(DataRecord newRecord)
         {
-            ProjectRecord3 projectRecord;
-            projectRecord = (ProjectRecord3) newRecord;
+            ProjectEntity projectRecord;
+            projectRecord = (ProjectEntity) newRecord;
             projectRecord.ParentProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
 
         protected override void BreakAssociation(DataRecord newRecord)
         {
-            ProjectRecord3 projectRecord = (ProjectRecord3)newRecord;
+            ProjectEntity projectRecord = (ProjectEntity)newRecord;
             projectRecord.ParentProjectId = Guid.Empty;
             InvalidateCache();
         }
@@ -3036,8 +3036,8 @@ public class Project2 : ScheduleRecordBase
     public class ObjectiveCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public ObjectiveCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public ObjectiveCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3075,8 +3075,8 @@ public class Project2 : ScheduleRecordBase
     public class PriorityCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public PriorityCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public PriorityCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3111,8 +3111,8 @@ public class Project2 : ScheduleRecordBase
     public class RiskCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public RiskCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public RiskCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3147,8 +3147,8 @@ public class Project2 : ScheduleRecordBase
     public class WorkResourceCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public WorkResourceCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public WorkResourceCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3183,8 +3183,8 @@ public class Project2 : ScheduleRecordBase
     public class StakeholderCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public StakeholderCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public StakeholderCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3219,8 +3219,8 @@ public class Project2 : ScheduleRecordBase
     public class IssueCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public IssueCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public IssueCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3255,8 +3255,8 @@ public class Project2 : ScheduleRecordBase
     public class CategoryCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public CategoryCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public CategoryCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3291,8 +3291,8 @@ public class Project2 : ScheduleRecordBase
     public class StrategyCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public StrategyCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public StrategyCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3327,8 +3327,8 @@ public class Project2 : ScheduleRecordBase
     public class TeamRoleCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public TeamRoleCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public TeamRoleCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3363,8 +3363,8 @@ public class Project2 : ScheduleRecordBase
     public class ContactCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public ContactCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public ContactCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3399,8 +3399,8 @@ public class Project2 : ScheduleRecordBase
     public class AttachmentCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public AttachmentCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public AttachmentCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3435,8 +3435,8 @@ public class Project2 : ScheduleRecordBase
     public class TaskCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public TaskCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public TaskCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;
@@ -3471,8 +3471,8 @@ public class Project2 : ScheduleRecordBase
     public class GoalCollection : RecordCollection
     {
         private ProjectDataSet ThisDatabase;
-        private Project2 ThisParent;
-        public GoalCollection(Project2 parentProject)
+        private ProjectBase ThisParent;
+        public GoalCollection(ProjectBase parentProject)
         {
             ThisDatabase = parentProject.Database;
             ThisParent = parentProject;

@@ -10,28 +10,28 @@ using Dalriza.Achieve.Sync;
 using Dalriza.Record;
 
 [Caption("Name")]
-public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywordsAccessor, IInformationFormProvider
+public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywordsAccessor, IInformationFormProvider
 {
 	#region Construction
 
-	public ProjectRecord3(ProjectDataSet database) : base(database)
+	public ProjectEntity(ProjectDataSet database) : base(database)
 	{
 		InternalConstruct();
 	}
 
-	public ProjectRecord3(ProjectRecord3 r)
+	public ProjectEntity(ProjectEntity r)
 		: base(r)
 	{
 		InternalConstruct();
 	}
 
-	public ProjectRecord3(DataRowView rv, DataViewRecordList a)
+	public ProjectEntity(DataRowView rv, DataViewRecordList a)
 		: base(rv, a)
 	{
 		InternalConstruct();
 	}
 
-	public ProjectRecord3(DataRow dr)
+	public ProjectEntity(DataRow dr)
 		: base(dr)
 	{
 		InternalConstruct();
@@ -234,7 +234,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		private DefaultableBoolean m_NotificationSetting;
 	}
 
-	public class ProjectRecordTag : Project2.ProjectHelper
+	public class ProjectRecordTag : ProjectBase.ProjectHelper
 	{
 		public ProjectRecordTag()
 		{
@@ -250,7 +250,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	/// </summary>
 	/// <param name="parent"></param>
 	/// <returns>true if able to parent, false if not</returns>
-	public bool TrySetParentProject(ProjectRecord3 parent)
+	public bool TrySetParentProject(ProjectEntity parent)
 	{
 		if ((parent != null) && (this.ProjectId == parent.ProjectId))
 			return false;
@@ -350,7 +350,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 
 	public void AddSelfAndAncestors(ArrayList projects)
 	{
-		ProjectRecord3 pro = ParentProject;
+		ProjectEntity pro = ParentProject;
 		if (pro != null)
 			pro.AddSelfAndAncestors(projects);
 		projects.Add(this);
@@ -371,7 +371,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 			p = 1;
 		}
 
-		for (ProjectRecord3 proj = this.ParentProject; proj != null; proj = proj.ParentProject)
+		for (ProjectEntity proj = this.ParentProject; proj != null; proj = proj.ParentProject)
 		{
 			int pri = proj.Priority;
 			if (!priority4FollowsScope || (DataRecord.GetPriorityRange(pri) != PriorityRange.D))
@@ -410,7 +410,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	{
 		StringBuilder sb = new StringBuilder();
 		bool first = true;
-		ProjectRecord3 proj = ParentProject;
+		ProjectEntity proj = ParentProject;
 
 		if (goalAndResultAreaScope && !displayAsLAP)
 		{
@@ -508,7 +508,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	{
 		if (projectsFixed == null)
 		{
-			for (ProjectRecord3 p = this; p != null; p = p.ParentProject)
+			for (ProjectEntity p = this; p != null; p = p.ParentProject)
 			{
 				if (!p.IsScheduled)
 					return false;
@@ -516,7 +516,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		}
 		else
 		{
-			foreach (ProjectRecord3 p in projectsFixed)
+			foreach (ProjectEntity p in projectsFixed)
 			{
 				if (!p.IsScheduled)
 					return false;
@@ -529,7 +529,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	{
 		if (projectsFixed == null)
 		{
-			for (ProjectRecord3 p = this; p != null; p = p.ParentProject)
+			for (ProjectEntity p = this; p != null; p = p.ParentProject)
 			{
 				if (p.IsDelayedScheduled)
 					return true;
@@ -537,7 +537,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		}
 		else
 		{
-			foreach (ProjectRecord3 p in projectsFixed)
+			foreach (ProjectEntity p in projectsFixed)
 			{
 				if (p.IsDelayedScheduled)
 					return true;
@@ -548,7 +548,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 
 	public bool HasCompletedAncestorOrSelf(bool includeSelf)
 	{
-		ProjectRecord3 p = this;
+		ProjectEntity p = this;
 		if (!includeSelf)
 			p = ParentProject;
 		while (p != null)
@@ -694,7 +694,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	/// definition, purpose, strategy, priority, result area, status and completion; the project
 	/// becomes a dream.
 	/// </summary>
-	public void CopyFrom(Dream2 dream)
+	public void CopyFrom(DreamBase dream)
 	{
 		BeginEdit();
 		try
@@ -858,7 +858,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 			ProjectDataSet ai = Database;
 			if (ai != null)
 			{
-				foreach (Attachment2 gda in cd.Attachments)
+				foreach (TaskAttachment gda in cd.Attachments)
 				{
 					AttachmentDraft refAttachment = new AttachmentDraft(ai);
 					refAttachment.ProjectId = ProjectId;
@@ -1004,7 +1004,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 				left += ai.EffortLeft.TotalMinutes;
 			}
 		}
-		foreach (ProjectRecord3 p in ChildProjects)
+		foreach (ProjectEntity p in ChildProjects)
 		{
 			p.RecalculateEffort(false);
 			actual += p.ActualEffort.TotalMinutes;
@@ -1138,7 +1138,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		foreach (TaskRecord ai in Tasks)
 			projects.Add(ai);
 
-		foreach (ProjectRecord3 p in ChildProjects)
+		foreach (ProjectEntity p in ChildProjects)
 			p.CollectTreeItems(projects);
 	}
 
@@ -1162,7 +1162,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		{
 			processed[guid] = true;
 
-			ProjectRecord3 up = ParentProject;
+			ProjectEntity up = ParentProject;
 			if (up == null)
 				roots.Add(this);
 			else
@@ -1232,7 +1232,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	public int CountIncompleteChildren(bool includeTasks)
 	{
 		int ret = 0;
-		foreach (ProjectRecord3 p in ChildProjects)
+		foreach (ProjectEntity p in ChildProjects)
 		{
 			if (!p.IsClosed)
 				ret++;
@@ -1262,12 +1262,12 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 
 	public override DataRecord CopyShallow()
 	{
-		// Only ProjectRecord3 copies get a fresh creation time. Other copy types keep the original
+		// Only ProjectEntity copies get a fresh creation time. Other copy types keep the original
 		// value.
 		DataRecord r = base.CopyShallow();
-		if (r is ProjectRecord3)
+		if (r is ProjectEntity)
 		{
-			((ProjectRecord3) r).DateCreated = DateTime.Now;
+			((ProjectEntity) r).DateCreated = DateTime.Now;
 		}
 
 		return r;
@@ -1292,7 +1292,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		}
 
 		bool ret = false;
-		ProjectRecord3 p = ParentProject;
+		ProjectEntity p = ParentProject;
 		if (p != null)
 		{
 			ret = p.IsInUpdateScope(areas, markCache);
@@ -1318,7 +1318,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	/// </summary>
 	public void RefreshDeadlineTasks()
 	{
-		foreach (ProjectRecord3 p in this.ChildProjects.CopyRecords())
+		foreach (ProjectEntity p in this.ChildProjects.CopyRecords())
 		{
 			p.RefreshDeadlineTasks();
 		}
@@ -1458,7 +1458,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	public bool IsDeferredInHierarchy(DocumentModel c, bool useTargetStart)
 	{
 		bool deferred = IsDeferred(c, useTargetStart, TargetStartDate);
-		ProjectRecord3 parent = ParentProject;
+		ProjectEntity parent = ParentProject;
 		while ((deferred == false) && (parent != null))
 		{
 			deferred = parent.IsDeferred(c, useTargetStart, parent.TargetStartDate) ? true : deferred;
@@ -1509,7 +1509,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	{
 		if (activeItem.ProjectId.Equals(this.ProjectId))
 			return true;
-		foreach (ProjectRecord3 p in ChildProjects)
+		foreach (ProjectEntity p in ChildProjects)
 		{
 			if (p.ContainsTaskInTree(activeItem))
 				return true;
@@ -1520,13 +1520,13 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	/// <summary>
 	/// Walks upward and clears only the nearest completed ancestor, then stops.
 	/// </summary>
-	protected void ReopenCompletedAncestors(ProjectRecord3 project)
+	protected void ReopenCompletedAncestors(ProjectEntity project)
 	{
 		if (IsCompleted)
 			IsCompleted = false;
 		else
 		{
-			ProjectRecord3 proj = ParentProject;
+			ProjectEntity proj = ParentProject;
 			if (proj != null)
 				proj.ReopenCompletedAncestors(project);
 		}
@@ -1540,7 +1540,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	{
 		base.ParentChanged();
 
-		ProjectRecord3 par = this.ParentProject;
+		ProjectEntity par = this.ParentProject;
 		if ((par != null) && !IsCompleted && !IsCanceled)
 			par.ReopenCompletedAncestors(this);
 	}
@@ -1636,7 +1636,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	{
 		ProjectScheduleStatus ss = ProjectScheduleStatus.OnSchedule;
 
-		foreach (ProjectRecord3 p in ChildProjects)
+		foreach (ProjectEntity p in ChildProjects)
 		{
 			ProjectScheduleStatus scheduleStatus = p.ScheduleStatus;
 			if (ProjectScheduleStatus.Overdue == scheduleStatus)
@@ -1791,7 +1791,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		{
 			if (!this.IsEdit)
 			{
-				for (ProjectRecord3 p = ParentProject; p != null; p = p.ParentProject)
+				for (ProjectEntity p = ParentProject; p != null; p = p.ParentProject)
 					p.RefreshRollupData(true, true, false);
 			}
 			else
@@ -1815,7 +1815,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		if (validateOnly && IsClosed)
 			return;
 
-		foreach (ProjectRecord3 p in ChildProjects)
+		foreach (ProjectEntity p in ChildProjects)
 		{
 			if ((updatedTasks == null) || updatedTasks.ContainsKey(p.ProjectId))
 				p.PropagateScheduleUpdates(ref childRecomputesUpstream, validateOnly, updatedTasks);
@@ -1862,9 +1862,9 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 	/// <summary>
 	/// Whether the given project lies below this one.
 	/// </summary>
-	public bool IsDescendant(ProjectRecord3 project)
+	public bool IsDescendant(ProjectEntity project)
 	{
-		for (ProjectRecord3 p = project.ParentProject; p != null; p = p.ParentProject)
+		for (ProjectEntity p = project.ParentProject; p != null; p = p.ParentProject)
 		{
 			if (p.ProjectId == this.ProjectId)
 				return true;
@@ -1892,7 +1892,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		}
 	}
 
-	public override ProjectRecord3 ParentProject
+	public override ProjectEntity ParentProject
 	{
 		get
 		{
@@ -1914,7 +1914,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		{
 			// The old parent is read before the id changes. After the change both the old parent
 			// and this project are marked for a schedule update, but only if this record is valid.
-			ProjectRecord3 old = ParentProject;
+			ProjectEntity old = ParentProject;
 			base.ParentProjectId = value;
 			if (this.IsValid)
 			{
@@ -2218,7 +2218,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 					ret = false;
 			}
 
-			foreach (ProjectRecord3 pn in ChildProjects)
+			foreach (ProjectEntity pn in ChildProjects)
 			{
 				if (!pn.IsClosed)
 					ret = false;
@@ -2656,7 +2656,7 @@ public partial class ProjectRecord3 : Project2, IRecordGridNotifiable, IKeywords
 		get
 		{
 			if (this.CompletedFlag)
-				return Project2.StatusToText(ProjectStatus.Completed);
+				return ProjectBase.StatusToText(ProjectStatus.Completed);
 			return base.StatusText;
 		}
 	}

@@ -8,15 +8,15 @@ using Dalriza.Common.Recurrence;
 using Dalriza.Record;
 
 /*
- * Class Metric2
+ * Class MetricBase
  *  extends ScheduleRecordBase
  */
-public partial class Metric2 : ScheduleRecordBase
+public partial class MetricBase : ScheduleRecordBase
 {
 	private MetricTrackingEntries TrackingEntriesInternal;
 	#region Constructors
 	// Constructor
-	public Metric2(ProjectDataSet database)
+	public MetricBase(ProjectDataSet database)
 	{
 		// The row must be initialized before MetricId is read below, because the getter reads
 		// column 0 of that row.
@@ -30,7 +30,7 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 	
 	// Constructor
-	public Metric2(Metric2 cc)
+	public MetricBase(MetricBase cc)
 	{
 		// get a reference to the database
 		ProjectDataSet db = cc.Database;
@@ -55,7 +55,7 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 
 	// Constructor
-	public Metric2(DataRowView v, DataViewRecordList dbt)
+	public MetricBase(DataRowView v, DataViewRecordList dbt)
 		: base(v,dbt)
 	{
 		// Assign a metric id, if we haven't already been assigned one
@@ -66,7 +66,7 @@ public partial class Metric2 : ScheduleRecordBase
 	}
 
 	// Constructor
-	public Metric2(DataRow dr)
+	public MetricBase(DataRow dr)
 	: base(dr)
 	{
 		// Assign a metric id, if we haven't already been assigned one
@@ -81,7 +81,7 @@ public partial class Metric2 : ScheduleRecordBase
 	
 	public override DataRecord CopyShallow()
 	{
-		Metric3 outVal = new Metric3((Metric3)(object)this);
+		MetricRecord outVal = new MetricRecord((MetricRecord)(object)this);
 		return outVal;
 	}
 	public override DataRecord CopyDeep(Hashtable _copyHash)
@@ -98,7 +98,7 @@ public partial class Metric2 : ScheduleRecordBase
 		DataRecord outVal  = this.CopyShallow();
 	
 		// Perform the deep copy of the child records
-		CopyDeepMetric((Metric3)outVal, _copyHash);
+		CopyDeepMetric((MetricRecord)outVal, _copyHash);
 	
 		// Outta here
 		return outVal;
@@ -139,7 +139,7 @@ public partial class Metric2 : ScheduleRecordBase
 	#endregion
 
 	#region Misc Methods
-	public static Metric3 LoadById(ProjectDataSet db, Guid id)
+	public static MetricRecord LoadById(ProjectDataSet db, Guid id)
 	{
 		// Perform a select and return the value, if we found it...
 		return db.Metrics.FindById(id);
@@ -218,7 +218,7 @@ public partial class Metric2 : ScheduleRecordBase
 	/// Copies each tracking entry whose metric id equals this record's id and attaches the copy to
 	/// the new metric. Nothing is copied when the record has no database.
 	/// </summary>
-	private void CopyDeepMetric(Metric3 cm, Hashtable _copyHash)
+	private void CopyDeepMetric(MetricRecord cm, Hashtable _copyHash)
 	{
 		// get a reference to the database
 		ProjectDataSet db = this.Database;
@@ -1309,14 +1309,14 @@ public partial class Metric2 : ScheduleRecordBase
 	protected class MetricPrioritizer : RecordPriorityManager
 	{
 		/// <summary>
-		/// Any two Metric2 instances count as related. A null argument or a record of another type
+		/// Any two MetricBase instances count as related. A null argument or a record of another type
 		/// never does.
 		/// </summary>
 		public override bool AreRelated(DataRecord lhs, DataRecord rhs)
 		{ 
 			// 1. Convert the records to a specific type of instance.
-			Metric2 leftion= lhs as Metric2;
-			Metric2 rightion = rhs as Metric2;
+			MetricBase leftion= lhs as MetricBase;
+			MetricBase rightion = rhs as MetricBase;
 			
 			// 2. If the conversions didn't work correctly, there is no relation.
 			if (leftion == null || rightion == null)
@@ -1335,7 +1335,7 @@ public partial class Metric2 : ScheduleRecordBase
 		{
 			// Delegates to the metric so that a derived metric can narrow the related-record
 			// criteria.
-			return ((Metric2)data).GetPrioritizationRelatedRecordCriteria();
+			return ((MetricBase)data).GetPrioritizationRelatedRecordCriteria();
 		}
 		
 		/// <summary>
@@ -1344,7 +1344,7 @@ public partial class Metric2 : ScheduleRecordBase
 		/// </summary>
 		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord inTarget, bool prioritizationRules)
 		{
-			return ((Metric2)inTarget).GetPrioritizationSelectCriteria(prioritizationRules);
+			return ((MetricBase)inTarget).GetPrioritizationSelectCriteria(prioritizationRules);
 		}
 	}
 	#endregion
@@ -1357,12 +1357,12 @@ public partial class Metric2 : ScheduleRecordBase
 	 */
 	public partial class MetricTrackingEntries : RecordCollection
 	{
-		private Metric2 astMetricInternal;
+		private MetricBase astMetricInternal;
 		private ProjectDataSet Database;
 		/// <summary>
 		/// The database is taken from the metric once, when the collection is created.
 		/// </summary>
-		public MetricTrackingEntries(Metric2 astMetric)
+		public MetricTrackingEntries(MetricBase astMetric)
 		{
 			ProjectDataSet db = astMetric.Database;
 			

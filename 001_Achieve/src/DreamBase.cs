@@ -5,10 +5,10 @@ using System.Reflection;
 using Dalriza.Record;
 using Dalriza.Achieve.DGP;
 
-public partial class Dream2 : ScheduleRecordBase			//  Dream object
+public partial class DreamBase : ScheduleRecordBase			//  Dream object
 {
   private ChildDreamCollection m_ChildDreams;
-  private DreamGoal2 m_MasterDream;
+  private DreamRecord m_MasterDream;
   private DreamImpactCollection m_DreamImpacts;
   private DreamTeamCollection m_DreamTeam;
   private ResultArea m_ResultArea;
@@ -17,7 +17,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Initial object construction.
   //************************************************************************
-  public Dream2(ProjectDataSet pvcDatabase) : base() {
+  public DreamBase(ProjectDataSet pvcDatabase) : base() {
     // The table fills in the column defaults first; an id is generated only if none was set, so a
     // default id from the table is kept.
     pvcDatabase.Dreams.InitializeRecord(this);
@@ -29,7 +29,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Initial object construction from previous instance.
   //************************************************************************
-  public Dream2(Dream2 pvcDream)
+  public DreamBase(DreamBase pvcDream)
     : base() {
     ProjectDataSet pvcDatabase =
       pvcDream.Database;
@@ -52,8 +52,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Initial object construction from DataRowView.
   //************************************************************************
-  public Dream2(DataRowView pvcDataRowView, DataViewRecordList pvcCollection) : base(pvcDataRowView, pvcCollection) {
-		// Records loaded from a row without an id get a fresh one, so every Dream2 has a non-empty
+  public DreamBase(DataRowView pvcDataRowView, DataViewRecordList pvcCollection) : base(pvcDataRowView, pvcCollection) {
+		// Records loaded from a row without an id get a fresh one, so every DreamBase has a non-empty
 		// DreamId after construction.
 		if (!DataRecord.IsValidId(DreamId)) {
 			DreamId = System.Guid.NewGuid();
@@ -63,7 +63,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Initial object construction from DataRow.
   //************************************************************************
-  public Dream2(DataRow pvcDataRow)
+  public DreamBase(DataRow pvcDataRow)
     : base(pvcDataRow) {
 		if (!DataRecord.IsValidId(DreamId)) {
 			DreamId = System.Guid.NewGuid();
@@ -74,10 +74,10 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	Returns a new object that is a copy of the present object.
   //************************************************************************
   public override DataRecord CopyShallow() {
-    // The copy is built from this object cast to DreamGoal2; the cast throws for a plain Dream2.
-    DreamGoal2 pvcCopy =
-      new DreamGoal2(
-        (DreamGoal2)this);	//  Shallow copy constructor.
+    // The copy is built from this object cast to DreamRecord; the cast throws for a plain DreamBase.
+    DreamRecord pvcCopy =
+      new DreamRecord(
+        (DreamRecord)this);	//  Shallow copy constructor.
     return pvcCopy;
   }
 
@@ -91,8 +91,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		if (replacements == null) {
 			replacements = new Hashtable();
 		}
-    DreamGoal2 pvcCopy =
-      (DreamGoal2)CopyShallow();
+    DreamRecord pvcCopy =
+      (DreamRecord)CopyShallow();
 		// Children, impacts and team members are copied through the shared replacements table so
 		// that a record reached twice is copied only once.
 		ReplaceCopyReferences(pvcCopy, replacements);
@@ -150,7 +150,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 
 	public class ParentStateSnapshot : RecordParentState {
 		private System.Guid m_ResultAreaId;
-		public ParentStateSnapshot(object oldId, Dream2 dream) : base(oldId) {
+		public ParentStateSnapshot(object oldId, DreamBase dream) : base(oldId) {
 			SaveState(dream);
 		}
 
@@ -158,12 +158,12 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		/// Captures both the parent link and the result area, because changing one can change the
 		/// other through the ResultAreaId setter.
 		/// </summary>
-		public virtual void SaveState(Dream2 dream) {
+		public virtual void SaveState(DreamBase dream) {
 			SetParentId(dream.ParentDreamId);
 			this.m_ResultAreaId = dream.ResultAreaId;
 		}
 
-		public virtual void RestoreState(Dream2 dream) {
+		public virtual void RestoreState(DreamBase dream) {
 			// The parent id is restored from ParentId cast to Guid, not from the old id
 			// passed to the base constructor; ResultAreaId is restored from the saved field.
 			dream.ParentDreamId = (Guid)ParentId;
@@ -188,7 +188,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Returns a dream subrecord from the database.
   //************************************************************************
-  public static DreamGoal2 LoadById(
+  public static DreamRecord LoadById(
     ProjectDataSet pvcAchieveDatabase,
     Guid pvcDreamId) {
     return pvcAchieveDatabase.Dreams.FindById(pvcDreamId);		
@@ -269,7 +269,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Replaces objects contained on this object with with copies of themselves.
   //************************************************************************
-  private void ReplaceCopyReferences(DreamGoal2 copy, Hashtable replacements) {
+  private void ReplaceCopyReferences(DreamRecord copy, Hashtable replacements) {
 		// Without a database no subordinate records can be found, so the copy stays shallow.
 		ProjectDataSet database =
 			Database;
@@ -284,8 +284,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 				RecordId);
 			// Child dreams are found by ParentDreamId, while impacts and team members below are
 			// found by DreamId.
-			foreach (DreamGoal2 record in ((ProjectDataSet)database).Dreams.SelectBase(selectCriteria)) {
-				DreamGoal2 recordCopy = (DreamGoal2)CopyRelatedRecord(record, "ParentDreamId", replacements);
+			foreach (DreamRecord record in ((ProjectDataSet)database).Dreams.SelectBase(selectCriteria)) {
+				DreamRecord recordCopy = (DreamRecord)CopyRelatedRecord(record, "ParentDreamId", replacements);
 				// A null result means this record was already copied earlier through the
 				// replacements table, so it is not re-parented again.
 				if (recordCopy != null) {	//	Is it a fresh copy?
@@ -390,7 +390,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //*	record.
   //************************************************************************
   public override void PropagateValues(DataRecord parentRecord) {
-    Dream2 parentDream = parentRecord as Dream2;
+    DreamBase parentDream = parentRecord as DreamBase;
     if (parentDream == null) {
       return;
     }
@@ -407,7 +407,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	/// unchanged.
 	/// </summary>
 	public override void PropagateRelatedProperties(DataRecord parentRecord) {
-		Dream2 parentDream = parentRecord as Dream2;
+		DreamBase parentDream = parentRecord as DreamBase;
 		if (parentDream != null) {
 			ResultAreaId = parentDream.ResultAreaId;	//	Could be Guid.Empty
 		}
@@ -459,8 +459,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	/// </summary>
 	protected override void ParentChanged() {
 		base.ParentChanged();
-		// The cast throws if the parent record is not a Dream2; a null parent skips propagation.
-		Dream2 parentDream = (Dream2)ParentRecord;
+		// The cast throws if the parent record is not a DreamBase; a null parent skips propagation.
+		DreamBase parentDream = (DreamBase)ParentRecord;
 		if (parentDream != null) {
 			PropagateValues(parentDream);
 		}
@@ -514,12 +514,12 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
       : base() {
     }
 		/// <summary>
-		/// Two dreams are related only when both are Dream2 and share both result area and parent
+		/// Two dreams are related only when both are DreamBase and share both result area and parent
 		/// id; two top-level dreams with empty ids are related.
 		/// </summary>
 		public override bool AreRelated(DataRecord record1, DataRecord record2) {
-			Dream2 theDream1 = record1 as Dream2;
-			Dream2 theDream2 = record2 as Dream2;
+			DreamBase theDream1 = record1 as DreamBase;
+			DreamBase theDream2 = record2 as DreamBase;
 			if (theDream1 == null || theDream2 == null) {
 				return false;
 			}
@@ -534,11 +534,11 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		}
 
 		protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord record) {
-			return ((Dream2)record).GetPrioritizationRelatedRecordCriteria();
+			return ((DreamBase)record).GetPrioritizationRelatedRecordCriteria();
 		}
 
 		public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord record, bool relaxedMode) {
-			return ((Dream2)record).GetPrioritizationSelectCriteria(relaxedMode);
+			return ((DreamBase)record).GetPrioritizationSelectCriteria(relaxedMode);
 		}
 	}
 
@@ -557,7 +557,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	//*	Returns the record parent record of the present record.
 	//************************************************************************
-	public virtual DreamGoal2 ParentDream {
+	public virtual DreamRecord ParentDream {
 		// The in-memory collection is asked first; the database is read only when no collection
 		// exists or it has no parent, and both are skipped when ParentDreamId is empty.
 		get {
@@ -571,7 +571,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 					parentDream = database.Dreams.FindById(ParentId);
 				}
 			}
-			return (DreamGoal2)parentDream;
+			return (DreamRecord)parentDream;
 		}
 		set {
 			SetParent(value);
@@ -656,14 +656,14 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 			ArrayList children =
 				GetChildRecords();
 			if (children != null) {
-				foreach (Dream2 dream in children) {
+				foreach (DreamBase dream in children) {
 					dream.ResultAreaId = value;
 				}
 			}
 			// A dream whose result area no longer matches its parent's is detached from that
 			// parent, so nesting never crosses result areas.
-			Dream2 parentDream =
-				(Dream2)ParentRecord;
+			DreamBase parentDream =
+				(DreamBase)ParentRecord;
 			if (parentDream != null) {
 				// The raw value is compared, so setting Guid.Empty while the parent has no result
 				// area keeps the link, because both read back as empty.
@@ -1151,7 +1151,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
   //************************************************************************
   //*	Returns this object's parent.
   //************************************************************************
-  protected DreamGoal2 GetMasterParentDream() {
+  protected DreamRecord GetMasterParentDream() {
     // Same caching rule as GetResultArea, keyed on ParentDreamId instead.
     object pvcId =
       ParentDreamId;
@@ -1174,7 +1174,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
     return m_MasterDream;
   }
 	//************************************************************************
-	public virtual DreamGoal2 MasterParentDream {
+	public virtual DreamRecord MasterParentDream {
 		get {
 			return GetMasterParentDream();
 		}
@@ -1256,7 +1256,7 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	}
 
 	public class DreamExpansionCombo : DataRecord.GridRecord {
-		public DreamExpansionCombo(Dream2 pvcDreamSubRecord) 
+		public DreamExpansionCombo(DreamBase pvcDreamSubRecord) 
 			: base(
 				pvcDreamSubRecord.IsExpanded,
 				pvcDreamSubRecord.Title,
@@ -1331,8 +1331,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	public partial class ChildDreamCollection : RecordCollection {
 		private ProjectDataSet m_Database;
-		private Dream2 m_Dream;
-		public ChildDreamCollection(Dream2 dream) {
+		private DreamBase m_Dream;
+		public ChildDreamCollection(DreamBase dream) {
 			// The database is captured when the collection is created, so it is the one the dream
 			// had at that time.
 			this.m_Database = dream.Database;
@@ -1358,14 +1358,14 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 		/// next read sees it.
 		/// </summary>
 		protected override void AssociateRecord(DataRecord record) {
-			DreamGoal2 childDream = (DreamGoal2)record;
+			DreamRecord childDream = (DreamRecord)record;
 			childDream.ParentDreamId = m_Dream.DreamId;
 			InvalidateCache();
 		}
 
 		protected override void BreakAssociation(DataRecord record)
 		{
-			DreamGoal2 childDream = (DreamGoal2)record;
+			DreamRecord childDream = (DreamRecord)record;
 			childDream.ParentDreamId = Guid.Empty;
 			InvalidateCache();
 		}
@@ -1376,8 +1376,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	public partial class DreamImpactCollection : RecordCollection {
 		private ProjectDataSet m_Database;
-		private Dream2 m_Dream;
-		public DreamImpactCollection(Dream2 dream) {
+		private DreamBase m_Dream;
+		public DreamImpactCollection(DreamBase dream) {
 			this.m_Database = dream.Database;
 			m_Dream = dream;
 		}
@@ -1415,8 +1415,8 @@ public partial class Dream2 : ScheduleRecordBase			//  Dream object
 	//************************************************************************
 	public partial class DreamTeamCollection : RecordCollection {
 		private ProjectDataSet m_Database;
-		private Dream2 m_Dream;
-		public DreamTeamCollection(Dream2 dream) {
+		private DreamBase m_Dream;
+		public DreamTeamCollection(DreamBase dream) {
 			this.m_Database = dream.Database;
 			m_Dream = dream;
 		}

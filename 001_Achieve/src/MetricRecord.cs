@@ -7,21 +7,21 @@ using System.Data;
 using Dalriza.Common.Recurrence;
 
 [Caption("Title")]
-public class Metric3 : Metric2
+public class MetricRecord : MetricBase
 {
- public Metric3(ProjectDataSet dataSet) : base(dataSet)
+ public MetricRecord(ProjectDataSet dataSet) : base(dataSet)
  {
   lastExpiredReminderDate = DateTime.MinValue;
   emptyId = Int32.MinValue;
   InitializeMetric();
  }
- public Metric3(Metric3 source) : base(source)
+ public MetricRecord(MetricRecord source) : base(source)
  {
   lastExpiredReminderDate = DateTime.MinValue;
   emptyId = Int32.MinValue;
   InitializeMetric();
  }
- public Metric3(DataRowView rowView, DataViewRecordList collection) : base(rowView, collection)
+ public MetricRecord(DataRowView rowView, DataViewRecordList collection) : base(rowView, collection)
  {
   lastExpiredReminderDate = DateTime.MinValue;
   emptyId = Int32.MinValue;
@@ -30,12 +30,12 @@ public class Metric3 : Metric2
  /// <summary>
  /// Unlike the other constructors, this one does not call InitializeMetric.
  /// </summary>
- public Metric3(DataRow row) : base(row)
+ public MetricRecord(DataRow row) : base(row)
  {
   lastExpiredReminderDate = DateTime.MinValue;
   emptyId = Int32.MinValue;
  }
- static Metric3()
+ static MetricRecord()
  {
   zeroInterval = new TimeSpan(0);
   baseDate = new DateTime(2000, 1, 1, 0, 0, 0);
@@ -179,7 +179,7 @@ public class Metric3 : Metric2
  /// Total and Instance metrics take the value of the last entry. Cumulative metrics ask the last
  /// entry for its running total. An empty list gives 0, as does any other type.
  /// </summary>
- public static double CalculateValue(MetricType type, Metric3 metric, EntryCollection entries)
+ public static double CalculateValue(MetricType type, MetricRecord metric, EntryCollection entries)
  {
   // A null list means the metric's own cached entries are used.
   if (entries == null)
@@ -402,7 +402,7 @@ public class Metric3 : Metric2
   }
   if (ownerType != MetricOwnerType.Goal)
   {
-   DreamGoal2 dream = database.Dreams.FindById(ownerId);
+   DreamRecord dream = database.Dreams.FindById(ownerId);
    if (dream != null)
    {
     return dream.Title;
@@ -586,7 +586,7 @@ public class Metric3 : Metric2
    return true;
   }
  }
- public class MetricPlaceholder : Metric2.MetricPlaceholder
+ public class MetricPlaceholder : MetricBase.MetricPlaceholder
  {
   public MetricPlaceholder()
   {

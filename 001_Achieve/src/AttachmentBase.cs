@@ -9,14 +9,14 @@ using Dalriza.Record;
 /// Record that one can use to examine/change an attachment
 /// within the project database.
 /// </summary>
-public class Attachment3 : ScheduleRecordBase
+public class AttachmentBase : ScheduleRecordBase
 {
    /// <summary>
    /// Initializes an instance of this type of record for the indicated database.
    /// </summary>
    ///
    /// <param name="database">Database object that the record will belong to.</param>
-   public Attachment3(ProjectDataSet database)
+   public AttachmentBase(ProjectDataSet database)
    {
       // Initialize the database table
       database.Attachments.InitializeRecord(this);
@@ -34,7 +34,7 @@ public class Attachment3 : ScheduleRecordBase
    /// Copy constructor.
    /// </summary>
    /// <param name="other">Record to copy into this one.</param>
-   public Attachment3(Attachment3 other)
+   public AttachmentBase(AttachmentBase other)
    {
       // The copy goes through the source's database table, so a source not bound to a database
       // cannot be copied.
@@ -63,7 +63,7 @@ public class Attachment3 : ScheduleRecordBase
    /// </summary>
    /// <param name="rowView">DataRowView containing the data.</param>
    /// <param name="owner">The collection from which this record comes.</param>
-   public Attachment3(DataRowView rowView, DataViewRecordList owner)
+   public AttachmentBase(DataRowView rowView, DataViewRecordList owner)
       : base(rowView, owner)
    {
       // Initialize some fields to default values
@@ -78,7 +78,7 @@ public class Attachment3 : ScheduleRecordBase
    /// Constructor used to convert from a DataRow into a complete record object.
    /// </summary>
    /// <param name="row">DataRow containing the data.</param>
-   public Attachment3(DataRow row)
+   public AttachmentBase(DataRow row)
       : base(row)
    {
       // Initialize some fields to default values
@@ -95,7 +95,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <returns>Copy of the record without record references.</returns>
    public override DataRecord CopyShallow()
    {
-      // The cast succeeds only when this instance is an AttachmentDraft; on a plain Attachment3 it
+      // The cast succeeds only when this instance is an AttachmentDraft; on a plain AttachmentBase it
       // throws InvalidCastException.
       AttachmentDraft returnVal = new AttachmentDraft((AttachmentDraft)this);
       return returnVal;
@@ -269,7 +269,7 @@ public class Attachment3 : ScheduleRecordBase
    /// </summary>
    public override void PropagateRelatedProperties(DataRecord frmV)
    {
-      Attachment3 froms = frmV as Attachment3;
+      AttachmentBase froms = frmV as AttachmentBase;
       if (froms != null)
       {
          // Only the project link is carried over, which places this attachment in the same project
@@ -507,7 +507,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Project Related object lookup cache
    /// </summary>
-   ProjectRecord3 _ProjectCache = null;
+   ProjectEntity _ProjectCache = null;
    /// <summary>
    /// Project cache record id 
    /// </summary>
@@ -515,7 +515,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Accesses the Project related record.
    /// </summary>
-   protected ProjectRecord3 LoadProject()
+   protected ProjectEntity LoadProject()
    {
       // Check cache
       object id = this.ProjectId;
@@ -545,7 +545,7 @@ public class Attachment3 : ScheduleRecordBase
    /// <summary>
    /// Accesses the Project related record.
    /// </summary>
-   public virtual ProjectRecord3 Project
+   public virtual ProjectEntity Project
    {
       get
       {
@@ -651,7 +651,7 @@ public class Attachment3 : ScheduleRecordBase
 
       public override bool AreRelated(DataRecord recA, DataRecord recB)
       {
-         Attachment3 a = recA as Attachment3, b = recB as Attachment3;
+         AttachmentBase a = recA as AttachmentBase, b = recB as AttachmentBase;
          if (a == null || b == null)
          {
             return false;
@@ -667,15 +667,15 @@ public class Attachment3 : ScheduleRecordBase
 
       protected override RecordSelectCriteria GetRelatedRecordCriteria(DataRecord recA)
       {
-         Attachment3 self = (Attachment3)recA;
-         // Throws InvalidCastException unless recA is an Attachment3.
+         AttachmentBase self = (AttachmentBase)recA;
+         // Throws InvalidCastException unless recA is an AttachmentBase.
          return self.GetPrioritizationRelatedRecordCriteria();
       }
 
 
       public override RecordSelectCriteria GetPrioritizationSelectCriteria(DataRecord recA, bool isIncrement)
       {
-         Attachment3 self = (Attachment3)recA;
+         AttachmentBase self = (AttachmentBase)recA;
          return self.GetPrioritizationSelectCriteria(isIncrement);
       }
    }

@@ -3,22 +3,22 @@ using System.Data;
 
 using Dalriza.Record;
 
-public class Calendar3 : Calendar2 {
+public class CalendarRecord : CalendarBase {
   #region Construction, Cloning
   /// <summary>
   /// Default constructor
   /// </summary>
-  public Calendar3( ProjectDataSet database )
+  public CalendarRecord( ProjectDataSet database )
     : base( database ) {
     Init();
   }
 
 
   /// <summary>
-  /// Constructor from a Calendar3
+  /// Constructor from a CalendarRecord
   /// </summary>
   /// <param name="source"></param>
-  public Calendar3( Calendar3 source )
+  public CalendarRecord( CalendarRecord source )
     : base( source ) {
     Init();
   }
@@ -29,7 +29,7 @@ public class Calendar3 : Calendar2 {
   /// </summary>
   /// <param name="rowView"></param>
   /// <param name="collection"></param>
-  public Calendar3( DataRowView rowView, DataViewRecordList collection )
+  public CalendarRecord( DataRowView rowView, DataViewRecordList collection )
     : base( rowView, collection ) {
     Init();
   }
@@ -39,7 +39,7 @@ public class Calendar3 : Calendar2 {
   /// Constructor to use for DataRow.
   /// </summary>
   /// <param name="row"></param>
-  public Calendar3( DataRow row )
+  public CalendarRecord( DataRow row )
     : base( row ) {
     // Note that we purposely do not call Init() here in order to optimize performance when
     // creating Calendar objects in another class.
@@ -57,7 +57,7 @@ public class Calendar3 : Calendar2 {
   /// </summary>
   public void TypedInformationForm() {
     // Replaces whatever base calendar was set before with the one looked up from Database.
-    Calendar3 baseCalendar = GetBaseCalendar( Database );
+    CalendarRecord baseCalendar = GetBaseCalendar( Database );
     this.BaseCalendar = baseCalendar;
   }
 
@@ -96,10 +96,10 @@ public class Calendar3 : Calendar2 {
   /// The base calendar every calendar falls back on (the one with the fixed BaseCalendarId), made
   /// on first use.
   /// </summary>
-  public static Calendar3 GetBaseCalendar( ProjectDataSet database ) {
-    Calendar3 calendar = database.Calendars.FindById( BaseCalendarId );
+  public static CalendarRecord GetBaseCalendar( ProjectDataSet database ) {
+    CalendarRecord calendar = database.Calendars.FindById( BaseCalendarId );
     if ( calendar == null ) {
-      calendar = new Calendar3( database );
+      calendar = new CalendarRecord( database );
       calendar.CalendarId = BaseCalendarId;
       calendar.IsBaseCalendar = true;
     }
@@ -112,7 +112,7 @@ public class Calendar3 : Calendar2 {
   ///
   public static readonly Guid BaseCalendarId = new Guid( StringDecoder.Decode( "ᓤᒚᒜᒜᒙᒙᒛᒡᒭᒖᒮᒪᒮᒢᒖᒝᓋᒠᒠᒖᒢᒞᒭᒝᒖᒯᒢᒫᒝᒠᒫᒭᒝᒠᒛᒠᒠᓦ" ) );
 
-  public class CalendarOptions : Calendar2.CalendarMarker {
+  public class CalendarOptions : CalendarBase.CalendarMarker {
     public CalendarOptions() {
     }
   }
