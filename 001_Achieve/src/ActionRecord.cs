@@ -328,14 +328,14 @@ public class ActionRecord : ScheduleRecordBase
 	/// Returns the Action record related to this record.
 	/// Via 'ActionId'
 	/// </summary>
-	protected GoalAction2 actionPropertyCachedValue;
+	protected GoalActionRecord actionPropertyCachedValue;
 	protected object ActionPropertyCachedValueIndex;
 
 	/// <summary>
 	/// The cached action is reused only while ActionId is unchanged; otherwise it is looked up
 	/// again. With no database the cache is cleared and null is returned.
 	/// </summary>
-	protected GoalAction2 GetAction()
+	protected GoalActionRecord GetAction()
 	{
 		object actionId = ActionId;
 		if (actionPropertyCachedValue != null)
@@ -357,7 +357,7 @@ public class ActionRecord : ScheduleRecordBase
 	}
 
 	/// <summary> Read:	Get the related (one/single) record ("Action")</summary>
-	public virtual GoalAction2 Action
+	public virtual GoalActionRecord Action
 	{
 		get
 		{

@@ -64,13 +64,13 @@ public class ActivityRecord : BenefitRecord
 /// <summary>
 /// Task object definition for business layer
 /// </summary>
-public class TaskRecord2 : Address
+public class AddressRecord : Address
 {
     /// <summary>
     /// Constructor
     /// </summary>
     /// <param name="database">Database the record belongs to</param>
-    public TaskRecord2(ProjectDataSet database) : base((ProjectDataSet)database)
+    public AddressRecord(ProjectDataSet database) : base((ProjectDataSet)database)
     {
         Initialize();
     }
@@ -79,7 +79,7 @@ public class TaskRecord2 : Address
     /// Copy Constructor
     /// </summary>
     /// <param name="copyMe">Item record to copy from</param>
-    public TaskRecord2(TaskRecord2 copyMe) : base(copyMe)
+    public AddressRecord(AddressRecord copyMe) : base(copyMe)
     {
         Initialize();
     }
@@ -89,7 +89,7 @@ public class TaskRecord2 : Address
     /// </summary>
     /// <param name="rv">Row to initialize object from</param>
     /// <param name="cList">List to create object for</param>
-    public TaskRecord2(DataRowView rv, DataViewRecordList cList) : base(rv, cList)
+    public AddressRecord(DataRowView rv, DataViewRecordList cList) : base(rv, cList)
     {
         Initialize();
     }
@@ -98,7 +98,7 @@ public class TaskRecord2 : Address
     /// Constructor
     /// </summary>
     /// <param name="record">Record to initialize from</param>
-    public TaskRecord2(DataRow record) : base(record)
+    public AddressRecord(DataRow record) : base(record)
     {
     }
 

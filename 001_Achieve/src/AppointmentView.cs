@@ -92,7 +92,7 @@ public partial class AppointmentView : ChildViewBase
 				new ArrayList(metric.GetEntries()));
 			if(AppInfo.ShowDialog(dialog, GetMainForm()) != DialogResult.OK)
 				return;
-			MetricTrackingEntry2 entry = new MetricTrackingEntry2(GetModel().GetDatabase());
+			MetricTrackingEntryRecord entry = new MetricTrackingEntryRecord(GetModel().GetDatabase());
 			entry.MetricId = metric.MetricId;
 			entry.EntryDateTime = dialog.TrackingDate();
 			entry.Type = dialog.TrackingEntryType();

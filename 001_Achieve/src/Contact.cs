@@ -136,7 +136,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓢᓙᓎ"), RecordFilterOperator.Equal, (int)type);
 		ArrayList results = Addresses.SelectRecords(criteria);
 		if (results.Count > 0)
-			return ((TaskRecord2)results[0]).FormatAddress();
+			return ((AddressRecord)results[0]).FormatAddress();
 		return string.Empty;
 	}
 	
@@ -153,13 +153,13 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	/// <summary>
 	/// Returns the first e-mail record of the given type, or null when there is none.
 	/// </summary>
-	public ContactRecord2 GetEmailAddress(EmailType type)
+	public EmailAddressRecord GetEmailAddress(EmailType type)
 	{
 		RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓢᓙᓎ"), RecordFilterOperator.Equal, (int)type);
 		ArrayList results = EmailAddresses.SelectRecords(criteria);
 		if (results.Count > 0)
-			return (ContactRecord2)results[0];
+			return (EmailAddressRecord)results[0];
 		return null;
 	}
 	
@@ -168,11 +168,11 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	/// contact, compared by id, so at most one address stays primary. The email argument must not
 	/// be null.
 	/// </summary>
-	public void SetPrimaryEmailAddress(ContactRecord2 email)
+	public void SetPrimaryEmailAddress(EmailAddressRecord email)
 	{
 		if (!email.IsPrimary)
 			email.IsPrimary = true;
-		foreach (ContactRecord2 other in EmailAddresses)
+		foreach (EmailAddressRecord other in EmailAddresses)
 		{
 			if (!other.EqualId(email))
 				other.IsPrimary = false;

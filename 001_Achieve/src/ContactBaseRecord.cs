@@ -6,7 +6,7 @@ using Dalriza.Achieve.CRM;
 using Dalriza.Record;
 
 /// <summary>
-/// An e-mail address of a contact (ContactRecord2 is the concrete record): the contact it belongs
+/// An e-mail address of a contact (EmailAddressRecord is the concrete record): the contact it belongs
 /// to through ContactId, its kind (EmailType), the address and whether it is the contact's primary
 /// address.
 /// </summary>
@@ -54,7 +54,7 @@ public class ContactBaseRecord : ScheduleRecordBase
 
 	public override DataRecord CopyShallow()
 	{
-		return new ContactRecord2((ContactRecord2)this);
+		return new EmailAddressRecord((EmailAddressRecord)this);
 	}
 
 	protected override void InitializeDatabaseTable()
@@ -154,7 +154,7 @@ public class ContactBaseRecord : ScheduleRecordBase
 	}
 
 	/// <summary>
-	/// Defaults of the e-mail address row; ContactRecord2 derives its defaults from this.
+	/// Defaults of the e-mail address row; EmailAddressRecord derives its defaults from this.
 	/// </summary>
 	public class ContactBaseView
 	{

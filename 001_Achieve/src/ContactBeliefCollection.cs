@@ -58,12 +58,12 @@ public class ContactBeliefCollection : DataViewRecordList
 
     protected override DataRecord CreateRecord(DataRowView dataRowView)
     {
-        return new ContactRecord2(dataRowView, this);
+        return new EmailAddressRecord(dataRowView, this);
     }
 
     protected override System.Type GetRecordComponentType()
     {
-        return typeof(ContactRecord2);
+        return typeof(EmailAddressRecord);
     }
 
     /// <summary>

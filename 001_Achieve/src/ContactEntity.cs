@@ -218,9 +218,9 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		        searchCriteria.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 
-		        foreach ( TaskRecord2 item in db.Addresses.SelectBase( searchCriteria ) )
+		        foreach ( AddressRecord item in db.Addresses.SelectBase( searchCriteria ) )
 		        {
-		            TaskRecord2 newItem = (TaskRecord2)base.CopyRelatedRecord( item, "ContactId", table );
+		            AddressRecord newItem = (AddressRecord)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.ContactId = thisItem.ContactId;
@@ -233,9 +233,9 @@ public partial class ContactEntity : ScheduleRecordBase
 		
 		        searchCriteria.AddRecordIdFilter( "ContactId", RecordFilterOperator.Equal, RecordId );
 		
-		        foreach ( ContactRecord2 item in db.EmailAddresses.SelectBase( searchCriteria ) )
+		        foreach ( EmailAddressRecord item in db.EmailAddresses.SelectBase( searchCriteria ) )
 		        {
-		            ContactRecord2 newItem = (ContactRecord2)base.CopyRelatedRecord( item, "ContactId", table );
+		            EmailAddressRecord newItem = (EmailAddressRecord)base.CopyRelatedRecord( item, "ContactId", table );
 		            if ( newItem != null )
 		            {
 		                newItem.ContactId = thisItem.ContactId;
@@ -1486,7 +1486,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		protected override void AssociateRecord(DataRecord item)
 		{
-			TaskContact2 child = (TaskContact2)item;
+			ProjectContactRecord child = (ProjectContactRecord)item;
 			child.ContactId = m_owner.ContactId;
 			// The cache is cleared after the key is set, so the next read selects again and
 			// includes the new row.
@@ -1552,7 +1552,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		protected override void AssociateRecord(DataRecord item)
 		{
-			ProjectContact2 child = (ProjectContact2)item;
+			TaskContactRecord child = (TaskContactRecord)item;
 			child.ContactId = m_owner.ContactId;
 			InvalidateCache();
 		}
@@ -1622,7 +1622,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		protected override void AssociateRecord(DataRecord item)
 		{
-			TaskRecord2 child = (TaskRecord2)item;
+			AddressRecord child = (AddressRecord)item;
 			child.ContactId = m_owner.ContactId;
 			InvalidateCache();
 		}
@@ -1654,7 +1654,7 @@ public partial class ContactEntity : ScheduleRecordBase
 
 		protected override void AssociateRecord(DataRecord item)
 		{
-			ContactRecord2 child = (ContactRecord2)item;
+			EmailAddressRecord child = (EmailAddressRecord)item;
 			child.ContactId = m_owner.ContactId;
 			InvalidateCache();
 		}

@@ -63,13 +63,13 @@ public class ContactRecordSet : DataViewRecordList
 
 	protected override DataRecord CreateRecord(DataRowView row)
 	{
-		return new TaskRecord2(row, this);
+		return new AddressRecord(row, this);
 	}
 
 
 	protected override Type GetRecordComponentType()
 	{
-		return typeof(TaskRecord2);
+		return typeof(AddressRecord);
 	}
 
 

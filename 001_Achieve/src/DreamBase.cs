@@ -312,8 +312,8 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 				"DreamId",
 				RecordFilterOperator.EqualTo,
 				RecordId);
-			foreach (ProjectRecord2 record in ((ProjectDataSet)database).TeamRoles.SelectBase(selectCriteria)) {
-				ProjectRecord2 recordCopy = (ProjectRecord2)CopyRelatedRecord(record, "DreamId", replacements);
+			foreach (DreamTeamRole record in ((ProjectDataSet)database).TeamRoles.SelectBase(selectCriteria)) {
+				DreamTeamRole recordCopy = (DreamTeamRole)CopyRelatedRecord(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
 					recordCopy.DreamId = copy.DreamId;
 				}
@@ -1436,14 +1436,14 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 		}
 
 		protected override void AssociateRecord(DataRecord record) {
-			ProjectRecord2 teamMember = (ProjectRecord2)record;
+			DreamTeamRole teamMember = (DreamTeamRole)record;
 			teamMember.DreamId = m_Dream.DreamId;
 			InvalidateCache();
 		}
 
 		protected override void BreakAssociation(DataRecord record)
 		{
-			ProjectRecord2 teamMember = (ProjectRecord2)record;
+			DreamTeamRole teamMember = (DreamTeamRole)record;
 			teamMember.DreamId = Guid.Empty;
 			InvalidateCache();
 		}

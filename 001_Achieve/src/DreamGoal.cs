@@ -241,9 +241,9 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalAction2 rec in ((ProjectDataSet)database).GoalActions.SelectBase(selectCriteria))
+				foreach (GoalActionRecord rec in ((ProjectDataSet)database).GoalActions.SelectBase(selectCriteria))
 				{
-					GoalAction2 copy = (GoalAction2) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
+					GoalActionRecord copy = (GoalActionRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
 					{
 						copy.GoalId = newRecord.GoalId;
@@ -1853,14 +1853,14 @@ public partial class DreamGoal
 		
 		protected override void AssociateRecord(DataRecord record)
 		{
-			GoalAction2 item = (GoalAction2) record;
+			GoalActionRecord item = (GoalActionRecord) record;
 			item.GoalId = parent.GoalId;
 			InvalidateCache();
 		}
 
 		protected override void BreakAssociation(DataRecord record)
 		{
-			GoalAction2 item = (GoalAction2)record;
+			GoalActionRecord item = (GoalActionRecord)record;
 			item.GoalId = Guid.Empty;
 			InvalidateCache();
 		}

@@ -102,12 +102,12 @@ public class DreamRoleList : DataViewRecordList
 
 	protected override DataRecord CreateRecord( System.Data.DataRowView record_row )
 	{
-		return new ProjectRecord2( record_row, this );
+		return new DreamTeamRole( record_row, this );
 	}
 
 	protected override Type GetRecordComponentType()
 	{
-		return typeof(ProjectRecord2);
+		return typeof(DreamTeamRole);
 	}
 
 	/// <summary>

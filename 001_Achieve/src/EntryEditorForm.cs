@@ -572,7 +572,7 @@ public class ItemPropertiesDialog : DialogFormBase
     /// </summary>
     /// <remarks>Prefills the data before displaying the dialog box</remarks>
     /// <param name="item">Object to read</param>
-    public void LoadItem( TaskContact2 item )
+    public void LoadItem( ProjectContactRecord item )
     {
         nameTextBox.Text = item.Name;
         // When the entry is linked to a contact, the name is shown but locked. SaveItem skips
@@ -587,7 +587,7 @@ public class ItemPropertiesDialog : DialogFormBase
     /// </summary>
     /// <remarks>Copies the data once the dialog box has closed</remarks>
     /// <param name="item">Object to set</param>
-    public void SaveItem( TaskContact2 item )
+    public void SaveItem( ProjectContactRecord item )
     {
         // This keeps the object's existing name whenever it is linked to a contact, even if the
         // text box somehow changed.

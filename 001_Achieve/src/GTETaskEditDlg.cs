@@ -36,7 +36,7 @@ public class GTETaskEditDlg : DialogFormBase
 	/// <summary>
 	/// Copies the action's fields into the controls.
 	/// </summary>
-	public void LoadFromTaskWrapper(GoalAction2 action)
+	public void LoadFromTaskWrapper(GoalActionRecord action)
 	{
 		_txtTitle.Text = action.Title;
 		_cboType.Value = action.Type;
@@ -47,7 +47,7 @@ public class GTETaskEditDlg : DialogFormBase
 	/// <summary>
 	/// Writes the controls back into the action; call only after the dialog returns OK.
 	/// </summary>
-	public void UpdateToTaskWrapper(GoalAction2 action)
+	public void UpdateToTaskWrapper(GoalActionRecord action)
 	{
 		action.Title = _txtTitle.Text;
 		if (_cboType.Value is Dalriza.Achieve.DGP.GoalActionType)

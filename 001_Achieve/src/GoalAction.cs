@@ -12,7 +12,7 @@ public class GoalAction : ScheduleRecordBase
 {
     private ProjectRecord m_goal;
     private object m_goal_id;
-    private GoalAction2 m_parent_action;
+    private GoalActionRecord m_parent_action;
     private object m_parent_action_id;
     private ChildActionCollection ChildActionsCache;
     private TrackingRecordCollection TrackingRecordsCache;
@@ -87,9 +87,9 @@ public class GoalAction : ScheduleRecordBase
     /// <returns></returns>
     public override DataRecord CopyShallow()
     {
-        // Goes through GoalAction2's copy constructor, so the result is registered with the same
-        // database. This cast throws if this is not a GoalAction2.
-        GoalAction2 action = new GoalAction2((GoalAction2)this);
+        // Goes through GoalActionRecord's copy constructor, so the result is registered with the same
+        // database. This cast throws if this is not a GoalActionRecord.
+        GoalActionRecord action = new GoalActionRecord((GoalActionRecord)this);
         return action;
     }
 
@@ -110,7 +110,7 @@ public class GoalAction : ScheduleRecordBase
         DataRecord clone = CopyShallow();
 
         // For each child data set.
-        CopyDeepHelper((GoalAction2)clone, recordMap);
+        CopyDeepHelper((GoalActionRecord)clone, recordMap);
         return clone;
     }
 
@@ -177,7 +177,7 @@ public class GoalAction : ScheduleRecordBase
     /// <param name="a_database"></param>
     /// <param name="a_record_id"></param>
     /// <returns></returns>
-    public static GoalAction2 LoadById(ProjectDataSet a_database,
+    public static GoalActionRecord LoadById(ProjectDataSet a_database,
         Guid a_record_id)
     {
         return a_database.GoalActions.FindById(a_record_id);
@@ -276,7 +276,7 @@ public class GoalAction : ScheduleRecordBase
     /// </summary>
     /// <param name="a_clone"></param>
     /// <param name="a_record_map"></param>
-    private void CopyDeepHelper(GoalAction2 a_clone, Hashtable a_record_map)
+    private void CopyDeepHelper(GoalActionRecord a_clone, Hashtable a_record_map)
     {
         ProjectDataSet database = Database;
         if (database != null)
@@ -289,12 +289,12 @@ public class GoalAction : ScheduleRecordBase
             // Each child is deep-copied through the shared record map, so any record already
             // copied is not copied twice. A null result means nothing new was made, and then no
             // link is set.
-            foreach (GoalAction2 child_record in
+            foreach (GoalActionRecord child_record in
                 database.GoalActions.SelectBase(
                 child_action_row_criteria))
             {
-                GoalAction2 clone_child_record =
-                    (GoalAction2)CopyRelatedRecord(
+                GoalActionRecord clone_child_record =
+                    (GoalActionRecord)CopyRelatedRecord(
                     child_record,
                     StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒪᓌᓝᓒᓘᓗᒲᓍ"),
                     a_record_map);
@@ -575,7 +575,7 @@ public class GoalAction : ScheduleRecordBase
     /// <summary>
     /// The parent goal action record.
     /// </summary>
-    public virtual GoalAction2 ParentGoalAction
+    public virtual GoalActionRecord ParentGoalAction
     {
         get
         {
@@ -594,7 +594,7 @@ public class GoalAction : ScheduleRecordBase
                     record = database.GoalActions.FindById(ParentId);
                 }
             }
-            return (GoalAction2)record;
+            return (GoalActionRecord)record;
         }
         set
         {
@@ -1128,7 +1128,7 @@ public class GoalAction : ScheduleRecordBase
         }
     }
 
-    protected GoalAction2 LoadParentAction()
+    protected GoalActionRecord LoadParentAction()
     {
         Object parent_id = ParentActionId;
         // The same id-keyed cache as LoadGoal. A cached parent is reused only while ParentActionId
@@ -1155,7 +1155,7 @@ public class GoalAction : ScheduleRecordBase
         return m_parent_action;
     }
 
-    public virtual GoalAction2 ParentAction
+    public virtual GoalActionRecord ParentAction
     {
         get
         {
@@ -1454,7 +1454,7 @@ public class GoalAction : ScheduleRecordBase
 
         protected override void AssociateRecord(DataRecord a_record)
         {
-            GoalAction2 child_action = (GoalAction2)a_record;
+            GoalActionRecord child_action = (GoalActionRecord)a_record;
             // Adding a child sets its parent id to this action. The cached query results are then
             // invalidated so that the next read sees the new member.
             child_action.ParentActionId = m_parent_goal_action.ActionId;
@@ -1463,7 +1463,7 @@ public class GoalAction : ScheduleRecordBase
 
         protected override void BreakAssociation(DataRecord a_record)
         {
-            GoalAction2 child_action = (GoalAction2)a_record;
+            GoalActionRecord child_action = (GoalActionRecord)a_record;
             child_action.ParentActionId = Guid.Empty;
             InvalidateCache();
         }

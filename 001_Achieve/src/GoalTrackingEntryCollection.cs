@@ -92,11 +92,11 @@ public partial class GoalTrackingEntryCollection : DataViewRecordList {
     }
 
     protected override DataRecord CreateRecord(DataRowView dataRowView) {
-        return new GoalAction2(dataRowView, this);
+        return new GoalActionRecord(dataRowView, this);
     }
 
     protected override Type GetRecordComponentType() {
-        return typeof(GoalAction2);
+        return typeof(GoalActionRecord);
     }
 
     /// <summary>

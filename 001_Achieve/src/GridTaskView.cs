@@ -643,7 +643,7 @@ public partial class GridTaskView : ChildViewBase
 	}
 
 	/// <summary>
-	/// Links the task behind the provider as TaskRecord3.AddPredecessor does: the target dates move
+	/// Links the task behind the provider as TaskOutlineRecord.AddPredecessor does: the target dates move
 	/// first, and the finish-to-start link is added only when the task does not follow the provider
 	/// yet. The edits go into the action.
 	/// </summary>
@@ -668,7 +668,7 @@ public partial class GridTaskView : ChildViewBase
 		if (task.IsPredecessor(provider.TaskId))
 			return;
 		task.AddDependentTask(dependency);
-		foreach (TaskDependency2 link in task.DependentTaskDependencies.CopyRecords())
+		foreach (TaskDependencyRecord link in task.DependentTaskDependencies.CopyRecords())
 		{
 			if (link.ProviderTaskId != provider.TaskId)
 				continue;

@@ -68,7 +68,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
       // Works on a snapshot so the loop is unaffected if the listener's selection changes while
       // contacts are checked.
       System.Collections.ArrayList selectedRecords = _RecordGrid.GetSelectedRecords(false); // copy of currently selected records
-      foreach (TaskContact2 record in selectedRecords)
+      foreach (ProjectContactRecord record in selectedRecords)
       {
          record.PerformConsistencyCheck();
       }
@@ -100,7 +100,7 @@ public partial class ItemGridForm : RecordDetailForm4.FormAccessor
       // Rows from any other registered grid are ignored here.
       if (grid == _RecordGrid)
       {
-         TaskContact2 objectListRecord = (TaskContact2)_RecordGrid.GetRecord(row);
+         ProjectContactRecord objectListRecord = (ProjectContactRecord)_RecordGrid.GetRecord(row);
          // GetRecord can yield null for a row with no record behind it, such as a new or group
          // row; nothing opens then.
          if (objectListRecord != null)

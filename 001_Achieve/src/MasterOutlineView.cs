@@ -48,9 +48,9 @@ public class MasterOutlineView : OutlineView
 	public OutlineRecord CreateNewRecord(int type, OutlineRecord parent)
 	{
 		DataRecord record;
-		ResultAreaRecord2 parentArea = parent as ResultAreaRecord2;
+		ResultAreaOutlineRecord parentArea = parent as ResultAreaOutlineRecord;
 		ListRecord parentProject = parent as ListRecord;
-		TaskRecord3 parentTask = parent as TaskRecord3;
+		TaskOutlineRecord parentTask = parent as TaskOutlineRecord;
 		if (type == 0)
 		{
 			ResultArea area = new ResultArea(database);
@@ -149,7 +149,7 @@ public class MasterOutlineView : OutlineView
 		RecordNode node = new RecordNode(this);
 		if (record is TaskRecord)
 		{
-			node.Record = new TaskRecord3(node, (TaskRecord)record);
+			node.Record = new TaskOutlineRecord(node, (TaskRecord)record);
 		}
 		else if (record is ProjectEntity)
 		{
@@ -157,7 +157,7 @@ public class MasterOutlineView : OutlineView
 		}
 		else if (record is ResultArea)
 		{
-			node.Record = new ResultAreaRecord2(node, (ResultArea)record);
+			node.Record = new ResultAreaOutlineRecord(node, (ResultArea)record);
 		}
 		else
 		{

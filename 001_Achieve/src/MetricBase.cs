@@ -230,11 +230,11 @@ public partial class MetricBase : ScheduleRecordBase
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
 			
-			foreach (MetricTrackingEntry2 tmpRecord in ((ProjectDataSet)db).MetricTrackingEntries.SelectBase(sc))
+			foreach (MetricTrackingEntryRecord tmpRecord in ((ProjectDataSet)db).MetricTrackingEntries.SelectBase(sc))
 			{
 				// The shared copy hash is passed on, so nested copies of one entry go through the
 				// same table.
-				MetricTrackingEntry2 newRecord = (MetricTrackingEntry2)CopyRelatedRecord(tmpRecord, StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), _copyHash);
+				MetricTrackingEntryRecord newRecord = (MetricTrackingEntryRecord)CopyRelatedRecord(tmpRecord, StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), _copyHash);
 				// A null result is skipped, so an entry that yields no copy is never attached to
 				// the new metric.
 				if (newRecord != null)
@@ -1387,7 +1387,7 @@ public partial class MetricBase : ScheduleRecordBase
 
 		protected override void AssociateRecord(DataRecord val)
 		{
-			MetricTrackingEntry2 tmpVal = (MetricTrackingEntry2)val;
+			MetricTrackingEntryRecord tmpVal = (MetricTrackingEntryRecord)val;
 			// The entry is bound to its owner by id before the cache is cleared, so the next read
 			// reloads and includes it.
 			tmpVal.MetricId = astMetricInternal.MetricId;

@@ -145,7 +145,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         double maxValue = double.MinValue;
         System.DateTime entryDate;
         System.Data.DataRow row;
-        foreach (MetricTrackingEntry2 entry in entries) {
+        foreach (MetricTrackingEntryRecord entry in entries) {
             entryDate = entry.EntryDateTime.Date;
             // Only entries whose date passes Record2.a become rows. Skipped entries do not affect
             // the Y range either.
@@ -210,7 +210,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
             table.Columns.Add(new System.Data.DataColumn(StringDecoder.Decode("ᒽᓊᓛᓐᓎᓝ"), typeof(double)));
         }
         EntryCollection entries = this.metric.GetEntries();
-        foreach (MetricTrackingEntry2 entry in entries) {
+        foreach (MetricTrackingEntryRecord entry in entries) {
             System.DateTime entryDate = entry.EntryDateTime.Date;
             if (!DataRecord.IsValidDate(entryDate)) {
                 continue;

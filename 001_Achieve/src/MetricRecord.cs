@@ -126,8 +126,8 @@ public class MetricRecord : MetricBase
     // An increase type of 0 turns the raise off, and the default target is used as it is.
     if (increaseType != 0)
     {
-     MetricTrackingEntry2 lastEntry = null;
-     foreach (MetricTrackingEntry2 entry in entries)
+     MetricTrackingEntryRecord lastEntry = null;
+     foreach (MetricTrackingEntryRecord entry in entries)
      {
       if (entry.MetricId==metricId && entry.Type!=MetricTrackingEntryType.NewTotal)
       {
@@ -193,13 +193,13 @@ public class MetricRecord : MetricBase
    case MetricType.Instance:
     if (count > 0)
     {
-     return ((MetricTrackingEntry2)entries[count - 1]).Value;
+     return ((MetricTrackingEntryRecord)entries[count - 1]).Value;
     }
     return 0;
    case MetricType.Cumulative:
     if (count > 0)
     {
-     MetricTrackingEntry2 lastEntry = (MetricTrackingEntry2)entries[count - 1];
+     MetricTrackingEntryRecord lastEntry = (MetricTrackingEntryRecord)entries[count - 1];
      return lastEntry.GetTotalValue(metric, entries);
     }
     return 0;
@@ -353,7 +353,7 @@ public class MetricRecord : MetricBase
  {
   EntryCollection entries = GetEntries();
   DateTime lastDate = DataRecord.MinDateTime;
-  foreach (MetricTrackingEntry2 entry in entries)
+  foreach (MetricTrackingEntryRecord entry in entries)
   {
    if (entry.EntryDateTime > lastDate)
    {
@@ -516,7 +516,7 @@ public class MetricRecord : MetricBase
    int count = entries.Count;
    if (count > 0)
    {
-    MetricTrackingEntry2 lastEntry = (MetricTrackingEntry2)entries[count - 1];
+    MetricTrackingEntryRecord lastEntry = (MetricTrackingEntryRecord)entries[count - 1];
     if (Type == MetricType.Instance)
     {
      return lastEntry.GetTotalTarget(this, entries).ToString();
@@ -538,7 +538,7 @@ public class MetricRecord : MetricBase
    int count = entries.Count;
    if (count > 0)
    {
-    MetricTrackingEntry2 lastEntry = (MetricTrackingEntry2)entries[count - 1];
+    MetricTrackingEntryRecord lastEntry = (MetricTrackingEntryRecord)entries[count - 1];
     if (Type == MetricType.Instance)
     {
      return lastEntry.GetTotalValue(this, entries).ToString();
@@ -561,8 +561,8 @@ public class MetricRecord : MetricBase
    // The difference is only defined for Instance metrics. Any other case gives an empty string.
    if (Type == MetricType.Instance && count > 0)
    {
-    double target = ((MetricTrackingEntry2)entries[count - 1]).GetTotalTarget(this, entries);
-    double value = ((MetricTrackingEntry2)entries[count - 1]).GetTotalValue(this, entries);
+    double target = ((MetricTrackingEntryRecord)entries[count - 1]).GetTotalTarget(this, entries);
+    double value = ((MetricTrackingEntryRecord)entries[count - 1]).GetTotalValue(this, entries);
     return (value - target).ToString();
    }
    return string.Empty;
@@ -577,8 +577,8 @@ public class MetricRecord : MetricBase
    int count = entries.Count;
    if (Type == MetricType.Instance && count > 0)
    {
-    double target = ((MetricTrackingEntry2)entries[count - 1]).GetTotalTarget(this, entries);
-    double value = ((MetricTrackingEntry2)entries[count - 1]).GetTotalValue(this, entries);
+    double target = ((MetricTrackingEntryRecord)entries[count - 1]).GetTotalTarget(this, entries);
+    double value = ((MetricTrackingEntryRecord)entries[count - 1]).GetTotalValue(this, entries);
     double difference = value - target;
     return difference >= 0;
    }

@@ -76,8 +76,8 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
 
     public override DataRecord CopyShallow() {
         // The shallow copy is made through the copy constructor, so it needs this record to be a
-        // MetricTrackingEntry2 that belongs to a database.
-        MetricTrackingEntry2 nr = new MetricTrackingEntry2((MetricTrackingEntry2) this);
+        // MetricTrackingEntryRecord that belongs to a database.
+        MetricTrackingEntryRecord nr = new MetricTrackingEntryRecord((MetricTrackingEntryRecord) this);
         return nr;
     }
 
@@ -92,7 +92,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
 
         DataRecord nr = CopyShallow();
 
-        CopyCoreFieldsDeep((MetricTrackingEntry2) nr, relationshipHash);
+        CopyCoreFieldsDeep((MetricTrackingEntryRecord) nr, relationshipHash);
 
         return nr;
     }
@@ -123,8 +123,8 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// The lookup goes by the table's enforced unique property, so at most one record matches a
     /// given Guid.
     /// </summary>
-    public static MetricTrackingEntry2 LoadById(ProjectDataSet database, System.Guid guid) {
-        return (MetricTrackingEntry2) database.MetricTrackingEntries.FindById(guid);
+    public static MetricTrackingEntryRecord LoadById(ProjectDataSet database, System.Guid guid) {
+        return (MetricTrackingEntryRecord) database.MetricTrackingEntries.FindById(guid);
     }
 
     public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria criteria) {
@@ -179,7 +179,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         return new ArrayList(new String[] {StringDecoder.Decode("ᒽᓛᓊᓌᓔᓒᓗᓐᒲᓍ"), StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ")});
     }
 
-    private void CopyCoreFieldsDeep(MetricTrackingEntry2 newNR, Hashtable relationshipHash) {
+    private void CopyCoreFieldsDeep(MetricTrackingEntryRecord newNR, Hashtable relationshipHash) {
     }
 
     /// <summary>
@@ -442,11 +442,11 @@ public partial class MetricTrackingEntryCollection : DataViewRecordList {
     }
 
     protected override DataRecord CreateRecord(DataRowView dataRowView) {
-        return new MetricTrackingEntry2(dataRowView, this);
+        return new MetricTrackingEntryRecord(dataRowView, this);
     }
 
     protected override Type GetRecordComponentType() {
-        return typeof(MetricTrackingEntry2);
+        return typeof(MetricTrackingEntryRecord);
     }
 
     public virtual ProjectDataSet Database {

@@ -85,13 +85,13 @@ public class NoteCollection : DataViewRecordList
 
 	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
-		// Records created here are ProjectContact2, and AdjustNewRecord casts them to TaskContact.
-		return new ProjectContact2(dataRowView, this);
+		// Records created here are TaskContactRecord, and AdjustNewRecord casts them to TaskContact.
+		return new TaskContactRecord(dataRowView, this);
 	}
 
 	protected override Type GetRecordComponentType()
 	{
-		return typeof(ProjectContact2);
+		return typeof(TaskContactRecord);
 	}
 
 	protected override void AdjustNewRecord(DataRecord record)

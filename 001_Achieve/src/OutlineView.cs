@@ -315,7 +315,7 @@ public class OutlineView
 			{
 				return false;
 			}
-			TaskRecord3 task = info as TaskRecord3;
+			TaskOutlineRecord task = info as TaskOutlineRecord;
 			if (task != null)
 			{
 				if (_view._hideNotActive && !task.Task.TaskStarted && !task.Task.IsClosed)

@@ -376,10 +376,10 @@ public class ProjectBase : ScheduleRecordBase
 
                 selectCriteria = new RecordSelectCriteria(true);
                 selectCriteria.AddRecordIdFilter("ProjectId", RecordFilterOperator.Equal, this.RecordId);
-                foreach (TaskContact2 contact in goalsDatabase.ProjectContacts.SelectBase(selectCriteria))
+                foreach (ProjectContactRecord contact in goalsDatabase.ProjectContacts.SelectBase(selectCriteria))
                 {
-                    TaskContact2 contactCopy;
-                    contactCopy = (TaskContact2) CopyRelatedRecord(contact, "ProjectId", copiedRecords);
+                    ProjectContactRecord contactCopy;
+                    contactCopy = (ProjectContactRecord) CopyRelatedRecord(contact, "ProjectId", copiedRecords);
                     if (contactCopy != null)
                     {
                         contactCopy.ProjectId = copiedProject.ProjectId;
@@ -3383,15 +3383,15 @@ public class ProjectBase : ScheduleRecordBase
         }
         protected override void AssociateRecord(DataRecord newRecord)
         {
-            TaskContact2 sharedContact;
-            sharedContact = (TaskContact2) newRecord;
+            ProjectContactRecord sharedContact;
+            sharedContact = (ProjectContactRecord) newRecord;
             sharedContact.ProjectId = ThisParent.ProjectId;
             InvalidateCache();
         }
 
         protected override void BreakAssociation(DataRecord newRecord)
         {
-            TaskContact2 sharedContact = (TaskContact2)newRecord;
+            ProjectContactRecord sharedContact = (ProjectContactRecord)newRecord;
             sharedContact.ProjectId = Guid.Empty;
             InvalidateCache();
         }

@@ -291,7 +291,7 @@ public class ProjectCloner
 		
 		ArrayList allRoles = ds.TeamRoles.SelectBase(criteria);
 
-		foreach(ProjectRecord2 ptr in allRoles)
+		foreach(DreamTeamRole ptr in allRoles)
 		{
 			if (DataRecord.IsValidId(ptr.ParentId))
 				CopyTeamRole(ds, ptr, parentProject, null);
@@ -322,7 +322,7 @@ public class ProjectCloner
 	
 	}
 
-	protected static void CopyTeamRole(ProjectDataSet ds, ProjectRecord2 ptr, ProjectEntity parentProject, TeamRoleRecord parentPtr)
+	protected static void CopyTeamRole(ProjectDataSet ds, DreamTeamRole ptr, ProjectEntity parentProject, TeamRoleRecord parentPtr)
 	{
 		
 		TeamRoleRecord newPtr  = TeamRoleRecord.Create(ds, ptr);
@@ -335,7 +335,7 @@ public class ProjectCloner
 			newPtr.ProjectId = (System.Guid)parentProject.RecordId;
 		}		
 
-		foreach(ProjectRecord2 childPtr in ptr.ChildRoles)
+		foreach(DreamTeamRole childPtr in ptr.ChildRoles)
 		{
 			CopyTeamRole(ds, childPtr, parentProject, newPtr);
 		}

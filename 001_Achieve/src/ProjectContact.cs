@@ -227,7 +227,7 @@ private ProjectEntity project;
 private object projectKey;
 private Contact contact;
 private object contactKey;
-private TaskContact2 masterParentProjectContact;
+private ProjectContactRecord masterParentProjectContact;
 private object masterParentProjectContactKey;
 private ProjectContact.ChildProjectContactCollection childProjectContacts;
 
@@ -288,7 +288,7 @@ public ProjectContact(DataRow record) : base(record)
 /// <returns>Returns the new copy of the record.</returns>
 public override DataRecord CopyShallow()
 {
-    TaskContact2 copy = new TaskContact2((TaskContact2)this);
+    ProjectContactRecord copy = new ProjectContactRecord((ProjectContactRecord)this);
     
     return copy;
 }
@@ -311,7 +311,7 @@ public override DataRecord CopyDeep(Hashtable recordRelations)
     // The shallow copy is made first so child copies have a parent to attach to.
     DataRecord copy = CopyShallow();
     
-    CopyDeepHelper((TaskContact2)copy, recordRelations);
+    CopyDeepHelper((ProjectContactRecord)copy, recordRelations);
     
     return copy;
 }
@@ -385,7 +385,7 @@ public override void RestoreParentState(object parentState)
 /// </summary>
 /// <param name="database">The specified database to use during the search.</param>
 /// <param name="associationId">Required value for the Association Id column.</param>
-public static TaskContact2 LoadById(ProjectDataSet database, Guid associationId)
+public static ProjectContactRecord LoadById(ProjectDataSet database, Guid associationId)
 {
     return database.ProjectContacts.FindById((object)associationId);
 }
@@ -481,7 +481,7 @@ protected override ArrayList GetIDFieldNames()
     return new ArrayList(new String[] {StringDecoder.Decode("ᒪᓜᓜᓘᓌᓒᓊᓝᓒᓘᓗᒲᓍ"), StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒲᓍ"), StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ")});
 }
 
-private void CopyDeepHelper(TaskContact2 copy, Hashtable recordsToCopy)
+private void CopyDeepHelper(ProjectContactRecord copy, Hashtable recordsToCopy)
 {
     ProjectDataSet database = Database;
     
@@ -493,10 +493,10 @@ private void CopyDeepHelper(TaskContact2 copy, Hashtable recordsToCopy)
         // Children are those whose parent column holds this record's id.
         childrenCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, RecordId);
 
-        foreach (TaskContact2 child in database.ProjectContacts.SelectBase(childrenCriteria))
+        foreach (ProjectContactRecord child in database.ProjectContacts.SelectBase(childrenCriteria))
         {
             // Related copies go through the shared map, so a record reached twice is copied once.
-            TaskContact2 childCopy = (TaskContact2)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), recordsToCopy);
+            ProjectContactRecord childCopy = (ProjectContactRecord)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒹᓛᓘᓓᓎᓌᓝᒬᓘᓗᓝᓊᓌᓝᒲᓍ"), recordsToCopy);
 
             // Each child copy is pointed at the new parent copy instead of the original.
             if(childCopy != null) childCopy.ParentProjectContactId = (System.Guid)copy.RecordId;
@@ -648,7 +648,7 @@ public override object RecordId
 /// This strongly-typed property returns the project contact object
 /// that represents the parent of this record. 
 /// </summary>
-public virtual TaskContact2 ParentProjectContact
+public virtual ProjectContactRecord ParentProjectContact
 {
     get
     {
@@ -673,7 +673,7 @@ public virtual TaskContact2 ParentProjectContact
             }
         }
 
-        return (TaskContact2)record;
+        return (ProjectContactRecord)record;
     }
     set
     {
@@ -980,7 +980,7 @@ public virtual Contact Contact
 /// This method uses the ParentProjectContactId member of the record
 /// in order to find its parent object.
 /// </remarks>
-protected TaskContact2 FetchMasterParentProjectContact()
+protected ProjectContactRecord FetchMasterParentProjectContact()
 {
     // Same key-checked caching, keyed on ParentProjectContactId.
     object keyValue = ParentProjectContactId;
@@ -1007,7 +1007,7 @@ protected TaskContact2 FetchMasterParentProjectContact()
     return masterParentProjectContact;
 }
 
-public virtual TaskContact2 MasterParentProjectContact
+public virtual ProjectContactRecord MasterParentProjectContact
 {
     get
     {
@@ -1240,7 +1240,7 @@ public class ChildProjectContactCollection : RecordCollection
     /// <param name="record">Record to be associated.</param>
     protected override void AssociateRecord(DataRecord record)
     {
-        TaskContact2 record2 = (TaskContact2)record;
+        ProjectContactRecord record2 = (ProjectContactRecord)record;
         // The parent link is set before saving, then the cached child list is dropped so it is
         // reselected with the new record.
         record2.ParentProjectContactId = parentRecord.AssociationId;
@@ -1249,7 +1249,7 @@ public class ChildProjectContactCollection : RecordCollection
 
     protected override void BreakAssociation(DataRecord record)
     {
-        TaskContact2 record2 = (TaskContact2)record;
+        ProjectContactRecord record2 = (ProjectContactRecord)record;
         record2.ParentProjectContactId = Guid.Empty;
         InvalidateCache();
     }
@@ -1770,7 +1770,7 @@ public class MetricList : DataViewRecordList
     /// <returns>Returns the record object created from the specified record.</returns>
     protected override DataRecord CreateRecord(DataRowView record)
     {
-        return new MetricTrackingEntry2(record, this);
+        return new MetricTrackingEntryRecord(record, this);
     }
 
     /// <summary>
@@ -1779,7 +1779,7 @@ public class MetricList : DataViewRecordList
     /// <returns>The object type for the records managed by this collection type.</returns>
     protected override Type GetRecordComponentType()
     {
-        return typeof(MetricTrackingEntry2);
+        return typeof(MetricTrackingEntryRecord);
     }
 
     /// <summary>

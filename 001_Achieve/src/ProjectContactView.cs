@@ -99,12 +99,12 @@ public class ProjectContactView : DataViewRecordList {
 
 
     protected override DataRecord CreateRecord(System.Data.DataRowView on) {
-        return new TaskContact2(on, this);
+        return new ProjectContactRecord(on, this);
     }
 
 
     protected override Type GetRecordComponentType() {
-        return typeof(TaskContact2);
+        return typeof(ProjectContactRecord);
     }
 
 

@@ -430,9 +430,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<ResourceCategoryRecord>("ResourceCategories"); }
 	}
 
-	public ProjectDataSetTable<TaskDependency2> TaskDependencies
+	public ProjectDataSetTable<TaskDependencyRecord> TaskDependencies
 	{
-		get { return GetRecordTable<TaskDependency2>("TaskDependencies"); }
+		get { return GetRecordTable<TaskDependencyRecord>("TaskDependencies"); }
 	}
 
 	public ProjectDataSetTable<TaskResource> TaskResources
@@ -440,9 +440,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<TaskResource>("TaskResources"); }
 	}
 
-	public ProjectDataSetTable<ProjectContact2> TaskContacts
+	public ProjectDataSetTable<TaskContactRecord> TaskContacts
 	{
-		get { return GetRecordTable<ProjectContact2>("TaskContacts"); }
+		get { return GetRecordTable<TaskContactRecord>("TaskContacts"); }
 	}
 
 	public ProjectDataSetTable<AppointmentRecord> Appointments
@@ -500,9 +500,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<TeamRoleRecord>("ProjectTeamRoles"); }
 	}
 
-	public ProjectDataSetTable<TaskContact2> ProjectContacts
+	public ProjectDataSetTable<ProjectContactRecord> ProjectContacts
 	{
-		get { return GetRecordTable<TaskContact2>("ProjectContacts"); }
+		get { return GetRecordTable<ProjectContactRecord>("ProjectContacts"); }
 	}
 
 	public ProjectDataSetTable<ScheduleRecord> ProjectTimeCommitments
@@ -550,9 +550,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<StepRecord>("Steps"); }
 	}
 
-	public ProjectDataSetTable<GoalAction2> GoalActions
+	public ProjectDataSetTable<GoalActionRecord> GoalActions
 	{
-		get { return GetRecordTable<GoalAction2>("GoalActions"); }
+		get { return GetRecordTable<GoalActionRecord>("GoalActions"); }
 	}
 
 	public ProjectDataSetTable<MetricTrackingGroup> Rewards
@@ -575,9 +575,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<GoalRecordView>("Beliefs"); }
 	}
 
-	public ProjectDataSetTable<MetricTrackingEntry2> MetricTrackingEntries
+	public ProjectDataSetTable<MetricTrackingEntryRecord> MetricTrackingEntries
 	{
-		get { return GetRecordTable<MetricTrackingEntry2>("MetricTrackingEntries"); }
+		get { return GetRecordTable<MetricTrackingEntryRecord>("MetricTrackingEntries"); }
 	}
 
 	public ProjectDataSetTable<TimeChart> TimeCharts
@@ -590,9 +590,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<LinkedActionRecord>("GoalActionEntries"); }
 	}
 
-	public ProjectDataSetTable<TaskRecord2> Addresses
+	public ProjectDataSetTable<AddressRecord> Addresses
 	{
-		get { return GetRecordTable<TaskRecord2>("Addresses"); }
+		get { return GetRecordTable<AddressRecord>("Addresses"); }
 	}
 
 	public ProjectDataSetTable<CalendarRecord> Calendars
@@ -650,9 +650,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<ColoredLabelRecord>("Labels"); }
 	}
 
-	public ProjectDataSetTable<ContactRecord2> EmailAddresses
+	public ProjectDataSetTable<EmailAddressRecord> EmailAddresses
 	{
-		get { return GetRecordTable<ContactRecord2>("EmailAddresses"); }
+		get { return GetRecordTable<EmailAddressRecord>("EmailAddresses"); }
 	}
 
 	public ProjectDataSetTable<PhoneNumber> PhoneNumbers
@@ -695,9 +695,9 @@ public partial class ProjectDataSet
 		get { return GetRecordTable<SortableAvailability>("ResourceAvailabilities"); }
 	}
 
-	public ProjectDataSetTable<ProjectRecord2> TeamRoles
+	public ProjectDataSetTable<DreamTeamRole> TeamRoles
 	{
-		get { return GetRecordTable<ProjectRecord2>("TeamRoles"); }
+		get { return GetRecordTable<DreamTeamRole>("TeamRoles"); }
 	}
 
 	public ProjectDataSetTable<ChartItem> TimeChartAreas

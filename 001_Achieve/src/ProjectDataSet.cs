@@ -406,7 +406,7 @@ public partial class ProjectDataSet : DatabaseContext
     public void RemoveOrphanTasks()
     {
         ArrayList PA = new ArrayList();
-        foreach (TaskDependency2 p in TaskDependencies.SelectBase(null))
+        foreach (TaskDependencyRecord p in TaskDependencies.SelectBase(null))
         {
             if (!DataRecord.IsValidId(p.ProviderTaskId) || !DataRecord.IsValidId(p.DependentTaskId))
             {
@@ -414,7 +414,7 @@ public partial class ProjectDataSet : DatabaseContext
             }
         }
 
-        foreach (TaskDependency2 P in PA)
+        foreach (TaskDependencyRecord P in PA)
         {
             P.DeleteRecord(false, true);
         }

@@ -864,11 +864,11 @@ public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywor
 					refAttachment.ProjectId = ProjectId;
 					refAttachment.CopyFrom(gda);
 				}
-				foreach (ProjectContact2 c in cd.TaskContacts)
+				foreach (TaskContactRecord c in cd.TaskContacts)
 				{
 					if (!c.HasPotentialParentInCollection())
 					{
-						TaskContact2 ps = new TaskContact2(ai);
+						ProjectContactRecord ps = new ProjectContactRecord(ai);
 						ps.ProjectId = ProjectId;
 						ps.CopyFrom(c);
 					}

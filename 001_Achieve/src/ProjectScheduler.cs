@@ -59,7 +59,7 @@ public partial class ProjectScheduler {
 		m_ReservationList = new AvailabilityCalculator(this, m_Document.GetDatabase());
 		// Invalid dependencies are deactivated before the leveler and project list are built, so
 		// neither sees them.
-		TaskDependency2.DeactivateInvalidDependencies(m_Document.GetDatabase());
+		TaskDependencyRecord.DeactivateInvalidDependencies(m_Document.GetDatabase());
 		m_ResourceConflictSchedule = new ResourceLeveler(this);
 		m_ResourceConflictSchedule.SetProjects(m_Document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null));
 		m_ProjectSchedulingList = new PrioritizedProjectList(this);

@@ -1239,27 +1239,27 @@ public class ProjectStakeholder : Stakeholder
 /// Task contact that can be linked to an address-book contact by ContactId. While the link is
 /// valid, the name follows the linked contact.
 /// </summary>
-public class TaskContact2 : ProjectContact
+public class ProjectContactRecord : ProjectContact
 {
-    public TaskContact2(ProjectDataSet database) : base((ProjectDataSet) database)
+    public ProjectContactRecord(ProjectDataSet database) : base((ProjectDataSet) database)
     {
         Initialize();
     }
 
 
-    public TaskContact2(TaskContact2 record) : base((ProjectContact) record)
+    public ProjectContactRecord(ProjectContactRecord record) : base((ProjectContact) record)
     {
         Initialize();
     }
 
 
-    public TaskContact2(System.Data.DataRowView dbRecord, DataViewRecordList collection) : base(dbRecord, collection)
+    public ProjectContactRecord(System.Data.DataRowView dbRecord, DataViewRecordList collection) : base(dbRecord, collection)
     {
         Initialize();
     }
 
 
-    public TaskContact2(System.Data.DataRow dbRecord) : base(dbRecord)
+    public ProjectContactRecord(System.Data.DataRow dbRecord) : base(dbRecord)
     {
         Initialize();
     }
@@ -1274,18 +1274,18 @@ public class TaskContact2 : ProjectContact
     /// Copies the contact data of a project contact and its child task contacts.
     /// </summary>
     /// <param name="source">The project contact to copy.</param>
-    public void CopyFrom(ProjectContact2 source)
+    public void CopyFrom(TaskContactRecord source)
     {
         Association = source.Association;
         ContactId = source.ContactId;
         Name = source.Name;
 
         ProjectDataSet database = Database;
-        TaskContact2 childCopy;
+        ProjectContactRecord childCopy;
 
-        foreach (ProjectContact2 child in source.ChildTaskContacts)
+        foreach (TaskContactRecord child in source.ChildTaskContacts)
         {
-            childCopy = new TaskContact2(database);
+            childCopy = new ProjectContactRecord(database);
             childCopy.ProjectId = ProjectId;
             childCopy.CopyFrom(child);
         }

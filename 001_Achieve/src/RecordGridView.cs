@@ -564,7 +564,7 @@ public partial class RecordGridView : ChildViewBase
 		ProjectEntity template = param as ProjectEntity;
 		System.Collections.ArrayList selected = GetSelectedRecords();
 		ProjectEntity parent = selected.Count > 0 && selected[0] is ListRecord ? ((ListRecord)selected[0]).GetProject() : null;
-		ResultArea area = selected.Count > 0 && selected[0] is ResultAreaRecord2 ? ((ResultAreaRecord2)selected[0]).GetResultArea() : null;
+		ResultArea area = selected.Count > 0 && selected[0] is ResultAreaOutlineRecord ? ((ResultAreaOutlineRecord)selected[0]).GetResultArea() : null;
 		ProjectEntity project;
 		if (template != null)
 		{
@@ -827,7 +827,7 @@ public partial class RecordGridView : ChildViewBase
 	[Command((long)Dalriza.Achieve.Commands.ActionsSkipRecurrence)]
 	protected void OnActionsSkipRecurrence(CommandInfo command)
 	{
-		TaskRecord3 row = SelectedRow() as TaskRecord3;
+		TaskOutlineRecord row = SelectedRow() as TaskOutlineRecord;
 		if (row != null && row.Task.SkipRecurrence(GetModel()))
 			UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Database);
 	}
@@ -1068,7 +1068,7 @@ public partial class RecordGridView : ChildViewBase
 			}
 		}
 
-		TaskRecord3 activity = e.Position as TaskRecord3;
+		TaskOutlineRecord activity = e.Position as TaskOutlineRecord;
 		if (activity != null)
 		{
 			if (e.Row.Cells.Exists(StringDecoder.Decode("ᒼᓌᓑᓎᓍᓞᓕᓎᒼᓝᓊᓝᓞᓜᒽᓎᓡᓝ")))

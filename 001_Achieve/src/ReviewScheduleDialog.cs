@@ -126,7 +126,7 @@ public partial class ReviewScheduleDialog: System.Windows.Forms.Form
 			criteria.AddSort(StringDecoder.Decode("ᒹᓛᓒᓘᓛᓒᓝᓢ"), true);
 			ArrayList actionItems = goal.Actions.SelectRecords(criteria);
 			StringBuilder actionPlan = new StringBuilder();
-			foreach (GoalAction2 act in actionItems)
+			foreach (GoalActionRecord act in actionItems)
 				{
 				actionPlan.AppendFormat(StringDecoder.Decode("ᓤᒙᓦᒉᒖᒉᓤᒚᓦᓤᒛᓦ"), act.PriorityText, act.Title, AppInfo.LineSeparator);
 				}

@@ -71,7 +71,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
         if (sender == m_gridTasks)
         {
 
-            GoalAction2 goalTask = (GoalAction2)m_gridTasks.GetRecord(row);
+            GoalActionRecord goalTask = (GoalActionRecord)m_gridTasks.GetRecord(row);
             if (goalTask != null)
             {
                 using (GTETaskEditDlg oFrm = new GTETaskEditDlg())

@@ -290,9 +290,9 @@ public class Task : ScheduleRecordBase
         RecordSelectCriteria dependentCriteria = new RecordSelectCriteria(true);
         dependentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
         ArrayList dependentDependencies = ((ProjectDataSet)database).TaskDependencies.SelectBase(dependentCriteria);
-        foreach(TaskDependency2 dependency in dependentDependencies)
+        foreach(TaskDependencyRecord dependency in dependentDependencies)
         {
-          TaskDependency2 dependencyCopy = (TaskDependency2)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), copiedRecords);
+          TaskDependencyRecord dependencyCopy = (TaskDependencyRecord)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (dependencyCopy != null)
           {
@@ -303,9 +303,9 @@ public class Task : ScheduleRecordBase
         RecordSelectCriteria providerCriteria = new RecordSelectCriteria(true);
         providerCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
         ArrayList providerDependencies = ((ProjectDataSet)database).TaskDependencies.SelectBase(providerCriteria);
-        foreach(TaskDependency2 dependency in providerDependencies)
+        foreach(TaskDependencyRecord dependency in providerDependencies)
         {
-          TaskDependency2 dependencyCopy = (TaskDependency2)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), copiedRecords);
+          TaskDependencyRecord dependencyCopy = (TaskDependencyRecord)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (dependencyCopy != null)
           {
@@ -329,9 +329,9 @@ public class Task : ScheduleRecordBase
         RecordSelectCriteria contactCriteria = new RecordSelectCriteria(true);
         contactCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
         ArrayList contacts = ((ProjectDataSet)database).TaskContacts.SelectBase(contactCriteria);
-        foreach(ProjectContact2 contact in contacts)
+        foreach(TaskContactRecord contact in contacts)
         {
-          ProjectContact2 contactCopy = (ProjectContact2)base.CopyRelatedRecord(contact, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
+          TaskContactRecord contactCopy = (TaskContactRecord)base.CopyRelatedRecord(contact, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
           
           if (contactCopy != null)
           {
@@ -2655,14 +2655,14 @@ public class Task : ScheduleRecordBase
     /// </summary>
     protected override void AssociateRecord(DataRecord record)
     {
-      TaskDependency2 dependency = (TaskDependency2)record;
+      TaskDependencyRecord dependency = (TaskDependencyRecord)record;
       dependency.DependentTaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
 
     protected override void BreakAssociation(DataRecord record)
     {
-      TaskDependency2 dependency = (TaskDependency2)record;
+      TaskDependencyRecord dependency = (TaskDependencyRecord)record;
       dependency.DependentTaskId = Guid.Empty;
       this.InvalidateCache();
     }
@@ -2699,14 +2699,14 @@ public class Task : ScheduleRecordBase
     /// </summary>
     protected override void AssociateRecord(DataRecord record)
     {
-      TaskDependency2 dependency = (TaskDependency2)record;
+      TaskDependencyRecord dependency = (TaskDependencyRecord)record;
       dependency.ProviderTaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
 
     protected override void BreakAssociation(DataRecord record)
     {
-      TaskDependency2 dependency = (TaskDependency2)record;
+      TaskDependencyRecord dependency = (TaskDependencyRecord)record;
       dependency.ProviderTaskId = Guid.Empty;
       this.InvalidateCache();
     }
@@ -2785,14 +2785,14 @@ public class Task : ScheduleRecordBase
     /// </summary>
     protected override void AssociateRecord(DataRecord record)
     {
-      ProjectContact2 contact = (ProjectContact2)record;
+      TaskContactRecord contact = (TaskContactRecord)record;
       contact.TaskId = this.owner.TaskId;
       this.InvalidateCache();
     }
 
     protected override void BreakAssociation(DataRecord record)
     {
-      ProjectContact2 contact = (ProjectContact2)record;
+      TaskContactRecord contact = (TaskContactRecord)record;
       contact.TaskId = Guid.Empty;
       this.InvalidateCache();
     }

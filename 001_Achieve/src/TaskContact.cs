@@ -73,7 +73,7 @@ public class TaskContact : ScheduleRecordBase {
   /// </summary>
   /// <returns></returns>
   public override DataRecord CopyShallow() {
-    ProjectContact2 that = new ProjectContact2( (ProjectContact2) this );
+    TaskContactRecord that = new TaskContactRecord( (TaskContactRecord) this );
 
     return that;
   }
@@ -94,7 +94,7 @@ public class TaskContact : ScheduleRecordBase {
 
     // Recursive portions of shallow copy go here
 
-    CopyDeepHelper( (ProjectContact2) result, deepCopiedTable );
+    CopyDeepHelper( (TaskContactRecord) result, deepCopiedTable );
 
     return result;
   }
@@ -149,7 +149,7 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Provides a shortcut to get the parent task contact without instantiating a new object.
   /// </summary>
-  public static ProjectContact2 LoadById( ProjectDataSet database, Guid parentTaskContactId ) {
+  public static TaskContactRecord LoadById( ProjectDataSet database, Guid parentTaskContactId ) {
     return database.TaskContacts.FindById( parentTaskContactId );
   }
 
@@ -219,7 +219,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  void CopyDeepHelper( ProjectContact2 that, System.Collections.Hashtable visitedTable ) {
+  void CopyDeepHelper( TaskContactRecord that, System.Collections.Hashtable visitedTable ) {
     ProjectDataSet db = this.Database;
 
     if ( db != null ) {
@@ -227,8 +227,8 @@ public class TaskContact : ScheduleRecordBase {
       criteria.AddRecordIdFilter( StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), RecordFilterOperator.Equal, RecordId );
       // Each direct child is deep-copied through the base helper and re-parented onto the copy. A
       // null result from the helper leaves that child out.
-      foreach ( ProjectContact2 obj in db.TaskContacts.SelectBase(criteria) ) {
-        ProjectContact2 item = (ProjectContact2) CopyRelatedRecord( obj, StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), visitedTable );
+      foreach ( TaskContactRecord obj in db.TaskContacts.SelectBase(criteria) ) {
+        TaskContactRecord item = (TaskContactRecord) CopyRelatedRecord( obj, StringDecoder.Decode( "ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒬᓘᓗᓝᓊᓌᓝᒲᓍ" ), visitedTable );
         if ( item != null ) {
           item.MasterParentTaskContact = that;
         }
@@ -335,7 +335,7 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Gets the row for the parent object.
   /// </summary>
-  public virtual ProjectContact2 ParentTaskContact {
+  public virtual TaskContactRecord ParentTaskContact {
     get {
       DataRecord record = null;
       // Tries the owning collection first and falls back to a database lookup. Without a usable
@@ -349,7 +349,7 @@ public class TaskContact : ScheduleRecordBase {
           record = database.TaskContacts.FindById( this.ParentId );
         }
       }
-      return (ProjectContact2) record;
+      return (TaskContactRecord) record;
     }
     set {
       this.SetParent( value );
@@ -578,9 +578,9 @@ public class TaskContact : ScheduleRecordBase {
   /// <summary>
   /// Gets the parent task contact referenced by ParentTaskContactId.
   /// </summary>
-  ProjectContact2 fMasterParentTaskContact;
+  TaskContactRecord fMasterParentTaskContact;
   object fLastRecordIdUsed__MasterParentTaskContact;
-  protected ProjectContact2 LoadMasterParentTaskContact() {
+  protected TaskContactRecord LoadMasterParentTaskContact() {
     object recordId = this.ParentTaskContactId;
     // Same id-keyed cache, keyed on ParentTaskContactId.
     if ( fMasterParentTaskContact != null ) {
@@ -602,7 +602,7 @@ public class TaskContact : ScheduleRecordBase {
   }
 
 
-  public virtual ProjectContact2 MasterParentTaskContact {
+  public virtual TaskContactRecord MasterParentTaskContact {
     get {
       return LoadMasterParentTaskContact();
     }
@@ -788,7 +788,7 @@ public class TaskContact : ScheduleRecordBase {
 
 
     protected override void AssociateRecord( DataRecord record ) {
-      ProjectContact2 projectContact = (ProjectContact2)record;
+      TaskContactRecord projectContact = (TaskContactRecord)record;
       // Linking a record here only sets its parent id. The cache is then invalidated so the next
       // read requeries the children.
       projectContact.ParentTaskContactId = fTaskContactOwner.TaskContactId;

@@ -76,9 +76,9 @@ public class TaskDependency : ScheduleRecordBase
     //------------------------------------------------------------------
     public override DataRecord CopyShallow()
     {
-        // The shallow copy goes through the TaskDependency2 copy constructor, so this cast only
-        // succeeds when the record really is a TaskDependency2.
-        TaskDependency2 N = new TaskDependency2((TaskDependency2)this);
+        // The shallow copy goes through the TaskDependencyRecord copy constructor, so this cast only
+        // succeeds when the record really is a TaskDependencyRecord.
+        TaskDependencyRecord N = new TaskDependencyRecord((TaskDependencyRecord)this);
         return N;
     }
 	
@@ -97,7 +97,7 @@ public class TaskDependency : ScheduleRecordBase
 
 
 		// do custom copy
-		CopyCustom((TaskDependency2)N, CopiedObjects);
+		CopyCustom((TaskDependencyRecord)N, CopiedObjects);
 
 		return N;
 	}
@@ -134,9 +134,9 @@ public class TaskDependency : ScheduleRecordBase
     //------------------------------------------------------------------
     // LoadById function
     //------------------------------------------------------------------
-    public static TaskDependency2 LoadById(ProjectDataSet DB, Guid id)
+    public static TaskDependencyRecord LoadById(ProjectDataSet DB, Guid id)
     {
-        return (TaskDependency2)(DB.TaskDependencies.FindById((object)id));
+        return (TaskDependencyRecord)(DB.TaskDependencies.FindById((object)id));
     }
     
     //------------------------------------------------------------------
@@ -534,7 +534,7 @@ public class TaskDependency : ScheduleRecordBase
     }
 
 	// copy custom fields to new record
-	private void CopyCustom(TaskDependency2 N, Hashtable CopiedObjects)
+	private void CopyCustom(TaskDependencyRecord N, Hashtable CopiedObjects)
 	{
 	}
 

@@ -64,12 +64,12 @@ public class TaskDependencyBrowser : DataViewRecordList {
     }
     protected override DataRecord CreateRecord(DataRowView p_dataView)
     {
-        return new TaskDependency2(p_dataView, this);
+        return new TaskDependencyRecord(p_dataView, this);
     }
 
     protected override Type GetRecordComponentType()
     {
-        return typeof(TaskDependency2);
+        return typeof(TaskDependencyRecord);
     }
 
     protected override void AdjustNewRecord(DataRecord record) {

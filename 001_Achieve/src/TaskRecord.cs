@@ -537,7 +537,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	/// </summary>
 	public void AddDependentTask(TaskDependencyInfo info)
 	{
-		TaskDependency2 dependency = new TaskDependency2(Database);
+		TaskDependencyRecord dependency = new TaskDependencyRecord(Database);
 		dependency.DependentTaskId = TaskId;
 		dependency.ProviderTaskId = (Guid)info.Value;
 		dependency.Type = info.DependencyType;

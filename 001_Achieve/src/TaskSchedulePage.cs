@@ -325,7 +325,7 @@ public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
 		base.SaveData ();
 		contactsGrid.UpdateData();
 		System.Collections.ArrayList records = new System.Collections.ArrayList(contactsSource);
-		foreach (ProjectContact2 link in records)
+		foreach (TaskContactRecord link in records)
 		{
 			link.PerformConsistencyCheck();
 		}

@@ -13,7 +13,7 @@ public class TeamRole : ScheduleRecordBase
 {
   private DreamRecord _dream;
   private object _dreamKey;
-  private ProjectRecord2 _masterParentRole;
+  private DreamTeamRole _masterParentRole;
   private object _masterParentRoleKey;
   private Resource _workResource;
   private object _workResourceKey;
@@ -90,12 +90,12 @@ public class TeamRole : ScheduleRecordBase
   #region Methods
 
   /// <summary>
-  /// Builds the copy through ProjectRecord2's copy constructor, so it carries the row values and
+  /// Builds the copy through DreamTeamRole's copy constructor, so it carries the row values and
   /// not the cached lookups.
   /// </summary>
   public override DataRecord CopyShallow()
   {
-    ProjectRecord2 aDreamTeamRole = new ProjectRecord2((ProjectRecord2)this);
+    DreamTeamRole aDreamTeamRole = new DreamTeamRole((DreamTeamRole)this);
     return aDreamTeamRole;
   }
 
@@ -110,7 +110,7 @@ public class TeamRole : ScheduleRecordBase
       tableOfRecords = new Hashtable();
 
     DataRecord copyOfMe = CopyShallow();
-    CopyChildRoles((ProjectRecord2)copyOfMe, tableOfRecords);
+    CopyChildRoles((DreamTeamRole)copyOfMe, tableOfRecords);
 
     return copyOfMe;
   }
@@ -139,7 +139,7 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// Looks up a single role by its Guid in the team roles table.
   /// </summary>
-  public static ProjectRecord2 LoadById(ProjectDataSet database, Guid id)
+  public static DreamTeamRole LoadById(ProjectDataSet database, Guid id)
   {
     return database.TeamRoles.FindById(id);
   }
@@ -213,17 +213,17 @@ public class TeamRole : ScheduleRecordBase
   /// the new parent copy as its MasterParentRole, so the copied tree stays linked. Nothing is
   /// copied when the record has no database.
   /// </summary>
-  private void CopyChildRoles(ProjectRecord2 copyOfMe, Hashtable tableOfRecords)
+  private void CopyChildRoles(DreamTeamRole copyOfMe, Hashtable tableOfRecords)
   {
     ProjectDataSet database = Database;
     if (database != null)
     {
       RecordSelectCriteria rsc = new RecordSelectCriteria(true);
       rsc.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-      ProjectRecord2 childCopy;
-      foreach (ProjectRecord2 childRole in database.TeamRoles.SelectBase(rsc))
+      DreamTeamRole childCopy;
+      foreach (DreamTeamRole childRole in database.TeamRoles.SelectBase(rsc))
       {
-        childCopy = (ProjectRecord2)base.CopyRelatedRecord(childRole, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), tableOfRecords);
+        childCopy = (DreamTeamRole)base.CopyRelatedRecord(childRole, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒻᓘᓕᓎᒲᓍ"), tableOfRecords);
         if (childCopy != null)
         {
           childCopy.MasterParentRole = copyOfMe;
@@ -377,7 +377,7 @@ public class TeamRole : ScheduleRecordBase
   /// <summary>
   /// This uses the same cache-by-key rule as GetDreamCached, keyed on ParentRoleId.
   /// </summary>
-  protected ProjectRecord2 GetMasterParentRoleCached()
+  protected DreamTeamRole GetMasterParentRoleCached()
   {
     object key = ParentRoleId;
     if (_masterParentRole != null)
@@ -447,7 +447,7 @@ public class TeamRole : ScheduleRecordBase
   /// The parent is first looked up in the owning collection and then in the team roles table. It is
   /// null when ParentRoleId is not valid.
   /// </summary>
-  public virtual ProjectRecord2 ParentDreamTeamRole
+  public virtual DreamTeamRole ParentDreamTeamRole
   {
     get
     {
@@ -464,7 +464,7 @@ public class TeamRole : ScheduleRecordBase
           parent = database.TeamRoles.FindById(ParentId);
         }
       }
-      return (ProjectRecord2)parent;
+      return (DreamTeamRole)parent;
     }
     set
     {
@@ -692,7 +692,7 @@ public class TeamRole : ScheduleRecordBase
     get { return GetDreamCached(); }
   }
 
-  public virtual ProjectRecord2 MasterParentRole
+  public virtual DreamTeamRole MasterParentRole
   {
     get { return GetMasterParentRoleCached(); }
     set { ParentRoleId = (null == value) ? Guid.Empty : (Guid)value.RecordId; }
@@ -855,7 +855,7 @@ public class TeamRole : ScheduleRecordBase
     /// </summary>
     protected override void AssociateRecord(DataRecord record)
     {
-      ProjectRecord2 dreamTeam = (ProjectRecord2)record;
+      DreamTeamRole dreamTeam = (DreamTeamRole)record;
       dreamTeam.ParentRoleId = _DreamTeamRole.RoleId;
       InvalidateCache();
     }

@@ -16,18 +16,18 @@ namespace Achieve.Tests
     {
         // In the contact form's e-mail grid the user ticks Primary on the second address;
         // after Save and Close it is the contact's one primary address (the grid wrote the row
-        // past ContactRecord2.IsPrimary, and the form's copy of the data held no contact to ask).
+        // past EmailAddressRecord.IsPrimary, and the form's copy of the data held no contact to ask).
         [Fact]
         public void ContactForm_PrimaryEmailTickedInTheGrid_ClearsTheOtherPrimary()
         {
             DocumentModel model = NewDocument();
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Ross";
-            ContactRecord2 home = new ContactRecord2(model.GetDatabase());
+            EmailAddressRecord home = new EmailAddressRecord(model.GetDatabase());
             home.ContactId = contact.ContactId;
             home.Address = "home@example.org";
             home.IsPrimary = true;
-            ContactRecord2 work = new ContactRecord2(model.GetDatabase());
+            EmailAddressRecord work = new EmailAddressRecord(model.GetDatabase());
             work.ContactId = contact.ContactId;
             work.Address = "work@example.org";
             using (MainForm2 main = Show(model))

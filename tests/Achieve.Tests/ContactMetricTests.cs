@@ -48,7 +48,7 @@ namespace Achieve.Tests
                 double expected = day.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)day.DayOfWeek;
                 Assert.Equal(expected.ToString(), suggested);
                 ArrayList entries = db.MetricTrackingEntries.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
-                MetricTrackingEntry2 entry = Assert.IsType<MetricTrackingEntry2>(Assert.Single(entries));
+                MetricTrackingEntryRecord entry = Assert.IsType<MetricTrackingEntryRecord>(Assert.Single(entries));
                 Assert.Equal(day, entry.EntryDateTime.Date);
                 Assert.Equal(expected, entry.Target);
             }

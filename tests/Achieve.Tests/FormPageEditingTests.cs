@@ -58,10 +58,10 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             TaskRecord task = new TaskRecord(db);
             task.Name = "Buy wood";
-            ProjectContact2 ann = new ProjectContact2(db);
+            TaskContactRecord ann = new TaskContactRecord(db);
             ann.TaskId = task.TaskId;
             ann.ContactId = new Contact(db).ContactId;
-            ProjectContact2 bob = new ProjectContact2(db);
+            TaskContactRecord bob = new TaskContactRecord(db);
             bob.TaskId = task.TaskId;
             bob.ContactId = new Contact(db).ContactId;
             using (MainForm2 main = Show(model))
@@ -91,7 +91,7 @@ namespace Achieve.Tests
             project.Name = "Kitchen";
             foreach (string name in new[] { "Ann", "Bob" })
             {
-                TaskContact2 link = new TaskContact2(db);
+                ProjectContactRecord link = new ProjectContactRecord(db);
                 link.ProjectId = project.ProjectId;
                 link.ContactId = new Contact(db).ContactId;
             }

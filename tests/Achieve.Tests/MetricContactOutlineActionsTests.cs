@@ -94,7 +94,7 @@ namespace Achieve.Tests
                 Run(main, Commands.MetricActionsAddTrackingEntry);
                 Assert.Equal("5", suggested);
                 ArrayList entries = db.MetricTrackingEntries.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
-                MetricTrackingEntry2 entry = Assert.IsType<MetricTrackingEntry2>(Assert.Single(entries));
+                MetricTrackingEntryRecord entry = Assert.IsType<MetricTrackingEntryRecord>(Assert.Single(entries));
                 Assert.Equal(metric.MetricId, entry.MetricId);
                 Assert.Equal(MetricTrackingEntryType.Cumulative, entry.Type);
                 Assert.Equal(5, entry.Target);

@@ -29,9 +29,9 @@ namespace Achieve.Tests
             RecordNode projectNode = outline.GetFirstNodeForRecord(project.ProjectId);
             RecordNode shoesNode = outline.GetFirstNodeForRecord(shoes.TaskId);
             RecordNode tryOnNode = outline.GetFirstNodeForRecord(tryOn.TaskId);
-            Assert.IsType<ResultAreaRecord2>(areaNode.Record);
+            Assert.IsType<ResultAreaOutlineRecord>(areaNode.Record);
             Assert.IsType<ListRecord>(projectNode.Record);
-            Assert.IsType<TaskRecord3>(shoesNode.Record);
+            Assert.IsType<TaskOutlineRecord>(shoesNode.Record);
             Assert.Same(outline.Root, areaNode.Parent);
             Assert.Same(areaNode, projectNode.Parent);
             Assert.Same(projectNode, shoesNode.Parent);

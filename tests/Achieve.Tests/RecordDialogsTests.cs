@@ -77,7 +77,7 @@ namespace Achieve.Tests
         public void GTETaskEditDlg_ShowsAndSavesTheGoalAction()
         {
             ProjectDataSet document = new ProjectDataSet();
-            GoalAction2 action = new GoalAction2(document);
+            GoalActionRecord action = new GoalActionRecord(document);
             action.Title = "Run every day";
             action.Purpose = "Fitness";
             using (GTETaskEditDlg dialog = new GTETaskEditDlg())

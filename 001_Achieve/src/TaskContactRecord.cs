@@ -6,26 +6,26 @@ using Dalriza.Record;
 /// <summary>
 /// Source contact.
 /// </summary>
-public class ProjectContact2 : TaskContact {
+public class TaskContactRecord : TaskContact {
   #region Public/Protected Constructors, Clone & Clone Helpers
 
 
-  public ProjectContact2( ProjectDataSet database ) : base( database ) {
+  public TaskContactRecord( ProjectDataSet database ) : base( database ) {
     this.Init();
   }
 
 
-  public ProjectContact2( ProjectContact2 source ) : base( source ) {
+  public TaskContactRecord( TaskContactRecord source ) : base( source ) {
     this.Init();
   }
 
 
-  public ProjectContact2( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
+  public TaskContactRecord( DataRowView rowView, DataViewRecordList collection ) : base( rowView, collection ) {
     this.Init();
   }
 
 
-  public ProjectContact2( DataRow row ) : base( row ) {
+  public TaskContactRecord( DataRow row ) : base( row ) {
     this.Init();
   }
 
@@ -37,14 +37,14 @@ public class ProjectContact2 : TaskContact {
   /// <summary>
   /// Updates this record, and new child records, with the contents provided.
   /// </summary>
-  public void CopyFromProjectContact( TaskContact2 contactData ) {
+  public void CopyFromProjectContact( ProjectContactRecord contactData ) {
     Association = contactData.Association;
     ContactId = contactData.ContactId;
     Name = contactData.Name;
 
     ProjectDataSet db = this.Database;
-    foreach ( TaskContact2 childContact in contactData.ChildProjectContacts ) {
-      ProjectContact2 pc = new ProjectContact2( db );
+    foreach ( ProjectContactRecord childContact in contactData.ChildProjectContacts ) {
+      TaskContactRecord pc = new TaskContactRecord( db );
       // Each child gets this record's TaskId before copying, so its own children inherit it too.
       pc.TaskId = TaskId;
       pc.CopyFromProjectContact( childContact );

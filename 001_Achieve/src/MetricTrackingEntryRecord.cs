@@ -5,13 +5,13 @@ using System.Data.SqlClient;
 using Dalriza.Achieve.DGP;
 using Infragistics.Win.UltraWinGrid;
 
-	public class MetricTrackingEntry2 : MetricTrackingEntry
+	public class MetricTrackingEntryRecord : MetricTrackingEntry
 	{
         /// <summary>
         /// Initializes a Metric Tracking Entry instance based on a data set.
         /// </summary>
         /// <param name="dataItem">Data set to use for initial property values.</param>
-		public MetricTrackingEntry2( ProjectDataSet dataItem) : base(dataItem)
+		public MetricTrackingEntryRecord( ProjectDataSet dataItem) : base(dataItem)
 		{
 			Initialize();
 		}
@@ -20,7 +20,7 @@ using Infragistics.Win.UltraWinGrid;
         /// Initializes a Metric Tracking Entry instance based on an existing Metric Tracking Entry instance.
         /// </summary>
         /// <param name="target">Target instance from which to clone attributes.</param>        
-		public MetricTrackingEntry2( MetricTrackingEntry2 target) : base(target)
+		public MetricTrackingEntryRecord( MetricTrackingEntryRecord target) : base(target)
 		{
 			Initialize();
 		}
@@ -30,7 +30,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// </summary>
 		/// <param name="view">Data row view from which to initialize attributes</param>
 		/// <param name="parent">Parent collection to which the entry belongs</param>
-		public MetricTrackingEntry2 ( System.Data.DataRowView view , DataViewRecordList parent ) : base ( view , parent )
+		public MetricTrackingEntryRecord ( System.Data.DataRowView view , DataViewRecordList parent ) : base ( view , parent )
 		{
 			Initialize();
 		}
@@ -39,7 +39,7 @@ using Infragistics.Win.UltraWinGrid;
 		/// Initializes instance based on a data row.
 		/// </summary>
 		/// <param name="row">Data row containing information with which to initialize properties</param>
-		public MetricTrackingEntry2( System.Data.DataRow row ) : base ( row )
+		public MetricTrackingEntryRecord( System.Data.DataRow row ) : base ( row )
 		{
 
 		}
@@ -64,7 +64,7 @@ using Infragistics.Win.UltraWinGrid;
             double runningSum = 0;
             // Order matters: entries are summed in collection order, and a NewTotal entry discards
             // everything accumulated before it.
-            foreach (MetricTrackingEntry2 entry in referenceCollection)
+            foreach (MetricTrackingEntryRecord entry in referenceCollection)
             {
                 // For example, values 5, NewTotal 20 and 3 give 23, not 28.
                 if (entry.Type == MetricTrackingEntryType.NewTotal)
@@ -97,7 +97,7 @@ using Infragistics.Win.UltraWinGrid;
             // This mirrors GetTotalValue but sums Target. The metric argument is not read in
             // either method.
             double runningSum = 0;
-            foreach (MetricTrackingEntry2 entry in referenceCollection)
+            foreach (MetricTrackingEntryRecord entry in referenceCollection)
             {
                 // The NewTotal rule is the same as for values: targets 4, NewTotal 10 and 2 give
                 // 12.

@@ -3,9 +3,9 @@ using System;
 /// <summary>
 /// Outline row for one result area: the top of the master outline, or under its parent area.
 /// </summary>
-public class ResultAreaRecord2 : InformationRecord
+public class ResultAreaOutlineRecord : InformationRecord
 {
-	public ResultAreaRecord2(RecordNode node, ResultArea area) : base(node, area)
+	public ResultAreaOutlineRecord(RecordNode node, ResultArea area) : base(node, area)
 	{
 	}
 

@@ -1,18 +1,18 @@
 using System.Data;
 
-public class GoalAction2 : GoalAction
+public class GoalActionRecord : GoalAction
 {
-	public GoalAction2(ProjectDataSet rs) : base((ProjectDataSet)rs)
+	public GoalActionRecord(ProjectDataSet rs) : base((ProjectDataSet)rs)
 	{
 		SetupData();
 	}
 
-	public GoalAction2(GoalAction2 ai) : base((GoalAction)ai)
+	public GoalActionRecord(GoalActionRecord ai) : base((GoalAction)ai)
 	{
 		SetupData();
 	}
 
-	public GoalAction2(DataRowView drv, DataViewRecordList rr) : base(drv, rr)
+	public GoalActionRecord(DataRowView drv, DataViewRecordList rr) : base(drv, rr)
 	{
 		SetupData();
 	}
@@ -20,7 +20,7 @@ public class GoalAction2 : GoalAction
 	/// <summary>
 	/// Unlike the other constructors, this one does not call SetupData.
 	/// </summary>
-	public GoalAction2(DataRow drMatch) : base(drMatch)
+	public GoalActionRecord(DataRow drMatch) : base(drMatch)
 	{
 	}
 
@@ -32,14 +32,14 @@ public class GoalAction2 : GoalAction
 	/// A completed action is marked not completed. An incomplete one passes the call to its parent,
 	/// so the walk stops at the nearest completed ancestor.
 	/// </summary>
-	protected void NotifyParentCompletion(GoalAction2 on)
+	protected void NotifyParentCompletion(GoalActionRecord on)
 	{
 		if(IsCompleted)
 			IsCompleted = false;
 		else
 		{
 
-			GoalAction2 parent = ParentGoalAction;
+			GoalActionRecord parent = ParentGoalAction;
 			if(parent != null)
 			{
 				parent.NotifyParentCompletion(on);				
@@ -54,7 +54,7 @@ public class GoalAction2 : GoalAction
 	protected override void  ParentChanged()
 	{
 		base.ParentChanged();
-		GoalAction2 parent = ParentGoalAction;
+		GoalActionRecord parent = ParentGoalAction;
 		if(parent != null && !IsCompleted)
 		{
 			parent.NotifyParentCompletion(this);				

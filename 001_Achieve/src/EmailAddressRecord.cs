@@ -1,19 +1,19 @@
 using System.Data;
 
-public class ContactRecord2 : ContactBaseRecord {
-    public ContactRecord2(ProjectDataSet database) : base( database ) {
+public class EmailAddressRecord : ContactBaseRecord {
+    public EmailAddressRecord(ProjectDataSet database) : base( database ) {
         InitializeRecord();
     }
-    public ContactRecord2(ContactRecord2 source) : base (source) {
+    public EmailAddressRecord(EmailAddressRecord source) : base (source) {
         InitializeRecord();
     }
-    public ContactRecord2(DataRowView dataView, DataViewRecordList recordSet) : base(dataView, recordSet) {
+    public EmailAddressRecord(DataRowView dataView, DataViewRecordList recordSet) : base(dataView, recordSet) {
         InitializeRecord();
     }
     /// <summary>
     /// This constructor alone skips InitializeRecord.
     /// </summary>
-    public ContactRecord2(DataRow dataRow) : base(dataRow) {
+    public EmailAddressRecord(DataRow dataRow) : base(dataRow) {
     }
     private void InitializeRecord() {
     }

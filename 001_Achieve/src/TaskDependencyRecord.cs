@@ -8,18 +8,18 @@ using Dalriza.Achieve.PTA.TaskScheduling;
 /// <summary>
 /// A dependency between a dependent task and the task that provides for it.
 /// </summary>
-public class TaskDependency2
+public class TaskDependencyRecord
 	: TaskDependency
 {
 #region Construction
 
-	public TaskDependency2(ProjectDataSet database)
+	public TaskDependencyRecord(ProjectDataSet database)
 		: base(database)
 	{
 		InitializeDependency();
 	}
 
-	public TaskDependency2(TaskDependency2 other)
+	public TaskDependencyRecord(TaskDependencyRecord other)
 		: base(other)
 	{
 		InitializeDependency();
@@ -30,13 +30,13 @@ public class TaskDependency2
 	/// </summary>
 	/// <param name="dataRow"></param>
 	/// <param name="collection"></param>
-	public TaskDependency2(DataRowView dataRow, DataViewRecordList collection)
+	public TaskDependencyRecord(DataRowView dataRow, DataViewRecordList collection)
 		: base(dataRow, collection)
 	{
 		InitializeDependency();
 	}
 
-	public TaskDependency2(DataRow dataRow)
+	public TaskDependencyRecord(DataRow dataRow)
 		: base(dataRow)
 	{}
 
@@ -57,7 +57,7 @@ public class TaskDependency2
 		// Passing null criteria fetches every dependency, including those on tasks that no longer
 		// exist.
 		ArrayList dependencies = database.TaskDependencies.SelectBase(null);
-		foreach(TaskDependency2 dependency in dependencies)
+		foreach(TaskDependencyRecord dependency in dependencies)
 		{
 			if(! dependency.VerifyDependency())
 				dependency.DeleteRecord(false, true);
@@ -95,7 +95,7 @@ public class TaskDependency2
 		return (index + 1).ToString();
 	}
 
-	public bool IsDuplicateOf(TaskDependency2 other)
+	public bool IsDuplicateOf(TaskDependencyRecord other)
 	{
 		Guid dependencyId = DependencyId;
 		// A dependency with the same id is the same record, not a duplicate, so it returns false.

@@ -7,10 +7,10 @@ using Dalriza.Achieve.PTA.TaskScheduling;
 /// <summary>
 /// Outline row for one task; each grid column maps to one task field by column id.
 /// </summary>
-public class TaskRecord3 : InformationRecord, IKeywordsAccessor
+public class TaskOutlineRecord : InformationRecord, IKeywordsAccessor
 {
 	#region Constructors
-	public TaskRecord3(RecordNode recordManager, TaskRecord record) : base(recordManager, record)
+	public TaskOutlineRecord(RecordNode recordManager, TaskRecord record) : base(recordManager, record)
 	{}
 	#endregion
 
@@ -78,7 +78,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// </summary>
 	public override void SetParent(DataRecord parent)
 	{
-		if (!(parent is ListRecord || parent is ResultAreaRecord2))
+		if (!(parent is ListRecord || parent is ResultAreaOutlineRecord))
 		{
 			base.SetParent(parent);
 			return;
@@ -89,7 +89,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		}
 		Task.ParentTaskId = Guid.Empty;
 		Task.ProjectId = parent is ListRecord ? (Guid)parent.MainInstance.RecordId : Guid.Empty;
-		if (parent is ResultAreaRecord2)
+		if (parent is ResultAreaOutlineRecord)
 		{
 			Task.ResultAreaId = (Guid)parent.MainInstance.RecordId;
 		}
@@ -290,7 +290,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// </summary>
 	public override void AddPredecessor(InformationRecord predecessor)
 	{
-		TaskRecord3 predecessorTask = predecessor as TaskRecord3 ;
+		TaskOutlineRecord predecessorTask = predecessor as TaskOutlineRecord ;
 		if (predecessorTask == null)
 		{
 			throw new DataFormatException(StringDecoder.Decode("ᒸᓗᓕᓢᒉᓝᓊᓜᓔᒉᓛᓘᓠᓜᒉᓌᓊᓗᒉᓋᓎᒉᓙᓛᓎᓍᓎᓌᓎᓜᓜᓘᓛᓜᒉᓘᓏᒉᓝᓊᓜᓔᓜ"));
@@ -427,20 +427,20 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 	/// </summary>
 	protected override bool CanMakeParentForDrop(DataRecord  child, DataRecord  dropTarget, bool movingInto)
 	{
-		if (!(child is TaskRecord3) && !(child is ResultAreaRecord2) && !(child is ListRecord))
+		if (!(child is TaskOutlineRecord) && !(child is ResultAreaOutlineRecord) && !(child is ListRecord))
 		{
 			return false ;
 		}
 		if (movingInto && (dropTarget != null))
 		{
-			return (dropTarget is ListRecord) || (dropTarget is TaskRecord3) ;
+			return (dropTarget is ListRecord) || (dropTarget is TaskOutlineRecord) ;
 		}
 		return true ;
 	}
 
 	protected override bool CanMakeParentForOutdent(DataRecord  child)
 	{
-		return (child is TaskRecord3 || child is ListRecord || child is ResultAreaRecord2) ;
+		return (child is TaskOutlineRecord || child is ListRecord || child is ResultAreaOutlineRecord) ;
 	}
 
 	/// <summary>
@@ -470,7 +470,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		System.Text.StringBuilder bldr = new System.Text.StringBuilder();
 		ArrayList ptasks = Task.DependentTaskDependencies.CopyRecords();
 		int ptaskIndex;
-		foreach (TaskDependency2 ptask in ptasks)
+		foreach (TaskDependencyRecord ptask in ptasks)
 		{
 			ptaskIndex = GetTaskIndex(ptask.ProviderTask);
 			if (ptaskIndex >= 0 || retainIndicesForTasksNotInCollection)
@@ -531,7 +531,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 			{
 				if (taskValue.IndexOf(StringDecoder.Decode("ᒸᒸᒿ")) < 0)
 				{
-					TaskDependencyInfo newDependency = TaskDependency2.ParseString(taskValue);
+					TaskDependencyInfo newDependency = TaskDependencyRecord.ParseString(taskValue);
 					newDependency.Value = ParsePredecessorReference(newDependency.Text);
 					if (!DataRecord.IsValidId(newDependency.Value))
 					{
@@ -554,7 +554,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		Hashtable hshPid2Index = new Hashtable();
 		Hashtable hshPid2Dep = new Hashtable();
 		int newQty = 0;
-		foreach (TaskDependency2 dep in oldTaskDependencies)
+		foreach (TaskDependencyRecord dep in oldTaskDependencies)
 		{
 			int index = GetTaskIndex(dep.ProviderTask);
 			// Counts the old links the text could have listed. With throwOnInvalidPredecessor
@@ -569,7 +569,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		Hashtable hshUpdatedPids = new Hashtable();
 		ArrayList toBeDeleted = new ArrayList();
 		bool newItemAdded = false;
-		TaskDependency2 matchingDep;
+		TaskDependencyRecord matchingDep;
 		bool skipAdd;
 		foreach(TaskDependencyInfo newDep in newTaskDependencies)
 		{
@@ -582,7 +582,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 				// new link is added and the old one queued for deletion.
 				if (hshPid2Dep.ContainsKey(newDep.Value))
 				{
-					matchingDep = (TaskDependency2)hshPid2Dep[newDep.Value];
+					matchingDep = (TaskDependencyRecord)hshPid2Dep[newDep.Value];
 					if (matchingDep.MatchesLagAndProvider(newDep))
 					{
 						skipAdd = true;	//	Don't add this item.  Item already exists and no change is required.
@@ -605,7 +605,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		if (newItemAdded || newQty != newTaskDependencies.Count)
 		{
 			//	Delete any pre-existing task dependency records that do not belong
-			foreach (TaskDependency2 dep in oldTaskDependencies)
+			foreach (TaskDependencyRecord dep in oldTaskDependencies)
 			{
 				object opid = dep.ProviderTaskId;
 				if (!hshUpdatedPids.ContainsKey(opid))
@@ -625,7 +625,7 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 		}
 		// Deletes only after all additions, so a replaced link and its successor never need to
 		// coexist in the loops above.
-		foreach (TaskDependency2 dep in toBeDeleted)
+		foreach (TaskDependencyRecord dep in toBeDeleted)
 		{
 			dep.DeleteRecord(false, false);
 		}
@@ -657,9 +657,9 @@ public class TaskRecord3 : InformationRecord, IKeywordsAccessor
 
 			OutlineRecord linkedRecord = ParentCollection[zeroBasedTaskIndex] as OutlineRecord;
 			// Only task rows can be predecessors; any other row type is rejected.
-			if (linkedRecord is TaskRecord3)
+			if (linkedRecord is TaskOutlineRecord)
 			{
-				return  ((TaskRecord3)linkedRecord).Task.TaskId ;
+				return  ((TaskOutlineRecord)linkedRecord).Task.TaskId ;
 			}
 			if (linkedRecord == null)
 			{

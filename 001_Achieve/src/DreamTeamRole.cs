@@ -3,9 +3,9 @@ using Dalriza.Record;
 /// <summary>
 /// The DataRow constructor skips InitializeRecord, unlike the other constructors.
 /// </summary>
-public class ProjectRecord2 : TeamRole
+public class DreamTeamRole : TeamRole
 {
-	public ProjectRecord2 (ProjectDataSet db) : base (db)
+	public DreamTeamRole (ProjectDataSet db) : base (db)
     {
 		InitializeRecord();
 	}
@@ -13,19 +13,19 @@ public class ProjectRecord2 : TeamRole
 
 	#region Construction
 
-	public ProjectRecord2 (ProjectRecord2 record) : base (record)
+	public DreamTeamRole (DreamTeamRole record) : base (record)
 	{
 		InitializeRecord();
 	}
 
 
-	public ProjectRecord2 (System.Data.DataRowView view, DataViewRecordList list) : base (view, list)
+	public DreamTeamRole (System.Data.DataRowView view, DataViewRecordList list) : base (view, list)
 	{
 		InitializeRecord();
 	}
 
 
-	public ProjectRecord2 (System.Data.DataRow row) : base (row)
+	public DreamTeamRole (System.Data.DataRow row) : base (row)
 	{
 	}
 
