@@ -21,9 +21,9 @@ public class AboutForm : Form
 /// <summary>
 /// The About box: the product title of the edition, the version and the registered owner.
 /// </summary>
-public class AboutForm2 : Form
+public class AboutBox : Form
 {
-    public AboutForm2()
+    public AboutBox()
     {
         AchieveApplication application = AchieveApplication.GetApplication();
         Label label = new Label();

@@ -182,7 +182,7 @@ public partial class AchieveApplication : ModelApplication
 
     public void ShowAbout()
     {
-        AboutForm2 form = new AboutForm2();
+        AboutBox form = new AboutBox();
         form.Show();
         form.Activate();
     }

@@ -536,7 +536,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	protected void OnViewInOutline(CommandInfo command)
 	{
 		ArrayList selected = GetSelectedRecords();
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (CanViewInOutline && main != null && selected.Count > 0)
 			main.SetOutlineSelection((DataRecord)selected[0]);
 	}

@@ -7,7 +7,7 @@ using Dalriza.Achieve.Model;
 /// <summary>
 /// The program's options as the options dialog (SettingsDialog) reads and writes them: colours,
 /// fonts, backup, update checks, synchronisation, calendar and event options. They are kept in the
-/// application's preferences under "Options/..."; the hot key is the one MainForm2 registers
+/// application's preferences under "Options/..."; the hot key is the one AchieveMainForm registers
 /// (GetHotKeyCode/GetHotKeyModifiers), so changing it here re-registers it.
 /// </summary>
 public partial class DocumentModel
@@ -265,7 +265,7 @@ public partial class DocumentModel
 
     /// <summary>
     /// The program's hot key as Keys (key code with the Control/Shift/Alt bits); 0 for none. It is
-    /// the primary hot key MainForm2 registers, which is told of a change.
+    /// the primary hot key AchieveMainForm registers, which is told of a change.
     /// </summary>
     public int HotKey
     {

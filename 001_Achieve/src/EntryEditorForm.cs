@@ -38,7 +38,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// Required designer variable.
     /// </summary>
     private System.ComponentModel.Container components = null;
-    private MainForm2 mainForm;
+    private AchieveMainForm mainForm;
     private DocumentModel documentModel;
     private System.Guid selectedProjectId;
     private System.Guid selectedResultAreaId;
@@ -445,7 +445,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Opens the quick entry for a document; it closes with the main window.
     /// </summary>
-    public EntryEditorForm( MainForm2 mainForm, DocumentModel documentModel )
+    public EntryEditorForm( AchieveMainForm mainForm, DocumentModel documentModel )
     {
         InitializeComponent();
         this.mainForm = mainForm;

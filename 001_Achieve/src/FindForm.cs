@@ -71,7 +71,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
     public const string KEY_FS_SEARCH_CASE_SENSITIVE = "FindSettings/SearchCaseSensitive";
 
     private DocumentModel document;
-    private MainForm2 mainForm;
+    private AchieveMainForm mainForm;
 
     private bool isSearching;
     private RecordSearch search;
@@ -149,7 +149,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         return isSearching;
     }
 
-    public void SetSources(DocumentModel document, MainForm2 mainForm)
+    public void SetSources(DocumentModel document, AchieveMainForm mainForm)
     {
         this.document = document;
         this.mainForm = mainForm;

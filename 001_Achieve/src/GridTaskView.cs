@@ -530,7 +530,7 @@ public partial class GridTaskView : ChildViewBase
 	protected void OnViewProject(CommandInfo command)
 	{
 		ArrayList tasks = GetSelectedRecords();
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (main != null && tasks.Count > 0 && tasks[0] is TaskRecord)
 			main.SelectProjectById(((TaskRecord)tasks[0]).ProjectId);
 	}
@@ -1023,7 +1023,7 @@ public partial class GridTaskView : ChildViewBase
 
 	protected override void InitializeGridIconImages(RecordGrid a_oGrid)
 	{
-		MainForm2 m		= GetMainForm() as MainForm2;
+		AchieveMainForm m		= GetMainForm() as AchieveMainForm;
 		if(m == null)
 		{
 			return;

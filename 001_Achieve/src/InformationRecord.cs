@@ -12,15 +12,15 @@ public abstract class InformationRecord : OutlineRecord
 
 	#region Actions
 
-	public virtual void ViewDetailItem(MainForm2 presenter)
+	public virtual void ViewDetailItem(AchieveMainForm presenter)
 	{
 	}
 
-	public virtual void ViewTasks(MainForm2 presenter)
+	public virtual void ViewTasks(AchieveMainForm presenter)
 	{
 	}
 
-	public virtual void ScheduleBlock(MainForm2 presenter)
+	public virtual void ScheduleBlock(AchieveMainForm presenter)
 	{
 	}
 

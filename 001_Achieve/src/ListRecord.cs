@@ -59,17 +59,17 @@ public class ListRecord : InformationRecord
 	/// The project shows itself in the project list, its tasks in the task list, and its time in the
 	/// week schedule.
 	/// </summary>
-	public override void ViewDetailItem(MainForm2 presenter)
+	public override void ViewDetailItem(AchieveMainForm presenter)
 	{
 		presenter.SelectProjectById(GetProject().ProjectId);
 	}
 
-	public override void ViewTasks(MainForm2 presenter)
+	public override void ViewTasks(AchieveMainForm presenter)
 	{
 		presenter.SelectTaskInView(GetProject());
 	}
 
-	public override void ScheduleBlock(MainForm2 presenter)
+	public override void ScheduleBlock(AchieveMainForm presenter)
 	{
 		presenter.SetWeekScheduleItem(GetProject());
 	}

@@ -15,7 +15,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	public ModelEditorView(DocumentModel document, Form mainForm) : base(document)
 	{
 		InitializeComponent();
-		presenter = new Presenter(mainForm as MainForm2, document);
+		presenter = new Presenter(mainForm as AchieveMainForm, document);
 		// The window is its own view: the view in front while the overview is.
 		OnClientViewLoaded(this);
 	}
@@ -738,10 +738,10 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	/// </summary>
 	private class Presenter
 	{
-		private MainForm2 mainForm;
+		private AchieveMainForm mainForm;
 		private DocumentModel model;
 
-		public Presenter(MainForm2 mainForm, DocumentModel model)
+		public Presenter(AchieveMainForm mainForm, DocumentModel model)
 		{
 			this.mainForm = mainForm;
 			this.model = model;

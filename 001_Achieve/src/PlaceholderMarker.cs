@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 /// <summary>
 /// Starts the program: the object store's types and the commands, then the application on DocumentModel documents shown in
-/// MainForm2 windows.
+/// AchieveMainForm windows.
 /// </summary>
 public class PlaceholderMarker
 {
@@ -15,6 +15,6 @@ public class PlaceholderMarker
         TypeRegistry.RegisterAssembly(typeof(PlaceholderMarker).Assembly, null);
         AchieveApplication.InitializeEngine();
         AchieveApplication application = new AchieveApplication();
-        application.Run(args, typeof(DocumentModel), typeof(MainForm2));
+        application.Run(args, typeof(DocumentModel), typeof(AchieveMainForm));
     }
 }

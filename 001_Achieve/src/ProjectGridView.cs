@@ -149,7 +149,7 @@ public class ProjectGridView : ChildViewBase
 	protected void OnViewTasks(CommandInfo command)
 	{
 		ArrayList projects = GetSelectedRecords();
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (main != null && projects.Count > 0)
 			main.SelectTaskInView(projects[0] as ProjectEntity);
 	}

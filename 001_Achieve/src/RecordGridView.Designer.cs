@@ -301,7 +301,7 @@ partial class RecordGridView
 	/// <param name="grid"></param>
 	protected override void InitializeGridIconImages(RecordGrid grid)
 	{
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (main == null)
 		{
 			return;

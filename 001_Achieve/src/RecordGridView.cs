@@ -475,7 +475,7 @@ public partial class RecordGridView : ChildViewBase
 		}
 
 		System.Windows.Forms.ImageList il = null;
-		MainForm2 iform = GetMainForm() as MainForm2;
+		AchieveMainForm iform = GetMainForm() as AchieveMainForm;
 
 		if ( iform != null)
 		{
@@ -778,7 +778,7 @@ public partial class RecordGridView : ChildViewBase
 	protected void OnOutlineActionsViewItem(CommandInfo command)
 	{
 		InformationRecord row = SelectedRow();
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (row != null && main != null)
 		{
 			row.ViewDetailItem(main);
@@ -789,7 +789,7 @@ public partial class RecordGridView : ChildViewBase
 	protected void OnOutlineActionsViewTasks(CommandInfo command)
 	{
 		InformationRecord row = SelectedRow();
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (row != null && main != null)
 		{
 			row.ViewTasks(main);
@@ -800,7 +800,7 @@ public partial class RecordGridView : ChildViewBase
 	protected void OnOutlineScheduleBlock(CommandInfo command)
 	{
 		InformationRecord row = SelectedRow();
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (row != null && main != null && row.CanScheduleBlock)
 		{
 			row.ScheduleBlock(main);

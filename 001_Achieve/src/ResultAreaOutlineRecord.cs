@@ -60,7 +60,7 @@ public class ResultAreaOutlineRecord : InformationRecord
 	/// <summary>
 	/// The result area shows itself in the result area list.
 	/// </summary>
-	public override void ViewDetailItem(MainForm2 presenter)
+	public override void ViewDetailItem(AchieveMainForm presenter)
 	{
 		presenter.SelectResultAreaById(GetResultArea().ResultAreaId);
 	}

@@ -428,7 +428,7 @@ public partial class ScheduleView
 	[Command((long)Dalriza.Achieve.Commands.WVViewAppointmentTasks)]
 	protected void OnViewAppointmentTasks(CommandInfo command)
 	{
-		MainForm2 main = base.GetMainForm() as MainForm2;
+		AchieveMainForm main = base.GetMainForm() as AchieveMainForm;
 		foreach (AppointmentWeekViewItem item in SelectedAppointments())
 		{
 			if (main == null || !(item.HasTask || item.HasProject))

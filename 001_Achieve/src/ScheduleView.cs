@@ -185,7 +185,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 				if ( oPlanner.HasProject || oPlanner.HasTask )
 				{
 					AppointmentWeekViewItem	pExchange	= oPlanner as AppointmentWeekViewItem;
-					MainForm2	oSelector	= base.GetMainForm() as MainForm2;
+					AchieveMainForm	oSelector	= base.GetMainForm() as AchieveMainForm;
 
 					if ( oSelector != null && pExchange != null )
 					{
@@ -1356,7 +1356,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	}
 	private void OnNavigatorItemDoubleClicked( object sender, RecordEventArgs e )
 	{
-		MainForm2	oSelector	= base.GetMainForm() as MainForm2;
+		AchieveMainForm	oSelector	= base.GetMainForm() as AchieveMainForm;
 
 		if ( oSelector != null )
 		{

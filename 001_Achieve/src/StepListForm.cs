@@ -171,7 +171,7 @@ public partial class StepListForm : ChildViewBase
 	/// <param name="gridIcons">The grid icons.</param>
 	protected override void InitializeGridIconImages(RecordGrid gridIcons)
 	{
-		MainForm2 mainForm = GetMainForm() as MainForm2;
+		AchieveMainForm mainForm = GetMainForm() as AchieveMainForm;
 
 		// Without that main form type no icons are registered and the grid shows none.
 		if (mainForm == null)

@@ -132,7 +132,7 @@ public class TaskChooserView : ChildViewBase
 	protected void ViewCurrentProjectTasks(CommandInfo command)
 	{
 		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (entry != null && main != null)
 			main.SelectTaskInView(entry.Task.Project);
 	}
@@ -144,7 +144,7 @@ public class TaskChooserView : ChildViewBase
 	protected void ZoomToCurrentBranch(CommandInfo command)
 	{
 		TaskChooserTaskEntry entry = currentEntry as TaskChooserTaskEntry;
-		MainForm2 main = GetMainForm() as MainForm2;
+		AchieveMainForm main = GetMainForm() as AchieveMainForm;
 		if (entry != null && main != null)
 			main.SetOutlineSelection(entry.Task);
 	}

@@ -210,17 +210,17 @@ public class TaskOutlineRecord : InformationRecord, IKeywordsAccessor
 		GridTaskView.SetInheritedTaskData(session, Task, true);
 	}
 
-	public override void ViewDetailItem(MainForm2  presenter)
+	public override void ViewDetailItem(AchieveMainForm  presenter)
 	{
 		presenter.SelectTaskById(Task.TaskId);
 	}
 
-	public override void ViewTasks(MainForm2  presenter)
+	public override void ViewTasks(AchieveMainForm  presenter)
 	{
 		presenter.SelectTaskById(Task.TaskId);
 	}
 
-	public override void ScheduleBlock(MainForm2  presenter)
+	public override void ScheduleBlock(AchieveMainForm  presenter)
 	{
 		presenter.SetWeekSchedulePeriod(Task);
 	}

@@ -21,7 +21,7 @@ namespace Achieve.Tests
             appointment.Subject = "Quokka review";
             appointment.StartDateTime = DateTime.Today.AddDays(2).AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 FindForm find = Search(main, "Quokka");
                 ListView matches = Field<ListView>(find, "lvMatches");
@@ -41,7 +41,7 @@ namespace Achieve.Tests
             PhoneNumber phone = new PhoneNumber(model.GetDatabase());
             phone.ContactId = (Guid)contact.RecordId;
             phone.Text = "555 0199";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 FindForm find = Search(main, "0199");
                 ListView matches = Field<ListView>(find, "lvMatches");
@@ -52,7 +52,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static FindForm Search(MainForm2 main, string text)
+        private static FindForm Search(AchieveMainForm main, string text)
         {
             Run(main, Commands.EditAdvancedFind);
             FindForm find = Opened<FindForm>();

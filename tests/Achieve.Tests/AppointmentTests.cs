@@ -20,7 +20,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             AppointmentRecord appointment = NewAppointment(model, "Team meeting");
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 main.OpenFindObject(appointment, null);
@@ -44,7 +44,7 @@ namespace Achieve.Tests
             ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
             label.Name = "Family";
             AppointmentRecord appointment = NewAppointment(model, "Dinner");
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 main.OpenFindObject(appointment, null);
@@ -64,7 +64,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             AppointmentRecord appointment = NewWeekly(model, "Yoga");
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
@@ -86,7 +86,7 @@ namespace Achieve.Tests
             AppointmentRecord appointment = NewAppointment(model, "Site visit");
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
@@ -103,7 +103,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             AppointmentRecord appointment = NewAppointment(model, "Dentist");
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 main.OpenFindObject(appointment, null);
@@ -189,12 +189,12 @@ namespace Achieve.Tests
             return appointment;
         }
 
-        private static void Run(MainForm2 main, Dalriza.Achieve.Commands command, object parameter)
+        private static void Run(AchieveMainForm main, Dalriza.Achieve.Commands command, object parameter)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, parameter));
         }
 
-        private static ScheduleView ShowWeek(MainForm2 main)
+        private static ScheduleView ShowWeek(AchieveMainForm main)
         {
             Assert.True(main.RouteCommand(new CommandInfo("ViewGotoWeeklySchedule", (long)Dalriza.Achieve.Commands.ViewGotoWeeklySchedule), CommandHandleCode.Execute, null));
             return Assert.IsType<ScheduleView>(main.ActiveMdiChild);

@@ -36,7 +36,7 @@ namespace Achieve.Tests
             DocumentModel reopened = new DocumentModel();
             Assert.True(reopened.OpenModel(file));
             File.Delete(file);
-            using (MainForm2 main = MainWindowDriver.Show(reopened))
+            using (AchieveMainForm main = MainWindowDriver.Show(reopened))
             {
                 SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
                 Assert.Equal(3, calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today.AddDays(14)).Count);
@@ -52,7 +52,7 @@ namespace Achieve.Tests
             AppointmentRecord appointment = NewAppointment(model, "Lunch");
             ColoredLabelRecord label = new ColoredLabelRecord(model.GetDatabase());
             appointment.LabelId = label.LabelId;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
                 calendar.SelectAppointment((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today)), false);
@@ -105,7 +105,7 @@ namespace Achieve.Tests
             AppointmentRecord appointment = NewAppointment(model, "Painting");
             appointment.ProjectId = project.ProjectId;
             appointment.TaskId = task.TaskId;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 SchedulerView calendar = Field<SchedulerView>(ShowWeek(main), "calendar");
                 calendar.SelectAppointment((IAppointment)Assert.Single(calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today)), false);
@@ -123,7 +123,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             AppointmentRecord appointment = NewAppointment(model, "Dentist");
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 main.OpenFindObject(appointment, null);
                 AppointmentForm form = model.FindAppointmentForm(appointment.GetKey());
@@ -152,7 +152,7 @@ namespace Achieve.Tests
             project.EffortDriven = false;
             TaskRecord first = AddTask(model, project, "Clear out");
             TaskRecord second = AddTask(model, project, "Paint");
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
                 MainWindowDriver.Run(main, Commands.ActionsNewProjectBlock);
@@ -190,7 +190,7 @@ namespace Achieve.Tests
             project.Name = "Kitchen";
             AddTask(model, project, "Order tiles");
             AddTask(model, project, "Lay floor");
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 MainWindowDriver.OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
                 MainWindowDriver.Run(main, Commands.FileViewReport);
@@ -310,7 +310,7 @@ namespace Achieve.Tests
             return task;
         }
 
-        private static ScheduleView ShowWeek(MainForm2 main)
+        private static ScheduleView ShowWeek(AchieveMainForm main)
         {
             MainWindowDriver.Run(main, Commands.ViewGotoWeeklySchedule);
             return Assert.IsType<ScheduleView>(main.ActiveMdiChild);

@@ -30,7 +30,7 @@ namespace Achieve.Tests
             EmailAddressRecord work = new EmailAddressRecord(model.GetDatabase());
             work.ContactId = contact.ContactId;
             work.Address = "work@example.org";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoContacts, DocumentViewContainerId.Contacts, contact.ContactId);
                 BaseDocumentForm form = (BaseDocumentForm)view.OpenRecordForm(contact, false);

@@ -38,7 +38,7 @@ namespace Achieve.Tests
             ContactHistoryEntry entry = new ContactHistoryEntry(model.GetDatabase());
             entry.ContactId = contact.ContactId;
             entry.Subject = "First call";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoContacts);
                 Form form = (Form)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(contact, false);

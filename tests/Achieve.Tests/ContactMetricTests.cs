@@ -33,7 +33,7 @@ namespace Achieve.Tests
             metric.DefaultCTSaturday = 6;
             metric.DefaultCTSunday = 7;
             DateTime day = DateTime.Today.AddDays(1);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoMetrics, DocumentViewContainerId.Metrics, metric.MetricId);
                 string suggested = null;

@@ -30,7 +30,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             NoteItem note = new NoteItem(model.GetDatabase());
             note.Title = "Ideas";
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ViewGotoNotes);

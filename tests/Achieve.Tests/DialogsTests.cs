@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class DialogsTests
     {
-        private static void Run(MainForm2 main, Commands command)
+        private static void Run(AchieveMainForm main, Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
@@ -55,7 +55,7 @@ namespace Achieve.Tests
             string title = goal.GetOrCreateGoalRecord(true).Title;
             ResultArea area = new ResultArea(db);
             area.Name = "Health";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoGoals);
                 Select(((ViewContainerForm)main.ActiveMdiChild).ChildView, goal.ProjectId);

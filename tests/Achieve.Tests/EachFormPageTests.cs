@@ -88,17 +88,17 @@ namespace Achieve.Tests
             }
         }
 
-        private static MainForm2 OpenMain(DocumentModel model)
+        private static AchieveMainForm OpenMain(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             return main;
         }
 
         /// <summary>The record's form, opened from the view the command goes to.</summary>
-        private static Form OpenFrom(MainForm2 main, Commands command, DataRecord record)
+        private static Form OpenFrom(AchieveMainForm main, Commands command, DataRecord record)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Form form = (Form)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
@@ -214,7 +214,7 @@ namespace Achieve.Tests
         public void ProjectForm_EachPageShowsTheProjectsRecordsAndOpensThem()
         {
             Doc doc = NewDocument();
-            MainForm2 main = OpenMain(doc.Model);
+            AchieveMainForm main = OpenMain(doc.Model);
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoProjects, doc.Project);
@@ -234,7 +234,7 @@ namespace Achieve.Tests
         public void TaskForm_EachPageShowsTheTasksRecordsAndOpensThem()
         {
             Doc doc = NewDocument();
-            MainForm2 main = OpenMain(doc.Model);
+            AchieveMainForm main = OpenMain(doc.Model);
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoTasks, doc.Task);
@@ -253,7 +253,7 @@ namespace Achieve.Tests
         public void ResultAreaForm_EachPageShowsTheAreasRecordsAndOpensThem()
         {
             Doc doc = NewDocument();
-            MainForm2 main = OpenMain(doc.Model);
+            AchieveMainForm main = OpenMain(doc.Model);
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoResultAreas, doc.Area);
@@ -272,7 +272,7 @@ namespace Achieve.Tests
         public void ContactForm_EachPageShowsTheContactsRecordsAndOpensThem()
         {
             Doc doc = NewDocument();
-            MainForm2 main = OpenMain(doc.Model);
+            AchieveMainForm main = OpenMain(doc.Model);
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoContacts, doc.Contact);
@@ -299,7 +299,7 @@ namespace Achieve.Tests
             item.Title = "Tax papers";
             MetricRecord metric = new MetricRecord(db);
             metric.Title = "Weight";
-            MainForm2 main = OpenMain(doc.Model);
+            AchieveMainForm main = OpenMain(doc.Model);
             try
             {
                 AssertPagesShow(OpenFrom(main, Commands.ViewGotoWishList, doc.Wish), new[] { "Run" }, "MotivationDetailPanel");
@@ -347,7 +347,7 @@ namespace Achieve.Tests
         public void GoalForm_EachPageShowsTheGoalsRecordsAndOpensThem()
         {
             Doc doc = NewDocument();
-            MainForm2 main = OpenMain(doc.Model);
+            AchieveMainForm main = OpenMain(doc.Model);
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoGoals, doc.Goal);

@@ -24,7 +24,7 @@ namespace Achieve.Tests
             ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             new ProjectEntity(db).Name = "Plant garden";
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ViewGotoHomeOverview);
@@ -59,7 +59,7 @@ namespace Achieve.Tests
         public void OptionsKeywords_AreOfferedByTheNoteFormsKeywordPicker()
         {
             DocumentModel model = NewDocument();
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 WhenShown(open => open is SettingsDialog, open =>
@@ -99,7 +99,7 @@ namespace Achieve.Tests
         public void NoteEditorInsertLink_ShowsTheTextAndTargetsTheAddress()
         {
             DocumentModel model = NewDocument();
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.FileNewNote);

@@ -10,14 +10,14 @@ namespace Achieve.Tests
 {
     public class FileCommandsTests
     {
-        private static MainForm2 OpenMainWindow(DocumentModel model)
+        private static AchieveMainForm OpenMainWindow(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             // The window manager the running program starts with, so Open From XML can open a window.
             typeof(ModelApplication).GetField("formManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
-            return new MainForm2(model);
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
+            return new AchieveMainForm(model);
         }
 
         // Hands the first visible modal form of type T holding a box of the given type to drive once
@@ -29,7 +29,7 @@ namespace Achieve.Tests
             {
                 foreach (Form open in Application.OpenForms)
                 {
-                    if (open is T && open.Visible && !(open is MainForm2) && FindControl(open, box) != null)
+                    if (open is T && open.Visible && !(open is AchieveMainForm) && FindControl(open, box) != null)
                     {
                         Application.Idle -= idle;
                         drive((T)open);
@@ -53,7 +53,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static void Execute(MainForm2 main, Commands id)
+        private static void Execute(AchieveMainForm main, Commands id)
         {
             main.RouteCommand(new CommandInfo(id.ToString(), (long)id), CommandHandleCode.Execute, null);
         }
@@ -110,7 +110,7 @@ namespace Achieve.Tests
             DocumentModel model = ModelWithTasks();
             try
             {
-                using (MainForm2 main = OpenMainWindow(model))
+                using (AchieveMainForm main = OpenMainWindow(model))
                 {
                     Run(delegate { Execute(main, Commands.FileSetPassword); }, WhenShown<PasswordPromptForm>(typeof(TextBox), Answer(typeof(TextBox), "secret")));
                     Assert.True(model.SaveModel(file));

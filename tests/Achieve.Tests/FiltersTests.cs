@@ -17,11 +17,11 @@ namespace Achieve.Tests
     /// </summary>
     public class FiltersTests
     {
-        private static MainForm2 Show(DocumentModel model)
+        private static AchieveMainForm Show(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             return main;
         }
@@ -48,7 +48,7 @@ namespace Achieve.Tests
             miller.LastName = "Miller";
             Contact smith = new Contact(model.GetDatabase());
             smith.LastName = "Smith";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoContacts);
                 ChildViewBase view = ((ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Contacts)).ChildView;

@@ -27,7 +27,7 @@ namespace Achieve.Tests
             RiskRecord rain = new RiskRecord(model.GetDatabase());
             rain.ProjectId = project.ProjectId;
             rain.Title = "Rain";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenRisks(main, project, out grid);

@@ -40,7 +40,7 @@ namespace Achieve.Tests
             RiskRecord rain = new RiskRecord(model.GetDatabase());
             rain.ProjectId = project.ProjectId;
             rain.Title = "Rain";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenRisks(main, project, out grid);
@@ -79,14 +79,14 @@ namespace Achieve.Tests
             }
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Ross";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoContacts);
                 BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(contact, false);
                 Application.DoEvents();
                 Activate(form);
                 ClickMenu(form, StandardCommands.HelpAbout.ToString());
-                AboutForm2 about = Opened<AboutForm2>();
+                AboutBox about = Opened<AboutBox>();
                 Assert.NotNull(about);
                 about.Close();
                 form.Dispose();
@@ -101,7 +101,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Ross Smith";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoContacts);
                 BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(contact, false);

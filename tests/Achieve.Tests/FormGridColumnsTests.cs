@@ -19,7 +19,7 @@ namespace Achieve.Tests
     /// </summary>
     public class FormGridColumnsTests
     {
-        private static RecordGrid OpenGrid(MainForm2 main, Commands command, DocumentViewContainerId id)
+        private static RecordGrid OpenGrid(AchieveMainForm main, Commands command, DocumentViewContainerId id)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
@@ -91,7 +91,7 @@ namespace Achieve.Tests
                 Assert.True(model.SaveModel(file));
                 DocumentModel reopened = NewDocument();
                 Assert.True(reopened.OpenModel(file));
-                using (MainForm2 main = new MainForm2(reopened))
+                using (AchieveMainForm main = new AchieveMainForm(reopened))
                 {
                     main.Show();
                     string keys = VisibleKeys(OpenGrid(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects));
@@ -121,7 +121,7 @@ namespace Achieve.Tests
             due.Name = "Paint";
             due.ProjectId = project.ProjectId;
             due.Deadline = new DateTime(2030, 5, 1);
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordGrid outline = OpenGrid(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline);

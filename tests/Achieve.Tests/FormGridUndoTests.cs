@@ -13,7 +13,7 @@ namespace Achieve.Tests
     public class FormGridUndoTests
     {
         /// <summary>The project form on its Risks page, the risk's row active and selected in the focused grid.</summary>
-        private static RecordGrid OpenOnRisks(MainForm2 main, ProjectEntity project, out BaseDocumentForm form)
+        private static RecordGrid OpenOnRisks(AchieveMainForm main, ProjectEntity project, out BaseDocumentForm form)
         {
             RecordGrid grid;
             form = OpenRisks(main, project, out grid);
@@ -41,7 +41,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectEntity project = ProjectWithRisk(model);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 BaseDocumentForm form;
                 RecordGrid grid = OpenOnRisks(main, project, out form);
@@ -66,7 +66,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectEntity project = ProjectWithRisk(model);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 BaseDocumentForm form;
                 RecordGrid grid = OpenOnRisks(main, project, out form);

@@ -36,7 +36,7 @@ namespace Achieve.Tests
                 risks[i].Title = "Risk " + i;
                 risks[i].Priority = priorities[i];
             }
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenRisks(main, project, out grid);

@@ -16,7 +16,7 @@ namespace Achieve.Tests
     public class FormPageEditingTests
     {
         /// <summary>The form of the record opened from the view, on the page holding the named grid, its row at index selected.</summary>
-        private static BaseDocumentForm OpenOnGrid(MainForm2 main, Commands view, DataRecord record, string gridName, out RecordGrid grid)
+        private static BaseDocumentForm OpenOnGrid(AchieveMainForm main, Commands view, DataRecord record, string gridName, out RecordGrid grid)
         {
             Run(main, view);
             BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
@@ -64,7 +64,7 @@ namespace Achieve.Tests
             TaskContactRecord bob = new TaskContactRecord(db);
             bob.TaskId = task.TaskId;
             bob.ContactId = new Contact(db).ContactId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenOnGrid(main, Commands.ViewGotoTasks, task, "mContactsGrid", out grid);
@@ -95,7 +95,7 @@ namespace Achieve.Tests
                 link.ProjectId = project.ProjectId;
                 link.ContactId = new Contact(db).ContactId;
             }
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenOnGrid(main, Commands.ViewGotoProjects, project, "_RecordGrid", out grid);
@@ -128,7 +128,7 @@ namespace Achieve.Tests
             row["StrategyId"] = Guid.NewGuid();
             row["ProjectId"] = project.ProjectId;
             db.Strategies.Table.Rows.Add(row);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ToolsWeeklyPlanningWizard);
                 WeekPlannerForm wizard = Opened<WeekPlannerForm>();
@@ -164,7 +164,7 @@ namespace Achieve.Tests
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             StrategyRecord quiet = new StrategyRecord(db);
             quiet.GoalId = goal.GetOrCreateGoalRecord(true).GoalId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenOnGrid(main, Commands.ViewGotoGoals, goal, "mEnvironmentGrid", out grid);

@@ -56,16 +56,16 @@ namespace Achieve.Tests
             }
         }
 
-        private MainForm2 OpenMain()
+        private AchieveMainForm OpenMain()
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             return main;
         }
 
-        private static Form OpenFrom(MainForm2 main, Commands command, DataRecord record)
+        private static Form OpenFrom(AchieveMainForm main, Commands command, DataRecord record)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Form form = (Form)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
@@ -116,7 +116,7 @@ namespace Achieve.Tests
         [Fact]
         public void GoalForm_ObstaclesPageListsTheGoalsObstaclesAndOpensTheirDialog()
         {
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoGoals, goal);
@@ -165,7 +165,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_ContactsAndAttachmentsPagesListTheProjectsRecords()
         {
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoProjects, project);
@@ -182,7 +182,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskForm_ContactsAndAttachmentsPagesListTheTasksRecords()
         {
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoTasks, task);

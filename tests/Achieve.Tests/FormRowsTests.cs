@@ -19,14 +19,14 @@ namespace Achieve.Tests
     {
         private readonly DocumentModel model = new DocumentModel();
 
-        private MainForm2 OpenMain()
+        private AchieveMainForm OpenMain()
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             return MainWindowDriver.Show(model);
         }
 
-        private static BaseDocumentForm OpenFrom(MainForm2 main, Commands command, DataRecord record)
+        private static BaseDocumentForm OpenFrom(AchieveMainForm main, Commands command, DataRecord record)
         {
             MainWindowDriver.Run(main, command);
             BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(record, false);
@@ -112,7 +112,7 @@ namespace Achieve.Tests
         }
 
         /// <summary>The form reopened on the record shows the text in the grid, and the table holds it under the owner's id.</summary>
-        private void AssertRowKept(MainForm2 main, Commands view, DataRecord record, string gridName, string table, string ownerColumn, object ownerId, string column, string text)
+        private void AssertRowKept(AchieveMainForm main, Commands view, DataRecord record, string gridName, string table, string ownerColumn, object ownerId, string column, string text)
         {
             BaseDocumentForm form = OpenFrom(main, view, record);
             RecordGrid grid = ShowGrid(form, gridName);
@@ -132,7 +132,7 @@ namespace Achieve.Tests
         {
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoProjects, project);
@@ -160,7 +160,7 @@ namespace Achieve.Tests
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             object goalId = goal.GetOrCreateGoalRecord(true).GoalId;
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoGoals, goal);
@@ -186,7 +186,7 @@ namespace Achieve.Tests
         {
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Ross";
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoContacts, contact);
@@ -208,7 +208,7 @@ namespace Achieve.Tests
         {
             NoteItem note = new NoteItem(model.GetDatabase());
             note.Title = "Ideas";
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoNotes, note);
@@ -261,7 +261,7 @@ namespace Achieve.Tests
             area.StartTime = DateTime.Today.AddHours(9);
             area.Duration = TimeSpan.FromHours(2);
             area.Text = "Deep work";
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 BaseDocumentForm form = OpenFrom(main, Commands.ViewGotoFileOrganizer, item);
@@ -302,7 +302,7 @@ namespace Achieve.Tests
         }
 
         /// <summary>The project form on the Risks page, its one risk row selected in the focused grid.</summary>
-        private BaseDocumentForm OpenOnRisk(MainForm2 main, out RecordGrid grid)
+        private BaseDocumentForm OpenOnRisk(AchieveMainForm main, out RecordGrid grid)
         {
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
@@ -323,7 +323,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_CopyAndPasteARiskRow_UndoTakesTheCopyBack()
         {
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             try
             {
                 RecordGrid grid;
@@ -346,7 +346,7 @@ namespace Achieve.Tests
         [Fact]
         public void ProjectForm_OpenSelectedRecordsAndExpandCommands_ActOnTheSelectedRow()
         {
-            MainForm2 main = OpenMain();
+            AchieveMainForm main = OpenMain();
             string opened = null;
             EventHandler idle = delegate
             {

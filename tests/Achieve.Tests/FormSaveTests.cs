@@ -22,7 +22,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
@@ -49,7 +49,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordDetailForm3 form = (RecordDetailForm3)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(RecordDetailForm3), false);

@@ -19,7 +19,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
@@ -40,7 +40,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
@@ -62,7 +62,7 @@ namespace Achieve.Tests
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
             System.IO.File.Delete(ModelApplication.Instance.GetLayoutFileName());
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Assert.True(main.RouteCommand(new CommandInfo("ViewGotoProjects", (long)Dalriza.Achieve.Commands.ViewGotoProjects), Dalriza.Command.CommandHandleCode.Execute, null));

@@ -20,7 +20,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 ViewContainerForm projects = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Projects);
@@ -42,7 +42,7 @@ namespace Achieve.Tests
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";
             task.Company = "Acme";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
@@ -66,7 +66,7 @@ namespace Achieve.Tests
         public void NewAppointment_OpensItsFormFromTheFileMenuAndSavesTheSubject()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Run(main, Dalriza.Achieve.Commands.FileNewAppointment);
@@ -93,7 +93,7 @@ namespace Achieve.Tests
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 main.OpenFindObject(appointment, null);
@@ -113,7 +113,7 @@ namespace Achieve.Tests
         public void ProjectBlock_GrowsTheSelectedProjectsBlockAndShowsTheWeek()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 ProjectEntity project = new ProjectEntity(model.GetDatabase());
@@ -132,7 +132,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Monday;
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 WhenShown(open => open is ScheduleSettingsDialog, open =>
@@ -153,7 +153,7 @@ namespace Achieve.Tests
             metric.Title = "Weigh in";
             metric.ReminderTime = DateTime.Now.AddMinutes(-5);
             metric.HasReminder = true;
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 main.GetReminderManager().Service.CheckReminders(DateTime.Now);
@@ -175,7 +175,7 @@ namespace Achieve.Tests
             metric.Title = "Weigh in";
             metric.ReminderTime = DateTime.Now.AddMinutes(-5);
             metric.HasReminder = true;
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 ReminderService service = main.GetReminderManager().Service;
@@ -203,7 +203,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Paint the fence";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Run(main, Dalriza.Achieve.Commands.EditAdvancedFind);
@@ -247,7 +247,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             model.SyncPeriod = 30;
             decimal shown = 0;
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 WhenShown(open => open is SettingsDialog, open =>
@@ -267,13 +267,13 @@ namespace Achieve.Tests
         public void AboutAndFeedback_OpenFromTheHelpMenu()
         {
             DocumentModel model = StartedModel();
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Run(main, Dalriza.Achieve.Commands.HelpAbout);
-                AboutForm2 about = null;
+                AboutBox about = null;
                 foreach (Form open in Application.OpenForms)
-                    about = about ?? open as AboutForm2;
+                    about = about ?? open as AboutBox;
                 Assert.Equal(AchieveApplication.GetApplication().ProductTitle, about.Text);
                 about.Close();
 
@@ -291,7 +291,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static void Run(MainForm2 main, Dalriza.Achieve.Commands command)
+        private static void Run(AchieveMainForm main, Dalriza.Achieve.Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
         }

@@ -13,11 +13,11 @@ namespace Achieve.Tests
     /// </summary>
     public class FormsWithoutOpenerTests
     {
-        private static MainForm2 OpenMain(DocumentModel model)
+        private static AchieveMainForm OpenMain(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             return main;
         }
@@ -47,7 +47,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             TimeChart chart = new TimeChart(model.GetDatabase());
             chart.Name = "Work week";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Assert.True(main.RouteCommand(new CommandInfo("ToolsWeeklyPlanningWizard", (long)Commands.ToolsWeeklyPlanningWizard), CommandHandleCode.Execute, null));
             WeekPlannerForm wizard = OpenedForm<WeekPlannerForm>();
             Control page = Field<Control>(wizard, "_timeChartPage");
@@ -67,7 +67,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Build shed";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Assert.True(main.RouteCommand(new CommandInfo("ToolsQuickTaskEntry", (long)Commands.ToolsQuickTaskEntry), CommandHandleCode.Execute, null));
             EntryEditorForm entry = OpenedForm<EntryEditorForm>();
             typeof(EntryEditorForm).GetField("selectedProjectId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entry, project.ProjectId);

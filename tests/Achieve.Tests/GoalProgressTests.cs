@@ -28,7 +28,7 @@ namespace Achieve.Tests
             goal.GetOrCreateGoalRecord(true).ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Weekly;
             for (int day = 0; day < 2; day++)
                 new ScoredRecord(model.GetDatabase()) { GoalId = goal.GetOrCreateGoalRecord(false).GoalId, Date = DateTime.Today.AddDays(-day), Score = 5 };
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ClickMenu(main, Commands.ToolsGoalProgress.ToString());
                 ProgressChartForm chart = Opened<ProgressChartForm>();

@@ -48,13 +48,13 @@ namespace Achieve.Tests
             return model;
         }
 
-        private static void Run(MainForm2 main, Commands command)
+        private static void Run(AchieveMainForm main, Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
         }
 
-        private static ChildViewBase Open(MainForm2 main, Commands command, DocumentViewContainerId id)
+        private static ChildViewBase Open(AchieveMainForm main, Commands command, DocumentViewContainerId id)
         {
             Run(main, command);
             ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
@@ -102,7 +102,7 @@ namespace Achieve.Tests
         public void ResultAreas_ListTheAreasAndFileNewAddsOne()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoResultAreas, DocumentViewContainerId.ResultAreas);
                 Assert.IsType<CategoryGridView>(view);
@@ -118,7 +118,7 @@ namespace Achieve.Tests
         public void WishList_ShowsTheWishesAndFileNewAddsOne()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList);
                 Assert.IsType<WishGridPage>(view);
@@ -133,7 +133,7 @@ namespace Achieve.Tests
         public void WishList_ConvertsTheSelectedWishIntoAGoal()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase wishes = Open(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList);
                 Assert.True(wishes.SelectById(wish.WishId));
@@ -155,7 +155,7 @@ namespace Achieve.Tests
         public void GoalTree_ListsTheGoalsAndFileNewGoalAddsOne()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals);
                 Assert.IsType<StepListForm>(view);
@@ -171,7 +171,7 @@ namespace Achieve.Tests
         public void LifePlan_WritesTheAreasGoalsAndProjects()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoLifePlan);
                 Form container = main.FindViewContainer((int)DocumentViewContainerId.LifePlan);
@@ -187,7 +187,7 @@ namespace Achieve.Tests
         public void ProjectList_ShowsTheProjectsAndFileNewAddsOne()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects);
                 Assert.IsType<ProjectGridView>(view);
@@ -203,7 +203,7 @@ namespace Achieve.Tests
         public void ProjectExplorer_ShowsTheProjectTree()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Form schedule = main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
                 Assert.NotNull(schedule);
@@ -217,7 +217,7 @@ namespace Achieve.Tests
         public void TaskList_ShowsTheTasksAndFileNewAddsOne()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks);
                 Assert.IsType<GridTaskView>(view);
@@ -235,7 +235,7 @@ namespace Achieve.Tests
             TaskRecord done = new TaskRecord(model.GetDatabase());
             done.Name = "Old task";
             done.Status = TaskStatus.Completed;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser);
                 Assert.IsType<TaskChooserView>(view);
@@ -250,7 +250,7 @@ namespace Achieve.Tests
         public void TaskChooser_CompleteCompletesTheChosenTask()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = Open(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser);
                 RecordGrid grid = Find<RecordGrid>(view);

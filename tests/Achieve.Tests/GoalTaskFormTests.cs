@@ -37,7 +37,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskForm_SetRecurrenceStoresAWeeklyRule()
         {
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordDetailForm3 form = (RecordDetailForm3)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(RecordDetailForm3), false);
                 ToolStripItem tool = FindTool(form, Commands.ActionsSetRecurrence.ToString());
@@ -55,7 +55,7 @@ namespace Achieve.Tests
         {
             ProjectEntity project = task.Project;
             project.PlannedStartDate = Start;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
                 AnswerWeekly(() => FindTool(form, Commands.ActionsSetRecurrence.ToString()).PerformClick());
@@ -72,7 +72,7 @@ namespace Achieve.Tests
         [Fact]
         public void TaskList_SetRecurrenceStoresTheRuleAndUndoClearsIt()
         {
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 AnswerWeekly(() => Run(main, Commands.ActionsSetRecurrence));
@@ -86,7 +86,7 @@ namespace Achieve.Tests
         [Fact]
         public void MasterOutline_SetRecurrenceOnATaskRowStoresTheRule()
         {
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
                 AnswerWeekly(() => Run(main, Commands.ActionsSetRecurrence));
@@ -102,7 +102,7 @@ namespace Achieve.Tests
             ProjectEntity dream = new ProjectEntity(model.GetDatabase());
             dream.Name = "Sail round Skye";
             dream.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Dream;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 GoalMainForm form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, dream.ProjectId, typeof(GoalMainForm), false);
                 ToolStripItem tool = FindTool(form, Commands.GIFSwitchToProjectForm.ToString());
@@ -145,7 +145,7 @@ namespace Achieve.Tests
             ProjectEntity goal = new ProjectEntity(model.GetDatabase());
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 GoalMainForm form = (GoalMainForm)ViewFactory.OpenInformationForm(model, 80, goal.ProjectId, typeof(GoalMainForm), false);
                 RecordGrid grid = Field<RecordGrid>(Field<BaselineRecordsPanel>(form, "baselineRecordsPanel1"), "actionPlanGrid");

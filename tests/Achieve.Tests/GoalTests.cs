@@ -48,7 +48,7 @@ namespace Achieve.Tests
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             goal.Priority = 10;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoGoals);
                 BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(goal, false);
@@ -85,7 +85,7 @@ namespace Achieve.Tests
             goal.Name = "Get fit";
             goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
             System.Guid goalId = goal.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid = Find<RecordGrid>(OpenOn(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals, goalId));
                 Activate(main);
@@ -112,7 +112,7 @@ namespace Achieve.Tests
             MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weight";
             metric.OwnerId = goal.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoGoals);
                 BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(goal, false);

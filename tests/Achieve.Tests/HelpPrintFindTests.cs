@@ -31,7 +31,7 @@ namespace Achieve.Tests
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Zebra";
             new Contact(model.GetDatabase()).LastName = "Other";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.EditAdvancedFind);
                 FindForm find = null;
@@ -88,7 +88,7 @@ namespace Achieve.Tests
             ModelApplication.Instance.LoadPreferences(prefs, true);
             try
             {
-                using (MainForm2 main = Show(model))
+                using (AchieveMainForm main = Show(model))
                 {
                     ChildViewBase tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
                     Run(main, Commands.ViewGotoWeeklySchedule);
@@ -109,7 +109,7 @@ namespace Achieve.Tests
                 }
                 ModelApplication.Instance.SavePreferences();
                 ModelApplication.Instance.LoadPreferences(prefs, false);
-                using (MainForm2 main = Show(new DocumentModel()))
+                using (AchieveMainForm main = Show(new DocumentModel()))
                 {
                     Run(main, Commands.ViewGotoWeeklySchedule);
                     ScheduleView week = (ScheduleView)main.FindViewContainer((int)DocumentViewContainerId.WeekSchedule);
@@ -143,7 +143,7 @@ namespace Achieve.Tests
             ModelApplication.Instance.HelpRequested += counter;
             try
             {
-                using (MainForm2 main = OpenInProgram(model))
+                using (AchieveMainForm main = OpenInProgram(model))
                 {
                     foreach (string key in new string[] { "HelpContents", "HelpGettingStartedGuide", "HelpTrainingCenter" })
                         Assert.True(Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(main, "toolbarsManager2").Tools.Exists(key), key);
@@ -179,7 +179,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "Paint the fence";
             new TaskRecord(model.GetDatabase()).Name = "Call the plumber";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
                 int printRows = 0;
@@ -195,7 +195,7 @@ namespace Achieve.Tests
                 Assert.Equal(3, lines);
 
                 bool printDialog = false;
-                WhenShown(open => open.Modal && !(open is MainForm2), open => { printDialog = true; open.Close(); });
+                WhenShown(open => open.Modal && !(open is AchieveMainForm), open => { printDialog = true; open.Close(); });
                 Run(main, Commands.FilePrint);
                 Assert.True(printDialog);
 
@@ -204,7 +204,7 @@ namespace Achieve.Tests
                 week.ActivateView();
                 // With no printer the page setup dialog can only say so; it is reached from the week view.
                 bool pageSetup = false;
-                WhenShown(open => open.Modal && !(open is MainForm2), open => { pageSetup = true; open.Close(); });
+                WhenShown(open => open.Modal && !(open is AchieveMainForm), open => { pageSetup = true; open.Close(); });
                 Run(main, Commands.FilePageSetup);
                 Assert.True(pageSetup);
             }
@@ -254,7 +254,7 @@ namespace Achieve.Tests
                 File.WriteAllText(Path.Combine(backups, "notes.txt"), "other");
                 File.WriteAllText(Path.Combine(backups, "list.txt"), "other");
                 string warning = null;
-                using (MainForm2 main = OpenInProgram(model))
+                using (AchieveMainForm main = OpenInProgram(model))
                 {
                     new TaskRecord(model.GetDatabase()).Name = "Third";
                     WhenShown(open => open.GetType().Name == "MessageBoxForm", open => { warning = open.Text; open.Close(); });
@@ -283,11 +283,11 @@ namespace Achieve.Tests
         /// The document's main window as the program opens it, under a window manager of its own (the
         /// application's commands, File > Save and Help > Contents, act on the manager's documents).
         /// </summary>
-        private static MainForm2 OpenInProgram(DocumentModel model)
+        private static AchieveMainForm OpenInProgram(DocumentModel model)
         {
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
-            return (MainForm2)ModelApplication.Instance.OpenMainForm(model, null, 0);
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
+            return (AchieveMainForm)ModelApplication.Instance.OpenMainForm(model, null, 0);
         }
 
         private static object Invoke(object target, string method, params object[] args)

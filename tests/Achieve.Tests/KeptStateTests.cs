@@ -15,10 +15,10 @@ namespace Achieve.Tests
     public class KeptStateTests
     {
         /// <summary>A main window on the document, with the program's window manager and no saved layout.</summary>
-        private static MainForm2 OpenMainWindow(DocumentModel model)
+        private static AchieveMainForm OpenMainWindow(DocumentModel model)
         {
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
             File.Delete(ModelApplication.Instance.GetLayoutFileName());
             return MainWindowDriver.Show(model);
         }
@@ -32,7 +32,7 @@ namespace Achieve.Tests
             new TimeChart(model.GetDatabase()).Name = "Work";
             TimeChart home = new TimeChart(model.GetDatabase());
             home.Name = "Home";
-            MainForm2 main = OpenMainWindow(model);
+            AchieveMainForm main = OpenMainWindow(model);
             try
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
@@ -66,7 +66,7 @@ namespace Achieve.Tests
             TaskRecord wood = new TaskRecord(model.GetDatabase());
             wood.Name = "Buy wood";
             wood.ProjectId = shed.ProjectId;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ChildViewBase outline = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, shed.ProjectId);
                 ClickMenu(main.ActiveMdiChild, Commands.ViewZoomToItem.ToString());
@@ -91,7 +91,7 @@ namespace Achieve.Tests
             model.Settings.OutlookIntroductionShown = true;
             try
             {
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                 {
                     OutlookTaskSettings(main, delegate(OutlookTaskSettingsForm settings) { Field<TextBox>(settings, "txtTaskSyncFolder").Text = "Planner tasks"; });
                     Assert.True(model.SaveModel(file));
@@ -100,7 +100,7 @@ namespace Achieve.Tests
                 DocumentModel reopened = new DocumentModel();
                 Assert.True(reopened.OpenModel(file));
                 string folder = null;
-                using (MainForm2 main = MainWindowDriver.Show(reopened))
+                using (AchieveMainForm main = MainWindowDriver.Show(reopened))
                     OutlookTaskSettings(main, delegate(OutlookTaskSettingsForm settings) { folder = Field<TextBox>(settings, "txtTaskSyncFolder").Text; });
                 Assert.Equal("Planner tasks", folder);
             }
@@ -116,7 +116,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             model.Settings.OutlookIntroductionShown = true;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
                 OutlookTaskSettings(main, delegate(OutlookTaskSettingsForm settings)
                 {
                     Assert.Equal(Field<Label>(settings, "lblConflictResolution").Top, Field<Control>(settings, "acbConflictResolution").Top);
@@ -125,7 +125,7 @@ namespace Achieve.Tests
         }
 
         /// <summary>Tools > Outlook Synchronization, its Settings button; the settings are worked, then OK, and the sync form closed.</summary>
-        private static void OutlookTaskSettings(MainForm2 main, Action<OutlookTaskSettingsForm> work)
+        private static void OutlookTaskSettings(AchieveMainForm main, Action<OutlookTaskSettingsForm> work)
         {
             WhenShown(open => open is OutlookSyncForm, open =>
             {
@@ -149,7 +149,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
                 Run(main, Commands.FileViewReport);

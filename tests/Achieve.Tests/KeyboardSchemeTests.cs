@@ -24,7 +24,7 @@ namespace Achieve.Tests
             app.LoadPreferences(prefs, true);
             try
             {
-                using (MainForm2 main = Show(model))
+                using (AchieveMainForm main = Show(model))
                 {
                     WhenShown(form => form is ShortcutEditorDialog, dialog =>
                     {
@@ -48,7 +48,7 @@ namespace Achieve.Tests
 
                 app.LoadPreferences(prefs, false);
                 Field<ModelApplication.ActionHandler>(app, "GetAllFormSettings")();
-                using (MainForm2 main = Show(new DocumentModel()))
+                using (AchieveMainForm main = Show(new DocumentModel()))
                 {
                     Activate(main);
                     SendShortcut("^+{F8}");

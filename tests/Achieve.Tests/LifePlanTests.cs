@@ -63,7 +63,7 @@ namespace Achieve.Tests
             wish.Title = "Run a marathon";
             wish.ResultAreaId = health.ResultAreaId;
             wish.Type = Dalriza.Achieve.DGP.MotivationType.WantAndDontHave;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ClickMenu(main, Commands.ToolsWishBrainstormingWizard.ToString());
                 ResultAreaForm wizard = Opened<ResultAreaForm>();
@@ -93,7 +93,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             MotivationWish wish = new MotivationWish(model.GetDatabase());
             wish.Title = "Run a marathon";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
                 MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
@@ -117,7 +117,7 @@ namespace Achieve.Tests
             goal.Priority = 10;
             goal.Status = ProjectStatus.NotStarted;
             goal.GetOrCreateGoalRecord(true).ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Daily;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 foreach (Commands wizardCommand in new[] { Commands.ToolsWeeklyPlanningWizard, Commands.ToolsDailyPlanningWizard })
                 {

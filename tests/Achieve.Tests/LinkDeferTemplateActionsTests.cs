@@ -52,7 +52,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             // The list shows the name column (a new document's layout shows none).
             model.GetGridLayout(2L).AddColumn(new ColumnSettings("Name"));
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, other.ProjectId);
                 ArrayList selected = view.GetSelectedRecords();
@@ -75,7 +75,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             task.TargetStartDate = new DateTime(2030, 3, 1);
             task.TargetEndDate = new DateTime(2030, 3, 5);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 AlsoSelect(view, next.TaskId);
@@ -93,7 +93,7 @@ namespace Achieve.Tests
         public void TaskList_DeferSetsTheDeferredDate()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.ActionsDefer, DateTime.Today.AddDays(3));
@@ -111,7 +111,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 int projects = db.Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count;
                 int tasks = db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count;
@@ -137,7 +137,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = (MainWindow)main.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
                 RecordGrid grid = Find<RecordGrid>(window.View);

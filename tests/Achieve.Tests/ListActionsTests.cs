@@ -46,7 +46,7 @@ namespace Achieve.Tests
         public void ProjectList_CompleteProjectCompletesAndUndoReopens()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ProjectStatus before = project.Status;
                 OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
@@ -64,7 +64,7 @@ namespace Achieve.Tests
         public void TaskList_CompleteTaskCompletesTheTask()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsCompleteTask);
@@ -78,7 +78,7 @@ namespace Achieve.Tests
         public void TaskList_ChangeProjectMovesTheTaskAndUndoMovesItBack()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsChangeProject, other);
@@ -93,7 +93,7 @@ namespace Achieve.Tests
         public void TaskList_ConvertToProjectReplacesTheTaskWithAProject()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsConvertToProject);
@@ -111,7 +111,7 @@ namespace Achieve.Tests
         public void TaskChooser_RecordWorkWithMarkCompletedCompletesTheTask()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser, null);
                 RecordGrid grid = Find<RecordGrid>(view);

@@ -33,7 +33,7 @@ namespace Achieve.Tests
             return model;
         }
 
-        private static RecordGrid OpenGrid(MainForm2 main, Commands command, DocumentViewContainerId id)
+        private static RecordGrid OpenGrid(AchieveMainForm main, Commands command, DocumentViewContainerId id)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
@@ -66,7 +66,7 @@ namespace Achieve.Tests
         public void NewDocument_TaskListAndOutlineShowTheirColumnsWithTheNames()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordGrid tasks = OpenGrid(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks);
@@ -91,7 +91,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ((ColumnSettings)model.GetGridLayout(2L).GetSortField("Description")).SetHidden(true);
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 RecordGrid projects = OpenGrid(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects);

@@ -41,7 +41,7 @@ namespace Achieve.Tests
             ProjectEntity fence = new ProjectEntity(model.GetDatabase());
             fence.Name = "Paint fence";
             ProjectGridView.CompleteProject(fence);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, null);
                 ViewContainerForm list = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Projects);
@@ -62,7 +62,7 @@ namespace Achieve.Tests
             TaskRecord paint = new TaskRecord(model.GetDatabase());
             paint.Name = "Paint";
             GridTaskView.CompleteTask(paint);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
                 ViewContainerForm list = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Tasks);

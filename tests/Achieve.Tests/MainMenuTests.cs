@@ -30,7 +30,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             new Contact(model.GetDatabase()).LastName = "Miller";
             new Contact(model.GetDatabase()).LastName = "Smith";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoContacts, DocumentViewContainerId.Contacts, null);
                 RecordGrid grid = Find<RecordGrid>(view);
@@ -64,7 +64,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             string scheme = ShortcutRouter.Instance.ActiveScheme.Name;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 try
                 {

@@ -60,7 +60,7 @@ namespace Achieve.Tests
         public void TaskList_ConvertToProjectKeepsParentAndSubtasksWithWindowOpen()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsConvertToProject);
@@ -75,7 +75,7 @@ namespace Achieve.Tests
         public void ProjectList_ConvertToTaskReplacesTheProjectWithATask()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
                 Run(main, Commands.ProjectActionsConvertToTask);
@@ -100,7 +100,7 @@ namespace Achieve.Tests
             link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
             link.InternalItemId = task.TaskId;
             link.ExternalItemId = "mail-1";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsViewEmail);
@@ -114,7 +114,7 @@ namespace Achieve.Tests
         public void WeekSchedule_ProjectExplorerTogglesTheProjectTree()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 ScheduleView schedule = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
@@ -132,7 +132,7 @@ namespace Achieve.Tests
         public void Tools_ChangeWorkingTimeEditsTheBaseCalendar()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 bool shown = false;
                 Answer<SpecialDatesForm>(dialog => { shown = true; dialog.DialogResult = DialogResult.OK; });
@@ -149,7 +149,7 @@ namespace Achieve.Tests
         public void Notes_NextPaneMovesTheFocus()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoNotes);
                 ViewContainerForm container = main.FindViewContainer((int)DocumentViewContainerId.Notes) as ViewContainerForm;
@@ -166,7 +166,7 @@ namespace Achieve.Tests
         public void TaskList_EstimationSetsTheEffortEstimates()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 string title = null;
@@ -192,7 +192,7 @@ namespace Achieve.Tests
         public void File_NewDreamCreatesADream()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.FileNewDream);
                 int dreams = 0;

@@ -18,7 +18,7 @@ namespace Achieve.Tests
     internal static class MainWindowDriver
     {
         /// <summary>The project form on its Risks page, its grid focused.</summary>
-        internal static BaseDocumentForm OpenRisks(MainForm2 main, ProjectEntity project, out RecordGrid grid)
+        internal static BaseDocumentForm OpenRisks(AchieveMainForm main, ProjectEntity project, out RecordGrid grid)
         {
             Run(main, Commands.ViewGotoProjects);
             BaseDocumentForm form = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(project, false);
@@ -42,15 +42,15 @@ namespace Achieve.Tests
             return form;
         }
 
-        internal static MainForm2 Show(DocumentModel model)
+        internal static AchieveMainForm Show(DocumentModel model)
         {
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             return main;
         }
 
         /// <summary>Tools > Outlook Synchronization: Sync, then Close.</summary>
-        internal static void OutlookSync(MainForm2 main)
+        internal static void OutlookSync(AchieveMainForm main)
         {
             WhenShown(open => open is OutlookSyncForm, open =>
             {
@@ -60,14 +60,14 @@ namespace Achieve.Tests
             Run(main, Commands.ToolsOutlookSynchronization);
         }
 
-        internal static void Run(MainForm2 main, Commands command, object param = null)
+        internal static void Run(AchieveMainForm main, Commands command, object param = null)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, param));
             Application.DoEvents();
         }
 
         /// <summary>Opens the view and makes the row of the record its active, selected row.</summary>
-        internal static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
+        internal static ChildViewBase OpenOn(AchieveMainForm main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
         {
             Run(main, gotoCommand);
             ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;

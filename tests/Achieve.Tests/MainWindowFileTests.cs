@@ -29,7 +29,7 @@ namespace Achieve.Tests
             new AchieveApplication();
             // The window manager the running program starts with.
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
             DocumentModel model = new DocumentModel();
             ProjectDataSet db = model.GetDatabase();
             ProjectEntity project = new ProjectEntity(db);
@@ -49,7 +49,7 @@ namespace Achieve.Tests
         public void EditMenu_UndoesAndRedoesCompleteTaskOutlineRenameAndAppointmentDrag()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Run(main, Commands.TaskActionsCompleteTask);
@@ -109,7 +109,7 @@ namespace Achieve.Tests
         public void ViewInFront_KeepsItsCommandsWhenTheMainWindowTakesTheFocus()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Find<TabControl>(main).Focus();
@@ -131,7 +131,7 @@ namespace Achieve.Tests
             AchieveApplication.GetApplication().RecentFiles.Insert("Shed", file, null, false);
             try
             {
-                using (MainForm2 main = Show(new DocumentModel()))
+                using (AchieveMainForm main = Show(new DocumentModel()))
                 {
                     ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(main, "FileMenu");
                     menu.ShowDropDown();
@@ -144,10 +144,10 @@ namespace Achieve.Tests
                     Assert.Equal("Shed", list.DropDownItems[0].Text);
                     list.DropDownItems[0].PerformClick();
                     menu.HideDropDown();
-                    MainForm2 opened = null;
+                    AchieveMainForm opened = null;
                     foreach (Form form in Application.OpenForms)
-                        if (form is MainForm2 && ((DocumentModel)((MainForm2)form).GetModel()).FileName == file)
-                            opened = (MainForm2)form;
+                        if (form is AchieveMainForm && ((DocumentModel)((AchieveMainForm)form).GetModel()).FileName == file)
+                            opened = (AchieveMainForm)form;
                     Assert.NotNull(opened);
                     Assert.Equal("Buy wood", ((DocumentModel)opened.GetModel()).GetDatabase().Tasks.FindById(task.TaskId).Name);
                     opened.Close(true);
@@ -175,8 +175,8 @@ namespace Achieve.Tests
                 Assert.True(second.SaveModel(fileB));
                 firstTask.Name = "Buy nails";
                 task.Name = "Buy screws";
-                using (MainForm2 a = Show(first))
-                using (MainForm2 b = Show(second))
+                using (AchieveMainForm a = Show(first))
+                using (AchieveMainForm b = Show(second))
                 {
                     Activate(a);
                     ClickMenu(b, "FileMenu", "FileSave");
@@ -198,7 +198,7 @@ namespace Achieve.Tests
         [Fact]
         public void MenuCaptions_KeepCapitalsAndDigitsTogether()
         {
-            using (MainForm2 main = Show(NewDocument()))
+            using (AchieveMainForm main = Show(NewDocument()))
             {
                 Assert.Equal("XML Dump", MenuItem(main, "FileMenu", "FileXMLDump").Text);
                 Assert.Equal("Open From XML", MenuItem(main, "FileMenu", "FileOpenFromXML").Text);
@@ -238,10 +238,10 @@ namespace Achieve.Tests
                 step = 1;
                 try
                 {
-                    MainForm2 main = null;
+                    AchieveMainForm main = null;
                     foreach (Form form in Application.OpenForms)
-                        if (form is MainForm2 && form.Visible)
-                            main = (MainForm2)form;
+                        if (form is AchieveMainForm && form.Visible)
+                            main = (AchieveMainForm)form;
                     if (main == null && DateTime.Now < deadline)
                     {
                         step = 0;
@@ -318,7 +318,7 @@ namespace Achieve.Tests
         }
 
         // Opens the menu of the main window and returns its item of the tool, as the menu shows it.
-        private static ToolStripItem MenuItem(MainForm2 main, string menuKey, string toolKey)
+        private static ToolStripItem MenuItem(AchieveMainForm main, string menuKey, string toolKey)
         {
             ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(main, menuKey);
             menu.ShowDropDown();
@@ -334,7 +334,7 @@ namespace Achieve.Tests
             return found;
         }
 
-        private static void ClickMenu(MainForm2 main, string menuKey, string toolKey)
+        private static void ClickMenu(AchieveMainForm main, string menuKey, string toolKey)
         {
             ToolStripItem item = MenuItem(main, menuKey, toolKey);
             Assert.True(item.Enabled);

@@ -14,26 +14,26 @@ namespace Achieve.Tests
         /// <summary>
         /// A main window on the document with no saved layout, shown so its views open.
         /// </summary>
-        static MainForm2 OpenMainWindow(DocumentModel model)
+        static AchieveMainForm OpenMainWindow(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             // The window manager the running program starts with, so a layout's window can open.
             typeof(ModelApplication).GetField("formManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
             File.Delete(ModelApplication.Instance.GetLayoutFileName());
             return ShowMainWindow(model);
         }
 
-        static MainForm2 ShowMainWindow(DocumentModel model)
+        static AchieveMainForm ShowMainWindow(DocumentModel model)
         {
-            MainForm2 form = new MainForm2(model);
+            AchieveMainForm form = new AchieveMainForm(model);
             form.Show();
             Application.DoEvents();
             return form;
         }
 
-        static void CloseMainWindow(MainForm2 form)
+        static void CloseMainWindow(AchieveMainForm form)
         {
             form.Close(true);
             form.Dispose();
@@ -42,7 +42,7 @@ namespace Achieve.Tests
         [Fact]
         public void DefaultLayout_OpensOutlineProjectsTasksAndWeekSchedule()
         {
-            MainForm2 form = OpenMainWindow(new DocumentModel());
+            AchieveMainForm form = OpenMainWindow(new DocumentModel());
             try
             {
                 Assert.NotNull(form.FindViewContainer((int)DocumentViewContainerId.MasterOutline));
@@ -60,7 +60,7 @@ namespace Achieve.Tests
         public void Layout_SavedOnCloseIsRestoredByTheNextWindow()
         {
             DocumentModel model = new DocumentModel();
-            MainForm2 form = OpenMainWindow(model);
+            AchieveMainForm form = OpenMainWindow(model);
             form.FindViewContainer((int)DocumentViewContainerId.Projects).Close();
             form.DisplayViewContainer((int)DocumentViewContainerId.Notes);
             CloseMainWindow(form);
@@ -80,7 +80,7 @@ namespace Achieve.Tests
             }
         }
     
-        static void Execute(MainForm2 form, Dalriza.Achieve.Commands command)
+        static void Execute(AchieveMainForm form, Dalriza.Achieve.Commands command)
         {
             form.RouteCommand(new CommandInfo(command.ToString(), (long)command),
                 Dalriza.Command.CommandHandleCode.Execute, null);
@@ -90,7 +90,7 @@ namespace Achieve.Tests
         [Fact]
         public void GotoCommand_SwitchesTheActiveViewAndBackReturns()
         {
-            MainForm2 form = OpenMainWindow(new DocumentModel());
+            AchieveMainForm form = OpenMainWindow(new DocumentModel());
             try
             {
                 Execute(form, Dalriza.Achieve.Commands.ViewGotoTasks);
@@ -114,7 +114,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = new DocumentModel();
             new ResultArea(model.GetDatabase()).Name = "Health";
-            MainForm2 form = OpenMainWindow(model);
+            AchieveMainForm form = OpenMainWindow(model);
             try
             {
                 AssertOpens(form, Dalriza.Achieve.Commands.ToolsWishBrainstormingWizard, typeof(ResultAreaForm));
@@ -129,7 +129,7 @@ namespace Achieve.Tests
             }
         }
 
-        static void AssertOpens(MainForm2 form, Dalriza.Achieve.Commands command, Type formType)
+        static void AssertOpens(AchieveMainForm form, Dalriza.Achieve.Commands command, Type formType)
         {
             Execute(form, command);
             Form opened = null;
@@ -147,7 +147,7 @@ namespace Achieve.Tests
         public void MotivationImagesCommand_ShowsTheDocumentsImageChoices()
         {
             DocumentModel model = new DocumentModel();
-            MainForm2 form = OpenMainWindow(model);
+            AchieveMainForm form = OpenMainWindow(model);
             model.MotivationImagesFolderPath = "/tmp/images";
             bool shown = false, showsFolder = false;
             EventHandler close = delegate
@@ -194,15 +194,15 @@ namespace Achieve.Tests
         public void WindowLayoutCommands_OpenAWindowPerLayoutAndGoBackToTheFirst()
         {
             DocumentModel model = new DocumentModel();
-            MainForm2 first = OpenMainWindow(model);
-            MainForm2 second = null;
+            AchieveMainForm first = OpenMainWindow(model);
+            AchieveMainForm second = null;
             try
             {
                 Execute(first, Dalriza.Achieve.Commands.WindowLayout2);
                 foreach (Form open in Application.OpenForms)
                 {
-                    if (open is MainForm2 && open != first)
-                        second = (MainForm2)open;
+                    if (open is AchieveMainForm && open != first)
+                        second = (AchieveMainForm)open;
                 }
                 Assert.NotNull(second);
                 int count = Application.OpenForms.Count;
@@ -222,11 +222,11 @@ namespace Achieve.Tests
         [Fact]
         public void RegistrationChange_ReappliesTheEditionToTheMenusAndKeepsAllowedViews()
         {
-            MainForm2 form = OpenMainWindow(new DocumentModel());
+            AchieveMainForm form = OpenMainWindow(new DocumentModel());
             try
             {
                 Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbars = (Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)
-                    typeof(MainForm2).GetField("toolbarsManager2", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                    typeof(AchieveMainForm).GetField("toolbarsManager2", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
                 toolbars.Tools["ViewGotoProjects"].SharedProps.Enabled = false;
                 int views = form.MdiChildren.Length;
                 ModelApplication.Instance.SetRegistration(null);

@@ -19,7 +19,7 @@ namespace Achieve.Tests
     public class MetricContactOutlineActionsTests
     {
         /// <summary>Opens the view and makes the rows of the records its selected rows.</summary>
-        private static ChildViewBase OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, params object[] recordIds)
+        private static ChildViewBase OpenOn(AchieveMainForm main, Commands gotoCommand, DocumentViewContainerId id, params object[] recordIds)
         {
             Run(main, gotoCommand);
             ViewContainerForm container = main.FindViewContainer((int)id) as ViewContainerForm;
@@ -60,7 +60,7 @@ namespace Achieve.Tests
         private static void CloseOwnedForms()
         {
             foreach (Form open in new ArrayList(Application.OpenForms))
-                if (!(open is MainForm2) && open.MdiParent == null)
+                if (!(open is AchieveMainForm) && open.MdiParent == null)
                     open.Dispose();
         }
 
@@ -80,7 +80,7 @@ namespace Achieve.Tests
             goalProject.Name = "Fitness";
             goalProject.ProjectType = ProjectGoalType.Goal;
             ProjectRecord goal = ProjectRecord.FromProject(goalProject);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoMetrics, DocumentViewContainerId.Metrics, metric.MetricId);
                 string suggested = null;
@@ -128,7 +128,7 @@ namespace Achieve.Tests
             contact.FirstName = "Ann";
             contact.LastName = "Lee";
             contact.Company = "Acme";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoContacts, DocumentViewContainerId.Contacts, contact.ContactId);
                 MainWindowDriver.ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.Contacts), Commands.ContactActionsScheduleAppointment.ToString());
@@ -151,7 +151,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             TimeChart chart = new TimeChart(model.GetDatabase());
             chart.Name = "Work week";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoTimeCharts);
                 ViewContainerForm view = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TimeCharts);
@@ -176,7 +176,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static MainWindow OpenOutline(MainForm2 main, params object[] recordIds)
+        private static MainWindow OpenOutline(AchieveMainForm main, params object[] recordIds)
         {
             MainWindow window = (MainWindow)main.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
             Select(window.View, recordIds);
@@ -202,7 +202,7 @@ namespace Achieve.Tests
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";
             wood.ProjectId = shed.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = OpenOutline(main, wood.TaskId, house.ProjectId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsComplete));
@@ -244,7 +244,7 @@ namespace Achieve.Tests
             TaskRecord fit = new TaskRecord(db);
             fit.Name = "Get fit";
             fit.ProjectId = shed.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = OpenOutline(main, wood.TaskId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsConvertToProject));
@@ -289,11 +289,11 @@ namespace Achieve.Tests
             TaskRecord wood = new TaskRecord(db);
             wood.Name = "Buy wood";
             wood.ProjectId = shed.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = OpenOutline(main, shed.ProjectId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsViewItem));
-                Assert.IsType<MainForm3>(main.ActiveMdiChild);
+                Assert.IsType<ProjectsViewForm>(main.ActiveMdiChild);
                 window = OpenOutline(main, shed.ProjectId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsViewTasks));
                 Assert.IsType<ToolbarsForm>(main.ActiveMdiChild);
@@ -325,7 +325,7 @@ namespace Achieve.Tests
             ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
             shed.ResultAreaId = area.ResultAreaId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = OpenOutline(main, area.ResultAreaId);
                 Assert.IsType<RecordDetailForm>(window.View.OpenRecordForm((DataRecord)window.View.GetSelectedRecords()[0], false));

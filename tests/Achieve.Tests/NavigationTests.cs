@@ -13,7 +13,7 @@ namespace Achieve.Tests
     public class NavigationTests
     {
         /// <summary>The id of the record of the active row of the active view's grid.</summary>
-        private static object ActiveRecord(MainForm2 main)
+        private static object ActiveRecord(AchieveMainForm main)
         {
             RecordGrid grid = Find<RecordGrid>(((ViewContainerForm)main.ActiveMdiChild).ChildView);
             return grid.GetRecord(grid.ActiveRow).RecordId;
@@ -32,7 +32,7 @@ namespace Achieve.Tests
             wood.Name = "Buy wood";
             TaskRecord nails = new TaskRecord(db);
             nails.Name = "Buy nails";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId);
                 OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);

@@ -68,7 +68,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             ProjectDataSet db = model.GetDatabase();
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Answer<ResourceAssignmentForm>(details =>
@@ -106,7 +106,7 @@ namespace Achieve.Tests
             ProjectDataSet db = model.GetDatabase();
             ResultArea garden = new ResultArea(db);
             garden.Name = "Garden";
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 MainWindow window = (MainWindow)main.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);

@@ -20,7 +20,7 @@ namespace Achieve.Tests
         [Fact]
         public void FormatMenu_TogglesAlignsListsAndIndentsTheSelection()
         {
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 RichNotesEditor body = OpenNoteBody(main, out Form form);
@@ -56,7 +56,7 @@ namespace Achieve.Tests
         [Fact]
         public void FontAndParagraphDialogs_GiveTheSelectionTheirChoice()
         {
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 RichNotesEditor body = OpenNoteBody(main, out Form form);
@@ -97,7 +97,7 @@ namespace Achieve.Tests
         }
 
         /// <summary>Opens a note's form from the notes view and types two paragraphs into its body.</summary>
-        private RichNotesEditor OpenNoteBody(MainForm2 main, out Form form)
+        private RichNotesEditor OpenNoteBody(AchieveMainForm main, out Form form)
         {
             NoteItem note = new NoteItem(model.GetDatabase());
             note.Title = "Ideas";

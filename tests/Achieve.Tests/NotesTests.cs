@@ -48,7 +48,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             NoteItem note = new NoteItem(model.GetDatabase());
             note.Title = "Ideas";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, note.RecordId);
                 ClickMenu(main, "FileOpenSelectedItems");
@@ -81,7 +81,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             NoteItem parent = new NoteItem(model.GetDatabase());
             parent.Title = "Garden";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, parent.RecordId);
                 RecordGrid grid = Find<RecordGrid>(view);

@@ -16,24 +16,24 @@ namespace Achieve.Tests
     /// </summary>
     public class OpenExistingTests
     {
-        private static MainForm2 OpenMain(DocumentModel model)
+        private static AchieveMainForm OpenMain(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
             File.Delete(ModelApplication.Instance.GetLayoutFileName());
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             Application.DoEvents();
             return main;
         }
 
-        private static void Run(MainForm2 main, Commands command)
+        private static void Run(AchieveMainForm main, Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
         }
 
-        private static ChildViewBase Open(MainForm2 main, Commands command, DocumentViewContainerId id)
+        private static ChildViewBase Open(AchieveMainForm main, Commands command, DocumentViewContainerId id)
         {
             Run(main, command);
             return ((ViewContainerForm)main.FindViewContainer((int)id)).ChildView;
@@ -43,7 +43,7 @@ namespace Achieve.Tests
         /// Selects the record's row in the view and opens it as the user does (the open command
         /// raises the grid's row-open event, as a double click or Ctrl+Enter on the row does).
         /// </summary>
-        private static DocumentInformationForm OpenRow(MainForm2 main, ChildViewBase view, DocumentModel model, int formId, Guid id)
+        private static DocumentInformationForm OpenRow(AchieveMainForm main, ChildViewBase view, DocumentModel model, int formId, Guid id)
         {
             view.ActivateView();
             Assert.True(view.SelectById(id));
@@ -67,7 +67,7 @@ namespace Achieve.Tests
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Buy wood";
             task.ProjectId = project.ProjectId;
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 Assert.IsType<GoalMainForm>(OpenRow(main, Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals), model, 80, goal.ProjectId));
@@ -84,7 +84,7 @@ namespace Achieve.Tests
         /// Goal Progress in the planning wizard the main window opens: the goal the review dialog
         /// shows first, or null when it has none.
         /// </summary>
-        private static string ReviewFromWizard(MainForm2 main, Commands wizardCommand, Type wizardType)
+        private static string ReviewFromWizard(AchieveMainForm main, Commands wizardCommand, Type wizardType)
         {
             Run(main, wizardCommand);
             Form wizard = null;
@@ -129,7 +129,7 @@ namespace Achieve.Tests
             goal.Priority = 10;
             goal.Status = ProjectStatus.InProgress;
             goal.GetOrCreateGoalRecord(true).ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Weekly;
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 Assert.Contains("Get fit", ReviewFromWizard(main, Commands.ToolsWeeklyPlanningWizard, typeof(WeekPlannerForm)));
@@ -145,7 +145,7 @@ namespace Achieve.Tests
         [Fact]
         public void Start_MasterOutlineIsTheActiveTab()
         {
-            MainForm2 main = OpenMain(new DocumentModel());
+            AchieveMainForm main = OpenMain(new DocumentModel());
             try
             {
                 Assert.Same(main.FindViewContainer((int)DocumentViewContainerId.MasterOutline), main.ActiveMdiChild);
@@ -167,11 +167,11 @@ namespace Achieve.Tests
             LicenseToken token = new LicenseToken();
             token.LicenseType = 1;
             ModelApplication.Instance.SetRegistration(new PreferenceSet(token));
-            MainForm2 main = null;
+            AchieveMainForm main = null;
             try
             {
                 main = OpenMain(new DocumentModel());
-                UltraToolbarsManager tools = (UltraToolbarsManager)typeof(MainForm2)
+                UltraToolbarsManager tools = (UltraToolbarsManager)typeof(AchieveMainForm)
                     .GetField("toolbarsManager2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
                 Assert.False(tools.Tools["FileNewTask"].SharedProps.Enabled);
                 Assert.True(tools.Tools["FileNewGoal"].SharedProps.Enabled);

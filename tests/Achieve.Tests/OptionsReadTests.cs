@@ -22,7 +22,7 @@ namespace Achieve.Tests
         public void SynchronizeAutomatically_StartsTheOutlookSyncEverySyncPeriod()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 try
                 {
@@ -59,7 +59,7 @@ namespace Achieve.Tests
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Paint the shed";
             task.TargetStartDate = DateTime.Now.AddHours(3);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ViewContainerForm chooser = OpenChooser(main);
                 Assert.Contains(task, Tasks(chooser));
@@ -84,7 +84,7 @@ namespace Achieve.Tests
             TaskRecord garden = new TaskRecord(database);
             garden.Name = "Mow the lawn";
             garden.ResultAreaId = home.ResultAreaId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ViewContainerForm chooser = OpenChooser(main);
                 Assert.Contains(report, Tasks(chooser));
@@ -105,7 +105,7 @@ namespace Achieve.Tests
             TaskRecord measure = new TaskRecord(model.GetDatabase());
             measure.Name = "Measure";
             measure.ParentTaskId = shed.TaskId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ViewContainerForm chooser = OpenChooser(main);
                 Assert.Contains(shed, Tasks(chooser));
@@ -121,7 +121,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "Build the shed";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ViewContainerForm chooser = OpenChooser(main);
                 RecordGrid grid = Find<RecordGrid>(chooser.ChildView);
@@ -134,7 +134,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static ViewContainerForm OpenChooser(MainForm2 main)
+        private static ViewContainerForm OpenChooser(AchieveMainForm main)
         {
             Run(main, Commands.ViewGotoTaskChooser);
             return (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TaskChooser);

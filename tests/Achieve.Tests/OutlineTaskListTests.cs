@@ -59,7 +59,7 @@ namespace Achieve.Tests
                 else
                     tasks[i].ResultAreaId = health.ResultAreaId;
             }
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, tasks[1].TaskId).Parent;
                 RecordGrid grid = Find<RecordGrid>(window.View);
@@ -105,7 +105,7 @@ namespace Achieve.Tests
             TaskRecord nails = new TaskRecord(db);
             nails.Name = "Buy nails";
             nails.ProjectId = shed.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId).Parent;
                 RecordGrid grid = Find<RecordGrid>(list);
@@ -140,7 +140,7 @@ namespace Achieve.Tests
             wood.Name = "Buy wood";
             TaskRecord nails = new TaskRecord(db);
             nails.Name = "Buy nails";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, nails.TaskId).Parent;
                 RecordGrid grid = Find<RecordGrid>(window.View);

@@ -27,7 +27,7 @@ namespace Achieve.Tests
             shoes.Name = "Buy shoes";
             shoes.ProjectId = project.ProjectId;
 
-            using (MainForm2 form = OpenMainForm(model))
+            using (AchieveMainForm form = OpenMainForm(model))
             {
                 MainWindow window = (MainWindow)form.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
                 RecordGridView view = window.View;
@@ -58,7 +58,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
-            using (MainForm2 form = OpenMainForm(model))
+            using (AchieveMainForm form = OpenMainForm(model))
             {
                 ModelEditorView overview = (ModelEditorView)form.DisplayViewContainer((int)DocumentViewContainerId.HomeOverview);
                 LinkLabel link = (LinkLabel)typeof(ModelEditorView).GetField("secondaryLinkLabel",
@@ -78,7 +78,7 @@ namespace Achieve.Tests
         public void GoalProgressCommand_OpensTheProgressChart()
         {
             DocumentModel model = new DocumentModel();
-            using (MainForm2 form = OpenMainForm(model))
+            using (AchieveMainForm form = OpenMainForm(model))
             {
                 CommandInfo progress = new CommandInfo("ToolsGoalProgress", (long)Dalriza.Achieve.Commands.ToolsGoalProgress);
                 Assert.True(form.RouteCommand(progress, CommandHandleCode.Execute, null));
@@ -104,7 +104,7 @@ namespace Achieve.Tests
             TaskRecord tryOn = new TaskRecord(database);
             tryOn.Name = "Try them on";
             tryOn.ProjectId = project.ProjectId;
-            using (MainForm2 form = OpenMainForm(model))
+            using (AchieveMainForm form = OpenMainForm(model))
             {
                 MainWindow window = (MainWindow)form.DisplayViewContainer((int)DocumentViewContainerId.MasterOutline);
                 RecordGrid grid = FindGrid(window.View);
@@ -124,11 +124,11 @@ namespace Achieve.Tests
             }
         }
 
-        private static MainForm2 OpenMainForm(DocumentModel model)
+        private static AchieveMainForm OpenMainForm(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 form = new MainForm2(model);
+            AchieveMainForm form = new AchieveMainForm(model);
             form.Show();
             return form;
         }
@@ -136,7 +136,7 @@ namespace Achieve.Tests
         private static void CloseOwnedForms()
         {
             foreach (Form open in new ArrayList(Application.OpenForms))
-                if (!(open is MainForm2) && open.MdiParent == null)
+                if (!(open is AchieveMainForm) && open.MdiParent == null)
                     open.Dispose();
         }
 

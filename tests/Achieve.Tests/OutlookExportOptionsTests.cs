@@ -79,7 +79,7 @@ namespace Achieve.Tests
                 NewTask(model, "Water plants", 10, garden, null);
                 NewTask(model, "File taxes", 10, null, null);
                 NewTask(model, "Sort socks", 250, null, null);
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                 {
                     OutlookSync(main);
                 }
@@ -102,7 +102,7 @@ namespace Achieve.Tests
                 options.DeleteNonExportedTasksInOutlook = true;
                 TaskRecord passport = NewTask(model, "Renew passport", 10, null, null);
                 NewTask(model, "Book flights", 10, null, null);
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                 {
                     OutlookSync(main);
                     Assert.Equal(new[] { "Book flights", "Renew passport" }, OutlookTasks());

@@ -44,7 +44,7 @@ namespace Achieve.Tests
             {
                 Outlook.TaskItem passport = NewOutlookTask("Renew passport");
                 Outlook.TaskItem car = NewOutlookTask("Wash the car");
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                 {
                     OutlookSync(main);
                     Assert.Equal(1, TasksNamed(model, "Renew passport"));
@@ -78,7 +78,7 @@ namespace Achieve.Tests
             {
                 NewOutlookTask("Buy stamps");
                 NewOutlookTask("Post letters");
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                     OutlookSync(main);
                 Guid projectId = Guid.Empty;
                 foreach (TaskRecord task in model.Database.Tasks.SelectBase(null))

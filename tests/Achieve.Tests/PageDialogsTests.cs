@@ -17,7 +17,7 @@ namespace Achieve.Tests
     /// </summary>
     public class PageDialogsTests
     {
-        private static void Run(MainForm2 main, Commands command)
+        private static void Run(AchieveMainForm main, Commands command)
         {
             Assert.True(main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null));
             Application.DoEvents();
@@ -45,7 +45,7 @@ namespace Achieve.Tests
             area.StartTime = DateTime.Today.AddHours(9);
             area.Duration = TimeSpan.FromHours(2);
             area.Text = "Deep work";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoTimeCharts);
                 ViewContainerForm view = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.TimeCharts);

@@ -33,7 +33,7 @@ namespace Achieve.Tests
                 project.Status = name == "Shed" ? ProjectStatus.Postponed : ProjectStatus.NotStarted;
                 project.DefaultResourceId = me.ResourceId;
             }
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ToolsWeeklyPlanningWizard);
@@ -69,7 +69,7 @@ namespace Achieve.Tests
             ProjectEntity garden = new ProjectEntity(model.GetDatabase());
             garden.Name = "Garden";
             garden.DefaultResourceId = ((Resource)resources[0]).ResourceId;
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ToolsWeeklyPlanningWizard);
@@ -109,7 +109,7 @@ namespace Achieve.Tests
                 if (name == "Clear site")
                     task.Status = TaskStatus.Completed;
             }
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ToolsNextActionCaptureWizard);
@@ -136,7 +136,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             new ProjectEntity(model.GetDatabase()).Name = "Build shed";
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             string asked = "";
             EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal && f.Visible) { asked += f.Text; f.Close(); break; } };
             Application.Idle += idle;

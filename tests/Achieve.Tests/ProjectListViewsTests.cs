@@ -31,7 +31,7 @@ namespace Achieve.Tests
             ProjectEntity fence = new ProjectEntity(model.GetDatabase());
             fence.Name = "Paint fence";
             ProjectGridView.CompleteProject(fence);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, null);
                 ViewContainerForm list = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Projects);

@@ -19,7 +19,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
                 RecordDetailForm4 form = (RecordDetailForm4)list.OpenRecordForm(shed, false);
@@ -45,7 +45,7 @@ namespace Achieve.Tests
             wood.Name = "Buy wood";
             Contact miller = new Contact(db);
             miller.LastName = "Miller";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase list = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId);
                 RecordDetailForm3 form = (RecordDetailForm3)list.OpenRecordForm(wood, false);

@@ -48,7 +48,7 @@ namespace Achieve.Tests
                 strategy.ProjectId = template.ProjectId;
                 subStrategy.ParentStrategyId = strategy.StrategyId;
             }
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.FileNewProjectFromTemplate, template);
                 Assert.Equal(24, db.Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null).Count);

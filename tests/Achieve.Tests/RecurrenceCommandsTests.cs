@@ -25,7 +25,7 @@ namespace Achieve.Tests
             rule.SetYearlyFloating(new DateTime(2030, 1, 1), RecurrenceWeek.Second, RecurrenceWeekday.Tuesday, 3, 1);
             task.BinRecurrenceData = rule.ToBytes();
             task.IsRecurring = true;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId).Parent;
                 Answer<RecurrenceDialog>(dialog => Field<Button>(dialog, "OkButton").PerformClick());
@@ -47,7 +47,7 @@ namespace Achieve.Tests
             MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weigh in";
             metric.SetRecurrence(new RecurrenceRule(DateTime.Today));
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase metrics = OpenOn(main, Commands.ViewGotoMetrics, DocumentViewContainerId.Metrics, metric.MetricId);
                 BaseDocumentForm form = (BaseDocumentForm)metrics.OpenRecordForm(metric, false);

@@ -21,7 +21,7 @@ namespace Achieve.Tests
             appointment.Subject = "Anniversary";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 main.OpenFindObject(appointment, null);

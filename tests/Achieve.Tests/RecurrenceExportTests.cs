@@ -24,7 +24,7 @@ namespace Achieve.Tests
             task.TargetEndDate = new DateTime(2030, 3, 6);
             task.BinRecurrenceData = new RecurrenceRule(task.TargetStartDate).ToBytes();
             task.IsRecurring = true;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId).Parent;
                 ClickMenu(list, Commands.ActionsSkipRecurrence.ToString());
@@ -44,10 +44,10 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             new TaskRecord(model.GetDatabase()).Name = "Paint the fence";
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xls");
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
-                WhenShown(open => open.Modal && !(open is MainForm2), open =>
+                WhenShown(open => open.Modal && !(open is AchieveMainForm), open =>
                 {
                     foreach (Control control in All(open))
                         if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)

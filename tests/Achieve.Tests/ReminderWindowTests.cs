@@ -18,7 +18,7 @@ namespace Achieve.Tests
             MetricRecord metric = new MetricRecord(document.GetDatabase());
             metric.Title = "Weigh in";
             metric.HasReminder = true;
-            MainForm2 main = MainWindowDriver.Show(document);
+            AchieveMainForm main = MainWindowDriver.Show(document);
             try
             {
                 ReminderManager manager = main.GetReminderManager();

@@ -17,7 +17,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Call the builder";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
                 RecordDetailForm3 form = (RecordDetailForm3)tasks.ChildView.OpenRecordForm(task, false);
@@ -66,7 +66,7 @@ namespace Achieve.Tests
             task.ReminderDateTime = DateTime.Now.AddMinutes(-5);
             task.ReminderSet = true;
             TaskRecord other = new TaskRecord(model.GetDatabase());
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ReminderService service = main.GetReminderManager().Service;
                 service.CheckReminders(DateTime.Now);
@@ -92,7 +92,7 @@ namespace Achieve.Tests
             task.ProjectId = project.ProjectId;
             task.ReminderDateTime = DateTime.Now.AddMinutes(-5);
             task.ReminderSet = true;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 main.GetReminderManager().Service.CheckReminders(DateTime.Now);
                 ReminderWindow window = model.FindRemindersWindow(false);

@@ -12,7 +12,7 @@ namespace Achieve.Tests
     /// <summary>Repeated Outlook syncs.</summary>
     public class RepeatedOutlookSyncTests
     {
-        private static void OutlookSync(MainForm2 main)
+        private static void OutlookSync(AchieveMainForm main)
         {
             WhenShown(open => open is OutlookSyncForm, open =>
             {
@@ -42,7 +42,7 @@ namespace Achieve.Tests
             Outlook.MAPIFolder calendar = new Outlook.Application().Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
             try
             {
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                 {
                     OutlookSync(main);
                     OutlookSync(main);

@@ -14,21 +14,21 @@ namespace Achieve.Tests
     /// </summary>
     public class ResourceCalendarContactViewsTests
     {
-        private static MainForm2 OpenMain(DocumentModel model)
+        private static AchieveMainForm OpenMain(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             return main;
         }
 
-        private static bool Run(MainForm2 main, Commands command)
+        private static bool Run(AchieveMainForm main, Commands command)
         {
             return main.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null);
         }
 
-        private static ViewContainerForm Goto(MainForm2 main, Commands command)
+        private static ViewContainerForm Goto(AchieveMainForm main, Commands command)
         {
             Assert.True(Run(main, command));
             return (ViewContainerForm)main.ActiveMdiChild;
@@ -54,7 +54,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             Resource ann = new Resource(model.GetDatabase());
             ann.ResourceName = "Ann";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoResources);
             Assert.IsType<ResourcesView>(view);
             Assert.True(Lists(view.ChildView, ann));
@@ -74,7 +74,7 @@ namespace Achieve.Tests
             meeting.Subject = "Meeting";
             meeting.StartDateTime = DateTime.Today.AddHours(9);
             meeting.EndDateTime = DateTime.Today.AddHours(10);
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Assert.True(Run(main, Commands.ViewGotoWeeklySchedule));
             ScheduleView schedule = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
             SchedulerView calendar = Field<SchedulerView>(schedule, "calendar");
@@ -104,7 +104,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             TimeChart chart = new TimeChart(model.GetDatabase());
             chart.Name = "Work week";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoTimeCharts);
             Assert.IsType<TimeChartsView>(view);
             Assert.True(Lists(view.ChildView, chart));
@@ -119,7 +119,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             TimeChart chart = new TimeChart(model.GetDatabase());
             chart.Name = "Work week";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoTimeCharts);
             RecordEditorForm form = Assert.IsType<RecordEditorForm>(view.ChildView.OpenRecordForm(chart, false));
             TimeChartEditDialog page = Field<TimeChartEditDialog>(form, "overviewForm");
@@ -137,7 +137,7 @@ namespace Achieve.Tests
         public void WeeklyPlanning_OpensOnTheDocument()
         {
             DocumentModel model = new DocumentModel();
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Assert.True(Run(main, Commands.ToolsWeeklyPlanningWizard));
             WeekPlannerForm wizard = null;
             foreach (Form form in Application.OpenForms)
@@ -153,7 +153,7 @@ namespace Achieve.Tests
         public void DailyPlanning_OpensOnTheDocument()
         {
             DocumentModel model = new DocumentModel();
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Assert.True(Run(main, Commands.ToolsDailyPlanningWizard));
             DateRangeForm wizard = null;
             foreach (Form form in Application.OpenForms)
@@ -171,7 +171,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             Contact contact = new Contact(model.GetDatabase());
             contact.LastName = "Miller";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoContacts);
             Assert.IsType<ContactListForm>(view.ChildView);
             Assert.True(Lists(view.ChildView, contact));
@@ -185,7 +185,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             Note note = new Note(model.GetDatabase());
             note.Title = "Ideas";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoNotes);
             Assert.IsType<NotesView>(view.ChildView);
             Assert.True(Lists(view.ChildView, note));
@@ -199,7 +199,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             FileItemRecordWithDefaults item = new FileItemRecordWithDefaults(model.GetDatabase());
             item.Title = "Tax papers";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoFileOrganizer);
             Assert.IsType<FileOrganizerView>(view);
             Assert.True(Lists(view.ChildView, item));
@@ -213,7 +213,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             MetricRecord metric = new MetricRecord(model.GetDatabase());
             metric.Title = "Weight";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ViewContainerForm view = Goto(main, Commands.ViewGotoMetrics);
             Assert.IsType<AppointmentView>(view.ChildView);
             Assert.True(Lists(view.ChildView, metric));

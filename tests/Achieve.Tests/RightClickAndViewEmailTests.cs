@@ -36,7 +36,7 @@ namespace Achieve.Tests
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Buy wood";
             task.ProjectId = project.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
                 ContextMenuStrip popup = RightClick(view, task.TaskId);
@@ -71,7 +71,7 @@ namespace Achieve.Tests
         }
 
         /// <summary>The week schedule is the active window, with the task's block selected.</summary>
-        private static void AssertBlockShown(MainForm2 main, TaskRecord task)
+        private static void AssertBlockShown(AchieveMainForm main, TaskRecord task)
         {
             ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
             ProjectTaskChartArea block = Assert.IsType<ProjectTaskChartArea>(Assert.Single(Field<SchedulerView>(week, "calendar").GetSelectedAppointments()));
@@ -85,7 +85,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             TaskRecord task = BlockScheduledTask(model);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
                 PopupItem(RightClick(view, task.TaskId), Commands.ActionsScheduleBlock).PerformClick();
@@ -101,7 +101,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             TaskRecord task = BlockScheduledTask(model);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser, null);
                 PopupItem(RightClick(view, task.TaskId), Commands.ActionsScheduleBlock).PerformClick();
@@ -123,7 +123,7 @@ namespace Achieve.Tests
             link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
             link.InternalItemId = task.TaskId;
             link.ExternalItemId = "mail-1";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, task.TaskId);
                 Form form = (Form)view.OpenRecordForm(task, false);
@@ -146,7 +146,7 @@ namespace Achieve.Tests
             link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
             link.InternalItemId = task.TaskId;
             link.ExternalItemId = "mail-1";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoTaskChooser, DocumentViewContainerId.TaskChooser, null);
                 RecordGrid grid = Find<RecordGrid>(view);

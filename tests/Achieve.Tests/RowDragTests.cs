@@ -72,7 +72,7 @@ namespace Achieve.Tests
             TaskRecord nails = new TaskRecord(db);
             nails.Name = "Buy nails";
             nails.ProjectId = shed.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, nails.TaskId).Parent;
                 RecordGrid grid = Find<RecordGrid>(window.View);
@@ -106,7 +106,7 @@ namespace Achieve.Tests
             RiskRecord rain = new RiskRecord(model.GetDatabase());
             rain.ProjectId = project.ProjectId;
             rain.Title = "Rain";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid;
                 BaseDocumentForm form = OpenRisks(main, project, out grid);

@@ -58,7 +58,7 @@ namespace Achieve.Tests
             shed.Name = "Build shed";
             ProjectEntity garden = new ProjectEntity(db);
             garden.Name = "Plant garden";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RightClick((ViewContainerForm)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null).Parent,
                     nails.TaskId, "__CX__" + Commands.TaskActionsCompleteTask);
@@ -85,7 +85,7 @@ namespace Achieve.Tests
             run.Title = "Run a marathon";
             run.ResultAreaId = health.ResultAreaId;
             System.Reflection.MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 RecordGrid grid = Find<RecordGrid>(OpenOn(main, Commands.ViewGotoResultAreas, DocumentViewContainerId.ResultAreas, health.ResultAreaId));
                 keyDown.Invoke(grid, new object[] { new KeyEventArgs(Keys.Insert) });
@@ -119,7 +119,7 @@ namespace Achieve.Tests
             link.SyncItemType = Dalriza.Achieve.Sync.SyncItemType.Email;
             link.InternalItemId = shed.ProjectId;
             link.ExternalItemId = "mail-1";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
                 RecordDetailForm4 form = (RecordDetailForm4)view.OpenRecordForm(shed, false);

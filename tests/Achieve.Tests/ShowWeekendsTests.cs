@@ -18,7 +18,7 @@ namespace Achieve.Tests
         public void ShowWeekendsUnticked_TheWeekLeavesOutSaturdayAndSunday()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 ScheduleView view = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
@@ -38,7 +38,7 @@ namespace Achieve.Tests
         }
 
         // Tools > Project Block Scheduling Options: Show weekends set, OK.
-        private static void SetShowWeekends(MainForm2 main, bool show)
+        private static void SetShowWeekends(AchieveMainForm main, bool show)
         {
             WhenShown(open => open is ScheduleSettingsDialog, open =>
             {

@@ -32,7 +32,7 @@ namespace Achieve.Tests
         }
 
         // Opens the File menu of the main window and clicks the command's item, as the user does.
-        private static void ClickMenu(MainForm2 form, string key)
+        private static void ClickMenu(AchieveMainForm form, string key)
         {
             ToolStripDropDownItem menu = FindTool(form, "FileMenu") as ToolStripDropDownItem;
             Assert.NotNull(menu);
@@ -54,7 +54,7 @@ namespace Achieve.Tests
             ArrayList forms = new ArrayList();
             foreach (Form form in Application.OpenForms)
             {
-                if (form is MainForm2 && form.Visible && !form.IsDisposed)
+                if (form is AchieveMainForm && form.Visible && !form.IsDisposed)
                     forms.Add(form);
             }
             return forms;
@@ -89,8 +89,8 @@ namespace Achieve.Tests
             bool busy = false;
             Exception failure = null;
             DateTime deadline = DateTime.Now.AddSeconds(120);
-            MainForm2 first = null;
-            MainForm2 second = null;
+            AchieveMainForm first = null;
+            AchieveMainForm second = null;
             ArrayList reopened = null;
             string firstTitle = null, reopenedTitle = null;
             Timer timer = new Timer();
@@ -107,7 +107,7 @@ namespace Achieve.Tests
                         throw new TimeoutException("Start stopped at step " + step);
                     if (step == 0 && forms.Count == 1)
                     {
-                        first = (MainForm2)forms[0];
+                        first = (AchieveMainForm)forms[0];
                         DocumentModel model = (DocumentModel)first.GetModel();
                         firstTitle = first.Text;
                         AddTask(model, "Plan the week");
@@ -119,7 +119,7 @@ namespace Achieve.Tests
                     }
                     else if (step == 1 && forms.Count == 2)
                     {
-                        second = (MainForm2)(forms[0] == first ? forms[1] : forms[0]);
+                        second = (AchieveMainForm)(forms[0] == first ? forms[1] : forms[0]);
                         Assert.Empty(TaskNames((DocumentModel)second.GetModel()));
                         first.Close(true);
                         Assert.True(ModelApplication.Instance.OpenDocument(file, null, null));
@@ -127,7 +127,7 @@ namespace Achieve.Tests
                     }
                     else if (step == 2 && forms.Count == 2)
                     {
-                        MainForm2 third = (MainForm2)(forms[0] == second ? forms[1] : forms[0]);
+                        AchieveMainForm third = (AchieveMainForm)(forms[0] == second ? forms[1] : forms[0]);
                         reopened = TaskNames((DocumentModel)third.GetModel());
                         reopenedTitle = third.Text;
                         step = 3;
@@ -176,7 +176,7 @@ namespace Achieve.Tests
         public void ViewInFrontGivesTheMainWindowItsCommandContext()
         {
             new AchieveApplication();
-            MainForm2 main = new MainForm2(new DocumentModel());
+            AchieveMainForm main = new AchieveMainForm(new DocumentModel());
             try
             {
                 main.Show();

@@ -15,11 +15,11 @@ namespace Achieve.Tests
     {
         // Runs a Tools command of the main window; the modal form it opens is handed to drive
         // once it is up, and drive closes it.
-        private static MainForm2 OpenMainWindow(DocumentModel model)
+        private static AchieveMainForm OpenMainWindow(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            return new MainForm2(model);
+            return new AchieveMainForm(model);
         }
 
         // Hands the modal form of type T to drive once it is up; drive closes it.
@@ -43,7 +43,7 @@ namespace Achieve.Tests
         }
 
         // Runs a Tools command of the main window; drive works the form it opens.
-        private static void RunCommand<T>(MainForm2 main, Commands id, Action<T> drive) where T : Form
+        private static void RunCommand<T>(AchieveMainForm main, Commands id, Action<T> drive) where T : Form
         {
             EventHandler idle = WhenShown(drive);
             try
@@ -86,7 +86,7 @@ namespace Achieve.Tests
             appointment.EndDateTime = DateTime.Today.AddDays(2).AddHours(10);
             try
             {
-                using (MainForm2 main = OpenMainWindow(model))
+                using (AchieveMainForm main = OpenMainWindow(model))
                 {
                     RunCommand<OutlookSyncForm>(main, Commands.ToolsOutlookSynchronization, SyncAndClose);
 
@@ -150,7 +150,7 @@ namespace Achieve.Tests
             };
             try
             {
-                using (MainForm2 main = OpenMainWindow(model))
+                using (AchieveMainForm main = OpenMainWindow(model))
                     RunCommand(main, Commands.ToolsOutlookSynchronization, optionsThenSync);
 
                 Assert.True(optionsChanged);
@@ -225,7 +225,7 @@ namespace Achieve.Tests
             };
             try
             {
-                using (MainForm2 main = OpenMainWindow(model))
+                using (AchieveMainForm main = OpenMainWindow(model))
                 {
                     RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
 
@@ -286,7 +286,7 @@ namespace Achieve.Tests
             EventQuery query = new EventQuery("https://www.google.com/calendar/feeds/planner/private/full");
             try
             {
-                using (MainForm2 main = OpenMainWindow(model))
+                using (AchieveMainForm main = OpenMainWindow(model))
                 {
                     RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
                     Thread.Sleep(1100);
@@ -348,7 +348,7 @@ namespace Achieve.Tests
                 }
                 foreach (DocumentModel model in models)
                 {
-                    using (MainForm2 main = OpenMainWindow(model))
+                    using (AchieveMainForm main = OpenMainWindow(model))
                     {
                         RunCommand(main, Commands.ToolsGoogleCalendarSync, sync);
                     }

@@ -39,7 +39,7 @@ namespace Achieve.Tests
             AddAppointment(model, "Audit", 60);
             try
             {
-                using (MainForm2 main = Show(model))
+                using (AchieveMainForm main = Show(model))
                 {
                     WhenShown(open => open is SyncSettings, form =>
                     {
@@ -72,7 +72,7 @@ namespace Achieve.Tests
             bool[] kept = { options.SyncAppointments, options.SyncContacts, options.SyncPrivate, options.SyncTasks };
             try
             {
-                using (MainForm2 main = Show(model))
+                using (AchieveMainForm main = Show(model))
                 {
                     WhenShown(open => open is SettingsDialog, open =>
                     {
@@ -151,7 +151,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             model.Settings.Sync.EnableDeltaSync = true;
             DialogResult result = DialogResult.None;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 WhenShown(open => open is SyncSettings, form =>
                 {

@@ -30,7 +30,7 @@ namespace Achieve.Tests
             return model;
         }
 
-        private static Form OpenList(MainForm2 main, TaskRecord first, TaskRecord second)
+        private static Form OpenList(AchieveMainForm main, TaskRecord first, TaskRecord second)
         {
             Form list = (Form)OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, first.TaskId).Parent;
             RecordGrid grid = Find<RecordGrid>(list);
@@ -44,7 +44,7 @@ namespace Achieve.Tests
         public void TaskList_GroupTasksPutsTheSelectedTasksUnderANewTask()
         {
             DocumentModel model = NewShed();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Form list = OpenList(main, wood, nails);
                 ClickMenu(list, Commands.TaskActionsGroup.ToString());
@@ -68,7 +68,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewShed();
             model.Options.Keywords = "Errands; Home";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Form list = OpenList(main, wood, nails);
                 Answer<KeywordEditorDialog>(dialog =>

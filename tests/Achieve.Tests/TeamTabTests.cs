@@ -36,7 +36,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
                 RecordDetailForm4 form;

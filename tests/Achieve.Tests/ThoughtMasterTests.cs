@@ -27,7 +27,7 @@ namespace Achieve.Tests
                 goal.ProjectType = ProjectGoalType.Goal;
                 goal.GetOrCreateGoalRecord(true);
             }
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ClickMenu(main, Commands.ToolsThoughtMaster.ToString());
                 ItemBrowserForm browser = Opened<ItemBrowserForm>();

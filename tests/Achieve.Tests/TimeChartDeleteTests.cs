@@ -40,7 +40,7 @@ namespace Achieve.Tests
             try
             {
                 Assert.True(model.SaveModel(file));
-                using (MainForm2 main = Show(model))
+                using (AchieveMainForm main = Show(model))
                 {
                     Run(main, Commands.ViewGotoTimeCharts);
                     BaseDocumentForm chartForm = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(chart, false);

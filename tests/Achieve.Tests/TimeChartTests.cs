@@ -48,7 +48,7 @@ namespace Achieve.Tests
             try
             {
                 Assert.True(model.SaveModel(file));
-                using (MainForm2 main = MainWindowDriver.Show(model))
+                using (AchieveMainForm main = MainWindowDriver.Show(model))
                 {
                     MainWindowDriver.Run(main, Commands.ViewGotoTimeCharts);
                     BaseDocumentForm chartForm = (BaseDocumentForm)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(chart, false);

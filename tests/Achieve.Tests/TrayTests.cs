@@ -19,15 +19,15 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
-            MainForm2 first = Show(model);
-            MainForm2 second = null;
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
+            AchieveMainForm first = Show(model);
+            AchieveMainForm second = null;
             try
             {
                 ClickMenu(first, "WindowLayout2");
                 foreach (Form open in Application.OpenForms)
-                    if (open is MainForm2 && open != first)
-                        second = (MainForm2)open;
+                    if (open is AchieveMainForm && open != first)
+                        second = (AchieveMainForm)open;
                 second.Close();
                 Application.DoEvents();
                 Assert.False(second.Visible);
@@ -49,7 +49,7 @@ namespace Achieve.Tests
         [Fact]
         public void ClosedMainWindow_ShowsATrayIconWhoseDoubleClickBringsItBack()
         {
-            MainForm2 main = Show(NewDocument());
+            AchieveMainForm main = Show(NewDocument());
             try
             {
                 main.Close();

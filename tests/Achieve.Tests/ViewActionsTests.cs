@@ -61,7 +61,7 @@ namespace Achieve.Tests
             }
         }
 
-        private static ViewContainerForm OpenOn(MainForm2 main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
+        private static ViewContainerForm OpenOn(AchieveMainForm main, Commands gotoCommand, DocumentViewContainerId id, object recordId)
         {
             MainWindowDriver.OpenOn(main, gotoCommand, id, recordId);
             return (ViewContainerForm)main.FindViewContainer((int)id);
@@ -86,7 +86,7 @@ namespace Achieve.Tests
             nails.Name = "Buy nails";
             nails.ProjectId = shed.ProjectId;
             nails.ParentTask = wood;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, nails.TaskId);
                 RecordGrid grid = MainWindowDriver.Find<RecordGrid>(window.View);
@@ -129,7 +129,7 @@ namespace Achieve.Tests
                 rows[i].Priority = i + 1;
             }
             ProjectDataSet reopened;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 MainWindow window = (MainWindow)OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, rows[1].ProjectId);
                 RecordGrid grid = MainWindowDriver.Find<RecordGrid>(window.View);
@@ -152,7 +152,7 @@ namespace Achieve.Tests
                 ClickPane(window, (long)Commands.ActionsInsertAfter);
                 Assert.Equal(4, db.Projects.GetAllRecords().Count);
                 foreach (Form open in new ArrayList(Application.OpenForms))
-                    if (!(open is MainForm2) && open.MdiParent == null)
+                    if (!(open is AchieveMainForm) && open.MdiParent == null)
                         open.Dispose();
                 reopened = SaveAndReopen(model);
             }
@@ -187,7 +187,7 @@ namespace Achieve.Tests
             fit.Name = "Get fit";
             ProjectEntity shed = new ProjectEntity(db);
             shed.Name = "Build shed";
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, fit.ProjectId);
                 MainWindowDriver.ClickMenu(list, Commands.OutlineActionsConvertToGoal.ToString());
@@ -219,7 +219,7 @@ namespace Achieve.Tests
             TaskRecord dropped = new TaskRecord(db);
             dropped.Name = "Dig pond";
             dropped.Status = TaskStatus.Cancelled;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
                 MainWindowDriver.ClickMenu(tasks, Commands.ViewTaskCompletedTasks.ToString());
@@ -239,7 +239,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             MotivationWish wish = new MotivationWish(model.GetDatabase());
             wish.Title = "See Japan";
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm wishes = OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
                 MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
@@ -264,7 +264,7 @@ namespace Achieve.Tests
             goalProject.Name = "Fitness";
             goalProject.ProjectType = ProjectGoalType.Goal;
             ProjectRecord goal = ProjectRecord.FromProject(goalProject);
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm metrics = OpenOn(main, Commands.ViewGotoMetrics, DocumentViewContainerId.Metrics, metric.MetricId);
                 Answer<GoalSelectionDialog>(dialog =>

@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ViewControlActionsTests
     {
-        private static MainForm2 OpenMain(DocumentModel model)
+        private static AchieveMainForm OpenMain(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
@@ -30,7 +30,7 @@ namespace Achieve.Tests
             return null;
         }
 
-        private static void CloseOpenedForms(MainForm2 main)
+        private static void CloseOpenedForms(AchieveMainForm main)
         {
             foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
                 if (form != main) form.Close();
@@ -44,7 +44,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             new ProjectEntity(model.GetDatabase()).Name = "Build shed";
             new ProjectEntity(model.GetDatabase()).Name = "Paint house";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             ModelEditorView overview = (ModelEditorView)main.DisplayViewContainer((int)DocumentViewContainerId.HomeOverview);
             LinkLabel link = Field<LinkLabel>(overview, "primaryLinkLabel");
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -71,7 +71,7 @@ namespace Achieve.Tests
                 goals[i] = goal.GetOrCreateGoalRecord(true);
             }
             goals[1].ParentGoalId = goals[0].GoalId;
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Run(main, Commands.ToolsThoughtMaster);
             ItemBrowserForm browser = OpenedForm<ItemBrowserForm>();
             TextBox title = Field<TextBox>(browser, "mobjTitleEdit");
@@ -102,7 +102,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             new Resource(model.GetDatabase()).ResourceName = "Ann";
             new Resource(model.GetDatabase()).ResourceName = "Bob";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             Run(main, Commands.ViewGotoResources);
             ViewContainerForm container = (ViewContainerForm)main.FindViewContainer((int)DocumentViewContainerId.Resources);
             RecordGrid grid = Field<RecordGrid>(container.ChildView, "detailGrid");
@@ -125,7 +125,7 @@ namespace Achieve.Tests
             string file = System.IO.Path.GetTempFileName();
             try
             {
-                MainForm2 main = OpenMain(model);
+                AchieveMainForm main = OpenMain(model);
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, ideas.RecordId);
                 Field<RichNotesEditor>(view, "rtbNote").Text = "Plant a garden";
                 // File > Save ends in the document's SaveModel (ModelApplication.RouteCommand).
@@ -151,7 +151,7 @@ namespace Achieve.Tests
             ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
             new ProjectEntity(model.GetDatabase()).Name = "Paint house";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
             Run(main, Commands.ProjectActionsCompleteProject);
             Run(main, Commands.ViewGotoWeeklySchedule);

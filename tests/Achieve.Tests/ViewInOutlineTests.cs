@@ -28,7 +28,7 @@ namespace Achieve.Tests
             TaskRecord shoes = new TaskRecord(db);
             shoes.Name = "Buy shoes";
             shoes.ResultAreaId = health.ResultAreaId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 object[][] views = {
                     new object[] { Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, shoes },

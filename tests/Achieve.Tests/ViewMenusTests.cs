@@ -25,7 +25,7 @@ namespace Achieve.Tests
             appointment.Subject = "Lunch";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 ScheduleView view = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
@@ -59,11 +59,11 @@ namespace Achieve.Tests
             new ResultArea(model.GetDatabase()).Name = "Work";
             ResultArea health = new ResultArea(model.GetDatabase());
             health.Name = "Health";
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ChildViewBase outline = OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, health.ResultAreaId);
                 ClickMenu(outline.FindForm(), Commands.OutlineActionsViewItem.ToString());
-                ViewContainerForm list = Assert.IsType<ToolbarHostForm4>(main.ActiveMdiChild);
+                ViewContainerForm list = Assert.IsType<ResultAreasViewForm>(main.ActiveMdiChild);
                 RecordGrid grid = Find<RecordGrid>(list.ChildView);
                 Assert.Equal(health.ResultAreaId, ((ResultArea)grid.GetRecord(grid.ActiveRow)).ResultAreaId);
             }
@@ -77,7 +77,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, project.ProjectId);
                 ClickMenu(main, Commands.FileViewReport.ToString());
@@ -96,7 +96,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Kitchen";
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
                 Run(main, Commands.ViewGotoHomeOverview);

@@ -16,10 +16,10 @@ namespace Achieve.Tests
     public class ViewStateTests
     {
         /// <summary>A main window on the document, with the program's window manager and no saved layout.</summary>
-        private static MainForm2 OpenMainWindow(DocumentModel model)
+        private static AchieveMainForm OpenMainWindow(DocumentModel model)
         {
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
             File.Delete(ModelApplication.Instance.GetLayoutFileName());
             return Show(model);
         }
@@ -30,7 +30,7 @@ namespace Achieve.Tests
         public void ResultAreaFilterIsNotAResourceFilter()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase areas = OpenOn(main, Commands.ViewGotoResultAreas, DocumentViewContainerId.ResultAreas, null);
                 Run(main, Commands.ViewViewsAndFilters, "Mine");
@@ -46,7 +46,7 @@ namespace Achieve.Tests
         public void TaskListCheckboxComesBackWithTheWindowLayout()
         {
             DocumentModel model = NewDocument();
-            MainForm2 main = OpenMainWindow(model);
+            AchieveMainForm main = OpenMainWindow(model);
             try
             {
                 ChildViewBase tasks = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, null);
@@ -81,7 +81,7 @@ namespace Achieve.Tests
             new FileItemRecordWithDefaults(model.GetDatabase()).Title = "Recipes";
             string file = Path.GetTempFileName();
             Assert.True(model.SaveModel(file));
-            MainForm2 main = OpenMainWindow(model);
+            AchieveMainForm main = OpenMainWindow(model);
             try
             {
                 ChildViewBase notes = OpenOn(main, Commands.ViewGotoNotes, DocumentViewContainerId.Notes, null);

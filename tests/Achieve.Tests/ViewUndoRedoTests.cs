@@ -16,7 +16,7 @@ namespace Achieve.Tests
     /// </summary>
     public class ViewUndoRedoTests
     {
-        private static string EditItem(MainForm2 main, string toolKey)
+        private static string EditItem(AchieveMainForm main, string toolKey)
         {
             ToolStripDropDownItem menu = (ToolStripDropDownItem)FindTool(main, "EditMenu");
             menu.ShowDropDown();
@@ -39,7 +39,7 @@ namespace Achieve.Tests
             appointment.EndDateTime = DateTime.Today.AddHours(10);
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 SchedulerView calendar = Field<SchedulerView>(main.ActiveMdiChild, "calendar");
@@ -64,7 +64,7 @@ namespace Achieve.Tests
             appointment.Subject = "Site visit";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 SchedulerView calendar = Field<SchedulerView>(main.ActiveMdiChild, "calendar");
@@ -87,7 +87,7 @@ namespace Achieve.Tests
         public void Week_SeriesOccurrenceDragged_UndoPutsItBackAndRedoMovesItAgain()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 ScheduleView week = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
@@ -129,7 +129,7 @@ namespace Achieve.Tests
             TaskRecord task = new TaskRecord(model.GetDatabase());
             task.Name = "Water plants";
             task.ProjectId = project.ProjectId;
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoMasterOutline, DocumentViewContainerId.MasterOutline, task.TaskId);
                 Answer<RecurrenceDialog>(dialog => Field<Button>(dialog, "OkButton").PerformClick());

@@ -17,9 +17,9 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             typeof(ModelApplication).GetField("formManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
             File.Delete(ModelApplication.Instance.GetLayoutFileName());
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Application.DoEvents();

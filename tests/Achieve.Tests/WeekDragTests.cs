@@ -23,7 +23,7 @@ namespace Achieve.Tests
         public void WeekDrag_MovesTheAppointmentAndDragsOutANewOne()
         {
             DocumentModel model = NewDocument();
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 ScheduleView view = ShowWeek(main);
@@ -114,7 +114,7 @@ namespace Achieve.Tests
             series.RecurrenceId = recurrence.RecurrenceId;
             series.IsRecurring = true;
             AppointmentRecord moved = series.CreateRecurrenceExceptionRecord(DateTime.Today.AddDays(7).AddHours(9), DateTime.Today.AddDays(7).AddHours(11));
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm(model, moved);
@@ -134,7 +134,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             AppointmentRecord appointment = NewAppointment(model, "Lesson");
-            using (MainForm2 main = new MainForm2(model))
+            using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
                 Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm(model, appointment);
@@ -165,7 +165,7 @@ namespace Achieve.Tests
             return form.RouteCommand(new CommandInfo(command.ToString(), (long)command), CommandHandleCode.Execute, null);
         }
 
-        private static ScheduleView ShowWeek(MainForm2 main)
+        private static ScheduleView ShowWeek(AchieveMainForm main)
         {
             Assert.True(main.RouteCommand(new CommandInfo("ViewGotoWeeklySchedule", (long)Dalriza.Achieve.Commands.ViewGotoWeeklySchedule), CommandHandleCode.Execute, null));
             return Assert.IsType<ScheduleView>(main.ActiveMdiChild);

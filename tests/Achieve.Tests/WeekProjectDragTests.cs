@@ -42,7 +42,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 ScheduleView view = Assert.IsType<ScheduleView>(main.ActiveMdiChild);

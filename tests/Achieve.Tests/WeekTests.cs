@@ -25,7 +25,7 @@ namespace Achieve.Tests
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
             appointment.LabelId = new ColoredLabelRecord(model.GetDatabase()).LabelId;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 ScheduleView view = Assert.IsType<ScheduleView>(main.ActiveMdiChild);
@@ -61,7 +61,7 @@ namespace Achieve.Tests
             DateTime monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
             task.TargetStartDate = monday;
             task.TargetEndDate = monday.AddDays(10);
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 SchedulerView calendar = Field<SchedulerView>(main.ActiveMdiChild, "calendar");
@@ -96,7 +96,7 @@ namespace Achieve.Tests
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garden";
             project.ProjectBlockSize = 4;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 Form projects = (Form)OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId).FindForm();
                 ClickMenu(projects, Commands.ActionsNewProjectBlock.ToString());

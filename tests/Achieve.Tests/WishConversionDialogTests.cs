@@ -22,7 +22,7 @@ namespace Achieve.Tests
             MotivationWish wish = new MotivationWish(model.GetDatabase());
             wish.Title = "Not be overweight";
             string shown = null;
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
                 WhenShown(open => open is SettingsForm2, open =>

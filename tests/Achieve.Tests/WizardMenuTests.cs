@@ -23,14 +23,14 @@ namespace Achieve.Tests
             appointment.Subject = "Dentist";
             appointment.StartDateTime = DateTime.Today.AddHours(9);
             appointment.EndDateTime = DateTime.Today.AddHours(10);
-            using (MainForm2 main = MainWindowDriver.Show(model))
+            using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 RightClickOpens<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard, "TimeChartPlannerEditor", appointment);
                 RightClickOpens<DateRangeForm>(main, Commands.ToolsDailyPlanningWizard, "TimeChartPickerControl", appointment);
             }
         }
 
-        private static void RightClickOpens<T>(MainForm2 main, Commands wizardCommand, string calendarPage, AppointmentRecord appointment) where T : WizardForm
+        private static void RightClickOpens<T>(AchieveMainForm main, Commands wizardCommand, string calendarPage, AppointmentRecord appointment) where T : WizardForm
         {
             Run(main, wizardCommand);
             T wizard = Opened<T>();

@@ -19,18 +19,18 @@ namespace Achieve.Tests
     /// </summary>
     public class WizardTests
     {
-        private static MainForm2 OpenMain(DocumentModel model)
+        private static AchieveMainForm OpenMain(DocumentModel model)
         {
             if (!(ModelApplication.Instance is AchieveApplication))
                 new AchieveApplication();
-            MainForm2 main = new MainForm2(model);
+            AchieveMainForm main = new AchieveMainForm(model);
             main.Show();
             Application.DoEvents();
             return main;
         }
 
         /// <summary>Runs Tools > (wizard) in the main window and hands back the wizard it opened.</summary>
-        private static T OpenWizard<T>(MainForm2 main, Commands command) where T : WizardForm
+        private static T OpenWizard<T>(AchieveMainForm main, Commands command) where T : WizardForm
         {
             MainWindowDriver.Run(main, command);
             foreach (Form form in Application.OpenForms)
@@ -107,7 +107,7 @@ namespace Achieve.Tests
             project.Name = "Garden";
             project.Status = ProjectStatus.NotStarted;
             project.DefaultResourceId = me.ResourceId;
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 WeekPlannerForm wizard = OpenWizard<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard);
@@ -147,7 +147,7 @@ namespace Achieve.Tests
                 dream.ProjectType = ProjectGoalType.Dream;
                 Goal(model, name == "Health" ? "Get fit" : "Save money").ParentProjectId = dream.ProjectId;
             }
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 WeekPlannerForm wizard = OpenWizard<WeekPlannerForm>(main, Commands.ToolsWeeklyPlanningWizard);
@@ -199,7 +199,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             ProjectWithTask(model, "Build shed", "Buy wood");
             ProjectWithTask(model, "Paint fence", "Buy paint");
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 WizardMainForm wizard = OpenWizard<WizardMainForm>(main, Commands.ToolsNextActionCaptureWizard);
@@ -228,7 +228,7 @@ namespace Achieve.Tests
             health.Name = "Health";
             ResultArea wealth = new ResultArea(model.GetDatabase());
             wealth.Name = "Wealth";
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 ResultAreaForm wizard = OpenWizard<ResultAreaForm>(main, Commands.ToolsWishBrainstormingWizard);
@@ -275,7 +275,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             ProjectEntity shed = ProjectWithTask(model, "Build shed", "Buy wood");
             ProjectEntity fence = ProjectWithTask(model, "Paint fence", "Buy paint");
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             // A message the wizard shows is closed and reported.
             string modal = "";
             EventHandler idle = delegate { foreach (Form f in Application.OpenForms) if (f.Modal) { modal += f.Text; f.Close(); break; } };
@@ -347,7 +347,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = new DocumentModel();
             ProjectEntity goal = Goal(model, "Get fit");
-            MainForm2 main = OpenMain(model);
+            AchieveMainForm main = OpenMain(model);
             try
             {
                 DateRangeForm wizard = OpenWizard<DateRangeForm>(main, Commands.ToolsDailyPlanningWizard);

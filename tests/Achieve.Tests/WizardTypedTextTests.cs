@@ -19,7 +19,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity shed = new ProjectEntity(model.GetDatabase());
             shed.Name = "Build shed";
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ToolsNextActionCaptureWizard);
@@ -47,7 +47,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             new ResultArea(model.GetDatabase()).Name = "Home";
             new ResultArea(model.GetDatabase()).Name = "Work";
-            MainForm2 main = Show(model);
+            AchieveMainForm main = Show(model);
             try
             {
                 Run(main, Commands.ToolsWeeklyPlanningWizard);

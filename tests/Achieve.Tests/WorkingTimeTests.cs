@@ -25,7 +25,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = NewDocument();
             DateTime monday = NextMonday();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 WhenShown(f => f is SpecialDatesForm, f =>
                 {
@@ -59,7 +59,7 @@ namespace Achieve.Tests
             Resource ann = new Resource(model.GetDatabase());
             ann.ResourceName = "Ann";
             DateTime monday = NextMonday();
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoResources);
                 Form form = (Form)((ViewContainerForm)main.ActiveMdiChild).ChildView.OpenRecordForm(ann, false);
@@ -97,7 +97,7 @@ namespace Achieve.Tests
             home.Name = "Home";
             TimeChart work = new TimeChart(model.GetDatabase());
             work.Name = "Work";
-            using (MainForm2 main = Show(model))
+            using (AchieveMainForm main = Show(model))
             {
                 Run(main, Commands.ViewGotoWeeklySchedule);
                 AutoCompleteCombo charts = Field<AutoCompleteCombo>(main.ActiveMdiChild, "timeChartCombo");

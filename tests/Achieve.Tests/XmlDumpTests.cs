@@ -18,7 +18,7 @@ namespace Achieve.Tests
         // Types the file name into the file dialog and presses its Save or Open button.
         private static void AnswerFileDialog(string file)
         {
-            WhenShown(open => open.Modal && !(open is MainForm2), open =>
+            WhenShown(open => open.Modal && !(open is AchieveMainForm), open =>
             {
                 foreach (Control control in All(open))
                     if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
@@ -40,7 +40,7 @@ namespace Achieve.Tests
         {
             new AchieveApplication();
             typeof(ModelApplication).GetField("formManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(MainForm2)));
+                .SetValue(ModelApplication.Instance, new ModelFormManager(null, typeof(DocumentModel), typeof(AchieveMainForm)));
             DocumentModel model = new DocumentModel();
             ResourceCategoryRecord hobbies = new ResourceCategoryRecord(model.GetDatabase());
             hobbies.CategoryId = Guid.NewGuid();
@@ -51,16 +51,16 @@ namespace Achieve.Tests
             string xml = Path.Combine(Path.GetTempPath(), "xmldump-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                using (MainForm2 main = Show(model))
+                using (AchieveMainForm main = Show(model))
                 {
                     AnswerFileDialog(xml);
                     Run(main, Commands.FileXMLDump);
                     AnswerFileDialog(xml);
                     Run(main, Commands.FileOpenFromXML);
-                    MainForm2 opened = null;
+                    AchieveMainForm opened = null;
                     foreach (Form form in Application.OpenForms)
-                        if (form is MainForm2 && form != main && !form.IsDisposed)
-                            opened = (MainForm2)form;
+                        if (form is AchieveMainForm && form != main && !form.IsDisposed)
+                            opened = (AchieveMainForm)form;
                     ProjectDataSet db = ((DocumentModel)opened.GetModel()).GetDatabase();
                     opened.Close(true);
                     ResultArea area = (ResultArea)db.ResultAreas.SelectBase((RecordSelectCriteria)null)[0];

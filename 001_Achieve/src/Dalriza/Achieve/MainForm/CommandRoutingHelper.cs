@@ -52,7 +52,7 @@ namespace Dalriza.Achieve.MainForm
         /// Returns true when the command is one of the main window's own; it is carried out only
         /// for CommandHandleCode.Execute.
         /// </summary>
-        public static bool RouteCommand(object sender, MainForm2 form, DocumentModel model,
+        public static bool RouteCommand(object sender, AchieveMainForm form, DocumentModel model,
             CommandInfo command, CommandHandleCode handleCode, object parameter)
         {
             if (command == null || form == null)
@@ -214,7 +214,7 @@ namespace Dalriza.Achieve.MainForm
         /// when left empty); File > XML Dump writes the data set with its schema to the XML file chosen;
         /// File > Open From XML reads such a file into a new document in a main window of its own.
         /// </summary>
-        private static void RunFileCommand(MainForm2 form, DocumentModel model, long id)
+        private static void RunFileCommand(AchieveMainForm form, DocumentModel model, long id)
         {
             if (id == (long)Commands.FileSetPassword)
             {
@@ -252,7 +252,7 @@ namespace Dalriza.Achieve.MainForm
         /// View > Reminders shows the reminders that have come due; Edit > Advanced Find opens the find
         /// window on the document; Help > About and Send Feedback open their dialogs.
         /// </summary>
-        private static void OpenWindow(MainForm2 form, DocumentModel model, long id)
+        private static void OpenWindow(AchieveMainForm form, DocumentModel model, long id)
         {
             if (id == (long)Commands.ViewRemindersForm)
             {
@@ -283,7 +283,7 @@ namespace Dalriza.Achieve.MainForm
         /// document's projects are scheduled again and the week schedule shows the placed block of the
         /// selected project or task.
         /// </summary>
-        private static void ScheduleBlocks(MainForm2 form, DocumentModel model, long id)
+        private static void ScheduleBlocks(AchieveMainForm form, DocumentModel model, long id)
         {
             if (id == (long)Commands.ToolsProjectBlockSchedulingOptions)
             {
@@ -338,7 +338,7 @@ namespace Dalriza.Achieve.MainForm
         /// a metric: MetricReport; a result area: AppointmentReportView), shown in a report window that
         /// saves and prints it. Without such a selection nothing opens.
         /// </summary>
-        private static void ViewReport(MainForm2 form)
+        private static void ViewReport(AchieveMainForm form)
         {
             ViewContainerForm container = form.ActiveMdiChild as ViewContainerForm;
             if (container == null || container.ChildView == null)
@@ -388,7 +388,7 @@ namespace Dalriza.Achieve.MainForm
         /// the motivation image choices and the Outlook and Google Calendar synchronization settings open as dialogs
         /// over the main window.
         /// </summary>
-        private static void RunTool(MainForm2 form, DocumentModel model, long id)
+        private static void RunTool(AchieveMainForm form, DocumentModel model, long id)
         {
             if (id == (long)Commands.ToolsWishBrainstormingWizard)
             {

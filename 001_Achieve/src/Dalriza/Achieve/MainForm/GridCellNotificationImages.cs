@@ -1,7 +1,7 @@
 namespace Dalriza.Achieve.MainForm
 {
 	/// <summary>
-	/// The small images a grid cell shows for what its record carries; MainForm2.GetNotificationIcon
+	/// The small images a grid cell shows for what its record carries; AchieveMainForm.GetNotificationIcon
 	/// gives the image of each.
 	/// </summary>
 	public enum GridCellNotificationImages

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class ToolbarHostForm2 : ViewContainerForm
+public class TaskChooserViewForm : ViewContainerForm
 {
 	public override object ModelViewContainerId
 	{
@@ -17,7 +17,7 @@ public class ToolbarHostForm2 : ViewContainerForm
 		}
 	}
 
-	public ToolbarHostForm2(DocumentModel documentModel, bool flag) : base(documentModel, flag)
+	public TaskChooserViewForm(DocumentModel documentModel, bool flag) : base(documentModel, flag)
 	{
 		this.InitializeComponent();
 		// Must follow InitializeComponent, which creates toolbarsManager; called earlier it would

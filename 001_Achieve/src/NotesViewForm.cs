@@ -3,7 +3,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Hosts the notes view inside a toolbar dock frame and answers find requests for note items.
 /// </summary>
-public class ToolbarHostForm3 : ViewContainerForm, IFindObjectDisplay
+public class NotesViewForm : ViewContainerForm, IFindObjectDisplay
 {
 	private System.ComponentModel.Container components;
 
@@ -19,7 +19,7 @@ public class ToolbarHostForm3 : ViewContainerForm, IFindObjectDisplay
 
 	private NotesView notesCategoriesForm;
 
-	public ToolbarHostForm3(DocumentModel recordDataSetCollection, bool appendRecordCollectionViewControlToViewPluginControlCollection)
+	public NotesViewForm(DocumentModel recordDataSetCollection, bool appendRecordCollectionViewControlToViewPluginControlCollection)
 		: base(recordDataSetCollection, appendRecordCollectionViewControlToViewPluginControlCollection)
 	{
 		InitializeComponent();

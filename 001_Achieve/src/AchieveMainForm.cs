@@ -14,7 +14,7 @@ using Infragistics.Win.UltraWinDock;
 /// <summary>
 /// Main application form.
 /// </summary>
-public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivationListener, IViewContainer, ICommandContext, IReminderDisplay, IFindObjectHandler
+public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewActivationListener, IViewContainer, ICommandContext, IReminderDisplay, IFindObjectHandler
 {
     #region ICommandHandler -----
 
@@ -104,7 +104,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// Public constructor.  The <see cref="DocumentModel"/> is created internally, and command 
     /// routing is set via <see cref="CommonInitialization(DocumentModel)"/>.
     /// </summary>
-    public MainForm2()
+    public AchieveMainForm()
     {
         DocumentModel uiModel = new DocumentModel();
         CommonInitialization( uiModel );
@@ -115,7 +115,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// Creates the form for a model that was instantiated by the caller.
     /// </summary>
     /// <param name="uiModel"></param>
-    public MainForm2( DocumentModel uiModel )
+    public AchieveMainForm( DocumentModel uiModel )
     {
         // Only this constructor sets the licensee info; the parameterless one goes straight to the
         // common setup.
@@ -222,7 +222,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// </summary>
     public void SelectResultAreaById(Guid itemId)
     {
-        ToolbarHostForm4 resultAreaForm = DisplayViewContainer((int)DocumentViewContainerId.ResultAreas) as ToolbarHostForm4;
+        ResultAreasViewForm resultAreaForm = DisplayViewContainer((int)DocumentViewContainerId.ResultAreas) as ResultAreasViewForm;
         if (resultAreaForm != null)
         {
             resultAreaForm.GetChildView().SelectById(itemId);
@@ -235,7 +235,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// </summary>
     public void SelectProjectById(Guid itemId)
     {
-        MainForm3 projectForm = DisplayViewContainer((int)DocumentViewContainerId.Projects) as MainForm3;
+        ProjectsViewForm projectForm = DisplayViewContainer((int)DocumentViewContainerId.Projects) as ProjectsViewForm;
         if (projectForm != null)
         {
             projectForm.GetContentView().SelectById(itemId);
@@ -415,7 +415,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
     /// Static method for registering one form in the list of open forms.
     /// </summary>
     /// <param name="form">Form to be registered</param>
-    protected static void RegisterOpenForm(MainForm2 form)
+    protected static void RegisterOpenForm(AchieveMainForm form)
     {
         // The Contains check keeps a form from being listed twice when it is registered more than
         // once.
@@ -511,7 +511,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
             // true.
             if (AchieveApplication.GetApplication().CurrentDocument)
             {
-                AboutForm2 ws = new AboutForm2();
+                AboutBox ws = new AboutBox();
                 ws.Show();
                 ws.Activate();
             }
@@ -677,7 +677,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 case DocumentViewContainerId.Projects :
                     if (boundToParent)
                     {
-                        viewForm = new MainForm3(model, viewActive);
+                        viewForm = new ProjectsViewForm(model, viewActive);
                     } break;
                 case DocumentViewContainerId.Tasks :
                     if (boundToParent)
@@ -687,7 +687,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 case DocumentViewContainerId.ResultAreas :
                     if (separateInMemory || separateAsFile)
                     {
-                        viewForm = new ToolbarHostForm4(model, viewActive);
+                        viewForm = new ResultAreasViewForm(model, viewActive);
                     } break;
                 case DocumentViewContainerId.WishList :
                     if (separateAsFile)
@@ -733,7 +733,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 case DocumentViewContainerId.Notes :
                     if (separateInMemory || separateAsFile)
                     {
-                        viewForm = new ToolbarHostForm3(GetViewHours(), viewActive);
+                        viewForm = new NotesViewForm(GetViewHours(), viewActive);
                     } break;
                 case DocumentViewContainerId.Metrics: 
                     if (separateAsFile)
@@ -747,7 +747,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
                 case DocumentViewContainerId.TaskChooser:
                     if (separateInMemory)
                     {
-                        viewForm = new ToolbarHostForm2(GetViewHours(), viewActive);
+                        viewForm = new TaskChooserViewForm(GetViewHours(), viewActive);
                     }
                     break;
                 case DocumentViewContainerId.MasterOutline:
@@ -1030,7 +1030,7 @@ public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivati
         // Layout forms are found by 10 plus the layout, so layout 3 looks for id 13. The first
         // match is activated; if none is found, a new main form opens with that layout.
         int layoutFormId = 10 + layout;
-        foreach (MainForm2 form in formList)
+        foreach (AchieveMainForm form in formList)
         {
             if (form.LayoutFormId == layoutFormId)
             {

@@ -12,11 +12,11 @@ using Infragistics.Win.UltraWinToolbars;
 
 #endregion
 
-public class MainForm3 : ViewContainerForm
+public class ProjectsViewForm : ViewContainerForm
 {
 	// Construction
 
-	public MainForm3(DocumentModel docPanel, bool noLoad) : base(docPanel, noLoad)
+	public ProjectsViewForm(DocumentModel docPanel, bool noLoad) : base(docPanel, noLoad)
 	{
 		InitializeComponent();
 		// The base class receives the toolbar manager only after InitializeComponent has created
@@ -99,7 +99,7 @@ public class MainForm3 : ViewContainerForm
 		Infragistics.Win.UltraWinToolbars.ButtonTool ViewTasksTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒪᓌᓝᓒᓘᓗᓜᒿᓒᓎᓠᒽᓊᓜᓔᓜ"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool ConvertToTaskTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒪᓌᓝᓒᓘᓗᓜᒬᓘᓗᓟᓎᓛᓝᒽᓘᒽᓊᓜᓔ"));
 		Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
-		ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm3));
+		ComponentResourceManager resources = new ComponentResourceManager(typeof(ProjectsViewForm));
 		Infragistics.Win.UltraWinToolbars.ButtonTool ViewEmailTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒪᓌᓝᓒᓘᓗᓜᒿᓒᓎᓠᒮᓖᓊᓒᓕ"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool MoveProjectTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒪᓌᓝᓒᓘᓗᓜᒶᓘᓟᓎᒹᓛᓘᓓᓎᓌᓝ"));
 		Infragistics.Win.UltraWinToolbars.PopupMenuTool ViewMenuTool = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecoder.Decode("ᒿᓒᓎᓠᒶᓎᓗᓞ"));
@@ -452,7 +452,7 @@ public class MainForm3 : ViewContainerForm
 		this.bottomDockArea.Size = new System.Drawing.Size(328, 0);
 		this.bottomDockArea.ToolbarsManager = this.theToolbarsManager;
 		// 
-		// MainForm3
+		// ProjectsViewForm
 		// 
 		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 		this.ClientSize = new System.Drawing.Size(328, 263);

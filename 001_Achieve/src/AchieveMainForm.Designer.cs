@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 
-public partial class MainForm2
+public partial class AchieveMainForm
 {
     /// <summary>
     /// The main menu: each menu lists the commands whose names start with its prefix; a tool's key
@@ -135,7 +135,7 @@ public partial class MainForm2
         this.Controls.Add(this.toolbarDockAreaThird);
         this.Controls.Add(this.toolbarDockAreaFourth);
         this.Controls.Add(this.statusBar);
-        this.Name = "MainForm2";
+        this.Name = "AchieveMainForm";
         ((System.ComponentModel.ISupportInitialize)(this.toolbarsManager2)).EndInit();
         this.ResumeLayout(false);
     }
@@ -230,7 +230,7 @@ public partial class MainForm2
         application.ShowApplicationHelp(null);
     }
 
-    protected static void UnregisterForm(MainForm2 form)
+    protected static void UnregisterForm(AchieveMainForm form)
     {
         if (formList != null)
             formList.Remove(form);

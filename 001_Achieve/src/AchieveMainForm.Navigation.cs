@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// Back and Forward (View > Navigate): the main window remembers the view windows the user went
 /// to, each with the navigation memento of its view when the view keeps one.
 /// </summary>
-public partial class MainForm2
+public partial class AchieveMainForm
 {
     /// <summary>
     /// One place visited: the view window, its container id and, once left, its view's memento.

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-public partial class MainForm2 : DocumentMainForm, ICommandRouter, IViewActivationListener, IViewContainer, ICommandContext, IReminderDisplay, IFindObjectHandler
+public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewActivationListener, IViewContainer, ICommandContext, IReminderDisplay, IFindObjectHandler
 {
     private static int primaryHotKeyId;
     private static int secondaryHotKeyId;

@@ -5,7 +5,7 @@ using Dalriza.Command;
 using Dalriza.Common;
 using Infragistics.Win.UltraWinToolbars;
 
-public partial class MainForm2
+public partial class AchieveMainForm
 {
     /// <summary>
     /// The commands on the document itself: Edit > Undo and Redo step through its undo history,

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using Dalriza.Achieve.DGP;
 using Infragistics.Win.UltraWinToolbars;
 
-public partial class ToolbarHostForm4 : ViewContainerForm
+public partial class ResultAreasViewForm : ViewContainerForm
 {
     #region Public Constructors
 
-    public ToolbarHostForm4(DocumentModel database, bool directMode)
+    public ResultAreasViewForm(DocumentModel database, bool directMode)
         : base(database, directMode)
     {
         // The dock areas and the toolbars manager must exist before the manager is registered with
@@ -120,7 +120,7 @@ public partial class ToolbarHostForm4 : ViewContainerForm
         this.bottomDockArea.Size = new System.Drawing.Size(328, 0);
         bottomDockArea.ToolbarsManager = this.udockManager;
         // 
-        // ToolbarHostForm4
+        // ResultAreasViewForm
         // 
         AutoScaleBaseSize = new System.Drawing.Size(5, 13);
         this.ClientSize = new System.Drawing.Size(328, 263);

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Dalriza.Achieve.MainForm;
 
-public partial class MainForm2
+public partial class AchieveMainForm
 {
     /// <summary>
     /// Shows a found record in the view that lists records of its kind.
