@@ -64,7 +64,7 @@ public class AvailabilityListForm : ChildViewBase
 	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool newRecord) 
 	{
 		// recordId must be a boxed Guid, otherwise the cast throws.
-		return new RecordDetailForm2(GetModel(), (Guid)recordId, newRecord);
+		return new ResourceRecordForm(GetModel(), (Guid)recordId, newRecord);
 	}
 	
 	protected override void UpdateVisualStyles()

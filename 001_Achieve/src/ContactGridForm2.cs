@@ -128,7 +128,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
             ContactHistoryEntry Entry = Record as ContactHistoryEntry;
             if (Entry != null)
             {
-                OpenInformationForm(140, Entry.RecordId, base.DetailSyncEnabled(), CurrentDocument(), ClonedDatabaseConnection(), typeof(RecordMainForm2), false);
+                OpenInformationForm(140, Entry.RecordId, base.DetailSyncEnabled(), CurrentDocument(), ClonedDatabaseConnection(), typeof(ContactHistoryEntryForm), false);
             }
         }
     }

@@ -87,6 +87,6 @@ public class ContactHistoryEntry : ContactHistory, IInformationFormProvider
 		recordId = RecordId;
 		// Fixed container id passed when opening the information form for this record.
 		informationFormContainerId = 140;
-		informationFormType = typeof(RecordMainForm2);
+		informationFormType = typeof(ContactHistoryEntryForm);
 	}
 }

@@ -10,7 +10,7 @@ using Infragistics.Win.UltraWinEditors;
 /// <summary>
 /// Panel showing a single contact history entry
 /// </summary>
-public class ContactHistoryForm : RecordMainForm2.ChildFormContext
+public class ContactHistoryForm : ContactHistoryEntryForm.ChildFormContext
 {
 	private System.Windows.Forms.Label subjectLabel;
 	private System.Windows.Forms.TextBox subjectEdit;

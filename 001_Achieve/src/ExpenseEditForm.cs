@@ -4,7 +4,7 @@ using System;
 /// Edits one task record's billing, company, mileage and description, and shows its created and
 /// updated dates.
 /// </summary>
-public class ExpenseEditForm:RecordDetailForm3.OwnerFormAccessor {
+public class ExpenseEditForm:TaskRecordForm.OwnerFormAccessor {
 
 	protected System.Windows.Forms.Label labelBillingInformation;
 	protected System.Windows.Forms.TextBox textBillingInformation;

@@ -38,7 +38,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
 		{   DocumentModel document = Document;
 			object recordId = RecordId;
 			Close();
-			ViewFactory.OpenInformationForm(document, 20, recordId, typeof(RecordDetailForm4), false);
+			ViewFactory.OpenInformationForm(document, 20, recordId, typeof(ProjectRecordForm), false);
 		}
 	}
 	//---------------------------------------------------------------------------

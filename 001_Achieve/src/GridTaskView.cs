@@ -54,7 +54,7 @@ public partial class GridTaskView : ChildViewBase
 		return 3L;
 	}
 
-	public static RecordDetailForm3 NewTaskWithPriority(DocumentModel container, ProjectEntity parentProject, TaskRecord parentTask)
+	public static TaskRecordForm NewTaskWithPriority(DocumentModel container, ProjectEntity parentProject, TaskRecord parentTask)
 	{
 		// The new record is registered through the create command before any fields are set, so
 		// the edits below apply to a task the document already holds.
@@ -84,8 +84,8 @@ public partial class GridTaskView : ChildViewBase
 
 		// Form id 120 is the same id InformationFormId returns, so this opens the same detail form
 		// as the grid does.
-		return (RecordDetailForm3) ViewFactory.OpenInformationForm(container, 120,
-				task.TaskId, typeof(RecordDetailForm3), true);
+		return (TaskRecordForm) ViewFactory.OpenInformationForm(container, 120,
+				task.TaskId, typeof(TaskRecordForm), true);
 	}
 
 
@@ -520,7 +520,7 @@ public partial class GridTaskView : ChildViewBase
 	{
 		ArrayList tasks = GetSelectedRecords();
 		if (tasks.Count > 0 && tasks[0] is TaskRecord && DataRecord.IsValidId(((TaskRecord)tasks[0]).ProjectId))
-			ViewFactory.OpenInformationForm(GetModel(), 20, ((TaskRecord)tasks[0]).ProjectId, typeof(RecordDetailForm4), false);
+			ViewFactory.OpenInformationForm(GetModel(), 20, ((TaskRecord)tasks[0]).ProjectId, typeof(ProjectRecordForm), false);
 	}
 
 	/// <summary>
@@ -948,7 +948,7 @@ public partial class GridTaskView : ChildViewBase
 	protected override DocumentInformationForm CreateInformationForm(Object a_oData, DataRecord a_oForm,
 		bool a_bModeSwith)
 	{
-		return new RecordDetailForm3(GetModel(), (Guid)a_oData, a_bModeSwith);
+		return new TaskRecordForm(GetModel(), (Guid)a_oData, a_bModeSwith);
 	}
 
 
@@ -1498,9 +1498,9 @@ public partial class GridTaskView : ChildViewBase
 	{
 		if(DataRecord.IsValidId(selectedTaskId))
 		{
-			RecordDetailForm4 projdata = ViewFactory.OpenInformationForm(GetModel(),
+			ProjectRecordForm projdata = ViewFactory.OpenInformationForm(GetModel(),
 				20,
-				selectedTaskId, typeof(RecordDetailForm4), false) as RecordDetailForm4;
+				selectedTaskId, typeof(ProjectRecordForm), false) as ProjectRecordForm;
 			if(projdata != null)
 			{
 				projdata.TypedInformationForm();

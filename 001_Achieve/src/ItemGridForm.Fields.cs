@@ -10,7 +10,7 @@ using Infragistics.Win;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinEditors;
 
-public partial class ItemGridForm : RecordDetailForm4.FormAccessor
+public partial class ItemGridForm : ProjectRecordForm.FormAccessor
 {
    /// <summary>
    /// Required designer variable.

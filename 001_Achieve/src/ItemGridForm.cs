@@ -15,7 +15,7 @@ using Infragistics.Win.UltraWinEditors;
 /// <summary>
 /// Provides a grid of items that can be edited in a properties dialog.
 /// </summary>
-public partial class ItemGridForm : RecordDetailForm4.FormAccessor
+public partial class ItemGridForm : ProjectRecordForm.FormAccessor
 {
    /// <summary>
    /// Create an instance of ItemGridForm.

@@ -76,7 +76,7 @@ public class ListRecord : InformationRecord
 
 	public override DocumentInformationForm CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)
 	{
-		return new RecordDetailForm4(session, recordId, isNew);
+		return new ProjectRecordForm(session, recordId, isNew);
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ using Infragistics.Win.UltraWinGrid;
 /// <summary>
 /// user control to encapsulate the ui objective dialog 
 /// </summary>
-public class ObjectiveListControl : RecordDetailForm4.FormAccessor
+public class ObjectiveListControl : ProjectRecordForm.FormAccessor
 {
     #region Constructors
     /// <summary>

@@ -11,7 +11,7 @@ using Infragistics.Win.UltraWinGrid;
 /// Project page with an editable purpose box above a grid of objectives; the layout gives the grid
 /// twice the height share of the top panel.
 /// </summary>
-public class ProjectDetailForm2 : RecordDetailForm4.FormAccessor
+public class ProjectDetailForm2 : ProjectRecordForm.FormAccessor
 {
 	public ProjectDetailForm2()
 	{

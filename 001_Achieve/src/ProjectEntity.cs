@@ -337,7 +337,7 @@ public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywor
 		else
 		{
 			viewId = 20;
-			informationFormType = typeof(RecordDetailForm4);
+			informationFormType = typeof(ProjectRecordForm);
 		}
 	}
 

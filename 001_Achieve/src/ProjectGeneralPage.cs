@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The general page of a project's information form: name, description, place and keywords. The form's caption and last-modified date come from here.
 /// </summary>
-public class ProjectGeneralPage : RecordDetailForm4.FormAccessor
+public class ProjectGeneralPage : ProjectRecordForm.FormAccessor
 {
 	private System.Windows.Forms.Label nameLabel;
 	private System.Windows.Forms.TextBox nameBox;

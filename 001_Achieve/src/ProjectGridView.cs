@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinGrid;
 
 /// <summary>
 /// The project list: the document's projects in a grid. A project opens in its information form
-/// (RecordDetailForm4); the schedule status cell is coloured by how the project stands against its
+/// (ProjectRecordForm); the schedule status cell is coloured by how the project stands against its
 /// dates.
 /// </summary>
 public class ProjectGridView : ChildViewBase
@@ -348,7 +348,7 @@ public class ProjectGridView : ChildViewBase
 
 	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool isNew)
 	{
-		return new RecordDetailForm4(GetModel(), recordId, false);
+		return new ProjectRecordForm(GetModel(), recordId, false);
 	}
 
 	protected override int InformationFormId

@@ -3,7 +3,7 @@ using Infragistics.Win.UltraWinGrid;
 
 #region ProjectItemsPage
 
-public partial class ProjectItemsPage : RecordDetailForm4.FormAccessor
+public partial class ProjectItemsPage : ProjectRecordForm.FormAccessor
 {
 	#region Constructor.  Initialize form and database stuff
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The strategy page of a project's information form: how the project is to be carried out.
 /// </summary>
-public class ProjectStrategyPage : RecordDetailForm4.FormAccessor
+public class ProjectStrategyPage : ProjectRecordForm.FormAccessor
 {
 	private System.Windows.Forms.Label strategyLabel;
 	private System.Windows.Forms.TextBox strategyBox;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The vision page of a project's information form: the ideal outcome and the outcome that would still be sufficient.
 /// </summary>
-public class ProjectVisionPage : RecordDetailForm4.FormAccessor
+public class ProjectVisionPage : ProjectRecordForm.FormAccessor
 {
 	private System.Windows.Forms.Label idealVisionLabel;
 	private System.Windows.Forms.TextBox idealVisionBox;

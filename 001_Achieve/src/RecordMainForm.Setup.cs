@@ -49,13 +49,13 @@ public partial class RecordMainForm : DocumentInformationForm {
 
   /// <summary>
   /// The caption is the editor's DetailSyncEnabled value, plus the master form's quoted caption
-  /// when a record is selected and the master is a RecordDetailForm4, then " - Vendor".
+  /// when a record is selected and the master is a ProjectRecordForm, then " - Vendor".
   /// </summary>
   protected override void UpdateCaption() {
     TeamRoleRecord cRecord = DetailSyncEnabled;
     string cVendorCaption = "";
     if (cRecord != null) {
-      RecordDetailForm4 gInformationForm = MasterInformationForm as RecordDetailForm4;
+      ProjectRecordForm gInformationForm = MasterInformationForm as ProjectRecordForm;
       if (gInformationForm != null) {
         cVendorCaption = " '" + gInformationForm.DocumentCaption + "'";
       }

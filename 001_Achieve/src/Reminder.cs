@@ -113,7 +113,7 @@ public class Reminder : IReminder
 		if (appointment != null)
 			Dalriza.Achieve.MainForm.CommandRoutingHelper.OpenAppointmentForm((DocumentModel)model, appointment);
 		else if (task != null)
-			ViewFactory.OpenInformationForm((DocumentModel)model, 120, task.TaskId, typeof(RecordDetailForm3), false);
+			ViewFactory.OpenInformationForm((DocumentModel)model, 120, task.TaskId, typeof(TaskRecordForm), false);
 		else
 			ViewFactory.OpenInformationForm((DocumentModel)model, 250, metric.RecordId, typeof(AppointmentInfoForm), false);
 	}

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class ResourceEditForm : RecordDetailForm2.RecordFormHandle
+public class ResourceEditForm : ResourceRecordForm.RecordFormHandle
 {
 	private System.Windows.Forms.Label ResourceNameLabel;
 	private System.Windows.Forms.TextBox ResourceNameBox;

@@ -224,7 +224,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		}
 	}
 
-	private void detailForm_RecordSaved(object sender, RecordDetailForm4 e)
+	private void detailForm_RecordSaved(object sender, ProjectRecordForm e)
 	{
 		ProjectEntity project = e.Record as ProjectEntity;
 		if (project != null)

@@ -3,7 +3,7 @@ using Dalriza.Record;
 /// <summary>
 /// The Team page of a project's information form: the project's team roles.
 /// </summary>
-public class SharesTabControl : RecordDetailForm4.FormAccessor
+public class SharesTabControl : ProjectRecordForm.FormAccessor
 {
 	private RecordGrid gridRecords;
 	private ProjectTeamRoleList m_projectRecords;

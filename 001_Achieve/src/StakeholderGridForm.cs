@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// This form allows the user to create or edit ProjectStakeholder records.
 /// </summary>
-public class StakeholderGridForm : RecordDetailForm4.FormAccessor
+public class StakeholderGridForm : ProjectRecordForm.FormAccessor
 {
     private RecordGrid childStakeholdersGrid;
     private System.ComponentModel.IContainer components = null;

@@ -183,7 +183,7 @@ public class TaskChooserView : ChildViewBase
 
 	protected override DocumentInformationForm CreateInformationForm(object recordId, DataRecord record, bool isNew)
 	{
-		return new RecordDetailForm3(GetModel(), (Guid)recordId, isNew);
+		return new TaskRecordForm(GetModel(), (Guid)recordId, isNew);
 	}
 
 	protected override int InformationFormId

@@ -19,7 +19,7 @@ using Dalriza.Achieve.PTA;
 	/// This class represents the ui used to display and manage single
 	/// instances of <see cref="TaskRecord">TaskRecord</see> objects.
 	/// </remarks>
-	public partial class TaskEditForm2 : RecordDetailForm3.OwnerFormAccessor
+	public partial class TaskEditForm2 : TaskRecordForm.OwnerFormAccessor
 	{
 
 		#region ctor

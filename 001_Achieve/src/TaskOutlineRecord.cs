@@ -227,7 +227,7 @@ public class TaskOutlineRecord : InformationRecord, IKeywordsAccessor
 
 	public override DocumentInformationForm CreateInformationForm(DocumentModel session, Guid recordId, bool isNew)
 	{
-		return new RecordDetailForm3(session, recordId, isNew) ;
+		return new TaskRecordForm(session, recordId, isNew) ;
 	}
 
 	/// <summary>

@@ -1023,7 +1023,7 @@ public partial class TaskRecord : Task, IRecordGridNotifiable, IInformationFormP
 	{
 		recordId = RecordId;
 		formId = 120;
-		formType = typeof(RecordDetailForm3);
+		formType = typeof(TaskRecordForm);
 	}
 
 	#endregion

@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinGrid;
 
 #region TaskSchedulePage class
 
-public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
+public partial class TaskSchedulePage : TaskRecordForm.OwnerFormAccessor
 {
 	#region Constructor, Initialize
 
@@ -281,7 +281,7 @@ public partial class TaskSchedulePage : RecordDetailForm3.OwnerFormAccessor
 
 #region ContactsPage
 
-public partial class ContactsPage : RecordDetailForm3.OwnerFormAccessor
+public partial class ContactsPage : TaskRecordForm.OwnerFormAccessor
 {
 	#region Constructor.  Initialize form and database stuff
 

@@ -29,7 +29,7 @@ using UIElementCollection = Infragistics.Win.UIElementsCollection;
 /// <summary>
 /// This UserControl shows the summary details of a project.
 /// </summary>
-public partial class WorkOrderDetailPanel : RecordDetailForm4.FormAccessor
+public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
 {
 	public WorkOrderDetailPanel()
 	{

@@ -55,7 +55,7 @@ namespace Achieve.Tests
             IssueRecord otherIssue = new IssueRecord(model.GetDatabase());
             otherIssue.ProjectId = other.ProjectId;
             otherIssue.Summary = "Not this one";
-            using (RecordDetailForm4 form = new RecordDetailForm4(model, project.ProjectId, false))
+            using (ProjectRecordForm form = new ProjectRecordForm(model, project.ProjectId, false))
             {
                 form.Show();
                 ProjectItemsPage page = Field<ProjectItemsPage>(form, "__fprojectItems");

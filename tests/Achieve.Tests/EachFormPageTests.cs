@@ -277,7 +277,7 @@ namespace Achieve.Tests
             {
                 Form form = OpenFrom(main, Commands.ViewGotoContacts, doc.Contact);
                 AssertPagesShow(form, new[] { "Contacts.", "Ross" }, "ContactDetailForm2", "ContactRecordsForm", "ContactDetailForm", "ContactGridForm", "ContactGridForm2");
-                Assert.Equal("RecordViewDialog,RecordMainForm2", string.Join(",", OpenRows(form)));
+                Assert.Equal("RecordViewDialog,ContactHistoryEntryForm", string.Join(",", OpenRows(form)));
                 form.Close();
             }
             finally

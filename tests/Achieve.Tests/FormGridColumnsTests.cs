@@ -60,7 +60,7 @@ namespace Achieve.Tests
             landlord.ProjectId = project.ProjectId;
             landlord.Title = "Landlord";
             landlord.Stake = "The garden";
-            using (RecordDetailForm4 form = new RecordDetailForm4(model, project.ProjectId, false))
+            using (ProjectRecordForm form = new ProjectRecordForm(model, project.ProjectId, false))
             {
                 form.Show();
                 Application.DoEvents();

@@ -25,7 +25,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
-                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                ProjectRecordForm form = (ProjectRecordForm)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(ProjectRecordForm), false);
                 TextBox name = Field<TextBox>(Field<ProjectGeneralPage>(form, "__fclassDisplay"), "nameBox");
                 Activate(form);
                 name.Focus();
@@ -52,7 +52,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
-                RecordDetailForm3 form = (RecordDetailForm3)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(RecordDetailForm3), false);
+                TaskRecordForm form = (TaskRecordForm)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(TaskRecordForm), false);
                 Field<TextBox>(Field<TaskEditForm2>(form, "taskBasicsTemplate"), "txtName").Text = "Call the plumber";
 
                 AnswerNextMessage(DialogResult.Cancel);

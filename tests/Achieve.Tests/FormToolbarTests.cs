@@ -22,7 +22,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
-                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                ProjectRecordForm form = (ProjectRecordForm)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(ProjectRecordForm), false);
                 ToolStripItem tool = FindTool(form, Dalriza.Achieve.Commands.PISwitchToGoalForm.ToString());
                 Assert.NotNull(tool);
                 tool.PerformClick();
@@ -43,7 +43,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = new AchieveMainForm(model))
             {
                 main.Show();
-                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                ProjectRecordForm form = (ProjectRecordForm)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(ProjectRecordForm), false);
                 Activate(form);
                 Assert.Same(form, Form.ActiveForm);
                 MainWindowDriver.SendShortcut("^w");
@@ -80,7 +80,7 @@ namespace Achieve.Tests
                 Assert.NotNull(item);
                 item.PerformClick();
 
-                RecordDetailForm4 form = Assert.IsType<RecordDetailForm4>(model.GetInformationForm(20, project.ProjectId));
+                ProjectRecordForm form = Assert.IsType<ProjectRecordForm>(model.GetInformationForm(20, project.ProjectId));
                 form.Close();
             }
         }

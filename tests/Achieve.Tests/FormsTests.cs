@@ -24,7 +24,7 @@ namespace Achieve.Tests
             {
                 main.Show();
                 ViewContainerForm projects = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Projects);
-                RecordDetailForm4 form = (RecordDetailForm4)projects.ChildView.OpenRecordForm(project, false);
+                ProjectRecordForm form = (ProjectRecordForm)projects.ChildView.OpenRecordForm(project, false);
                 TextBox name = Field<TextBox>(Field<ProjectGeneralPage>(form, "__fclassDisplay"), "nameBox");
                 Assert.Equal("Kitchen", name.Text);
                 Assert.StartsWith("Kitchen", form.Text);
@@ -46,7 +46,7 @@ namespace Achieve.Tests
             {
                 main.Show();
                 ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
-                RecordDetailForm3 form = (RecordDetailForm3)tasks.ChildView.OpenRecordForm(task, false);
+                TaskRecordForm form = (TaskRecordForm)tasks.ChildView.OpenRecordForm(task, false);
                 TextBox name = Field<TextBox>(Field<TaskEditForm2>(form, "taskBasicsTemplate"), "txtName");
                 Assert.Equal("Call the builder", name.Text);
                 name.Text = "Call the plumber";
@@ -218,7 +218,7 @@ namespace Achieve.Tests
                 Assert.Same(project, ((PatternMatchInfo)matches.Items[0].Tag).Context);
                 matches.Items[0].Selected = true;
                 find.GetType().GetMethod("cmdOpen_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(find, new object[] { find, EventArgs.Empty });
-                RecordDetailForm4 opened = (RecordDetailForm4)model.GetInformationForm(20, project.ProjectId);
+                ProjectRecordForm opened = (ProjectRecordForm)model.GetInformationForm(20, project.ProjectId);
                 Assert.Equal(project.ProjectId, opened.RecordId);
                 opened.Close();
                 find.Close();
@@ -231,7 +231,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Run a marathon";
-            RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+            ProjectRecordForm form = (ProjectRecordForm)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(ProjectRecordForm), false);
             Field<TextBox>(Field<ProjectGeneralPage>(form, "__fclassDisplay"), "nameBox").Text = "Run two marathons";
             Assert.True(form.RouteCommand(new CommandInfo("PISwitchToGoalForm", (long)Dalriza.Achieve.Commands.PISwitchToGoalForm), CommandHandleCode.Execute, null));
             Assert.True(form.IsDisposed);

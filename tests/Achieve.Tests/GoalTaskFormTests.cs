@@ -39,7 +39,7 @@ namespace Achieve.Tests
         {
             using (AchieveMainForm main = Show(model))
             {
-                RecordDetailForm3 form = (RecordDetailForm3)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(RecordDetailForm3), false);
+                TaskRecordForm form = (TaskRecordForm)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(TaskRecordForm), false);
                 ToolStripItem tool = FindTool(form, Commands.ActionsSetRecurrence.ToString());
                 Assert.NotNull(tool);
                 AnswerWeekly(() => tool.PerformClick());
@@ -57,7 +57,7 @@ namespace Achieve.Tests
             project.PlannedStartDate = Start;
             using (AchieveMainForm main = Show(model))
             {
-                RecordDetailForm4 form = (RecordDetailForm4)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(RecordDetailForm4), false);
+                ProjectRecordForm form = (ProjectRecordForm)ViewFactory.OpenInformationForm(model, 20, project.ProjectId, typeof(ProjectRecordForm), false);
                 AnswerWeekly(() => FindTool(form, Commands.ActionsSetRecurrence.ToString()).PerformClick());
                 Assert.True(form.Save());
                 form.Close();
@@ -111,7 +111,7 @@ namespace Achieve.Tests
 
                 Assert.True(form.IsDisposed);
                 Assert.Equal(Dalriza.Achieve.PTA.ProjectGoalType.Project, dream.ProjectType);
-                RecordDetailForm4 project = Assert.IsType<RecordDetailForm4>(model.GetInformationForm(20, dream.ProjectId));
+                ProjectRecordForm project = Assert.IsType<ProjectRecordForm>(model.GetInformationForm(20, dream.ProjectId));
                 Assert.Equal("Sail round Skye", project.DocumentCaption);
                 project.Close();
             }

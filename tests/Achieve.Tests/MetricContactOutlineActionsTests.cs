@@ -302,7 +302,7 @@ namespace Achieve.Tests
                 Assert.IsType<ScheduleView>(main.ActiveMdiChild);
                 window = OpenOutline(main, shed.ProjectId);
                 Assert.True(RunOutline(window, Commands.OutlineActionsViewAttachments));
-                Assert.NotNull(OpenForm<RecordDetailForm4>());
+                Assert.NotNull(OpenForm<ProjectRecordForm>());
                 CloseOwnedForms();
 
                 window = OpenOutline(main, wood.TaskId);
@@ -330,7 +330,7 @@ namespace Achieve.Tests
                 MainWindow window = OpenOutline(main, area.ResultAreaId);
                 Assert.IsType<RecordDetailForm>(window.View.OpenRecordForm((DataRecord)window.View.GetSelectedRecords()[0], false));
                 Select(window.View, shed.ProjectId);
-                Assert.IsType<RecordDetailForm4>(window.View.OpenRecordForm((DataRecord)window.View.GetSelectedRecords()[0], false));
+                Assert.IsType<ProjectRecordForm>(window.View.OpenRecordForm((DataRecord)window.View.GetSelectedRecords()[0], false));
                 CloseOwnedForms();
             }
         }

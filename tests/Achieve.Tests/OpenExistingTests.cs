@@ -71,8 +71,8 @@ namespace Achieve.Tests
             try
             {
                 Assert.IsType<GoalMainForm>(OpenRow(main, Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals), model, 80, goal.ProjectId));
-                Assert.IsType<RecordDetailForm4>(OpenRow(main, Open(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects), model, 20, project.ProjectId));
-                Assert.IsType<RecordDetailForm3>(OpenRow(main, Open(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks), model, 120, task.TaskId));
+                Assert.IsType<ProjectRecordForm>(OpenRow(main, Open(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects), model, 20, project.ProjectId));
+                Assert.IsType<TaskRecordForm>(OpenRow(main, Open(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks), model, 120, task.TaskId));
             }
             finally
             {

@@ -120,9 +120,9 @@ namespace Achieve.Tests
                 Assert.True(wood.IsRecurring);
 
                 ClickMenu(list, Commands.ActionsDefer.ToString());
-                RecordDetailForm3 form = null;
+                TaskRecordForm form = null;
                 foreach (Form open in Application.OpenForms)
-                    form = open as RecordDetailForm3 ?? form;
+                    form = open as TaskRecordForm ?? form;
                 Assert.NotNull(form);
                 Assert.Equal(wood.TaskId, form.RecordId);
                 form.Dispose();

@@ -22,12 +22,12 @@ namespace Achieve.Tests
             using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
-                RecordDetailForm4 form = (RecordDetailForm4)list.OpenRecordForm(shed, false);
+                ProjectRecordForm form = (ProjectRecordForm)list.OpenRecordForm(shed, false);
                 Field<TextBox>(Find<ProjectGeneralPage>(form), "descriptionBox").Text = "Timber, 2 x 3 m";
                 ClickMenu(form, "IFCommitAndClose");
                 Assert.Equal("Timber, 2 x 3 m", shed.Description);
 
-                form = (RecordDetailForm4)list.OpenRecordForm(shed, false);
+                form = (ProjectRecordForm)list.OpenRecordForm(shed, false);
                 Assert.Equal("Timber, 2 x 3 m", Field<MultilineTextEditor>(Find<WorkOrderDetailPanel>(form), "m_DescriptionEditor").Text);
                 form.Close();
             }
@@ -48,13 +48,13 @@ namespace Achieve.Tests
             using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase list = OpenOn(main, Commands.ViewGotoTasks, DocumentViewContainerId.Tasks, wood.TaskId);
-                RecordDetailForm3 form = (RecordDetailForm3)list.OpenRecordForm(wood, false);
+                TaskRecordForm form = (TaskRecordForm)list.OpenRecordForm(wood, false);
                 RecordGrid grid = Field<RecordGrid>(Find<ContactsPage>(form), "contactsGrid");
                 TaskContact added = (TaskContact)((DataViewRecordList)grid.DataSource).AddNewRecord(true);
                 added.ContactId = miller.ContactId;
                 ClickMenu(form, "IFCommitAndClose");
 
-                form = (RecordDetailForm3)list.OpenRecordForm(wood, false);
+                form = (TaskRecordForm)list.OpenRecordForm(wood, false);
                 grid = Field<RecordGrid>(Find<ContactsPage>(form), "contactsGrid");
                 Assert.Equal(1, grid.Rows.Count);
                 TaskContact shown = (TaskContact)grid.GetRecord(grid.Rows[0]);

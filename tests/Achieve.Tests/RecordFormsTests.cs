@@ -45,7 +45,7 @@ namespace Achieve.Tests
             DocumentModel model = new DocumentModel();
             Resource resource = new Resource(model.GetDatabase());
             resource.ResourceName = "Anna";
-            using (RecordDetailForm2 form = new RecordDetailForm2(model, resource.ResourceId, false))
+            using (ResourceRecordForm form = new ResourceRecordForm(model, resource.ResourceId, false))
             {
                 form.Show();
                 ResourceEditForm page = Field<ResourceEditForm>(form, "recordForm");

@@ -20,7 +20,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = Show(model))
             {
                 ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
-                RecordDetailForm3 form = (RecordDetailForm3)tasks.ChildView.OpenRecordForm(task, false);
+                TaskRecordForm form = (TaskRecordForm)tasks.ChildView.OpenRecordForm(task, false);
                 TaskEditForm2 basics = Field<TaskEditForm2>(form, "taskBasicsTemplate");
                 DateTime due = DateTime.Now.AddMinutes(-5);
                 Field<CheckBox>(basics, "chkSetReminder").Checked = true;

@@ -122,7 +122,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase view = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
-                RecordDetailForm4 form = (RecordDetailForm4)view.OpenRecordForm(shed, false);
+                ProjectRecordForm form = (ProjectRecordForm)view.OpenRecordForm(shed, false);
                 Activate(form);
                 ClickMenu(form, Commands.ProjectActionsViewEmail.ToString());
                 form.Dispose();

@@ -52,7 +52,7 @@ namespace Achieve.Tests
                 Assert.NotNull(group);
                 Assert.Equal(group.TaskId, nails.ParentTaskId);
                 Assert.Equal(wood.ProjectId, group.ProjectId);
-                RecordDetailForm3 form = Opened<RecordDetailForm3>();
+                TaskRecordForm form = Opened<TaskRecordForm>();
                 Assert.NotNull(form);
                 Assert.Equal(group.TaskId, form.RecordId);
                 form.Dispose();

@@ -16,9 +16,9 @@ namespace Achieve.Tests
     public class TeamTabTests
     {
         /// <summary>The project's form, opened from the project list, on its Team page; the page's grid.</summary>
-        private static RecordGrid OpenTeam(ChildViewBase list, ProjectEntity project, out RecordDetailForm4 form)
+        private static RecordGrid OpenTeam(ChildViewBase list, ProjectEntity project, out ProjectRecordForm form)
         {
-            form = (RecordDetailForm4)list.OpenRecordForm(project, false);
+            form = (ProjectRecordForm)list.OpenRecordForm(project, false);
             Application.DoEvents();
             ActiproSoftware.UIStudio.TabStrip.TabStrip strip = Find<ActiproSoftware.UIStudio.TabStrip.TabStrip>(form);
             for (int i = 0; i < strip.Pages.Count; i++)
@@ -39,7 +39,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = Show(model))
             {
                 ChildViewBase list = OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, shed.ProjectId);
-                RecordDetailForm4 form;
+                ProjectRecordForm form;
                 RecordGrid grid = OpenTeam(list, shed, out form);
                 Activate(form);
                 grid.Focus();

@@ -101,12 +101,12 @@ namespace Achieve.Tests
                 OpenOn(main, Commands.ViewGotoProjects, DocumentViewContainerId.Projects, project.ProjectId);
                 Run(main, Commands.ViewGotoHomeOverview);
                 Assert.IsType<ModelEditorView>(main.ActiveMdiChild);
-                RecordDetailForm4 before = Opened<RecordDetailForm4>();
+                ProjectRecordForm before = Opened<ProjectRecordForm>();
                 ToolStripItem open = FindItem(main, Commands.FileOpenSelectedItems.ToString());
                 if (open.Enabled)
                     open.PerformClick();
                 Application.DoEvents();
-                Assert.Same(before, Opened<RecordDetailForm4>());
+                Assert.Same(before, Opened<ProjectRecordForm>());
             }
         }
     }

@@ -66,7 +66,7 @@ namespace Achieve.Tests
                 Application.DoEvents();
                 WhenShown(f => f is SpecialDatesForm, f => Field<Button>(f, "okButton").PerformClick());
                 Field<Button>(Field<ResourceEditForm>(form, "recordForm"), "ActionButton").PerformClick();
-                Assert.True(((RecordDetailForm2)form).Save());
+                Assert.True(((ResourceRecordForm)form).Save());
                 form.Close();
                 WhenShown(f => f is SpecialDatesForm, f =>
                 {

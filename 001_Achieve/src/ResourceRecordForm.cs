@@ -15,7 +15,7 @@ using ActiproSoftware.UIStudio.TabStrip;
 /// <summary>
 /// Record detail edit form
 /// </summary>
-public class RecordDetailForm2 : DocumentInformationForm
+public class ResourceRecordForm : DocumentInformationForm
 {
 	protected override bool RouteFormCommand( CommandInfo aTargetForm, CommandHandleCode aCommandHandleCode, object aTarget )
 	{
@@ -33,7 +33,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	/// Default public constructor
 	/// </summary>
 	/// <param name="noReadLock">True to not user read lock</param>
-	public RecordDetailForm2( DocumentModel aHost, object aJournalId, bool noReadLock ) : base ( aHost, (bool)noReadLock )
+	public ResourceRecordForm( DocumentModel aHost, object aJournalId, bool noReadLock ) : base ( aHost, (bool)noReadLock )
 	{
 		//
 		// VS .NET Designer
@@ -56,11 +56,11 @@ public class RecordDetailForm2 : DocumentInformationForm
 		CommonInitialization();
 	}
 
-	static RecordDetailForm2()
+	static ResourceRecordForm()
 	{
 		// One router serves every instance of this form type, so it is built once in the static
 		// constructor.
-		CommandRouter2 = new AttributeCommandRouter ( typeof(RecordDetailForm2), null, null );
+		CommandRouter2 = new AttributeCommandRouter ( typeof(ResourceRecordForm), null, null );
 	}
 	#endregion // Construction and Initialization
 
@@ -86,7 +86,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 	/// </summary>
 	private static string LocalizedText( string key )
 	{
-		string text = new System.Resources.ResourceManager( "Strings", typeof( RecordDetailForm2 ).Assembly ).GetString( key );
+		string text = new System.Resources.ResourceManager( "Strings", typeof( ResourceRecordForm ).Assembly ).GetString( key );
 		return text != null ? text : key;
 	}
 
@@ -357,7 +357,7 @@ public class RecordDetailForm2 : DocumentInformationForm
 		/// <summary>
 		/// Returns the owner form reference
 		/// </summary>
-		protected RecordDetailForm2 DetailSyncEnabled { get { return (RecordDetailForm2)InformationForm; } }
+		protected ResourceRecordForm DetailSyncEnabled { get { return (ResourceRecordForm)InformationForm; } }
 
 		/// <summary>
 		/// Returns the owner form's record

@@ -12,7 +12,7 @@ using Dalriza.Record;
 using Dalriza.Achieve.Model;
 using Dalriza.Achieve.PTA;
 
-public class RecordDetailForm3 : DocumentInformationForm
+public class TaskRecordForm : DocumentInformationForm
 {
     // ===============================
     #region Required Windows Designer Code and Designer Variables
@@ -57,7 +57,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         ButtonTool commentTool = new ButtonTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒼᓎᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
         ButtonTool helpTool = new ButtonTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒼᓎᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
         Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
-        System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(RecordDetailForm3));
+        System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(TaskRecordForm));
         ButtonTool printTool = new ButtonTool(StringDecoder.Decode("ᒽᓊᓜᓔᒪᓌᓝᓒᓘᓗᓜᒿᓒᓎᓠᒮᓖᓊᓒᓕ"));
         VisualStudio2005ToolWindowTabStripRenderer visualStudio2005ToolWindowTabStripRenderer1 = new VisualStudio2005ToolWindowTabStripRenderer();
         
@@ -343,7 +343,7 @@ public class RecordDetailForm3 : DocumentInformationForm
         this.expenseTabPage.Text = StringDecoder.Decode("ᒭᓎᓝᓊᓒᓕᓜ");
         
         // 
-        // RecordDetailForm3
+        // TaskRecordForm
         // 
         this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
         this.ClientSize = new System.Drawing.Size(888, 650);
@@ -374,13 +374,13 @@ public class RecordDetailForm3 : DocumentInformationForm
     
     // ===============================
     #region Constructor and Destructor
-    static RecordDetailForm3()
+    static TaskRecordForm()
     {
         // Setup inherited shortcut command routes for this class.
-        ms_inheritedFormCommandRoutes = new AttributeCommandRouter(typeof(RecordDetailForm3), null, null);
+        ms_inheritedFormCommandRoutes = new AttributeCommandRouter(typeof(TaskRecordForm), null, null);
     }
     
-    public RecordDetailForm3(DocumentModel dbConnection, object id, bool isNew) : base(dbConnection, isNew)
+    public TaskRecordForm(DocumentModel dbConnection, object id, bool isNew) : base(dbConnection, isNew)
     {
         InitializeComponent();
         
@@ -564,12 +564,12 @@ public class RecordDetailForm3 : DocumentInformationForm
     public class OwnerFormAccessor : DetailRecordController
     {
         /// <summary>
-        /// Casts the owning form to RecordDetailForm3; throws if the controller is hosted by
+        /// Casts the owning form to TaskRecordForm; throws if the controller is hosted by
         /// another form type.
         /// </summary>
-        protected RecordDetailForm3 DetailSyncEnabled()
+        protected TaskRecordForm DetailSyncEnabled()
         {
-            return (RecordDetailForm3)base.InformationForm;
+            return (TaskRecordForm)base.InformationForm;
         }
         protected TaskRecord TypedInformationForm()
         {

@@ -1,4 +1,4 @@
-public partial class RecordDetailForm4 {
+public partial class ProjectRecordForm {
 	private System.ComponentModel.IContainer components;
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager __ftoolbarsManager;
 	private System.Windows.Forms.Panel __ftabPanel;
@@ -46,7 +46,7 @@ public partial class RecordDetailForm4 {
 		Infragistics.Win.UltraWinToolbars.ButtonTool __rootButton1 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᓛᓘᓓᓎᓌᓝᒪᓌᓝᓒᓘᓗᓜᒿᓒᓎᓠᒮᓖᓊᓒᓕ"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool __rootButton2 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒼᓎᓝᒻᓎᓌᓞᓛᓛᓎᓗᓌᓎ"));
 		Infragistics.Win.Appearance appearance7 = new Infragistics.Win.Appearance();
-		System.Resources.ResourceManager __resources = new System.Resources.ResourceManager(typeof(RecordDetailForm4));
+		System.Resources.ResourceManager __resources = new System.Resources.ResourceManager(typeof(ProjectRecordForm));
 		Infragistics.Win.UltraWinToolbars.ButtonTool __rootButton3 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecoder.Decode("ᒹᒲᒼᓠᓒᓝᓌᓑᒽᓘᒰᓘᓊᓕᒯᓘᓛᓖ"));
 		Infragistics.Win.Appearance appearance8 = new Infragistics.Win.Appearance();
 		ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer __vStudioRenderer = new ActiproSoftware.UIStudio.TabStrip.VisualStudio2005ToolWindowTabStripRenderer();

@@ -1,7 +1,7 @@
 /// <summary>
 /// The controls and the command table of the contact history entry window (its designer fields).
 /// </summary>
-public partial class RecordMainForm2
+public partial class ContactHistoryEntryForm
 {
     private static AttributeCommandRouter commandHost;
 

@@ -1,6 +1,6 @@
 using System;
 
-public partial class RecordMainForm2 : DocumentInformationForm {
+public partial class ContactHistoryEntryForm : DocumentInformationForm {
     /// <summary>
     /// commandHost gets the first chance at each command; the base form sees it only when
     /// commandHost reports it unhandled.
@@ -13,7 +13,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         return handled;
     }
 
-    public RecordMainForm2(DocumentInformationForm parentForm, DocumentModel document, ProjectDataSet dataSet, System.Object recordId, bool isNew) : base(parentForm, document, dataSet, isNew) {
+    public ContactHistoryEntryForm(DocumentInformationForm parentForm, DocumentModel document, ProjectDataSet dataSet, System.Object recordId, bool isNew) : base(parentForm, document, dataSet, isNew) {
         InitializeComponent();
         // The main record table must be registered before CommonInitialization so the form's setup
         // finds the record identified by recordId.
@@ -217,7 +217,7 @@ public partial class RecordMainForm2 : DocumentInformationForm {
         this._EditTabPage.TabIndex = 0;
         this._EditTabPage.Text = StringDecoder.Decode("ᒰᓎᓗᓎᓛᓊᓕ");
         // 
-        // RecordMainForm2
+        // ContactHistoryEntryForm
         // 
         this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
         this.ClientSize = new System.Drawing.Size(624, 395);
@@ -240,13 +240,13 @@ public partial class RecordMainForm2 : DocumentInformationForm {
     /// <summary>
     /// One AttributeCommandRouter is shared by every instance of this form.
     /// </summary>
-    static RecordMainForm2() {
-        commandHost = new AttributeCommandRouter(typeof(RecordMainForm2), null, null);
+    static ContactHistoryEntryForm() {
+        commandHost = new AttributeCommandRouter(typeof(ContactHistoryEntryForm), null, null);
     }
 
     public class ChildFormContext : DetailRecordController {
-        protected RecordMainForm2 DetailSyncEnabled() {
-            return (RecordMainForm2)InformationForm;
+        protected ContactHistoryEntryForm DetailSyncEnabled() {
+            return (ContactHistoryEntryForm)InformationForm;
         }
 
         protected ContactHistoryEntry TypedInformationForm() {

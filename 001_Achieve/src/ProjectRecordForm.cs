@@ -3,7 +3,7 @@ using Dalriza.Command;
 using Dalriza.Record;
 using Dalriza.Achieve.Model;
 
-public partial class RecordDetailForm4 : DocumentInformationForm {
+public partial class ProjectRecordForm : DocumentInformationForm {
 	private static AttributeCommandRouter commandHandler;
 	// Set from the project record when the form opens; views are then told of a database-level change.
 	private bool viewsReadOnly;
@@ -46,8 +46,8 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 	}
 
 	public class FormAccessor : DetailRecordController {
-		protected RecordDetailForm4 DetailSyncEnabled {
-			get { return (RecordDetailForm4)base.InformationForm; }
+		protected ProjectRecordForm DetailSyncEnabled {
+			get { return (ProjectRecordForm)base.InformationForm; }
 		}
 		protected ProjectEntity TypedInformationForm {
 			get { return (ProjectEntity)this.DetailSyncEnabled.Record; }
@@ -59,8 +59,8 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 	/// <summary>
 	/// One handler is shared by every instance of this form.
 	/// </summary>
-	static RecordDetailForm4() {
-		commandHandler = new AttributeCommandRouter(typeof(RecordDetailForm4), null, null);
+	static ProjectRecordForm() {
+		commandHandler = new AttributeCommandRouter(typeof(ProjectRecordForm), null, null);
 	}
 
 	protected override bool RouteFormCommand(CommandInfo source, CommandHandleCode command, object p) {
@@ -76,7 +76,7 @@ public partial class RecordDetailForm4 : DocumentInformationForm {
 		return 2000L;
 	}
 
-	public RecordDetailForm4(DocumentModel db, object pk, bool isReadOnly) : base(db, isReadOnly) {
+	public ProjectRecordForm(DocumentModel db, object pk, bool isReadOnly) : base(db, isReadOnly) {
 		InitializeComponent();
 
 		db.Initialize();
