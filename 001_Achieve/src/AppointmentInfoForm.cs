@@ -2,7 +2,7 @@ using System;
 using Dalriza.Record;
 
 /// <summary>
-/// The information form of a metric (form id 250): the metric's general page (TaskEditForm3) on a
+/// The information form of a metric (form id 250): the metric's general page (MetricGeneralPage) on a
 /// tab strip, under the form's menus and over its status bar. The metrics view and a goal's metrics
 /// page open it.
 /// </summary>
@@ -19,7 +19,7 @@ public class AppointmentInfoForm : DocumentInformationForm
 	private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea bottomDockArea;
 	private ActiproSoftware.UIStudio.TabStrip.TabStrip tabStrip;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage generalTabPage;
-	private TaskEditForm3 generalPage;
+	private MetricGeneralPage generalPage;
 
 	/// <summary>
 	/// The pages of this form: the metric is their record.
@@ -122,7 +122,7 @@ public class AppointmentInfoForm : DocumentInformationForm
 		this.bottomDockArea = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
 		this.tabStrip = new ActiproSoftware.UIStudio.TabStrip.TabStrip();
 		this.generalTabPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
-		this.generalPage = new TaskEditForm3();
+		this.generalPage = new MetricGeneralPage();
 		((System.ComponentModel.ISupportInitialize)(this.toolbarsManager)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.tabStrip)).BeginInit();
 		this.tabStrip.SuspendLayout();

@@ -23,8 +23,8 @@ public class ContactForm : DocumentInformationForm
     private UltraStatusBar m_statusBar;
     private UltraToolbarsManager m_toolbarsManager;
     private Panel m_contentPanel;
-    private ContactDetailForm2 m_mainPage;
-    private ContactGridForm2 m_secondGridPage;
+    private ContactMainPage m_mainPage;
+    private ContactHistoryPage m_secondGridPage;
     private ContactGridForm m_gridPage;
     private ContactDetailForm m_detailPage;
     private ContactRecordsForm m_recordsPage;
@@ -196,8 +196,8 @@ public class ContactForm : DocumentInformationForm
         // Created with the container so it is disposed together with the form.
         this.m_toolbarsManager = new UltraToolbarsManager(this.ContainerComponent);
         this.m_contentPanel = new Panel();
-        this.m_mainPage = new ContactDetailForm2();
-        this.m_secondGridPage = new ContactGridForm2();
+        this.m_mainPage = new ContactMainPage();
+        this.m_secondGridPage = new ContactHistoryPage();
         this.m_gridPage = new ContactGridForm();
         this.m_detailPage = new ContactDetailForm();
         this.m_recordsPage = new ContactRecordsForm();

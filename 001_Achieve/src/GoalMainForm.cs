@@ -187,7 +187,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         this.ultraToolbarsManager1 = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
         this.clientPanel = new System.Windows.Forms.Panel();
         this.projectDetailsForm1 = new ProjectDetailsForm();
-        this.projectGridView1 = new ProjectGridView2();
+        this.projectGridView1 = new GoalMetricsPage();
         this.projectDetailForm1 = new ProjectDetailForm();
         this.goalReviewForm1 = new GoalReviewForm();
         this.projectGoalsForm1 = new ProjectGoalsForm();
@@ -645,7 +645,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ultraToolbarsManager1;
     private System.Windows.Forms.Panel clientPanel;
     private ProjectDetailsForm projectDetailsForm1;
-    private ProjectGridView2 projectGridView1;
+    private GoalMetricsPage projectGridView1;
     private ProjectDetailForm projectDetailForm1;
     private GoalReviewForm goalReviewForm1;
     private ProjectGoalsForm projectGoalsForm1;

@@ -8,7 +8,7 @@ public partial class ProjectRecordForm {
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fstakeholderPage;
 	private StakeholderGridForm __fstakeholderGrid;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fprojectDetailPage;
-	private ProjectDetailForm2 __fprojectDetail;
+	private ProjectObjectivesPage __fprojectDetail;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fvisionPage;
 	private ProjectVisionPage __fvisionEditor;
 	private ActiproSoftware.UIStudio.TabStrip.TabStripPage __fobjectiveListPage;
@@ -58,7 +58,7 @@ public partial class ProjectRecordForm {
 		this.__fstakeholderPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this.__fstakeholderGrid = new StakeholderGridForm();
 		this.__fprojectDetailPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
-		this.__fprojectDetail = new ProjectDetailForm2();
+		this.__fprojectDetail = new ProjectObjectivesPage();
 		this.__fvisionPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this.__fvisionEditor = new ProjectVisionPage();
 		this.__fobjectiveListPage = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();

@@ -11,7 +11,7 @@ public partial class ResultAreaForm
 	private CandidateWishList candidatePage;
 	private PriorityWishList priorityPage;
 	private AlternateWishesPage alternatePage;
-	private ResultAreaDetailForm2 detailPage2;
+	private ResultAreaSummaryPage detailPage2;
 
 	/// <summary>
 	/// Opens the wish-brainstorming wizard on a document; it works on a copy of the result areas and their wishes.
@@ -62,7 +62,7 @@ public partial class ResultAreaForm
 		ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage5 = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
 		this.alternatePage = new AlternateWishesPage();
 		ActiproSoftware.UIStudio.TabStrip.TabStripPage tabPage6 = new ActiproSoftware.UIStudio.TabStrip.TabStripPage();
-		this.detailPage2 = new ResultAreaDetailForm2();
+		this.detailPage2 = new ResultAreaSummaryPage();
 		((System.ComponentModel.ISupportInitialize)(this._toolbarsManager)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this._tabStrip)).BeginInit();
 		this._tabStrip.SuspendLayout();

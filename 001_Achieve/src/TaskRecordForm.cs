@@ -22,7 +22,7 @@ public class TaskRecordForm : DocumentInformationForm
     // Designer Controls.
     private UltraToolbarsManager m_appToolbarManager;
     private System.Windows.Forms.Panel workAreaPanel;
-    private TaskEditForm2 taskBasicsTemplate;
+    private TaskGeneralPage taskBasicsTemplate;
     private ContactsPage contactsTemplate;
     private TaskSchedulePage scheduleTemplate;
     private ExpenseEditForm expenseTemplate;
@@ -63,7 +63,7 @@ public class TaskRecordForm : DocumentInformationForm
         
         this.m_appToolbarManager = new UltraToolbarsManager(this.components);
         this.workAreaPanel = new System.Windows.Forms.Panel();
-        this.taskBasicsTemplate = new TaskEditForm2();
+        this.taskBasicsTemplate = new TaskGeneralPage();
         this.contactsTemplate = new ContactsPage();
         this.scheduleTemplate = new TaskSchedulePage();
         this.expenseTemplate = new ExpenseEditForm();

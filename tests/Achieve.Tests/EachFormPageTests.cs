@@ -218,7 +218,7 @@ namespace Achieve.Tests
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoProjects, doc.Project);
-                AssertPagesShow(form, new[] { "Projects.", "Kitchen" }, "ProjectGeneralPage", "ProjectDetailForm2", "ProjectVisionPage", "StakeholderGridForm",
+                AssertPagesShow(form, new[] { "Projects.", "Kitchen" }, "ProjectGeneralPage", "ProjectObjectivesPage", "ProjectVisionPage", "StakeholderGridForm",
                     "ObjectiveListControl", "ProjectStrategyPage", "SharesTabControl", "ProjectItemsPage", "WorkOrderDetailPanel");
                 Assert.Equal("ScopeDetailsForm,StakeholderDialog,RiskDetailsForm,RecordMainForm,ItemPropertiesDialog,ItemEditorForm", string.Join(",", OpenRows(form, "attachmentsGrid")));
                 form.Close();
@@ -238,7 +238,7 @@ namespace Achieve.Tests
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoTasks, doc.Task);
-                AssertPagesShow(form, new[] { "Tasks.", "Buy wood" }, "TaskEditForm2", "TaskSchedulePage");
+                AssertPagesShow(form, new[] { "Tasks.", "Buy wood" }, "TaskGeneralPage", "TaskSchedulePage");
                 Assert.Equal("ResourceSelectionDialog", string.Join(",", OpenRows(form, "attachmentsGrid")));
                 form.Close();
             }
@@ -276,7 +276,7 @@ namespace Achieve.Tests
             try
             {
                 Form form = OpenFrom(main, Commands.ViewGotoContacts, doc.Contact);
-                AssertPagesShow(form, new[] { "Contacts.", "Ross" }, "ContactDetailForm2", "ContactRecordsForm", "ContactDetailForm", "ContactGridForm", "ContactGridForm2");
+                AssertPagesShow(form, new[] { "Contacts.", "Ross" }, "ContactMainPage", "ContactRecordsForm", "ContactDetailForm", "ContactGridForm", "ContactHistoryPage");
                 Assert.Equal("RecordViewDialog,ContactHistoryEntryForm", string.Join(",", OpenRows(form)));
                 form.Close();
             }
@@ -305,7 +305,7 @@ namespace Achieve.Tests
                 AssertPagesShow(OpenFrom(main, Commands.ViewGotoWishList, doc.Wish), new[] { "Run" }, "MotivationDetailPanel");
                 AssertPagesShow(OpenFrom(main, Commands.ViewGotoNotes, note), new[] { "Ideas" }, "NoteRecordPage");
                 AssertPagesShow(OpenFrom(main, Commands.ViewGotoFileOrganizer, item), new[] { "Tax papers" }, "FileItemPage");
-                AssertPagesShow(OpenFrom(main, Commands.ViewGotoMetrics, metric), new[] { "Weight" }, "TaskEditForm3");
+                AssertPagesShow(OpenFrom(main, Commands.ViewGotoMetrics, metric), new[] { "Weight" }, "MetricGeneralPage");
             }
             finally
             {
@@ -330,7 +330,7 @@ namespace Achieve.Tests
             using (Form form = new ResultAreaForm(model))
             {
                 form.Show();
-                AssertPagesShow(form, new[] { "Health" }, "ResultAreaDetailForm", "WishCollectionView", "CandidateWishList", "PriorityWishList", "AlternateWishesPage", "ResultAreaDetailForm2");
+                AssertPagesShow(form, new[] { "Health" }, "ResultAreaDetailForm", "WishCollectionView", "CandidateWishList", "PriorityWishList", "AlternateWishesPage", "ResultAreaSummaryPage");
             }
             using (Form form = new WizardMainForm(model, null))
             {

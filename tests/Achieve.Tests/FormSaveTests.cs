@@ -53,7 +53,7 @@ namespace Achieve.Tests
             {
                 main.Show();
                 TaskRecordForm form = (TaskRecordForm)ViewFactory.OpenInformationForm(model, 120, task.TaskId, typeof(TaskRecordForm), false);
-                Field<TextBox>(Field<TaskEditForm2>(form, "taskBasicsTemplate"), "txtName").Text = "Call the plumber";
+                Field<TextBox>(Field<TaskGeneralPage>(form, "taskBasicsTemplate"), "txtName").Text = "Call the plumber";
 
                 AnswerNextMessage(DialogResult.Cancel);
                 Assert.True(form.RouteCommand(Command(StandardCommands.IFClose), CommandHandleCode.Execute, null));

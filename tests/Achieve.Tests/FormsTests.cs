@@ -47,7 +47,7 @@ namespace Achieve.Tests
                 main.Show();
                 ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
                 TaskRecordForm form = (TaskRecordForm)tasks.ChildView.OpenRecordForm(task, false);
-                TextBox name = Field<TextBox>(Field<TaskEditForm2>(form, "taskBasicsTemplate"), "txtName");
+                TextBox name = Field<TextBox>(Field<TaskGeneralPage>(form, "taskBasicsTemplate"), "txtName");
                 Assert.Equal("Call the builder", name.Text);
                 name.Text = "Call the plumber";
                 ExpenseEditForm expenses = Field<ExpenseEditForm>(form, "expenseTemplate");

@@ -21,7 +21,7 @@ namespace Achieve.Tests
             {
                 ViewContainerForm tasks = (ViewContainerForm)main.DisplayViewContainer((int)DocumentViewContainerId.Tasks);
                 TaskRecordForm form = (TaskRecordForm)tasks.ChildView.OpenRecordForm(task, false);
-                TaskEditForm2 basics = Field<TaskEditForm2>(form, "taskBasicsTemplate");
+                TaskGeneralPage basics = Field<TaskGeneralPage>(form, "taskBasicsTemplate");
                 DateTime due = DateTime.Now.AddMinutes(-5);
                 Field<CheckBox>(basics, "chkSetReminder").Checked = true;
                 Field<DatePicker>(basics, "dtpReminderDate").SetDate(due, true);

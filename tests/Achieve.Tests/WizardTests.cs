@@ -237,7 +237,7 @@ namespace Achieve.Tests
                 Wizard(wizard, Commands.WizardInformationNextPage);
                 Assert.Equal("WishCollectionView", ActivePage(wizard));
                 AddRow(wizard, Field<RecordGrid>(Page(wizard), "wishesGrid"), "Title", "Run a marathon");
-                Assert.Equal("ResultAreaDetailForm,WishCollectionView,CandidateWishList,PriorityWishList,AlternateWishesPage,ResultAreaDetailForm2,AppointmentWizardStep", "ResultAreaDetailForm," + StepTo(wizard, "AppointmentWizardStep"));
+                Assert.Equal("ResultAreaDetailForm,WishCollectionView,CandidateWishList,PriorityWishList,AlternateWishesPage,ResultAreaSummaryPage,AppointmentWizardStep", "ResultAreaDetailForm," + StepTo(wizard, "AppointmentWizardStep"));
                 Field<Button>(Page(wizard), "cancelButton").PerformClick();
                 Assert.Equal("ResultAreaDetailForm", ActivePage(wizard));
                 Field<AutoCompleteCombo>(Page(wizard), "comboResultArea").SelectMatchingItem(wealth.ResultAreaId, 0);

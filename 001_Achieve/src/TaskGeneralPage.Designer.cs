@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// The designer half of the task information form's general page: name, priority, project, status,
 /// dates, lead time, progress, reminder, notes, keywords and place.
 /// </summary>
-public partial class TaskEditForm2
+public partial class TaskGeneralPage
 {
 	private IContainer components;
 	private TextBox txtName;
@@ -285,7 +285,7 @@ public partial class TaskEditForm2
 		this.ntcNotes.Size = new Size(592, 230);
 		this.ntcNotes.TabIndex = 22;
 		this.Controls.Add(this.ntcNotes);
-		this.Name = "TaskEditForm2";
+		this.Name = "TaskGeneralPage";
 		this.Size = new Size(888, 559);
 		this.ResumeLayout(false);
 	}

@@ -1,8 +1,8 @@
 using Infragistics.Win.UltraWinGrid;
 
-public class ProjectGridView2 : GoalMainForm.GoalInformation
+public class GoalMetricsPage : GoalMainForm.GoalInformation
 {
-	public ProjectGridView2()
+	public GoalMetricsPage()
 	{
 		InitializeComponent();
 	}
@@ -121,7 +121,7 @@ public class ProjectGridView2 : GoalMainForm.GoalInformation
 		this.projectGrid.Text = StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᓜ");
 
 		// 
-		// ProjectGridView2
+		// GoalMetricsPage
 		// 
 		this.Controls.Add(this.projectGrid);
 		this.Name = StringDecoder.Decode("ᒰᒲᒶᓎᓝᓛᓒᓌᓜᒹᓊᓐᓎ");

@@ -19,7 +19,7 @@ using Dalriza.Achieve.PTA;
 	/// This class represents the ui used to display and manage single
 	/// instances of <see cref="TaskRecord">TaskRecord</see> objects.
 	/// </remarks>
-	public partial class TaskEditForm2 : TaskRecordForm.OwnerFormAccessor
+	public partial class TaskGeneralPage : TaskRecordForm.OwnerFormAccessor
 	{
 
 		#region ctor
@@ -27,7 +27,7 @@ using Dalriza.Achieve.PTA;
 		/// <summary>
 		/// Creates the form.
 		/// </summary>
-		public TaskEditForm2()
+		public TaskGeneralPage()
 		{
             InitializeComponent();
 		}

@@ -6,12 +6,12 @@ using Infragistics.Win.UltraWinGrid;
 
 using TXTextControl;
 
-public partial class ContactGridForm2 : ContactForm.ContactFormBase
+public partial class ContactHistoryPage : ContactForm.ContactFormBase
 {
     /// <summary>
     /// Contact form whose grid lists the contact's history entries.
     /// </summary>
-    public ContactGridForm2()
+    public ContactHistoryPage()
     {
         InitializeComponent();
     }
@@ -102,7 +102,7 @@ public partial class ContactGridForm2 : ContactForm.ContactFormBase
         this.m_Roster.TabIndex = 0;
         this.m_Roster.Text = StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢ");
         // 
-        // ContactGridForm2
+        // ContactHistoryPage
         // 
         this.Controls.Add(this.m_Roster);
         ((DetailRecordController)this).DetailSyncEnabled = true;

@@ -5,7 +5,7 @@ using Dalriza.Common.Layout;
 /// The controls of the contact's main page: the name and company boxes in a fixed panel on top,
 /// then the address grid and the e-mail grid, which share the rest of the height.
 /// </summary>
-public partial class ContactDetailForm2
+public partial class ContactMainPage
 {
     private System.ComponentModel.IContainer components;
     private Springer EntryBlock;
@@ -102,7 +102,7 @@ public partial class ContactDetailForm2
         this.Controls.Add(this.HtmlSpringer2);
         this.Controls.Add(this.HtmlSpringer);
         this.Controls.Add(this.HtmlStack);
-        this.Name = "ContactDetailForm2";
+        this.Name = "ContactMainPage";
         this.Size = new System.Drawing.Size(640, 392);
         ((System.ComponentModel.ISupportInitialize)(this.ReceiptGrid)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.MeetingGrid)).EndInit();

@@ -6,7 +6,7 @@ using Infragistics.Win.Misc;
 using Dalriza.Achieve.DGP;
 using Dalriza.Common.Layout;
 
-public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
+public partial class MetricGeneralPage : AppointmentInfoForm.EditFormBase
 {
 	private IContainer components = new Container();
 	private Dalriza.Common.Layout.Springer springer;
@@ -35,7 +35,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 	private TimeOfDayComboBox reminderTimeEditor;
 
 	//************************************************************
-	public TaskEditForm3()
+	public MetricGeneralPage()
 	{
 		this.InitializeComponent();
 
@@ -379,7 +379,7 @@ public partial class TaskEditForm3 : AppointmentInfoForm.EditFormBase
 		StatusBarHelper.SetStatusBarText(this.reminderTimeEditor, StringDecoder.Decode("ᒽᓒᓖᓎᒉᓠᓑᓎᓗᒉᓝᓑᓎᒉᓛᓎᓖᓒᓗᓍᓎᓛᒉᓜᓑᓘᓞᓕᓍᒉᓐᓘᒉᓘᓏᓏ"));
 		this.reminderTimeEditor.TabIndex = 12;
 		// 
-		// TaskEditForm3
+		// MetricGeneralPage
 		// 
 		this.Controls.Add(this.reminderTimeEditor);
 		this.Controls.Add(this.reminderTimeLabel);

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// The controls of the wizard's summary page: the result-area combo and its description on top,
 /// the grid of the area's wishes below.
 /// </summary>
-public partial class ResultAreaDetailForm2
+public partial class ResultAreaSummaryPage
 {
     private System.ComponentModel.IContainer disposableResource;
     private AutoCompleteCombo resultAreaCombo;
@@ -48,7 +48,7 @@ public partial class ResultAreaDetailForm2
         this.Controls.Add(this.descriptionBox);
         this.Controls.Add(this.resultAreaCombo);
         this.Controls.Add(areaLabel);
-        this.Name = "ResultAreaDetailForm2";
+        this.Name = "ResultAreaSummaryPage";
         this.Size = new System.Drawing.Size(496, 392);
         ((System.ComponentModel.ISupportInitialize)(this.recordGrid)).EndInit();
         this.ResumeLayout(false);

@@ -2,10 +2,10 @@ using System;
 using System.Windows.Forms;
 using Dalriza.Common.Layout;
 
-public partial class ContactDetailForm2
+public partial class ContactMainPage
     : ContactForm.ContactFormBase
 {
-    public ContactDetailForm2()
+    public ContactMainPage()
     {
         InitializeComponent();
         EntryBlock = new Springer(components);

@@ -11,9 +11,9 @@ using Infragistics.Win.UltraWinGrid;
 /// Project page with an editable purpose box above a grid of objectives; the layout gives the grid
 /// twice the height share of the top panel.
 /// </summary>
-public class ProjectDetailForm2 : ProjectRecordForm.FormAccessor
+public class ProjectObjectivesPage : ProjectRecordForm.FormAccessor
 {
-	public ProjectDetailForm2()
+	public ProjectObjectivesPage()
 	{
 		InitializeComponent();
 		layoutManager = new Dalriza.Common.Layout.Springer( layoutHost );
@@ -190,7 +190,7 @@ public class ProjectDetailForm2 : ProjectRecordForm.FormAccessor
 		this.itemGrid.TabIndex = 0;
 		this.itemGrid.Text = StringDecoder.Decode("ᒸᓋᓓᓎᓌᓝᓒᓟᓎᓜ");
 		// 
-		// ProjectDetailForm2
+		// ProjectObjectivesPage
 		// 
 		this.Controls.Add(this.topPanel);
 		this.Controls.Add(this.gridPanel);

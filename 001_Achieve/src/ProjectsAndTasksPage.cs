@@ -7,7 +7,7 @@ using Infragistics.Win.UltraWinGrid;
 /// <summary>
 /// Interaction between the user and the projects and their tasks in grid form.
 /// </summary>
-public class ProjectDetailForm3
+public class ProjectsAndTasksPage
 	: WeekPlannerForm.WeekPlannerInfo
 {
 #region Construction
@@ -15,7 +15,7 @@ public class ProjectDetailForm3
 	/// <summary>
 	/// Class constructor.
 	/// </summary>
-	public ProjectDetailForm3()
+	public ProjectsAndTasksPage()
 		// The process of constructing the Control. (InitializeComponent)
 	{
 		// InitializeComponent must run first, because the layout manager below needs the
@@ -308,7 +308,7 @@ public class ProjectDetailForm3
 		_projectsLabel.TabIndex = 0;
 		_projectsLabel.Text = StringDecoder.Decode("ᒏᒹᓛᓘᓓᓎᓌᓝᓜᒣ");
 		//
-		// ProjectDetailForm3
+		// ProjectsAndTasksPage
 		//
 		Controls.Add(_panelContainer);
 		Controls.Add(_descriptionLabel);

@@ -5,19 +5,19 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 
 
-#region ResultAreaDetailForm2 class definition
+#region ResultAreaSummaryPage class definition
 
 /// <summary>
 /// Page listing the records of the selected result area
 /// </summary>
-public partial class ResultAreaDetailForm2 : ResultAreaForm.ResultAreaPage
+public partial class ResultAreaSummaryPage : ResultAreaForm.ResultAreaPage
 {
-    #region ResultAreaDetailForm2 class initialization
+    #region ResultAreaSummaryPage class initialization
 
     /// <summary>
     /// Constructor
     /// </summary>
-    public ResultAreaDetailForm2()
+    public ResultAreaSummaryPage()
     {
         InitializeComponent();
     }
