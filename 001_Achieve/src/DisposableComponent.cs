@@ -1,4 +1,4 @@
-public partial class DisposableComponent : AppointmentForm2.FormAccessor {
+public partial class DisposableComponent : AppointmentWizardForm.FormAccessor {
     public DisposableComponent() {
         DialogHelper.Initialize();
         this.DetailSyncEnabled();

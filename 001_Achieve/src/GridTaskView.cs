@@ -335,7 +335,7 @@ public partial class GridTaskView : ChildViewBase
 	/// </summary>
 	public static ProjectEntity PickProject(DocumentModel model, ProjectEntity current, IWin32Window owner)
 	{
-		using (ItemPickerForm2 picker = new ItemPickerForm2())
+		using (RecordPickerForm picker = new RecordPickerForm())
 		{
 			if (current != null)
 				picker.SelectRecord(current.ProjectId);

@@ -115,7 +115,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
             modelProvider = new ProjectCollection(GetModel().GetDatabase(), null);
         }
 
-        using (ItemPickerForm2 dlg = new ItemPickerForm2())
+        using (RecordPickerForm dlg = new RecordPickerForm())
         {
             // Configure the Dialog
             dlg.SetAllowSubmit(false);

@@ -5,7 +5,7 @@ using Dalriza.Achieve.EFL;
 
 /// <summary>
 /// The to-do filter of the notes view, kept in its layout data as "MyToDoFilter" and edited in
-/// SettingsForm3. The to-do entries pick the notes whose keywords hold any of them; HideDone
+/// TodoFilterDialog. The to-do entries pick the notes whose keywords hold any of them; HideDone
 /// leaves out notes flagged done. The other values are only kept and edited in the dialog.
 /// </summary>
 [PersistentClass("{7C2E4A91-3B5D-4F08-9E61-2A4D8B0C5F17}", 1, StoreStructureLayout.Fixed)]

@@ -253,7 +253,7 @@ return 220;
 }
 }
 private void OnTodoFilterClick(object sender, EventArgs e) {
-using (SettingsForm3 dialog=new SettingsForm3()) {
+using (TodoFilterDialog dialog=new TodoFilterDialog()) {
 dialog.LoadSettings(noteFilter, GetModel());
 if(dialog.ShowDialog()==DialogResult.OK) {
 dialog.SaveSettings(noteFilter);

@@ -88,7 +88,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		if (grid == this.benefitGrid) {
 			GoalResourceCopy o = (GoalResourceCopy)this.benefitGrid.GetRecord(row);
 			if (o != null) {
-				using (GoalEditDialog3 l = new GoalEditDialog3()) {
+				using (GoalResourceEditDialog l = new GoalResourceEditDialog()) {
 					l.LoadGoal(o);
 					if (AppInfo.ShowDialog(l, null) == System.Windows.Forms.DialogResult.OK) {
 						l.SaveGoal(o);

@@ -305,7 +305,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		{
 			projects = new ProjectCollection(document.GetDatabase(), null);
 		}
-		using (ItemPickerForm2 picker = new ItemPickerForm2())
+		using (RecordPickerForm picker = new RecordPickerForm())
 		{
 			picker.SetDocument(document);
 			picker.AddPane(projects, true);
@@ -335,7 +335,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 	/// </summary>
 	private void ParentButton_Click(object sender, System.EventArgs e)
 	{
-		using (ItemPickerForm2 picker = new ItemPickerForm2())
+		using (RecordPickerForm picker = new RecordPickerForm())
 		{
 			if (parentProject != null)
 				picker.SelectRecord(parentProject.ProjectId);

@@ -45,7 +45,7 @@ class ResultAreaAssigner
 		ResultArea objNewArea = null;
 
 
-		using(ItemPickerForm2 frmResultAreaRemove = new ItemPickerForm2())
+		using(RecordPickerForm frmResultAreaRemove = new RecordPickerForm())
 		{
 			if(objOldProject != null)
 				frmResultAreaRemove.SelectRecord(objOldProject.ProjectId);
@@ -266,7 +266,7 @@ public class SplashForm : AutoCloseForm
 
         }
 }
-public partial class SettingsForm3 : System.Windows.Forms.Form
+public partial class TodoFilterDialog : System.Windows.Forms.Form
 {
     private System.Windows.Forms.Label objNamePromptlabel;
     private System.Windows.Forms.TextBox objNamePromptTexBbox;
@@ -298,7 +298,7 @@ public partial class SettingsForm3 : System.Windows.Forms.Form
 
     private DocumentModel objProfile;
 
-    public SettingsForm3()
+    public TodoFilterDialog()
     {
         InitializeComponent();
     }

@@ -504,7 +504,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         }
     }
     private void textNoLongerUsedButton_Click(object sender, System.EventArgs e) {
-        using (RecordEditorForm2 keepTxt = new RecordEditorForm2(preferences)) {
+        using (ResourceCategoriesForm keepTxt = new ResourceCategoriesForm(preferences)) {
             AppInfo.ShowDialog(keepTxt, null);
         }
     }

@@ -78,7 +78,7 @@ public class WishGridPage : ChildViewBase
 
     /// <summary>
     /// Actions > Convert to Dream... / Convert to Goal...: each checked wish is shown in the wish
-    /// conversion dialog (SettingsForm2) to be rephrased; on OK it becomes a dream or a goal (a
+    /// conversion dialog (WishConversionDialog) to be rephrased; on OK it becomes a dream or a goal (a
     /// project of that type) in the wish's result area, with the dialog's title, description and
     /// purpose and the wish's priority, added as an undoable action (the goal tree and project views
     /// then list it). Cancel leaves that wish as it is.
@@ -98,7 +98,7 @@ public class WishGridPage : ChildViewBase
     private void ConvertSelectedWishes(Dalriza.Achieve.PTA.ProjectGoalType type)
     {
         foreach (MotivationWish wish in GetSelectedRecords())
-        using (SettingsForm2 dialog = new SettingsForm2())
+        using (WishConversionDialog dialog = new WishConversionDialog())
         {
             dialog.NameText = wish.Title;
             dialog.NotesText = wish.Description;

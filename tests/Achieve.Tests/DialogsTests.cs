@@ -109,7 +109,7 @@ namespace Achieve.Tests
             {
                 settings.LoadSettings(model);
                 int listed = -1;
-                Answer<RecordEditorForm2>(editor =>
+                Answer<ResourceCategoriesForm>(editor =>
                 {
                     listed = Field<ListBox>(editor, "m_lstResultAreas").Items.Count;
                     Call(editor, "m_btnAdd_Click");

@@ -353,7 +353,7 @@ namespace Achieve.Tests
                 Form form = OpenFrom(main, Commands.ViewGotoGoals, doc.Goal);
                 AssertPagesShow(form, new[] { "Goals.", "Projects.", "Get fit" }, "ProjectDetailsForm", "BenefitGridForm", "ProjectDetailForm", "BaselineRecordsPanel",
                     "StrategyControl", "RecordGridForm", "ProjectGoalsForm", "GoalGridView", "GoalReviewForm", "NotesPage");
-                Assert.Equal("TaskDetailsDialog,GTETaskEditDlg,IssueEditForm,ReasonEditForm,GoalEditDialog3,ItemEditForm", string.Join(",", OpenRows(form, "mObstaclesGrid")));
+                Assert.Equal("TaskDetailsDialog,GTETaskEditDlg,IssueEditForm,ReasonEditForm,GoalResourceEditDialog,ItemEditForm", string.Join(",", OpenRows(form, "mObstaclesGrid")));
                 form.Close();
             }
             finally

@@ -33,7 +33,7 @@ namespace Achieve.Tests
                     if (control.Name == "mPrioritizeTasks")
                         link = (LinkLabel)control;
                 List<string> listed = new List<string>();
-                Answer<ItemPickerForm2>(picker =>
+                Answer<RecordPickerForm>(picker =>
                 {
                     ListBox list = Field<ListBox>(picker, "itemList");
                     foreach (object item in list.Items)

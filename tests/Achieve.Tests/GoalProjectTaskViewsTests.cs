@@ -138,7 +138,7 @@ namespace Achieve.Tests
                 ChildViewBase wishes = Open(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList);
                 Assert.True(wishes.SelectById(wish.WishId));
                 wishes.ActivateView();
-                MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
+                MainWindowDriver.WhenShown(open => open is WishConversionDialog, open => open.DialogResult = DialogResult.OK);
                 Run(main, Commands.WishActionsConvertToGoal);
                 ChildViewBase goals = Open(main, Commands.ViewGotoGoals, DocumentViewContainerId.Goals);
                 ProjectEntity converted = null;

@@ -96,7 +96,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = Show(model))
             {
                 OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
-                MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
+                MainWindowDriver.WhenShown(open => open is WishConversionDialog, open => open.DialogResult = DialogResult.OK);
                 ClickMenu(main.FindViewContainer((int)DocumentViewContainerId.WishList), Commands.WishActionsConvertToGoal.ToString());
                 ClickMenu(main, Commands.ToolsThoughtMaster.ToString());
                 ItemBrowserForm browser = Opened<ItemBrowserForm>();

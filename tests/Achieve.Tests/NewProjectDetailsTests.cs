@@ -46,7 +46,7 @@ namespace Achieve.Tests
         /// <summary>Picks the item in the project picker and closes it with OK.</summary>
         private static void Pick(object item)
         {
-            Answer<ItemPickerForm2>(picker =>
+            Answer<RecordPickerForm>(picker =>
             {
                 Field<ListBox>(picker, "itemList").SelectedItem = item;
                 picker.DialogResult = DialogResult.OK;

@@ -242,7 +242,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 ViewContainerForm wishes = OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
-                MainWindowDriver.WhenShown(open => open is SettingsForm2, open => open.DialogResult = DialogResult.OK);
+                MainWindowDriver.WhenShown(open => open is WishConversionDialog, open => open.DialogResult = DialogResult.OK);
                 MainWindowDriver.ClickMenu(wishes, Commands.WishActionsConvertToDream.ToString());
                 ProjectDataSet reopened = SaveAndReopen(model);
                 ProjectEntity dream = (ProjectEntity)Assert.Single(reopened.Projects.GetAllRecords());

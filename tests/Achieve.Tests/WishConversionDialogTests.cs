@@ -14,7 +14,7 @@ namespace Achieve.Tests
     public class WishConversionDialogTests
     {
         // The wish list's Actions > Convert to Goal... shows the wish in the conversion dialog
-        // (SettingsForm2); the title rephrased there and OK make the goal.
+        // (WishConversionDialog); the title rephrased there and OK make the goal.
         [Fact]
         public void ConvertToGoal_ShowsTheWishConversionDialogAndTakesItsTitle()
         {
@@ -25,7 +25,7 @@ namespace Achieve.Tests
             using (AchieveMainForm main = MainWindowDriver.Show(model))
             {
                 OpenOn(main, Commands.ViewGotoWishList, DocumentViewContainerId.WishList, wish.WishId);
-                WhenShown(open => open is SettingsForm2, open =>
+                WhenShown(open => open is WishConversionDialog, open =>
                 {
                     TextBox title = Field<TextBox>(open, "nameTextBox");
                     shown = title.Text;

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 /// <summary>
-/// Summary description for RecordEditorForm2.
+/// Summary description for ResourceCategoriesForm.
 /// </summary>
-public partial class RecordEditorForm2 : System.Windows.Forms.Form
+public partial class ResourceCategoriesForm : System.Windows.Forms.Form
 {
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.ListBox m_lstResultAreas;
@@ -27,7 +27,7 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
     /// </summary>
     private int m_selectedResultArea = -1;
 
-    public RecordEditorForm2(DocumentModel ral)
+    public ResourceCategoriesForm(DocumentModel ral)
 	{
 		//
 		// Required for Windows Form Designer support
@@ -320,7 +320,7 @@ public partial class RecordEditorForm2 : System.Windows.Forms.Form
     }
 }
 
-partial class RecordEditorForm2
+partial class ResourceCategoriesForm
 {
     private void InitializeComponent()
     {
@@ -402,7 +402,7 @@ partial class RecordEditorForm2
         this.m_btnDone.Text = "Done";
         this.m_btnDone.Click += new System.EventHandler(this.m_btnDone_Click);
         // 
-        // RecordEditorForm2
+        // ResourceCategoriesForm
         // 
         this.AcceptButton = this.m_btnDone;
         this.ClientSize = new System.Drawing.Size(392, 223);
@@ -417,7 +417,7 @@ partial class RecordEditorForm2
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = "RecordEditorForm2";
+        this.Name = "ResourceCategoriesForm";
         this.ShowInTaskbar = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "Categories";

@@ -1,6 +1,6 @@
 using Dalriza.Command;
 
-public partial class AppointmentForm2 : WizardForm
+public partial class AppointmentWizardForm : WizardForm
 {
 	protected override bool RouteFormCommand( CommandInfo sender, CommandHandleCode HandleCode, object argument )
 	{
@@ -14,7 +14,7 @@ public partial class AppointmentForm2 : WizardForm
 		return handled;
 	}
 
-	public AppointmentForm2( DocumentModel session, object initialRecordUid, System.Windows.Forms.Form parentForm  )
+	public AppointmentWizardForm( DocumentModel session, object initialRecordUid, System.Windows.Forms.Form parentForm  )
 		: base( session, false )
 	{
 		// Form tracking starts before controls are built, so construction falls within the tracked
@@ -226,19 +226,19 @@ public partial class AppointmentForm2 : WizardForm
 		}
 	}
 
-	static AppointmentForm2()
+	static AppointmentWizardForm()
 	{
 		// One router is shared by all instances of this form.
-		commandRouter = new AttributeCommandRouter( typeof(AppointmentForm2), null, null );
+		commandRouter = new AttributeCommandRouter( typeof(AppointmentWizardForm), null, null );
 	}
 
 	public class FormAccessor : WizardForm.WizardPage
 	{
-		protected AppointmentForm2 DetailSyncEnabled
+		protected AppointmentWizardForm DetailSyncEnabled
 		{
 			get
 			{
-				return (AppointmentForm2)base.InformationForm;
+				return (AppointmentWizardForm)base.InformationForm;
 			}
 		}
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-public partial class PasswordPromptForm2 : System.Windows.Forms.Form
+public partial class ShareRewardForm : System.Windows.Forms.Form
 {
 	private System.Windows.Forms.TextBox primaryPasswordTextBox;
 	private System.Windows.Forms.Label secondaryPasswordLabel;
@@ -18,7 +18,7 @@ public partial class PasswordPromptForm2 : System.Windows.Forms.Form
 	private System.ComponentModel.Container components;
 	private bool accepted;
 	private System.Drawing.Size fullSize;
-	public PasswordPromptForm2()
+	public ShareRewardForm()
 	{
 		this.InitializeComponent();
 		// Captured after InitializeComponent so it holds the designed size, which DetailsVisible

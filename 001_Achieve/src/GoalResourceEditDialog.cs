@@ -7,7 +7,7 @@ using Dalriza.Achieve.DGP;
 
 using Infragistics.Win.Misc;
 
-public class GoalEditDialog3 : DialogFormBase
+public class GoalResourceEditDialog : DialogFormBase
 {
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.Label label2;
@@ -19,7 +19,7 @@ public class GoalEditDialog3 : DialogFormBase
     private AutoCompleteCombo cmbType;
     private System.ComponentModel.Container components = null;
 
-    public GoalEditDialog3()
+    public GoalResourceEditDialog()
     {
         InitializeComponent();
     }
@@ -166,7 +166,7 @@ public class GoalEditDialog3 : DialogFormBase
         this.cmbType.Size = new System.Drawing.Size(216, 21);
         this.cmbType.TabIndex = 6;
         // 
-        // GoalEditDialog3
+        // GoalResourceEditDialog
         // 
         this.AcceptButton = this.btnCommit;
         this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);

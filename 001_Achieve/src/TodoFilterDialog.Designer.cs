@@ -8,7 +8,7 @@ using Infragistics.Win.Misc;
 /// four yes/no choices, the buttons that reset the texts and fill the names from the keywords,
 /// and OK (objProfileButton) and Cancel (objRemoveResultAreaButton).
 /// </summary>
-public partial class SettingsForm3
+public partial class TodoFilterDialog
 {
     private void InitializeComponent()
     {
@@ -101,7 +101,7 @@ public partial class SettingsForm3
         this.FormBorderStyle = FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = "SettingsForm3";
+        this.Name = "TodoFilterDialog";
         this.ShowInTaskbar = false;
         this.StartPosition = FormStartPosition.CenterParent;
         this.Text = "To-do filter";

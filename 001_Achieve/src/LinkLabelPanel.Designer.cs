@@ -2,12 +2,12 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class LinkLabelPanel2 : AppointmentForm2.FormAccessor
+public class LinkLabelPanel : AppointmentWizardForm.FormAccessor
 {
     private System.ComponentModel.IContainer components = null;
     private Infragistics.Win.FormattedLinkLabel.UltraFormattedLinkLabel formattedLinkLabel;
 
-    public LinkLabelPanel2()
+    public LinkLabelPanel()
     {
         AppInfo.InitCommonControls();
         InitializeComponent();

@@ -4,7 +4,7 @@ using Infragistics.Win.Misc;
 /// Modal dialog; the caller reads NameText, NotesText and ExtraText after ShowDialog, since OK and
 /// Cancel close it only through their DialogResult values.
 /// </summary>
-public class SettingsForm2 : System.Windows.Forms.Form {
+public class WishConversionDialog : System.Windows.Forms.Form {
 	private System.Windows.Forms.Label headerLabel;
 	private System.Windows.Forms.Label nameLabel;
 	private System.Windows.Forms.TextBox nameTextBox;
@@ -17,7 +17,7 @@ public class SettingsForm2 : System.Windows.Forms.Form {
 	private System.ComponentModel.Container components;
 
 	/// <summary>Constructor</summary>
-	public SettingsForm2() {
+	public WishConversionDialog() {
 		this.InitializeComponent();
 	}
 	/// <summary>
@@ -157,7 +157,7 @@ public class SettingsForm2 : System.Windows.Forms.Form {
 		this.cancelButton.TabIndex = 8;
 		this.cancelButton.Text = StringDecoder.Decode("ᒬᓊᓗᓌᓎᓕ");
 		// 
-		// SettingsForm2
+		// WishConversionDialog
 		// 
 		this.AcceptButton = this.okButton;
 		this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);

@@ -7,14 +7,14 @@ using System.Windows.Forms;
 /// ModelEditorView's calls; ResultAreaAssigner adds its areas and projects as two lists;
 /// ResourceAssignmentForm picks its template and its parent in it.
 /// </summary>
-public class ItemPickerForm2 : System.Windows.Forms.Form
+public class RecordPickerForm : System.Windows.Forms.Form
 {
 	private System.Windows.Forms.ListBox itemList;
 	private System.Windows.Forms.Button okButton;
 	private System.Windows.Forms.Button cancelButton;
 	private object selectedRecordId;
 
-	public ItemPickerForm2()
+	public RecordPickerForm()
 	{
 		InitializeComponent();
 	}
