@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The record tables of the synchronisation part (P5): the links between records and the items of
+/// The record tables of synchronisation: the links between records and the items of
 /// Outlook or Google Calendar, and the mapping records.
 /// </summary>
 public partial class ProjectDataSet
