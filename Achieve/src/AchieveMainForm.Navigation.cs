@@ -84,6 +84,6 @@ public partial class AchieveMainForm
         ViewContainerForm container = window as ViewContainerForm;
         if (container == null || container.IsDisposed)
             return null;
-        return container.ChildView as INavigationMemento;
+        return container.ChildView;
     }
 }

@@ -24,7 +24,7 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
         // The shared routing helper gets the command first, and the base class sees it only if the
         // helper reports it unhandled, so a command known to both is never handled twice.
         bool cmdHandled = RouteDocumentCommand(info, cmdAction, cmdParam) || CommandRoutingHelper.RouteCommand(
-            (object) this, this, model,
+            this, this, model,
             info, cmdAction, 
             cmdParam);
 
@@ -787,7 +787,7 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
         Form form = null;
 
         // Container 17 is opened first, by its raw id, and is never the one made active.
-        form = base.OpenViewContainer((Object) 17, false);
+        form = base.OpenViewContainer(17, false);
         if (form != null)
         {
             form.Show();
@@ -795,26 +795,26 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
 
         // The master outline is remembered as the form to activate. This is done after all the
         // other containers have been shown, so it ends up on top even though others open after it.
-        form = base.OpenViewContainer((Object) (int) DocumentViewContainerId.MasterOutline, false);
+        form = base.OpenViewContainer((int)DocumentViewContainerId.MasterOutline, false);
         if (form != null)
         {
             form.Show(); // because it starts invisible.
             newlyActive = form; // record this as preferred for subsequent activation.
         }
 
-        form = base.OpenViewContainer((Object) (int) DocumentViewContainerId.Projects, false);
+        form = base.OpenViewContainer((int)DocumentViewContainerId.Projects, false);
         if (form != null)
         {
             form.Show();
         }
 
-        form = base.OpenViewContainer((Object) (int) DocumentViewContainerId.Tasks, false);
+        form = base.OpenViewContainer((int)DocumentViewContainerId.Tasks, false);
         if (form != null)
         {
             form.Show();
         }
 
-        form = base.OpenViewContainer((Object) (int) DocumentViewContainerId.WeekSchedule, false);
+        form = base.OpenViewContainer((int)DocumentViewContainerId.WeekSchedule, false);
         if (form != null)
         {
             form.Show();

@@ -12,7 +12,7 @@ public partial class ActionPlanRecord : MappingRecord
     /// Create a new row for a particular Data Set.
     /// </summary>
     /// <param name="data">Data Set</param>
-    public ActionPlanRecord(ProjectDataSet data) : base((ProjectDataSet)data)
+    public ActionPlanRecord(ProjectDataSet data) : base(data)
     {
         // The new-row, copy and view constructors run Initialize, but the DataRow constructor
         // skips it.
@@ -23,7 +23,7 @@ public partial class ActionPlanRecord : MappingRecord
     /// Create a new row as a copy of an existing one.
     /// </summary>
     /// <param name="source">Row to copy</param>
-    public ActionPlanRecord(ActionPlanRecord source) : base((MappingRecord)source)
+    public ActionPlanRecord(ActionPlanRecord source) : base(source)
     {
         Initialize();
     }

@@ -36,7 +36,7 @@ public class ActionRecord : ScheduleRecordBase
 		ProjectDataSet database = source.Database;
 		if ( database != null )
 		{
-			((ProjectDataSet)database).GoalActionEntries.CopyRecord( source , this );
+			database.GoalActionEntries.CopyRecord( source , this );
 			if (!DataRecord.IsValidId(TrackingId))
 			{
 				TrackingId =Guid.NewGuid();
@@ -123,13 +123,13 @@ public class ActionRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty( string name )
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).GoalActionEntries.GetPropertyInfo( name );
+		return database.GoalActionEntries.GetPropertyInfo( name );
 	}
 	
 	public override System.Reflection.PropertyInfo[] GetProperties( params string[] names )
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).GoalActionEntries.GetPropertyInfos( names );
+		return database.GoalActionEntries.GetPropertyInfos( names );
 	}
 
 	/// <summary>
@@ -187,7 +187,7 @@ public class ActionRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).GoalActionEntries);
+				SetDatabaseTable(database.GoalActionEntries);
 			}
 		}
 	}
@@ -350,7 +350,7 @@ public class ActionRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			actionPropertyCachedValue = ((ProjectDataSet)database).GoalActions.FindById(actionId);
+			actionPropertyCachedValue = database.GoalActions.FindById(actionId);
 			ActionPropertyCachedValueIndex = actionId;
 		}
 		return actionPropertyCachedValue;

@@ -10,7 +10,7 @@ public class ActivityRecord : BenefitRecord
     /// Constructor
     /// </summary>
     /// <param name="database">Database the record belongs to</param>
-    public ActivityRecord(ProjectDataSet database) : base((ProjectDataSet)database)
+    public ActivityRecord(ProjectDataSet database) : base(database)
     {
         Initialize();
     }
@@ -70,7 +70,7 @@ public class AddressRecord : Address
     /// Constructor
     /// </summary>
     /// <param name="database">Database the record belongs to</param>
-    public AddressRecord(ProjectDataSet database) : base((ProjectDataSet)database)
+    public AddressRecord(ProjectDataSet database) : base(database)
     {
         Initialize();
     }

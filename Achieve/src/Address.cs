@@ -34,7 +34,7 @@ public class Address : ScheduleRecordBase {
     ProjectDataSet source_database = source.Database;
     if (source_database != null) {
 
-      ((ProjectDataSet)source_database).Addresses.CopyRecord(source, this);
+      source_database.Addresses.CopyRecord(source, this);
 
       // When the copied row brings no valid id, a new one is assigned so the copy does not end up
       // keyless.
@@ -71,7 +71,7 @@ public class Address : ScheduleRecordBase {
   /// </summary>
   public override DataRecord CopyShallow() {
 
-    Address result = new Address((Address)this);
+    Address result = new Address(this);
 
     return result;
   }
@@ -145,14 +145,14 @@ public class Address : ScheduleRecordBase {
   public override PropertyInfo GetProperty(string FieldName) {
     ProjectDataSet database;
     database = this.Database;
-    return ((ProjectDataSet)database).Addresses.GetPropertyInfo(FieldName);
+    return database.Addresses.GetPropertyInfo(FieldName);
   }
 
 
   public override PropertyInfo[] GetProperties(params string[] PropertyNames) {
     ProjectDataSet database;
     database = this.Database;
-    return ((ProjectDataSet)database).Addresses.GetPropertyInfos(PropertyNames);
+    return database.Addresses.GetPropertyInfos(PropertyNames);
   }
 
 
@@ -209,7 +209,7 @@ public class Address : ScheduleRecordBase {
       ProjectDataSet database = (ProjectDataSet)ThisDataSet.ExtendedProperties["Database"];
 
       if (database != null) {
-        SetDatabaseTable(((ProjectDataSet)database).Addresses);
+        SetDatabaseTable(database.Addresses);
       }
     }
   }
@@ -435,7 +435,7 @@ public class Address : ScheduleRecordBase {
 
     if (database != null) {
       // FindRecordById receives the boxed Guid, which is Guid.Empty when ContactId is null.
-      cachedInstance = ((ProjectDataSet)database).Contacts.FindById(keyInstance);
+      cachedInstance = database.Contacts.FindById(keyInstance);
       lastInstance = keyInstance;
     }
 

@@ -13,7 +13,7 @@ public class AddressCollection : DataViewRecordList {
   /// </summary>
   public AddressCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria SelectCriteria) {
 
-    ((ProjectDataSet)database).Addresses.InitializeCollection(this, SelectCriteria);
+    database.Addresses.InitializeCollection(this, SelectCriteria);
 
     this.Initialize();
   }
@@ -24,7 +24,7 @@ public class AddressCollection : DataViewRecordList {
   /// match are skipped.
   /// </summary>
   public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria SelectCriteria) {
-    System.Collections.ArrayList datarows = ((ProjectDataSet)Database).Addresses.SelectBase(SelectCriteria);
+    System.Collections.ArrayList datarows = Database.Addresses.SelectBase(SelectCriteria);
 
     // Capacity is sized to the selected row count, which is an upper bound on the result.
     System.Collections.ArrayList results = new System.Collections.ArrayList(datarows.Count);
@@ -70,7 +70,7 @@ public class AddressCollection : DataViewRecordList {
   /// </summary>
   public override IRecordTable DatabaseTable {
     get {
-      return ((ProjectDataSet)_database).Addresses;
+      return _database.Addresses;
     }
   }
 }

@@ -28,7 +28,7 @@ public class AddressForm : DocumentInformationForm {
 
   static AddressForm() {
     // A single command router built once for the type and shared by every instance.
-    CommandRouter = new AttributeCommandRouter(typeof(AddressForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+    CommandRouter = new AttributeCommandRouter(typeof(AddressForm), null, null);
   }
 
 

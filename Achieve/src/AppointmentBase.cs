@@ -36,7 +36,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		// be copied and throws instead.
 		if( original.Database != null )
 		{
-			((ProjectDataSet)original.Database).Appointments.CopyRecord( original, this );
+			original.Database.Appointments.CopyRecord( original, this );
 			
 			// The copied row may bring the original's id or none; a fresh one is assigned only
 			// when it is missing or invalid.
@@ -142,7 +142,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 
 	public static AppointmentRecord LoadById( ProjectDataSet database, System.Guid AppointmentID )
 	{
-		return database.Appointments.FindById( (object)AppointmentID );
+		return database.Appointments.FindById(AppointmentID);
 	}
 
 	public static ArrayList LoadByCriteria( ProjectDataSet database, RecordSelectCriteria searchCriteria )
@@ -158,7 +158,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string fieldName)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Appointments.GetPropertyInfo(fieldName);
+		return database.Appointments.GetPropertyInfo(fieldName);
 	}
 
 	/// <summary>
@@ -169,7 +169,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] fieldNames)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Appointments.GetPropertyInfos(fieldNames);
+		return database.Appointments.GetPropertyInfos(fieldNames);
 	}
 
 	/// <summary>
@@ -234,7 +234,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 			
 			if( database != null )
 			{
-				SetDatabaseTable( (IRecordTable)((ProjectDataSet)database).Appointments );
+				SetDatabaseTable(database.Appointments);
 			}
 		}
 	}
@@ -252,7 +252,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	{
 		get
 		{
-			return (object)this.AppointmentId;
+			return AppointmentId;
 		}
 		set
 		{
@@ -1250,7 +1250,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		if (database != null)
 		{
 			// An empty LabelId is still passed to the lookup as is.
-			this.cachedLabel = ((ProjectDataSet)database).Labels.FindById(recordUid);
+			this.cachedLabel = database.Labels.FindById(recordUid);
 			this.cachedLabelId = recordUid;
 		}
 		return this.cachedLabel;
@@ -1293,7 +1293,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			this.cachedProject = ((ProjectDataSet)database).Projects.FindById(recordUid);
+			this.cachedProject = database.Projects.FindById(recordUid);
 			this.cachedProjectId = recordUid;
 		}
 		return this.cachedProject;
@@ -1335,7 +1335,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			this.cachedTask = ((ProjectDataSet)database).Tasks.FindById(recordUid);
+			this.cachedTask = database.Tasks.FindById(recordUid);
 			this.cachedTaskId = recordUid;
 		}
 		return this.cachedTask;
@@ -1377,7 +1377,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			this.cachedRecurrence = ((ProjectDataSet)database).Recurrences.FindById(recordUid);
+			this.cachedRecurrence = database.Recurrences.FindById(recordUid);
 			this.cachedRecurrenceId = recordUid;
 		}
 		return this.cachedRecurrence;

@@ -300,7 +300,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		// A form without a document has no views to refresh, so the update is skipped rather than
 		// failing.
 		if (Document != null)
-			Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+			Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
 	}
 
 	//------------------------------------------------------------------------------
@@ -482,7 +482,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	{
 		// Built once for the whole type and shared by every instance of the form through
 		// RouteFormCommand.
-		commandRouter = new AttributeCommandRouter(typeof(AppointmentForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+		commandRouter = new AttributeCommandRouter(typeof(AppointmentForm), null, null);
 	}
 
 
@@ -602,7 +602,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 		// 
 		// appointmentPanel
 		// 
-		((DetailRecordController)this.appointmentPanel).DetailSyncEnabled = true;
+		appointmentPanel.DetailSyncEnabled = true;
 		this.appointmentPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.appointmentPanel.InformationForm = null;
 		this.appointmentPanel.Location = new System.Drawing.Point(0, 0);

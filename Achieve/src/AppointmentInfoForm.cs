@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// </summary>
 public class AppointmentInfoForm : DocumentInformationForm
 {
-	private static AttributeCommandRouter commandHost = new AttributeCommandRouter(typeof(AppointmentInfoForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+	private static AttributeCommandRouter commandHost = new AttributeCommandRouter(typeof(AppointmentInfoForm), null, null);
 
 	private System.ComponentModel.Container components;
 	private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
@@ -146,7 +146,7 @@ public class AppointmentInfoForm : DocumentInformationForm
 		this.topDockArea.ToolbarsManager = this.toolbarsManager;
 		this.bottomDockArea.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
 		this.bottomDockArea.ToolbarsManager = this.toolbarsManager;
-		((DetailRecordController)this.generalPage).DetailSyncEnabled = true;
+		generalPage.DetailSyncEnabled = true;
 		this.generalPage.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.generalPage.Name = "generalPage";
 		this.tabStrip.Controls.Add(this.generalTabPage);

@@ -77,7 +77,7 @@ public class AppointmentRecord : AppointmentBase, IInformationFormProvider {
 	public static Dalriza.WeekView.CompositeKey GetPresentationRecord(DataRow row){
 		// Get the appointment
 		ProjectDataSet dataSet = (ProjectDataSet)row.Table.DataSet.ExtendedProperties["Database"];
-		AppointmentRecord appointment = ((ProjectDataSet)dataSet).Appointments.FindById(row["AppointmentId"]);
+		AppointmentRecord appointment = dataSet.Appointments.FindById(row["AppointmentId"]);
 
 		Dalriza.WeekView.CompositeKey result = new Dalriza.WeekView.CompositeKey(appointment.AppointmentId);
 		return result;

@@ -343,7 +343,7 @@ public partial class AppointmentView : ChildViewBase
 		// 
 		// lblFilter
 		// 
-		this.lblFilter.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.lblFilter.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.lblFilter.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.lblFilter.Location = new System.Drawing.Point(8, 0);
 		this.lblFilter.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");

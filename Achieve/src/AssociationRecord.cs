@@ -98,7 +98,7 @@ public class AssociationRecord : ScheduleRecordBase
 
 	public static SortableAssociationRecord LoadById(ProjectDataSet database, Guid recordId)
 	{
-		return (SortableAssociationRecord) database.ProjectWorkResources.FindById(recordId);
+		return database.ProjectWorkResources.FindById(recordId);
 	}
 
 
@@ -159,7 +159,7 @@ public class AssociationRecord : ScheduleRecordBase
 		DataSet dbSet = DataSet;
 		if (dbSet != null)
 		{
-			ProjectDataSet database = (ProjectDataSet) dbSet.ExtendedProperties[(object) "Database"];
+			ProjectDataSet database = (ProjectDataSet) dbSet.ExtendedProperties["Database"];
 			if (database != null)
 			{
 				SetDatabaseTable(database.ProjectWorkResources);
@@ -352,7 +352,7 @@ public class AssociationRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			fCachedProject = (ProjectEntity) database.Projects.FindById(projectKey);
+			fCachedProject = database.Projects.FindById(projectKey);
 			fCachedProjectKey = projectKey;
 		}
 		return fCachedProject;

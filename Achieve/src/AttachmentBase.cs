@@ -170,7 +170,7 @@ public class AttachmentBase : ScheduleRecordBase
    public static AttachmentDraft LoadById(ProjectDataSet database,
       Guid id)
    {
-      return database.Attachments.FindById((object)id);
+      return database.Attachments.FindById(id);
    }
 
 

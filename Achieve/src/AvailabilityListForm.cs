@@ -26,7 +26,7 @@ public class AvailabilityListForm : ChildViewBase
 
 	static AvailabilityListForm()
 	{
-		commandRouter = new AttributeCommandRouter(typeof(AvailabilityListForm), (MethodInvokeHandler)null, ChildViewBase.DefaultRoute);
+		commandRouter = new AttributeCommandRouter(typeof(AvailabilityListForm), null, ChildViewBase.DefaultRoute);
 	}
 
 	public override bool RouteCommand(CommandInfo handle, Dalriza.Command.CommandHandleCode route, object param)
@@ -111,14 +111,14 @@ public class AvailabilityListForm : ChildViewBase
 		// typeCombo
 		// 
 		this.typeCombo.AutoSize = true;
-		((Infragistics.Win.UltraWinEditors.UltraComboEditor)this.typeCombo).DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+		typeCombo.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.typeCombo.Location = new System.Drawing.Point(56, 0);
 		this.typeCombo.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒮᓍᓒᓝᓘᓛ");
 		this.typeCombo.TabIndex = 3;
 		// 
 		// titleLabel
 		// 
-		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.titleLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.titleLabel.Location = new System.Drawing.Point(8, 0);
 		this.titleLabel.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");

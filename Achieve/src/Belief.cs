@@ -296,7 +296,7 @@ public class Belief : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable) database.Beliefs);
+				this.SetDatabaseTable(database.Beliefs);
 			}
 		}
 	}

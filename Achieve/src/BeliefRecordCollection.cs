@@ -23,7 +23,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 	/// <param name="criteria">Selection criterion for rows to be selected from database</param>
 	public BeliefRecordCollection(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
-		((ProjectDataSet)database).Beliefs.InitializeCollection(this, criteria);
+		database.Beliefs.InitializeCollection(this, criteria);
 		Initialize();
 	}
 
@@ -96,7 +96,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 	/// <returns>ArrayList of records matching select criteria</returns>
 	public ArrayList LoadMatchingRecords(RecordSelectCriteria criteria)
 	{
-		ArrayList arrRecords = ((ProjectDataSet)Database).Beliefs.SelectBase(criteria);
+		ArrayList arrRecords = Database.Beliefs.SelectBase(criteria);
 
 		ArrayList arrClientRecords = new ArrayList(arrRecords.Count);
 		DataRecord item;
@@ -231,7 +231,7 @@ public partial class BeliefRecordCollection : DataViewRecordList
 	{
 		get
 		{
-			return(((ProjectDataSet)m_database).Beliefs);
+			return(m_database.Beliefs);
 		}
 	}
 }
@@ -250,7 +250,7 @@ public class StrategyRecord : GoalRecord
 	/// Constructor
 	/// </summary>
 	/// <param name="database">Database the record belongs to</param>
-	public StrategyRecord(ProjectDataSet database) : base((ProjectDataSet)database)
+	public StrategyRecord(ProjectDataSet database) : base(database)
 	{
 		Initialize();
 	}

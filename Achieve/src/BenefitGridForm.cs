@@ -29,7 +29,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 	}
 	protected override void SaveData() {
 		base.SaveData();
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.recordGrid).UpdateData();
+		recordGrid.UpdateData();
 	}
 	protected override bool ValidateData() {
 		if (!base.ValidateData()) {
@@ -63,8 +63,8 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 		this.recordGrid = new RecordGrid();
 		((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
 		this.SuspendLayout();
-		this.recordGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.recordGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.recordGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+		recordGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.recordGrid.SetHintText(StringDecoder.Decode("ᒫᓎᓗᓎᓏᓒᓝᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓋᓎᓗᓎᓏᓒᓝᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.recordGrid.Location = new System.Drawing.Point(8, 8);
 		this.recordGrid.Name = StringDecoder.Decode("ᓖᒫᓎᓗᓎᓏᓒᓝᓜᒰᓛᓒᓍ");

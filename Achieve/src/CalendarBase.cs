@@ -42,7 +42,7 @@ public class CalendarBase : ScheduleRecordBase
         ProjectDataSet database = other.Database;
         if (database != null)
 		{
-			((ProjectDataSet)database).Calendars.CopyRecord(other, this);
+			database.Calendars.CopyRecord(other, this);
 
 			if (!DataRecord.IsValidId(this.CalendarId))
 			{
@@ -202,7 +202,7 @@ public class CalendarBase : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Calendars.GetPropertyInfo(name);
+		return database.Calendars.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -213,7 +213,7 @@ public class CalendarBase : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Calendars.GetPropertyInfos(names);
+		return database.Calendars.GetPropertyInfos(names);
 	}	
 
 	/// <summary>
@@ -289,7 +289,7 @@ public class CalendarBase : ScheduleRecordBase
 				    this.RecordId);
 				// Resources that use this calendar are deep-copied, and each copy is attached to
 				// the new calendar.
-				foreach (Resource businessObject in ((ProjectDataSet)database).Resources.SelectBase(selectCriteria))
+				foreach (Resource businessObject in database.Resources.SelectBase(selectCriteria))
 				{
 					Resource newBusinessObject = (Resource)this.CopyRelatedRecord(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
 					if (newBusinessObject != null)
@@ -306,7 +306,7 @@ public class CalendarBase : ScheduleRecordBase
 				    this.RecordId);
 				// Special dates are copied next in the same way. Both lists use the same objMap,
 				// so a record reached twice maps to one copy.
-				foreach (SpecialDate businessObject in ((ProjectDataSet)database).CalendarSpecialDates.SelectBase(selectCriteria))
+				foreach (SpecialDate businessObject in database.CalendarSpecialDates.SelectBase(selectCriteria))
 				{
 					SpecialDate newBusinessObject = (SpecialDate)this.CopyRelatedRecord(businessObject, DatabaseConstants.CALENDAR_ID_FIELD, objMap);
 					if (newBusinessObject != null)
@@ -341,7 +341,7 @@ public class CalendarBase : ScheduleRecordBase
 			// Resources are searched first and special dates second. Each step runs only while
 			// ContinueSearch is still true.
 			if (searchEngine.ContinueSearch &&
-                database.IsNotTopSearchableTable(((ProjectDataSet)database).Resources))
+                database.IsNotTopSearchableTable(database.Resources))
             {
 	            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 	            selectCriteria.AddRecordIdFilter(
@@ -349,7 +349,7 @@ public class CalendarBase : ScheduleRecordBase
 	                RecordFilterOperator.Equals, 
 	                RecordId);
 	
-			    ((ProjectDataSet)database).Resources.Search(
+			    database.Resources.Search(
 			        selectCriteria, 
 			        searchEngine, 
 			        parentRecordDisplayName, 
@@ -359,7 +359,7 @@ public class CalendarBase : ScheduleRecordBase
 			}
 			
 			if (searchEngine.ContinueSearch &&
-            database.IsNotTopSearchableTable(((ProjectDataSet)database).CalendarSpecialDates))
+            database.IsNotTopSearchableTable(database.CalendarSpecialDates))
             {
 	            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 	            selectCriteria.AddRecordIdFilter(
@@ -367,7 +367,7 @@ public class CalendarBase : ScheduleRecordBase
 	                RecordFilterOperator.Equals, 
 	                RecordId);
 	
-			    ((ProjectDataSet)database).CalendarSpecialDates.Search(
+			    database.CalendarSpecialDates.Search(
 			        selectCriteria, 
 			        searchEngine, 
 			        parentRecordDisplayName, 
@@ -393,7 +393,7 @@ public class CalendarBase : ScheduleRecordBase
 			                        DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Calendars);
+				SetDatabaseTable(database.Calendars);
 			}
 		}
 	}
@@ -522,7 +522,7 @@ public class CalendarBase : ScheduleRecordBase
 		// changed.
 		if (database != null)
 		{
-			baseCalendar = ((ProjectDataSet)database).Calendars.FindById(baseCalendarId);
+			baseCalendar = database.Calendars.FindById(baseCalendarId);
 			baseCalendarKey = baseCalendarId;
 		}
 		return baseCalendar;

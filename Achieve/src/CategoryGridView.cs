@@ -189,7 +189,7 @@ public partial class CategoryGridView : ChildViewBase
         this.m_TopPanel.Controls.Add(this.m_FilterCombo);
         this.m_TopPanel.Controls.Add(this.m_FilterLabel);
         this.m_TopPanel.Dock = System.Windows.Forms.DockStyle.Top;
-        this.m_TopPanel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.m_TopPanel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.m_TopPanel.Location = new System.Drawing.Point(0, 0);
         this.m_TopPanel.Name = StringDecoder.Decode("ᓖᒯᓒᓕᓝᓎᓛᒹᓊᓗᓎᓕ");
         this.m_TopPanel.Size = new System.Drawing.Size(644, 28);
@@ -208,7 +208,7 @@ public partial class CategoryGridView : ChildViewBase
         // 
         // m_FilterLabel
         // 
-        this.m_FilterLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.m_FilterLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.m_FilterLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
         this.m_FilterLabel.Location = new System.Drawing.Point(8, 0);
         this.m_FilterLabel.Name = StringDecoder.Decode("ᓖᒬᓊᓝᓎᓐᓘᓛᓢᒵᓊᓋᓎᓕ");

@@ -45,7 +45,7 @@ public class CategoryRecord : ScheduleRecordBase
         ProjectDataSet database_ = record.Database;
         if ( database_ != null )
         {
-            ((ProjectDataSet)database_).ResourceCategories.CopyRecord(record, this);
+            database_.ResourceCategories.CopyRecord(record, this);
 
             // now create a new CategoryId for this
             if ( !DataRecord.IsValidId( this.CategoryId ) )
@@ -143,12 +143,12 @@ public class CategoryRecord : ScheduleRecordBase
 
         if ( myParent == null )
         {
-            myParent = ( object )this;
+            myParent = this;
         }
 
         if ( mySearchContext == null )
         {
-            mySearchContext = ( object )this;
+            mySearchContext = this;
         }
 
         // search ourself first
@@ -160,7 +160,7 @@ public class CategoryRecord : ScheduleRecordBase
     /// </summary>
     static public ResourceCategoryRecord LoadById( ProjectDataSet database, Guid recordId )
     {
-        return database.ResourceCategories.FindById(( object )recordId);
+        return database.ResourceCategories.FindById(recordId);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public class CategoryRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty( string fieldName )
     {
         ProjectDataSet database = this.Database;
-        return ((ProjectDataSet)database).ResourceCategories.GetPropertyInfo(fieldName);
+        return database.ResourceCategories.GetPropertyInfo(fieldName);
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public class CategoryRecord : ScheduleRecordBase
     public override PropertyInfo[] GetProperties( params string[] names )
     {
         ProjectDataSet database = this.Database;
-        return ((ProjectDataSet)database).ResourceCategories.GetPropertyInfos(names);
+        return database.ResourceCategories.GetPropertyInfos(names);
     }
 
     /// <summary>Gets the object from a given field of a data row.</summary>
@@ -256,7 +256,7 @@ public class CategoryRecord : ScheduleRecordBase
             ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if ( database != null )
             {
-                this.SetDatabaseTable( (IRecordTable)((ProjectDataSet)database).ResourceCategories );
+                this.SetDatabaseTable(database.ResourceCategories);
             }
         }
     }
@@ -290,7 +290,7 @@ public class CategoryRecord : ScheduleRecordBase
         {
             if ( DataRecord.IsValidId( value ) )
             {
-                this[0] = ( object )value;
+                this[0] = value;
             }
             else
             {

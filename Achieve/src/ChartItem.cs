@@ -9,7 +9,7 @@ public class ChartItem : TimeChartArea
 	}
 
 	public ChartItem(ProjectDataSet database)
-		: base((ProjectDataSet)database)
+		: base(database)
 	{
 		InitializeMembers();
 	}

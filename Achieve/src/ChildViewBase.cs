@@ -99,7 +99,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 
 	IModel IView.Model
 	{
-		get { return document as IModel; }
+		get { return document; }
 	}
 
 	public virtual bool IsViewValid

@@ -9,7 +9,7 @@ public class ColorRecord : LabelDataRecord
     /// Constructor for ColorRecord.
     /// </summary>
     public ColorRecord(ProjectDataSet db) : 
-            base((ProjectDataSet)db)
+            base(db)
     {
         this.Init();
     }

@@ -12,7 +12,7 @@ public class ColoredLabelRecord : LabelledRecord
 	}
 
 	public ColoredLabelRecord(ProjectDataSet database)
-		: base((ProjectDataSet)database)
+		: base(database)
 	{
 		InitializeMembers();
 	}

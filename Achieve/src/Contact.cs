@@ -14,7 +14,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	/// <summary>
 	/// Creates a new instance and backing database object relative to a database object.
 	/// </summary>
-	public Contact(ProjectDataSet db) : base((ProjectDataSet)db)
+	public Contact(ProjectDataSet db) : base(db)
 	{
 		Initialize();
 	}
@@ -412,7 +412,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		ProjectDataSet db = orig.Database;
 		if (db != null)
 		{
-			((ProjectDataSet)db).ResourceAvailabilities.CopyRecord(orig, this);
+			db.ResourceAvailabilities.CopyRecord(orig, this);
 			if (!DataRecord.IsValidId(AvailabilityId))
 				AvailabilityId = Guid.NewGuid();
 		}
@@ -479,13 +479,13 @@ public class AvailabilityRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string fieldName)
 	{
 		ProjectDataSet db = Database;
-		return ((ProjectDataSet)db).ResourceAvailabilities.GetPropertyInfo(fieldName);
+		return db.ResourceAvailabilities.GetPropertyInfo(fieldName);
 	}
 	
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] fieldNames)
 	{
 		ProjectDataSet db = Database;
-		return ((ProjectDataSet)db).ResourceAvailabilities.GetPropertyInfos(fieldNames);
+		return db.ResourceAvailabilities.GetPropertyInfos(fieldNames);
 	}
 	
 	/// <summary>
@@ -524,7 +524,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		{
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).ResourceAvailabilities);
+				SetDatabaseTable(database.ResourceAvailabilities);
 		}
 	}
 	
@@ -659,7 +659,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	protected Resource LoadMasterResource()
 	{
 		object resourceId = ResourceId;
-		if ((object)cachedResource != null)
+		if (cachedResource != null)
 		{
 			if (resourceId != null && resourceId.Equals(cachedResourceId))
 				return cachedResource;
@@ -671,7 +671,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 		{
 			// Find is given Guid.Empty when no resource id is stored, because the ResourceId
 			// getter maps DBNull to Guid.Empty.
-			cachedResource = ((ProjectDataSet)db).Resources.FindById(resourceId);
+			cachedResource = db.Resources.FindById(resourceId);
 			cachedResourceId = resourceId;
 		}
 		return cachedResource;

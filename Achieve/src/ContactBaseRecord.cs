@@ -65,7 +65,7 @@ public class ContactBaseRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable)database.EmailAddresses);
+				this.SetDatabaseTable(database.EmailAddresses);
 			}
 		}
 	}

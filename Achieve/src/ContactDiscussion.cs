@@ -15,7 +15,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// The copy is made through the source's database, so a source that is not in a database is
     /// rejected before anything is copied.
     /// </summary>
-    public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); ((ProjectDataSet)db).ContactDiscussions.CopyRecord(source, this); if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
+    public ContactDiscussion(ContactDiscussion source) { ProjectDataSet db = source.Database; if (db == null) throw new ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ")); db.ContactDiscussions.CopyRecord(source, this); if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
     public ContactDiscussion(DataRowView rowView, DataViewRecordList dac) : base(rowView, dac) { if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
     public ContactDiscussion(DataRow row) : base(row) { if (!DataRecord.IsValidId(DiscussionId)) DiscussionId = Guid.NewGuid(); }
 
@@ -52,16 +52,16 @@ public class ContactDiscussion : ScheduleRecordBase {
         /// The contact is written after the parent id. The ContactId setter then checks the
         /// restored parent and keeps it when its contact matches.
         /// </summary>
-        public virtual void RestoreState(ContactDiscussion parent) { parent.ParentContactDiscussionId = (Guid)(object)this.ParentId; parent.ContactId = this.contactId; }
+        public virtual void RestoreState(ContactDiscussion parent) { parent.ParentContactDiscussionId = (Guid)ParentId; parent.ContactId = this.contactId; }
     }
 
-    public static DataRowRecordView LoadById(ProjectDataSet db, Guid id) { return db.ContactDiscussions.FindById((object)id); }
+    public static DataRowRecordView LoadById(ProjectDataSet db, Guid id) { return db.ContactDiscussions.FindById(id); }
 
     public static ArrayList LoadByCriteria(ProjectDataSet db, RecordSelectCriteria criteria) { return db.ContactDiscussions.SelectBase(criteria); }
 
-    public override System.Reflection.PropertyInfo GetProperty(string name) { ProjectDataSet db = Database; return ((ProjectDataSet)db).ContactDiscussions.GetPropertyInfo(name); }
+    public override System.Reflection.PropertyInfo GetProperty(string name) { ProjectDataSet db = Database; return db.ContactDiscussions.GetPropertyInfo(name); }
 
-    public override System.Reflection.PropertyInfo[] GetProperties(params string[] names) { ProjectDataSet db = Database; return ((ProjectDataSet)db).ContactDiscussions.GetPropertyInfos(names); }
+    public override System.Reflection.PropertyInfo[] GetProperties(params string[] names) { ProjectDataSet db = Database; return db.ContactDiscussions.GetPropertyInfos(names); }
 
     /// <summary>
     /// DBNull is mapped to null so callers can test the id with a plain null check. The versioned
@@ -81,13 +81,13 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// null copy is skipped and left without a parent link. Without a database no children are
     /// copied, so the deep copy equals a shallow one.
     /// </summary>
-    private void CopyChildren(DataRowRecordView parent, Hashtable hashTable) { ProjectDataSet db = Database; if (db != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); foreach (DataRowRecordView child in ((ProjectDataSet)db).ContactDiscussions.SelectBase(criteria)) { DataRowRecordView newChild = (DataRowRecordView)CopyRelatedRecord((DataRecord)child, "ParentContactDiscussionId", hashTable); if (newChild != null) { newChild.ParentContactDiscussionId = parent.DiscussionId; } } } }
+    private void CopyChildren(DataRowRecordView parent, Hashtable hashTable) { ProjectDataSet db = Database; if (db != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); foreach (DataRowRecordView child in db.ContactDiscussions.SelectBase(criteria)) { DataRowRecordView newChild = (DataRowRecordView)CopyRelatedRecord(child, "ParentContactDiscussionId", hashTable); if (newChild != null) { newChild.ParentContactDiscussionId = parent.DiscussionId; } } } }
 
     /// <summary>
     /// Descends to child discussions only while the search asks to continue and the table is not a
     /// top searchable table. This keeps the search from reaching the same records twice.
     /// </summary>
-    protected override void DeepSearchHelper(SearchContext searchHelper, String key, Object valueObj, Object defaultValueObj) { ProjectDataSet db = Database; if (db != null && searchHelper.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).ContactDiscussions)) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); ((ProjectDataSet)db).ContactDiscussions.Search(criteria, searchHelper, key, this, valueObj, defaultValueObj); } }
+    protected override void DeepSearchHelper(SearchContext searchHelper, String key, Object valueObj, Object defaultValueObj) { ProjectDataSet db = Database; if (db != null && searchHelper.ContinueSearch && db.IsNotTopSearchableTable(db.ContactDiscussions)) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, RecordId); db.ContactDiscussions.Search(criteria, searchHelper, key, this, valueObj, defaultValueObj); } }
 
     // Prioritization methods
     public override void SetExpansionState(bool state) { IsExpanded = state; }
@@ -115,7 +115,7 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     public override ArrayList GetChildRecords() { if (DatabaseTable != null) { RecordSelectCriteria criteria = new RecordSelectCriteria(true); criteria.AddRecordIdFilter("ParentContactDiscussionId", RecordFilterOperator.Equals, DiscussionId); return DatabaseTable.SelectBase(criteria); } return base.GetChildRecords(); }
 
-    protected override void InitializeDatabaseTable() { System.Data.DataSet ds = DataSet; if (ds != null) { ProjectDataSet db = (ProjectDataSet)ds.ExtendedProperties["Database"]; if (db != null) SetDatabaseTable(((ProjectDataSet)db).ContactDiscussions); } }
+    protected override void InitializeDatabaseTable() { System.Data.DataSet ds = DataSet; if (ds != null) { ProjectDataSet db = (ProjectDataSet)ds.ExtendedProperties["Database"]; if (db != null) SetDatabaseTable(db.ContactDiscussions); } }
 
     /// <summary>
     /// A re-parented discussion takes the new parent's contact, so a subtree never spans two
@@ -233,7 +233,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// is cleared and reloaded. Without a database the cleared cache stays null, so Contact returns
     /// null rather than a stale contact.
     /// </summary>
-    protected Contact LoadContact() { Object id = ContactId; if (cachedContact != null) { if (id != null && id.Equals(cachedContactId)) return cachedContact; cachedContact = null; cachedContactId = id; } ProjectDataSet db = Database; if (db != null) { cachedContact = ((ProjectDataSet)db).Contacts.FindById((object)id); cachedContactId = id; } return cachedContact; }
+    protected Contact LoadContact() { Object id = ContactId; if (cachedContact != null) { if (id != null && id.Equals(cachedContactId)) return cachedContact; cachedContact = null; cachedContactId = id; } ProjectDataSet db = Database; if (db != null) { cachedContact = db.Contacts.FindById(id); cachedContactId = id; } return cachedContact; }
     public virtual Contact Contact { get { return LoadContact(); } }
 
     // One-to-many relations
@@ -245,7 +245,7 @@ public class ContactDiscussion : ScheduleRecordBase {
     /// Same caching rule as LoadContact, keyed on ParentContactDiscussionId, so re-parenting a
     /// discussion makes the next read reload the parent instead of returning the old one.
     /// </summary>
-    protected DataRowRecordView LoadMasterParent() { Object id = ParentContactDiscussionId; if (cachedMasterParent != null) { if (id != null && id.Equals(this.cachedMasterParentId)) return cachedMasterParent; cachedMasterParent = null; this.cachedMasterParentId = id; } ProjectDataSet db = Database; if (db != null) { cachedMasterParent = ((ProjectDataSet)db).ContactDiscussions.FindById(id); this.cachedMasterParentId = id; } return cachedMasterParent; }
+    protected DataRowRecordView LoadMasterParent() { Object id = ParentContactDiscussionId; if (cachedMasterParent != null) { if (id != null && id.Equals(this.cachedMasterParentId)) return cachedMasterParent; cachedMasterParent = null; this.cachedMasterParentId = id; } ProjectDataSet db = Database; if (db != null) { cachedMasterParent = db.ContactDiscussions.FindById(id); this.cachedMasterParentId = id; } return cachedMasterParent; }
     public virtual DataRowRecordView MasterParentDiscussion { get { return LoadMasterParent(); } }
 
     protected class ContactDiscussionPrioritizer : RecordPriorityManager {

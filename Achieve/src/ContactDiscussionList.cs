@@ -17,7 +17,7 @@ public class ContactDiscussionList : DataViewRecordList
 
 	public ContactDiscussionList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
-		((ProjectDataSet)record_database).ContactDiscussions.InitializeCollection(this, criteria );
+		record_database.ContactDiscussions.InitializeCollection(this, criteria );
 
 		Initialize();
 	}
@@ -67,12 +67,12 @@ public class ContactDiscussionList : DataViewRecordList
 	{
 		// The shared table is searched, then hits are mapped to this list's records; rows this
 		// list lacks are left out.
-		ArrayList activity_records = ((ProjectDataSet)Database).ContactDiscussions.SelectBase( select_criteria );
+		ArrayList activity_records = Database.ContactDiscussions.SelectBase( select_criteria );
 		ArrayList filter_records = new ArrayList( activity_records.Count );
 
 		foreach ( DataRecord activity_record in activity_records )
 		{
-			DataRecord table_record = (DataRecord)FindMatchingRecord( activity_record.DataRow );
+			DataRecord table_record = FindMatchingRecord(activity_record.DataRow);
 
 			if ( table_record != null )
 				filter_records.Add( table_record );
@@ -138,7 +138,7 @@ public class ContactDiscussionList : DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)database).ContactDiscussions;
+			return database.ContactDiscussions;
 		}
 	}
 }

@@ -445,7 +445,7 @@ public partial class ContactEntity : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable(((ProjectDataSet)database).Contacts);
+				SetDatabaseTable(database.Contacts);
 			}
 		}
 	}

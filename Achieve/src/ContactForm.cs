@@ -114,7 +114,7 @@ public class ContactForm : DocumentInformationForm
     protected override void UpdateDocumentViews()
     {
         if (Document != null)
-            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
     }
 
     /// <summary>
@@ -428,7 +428,7 @@ public class ContactForm : DocumentInformationForm
     /// </summary>
     static ContactForm()
     {
-        commandHost = new AttributeCommandRouter(typeof(ContactForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+        commandHost = new AttributeCommandRouter(typeof(ContactForm), null, null);
     }
 
     /// <summary>

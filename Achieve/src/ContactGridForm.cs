@@ -55,7 +55,7 @@ public class ContactGridForm : ContactForm.ContactFormBase
 	{
 		base.SaveData ();
 
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)recordGrid).UpdateData();
+		recordGrid.UpdateData();
 	}
 
 	protected override bool ValidateData()
@@ -85,8 +85,8 @@ public class ContactGridForm : ContactForm.ContactFormBase
 		// 
 		// recordGrid
 		// 
-		this.recordGrid.Anchor = ((AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Bottom) 
-			| AnchorStyles.Left) 
+		this.recordGrid.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
+			| AnchorStyles.Left
 			| AnchorStyles.Right);
 		this.recordGrid.SetHintText( StringDecoder.Decode("ᒭᓒᓜᓌᓞᓜᓜᓒᓘᓗᒉᒲᓝᓎᓖᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓒᓝᓎᓖᒒ") );
 		this.recordGrid.Location = new System.Drawing.Point(8, 8);

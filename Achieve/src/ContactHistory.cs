@@ -40,7 +40,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		// record; a detached source throws instead.
 		ProjectDataSet database = recToCopy.Database;
 		if (database != null) {
-			((ProjectDataSet)database).ContactHistories.CopyRecord(recToCopy, this);
+			database.ContactHistories.CopyRecord(recToCopy, this);
 			// The copied values may carry no key, so a new identifier is assigned only when the
 			// key is still empty.
 			if (HistoryEntryId.Equals(System.Guid.Empty)){
@@ -201,8 +201,8 @@ public partial class ContactHistory : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)  {
 		ProjectDataSet database = Database;
 		// Property lookup goes through the table, so the record must be attached to a database or
-		// the casts and calls fail.
-		return ((ProjectDataSet)database).ContactHistories.GetPropertyInfo(propertyName);
+		// the calls fail.
+		return database.ContactHistories.GetPropertyInfo(propertyName);
 	}
 	/// <summary>
 	/// Handle runtime type description access to look up the properties of the specified types
@@ -210,7 +210,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// <param name="propertyNames">An array of the property names to look up</param>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)  {
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).ContactHistories.GetPropertyInfos(propertyNames);
+		return database.ContactHistories.GetPropertyInfos(propertyNames);
 	}
 	#endregion GetProperty(ies)
 	#region Helpers
@@ -277,7 +277,7 @@ public partial class ContactHistory : ScheduleRecordBase
 			Dalriza.Record.RecordSelectCriteria search = new Dalriza.Record.RecordSelectCriteria (true);
 	        // Children are the entries whose parent column equals this record's id.
 	        search.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			foreach (ContactHistoryEntry childRec in ((ProjectDataSet)database).ContactHistories.SelectBase(search)) {
+			foreach (ContactHistoryEntry childRec in database.ContactHistories.SelectBase(search)) {
 				// MapCopiedRecord uses recMappings, so a child already copied in this pass can be
 				// reused rather than copied twice.
 				ContactHistoryEntry copiedChild = (ContactHistoryEntry)CopyRelatedRecord(childRec, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"), recMappings);
@@ -298,10 +298,10 @@ public partial class ContactHistory : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Child entries are searched only when the search is still running and this table is not
 		// already searched at the top level, so nothing is reported twice.
-		if (database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).ContactHistories)) {
+		if (database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(database.ContactHistories)) {
 			Dalriza.Record.RecordSelectCriteria search = new Dalriza.Record.RecordSelectCriteria(true);
 			search.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒱᓒᓜᓝᓘᓛᓢᒮᓗᓝᓛᓢᒲᓍ"),Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			((ProjectDataSet)database).ContactHistories.Search(search,searcher,name,this, currentCustomRecord, parentCustomRecord);
+			database.ContactHistories.Search(search,searcher,name,this, currentCustomRecord, parentCustomRecord);
 		}
 	}
 	#endregion
@@ -327,7 +327,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// </summary>
 	public override void PropagateValues ( DataRecord records )  {
 		ContactHistory source = records as ContactHistory;
-		if ((object) source == null) {
+		if (source == null) {
 			return;
 		}
 
@@ -364,7 +364,7 @@ public partial class ContactHistory : ScheduleRecordBase
 			// it the table binding is left unset.
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( db != null ) {
-				SetDatabaseTable ( (IRecordTable)((ProjectDataSet)db).ContactHistories );
+				SetDatabaseTable (db.ContactHistories);
 			}
 		}
 	}
@@ -753,7 +753,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		if (database != null) {
 			// When no contact matches, null is cached, and the next call queries again because the
 			// cache check needs a non-null record.
-			mContact = ((ProjectDataSet)database).Contacts.FindById(objKey);
+			mContact = database.Contacts.FindById(objKey);
 			mContactLastKey = objKey;
 		}
 		return mContact; 
@@ -785,7 +785,7 @@ public partial class ContactHistory : ScheduleRecordBase
 		}
 		ProjectDataSet database = Database;
 		if (database != null) {
-			mMasterParentEntry = ((ProjectDataSet)database).ContactHistories.FindById(objKey);
+			mMasterParentEntry = database.ContactHistories.FindById(objKey);
 			mMasterParentEntryLastKey = objKey;
 		}
 		return mMasterParentEntry; 

@@ -12,7 +12,7 @@ public class ContactHistoryEntry : ContactHistory, IInformationFormProvider
 	/// Generic Constructor
 	/// </summary>
 	/// <param name="database">ProjectDataSet - This is the value to use for the underlying database for this record</param>
-	public ContactHistoryEntry(ProjectDataSet database) : base((ProjectDataSet)database)
+	public ContactHistoryEntry(ProjectDataSet database) : base(database)
 	{
 		// The record is already in its table by now, because the base constructor added it.
 		InitializeNewRecord();

@@ -26,7 +26,7 @@ public partial class ContactHistoryEntryForm : DocumentInformationForm {
         AddStandardMenus(true, -1, false);
         // The edit panel is registered as tab 0 and made active before base initialization runs.
         RegisterTab(0, Panel);
-        SetActiveTab(Panel as System.Windows.Forms.Control);
+        SetActiveTab(Panel);
         base.InitializeFormControls();
     }
     protected override void UpdateCaption() {

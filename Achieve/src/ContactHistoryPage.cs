@@ -88,9 +88,9 @@ public partial class ContactHistoryPage : ContactForm.ContactFormBase
         // 
         // m_Roster
         // 
-        this.m_Roster.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.m_Roster.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.m_Roster.SetHintText(StringDecoder.Decode("ᒬᓘᓗᓝᓊᓌᓝᒉᒱᓒᓜᓝᓘᓛᓢᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓎᓗᓝᓛᓢᒒ"));
         this.m_Roster.Location = new System.Drawing.Point(8, 8);
         this.m_Roster.Name = StringDecoder.Decode("ᓖᒱᓒᓜᓝᓘᓛᓢᒰᓛᓒᓍ");

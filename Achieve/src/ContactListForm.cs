@@ -182,7 +182,7 @@ public class ContactListForm : ChildViewBase
 		// 
 		// m_lblShowOptions
 		// 
-		this.m_lblShowOptions.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.m_lblShowOptions.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.m_lblShowOptions.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.m_lblShowOptions.Location = new System.Drawing.Point(8, 0);
 		this.m_lblShowOptions.Name = "m_lblShowOptions";

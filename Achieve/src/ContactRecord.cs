@@ -32,7 +32,7 @@ public class ContactRecord : ScheduleRecordBase
     /// </summary>
     public ContactRecord(ContactRecord copy)
     {
-        ProjectDataSet database = (ProjectDataSet)copy.Database;
+        ProjectDataSet database = copy.Database;
         if (database != null)
         {
             database.ContactDates.CopyRecord(copy, this);
@@ -115,13 +115,13 @@ public class ContactRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty(string name)
     {
         ProjectDataSet database = Database;
-        return ((ProjectDataSet)database).ContactDates.GetPropertyInfo(name);
+        return database.ContactDates.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet database = Database;
-        return ((ProjectDataSet)database).ContactDates.GetPropertyInfos(names);
+        return database.ContactDates.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -175,7 +175,7 @@ public class ContactRecord : ScheduleRecordBase
         {
             ProjectDataSet database = (ProjectDataSet)cachedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null)
-                SetDatabaseTable((IRecordTable)database.ContactDates);
+                SetDatabaseTable(database.ContactDates);
         }
     }
 
@@ -368,7 +368,7 @@ public class ContactRecord : ScheduleRecordBase
             this.ContactOld = contactId;
         }
 
-        ProjectDataSet database = (ProjectDataSet)this.Database;
+        ProjectDataSet database = Database;
         if (database != null)
         {
             this.contact = database.Contacts.FindById(contactId);
@@ -440,7 +440,7 @@ public class ContactRecord : ScheduleRecordBase
 public class ContactRecordClone : ContactRecord
 {
     public ContactRecordClone(ProjectDataSet database)
-        : base((ProjectDataSet)database)
+        : base(database)
     {
         InitializeClone();
     }

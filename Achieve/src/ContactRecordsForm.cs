@@ -148,9 +148,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 		// 
 		// _phones
 		// 
-		this._phones.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-					| System.Windows.Forms.AnchorStyles.Left) 
-					| System.Windows.Forms.AnchorStyles.Right)));
+		this._phones.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+					| System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right);
 		this._phones.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this._phones.SetHintText(StringDecoder.Decode("ᓀᓎᓋᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓠᓎᓋᒉᓊᓍᓍᓛᓎᓜᓜᒒ"));
 		this._phones.Location = new System.Drawing.Point(8, 24);
@@ -175,9 +175,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 		// 
 		// _addresses
 		// 
-		this._addresses.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-					| System.Windows.Forms.AnchorStyles.Left) 
-					| System.Windows.Forms.AnchorStyles.Right)));
+		this._addresses.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+					| System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right);
 		this._addresses.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this._addresses.SetHintText(StringDecoder.Decode("ᒪᓍᓍᓛᓎᓜᓜᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓊᓍᓍᓛᓎᓜᓜᒒ"));
 		this._addresses.Location = new System.Drawing.Point(8, 24);
@@ -192,9 +192,9 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 		// 
 		// topDockArea
 		// 
-		this.topDockArea.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-					| System.Windows.Forms.AnchorStyles.Left) 
-					| System.Windows.Forms.AnchorStyles.Right)));
+		this.topDockArea.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+					| System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right);
 		this.topDockArea.Controls.Add(this.rightDockArea);
 		this.topDockArea.Controls.Add(this.panel1);
 		this.topDockArea.Location = new System.Drawing.Point(0, 0);

@@ -28,7 +28,7 @@ public class CustomRecordView : ScheduleRecordBase
 		ProjectDataSet			database				= p_record.Database;	
 		if( database != null )
 		{
-			((ProjectDataSet)database).CustomRecordViews.CopyRecord(p_record, this);	
+			database.CustomRecordViews.CopyRecord(p_record, this);	
 
 			// initialize writeOnce
 			if( !DataRecord.IsValidId( CustomRecordViewEntryId ) )
@@ -116,13 +116,13 @@ public class CustomRecordView : ScheduleRecordBase
 	public override PropertyInfo GetProperty( string name )
 	{
 		ProjectDataSet	recordDatabase	= Database;
-		return ((ProjectDataSet)recordDatabase).CustomRecordViews.GetPropertyInfo( name );
+		return recordDatabase.CustomRecordViews.GetPropertyInfo( name );
 	}
 
 	public override PropertyInfo[] GetProperties( params string[] names )
 	{
 		ProjectDataSet	recordDatabase	= Database;
-		return ((ProjectDataSet)recordDatabase).CustomRecordViews.GetPropertyInfos( names );
+		return recordDatabase.CustomRecordViews.GetPropertyInfos( names );
 	}
 
 	#region DataRow Helpers
@@ -181,7 +181,7 @@ public class CustomRecordView : ScheduleRecordBase
 		{
 			ProjectDataSet recordDatabase	 = (ProjectDataSet) recordDataSet.ExtendedProperties[ DatabaseConstants.DATABASE_FIELD ] ;
 			if( recordDatabase != null )
-				SetDatabaseTable( (IRecordTable) ((ProjectDataSet)recordDatabase).CustomRecordViews );
+				SetDatabaseTable(recordDatabase.CustomRecordViews);
 		}					
 	}
 

@@ -91,9 +91,9 @@ public class DateNoteForm : DialogFormBase {
         // 
         this._txtText.AcceptsReturn = true;
         this._txtText.AlwaysInEditMode = true;
-        this._txtText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this._txtText.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this._txtText.Location = new System.Drawing.Point(8, 32);
         this._txtText.Multiline = true;
         this._txtText.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓐᓛᓎᓜᓜᒮᓍᓒᓝᓘᓛ");

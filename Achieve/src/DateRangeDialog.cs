@@ -103,7 +103,7 @@ public partial class DateRangeDialog : System.Windows.Forms.Form
         this.SuspendLayout();
         // cancelBtn
         // 
-        this.cancelBtn.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+        this.cancelBtn.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.cancelBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         this.cancelBtn.Location = new System.Drawing.Point(320, 104);
         this.cancelBtn.Name = StringDecoder.Decode("ᓖᒬᓕᓘᓜᓎᒫᓞᓝᓝᓘᓗ");
@@ -112,8 +112,8 @@ public partial class DateRangeDialog : System.Windows.Forms.Form
         // 
         // dateGB
         // 
-        this.dateGB.Anchor = (System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this.dateGB.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this.dateGB.Controls.Add(this.csi_MoveEndOfPeriodDate);
         this.dateGB.Controls.Add(this.csi_MoveStartOfPeriodDate);
         this.dateGB.Controls.Add(this.csi_lblMoveStartOFPeriodDate);
@@ -162,7 +162,7 @@ public partial class DateRangeDialog : System.Windows.Forms.Form
         // 
         // csi_Run
         // 
-        this.csi_Run.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+        this.csi_Run.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.csi_Run.Location = new System.Drawing.Point(216, 104);
         this.csi_Run.Name = StringDecoder.Decode("ᓖᒮᓡᓙᓘᓛᓝᒫᓞᓝᓝᓘᓗ");
         this.csi_Run.Size = new System.Drawing.Size(96, 23);

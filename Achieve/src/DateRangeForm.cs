@@ -110,8 +110,8 @@ public partial class DateRangeForm : WizardForm {
     if (Document != null) {
       Document.BeginUpdate();
       try {
-        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
-        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
       } finally {
         Document.EndUpdate();
       }
@@ -224,7 +224,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   /// </summary>
   [Command((long)Dalriza.Achieve.Commands.FileOpenSelectedItems)]
   protected void OnFileOpenSelectedItems(CommandInfo command) {
-    foreach (object item in ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments()) {
+    foreach (object item in _gsttimsTimesheetGridDataManager.GetSelectedAppointments()) {
       if (item is CalendarEventInstance) OpenEvent((CalendarEventInstance)item, false);
       else if (item is AppointmentWeekViewItem) OpenAppointment((AppointmentWeekViewItem)item, false);
     }
@@ -304,7 +304,7 @@ public class DateRangeView : DateRangeForm.DateRangeInfo, ICommandRouter {
   } // end of _gsttimsTimesheetGridDataManager_DataChanged method
 
   private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e) {
-    System.Collections.ArrayList selectedItems = ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments();
+    System.Collections.ArrayList selectedItems = _gsttimsTimesheetGridDataManager.GetSelectedAppointments();
     base.DetailSyncEnabled.SetSelectedObject(selectedItems.Count > 0 ? selectedItems[0] : null);
   } // end of _gsttimsTimesheetGridDataManager_SelectionChanged method
 

@@ -5,7 +5,7 @@ using Dalriza.Record;
 
 public partial class DeletionRecord : DeletionRecordBase
 {
-	public DeletionRecord(ProjectDataSet dal) : base((ProjectDataSet)dal)
+	public DeletionRecord(ProjectDataSet dal) : base(dal)
 	{
 		Initialize();
 	}

@@ -29,7 +29,7 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 		ProjectDataSet db = recordToCopy.Database;
 		if (db != null)
 		{
-			((ProjectDataSet)db).Deletions.CopyRecord(recordToCopy, this);
+			db.Deletions.CopyRecord(recordToCopy, this);
 
 			if ( !DataRecord.IsValidId(DeletionId ) ) DeletionId = Guid.NewGuid();
 		}
@@ -104,14 +104,14 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string tableFieldName)
 	{
 		ProjectDataSet db = this.Database;
-		return ((ProjectDataSet)db).Deletions.GetPropertyInfo(tableFieldName);
+		return db.Deletions.GetPropertyInfo(tableFieldName);
 	}
 
 	/// Returns record properties for each of the specified names.
 	public override PropertyInfo[] GetProperties(params string[] tableFieldName)
 	{
 		ProjectDataSet db = this.Database;
-		return ((ProjectDataSet)db).Deletions.GetPropertyInfos(tableFieldName);
+		return db.Deletions.GetPropertyInfos(tableFieldName);
 	}
 
 	/// Obtains the DeletionId of the record associated with the specified
@@ -162,7 +162,7 @@ public partial class DeletionRecordBase
 			ProjectDataSet dal = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (dal != null)
 			{
-				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)dal).Deletions);
+				this.SetDatabaseTable(dal.Deletions);
 			}
 		}
 	}
@@ -279,7 +279,7 @@ public partial class DeletionRecordBase
 		// it stands, which may be null.
 		if (pdb != null)
 		{
-			_recurrenceRecordRef = ((ProjectDataSet)pdb).Recurrences.FindById(id);
+			_recurrenceRecordRef = pdb.Recurrences.FindById(id);
 			_recurrenceRecordRefId = id;
 		}
 

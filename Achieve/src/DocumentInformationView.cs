@@ -98,7 +98,7 @@ public class DocumentInformationView : ChildViewBase {
         // 
         // label1
         // 
-        this.label1.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label1.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label1.ForeColor = System.Drawing.SystemColors.ControlLightLight;
         this.label1.Location = new System.Drawing.Point(8, 0);
         this.label1.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");

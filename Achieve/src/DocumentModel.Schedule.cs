@@ -52,7 +52,7 @@ public partial class DocumentModel
     /// </summary>
     public bool IsValidPlanPerson(Guid resourceId)
     {
-        foreach (UserResourceRecord user in GetDatabase().Users.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+        foreach (UserResourceRecord user in GetDatabase().Users.SelectBase(null))
         {
             if (resourceId.Equals(user.WorkResourceId) || resourceId.Equals(user.PersonalResourceId))
                 return true;

@@ -37,7 +37,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
     // Copying needs the source's database to set up the new row; a source that is detached from
     // one is rejected.
     if (pvcDatabase != null) {
-      ((ProjectDataSet)pvcDatabase).Dreams.CopyRecord(pvcDream, this);
+      pvcDatabase.Dreams.CopyRecord(pvcDream, this);
 			if (!DataRecord.IsValidId(DreamId)) {
 				DreamId = System.Guid.NewGuid();
 			}
@@ -207,7 +207,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 	public override PropertyInfo GetProperty(string szPropertyName) {
 		ProjectDataSet pvcDatabase =
       Database;
-		return ((ProjectDataSet)pvcDatabase).Dreams.GetPropertyInfo(szPropertyName);
+		return pvcDatabase.Dreams.GetPropertyInfo(szPropertyName);
 	}
 
   //************************************************************************
@@ -217,7 +217,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
   public override PropertyInfo[] GetProperties(params string[] szPropertyNames) {
     ProjectDataSet pvcDatabase =
       Database;
-    return ((ProjectDataSet)pvcDatabase).Dreams.GetPropertyInfos(szPropertyNames);
+    return pvcDatabase.Dreams.GetPropertyInfos(szPropertyNames);
   }
   //************************************************************************
   //*	Returns a value indicating that a specified field value indicates a 
@@ -284,7 +284,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 				RecordId);
 			// Child dreams are found by ParentDreamId, while impacts and team members below are
 			// found by DreamId.
-			foreach (DreamRecord record in ((ProjectDataSet)database).Dreams.SelectBase(selectCriteria)) {
+			foreach (DreamRecord record in database.Dreams.SelectBase(selectCriteria)) {
 				DreamRecord recordCopy = (DreamRecord)CopyRelatedRecord(record, "ParentDreamId", replacements);
 				// A null result means this record was already copied earlier through the
 				// replacements table, so it is not re-parented again.
@@ -299,7 +299,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 				"DreamId",
 				RecordFilterOperator.EqualTo,
 				RecordId);
-			foreach (ImpactSummaryRecord record in ((ProjectDataSet)database).Impacts.SelectBase(selectCriteria)) {
+			foreach (ImpactSummaryRecord record in database.Impacts.SelectBase(selectCriteria)) {
 				ImpactSummaryRecord recordCopy = (ImpactSummaryRecord)CopyRelatedRecord(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
 					recordCopy.DreamId = copy.DreamId;
@@ -312,7 +312,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 				"DreamId",
 				RecordFilterOperator.EqualTo,
 				RecordId);
-			foreach (DreamTeamRole record in ((ProjectDataSet)database).TeamRoles.SelectBase(selectCriteria)) {
+			foreach (DreamTeamRole record in database.TeamRoles.SelectBase(selectCriteria)) {
 				DreamTeamRole recordCopy = (DreamTeamRole)CopyRelatedRecord(record, "DreamId", replacements);
 				if (recordCopy != null) {	//	Is it a fresh copy?
 					recordCopy.DreamId = copy.DreamId;
@@ -336,38 +336,38 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
       if (psiSearchInfo.ContinueSearch) {
         // Tables that are searched from the top level are skipped here, so their records are not
         // found twice.
-        if (database.IsNotTopSearchableTable(((ProjectDataSet)database).Dreams)) {
+        if (database.IsNotTopSearchableTable(database.Dreams)) {
           RecordSelectCriteria selectCriteria =
           new RecordSelectCriteria(true);	//	Sets inner joint mode.
           selectCriteria.AddRecordIdFilter(
             "ParentDreamId",
             RecordFilterOperator.EqualTo,
             RecordId);
-          ((ProjectDataSet)database).Dreams.Search(
+          database.Dreams.Search(
             selectCriteria, psiSearchInfo, szClientRecordType,
             this, valueContext1, valueContext2);
         }
         if (psiSearchInfo.ContinueSearch) {
-          if (database.IsNotTopSearchableTable(((ProjectDataSet)database).Impacts)) {
+          if (database.IsNotTopSearchableTable(database.Impacts)) {
             RecordSelectCriteria selectCriteria =
             new RecordSelectCriteria(true);	//	Sets inner joint mode.
             selectCriteria.AddRecordIdFilter(
               "DreamId",
               RecordFilterOperator.EqualTo,
               RecordId);
-            ((ProjectDataSet)database).Impacts.Search(
+            database.Impacts.Search(
               selectCriteria, psiSearchInfo, szClientRecordType,
               this, valueContext1, valueContext2);
           }
           if (psiSearchInfo.ContinueSearch) {
-            if (database.IsNotTopSearchableTable(((ProjectDataSet)database).TeamRoles)) {
+            if (database.IsNotTopSearchableTable(database.TeamRoles)) {
               RecordSelectCriteria selectCriteria =
               new RecordSelectCriteria(true);	//	Sets inner joint mode.
               selectCriteria.AddRecordIdFilter(
                 "DreamId",
                 RecordFilterOperator.EqualTo,
                 RecordId);
-              ((ProjectDataSet)database).TeamRoles.Search(
+              database.TeamRoles.Search(
                 selectCriteria, psiSearchInfo, szClientRecordType,
                 this, valueContext1, valueContext2);
             }
@@ -448,7 +448,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
 			// nothing is set when the record has no DataSet or that entry is missing.
 			ProjectDataSet database = (ProjectDataSet)set.ExtendedProperties["Database"];
 			if (database != null) {
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Dreams);
+				SetDatabaseTable(database.Dreams);
 			}
 		}
 	}
@@ -1136,7 +1136,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
       Database;
     if (pvcDatabase != null) {
       m_ResultArea =
-        ((ProjectDataSet)pvcDatabase).ResultAreas.FindById(pvcId);
+        pvcDatabase.ResultAreas.FindById(pvcId);
 			m_ResultAreaId =
 				pvcId;
 		}
@@ -1167,7 +1167,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
       Database;
     if (pvcDatabase != null) {
       m_MasterDream =
-        ((ProjectDataSet)pvcDatabase).Dreams.FindById(pvcId);
+        pvcDatabase.Dreams.FindById(pvcId);
 			m_ParentDreamId = 
 				pvcId;
 		}			

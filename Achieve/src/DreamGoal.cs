@@ -42,7 +42,7 @@ public partial class DreamGoal
 		ProjectDataSet database = original.Database;
 		if( database != null )
 		{
-			((ProjectDataSet)database).Goals.CopyRecord( original , this );
+			database.Goals.CopyRecord( original , this );
 			// The id may be carried over from the original. A new Guid is assigned only when none
 			// was set.
 			if( !DataRecord.IsValidId( GoalId ) )
@@ -119,7 +119,7 @@ public partial class DreamGoal
 
 	public static ProjectRecord LoadById( ProjectDataSet database , Guid id )
 	{
-		return database.Goals.FindById( (Object) id );
+		return database.Goals.FindById(id);
 	}
 
 	public static ArrayList LoadByCriteria( ProjectDataSet database , RecordSelectCriteria selectCriteria )
@@ -132,13 +132,13 @@ public partial class DreamGoal
 		ProjectDataSet database = Database;
 		// Requires the record to be attached to a database. A detached record has nothing to
 		// resolve properties against.
-		return ((ProjectDataSet)database).Goals.GetPropertyInfo(name);
+		return database.Goals.GetPropertyInfo(name);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Goals.GetPropertyInfos(names);
+		return database.Goals.GetPropertyInfos(names);
 	}
 
 	public static object ReadNullableValue (DataRow record)
@@ -182,7 +182,7 @@ public partial class DreamGoal
 				// table.
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				foreach ( ObstacleRollup rec in ((ProjectDataSet)database).Obstacles.SelectBase( selectCriteria ) )
+				foreach ( ObstacleRollup rec in database.Obstacles.SelectBase( selectCriteria ) )
 				{
 					ObstacleRollup copy = ( ObstacleRollup ) CopyRelatedRecord( rec , StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies );
 					// CopyChild may return null. Such children are skipped rather than
@@ -197,7 +197,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalResourceCopy rec in ((ProjectDataSet)database).GoalResources.SelectBase(selectCriteria))
+				foreach (GoalResourceCopy rec in database.GoalResources.SelectBase(selectCriteria))
 				{
 					GoalResourceCopy copy = (GoalResourceCopy) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -208,7 +208,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalTeamRole rec in ((ProjectDataSet)database).Objectives.SelectBase(selectCriteria))
+				foreach (GoalTeamRole rec in database.Objectives.SelectBase(selectCriteria))
 				{
 					GoalTeamRole copy = (GoalTeamRole) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -219,7 +219,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (StrategyRecord rec in ((ProjectDataSet)database).GoalEnvironmentChanges.SelectBase(selectCriteria))
+				foreach (StrategyRecord rec in database.GoalEnvironmentChanges.SelectBase(selectCriteria))
 				{
 					StrategyRecord copy = (StrategyRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -230,7 +230,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (StepRecord rec in ((ProjectDataSet)database).Steps.SelectBase(selectCriteria))
+				foreach (StepRecord rec in database.Steps.SelectBase(selectCriteria))
 				{
 					StepRecord copy = (StepRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -241,7 +241,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalActionRecord rec in ((ProjectDataSet)database).GoalActions.SelectBase(selectCriteria))
+				foreach (GoalActionRecord rec in database.GoalActions.SelectBase(selectCriteria))
 				{
 					GoalActionRecord copy = (GoalActionRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -252,7 +252,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalRecordView rec in ((ProjectDataSet)database).Beliefs.SelectBase(selectCriteria))
+				foreach (GoalRecordView rec in database.Beliefs.SelectBase(selectCriteria))
 				{
 					GoalRecordView copy = (GoalRecordView) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -266,7 +266,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (GoalListRecord rec in ((ProjectDataSet)database).LimitingBeliefs.SelectBase(selectCriteria))
+				foreach (GoalListRecord rec in database.LimitingBeliefs.SelectBase(selectCriteria))
 				{
 					GoalListRecord copy = (GoalListRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -277,7 +277,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (MetricTrackingGroup rec in ((ProjectDataSet)database).Rewards.SelectBase(selectCriteria))
+				foreach (MetricTrackingGroup rec in database.Rewards.SelectBase(selectCriteria))
 				{
 					MetricTrackingGroup copy = (MetricTrackingGroup) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -288,7 +288,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (ActivityRecord rec in ((ProjectDataSet)database).Benefits.SelectBase(selectCriteria))
+				foreach (ActivityRecord rec in database.Benefits.SelectBase(selectCriteria))
 				{
 					ActivityRecord copy = (ActivityRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -299,7 +299,7 @@ public partial class DreamGoal
 				
 				selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal, RecordId);
-				foreach (ScoredRecord rec in ((ProjectDataSet)database).ProgressEntries.SelectBase(selectCriteria))
+				foreach (ScoredRecord rec in database.ProgressEntries.SelectBase(selectCriteria))
 				{
 					ScoredRecord copy = (ScoredRecord) CopyRelatedRecord(rec, StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ") , copies);
 					if (copy != null)
@@ -323,81 +323,81 @@ public partial class DreamGoal
 		{
 			// Stops as soon as the criteria ask to end the search. Tables that are top-level
 			// search targets are skipped here, presumably because they are searched on their own.
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Obstacles ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.Obstacles ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).Obstacles.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.Obstacles.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalResources ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.GoalResources ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).GoalResources.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.GoalResources.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Objectives ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.Objectives ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).Objectives.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.Objectives.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalEnvironmentChanges ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.GoalEnvironmentChanges ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).GoalEnvironmentChanges.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.GoalEnvironmentChanges.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Steps ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.Steps ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).Steps.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.Steps.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).GoalActions ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.GoalActions ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).GoalActions.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.GoalActions.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Beliefs ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.Beliefs ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).Beliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.Beliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).LimitingBeliefs ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.LimitingBeliefs ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).LimitingBeliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.LimitingBeliefs.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Rewards ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.Rewards ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).Rewards.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.Rewards.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).Benefits ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.Benefits ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).Benefits.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.Benefits.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
-			if( criteria.ContinueSearch && database.IsNotTopSearchableTable( ((ProjectDataSet)database).ProgressEntries ) )
+			if( criteria.ContinueSearch && database.IsNotTopSearchableTable(database.ProgressEntries ) )
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria( true );
 				selectCriteria.AddRecordIdFilter( StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), RecordFilterOperator.Equal , RecordId );
-				((ProjectDataSet)database).ProgressEntries.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
+				database.ProgressEntries.Search(selectCriteria,criteria,message,this,topSearchRecord,searchInfo);
 			}
 				
 		}
@@ -412,7 +412,7 @@ public partial class DreamGoal
 		{
 			ProjectDataSet database = ( ProjectDataSet ) dataSet.ExtendedProperties[ StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ") ];
 			if ( database != null )
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Goals);
+				SetDatabaseTable(database.Goals);
 		}
 	}
 
@@ -1290,7 +1290,7 @@ public partial class DreamGoal
 		{
 			// The result is cached even when FindById finds nothing, keyed by the current
 			// ProjectId. A null result leaves the cache null, so the next call looks it up again.
-			projectCache = ((ProjectDataSet)database).Projects.FindById( fkValue );
+			projectCache = database.Projects.FindById( fkValue );
 			projectCacheKey = fkValue;
 		}
 		return projectCache;

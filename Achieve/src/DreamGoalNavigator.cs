@@ -548,8 +548,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         // pageTitleLabel
         // 
-        this.pageTitleLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.pageTitleLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.pageTitleLabel.Location = new System.Drawing.Point(8, 8);
         this.pageTitleLabel.Name = "labelHome";
         this.pageTitleLabel.Size = new System.Drawing.Size(448, 32);
@@ -573,8 +573,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.dreamNameBox.AcceptsReturn = true;
         this.dreamNameBox.AlwaysInEditMode = true;
-        this.dreamNameBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.dreamNameBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.dreamNameBox.Location = new System.Drawing.Point(8, 32);
         this.dreamNameBox.Multiline = true;
         this.dreamNameBox.Name = "pgTopic";
@@ -599,9 +599,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.dreamDetailBox.AcceptsReturn = true;
         this.dreamDetailBox.AlwaysInEditMode = true;
-        this.dreamDetailBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.dreamDetailBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.dreamDetailBox.Location = new System.Drawing.Point(8, 88);
         this.dreamDetailBox.Multiline = true;
         this.dreamDetailBox.Name = "pgHowWillYouAlign";
@@ -615,9 +615,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         // mainPanel
         // 
-        this.mainPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.mainPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.mainPanel.Controls.Add(this.goalPanel);
         this.mainPanel.Controls.Add(this.dreamPanel);
         this.mainPanel.Location = new System.Drawing.Point(0, 40);
@@ -643,7 +643,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         // goalOpenButton
         // 
-        this.goalOpenButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.goalOpenButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.goalOpenButton.Location = new System.Drawing.Point(384, 24);
         this.goalOpenButton.Name = "br_ClearGoalNote";
         this.StatusBarHelper.SetStatusBarText(this.goalOpenButton, "");
@@ -656,8 +656,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.goalNoteBox.AcceptsReturn = true;
         this.goalNoteBox.AlwaysInEditMode = true;
-        this.goalNoteBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.goalNoteBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.goalNoteBox.Location = new System.Drawing.Point(8, 168);
         this.goalNoteBox.Multiline = true;
         this.goalNoteBox.Name = "textBoxEditor55";
@@ -680,9 +680,9 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.goalDetailBox.AcceptsReturn = true;
         this.goalDetailBox.AlwaysInEditMode = true;
-        this.goalDetailBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.goalDetailBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.goalDetailBox.Location = new System.Drawing.Point(8, 80);
         this.goalDetailBox.Multiline = true;
         this.goalDetailBox.Name = "textBoxEditor51";
@@ -706,8 +706,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.goalNameBox.AcceptsReturn = true;
         this.goalNameBox.AlwaysInEditMode = true;
-        this.goalNameBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.goalNameBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.goalNameBox.Location = new System.Drawing.Point(8, 24);
         this.goalNameBox.Multiline = true;
         this.goalNameBox.Name = "textBoxEditor53";
@@ -730,8 +730,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         // dreamPanel
         // 
-        this.dreamPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.dreamPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.dreamPanel.Controls.Add(this.dreamOpenButton);
         this.dreamPanel.Controls.Add(this.dreamNoteBox);
         this.dreamPanel.Controls.Add(this.dreamNoteLabel);
@@ -747,7 +747,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         // dreamOpenButton
         // 
-        this.dreamOpenButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.dreamOpenButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.dreamOpenButton.Location = new System.Drawing.Point(384, 32);
         this.dreamOpenButton.Name = "br_ClearDreamNote";
         this.StatusBarHelper.SetStatusBarText(this.dreamOpenButton, "");
@@ -760,8 +760,8 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         this.dreamNoteBox.AcceptsReturn = true;
         this.dreamNoteBox.AlwaysInEditMode = true;
-        this.dreamNoteBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.dreamNoteBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.dreamNoteBox.Location = new System.Drawing.Point(8, 176);
         this.dreamNoteBox.Multiline = true;
         this.dreamNoteBox.Name = "textBoxEditorGoalNote";
@@ -773,7 +773,7 @@ public partial class DreamGoalNavigator : WeekPlannerForm.WeekPlannerInfo
         // 
         // dreamNoteLabel
         // 
-        this.dreamNoteLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.dreamNoteLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.dreamNoteLabel.Location = new System.Drawing.Point(8, 160);
         this.dreamNoteLabel.Name = "labelTextBoxControl4";
         this.dreamNoteLabel.Size = new System.Drawing.Size(48, 32);

@@ -5,7 +5,7 @@ using Dalriza.Achieve.DGP;
 
 public class DreamRecord : DreamBase
 {
-	public DreamRecord( ProjectDataSet p_database ) : base( (ProjectDataSet) p_database )
+	public DreamRecord( ProjectDataSet p_database ) : base(p_database)
 	{
 		InitializeCustomFields();
 	}

@@ -18,7 +18,7 @@ public class DreamResultAreaList : DataViewRecordList {
     /// Binds this list to the dream result area table before initializing it.
     /// </summary>
     public DreamResultAreaList(ProjectDataSet db, RecordSelectCriteria selectCriteria) {
-        ((ProjectDataSet)db).Impacts.InitializeCollection(this, selectCriteria);
+        db.Impacts.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -60,7 +60,7 @@ public class DreamResultAreaList : DataViewRecordList {
     /// <returns>An ArrayList matching the appropriate children records.</returns>
     public ArrayList FindMatchingRecords( RecordSelectCriteria selectCriteria ) {
         // Rows with no matching record in this list are dropped from the result.
-        ArrayList dataRows = ((ProjectDataSet)Database).Impacts.SelectBase( selectCriteria );
+        ArrayList dataRows = Database.Impacts.SelectBase( selectCriteria );
         ArrayList records = new ArrayList(dataRows.Count);
         foreach ( DataRecord dataRow in dataRows ) {
             DataRecord record = FindMatchingRecord(dataRow.DataRow);
@@ -77,7 +77,7 @@ public class DreamResultAreaList : DataViewRecordList {
     /// <param name="itemRow">A row. The row is expected to match the GetRecordComponentType() method for this object.</param>
     /// <returns>An object resulting from the mapping of the row to GetRecordComponentType().</returns>
     protected override DataRecord CreateRecord(DataRowView itemRow) {
-        return new ImpactSummaryRecord(itemRow, (DataViewRecordList)this);
+        return new ImpactSummaryRecord(itemRow, this);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public class DreamResultAreaList : DataViewRecordList {
     {
         get
         {
-            return ((ProjectDataSet)_Database).Impacts;
+            return _Database.Impacts;
         }
     }
 }

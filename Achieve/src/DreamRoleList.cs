@@ -17,7 +17,7 @@ public class DreamRoleList : DataViewRecordList
 
 	public DreamRoleList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
-		((ProjectDataSet)record_database).TeamRoles.InitializeCollection(this, criteria );
+		record_database.TeamRoles.InitializeCollection(this, criteria );
 
 		Initialize();
 	}
@@ -86,12 +86,12 @@ public class DreamRoleList : DataViewRecordList
 		// Matching runs on the shared record table, then each hit is mapped back to this list's
 		// own record object; rows this list does not hold are skipped, so the result can be
 		// shorter than the table match or empty.
-		ArrayList role_records = ((ProjectDataSet)Database).TeamRoles.SelectBase( select_criteria );
+		ArrayList role_records = Database.TeamRoles.SelectBase( select_criteria );
 		ArrayList filter_records = new ArrayList( role_records.Count );
 
 		foreach ( DataRecord role_record in role_records )
 		{
-			DataRecord table_record = (DataRecord)FindMatchingRecord( role_record.DataRow );
+			DataRecord table_record = FindMatchingRecord(role_record.DataRow);
 
 			if ( table_record != null )
 				filter_records.Add( table_record );
@@ -168,7 +168,7 @@ public class DreamRoleList : DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)database).TeamRoles;
+			return database.TeamRoles;
 		}
 	}
 }

@@ -176,7 +176,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // browseButton
         // 
-        this.browseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.browseButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.browseButton.Location = new System.Drawing.Point(8, 300);
         this.browseButton.Name = StringDecoder.Decode("ᓖᒹᓊᓛᓎᓗᓝᒫᓞᓝᓝᓘᓗ");
         this.browseButton.Size = new System.Drawing.Size(75, 23);
@@ -186,8 +186,8 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // selectionTextBox
         // 
-        this.selectionTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.selectionTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.selectionTextBox.Location = new System.Drawing.Point(88, 300);
         this.selectionTextBox.Name = StringDecoder.Decode("ᓖᒹᓊᓛᓎᓗᓝᒹᓊᓝᓑ");
         this.selectionTextBox.ReadOnly = true;
@@ -198,10 +198,10 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // detailsTextBox
         // 
         this.detailsTextBox.AcceptsReturn = true;
-        this.detailsTextBox.Anchor = (System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right));
-        this.detailsTextBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒬᓘᓞᓛᓒᓎᓛᒉᒷᓎᓠ"), 8.150944F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.detailsTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
+        this.detailsTextBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒬᓘᓞᓛᓒᓎᓛᒉᒷᓎᓠ"), 8.150944F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.detailsTextBox.Location = new System.Drawing.Point(8, 24);
         this.detailsTextBox.Multiline = true;
         this.detailsTextBox.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᓜᒮᓍᓒᓝᓘᓛ");
@@ -211,7 +211,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // okButton
         // 
-        this.okButton.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
+        this.okButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.okButton.Location = new System.Drawing.Point(400, 399);
         this.okButton.Name = StringDecoder.Decode("ᓖᒪᓍᓍᒫᓞᓝᓝᓘᓗ");
         this.okButton.Size = new System.Drawing.Size(75, 23);
@@ -221,7 +221,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // closeButton
         // 
-        this.closeButton.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
+        this.closeButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.closeButton.Location = new System.Drawing.Point(488, 399);
         this.closeButton.Name = StringDecoder.Decode("ᓖᒬᓕᓘᓜᓎᒫᓞᓝᓝᓘᓗ");
         this.closeButton.Size = new System.Drawing.Size(75, 23);
@@ -231,7 +231,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // firstOptionCheckEditor
         // 
-        this.firstOptionCheckEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.firstOptionCheckEditor.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.firstOptionCheckEditor.Checked = true;
         this.firstOptionCheckEditor.CheckState = System.Windows.Forms.CheckState.Checked;
         this.firstOptionCheckEditor.Location = new System.Drawing.Point(8, 332);
@@ -243,7 +243,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // secondOptionCheckEditor
         // 
-        this.secondOptionCheckEditor.Anchor= ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.secondOptionCheckEditor.Anchor= (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.secondOptionCheckEditor.Location = new System.Drawing.Point(8, 379);
         this.secondOptionCheckEditor.Name = StringDecoder.Decode("ᓖᒪᓌᓝᓒᓟᓊᓝᓎᒪᒹᒫᓘᓡ");
         this.secondOptionCheckEditor.Size = new System.Drawing.Size(352, 20);
@@ -261,7 +261,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // shortFieldLabel
         // 
-        this.shortFieldLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.shortFieldLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.shortFieldLabel.Location = new System.Drawing.Point(40, 236);
         this.shortFieldLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒛ");
         this.shortFieldLabel.Size = new System.Drawing.Size(56, 23);
@@ -271,7 +271,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // shortFieldTextBox
         // 
-        this.shortFieldTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.shortFieldTextBox.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.shortFieldTextBox.Location = new System.Drawing.Point(88, 236);
         this.shortFieldTextBox.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓢᒮᓍᓒᓝᓘᓛ");
         this.shortFieldTextBox.Size = new System.Drawing.Size(56, 20);
@@ -279,7 +279,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // dateLabel
         // 
-        this.dateLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.dateLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.dateLabel.Location = new System.Drawing.Point(344, 236);
         this.dateLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒜ");
         this.dateLabel.Size = new System.Drawing.Size(56, 23);
@@ -289,7 +289,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // datePicker
         // 
-        this.datePicker.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.datePicker.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.datePicker.DateTime = new System.DateTime(2001, 1, 1, 0, 0, 0, 0);
         this.datePicker.AutoSize = true;
         this.datePicker.Location = new System.Drawing.Point(400, 236);
@@ -300,7 +300,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // principleButton
         // 
-        this.principleButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.principleButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.principleButton.Location = new System.Drawing.Point(8, 268);
         this.principleButton.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓝᓎᓡᓝᒫᓞᓝᓝᓘᓗ");
         this.principleButton.Size = new System.Drawing.Size(75, 23);
@@ -311,7 +311,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // thirdOptionCheckEditor
         // 
-        this.thirdOptionCheckEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.thirdOptionCheckEditor.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.thirdOptionCheckEditor.Location = new System.Drawing.Point(8, 356);
         this.thirdOptionCheckEditor.Name = StringDecoder.Decode("ᓖᒸᓙᓎᓗᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒫᓘᓡ");
         this.thirdOptionCheckEditor.Size = new System.Drawing.Size(352, 20);
@@ -321,7 +321,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // middleFieldLabel
         // 
-        this.middleFieldLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.middleFieldLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.middleFieldLabel.Location = new System.Drawing.Point(152, 236);
         this.middleFieldLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒝ");
         this.middleFieldLabel.Size = new System.Drawing.Size(40, 23);
@@ -331,7 +331,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // middleFieldTextBox
         // 
-        this.middleFieldTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.middleFieldTextBox.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.middleFieldTextBox.Location = new System.Drawing.Point(192, 236);
         this.middleFieldTextBox.Name = StringDecoder.Decode("ᓖᒮᓏᓏᓘᓛᓝᒮᓍᓒᓝᓘᓛ");
         this.middleFieldTextBox.Size = new System.Drawing.Size(144, 20);
@@ -339,8 +339,8 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // principleList
         // 
-        this.principleList.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.principleList.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.principleList.AutoCompleteMode = Infragistics.Win.AutoCompleteMode.SuggestAppend;
         this.principleList.AutoSize = true;
         this.principleList.MaxDropDownItems = 16;
@@ -351,7 +351,7 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // syncButton
         // 
-        this.syncButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.syncButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.syncButton.Location = new System.Drawing.Point(456, 332);
         this.syncButton.Name = StringDecoder.Decode("ᓖᒬᓛᓎᓊᓝᓎᒹᓛᓘᓓᓎᓌᓝᒫᓞᓝᓝᓘᓗ");
         this.syncButton.Size = new System.Drawing.Size(104, 23);
@@ -361,8 +361,8 @@ public partial class EntryEditorForm : System.Windows.Forms.Form
         // 
         // noteLabel
         // 
-        this.noteLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.noteLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.noteLabel.AutoSize = true;
         this.noteLabel.Location = new System.Drawing.Point(5, 207);
         this.noteLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒞ");
@@ -662,8 +662,8 @@ public class ItemPropertiesDialog : DialogFormBase
         // 
         // nameTextBox
         // 
-        this.nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.nameTextBox.Location = new System.Drawing.Point(48, 8);
         this.nameTextBox.Name = StringDecoder.Decode("ᓖᒷᓊᓖᓎᒮᓍᓒᓝᓘᓛ");
         this.nameTextBox.Size = new System.Drawing.Size(400, 20);
@@ -672,9 +672,9 @@ public class ItemPropertiesDialog : DialogFormBase
         // 
         // pagePanel
         // 
-        this.pagePanel.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top 
-        | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
+        this.pagePanel.Anchor = (System.Windows.Forms.AnchorStyles.Top
+        | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left
         | System.Windows.Forms.AnchorStyles.Right;
         this.pagePanel.Controls.Add(this.associationEditor);
         this.pagePanel.Controls.Add(this.associationLabel);
@@ -687,9 +687,9 @@ public class ItemPropertiesDialog : DialogFormBase
         // 
         this.associationEditor.AcceptsReturn = true;
         this.associationEditor.AlwaysInEditMode = true;
-        this.associationEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.associationEditor.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.associationEditor.Location = new System.Drawing.Point(8, 24);
         this.associationEditor.Multiline = true;
         this.associationEditor.Name = StringDecoder.Decode("ᓖᒪᓜᓜᓘᓌᓒᓊᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");

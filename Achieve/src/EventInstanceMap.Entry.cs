@@ -98,7 +98,7 @@ internal partial class EventInstanceMap
 				return false;
 			}
 		}
-		if (appointment.IsRecurring != (current.Recurrence != null) || appointment.Subject != ((Google.GData.Client.AtomEntry)current).Title.Text)
+		if (appointment.IsRecurring != (current.Recurrence != null) || appointment.Subject != current.Title.Text)
 		{
 			return false;
 		}

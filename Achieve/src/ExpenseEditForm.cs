@@ -176,7 +176,7 @@ public class ExpenseEditForm:TaskRecordForm.OwnerFormAccessor {
 		// textDescription
 		// 
 		this.textDescription.AcceptsReturn = true;
-		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.textDescription).AlwaysInEditMode = true;
+		textDescription.AlwaysInEditMode = true;
 		this.textDescription.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 			| System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right);

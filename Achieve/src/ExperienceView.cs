@@ -12,8 +12,8 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 
 		// The layout gets components3 as its container, so Dispose releases it together with the
 		// view.
-		springLayout = new Springer((System.ComponentModel.IContainer) components3);
-		springLayout.ContainerControl = (System.Windows.Forms.Control) this;
+		springLayout = new Springer(components3);
+		springLayout.ContainerControl = this;
 		springLayout.Orientation = Dalriza.Common.Layout.SpringerOrientation.Vertical;
 		// Both panels get the same weight of 1.0, so they share the view's height equally as it
 		// resizes.
@@ -225,7 +225,7 @@ public class ExperienceView: RecordDetailForm.OwnerFormInformation
 	void reportButton_Click(object sender, System.EventArgs e)
 	{
 		// Shows the images attached to this result area (slide show), from the cloned connection.
-		ImportHelpers.ShowOwnerImages((ProjectDataSet)ClonedDatabaseConnection(), TypedInformationForm.ResultAreaId);
+		ImportHelpers.ShowOwnerImages(ClonedDatabaseConnection(), TypedInformationForm.ResultAreaId);
 	}
 	#endregion
 

@@ -31,7 +31,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         ProjectDataSet database = copyRecord.Database;
         if (database != null)
         {
-            ((ProjectDataSet)database).FileItems.CopyRecord(copyRecord, this);
+            database.FileItems.CopyRecord(copyRecord, this);
             if (!DataRecord.IsValidId(FileItemId))
             {
                 FileItemId = Guid.NewGuid();
@@ -47,7 +47,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// Every constructor ends with a valid FileItemId, generating a new Guid when the row carries
     /// none.
     /// </summary>
-    public FileItemRecord(DataRowView dataRowView, DataViewRecordList sourceComponent) : base(dataRowView, (DataViewRecordList)sourceComponent)
+    public FileItemRecord(DataRowView dataRowView, DataViewRecordList sourceComponent) : base(dataRowView, sourceComponent)
     {
         if (!DataRecord.IsValidId(FileItemId))
         {
@@ -65,7 +65,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
 
     public static FileItemRecordWithDefaults LoadById(ProjectDataSet database, Guid fileItemId)
     {
-        return database.FileItems.FindById((object)fileItemId);
+        return database.FileItems.FindById(fileItemId);
     }
 
     public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria recordSelectCriteria)
@@ -133,13 +133,13 @@ public abstract class FileItemRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty(string propName)
     {
         ProjectDataSet database = this.Database;
-        return ((ProjectDataSet)database).FileItems.GetPropertyInfo(propName);
+        return database.FileItems.GetPropertyInfo(propName);
     }
 
     public override PropertyInfo[] GetProperties(params string[] propNames)
     {
         ProjectDataSet database = this.Database;
-        return ((ProjectDataSet)database).FileItems.GetPropertyInfos(propNames);
+        return database.FileItems.GetPropertyInfos(propNames);
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
             ProjectDataSet database1 = (ProjectDataSet)dataSet1.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database1 != null)
             {
-                this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database1).FileItems);
+                this.SetDatabaseTable(database1.FileItems);
             }
         }
     }

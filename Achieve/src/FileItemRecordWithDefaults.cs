@@ -6,15 +6,15 @@ using System;
 [Caption("Title")]
 public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvider
 {
-    public FileItemRecordWithDefaults(ProjectDataSet database) : base(((ProjectDataSet)database))
+    public FileItemRecordWithDefaults(ProjectDataSet database) : base(database)
     {
         this.InitializeDates();
     }
-    public FileItemRecordWithDefaults(FileItemRecordWithDefaults copyRecord) : base((FileItemRecord)copyRecord)
+    public FileItemRecordWithDefaults(FileItemRecordWithDefaults copyRecord) : base(copyRecord)
     {
         this.InitializeDates();
     }
-    public FileItemRecordWithDefaults(System.Data.DataRowView dataRowView, DataViewRecordList sourceComponent) : base(dataRowView, (DataViewRecordList)sourceComponent)
+    public FileItemRecordWithDefaults(System.Data.DataRowView dataRowView, DataViewRecordList sourceComponent) : base(dataRowView, sourceComponent)
     {
         this.InitializeDates();
     }

@@ -650,7 +650,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // txtSearchText
         // 
-        this.txtSearchText.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
+        this.txtSearchText.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
         this.txtSearchText.AutoSize = true;
         this.txtSearchText.Location = new System.Drawing.Point(88, 8);
         this.txtSearchText.MaxDropDownItems = 14;
@@ -870,9 +870,9 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // lvMatches
         // 
         this.lvMatches.AllowColumnReorder = true;
-        this.lvMatches.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.lvMatches.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.lvMatches.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
         this.colField,
         this.colText,
@@ -912,7 +912,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // label4
         // 
-        this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.label4.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.label4.Location = new System.Drawing.Point(8, 424);
         this.label4.Name = "label4";
         this.label4.Size = new System.Drawing.Size(80, 18);
@@ -923,8 +923,8 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         this.txtMatchText.AcceptsReturn = true;
         this.txtMatchText.AlwaysInEditMode = true;
-        this.txtMatchText.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.txtMatchText.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.txtMatchText.HideSelection = false;
         this.txtMatchText.Location = new System.Drawing.Point(8, 440);
         this.txtMatchText.Multiline = true;
@@ -937,7 +937,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // cmdFind
         // 
-        this.cmdFind.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.cmdFind.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.cmdFind.AutoRepeat = true;
         this.cmdFind.AutoRepeatDelay = 1000;
         this.cmdFind.AutoRepeatInterval = 1000;
@@ -949,7 +949,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // cmdClose
         // 
-        this.cmdClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.cmdClose.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.cmdClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         this.cmdClose.Location = new System.Drawing.Point(640, 504);
         this.cmdClose.Name = "cmdClose";
@@ -959,7 +959,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // cmdGoto
         // 
-        this.cmdGoto.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.cmdGoto.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.cmdGoto.Location = new System.Drawing.Point(104, 504);
         this.cmdGoto.Name = "cmdGoto";
         this.cmdGoto.TabIndex = 11;
@@ -968,7 +968,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // cmdOpen
         // 
-        this.cmdOpen.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.cmdOpen.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.cmdOpen.Location = new System.Drawing.Point(192, 504);
         this.cmdOpen.Name = "cmdOpen";
         this.cmdOpen.Size = new System.Drawing.Size(80, 23);
@@ -988,8 +988,8 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // txtSelection
         // 
-        this.txtSelection.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.txtSelection.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.txtSelection.Location = new System.Drawing.Point(48, 392);
         this.txtSelection.Name = "txtSelection";
         this.txtSelection.ReadOnly = true;
@@ -1000,7 +1000,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // label5
         // 
-        this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.label5.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.label5.Location = new System.Drawing.Point(8, 392);
         this.label5.Name = "label5";
         this.label5.Size = new System.Drawing.Size(48, 23);
@@ -1010,8 +1010,8 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
         // 
         // txtInfo
         // 
-        this.txtInfo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.txtInfo.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.txtInfo.Location = new System.Drawing.Point(8, 440);
         this.txtInfo.Name = "txtInfo";
         this.txtInfo.ReadOnly = true;

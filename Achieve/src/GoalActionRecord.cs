@@ -2,12 +2,12 @@ using System.Data;
 
 public class GoalActionRecord : GoalAction
 {
-	public GoalActionRecord(ProjectDataSet rs) : base((ProjectDataSet)rs)
+	public GoalActionRecord(ProjectDataSet rs) : base(rs)
 	{
 		SetupData();
 	}
 
-	public GoalActionRecord(GoalActionRecord ai) : base((GoalAction)ai)
+	public GoalActionRecord(GoalActionRecord ai) : base(ai)
 	{
 		SetupData();
 	}

@@ -7,7 +7,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 	private object defaultGoalIdValue;
 	private object defaultParentBenefitIdValue;
 	public GoalBenefitRecordList(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-		((ProjectDataSet)database).Benefits.InitializeCollection(this, criteria);
+		database.Benefits.InitializeCollection(this, criteria);
 		this.Initialize();
 	}
 	public virtual void FilterOnGoalId(object sender) {
@@ -42,7 +42,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 	/// can be shorter than the query count.
 	/// </summary>
 	public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria criteria) {
-		System.Collections.ArrayList found = ((ProjectDataSet)this.Database).Benefits.SelectBase(criteria);
+		System.Collections.ArrayList found = Database.Benefits.SelectBase(criteria);
 		System.Collections.ArrayList records = new System.Collections.ArrayList(found.Count);
 		DataRecord record;
 		foreach (DataRecord view in found) {
@@ -54,7 +54,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 		return records;
 	}
 	protected override DataRecord CreateRecord(System.Data.DataRowView view) {
-		return new ActivityRecord(view, (DataViewRecordList)this);
+		return new ActivityRecord(view, this);
 	}
 	protected override System.Type GetRecordComponentType() {
 		return typeof(ActivityRecord);
@@ -109,7 +109,7 @@ public class GoalBenefitRecordList : DataViewRecordList {
 	}
 	public override IRecordTable DatabaseTable {
 		get {
-			return ((ProjectDataSet)this.database).Benefits;
+			return database.Benefits;
 		}
 	}
 }

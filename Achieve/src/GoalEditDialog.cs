@@ -164,8 +164,8 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		// titleTextBox
 		// 
-		this.titleTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.titleTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.titleTextBox.Location = new System.Drawing.Point(48, 8);
 		this.titleTextBox.Name = "titleTextBox";
 		this.titleTextBox.Size = new System.Drawing.Size(240, 20);
@@ -174,7 +174,7 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		// priorityLabel
 		// 
-		this.priorityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.priorityLabel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.priorityLabel.Location = new System.Drawing.Point(296, 8);
 		this.priorityLabel.Name = "priorityLabel";
 		this.priorityLabel.Size = new System.Drawing.Size(48, 23);
@@ -184,7 +184,7 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		// priorityTextBox
 		// 
-		this.priorityTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.priorityTextBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.priorityTextBox.Location = new System.Drawing.Point(336, 8);
 		this.priorityTextBox.Name = "priorityTextBox";
 		this.priorityTextBox.Size = new System.Drawing.Size(72, 20);
@@ -193,9 +193,9 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		// m_mainPanel
 		// 
-		this.m_mainPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_mainPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_mainPanel.Controls.Add(this.peoplePanel);
 		this.m_mainPanel.Controls.Add(this.obstaclePanel);
 		this.m_mainPanel.Controls.Add(this.descriptionPanel);
@@ -217,9 +217,9 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		this.peopleTextBox.AcceptsReturn = true;
 		this.peopleTextBox.AlwaysInEditMode = true;
-		this.peopleTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.peopleTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.peopleTextBox.Location = new System.Drawing.Point(8, 24);
 		this.peopleTextBox.Multiline = true;
 		this.peopleTextBox.Name = "peopleTextBox";
@@ -248,9 +248,9 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		this.strategyTextBox.AcceptsReturn = true;
 		this.strategyTextBox.AlwaysInEditMode = true;
-		this.strategyTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.strategyTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.strategyTextBox.Location = new System.Drawing.Point(8, 24);
 		this.strategyTextBox.Multiline = true;
 		this.strategyTextBox.Name = "strategyTextBox";
@@ -278,9 +278,9 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		this.descriptionTextBox.AcceptsReturn = true;
 		this.descriptionTextBox.AlwaysInEditMode = true;
-		this.descriptionTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.descriptionTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.descriptionTextBox.Location = new System.Drawing.Point(8, 24);
 		this.descriptionTextBox.Multiline = true;
 		this.descriptionTextBox.Name = "descriptionTextBox";
@@ -309,7 +309,7 @@ public class GoalEditDialog : DialogFormBase
 		// 
 		// isCompletedCheckBox
 		// 
-		this.isCompletedCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.isCompletedCheckBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.isCompletedCheckBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.isCompletedCheckBox.Location = new System.Drawing.Point(416, 8);
 		this.isCompletedCheckBox.Name = "isCompletedCheckBox";

@@ -45,7 +45,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
     //   Construction / Destruction / Initialization
     //---------------------------------------------------------------------------
     static GoalMainForm()
-    {   commandHost = new AttributeCommandRouter(typeof(GoalMainForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+    {   commandHost = new AttributeCommandRouter(typeof(GoalMainForm), null, null);
     }
     public GoalMainForm (
 		DocumentModel p_baseWindowInfo
@@ -293,7 +293,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectGridView1
         // 
-        ((DetailRecordController)this.projectGridView1).DetailSyncEnabled = true;
+        projectGridView1.DetailSyncEnabled = true;
         this.projectGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectGridView1.InformationForm = null;
         this.projectGridView1.Location = new System.Drawing.Point(0, 0);
@@ -303,7 +303,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectDetailForm1
         // 
-        ((DetailRecordController)this.projectDetailForm1).DetailSyncEnabled = true;
+        projectDetailForm1.DetailSyncEnabled = true;
         this.projectDetailForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectDetailForm1.InformationForm = null;
         this.projectDetailForm1.Location = new System.Drawing.Point(0, 0);
@@ -313,7 +313,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // goalReviewForm1
         // 
-        ((DetailRecordController)this.goalReviewForm1).DetailSyncEnabled = true;
+        goalReviewForm1.DetailSyncEnabled = true;
         this.goalReviewForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.goalReviewForm1.InformationForm = null;
         this.goalReviewForm1.Location = new System.Drawing.Point(0, 0);
@@ -323,7 +323,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectGoalsForm1
         // 
-        ((DetailRecordController)this.projectGoalsForm1).DetailSyncEnabled = true;
+        projectGoalsForm1.DetailSyncEnabled = true;
         this.projectGoalsForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectGoalsForm1.InformationForm = null;
         this.projectGoalsForm1.Location = new System.Drawing.Point(0, 0);
@@ -333,7 +333,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // projectRecordsForm1
         // 
-        ((DetailRecordController)this.projectRecordsForm1).DetailSyncEnabled = true;
+        projectRecordsForm1.DetailSyncEnabled = true;
         this.projectRecordsForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.projectRecordsForm1.InformationForm = null;
         this.projectRecordsForm1.Location = new System.Drawing.Point(0, 0);
@@ -343,7 +343,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // benefitGridForm1
         // 
-        ((DetailRecordController)this.benefitGridForm1).DetailSyncEnabled = true;
+        benefitGridForm1.DetailSyncEnabled = true;
         this.benefitGridForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.benefitGridForm1.InformationForm = null;
         this.benefitGridForm1.Location = new System.Drawing.Point(0, 0);
@@ -353,7 +353,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // goalGridView1
         // 
-        ((DetailRecordController)this.goalGridView1).DetailSyncEnabled = true;
+        goalGridView1.DetailSyncEnabled = true;
         this.goalGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.goalGridView1.InformationForm = null;
         this.goalGridView1.Location = new System.Drawing.Point(0, 0);
@@ -363,7 +363,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // recordGridForm1
         // 
-        ((DetailRecordController)this.recordGridForm1).DetailSyncEnabled = true;
+        recordGridForm1.DetailSyncEnabled = true;
         this.recordGridForm1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.recordGridForm1.InformationForm = null;
         this.recordGridForm1.Location = new System.Drawing.Point(0, 0);
@@ -373,7 +373,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // strategyControl1
         // 
-        ((DetailRecordController)this.strategyControl1).DetailSyncEnabled = true;
+        strategyControl1.DetailSyncEnabled = true;
         this.strategyControl1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.strategyControl1.InformationForm = null;
         this.strategyControl1.Location = new System.Drawing.Point(0, 0);
@@ -383,7 +383,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // baselineRecordsPanel1
         // 
-        ((DetailRecordController)this.baselineRecordsPanel1).DetailSyncEnabled = true;
+        baselineRecordsPanel1.DetailSyncEnabled = true;
         this.baselineRecordsPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.baselineRecordsPanel1.InformationForm = null;
         this.baselineRecordsPanel1.Location = new System.Drawing.Point(0, 0);
@@ -599,7 +599,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         // 
         // notesPage1
         // 
-        ((DetailRecordController)this.notesPage1).DetailSyncEnabled = true;
+        notesPage1.DetailSyncEnabled = true;
         this.notesPage1.Dock = System.Windows.Forms.DockStyle.Fill;
         this.notesPage1.InformationForm = null;
         this.notesPage1.Location = new System.Drawing.Point(0, 0);

@@ -92,12 +92,12 @@ public class GoalRecord : ScheduleRecordBase
   static public GoalRecord LoadById(ProjectDataSet p_Parent, Guid p_Id)
   {
     ProjectDataSetTable<StrategyRecord> l_Table = p_Parent.GoalEnvironmentChanges;
-    return (GoalRecord) l_Table.FindById(p_Id);
+    return l_Table.FindById(p_Id);
   }
 
   static public ArrayList LoadByCriteria(ProjectDataSet p_Parent, RecordSelectCriteria p_Search)
   {
-    IRecordTable l_Table = (IRecordTable) p_Parent.GoalEnvironmentChanges;
+    IRecordTable l_Table = p_Parent.GoalEnvironmentChanges;
     return l_Table.SelectBase(p_Search);
   }
 
@@ -252,7 +252,7 @@ public class GoalRecord : ScheduleRecordBase
     // With no database the cache stays cleared, so Goal returns null.
     if(l_Database != null)
     {
-      m_Goal = (ProjectRecord) l_Database.Goals.FindById(l_Goal__Key);
+      m_Goal = l_Database.Goals.FindById(l_Goal__Key);
       m_Goal__Key = (Guid) l_Goal__Key;
     }
     return m_Goal;

@@ -2,12 +2,12 @@ using System.Data;
 
 public class GoalRecordView : Belief
 {
-	public GoalRecordView( ProjectDataSet rs) : base((ProjectDataSet)rs)
+	public GoalRecordView( ProjectDataSet rs) : base(rs)
 	{
 		SetupData();
 	}
 
-	public GoalRecordView( GoalRecordView ai) : base((Belief)ai)
+	public GoalRecordView( GoalRecordView ai) : base(ai)
 	{
 		SetupData();
 	}

@@ -101,8 +101,8 @@ public class GoalResourceEditDialog : DialogFormBase
         // 
         // afTitle
         // 
-        this.afTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+        this.afTitle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.afTitle.Location = new System.Drawing.Point(48, 8);
         this.afTitle.Name = StringDecoder.Decode("ᓖᒽᓒᓝᓕᓎᒮᓍᓒᓝᓘᓛ");
         this.afTitle.Size = new System.Drawing.Size(448, 20);
@@ -113,9 +113,9 @@ public class GoalResourceEditDialog : DialogFormBase
         // 
         this.afDescription.AcceptsReturn = true;
         this.afDescription.AlwaysInEditMode = true;
-        this.afDescription.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.afDescription.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.afDescription.Location = new System.Drawing.Point(8, 88);
         this.afDescription.Multiline = true;
         this.afDescription.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");

@@ -33,7 +33,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 			
 			if (lProdMgmtDatabase != null)
 			{
-				((ProjectDataSet)lProdMgmtDatabase).GoalResources.CopyRecord (toCopy, this);
+				lProdMgmtDatabase.GoalResources.CopyRecord (toCopy, this);
 
 				if (!DataRecord.IsValidId(ResourceId)) ResourceId = System.Guid.NewGuid();
 			}
@@ -101,7 +101,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		///<nodoc>
 		public static GoalResourceCopy LoadById (ProjectDataSet pProdMgmtDatabase, System.Guid pResourceId)
 		{
-				return (GoalResourceCopy) pProdMgmtDatabase.GoalResources.FindById(pResourceId) ;
+				return pProdMgmtDatabase.GoalResources.FindById(pResourceId);
 		}
 		
 		///<nodoc>
@@ -115,14 +115,14 @@ public class GoalResourceRecord : ScheduleRecordBase
 		public override System.Reflection.PropertyInfo GetProperty (string pName)
 		{
 			ProjectDataSet lDatabase = Database;
-			return ((ProjectDataSet)lDatabase).GoalResources.GetPropertyInfo(pName);
+			return lDatabase.GoalResources.GetPropertyInfo(pName);
 		}
 
 		///<nodoc>
 		public override System.Reflection.PropertyInfo[] GetProperties (params string[] pNames)
 		{
 			ProjectDataSet lDatabase = Database;
-			return ((ProjectDataSet)lDatabase).GoalResources.GetPropertyInfos(pNames);
+			return lDatabase.GoalResources.GetPropertyInfos(pNames);
 		}
 		
 		///<nodoc>
@@ -169,7 +169,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		{
 			ProjectDataSet lDatabase = (ProjectDataSet)lDataSet.ExtendedProperties [StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (lDatabase != null)
-			SetDatabaseTable ((IRecordTable)((ProjectDataSet)lDatabase).GoalResources);
+			SetDatabaseTable (lDatabase.GoalResources);
 		}
 	}
 
@@ -227,7 +227,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return  (System.String) ValueOrDefault (this [2], string.Empty);
+			return ValueOrDefault(this[2], string.Empty);
 		}
 		set
 		{
@@ -242,7 +242,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return  (System.String) ValueOrDefault (this [3], string.Empty);
+			return ValueOrDefault(this[3], string.Empty);
 		}
 		set
 		{
@@ -326,7 +326,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		
 		if (lDatabase != null)
 		{
-			cachedGoal = ((ProjectDataSet)lDatabase).Goals.FindById (lTableId) ; 
+			cachedGoal = lDatabase.Goals.FindById (lTableId) ; 
 			cachedGoalId = lTableId;
 		}
 		
@@ -403,13 +403,13 @@ public class GoalResourceRecord : ScheduleRecordBase
 public class GoalResourceCopy : GoalResourceRecord
 {
 	///<nodoc>
-	public GoalResourceCopy (ProjectDataSet pDatabase) : base ((ProjectDataSet)pDatabase)
+	public GoalResourceCopy (ProjectDataSet pDatabase) : base (pDatabase)
 	{
 		InitializeCopy();
 	}
 
 	///<nodoc>
-	public GoalResourceCopy (GoalResourceCopy toCopy) : base ((GoalResourceRecord)toCopy)
+	public GoalResourceCopy (GoalResourceCopy toCopy) : base (toCopy)
 	{
 		InitializeCopy();
 	}

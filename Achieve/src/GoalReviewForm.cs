@@ -96,8 +96,8 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             goal.ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.None;
         }
         goal.Scorecard = scorecardCheckEditor.Checked;
-        ((Infragistics.Win.UltraWinGrid.UltraGridBase)upperGrid).UpdateData();
-        ((Infragistics.Win.UltraWinGrid.UltraGridBase)lowerGrid).UpdateData();
+        upperGrid.UpdateData();
+        lowerGrid.UpdateData();
     }
     protected override bool ValidateData() {
         if (!base.ValidateData()) return false;
@@ -128,9 +128,9 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         this.upperGridPanel.SuspendLayout();
         this.SuspendLayout();
         this.upperGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Disabled;
-        this.upperGrid.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this.upperGrid.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
         this.upperGrid.Cursor = System.Windows.Forms.Cursors.Default;
         this.upperGrid.SetHeadersShown(true);
         this.upperGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell; 
@@ -145,9 +145,9 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         this.upperGrid.SyncWithCurrencyManager = false;
         this.upperGrid.TabIndex = 0;
         this.upperGrid.Text = StringDecoder.Decode("ᒰᓘᓊᓕᒉᒹᓛᓘᓐᓛᓎᓜᓜ");
-        this.layoutPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this.layoutPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this.layoutPanel.Controls.Add(this.lowerGridPanel);
         this.layoutPanel.Controls.Add(this.upperGridPanel);
         this.layoutPanel.Location = new System.Drawing.Point(8, 40);
@@ -155,7 +155,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         this.layoutPanel.Size = new System.Drawing.Size(648, 368);
         StatusBarHelper.SetStatusBarText(this.layoutPanel, StringDecoder.Decode(""));
         this.layoutPanel.TabIndex = 0;
-        this.lowerGridPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.lowerGridPanel.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
         this.lowerGridPanel.Controls.Add(this.lowerGrid);
         this.lowerGridPanel.Location = new System.Drawing.Point(0, 228);
         this.lowerGridPanel.Name = StringDecoder.Decode("ᓖᓀᓒᓗᓜᒹᓊᓗᓎᓕ");
@@ -163,9 +163,9 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         StatusBarHelper.SetStatusBarText(this.lowerGridPanel, StringDecoder.Decode(""));
         this.lowerGridPanel.TabIndex = 1;
         this.lowerGrid.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Disabled;
-        this.lowerGrid.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this.lowerGrid.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
         this.lowerGrid.Cursor = System.Windows.Forms.Cursors.Default;
         this.lowerGrid.SetHeadersShown(true);
         this.lowerGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell; 
@@ -180,7 +180,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         this.lowerGrid.SyncWithCurrencyManager = false;
         this.lowerGrid.TabIndex = 0;
         this.lowerGrid.Text = StringDecoder.Decode("ᒰᓘᓊᓕᒉᓀᓒᓗᓜ");
-        this.upperGridPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+        this.upperGridPanel.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
         this.upperGridPanel.Controls.Add(this.upperGrid);
         this.upperGridPanel.Location = new System.Drawing.Point(0, 76);
         this.upperGridPanel.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓐᓛᓎᓜᓜᒹᓊᓗᓎᓕ");
@@ -215,7 +215,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
         StatusBarHelper.SetStatusBarText(this.weeklyOption, StringDecoder.Decode(""));
         this.weeklyOption.TabIndex = 4;
         this.weeklyOption.Text = StringDecoder.Decode("ᒏᓀᓎᓎᓔᓕᓢ");
-        this.goalActionButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.goalActionButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.goalActionButton.Location = new System.Drawing.Point(560, 8);
         this.goalActionButton.Name = StringDecoder.Decode("ᓖᒮᓡᓙᓘᓛᓝᒫᓞᓝᓝᓘᓗ");
         this.goalActionButton.Size = new System.Drawing.Size(96, 23);
@@ -250,6 +250,6 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     private void goalActionButton_Click(object sender, System.EventArgs e) {
         // Passing true means a goal record is created here if the project has none yet.
         ProjectRecord goal = this.TypedInformationForm.GetOrCreateGoalRecord(true);
-        goal.ExportProgress((string)null, ClonedDatabaseConnection());
+        goal.ExportProgress(null, ClonedDatabaseConnection());
     }
 }

@@ -19,7 +19,7 @@ public class GoalRewardList : DataViewRecordList
     /// </summary>
     public GoalRewardList(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
-        ((ProjectDataSet)db).Rewards.InitializeCollection(this, selectCriteria);
+        db.Rewards.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -76,7 +76,7 @@ public class GoalRewardList : DataViewRecordList
     public ArrayList FindMatchingRecords( RecordSelectCriteria selectCriteria )
     {
         // Only rows that already map to a record in this list are returned; others are skipped.
-        ArrayList dataRows = ((ProjectDataSet)Database).Rewards.SelectBase( selectCriteria );
+        ArrayList dataRows = Database.Rewards.SelectBase( selectCriteria );
         ArrayList records = new ArrayList(dataRows.Count);
         foreach ( DataRecord dataRow in dataRows )
         {
@@ -96,7 +96,7 @@ public class GoalRewardList : DataViewRecordList
     /// <returns>An object resulting from the mapping of the row to GetRecordComponentType().</returns>
     protected override DataRecord CreateRecord(DataRowView itemRow)
     {
-        return new MetricTrackingGroup(itemRow, (DataViewRecordList)this);
+        return new MetricTrackingGroup(itemRow, this);
     }
 
     /// <summary>
@@ -195,7 +195,7 @@ public class GoalRewardList : DataViewRecordList
     {
         get
         {
-            return ((ProjectDataSet)_Database).Rewards;
+            return _Database.Rewards;
         }
     }
 }

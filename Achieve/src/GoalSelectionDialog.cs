@@ -214,8 +214,8 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		// 
 		// promptLabel
 		// 
-		this.promptLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.promptLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.promptLabel.Location = new System.Drawing.Point(8, 8);
 		this.promptLabel.Name = StringDecoder.Decode("ᓖᒶᓊᓒᓗᒵᓊᓋᓎᓕ");
 		this.promptLabel.Size = new System.Drawing.Size(388, 23);
@@ -225,9 +225,9 @@ public class GoalSelectionDialog : System.Windows.Forms.Form
 		// treeProjects
 		// 
 		this.treeProjects.AllowDrop = true;
-		this.treeProjects.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.treeProjects.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.treeProjects.DeferVisibilityActions = true;
 		this.treeProjects.HideSelection = false;
 		this.treeProjects.Location = new System.Drawing.Point(8, 32);

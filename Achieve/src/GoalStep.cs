@@ -57,7 +57,7 @@ public class GoalStep : ScheduleRecordBase
 		{
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
-		((ProjectDataSet)database).Steps.CopyRecord(record, this);
+		database.Steps.CopyRecord(record, this);
 		if ( !DataRecord.IsValidId(StepId) )
 		{
 			StepId = System.Guid.NewGuid();
@@ -194,7 +194,7 @@ public class GoalStep : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Steps.GetPropertyInfo(propertyName);
+		return database.Steps.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ public class GoalStep : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Steps.GetPropertyInfos(propertyNames);
+		return database.Steps.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>
@@ -288,7 +288,7 @@ public class GoalStep : ScheduleRecordBase
 			Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
 			// Children are the steps whose ParentStepId equals this step's identifier.
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			foreach ( StepRecord record in ((ProjectDataSet)database).Steps.SelectBase(selectCriteria) )
+			foreach ( StepRecord record in database.Steps.SelectBase(selectCriteria) )
 			{
 				StepRecord newRecord = (StepRecord)CopyRelatedRecord(record, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), existingCopies);
 				// A null result means this child was not copied, so it is not attached to the
@@ -311,11 +311,11 @@ public class GoalStep : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// The search stops when the searcher asks to, and does not descend when the Step table is
 		// the top searchable table.
-		if ( database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).Steps))
+		if ( database != null && searcher.ContinueSearch && database.IsNotTopSearchableTable(database.Steps))
 		{
 			Dalriza.Record.RecordSelectCriteria selectCriteria = new Dalriza.Record.RecordSelectCriteria(true);
 			selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓎᓙᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, RecordId);
-			((ProjectDataSet)database).Steps.Search(selectCriteria, searcher, parentStringField, this, recordRowId, parentRowId);
+			database.Steps.Search(selectCriteria, searcher, parentStringField, this, recordRowId, parentRowId);
 		}
 	}
 
@@ -401,7 +401,7 @@ public class GoalStep : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Steps);
+				SetDatabaseTable(database.Steps);
 			}
 		}
 	}
@@ -472,7 +472,7 @@ public class GoalStep : ScheduleRecordBase
 				{
 					parent = Collection.GetParentRecord(this);
 				}
-				ProjectDataSet database = (ProjectDataSet)Database;
+				ProjectDataSet database = Database;
 				// Falls back to the database only when the collection gave nothing and a database
 				// is attached; otherwise the result is null.
 				if (parent == null && database != null)
@@ -826,7 +826,7 @@ public class GoalStep : ScheduleRecordBase
 		// Without a database, the goal just dropped stays null.
 		if (database != null)
 		{
-			cachedGoal = ((ProjectDataSet)database).Goals.FindById(goalId);
+			cachedGoal = database.Goals.FindById(goalId);
 			cachedGoalId = goalId;
 		}
 		return cachedGoal;
@@ -860,7 +860,7 @@ public class GoalStep : ScheduleRecordBase
 		// Without a database, the parent just dropped stays null.
 		if (database != null)
 		{
-			cachedParentStep = ((ProjectDataSet)database).Steps.FindById(parentStepId);
+			cachedParentStep = database.Steps.FindById(parentStepId);
 			cachedParentStepId = parentStepId;
 		}
 		return cachedParentStep;
@@ -894,7 +894,7 @@ public class GoalStep : ScheduleRecordBase
 		// Without a database, the project just dropped stays null.
 		if (database != null)
 		{
-			cachedProject = ((ProjectDataSet)database).Projects.FindById(projectId);
+			cachedProject = database.Projects.FindById(projectId);
 			cachedProjectId = projectId;
 		}
 		return cachedProject;
@@ -1146,7 +1146,7 @@ public class GoalStep : ScheduleRecordBase
 		{
 			// The database is read when the list is made, so a step attached to a database later
 			// still lists through the old one.
-			this.innerParentOwner = (ProjectDataSet)step.Database;
+			this.innerParentOwner = step.Database;
 			this.innerStep = step;
 		}
 

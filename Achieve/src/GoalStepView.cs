@@ -20,7 +20,7 @@ public class GoalStepView : DataViewRecordList
 	/// </summary>
 	public GoalStepView(ProjectDataSet database, RecordSelectCriteria filter)
 	{
-		((ProjectDataSet)database).GoalResources.InitializeCollection(this, filter);
+		database.GoalResources.InitializeCollection(this, filter);
 		// The query filter is applied before Initialize runs, so the first load already uses it.
 		Initialize();
 	}
@@ -51,7 +51,7 @@ public class GoalStepView : DataViewRecordList
 	///	in this collection.</returns>
 	public System.Collections.ArrayList GetMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		System.Collections.ArrayList tableAnswer = ((ProjectDataSet)Database).GoalResources.SelectBase(criteria);
+		System.Collections.ArrayList tableAnswer = Database.GoalResources.SelectBase(criteria);
 		System.Collections.ArrayList result = new System.Collections.ArrayList(tableAnswer.Count);
 		foreach ( DataRecord tableRecord in tableAnswer )
 		{
@@ -127,7 +127,7 @@ public class GoalStepView : DataViewRecordList
 		get
 		{
 			// Uses the database field directly, so it throws when no database has been assigned.
-			return ((ProjectDataSet)database).GoalResources;
+			return database.GoalResources;
 		}
 	}
 }

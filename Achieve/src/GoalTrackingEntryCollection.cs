@@ -29,7 +29,7 @@ public partial class GoalTrackingEntryCollection : DataViewRecordList {
     private ProjectDataSet m_Database;
     
     public GoalTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
-        ((ProjectDataSet) database).GoalActions.InitializeCollection(this, criteria);
+        database.GoalActions.InitializeCollection(this, criteria);
         Initialize();
     }
             

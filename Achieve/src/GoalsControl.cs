@@ -25,8 +25,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		base.InitializeControls();
 		RegisterRecordGrid( m_gridChallenge ) ;
 		//  Register these as non-modifying
-		base.DetailSyncEnabled.RegisterNonModifyControl( (Control) m_tbTodaysGoal ) ;
-		base.DetailSyncEnabled.RegisterNonModifyControl( (Control) m_tbTodaysGoalWhy ) ;
+		base.DetailSyncEnabled.RegisterNonModifyControl(m_tbTodaysGoal) ;
+		base.DetailSyncEnabled.RegisterNonModifyControl(m_tbTodaysGoalWhy) ;
 	}
 
 	protected override void LoadData(bool bLoad)
@@ -201,8 +201,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_lbMyAgendaExplanation
 		// 
-		this.m_lbMyAgendaExplanation.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_lbMyAgendaExplanation.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_lbMyAgendaExplanation.Location = new System.Drawing.Point(8, 8);
 		this.m_lbMyAgendaExplanation.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
 		this.m_lbMyAgendaExplanation.Size = new System.Drawing.Size(816, 23);
@@ -223,8 +223,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		this.m_tbTodaysGoal.AcceptsReturn = true;
 		this.m_tbTodaysGoal.AlwaysInEditMode = true;
-		this.m_tbTodaysGoal.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbTodaysGoal.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbTodaysGoal.Location = new System.Drawing.Point(8, 48);
 		this.m_tbTodaysGoal.Multiline = true;
 		this.m_tbTodaysGoal.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒮᓍᓒᓝᓘᓛ");
@@ -249,8 +249,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		this.m_tbTodaysGoalWhy.AcceptsReturn = true;
 		this.m_tbTodaysGoalWhy.AlwaysInEditMode = true;
-		this.m_tbTodaysGoalWhy.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbTodaysGoalWhy.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbTodaysGoalWhy.Location = new System.Drawing.Point(8, 104);
 		this.m_tbTodaysGoalWhy.Multiline = true;
 		this.m_tbTodaysGoalWhy.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -275,8 +275,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		this.m_tbAnswer.AcceptsReturn = true;
 		this.m_tbAnswer.AlwaysInEditMode = true;
-		this.m_tbAnswer.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbAnswer.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbAnswer.Location = new System.Drawing.Point(8, 168);
 		this.m_tbAnswer.Multiline = true;
 		this.m_tbAnswer.Name = StringDecoder.Decode("ᓖᒰᓘᓊᓕᒻᓎᓠᓛᓒᓝᓎᒮᓍᓒᓝᓘᓛ");
@@ -288,7 +288,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_btOpenTodaysOutcome
 		// 
-		this.m_btOpenTodaysOutcome.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_btOpenTodaysOutcome.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.m_btOpenTodaysOutcome.Location = new System.Drawing.Point(752, 48);
 		this.m_btOpenTodaysOutcome.Name = StringDecoder.Decode("ᓖᒻᓎᓟᓒᓎᓠᒫᓞᓝᓝᓘᓗ");
         StatusBarHelper.SetStatusBarText(this.m_btOpenTodaysOutcome, StringDecoder.Decode("ᒻᓎᓟᓒᓎᓠᒉᓝᓑᓎᒉᓐᓘᓊᓕ"));
@@ -300,9 +300,9 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		this.m_gridChallenge.SetAllowExpand(false);
 		this.m_gridChallenge.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Disabled;
-		this.m_gridChallenge.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_gridChallenge.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_gridChallenge.SetAllowAddNew(true);
 		this.m_gridChallenge.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.m_gridChallenge.SetHintText(null);
@@ -320,8 +320,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_lbLegend
 		// 
-		this.m_lbLegend.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_lbLegend.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_lbLegend.Location = new System.Drawing.Point(8, 320);
 		this.m_lbLegend.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒟ");
 		this.m_lbLegend.Size = new System.Drawing.Size(816, 35);
@@ -341,8 +341,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_tbTaskInProgressTxt
 		// 
-		this.m_tbTaskInProgressTxt.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbTaskInProgressTxt.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbTaskInProgressTxt.Location = new System.Drawing.Point(64, 216);
 		this.m_tbTaskInProgressTxt.Name = StringDecoder.Decode("ᓖᒪᓏᓏᓒᓛᓖᓊᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.m_tbTaskInProgressTxt.ReadOnly = true;
@@ -363,8 +363,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_tbNextTaskTxt
 		// 
-		this.m_tbNextTaskTxt.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbNextTaskTxt.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbNextTaskTxt.Location = new System.Drawing.Point(64, 248);
 		this.m_tbNextTaskTxt.Name = StringDecoder.Decode("ᓖᒺᓞᓎᓜᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
 		this.m_tbNextTaskTxt.ReadOnly = true;
@@ -385,8 +385,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_tbCompletedTaskTxt
 		// 
-		this.m_tbCompletedTaskTxt.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbCompletedTaskTxt.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbCompletedTaskTxt.Location = new System.Drawing.Point(64, 280);
 		this.m_tbCompletedTaskTxt.Name = StringDecoder.Decode("ᓖᒿᓊᓕᓞᓎᓜᒮᓍᓒᓝᓘᓛ");
 		this.m_tbCompletedTaskTxt.ReadOnly = true;
@@ -397,7 +397,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		// m_chkServerAddAgenda
 		// 
-		this.m_chkServerAddAgenda.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.m_chkServerAddAgenda.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.m_chkServerAddAgenda.Checked = true;
 		this.m_chkServerAddAgenda.CheckState = System.Windows.Forms.CheckState.Checked;
 		this.m_chkServerAddAgenda.Location = new System.Drawing.Point(8, 544);
@@ -412,8 +412,8 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		// 
 		this.m_tbCompletedTaskWhy.AcceptsReturn = true;
 		this.m_tbCompletedTaskWhy.AlwaysInEditMode = true;
-		this.m_tbCompletedTaskWhy.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbCompletedTaskWhy.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbCompletedTaskWhy.Location = new System.Drawing.Point(8, 352);
 		this.m_tbCompletedTaskWhy.Multiline = true;
 		this.m_tbCompletedTaskWhy.Name = StringDecoder.Decode("ᓖᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -489,7 +489,7 @@ public class GoalsControl : DateRangeForm.DateRangeInfo
 		m_tbCompletedTaskTxt.Text = goal != null ? goal.Values : string.Empty;
 		m_tbAnswer.Text = string.Empty;
 		if(m_drvGoalActions != null)
-			m_drvGoalActions.FilterOnGoalId(outcome != null ? (object)outcome.ProjectId : Guid.Empty);
+			m_drvGoalActions.FilterOnGoalId(outcome != null ? outcome.ProjectId : Guid.Empty);
 	}
 
 	#endregion

@@ -18,7 +18,7 @@ internal partial class GoogleCalendarSync
 			calendarService = new Google.GData.Calendar.CalendarService("Achieve Planner");
 			if (!System.String.IsNullOrEmpty(calendarUser))
 			{
-				((Google.GData.Client.Service)calendarService).setUserCredentials(calendarUser, document.Settings.Sync.ClientSecret);
+				calendarService.setUserCredentials(calendarUser, document.Settings.Sync.ClientSecret);
 			}
 			return true;
 		}
@@ -81,10 +81,10 @@ internal partial class GoogleCalendarSync
 	/// </summary>
 	protected void ApplyEventToRecord(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
-		appointment.Subject = ((Google.GData.Client.AtomEntry)entry).Title.Text;
-		appointment.Notes = ((Google.GData.Client.AtomEntry)entry).Content.Content;
+		appointment.Subject = entry.Title.Text;
+		appointment.Notes = entry.Content.Content;
 		appointment.Location = GetEventLocation(entry);
-		appointment.IsPrivate = entry.EventVisibility != null && ((Google.GData.Extensions.SimpleElement)entry.EventVisibility).Value == ((Google.GData.Extensions.SimpleElement)Google.GData.Calendar.EventEntry.Visibility.PRIVATE).Value;
+		appointment.IsPrivate = entry.EventVisibility != null && entry.EventVisibility.Value == Google.GData.Calendar.EventEntry.Visibility.PRIVATE.Value;
 		System.Boolean hasAlert = false;
 		System.Int32 minutes = GetReminderMinutes(entry, ref hasAlert);
 		appointment.HasReminder = hasAlert;
@@ -132,7 +132,7 @@ internal partial class GoogleCalendarSync
 		{
 			return;
 		}
-		System.Boolean remoteChanged = ((Google.GData.Client.AtomEntry)entry).Updated > syncRecord.LastExternalItemModificationDate;
+		System.Boolean remoteChanged = entry.Updated > syncRecord.LastExternalItemModificationDate;
 		System.Boolean localChanged = appointment.DateModified > syncRecord.LastSyncDate;
 		System.Boolean useRemote = remoteChanged;
 		if (remoteChanged && localChanged)
@@ -146,13 +146,13 @@ internal partial class GoogleCalendarSync
 					useRemote = true;
 					break;
 				default:
-					useRemote = ((Google.GData.Client.AtomEntry)entry).Updated > appointment.DateModified;
+					useRemote = entry.Updated > appointment.DateModified;
 					break;
 			}
 		}
 		if (useRemote)
 		{
-			LogInfo("Google -> Achieve: " + ((Google.GData.Client.AtomEntry)entry).Title.Text);
+			LogInfo("Google -> Achieve: " + entry.Title.Text);
 			ApplyEventToRecord(appointment, entry);
 		}
 		else if (localChanged && IsUpdateAllowed)
@@ -164,7 +164,7 @@ internal partial class GoogleCalendarSync
 				ExportRecurrenceExceptions(appointment, entry);
 			}
 		}
-		syncRecord.LastExternalItemModificationDate = ((Google.GData.Client.AtomEntry)entry).Updated;
+		syncRecord.LastExternalItemModificationDate = entry.Updated;
 		syncRecord.ReadyForSyncCleanup = false;
 	}
 
@@ -178,7 +178,7 @@ internal partial class GoogleCalendarSync
 		syncRecord.SyncDirection = Dalriza.Achieve.Sync.SyncDirection.Import;
 		syncRecord.InternalItemId = appointment.AppointmentId;
 		syncRecord.ExternalItemId = entry.EventId;
-		syncRecord.LastExternalItemModificationDate = ((Google.GData.Client.AtomEntry)entry).Updated;
+		syncRecord.LastExternalItemModificationDate = entry.Updated;
 		syncRecord.LastSyncDate = System.DateTime.Now;
 		syncRecord.ReadyForSyncCleanup = false;
 		if (syncRecordsByExternalId != null)
@@ -207,7 +207,7 @@ internal partial class GoogleCalendarSync
 		System.Collections.Generic.List<Google.GData.Calendar.EventEntry> previous = new System.Collections.Generic.List<Google.GData.Calendar.EventEntry>(group.Exceptions);
 		foreach (Google.GData.Calendar.EventEntry old in previous)
 		{
-			((Google.GData.Client.AtomEntry)old).Delete();
+			old.Delete();
 		}
 		group.ClearExceptions();
 		foreach (AppointmentRecord occurrence in recurrence.Appointments)
@@ -215,8 +215,8 @@ internal partial class GoogleCalendarSync
 			if (occurrence.BreaksRecurrence && IsInWindow(occurrence.RecurrenceDate))
 			{
 				Google.GData.Calendar.EventEntry exception = CreateExceptionEntry(entry, occurrence.RecurrenceDate, appointment);
-				((Google.GData.Client.AtomEntry)exception).Title.Text = occurrence.Subject;
-				((Google.GData.Client.AtomEntry)exception).Content.Content = occurrence.Notes;
+				exception.Title.Text = occurrence.Subject;
+				exception.Content.Content = occurrence.Notes;
 				exception.Times.Add(CreateEventTime(occurrence));
 				exception.Locations.Add(ApplyLocation(occurrence, null));
 				InsertRemoteEvent(exception);
@@ -227,7 +227,7 @@ internal partial class GoogleCalendarSync
 			if (IsInWindow(deletion.Date))
 			{
 				Google.GData.Calendar.EventEntry exception = CreateExceptionEntry(entry, deletion.Date, appointment);
-				((Google.GData.Client.AtomEntry)exception).Title.Text = appointment.Subject;
+				exception.Title.Text = appointment.Subject;
 				exception.Status = Google.GData.Calendar.EventEntry.EventStatus.CANCELED;
 				InsertRemoteEvent(exception);
 			}
@@ -242,7 +242,7 @@ internal partial class GoogleCalendarSync
 		Google.GData.Calendar.EventEntry exception = new Google.GData.Calendar.EventEntry();
 		Google.GData.Extensions.OriginalEvent original = new Google.GData.Extensions.OriginalEvent();
 		original.IdOriginal = series.EventId;
-		original.Href = ((Google.GData.Client.AtomEntry)series).SelfUri == null ? null : ((Google.GData.Client.AtomEntry)series).SelfUri.Content;
+		original.Href = series.SelfUri == null ? null : series.SelfUri.Content;
 		System.DateTime originalStart = occurrenceDate.Date + appointment.StartDateTime.TimeOfDay;
 		original.OriginalStartTime = new Google.GData.Extensions.When(originalStart, originalStart + (appointment.EndDateTime - appointment.StartDateTime), appointment.IsAllDayEvent);
 		exception.OriginalEvent = original;

@@ -166,7 +166,7 @@ internal partial class GoogleCalendarSync
 		{
 			if (record.SyncItemType == Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent)
 			{
-				((DataRecord)record).DeleteRecord(false, true);
+				record.DeleteRecord(false, true);
 			}
 		}
 	}
@@ -206,7 +206,7 @@ internal partial class GoogleCalendarSync
 	{
 		LogInfo(StringDecoder.Decode("ᒹᓛᓎᓙᓊᓛᓒᓗᓐᒉᓜᓢᓗᓌᒉᓒᓝᓎᓖᓜ"));
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
-		criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, (System.Int32)6);
+		criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, 6);
 		System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 		foreach (SyncRecord record in records)
 		{
@@ -227,7 +227,7 @@ internal partial class GoogleCalendarSync
 	protected System.String GetEntryId(Google.GData.Calendar.CalendarEntry calendar)
 	{
 		System.String entryId = string.Empty;
-		System.Uri selfUri = new System.Uri(((Google.GData.Client.AtomEntry)calendar).SelfUri.Content);
+		System.Uri selfUri = new System.Uri(calendar.SelfUri.Content);
 		System.String[] segments = selfUri.Segments;
 		if (segments.Length > 0)
 		{
@@ -239,12 +239,12 @@ internal partial class GoogleCalendarSync
 	protected System.Boolean FetchEvents()
 	{
 		Google.GData.Calendar.EventQuery query = new Google.GData.Calendar.EventQuery();
-		((Google.GData.Client.FeedQuery)query).Uri = new System.Uri(GetFeedUrl());
+		query.Uri = new System.Uri(GetFeedUrl());
 		// Only events that overlap the sync window are requested, so remote items outside it never
 		// appear in the event groups.
 		query.StartTime = SyncStartDate;
 		query.EndTime = SyncEndDate;
-		((Google.GData.Client.FeedQuery)query).NumberToRetrieve = 500;
+		query.NumberToRetrieve = 500;
 		// With SingleEvents off, a recurring event arrives as one entry carrying its rule, and
 		// each changed or cancelled occurrence arrives as a separate entry that points back to it.
 		query.SingleEvents = false;
@@ -253,25 +253,25 @@ internal partial class GoogleCalendarSync
 		Google.GData.Calendar.EventFeed feed = calendarService.Query(query);
 		// The feed's time zone is registered before any event times are read, so all later When
 		// values are converted with this zone.
-		SetTimeZone(((Google.GData.Extensions.SimpleElement)feed.TimeZone).Value);
+		SetTimeZone(feed.TimeZone.Value);
 		fetchedEvents = new System.Collections.Generic.List<Google.GData.Calendar.EventEntry>();
 		System.Int32 retrieved = 0;
-		while ((System.Object)feed != null && ((Google.GData.Client.AtomFeed)feed).Entries.Count > 0)
+		while (feed != null && feed.Entries.Count > 0)
 		{
 			// The message shows the range of the current page. For example, after 500 items a page
 			// of 500 is reported as 501 through 1000.
-			if (!ReportStep(System.String.Format(StringDecoder.Decode("ᒻᓎᓝᓛᓒᓎᓟᓒᓗᓐᒉᓌᓊᓕᓎᓗᓍᓊᓛᒉᓒᓝᓎᓖᓜᒉᓤᒙᓦᒉᓝᓑᓛᓘᓞᓐᓑᒉᓤᒚᓦ"), retrieved + 1, retrieved + ((Google.GData.Client.AtomFeed)feed).Entries.Count)))
+			if (!ReportStep(System.String.Format(StringDecoder.Decode("ᒻᓎᓝᓛᓒᓎᓟᓒᓗᓐᒉᓌᓊᓕᓎᓗᓍᓊᓛᒉᓒᓝᓎᓖᓜᒉᓤᒙᓦᒉᓝᓑᓛᓘᓞᓐᓑᒉᓤᒚᓦ"), retrieved + 1, retrieved + feed.Entries.Count)))
 			{
 				return false;
 			}
-			foreach (Google.GData.Calendar.EventEntry entry in ((Google.GData.Client.AtomFeed)feed).Entries)
+			foreach (Google.GData.Calendar.EventEntry entry in feed.Entries)
 			{
 				fetchedEvents.Add(entry);
 			}
-			retrieved += ((Google.GData.Client.AtomFeed)feed).Entries.Count;
-			if (((Google.GData.Client.AtomFeed)feed).NextChunk != null)
+			retrieved += feed.Entries.Count;
+			if (feed.NextChunk != null)
 			{
-				((Google.GData.Client.FeedQuery)query).Uri = new System.Uri(((Google.GData.Client.AtomFeed)feed).NextChunk);
+				query.Uri = new System.Uri(feed.NextChunk);
 				feed = calendarService.Query(query);
 			}
 			else
@@ -361,7 +361,7 @@ internal partial class GoogleCalendarSync
 
 	protected System.Boolean RegisterExceptionEvent(Google.GData.Calendar.EventEntry entry)
 	{
-		LogInfo(System.String.Format(StringDecoder.Decode("ᒼᓝᓘᓛᓒᓗᓐᒉᓛᓎᓌᓞᓛᓛᓎᓗᓌᓎᒉᓎᓡᓌᓎᓙᓝᓒᓘᓗᒉᓎᓗᓝᓛᓢᒉᓤᒙᓦᒣᓤᒚᓦ"), ((Google.GData.Client.AtomEntry)entry).Title.Text, entry.EventId));
+		LogInfo(System.String.Format(StringDecoder.Decode("ᒼᓝᓘᓛᓒᓗᓐᒉᓛᓎᓌᓞᓛᓛᓎᓗᓌᓎᒉᓎᓡᓌᓎᓙᓝᓒᓘᓗᒉᓎᓗᓝᓛᓢᒉᓤᒙᓦᒣᓤᒚᓦ"), entry.Title.Text, entry.EventId));
 		if (entry.OriginalEvent != null)
 		{
 			EventInstanceMap group = GetOrCreateEventGroup(entry.OriginalEvent.IdOriginal);
@@ -393,7 +393,7 @@ internal partial class GoogleCalendarSync
 		{
 			if (syncRecord != null)
 			{
-				LogInfo(System.String.Format(StringDecoder.Decode("ᒹᓛᓘᓌᓎᓜᓜᓒᓗᓐᒲᓖᓙᓘᓛᓝᒉᒰᒬᒪᓕᒮᓟᓎᓗᓝᒉᒐᓤᒙᓦᒐᒉᓠᓒᓝᓑᒉᓜᓢᓗᓌᒲᓝᓎᓖᒣᒉᓤᒚᓦ"), ((Google.GData.Client.AtomEntry)entry).Title.Text, syncRecord.ExternalItemId));
+				LogInfo(System.String.Format(StringDecoder.Decode("ᒹᓛᓘᓌᓎᓜᓜᓒᓗᓐᒲᓖᓙᓘᓛᓝᒉᒰᒬᒪᓕᒮᓟᓎᓗᓝᒉᒐᓤᒙᓦᒐᒉᓠᓒᓝᓑᒉᓜᓢᓗᓌᒲᓝᓎᓖᒣᒉᓤᒚᓦ"), entry.Title.Text, syncRecord.ExternalItemId));
 				appointment = document.Database.Appointments.FindById(syncRecord.InternalItemId);
 				if (!syncRecord.SkipSynchronization)
 				{
@@ -409,7 +409,7 @@ internal partial class GoogleCalendarSync
 				}
 				return true;
 			}
-			LogInfo(System.String.Format(StringDecoder.Decode("ᒷᓘᒉᒼᓢᓗᓌᒉᒻᓎᓌᓘᓛᓍᒉᓏᓘᓛᒉᒰᒬᓊᓕᒮᓟᓎᓗᓝᒉᒐᓤᒙᓦᒐ"), ((Google.GData.Client.AtomEntry)entry).Title.Text));
+			LogInfo(System.String.Format(StringDecoder.Decode("ᒷᓘᒉᒼᓢᓗᓌᒉᒻᓎᓌᓘᓛᓍᒉᓏᓘᓛᒉᒰᒬᓊᓕᒮᓟᓎᓗᓝᒉᒐᓤᒙᓦᒐ"), entry.Title.Text));
 			CreateRecordForEvent(entry);
 			return true;
 		}
@@ -434,7 +434,7 @@ internal partial class GoogleCalendarSync
 		{
 			syncRecordsByExternalId = new System.Collections.Generic.Dictionary<System.String, SyncRecord>();
 			Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
-			criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, (System.Int32)6);
+			criteria.AddFilter(StringDecoder.Decode("ᒼᓢᓗᓌᒲᓝᓎᓖᒽᓢᓙᓎ"), Dalriza.Record.RecordFilterOperator.Equal, 6);
 			System.Collections.ArrayList records = document.Database.SyncRecords.SelectBase(criteria);
 			foreach (SyncRecord record in records)
 			{
@@ -515,16 +515,16 @@ internal partial class GoogleCalendarSync
 			foreach (Google.GData.Calendar.EventEntry exceptionEntry in group.Exceptions)
 			{
 				System.DateTime originalStart = GetOriginalStartTime(exceptionEntry);
-				if (((Google.GData.Extensions.SimpleElement)exceptionEntry.Status).Value == ((Google.GData.Extensions.SimpleElement)Google.GData.Calendar.EventEntry.EventStatus.CANCELED).Value)
+				if (exceptionEntry.Status.Value == Google.GData.Calendar.EventEntry.EventStatus.CANCELED.Value)
 				{
 					appointment.DeleteAppointmentOccurrence(originalStart, false);
-					deletedDates[originalStart.Date] = (System.Object)true;
+					deletedDates[originalStart.Date] = true;
 					continue;
 				}
 				System.DateTime newStart = GetEventStart(exceptionEntry);
 				AppointmentRecord exceptionRecord = appointment.CreateRecurrenceExceptionRecord(originalStart, newStart);
 				ApplyEventToRecord(exceptionRecord, exceptionEntry);
-				changedDates[originalStart.Date] = (System.Object)true;
+				changedDates[originalStart.Date] = true;
 			}
 		}
 		// Local exceptions with no remote counterpart are removed, but only those from today up to
@@ -580,8 +580,8 @@ internal partial class GoogleCalendarSync
 					entry.Times.Add(time);
 				}
 			}
-			((Google.GData.Client.AtomEntry)entry).Title.Text = appointment.Subject;
-			((Google.GData.Client.AtomEntry)entry).Content.Content = appointment.Notes;
+			entry.Title.Text = appointment.Subject;
+			entry.Content.Content = appointment.Notes;
 			if (entry.Locations.Count > 0)
 			{
 				entry.Locations[0] = ApplyLocation(appointment, entry.Locations[0]);
@@ -594,9 +594,9 @@ internal partial class GoogleCalendarSync
 			{
 				entry.EventVisibility = Google.GData.Calendar.EventEntry.Visibility.PRIVATE;
 			}
-			else if (entry.EventVisibility != null && ((Google.GData.Extensions.SimpleElement)entry.EventVisibility).Value == StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓜᓌᓑᓎᓖᓊᓜᒗᓐᓘᓘᓐᓕᓎᒗᓌᓘᓖᒘᓐᒘᒛᒙᒙᒞᒌᓎᓟᓎᓗᓝᒗᓙᓛᓒᓟᓊᓝᓎ"))
+			else if (entry.EventVisibility != null && entry.EventVisibility.Value == StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓜᓌᓑᓎᓖᓊᓜᒗᓐᓘᓘᓐᓕᓎᒗᓌᓘᓖᒘᓐᒘᒛᒙᒙᒞᒌᓎᓟᓎᓗᓝᒗᓙᓛᓒᓟᓊᓝᓎ"))
 			{
-				((Google.GData.Extensions.SimpleElement)entry.EventVisibility).Value = StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓜᓌᓑᓎᓖᓊᓜᒗᓐᓘᓘᓐᓕᓎᒗᓌᓘᓖᒘᓐᒘᒛᒙᒙᒞᒌᓎᓟᓎᓗᓝᒗᓍᓎᓏᓊᓞᓕᓝ");
+				entry.EventVisibility.Value = StringDecoder.Decode("ᓑᓝᓝᓙᒣᒘᒘᓜᓌᓑᓎᓖᓊᓜᒗᓐᓘᓘᓐᓕᓎᒗᓌᓘᓖᒘᓐᒘᒛᒙᒙᒞᒌᓎᓟᓎᓗᓝᒗᓍᓎᓏᓊᓞᓕᓝ");
 			}
 			// This must be captured before ApplyRecurrence changes the entry. The retry below
 			// depends on what the entry was before.
@@ -652,7 +652,7 @@ internal partial class GoogleCalendarSync
 	{
 		System.String eventId = entry.EventId;
 		EventInstanceMap group = GetOrCreateEventGroup(eventId);
-		Google.GData.Calendar.EventEntry updated = ((Google.GData.Client.Service)calendarService).Update<Google.GData.Calendar.EventEntry>(entry);
+		Google.GData.Calendar.EventEntry updated = calendarService.Update<Google.GData.Calendar.EventEntry>(entry);
 		if (updated != null)
 		{
 			// The group keeps the server's copy, so later updates and deletes use its current
@@ -672,7 +672,7 @@ internal partial class GoogleCalendarSync
 	protected void DeleteRemoteEvent(Google.GData.Calendar.EventEntry entry)
 	{
 		System.String eventId = entry.EventId;
-		((Google.GData.Client.AtomEntry)entry).Delete();
+		entry.Delete();
 		EventInstanceMap group = GetOrCreateEventGroup(eventId);
 		group.RetireCurrent();
 	}
@@ -816,7 +816,7 @@ internal partial class GoogleCalendarSync
 
 	protected void SyncRecord(AppointmentRecord appointment)
 	{
-		LogInfo(System.String.Format(StringDecoder.Decode("ᒮᓡᓙᓘᓛᓝᓒᓗᓐᒉᒪᒹᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒉᒐᓤᒙᓦᒐᒉᓛᓎᓌᓘᓛᓍᒉᓝᓘᒉᒰᓘᓘᓐᓕᓎᒉᒣᒉᓤᒚᓦ"), appointment.Subject, ((object)appointment.RecordId).ToString()));
+		LogInfo(System.String.Format(StringDecoder.Decode("ᒮᓡᓙᓘᓛᓝᓒᓗᓐᒉᒪᒹᒉᓊᓙᓙᓘᓒᓗᓝᓖᓎᓗᓝᒉᒐᓤᒙᓦᒐᒉᓛᓎᓌᓘᓛᓍᒉᓝᓘᒉᒰᓘᓘᓐᓕᓎᒉᒣᒉᓤᒚᓦ"), appointment.Subject, appointment.RecordId.ToString()));
 		System.Boolean createRemote = false;
 		SyncRecord syncRecord = FindSyncRecord(appointment.RecordId, Dalriza.Achieve.Sync.SyncItemType.GoogleCalendarEvent);
 		if (syncRecord != null)
@@ -965,7 +965,7 @@ internal partial class GoogleCalendarSync
 	protected Google.GData.Calendar.EventEntry InsertRemoteEvent(Google.GData.Calendar.EventEntry entry)
 	{
 		System.Uri feedUri = BuildFeedUri();
-		Google.GData.Calendar.EventEntry inserted = ((Google.GData.Client.Service)calendarService).Insert<Google.GData.Calendar.EventEntry>(feedUri, entry);
+		Google.GData.Calendar.EventEntry inserted = calendarService.Insert<Google.GData.Calendar.EventEntry>(feedUri, entry);
 		RegisterEvent(inserted);
 		return inserted;
 	}
@@ -1057,13 +1057,13 @@ internal partial class GoogleCalendarSync
 									// queued for remote deletion instead.
 									if (group.Entry != null && group.Entry.Recurrence != null)
 									{
-										LogInfo(StringDecoder.Decode("ᒻᓎᓌᓞᓛᓛᓒᓗᓐᒉᒰᒬᒪᒵᒉᒮᓟᓎᓗᓝᒮᓗᓝᓛᓢᒉᒷᒸᒽᒉᓍᓎᓕᓎᓝᓎᓍᒗᒗᒗᒉᓜᓔᓒᓙᓙᓒᓗᓐᒉᓜᓢᓗᓌᒉᓘᓏᒉᓝᓑᓒᓜᒉᓒᓝᓎᓖᒉ") + ((Google.GData.Client.AtomEntry)group.Entry).Title.Text);
+										LogInfo(StringDecoder.Decode("ᒻᓎᓌᓞᓛᓛᓒᓗᓐᒉᒰᒬᒪᒵᒉᒮᓟᓎᓗᓝᒮᓗᓝᓛᓢᒉᒷᒸᒽᒉᓍᓎᓕᓎᓝᓎᓍᒗᒗᒗᒉᓜᓔᓒᓙᓙᓒᓗᓐᒉᓜᓢᓗᓌᒉᓘᓏᒉᓝᓑᓒᓜᒉᓒᓝᓎᓖᒉ") + group.Entry.Title.Text);
 										record.SkipSynchronization = true;
 										record.ReadyForSyncCleanup = false;
 									}
 									else
 									{
-										LogInfo(StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᒰᒬᓊᓕᒉᒮᓟᓎᓗᓝᒮᓗᓝᓛᓢᒣᒉ") + ((Google.GData.Client.AtomEntry)group.Entry).Title.Text);
+										LogInfo(StringDecoder.Decode("ᒭᓎᓕᓎᓝᓒᓗᓐᒉᒰᒬᓊᓕᒉᒮᓟᓎᓗᓝᒮᓗᓝᓛᓢᒣᒉ") + group.Entry.Title.Text);
 										eventsToDelete.Add(group);
 										syncRecordsToDelete.Add(record);
 									}
@@ -1102,7 +1102,7 @@ internal partial class GoogleCalendarSync
 				{
 					try
 					{
-						((DataRecord)appointment).DeleteRecord(false, true);
+						appointment.DeleteRecord(false, true);
 					}
 					catch (System.Exception exception)
 					{
@@ -1133,7 +1133,7 @@ internal partial class GoogleCalendarSync
 				{
 					try
 					{
-						((DataRecord)record).DeleteRecord(false, true);
+						record.DeleteRecord(false, true);
 					}
 					catch (System.Exception exception)
 					{

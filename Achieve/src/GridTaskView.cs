@@ -344,7 +344,7 @@ public partial class GridTaskView : ChildViewBase
 			picker.SetAllowAwayFromOffice(false);
 			picker.SetAllowOutOfOffice(false);
 			picker.SetAllowSetToDefault(false);
-			picker.AddPane(model.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null), true);
+			picker.AddPane(model.GetDatabase().Projects.SelectBase(null), true);
 			if (AppInfo.ShowDialog(picker, owner) == DialogResult.OK)
 				return picker.GetActivePane() as ProjectEntity;
 		}
@@ -815,7 +815,7 @@ public partial class GridTaskView : ChildViewBase
 		try
 		{
 			task.Name		= title;
-			task.SetInherited((DocumentModel)null);
+			task.SetInherited(null);
 			task.ParentTask	= parent;
 			parent.SetExpansionState(true);
 		}
@@ -837,7 +837,7 @@ public partial class GridTaskView : ChildViewBase
 		try
 		{
 			task.Name		= title;
-			task.SetInherited((DocumentModel)null);
+			task.SetInherited(null);
 			task.ProjectId	= parent.ProjectId;
 			parent.SetExpansionState(true);
 		}
@@ -1199,9 +1199,9 @@ public partial class GridTaskView : ChildViewBase
 		// 
 		// descriptionBox
 		// 
-		this.descriptionBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-					| System.Windows.Forms.AnchorStyles.Right));
-		this.descriptionBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.descriptionBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right;
+		this.descriptionBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.descriptionBox.Location = new System.Drawing.Point(72, 32);
 		this.descriptionBox.Multiline = true;
 		this.descriptionBox.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");
@@ -1240,7 +1240,7 @@ public partial class GridTaskView : ChildViewBase
 		// projectLabel
 		// 
 		this.projectLabel.AutoSize = true;
-		this.projectLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.projectLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.projectLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.projectLabel.Location = new System.Drawing.Point(176, 4);
 		this.projectLabel.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");
@@ -1257,7 +1257,7 @@ public partial class GridTaskView : ChildViewBase
 		this.popupButton.Appearance = appearance2;
 		this.popupButton.AutoSize = true;
 		this.popupButton.ButtonStyle = Infragistics.Win.UIElementButtonStyle.PopupBorderless;
-		this.popupButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.popupButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.popupButton.Location = new System.Drawing.Point(72, 2);
 		this.popupButton.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᓜᒫᓞᓝᓝᓘᓗ");
 		this.popupButton.PopupItemKey = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒽᓛᓎᓎ");
@@ -1276,9 +1276,9 @@ public partial class GridTaskView : ChildViewBase
 		// 
 		// treeView
 		// 
-		this.treeView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+		this.treeView.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 					| System.Windows.Forms.AnchorStyles.Left)
-					| System.Windows.Forms.AnchorStyles.Right)));
+					| System.Windows.Forms.AnchorStyles.Right);
 		this.treeView.Location = new System.Drawing.Point(8, 32);
 		this.treeView.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒽᓛᓎᓎ");
 		treeOverride1.Sort = Infragistics.Win.UltraWinTree.SortType.None;
@@ -1290,7 +1290,7 @@ public partial class GridTaskView : ChildViewBase
 		// titleLabel
 		// 
 		this.titleLabel.AutoSize = true;
-		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.titleLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.titleLabel.Location = new System.Drawing.Point(8, 4);
 		this.titleLabel.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒵᓊᓋᓎᓕ");
@@ -1315,7 +1315,7 @@ public partial class GridTaskView : ChildViewBase
 		// helpLabel
 		// 
 		this.helpLabel.AutoSize = true;
-		this.helpLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.helpLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.helpLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.helpLabel.Location = new System.Drawing.Point(8, 40);
 		this.helpLabel.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒵᓊᓋᓎᓕ");
@@ -1366,7 +1366,7 @@ public partial class GridTaskView : ChildViewBase
 												column1});
 		this.columnDropDown.DisplayLayout.BandsSerializer.Add(band0);
 		this.columnDropDown.DisplayMember = StringDecoder.Decode("ᒬᓘᓍᓎ");
-		this.columnDropDown.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.columnDropDown.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.columnDropDown.Location = new System.Drawing.Point(408, 272);
 		this.columnDropDown.MaxDropDownItems = 10;
 		this.columnDropDown.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᒰᓛᓒᓍᒼᓝᓊᓝᓎᒭᓛᓘᓙᒭᓘᓠᓗ");

@@ -15,7 +15,7 @@ public class ImpactSummaryRecord : ImpactRecord
 	/// Constructor
 	/// </summary>
 	/// <param name="database">Database the record belongs to</param>
-	public ImpactSummaryRecord(ProjectDataSet database) : base((ProjectDataSet)database)
+	public ImpactSummaryRecord(ProjectDataSet database) : base(database)
 	{
 		Initialize();
 	}

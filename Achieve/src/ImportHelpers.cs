@@ -60,7 +60,7 @@ public static class ImportHelpers
 	public static void ShowOwnerImages(ProjectDataSet database, Guid ownerId)
 	{
 		ArrayList images = new ArrayList();
-		foreach (ImageEntryRecord image in database.Images.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+		foreach (ImageEntryRecord image in database.Images.SelectBase(null))
 		{
 			if (image.OwnerId == ownerId)
 				images.Add(image);

@@ -137,7 +137,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		Hashtable htPolicies = new Hashtable();
 		if (m_AreaCheck.Checked)
 		{
-			ArrayList recordList = m_app.GetDatabase().ResultAreas.SelectBase((RecordSelectCriteria)null);
+			ArrayList recordList = m_app.GetDatabase().ResultAreas.SelectBase(null);
 			foreach (ResultArea aComponent in recordList)
 			{
 				htPolicies[aComponent.ResultAreaId] = aComponent.DetailSyncEnabled;
@@ -145,7 +145,7 @@ public partial class ImportOptionsForm : System.Windows.Forms.Form
 		}
 		if (m_GoalsCheck.Checked || m_ProjectsCheck.Checked)
 		{
-			ArrayList recordList = m_app.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null);
+			ArrayList recordList = m_app.GetDatabase().Projects.SelectBase(null);
 			foreach (ProjectEntity aProject in recordList)
 			{
 				// Records that fail this check are skipped, as are records whose priority maps to

@@ -66,8 +66,8 @@ public class IssueEditForm : DialogFormBase
         // 
         // m_txtTitle
         // 
-        this.m_txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+        this.m_txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.m_txtTitle.Location = new System.Drawing.Point(48, 8);
         this.m_txtTitle.Name = "m_txtTitle";
         this.m_txtTitle.Size = new System.Drawing.Size(328, 20);
@@ -76,7 +76,7 @@ public class IssueEditForm : DialogFormBase
         // 
         // m_lblPriority
         // 
-        this.m_lblPriority.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.m_lblPriority.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.m_lblPriority.Location = new System.Drawing.Point(384, 8);
         this.m_lblPriority.Name = "m_lblPriority";
         this.m_lblPriority.Size = new System.Drawing.Size(48, 23);
@@ -86,7 +86,7 @@ public class IssueEditForm : DialogFormBase
         // 
         // m_txtPriority
         // 
-        this.m_txtPriority.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.m_txtPriority.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.m_txtPriority.Location = new System.Drawing.Point(424, 8);
         this.m_txtPriority.Name = "m_txtPriority";
         this.m_txtPriority.Size = new System.Drawing.Size(72, 20);
@@ -95,9 +95,9 @@ public class IssueEditForm : DialogFormBase
         // 
         // m_panMiddle
         // 
-        this.m_panMiddle.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.m_panMiddle.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.m_panMiddle.Controls.Add(this.m_panEvidence);
         this.m_panMiddle.Controls.Add(this.m_panDescription);
         this.m_panMiddle.Location = new System.Drawing.Point(0, 32);
@@ -118,9 +118,9 @@ public class IssueEditForm : DialogFormBase
         // 
         this.m_txtEvidence.AcceptsReturn = true;
         this.m_txtEvidence.AlwaysInEditMode = true;
-        this.m_txtEvidence.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+        this.m_txtEvidence.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.m_txtEvidence.Location = new System.Drawing.Point(8, 24);
         this.m_txtEvidence.Multiline = true;
         this.m_txtEvidence.Name = "m_txtEvidence";
@@ -150,9 +150,9 @@ public class IssueEditForm : DialogFormBase
         // 
         this.m_txtDescription.AcceptsReturn = true;
         this.m_txtDescription.AlwaysInEditMode = true;
-        this.m_txtDescription.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+        this.m_txtDescription.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.m_txtDescription.Location = new System.Drawing.Point(8, 24);
         this.m_txtDescription.Multiline = true;
         this.m_txtDescription.Name = "m_txtDescription";

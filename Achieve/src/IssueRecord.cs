@@ -26,7 +26,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	/// makes it throw ArgumentException instead of building an unregistered issue.
 	/// </summary>
 	public IssueRecord(IssueRecord pjIssueRecord)
-	{	ProjectDataSet databaseObject = (ProjectDataSet)pjIssueRecord.Database;
+	{	ProjectDataSet databaseObject = pjIssueRecord.Database;
 		if (databaseObject != null) 
 		{	databaseObject.ProjectIssues.CopyRecord(pjIssueRecord, this);
 			if (!DataRecord.IsValidId(IssueId))
@@ -131,7 +131,7 @@ public partial class IssueRecord : ScheduleRecordBase
 	/// Static methods - lookup
 
 	public static IssueRecord2 LoadById(ProjectDataSet database, System.Guid recordId)
-	{	return (IssueRecord2)(database.ProjectIssues.FindById(recordId));
+	{	return database.ProjectIssues.FindById(recordId);
 	}
 
 	public static ArrayList LoadByCriteria(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria selectCriteria)
@@ -198,7 +198,7 @@ public partial class IssueRecord : ScheduleRecordBase
 			IssueRecord2 childIssueRecord;
 			IssueRecord2 destChildIssue;
 			foreach (IssueRecord2 issueRecord in childRecords)
-			{	childIssueRecord = issueRecord as IssueRecord2;
+			{	childIssueRecord = issueRecord;
 				
 				// Children that CopyDeepHelperInfo returns as null are skipped and get no master
 				// parent.
@@ -248,7 +248,7 @@ public partial class IssueRecord : ScheduleRecordBase
 		if (dataSet != null)
 		{	ProjectDataSet databaseObject = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (databaseObject != null)
-			{	SetDatabaseTable((IRecordTable)databaseObject.ProjectIssues);
+			{	SetDatabaseTable(databaseObject.ProjectIssues);
 			}
 		}
 	}
@@ -454,7 +454,7 @@ public partial class IssueRecord : ScheduleRecordBase
 				// Children are updated before this check so that they follow the new project even
 				// when this issue loses its parent. A parent in another project is dropped.
 				if (parentRecord != null && !(value.Equals(parentRecord.ProjectId)))
-				{	SetParent((DataRecord)null);
+				{	SetParent(null);
 				}
 			}
 	}

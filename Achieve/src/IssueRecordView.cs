@@ -12,7 +12,7 @@ public partial class IssueRecordView:DataViewRecordList
 	/// </summary>
 	public IssueRecordView(ProjectDataSet databaseConnectionComponent, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		((ProjectDataSet)databaseConnectionComponent).ProjectIssues.InitializeCollection(this,selectCriteria);
+		databaseConnectionComponent.ProjectIssues.InitializeCollection(this,selectCriteria);
 		Initialize();
 	}
 	public virtual void FilterOnProjectId(System.Object projectId)
@@ -54,7 +54,7 @@ public partial class IssueRecordView:DataViewRecordList
 	}
 	public System.Collections.ArrayList FindRecordsByCriteria(Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		System.Collections.ArrayList found=((ProjectDataSet)Database).ProjectIssues.SelectBase(criteria);
+		System.Collections.ArrayList found= Database.ProjectIssues.SelectBase(criteria);
 		System.Collections.ArrayList matches=new System.Collections.ArrayList(found.Count);
 		DataRecord record;
 		// Only rows that match a record loaded in this view are returned; unmatched rows are
@@ -143,7 +143,7 @@ public partial class IssueRecordView:DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)database).ProjectIssues;
+			return database.ProjectIssues;
 		}
 	}
 }

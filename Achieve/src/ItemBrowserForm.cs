@@ -192,8 +192,8 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
         this.mobjTitleLabel.Size = new System.Drawing.Size(40, 23);
         this.mobjTitleLabel.TabIndex = 5;
         this.mobjTitleLabel.Text = "Title";
-        this.mobjTitleEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+        this.mobjTitleEdit.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
         this.mobjTitleEdit.Location = new System.Drawing.Point(8, 24);
         this.mobjTitleEdit.Multiline = true;
         this.mobjTitleEdit.Name = "mobjTitleEdit";
@@ -205,9 +205,9 @@ public partial class ItemBrowserForm : System.Windows.Forms.Form
         this.mobjDescriptionLabel.Name = "mobjDescriptionLabel";
         this.mobjDescriptionLabel.TabIndex = 7;
         this.mobjDescriptionLabel.Text = "Description";
-        this.mobjDescriptionEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.mobjDescriptionEdit.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
         this.mobjDescriptionEdit.Location = new System.Drawing.Point(8, 88);
         this.mobjDescriptionEdit.Multiline = true;
         this.mobjDescriptionEdit.Name = "mobjDescriptionEdit";

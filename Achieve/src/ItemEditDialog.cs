@@ -92,8 +92,8 @@ public class ItemEditDialog : DialogFormBase
         // 
         // mobjTitleEdit
         // 
-        this.mobjTitleEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+        this.mobjTitleEdit.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.mobjTitleEdit.Location = new System.Drawing.Point(40, 8);
         this.mobjTitleEdit.Name = "mobjTitleEdit";
         this.mobjTitleEdit.Size = new System.Drawing.Size(336, 20);
@@ -102,7 +102,7 @@ public class ItemEditDialog : DialogFormBase
         // 
         // mobjPriorityLabel
         // 
-        this.mobjPriorityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.mobjPriorityLabel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.mobjPriorityLabel.Location = new System.Drawing.Point(384, 8);
         this.mobjPriorityLabel.Name = "mobjPriorityLabel";
         this.mobjPriorityLabel.Size = new System.Drawing.Size(48, 23);
@@ -112,7 +112,7 @@ public class ItemEditDialog : DialogFormBase
         // 
         // mobjPriorityEdit
         // 
-        this.mobjPriorityEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.mobjPriorityEdit.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.mobjPriorityEdit.Location = new System.Drawing.Point(424, 8);
         this.mobjPriorityEdit.Name = "mobjPriorityEdit";
         this.mobjPriorityEdit.Size = new System.Drawing.Size(72, 20);
@@ -121,9 +121,9 @@ public class ItemEditDialog : DialogFormBase
         // 
         // mobjDescriptionPanel
         // 
-        this.mobjDescriptionPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.mobjDescriptionPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.mobjDescriptionPanel.Controls.Add(this.mobjDescriptionEdit);
         this.mobjDescriptionPanel.Controls.Add(this.mobjDescriptionLabel);
         this.mobjDescriptionPanel.Location = new System.Drawing.Point(0, 32);
@@ -135,9 +135,9 @@ public class ItemEditDialog : DialogFormBase
         // 
         this.mobjDescriptionEdit.AcceptsReturn = true;
 		this.mobjDescriptionEdit.AlwaysInEditMode = true;
-        this.mobjDescriptionEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.mobjDescriptionEdit.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.mobjDescriptionEdit.Location = new System.Drawing.Point(8, 24);
         this.mobjDescriptionEdit.Multiline = true;
         this.mobjDescriptionEdit.Name = "mobjDescriptionEdit";

@@ -123,8 +123,8 @@ public class ItemEditForm : DialogFormBase {
         // 
         // _txtTitle
         // 
-        this._txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this._txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this._txtTitle.Location = new System.Drawing.Point(48, 8);
         this._txtTitle.Name = StringDecoder.Decode("ᓖᒽᓒᓝᓕᓎᒮᓍᓒᓝᓘᓛ");
         this._txtTitle.Size = new System.Drawing.Size(240, 20);
@@ -133,7 +133,7 @@ public class ItemEditForm : DialogFormBase {
         // 
         // _lbl02
         // 
-        this._lbl02.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this._lbl02.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this._lbl02.Location = new System.Drawing.Point(296, 8);
         this._lbl02.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒛ");
         this._lbl02.Size = new System.Drawing.Size(48, 23);
@@ -143,7 +143,7 @@ public class ItemEditForm : DialogFormBase {
         // 
         // _txtPriorityText
         // 
-        this._txtPriorityText.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this._txtPriorityText.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this._txtPriorityText.Location = new System.Drawing.Point(336, 8);
         this._txtPriorityText.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓢᒮᓍᓒᓝᓘᓛ");
         this._txtPriorityText.Size = new System.Drawing.Size(72, 20);
@@ -152,9 +152,9 @@ public class ItemEditForm : DialogFormBase {
         // 
         // _pnlMain
         // 
-        this._pnlMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this._pnlMain.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this._pnlMain.Controls.Add(this._pnlLCenter);
         this._pnlMain.Controls.Add(this._pnlRCenter);
         this._pnlMain.Location = new System.Drawing.Point(0, 32);
@@ -175,9 +175,9 @@ public class ItemEditForm : DialogFormBase {
         // 
         this._txtCondition.AcceptsReturn = true;
         this._txtCondition.AlwaysInEditMode = true;
-        this._txtCondition.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this._txtCondition.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
         this._txtCondition.Location = new System.Drawing.Point(8, 24);
         this._txtCondition.Multiline = true;
         this._txtCondition.Name = StringDecoder.Decode("ᓖᒬᓘᓗᓍᓒᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -207,9 +207,9 @@ public class ItemEditForm : DialogFormBase {
         // 
         this._txtDescription.AcceptsReturn = true;
         this._txtDescription.AlwaysInEditMode = true;
-        this._txtDescription.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this._txtDescription.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
         this._txtDescription.Location = new System.Drawing.Point(8, 24);
         this._txtDescription.Multiline = true;
         this._txtDescription.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -245,7 +245,7 @@ public class ItemEditForm : DialogFormBase {
         // 
         // _chkAwarded
         // 
-        this._chkAwarded.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this._chkAwarded.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this._chkAwarded.FlatStyle = System.Windows.Forms.FlatStyle.System;
         this._chkAwarded.Location = new System.Drawing.Point(416, 8);
         this._chkAwarded.Name = StringDecoder.Decode("ᓖᒪᓠᓊᓛᓍᓎᓍᒫᓘᓡ");

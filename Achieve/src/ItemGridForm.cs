@@ -146,9 +146,9 @@ public partial class ItemGridForm : ProjectRecordForm.FormAccessor
       // 
       // _RecordGrid
       // 
-      this._RecordGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+      this._RecordGrid.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
          | System.Windows.Forms.AnchorStyles.Left)
-         | System.Windows.Forms.AnchorStyles.Right)));
+         | System.Windows.Forms.AnchorStyles.Right);
       this._RecordGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
       this._RecordGrid.SetHintText("SearchCriteriaFilter");
       this._RecordGrid.Location = new System.Drawing.Point(8, 8);

@@ -43,7 +43,7 @@ public class KeywordRecord : ScheduleRecordBase
 		{
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
-		((ProjectDataSet)database).Keywords.CopyRecord(record, this);
+		database.Keywords.CopyRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
 		if ( !DataRecord.IsValidId(KeywordId) )
 		{
@@ -182,8 +182,8 @@ public class KeywordRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		// The cast assumes Database is set; a record with no database makes this throw.
-		return ((ProjectDataSet)database).Keywords.GetPropertyInfo(propertyName);
+		// The lookup assumes Database is set; a record with no database makes this throw.
+		return database.Keywords.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -192,7 +192,7 @@ public class KeywordRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Keywords.GetPropertyInfos(propertyNames);
+		return database.Keywords.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>
@@ -273,7 +273,7 @@ public class KeywordRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Keywords);
+				SetDatabaseTable(database.Keywords);
 			}
 		}
 	}

@@ -43,7 +43,7 @@ public class LabelDataRecord : ScheduleRecordBase
 		{
 			throw new System.ArgumentException(StringDecoder.Decode("ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
 		}
-		((ProjectDataSet)database).LabelData.CopyRecord(record, this);
+		database.LabelData.CopyRecord(record, this);
 		// If the source had no identifier, the copy gets a fresh Guid rather than staying empty.
 		if ( !DataRecord.IsValidId(LabelDataId) )
 		{
@@ -183,8 +183,8 @@ public class LabelDataRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		// The cast assumes Database is set; a record with no database makes this throw.
-		return ((ProjectDataSet)database).LabelData.GetPropertyInfo(propertyName);
+		// The lookup assumes Database is set; a record with no database makes this throw.
+		return database.LabelData.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -193,7 +193,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).LabelData.GetPropertyInfos(propertyNames);
+		return database.LabelData.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>
@@ -286,7 +286,7 @@ public class LabelDataRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( database != null )
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).LabelData);
+				SetDatabaseTable(database.LabelData);
 			}
 		}
 	}

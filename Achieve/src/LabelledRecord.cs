@@ -33,7 +33,7 @@ public class LabelledRecord : ScheduleRecordBase
 		ProjectDataSet database = record.Database;
 		if (database != null)
 		{
-			((ProjectDataSet)database).Labels.CopyRecord(record, this);
+			database.Labels.CopyRecord(record, this);
 			if (!DataRecord.IsValidId(LabelId))
 			{
 				LabelId = Guid.NewGuid();
@@ -103,7 +103,7 @@ public class LabelledRecord : ScheduleRecordBase
 
 	public static ColoredLabelRecord LoadById(ProjectDataSet database, Guid labelId)
 	{
-		return database.Labels.FindById((object)labelId);
+		return database.Labels.FindById(labelId);
 	}
 
 	public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria recordSelectCriteria)
@@ -114,13 +114,13 @@ public class LabelledRecord : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Labels.GetPropertyInfo(propertyName);
+		return database.Labels.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Labels.GetPropertyInfos(propertyNames);
+		return database.Labels.GetPropertyInfos(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)
@@ -176,7 +176,7 @@ public class LabelledRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Labels);
+				SetDatabaseTable(database.Labels);
 			}
 		}
 	}
@@ -186,7 +186,7 @@ public class LabelledRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return (object)LabelId;
+			return LabelId;
 		}
 		set
 		{
@@ -279,7 +279,7 @@ public class LabelledRecord : ScheduleRecordBase
 		// an id change.
 		if (database != null)
 		{
-			cachedLabelDataRecord = ((ProjectDataSet)database).LabelData.FindById(obj);
+			cachedLabelDataRecord = database.LabelData.FindById(obj);
 			cachedLabelDataId = obj;
 		}
 		return cachedLabelDataRecord;

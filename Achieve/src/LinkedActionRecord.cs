@@ -12,7 +12,7 @@ public class LinkedActionRecord : ActionRecord
 	/// tracking id.
 	/// </summary>
 	public LinkedActionRecord( ProjectDataSet database )
-		: base( (ProjectDataSet)database )
+		: base(database)
 	{
 		InitializeRecord();
 	}

@@ -560,7 +560,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             // _unpinnedTabAreaLeft
             // 
             this._unpinnedTabAreaLeft.Dock = System.Windows.Forms.DockStyle.Left;
-            this._unpinnedTabAreaLeft.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._unpinnedTabAreaLeft.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._unpinnedTabAreaLeft.Location = new System.Drawing.Point(0, 56);
             this._unpinnedTabAreaLeft.Name = StringDecoder.Decode("ᓈᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒵᓎᓏᓝ");
             this._unpinnedTabAreaLeft.Owner = this._dockArea;
@@ -570,7 +570,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             // _unpinnedTabAreaRight
             // 
             this._unpinnedTabAreaRight.Dock = System.Windows.Forms.DockStyle.Right;
-            this._unpinnedTabAreaRight.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._unpinnedTabAreaRight.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._unpinnedTabAreaRight.Location = new System.Drawing.Point(832, 56);
             this._unpinnedTabAreaRight.Name = StringDecoder.Decode("ᓈᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒻᓒᓐᓑᓝ");
             this._unpinnedTabAreaRight.Owner = this._dockArea;
@@ -580,7 +580,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             // _unpinnedTabAreaTop
             // 
             this._unpinnedTabAreaTop.Dock = System.Windows.Forms.DockStyle.Top;
-            this._unpinnedTabAreaTop.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._unpinnedTabAreaTop.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._unpinnedTabAreaTop.Location = new System.Drawing.Point(0, 56);
             this._unpinnedTabAreaTop.Name = StringDecoder.Decode("ᓈᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒽᓘᓙ");
             this._unpinnedTabAreaTop.Owner = this._dockArea;
@@ -590,7 +590,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             // _unpinnedTabAreaBottom
             // 
             this._unpinnedTabAreaBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._unpinnedTabAreaBottom.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._unpinnedTabAreaBottom.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._unpinnedTabAreaBottom.Location = new System.Drawing.Point(0, 602);
             this._unpinnedTabAreaBottom.Name = StringDecoder.Decode("ᓈᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒫᓘᓝᓝᓘᓖ");
             this._unpinnedTabAreaBottom.Owner = this._dockArea;
@@ -599,7 +599,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             // 
             // _autoHideControl
             // 
-            this._autoHideControl.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._autoHideControl.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._autoHideControl.Location = new System.Drawing.Point(0, 0);
             this._autoHideControl.Name = StringDecoder.Decode("ᓈᒶᓊᓜᓝᓎᓛᒸᓞᓝᓕᓒᓗᓎᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒪᓞᓝᓘᒱᓒᓍᓎᒬᓘᓗᓝᓛᓘᓕ");
             this._autoHideControl.Owner = this._dockArea;
@@ -610,7 +610,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
             // 
             this.dockableWindowYearPlan.Controls.Add(this._taskListYearDockableWindow);
             this.dockableWindowYearPlan.Dock = System.Windows.Forms.DockStyle.Left;
-            this.dockableWindowYearPlan.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.dockableWindowYearPlan.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.dockableWindowYearPlan.Location = new System.Drawing.Point(0, 56);
             this.dockableWindowYearPlan.Name = StringDecoder.Decode("ᓠᓒᓗᓍᓘᓠᒭᓘᓌᓔᓒᓗᓐᒪᓛᓎᓊᒚ");
             this.dockableWindowYearPlan.Owner = this._dockArea;

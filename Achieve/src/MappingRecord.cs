@@ -176,7 +176,7 @@ public partial class MappingRecord
 			ProjectDataSet dal = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (dal != null)
 			{
-				this.SetDatabaseTable((IRecordTable)dal.Mappings);
+				this.SetDatabaseTable(dal.Mappings);
 			}
 		}
 	}

@@ -39,7 +39,7 @@ public partial class MetricBase : ScheduleRecordBase
 		if (db != null)
 		{
 			// Get the initial data
-			((ProjectDataSet)db).Metrics.CopyRecord(cc, this);
+			db.Metrics.CopyRecord(cc, this);
 			
 			// Assign a metric id, if we haven't already been assigned one
 			if (MetricId.Equals(Guid.Empty))
@@ -161,15 +161,14 @@ public partial class MetricBase : ScheduleRecordBase
 	public override PropertyInfo GetProperty(String name)
 	{
 		ProjectDataSet db = Database;
-		// Property lookup is delegated to the metrics table, which must act as a PropertyResolver
-		// for the cast to succeed.
-		return ((ProjectDataSet)db).Metrics.GetPropertyInfo(name);
+		// Property lookup is delegated to the metrics table, which must act as a PropertyResolver.
+		return db.Metrics.GetPropertyInfo(name);
 	} // GetProperty
 	
 	public override PropertyInfo[] GetProperties(params String[] name)
 	{
 		ProjectDataSet db = Database;
-		return ((ProjectDataSet)db).Metrics.GetPropertyInfos(name);
+		return db.Metrics.GetPropertyInfos(name);
 	} // GetProperties
 	#endregion
 
@@ -230,7 +229,7 @@ public partial class MetricBase : ScheduleRecordBase
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
 			
-			foreach (MetricTrackingEntryRecord tmpRecord in ((ProjectDataSet)db).MetricTrackingEntries.SelectBase(sc))
+			foreach (MetricTrackingEntryRecord tmpRecord in db.MetricTrackingEntries.SelectBase(sc))
 			{
 				// The shared copy hash is passed on, so nested copies of one entry go through the
 				// same table.
@@ -257,12 +256,12 @@ public partial class MetricBase : ScheduleRecordBase
 		// and the metrics table is not the top searchable table. Otherwise the call does nothing.
 		if (db != null && 
 			parameters.ContinueSearch && 
-			db.IsNotTopSearchableTable(((ProjectDataSet)db).Metrics))
+			db.IsNotTopSearchableTable(db.Metrics))
 		{
 			// Record's Set Related Infrastructure Searching:
 			RecordSelectCriteria sc = new RecordSelectCriteria(true);
 			sc.AddRecordIdFilter(StringDecoder.Decode("ᒶᓎᓝᓛᓒᓌᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-			((ProjectDataSet)db).Metrics.Search(sc, parameters,
+			db.Metrics.Search(sc, parameters,
 			                  hyperLink,
 			                  this,
 			                  inContext, 
@@ -288,7 +287,7 @@ public partial class MetricBase : ScheduleRecordBase
 			ProjectDataSet db = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (db != null)
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)db).Metrics);
+				SetDatabaseTable(db.Metrics);
 			}
 		}
 	}
@@ -478,7 +477,7 @@ public partial class MetricBase : ScheduleRecordBase
 			// unset metrics sort with the largest value. For example, stored 250000 reads 100000
 			// and stored 12 reads 12. The setter stores the value uncapped, so a value can read
 			// back different from what was written.
-			return (int) (Math.Min((int)val, 100000)); 
+			return Math.Min((int)val, 100000); 
 		}
 		
 		set
@@ -1018,7 +1017,7 @@ public partial class MetricBase : ScheduleRecordBase
 	[Column("RecurrencePeriod")]
 	public virtual int RecurrencePeriod
 	{
-		get { return ScheduleRecordBase.ValueOrDefault(this[35], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[35], 0); }
 		set { this[35] = value; }
 	}
 
@@ -1026,7 +1025,7 @@ public partial class MetricBase : ScheduleRecordBase
 	[FieldName("RecurrenceData1")]
 	public virtual int RecurrenceData1
 	{
-		get { return ScheduleRecordBase.ValueOrDefault(this[36], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[36], 0); }
 		set { this[36] = value; }
 	}
 
@@ -1034,7 +1033,7 @@ public partial class MetricBase : ScheduleRecordBase
 	[Column("RecurrenceData2")]
 	public virtual int RecurrenceData2
 	{
-		get { return ScheduleRecordBase.ValueOrDefault(this[37], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[37], 0); }
 		set { this[37] = value; }
 	}
 
@@ -1092,7 +1091,7 @@ public partial class MetricBase : ScheduleRecordBase
 	[FieldName("RecurrenceRangePeriod")]
 	public virtual int RecurrenceRangePeriod
 	{
-		get { return ScheduleRecordBase.ValueOrDefault(this[39], (int)0); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[39], 0); }
 		set { this[39] = value; }
 	}
 

@@ -381,7 +381,7 @@ public partial class MetricChart : System.Windows.Forms.UserControl {
         this.chart.Axis.Z2.Labels.SeriesLabels.HorizontalAlign = System.Drawing.StringAlignment.Near;
         this.chart.Axis.Z2.Labels.SeriesLabels.VerticalAlign = System.Drawing.StringAlignment.Center;
         this.chart.Axis.Z2.Labels.VerticalAlign = System.Drawing.StringAlignment.Center;
-        this.chart.ColorModel.AlphaLevel = ((byte)(150));
+        this.chart.ColorModel.AlphaLevel = 150;
         this.chart.ColorModel.ColorBegin = System.Drawing.Color.Navy;
         this.chart.ColorModel.ColorEnd = System.Drawing.Color.ForestGreen;
         this.chart.ColorModel.ModelStyle = Infragistics.UltraChart.Shared.Styles.ColorModels.CustomLinear;

@@ -46,7 +46,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     public MetricTrackingEntry(MetricTrackingEntry source) {
         ProjectDataSet database = source.Database;
         if (database != null) {
-            ((ProjectDataSet)database).MetricTrackingEntries.CopyRecord(source, this);
+            database.MetricTrackingEntries.CopyRecord(source, this);
 
             // A copied row may bring no valid id, so a fresh Guid is assigned; an existing valid
             // id is kept as it is.
@@ -124,7 +124,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     /// given Guid.
     /// </summary>
     public static MetricTrackingEntryRecord LoadById(ProjectDataSet database, System.Guid guid) {
-        return (MetricTrackingEntryRecord) database.MetricTrackingEntries.FindById(guid);
+        return database.MetricTrackingEntries.FindById(guid);
     }
 
     public static ArrayList LoadByCriteria(ProjectDataSet database, RecordSelectCriteria criteria) {
@@ -138,12 +138,12 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     public override PropertyInfo GetProperty(string propName) {
         ProjectDataSet database = Database;
 
-        return ((ProjectDataSet)database).MetricTrackingEntries.GetPropertyInfo(propName);
+        return database.MetricTrackingEntries.GetPropertyInfo(propName);
     }
     public override PropertyInfo[] GetProperties(params string[] propNames) {
         ProjectDataSet database = Database;
 
-        return ((ProjectDataSet)database).MetricTrackingEntries.GetPropertyInfos(propNames);
+        return database.MetricTrackingEntries.GetPropertyInfos(propNames);
     }
 
     /// <summary>
@@ -193,7 +193,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
             ProjectDataSet associatedDatabase = (ProjectDataSet) (associatedDataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
 
             if (associatedDatabase != null) {
-                this.SetDatabaseTable((IRecordTable) ((ProjectDataSet)associatedDatabase).MetricTrackingEntries);
+                this.SetDatabaseTable(associatedDatabase.MetricTrackingEntries);
             }
         }
     }
@@ -356,7 +356,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         ProjectDataSet database = this.Database;
 
         if (database != null) {
-            this._fnRelated = (MetricRecord) ((ProjectDataSet)database).Metrics.FindById(key);
+            this._fnRelated = database.Metrics.FindById(key);
             this._oldkey = key;
         }
         
@@ -419,7 +419,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
 public partial class MetricTrackingEntryCollection : DataViewRecordList {
     private ProjectDataSet m_Database;
     public MetricTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
-        ((ProjectDataSet)database).MetricTrackingEntries.InitializeCollection(this, criteria);
+        database.MetricTrackingEntries.InitializeCollection(this, criteria);
         Initialize();
     }
 

@@ -148,14 +148,14 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         // 
         // m_contentTextBox
         // 
-        ((TXTextControl.TextControlBase)this.m_contentTextBox).AcceptsTab = false;
-        this.m_contentTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        m_contentTextBox.AcceptsTab = false;
+        this.m_contentTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this.m_contentTextBox.AutoScroll = true;
         this.m_contentTextBox.AutoExpand = true;
-        ((TXTextControl.TextControlBase)this.m_contentTextBox).BorderStyle = TXTextControl.BorderStyle.FixedSingle;
-        this.m_contentTextBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒪᓛᓒᓊᓕ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((Byte)(0)));
+        m_contentTextBox.BorderStyle = TXTextControl.BorderStyle.FixedSingle;
+        this.m_contentTextBox.Font = new System.Drawing.Font(StringDecoder.Decode("ᒪᓛᓒᓊᓕ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.m_contentTextBox.Location = new System.Drawing.Point(2, 2);
         this.m_contentTextBox.Name = StringDecoder.Decode("ᓖᒶᓒᓜᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
         this.m_contentTextBox.Size = new System.Drawing.Size(437, 85);
@@ -184,9 +184,9 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         // 
         // m_resultAreaGrid
         // 
-        this.m_resultAreaGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this.m_resultAreaGrid.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this.m_resultAreaGrid.SetAutoSizing(true);
         this.m_resultAreaGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
         this.m_resultAreaGrid.SetHintText(StringDecoder.Decode("ᒰᓞᓒᓍᓒᓗᓐᒉᒹᓛᓒᓗᓌᓒᓙᓕᓎᓜᒉᒥᒹᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓘᓠᒧ"));
@@ -211,9 +211,9 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         // 
         // topDockArea
         // 
-        this.topDockArea.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this.topDockArea.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this.topDockArea.BackColor = System.Drawing.SystemColors.Window;
         this.topDockArea.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         this.topDockArea.Controls.Add(this.m_contentTextBox);

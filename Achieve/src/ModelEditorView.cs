@@ -224,7 +224,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// 
 		// titleLabel
 		// 
-		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓛᓎᓋᓞᓌᓑᓎᓝᒉᒶᒼ"), 13.74545f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.titleLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓛᓎᓋᓞᓌᓑᓎᓝᒉᒶᒼ"), 13.74545f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.titleLabel.Location = new System.Drawing.Point(247, 8);
 		this.titleLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
 		this.titleLabel.Size = new System.Drawing.Size(328, 23);
@@ -244,7 +244,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// 
 		// introLabel
 		// 
-		this.introLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.introLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.introLabel.Location = new System.Drawing.Point(8, 200);
 		this.introLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒛ");
 		this.introLabel.Size = new System.Drawing.Size(800, 24);
@@ -254,7 +254,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// primaryLinkLabel
 		// 
 		this.primaryLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.primaryLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.primaryLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.primaryLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.primaryLinkLabel.Location = new System.Drawing.Point(248, 232);
 		this.primaryLinkLabel.Name = StringDecoder.Decode("ᓖᒺᒽᒮᒵᓊᓋᓎᓕ");
@@ -269,7 +269,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// secondaryLinkLabel
 		// 
 		this.secondaryLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.secondaryLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.secondaryLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.secondaryLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.secondaryLinkLabel.Location = new System.Drawing.Point(24, 232);
 		this.secondaryLinkLabel.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᓜᒬᓊᓙᓝᓞᓛᓎ");
@@ -283,7 +283,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// 
 		// firstSectionLabel
 		// 
-		this.firstSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.firstSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.firstSectionLabel.Location = new System.Drawing.Point(8, 272);
 		this.firstSectionLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒜ");
 		this.firstSectionLabel.Size = new System.Drawing.Size(808, 24);
@@ -293,7 +293,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// thirdLinkLabel
 		// 
 		this.thirdLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.thirdLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.thirdLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.thirdLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.thirdLinkLabel.Location = new System.Drawing.Point(192, 304);
 		this.thirdLinkLabel.Name = StringDecoder.Decode("ᓖᒷᓎᓠᒽᓊᓜᓔᒸᓛᓐᓊᓗᓒᓣᓎᓛᒵᓊᓋᓎᓕ");
@@ -308,7 +308,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// fourthLinkLabel
 		// 
 		this.fourthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.fourthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.fourthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.fourthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.fourthLinkLabel.Location = new System.Drawing.Point(24, 304);
 		this.fourthLinkLabel.Name = StringDecoder.Decode("ᓖᒭᓎᓏᓒᓗᓎᒹᓛᓘᓓᓎᓌᓝᓜ");
@@ -323,7 +323,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// fifthLinkLabel
 		// 
 		this.fifthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.fifthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.fifthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.fifthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.fifthLinkLabel.Location = new System.Drawing.Point(632, 304);
 		this.fifthLinkLabel.Name = StringDecoder.Decode("ᓖᒭᓎᓏᓒᓗᓎᒬᓘᓗᓝᓎᓡᓝᓜ");
@@ -337,7 +337,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// 
 		// secondSectionLabel
 		// 
-		this.secondSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.secondSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.secondSectionLabel.Location = new System.Drawing.Point(8, 344);
 		this.secondSectionLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒝ");
 		this.secondSectionLabel.Size = new System.Drawing.Size(808, 24);
@@ -347,7 +347,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// sixthLinkLabel
 		// 
 		this.sixthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.sixthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.sixthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.sixthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.sixthLinkLabel.Location = new System.Drawing.Point(24, 368);
 		this.sixthLinkLabel.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᒹᓛᓘᓓᓎᓌᓝᓜ");
@@ -362,7 +362,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// seventhLinkLabel
 		// 
 		this.seventhLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.seventhLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.seventhLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.seventhLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.seventhLinkLabel.Location = new System.Drawing.Point(248, 368);
 		this.seventhLinkLabel.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᒽᓊᓜᓔᓜ");
@@ -376,7 +376,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// 
 		// thirdSectionLabel
 		// 
-		this.thirdSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.thirdSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.thirdSectionLabel.Location = new System.Drawing.Point(8, 408);
 		this.thirdSectionLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒞ");
 		this.thirdSectionLabel.Size = new System.Drawing.Size(808, 24);
@@ -386,7 +386,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// eighthLinkLabel
 		// 
 		this.eighthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.eighthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.eighthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.eighthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.eighthLinkLabel.Location = new System.Drawing.Point(24, 440);
 		this.eighthLinkLabel.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᓕᓢᒹᓕᓊᓗᓗᓒᓗᓐᓀᓒᓣᓊᓛᓍ");
@@ -401,7 +401,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// ninthLinkLabel
 		// 
 		this.ninthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.ninthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.ninthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.ninthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.ninthLinkLabel.Location = new System.Drawing.Point(248, 440);
 		this.ninthLinkLabel.Name = StringDecoder.Decode("ᓖᓀᓎᓎᓔᓕᓢᒼᓌᓑᓎᓍᓞᓕᓎ");
@@ -416,7 +416,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// tenthLinkLabel
 		// 
 		this.tenthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.tenthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.tenthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.tenthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.tenthLinkLabel.Location = new System.Drawing.Point(472, 440);
 		this.tenthLinkLabel.Name = StringDecoder.Decode("ᓖᒸᓞᓝᓕᓒᓗᓎᒹᓕᓊᓗ");
@@ -430,7 +430,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// 
 		// fourthSectionLabel
 		// 
-		this.fourthSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.fourthSectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.fourthSectionLabel.Location = new System.Drawing.Point(8, 480);
 		this.fourthSectionLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒟ");
 		this.fourthSectionLabel.Size = new System.Drawing.Size(800, 24);
@@ -440,7 +440,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// eleventhLinkLabel
 		// 
 		this.eleventhLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.eleventhLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.eleventhLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.eleventhLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.eleventhLinkLabel.Location = new System.Drawing.Point(248, 512);
 		this.eleventhLinkLabel.Name = StringDecoder.Decode("ᓖᒽᓊᓜᓔᒬᓑᓘᓘᓜᓎᓛ");
@@ -455,7 +455,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// twelfthLinkLabel
 		// 
 		this.twelfthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.twelfthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.twelfthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.twelfthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.twelfthLinkLabel.Location = new System.Drawing.Point(472, 368);
 		this.twelfthLinkLabel.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓒᓣᓎᒸᓞᓝᓕᓒᓗᓎ");
@@ -470,7 +470,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// thirteenthLinkLabel
 		// 
 		this.thirteenthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.thirteenthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.thirteenthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.thirteenthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.thirteenthLinkLabel.Location = new System.Drawing.Point(472, 512);
 		this.thirteenthLinkLabel.Name = StringDecoder.Decode("ᓖᒸᓞᓝᓕᓒᓗᓎᒭᓘ");
@@ -541,7 +541,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// fourteenthLinkLabel
 		// 
 		this.fourteenthLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.fourteenthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.fourteenthLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.fourteenthLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.fourteenthLinkLabel.Location = new System.Drawing.Point(24, 512);
 		this.fourteenthLinkLabel.Name = StringDecoder.Decode("ᓖᒭᓘᒼᓙᓎᓌᓒᓏᓒᓌᒹᓛᓘᓓᓎᓌᓝ");
@@ -556,7 +556,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 		// closeLinkLabel
 		// 
 		this.closeLinkLabel.ActiveLinkColor = System.Drawing.Color.Blue;
-		this.closeLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.closeLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 7.854546f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.closeLinkLabel.LinkColor = System.Drawing.Color.Blue;
 		this.closeLinkLabel.Location = new System.Drawing.Point(744, 0);
 		this.closeLinkLabel.Name = StringDecoder.Decode("ᓖᒬᓕᓘᓜᓎᒵᓊᓋᓎᓕ");

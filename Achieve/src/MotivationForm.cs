@@ -100,7 +100,7 @@ public class MotivationForm : DocumentInformationForm, ICommandContext
 		AddStandardMenus(false,-1,false);
 		
 		// Tab key 0 maps to the only tab; it is activated before base initialization runs.
-		RegisterTab((long)0,detailPanel);			
+		RegisterTab(0, detailPanel);			
 		
 		SetActiveTab(detailPanel);
 		

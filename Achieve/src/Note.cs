@@ -36,7 +36,7 @@ public class Note : ScheduleRecordBase
 		ProjectDataSet database = copy.Database;
 		if (database != null)
 		{
-			((ProjectDataSet)database).Notes.CopyRecord(copy, this);
+			database.Notes.CopyRecord(copy, this);
 
 			if (!DataRecord.IsValidId(NoteItemId))
 			{
@@ -120,13 +120,13 @@ public class Note : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Notes.GetPropertyInfo(propertyName);
+		return database.Notes.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).Notes.GetPropertyInfos(propertyNames);
+		return database.Notes.GetPropertyInfos(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)
@@ -172,7 +172,7 @@ public class Note : ScheduleRecordBase
 			childNotesCriteria.AddRecordIdFilter("ParentNoteId", RecordFilterOperator.Equal, RecordId);
 			// Only direct children are selected here; deeper levels are reached when each child's
 			// own deep copy runs.
-			foreach (NoteItem childNote in ((ProjectDataSet)database).Notes.SelectBase(childNotesCriteria))
+			foreach (NoteItem childNote in database.Notes.SelectBase(childNotesCriteria))
 			{
 				NoteItem copyRecord = (NoteItem)CopyRelatedRecord(childNote, "ParentNoteId", relationshipTable);
 				// A null result is skipped, so a child that is not copied keeps no link to the new
@@ -190,11 +190,11 @@ public class Note : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Child search stops once the search context asks to stop, and is skipped for the top
 		// searchable table.
-		if (database != null && searchResults.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).Notes))
+		if (database != null && searchResults.ContinueSearch && database.IsNotTopSearchableTable(database.Notes))
 		{
 			RecordSelectCriteria childNotesCriteria = new RecordSelectCriteria(true);
 			childNotesCriteria.AddRecordIdFilter("ParentNoteId", RecordFilterOperator.Equal, RecordId);
-			((ProjectDataSet)database).Notes.Search(childNotesCriteria, searchResults, propertyName, this, ancestorSourceField, ancestorRecord);
+			database.Notes.Search(childNotesCriteria, searchResults, propertyName, this, ancestorSourceField, ancestorRecord);
 		}
 	}
 
@@ -239,7 +239,7 @@ public class Note : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)guarded.ExtendedProperties["Database"];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Notes);
+				SetDatabaseTable(database.Notes);
 			}
 		}
 	}
@@ -288,7 +288,7 @@ public class Note : ScheduleRecordBase
 				ProjectDataSet database = Database;
 				if (parentRecord == null && database != null)
 				{
-					parentRecord = ((ProjectDataSet)database).Notes.FindById(ParentId);
+					parentRecord = database.Notes.FindById(ParentId);
 				}
 			}
 			return (NoteItem)parentRecord;
@@ -596,7 +596,7 @@ public class Note : ScheduleRecordBase
 		if (database != null)
 		{
 			// Without a database the old cached value, or null, is returned unchanged.
-			m_CachedParentNote = ((ProjectDataSet)database).Notes.FindById(parentNoteIdRef);
+			m_CachedParentNote = database.Notes.FindById(parentNoteIdRef);
 			m_CachedParentNoteId = parentNoteIdRef;
 		}
 		return m_CachedParentNote;
@@ -781,7 +781,7 @@ public class Note : ScheduleRecordBase
 
 		public override IRecordTable GetTable()
 		{
-			return ((ProjectDataSet)this.database).Notes;
+			return database.Notes;
 		}
 
 		protected override void AssociateRecord(DataRecord record)

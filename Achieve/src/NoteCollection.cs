@@ -15,7 +15,7 @@ public class NoteCollection : DataViewRecordList
 	/// </summary>
 	public NoteCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
-		((ProjectDataSet)database).TaskContacts.InitializeCollection(this, selectCriteria);
+		database.TaskContacts.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}
 
@@ -70,7 +70,7 @@ public class NoteCollection : DataViewRecordList
 	{
 		// Matches are found in the table, then mapped to records held by this collection; views
 		// with no loaded record are dropped.
-		ArrayList foundViews = ((ProjectDataSet)Database).TaskContacts.SelectBase(selectCriteria);
+		ArrayList foundViews = Database.TaskContacts.SelectBase(selectCriteria);
 		ArrayList records = new ArrayList(foundViews.Count);
 		foreach (DataRecord view in foundViews)
 		{
@@ -182,7 +182,7 @@ public class NoteCollection : DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)database).TaskContacts;
+			return database.TaskContacts;
 		}
 	}
 }

@@ -12,7 +12,7 @@ public class NoteItem : Note, IInformationFormProvider
 	}
 
 	public NoteItem(ProjectDataSet database)
-		: base((ProjectDataSet)database)
+		: base(database)
 	{
 		GetRecordType();
 	}

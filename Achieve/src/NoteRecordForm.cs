@@ -54,7 +54,7 @@ public class NoteRecordForm : DocumentInformationForm{
         // Document can be null, so the model-level change notice is sent only when a document is
         // attached.
         if (Document != null){
-            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
         }
     }
     protected override void Dispose(bool disposing) {
@@ -202,7 +202,7 @@ public class NoteRecordForm : DocumentInformationForm{
     /// The router is built once per type and shared by every instance of this form.
     /// </summary>
     static NoteRecordForm() {
-        CommandRouter = new AttributeCommandRouter(typeof(NoteRecordForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+        CommandRouter = new AttributeCommandRouter(typeof(NoteRecordForm), null, null);
     }
     public class NoteRecordFormPageBase : DetailRecordController {
         /// <summary>

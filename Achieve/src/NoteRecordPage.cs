@@ -18,7 +18,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         Hashtable distinctSubjects = new Hashtable();
         // Loads every note with no filter, because subject choices come from subjects already used
         // on any note.
-        global::System.Collections.ArrayList subjectRecords = MainDatabaseConnection().Notes.SelectBase((RecordSelectCriteria)null);
+        global::System.Collections.ArrayList subjectRecords = MainDatabaseConnection().Notes.SelectBase(null);
         subjectCombo.Items.Clear();
         foreach (NoteItem subjectRecord in subjectRecords) {
             string subject = subjectRecord.Subject;
@@ -174,7 +174,7 @@ public class NoteRecordPage:NoteRecordForm.NoteRecordFormPageBase{
         this.notesEditor.AutoExpand = true;
         this.notesEditor.AutoScroll = true;
         this.notesEditor.BorderStyle = TXTextControl.BorderStyle.FixedSingle;
-        this.notesEditor.Font = new System.Drawing.Font("Arial", 8.150944F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+        this.notesEditor.Font = new System.Drawing.Font("Arial", 8.150944F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.notesEditor.Location = new System.Drawing.Point(2, 2);
         this.notesEditor.Name = "n_TXTextControl_Notes";
         this.notesEditor.Size = new System.Drawing.Size(461, 141);

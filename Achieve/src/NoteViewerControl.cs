@@ -151,13 +151,13 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 		this.m_RichText.AutoScroll = true;
 		this.m_RichText.AutoExpand = true;
 		this.m_RichText.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F);
-        ((TXTextControl.TextControlBase)(this.m_RichText)).HideSelection = false;
+        this.m_RichText.HideSelection = false;
 		this.m_RichText.Location = new System.Drawing.Point(192, 80);
 		this.m_RichText.Name = "m_RichText";
 		this.m_RichText.Size = new System.Drawing.Size(160, 64);
         this.m_RichText.TabIndex = 0;
 		this.m_RichText.Leave += new System.EventHandler(this.OnRichText_Leave);
-		((TXTextControl.TextControlBase)(this.m_RichText)).Changed += new System.EventHandler(this.OnRichText_TextChanged);
+		this.m_RichText.Changed += new System.EventHandler(this.OnRichText_TextChanged);
 		// 
 		// m_Text
 		// 

@@ -168,10 +168,10 @@ protected void CaptureSplitRatio() {
 if(isSideBySide) {
 // The splitter position is stored as a fraction of the view size so it scales on resize, for
 // example 272 / 400 = 0.68.
-sideBySideSplitRatio=(double)spltSpace.SplitPosition/(double)Width;
+sideBySideSplitRatio= spltSpace.SplitPosition / (double)Width;
 }
 else {
-gridSplitRatio=(double)spltSpace.SplitPosition/(double)Height;
+gridSplitRatio= spltSpace.SplitPosition / (double)Height;
 }
 }
 protected void ApplySplitRatio(bool resizePanel) {

@@ -57,9 +57,9 @@ public class NoticeDialog : System.Windows.Forms.Form {
 		this.confirmCheckBox = new System.Windows.Forms.CheckBox();
 		this.okButton = new Infragistics.Win.Misc.UltraButton();
 		this.SuspendLayout();
-		this.noticeLinkLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
-		this.noticeLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+		this.noticeLinkLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
+		this.noticeLinkLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒿᓎᓛᓍᓊᓗᓊ"), 9.818182F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.noticeLinkLabel.LinkArea = new System.Windows.Forms.LinkArea(227, 31);
 		this.noticeLinkLabel.Location = new System.Drawing.Point(8, 8);
 		this.noticeLinkLabel.Name = StringDecoder.Decode("ᓖᒯᓎᓎᓍᓋᓊᓌᓔᒵᓊᓋᓎᓕ");
@@ -68,7 +68,7 @@ public class NoticeDialog : System.Windows.Forms.Form {
 		this.noticeLinkLabel.TabStop = true;
 		this.noticeLinkLabel.Text = StringDecoder.Decode("ᒷᓘᓠᒉᓝᓑᓊᓝᒉᓢᓘᓞᒐᓟᓎᒉᓋᓎᓎᓗᒉᓎᓟᓊᓕᓞᓊᓝᓒᓗᓐᒉᒪᓌᓑᓒᓎᓟᓎᒉᒹᓕᓊᓗᓗᓎᓛᒉᓏᓘᓛᒉᓊᒉᓠᓑᓒᓕᓎᒕᒉᓠᓎᒉᓠᓊᓗᓝᒉᓝᓘᒉᓑᓎᓊᓛᒉᓏᓛᓘᓖᒉᓢᓘᓞᒊᒉᒉᓀᓎᒉᓠᓘᓞᓕᓍᒉᓊᓙᓙᓛᓎᓌᓒᓊᓝᓎᒉᓊᓗᓢᒉᓏᓎᓎᓍᓋᓊᓌᓔᒉᓢᓘᓞᒉᓌᓊᓗᒉᓐᓒᓟᓎᒉᓞᓜᒗᒉᒲᓝᒉᓠᓒᓕᓕᒉᓘᓗᓕᓢᒉᓝᓊᓔᓎᒉᓊᒉᓌᓘᓞᓙᓕᓎᒉᓘᓏᒉᓖᓒᓗᓞᓝᓎᓜᒕᒉᓓᓞᓜᓝᒉᓏᓒᓕᓕᒉᓘᓞᓝᒉᓊᒉᓜᓖᓊᓕᓕᒉᓜᓞᓛᓟᓎᓢᒉᓘᓗᓕᓒᓗᓎᒗᒉᒹᓕᓎᓊᓜᓎᒉᓟᓒᓜᓒᓝᒉᓠᓠᓠᒗᓎᓏᓏᓎᓡᓒᓜᒗᓌᓘᓖᒘᓊᓌᓑᓒᓎᓟᓎᒘᓜᓞᓛᓟᓎᓢᒘᒉᓝᓘᒉᓐᓎᓝᒉᓜᓝᓊᓛᓝᓎᓍᒗ");
 		this.noticeLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
-		this.confirmCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.confirmCheckBox.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.confirmCheckBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.confirmCheckBox.Location = new System.Drawing.Point(8, 113);
 		this.confirmCheckBox.Name = StringDecoder.Decode("ᓖᒭᓘᓗᓝᒼᓑᓘᓠᒽᓑᓒᓜᒪᓐᓊᓒᓗᒫᓘᓡ");

@@ -41,7 +41,7 @@ public class Objective : ScheduleRecordBase
 		ProjectDataSet database = objective.Database;
 		if (database != null)
 		{
-			((ProjectDataSet)database).ProjectObjectives.CopyRecord(objective, this);
+			database.ProjectObjectives.CopyRecord(objective, this);
 			// The table may fill this record from the source objective, so a new id is only
 			// generated if none came across.
 			if (!DataRecord.IsValidId(ObjectiveId))
@@ -258,7 +258,7 @@ public class Objective : ScheduleRecordBase
 	public override PropertyInfo GetProperty (string name)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).ProjectObjectives.GetPropertyInfo(name);
+		return database.ProjectObjectives.GetPropertyInfo(name);
 	}
 
 
@@ -270,7 +270,7 @@ public class Objective : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties (params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).ProjectObjectives.GetPropertyInfos(names);
+		return database.ProjectObjectives.GetPropertyInfos(names);
 	}
 
 
@@ -351,7 +351,7 @@ public class Objective : ScheduleRecordBase
 		{
 			RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
 			searchCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), RecordFilterOperator.Equals, RecordId);
-			ArrayList objectives = ((ProjectDataSet)database).ProjectObjectives.SelectBase(searchCriteria);
+			ArrayList objectives = database.ProjectObjectives.SelectBase(searchCriteria);
 			foreach (ProjectObjective objective in objectives)
 			{
 				ProjectObjective copy = (ProjectObjective) CopyRelatedRecord(objective, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), referenceMap);
@@ -379,11 +379,11 @@ public class Objective : ScheduleRecordBase
         // The child search only runs while the search context asks to continue and the objective
         // table is not the top searchable table, which keeps the descent from repeating a
         // top-level search.
-        if (db != null && searchContext.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).ProjectObjectives))
+        if (db != null && searchContext.ContinueSearch && db.IsNotTopSearchableTable(db.ProjectObjectives))
         {
             RecordSelectCriteria searchCriteria = new RecordSelectCriteria(true);
             searchCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓓᓎᓌᓝᓒᓟᓎᒲᓍ"), RecordFilterOperator.Equals, RecordId);
-            ((ProjectDataSet)db).ProjectObjectives.Search(searchCriteria, searchContext, stringFieldToSearch, this, destObject, sourceObject);
+            db.ProjectObjectives.Search(searchCriteria, searchContext, stringFieldToSearch, this, destObject, sourceObject);
         }
     }
 
@@ -485,7 +485,7 @@ public class Objective : ScheduleRecordBase
             ProjectDataSet db = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (db != null)
             {
-                SetDatabaseTable((IRecordTable) ((ProjectDataSet)db).ProjectObjectives);
+                SetDatabaseTable(db.ProjectObjectives);
             }
         }
     }
@@ -936,7 +936,7 @@ public class Objective : ScheduleRecordBase
 		if (database != null)
 		{
 			// Without a database the cache is cleared but not reloaded, so null is returned.
-			ourMasterProject = ((ProjectDataSet) database).Projects.FindById(projectId);
+			ourMasterProject = database.Projects.FindById(projectId);
 			projectIdOfMastProject = projectId;
 		}
 		return ourMasterProject;
@@ -978,7 +978,7 @@ public class Objective : ScheduleRecordBase
         ProjectDataSet database = Database;
         if (database != null)
         {
-            ourMasterParentObjective = ((ProjectDataSet)database).ProjectObjectives.FindById(parentObjectiveId);
+            ourMasterParentObjective = database.ProjectObjectives.FindById(parentObjectiveId);
             parentIdOfMasterParent = parentObjectiveId;
         }
         return ourMasterParentObjective;

@@ -14,7 +14,7 @@ public class ObjectiveRecord : GoalTeamRole
 	/// Constructor
 	/// </summary>
 	/// <param name="database">Database the record belongs to</param>
-	public ObjectiveRecord(ProjectDataSet database) : base((ProjectDataSet)database)
+	public ObjectiveRecord(ProjectDataSet database) : base(database)
 	{
 		Initialize();
 	}

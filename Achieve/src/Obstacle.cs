@@ -614,7 +614,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <param name="enumValue">Int.</param>
 	public static System.String GetTypeName(Dalriza.Achieve.DGP.GoalObstacleType enumValue)
 	{
-		return EnumDescription.GetName((System.Enum) enumValue);
+		return EnumDescription.GetName(enumValue);
 	}
 	
 	/// <summary>
@@ -688,7 +688,7 @@ public partial class Obstacle: ScheduleRecordBase
 			}
 			else
 			{
-				return (Int32) Math.Min((Int32)priority, 100000);
+				return Math.Min((Int32)priority, 100000);
 			}
 		}
 		set
@@ -851,9 +851,8 @@ public partial class Obstacle: ScheduleRecordBase
 	{
 		get
 		{
-			// Check HasDateCompleted first. The cast assumes ValueOrDefault returns a DateTime for
-			// a missing value.
-			return (System.DateTime)ValueOrDefault(this[12], DataRecord.MinDateTime);
+			// Check HasDateCompleted first. ValueOrDefault returns MinDateTime for a missing value.
+			return ValueOrDefault(this[12], DataRecord.MinDateTime);
 		}
 	}
 	#endregion

@@ -97,7 +97,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
             {
                 // The session may be null, and so may its folder; either case falls through to the
                 // empty-string result.
-                if (session != null && (object)session.MAPIFolder != null)
+                if (session != null && session.MAPIFolder != null)
                 {
                     return session.MAPIFolder.FolderPath;
                 }
@@ -464,7 +464,7 @@ public partial class OutlookSyncForm : System.Windows.Forms.Form, ISyncContinuat
 
             // Preferences are written back and the document updated only when the options dialog
             // returns OK; optionsChanged stays set for the rest of the form's life.
-            if (AppInfo.ShowDialog((System.Windows.Forms.Form)outlookPreferencesForm, null) == System.Windows.Forms.DialogResult.OK)
+            if (AppInfo.ShowDialog(outlookPreferencesForm, null) == System.Windows.Forms.DialogResult.OK)
             {
                 outlookPreferencesForm.SaveSettings(this.preferences);
 

@@ -287,7 +287,7 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         // btnBrowseForFolder
         // 
-        this.btnBrowseForFolder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnBrowseForFolder.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.btnBrowseForFolder.Location = new System.Drawing.Point(344, 32);
         this.btnBrowseForFolder.Name = "btnBrowseForFolder";
         this.btnBrowseForFolder.TabIndex = 2;
@@ -296,8 +296,8 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         // txtTaskSyncFolder
         // 
-        this.txtTaskSyncFolder.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.txtTaskSyncFolder.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.txtTaskSyncFolder.Location = new System.Drawing.Point(8, 32);
         this.txtTaskSyncFolder.Name = "txtTaskSyncFolder";
         this.txtTaskSyncFolder.Size = new System.Drawing.Size(328, 20);
@@ -566,9 +566,9 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         // ucPreferences
         // 
-        this.ucPreferences.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.ucPreferences.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.ucPreferences.Controls.Add(this.ultraTabSharedControlsPage1);
         this.ucPreferences.Controls.Add(this.ucSynchronizationPage);
         this.ucPreferences.Controls.Add(this.ucExportPage);
@@ -594,7 +594,7 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         // btnOK
         // 
-        this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.btnOK.Location = new System.Drawing.Point(176, 343);
         this.btnOK.Name = "btnOK";
         this.btnOK.TabIndex = 1;
@@ -603,7 +603,7 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         // btnCancel
         // 
-        this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         this.btnCancel.Location = new System.Drawing.Point(264, 343);
         this.btnCancel.Name = "btnCancel";
@@ -612,7 +612,7 @@ public partial class OutlookTaskSettingsForm : System.Windows.Forms.Form
         // 
         // btnHelp
         // 
-        this.btnHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnHelp.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
         this.btnHelp.Location = new System.Drawing.Point(352, 343);
         this.btnHelp.Name = "btnHelp";
         this.btnHelp.TabIndex = 3;

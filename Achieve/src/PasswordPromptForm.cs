@@ -88,35 +88,35 @@ public class PasswordPromptForm : Form {
 		this.cancelButton = new Infragistics.Win.Misc.UltraButton();
 		this.helpButton = new Infragistics.Win.Misc.UltraButton();
 		this.SuspendLayout();
-		this.messageLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.messageLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.messageLabel.Location = new System.Drawing.Point(8, 8);
 		this.messageLabel.Name = StringDecoder.Decode("ᓖᒹᓊᓜᓜᓠᓘᓛᓍᒵᓊᓋᓎᓕ");
 		this.messageLabel.Size = new System.Drawing.Size(328, 40);
 		this.messageLabel.TabIndex = 0;
 		this.messageLabel.Text = StringDecoder.Decode("ᒮᓗᓝᓎᓛᒉᓙᓊᓜᓜᓠᓘᓛᓍᒉᓝᓘᒉᓘᓙᓎᓗᒉᓏᓒᓕᓎᒉᓈᓈᒯᒲᒵᒮᒷᒪᒶᒮᓈᓈ");
-		this.passwordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.passwordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.passwordTextBox.Location = new System.Drawing.Point(8, 48);
 		this.passwordTextBox.Name = StringDecoder.Decode("ᓖᒹᓊᓜᓜᓠᓘᓛᓍᒮᓍᓒᓝᓘᓛ");
 		this.passwordTextBox.PasswordChar = '*';
 		this.passwordTextBox.Size = new System.Drawing.Size(328, 20);
 		this.passwordTextBox.TabIndex = 1;
-		this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.okButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.okButton.Location = new System.Drawing.Point(184, 80);
 		this.okButton.Name = StringDecoder.Decode("ᓖᒸᒴᒫᓞᓝᓝᓘᓗ");
 		this.okButton.Size = new System.Drawing.Size(64, 23);
 		this.okButton.TabIndex = 3;
 		this.okButton.Text = StringDecoder.Decode("ᒸᒴ");
-		this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.cancelButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		this.cancelButton.Location = new System.Drawing.Point(256, 80);
 		this.cancelButton.Name = StringDecoder.Decode("ᓖᒬᓊᓗᓌᓎᓕᒫᓞᓝᓝᓘᓗ");
 		this.cancelButton.Size = new System.Drawing.Size(75, 23);
 		this.cancelButton.TabIndex = 4;
 		this.cancelButton.Text = StringDecoder.Decode("ᒬᓊᓗᓌᓎᓕ");
-		this.helpButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.helpButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.helpButton.Location = new System.Drawing.Point(8, 80);
 		this.helpButton.Name = StringDecoder.Decode("ᓖᒻᓎᓖᓒᓗᓍᓎᓛᒫᓞᓝᓝᓘᓗ");
 		this.helpButton.Size = new System.Drawing.Size(75, 23);

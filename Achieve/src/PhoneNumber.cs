@@ -64,7 +64,7 @@ public class PhoneNumber : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable)database.PhoneNumbers);
+				this.SetDatabaseTable(database.PhoneNumbers);
 			}
 		}
 	}

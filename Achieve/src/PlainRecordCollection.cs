@@ -12,7 +12,7 @@ public class PlainRecordCollection : DataViewRecordList
 
     public PlainRecordCollection(ProjectDataSet database, RecordSelectCriteria filter) : base()
     {
-        ((ProjectDataSet)database).Metrics.InitializeCollection(this, filter);
+        database.Metrics.InitializeCollection(this, filter);
         Initialize();
     }
 
@@ -22,7 +22,7 @@ public class PlainRecordCollection : DataViewRecordList
     /// </summary>
     public System.Collections.ArrayList FindMatchingRecords(RecordSelectCriteria criteria1)
     {
-        System.Collections.ArrayList components = ((ProjectDataSet)this.Database).Metrics.SelectBase(criteria1);
+        System.Collections.ArrayList components = Database.Metrics.SelectBase(criteria1);
         System.Collections.ArrayList arrayList = new System.Collections.ArrayList(components.Count);
         foreach(DataRecord dataRowViewRecordAdapter in components)
         {
@@ -57,7 +57,7 @@ public class PlainRecordCollection : DataViewRecordList
     {
         get
         {
-            return ((ProjectDataSet)this.m_database).Metrics;
+            return m_database.Metrics;
         }
     }
 }

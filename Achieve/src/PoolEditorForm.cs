@@ -227,9 +227,9 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// panel1
 		// 
-		this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right));
+		this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right;
 		this.panel1.Controls.Add(this.panel3);
 		this.panel1.Controls.Add(this.panel2);
 		this.panel1.Location = new System.Drawing.Point(0, 40);
@@ -251,9 +251,9 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// availableProjectsListBox
 		// 
-		this.availableProjectsListBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.availableProjectsListBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.availableProjectsListBox.Location = new System.Drawing.Point(104, 24);
 		this.availableProjectsListBox.Name = StringDecoder.Decode("ᓖᒼᓎᓕᓎᓌᓝᓎᓍᒵᓒᓜᓝ");
 		this.availableProjectsListBox.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
@@ -307,9 +307,9 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// projectsListBox
 		// 
-		this.projectsListBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.projectsListBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.projectsListBox.Location = new System.Drawing.Point(8, 24);
 		this.projectsListBox.Name = StringDecoder.Decode("ᓖᒪᓟᓊᓒᓕᓊᓋᓕᓎᒵᓒᓜᓝ");
 		this.projectsListBox.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
@@ -336,8 +336,8 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// poolComboBox
 		// 
-		this.poolComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.poolComboBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.poolComboBox.AutoSize = true;
 		this.poolComboBox.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		this.poolComboBox.Location = new System.Drawing.Point(88, 8);
@@ -349,7 +349,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// addProjectButton
 		// 
-		this.addProjectButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.addProjectButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.addProjectButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.addProjectButton.Location = new System.Drawing.Point(400, 8);
 		this.addProjectButton.Name = StringDecoder.Decode("ᓖᒷᓎᓠᒫᓞᓝᓝᓘᓗ");
@@ -380,7 +380,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// cancelPoolButton
 		// 
-		this.cancelPoolButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.cancelPoolButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.cancelPoolButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.cancelPoolButton.Location = new System.Drawing.Point(464, 8);
 		this.cancelPoolButton.Name = StringDecoder.Decode("ᓖᒭᓎᓕᓎᓝᓎᒫᓞᓝᓝᓘᓗ");
@@ -390,7 +390,7 @@ public partial class PoolEditorForm : System.Windows.Forms.Form
 		// 
 		// renamePoolButton
 		// 
-		this.renamePoolButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.renamePoolButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.renamePoolButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.renamePoolButton.Location = new System.Drawing.Point(336, 8);
 		this.renamePoolButton.Name = StringDecoder.Decode("ᓖᒮᓍᓒᓝᒫᓞᓝᓝᓘᓗ");

@@ -83,7 +83,7 @@ public class PrincipleRecord : ScheduleRecordBase
     /// </summary>
     public override DataRecord CopyShallow()
     {
-        return new PrincipleRecord((PrincipleRecord)this);
+        return new PrincipleRecord(this);
     }
 
     /// <summary>
@@ -167,9 +167,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         public virtual void RestoreState(PrincipleRecord gp)
         {
-            // The unboxing cast throws if the saved parent value is not a Guid, so a snapshot must
-            // come from SaveState or hold a Guid.
-            gp.ParentPrincipleId = (Guid)ParentIdColumnValue;
+            gp.ParentPrincipleId = ParentIdColumnValue;
             gp.ResultAreaId = this.resultAreaId;
         }
     }
@@ -391,7 +389,7 @@ public class PrincipleRecord : ScheduleRecordBase
 
         if (parentGuidingPrinciple != null)
         {
-            ((ScheduleRecordBase)this).PropagateValues(parentGuidingPrinciple);
+            this.PropagateValues(parentGuidingPrinciple);
         }
     }
 

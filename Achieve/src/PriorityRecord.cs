@@ -94,7 +94,7 @@ public class PriorityRecord : ScheduleRecordBase
 
 	public static PriorityRecordLite LoadById(ProjectDataSet database, Guid recordId)
 	{
-		return (PriorityRecordLite) database.ProjectPriorities.FindById(recordId);
+		return database.ProjectPriorities.FindById(recordId);
 	}
 
 
@@ -155,7 +155,7 @@ public class PriorityRecord : ScheduleRecordBase
 		DataSet dbSet = DataSet;
 		if (dbSet != null)
 		{
-			ProjectDataSet database = (ProjectDataSet) dbSet.ExtendedProperties[(object) "Database"];
+			ProjectDataSet database = (ProjectDataSet) dbSet.ExtendedProperties["Database"];
 			if (database != null)
 			{
 				SetDatabaseTable(database.ProjectPriorities);
@@ -307,7 +307,7 @@ public class PriorityRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		if (database != null)
 		{
-			fCachedProject = (ProjectEntity) database.Projects.FindById(projectKey);
+			fCachedProject = database.Projects.FindById(projectKey);
 			fCachedProjectKey = projectKey;
 		}
 		return fCachedProject;

@@ -637,7 +637,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// codeFilterButton
 		// 
-		this.codeFilterButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.codeFilterButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.codeFilterButton.Location = new System.Drawing.Point(248, 536);
 		this.codeFilterButton.Name = "codeFilterButton";
 		this.codeFilterButton.Size = new System.Drawing.Size(160, 20);
@@ -648,7 +648,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// ExportProjects
 		// 
-		this.ExportProjects.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.ExportProjects.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.ExportProjects.Location = new System.Drawing.Point(496, 536);
 		this.ExportProjects.Name = "ExportProjects";
 		this.ExportProjects.TabIndex = 4;
@@ -657,7 +657,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// ProjectNameFilter
 		// 
-		this.ProjectNameFilter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.ProjectNameFilter.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.ProjectNameFilter.Location = new System.Drawing.Point(672, 536);
 		this.ProjectNameFilter.Name = "ProjectNameFilter";
 		this.ProjectNameFilter.TabIndex = 6;
@@ -666,7 +666,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// schesduledCheckbox
 		// 
-		this.schesduledCheckbox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.schesduledCheckbox.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.schesduledCheckbox.Checked = true;
 		this.schesduledCheckbox.CheckState = System.Windows.Forms.CheckState.Checked;
 		this.schesduledCheckbox.Location = new System.Drawing.Point(8, 536);
@@ -679,7 +679,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// exportButton
 		// 
-		this.exportButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.exportButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.exportButton.Location = new System.Drawing.Point(760, 536);
 		this.exportButton.Name = "exportButton";
 		this.exportButton.TabIndex = 7;
@@ -688,7 +688,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// CloseButton
 		// 
-		this.CloseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.CloseButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.CloseButton.Location = new System.Drawing.Point(584, 536);
 		this.CloseButton.Name = "CloseButton";
 		this.CloseButton.TabIndex = 5;
@@ -697,7 +697,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// hideNameFilterButton
 		// 
-		this.hideNameFilterButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.hideNameFilterButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.hideNameFilterButton.Location = new System.Drawing.Point(408, 536);
 		this.hideNameFilterButton.Name = "hideNameFilterButton";
 		this.hideNameFilterButton.TabIndex = 3;
@@ -706,9 +706,9 @@ public partial class ProgressChartForm : Form
 		// 
 		// panel3
 		// 
-		this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+		this.panel3.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 																	| System.Windows.Forms.AnchorStyles.Left)
-																	| System.Windows.Forms.AnchorStyles.Right)));
+																	| System.Windows.Forms.AnchorStyles.Right);
 		this.panel3.Controls.Add(this.nameFilterCheckBox);
 		this.panel3.Controls.Add(this.allCheckBox);
 		this.panel3.Controls.Add(this.activeOnlyCheckBox);
@@ -745,7 +745,7 @@ public partial class ProgressChartForm : Form
 		// 
 		// activeOnlyCheckBox
 		// 
-		this.activeOnlyCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.activeOnlyCheckBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.activeOnlyCheckBox.Location = new System.Drawing.Point(712, 184);
 		this.activeOnlyCheckBox.Name = "activeOnlyCheckBox";
 		this.activeOnlyCheckBox.TabIndex = 5;
@@ -765,12 +765,12 @@ public partial class ProgressChartForm : Form
 		// chart
 		// 
 		this.chart.ChartType = Infragistics.UltraChart.Shared.Styles.ChartType.LineChart;
-		this.chart.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+		this.chart.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 																   | System.Windows.Forms.AnchorStyles.Left)
-																   | System.Windows.Forms.AnchorStyles.Right));
-		this.chart.Axis.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(248)))), ((int)(((byte)(220)))));
+																   | System.Windows.Forms.AnchorStyles.Right;
+		this.chart.Axis.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(248)), ((byte)(220)));
 		paintElement1.ElementType = Infragistics.UltraChart.Shared.Styles.PaintElementType.None;
-		paintElement1.Fill = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(248)))), ((int)(((byte)(220)))));
+		paintElement1.Fill = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(248)), ((byte)(220)));
 		this.chart.Axis.PE = paintElement1;
 		this.chart.Axis.X.Labels.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
 		this.chart.Axis.X.Labels.FontColor = System.Drawing.Color.DimGray;
@@ -863,7 +863,7 @@ public partial class ProgressChartForm : Form
 		this.chart.Axis.Z2.Labels.Visible = false;
 		this.chart.Axis.Z2.LineThickness = 1;
 		this.chart.Axis.Z2.TickmarkStyle = Infragistics.UltraChart.Shared.Styles.AxisTickStyle.Smart;
-		this.chart.ColorModel.AlphaLevel = ((byte)(150));
+		this.chart.ColorModel.AlphaLevel = 150;
 		this.chart.ColorModel.ModelStyle = Infragistics.UltraChart.Shared.Styles.ColorModels.CustomSkin;
 		this.chart.Effects.Effects.Add(gradientEffect1);
 		lineChartAppearance1.TreatDateTimeAsString = false;
@@ -882,8 +882,8 @@ public partial class ProgressChartForm : Form
 		// 
 		// projectList
 		// 
-		this.projectList.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-																		  | System.Windows.Forms.AnchorStyles.Right)));
+		this.projectList.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+																		  | System.Windows.Forms.AnchorStyles.Right);
 		this.projectList.Location = new System.Drawing.Point(8, 8);
 		this.projectList.MainColumn.AllowMoving = Infragistics.Win.DefaultableBoolean.False;
 		this.projectList.MainColumn.AllowSorting = Infragistics.Win.DefaultableBoolean.False;
@@ -934,10 +934,10 @@ public partial class ProgressChartForm : Form
 		// 
 		// emptyProjectListLabel
 		// 
-		this.emptyProjectListLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+		this.emptyProjectListLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 																				   | System.Windows.Forms.AnchorStyles.Left)
-																				   | System.Windows.Forms.AnchorStyles.Right));
-		this.emptyProjectListLabel.Font = new System.Drawing.Font("Sego UI", 18F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+																				   | System.Windows.Forms.AnchorStyles.Right;
+		this.emptyProjectListLabel.Font = new System.Drawing.Font("Sego UI", 18F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.emptyProjectListLabel.Location = new System.Drawing.Point(8, 216);
 		this.emptyProjectListLabel.Name = "emptyProjectListLabel";
 		this.emptyProjectListLabel.Size = new System.Drawing.Size(824, 304);

@@ -24,7 +24,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		ProjectDataSet database = original_.Database;
 		if (database != null)
 		{
-			((ProjectDataSet)database).ProgressEntries.CopyRecord(original_, this);
+			database.ProgressEntries.CopyRecord(original_, this);
 			
 			// The copy gets a fresh id only if none was carried over from the original.
 			if (!DataRecord.IsValidId(EntryId))
@@ -85,7 +85,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 	public static ScoredRecord LoadById(ProjectDataSet database_, System.Guid entryId)
 	{
-		return (ScoredRecord)database_.ProgressEntries.FindById(entryId);
+		return database_.ProgressEntries.FindById(entryId);
 	}
 
 	public static System.Collections.ArrayList LoadByCriteria(ProjectDataSet database_, RecordSelectCriteria selectCriteria_)
@@ -96,13 +96,13 @@ public partial class ProgressEntry : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName_)
 	{
 		ProjectDataSet database = Database;
-		return (((ProjectDataSet)database).ProgressEntries.GetPropertyInfo(propertyName_));
+		return (database.ProgressEntries.GetPropertyInfo(propertyName_));
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames__)
 	{
 		ProjectDataSet database = Database;
-		return (((ProjectDataSet)database).ProgressEntries.GetPropertyInfos(propertyNames__));
+		return (database.ProgressEntries.GetPropertyInfos(propertyNames__));
 	}
 
 	public static object ReadNullableValue(System.Data.DataRow row_)
@@ -144,7 +144,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 			// properties. Otherwise it stays unset.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				SetDatabaseTable(((ProjectDataSet)database).ProgressEntries);
+				SetDatabaseTable(database.ProgressEntries);
 		}
 	}
 
@@ -306,7 +306,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 		// Without a database the goal stays null, and no lookup is attempted.
 		if (database != null)
 		{
-			this.goal = ((ProjectDataSet)database).Goals.FindById(goalId);
+			this.goal = database.Goals.FindById(goalId);
 			this.goalId = goalId;
 		}
 

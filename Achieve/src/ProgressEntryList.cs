@@ -67,7 +67,7 @@ public class ProgressEntryList : DataViewRecordList
 
 	protected override DataRecord CreateRecord(DataRowView itemRow)
 	{
-		return new ScoredRecord(itemRow, (DataViewRecordList)this);
+		return new ScoredRecord(itemRow, this);
 	}
 
 	protected override Type GetRecordComponentType()

@@ -694,7 +694,7 @@ public class ProjectBase : ScheduleRecordBase
             goalsDatabase = (ProjectDataSet) dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (goalsDatabase != null)
             {
-                SetDatabaseTable((IRecordTable) goalsDatabase.Projects);
+                SetDatabaseTable(goalsDatabase.Projects);
             }
         }
     }

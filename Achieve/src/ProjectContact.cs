@@ -89,7 +89,7 @@ public class ObjectiveList : DataViewRecordList
     /// <returns>Returns an ArrayList with the matching records held by the collection.</returns>
     public ArrayList FindObjectives(Dalriza.Record.RecordSelectCriteria criteria)
     {
-        ArrayList records = ((ProjectDataSet)Database).ProjectObjectives.SelectBase(criteria);
+        ArrayList records = Database.ProjectObjectives.SelectBase(criteria);
         ArrayList memoryRecords = new ArrayList(records.Count);
 
         // Only rows already held by this collection are returned; matches that are not loaded here
@@ -216,7 +216,7 @@ public class ObjectiveList : DataViewRecordList
     {
         get
         {
-            return ((ProjectDataSet)_m_Database).ProjectObjectives;
+            return _m_Database.ProjectObjectives;
         }
     }
 }
@@ -387,7 +387,7 @@ public override void RestoreParentState(object parentState)
 /// <param name="associationId">Required value for the Association Id column.</param>
 public static ProjectContactRecord LoadById(ProjectDataSet database, Guid associationId)
 {
-    return database.ProjectContacts.FindById((object)associationId);
+    return database.ProjectContacts.FindById(associationId);
 }
 
 /// <summary>
@@ -440,7 +440,7 @@ public static Object ReadNullableValue(DataRow record)
     object value = record[StringDecoder.Decode("ᒪᓜᓜᓘᓌᓒᓊᓝᓒᓘᓗᒲᓍ")];
     
     // Return the processed value
-    if(value is System.DBNull) return (object)null;
+    if(value is System.DBNull) return null;
     // DBNull is returned as null so callers test a single empty value.
     return value;
 }
@@ -456,7 +456,7 @@ public static Object ReadNullableVersionedValue(DataRow record, DataRowVersion v
     object value = record[StringDecoder.Decode("ᒪᓜᓜᓘᓌᓒᓊᓝᓒᓘᓗᒲᓍ"), version];
     
     // Return the processed value
-    if(value is System.DBNull) return (object)null;
+    if(value is System.DBNull) return null;
     return value;
 }
 
@@ -1375,7 +1375,7 @@ public override void PerformSearch(SearchContext searchResults, ArrayList values
 /// <param name="categoryId">Required value for the Category Id column.</param>
 public static WorkOrderRow LoadById(ProjectDataSet database, Guid categoryId)
 {
-    return database.ProjectCategories.FindById((object)categoryId);
+    return database.ProjectCategories.FindById(categoryId);
 }
 
 /// <summary>
@@ -1428,7 +1428,7 @@ public static Object ReadNullableValue(DataRow record)
     object value = record[StringDecoder.Decode("ᒬᓊᓝᓎᓐᓘᓛᓢᒲᓍ")];
     
     // Return the processed value
-    if(value is System.DBNull) return (object)null;
+    if(value is System.DBNull) return null;
     // DBNull is returned as null, as in ProjectContact.
     return value;
 }
@@ -1444,7 +1444,7 @@ public static Object ReadNullableVersionedValue(DataRow record, DataRowVersion v
     object value = record[StringDecoder.Decode("ᒬᓊᓝᓎᓐᓘᓛᓢᒲᓍ"), version];
     
     // Return the processed value
-    if(value is System.DBNull) return (object)null;
+    if(value is System.DBNull) return null;
     return value;
 }
 
@@ -1749,7 +1749,7 @@ public class MetricList : DataViewRecordList
     /// <returns>Returns an ArrayList with the matching records held by the collection.</returns>
     public ArrayList FindMetrics(Dalriza.Record.RecordSelectCriteria criteria)
     {
-        ArrayList records = ((ProjectDataSet)Database).MetricTrackingEntries.SelectBase(criteria);
+        ArrayList records = Database.MetricTrackingEntries.SelectBase(criteria);
         ArrayList memoryRecords = new ArrayList(records.Count);
 
         // Only rows already held by this collection are returned; matches that are not loaded here
@@ -1834,7 +1834,7 @@ public class MetricList : DataViewRecordList
     {
         get
         {
-            return ((ProjectDataSet)_m_Database).MetricTrackingEntries;
+            return _m_Database.MetricTrackingEntries;
         }
     }
 }

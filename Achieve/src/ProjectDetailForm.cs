@@ -109,14 +109,14 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		this.visionPanel.Size = new System.Drawing.Size(448, 112);
 		StatusBarHelper.SetStatusBarText(this.visionPanel, "");
 		this.visionPanel.TabIndex = 0;
-		this.reportButton.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+		this.reportButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 		this.reportButton.Location = new System.Drawing.Point(96, 80);
 		this.reportButton.Name = StringDecoder.Decode("ᓖᒻᓎᓟᓒᓎᓠᒫᓞᓝᓝᓘᓗ");
 		StatusBarHelper.SetStatusBarText(this.reportButton, StringDecoder.Decode("ᒻᓎᓟᓒᓎᓠᒉᓒᓖᓊᓐᓎᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
 		this.reportButton.TabIndex = 3;
 		this.reportButton.Text = StringDecoder.Decode("ᒏᒻᓎᓟᓒᓎᓠᒗᒗᒗ");
 		this.reportButton.Click += new System.EventHandler(this.reportButton_Click);
-		this.openButton.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+		this.openButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 		this.openButton.Location = new System.Drawing.Point(8, 80);
 		this.openButton.Name = StringDecoder.Decode("ᓖᒲᓖᓊᓐᓎᓜᒫᓞᓝᓝᓘᓗ");
 		StatusBarHelper.SetStatusBarText(this.openButton, StringDecoder.Decode("ᒸᓛᓐᓊᓗᓒᓣᓎᒉᓒᓖᓊᓐᓎᓜᒉᓏᓘᓛᒉᓝᓑᓒᓜᒉᓐᓘᓊᓕ"));
@@ -124,8 +124,8 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		this.openButton.Text = StringDecoder.Decode("ᒲᒏᓖᓊᓐᓎᓜᒗᒗᒗ");
 		this.openButton.Click += new System.EventHandler(this.openButton_Click);
 		this.idealVisionEditor.AcceptsReturn = true;
-		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.idealVisionEditor).AlwaysInEditMode = true;
-		this.idealVisionEditor.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		idealVisionEditor.AlwaysInEditMode = true;
+		this.idealVisionEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.idealVisionEditor.Location = new System.Drawing.Point(8, 24);
 		this.idealVisionEditor.Multiline = true;
 		this.idealVisionEditor.Name = StringDecoder.Decode("ᓖᒿᓒᓜᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -148,8 +148,8 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		StatusBarHelper.SetStatusBarText(this.kindPanel, "");
 		this.kindPanel.TabIndex = 1;
 		this.kindOfPersonEditor.AcceptsReturn = true;
-		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.kindOfPersonEditor).AlwaysInEditMode = true;
-		this.kindOfPersonEditor.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		kindOfPersonEditor.AlwaysInEditMode = true;
+		this.kindOfPersonEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.kindOfPersonEditor.Location = new System.Drawing.Point(8, 24);
 		this.kindOfPersonEditor.Multiline = true;
 		this.kindOfPersonEditor.Name = StringDecoder.Decode("ᓖᒴᓒᓗᓍᒸᓏᒹᓎᓛᓜᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -172,8 +172,8 @@ public class ProjectDetailForm : GoalMainForm.GoalInformation {
 		StatusBarHelper.SetStatusBarText(this.changesPanel, "");
 		this.changesPanel.TabIndex = 2;
 		this.changesRequiredEditor.AcceptsReturn = true;
-		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.changesRequiredEditor).AlwaysInEditMode = true;
-		this.changesRequiredEditor.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		changesRequiredEditor.AlwaysInEditMode = true;
+		this.changesRequiredEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.changesRequiredEditor.Location = new System.Drawing.Point(8, 24);
 		this.changesRequiredEditor.Multiline = true;
 		this.changesRequiredEditor.Name = StringDecoder.Decode("ᓖᒬᓑᓊᓗᓐᓎᓜᒮᓍᓒᓝᓘᓛ");
@@ -250,7 +250,7 @@ public class DetailForm : DialogFormBase
     private void LoadImages()
     {
         m_images.Clear();
-        foreach (ImageEntryRecord image in m_database.Images.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+        foreach (ImageEntryRecord image in m_database.Images.SelectBase(null))
         {
             if (image.OwnerId == m_ownerId)
                 m_images.Add(image);

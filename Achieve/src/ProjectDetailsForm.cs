@@ -248,7 +248,7 @@ public partial class ProjectDetailsForm
         // titleTextBox
         // 
         this.titleTextBox.AcceptsReturn = true;
-        ((Infragistics.Win.UltraWinEditors.TextEditorControlBase)this.titleTextBox).AlwaysInEditMode = true;
+        titleTextBox.AlwaysInEditMode = true;
         this.titleTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.titleTextBox.Location = new System.Drawing.Point(8, 32);
         this.titleTextBox.Multiline = true;

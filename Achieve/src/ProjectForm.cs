@@ -45,9 +45,9 @@ public partial class ProjectForm : WizardForm {
         AddStandardMenus(false, -1, false, false, false, false);
         AddWizardMenu(2, false, true);
         RegisterTab(0L,
-            (System.Windows.Forms.Control) tasksPage);
+            tasksPage);
         SetActiveTab(
-            (System.Windows.Forms.Control) tasksPage);
+            tasksPage);
         base.InitializeFormControls();
     }
     /// <summary>
@@ -76,9 +76,9 @@ public partial class ProjectForm : WizardForm {
         if (Document != null) {
             Document.BeginUpdate();
             try {
-                Document.UpdateDocumentViews((TaskSchedulePage)null, 
+                Document.UpdateDocumentViews(null, 
                         DocumentChangeLevel.Model);
-                Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+                Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
             } finally {
                 Document.EndUpdate();
             }
@@ -123,7 +123,7 @@ public partial class ProjectForm : WizardForm {
     }
 
     static ProjectForm() {
-        commandRouter = new AttributeCommandRouter(typeof(ProjectForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+        commandRouter = new AttributeCommandRouter(typeof(ProjectForm), null, null);
     }
 
     /// <summary>
@@ -199,7 +199,7 @@ public partial class ProjectForm
 		this.statusBar.Name = "statusBar";
 		this.statusBar.Size = new System.Drawing.Size(712, 23);
 		// tasksPage (the tasks page)
-		((DetailRecordController)this.tasksPage).DetailSyncEnabled = true;
+		tasksPage.DetailSyncEnabled = true;
 		this.tasksPage.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.tasksPage.Name = "tasksPage";
 		// tasksTabPage

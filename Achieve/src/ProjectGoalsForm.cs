@@ -57,8 +57,8 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 	/// </summary>
 	protected override void SaveData() {
 		base.SaveData();
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.benefitGrid).UpdateData();
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.outcomeGrid).UpdateData();
+		benefitGrid.UpdateData();
+		outcomeGrid.UpdateData();
 	}
 	protected override bool ValidateData() {
 		if (!base.ValidateData()) {
@@ -116,7 +116,7 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		this.benefitGridPanel.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this.benefitGrid)).BeginInit();
 		this.SuspendLayout();
-		this.gridPanel.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		this.gridPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.gridPanel.Controls.Add(this.outcomeGridPanel);
 		this.gridPanel.Controls.Add(this.benefitGridPanel);
 		this.gridPanel.Location = new System.Drawing.Point(0, 8);
@@ -130,8 +130,8 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		this.outcomeGridPanel.Size = new System.Drawing.Size(568, 72);
 		StatusBarHelper.SetStatusBarText(this.outcomeGridPanel, "");
 		this.outcomeGridPanel.TabIndex = 1;
-		this.outcomeGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.outcomeGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.outcomeGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+		outcomeGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.outcomeGrid.SetHintText(StringDecoder.Decode("ᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒘᒵᓒᓏᓎᓜᓝᓢᓕᓎᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓎᓌᓘᓛᓍᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.outcomeGrid.Location = new System.Drawing.Point(8, 8);
 		this.outcomeGrid.Name = StringDecoder.Decode("ᓖᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᒰᓛᓒᓍ");
@@ -148,8 +148,8 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 		this.benefitGridPanel.Size = new System.Drawing.Size(568, 56);
 		StatusBarHelper.SetStatusBarText(this.benefitGridPanel, "");
 		this.benefitGridPanel.TabIndex = 0;
-		this.benefitGrid.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-		((Infragistics.Win.UltraWinGrid.UltraGridBase)this.benefitGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.benefitGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+		benefitGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.benefitGrid.SetHintText(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᓛᓎᓜᓘᓞᓛᓌᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
 		this.benefitGrid.Location = new System.Drawing.Point(8, 8);
 		this.benefitGrid.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᓜᒰᓛᓒᓍ");

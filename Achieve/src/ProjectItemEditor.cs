@@ -66,7 +66,7 @@ public partial class ProjectItemEditor : WizardMainForm.WizardFormAccessor
 		// m_projectItems.
 		if(bInitial)
 		{
-			RegisterRecordTable((IRecordTable)CurrentDocument().GetDatabase().Tasks);
+			RegisterRecordTable(CurrentDocument().GetDatabase().Tasks);
 			m_projectItems = new TaskCollection(CurrentDocument().GetDatabase(), null);
 			projectGrid.SetDataSource(m_projectItems);
 			projectGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(8030L));

@@ -20,7 +20,7 @@ public class ProjectObjective : Objective
 	/// Declares a new instance of the ProjectObjective class
 	/// </summary>
 	/// <param name="objective">objective supplying the database on which the new objective will reside</param>
-	public ProjectObjective(ProjectObjective objective) : base((Objective) objective)
+	public ProjectObjective(ProjectObjective objective) : base(objective)
 	{
 	}
 

@@ -69,7 +69,7 @@ public class ProjectObjectivesPage : ProjectRecordForm.FormAccessor
 		// The purpose is copied back after the base save, then pending grid edits are committed.
 		project.Purpose = purposeText.Text;
 
-		((UltraGridBase)itemGrid).UpdateData();
+		itemGrid.UpdateData();
 	}
 
 	protected override bool ValidateData()
@@ -142,9 +142,9 @@ public class ProjectObjectivesPage : ProjectRecordForm.FormAccessor
 		// 
 		this.purposeText.AcceptsReturn = true;
 		this.purposeText.AlwaysInEditMode = true;
-		this.purposeText.Anchor = ((AnchorStyles) (((AnchorStyles.Top | AnchorStyles.Bottom) 
-			| AnchorStyles.Left) 
-			| AnchorStyles.Right));
+		this.purposeText.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
+			| AnchorStyles.Left)
+			| AnchorStyles.Right;
 		this.purposeText.Location = new System.Drawing.Point(8, 40);
 		this.purposeText.Multiline = true;
 		this.purposeText.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");
@@ -175,10 +175,10 @@ public class ProjectObjectivesPage : ProjectRecordForm.FormAccessor
 		// 
 		// itemGrid
 		// 
-		this.itemGrid.Anchor = ((AnchorStyles) (((AnchorStyles.Top | AnchorStyles.Bottom) 
-			| AnchorStyles.Left) 
-			| AnchorStyles.Right));
-		((UltraGridBase)this.itemGrid).DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
+		this.itemGrid.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
+			| AnchorStyles.Left)
+			| AnchorStyles.Right;
+		itemGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.itemGrid.SetHintText( StringDecoder.Decode("ᒸᓋᓓᓎᓌᓝᓒᓟᓎᓜᒉᒑᒹᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓊᒉᓗᓎᓠᒉᒸᓋᓓᓎᓌᓝᓒᓟᓎᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ") );
 		this.itemGrid.Location = new System.Drawing.Point(8, 8);
 		this.itemGrid.Name = StringDecoder.Decode("ᓖᒸᓋᓓᓎᓌᓝᓒᓟᓎᓜᒰᓛᓒᓍ");

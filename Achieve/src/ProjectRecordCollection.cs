@@ -19,7 +19,7 @@ public class ProjectRecordCollection : DataViewRecordList
     /// </summary>
     public ProjectRecordCollection(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
-        ((ProjectDataSet)db).Attachments.InitializeCollection(this, selectCriteria);
+        db.Attachments.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -42,7 +42,7 @@ public class ProjectRecordCollection : DataViewRecordList
 
     public System.Collections.ArrayList FindRecordsForCriteria(RecordSelectCriteria selector)
     {
-        System.Collections.ArrayList records = ((ProjectDataSet)Database).Attachments.SelectBase(selector);
+        System.Collections.ArrayList records = Database.Attachments.SelectBase(selector);
         System.Collections.ArrayList list = new System.Collections.ArrayList(records.Count);
         DataRecord match;
         // Only rows that this collection already holds are returned; rows found in the table but
@@ -109,9 +109,9 @@ public class ProjectRecordCollection : DataViewRecordList
     {
         get
         {
-            // Throws if Database was never set, because the cast and table lookup run on every
+            // Throws if Database was never set, because the table lookup runs on every
             // access.
-            return ((ProjectDataSet)_database).Attachments;
+            return _database.Attachments;
         }
     }
 }

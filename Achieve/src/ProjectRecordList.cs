@@ -48,7 +48,7 @@ public class ProjectRecordList : DataViewRecordList
   {
     // The selection comes from the ProjectHistory table and is then mapped onto this list's own
     // records.
-    ArrayList records = (ArrayList)Database.ProjectWorkResources.SelectBase ( selectCriteria );
+    ArrayList records = Database.ProjectWorkResources.SelectBase(selectCriteria);
     ArrayList selectionList = new ArrayList ( records.Count );
     DataRecord r;
     foreach ( DataRecord ri in records )

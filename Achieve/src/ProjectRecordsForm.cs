@@ -71,9 +71,9 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
         // 
         // gridRecords
         // 
-        this.gridRecords.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+        this.gridRecords.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
         this.gridRecords.SetHintText(StringDecoder.Decode("ᒽᓎᓊᓖᒉᒥᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓛᓘᓠᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒧ"));
         this.gridRecords.Location = new System.Drawing.Point(8, 8);
         this.gridRecords.Name = StringDecoder.Decode("ᓖᒽᓎᓊᓖᒰᓛᓒᓍ");

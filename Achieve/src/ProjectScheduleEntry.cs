@@ -924,7 +924,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 	protected double GetPriorityWeight(int priority)
 	{
 		Dalriza.Record.PriorityRange priorityRange = DataRecord.GetPriorityRange(priority);
-		double priorityValue = (double) priority; 
+		double priorityValue = priority; 
 		if (priorityRange == PriorityRange.Low)
 		{
 			if (priority == 1)

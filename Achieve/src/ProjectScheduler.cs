@@ -61,7 +61,7 @@ public partial class ProjectScheduler {
 		// neither sees them.
 		TaskDependencyRecord.DeactivateInvalidDependencies(m_Document.GetDatabase());
 		m_ResourceConflictSchedule = new ResourceLeveler(this);
-		m_ResourceConflictSchedule.SetProjects(m_Document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null));
+		m_ResourceConflictSchedule.SetProjects(m_Document.GetDatabase().Projects.SelectBase(null));
 		m_ProjectSchedulingList = new PrioritizedProjectList(this);
 		m_ProjectSchedulingList.Initialize(m_Document.GetDatabase());
 		m_ProjectSchedulingList.UpdateEffortDriven(m_Document.EffortDriven);
@@ -107,7 +107,7 @@ public partial class ProjectScheduler {
 		m_RemainingTasks.Clear();
 		// Only leaf projects (not summary) with ProjectType 0, AreAllScheduled true and remaining
 		// effort above zero minutes get a task record.
-		ArrayList tasks = m_Document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null);
+		ArrayList tasks = m_Document.GetDatabase().Projects.SelectBase(null);
 		TaskRecord jct;
 		foreach (ProjectEntity por in tasks) {
 			if (!por.IsSummary && por.AreAllScheduled(null) && por.ProjectType == 0) {

@@ -46,7 +46,7 @@ public class Stakeholder : ScheduleRecordBase
         ProjectDataSet currentDatabase = record.Database;
         if (currentDatabase != null)
         {
-            ((ProjectDataSet)currentDatabase).ProjectStakeholders.CopyRecord(record, this);
+            currentDatabase.ProjectStakeholders.CopyRecord(record, this);
             if (!DataRecord.IsValidId(StakeholderId))
             {
                 StakeholderId = Guid.NewGuid();
@@ -143,7 +143,7 @@ public class Stakeholder : ScheduleRecordBase
     /// </summary>
     public override object SaveParentState()
     {
-        return new StakeholderParentState((System.Guid) ParentStakeholderId, this);
+        return new StakeholderParentState(ParentStakeholderId, this);
     }
 
 
@@ -181,14 +181,14 @@ public class Stakeholder : ScheduleRecordBase
     public override PropertyInfo GetProperty(string name)
     {
         ProjectDataSet database = Database;
-        return ((ProjectDataSet)database).ProjectStakeholders.GetPropertyInfo(name);
+        return database.ProjectStakeholders.GetPropertyInfo(name);
     }
 
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet database = Database;
-        return ((ProjectDataSet)database).ProjectStakeholders.GetPropertyInfos(names);
+        return database.ProjectStakeholders.GetPropertyInfos(names);
     }
 
 
@@ -264,7 +264,7 @@ public class Stakeholder : ScheduleRecordBase
             
             ProjectStakeholderRelatedRecordQuery.AddRecordIdFilter("ParentStakeholderId", 
                         Dalriza.Record.RecordFilterOperator.Equal, RecordId);
-            System.Collections.ArrayList ProjectStakeholderChildren = ((ProjectDataSet)currentDatabase).ProjectStakeholders.
+            System.Collections.ArrayList ProjectStakeholderChildren = currentDatabase.ProjectStakeholders.
                         SelectBase(ProjectStakeholderRelatedRecordQuery);
 
             ProjectStakeholder copyProjectStakeholderChild;
@@ -291,12 +291,12 @@ public class Stakeholder : ScheduleRecordBase
     {
         ProjectDataSet currentDatabase = Database;
 
-        if ((currentDatabase != null) && (searchArgs.ContinueSearch) && (currentDatabase.IsNotTopSearchableTable(((ProjectDataSet)currentDatabase).ProjectStakeholders)))
+        if ((currentDatabase != null) && (searchArgs.ContinueSearch) && (currentDatabase.IsNotTopSearchableTable(currentDatabase.ProjectStakeholders)))
         {
             Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 
             criteria.AddRecordIdFilter("ParentStakeholderId", Dalriza.Record.RecordFilterOperator.Equal, RecordId);
-            ((ProjectDataSet)currentDatabase).ProjectStakeholders.Search(
+            currentDatabase.ProjectStakeholders.Search(
                 criteria, searchArgs, fieldName, this, searchValue, recordsToPositionOn);
         }
     }
@@ -386,7 +386,7 @@ public class Stakeholder : ScheduleRecordBase
 
             if (database != null)
             {
-                SetDatabaseTable((IRecordTable) ((ProjectDataSet)database).ProjectStakeholders);
+                SetDatabaseTable(database.ProjectStakeholders);
             }
         }
     }
@@ -835,7 +835,7 @@ public class Stakeholder : ScheduleRecordBase
 
         if (database != null)
         {
-            cachedMasterProject = ((ProjectDataSet) database).Projects.FindById(masterId);
+            cachedMasterProject = database.Projects.FindById(masterId);
             cachedMasterProjectId = masterId;
         }
         return cachedMasterProject;
@@ -878,7 +878,7 @@ public class Stakeholder : ScheduleRecordBase
 
         if (database != null)
         {
-            cachedMasterParentStakeholder = ((ProjectDataSet)database).ProjectStakeholders.FindById(masterId);
+            cachedMasterParentStakeholder = database.ProjectStakeholders.FindById(masterId);
             cachedMasterParentStakeholderId = masterId;
         }
         return cachedMasterParentStakeholder;
@@ -1216,7 +1216,7 @@ public class ProjectStakeholder : Stakeholder
     }
 
 
-    public ProjectStakeholder(ProjectStakeholder record) : base((Stakeholder) record)
+    public ProjectStakeholder(ProjectStakeholder record) : base(record)
     {
     }
 
@@ -1241,13 +1241,13 @@ public class ProjectStakeholder : Stakeholder
 /// </summary>
 public class ProjectContactRecord : ProjectContact
 {
-    public ProjectContactRecord(ProjectDataSet database) : base((ProjectDataSet) database)
+    public ProjectContactRecord(ProjectDataSet database) : base(database)
     {
         Initialize();
     }
 
 
-    public ProjectContactRecord(ProjectContactRecord record) : base((ProjectContact) record)
+    public ProjectContactRecord(ProjectContactRecord record) : base(record)
     {
         Initialize();
     }

@@ -66,7 +66,7 @@ public class ProjectStatusUndoEdit : UndoAction
 			newPercentCompleted = project.PercentCompleted;
 			newStatus = project.Status;
 			newReminderSet = project.ReminderSet;
-			((DataRecord)project).BeginEdit();
+			project.BeginEdit();
 			try
 			{
 				project.Status = oldStatus;
@@ -79,7 +79,7 @@ public class ProjectStatusUndoEdit : UndoAction
 			{
 				project.EndEdit();
 			}
-			((DataRecord)project).PerformConsistencyCheck();
+			project.PerformConsistencyCheck();
 		}
 		// Both Undo and Redo always return false, whether or not anything was applied.
 		return false;
@@ -104,7 +104,7 @@ public class ProjectStatusUndoEdit : UndoAction
 			project.EffortLeft = newEffortLeft;
 			project.PercentCompleted = newPercentCompleted;
 			project.ReminderSet = newReminderSet;
-			((DataRecord)project).PerformConsistencyCheck();
+			project.PerformConsistencyCheck();
 		}
 		return false;
 	}

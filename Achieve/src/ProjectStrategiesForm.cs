@@ -11,7 +11,7 @@ public partial class ProjectStrategiesForm : ProjectForm.ProjectFormInformation 
         base.LoadData(on);
         base.DetailSyncEnabled();
         if (on) {
-            RegisterRecordTable((IRecordTable)ClonedDatabaseConnection().Tasks);
+            RegisterRecordTable(ClonedDatabaseConnection().Tasks);
 
             // The source starts with no criteria. Until the project filter below is applied, it is
             // not narrowed.

@@ -145,7 +145,7 @@ public class ProjectTaskList
 	/// <returns></returns>
 	protected override DataRecord CreateRecord(DataRowView dataRowView)
 	{
-		return new ContactHistoryEntry(dataRowView, (DataViewRecordList)this);
+		return new ContactHistoryEntry(dataRowView, this);
 	}
 
 	protected override Type GetRecordComponentType()

@@ -19,7 +19,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     public ProjectTeamRole(ProjectTeamRole p_CopyFromRecord) {
         // The copy is registered in the same dataset as its source; a source with no dataset
         // cannot be copied and raises ArgumentException.
-        ProjectDataSet database = (ProjectDataSet)p_CopyFromRecord.Database;
+        ProjectDataSet database = p_CopyFromRecord.Database;
         if (database != null) {
             database.ProjectTeamRoles.CopyRecord(p_CopyFromRecord, this);
 
@@ -144,11 +144,11 @@ public class ProjectTeamRole : ScheduleRecordBase {
     }
 
     public override System.Reflection.PropertyInfo GetProperty(string p_PropertyName) {
-        return ((ProjectDataSet)Database).ProjectTeamRoles.GetPropertyInfo(p_PropertyName);
+        return Database.ProjectTeamRoles.GetPropertyInfo(p_PropertyName);
     }
 
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] p_PropertyNames) {
-        return ((ProjectDataSet)Database).ProjectTeamRoles.GetPropertyInfos(p_PropertyNames);
+        return Database.ProjectTeamRoles.GetPropertyInfos(p_PropertyNames);
     }
 
     public static object ReadNullableValue(DataRow p_CurrentRow) {
@@ -369,7 +369,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
 
             return (TeamRoleRecord)parentRecord;
         }
-        set { this.SetParent((DataRecord)value); }
+        set { this.SetParent(value); }
     }
 
     public override DataRecord ParentRecord {
@@ -533,7 +533,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     }
 
     public static String FormatType(Dalriza.Achieve.TeamRoleType p_Input) {
-        return EnumDescription.GetName((Enum)p_Input);
+        return EnumDescription.GetName(p_Input);
     }
 
     public static Dalriza.Achieve.TeamRoleType ParseType(String p_Input) {

@@ -34,7 +34,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 		ProjectDataSet DB = O.Database;
 		if (DB != null)
 		{
-			((ProjectDataSet)DB).ProjectTimeCommitments.CopyRecord(O, this);
+			DB.ProjectTimeCommitments.CopyRecord(O, this);
 			if (!DataRecord.IsValidId(ProjectTimeCommitmentId))
 			    ProjectTimeCommitmentId = Guid.NewGuid();
 		}
@@ -128,7 +128,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     //------------------------------------------------------------------
     public static ScheduleRecord LoadById(ProjectDataSet DB, Guid id)
     {
-        return (ScheduleRecord)(DB.ProjectTimeCommitments.FindById((object)id));
+        return DB.ProjectTimeCommitments.FindById(id);
     }
     
     //------------------------------------------------------------------
@@ -144,14 +144,14 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet DB = Database;
-		return ((ProjectDataSet)DB).ProjectTimeCommitments.GetPropertyInfo(Name);
+		return DB.ProjectTimeCommitments.GetPropertyInfo(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
 		ProjectDataSet DB = Database;
-		return ((ProjectDataSet)DB).ProjectTimeCommitments.GetPropertyInfos(Names);
+		return DB.ProjectTimeCommitments.GetPropertyInfos(Names);
 	}
 	//------------------------------------------------------------------
 	// get_ProjectTimeCommitmentId function
@@ -368,7 +368,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = this.Database;
         if (DB != null)
         {
-            m_Project = ((ProjectDataSet)DB).Projects.FindById(Id);
+            m_Project = DB.Projects.FindById(Id);
             m_ProjectId = Id;
         }
         return m_Project;
@@ -404,7 +404,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = this.Database;
         if (DB != null)
         {
-            m_Resource = ((ProjectDataSet)DB).Resources.FindById(Id);
+            m_Resource = DB.Resources.FindById(Id);
             m_ResourceId = Id;
         }
         return m_Resource;
@@ -484,7 +484,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
         ProjectDataSet DB = (ProjectDataSet)(DS.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
             if (DB != null) 
             { 
-                SetDatabaseTable((IRecordTable)(((ProjectDataSet)DB).ProjectTimeCommitments)); 
+                SetDatabaseTable(DB.ProjectTimeCommitments); 
             } 
         } 
     }

@@ -627,9 +627,9 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 		// 
 		this.treeRecords.AllowAutoDragScrolling = false;
 		this.treeRecords.AllowDrop = true;
-		this.treeRecords.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-          | System.Windows.Forms.AnchorStyles.Left) 
-          | System.Windows.Forms.AnchorStyles.Right)));
+		this.treeRecords.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+          | System.Windows.Forms.AnchorStyles.Left)
+          | System.Windows.Forms.AnchorStyles.Right);
 		this.treeRecords.SetAllowDrag(false);
 		this.treeRecords.ExpandOnDoubleClick = false;
 		this.treeRecords.ImageList = this.imgRecordTypes;

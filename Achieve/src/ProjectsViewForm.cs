@@ -237,7 +237,7 @@ public class ProjectsViewForm : ViewContainerForm
 		// 
 		// ConvertToTaskTool
 		// 
-		appearance1.Image = ((object)(resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒚᒗᒲᓖᓊᓐᓎ"))));
+		appearance1.Image = resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒚᒗᒲᓖᓊᓐᓎ"));
 		ConvertToTaskTool.SharedPropsInternal.AppearancesSmall.Appearance = appearance1;
 		ConvertToTaskTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒬᓘᓗᒏᓟᓎᓛᓝᒉᓒᓗᓝᓘᒉᒽᓊᓜᓔ");
 		ConvertToTaskTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
@@ -347,7 +347,7 @@ public class ProjectsViewForm : ViewContainerForm
 		// 
 		// ConvertToProjectTool
 		// 
-		appearance2.Image = ((object)(resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒛᒗᒲᓖᓊᓐᓎ"))));
+		appearance2.Image = resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒛᒗᒲᓖᓊᓐᓎ"));
 		ConvertToProjectTool.SharedPropsInternal.AppearancesSmall.Appearance = appearance2;
 		ConvertToProjectTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒬᓘᓗᓟᓎᓛᓝᒉᓒᓗᓝᓘᒉᒹᓛᓘᓓᓎᓌᓝ");
 		ConvertToProjectTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");
@@ -356,7 +356,7 @@ public class ProjectsViewForm : ViewContainerForm
 		// 
 		// ConvertToGoalTool
 		// 
-		appearance3.Image = ((object)(resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒜᒗᒲᓖᓊᓐᓎ"))));
+		appearance3.Image = resources.GetObject(StringDecoder.Decode("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎᒜᒗᒲᓖᓊᓐᓎ"));
 		ConvertToGoalTool.SharedPropsInternal.AppearancesSmall.Appearance = appearance3;
 		ConvertToGoalTool.SharedPropsInternal.Caption = StringDecoder.Decode("ᒬᓘᓗᓟᓎᓛᓝᒉᓒᓗᓝᓘᒉᒰᓘᓊᓕ");
 		ConvertToGoalTool.SharedPropsInternal.Category = StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜ");

@@ -110,8 +110,8 @@ public class ReasonEditForm : DialogFormBase {
         // 
         // _txtTitle
         // 
-        this._txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this._txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this._txtTitle.Location = new System.Drawing.Point(48, 8);
         this._txtTitle.Name = StringDecoder.Decode("ᓖᒽᓒᓝᓕᓎᒮᓍᓒᓝᓘᓛ");
         this._txtTitle.Size = new System.Drawing.Size(448, 20);
@@ -120,9 +120,9 @@ public class ReasonEditForm : DialogFormBase {
         // 
         // _pnlMain
         // 
-        this._pnlMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+        this._pnlMain.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
         this._pnlMain.Controls.Add(this._pnlLCenter);
         this._pnlMain.Controls.Add(this._pnlUCenter);
         this._pnlMain.Location = new System.Drawing.Point(0, 32);
@@ -143,9 +143,9 @@ public class ReasonEditForm : DialogFormBase {
         // 
         this._txtReason.AcceptsReturn = true;
         this._txtReason.AlwaysInEditMode = true;
-        this._txtReason.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this._txtReason.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
         this._txtReason.Location = new System.Drawing.Point(8, 24);
         this._txtReason.Multiline = true;
         this._txtReason.Name = StringDecoder.Decode("ᓖᒻᓎᓊᓜᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -175,9 +175,9 @@ public class ReasonEditForm : DialogFormBase {
         // 
         this._txtDescription.AcceptsReturn = true;
         this._txtDescription.AlwaysInEditMode = true;
-        this._txtDescription.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+        this._txtDescription.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
         this._txtDescription.Location = new System.Drawing.Point(8, 24);
         this._txtDescription.Multiline = true;
         this._txtDescription.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");

@@ -278,7 +278,7 @@ public class InformationForm : DocumentInformationForm{
         // Document can be null, so the model-level change notice is sent only when a document is
         // attached.
         if (Document != null){
-            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
         }
     }
     protected override void Dispose(bool disposing) {
@@ -426,7 +426,7 @@ public class InformationForm : DocumentInformationForm{
     /// The router is built once per type and shared by every instance of this form.
     /// </summary>
     static InformationForm() {
-        CommandRouter = new AttributeCommandRouter(typeof(InformationForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+        CommandRouter = new AttributeCommandRouter(typeof(InformationForm), null, null);
     }
     public class InformationFormPageBase : DetailRecordController {
         /// <summary>

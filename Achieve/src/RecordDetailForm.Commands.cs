@@ -14,7 +14,7 @@ public partial class RecordDetailForm : DocumentInformationForm
     static RecordDetailForm()
     {
         // One shared host per form type handles command routing for every instance.
-        commandHost = new AttributeCommandRouter(typeof(RecordDetailForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+        commandHost = new AttributeCommandRouter(typeof(RecordDetailForm), null, null);
 	}
 
     #endregion Constructors (etc.)

@@ -27,7 +27,7 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 	static RecordEditorForm()
 	{
 		// Built once per type, so every editor window shares the same command router.
-		commandRouter = new AttributeCommandRouter(typeof(RecordEditorForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+		commandRouter = new AttributeCommandRouter(typeof(RecordEditorForm), null, null);
 	}
 
 	protected override bool RouteFormCommand(CommandInfo fromForm,Dalriza.Command.CommandHandleCode fromHandler,Object fromParameter)
@@ -101,7 +101,7 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 	{
 		// With no document attached there is nothing to refresh.
 		if (Document != null)
-			Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+			Document.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
 	}
 
 	protected override ProjectDataSet CloneDatabase() 
@@ -109,9 +109,9 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 		// The copy starts from the base clone, then receives the main database's rows with a null
 		// criteria, meaning no filter.
 		ProjectDataSet clone = base.CloneDatabase();
-		clone.TimeCharts.LoadRecords(MainDatabase.TimeCharts, (Dalriza.Record.RecordSelectCriteria)null);
+		clone.TimeCharts.LoadRecords(MainDatabase.TimeCharts, null);
 		RegisterRecordTable(clone.TimeCharts);
-		clone.TimeChartAreas.LoadRecords(MainDatabase.TimeChartAreas, (Dalriza.Record.RecordSelectCriteria)null);
+		clone.TimeChartAreas.LoadRecords(MainDatabase.TimeChartAreas, null);
 		RegisterRecordTable(clone.TimeChartAreas);
 		return clone;
 	}

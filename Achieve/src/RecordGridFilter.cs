@@ -42,12 +42,10 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <para>The <see cref="RecordGridFilter"/> instance to copy.</para>
     /// </param>
     public RecordGridFilter(RecordGridFilter original) {
-        // The cast runs before the null check, and casting null succeeds. A copy source with no
-        // database therefore reaches the else branch and throws ArgumentException instead of
-        // failing inside the cast.
-        ProjectDataSet database = (ProjectDataSet)original.Database;
+        // A copy source with no database reaches the else branch and throws ArgumentException.
+        ProjectDataSet database = original.Database;
         if (database != null) {
-            ((ProjectDataSet)database).RecordGridFilters.CopyRecord(original, this);
+            database.RecordGridFilters.CopyRecord(original, this);
             // The copy may carry over the source's FilterId. A fresh Guid is assigned only when
             // that copied id is empty.
             if ((this.FilterId.Equals(System.Guid.Empty) == false) == false) {
@@ -191,9 +189,8 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// <param name="aFilterId">FilterId of the RecordGridFilter.</param>
     /// <returns>The specified RecordGridFilter instance or null if it doesn't exist.</returns>
     public static RecordGridFilterRecord LoadById(ProjectDataSet database, System.Guid aFilterId) {
-        // The result is cast to RecordGridFilterRecord, so whatever the lookup returns must be
-        // that type or null.
-        return (RecordGridFilterRecord)database.RecordGridFilters.FindById(aFilterId);
+        // The lookup returns a RecordGridFilterRecord or null.
+        return database.RecordGridFilters.FindById(aFilterId);
     }
 
     /// <summary>
@@ -222,8 +219,8 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// </returns>
     public override System.Reflection.PropertyInfo GetProperty(string propertyName) {
         // Property lookup goes through the database's resolver. The instance must be bound to a
-        // database, or the cast chain meets a null.
-        return ((ProjectDataSet)Database).RecordGridFilters.GetPropertyInfo(propertyName);
+        // database, or the lookup meets a null.
+        return Database.RecordGridFilters.GetPropertyInfo(propertyName);
     }
 
     /// <summary>
@@ -236,7 +233,7 @@ public class RecordGridFilter : ScheduleRecordBase {
     /// An instance of PropertyInfo or null.
     /// </returns>
     public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames) {
-        return ((ProjectDataSet)Database).RecordGridFilters.GetPropertyInfos(propertyNames);
+        return Database.RecordGridFilters.GetPropertyInfos(propertyNames);
     }
 
     /// <summary>Method to retrieve an id within a DataRow.</summary>
@@ -290,7 +287,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         if (dataSet != null) {
             ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
             if (database != null) {
-                this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).RecordGridFilters);
+                this.SetDatabaseTable(database.RecordGridFilters);
             }
         }
     }
@@ -715,7 +712,7 @@ public class RecordGridFilter : ScheduleRecordBase {
         if (database != null) {
             // A lookup that returns null leaves nothing cached. The next call repeats the database
             // lookup.
-            this.cachedRecordView = ((ProjectDataSet)database).CustomRecordViews.FindById(lid);
+            this.cachedRecordView = database.CustomRecordViews.FindById(lid);
             this.cachedRecordViewId = lid;
         }
         return this.cachedRecordView;
@@ -808,7 +805,8 @@ public class RecordGridFilterRecord : RecordGridFilter {
 	/// <summary>
 	/// The base constructor has already assigned a FilterId when InitializeInstance runs.
 	/// </summary>
-	public RecordGridFilterRecord(ProjectDataSet database) : base((ProjectDataSet)database){
+	public RecordGridFilterRecord(ProjectDataSet database) : base(database)
+    {
 		InitializeInstance();
 	}	
 	
@@ -912,7 +910,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
     public RecordViewCustomizationCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((ProjectDataSet)database).RecordViewFields.InitializeCollection(this, criteria);
+        database.RecordViewFields.InitializeCollection(this, criteria);
         this.Initialize();
     }
 
@@ -949,7 +947,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
     public System.Collections.ArrayList FindMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         // The database query may return rows this collection never loaded. Only rows that map to a
         // record already held here are kept, and the result list is pre-sized to the query count.
-        ArrayList records = ((ProjectDataSet)this.Database).RecordViewFields.SelectBase(criteria);
+        ArrayList records = Database.RecordViewFields.SelectBase(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
         DataRecord Element;
         foreach (DataRecord Data in records) {
@@ -1020,7 +1018,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
         get {
             // This reads the field directly. With no database set, it throws
             // NullReferenceException.
-            return ((ProjectDataSet)this.database).RecordViewFields;
+            return database.RecordViewFields;
         }
     }
     
@@ -1051,7 +1049,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
     public WishResultAreaCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((ProjectDataSet)database).Wishes.InitializeCollection(this, criteria);
+        database.Wishes.InitializeCollection(this, criteria);
         this.Initialize();
     }
 
@@ -1108,7 +1106,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     public System.Collections.ArrayList FindMatchingRecords(Dalriza.Record.RecordSelectCriteria criteria) {
         // As in the customization collection, database matches that are not already members of
         // this collection are dropped.
-        ArrayList records = ((ProjectDataSet)this.Database).Wishes.SelectBase(criteria);
+        ArrayList records = Database.Wishes.SelectBase(criteria);
         ArrayList normal = new System.Collections.ArrayList(records.Count);
         DataRecord Element;
         foreach (DataRecord Data in records) {
@@ -1200,7 +1198,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// <summary>Get the Database table for this collection.</summary>
     public override IRecordTable DatabaseTable {
         get {
-            return ((ProjectDataSet)this.database).Wishes;
+            return database.Wishes;
         }
     }
     

@@ -27,7 +27,7 @@ public partial class RecordGridView : ChildViewBase
 
 	static RecordGridView()
 	{
-		commandHost = new AttributeCommandRouter(typeof(RecordGridView), (MethodInvokeHandler) null, ChildViewBase.DefaultRoute);
+		commandHost = new AttributeCommandRouter(typeof(RecordGridView), null, ChildViewBase.DefaultRoute);
 	}
 
 	private MasterOutlineView outlineView;
@@ -413,9 +413,8 @@ public partial class RecordGridView : ChildViewBase
 		InformationRecord info = rec as InformationRecord;
 		if (info != null)
 		{
-			// An information record's form is keyed by its owner's id, not its own. The cast
-			// assumes every InformationRecord is also an OutlineRecord.
-			return ((OutlineRecord) info).GetOwner().RecordId;
+			// An information record's form is keyed by its owner's id, not its own.
+			return info.GetOwner().RecordId;
 		}
 
 		return base.GetIFRecordId(rec);

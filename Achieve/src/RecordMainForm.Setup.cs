@@ -14,7 +14,7 @@ public partial class RecordMainForm : DocumentInformationForm {
   /// <summary>
   /// One command table shared by every instance of this form, keyed by its type.
   /// </summary>
-  private static readonly AttributeCommandRouter formCommands = new AttributeCommandRouter(typeof(RecordMainForm), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+  private static readonly AttributeCommandRouter formCommands = new AttributeCommandRouter(typeof(RecordMainForm), null, null);
 
   /// <summary>
   /// Commands try this form's table first and reach the base routing only when the table leaves

@@ -400,7 +400,7 @@ public class RecordNode {
 	protected void UpdatePriority(bool recurseChildren) {
 		if(record != null) {
 			int currentLevel = record.Priority;
-			int adjustedPriority = ((DataRecord)record).GetPriority();
+			int adjustedPriority = record.GetPriority();
 			int piority = adjustedPriority;
 			if(parent != null && parent.record != null) {
 				int parentLevel = parent.record.Priority;

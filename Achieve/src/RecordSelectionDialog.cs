@@ -20,10 +20,10 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
         InitializeComponent();
         this.document = document;
         ProjectDataSet db = document.GetDatabase();
-        foreach (ResourceCategoryRecord category in db.ResourceCategories.SelectBase((Dalriza.Record.RecordSelectCriteria) null)) {
+        foreach (ResourceCategoryRecord category in db.ResourceCategories.SelectBase(null)) {
             this.AddRecordNode(category, null);
         }
-        foreach (ResultArea area in db.ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria) null)) {
+        foreach (ResultArea area in db.ResultAreas.SelectBase(null)) {
             if (!area.HasPotentialParentInCollection()) {
                 this.AddResultAreaNode(area, null);
             }
@@ -36,7 +36,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
         checkTree.SetNodeCheckState(values, System.Windows.Forms.CheckState.Checked);
         // Passing null walks every root node, expanding each branch that contains a checked node
         // so the selection is visible.
-        this.ExpandCheckedNodes((Infragistics.Win.UltraWinTree.UltraTreeNode) null);
+        this.ExpandCheckedNodes(null);
     }
     public void GetCheckedRecords(System.Collections.ArrayList values) {
         values.Clear();

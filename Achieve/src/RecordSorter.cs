@@ -132,10 +132,10 @@ public class RecordSorter : OutlineSorter, System.Collections.IComparer
 								// Final tie-break on stored position, then index, so rows with
 								// equal keys keep their stored order; both records are assumed to
 								// be DataRecord.
-								num = ((DataRecord)record1).GetOrdinal().CompareTo(((DataRecord)record2).GetOrdinal());
+								num = record1.GetOrdinal().CompareTo(record2.GetOrdinal());
 								if (num == 0)
 								{
-									num = ((DataRecord)record1).GetOrdinalIndex().CompareTo(((DataRecord)record2).GetOrdinalIndex());
+									num = record1.GetOrdinalIndex().CompareTo(record2.GetOrdinalIndex());
 								}
 							}
 						}

@@ -7,8 +7,8 @@ using Dalriza.Common.Recurrence;
 
 public class RecurrenceOccurrence : RecurrenceRecord
 {
-	public RecurrenceOccurrence(ProjectDataSet database ) : base( (ProjectDataSet)database) { }
-	public RecurrenceOccurrence(RecurrenceOccurrence baseRecord) : base((RecurrenceRecord)baseRecord) { }
+	public RecurrenceOccurrence(ProjectDataSet database ) : base(database) { }
+	public RecurrenceOccurrence(RecurrenceOccurrence baseRecord) : base(baseRecord) { }
 	public RecurrenceOccurrence(DataRowView dataView, DataViewRecordList columns) : base( dataView, columns) { }
 	public RecurrenceOccurrence(DataRow record) : base( record) {}
 

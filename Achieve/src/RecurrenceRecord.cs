@@ -22,7 +22,7 @@ public partial class SchedulerView : CalendarSource
 	/// A source without a document yet; Initialize gives it one.
 	/// </summary>
 	public SchedulerView()
-		: base((DocumentModel)null)
+		: base(null)
 	{}
 
 	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection)
@@ -117,7 +117,7 @@ public partial class SchedulerView : CalendarSource
 		TimeSpan dayStart = document.WorkDayStart.TimeOfDay;
 		TimeSpan dayEnd = document.WorkDayEnd.TimeOfDay;
 		DayOfWeek firstDay = document.CalendarViewSettings.FirstDayOfWeek;
-		foreach (ProjectEntity project in document.GetDatabase().Projects.SelectBase((RecordSelectCriteria)null))
+		foreach (ProjectEntity project in document.GetDatabase().Projects.SelectBase(null))
 		{
 			if (!project.IsScheduled)
 				continue;
@@ -450,7 +450,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		ProjectDataSet db = baseRecord.Database;
 		if (db != null)
 		{
-			((ProjectDataSet)db).Recurrences.CopyRecord(baseRecord, this);
+			db.Recurrences.CopyRecord(baseRecord, this);
 
 			if (!DataRecord.IsValidId(this.RecurrenceId))
 				this.RecurrenceId = Guid.NewGuid();
@@ -548,7 +548,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string propertyName)
 	{
 		ProjectDataSet database = this.Database;
-		return ((ProjectDataSet)database).Recurrences.GetPropertyInfo(propertyName);
+		return database.Recurrences.GetPropertyInfo(propertyName);
 	}
 
 	#endregion
@@ -558,7 +558,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
 		ProjectDataSet database = this.Database;
-		return ((ProjectDataSet)database).Recurrences.GetPropertyInfos(propertyNames);
+		return database.Recurrences.GetPropertyInfos(propertyNames);
 	}
 
 	#endregion
@@ -623,7 +623,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		{
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 			selectCriteria.AddRecordIdFilter("RecurrenceId", RecordFilterOperator.Equal, this.RecordId);
-			foreach (DeletionRecord recurrenceDeletion in ((ProjectDataSet)db).Deletions.SelectBase(selectCriteria))
+			foreach (DeletionRecord recurrenceDeletion in db.Deletions.SelectBase(selectCriteria))
 			{
 				DeletionRecord recurrenceDeletionCopy = (DeletionRecord)base.CopyRelatedRecord(recurrenceDeletion, "RecurrenceId", idMapping);
 
@@ -646,13 +646,13 @@ public class RecurrenceRecord : ScheduleRecordBase
 		ProjectDataSet db = this.Database;
 		if (db != null)
 		{
-			if (search.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).Recurrences))
+			if (search.ContinueSearch && db.IsNotTopSearchableTable(db.Recurrences))
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 
 				selectCriteria.AddRecordIdFilter("RecurrenceId", RecordFilterOperator.Equal, this.RecordId);
 
-				((ProjectDataSet)db).Recurrences.Search(selectCriteria, search, containerForm, this, key, searchableFieldOwner);
+				db.Recurrences.Search(selectCriteria, search, containerForm, this, key, searchableFieldOwner);
 			}
 		}
 	}
@@ -671,7 +671,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties["Database"];
 			if (db != null)
 			{
-				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)db).Recurrences);
+				this.SetDatabaseTable(db.Recurrences);
 			}
 		}
 	}

@@ -31,10 +31,10 @@ public partial class ReminderManager : IDisposable
 		_remindersTable = new Hashtable ();
 		_service = new ReminderService ();
 		_service.ReminderExpired += new ReminderExpiredHandler (_service_ReminderExpired);
-		((ProjectDataSet) _manager.Database).Metrics.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
+		_manager.Database.Metrics.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
 		// A change of an appointment reloads the reminders (UpdateReminders), appointments' included.
-		((ProjectDataSet) _manager.Database).Appointments.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
-		((ProjectDataSet) _manager.Database).Tasks.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
+		_manager.Database.Appointments.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
+		_manager.Database.Tasks.RecordChanged += new RecordChangeHandler (_manager_RecordChanged);
 	}
 
 	/// <summary>
@@ -83,7 +83,7 @@ public partial class ReminderManager : IDisposable
 		// Only records whose reminder filter equals true are loaded; the existing registrations
 		// were already cleared, so each reminder is registered at most once after a reload.
 		sc.AddFilter (StringDecoder.Decode ("ᒱᓊᓜᒻᓎᓖᓒᓗᓍᓎᓛ"), RecordFilterOperator.Equal, true);
-		ArrayList list = ((ProjectDataSet) _manager.Database).Metrics.SelectBase (sc);
+		ArrayList list = _manager.Database.Metrics.SelectBase (sc);
 		// A fresh table is filled and swapped in at the end, so records missing from the list drop
 		// out of the manager. Existing Reminder objects are still reused through
 		// GetOrCreateReminder.
@@ -105,7 +105,7 @@ public partial class ReminderManager : IDisposable
 		}
 
 		// The appointments with a reminder set are timed the same way.
-		foreach (AppointmentRecord appointment in ((ProjectDataSet) _manager.Database).Appointments.SelectBase ((RecordSelectCriteria) null))
+		foreach (AppointmentRecord appointment in _manager.Database.Appointments.SelectBase (null))
 		{
 			if (!appointment.HasReminder)
 				continue;
@@ -119,7 +119,7 @@ public partial class ReminderManager : IDisposable
 		}
 
 		// So are the tasks with a reminder date set.
-		foreach (TaskRecord task in ((ProjectDataSet) _manager.Database).Tasks.SelectBase ((RecordSelectCriteria) null))
+		foreach (TaskRecord task in _manager.Database.Tasks.SelectBase (null))
 		{
 			if (!task.ReminderSet || !task.HasReminderDateTime)
 				continue;
@@ -411,9 +411,9 @@ public partial class ReminderManager : IDisposable
 	{
 		if (disposing && _service != null)
 		{
-			((ProjectDataSet) _manager.Database).Metrics.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
-			((ProjectDataSet) _manager.Database).Appointments.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
-			((ProjectDataSet) _manager.Database).Tasks.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
+			_manager.Database.Metrics.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
+			_manager.Database.Appointments.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
+			_manager.Database.Tasks.RecordChanged -= new RecordChangeHandler (_manager_RecordChanged);
 			_service.ReminderExpired -= new ReminderExpiredHandler (_service_ReminderExpired);
 			_service.Dispose ();
 			_service = null;

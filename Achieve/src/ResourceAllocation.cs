@@ -138,7 +138,7 @@ public partial class ResourceAllocation : IComparable
 		// A null context or a copy leaves allocations unchanged.
 		if( context != null && !this.isCopy )
 		{
-			allocations = new TaskAssignmentLookup(context, this.owner, (object)this.resource.ResourceId);
+			allocations = new TaskAssignmentLookup(context, this.owner, resource.ResourceId);
 		}
 	}
 	#endregion

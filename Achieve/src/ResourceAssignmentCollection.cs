@@ -21,7 +21,7 @@ public class ResourceAssignmentCollection : DataViewRecordList
     /// </summary>
     public ResourceAssignmentCollection(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
-        ((ProjectDataSet)db).ProjectTeamRoles.InitializeCollection(this, selectCriteria);
+        db.ProjectTeamRoles.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
 
@@ -75,7 +75,7 @@ public class ResourceAssignmentCollection : DataViewRecordList
     
     public System.Collections.ArrayList FindResourcesForCriteria(RecordSelectCriteria selector)
     {
-        System.Collections.ArrayList records = ((ProjectDataSet)Database).ProjectTeamRoles.SelectBase(selector);
+        System.Collections.ArrayList records = Database.ProjectTeamRoles.SelectBase(selector);
         System.Collections.ArrayList list = new System.Collections.ArrayList(records.Count);
         DataRecord match;
         // Only rows already loaded in this collection are returned, so rows outside the current
@@ -183,8 +183,8 @@ public class ResourceAssignmentCollection : DataViewRecordList
     {
         get
         {
-            // Throws if Database is unset, as the cast and lookup run each time.
-            return ((ProjectDataSet)_database).ProjectTeamRoles;
+            // Throws if Database is unset, as the lookup runs each time.
+            return _database.ProjectTeamRoles;
         }
     }
 }

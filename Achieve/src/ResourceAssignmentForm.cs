@@ -201,7 +201,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		deadlinePicker.AllowNull = true;
 		deadlinePicker.Location = new System.Drawing.Point(64, 72);
 		deadlinePicker.Name = StringDecoder.Decode("ᓖᒷᓎᓠᒭᓎᓊᓍᓕᓒᓗᓎᒮᓍᓒᓝᓘᓛ");
-		((Infragistics.Win.UltraWinEditors.UltraDateTimeEditor)deadlinePicker).NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");
+		deadlinePicker.NullText = StringDecoder.Decode("ᒷᓘᓗᓎ");
 		deadlinePicker.TabIndex = 7;
 		priorityLabel.Location = new System.Drawing.Point(8, 40);
 		priorityLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒝ");
@@ -250,7 +250,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 		purposeLabel.TabIndex = 8;
 		purposeLabel.Text = StringDecoder.Decode("ᒹᒏᓞᓛᓙᓘᓜᓎᒣ");
 		purposeEditor.AcceptsReturn = true;
-		((Infragistics.Win.UltraWinEditors.TextEditorControlBase)purposeEditor).AlwaysInEditMode = true;
+		purposeEditor.AlwaysInEditMode = true;
 		purposeEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		purposeEditor.Location = new System.Drawing.Point(8, 120);
 		purposeEditor.Multiline = true;
@@ -313,7 +313,7 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 			picker.SetAllowAwayFromOffice(false);
 			picker.SetAllowOutOfOffice(false);
 			picker.SetAllowSetToDefault(false);
-			if (AppInfo.ShowDialog(picker, (System.Windows.Forms.IWin32Window)null) == System.Windows.Forms.DialogResult.OK)
+			if (AppInfo.ShowDialog(picker, null) == System.Windows.Forms.DialogResult.OK)
 			{
 				// A picked item that is not a ProjectEntity clears the template; a cancelled
 				// dialog leaves the previous choice as it was.
@@ -340,8 +340,8 @@ public partial class ResourceAssignmentForm : System.Windows.Forms.Form
 			if (parentProject != null)
 				picker.SelectRecord(parentProject.ProjectId);
 			picker.SetDocument(document);
-			picker.AddPane(document.GetDatabase().ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria)null), false);
-			picker.AddPane(document.GetDatabase().Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null), true);
+			picker.AddPane(document.GetDatabase().ResultAreas.SelectBase(null), false);
+			picker.AddPane(document.GetDatabase().Projects.SelectBase(null), true);
 			if (AppInfo.ShowDialog(picker, this) == System.Windows.Forms.DialogResult.OK)
 			{
 				ApplySelection(picker.GetActivePane() as ProjectEntity, picker.GetActivePane() as ResultArea);

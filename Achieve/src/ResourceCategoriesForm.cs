@@ -117,7 +117,7 @@ public partial class ResourceCategoriesForm : System.Windows.Forms.Form
         try
         {
             m_lstResultAreas.Items.Clear();
-            ArrayList values = m_resultAreaList.GetDatabase().ResourceCategories.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
+            ArrayList values = m_resultAreaList.GetDatabase().ResourceCategories.SelectBase(null);
             RecordItem o;
             foreach(ResourceCategoryRecord r in values)
             {

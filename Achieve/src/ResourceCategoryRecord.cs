@@ -16,7 +16,7 @@ public class ResourceCategoryRecord : CategoryRecord
     /// </summary>
     /// <param name="db">The database instance.</param>
     public ResourceCategoryRecord( ProjectDataSet db ) 
-        : base((ProjectDataSet)db)
+        : base(db)
     {
         this.InitializeRelationshipFilters();
     }
@@ -26,7 +26,7 @@ public class ResourceCategoryRecord : CategoryRecord
     /// </summary>
     /// <param name="record">An instance to copy.</param>
     public ResourceCategoryRecord( ResourceCategoryRecord record )
-        : base((CategoryRecord)record)
+        : base(record)
     {
         this.InitializeRelationshipFilters();
     }
@@ -73,7 +73,7 @@ public class ResourceCategoryRecord : CategoryRecord
             Resource workResource = mission.WorkResource;
             Resource personalResource = mission.PersonalResource;
 
-            ArrayList records = document.GetDatabase().ResourceCategories.SelectBase( (RecordSelectCriteria)null );
+            ArrayList records = document.GetDatabase().ResourceCategories.SelectBase(null);
 
             foreach ( ResourceCategoryRecord r in records )
             {

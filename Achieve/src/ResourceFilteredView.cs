@@ -9,7 +9,7 @@ public class ResourceFilteredView : DataViewRecordList {
     /// runs.
     /// </summary>
     public ResourceFilteredView(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
-        ((ProjectDataSet)database).Users.InitializeCollection(this, criteria);
+        database.Users.InitializeCollection(this, criteria);
         this.Initialize();
     }
     public virtual void FilterOnWorkResourceId(object resourceId) {
@@ -55,7 +55,7 @@ public class ResourceFilteredView : DataViewRecordList {
     /// left out, so the result can be shorter than the search result.
     /// </summary>
     public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria criteria) {
-        System.Collections.ArrayList found = ((ProjectDataSet)Database).Users.SelectBase(criteria);
+        System.Collections.ArrayList found = Database.Users.SelectBase(criteria);
         System.Collections.ArrayList result = new System.Collections.ArrayList(found.Count);
         DataRecord record;
         foreach (DataRecord view in found) {
@@ -124,7 +124,7 @@ public class ResourceFilteredView : DataViewRecordList {
     }
     public override IRecordTable DatabaseTable {
         get {
-            return ((ProjectDataSet)database).Users;
+            return database.Users;
         }
     }
 }

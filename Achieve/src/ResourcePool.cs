@@ -42,7 +42,7 @@ public class ResourcePool : ScheduleRecordBase
         ProjectDataSet database = other.Database;
         if (database != null)
 		{
-			((ProjectDataSet)database).ResourcePools.CopyRecord(other, this);
+			database.ResourcePools.CopyRecord(other, this);
 
 			// If the copied fields brought no pool ID, a fresh one is issued so the new record
 			// still has a key.
@@ -215,7 +215,7 @@ public class ResourcePool : ScheduleRecordBase
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).ResourcePools.GetPropertyInfo(name);
+		return database.ResourcePools.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -226,7 +226,7 @@ public class ResourcePool : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).ResourcePools.GetPropertyInfos(names);
+		return database.ResourcePools.GetPropertyInfos(names);
 	}	
 
 	/// <summary>
@@ -313,7 +313,7 @@ public class ResourcePool : ScheduleRecordBase
 				    DatabaseConstants.POOL_ID_FIELD, 
 				    RecordFilterOperator.Equals, 
 				    this.RecordId);
-				foreach (PooledResourceRecord businessObject in ((ProjectDataSet)database).PooledResources.SelectBase(selectCriteria))
+				foreach (PooledResourceRecord businessObject in database.PooledResources.SelectBase(selectCriteria))
 				{
 					PooledResourceRecord newBusinessObject = (PooledResourceRecord)this.CopyRelatedRecord(businessObject, DatabaseConstants.POOL_ID_FIELD, objMap);
 					// The CopyDeep overload may return null; such rows are skipped.
@@ -349,7 +349,7 @@ public class ResourcePool : ScheduleRecordBase
 			// The search stops as soon as the engine says so. The child table is skipped when it
 			// is the top searchable table, so the search does not run through it twice.
 			if (searchEngine.ContinueSearch &&
-                database.IsNotTopSearchableTable(((ProjectDataSet)database).PooledResources))
+                database.IsNotTopSearchableTable(database.PooledResources))
             {
 	            RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 	            selectCriteria.AddRecordIdFilter(
@@ -357,7 +357,7 @@ public class ResourcePool : ScheduleRecordBase
 	                RecordFilterOperator.Equals, 
 	                RecordId);
 	
-			    ((ProjectDataSet)database).PooledResources.Search(
+			    database.PooledResources.Search(
 			        selectCriteria, 
 			        searchEngine, 
 			        parentRecordDisplayName, 
@@ -385,7 +385,7 @@ public class ResourcePool : ScheduleRecordBase
 			                        DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)((ProjectDataSet)database).ResourcePools);
+				SetDatabaseTable(database.ResourcePools);
 			}
 		}
 	}

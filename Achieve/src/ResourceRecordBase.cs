@@ -93,7 +93,7 @@ using Dalriza.Achieve.PTA;
             ProjectDataSet database = resource.Database;
             if (database != null)
             {
-                ((ProjectDataSet)database).Resources.CopyRecord(resource, this);
+                database.Resources.CopyRecord(resource, this);
                 // The copy gets its own Guid when initialization did not supply one, so the copy
                 // never shares the source's id through this path.
                 if (false == DataRecord.IsValidId(ResourceId))
@@ -151,7 +151,7 @@ using Dalriza.Achieve.PTA;
 
 			// The shallow copy comes first because the owned records are re-pointed at it. Copying
 			// subordinates before it existed would leave them nothing to attach to.
-			DataRecord newResource = ((DataRecord) this).CopyShallow ();
+			DataRecord newResource = this.CopyShallow ();
 			CopyOwnedSubordinates ((Resource) newResource, copiedRecords);
 
 			return newResource;
@@ -197,7 +197,7 @@ using Dalriza.Achieve.PTA;
 		/// <returns>An existing Resource if it exists, null otherwise.</returns>
 		public static Resource LoadById ( ProjectDataSet database , Guid resourceId )
 		{
-			return database.Resources.FindById((object) resourceId);
+			return database.Resources.FindById(resourceId);
 		}
 
 		/// <summary>
@@ -219,7 +219,7 @@ using Dalriza.Achieve.PTA;
         {
             ProjectDataSet database = this.Database;
             
-            return ((ProjectDataSet)database).Resources.GetPropertyInfo(name);
+            return database.Resources.GetPropertyInfo(name);
 
         }
 
@@ -231,7 +231,7 @@ using Dalriza.Achieve.PTA;
         {
             ProjectDataSet database = this.Database;
             
-            return ((ProjectDataSet)database).Resources.GetPropertyInfos(names);
+            return database.Resources.GetPropertyInfos(names);
 
         }
 
@@ -300,7 +300,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( ProjectEntity object1 in ((ProjectDataSet) database).Projects.SelectBase(selectCriteria))
+				foreach ( ProjectEntity object1 in database.Projects.SelectBase(selectCriteria))
 				{
 					ProjectEntity otherProject = (ProjectEntity) CopyRelatedRecord (object1, StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -311,7 +311,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( ScheduleRecord object1 in ((ProjectDataSet) database).ProjectTimeCommitments.SelectBase(selectCriteria))
+				foreach ( ScheduleRecord object1 in database.ProjectTimeCommitments.SelectBase(selectCriteria))
 				{
 					ScheduleRecord otherScheduleRecord = (ScheduleRecord) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -322,7 +322,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( SortableAvailability object1 in ((ProjectDataSet) database).ResourceAvailabilities.SelectBase(selectCriteria))
+				foreach ( SortableAvailability object1 in database.ResourceAvailabilities.SelectBase(selectCriteria))
 				{
 					SortableAvailability otherAvailability = (SortableAvailability) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -333,7 +333,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( PooledResourceRecord object1 in ((ProjectDataSet) database).PooledResources.SelectBase(selectCriteria))
+				foreach ( PooledResourceRecord object1 in database.PooledResources.SelectBase(selectCriteria))
 				{
 					PooledResourceRecord otherPooledResource = (PooledResourceRecord) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -344,7 +344,7 @@ using Dalriza.Achieve.PTA;
 				selectCriteria = new RecordSelectCriteria (true);
 				selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-				foreach ( TaskResource object1 in ((ProjectDataSet) database).TaskResources.SelectBase(selectCriteria))
+				foreach ( TaskResource object1 in database.TaskResources.SelectBase(selectCriteria))
 				{
 					TaskResource otherTaskResource = (TaskResource) CopyRelatedRecord (object1, StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), copiedRecords);
 
@@ -373,44 +373,44 @@ using Dalriza.Achieve.PTA;
 
 				// ContinueSearch is checked again before each table so a search that has been
 				// stopped skips the remaining tables.
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).Projects) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(database.Projects) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓏᓊᓞᓕᓝᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((ProjectDataSet) database).Projects.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					database.Projects.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).ProjectTimeCommitments) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(database.ProjectTimeCommitments) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((ProjectDataSet) database).ProjectTimeCommitments.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					database.ProjectTimeCommitments.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).ResourceAvailabilities) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(database.ResourceAvailabilities) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((ProjectDataSet) database).ResourceAvailabilities.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					database.ResourceAvailabilities.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).PooledResources) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(database.PooledResources) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((ProjectDataSet) database).PooledResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					database.PooledResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 
-				if ( results.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet) database).TaskResources) )
+				if ( results.ContinueSearch && database.IsNotTopSearchableTable(database.TaskResources) )
 				{
 					selectCriteria = new RecordSelectCriteria (true);
 					selectCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"),RecordFilterOperator.Equal,RecordId);
 
-					((ProjectDataSet) database).TaskResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
+					database.TaskResources.Search(selectCriteria, results, description, this, searchStart, searchCaller);
 				}
 			}
 		}
@@ -429,7 +429,7 @@ using Dalriza.Achieve.PTA;
 				ProjectDataSet database = (ProjectDataSet) dataSet.ExtendedProperties [StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 				if (null != database)
 				{
-					SetDatabaseTable ((IRecordTable) ((ProjectDataSet)database).Resources);
+					SetDatabaseTable (database.Resources);
 				}
 			}
 		}
@@ -696,7 +696,7 @@ using Dalriza.Achieve.PTA;
 			ProjectDataSet database = Database;
 			if (null != database)
 			{
-				_cachedContact = ((ProjectDataSet) database).Contacts.FindById (value);
+				_cachedContact = database.Contacts.FindById (value);
 				_cachedContactId = value;
 			}
 
@@ -739,7 +739,7 @@ using Dalriza.Achieve.PTA;
 			ProjectDataSet database = Database;
 			if (null != database)
 			{
-				_cachedCalendar = ((ProjectDataSet) database).Calendars.FindById (value);
+				_cachedCalendar = database.Calendars.FindById (value);
 				_cachedCalendarId = value;
 			}
 
@@ -1058,7 +1058,7 @@ using Dalriza.Achieve.PTA;
 		/// Creates a Resource object that is part of the specified Database.
 		/// </summary>
 		/// <param name="database">Database this object will belong to.</param>
-		public Resource ( ProjectDataSet database ) : base ((ProjectDataSet) database)
+		public Resource ( ProjectDataSet database ) : base (database)
 		{
 		}
 
@@ -1188,7 +1188,7 @@ using Dalriza.Achieve.PTA;
 			{
 				RecordSelectCriteria criteria = new RecordSelectCriteria(true);
 				criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒷᓊᓖᓎ"), RecordFilterOperator.Equal, resourceName);
-				ArrayList al = ((ProjectDataSet)Database).Resources.SelectBase(criteria);
+				ArrayList al = Database.Resources.SelectBase(criteria);
 				if (al.Count > 0)
 				{
 					foreach (Resource obj in al)
@@ -1235,7 +1235,7 @@ using Dalriza.Achieve.PTA;
 			ArrayList sa = new ArrayList();
 
             // A null criteria is passed to select all resources.
-            ArrayList objList = document.GetDatabase().Resources.SelectBase((RecordSelectCriteria) null);
+            ArrayList objList = document.GetDatabase().Resources.SelectBase(null);
 			foreach (Resource obj in objList)
 			{
 				sa.Add(obj.ResourceName);

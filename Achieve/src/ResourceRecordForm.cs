@@ -33,7 +33,7 @@ public class ResourceRecordForm : DocumentInformationForm
 	/// Default public constructor
 	/// </summary>
 	/// <param name="noReadLock">True to not user read lock</param>
-	public ResourceRecordForm( DocumentModel aHost, object aJournalId, bool noReadLock ) : base ( aHost, (bool)noReadLock )
+	public ResourceRecordForm( DocumentModel aHost, object aJournalId, bool noReadLock ) : base ( aHost, noReadLock)
 	{
 		//
 		// VS .NET Designer

@@ -12,12 +12,12 @@ using Dalriza.Record;
 [Caption("Name")]
 public class ResultArea : ResultAreaRecord, IInformationFormProvider
 {
-	public ResultArea(ProjectDataSet database) : base((ProjectDataSet)database)
+	public ResultArea(ProjectDataSet database) : base(database)
 	{
 		this.Init();
 	}
 
-	public ResultArea(ResultArea baseRecord) : base((ResultAreaRecord)baseRecord)
+	public ResultArea(ResultArea baseRecord) : base(baseRecord)
 	{
 		this.Init();
 	}

@@ -56,8 +56,8 @@ class ResultAreaAssigner
 			frmResultAreaRemove.SetAllowAwayFromOffice(false);
 			frmResultAreaRemove.SetAllowOutOfOffice(false);
 			frmResultAreaRemove.SetAllowSetToDefault(true);
-			frmResultAreaRemove.AddPane(((ProjectDataSet)this.objProfile.GetDatabase()).ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria)null), false);
-			frmResultAreaRemove.AddPane(((ProjectDataSet)this.objProfile.GetDatabase()).Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null), true);
+			frmResultAreaRemove.AddPane(this.objProfile.GetDatabase().ResultAreas.SelectBase(null), false);
+			frmResultAreaRemove.AddPane(this.objProfile.GetDatabase().Projects.SelectBase(null), true);
 
 			// When the dialog is cancelled or neither choice is made, the defaults set above are
 			// kept.
@@ -65,14 +65,14 @@ class ResultAreaAssigner
 			{
 				if(frmResultAreaRemove.GetActivePane() is ProjectEntity)
 				{
-					objNewProject = ((ProjectDataSet)this.objProfile.GetDatabase()).Projects.FindById((object)((ProjectEntity)frmResultAreaRemove.GetActivePane()).ProjectId);
+					objNewProject = this.objProfile.GetDatabase().Projects.FindById(((ProjectEntity)frmResultAreaRemove.GetActivePane()).ProjectId);
 				}
 				else if(frmResultAreaRemove.GetActivePane() is ResultArea)
 				{
 					// Choosing an area clears the project so that PropagateResultArea assigns the
 					// area rather than a parent project.
 					objNewProject = null;
-					objNewArea = ((ProjectDataSet)this.objProfile.GetDatabase()).ResultAreas.FindById((object)((ResultArea)frmResultAreaRemove.GetActivePane()).ResultAreaId);
+					objNewArea = this.objProfile.GetDatabase().ResultAreas.FindById(((ResultArea)frmResultAreaRemove.GetActivePane()).ResultAreaId);
 				}
 			}
 		}
@@ -122,7 +122,7 @@ class ResultAreaAssigner
         //Projects
         foreach (object objProjectId in arrProjectsRemovedIds)
         {
-            ProjectEntity objProject = ((ProjectDataSet)objProfile.GetDatabase()).Projects.FindById(objProjectId);
+            ProjectEntity objProject = objProfile.GetDatabase().Projects.FindById(objProjectId);
 
             if (objProject != null)
             {
@@ -142,7 +142,7 @@ class ResultAreaAssigner
 		//Tasks
 		foreach(object objTaskId in arrTasksRemovedIds)
 		{
-			TaskRecord objTask = ((ProjectDataSet)objProfile.GetDatabase()).Tasks.FindById(objTaskId);
+			TaskRecord objTask = objProfile.GetDatabase().Tasks.FindById(objTaskId);
 
 			if(objTask != null)
 			{
@@ -165,7 +165,7 @@ class ResultAreaAssigner
 			this.arrTasksRemovedIds.Clear();
 		}
 
-		System.Collections.ArrayList arrResults = ((ProjectDataSet)this.objOptions).ResultAreas.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
+		System.Collections.ArrayList arrResults = objOptions.ResultAreas.SelectBase(null);
 
 		foreach(ResultArea objResult in arrResults)
 		{
@@ -178,7 +178,7 @@ class ResultAreaAssigner
 		}
 
 		{
-			System.Collections.ArrayList arrProjects = ((ProjectDataSet)this.objOptions).Projects.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
+			System.Collections.ArrayList arrProjects = objOptions.Projects.SelectBase(null);
 
 			foreach(ProjectEntity objProject in arrProjects)
 			{
@@ -191,7 +191,7 @@ class ResultAreaAssigner
 
 			//TASKS
 			{
-				System.Collections.ArrayList arrTasks = ((ProjectDataSet)this.objOptions).Tasks.SelectBase((Dalriza.Record.RecordSelectCriteria)null);
+				System.Collections.ArrayList arrTasks = objOptions.Tasks.SelectBase(null);
 
 				foreach(TaskRecord objTask in arrTasks)
 				{
@@ -245,7 +245,7 @@ public class SplashForm : AutoCloseForm
             // 
             this.objPictureBox.BorderShadowColor = System.Drawing.Color.Empty;
             this.objPictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.objPictureBox.Image = ((object)(resources.GetObject(StringDecoder.Decode("ᓖᒼᓙᓕᓊᓜᓑᒲᓖᓊᓐᓎᒗᒲᓖᓊᓐᓎ"))));
+            this.objPictureBox.Image = resources.GetObject(StringDecoder.Decode("ᓖᒼᓙᓕᓊᓜᓑᒲᓖᓊᓐᓎᒗᒲᓖᓊᓐᓎ"));
             this.objPictureBox.Location = new System.Drawing.Point(0, 0);
             this.objPictureBox.Name = StringDecoder.Decode("ᓖᒼᓙᓕᓊᓜᓑᒲᓖᓊᓐᓎ");
             this.objPictureBox.ScaleImage = Infragistics.Win.ScaleImage.Never;

@@ -148,7 +148,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		editDescription.Text = m_currentResultArea != null ? m_currentResultArea.Description : string.Empty;
 		editMissionStatement.Text = m_currentResultArea != null ? m_currentResultArea.MissionStatement : string.Empty;
 		checkSubset.Checked = base.DetailSyncEnabled.IsFocusArea(m_currentResultArea);
-		object resultAreaId = m_currentResultArea != null ? (object)m_currentResultArea.ResultAreaId : Guid.Empty;
+		object resultAreaId = m_currentResultArea != null ? m_currentResultArea.ResultAreaId : Guid.Empty;
 		if (m_childrenFilter != null)
 			m_childrenFilter.FilterOnResultAreaId(resultAreaId);
 		if (m_subResultAreaLinksFilter != null)
@@ -164,7 +164,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 		base.UpdateRowCellAppearance(gridBase, row);
 		// Only the sub-links grid colours its schedule status cell; other grids keep the base
 		// appearance.
-		if ((object)gridBase == (object)m_gridResultAreaSubLinks)
+		if (gridBase == m_gridResultAreaSubLinks)
 		{
 			ProjectEntity project = (ProjectEntity)(object)row.Position;
 			// The cell is checked first because the column may not exist in the grid layout.

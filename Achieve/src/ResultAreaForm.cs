@@ -80,10 +80,10 @@ using Dalriza.Achieve.DGP;
 
 			// Clone all the result areas into this database.
 			ClonedDatabase.ResultAreas.LoadRecords(MainDatabase.ResultAreas, null);
-			RegisterRecordTable((IRecordTable)ClonedDatabase.ResultAreas);
+			RegisterRecordTable(ClonedDatabase.ResultAreas);
 			// and their wishes, which the pages show and edit.
 			ClonedDatabase.Wishes.LoadRecords(MainDatabase.Wishes, null);
-			RegisterRecordTable((IRecordTable)ClonedDatabase.Wishes);
+			RegisterRecordTable(ClonedDatabase.Wishes);
 
 			// Display is predicated upon the following members and subsequent filters.
 			_wantHaveResultAreaItemCollection = new MotivationRecordSource(this.ClonedDatabase, null);

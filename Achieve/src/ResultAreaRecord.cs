@@ -426,7 +426,7 @@ using System.Xml.Serialization;
 					dataSet.ExtendedProperties[ DatabaseConstants.DATABASE_FIELD ];
 				if ( database != null )
 				{
-					SetDatabaseTable( (IRecordTable) database.ResultAreas );
+					SetDatabaseTable(database.ResultAreas);
 				}
 			}
 
@@ -846,7 +846,7 @@ using System.Xml.Serialization;
 
 		protected ResourceCategoryRecord LoadCategory()
 		{
-			object value = (object)CategoryId;
+			object value = CategoryId;
 			if ( _Category != null )
 			{
 				if ( value != null && value.Equals( _CategoryId ) ) return _Category;
@@ -867,7 +867,7 @@ using System.Xml.Serialization;
 		}
 		protected ResultArea LoadMasterParentResultArea()
 		{
-			object value = (object)ParentResultAreaId;
+			object value = ParentResultAreaId;
 			if ( _MasterParentResultArea != null )
 			{
 				if ( value != null && value.Equals( _ParentResultAreaId ) ) return _MasterParentResultArea;
@@ -888,7 +888,7 @@ using System.Xml.Serialization;
 		}
 		protected ColorRecord LoadLabelDataRecord()
 		{
-			object value = (object)LabelDataId;
+			object value = LabelDataId;
 			if ( _LabelDataRecord != null )
 			{
 				if ( value != null && value.Equals( _LabelDataId ) ) return _LabelDataRecord;
@@ -910,7 +910,7 @@ using System.Xml.Serialization;
 		}
 		protected Resource LoadDefaultResource()
 		{
-			object value = (object)DefaultResourceId;
+			object value = DefaultResourceId;
 			if ( _DefaultResource != null )
 			{
 				if ( value != null && value.Equals( _DefaultResourceId ) ) return _DefaultResource;

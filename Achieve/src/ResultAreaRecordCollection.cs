@@ -18,7 +18,7 @@ public class ResultAreaRecordCollection : DataViewRecordList
 
     public ResultAreaRecordCollection(ProjectDataSet database, RecordSelectCriteria filter) : base()
     {
-        ((ProjectDataSet)database).ResultAreas.InitializeCollection(this, filter);
+        database.ResultAreas.InitializeCollection(this, filter);
         Initialize();
     }
 
@@ -83,7 +83,7 @@ public class ResultAreaRecordCollection : DataViewRecordList
     /// </summary>
     public ArrayList FindMatchingRecords(RecordSelectCriteria criteria1)
     {
-        ArrayList components = ((ProjectDataSet)this.Database).ResultAreas.SelectBase(criteria1);
+        ArrayList components = Database.ResultAreas.SelectBase(criteria1);
         ArrayList arrayList = new ArrayList(components.Count);
         foreach(DataRecord dataRowViewRecordAdapter in components)
         {
@@ -175,7 +175,7 @@ public class ResultAreaRecordCollection : DataViewRecordList
     {
         get
         {
-            return ((ProjectDataSet)this.m_database).ResultAreas;
+            return m_database.ResultAreas;
         }
     }
 }

@@ -90,7 +90,7 @@ public class ResultAreaRecordList : DataViewRecordList
 	//---------------------- \\\\\\\\\\\\\\\\\\\\\\\\\\ Begin Protected 
 		protected override DataRecord CreateRecord (DataRowView pDataRowView)
 		{
-		    return new PrincipleRecord (pDataRowView, (DataViewRecordList)this) ;
+		    return new PrincipleRecord (pDataRowView, this) ;
 		}
 		
 		protected override System.Type GetRecordComponentType ()

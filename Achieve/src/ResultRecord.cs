@@ -11,7 +11,7 @@ public class ResultRecord : WebSite
     /// Create a new Result Data Row for a particular Data Set
     /// </summary>
     /// <param name="data">Data Set</param>
-    public ResultRecord(ProjectDataSet data) : base((ProjectDataSet)data)
+    public ResultRecord(ProjectDataSet data) : base(data)
     {
         // The new-row and copy constructors both run Initialize, but the DataRow constructor does
         // not.
@@ -22,7 +22,7 @@ public class ResultRecord : WebSite
     /// Create a new Result Data Row as a copy of an existing one.
     /// </summary>
     /// <param name="source">Row to copy</param>
-    public ResultRecord(ResultRecord source) : base((WebSite)source)
+    public ResultRecord(ResultRecord source) : base(source)
     {
         // The copy goes through the base constructor as a WebSite.
         Initialize();

@@ -263,7 +263,7 @@ public class RewardListForm : Form
 		}
 
 		if (changed)
-			this.LoadRewards((ProjectRecord)null);
+			this.LoadRewards(null);
 	}
 	private void previousButton_Click(object sender, EventArgs e)
 	{

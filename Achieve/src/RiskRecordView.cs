@@ -12,7 +12,7 @@ public partial class RiskRecordView:DataViewRecordList
 	/// </summary>
 	public RiskRecordView(ProjectDataSet databaseConnectionComponent, Dalriza.Record.RecordSelectCriteria selectCriteria)
 	{
-		((ProjectDataSet)databaseConnectionComponent).ProjectRisks.InitializeCollection(this,selectCriteria);
+		databaseConnectionComponent.ProjectRisks.InitializeCollection(this,selectCriteria);
 		Initialize();
 	}
 	public virtual void FilterOnProjectId(System.Object projectId)
@@ -55,7 +55,7 @@ public partial class RiskRecordView:DataViewRecordList
 	}
 	public System.Collections.ArrayList FindRecordsByCriteria(Dalriza.Record.RecordSelectCriteria criteria)
 	{
-		System.Collections.ArrayList found=((ProjectDataSet)Database).ProjectRisks.SelectBase(criteria);
+		System.Collections.ArrayList found= Database.ProjectRisks.SelectBase(criteria);
 		System.Collections.ArrayList matches=new System.Collections.ArrayList(found.Count);
 		DataRecord record;
 		// Rows found in the table are mapped back to records already held by this view; rows with
@@ -144,7 +144,7 @@ public partial class RiskRecordView:DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)database).ProjectRisks;
+			return database.ProjectRisks;
 		}
 	}
 }

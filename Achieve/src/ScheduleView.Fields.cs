@@ -71,7 +71,7 @@ public partial class ScheduleView
 		try
 		{
 			timeChartCombo.Items.Clear();
-			foreach (TimeChart chart in Model.GetDatabase().TimeCharts.SelectBase((Dalriza.Record.RecordSelectCriteria)null))
+			foreach (TimeChart chart in Model.GetDatabase().TimeCharts.SelectBase(null))
 				timeChartCombo.Items.Add(chart.TimeChartId, chart.Name);
 		}
 		finally

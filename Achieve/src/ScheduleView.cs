@@ -31,7 +31,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		pimgIcons.Images.Add( AchieveResources.RecurrenceIcon.ToBitmap() );
 		pimgIcons.Images.Add( AchieveResources.BreakRecurrenceIcon.ToBitmap() );
 
-		( ( CalendarSource )pSchedulerView ).SetPrimaryImage( pimgIcons.Images[ iRemindIndex ] );
+		pSchedulerView.SetPrimaryImage( pimgIcons.Images[ iRemindIndex ] );
 		pSchedulerView.SetSecondaryImage( pimgIcons.Images[ iRemindIndex + 1 ] );
 		pSchedulerView.SetTertiaryImage( pimgIcons.Images[ iRemindIndex + 2 ] );
 		pSchedulerView.SetQuaternaryImage( pimgIcons.Images[ iRemindIndex + 3 ] );
@@ -79,7 +79,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		base.OnViewActivated(e);
 		
 		if ( calendar != null )
-			( ( CalendarSource )calendar ).ActiveTimeChartChangedHandler( e.Value );
+			calendar.ActiveTimeChartChangedHandler( e.Value );
 	}
 	//
 	// Model
@@ -118,8 +118,8 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		
 		// The calendar's active time chart is cleared only if this view is the one it currently
 		// tracks. Otherwise deactivating a background view would reset another view's state.
-		if ( calendar != null && ( ( CalendarSource )calendar ).ActiveView == e.Value )
-			( ( CalendarSource )calendar ).ActiveTimeChartChangedHandler( null );
+		if ( calendar != null && calendar.ActiveView == e.Value )
+			calendar.ActiveTimeChartChangedHandler( null );
 	}
 	//
 	// ParentView
@@ -1114,7 +1114,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		//
 		// timeChartLabel
 		//
-		timeChartLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		timeChartLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		timeChartLabel.ForeColor = System.Drawing.Color.White;
 		timeChartLabel.Location = new System.Drawing.Point(8, 4);
 		timeChartLabel.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒵᓊᓋᓎᓕ");
@@ -1154,7 +1154,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		// unpinnedTabAreaLeft
 		//
 		unpinnedTabAreaLeft.Dock = System.Windows.Forms.DockStyle.Left;
-		unpinnedTabAreaLeft.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		unpinnedTabAreaLeft.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		unpinnedTabAreaLeft.Location = new System.Drawing.Point(0, 24);
 		unpinnedTabAreaLeft.Name = StringDecoder.Decode("ᓈᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒵᓎᓏᓝ");
 		unpinnedTabAreaLeft.Owner = dockManager;
@@ -1164,7 +1164,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		// unpinnedTabAreaRight
 		//
 		unpinnedTabAreaRight.Dock = System.Windows.Forms.DockStyle.Right;
-		unpinnedTabAreaRight.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		unpinnedTabAreaRight.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		unpinnedTabAreaRight.Location = new System.Drawing.Point(776, 24);
 		unpinnedTabAreaRight.Name = StringDecoder.Decode("ᓈᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒻᓒᓐᓑᓝ");
 		unpinnedTabAreaRight.Owner = dockManager;
@@ -1174,7 +1174,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		// unpinnedTabAreaTop
 		//
 		unpinnedTabAreaTop.Dock = System.Windows.Forms.DockStyle.Top;
-		unpinnedTabAreaTop.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		unpinnedTabAreaTop.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		unpinnedTabAreaTop.Location = new System.Drawing.Point(0, 24);
 		unpinnedTabAreaTop.Name = StringDecoder.Decode("ᓈᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒽᓘᓙ");
 		unpinnedTabAreaTop.Owner = dockManager;
@@ -1184,7 +1184,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		// unpinnedTabAreaBottom
 		//
 		unpinnedTabAreaBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
-		unpinnedTabAreaBottom.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		unpinnedTabAreaBottom.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		unpinnedTabAreaBottom.Location = new System.Drawing.Point(0, 431);
 		unpinnedTabAreaBottom.Name = StringDecoder.Decode("ᓈᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒾᓗᓙᓒᓗᓗᓎᓍᒽᓊᓋᒪᓛᓎᓊᒫᓘᓝᓝᓘᓖ");
 		unpinnedTabAreaBottom.Owner = dockManager;
@@ -1193,7 +1193,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		//
 		// autoHideControl
 		//
-		autoHideControl.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		autoHideControl.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		autoHideControl.Location = new System.Drawing.Point(740, 24);
 		autoHideControl.Name = StringDecoder.Decode("ᓈᓀᓎᓎᓔᒿᓒᓎᓠᒬᓘᓗᓝᓊᓒᓗᓎᓛᒪᓞᓝᓘᒱᓒᓍᓎᒬᓘᓗᓝᓛᓘᓕ");
 		autoHideControl.Owner = dockManager;
@@ -1213,7 +1213,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 		//
 		windowDockingArea.Controls.Add(dockableWindow);
 		windowDockingArea.Dock = System.Windows.Forms.DockStyle.Right;
-		windowDockingArea.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		windowDockingArea.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		windowDockingArea.Location = new System.Drawing.Point(621, 24);
 		windowDockingArea.Name = StringDecoder.Decode("ᓠᓒᓗᓍᓘᓠᒭᓘᓌᓔᓒᓗᓐᒪᓛᓎᓊᒛ");
 		windowDockingArea.Owner = dockManager;
@@ -1324,7 +1324,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	}
 	private void OnOpenActiveView( object sender, System.EventArgs e )
 	{
-		( ( IView )( ( CalendarSource )calendar ).ActiveView ).ActivateView();
+		( ( IView )calendar.ActiveView ).ActivateView();
 	}
 	private void OnOpenButtonClick( object sender, System.EventArgs e )
 	{
@@ -1400,6 +1400,6 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	{
 		// The router is static and shared by every ScheduleView instance. RouteCommand relies on
 		// it being set before any command arrives.
-		Router	= new AttributeCommandRouter( typeof( ScheduleView ), ( MethodInvokeHandler )null, ( AttributeCommandRouter )null );
+		Router	= new AttributeCommandRouter( typeof( ScheduleView ), null, null);
 	}
 }

@@ -141,8 +141,8 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		// _nameTextBox
 		// 
-		this._nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-					| System.Windows.Forms.AnchorStyles.Right)));
+		this._nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+					| System.Windows.Forms.AnchorStyles.Right);
 		this._nameTextBox.Location = new System.Drawing.Point(40, 8);
 		this._nameTextBox.Name = StringDecoder.Decode("ᓖᒽᓒᓝᓕᓎᒮᓍᓒᓝᓘᓛ");
 		this._nameTextBox.Size = new System.Drawing.Size(264, 20);
@@ -151,7 +151,7 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		// _priorityLabel
 		// 
-		this._priorityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this._priorityLabel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this._priorityLabel.Location = new System.Drawing.Point(312, 8);
 		this._priorityLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒛ");
 		this._priorityLabel.Size = new System.Drawing.Size(48, 23);
@@ -161,7 +161,7 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		// _priorityTextBox
 		// 
-		this._priorityTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this._priorityTextBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this._priorityTextBox.Location = new System.Drawing.Point(352, 8);
 		this._priorityTextBox.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓢᒮᓍᓒᓝᓘᓛ");
 		this._priorityTextBox.Size = new System.Drawing.Size(72, 20);
@@ -170,9 +170,9 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		// panelMitigation
 		// 
-		this.panelMitigation.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.panelMitigation.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.panelMitigation.Controls.Add(this.panel2);
 		this.panelMitigation.Controls.Add(this.panel3);
 		this.panelMitigation.Controls.Add(this.panelTitle);
@@ -194,9 +194,9 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		this.detectDescTextBox.AcceptsReturn = true;
 		this.detectDescTextBox.AlwaysInEditMode = true;
-		this.detectDescTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.detectDescTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.detectDescTextBox.Location = new System.Drawing.Point(8, 24);
 		this.detectDescTextBox.Multiline = true;
 		this.detectDescTextBox.Name = StringDecoder.Decode("ᓖᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜᒮᓍᓒᓝᓘᓛ");
@@ -225,9 +225,9 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		this.mitigationDescTextBox.AcceptsReturn = true;
 		this.mitigationDescTextBox.AlwaysInEditMode = true;
-		this.mitigationDescTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.mitigationDescTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.mitigationDescTextBox.Location = new System.Drawing.Point(8, 24);
 		this.mitigationDescTextBox.Multiline = true;
 		this.mitigationDescTextBox.Name = StringDecoder.Decode("ᓖᒬᓛᓒᓝᓎᓛᓒᓊᒮᓍᓒᓝᓘᓛ");
@@ -257,9 +257,9 @@ public class ScopeDetailsForm : DialogFormBase
 		// 
 		this.descTextBox.AcceptsReturn = true;
 		this.descTextBox.AlwaysInEditMode = true;
-		this.descTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.descTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.descTextBox.Location = new System.Drawing.Point(8, 24);
 		this.descTextBox.Multiline = true;
 		this.descTextBox.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");

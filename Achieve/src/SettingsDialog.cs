@@ -188,8 +188,8 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         systemTextBoxColorPicker.Color = prefState.SelectedTextBoxColor;
         // NumericUpDown throws ArgumentOutOfRangeException when the value lies outside its Minimum
         // to Maximum range, so a stored period outside the designer bounds fails here.
-        syncPeriodEdit.Value = (decimal)prefState.SyncPeriod;
-        calendarDaysEdit.Value = (decimal)prefState.CalendarDays;
+        syncPeriodEdit.Value = prefState.SyncPeriod;
+        calendarDaysEdit.Value = prefState.CalendarDays;
         syncAutomaticEdit.Checked = prefState.SyncAutomatic;
         hideInactiveFoci.Checked = prefState.HideInactiveFoci;
         useFirstProjectNameSyncCheck.Checked = prefState.Options.UseFirstProjectAsCalendarTitle;

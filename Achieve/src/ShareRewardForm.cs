@@ -119,7 +119,7 @@ public partial class ShareRewardForm : System.Windows.Forms.Form
 		// 
 		// xTextPassword
 		// 
-		this.primaryPasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.primaryPasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.primaryPasswordTextBox.Location = new System.Drawing.Point(104, 56);
 		this.primaryPasswordTextBox.Name = "czr";
 		this.primaryPasswordTextBox.PasswordChar = '*';
@@ -140,7 +140,7 @@ public partial class ShareRewardForm : System.Windows.Forms.Form
 		// 
 		// xTextLogin
 		// 
-		this.secondaryPasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.secondaryPasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.secondaryPasswordTextBox.Location = new System.Drawing.Point(104, 80);
 		this.secondaryPasswordTextBox.Name = "czt";
 		this.secondaryPasswordTextBox.PasswordChar = '*';
@@ -160,7 +160,7 @@ public partial class ShareRewardForm : System.Windows.Forms.Form
 		// 
 		// xTextPasswordConfirm
 		// 
-		this.confirmPasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.confirmPasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.confirmPasswordTextBox.Location = new System.Drawing.Point(104, 112);
 		this.confirmPasswordTextBox.Name = "czv";
 		this.confirmPasswordTextBox.PasswordChar = '*';
@@ -209,7 +209,7 @@ public partial class ShareRewardForm : System.Windows.Forms.Form
 		// 
 		// xTextDescription
 		// 
-		this.noteTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.noteTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.noteTextBox.Location = new System.Drawing.Point(8, 160);
 		this.noteTextBox.Name = "dab";
 		this.noteTextBox.Size = new System.Drawing.Size(376, 20);

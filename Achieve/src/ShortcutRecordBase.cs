@@ -48,7 +48,7 @@ public class ShortcutRecordBase : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)ds.ExtendedProperties["Database"];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable)database.FilterShortcuts);
+				this.SetDatabaseTable(database.FilterShortcuts);
 			}
 		}
 	}

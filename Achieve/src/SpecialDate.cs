@@ -148,7 +148,7 @@ public class SpecialDate : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[DatabaseConstants.DATABASE_FIELD];
 			if (database != null)
 			{
-				SetDatabaseTable((IRecordTable)database.CalendarSpecialDates);
+				SetDatabaseTable(database.CalendarSpecialDates);
 			}
 		}
 	}

@@ -253,8 +253,8 @@ public partial class SpecialDatesForm : Form {
         // 
         // baseCalendarEdit
         // 
-        this.baseCalendarEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.baseCalendarEdit.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.baseCalendarEdit.AutoSize = true;
         this.baseCalendarEdit.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
         this.baseCalendarEdit.Location = new System.Drawing.Point(88, 8);
@@ -266,7 +266,7 @@ public partial class SpecialDatesForm : Form {
         // 
         // newCalendarButton
         // 
-        this.newCalendarButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.newCalendarButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
         this.newCalendarButton.Location = new System.Drawing.Point(448, 8);
         this.newCalendarButton.Name = StringDecoder.Decode("ᓖᒸᓛᓐᓊᓗᓒᓣᓎᓛᒫᓞᓝᓝᓘᓗ");
         this.newCalendarButton.TabIndex = 2;
@@ -282,9 +282,9 @@ public partial class SpecialDatesForm : Form {
         // 
         // specificDateBox
         // 
-        this.specificDateBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.specificDateBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.specificDateBox.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
         this.dateHeader,
         this.descriptionHeader});

@@ -128,9 +128,9 @@ public class StakeholderGridForm : ProjectRecordForm.FormAccessor
         // 
         // childStakeholdersGrid
         // 
-        this.childStakeholdersGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.childStakeholdersGrid.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.childStakeholdersGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
         this.childStakeholdersGrid.SetHintText(StringDecoder.Decode("ᒼᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓜᓝᓊᓔᓎᓑᓘᓕᓍᓎᓛᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
         this.childStakeholdersGrid.Location = new System.Drawing.Point(8, 8);

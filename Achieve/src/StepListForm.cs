@@ -370,7 +370,7 @@ public partial class StepListForm : ChildViewBase
 		//
 		//selectionLabel
 		//
-		this.selectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.selectionLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.selectionLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.selectionLabel.Location = new System.Drawing.Point(192, 0);
 		this.selectionLabel.Name = StringDecoder.Decode("ᓖᒿᓒᓎᓠᒵᓊᓋᓎᓕ");
@@ -387,7 +387,7 @@ public partial class StepListForm : ChildViewBase
 		this.optionsButton.Appearance = Appearance1;
 		this.optionsButton.AutoSize = true;
 		this.optionsButton.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
-		this.optionsButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.optionsButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.optionsButton.Location = new System.Drawing.Point(64, 0);
 		this.optionsButton.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᓜᒫᓞᓝᓝᓘᓗ");
 		this.optionsButton.PopupItemKey = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒽᓛᓎᓎ");
@@ -424,7 +424,7 @@ public partial class StepListForm : ChildViewBase
 		//optionsLabel
 		//
 		this.optionsLabel.AutoSize = true;
-		this.optionsLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.optionsLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8.0f, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.optionsLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
 		this.optionsLabel.Location = new System.Drawing.Point(8, 0);
 		this.optionsLabel.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒵᓊᓋᓎᓕ");

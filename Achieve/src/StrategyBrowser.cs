@@ -13,7 +13,7 @@ public class StrategyBrowser : DataViewRecordList {
     private ProjectDataSet database;
 
     public StrategyBrowser(ProjectDataSet database, RecordSelectCriteria selectCriteria) {
-        ((ProjectDataSet)database).Strategies.InitializeCollection(this, selectCriteria);
+        database.Strategies.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
     public virtual void FilterOnProjectId(Object defaultProjectIdValue) {
@@ -56,7 +56,7 @@ public class StrategyBrowser : DataViewRecordList {
     public ArrayList FindRecords(RecordSelectCriteria selectCriteria) {
         // Only rows that already have a loaded record in this collection are returned. Unmatched
         // rows are skipped.
-        ArrayList dataViewCollection = ((ProjectDataSet)Database).Strategies.SelectBase(selectCriteria);
+        ArrayList dataViewCollection = Database.Strategies.SelectBase(selectCriteria);
         ArrayList recordCollection = new ArrayList(dataViewCollection.Count);
         DataRecord record;
         foreach (DataRecord dataView in dataViewCollection) {
@@ -120,6 +120,6 @@ public class StrategyBrowser : DataViewRecordList {
     }
     public override IRecordTable DatabaseTable
     {
-        get { return ((ProjectDataSet)database).Strategies; }
+        get { return database.Strategies; }
     }
 }

@@ -109,9 +109,9 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		// 
 		// m_gridTasks
 		// 
-		this.m_gridTasks.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_gridTasks.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_gridTasks.SetAllowAddNew(true);
 		this.m_gridTasks.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.m_gridTasks.SetHintText(StringDecoder.Decode("ᒪᓌᓝᓒᓘᓗᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓊᓌᓝᓒᓘᓗᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ"));
@@ -139,8 +139,8 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		// 
 		this.m_tbStrategy.AcceptsReturn = true;
 		this.m_tbStrategy.AlwaysInEditMode = true;
-		this.m_tbStrategy.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+		this.m_tbStrategy.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
 		this.m_tbStrategy.Location = new System.Drawing.Point(8, 32);
 		this.m_tbStrategy.Multiline = true;
 		this.m_tbStrategy.Name = StringDecoder.Decode("ᓖᒼᓝᓛᓊᓝᓎᓐᓢᒮᓍᓒᓝᓘᓛ");

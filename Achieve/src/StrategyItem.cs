@@ -25,7 +25,7 @@ public class StrategyItem
 		ProjectDataSet database = source.Database;
 		if (database != null)
 		{
-			((ProjectDataSet)database).Strategies.CopyRecord(source, this);
+			database.Strategies.CopyRecord(source, this);
 			if (!DataRecord.IsValidId(this.StrategyId))
 				this.StrategyId = System.Guid.NewGuid();
 		}
@@ -113,13 +113,13 @@ public class StrategyItem
 	public override System.Reflection.PropertyInfo GetProperty(string propertyPath)
 	{
 		ProjectDataSet db = this.Database;
-		return ((ProjectDataSet)db).Strategies.GetPropertyInfo(propertyPath);
+		return db.Strategies.GetPropertyInfo(propertyPath);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyPaths)
 	{
 		ProjectDataSet db = this.Database;
-		return ((ProjectDataSet)db).Strategies.GetPropertyInfos(propertyPaths);
+		return db.Strategies.GetPropertyInfos(propertyPaths);
 	}
 
 	/// <summary>
@@ -171,7 +171,7 @@ public class StrategyItem
 			RecordSelectCriteria sel = new Dalriza.Record.RecordSelectCriteria(true);
 			sel.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
 
-			foreach (DecisionRecord child in ((ProjectDataSet)db).Strategies.SelectBase(sel))
+			foreach (DecisionRecord child in db.Strategies.SelectBase(sel))
 			{
 				DecisionRecord newChild = (DecisionRecord)base.CopyRelatedRecord(child, StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), refMap);
 				if (newChild != null)
@@ -187,11 +187,11 @@ public class StrategyItem
 		ProjectDataSet db = this.Database;
 		// Child records are searched only while the search is still running and only when the
 		// database reports this table as not top-searchable.
-		if (db != null && e.ContinueSearch && db.IsNotTopSearchableTable(((ProjectDataSet)db).Strategies))
+		if (db != null && e.ContinueSearch && db.IsNotTopSearchableTable(db.Strategies))
 		{
 			Dalriza.Record.RecordSelectCriteria sel = new Dalriza.Record.RecordSelectCriteria(true);
 			sel.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒼᓝᓛᓊᓝᓎᓐᓢᒲᓍ"), Dalriza.Record.RecordFilterOperator.Equal, this.RecordId);
-			((ProjectDataSet)db).Strategies.Search(sel, e, parentPath, this, searchParent, tagParent);
+			db.Strategies.Search(sel, e, parentPath, this, searchParent, tagParent);
 		}//if (db != null && needsSearching)
 	}//DeepSearchHelper
 
@@ -256,7 +256,7 @@ public class StrategyItem
 			// DataSet or that entry is missing, no table is set.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
-				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Strategies);
+				this.SetDatabaseTable(database.Strategies);
 		}
 	}
 
@@ -326,7 +326,7 @@ public class StrategyItem
 					parent = this.Collection.GetParentRecord(this);
 				ProjectDataSet database = this.Database;
 				if (parent == null && database != null)
-					parent = (DataRecord)database.Strategies.FindById(this.ParentId);
+					parent = database.Strategies.FindById(this.ParentId);
 			}
 			return (DecisionRecord)parent;
 		}
@@ -407,12 +407,12 @@ public class StrategyItem
 		{
 			object retObj = this[2];
 			if (retObj is System.DBNull)
-				return unchecked((int)100000);
+				return unchecked(100000);
 
 			// A missing value reads as 100000, and stored values above 100000 are capped there.
 			// For example, 250000 reads as 100000 and 42 reads as 42. Values below 100000,
 			// negatives included, pass through unchanged.
-			return System.Math.Min((int)retObj, unchecked((int)100000));
+			return System.Math.Min((int)retObj, unchecked(100000));
 		}
 		set
 		{
@@ -454,7 +454,7 @@ public class StrategyItem
 	public virtual bool IsExpanded
 	{
 		// An unset value is passed to GetBoolValue with true as the fallback.
-		get { return ScheduleRecordBase.ValueOrDefault((object)this[4], true); }
+		get { return ScheduleRecordBase.ValueOrDefault(this[4], true); }
 		set { this[4] = value; }
 	}//IsExpanded
 
@@ -529,7 +529,7 @@ public class StrategyItem
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			this.cachedProject = (ProjectEntity)((ProjectDataSet)database).Projects.FindById(projectIdField);
+			this.cachedProject = database.Projects.FindById(projectIdField);
 			this.cachedProjectId = projectIdField;
 		}
 		return this.cachedProject;
@@ -567,7 +567,7 @@ public class StrategyItem
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			this.cachedMasterParent = (DecisionRecord)((ProjectDataSet)database).Strategies.FindById(parentStrategyIdField);
+			this.cachedMasterParent = database.Strategies.FindById(parentStrategyIdField);
 			this.cachedParentStrategyId = parentStrategyIdField;
 		}
 		return this.cachedMasterParent;
@@ -941,7 +941,7 @@ public class ProjectCollection : DataViewRecordList
 	{
 		// Rows selected from the whole table are mapped to this set's own records. Rows with no
 		// counterpart in the set are dropped.
-		System.Collections.ArrayList temp = ((ProjectDataSet)Database).Projects.SelectBase(RecordSelectCriteria);
+		System.Collections.ArrayList temp = Database.Projects.SelectBase(RecordSelectCriteria);
 		System.Collections.ArrayList retval = new System.Collections.ArrayList(temp.Count);
 		DataRecord rec;
 		foreach (DataRecord row in temp)
@@ -955,7 +955,7 @@ public class ProjectCollection : DataViewRecordList
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
-		return new ProjectEntity(aView, (DataViewRecordList)this);
+		return new ProjectEntity(aView, this);
 	}
 
 	protected override System.Type GetRecordComponentType()
@@ -1066,7 +1066,7 @@ public class ProjectCollection : DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)this.database).Projects;
+			return database.Projects;
 		}
 	}//DatabaseTable
 }//class ProjectCollection
@@ -1106,7 +1106,7 @@ public class ContactWebSiteList : DataViewRecordList
 	public System.Collections.ArrayList FindRecords(Dalriza.Record.RecordSelectCriteria RecordSelectCriteria)
 	{
 		// Only rows that also belong to this set are returned, as the set's own records.
-		System.Collections.ArrayList temp = ((ProjectDataSet)Database).WebSites.SelectBase(RecordSelectCriteria);
+		System.Collections.ArrayList temp = Database.WebSites.SelectBase(RecordSelectCriteria);
 		System.Collections.ArrayList retval = new System.Collections.ArrayList(temp.Count);
 		DataRecord rec;
 		foreach (DataRecord row in temp)
@@ -1120,7 +1120,7 @@ public class ContactWebSiteList : DataViewRecordList
 
 	protected override DataRecord CreateRecord(System.Data.DataRowView aView)
 	{
-		return new ResultRecord(aView, (DataViewRecordList)this);
+		return new ResultRecord(aView, this);
 	}//CreateRecord
 
 	protected override System.Type GetRecordComponentType()
@@ -1172,7 +1172,7 @@ public class ContactWebSiteList : DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)this.database).WebSites;
+			return database.WebSites;
 		}
 	}//DatabaseTable
 }//class ContactWebSiteList

@@ -142,7 +142,7 @@ public class OutlookImportProcessor : ITaskImportProcessor, IAppointmentImportPr
         if (link != null)
         {
             DataRecord record = link.SyncItemType == SyncItemType.Project
-                ? (DataRecord)database.Projects.FindById(link.InternalItemId)
+                ? database.Projects.FindById(link.InternalItemId)
                 : (DataRecord)database.Tasks.FindById(link.InternalItemId);
             // A task that came from Outlook and was marked complete there goes, when the preferences ask.
             TaskRecord imported = record as TaskRecord;

@@ -56,7 +56,7 @@ public class Task : ScheduleRecordBase
       {
         throw new ArgumentException(StringDecoder.Decode(@"ᒼᓘᓞᓛᓌᓎᒉᓛᓎᓌᓘᓛᓍᒉᓗᓘᓝᒉᓒᓗᒉᓊᒉᓍᓊᓝᓊᓋᓊᓜᓎ"));
       }
-      ((ProjectDataSet)database).Tasks.CopyRecord(source, this);
+      database.Tasks.CopyRecord(source, this);
       
       // If the copied id is not valid, a fresh Guid is assigned so the copy never holds an empty
       // key.
@@ -193,13 +193,13 @@ public class Task : ScheduleRecordBase
     public override PropertyInfo GetProperty(string name)
     {
       ProjectDataSet database = this.Database;
-      return ((ProjectDataSet)database).Tasks.GetPropertyInfo(name);
+      return database.Tasks.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
       ProjectDataSet database = this.Database;
-      return ((ProjectDataSet)database).Tasks.GetPropertyInfos(names);
+      return database.Tasks.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -272,7 +272,7 @@ public class Task : ScheduleRecordBase
         // Children are found by their parent-task key equal to this task's RecordId.
         RecordSelectCriteria childCriteria = new RecordSelectCriteria(true);
         childCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList children = ((ProjectDataSet)database).Tasks.SelectBase(childCriteria);
+        ArrayList children = database.Tasks.SelectBase(childCriteria);
         foreach(TaskRecord child in children)
         {
           // CopyRelatedRecord can return null. Only non-null copies are repointed, so a record the
@@ -289,7 +289,7 @@ public class Task : ScheduleRecordBase
         // side. A dependency that names this task on both sides is visited once per side.
         RecordSelectCriteria dependentCriteria = new RecordSelectCriteria(true);
         dependentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList dependentDependencies = ((ProjectDataSet)database).TaskDependencies.SelectBase(dependentCriteria);
+        ArrayList dependentDependencies = database.TaskDependencies.SelectBase(dependentCriteria);
         foreach(TaskDependencyRecord dependency in dependentDependencies)
         {
           TaskDependencyRecord dependencyCopy = (TaskDependencyRecord)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), copiedRecords);
@@ -302,7 +302,7 @@ public class Task : ScheduleRecordBase
 
         RecordSelectCriteria providerCriteria = new RecordSelectCriteria(true);
         providerCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList providerDependencies = ((ProjectDataSet)database).TaskDependencies.SelectBase(providerCriteria);
+        ArrayList providerDependencies = database.TaskDependencies.SelectBase(providerCriteria);
         foreach(TaskDependencyRecord dependency in providerDependencies)
         {
           TaskDependencyRecord dependencyCopy = (TaskDependencyRecord)base.CopyRelatedRecord(dependency, StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), copiedRecords);
@@ -315,7 +315,7 @@ public class Task : ScheduleRecordBase
 
         RecordSelectCriteria resourceCriteria = new RecordSelectCriteria(true);
         resourceCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList resources = ((ProjectDataSet)database).TaskResources.SelectBase(resourceCriteria);
+        ArrayList resources = database.TaskResources.SelectBase(resourceCriteria);
         foreach(TaskResource resource in resources)
         {
           TaskResource resourceCopy = (TaskResource)base.CopyRelatedRecord(resource, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
@@ -328,7 +328,7 @@ public class Task : ScheduleRecordBase
         
         RecordSelectCriteria contactCriteria = new RecordSelectCriteria(true);
         contactCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList contacts = ((ProjectDataSet)database).TaskContacts.SelectBase(contactCriteria);
+        ArrayList contacts = database.TaskContacts.SelectBase(contactCriteria);
         foreach(TaskContactRecord contact in contacts)
         {
           TaskContactRecord contactCopy = (TaskContactRecord)base.CopyRelatedRecord(contact, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
@@ -341,7 +341,7 @@ public class Task : ScheduleRecordBase
 
         RecordSelectCriteria attachmentCriteria = new RecordSelectCriteria(true);
         attachmentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-        ArrayList attachmentRecords = ((ProjectDataSet)database).Attachments.SelectBase(attachmentCriteria);
+        ArrayList attachmentRecords = database.Attachments.SelectBase(attachmentCriteria);
         foreach(TaskAttachment attachment in attachmentRecords)
         {
           TaskAttachment attachmentCopy = (TaskAttachment)base.CopyRelatedRecord(attachment, StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), copiedRecords);
@@ -366,46 +366,46 @@ public class Task : ScheduleRecordBase
         // ContinueSearch is checked again before every table, so a search that stops partway
         // through skips all remaining tables. Tables for which IsNotTopSearchableTable is false
         // are skipped here.
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).Tasks)==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(database.Tasks)==true)
         {
           RecordSelectCriteria childCriteria = new RecordSelectCriteria(true);
           childCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((ProjectDataSet)database).Tasks.Search(childCriteria, context, path, this, owner, state);
+          database.Tasks.Search(childCriteria, context, path, this, owner, state);
         }
         
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskDependencies)==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(database.TaskDependencies)==true)
         {
           RecordSelectCriteria dependentCriteria = new RecordSelectCriteria(true);
           dependentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒭᓎᓙᓎᓗᓍᓎᓗᓝᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((ProjectDataSet)database).TaskDependencies.Search(dependentCriteria, context, path, this, owner, state);
+          database.TaskDependencies.Search(dependentCriteria, context, path, this, owner, state);
         }
                 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskDependencies)==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(database.TaskDependencies)==true)
         {
           RecordSelectCriteria providerCriteria = new RecordSelectCriteria(true);
           providerCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒹᓛᓘᓟᓒᓍᓎᓛᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((ProjectDataSet)database).TaskDependencies.Search(providerCriteria, context, path, this, owner, state);
+          database.TaskDependencies.Search(providerCriteria, context, path, this, owner, state);
         }
                 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskResources)==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(database.TaskResources)==true)
         {
           RecordSelectCriteria resourceCriteria = new RecordSelectCriteria(true);
           resourceCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((ProjectDataSet)database).TaskResources.Search(resourceCriteria, context, path, this, owner, state);
+          database.TaskResources.Search(resourceCriteria, context, path, this, owner, state);
         }
                 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).TaskContacts)==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(database.TaskContacts)==true)
         {
           RecordSelectCriteria contactCriteria = new RecordSelectCriteria(true);
           contactCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((ProjectDataSet)database).TaskContacts.Search(contactCriteria, context, path, this, owner, state);
+          database.TaskContacts.Search(contactCriteria, context, path, this, owner, state);
         }
 
-        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(((ProjectDataSet)database).Attachments)==true)
+        if(context.ContinueSearch == true && database.IsNotTopSearchableTable(database.Attachments)==true)
         {
           RecordSelectCriteria attachmentCriteria = new RecordSelectCriteria(true);
           attachmentCriteria.AddRecordIdFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), RecordFilterOperator.Equal, this.RecordId);
-          ((ProjectDataSet)database).Attachments.Search(attachmentCriteria, context, path, this, owner, state);
+          database.Attachments.Search(attachmentCriteria, context, path, this, owner, state);
         }
       }
     }
@@ -502,7 +502,7 @@ public class Task : ScheduleRecordBase
 
         if (null != database)
         {
-          this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Tasks);
+          this.SetDatabaseTable(database.Tasks);
         }
       }
     }
@@ -2230,7 +2230,7 @@ public class Task : ScheduleRecordBase
       ProjectDataSet database = this.Database;
       if(null != database)
       {
-        this.cachedProject = ((ProjectDataSet)database).Projects.FindById(key);
+        this.cachedProject = database.Projects.FindById(key);
         this.cachedProjectKey = key;
       }
 
@@ -2267,7 +2267,7 @@ public class Task : ScheduleRecordBase
       ProjectDataSet database = this.Database;
       if(null != database)
       {
-        this.cachedResultArea = ((ProjectDataSet)database).ResultAreas.FindById(key);
+        this.cachedResultArea = database.ResultAreas.FindById(key);
         this.cachedResultAreaKey = key;
       }
 
@@ -2305,7 +2305,7 @@ public class Task : ScheduleRecordBase
       ProjectDataSet database = this.Database;
       if(null != database)
       {
-        this.cachedParentTask = ((ProjectDataSet)database).Tasks.FindById(key);
+        this.cachedParentTask = database.Tasks.FindById(key);
         this.cachedParentTaskKey = key;
       }
 

@@ -37,7 +37,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 		// throws.
 		ProjectDataSet database = recToCopy.Database;
 		if (database != null) {
-			((ProjectDataSet)database).TaskResources.CopyRecord(recToCopy, this);
+			database.TaskResources.CopyRecord(recToCopy, this);
 			if (AssociationId.Equals(System.Guid.Empty)){
 				AssociationId = System.Guid.NewGuid();
 			}
@@ -160,8 +160,8 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <returns>PropertyInfo for the property</returns>
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)  {
 		ProjectDataSet database = Database;
-		// Needs an attached database, or the casts and table access fail.
-		return ((ProjectDataSet)database).TaskResources.GetPropertyInfo(propertyName);
+		// Needs an attached database, or the table access fails.
+		return database.TaskResources.GetPropertyInfo(propertyName);
 	}
 	/// <summary>
 	/// Handle runtime type description access to look up the properties of the specified types
@@ -169,7 +169,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// <param name="propertyNames">An array of the property names to look up</param>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)  {
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).TaskResources.GetPropertyInfos(propertyNames);
+		return database.TaskResources.GetPropertyInfos(propertyNames);
 	}
 	#endregion GetProperty(ies)
 	#region Helpers
@@ -232,7 +232,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 			// table is bound.
 			ProjectDataSet db = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if ( db != null ) {
-				SetDatabaseTable ( (IRecordTable)((ProjectDataSet)db).TaskResources );
+				SetDatabaseTable (db.TaskResources);
 			}
 		}
 	}
@@ -372,7 +372,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 		}
 		ProjectDataSet database = Database;
 		if (database != null) {
-			mMasterTask = ((ProjectDataSet)database).Tasks.FindById(objKey);
+			mMasterTask = database.Tasks.FindById(objKey);
 			mMasterTaskLastKey = objKey;
 		}
 		return mMasterTask; 
@@ -405,7 +405,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 		}
 		ProjectDataSet database = Database;
 		if (database != null) {
-			mMasterResource = ((ProjectDataSet)database).Resources.FindById(objKey);
+			mMasterResource = database.Resources.FindById(objKey);
 			mMasterResourceLastKey = objKey;
 		}
 		return mMasterResource; 

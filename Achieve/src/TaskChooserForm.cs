@@ -195,7 +195,7 @@ public partial class TaskChooserForm : Form
 		options.ShowAllTasks = showAllTasksCheckBox.Checked;
 		// Reference comparison: when the form edits the caller's object in place, copying it onto
 		// itself is skipped.
-		if ((object)target != options)
+		if (target != options)
 		{
 			target.CopySettings(options, true);
 		}

@@ -13,7 +13,7 @@ public class TaskCollection : DataViewRecordList
     /// </summary>
     public TaskCollection(ProjectDataSet DB, RecordSelectCriteria C)
     {
-        ((ProjectDataSet)DB).Tasks.InitializeCollection(this, C);
+        DB.Tasks.InitializeCollection(this, C);
         // Initialize runs after the table has set up the selection criteria so that it works on
         // those criteria.
         Initialize();
@@ -217,7 +217,7 @@ public class SyncRecordList : DataViewRecordList
     /// </summary>
     public SyncRecordList(ProjectDataSet DB, RecordSelectCriteria C)
     {
-        ((ProjectDataSet)DB).SyncRecords.InitializeCollection(this, C);
+        DB.SyncRecords.InitializeCollection(this, C);
         Initialize();
     }
 

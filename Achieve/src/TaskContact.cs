@@ -167,7 +167,7 @@ public class TaskContact : ScheduleRecordBase {
   /// Gets a list of the searchable fields and their associated data.
   /// </summary>
   public override PropertyInfo GetProperty( string name ) {
-    ProjectDataSet database = (ProjectDataSet) this.Database;
+    ProjectDataSet database = Database;
 
     return database.TaskContacts.GetPropertyInfo( name );
   }
@@ -177,7 +177,7 @@ public class TaskContact : ScheduleRecordBase {
   /// Gets a list of the searchable fields and their associated data.
   /// </summary>
   public override PropertyInfo[] GetProperties( params string[] names ) {
-    ProjectDataSet database = (ProjectDataSet) this.Database;
+    ProjectDataSet database = Database;
 
     return database.TaskContacts.GetPropertyInfos( names );
   }

@@ -36,7 +36,7 @@ public class TaskDependency : ScheduleRecordBase
 		ProjectDataSet DB = O.Database;
 		if (DB != null)
 		{
-			((ProjectDataSet)DB).TaskDependencies.CopyRecord(O, this);
+			DB.TaskDependencies.CopyRecord(O, this);
 			// The copy keeps any key that registration gave it; a new Guid is drawn only when none
 			// was set, so the copy never ends up with an empty key.
 			if (!DataRecord.IsValidId(DependencyId))
@@ -136,7 +136,7 @@ public class TaskDependency : ScheduleRecordBase
     //------------------------------------------------------------------
     public static TaskDependencyRecord LoadById(ProjectDataSet DB, Guid id)
     {
-        return (TaskDependencyRecord)(DB.TaskDependencies.FindById((object)id));
+        return DB.TaskDependencies.FindById(id);
     }
     
     //------------------------------------------------------------------
@@ -152,14 +152,14 @@ public class TaskDependency : ScheduleRecordBase
 	public override PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet DB = Database;
-		return ((ProjectDataSet)DB).TaskDependencies.GetPropertyInfo(Name);
+		return DB.TaskDependencies.GetPropertyInfo(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
 		ProjectDataSet DB = Database;
-		return ((ProjectDataSet)DB).TaskDependencies.GetPropertyInfos(Names);
+		return DB.TaskDependencies.GetPropertyInfos(Names);
 	}
 	//------------------------------------------------------------------
 	// get_DependencyId function
@@ -403,7 +403,7 @@ public class TaskDependency : ScheduleRecordBase
         {
             // With no database attached the old cache is kept, so the returned task can belong to
             // an earlier id.
-            m_DependentTask = ((ProjectDataSet)DB).Tasks.FindById(Id);
+            m_DependentTask = DB.Tasks.FindById(Id);
             m_DependentTaskId = Id;
         }
         return m_DependentTask;
@@ -439,7 +439,7 @@ public class TaskDependency : ScheduleRecordBase
         ProjectDataSet DB = this.Database;
         if (DB != null)
         {
-            m_ProviderTask = ((ProjectDataSet)DB).Tasks.FindById(Id);
+            m_ProviderTask = DB.Tasks.FindById(Id);
             m_ProviderTaskId = Id;
         }
         return m_ProviderTask;
@@ -519,7 +519,7 @@ public class TaskDependency : ScheduleRecordBase
         ProjectDataSet DB = (ProjectDataSet)(DS.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]);
             if (DB != null) 
             { 
-                SetDatabaseTable((IRecordTable)(((ProjectDataSet)DB).TaskDependencies)); 
+                SetDatabaseTable(DB.TaskDependencies); 
             } 
         } 
     }

@@ -13,7 +13,7 @@ public class TaskDependencyBrowser : DataViewRecordList {
     private ProjectDataSet database;
 
     public TaskDependencyBrowser(ProjectDataSet database, RecordSelectCriteria selectCriteria) {
-        ((ProjectDataSet)database).TaskDependencies.InitializeCollection(this, selectCriteria);
+        database.TaskDependencies.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }
     public virtual void FilterOnDependentTaskId(Object defaultDependentTaskIdValue) {
@@ -51,7 +51,7 @@ public class TaskDependencyBrowser : DataViewRecordList {
     public ArrayList FindRecords(RecordSelectCriteria selectCriteria) {
         // Matches are looked up against records already in this collection. Rows with no loaded
         // record are dropped, so the result can be shorter than the query.
-        ArrayList dataViewCollection = ((ProjectDataSet)Database).TaskDependencies.SelectBase(selectCriteria);
+        ArrayList dataViewCollection = Database.TaskDependencies.SelectBase(selectCriteria);
         ArrayList recordCollection = new ArrayList(dataViewCollection.Count);
         DataRecord record;
         foreach (DataRecord dataView in dataViewCollection) {
@@ -101,7 +101,7 @@ public class TaskDependencyBrowser : DataViewRecordList {
     {
         get
         {
-            return ((ProjectDataSet)database).TaskDependencies;
+            return database.TaskDependencies;
         }
     }
 }

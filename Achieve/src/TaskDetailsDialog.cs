@@ -95,8 +95,8 @@ public class TaskDetailsDialog : DialogFormBase
 		// 
 		// title
 		// 
-		this.title.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.title.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.title.Location = new System.Drawing.Point(40, 8);
 		this.title.Name = StringDecoder.Decode("ᓖᒽᓒᓝᓕᓎᒮᓍᓒᓝᓘᓛ");
 		this.title.Size = new System.Drawing.Size(248, 20);
@@ -105,7 +105,7 @@ public class TaskDetailsDialog : DialogFormBase
 		// 
 		// label2
 		// 
-		this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.label2.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.label2.Location = new System.Drawing.Point(296, 8);
 		this.label2.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒛ");
 		this.label2.Size = new System.Drawing.Size(48, 23);
@@ -115,7 +115,7 @@ public class TaskDetailsDialog : DialogFormBase
 		// 
 		// priorityText
 		// 
-		this.priorityText.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.priorityText.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.priorityText.Location = new System.Drawing.Point(336, 8);
 		this.priorityText.Name = StringDecoder.Decode("ᓖᒹᓛᓒᓘᓛᓒᓝᓢᒮᓍᓒᓝᓘᓛ");
 		this.priorityText.Size = new System.Drawing.Size(72, 20);
@@ -124,9 +124,9 @@ public class TaskDetailsDialog : DialogFormBase
 		// 
 		// panel1
 		// 
-		this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.panel1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.panel1.Controls.Add(this.description);
 		this.panel1.Controls.Add(this.label3);
 		this.panel1.Location = new System.Drawing.Point(0, 32);
@@ -138,9 +138,9 @@ public class TaskDetailsDialog : DialogFormBase
 		// 
 		this.description.AcceptsReturn = true;
 		this.description.AlwaysInEditMode = true;
-		this.description.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.description.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.description.Location = new System.Drawing.Point(8, 24);
 		this.description.Multiline = true;
 		this.description.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -176,7 +176,7 @@ public class TaskDetailsDialog : DialogFormBase
 		// 
 		// receivedCheckBox
 		// 
-		this.receivedCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.receivedCheckBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.receivedCheckBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.receivedCheckBox.Location = new System.Drawing.Point(416, 8);
 		this.receivedCheckBox.Name = StringDecoder.Decode("ᓖᒻᓎᓌᓎᓒᓟᓎᓍᒫᓘᓡ");

@@ -265,7 +265,7 @@ public class TaskOutlineRecord : InformationRecord, IKeywordsAccessor
 	{
 		int minutes = 0;
 		string category = Task.ResultAreaCategoryName;
-		foreach (TaskRecord task in Task.Database.Tasks.SelectBase((RecordSelectCriteria)null))
+		foreach (TaskRecord task in Task.Database.Tasks.SelectBase(null))
 		{
 			if (task.ResultAreaCategoryName == category)
 				minutes += task.ActualEffort.TotalMinutes;

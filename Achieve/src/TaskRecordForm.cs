@@ -494,7 +494,7 @@ public class TaskRecordForm : DocumentInformationForm
         {
             // Passes a null page with change level Model, so the change is not tied to any one
             // page.
-            Document.UpdateDocumentViews((TaskSchedulePage)null, DocumentChangeLevel.Model);
+            Document.UpdateDocumentViews(null, DocumentChangeLevel.Model);
         }
     
     }

@@ -15,7 +15,7 @@ public class TaskRecordList : DataViewRecordList
 
 	public TaskRecordList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
-		((ProjectDataSet)record_database).Attachments.InitializeCollection(this, criteria );
+		record_database.Attachments.InitializeCollection(this, criteria );
 
 		Initialize();
 	}
@@ -43,12 +43,12 @@ public class TaskRecordList : DataViewRecordList
 	public ArrayList SelectMatchingRecords( RecordSelectCriteria select_criteria )
 	{
 		// Table matches map back to this list's records; unmatched rows are dropped.
-		ArrayList activity_records = ((ProjectDataSet)Database).Attachments.SelectBase( select_criteria );
+		ArrayList activity_records = Database.Attachments.SelectBase( select_criteria );
 		ArrayList filter_records = new ArrayList( activity_records.Count );
 
 		foreach ( DataRecord activity_record in activity_records )
 		{
-			DataRecord table_record = (DataRecord)FindMatchingRecord( activity_record.DataRow );
+			DataRecord table_record = FindMatchingRecord(activity_record.DataRow);
 
 			if ( table_record != null )
 				filter_records.Add( table_record );
@@ -94,7 +94,7 @@ public class TaskRecordList : DataViewRecordList
 	{
 		get
 		{
-			return ((ProjectDataSet)database).Attachments;
+			return database.Attachments;
 		}
 	}
 }

@@ -15,7 +15,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 	/// Generic Constructor
 	/// </summary>
 	/// <param name="database">ProjectDataSet - This is the value to use for the underlying database for this record</param>
-	public TaskResource(ProjectDataSet database) : base((ProjectDataSet)database)
+	public TaskResource(ProjectDataSet database) : base(database)
 	{
 	}
 
@@ -55,7 +55,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, taskId);
 		criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, resourceId);
-		ArrayList matches = ((ProjectDataSet)database).TaskResources.SelectBase(criteria);
+		ArrayList matches = database.TaskResources.SelectBase(criteria);
 		return matches.Count > 0;
 	}
 
@@ -85,7 +85,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		EntityKey result = new EntityKey();
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒷᓊᓖᓎ"), Dalriza.Record.RecordFilterOperator.EqualTo, resourceName);
-		ArrayList resources = ((ProjectDataSet)database).Resources.SelectBase(criteria);
+		ArrayList resources = database.Resources.SelectBase(criteria);
 		// An unknown resource name throws; when several resources share the name, the first one
 		// returned is used.
 		if (resources.Count == 0) {
@@ -150,8 +150,8 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		ProjectDataSet database = Database;
 		// When a separate database is linked, the resource is read from there and not from this
 		// record's own database.
-		if (((ProjectDataSet)database).IsOLTPAvailable) {
-			res = ((ProjectDataSet)database).OLTPDatabase.Resources.FindById(ResourceId);
+		if (database.IsOLTPAvailable) {
+			res = database.OLTPDatabase.Resources.FindById(ResourceId);
 		}
 		else {
 			res = MasterResource;
@@ -190,8 +190,8 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 			ProjectDataSet database = Database;
 			// Uses the same lookup as VerifyResourceExists; if no resource is found, fixed
 			// placeholder text is returned.
-			if (((ProjectDataSet)database).IsOLTPAvailable) {
-				res = ((ProjectDataSet)database).OLTPDatabase.Resources.FindById(ResourceId);
+			if (database.IsOLTPAvailable) {
+				res = database.OLTPDatabase.Resources.FindById(ResourceId);
 			}
 			else {
 				res = MasterResource;

@@ -357,8 +357,8 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // label25
         // 
-		this.label25.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.label25.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.label25.Location = new System.Drawing.Point(8, 8);
 		this.label25.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
 		this.label25.Size = new System.Drawing.Size(720, 23);
@@ -378,8 +378,8 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // item_name_label
         // 
-		this.item_name_label.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.item_name_label.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.item_name_label.Location = new System.Drawing.Point(88, 32);
 		this.item_name_label.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓘᓞᓛᓌᓎᒮᓍᓒᓝᓘᓛ");
 		this.item_name_label.ReadOnly = true;
@@ -391,7 +391,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // label3
         // 
-		this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.label3.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.label3.Location = new System.Drawing.Point(456, 32);
 		this.label3.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒞ");
 		this.label3.Size = new System.Drawing.Size(88, 23);
@@ -402,7 +402,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // item_author_label
         // 
-		this.item_author_label.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.item_author_label.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 		this.item_author_label.Location = new System.Drawing.Point(544, 32);
 		this.item_author_label.Name = StringDecoder.Decode("ᓖᒪᓟᓊᓒᓕᓊᓋᓕᓎᒽᓒᓖᓎᒮᓍᓒᓝᓘᓛ");
 		this.item_author_label.ReadOnly = true;
@@ -424,8 +424,8 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
 		this.item_description_label.AcceptsReturn = true;
 		this.item_description_label.AlwaysInEditMode = true;
-		this.item_description_label.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.item_description_label.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.item_description_label.Location = new System.Drawing.Point(8, 72);
 		this.item_description_label.Multiline = true;
 		this.item_description_label.Name = StringDecoder.Decode("ᓖᒭᓎᓜᓌᓛᓒᓙᓝᓒᓘᓗᒮᓍᓒᓝᓘᓛ");
@@ -441,9 +441,9 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
 		this.browserGridItems.SetAllowDelete(false);
 		this.browserGridItems.AlphaBlendMode = Infragistics.Win.AlphaBlendMode.Optimized;
-		this.browserGridItems.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.browserGridItems.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.browserGridItems.SetDragEnabled(true);
 		this.browserGridItems.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.browserGridItems.SetHintText(null);
@@ -463,7 +463,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // label1
         // 
-		this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.label1.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.label1.Location = new System.Drawing.Point(432, 448);
 		this.label1.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒠ");
 		this.label1.Size = new System.Drawing.Size(56, 23);
@@ -474,7 +474,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // label33
         // 
-		this.label33.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.label33.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.label33.Location = new System.Drawing.Point(592, 448);
 		this.label33.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒡ");
 		this.label33.Size = new System.Drawing.Size(40, 23);
@@ -485,7 +485,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // label34
         // 
-		this.label34.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.label34.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.label34.Location = new System.Drawing.Point(240, 448);
 		this.label34.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒢ");
 		StatusBarHelper.SetStatusBarText(this.label34, "");
@@ -495,7 +495,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // item_modified_date_label
         // 
-		this.item_modified_date_label.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.item_modified_date_label.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.item_modified_date_label.Location = new System.Drawing.Point(328, 448);
 		this.item_modified_date_label.Name = StringDecoder.Decode("ᓖᒽᓘᓝᓊᓕᒬᓘᓖᓖᓒᓝᓝᓎᓍᒮᓍᓒᓝᓘᓛ");
 		this.item_modified_date_label.ReadOnly = true;
@@ -506,7 +506,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // item_modified_by_label
         // 
-		this.item_modified_by_label.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.item_modified_by_label.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.item_modified_by_label.Location = new System.Drawing.Point(488, 448);
 		this.item_modified_by_label.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒵᓎᓏᓝᒮᓍᓒᓝᓘᓛ");
 		this.item_modified_by_label.ReadOnly = true;
@@ -517,7 +517,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // item_created_by_label
         // 
-		this.item_created_by_label.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+		this.item_created_by_label.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 		this.item_created_by_label.Location = new System.Drawing.Point(632, 448);
 		this.item_created_by_label.Name = StringDecoder.Decode("ᓖᒹᓎᓛᓌᓎᓗᓝᒵᓎᓏᓝᒮᓍᓒᓝᓘᓛ");
 		this.item_created_by_label.ReadOnly = true;
@@ -528,7 +528,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // btnNextItem
         // 
-		this.btnNextItem.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.btnNextItem.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.btnNextItem.Location = new System.Drawing.Point(8, 448);
 		this.btnNextItem.Name = StringDecoder.Decode("ᓖᒷᓎᓡᓝᒻᓎᓜᓘᓞᓛᓌᓎᒫᓞᓝᓝᓘᓗ");
 		this.btnNextItem.Size = new System.Drawing.Size(104, 23);
@@ -539,8 +539,8 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
         // 
         // textBoxStatistics
         // 
-		this.textBoxStatistics.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.textBoxStatistics.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.textBoxStatistics.Location = new System.Drawing.Point(8, 128);
 		this.textBoxStatistics.Name = StringDecoder.Decode("ᓖᒹᓛᓘᓓᓎᓌᓝᒯᓞᓕᓕᒹᓊᓝᓑᒮᓍᓒᓝᓘᓛ");
 		this.textBoxStatistics.ReadOnly = true;

@@ -9,7 +9,7 @@ public partial class TimeChart : TimeChartRecord
 	/// <summary>
 	/// Constructs a record with empty values.
 	/// </summary>
-	public TimeChart(ProjectDataSet database) : base((ProjectDataSet) database)
+	public TimeChart(ProjectDataSet database) : base(database)
 	{
 		// Defaults are applied after the base constructor has set a valid id.
 		InitializeDefaults();
@@ -18,7 +18,7 @@ public partial class TimeChart : TimeChartRecord
 	/// <summary>
 	/// Constructs a copy of the given time chart.
 	/// </summary>
-	public TimeChart(TimeChart copyFrom) : base((TimeChartRecord) copyFrom)
+	public TimeChart(TimeChart copyFrom) : base(copyFrom)
 	{
 		// Defaults run after the copy, so any value they set replaces the value copied from the
 		// source.

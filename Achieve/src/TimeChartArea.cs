@@ -167,7 +167,7 @@ public class TimeChartArea : ScheduleRecordBase
    public static ChartItem LoadById(ProjectDataSet database,
       Guid id)
    {
-      return database.TimeChartAreas.FindById((object)id);
+      return database.TimeChartAreas.FindById(id);
    }
 
 

@@ -70,8 +70,8 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		// 
 		// nameTextBox
 		// 
-		this.nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-		| System.Windows.Forms.AnchorStyles.Right)));
+		this.nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+		| System.Windows.Forms.AnchorStyles.Right);
 		this.nameTextBox.Location = new System.Drawing.Point(48, 8);
 		this.nameTextBox.Name = "textBoxName";
 		this.nameTextBox.Size = new System.Drawing.Size(288, 20);
@@ -92,9 +92,9 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		// 
 		this.descriptionTextBox.AcceptsReturn = true;
 		this.descriptionTextBox.AlwaysInEditMode = true;
-		this.descriptionTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-		| System.Windows.Forms.AnchorStyles.Left) 
-		| System.Windows.Forms.AnchorStyles.Right)));
+		this.descriptionTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+		| System.Windows.Forms.AnchorStyles.Left)
+		| System.Windows.Forms.AnchorStyles.Right);
 		this.descriptionTextBox.Location = new System.Drawing.Point(8, 56);
 		this.descriptionTextBox.Multiline = true;
 		this.descriptionTextBox.Name = "textBoxDescription";
@@ -141,8 +141,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		// copied into the controls; setOldValues is passed through unchanged.
 		base.LoadData(setOldValues);
 		
-		// The edited record must be a TimeChart, otherwise this cast throws InvalidCastException.
-		TimeChart timeChart = (TimeChart)TypedInformationForm;
+		TimeChart timeChart = TypedInformationForm;
 		
 		nameTextBox.Text = timeChart.Name;
 		descriptionTextBox.Text = timeChart.Description;
@@ -157,7 +156,7 @@ public class TimeChartEditDialog : RecordEditorForm.EditorFormAccessor
 		// before the new name and description are applied.
 		base.SaveData();
 		
-		TimeChart timeChart = (TimeChart)TypedInformationForm;
+		TimeChart timeChart = TypedInformationForm;
 		// The text is stored as typed, with no trimming; an empty box stores an empty string.
 		timeChart.Name = nameTextBox.Text;
 		timeChart.Description = descriptionTextBox.Text;

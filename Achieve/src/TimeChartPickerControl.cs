@@ -14,7 +14,7 @@ public partial class TimeChartPickerControl : DateRangeView
     /// Routing table for this control alone; no default route is given, so anything it leaves
     /// unhandled falls through to the base class in RouteCommand.
     /// </summary>
-    private static readonly AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(TimeChartPickerControl), (MethodInvokeHandler)null, (AttributeCommandRouter)null);
+    private static readonly AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(TimeChartPickerControl), null, null);
 
     private System.Windows.Forms.Label titleLabel;
     private System.Windows.Forms.Panel contentPanel;
@@ -154,8 +154,8 @@ public partial class TimeChartPickerControl : DateRangeView
         // 
         // titleLabel
         // 
-        this.titleLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.titleLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.titleLabel.Location = new System.Drawing.Point(8, 8);
         this.titleLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
         this.titleLabel.Size = new System.Drawing.Size(544, 32);
@@ -165,9 +165,9 @@ public partial class TimeChartPickerControl : DateRangeView
         // 
         // contentPanel
         // 
-        this.contentPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.contentPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.contentPanel.Controls.Add(this.rightDockArea);
         this.contentPanel.Location = new System.Drawing.Point(0, 40);
         this.contentPanel.Name = StringDecoder.Decode("ᓖᒬᓊᓕᓎᓗᓍᓊᓛᒹᓊᓗᓎᓕ");
@@ -199,7 +199,7 @@ public partial class TimeChartPickerControl : DateRangeView
         // 
         // timeChartLabel
         // 
-        this.timeChartLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+        this.timeChartLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.timeChartLabel.ForeColor = System.Drawing.Color.White;
         this.timeChartLabel.Location = new System.Drawing.Point(8, 8);
         this.timeChartLabel.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒵᓊᓋᓎᓕ");

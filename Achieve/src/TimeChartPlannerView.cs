@@ -85,7 +85,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
     [Command((long)Dalriza.Achieve.Commands.FileOpenSelectedItems)]
     protected void OnFileOpenSelectedItems(CommandInfo command)
     {
-        foreach (object item in ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments())
+        foreach (object item in _gsttimsTimesheetGridDataManager.GetSelectedAppointments())
         {
             if (item is CalendarEventInstance)
                 OpenEvent((CalendarEventInstance)item, false);
@@ -196,7 +196,7 @@ public class TimeChartPlannerView : WeekPlannerForm.WeekPlannerInfo, ICommandRou
 
     private void _gsttimsTimesheetGridDataManager_SelectionChanged(object sender, EventArgs e)
     {
-        System.Collections.ArrayList selectedItems = ((CalendarSource)_gsttimsTimesheetGridDataManager).GetSelectedAppointments();
+        System.Collections.ArrayList selectedItems = _gsttimsTimesheetGridDataManager.GetSelectedAppointments();
         base.DetailSyncEnabled.SetSelectedObject(selectedItems.Count > 0 ? selectedItems[0] : null);
     } // end of _gsttimsTimesheetGridDataManager_SelectionChanged method
 
@@ -513,7 +513,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
         // 
         // _lblTimeChart
         // 
-        _lblTimeChart.Font = new Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+        _lblTimeChart.Font = new Font(StringDecoder.Decode("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698F, FontStyle.Bold, GraphicsUnit.Point, 0);
         _lblTimeChart.ForeColor = Color.White;
         _lblTimeChart.Location = new Point(8, 4);
         _lblTimeChart.Name = StringDecoder.Decode("ᓖᒽᓒᓖᓎᒬᓑᓊᓛᓝᒵᓊᓋᓎᓕ");

@@ -35,7 +35,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		ProjectDataSet database = copyFrom.Database;
 		if(database != null)
 		{
-			((ProjectDataSet)database).TimeCharts.CopyRecord(copyFrom, this);
+			database.TimeCharts.CopyRecord(copyFrom, this);
 
 			// The factory copy may carry no valid id, so a fresh Guid is issued to keep the copy
 			// distinct.
@@ -115,7 +115,7 @@ public class TimeChartRecord : ScheduleRecordBase
 			RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 			// Selects the areas that point at this chart, the source, by its record id.
 			selectCriteria.AddRecordIdFilter(nameof(ChartItem.TimeChartId), RecordFilterOperator.EqualTo, RecordId);
-			foreach(ChartItem current1 in ((ProjectDataSet)database).TimeChartAreas.SelectBase(selectCriteria))
+			foreach(ChartItem current1 in database.TimeChartAreas.SelectBase(selectCriteria))
 			{
 				// A null result means that area was not copied, so it is not relinked.
 				ChartItem newRecord = (ChartItem)CopyRelatedRecord(current1, nameof(ChartItem.TimeChartId), newRecords);
@@ -171,7 +171,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		ProjectDataSet database = Database;
 		// Unlike the other members, there is no null check here, so a record outside any database
 		// fails here.
-		return ((ProjectDataSet)database).TimeCharts.GetPropertyInfo(name);
+		return database.TimeCharts.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -180,7 +180,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{
 		ProjectDataSet database = Database;
-		return ((ProjectDataSet)database).TimeCharts.GetPropertyInfos(names);
+		return database.TimeCharts.GetPropertyInfos(names);
 	}
 	
 	/// <summary>
@@ -237,11 +237,11 @@ public class TimeChartRecord : ScheduleRecordBase
 		{
 			// The search only runs while the context allows it to continue and while the time
 			// chart table is not a top searchable table.
-			if(traverseResult.ContinueSearch && database.IsNotTopSearchableTable(((ProjectDataSet)database).TimeCharts))
+			if(traverseResult.ContinueSearch && database.IsNotTopSearchableTable(database.TimeCharts))
 			{
 				RecordSelectCriteria selectCriteria = new RecordSelectCriteria(true);
 				selectCriteria.AddRecordIdFilter(nameof(TimeChartId), RecordFilterOperator.EqualTo, RecordId);
-				((ProjectDataSet)database).TimeCharts.Search(selectCriteria, traverseResult, path, this, current, parameter);
+				database.TimeCharts.Search(selectCriteria, traverseResult, path, this, current, parameter);
 			}
 		}
 	}
@@ -259,7 +259,7 @@ public class TimeChartRecord : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[nameof(Database)];
 			if(database != null)
 			{
-				SetDatabaseTable(((ProjectDataSet)database).TimeCharts);
+				SetDatabaseTable(database.TimeCharts);
 			}
 		}
 	}
@@ -530,7 +530,7 @@ public class TimeChartRecord : ScheduleRecordBase
 		/// </summary>
 		public override IRecordTable GetTable()
 		{
-			return ((ProjectDataSet)database).TimeChartAreas;
+			return database.TimeChartAreas;
 		}
 		
 		/// <summary>

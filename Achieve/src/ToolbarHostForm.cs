@@ -286,9 +286,9 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 		// 
 		// outerPanel
 		// 
-		this.outerPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right));
+		this.outerPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
 		this.outerPanel.Controls.Add( this.gridPanel );
 		this.outerPanel.Location = new System.Drawing.Point( 0, 8 );
 		this.outerPanel.Name = StringDecoder.Decode( "ᓖᒼᓙᓛᓒᓗᓐᓎᓛᒹᓊᓗᓎᓕ" );
@@ -307,10 +307,10 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 		// 
 		// recordGrid
 		// 
-		this.recordGrid.Anchor = ( ( System.Windows.Forms.AnchorStyles )
-			( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom )
-				| System.Windows.Forms.AnchorStyles.Left )
-				| System.Windows.Forms.AnchorStyles.Right ) );
+		this.recordGrid.Anchor =
+			((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+				| System.Windows.Forms.AnchorStyles.Left)
+				| System.Windows.Forms.AnchorStyles.Right;
 		this.recordGrid.DisplayLayout.TabNavigation = Infragistics.Win.UltraWinGrid.TabNavigation.NextControlOnLastCell;
 		this.recordGrid.SetHintText( StringDecoder.Decode( "ᒮᓖᓙᓘᓠᓎᓛᓒᓗᓐᒉᒫᓎᓕᓒᓎᓏᓜᒉᒑᓙᓛᓎᓜᓜᒉᒥᒲᓗᓜᓎᓛᓝᒧᒉᓔᓎᓢᒉᓝᓘᒉᓊᓍᓍᒉᓗᓎᓠᒉᓋᓎᓕᓒᓎᓏᒕᒉᒥᒬᓝᓛᓕᒔᒮᓗᓝᓎᓛᒧᒉᓝᓘᒉᓎᓍᓒᓝᒉᓛᓘᓠᒒ" ) );
 		this.recordGrid.Location = new System.Drawing.Point( 8, 8 );

@@ -28,7 +28,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = sourceRecord.Database;
 		if (database != null)
 		{
-			((ProjectDataSet)database).Users.CopyRecord(sourceRecord, this);
+			database.Users.CopyRecord(sourceRecord, this);
 
 			if (!DataRecord.IsValidId(this.UserId))
 				this.UserId = System.Guid.NewGuid();
@@ -137,13 +137,13 @@ public class UserRecord : ScheduleRecordBase
 	public override global::System.Reflection.PropertyInfo GetProperty(string Name)
 	{
 		ProjectDataSet database = this.Database;
-		return ((ProjectDataSet)database).Users.GetPropertyInfo(Name);
+		return database.Users.GetPropertyInfo(Name);
 	}
 
 	public override global::System.Reflection.PropertyInfo[] GetProperties(params string[] Name)
 	{
 		ProjectDataSet database = this.Database;
-		return ((ProjectDataSet)database).Users.GetPropertyInfos(Name);
+		return database.Users.GetPropertyInfos(Name);
 	}
 
 	/// <summary>
@@ -196,7 +196,7 @@ public class UserRecord : ScheduleRecordBase
 			// entry is missing the database table stays unset.
 			ProjectDataSet database = (ProjectDataSet)dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null) 
-				this.SetDatabaseTable((IRecordTable)((ProjectDataSet)database).Users);
+				this.SetDatabaseTable(database.Users);
 		}
 	}
 
@@ -409,7 +409,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			workResource = ((ProjectDataSet)database).Resources.FindById(foreignKeyValue);
+			workResource = database.Resources.FindById(foreignKeyValue);
 			cachedWorkResourceId = foreignKeyValue;
 		}
 		
@@ -444,7 +444,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			personalResource = ((ProjectDataSet)database).Resources.FindById(foreignKeyValue);
+			personalResource = database.Resources.FindById(foreignKeyValue);
 			cachedPersonalResourceId = foreignKeyValue;
 		}
 		
@@ -479,7 +479,7 @@ public class UserRecord : ScheduleRecordBase
 		ProjectDataSet database = this.Database;
 		if (database != null)
 		{
-			contact = ((ProjectDataSet)database).Contacts.FindById(foreignKeyValue);
+			contact = database.Contacts.FindById(foreignKeyValue);
 			cachedContactId = foreignKeyValue;
 		}
 		

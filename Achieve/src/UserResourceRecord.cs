@@ -1,7 +1,7 @@
 public class UserResourceRecord : UserRecord
 {
 	public UserResourceRecord(ProjectDataSet database)
-		: base((ProjectDataSet)database)
+		: base(database)
 	{
 		this.Initialize();
 	}

@@ -35,7 +35,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         ProjectDataSet db = record.Database;
         if (db != null)
         {
-            ((ProjectDataSet)db).RecordViewFields.CopyRecord(record, this);
+            db.RecordViewFields.CopyRecord(record, this);
             if (!DataRecord.IsValidId(this.EntryId))
             {
                 this.EntryId = System.Guid.NewGuid();
@@ -129,12 +129,12 @@ public class ViewFieldRecord : ScheduleRecordBase
     public override PropertyInfo GetProperty(string name)
     {
         ProjectDataSet db = Database;
-        return ((ProjectDataSet)db).RecordViewFields.GetPropertyInfo(name);
+        return db.RecordViewFields.GetPropertyInfo(name);
     }
     public override PropertyInfo[] GetProperties(params string[] names)
     {
         ProjectDataSet db = Database;
-        return ((ProjectDataSet)db).RecordViewFields.GetPropertyInfos(names);
+        return db.RecordViewFields.GetPropertyInfos(names);
     }
     public static object ReadNullableValue(System.Data.DataRow record)
     {
@@ -177,7 +177,7 @@ public class ViewFieldRecord : ScheduleRecordBase
             ProjectDataSet db = ((ProjectDataSet)(dataSet.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")]));
             if ((db != null))
             {
-                this.SetDatabaseTable(((ProjectDataSet)db).RecordViewFields);
+                this.SetDatabaseTable(db.RecordViewFields);
             }
         }
     }
@@ -431,7 +431,7 @@ public class ViewFieldRecord : ScheduleRecordBase
         // Without a database the cache stays as it is, which may be null after a key change.
         if (db != null)
         {
-            _recordViewCustomization = ((ProjectDataSet)db).CustomRecordViews.FindById(key);
+            _recordViewCustomization = db.CustomRecordViews.FindById(key);
             _recordViewCustomizationKey = key;
         }
         return _recordViewCustomization;

@@ -145,7 +145,7 @@ public class WebSite : ScheduleRecordBase
 			ProjectDataSet database = (ProjectDataSet) ds.ExtendedProperties[StringDecoder.Decode("ᒭᓊᓝᓊᓋᓊᓜᓎ")];
 			if (database != null)
 			{
-				this.SetDatabaseTable((IRecordTable) database.WebSites);
+				this.SetDatabaseTable(database.WebSites);
 			}
 		}
 	}

@@ -160,8 +160,8 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     if (Document != null) {
       Document.BeginUpdate();
       try {
-        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
-        Document.UpdateDocumentViews((TaskSchedulePage)null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
+        Document.UpdateDocumentViews(null, Dalriza.Achieve.Model.DocumentChangeLevel.Model);
       } finally {
         Document.EndUpdate();
       }

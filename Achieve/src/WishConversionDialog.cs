@@ -75,7 +75,7 @@ public class WishConversionDialog : System.Windows.Forms.Form {
 		// 
 		// headerLabel
 		// 
-		this.headerLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.headerLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.headerLabel.Location = new System.Drawing.Point(8, 8);
 		this.headerLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");
 		this.headerLabel.Size = new System.Drawing.Size(440, 48);
@@ -93,7 +93,7 @@ public class WishConversionDialog : System.Windows.Forms.Form {
 		// 
 		// nameTextBox
 		// 
-		this.nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.nameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.nameTextBox.Location = new System.Drawing.Point(40, 64);
 		this.nameTextBox.Name = StringDecoder.Decode("ᓖᒽᓒᓝᓕᓎᒮᓍᓒᓝᓘᓛ");
 		this.nameTextBox.Size = new System.Drawing.Size(408, 20);
@@ -130,7 +130,7 @@ public class WishConversionDialog : System.Windows.Forms.Form {
 		// 
 		this.extraEditor.AcceptsReturn = true;
 		this.extraEditor.AlwaysInEditMode = true;
-		this.extraEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.extraEditor.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 		this.extraEditor.Location = new System.Drawing.Point(8, 224);
 		this.extraEditor.Multiline = true;
 		this.extraEditor.Name = StringDecoder.Decode("ᓖᒹᓞᓛᓙᓘᓜᓎᒮᓍᓒᓝᓘᓛ");

@@ -12,7 +12,7 @@ public class WishGridPage : ChildViewBase
     /// Unlike the picker, this table is given the default child-view route, so RouteCommand does
     /// not call the base class itself.
     /// </summary>
-    private static readonly AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(WishGridPage), (MethodInvokeHandler)null, ChildViewBase.DefaultRoute);
+    private static readonly AttributeCommandRouter CommandRouter = new AttributeCommandRouter(typeof(WishGridPage), null, ChildViewBase.DefaultRoute);
 
     private System.Windows.Forms.Panel headerPanel;
     private RecordGrid dataGrid;
@@ -204,7 +204,7 @@ public class WishGridPage : ChildViewBase
         this.dropDownButton.Appearance = appearance1;
         this.dropDownButton.AutoSize = true;
         this.dropDownButton.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Flat;
-        this.dropDownButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.dropDownButton.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.dropDownButton.Location = new System.Drawing.Point(92, 0);
         this.dropDownButton.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᓜᒫᓞᓝᓝᓘᓗ");
         this.dropDownButton.PopupItemKey = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒽᓛᓎᓎ");
@@ -223,9 +223,9 @@ public class WishGridPage : ChildViewBase
         // 
         // popupTree
         // 
-        this.popupTree.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.popupTree.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.popupTree.Location = new System.Drawing.Point(8, 32);
         this.popupTree.Name = StringDecoder.Decode("ᓖᒻᓎᓜᓞᓕᓝᒪᓛᓎᓊᒽᓛᓎᓎ");
         this.popupTree.Size = new System.Drawing.Size(216, 184);
@@ -234,7 +234,7 @@ public class WishGridPage : ChildViewBase
         // 
         // headerLabel
         // 
-        this.headerLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.headerLabel.Font = new System.Drawing.Font(StringDecoder.Decode("ᒽᓊᓑᓘᓖᓊ"), 8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.headerLabel.ForeColor = System.Drawing.SystemColors.ControlLightLight;
         this.headerLabel.Location = new System.Drawing.Point(8, 0);
         this.headerLabel.Name = StringDecoder.Decode("ᓕᓊᓋᓎᓕᒚ");

@@ -170,8 +170,8 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_ExtraTextArea
         // 
-        this.m_ExtraTextArea.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.m_ExtraTextArea.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.m_ExtraTextArea.Location = new System.Drawing.Point(104, 8);
         this.m_ExtraTextArea.Name = "m_ExtraTextArea";
         this.m_ExtraTextArea.Size = new System.Drawing.Size(600, 20);
@@ -190,8 +190,8 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_company_text
         // 
-        this.m_CompanyEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.m_CompanyEditor.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.m_CompanyEditor.Location = new System.Drawing.Point(104, 34);
         this.m_CompanyEditor.Name = "m_company_text";
         this.m_CompanyEditor.Size = new System.Drawing.Size(600, 20);
@@ -210,8 +210,8 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_MileageEditor
         // 
-        this.m_MileageEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right));
+        this.m_MileageEditor.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right;
         this.m_MileageEditor.Location = new System.Drawing.Point(104, 60);
         this.m_MileageEditor.Name = "m_MileageEditor";
         this.m_MileageEditor.Size = new System.Drawing.Size(600, 20);
@@ -235,9 +235,9 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // The description box is anchored on all four sides, so it takes up any extra height and
         // width when the panel is resized. It starts at y=128 and is 227 high, so it ends at 355,
         // which leaves an 8-pixel gap above the date row at 363.
-        this.m_DescriptionEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-        | System.Windows.Forms.AnchorStyles.Left) 
-        | System.Windows.Forms.AnchorStyles.Right)));
+        this.m_DescriptionEditor.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        | System.Windows.Forms.AnchorStyles.Left)
+        | System.Windows.Forms.AnchorStyles.Right);
         this.m_DescriptionEditor.Location = new System.Drawing.Point(8, 128);
         this.m_DescriptionEditor.Multiline = true;
         this.m_DescriptionEditor.Name = "m_DescriptionEditor";
@@ -249,7 +249,7 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_DateCreatedLabel
         // 
-        this.m_DateCreatedLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.m_DateCreatedLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.m_DateCreatedLabel.Location = new System.Drawing.Point(8, 363);
         this.m_DateCreatedLabel.Name = "m_DateCreatedLabel";
         this.m_DateCreatedLabel.Size = new System.Drawing.Size(48, 23);
@@ -260,7 +260,7 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_DateCreatedEditor
         // 
-        this.m_DateCreatedEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.m_DateCreatedEditor.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.m_DateCreatedEditor.Location = new System.Drawing.Point(56, 363);
         this.m_DateCreatedEditor.Name = "m_DateCreatedEditor";
         // Created and modified dates are display-only. They are read-only and have no tab stop,
@@ -274,7 +274,7 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_DateModifiedLabel
         // 
-        this.m_DateModifiedLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.m_DateModifiedLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.m_DateModifiedLabel.Location = new System.Drawing.Point(240, 363);
         this.m_DateModifiedLabel.Name = "m_DateModifiedLabel";
         this.m_DateModifiedLabel.Size = new System.Drawing.Size(56, 23);
@@ -285,7 +285,7 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_DateModifiedEditor
         // 
-        this.m_DateModifiedEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.m_DateModifiedEditor.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.m_DateModifiedEditor.Location = new System.Drawing.Point(296, 363);
         this.m_DateModifiedEditor.Name = "m_DateModifiedEditor";
         this.m_DateModifiedEditor.ReadOnly = true;
@@ -297,7 +297,7 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_CompletedDateLabel
         // 
-        this.m_CompletedDateLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.m_CompletedDateLabel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         this.m_CompletedDateLabel.Location = new System.Drawing.Point(480, 363);
         this.m_CompletedDateLabel.Name = "m_CompletedDateLabel";
         this.m_CompletedDateLabel.Size = new System.Drawing.Size(64, 23);
@@ -308,7 +308,7 @@ public partial class WorkOrderDetailPanel : ProjectRecordForm.FormAccessor
         // 
         // m_CompletedDateEditor
         // 
-        this.m_CompletedDateEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.m_CompletedDateEditor.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
         // AllowNull lets the user remove a completion date. NullText "None" is what the picker
         // shows when HasCompletedDate is false.
         this.m_CompletedDateEditor.AllowNull = true;
@@ -473,7 +473,7 @@ public class WorkOrderRow : ProjectCategory
 	///	Copy constructor 
 	/// </summary>
 	/// <param name="promise">The object to copy from</param>		
-	public WorkOrderRow(WorkOrderRow promise) : base((ProjectCategory)promise)
+	public WorkOrderRow(WorkOrderRow promise) : base(promise)
 	{
 		this.VirginConstructor();
 	}

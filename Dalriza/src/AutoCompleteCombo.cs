@@ -45,11 +45,11 @@ public class HotkeyRegistry
         _commands[sc] = command;
         // A missing group yields null from the Hashtable, which triggers creation of the list
         // below.
-        ArrayList al = (ArrayList)_ScGroups[(int)sc.GroupID()];
+        ArrayList al = (ArrayList)_ScGroups[sc.GroupID()];
         if(al == null)
         {
             al = new ArrayList();
-            _ScGroups[(int)sc.GroupID()] = al;
+            _ScGroups[sc.GroupID()] = al;
         }
         al.Add(sc);
     }
@@ -62,7 +62,7 @@ public class HotkeyRegistry
         _commands.Remove(sc);
         // An emptied group list is kept in the table, so Match can return an empty list rather
         // than null for that group.
-        ArrayList al = (ArrayList)_ScGroups[(int)sc.GroupID()];
+        ArrayList al = (ArrayList)_ScGroups[sc.GroupID()];
         if(al != null)
         {
             // ArrayList.Remove drops only the first equal entry, so a shortcut registered twice
@@ -83,7 +83,7 @@ public class HotkeyRegistry
         // with the key code, so a shortcut is only found when its GroupID() already folds the key
         // bits in the same way. Returns null, not an empty list, when no bucket exists for that
         // combination.
-        ArrayList al = (ArrayList)_ScGroups[(int)(GroupID|(int)key)];
+        ArrayList al = (ArrayList)_ScGroups[GroupID | (int)key];
         if (al != null)
         {
             ArrayList remaining = new ArrayList(al.Count);

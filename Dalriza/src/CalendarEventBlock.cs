@@ -376,7 +376,7 @@ public class CalendarEventBlock
 					// Icons are only shrunk, never enlarged, to fit the height minus a 2 pixel
 					// margin at top and bottom. Example: height 20 and a 32 pixel image give a
 					// ratio of 0.5, so it is drawn at 16x16.
-					double ratio = Math.Min(1, (double)(rect.Height - 4)/(double)img.Height); 
+					double ratio = Math.Min(1, (rect.Height - 4) / (double)img.Height); 
 								
 					// Stored relative to rect.Location, to match the offset that HitTest and
 					// GetIconIdAt add back.

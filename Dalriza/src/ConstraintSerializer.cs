@@ -58,10 +58,10 @@ public class ForeignKeyConstraintSerializer : ConstraintSerializer
 	public override void Load( int version, BinaryReader reader )
 	{
 		this.m_AcceptRejectRule = (AcceptRejectRule)reader.ReadInt32();
-		m_ConstraintName		= (string)reader.ReadString();
+		m_ConstraintName		= reader.ReadString();
 		m_DeleteRule			= (Rule)reader.ReadInt32();
-		m_ParentTable			= (string)reader.ReadString();
-		m_ChildTable				= (string)reader.ReadString();
+		m_ParentTable			= reader.ReadString();
+		m_ChildTable				= reader.ReadString();
 		m_UpdateRule			= (Rule)reader.ReadInt32();
 
 		m_ParentColumns.Clear();
@@ -70,14 +70,14 @@ public class ForeignKeyConstraintSerializer : ConstraintSerializer
 		int count = reader.ReadInt32();
 		for( int i = 0 ; i < count ; i ++ )
 		{
-			string columnName = (string)reader.ReadString();
+			string columnName = reader.ReadString();
 			m_ParentColumns.Add( columnName );
 		}
 
 		count = reader.ReadInt32();
 		for( int i = 0 ; i < count ; i ++ )
 		{
-			string columnName = (string)reader.ReadString();
+			string columnName = reader.ReadString();
 			m_ChildColumns.Add( columnName );
 		}
 	}

@@ -79,7 +79,7 @@ using System.ComponentModel;
         /// <summary>
         /// Constructor.
         /// </summary>
-        public ControlLayoutManager() : this( (IContainer) null )
+        public ControlLayoutManager() : this(null)
         {
         }
 

@@ -21,11 +21,11 @@ public class DataRowSerializer
 	{
 		// Every row starts with this 32-bit marker, and DeserializeRow reads it back before the
 		// layout flag, so the two methods must keep the same order.
-		binaryWriter.Write((uint)0xBADEBEEF);
+		binaryWriter.Write(0xBADEBEEF);
 		// The flag is true when the row counts as dense. Dense rows are written with one presence
 		// bool per column, and the rest as (index, value) pairs.
 		bool writeSparse = IsDenseRow(row);
-		binaryWriter.Write((bool)writeSparse);
+		binaryWriter.Write(writeSparse);
 
 		int length = table.Columns.Count;
 		for (int index = 0; index < length; index++)
@@ -37,10 +37,10 @@ public class DataRowSerializer
 				// null.
 				if (val is DBNull || val == null)
 				{
-					binaryWriter.Write((bool)false);
+					binaryWriter.Write(false);
 				} else
 				{
-					binaryWriter.Write((bool)true);
+					binaryWriter.Write(true);
 					WriteValue(binaryWriter, val, table.Columns[index].DataType);
 				}
 			}
@@ -51,7 +51,7 @@ public class DataRowSerializer
 					// Column indexes are written as ushort, so a column index of 0xffff or more
 					// would be truncated or collide with the end marker.
 					var columnIndex = (ushort)index;
-					binaryWriter.Write((ushort)columnIndex);
+					binaryWriter.Write(columnIndex);
 					WriteValue(binaryWriter, val, table.Columns[index].DataType);
 				}
 			}
@@ -106,7 +106,7 @@ public class DataRowSerializer
 					throw new DataFormatException(StringDecryptor.Decrypt("ᒹᓛᓘᓋᓕᓎᓖᒉᓕᓘᓊᓍᓒᓗᓐᒉᓍᓊᓝᓊᒉᓏᓒᓕᓎ"), String.Format(StringDecryptor.Decrypt("ᓌᓘᓕᒲᓗᓍᓎᓡᒦᓤᒙᓦᒕᒉᓟᓊᓕᓞᓎᓜᒦᓤᒚᓦᒕᒉᓌᓘᓞᓗᓝᒦᓤᒛᓦ"), columnIndex, loadValues.Length, __colIdx));
 				}
 
-				loadValues[(int)columnIndex] = ReadValue(binaryReader, table.Columns[(int)columnIndex].DataType);
+				loadValues[columnIndex] = ReadValue(binaryReader, table.Columns[columnIndex].DataType);
 				columnIndex = binaryReader.ReadUInt16();
 				__colIdx++;
 			}
@@ -274,8 +274,8 @@ public class DataRowSerializer
 		else if (type.IsArray && (type.GetElementType().IsAssignableFrom(typeof(byte))))
 		{
 			byte[] arr = (byte[])value;
-			binaryWriter.Write((int)arr.Length);
-			binaryWriter.Write((byte[])arr);
+			binaryWriter.Write(arr.Length);
+			binaryWriter.Write(arr);
 		} else
 		{
 			// The numeric codes come from StoreFieldType. Each case has to match the reader's

@@ -113,7 +113,7 @@ public class DataSetCacheFile
 				lastAccessDate = new DateTime(brSchemaBuffer.ReadInt64());
 				signature = brSchemaBuffer.ReadInt32();
 				bool passProtected = brSchemaBuffer.ReadBoolean();
-				Stream usableStream = (Stream)fs;
+				Stream usableStream = fs;
 				if (passProtected)
 				{
 					docPassword = brSchemaBuffer.ReadString();

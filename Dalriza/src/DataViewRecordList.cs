@@ -1018,7 +1018,7 @@ public abstract class DataViewRecordList : RecordListBase
 			// Not a matching record, create one.
 			if (dataRow.Row != null && dataRow.Row.Table != null && dataRow.Row.Table.DataSet != null) 
 			{
-				pair = (DataRecord)CreateRecord(dataRow,assumeNew);
+				pair = CreateRecord(dataRow, assumeNew);
 			}
 			else 
 			{

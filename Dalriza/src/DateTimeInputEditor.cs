@@ -705,7 +705,7 @@ public class RowIndex
 
 	public void UpdateRecord( DataRecord bdi )
 	{
-		DataRecord rs = bdi as DataRecord;
+		DataRecord rs = bdi;
 		if ( rs != null )
 		{
 			System.Data.DataRow row = rs.DataRow;

@@ -16,7 +16,7 @@ using TXTextControl;
 
 		// The undo branch checks the focused TextControl first, so the editor's own undo history
 		// wins over the shared undo manager whenever a text editor has focus.
-		if (commandId == ((long) 0x100002710)) {
+		if (commandId == 0x100002710) {
 			TXTextControl.TextControl textControl;
 			if (control is TXTextControl.TextControl) {
 				textControl = (TXTextControl.TextControl) control;
@@ -44,7 +44,7 @@ using TXTextControl;
 				item.Text = caption;
 				return;
 			}
-		} else if (commandId == ((long) 0x100002711)) {
+		} else if (commandId == 0x100002711) {
 			TXTextControl.TextControl textControl;
 			if (control is TXTextControl.TextControl) {
 				textControl = (TXTextControl.TextControl) control;
@@ -72,14 +72,14 @@ using TXTextControl;
 			// These three commands share one rule: an AutoLinkEditor enables them when it can
 			// copy, and a RecordGrid enables them except for the third command, which is always
 			// disabled there.
-			if (commandId == ((long) 0x100002712) || commandId == ((long) 0x100002713) || commandId == ((long) 0x100002715)) {
+			if (commandId == 0x100002712 || commandId == 0x100002713 || commandId == 0x100002715) {
 				if (control is AutoLinkEditor) {
 					AutoLinkEditor editor = (AutoLinkEditor) control;
 					item.Enabled = editor.CanCopy;
 					return;
 				} else if (control is RecordGrid) {
 					RecordGrid grid = (RecordGrid) control;
-					if (commandId != ((long) 0x100002715)) {
+					if (commandId != 0x100002715) {
 						if (grid.CanCopySelectableText()) {
 							item.Enabled = true;
 						} else {
@@ -93,7 +93,7 @@ using TXTextControl;
 				}
 				item.Enabled = false;
 				return;
-			} else if (commandId == ((long) 0x100002714)) {
+			} else if (commandId == 0x100002714) {
 				if (control is RecordGrid) {
 					// A grid enables this entry if either its own check or the dialog helper check
 					// passes. Any other control relies only on the helper check.
@@ -101,10 +101,10 @@ using TXTextControl;
 					return;
 				} else item.Enabled = DialogKeyHelper.CanPasteText(control);
 				return;
-			} else if (commandId == ((long) 0x10000271A)) {
+			} else if (commandId == 0x10000271A) {
 				item.Enabled = DialogKeyHelper.IsTextControl(control);
 				return;
-			} else if (commandId == ((long) 0x100002716)) {
+			} else if (commandId == 0x100002716) {
 				// This entry only requires some focused control. A null control disables it.
 				item.Enabled = (control != null);
 				return;
@@ -142,7 +142,7 @@ using TXTextControl;
 		if (item == null)
 			return;
 		long commandId = command.GetCommandId();
-		if (commandId == ((long) 0x100002710)) {
+		if (commandId == 0x100002710) {
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (undoStack != null) {
 				if (undoStack.CanUndo) {
@@ -159,7 +159,7 @@ using TXTextControl;
 				item.Text = caption;
 				return;
 			}
-		} else if (commandId == ((long) 0x100002711)) {
+		} else if (commandId == 0x100002711) {
 			string caption = StringDecryptor.Decrypt("ᒏᒻᓎᓍᓘ");
 			if (undoStack != null) {
 				if (undoStack.CanRedo) {
@@ -187,7 +187,7 @@ using TXTextControl;
 		if (item == null)
 			return;
 		long commandId = command.GetCommandId();
-		if (commandId == ((long) 0x100002710)) {
+		if (commandId == 0x100002710) {
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (action == null || !action.CanUndo()) {
 				item.Enabled = false;
@@ -201,7 +201,7 @@ using TXTextControl;
 				item.Text = caption;
 				return;
 			}
-		} else if (commandId == ((long) 0x100002711)) {
+		} else if (commandId == 0x100002711) {
 			string caption = StringDecryptor.Decrypt("ᒏᒻᓎᓍᓘ");
 			if (action == null || !action.CanRedo()) {
 				item.Enabled = false;

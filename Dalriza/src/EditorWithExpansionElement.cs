@@ -202,7 +202,7 @@ internal class EditorWithExpansionElement : EmbeddableUIElementBase
 								// a 16x16 icon limited to a height of 12 becomes 12 wide. A zero
 								// height keeps the original width and avoids a division by zero.
 								if( imageSize.Height > 0 )
-									iconWidth = (int)Math.Round( iconWidth * ( (double)iconHeight / (double)imageSize.Height ), 0 );
+									iconWidth = (int)Math.Round( iconWidth * (iconHeight / (double)imageSize.Height ), 0 );
 
 								int iconTop = Math.Max( 0, ( RectInsideBorders.Height - iconHeight ) / 2 );
 								imageElement.Rect = new Rectangle( RectInsideBorders.Right - iconWidth - notificationWidth - borderWidth - spacing, RectInsideBorders.Top + iconTop, iconWidth, iconHeight );

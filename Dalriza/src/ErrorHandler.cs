@@ -46,7 +46,7 @@ using Dalriza;
 				 {
 				 // Details are shown only when the user can continue.
 				 dlg.SetDetailsVisible( canContinue );
-				 AppInfo.ShowDialog( dlg, ( IWin32Window )null );
+				 AppInfo.ShowDialog( dlg, null);
 				 }
 			 }
 		 

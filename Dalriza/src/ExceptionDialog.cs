@@ -158,7 +158,7 @@ public class ExceptionDialog : Form
 		this.restartLabel.TabIndex = 8;
 		this.restartLabel.Text = StringDecryptor.Decrypt("ᒪᓕᓝᓑᓘᓞᓐᓑᒉᓝᓑᓎᒉᓊᓙᓙᓕᓒᓌᓊᓝᓒᓘᓗᒉᓖᓊᓢᒉᓜᓝᓒᓕᓕᒉᓏᓞᓗᓌᓝᓒᓘᓗᒉᓙᓛᓘᓙᓎᓛᓕᓢᒉᓊᓏᓝᓎᓛᒉᓝᓑᓒᓜᒉᓎᓟᓎᓗᓝᒕᒉᓒᓝᒉᓖᓊᓢᒉᓋᓎᒉᓞᓗᓜᓝᓊᓋᓕᓎᒉᓊᓗᓍᒉᓌᓊᓞᓜᓎᒉᓏᓞᓛᓝᓑᓎᓛᒉᓙᓛᓘᓋᓕᓎᓖᓜᒗᒉᓀᓎᒉᓛᓎᓌᓘᓖᓖᓎᓗᓍᒉᓢᓘᓞᒉᓜᓊᓟᓎᒉᓊᓕᓕᒉᓢᓘᓞᓛᒉᓠᓘᓛᓔᒉᓊᓗᓍᒉᓛᓎᓜᓝᓊᓛᓝᒉᓝᓑᓎᒉᓊᓙᓙᓕᓒᓌᓊᓝᓒᓘᓗᒗᒉ");
 		this.tellLabel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.tellLabel.Font = new System.Drawing.Font(StringDecryptor.Decrypt("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte) 0);
+		this.tellLabel.Font = new System.Drawing.Font(StringDecryptor.Decrypt("ᒶᓒᓌᓛᓘᓜᓘᓏᓝᒉᒼᓊᓗᓜᒉᒼᓎᓛᓒᓏ"), 7.471698f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 		this.tellLabel.Location = new System.Drawing.Point(8, 152);
 		this.tellLabel.Name = StringDecryptor.Decrypt("ᓖᒽᓑᓒᓛᓍᒵᓊᓋᓎᓕ");
 		this.tellLabel.Size = new System.Drawing.Size(440, 23);

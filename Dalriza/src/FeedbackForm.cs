@@ -171,8 +171,8 @@ public class FeedbackForm : System.Windows.Forms.Form
 		// 
 		// txtTitle
 		// 
-		this.txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.txtTitle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.txtTitle.Location = new System.Drawing.Point(8, 96);
 		this.txtTitle.MaxLength = 250;
 		this.txtTitle.Name = "txtTitle";
@@ -191,9 +191,9 @@ public class FeedbackForm : System.Windows.Forms.Form
 		// txtComment
 		// 
 		this.txtComment.AcceptsReturn = true;
-		this.txtComment.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.txtComment.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.txtComment.Location = new System.Drawing.Point(8, 144);
 		this.txtComment.MaxLength = 10000;
 		this.txtComment.Multiline = true;
@@ -204,7 +204,7 @@ public class FeedbackForm : System.Windows.Forms.Form
 		// 
 		// chkAddVersion
 		// 
-		this.chkAddVersion.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.chkAddVersion.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.chkAddVersion.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.chkAddVersion.Location = new System.Drawing.Point(8, 248);
 		this.chkAddVersion.Name = "chkAddVersion";
@@ -215,7 +215,7 @@ public class FeedbackForm : System.Windows.Forms.Form
 		// 
 		// label5
 		// 
-		this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+		this.label5.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 		this.label5.Location = new System.Drawing.Point(8, 272);
 		this.label5.Name = "label5";
 		this.label5.Size = new System.Drawing.Size(96, 23);
@@ -225,8 +225,8 @@ public class FeedbackForm : System.Windows.Forms.Form
 		// 
 		// txtEmail
 		// 
-		this.txtEmail.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.txtEmail.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.txtEmail.Location = new System.Drawing.Point(88, 272);
 		this.txtEmail.MaxLength = 100;
 		this.txtEmail.Name = "txtEmail";
@@ -255,8 +255,8 @@ public class FeedbackForm : System.Windows.Forms.Form
 		// 
 		// label4
 		// 
-		this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+		this.label4.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right);
 		this.label4.Location = new System.Drawing.Point(8, 296);
 		this.label4.Name = "label4";
 		this.label4.Size = new System.Drawing.Size(480, 23);

@@ -90,7 +90,7 @@ public class HatchSwatch : Control
 		{
 			if (pen != null)
 			{
-				((IDisposable)pen).Dispose();
+				pen.Dispose();
 			}
 		}
 	}

@@ -143,7 +143,7 @@ public class MultiLineTooltip: UserControl
 		Graphics g				= pe.Graphics;
 		// Same line-wrap width as RecalcLayout but without the MaxWidth cap, so with MaxWidth set
 		// lines may be measured wider than the control.
-		int maxWidth			= mTextSize.Width * (int)mMaxLineLengthInChars; 
+		int maxWidth			= mTextSize.Width * mMaxLineLengthInChars; 
 		RectangleF rect			= ClientRectangle;
 		// A quarter of a character height as top margin; RecalcLayout reserves half a character
 		// height in total.
@@ -181,7 +181,7 @@ public class MultiLineTooltip: UserControl
 		// 5x13 font the wrap width is 125 pixels.
 		SizeF size		= Form.GetAutoScaleSize(Font);
 		mTextSize		= new Size((int)size.Width, (int)size.Height);   
-		int maxWidth	= mTextSize.Width * (int)mMaxLineLengthInChars; 
+		int maxWidth	= mTextSize.Width * mMaxLineLengthInChars; 
 		SizeF temp= new SizeF();
 			
 		// A MaxWidth of zero or less means no pixel cap, only the character limit applies.
@@ -214,7 +214,7 @@ public class MultiLineTooltip: UserControl
 	public int LineWidthChars
 	{
 		set {mMaxLineLengthInChars = value;}
-		get {return (int)mMaxLineLengthInChars;}
+		get {return mMaxLineLengthInChars; }
 	}
 
 	///<summary>

@@ -108,12 +108,12 @@ public class ObjectRecord
             {
                 // A custom blob is written raw. Load hands the same bytes back to CustomLoad.
                 byte[] data = xsd.CustomSave();
-                ((IBinarySerializer)storage).Write(data);
+                storage.Write(data);
             }
             else
             {
                 storage.GenerateException(new PersistenceException(String.Format(StringDecryptor.Decrypt("ᒼᓊᓟᓎᒉᓘᓋᓓᓎᓌᓝᒉᓘᓏᒉᓝᓢᓙᓎᒉᒐᓤᒙᓦᒐᒉᓖᓞᓜᓝᒉᓒᓖᓙᓕᓎᓖᓎᓗᓝᒉᒲᒼᓝᓘᓛᓎᒬᓞᓜᓝᓘᓖᓀᓛᓒᓝᓎᓛᒉᓒᓗᓝᓎᓛᓏᓊᓌᓎ"), this.GetInstance().GetType().Name)), true);
-                ((IBinarySerializer)storage).Write(new byte[0]);
+                storage.Write(new byte[0]);
             }
         }
         else

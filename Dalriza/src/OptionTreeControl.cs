@@ -174,7 +174,7 @@ public class OptionTreeControl : ExtendedTreeBase {
             nodes = this.Nodes;
         }
         foreach (UltraTreeNode node in nodes) {
-            if ((object)node.Tag == (object)option) {
+            if (node.Tag == option) {
                 if (ImageList != null && ImageList.Images.Count > 0)
                     node.Override.NodeAppearance.Image = 0;
             } else if (IsPageNode(node)) {

@@ -70,7 +70,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 		InitializeFormControls();
 
 		if (statusTextManager != null)
-			statusTextManager.InitializeFrom((Control) this);
+			statusTextManager.InitializeFrom(this);
 	}
 	protected virtual void InitializeOptionTree()
 	{
@@ -168,7 +168,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 			&& OptionsTreeControl.Nodes.Count > 0)
 		{
 			OptionsTreeControl.ActiveNode =
-				(UltraTreeNode)OptionsTreeControl.Nodes[0];
+				OptionsTreeControl.Nodes[0];
 		}
 	}
 	protected virtual void SaveFormLayout()

@@ -163,12 +163,12 @@ public abstract class ParentChildGrid : DataViewRecordList
                 {
                     if (iCollectionIndex < currentCount)
                     {
-                        if (hookInList[iCollectionIndex] != (object)rec)
+                        if (hookInList[iCollectionIndex] != rec)
                         {
                             hookInList[iCollectionIndex] = rec;
                             fNeedsReset = true;
                         }
-                        ((DataRecord)rec).SetCollectionIndex(iCollectionIndex);
+                        rec.SetCollectionIndex(iCollectionIndex);
                         iCollectionIndex++;
 
                         if (this.AddChildRecords(rec, hookInList, ref iCollectionIndex))
@@ -310,7 +310,7 @@ public abstract class ParentChildGrid : DataViewRecordList
             {
                 if (iCollectionIndex < recCount)
                 {
-                    if (hookInList[iCollectionIndex] != (object)child)
+                    if (hookInList[iCollectionIndex] != child)
                     {
                         hookInList[iCollectionIndex] = child;
                         fNeedsReset = true;

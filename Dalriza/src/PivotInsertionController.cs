@@ -12,7 +12,7 @@ public class PivotInsertionController : InsertionController
         TimeSlot currentPosition = (TimeSlot)GetInsertionClient().GetCurrentInsertionPosition();
         TimeSlot pivotPosition = (TimeSlot)GetInsertionClient().GetPivotInsertionPosition();
 
-        bool flag = currentPosition.Matches((IInsertionPosition)pivotPosition);
+        bool flag = currentPosition.Matches(pivotPosition);
         int flagValue = TimeSlot.SlotsBetween( pivotPosition, currentPosition );
 
         bool handled = base.OnKeyDown(e);
@@ -31,12 +31,12 @@ public class PivotInsertionController : InsertionController
                         // The pivot variable now references the current slot object before Shift
                         // runs, so the shift applies to that object.
                         pivotPosition.Shift(flagValue);
-                        GetInsertionClient().SetPivotInsertionPosition((IInsertionPosition)pivotPosition);
+                        GetInsertionClient().SetPivotInsertionPosition(pivotPosition);
                         break;
                     case System.Windows.Forms.Keys.Right :
                         pivotPosition = currentPosition;
                         pivotPosition.Shift(flagValue);
-                        GetInsertionClient().SetPivotInsertionPosition((IInsertionPosition)pivotPosition);
+                        GetInsertionClient().SetPivotInsertionPosition(pivotPosition);
                         break;
                 }
             }

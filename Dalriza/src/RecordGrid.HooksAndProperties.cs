@@ -520,10 +520,10 @@ public partial class RecordGrid : UltraGrid
 						// back to the cell so that the grid sees a value change.
 						DataRecord.GridRecord qm = (DataRecord.GridRecord)ActiveCell.Value;
 						qm.Name = value;
-						this.ActiveCell.Value = (object)qm;
+						this.ActiveCell.Value = qm;
 					}
 					else
-						this.ActiveCell.Value = (object)value;
+						this.ActiveCell.Value = value;
 				}
 				catch {}
 			}

@@ -53,7 +53,7 @@ public partial class RecordGrid : UltraGrid {
 				if (GetRecordSource() != null && GetRecordSource().SupportsParentChildRelationships) {
 					InsertRecordRow(pendingRecord.ParentRecord, null, true);
 				} else {
-					GetGridRow((DataRecord)null);
+					GetGridRow(null);
 				}
 				suppressKeyPress = true;
 				e.Handled = true;
@@ -111,7 +111,7 @@ public partial class RecordGrid : UltraGrid {
 								if (GetRecordSource() != null && GetRecordSource().SupportsParentChildRelationships && record != null) {
 									InsertRecordRow(record.ParentRecord, base.ActiveCell.Column.Key, true);
 								} else {
-									InsertRecordRow((DataRecord)null, base.ActiveCell.Column.Key, true);
+									InsertRecordRow(null, base.ActiveCell.Column.Key, true);
 								}
 							}
 						}

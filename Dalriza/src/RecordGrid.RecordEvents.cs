@@ -97,7 +97,7 @@ public partial class RecordGrid : UltraGrid
 					// Any string condition on a date column other than this one literal is parsed
 					// to a DateTime, so the filter compares dates rather than text. Strings that
 					// fail to parse stay as strings.
-					if (fc.CompareValue is string && !((object)fc.CompareValue).Equals(StringDecryptor.Decrypt("ᒷᓘᓗᓎ"))) {
+					if (fc.CompareValue is string && !fc.CompareValue.Equals(StringDecryptor.Decrypt("ᒷᓘᓗᓎ"))) {
 						try {
 							fc.CompareValue=DateTime.Parse((string)fc.CompareValue);
 						}

@@ -89,7 +89,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		{
 			// Copying the records into a new list guards the loop against the collection changing
 			// while rows are expanded.
-			System.Collections.ArrayList lcsRows = new System.Collections.ArrayList((System.Collections.ICollection)GetRecordSource());
+			System.Collections.ArrayList lcsRows = new System.Collections.ArrayList(GetRecordSource());
 
 			foreach (DataRecord lRow in lcsRows)
 			{
@@ -131,7 +131,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		{
 			// Copying into a separate list keeps the loop stable while expansion changes the
 			// visible rows.
-			System.Collections.ArrayList arows = new System.Collections.ArrayList((System.Collections.ICollection)GetRecordSource());
+			System.Collections.ArrayList arows = new System.Collections.ArrayList(GetRecordSource());
 
 			foreach (DataRecord lobjRecord in arows)
 			{
@@ -230,7 +230,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 			// when one exists, it is used to place the indented record among its new siblings.
 			DataRecord lobjNewParent = this.FindPreviousSibling(lobjParentRecord,
 				lobjActiveRow,
-				lobjOldParent != null ? lobjOldParent.RecordId : (object)DataRecord.Id_Null);
+				lobjOldParent != null ? lobjOldParent.RecordId : DataRecord.Id_Null);
 				
 			// only indent if we have a new parent
 			if (lobjOldParent != null)
@@ -437,10 +437,10 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 
 		// Blank values are skipped, so a pattern that matches the empty string cannot add text to
 		// an empty caption.
-		if (!StringUtil.IsBlank(((Control)this).Text))
+		if (!StringUtil.IsBlank(this.Text))
 		{
-			if (regex.IsMatch(((Control)this).Text) == true)
-				((Control)this).Text = regex.Replace(((Control)this).Text, psReplaceValue);
+			if (regex.IsMatch(this.Text) == true)
+				this.Text = regex.Replace(this.Text, psReplaceValue);
 		}
 
 		if (!StringUtil.IsBlank(this.GetHintText()))
@@ -464,7 +464,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 		focusedCaption = string.Empty;
 		alternateCaption = string.Empty;
 
-		((Control)this).Text = string.Empty;
+		this.Text = string.Empty;
 	}
 	
 	/// <summary>Activates the specified record for the current grid.</summary>
@@ -1825,7 +1825,7 @@ public partial class RecordGrid : Infragistics.Win.UltraWinGrid.UltraGrid
 				this.GetSortSelections();
 
 			GetRecordSource().SetGroupBySortKeys(
-				(System.Collections.ArrayList) lcsGrouped,
+				lcsGrouped,
 				false);
 		}
 

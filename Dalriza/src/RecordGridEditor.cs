@@ -458,7 +458,7 @@ public class RecordGridEditor : Infragistics.Win.EditorWithText,
 
                 groupByRecord = newGR;
                 // The text box edits the record's name, not the record itself.
-                base.Value = (Object)groupByRecord.Name;
+                base.Value = groupByRecord.Name;
                 return;
             }
             base.Value = value;
@@ -506,7 +506,7 @@ public class RecordGridEditor : Infragistics.Win.EditorWithText,
             if (ownerValue is DataRecord.GridRecord)
             {
                 groupByRecord = (DataRecord.GridRecord)ownerValue;
-                base.EditorValue = (Object)groupByRecord.Name;
+                base.EditorValue = groupByRecord.Name;
             }
         }
     }

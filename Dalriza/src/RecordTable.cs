@@ -173,7 +173,7 @@ public partial class RecordTable : IRecordTable
 			// (as during a load) and the caller asks for it.
 			if (load_current_value && rowIndex != null && rowIndex.HasTable == false)
 			{
-				DataRecord ir = ret as DataRecord;
+				DataRecord ir = ret;
 				if (ir != null)
 				{
 					if (ir.DataRow != null)

@@ -859,8 +859,8 @@ public class RecurrenceDialog : Form {
         // 
         // RecurrenceGroup
         // 
-        this.RecurrenceGroup.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+        this.RecurrenceGroup.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.RecurrenceGroup.Controls.Add(this.PatternSeparator);
         this.RecurrenceGroup.Controls.Add(this.DailyRadioButton);
         this.RecurrenceGroup.Controls.Add(this.WeeklyRadioButton);
@@ -931,9 +931,9 @@ public class RecurrenceDialog : Form {
         // 
         // WeeklyPanel
         // 
-        this.WeeklyPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.WeeklyPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.WeeklyPanel.Controls.Add(this.FixedScheduleRadioButton);
         this.WeeklyPanel.Controls.Add(this.RegenerateWeeklyEditor);
         this.WeeklyPanel.Controls.Add(this.RegenerateWeeklyRadioButton);
@@ -1073,9 +1073,9 @@ public class RecurrenceDialog : Form {
         // 
         // DailyPanel
         // 
-        this.DailyPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.DailyPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.DailyPanel.Controls.Add(this.RegenerateDailyEditor);
         this.DailyPanel.Controls.Add(this.RegenerateDailyRadioButton);
         this.DailyPanel.Controls.Add(this.WeekendsRadioButton);
@@ -1166,9 +1166,9 @@ public class RecurrenceDialog : Form {
         // 
         // YearlyPanel
         // 
-        this.YearlyPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.YearlyPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.YearlyPanel.Controls.Add(this.RegenerateYearlyEditor);
         this.YearlyPanel.Controls.Add(this.RegenerateYearlyRadioButton);
         this.YearlyPanel.Controls.Add(this.RegenerateYearlyLabel);
@@ -1292,9 +1292,9 @@ public class RecurrenceDialog : Form {
         // 
         // MonthlyPanel
         // 
-        this.MonthlyPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.MonthlyPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.MonthlyPanel.Controls.Add(this.RegenerateMonthlyEditor);
         this.MonthlyPanel.Controls.Add(this.RegenerateMonthlyRadioButton);
         this.MonthlyPanel.Controls.Add(this.RegenerateMonthlyLabel);
@@ -1446,8 +1446,8 @@ public class RecurrenceDialog : Form {
         // 
         // RecurrenceRangeGroup
         // 
-        this.RecurrenceRangeGroup.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
+        this.RecurrenceRangeGroup.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    | System.Windows.Forms.AnchorStyles.Right);
         this.RecurrenceRangeGroup.Controls.Add(this.DateByEditor);
         this.RecurrenceRangeGroup.Controls.Add(this.ByRadioButton);
         this.RecurrenceRangeGroup.Controls.Add(this.OccurrencesLabel);

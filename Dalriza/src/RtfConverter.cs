@@ -172,7 +172,7 @@ public class RtfConverter {
 				} else if (ch=='\'') {
 					builder.Append(StringDecryptor.Decrypt("ᓅᓛᓚᓞᓘᓝᓎᒉ"));
 				} else {
-					int ich=(int)ch;
+					int ich= ch;
 					if(ich>=32 && ich < 128) {
 						if(ch=='{' || ch=='}') builder.Append('\\');
 						builder.Append(ch);

@@ -1594,7 +1594,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
-			this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.KeyDown, (KeyEventArgs)e), router, e.Tool);
+			this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.KeyDown, e), router, e.Tool);
 		}
 	}
 
@@ -1605,7 +1605,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
-			this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.KeyPress, (KeyPressEventArgs)e), router, e.Tool);
+			this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.KeyPress, e), router, e.Tool);
 		}
 	}
 
@@ -1616,7 +1616,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 		{
 			ICommandRouter router = GetManagerHandler(e.Tool.ToolbarsManager);
 
-			this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.KeyUp, (KeyEventArgs)e), router, e.Tool);
+			this.RouteNotify(command, new CommandEventArgs(command, CommandEventCode.KeyUp, e), router, e.Tool);
 		}
 	}
 

@@ -215,7 +215,7 @@ public struct StoreFieldType {
     }
 
     public void WriteTo(IBinarySerializer writer) {
-        ((IBinarySerializer)(writer)).Write(this.rawCode);
+        writer.Write(this.rawCode);
     }
 
     public static StoreFieldType ReadFrom(IStoreStructureSerializer reader) {
@@ -247,22 +247,22 @@ public struct StoreFieldType {
     public static StoreFieldType FromType(System.Type type) {
         // Reference checks on cached types answer the most common types before the TypeCode
         // switch.
-        if (((object)(type)) == ((object)(StoreFieldType.int32Type))) {
+        if (type == ((object)(StoreFieldType.int32Type))) {
             return StoreFieldType.Int32;
         }
-        if (((object)(type)) == ((object)(StoreFieldType.booleanType))) {
+        if (type == ((object)(StoreFieldType.booleanType))) {
             return StoreFieldType.Boolean;
         }
-        if (((object)(type)) == ((object)(StoreFieldType.guidType))) {
+        if (type == ((object)(StoreFieldType.guidType))) {
             return StoreFieldType.Guid;
         }
-        if (((object)(type)) == ((object)(StoreFieldType.dateTimeType))) {
+        if (type == ((object)(StoreFieldType.dateTimeType))) {
             return StoreFieldType.DateTime;
         }
-        if (((object)(type)) == ((object)(StoreFieldType.byteType))) {
+        if (type == ((object)(StoreFieldType.byteType))) {
             return StoreFieldType.Byte;
         }
-        if (((object)(type)) == ((object)(StoreFieldType.stringType))) {
+        if (type == ((object)(StoreFieldType.stringType))) {
             return StoreFieldType.String;
         }
         // Enums report their underlying type's TypeCode, so an enum is stored as its integer type.
@@ -342,7 +342,7 @@ public struct StoreFieldType {
     }
 
     public void WriteString(object value, IStoreStructureSerializer serializer) {
-        ((IBinarySerializer)(serializer)).Write(((string)(value)));
+        serializer.Write(((string)(value)));
     }
 
     public object ReadValue(IStoreStructureSerializer reader) {
@@ -356,7 +356,7 @@ public struct StoreFieldType {
     public void WriteBinary(object value, IStoreStructureSerializer serializer) {
         byte[] bytes;
         bytes = ((byte[])(value));
-        ((IBinarySerializer)(serializer)).Write(bytes);
+        serializer.Write(bytes);
     }
 
     public byte[] ReadBinary(IStoreStructureSerializer reader) {
@@ -370,7 +370,7 @@ public struct StoreFieldType {
     public void WriteArray(System.Array array, IStoreStructureSerializer serializer) {
         bool isMultiRank;
         isMultiRank = (array.Rank > 1);
-        ((IBinarySerializer)(serializer)).Write(isMultiRank);
+        serializer.Write(isMultiRank);
         int rank;
         rank = array.Rank;
         if (isMultiRank) {
@@ -496,79 +496,79 @@ public struct StoreFieldType {
         current = typeCode;
         switch (current) {
             case 0:
-                ((IBinarySerializer)(serializer)).Write(((bool)(value)));
+                serializer.Write(((bool)(value)));
                 return;
             case 1:
-                ((IBinarySerializer)(serializer)).Write(((byte)(value)));
+                serializer.Write(((byte)(value)));
                 return;
             case 2:
-                ((IBinarySerializer)(serializer)).Write(((char)(value)));
+                serializer.Write(((char)(value)));
                 return;
             case 3:
-                ((IBinarySerializer)(serializer)).Write(((System.DateTime)(value)));
+                serializer.Write(((System.DateTime)(value)));
                 return;
             case 4:
-                ((IBinarySerializer)(serializer)).Write(false);
+                serializer.Write(false);
                 return;
             case 5:
-                ((IBinarySerializer)(serializer)).Write(((decimal)(value)));
+                serializer.Write(((decimal)(value)));
                 return;
             case 6:
-                ((IBinarySerializer)(serializer)).Write(((double)(value)));
+                serializer.Write(((double)(value)));
                 return;
             case 8:
-                ((IBinarySerializer)(serializer)).Write(((System.Guid)(value)));
+                serializer.Write(((System.Guid)(value)));
                 return;
             case 9:
-                ((IBinarySerializer)(serializer)).Write(((short)(value)));
+                serializer.Write(((short)(value)));
                 return;
             case 10:
-                ((IBinarySerializer)(serializer)).Write(((int)(value)));
+                serializer.Write(((int)(value)));
                 return;
             case 11:
-                ((IBinarySerializer)(serializer)).Write(((long)(value)));
+                serializer.Write(((long)(value)));
                 return;
             case 12:
-                ((IBinarySerializer)(serializer)).Write(((sbyte)(value)));
+                serializer.Write(((sbyte)(value)));
                 return;
             case 13:
-                ((IBinarySerializer)(serializer)).Write(((float)(value)));
+                serializer.Write(((float)(value)));
                 return;
             case 14:
-                ((IBinarySerializer)(serializer)).Write(((string)(value)));
+                serializer.Write(((string)(value)));
                 return;
             case 15:
-                ((IBinarySerializer)(serializer)).Write(((ushort)(value)));
+                serializer.Write(((ushort)(value)));
                 return;
             case 16:
-                ((IBinarySerializer)(serializer)).Write(((uint)(value)));
+                serializer.Write(((uint)(value)));
                 return;
             case 17:
-                ((IBinarySerializer)(serializer)).Write(((ulong)(value)));
+                serializer.Write(((ulong)(value)));
                 return;
             case 19:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.Point)(value)));
+                serializer.Write(((System.Drawing.Point)(value)));
                 return;
             case 20:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.PointF)(value)));
+                serializer.Write(((System.Drawing.PointF)(value)));
                 return;
             case 21:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.Rectangle)(value)));
+                serializer.Write(((System.Drawing.Rectangle)(value)));
                 return;
             case 22:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.RectangleF)(value)));
+                serializer.Write(((System.Drawing.RectangleF)(value)));
                 return;
             case 23:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.Size)(value)));
+                serializer.Write(((System.Drawing.Size)(value)));
                 return;
             case 24:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.SizeF)(value)));
+                serializer.Write(((System.Drawing.SizeF)(value)));
                 return;
             case 25:
-                ((IBinarySerializer)(serializer)).Write(((System.Drawing.Color)(value)));
+                serializer.Write(((System.Drawing.Color)(value)));
                 return;
             case 18:
-                ((IBinarySerializer)(serializer)).Write(((System.TimeSpan)(value)).Ticks);
+                serializer.Write(((System.TimeSpan)(value)).Ticks);
                 return;
             case 26:
             case 27:
@@ -676,7 +676,7 @@ public struct StoreFieldType {
     private void ReadRawArray(System.Array array, IStoreStructureSerializer reader) {
         byte[] bytes;
         bytes = reader.ReadRawBytes(array.Length);
-        System.Array.Copy(((System.Array)(bytes)), 0, ((System.Array)(array)), 0, array.Length);
+        System.Array.Copy(bytes, 0, array, 0, array.Length);
     }
 
     public StoreFieldType BaseType {

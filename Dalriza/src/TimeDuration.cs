@@ -126,14 +126,14 @@ public struct TimeDuration {
 		
 	    double pc = PercentConverter.BasisPointsToFraction( percent );
 	    
-	    totalMinutes = (int)Math.Round( ((double)totalMinutes) * pc, 0 );
+	    totalMinutes = (int)Math.Round(totalMinutes * pc, 0 );
 	}
 	
 	/// <summary>
 	/// Rounds to the nearest minute after scaling, so 45 minutes scaled by 1.5 gives 68.
 	/// </summary>
 	public void Scale( double multiplicator ) {
-		totalMinutes = (int)Math.Round( ((double)totalMinutes) * multiplicator, 0 );
+		totalMinutes = (int)Math.Round(totalMinutes * multiplicator, 0 );
 	}
 	
 	/// <summary>

@@ -48,7 +48,7 @@ namespace Dalriza.Model {
         xmlWriter.WriteStartDocument(true);
 
         XmlModelWriter writer = new XmlModelWriter(xmlWriter);
-        writer.Write(StringDecryptor.Decrypt("ᒭᓊᓝᓊ"), (IFieldSerializer)this);
+        writer.Write(StringDecryptor.Decrypt("ᒭᓊᓝᓊ"), this);
 
         xmlWriter.WriteEndDocument();
         sw.Flush();
@@ -209,7 +209,7 @@ namespace Dalriza.Model {
 	   xmlWriter.WriteStartDocument(true);
 	   XmlModelWriter w=new XmlModelWriter(xmlWriter);
 	
-	   w.Write(StringDecryptor.Decrypt("ᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜ"), (IFieldSerializer)this);
+	   w.Write(StringDecryptor.Decrypt("ᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜ"), this);
 	   xmlWriter.WriteEndDocument();
 	   ResetDirty();
       }
@@ -252,13 +252,13 @@ namespace Dalriza.Model {
 	    if(mKey != null) { modelWriter.Write(StringDecryptor.Decrypt("ᒴᓎᓢ"), mKey); }
 	    modelWriter.StartList(StringDecryptor.Decrypt("ᒿᓊᓕᓞᓎᒵᓒᓜᓝ"));
 	    foreach(NameValuePair nvp in mNameValuePairs.Values) {
-	      modelWriter.Write(StringDecryptor.Decrypt("ᒿᓊᓕᓞᓎᒮᓗᓝᓛᓢ"), (IFieldSerializer)nvp);
+	      modelWriter.Write(StringDecryptor.Decrypt("ᒿᓊᓕᓞᓎᒮᓗᓝᓛᓢ"), nvp);
 	    }
 	    modelWriter.EndList();
 	    modelWriter.StartList(StringDecryptor.Decrypt("ᒼᓞᓋᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜ"));
 	    foreach(Preferences sp in mSubPreferences.Values) {
 	      if (sp.Key != null) {
-        modelWriter.Write(StringDecryptor.Decrypt("ᒼᓞᓋᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎ"), (IFieldSerializer)sp);
+        modelWriter.Write(StringDecryptor.Decrypt("ᒼᓞᓋᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎ"), sp);
         }
 	    }
 	    modelWriter.EndList();
@@ -337,7 +337,7 @@ namespace Dalriza.Model {
       public void Write(IModelWriter modelWriter, bool isRootElementWriter) {
         modelWriter.StartModelElement(this, isRootElementWriter);
         modelWriter.Write(StringDecryptor.Decrypt("ᒷᓊᓖᓎ"), mName);
-        modelWriter.Write(StringDecryptor.Decrypt("ᒬᓘᓍᓎ"), (System.Enum)mTypeCode);
+        modelWriter.Write(StringDecryptor.Decrypt("ᒬᓘᓍᓎ"), mTypeCode);
         if (mTypeCode != TELNOLIXTypeCode.ModelSerializable) {
           modelWriter.Write(StringDecryptor.Decrypt("ᒿᓊᓕᓞᓎ"), TypedValueConverter.ToText(mValue, mTypeCode));
         } else {
