@@ -786,8 +786,8 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
         Form newlyActive = null;
         Form form = null;
 
-        // Container 17 is opened first, by its raw id, and is never the one made active.
-        form = base.OpenViewContainer(17, false);
+        // The home overview is opened first, and is never the one made active.
+        form = base.OpenViewContainer((int)DocumentViewContainerId.HomeOverview, false);
         if (form != null)
         {
             form.Show();

@@ -53,7 +53,7 @@ public class AppointmentRecord : AppointmentBase, IInformationFormProvider {
 
 	public int FindDisplayViewContainerId{
 		get{
-			return 3;
+			return (int)DocumentViewContainerId.WeekSchedule;
 		}
 	}
 

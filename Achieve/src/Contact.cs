@@ -65,7 +65,7 @@ public partial class Contact : ContactEntity, IInformationFormProvider
 	{
 		get
 		{
-			return 8;
+			return (int)DocumentViewContainerId.Contacts;
 		}
 	}
 	

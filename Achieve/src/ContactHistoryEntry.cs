@@ -64,7 +64,7 @@ public class ContactHistoryEntry : ContactHistory, IInformationFormProvider
 	public  int FindDisplayViewContainerId {
 		get {
 			// Fixed id of the main-form view container for this record type.
-			return 8;
+			return (int)DocumentViewContainerId.Contacts;
 		}
 	}
 

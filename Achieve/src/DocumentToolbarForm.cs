@@ -82,7 +82,7 @@ public class DocumentToolbarForm : DocumentFormBase, IFindObjectDisplay
 	{
 		get 
 		{			
-			return 16;
+			return (int)DocumentViewContainerId.LifePlan;
 		}
 	}
 	

@@ -56,7 +56,7 @@ public class FileItemRecordWithDefaults : FileItemRecord, IInformationFormProvid
     {
         get
         {
-            return 11;
+            return (int)DocumentViewContainerId.FileOrganizer;
         }
     }
 

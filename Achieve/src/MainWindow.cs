@@ -172,7 +172,7 @@ public class MainWindow : ViewContainerForm, IFindObjectDisplay {
 			get {
 				// This fixed id identifies the container type when the view is reloaded, so it
 				// must not change while saved containers use it.
-				return 15;
+				return (int)DocumentViewContainerId.MasterOutline;
             }
 		}
 

@@ -144,7 +144,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
         get
         {
             // Fixed identifier this view reports as its container id.
-            return 17;
+            return (int)DocumentViewContainerId.HomeOverview;
         }
     }
 

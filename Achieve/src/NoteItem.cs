@@ -40,13 +40,13 @@ public class NoteItem : Note, IInformationFormProvider
 	{
 		get
 		{
-			// One particular note id is routed to container 16; every other note goes to 12, this
+			// One particular note id is routed to the life plan container; every other note goes to Notes, this
 			// form's container.
 			if (NoteItemId.Equals(DocumentModel.ExcludedItemId))
 			{
-				return 16;
+				return (int)DocumentViewContainerId.LifePlan;
 			}
-			return 12;
+			return (int)DocumentViewContainerId.Notes;
 		}
 	}
 

@@ -60,9 +60,9 @@ public class NotesViewForm : ViewContainerForm, IFindObjectDisplay
 	}
 
 	/// <summary>
-	/// Matches the value 12 that NoteItem.FindDisplayViewContainerId returns for ordinary notes.
+	/// Matches the Notes id that NoteItem.FindDisplayViewContainerId returns for ordinary notes.
 	/// </summary>
-	public override object ModelViewContainerId => 12;
+	public override object ModelViewContainerId => (int)DocumentViewContainerId.Notes;
 
 	private void InitializeComponent()
 	{

@@ -303,7 +303,7 @@ public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywor
 	{
 		get
 		{
-			return 15;
+			return (int)DocumentViewContainerId.MasterOutline;
 		}
 	}
 

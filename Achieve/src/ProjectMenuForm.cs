@@ -56,7 +56,7 @@ public class ProjectMenuForm : ViewContainerForm {
     /// <summary>
     /// A fixed container id, 8, identifies this view container.
     /// </summary>
-    public override object ModelViewContainerId { get { return 8; } }
+    public override object ModelViewContainerId { get { return (int)DocumentViewContainerId.Contacts; } }
 
 
 	/// <summary>

@@ -62,8 +62,8 @@ public class ProjectsViewForm : ViewContainerForm
 
 	public override object ModelViewContainerId	
 	{
-		// Always returns the fixed id 1.
-		get { return 1; }
+		// Always returns the fixed id Projects.
+		get { return (int)DocumentViewContainerId.Projects; }
 	}
 	
 	public ProjectGridView GetContentView()

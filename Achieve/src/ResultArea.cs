@@ -65,7 +65,7 @@ public class ResultArea : ResultAreaRecord, IInformationFormProvider
 	{
 		get
 		{
-			return 15;
+			return (int)DocumentViewContainerId.MasterOutline;
 		}
 	}
 	#endregion

@@ -50,7 +50,7 @@ public partial class ResultAreasViewForm : ViewContainerForm
     /// <summary>
     /// Returns this form's ID for the Model View.
     /// </summary>
-    public override object ModelViewContainerId { get { return 4; } }
+    public override object ModelViewContainerId { get { return (int)DocumentViewContainerId.ResultAreas; } }
 
     public CategoryGridView GetChildView() { return proactiveViewCore; }
     #endregion

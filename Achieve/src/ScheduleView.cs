@@ -315,7 +315,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	{
 		get
 		{
-			return 3;
+			return (int)DocumentViewContainerId.WeekSchedule;
 		}
 	}
 	#endregion

@@ -13,7 +13,7 @@ public class TaskChooserViewForm : ViewContainerForm
 	{
 		get
 		{
-			return 14;
+			return (int)DocumentViewContainerId.TaskChooser;
 		}
 	}
 

@@ -50,7 +50,7 @@ public class ToolbarHostForm : ViewContainerForm
 	/// <summary> ModelViewContainerId. </summary>
 	public override object ModelViewContainerId 
 	{
-		get { return 13; }
+		get { return (int)DocumentViewContainerId.Metrics; }
 	}
 	
 	#endregion // Constants

@@ -67,7 +67,7 @@ public partial class ToolbarsForm : ViewContainerForm
         get
         {
             // A fixed value, the same for every instance of this form.
-            return 2;
+            return (int)DocumentViewContainerId.Tasks;
         }
     }
 

@@ -60,7 +60,7 @@ public class ToolbarsHostForm : ViewContainerForm
 	/// </summary>
 	public override object ModelViewContainerId
 	{
-		get { return 5; }
+		get { return (int)DocumentViewContainerId.WishList; }
 	}
 
 	private void InitializeComponent()
