@@ -228,9 +228,9 @@ protected override void UpdateVisualStyles() {
 base.UpdateVisualStyles();
 GetModel().GetSettings().ApplyPanelStyle(panelNoteCategoryContainer);
 }
-[Notify(4294997311L)]
-[Notify(4294997308L)]
-[Notify(4294997312L)]
+[Notify((long)Dalriza.Achieve.Commands.FormatFontSelector)]
+[Notify((long)Dalriza.Achieve.Commands.FormatColorSelector)]
+[Notify((long)Dalriza.Achieve.Commands.FormatFontSizeEditor)]
 protected void ProcessRowAction(ActionEventArgs action) {
 // Each row action is handled once. It is marked handled before forwarding, and only when a note is
 // loaded.
@@ -241,7 +241,7 @@ TextCommands.UpdateState(action.Command.GetId(), action, rtbNote);
 }
 }
 }
-[CommandRangeAttribute(4294997296L, 4294997326L)]
+[CommandRangeAttribute((long)Dalriza.Achieve.Commands.FormatFont, (long)Dalriza.Achieve.Commands.FormatDecreaseIndent)]
 protected void FocusEditorForCommand(CommandInfo command) {
 if(currentNote!=null) {
 TextCommands.Execute(command.GetId(), rtbNote);
