@@ -68,8 +68,7 @@ public class ActionRecord : ScheduleRecordBase
 	public override DataRecord CopyShallow()
 	{
 		// This cast assumes the record is in fact a LinkedActionRecord.
-		LinkedActionRecord copy = new LinkedActionRecord( (LinkedActionRecord)this );
-		return copy;
+		return new LinkedActionRecord( (LinkedActionRecord)this );
 	}
 	/// <summary>
 	/// A null table of copies is replaced with an empty one, so callers may pass null at the top

@@ -82,8 +82,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	{
 		// The copy is built as an AppointmentRecord by casting through object, so this only works when
 		// the instance really is an AppointmentRecord.
-		AppointmentRecord newAppointment = new AppointmentRecord( (AppointmentRecord)(object)this );
-		return newAppointment;
+		return new AppointmentRecord( (AppointmentRecord)(object)this );
 	}
 	
 	/// <summary>

@@ -79,8 +79,7 @@ public class AppointmentRecord : AppointmentBase, IInformationFormProvider {
 		ProjectDataSet dataSet = (ProjectDataSet)row.Table.DataSet.ExtendedProperties["Database"];
 		AppointmentRecord appointment = dataSet.Appointments.FindById(row["AppointmentId"]);
 
-		Dalriza.WeekView.CompositeKey result = new Dalriza.WeekView.CompositeKey(appointment.AppointmentId);
-		return result;
+		return new Dalriza.WeekView.CompositeKey(appointment.AppointmentId);
 	}
 
 	public Dalriza.WeekView.CompositeKey GetKey(){

@@ -75,8 +75,7 @@ public class AppointmentWeekViewItem : ScheduleWeekViewItem
 	}
 	public override ITimeChartAppointment CloneTimeChartArea()
 	{
-		ITimeChartAppointment Result = new AppointmentWeekViewItem(this);
-		return Result;
+		return new AppointmentWeekViewItem(this);
 	}
 	/// <summary>
 	/// Start is set before end. Only the end call passes true, so any follow-up the setter does

@@ -59,8 +59,7 @@ public class AssociationRecord : ScheduleRecordBase
 	/// </summary>
 	public override DataRecord CopyShallow()
 	{
-		SortableAssociationRecord newRecord = new SortableAssociationRecord((SortableAssociationRecord) this);
-		return newRecord;
+		return new SortableAssociationRecord((SortableAssociationRecord) this);
 	}
 
 

@@ -97,8 +97,7 @@ public class AttachmentBase : ScheduleRecordBase
    {
       // The cast succeeds only when this instance is an AttachmentDraft; on a plain AttachmentBase it
       // throws InvalidCastException.
-      AttachmentDraft returnVal = new AttachmentDraft((AttachmentDraft)this);
-      return returnVal;
+      return new AttachmentDraft((AttachmentDraft)this);
    }
 
 
@@ -603,8 +602,7 @@ public class AttachmentBase : ScheduleRecordBase
       get
       {
          // Each read builds a new prioritizer instance.
-         AttachmentPrioritizer prioritizer = new AttachmentPrioritizer();
-         return prioritizer;
+         return new AttachmentPrioritizer();
       }
    }
 

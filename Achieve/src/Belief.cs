@@ -64,8 +64,7 @@ public class Belief : ScheduleRecordBase
 	}
 	public override DataRecord CopyShallow()
 	{
-		GoalRecordView copy = new GoalRecordView((GoalRecordView) this);
-		return copy;
+		return new GoalRecordView((GoalRecordView) this);
 	}
 
 	/// <summary>

@@ -68,8 +68,7 @@ public partial class BenefitRecord
 	}
 	public override DataRecord CopyShallow()
 	{
-		ActivityRecord rd = new ActivityRecord((ActivityRecord)this);
-		return rd;
+		return new ActivityRecord((ActivityRecord)this);
 	}
 	public override DataRecord CopyDeep(Hashtable alreadyCopied)
 	{
@@ -754,8 +753,7 @@ public partial class BenefitRecord
 		get
 		{
 			// A new prioritizer is created on every read; none is cached.
-			BenefitRecordPrioritizer rp = new BenefitRecordPrioritizer();
-			return rp;
+			return new BenefitRecordPrioritizer();
 		}
 	}
 	#endregion

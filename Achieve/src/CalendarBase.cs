@@ -93,8 +93,7 @@ public class CalendarBase : ScheduleRecordBase
 	public override DataRecord CopyShallow() 
 	{
 	
-		CalendarRecord newCalendar = new CalendarRecord((CalendarRecord)this);
-		return newCalendar;
+		return new CalendarRecord((CalendarRecord)this);
 	}
 
 	/// <summary>

@@ -96,8 +96,7 @@ public class CategoryRecord : ScheduleRecordBase
     {
         // The copy is always built as a ResourceCategoryRecord, so this cast throws if called on a
         // plain CategoryRecord.
-        ResourceCategoryRecord cpy = new ResourceCategoryRecord((ResourceCategoryRecord)this);
-        return cpy;
+        return new ResourceCategoryRecord((ResourceCategoryRecord)this);
     }
 
     /// <summary>

@@ -435,8 +435,7 @@ public class AvailabilityRecord : ScheduleRecordBase
 	public override DataRecord CopyShallow()
 	{
 		// The cast throws InvalidCastException unless this instance is a SortableAvailability.
-		SortableAvailability copy = new SortableAvailability((SortableAvailability)this);
-		return copy;
+		return new SortableAvailability((SortableAvailability)this);
 	}
 	
 	/// <summary>

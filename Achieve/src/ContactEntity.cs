@@ -68,8 +68,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	/// </summary>
 	public override DataRecord CopyShallow()
 	{
-		Contact result = new Contact((Contact)this);
-		return result;
+		return new Contact((Contact)this);
 	}
 
 	/// <summary>

@@ -69,8 +69,7 @@ public class ContactRecord : ScheduleRecordBase
 
     public override DataRecord CopyShallow()
     {
-        ContactRecordClone copy = new ContactRecordClone((ContactRecordClone)this);
-        return copy;
+        return new ContactRecordClone((ContactRecordClone)this);
     }
     /// <summary>
     /// A null symbol table is replaced with an empty one so callers may pass null.

@@ -64,8 +64,7 @@ public class CustomRecordView : ScheduleRecordBase
 	/// </summary>
 	public override DataRecord CopyShallow()
 	{
-		DataRecord record = new CustomRecordViewData( (CustomRecordViewData) this );
-		return record;
+		return new CustomRecordViewData( (CustomRecordViewData) this );
 	}
 
 	/// <summary>

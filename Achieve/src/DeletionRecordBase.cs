@@ -59,8 +59,7 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 	{
 		// The shallow copy goes through the DeletionRecord copy constructor, so the instance must
 		// be a DeletionRecord.
-		DeletionRecord copy = new DeletionRecord((DeletionRecord) this);
-		return copy;
+		return new DeletionRecord((DeletionRecord) this);
 	}
 
 	/// Returns a copy of this record. For documentation on the idTable

@@ -76,8 +76,7 @@ public partial class DreamGoal
 	/// </summary>
 	public override DataRecord CopyShallow()
 	{
-		ProjectRecord copy = new ProjectRecord( (ProjectRecord) this );
-		return copy;
+		return new ProjectRecord( (ProjectRecord) this );
 	}
 
 	/// <summary>

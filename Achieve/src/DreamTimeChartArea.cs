@@ -36,8 +36,7 @@ public class DreamTimeChartArea : ScheduleWeekViewItem
 	{
 		// The clone is built through the copy constructor, so it refers to the same schedule entry
 		// as this item.
-		ITimeChartAppointment clone = new DreamTimeChartArea(this);
-		return clone;
+		return new DreamTimeChartArea(this);
 	}
 
 

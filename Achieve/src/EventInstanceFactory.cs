@@ -28,8 +28,7 @@ public partial class EventInstanceFactory
              newEvent.EndEdit();
              // The returned instance comes from the cache, so a second call for the same record
              // yields the same object.
-             EventInstance returnEvent = GetCalendarEventInstance(newEvent);
-			 return returnEvent;
+             return GetCalendarEventInstance(newEvent);
 		 }
 		 return null;
 	 }

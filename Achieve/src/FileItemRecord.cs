@@ -79,8 +79,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// </summary>
     public override DataRecord CopyShallow()
     {
-        FileItemRecordWithDefaults swFile1 = new FileItemRecordWithDefaults((FileItemRecordWithDefaults)this);
-        return swFile1;
+        return new FileItemRecordWithDefaults((FileItemRecordWithDefaults)this);
     }
 
     /// <summary>

@@ -89,8 +89,7 @@ public class GoalAction : ScheduleRecordBase
     {
         // Goes through GoalActionRecord's copy constructor, so the result is registered with the same
         // database. This cast throws if this is not a GoalActionRecord.
-        GoalActionRecord action = new GoalActionRecord((GoalActionRecord)this);
-        return action;
+        return new GoalActionRecord((GoalActionRecord)this);
     }
 
     /// <summary>
@@ -1274,8 +1273,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            GoalActionPrioritizer prioritizer = new GoalActionPrioritizer();
-            return prioritizer;
+            return new GoalActionPrioritizer();
         }
     }
 

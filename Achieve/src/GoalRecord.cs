@@ -42,8 +42,7 @@ public class GoalRecord : ScheduleRecordBase
   #region Inherited
   public override DataRecord CopyShallow()
   {
-    GoalRecord l_Copy = new StrategyRecord((StrategyRecord) this);
-    return l_Copy;
+    return new StrategyRecord((StrategyRecord) this);
   }
   
   public override DataRecord CopyDeep(Hashtable p_Copied)

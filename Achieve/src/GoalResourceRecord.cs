@@ -57,8 +57,7 @@ public class GoalResourceRecord : ScheduleRecordBase
 		public override DataRecord CopyShallow()
 		{
 			// Throws InvalidCastException unless this is a GoalResourceCopy.
-			GoalResourceCopy lClone = new GoalResourceCopy((GoalResourceCopy)this);
-			return lClone ;
+			return new GoalResourceCopy((GoalResourceCopy)this);
 		}
 
 		///<nodoc>

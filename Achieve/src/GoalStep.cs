@@ -104,8 +104,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		// The copy is built through the copy constructor, so it throws when this record has no
 		// database.
-		StepRecord result = new StepRecord((StepRecord)this);
-		return result;
+		return new StepRecord((StepRecord)this);
 	}
 
 	/// <summary>
@@ -1014,8 +1013,7 @@ public class GoalStep : ScheduleRecordBase
 		get
 		{
 			// A new prioritizer is made on every access; none is shared between calls.
-			GoalStepPrioritizer prioritizer = new GoalStepPrioritizer();
-			return prioritizer;
+			return new GoalStepPrioritizer();
 		}
 	}
 

@@ -55,8 +55,7 @@ public class ImageRecord : ScheduleRecordBase {
     public override DataRecord CopyShallow() {
         // The cast requires this instance to be an ImageEntryRecord; a plain ImageRecord throws
         // InvalidCastException.
-        ImageEntryRecord copy = new ImageEntryRecord((ImageEntryRecord) this);
-        return copy;
+        return new ImageEntryRecord((ImageEntryRecord) this);
     } // end of member function CopyShallow
 
 

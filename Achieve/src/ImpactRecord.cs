@@ -66,8 +66,7 @@ public class ImpactRecord : ScheduleRecordBase {
     public override DataRecord CopyShallow() {
         // The cast assumes this instance is an ImpactSummaryRecord; on any other ImpactRecord it
         // throws InvalidCastException.
-        ImpactSummaryRecord copy = new ImpactSummaryRecord((ImpactSummaryRecord) this);
-        return copy;
+        return new ImpactSummaryRecord((ImpactSummaryRecord) this);
     } // end of member function CopyShallow
 
 

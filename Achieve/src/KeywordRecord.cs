@@ -91,8 +91,7 @@ public class KeywordRecord : ScheduleRecordBase
 	{
 		// The copy is built through the copy constructor, so it throws when this record has no
 		// database.
-		TrackingEntryItem result = new TrackingEntryItem((TrackingEntryItem)this);
-		return result;
+		return new TrackingEntryItem((TrackingEntryItem)this);
 	}
 
 	/// <summary>

@@ -92,8 +92,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	{
 		// The copy is built through the copy constructor, so it throws when this record has no
 		// database.
-		ColorRecord result = new ColorRecord((ColorRecord)this);
-		return result;
+		return new ColorRecord((ColorRecord)this);
 	}
 
 	/// <summary>

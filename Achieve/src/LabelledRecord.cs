@@ -64,8 +64,7 @@ public class LabelledRecord : ScheduleRecordBase
 
 	public override DataRecord CopyShallow()
 	{
-		ColoredLabelRecord record = new ColoredLabelRecord((ColoredLabelRecord)this);
-		return record;
+		return new ColoredLabelRecord((ColoredLabelRecord)this);
 	}
 
 	public override DataRecord CopyDeep(Hashtable copiedRecordTable)

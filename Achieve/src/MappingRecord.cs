@@ -63,8 +63,7 @@ public partial class MappingRecord : ScheduleRecordBase
 	{
 		// The copy is built through the ActionPlanRecord copy constructor, so this cast succeeds
 		// only when the runtime instance is of that type.
-		ActionPlanRecord copy = new ActionPlanRecord((ActionPlanRecord) this);
-		return copy;
+		return new ActionPlanRecord((ActionPlanRecord) this);
 	}
 
 	/// Returns a copy of this record. For documentation on the idTable

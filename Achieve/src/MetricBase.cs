@@ -81,8 +81,7 @@ public partial class MetricBase : ScheduleRecordBase
 	
 	public override DataRecord CopyShallow()
 	{
-		MetricRecord outVal = new MetricRecord((MetricRecord)(object)this);
-		return outVal;
+		return new MetricRecord((MetricRecord)(object)this);
 	}
 	public override DataRecord CopyDeep(Hashtable _copyHash)
 	{
@@ -296,15 +295,13 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		// The criteria are returned with no filters added. The method is virtual so that derived
 		// records can narrow it.
-		RecordSelectCriteria outVal = new RecordSelectCriteria(true);
-		return outVal;
+		return new RecordSelectCriteria(true);
 	}
 
 	protected virtual RecordSelectCriteria GetPrioritizationSelectCriteria(bool prioritizationRules)
 	{
 		// The prioritizationRules flag is not used here. Overrides may use it.
-		RecordSelectCriteria outVal = new RecordSelectCriteria(true);
-		return outVal;
+		return new RecordSelectCriteria(true);
 	}
 
 	// Record Identifier
@@ -1270,8 +1267,7 @@ public partial class MetricBase : ScheduleRecordBase
 		get
 		{
 			// A new prioritizer is built on every read, so no state carries over between uses.
-			MetricPrioritizer outVal = new MetricPrioritizer();
-			return outVal;
+			return new MetricPrioritizer();
 		}
 	}
 

@@ -209,8 +209,7 @@ public class MetricRecord : MetricBase
  }
  public virtual DateTime GetReminderTime()
  {
-  DateTime reminderTime = GetReminderDueTime();
-  return reminderTime;
+  return GetReminderDueTime();
  }
  public virtual bool GetNextReminderDate(bool fromLastDate, ref DateTime date)
  {

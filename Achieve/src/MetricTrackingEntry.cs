@@ -77,8 +77,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
     public override DataRecord CopyShallow() {
         // The shallow copy is made through the copy constructor, so it needs this record to be a
         // MetricTrackingEntryRecord that belongs to a database.
-        MetricTrackingEntryRecord nr = new MetricTrackingEntryRecord((MetricTrackingEntryRecord) this);
-        return nr;
+        return new MetricTrackingEntryRecord((MetricTrackingEntryRecord) this);
     }
 
     /// <summary>

@@ -70,8 +70,7 @@ public class Note : ScheduleRecordBase
 
 	public override DataRecord CopyShallow()
 	{
-		NoteItem newRecord = new NoteItem((NoteItem)this);
-		return newRecord;
+		return new NoteItem((NoteItem)this);
 	}
 
 	/// <summary>

@@ -97,8 +97,7 @@ public class Objective : ScheduleRecordBase
 	{
 		// The copy is registered through the copy constructor, so it already belongs to the same
 		// table as this objective.
-		ProjectObjective objectiveCopy = new ProjectObjective((ProjectObjective) this);
-		return objectiveCopy;
+		return new ProjectObjective((ProjectObjective) this);
 	}
 
 
@@ -551,8 +550,7 @@ public class Objective : ScheduleRecordBase
     {
         get
         {
-            ObjectivePrioritizer prioritizer = new ObjectivePrioritizer();
-            return prioritizer;
+            return new ObjectivePrioritizer();
         }
     }
 

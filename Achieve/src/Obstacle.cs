@@ -94,8 +94,7 @@ public partial class Obstacle: ScheduleRecordBase
 	{
 		// This cast assumes every Obstacle instance is really an ObstacleRollup; a plain Obstacle
 		// here throws InvalidCastException.
-		ObstacleRollup copy = new ObstacleRollup((ObstacleRollup)this);
-		return copy;
+		return new ObstacleRollup((ObstacleRollup)this);
 	}
 	
 	/// <summary>
@@ -245,8 +244,7 @@ public partial class Obstacle: ScheduleRecordBase
 		// The order here does not have to match the column indexes used by the properties below;
 		// the list only names which fields hold ids.
 		string[] idFields = {StringDecoder.Decode("ᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ"), StringDecoder.Decode("ᒰᓘᓊᓕᒲᓍ"), StringDecoder.Decode("ᒹᓊᓛᓎᓗᓝᒸᓋᓜᓝᓊᓌᓕᓎᒲᓍ")};
-		ArrayList fieldList = new ArrayList(idFields);
-		return fieldList;
+		return new ArrayList(idFields);
 	}
 	
 	private void CopyDeepHelper(ObstacleRollup destination, System.Collections.Hashtable copyLookup)
@@ -1060,8 +1058,7 @@ public partial class Obstacle: ScheduleRecordBase
 		get
 		{
 			// A new prioritizer is built on each access; it holds no state.
-			ObstaclePrioritizer prioritizer = new ObstaclePrioritizer();
-			return prioritizer;
+			return new ObstaclePrioritizer();
 		}
 	}
 

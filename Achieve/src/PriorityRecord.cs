@@ -57,8 +57,7 @@ public class PriorityRecord : ScheduleRecordBase
 	/// </summary>
 	public override DataRecord CopyShallow()
 	{
-		PriorityRecordLite newRecord = new PriorityRecordLite((PriorityRecordLite) this);
-		return newRecord;
+		return new PriorityRecordLite((PriorityRecordLite) this);
 	}
 
 

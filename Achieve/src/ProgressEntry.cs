@@ -50,8 +50,7 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 	public override DataRecord CopyShallow()
 	{
-		ScoredRecord shallowCopy = new ScoredRecord((ScoredRecord)(object)this);
-		return shallowCopy;
+		return new ScoredRecord((ScoredRecord)(object)this);
 	}
 
 	public override DataRecord CopyDeep(System.Collections.Hashtable alreadyCopied_)

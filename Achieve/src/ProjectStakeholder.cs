@@ -1028,8 +1028,7 @@ public class Stakeholder : ScheduleRecordBase
         // A new prioritizer on every read; it holds no state.
         get 
         {
-            StakeholderPrioritizer prioritizer = new StakeholderPrioritizer();
-            return prioritizer;
+            return new StakeholderPrioritizer();
         }
     }
 

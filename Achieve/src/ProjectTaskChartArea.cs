@@ -37,8 +37,7 @@ public partial class ProjectTaskChartArea : ScheduleWeekViewItem {
     }
 
     public override ITimeChartAppointment CloneTimeChartArea() {
-        ProjectTaskChartArea newTimeArea = new ProjectTaskChartArea(this);
-        return newTimeArea;
+        return new ProjectTaskChartArea(this);
     }
 
     public override void Update() {

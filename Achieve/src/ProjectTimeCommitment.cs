@@ -72,8 +72,7 @@ public class ProjectTimeCommitment : ScheduleRecordBase
     {
         // The shallow copy goes through the ScheduleRecord copy constructor, so the cast only
         // succeeds when this record is a ScheduleRecord.
-        ScheduleRecord N = new ScheduleRecord((ScheduleRecord)this);
-        return N;
+        return new ScheduleRecord((ScheduleRecord)this);
     }
 	
     //------------------------------------------------------------------

@@ -99,8 +99,7 @@ public class ResourcePool : ScheduleRecordBase
 	
 		// The shallow copy is built through the copy constructor, so it gets its own record in the
 		// same database context and a new ID when none is copied.
-		AssignmentRecord newResourcePool = new AssignmentRecord((AssignmentRecord)this);
-		return newResourcePool;
+		return new AssignmentRecord((AssignmentRecord)this);
 	}
 
 	/// <summary>

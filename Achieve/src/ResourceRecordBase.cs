@@ -132,8 +132,7 @@ using Dalriza.Achieve.PTA;
 		/// <returns>A copy of a Resource</returns>
 		public override DataRecord CopyShallow ()
 		{
-			Resource newObject = new Resource ((Resource) this);
-			return newObject;
+			return new Resource ((Resource) this);
 		}
 
 		/// <summary>

@@ -257,8 +257,7 @@ public class ReviewForm : System.Windows.Forms.Form
 				newString.Append(spaces);
 			}
 
-			string retVal = notes.Replace (newString.ToString(), AppInfo.LineSeparator);
-			return retVal;
+			return notes.Replace (newString.ToString(), AppInfo.LineSeparator);
 		}
 
 		return notes;

@@ -56,8 +56,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     }
 
     public override DataRecord CopyShallow() {
-        MetricTrackingGroup record = new MetricTrackingGroup((MetricTrackingGroup) this);
-        return record;
+        return new MetricTrackingGroup((MetricTrackingGroup) this);
     }
 
     /// <summary>
@@ -615,8 +614,7 @@ public partial class RewardRecord : ScheduleRecordBase {
 
     public override ITaskPriorityRules RecordPrioritizer {
         get {
-            RewardPrioritizer prioritizer = new RewardPrioritizer();
-            return prioritizer;
+            return new RewardPrioritizer();
         }
     }
 

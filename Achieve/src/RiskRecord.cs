@@ -70,8 +70,7 @@ public class RiskRecord : ScheduleRecordBase
     {
         // This cast holds only when the record is a LimitedRiskRecord; a plain RiskRecord makes it
         // throw InvalidCastException.
-        LimitedRiskRecord copy = new LimitedRiskRecord((LimitedRiskRecord)this);
-        return copy;
+        return new LimitedRiskRecord((LimitedRiskRecord)this);
     }
 
     public override DataRecord CopyDeep(Hashtable copies)
@@ -704,8 +703,7 @@ public class RiskRecord : ScheduleRecordBase
         get
         {
             // Each read returns a new prioritizer, so it keeps no state between uses.
-            RiskPrioritizer prioritizer = new RiskPrioritizer();
-            return prioritizer;
+            return new RiskPrioritizer();
         }
     }
 

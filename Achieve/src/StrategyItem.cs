@@ -49,8 +49,7 @@ public class StrategyItem
 
 	public override DataRecord CopyShallow()
 	{
-		DecisionRecord copy = new DecisionRecord((DecisionRecord)this);
-		return copy;
+		return new DecisionRecord((DecisionRecord)this);
 	}//CopyShallow
 
 	/// <summary>
@@ -84,8 +83,7 @@ public class StrategyItem
 
 	public override object SaveParentState()
 	{
-		StrategyItem.ParentStateSnapshot state = new StrategyItem.ParentStateSnapshot(this.ParentStrategyId, this);
-		return state;
+		return new StrategyItem.ParentStateSnapshot(this.ParentStrategyId, this);
 	}
 
 	public override void RestoreParentState(object state)
@@ -672,8 +670,7 @@ public class StrategyItem
 	{
 		get
 		{
-			StrategyItem.StrategyPrioritizer work = new StrategyItem.StrategyPrioritizer();
-			return work;
+			return new StrategyItem.StrategyPrioritizer();
 		}
 	}
 

@@ -1286,8 +1286,7 @@ public partial class SyncEngine : IDisposable
             object lOutlookFolder = this.mOutlookNamespace.PickFolder();
             if (lOutlookFolder is Microsoft.Office.Interop.Outlook.MAPIFolder)
             {
-                SyncSession lRecord = new SyncSession((Microsoft.Office.Interop.Outlook.MAPIFolder)lOutlookFolder);
-                return lRecord;
+                return new SyncSession((Microsoft.Office.Interop.Outlook.MAPIFolder)lOutlookFolder);
             }
             SyncEngine.ReleaseComObject(lOutlookFolder);
         }

@@ -2452,8 +2452,7 @@ public class Task : ScheduleRecordBase
   {
     get
     {
-      TaskPrioritizer prioritizer = new TaskPrioritizer();
-      return prioritizer;
+      return new TaskPrioritizer();
     }
   }
 

@@ -78,8 +78,7 @@ public class TaskDependency : ScheduleRecordBase
     {
         // The shallow copy goes through the TaskDependencyRecord copy constructor, so this cast only
         // succeeds when the record really is a TaskDependencyRecord.
-        TaskDependencyRecord N = new TaskDependencyRecord((TaskDependencyRecord)this);
-        return N;
+        return new TaskDependencyRecord((TaskDependencyRecord)this);
     }
 	
     //------------------------------------------------------------------

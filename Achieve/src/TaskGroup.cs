@@ -122,8 +122,7 @@ public class TaskGroup
 		get
 		{
 			// Returns -1 if this group is not in the owner's Groups. Owner must be set first.
-			int index = owner.Groups.IndexOf( this );
-			return index;
+			return owner.Groups.IndexOf( this );
 		}
 	}
 }

@@ -95,8 +95,7 @@ public class TeamRole : ScheduleRecordBase
   /// </summary>
   public override DataRecord CopyShallow()
   {
-    DreamTeamRole aDreamTeamRole = new DreamTeamRole((DreamTeamRole)this);
-    return aDreamTeamRole;
+    return new DreamTeamRole((DreamTeamRole)this);
   }
 
   /// <summary>
@@ -759,8 +758,7 @@ public class TeamRole : ScheduleRecordBase
   {
     get
     {
-      RoleRecordPrioritizer prioritizer = new RoleRecordPrioritizer();
-      return prioritizer;
+      return new RoleRecordPrioritizer();
     }
   }
 

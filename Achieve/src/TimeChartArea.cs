@@ -95,8 +95,7 @@ public class TimeChartArea : ScheduleRecordBase
    {
       // The cast works only when this instance is a ChartItem; otherwise it throws
       // InvalidCastException.
-      ChartItem returnVal = new ChartItem((ChartItem)this);
-      return returnVal;
+      return new ChartItem((ChartItem)this);
    }
 
 

@@ -79,8 +79,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	{
 		// The copy goes through the TimeChart copy constructor, so the source must be a TimeChart
 		// and must belong to a database.
-		TimeChart timeChart = new TimeChart((TimeChart) this);
-		return timeChart;
+		return new TimeChart((TimeChart) this);
 	}
 	
 	/// <summary>

@@ -66,8 +66,7 @@ public class UserRecord : ScheduleRecordBase
 	/// </summary>
 	public override DataRecord CopyShallow()
 	{
-		UserResourceRecord newUser = new UserResourceRecord((UserResourceRecord)this);
-		return newUser;
+		return new UserResourceRecord((UserResourceRecord)this);
 	}
 
 	/// <summary>

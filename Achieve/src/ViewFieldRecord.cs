@@ -72,8 +72,7 @@ public class ViewFieldRecord : ScheduleRecordBase
     /// </summary>
     public override DataRecord CopyShallow()
     {
-        RecordCopy copy = new RecordCopy((RecordCopy)(object)this);
-        return copy;
+        return new RecordCopy((RecordCopy)(object)this);
     }
     
     /// <summary>

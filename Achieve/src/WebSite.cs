@@ -59,8 +59,7 @@ public class WebSite : ScheduleRecordBase
 	}
 	public override DataRecord CopyShallow()
 	{
-		ResultRecord copy = new ResultRecord((ResultRecord) this);
-		return copy;
+		return new ResultRecord((ResultRecord) this);
 	}
 
 	public override DataRecord CopyDeep(System.Collections.Hashtable copyHash)

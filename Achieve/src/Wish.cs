@@ -575,8 +575,7 @@ public partial class Wish : ScheduleRecordBase
 	{
 		get 
 		{ 
-			bool value = ValueOrDefault(this[9],false);
-			return value;
+			return ValueOrDefault(this[9],false);
 		}
 		set 
 		{
@@ -703,8 +702,7 @@ public partial class Wish : ScheduleRecordBase
 	{
 		get
 		{
-			WishPrioritizer prioritizer = new WishPrioritizer();
-			return prioritizer;
+			return new WishPrioritizer();
 		}
 	}
 	#endregion
