@@ -121,14 +121,12 @@ public class ActionRecord : ScheduleRecordBase
 	
 	public override System.Reflection.PropertyInfo GetProperty( string name )
 	{
-		ProjectDataSet database = Database;
-		return database.GoalActionEntries.GetPropertyInfo( name );
+		return Database.GoalActionEntries.GetPropertyInfo( name );
 	}
 	
 	public override System.Reflection.PropertyInfo[] GetProperties( params string[] names )
 	{
-		ProjectDataSet database = Database;
-		return database.GoalActionEntries.GetPropertyInfos( names );
+		return Database.GoalActionEntries.GetPropertyInfos( names );
 	}
 
 	/// <summary>

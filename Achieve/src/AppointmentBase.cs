@@ -156,8 +156,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	/// <returns>An instance of the property info class.</returns>
 	public override PropertyInfo GetProperty(string fieldName)
 	{
-		ProjectDataSet database = Database;
-		return database.Appointments.GetPropertyInfo(fieldName);
+		return Database.Appointments.GetPropertyInfo(fieldName);
 	}
 
 	/// <summary>
@@ -167,8 +166,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 	/// <returns>Instances of the property info class.</returns>
 	public override PropertyInfo[] GetProperties(params string[] fieldNames)
 	{
-		ProjectDataSet database = Database;
-		return database.Appointments.GetPropertyInfos(fieldNames);
+		return Database.Appointments.GetPropertyInfos(fieldNames);
 	}
 
 	/// <summary>

@@ -109,14 +109,12 @@ public class AssociationRecord : ScheduleRecordBase
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = Database;
-		return database.ProjectWorkResources.GetPropertyInfo(propertyName);
+		return Database.ProjectWorkResources.GetPropertyInfo(propertyName);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.ProjectWorkResources.GetPropertyInfos(propertyNames);
+		return Database.ProjectWorkResources.GetPropertyInfos(propertyNames);
 	}
 
 

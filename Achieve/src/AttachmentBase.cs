@@ -194,8 +194,7 @@ public class AttachmentBase : ScheduleRecordBase
    /// <returns>PropertyInfo object for the name.</returns>
    public override PropertyInfo GetProperty(string name)
    {
-      ProjectDataSet database = this.Database;
-      return database.Attachments.GetPropertyInfo(name);
+      return this.Database.Attachments.GetPropertyInfo(name);
    }
 
    /// <summary>
@@ -205,8 +204,7 @@ public class AttachmentBase : ScheduleRecordBase
    /// <returns>PropertyInfo objects for each name.</returns>
    public override PropertyInfo[] GetProperties(params string[] names)
    {
-      ProjectDataSet database = this.Database;
-      return database.Attachments.GetPropertyInfos(names);
+      return this.Database.Attachments.GetPropertyInfos(names);
    }
 
    /// <summary>
@@ -489,8 +487,7 @@ public class AttachmentBase : ScheduleRecordBase
    {
       get
       {
-         int priority = this.Priority;
-         return ScheduleRecordBase.PriorityToText(priority);
+         return ScheduleRecordBase.PriorityToText(this.Priority);
       }
       set
       {

@@ -104,8 +104,7 @@ public partial class AvailabilityCalculator {
 	}
 
 	public DateTime GetTaskStart(AssignmentSource source) {
-		SourceStamp stamp = GetTaskAvailability(source);
-		return stamp.Timestamp;
+		return GetTaskAvailability(source).Timestamp;
 	}
 
 	public void ClearCaches() {

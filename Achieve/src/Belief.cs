@@ -469,8 +469,7 @@ public class Belief : ScheduleRecordBase
 	{
 		get
 		{
-			int priority = Priority;
-			return ScheduleRecordBase.PriorityToText(priority);
+			return ScheduleRecordBase.PriorityToText(Priority);
 		}
 		set
 		{

@@ -154,14 +154,12 @@ public partial class BenefitRecord
 	// Required to access properties
 	public override PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet db = Database;
-		return db.Benefits.GetPropertyInfo(propertyName);
+		return Database.Benefits.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet db = Database;
-		return db.Benefits.GetPropertyInfos(propertyNames);
+		return Database.Benefits.GetPropertyInfos(propertyNames);
 	}
 
 	public override bool HasPotentialParentInCollection()
@@ -463,8 +461,7 @@ public partial class BenefitRecord
 	{
 		get
 		{
-			int priority = Priority;
-			return PriorityToText(priority);
+			return PriorityToText(Priority);
 		}
 		set
 		{

@@ -200,8 +200,7 @@ public class CalendarBase : ScheduleRecordBase
 	/// <returns>The database field's PropertyInfo object.</returns>
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
-		ProjectDataSet database = Database;
-		return database.Calendars.GetPropertyInfo(name);
+		return Database.Calendars.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -211,8 +210,7 @@ public class CalendarBase : ScheduleRecordBase
 	/// <returns>Array of PropertyInfo objects.</returns>
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
-		ProjectDataSet database = Database;
-		return database.Calendars.GetPropertyInfos(names);
+		return Database.Calendars.GetPropertyInfos(names);
 	}	
 
 	/// <summary>

@@ -176,8 +176,7 @@ public class CategoryRecord : ScheduleRecordBase
     /// <param name="fieldName">The name of the field for which we should retrieve its PropertyInfo.</param>
     public override PropertyInfo GetProperty( string fieldName )
     {
-        ProjectDataSet database = this.Database;
-        return database.ResourceCategories.GetPropertyInfo(fieldName);
+        return this.Database.ResourceCategories.GetPropertyInfo(fieldName);
     }
 
     /// <summary>
@@ -186,8 +185,7 @@ public class CategoryRecord : ScheduleRecordBase
     /// <param name="names">The names of the fields for which we should retrieve their PropertyInfo.</param>
     public override PropertyInfo[] GetProperties( params string[] names )
     {
-        ProjectDataSet database = this.Database;
-        return database.ResourceCategories.GetPropertyInfos(names);
+        return this.Database.ResourceCategories.GetPropertyInfos(names);
     }
 
     /// <summary>Gets the object from a given field of a data row.</summary>

@@ -477,14 +477,12 @@ public class AvailabilityRecord : ScheduleRecordBase
 	
 	public override System.Reflection.PropertyInfo GetProperty(string fieldName)
 	{
-		ProjectDataSet db = Database;
-		return db.ResourceAvailabilities.GetPropertyInfo(fieldName);
+		return Database.ResourceAvailabilities.GetPropertyInfo(fieldName);
 	}
 	
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] fieldNames)
 	{
-		ProjectDataSet db = Database;
-		return db.ResourceAvailabilities.GetPropertyInfos(fieldNames);
+		return Database.ResourceAvailabilities.GetPropertyInfos(fieldNames);
 	}
 	
 	/// <summary>

@@ -209,8 +209,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	/// </summary>
 	/// <param name="propertyNames">An array of the property names to look up</param>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)  {
-		ProjectDataSet database = Database;
-		return database.ContactHistories.GetPropertyInfos(propertyNames);
+		return Database.ContactHistories.GetPropertyInfos(propertyNames);
 	}
 	#endregion GetProperty(ies)
 	#region Helpers

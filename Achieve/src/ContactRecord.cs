@@ -113,14 +113,12 @@ public class ContactRecord : ScheduleRecordBase
 
     public override PropertyInfo GetProperty(string name)
     {
-        ProjectDataSet database = Database;
-        return database.ContactDates.GetPropertyInfo(name);
+        return Database.ContactDates.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
-        ProjectDataSet database = Database;
-        return database.ContactDates.GetPropertyInfos(names);
+        return Database.ContactDates.GetPropertyInfos(names);
     }
 
     /// <summary>

@@ -114,14 +114,12 @@ public class CustomRecordView : ScheduleRecordBase
 	/// </summary>
 	public override PropertyInfo GetProperty( string name )
 	{
-		ProjectDataSet	recordDatabase	= Database;
-		return recordDatabase.CustomRecordViews.GetPropertyInfo( name );
+		return Database.CustomRecordViews.GetPropertyInfo( name );
 	}
 
 	public override PropertyInfo[] GetProperties( params string[] names )
 	{
-		ProjectDataSet	recordDatabase	= Database;
-		return recordDatabase.CustomRecordViews.GetPropertyInfos( names );
+		return Database.CustomRecordViews.GetPropertyInfos( names );
 	}
 
 	#region DataRow Helpers

@@ -102,15 +102,13 @@ public partial class DeletionRecordBase : ScheduleRecordBase
 	/// Returns the record property of the specified name.
 	public override PropertyInfo GetProperty(string tableFieldName)
 	{
-		ProjectDataSet db = this.Database;
-		return db.Deletions.GetPropertyInfo(tableFieldName);
+		return this.Database.Deletions.GetPropertyInfo(tableFieldName);
 	}
 
 	/// Returns record properties for each of the specified names.
 	public override PropertyInfo[] GetProperties(params string[] tableFieldName)
 	{
-		ProjectDataSet db = this.Database;
-		return db.Deletions.GetPropertyInfos(tableFieldName);
+		return this.Database.Deletions.GetPropertyInfos(tableFieldName);
 	}
 
 	/// Obtains the DeletionId of the record associated with the specified

@@ -136,8 +136,7 @@ public partial class DreamGoal
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] names)
 	{
-		ProjectDataSet database = Database;
-		return database.Goals.GetPropertyInfos(names);
+		return Database.Goals.GetPropertyInfos(names);
 	}
 
 	public static object ReadNullableValue (DataRow record)
@@ -661,8 +660,7 @@ public partial class DreamGoal
 		get
 		{
 			// Goes through Priority, so the text follows the same cap and empty-column default.
-			int temp = this.Priority;
-			return ScheduleRecordBase.PriorityToText( temp );
+			return ScheduleRecordBase.PriorityToText( this.Priority );
 		}
 		set
 		{
@@ -977,8 +975,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			DreamGoalStatus temp = this.Status;
-			return ConvertStatusToText( temp );
+			return ConvertStatusToText( this.Status );
 		}
 		set
 		{
@@ -1180,8 +1177,7 @@ public partial class DreamGoal
 	{
 		get
 		{
-			GoalReviewSchedule temp = this.ProgressReviewSchedule;
-			return ConvertReviewScheduleToText( temp );
+			return ConvertReviewScheduleToText( this.ProgressReviewSchedule );
 		}
 		set
 		{

@@ -131,14 +131,12 @@ public abstract class FileItemRecord : ScheduleRecordBase
     /// </summary>
     public override PropertyInfo GetProperty(string propName)
     {
-        ProjectDataSet database = this.Database;
-        return database.FileItems.GetPropertyInfo(propName);
+        return this.Database.FileItems.GetPropertyInfo(propName);
     }
 
     public override PropertyInfo[] GetProperties(params string[] propNames)
     {
-        ProjectDataSet database = this.Database;
-        return database.FileItems.GetPropertyInfos(propNames);
+        return this.Database.FileItems.GetPropertyInfos(propNames);
     }
 
     /// <summary>

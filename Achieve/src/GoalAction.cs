@@ -213,8 +213,7 @@ public class GoalAction : ScheduleRecordBase
     /// <returns></returns>
     public override PropertyInfo[] GetProperties(params string[] a_fi_order)
     {
-        ProjectDataSet database = Database;
-        return database.GoalActions.GetPropertyInfos(a_fi_order);
+        return Database.GoalActions.GetPropertyInfos(a_fi_order);
     }
 
     /// <summary>
@@ -765,8 +764,7 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            Int32 priority = Priority;
-            return ScheduleRecordBase.PriorityToText(priority);
+            return ScheduleRecordBase.PriorityToText(Priority);
         }
         set
         {

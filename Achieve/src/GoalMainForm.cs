@@ -688,8 +688,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
         protected new object CurrentRecordId
         {   get
             {   ProjectEntity projectRecord = this.TypedInformationForm;
-                ProjectRecord goalRecord = projectRecord.GetOrCreateGoalRecord(true);
-                return goalRecord.GoalId;
+                return projectRecord.GetOrCreateGoalRecord(true).GoalId;
             }
         }
         public GoalInformation()

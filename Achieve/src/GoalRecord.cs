@@ -76,14 +76,12 @@ public class GoalRecord : ScheduleRecordBase
 
   public override PropertyInfo GetProperty(string p_Name)
   {
-    ProjectDataSet l_Database = Database;
-    return l_Database.GoalEnvironmentChanges.GetPropertyInfo(p_Name);
+    return Database.GoalEnvironmentChanges.GetPropertyInfo(p_Name);
   }
 
   public override PropertyInfo[] GetProperties(params string[] p_Names)
   {
-    ProjectDataSet l_Database = Database;
-    return l_Database.GoalEnvironmentChanges.GetPropertyInfos(p_Names);
+    return Database.GoalEnvironmentChanges.GetPropertyInfos(p_Names);
   }
   #endregion
 

@@ -113,15 +113,13 @@ public class GoalResourceRecord : ScheduleRecordBase
 		///<nodoc>
 		public override System.Reflection.PropertyInfo GetProperty (string pName)
 		{
-			ProjectDataSet lDatabase = Database;
-			return lDatabase.GoalResources.GetPropertyInfo(pName);
+			return Database.GoalResources.GetPropertyInfo(pName);
 		}
 
 		///<nodoc>
 		public override System.Reflection.PropertyInfo[] GetProperties (params string[] pNames)
 		{
-			ProjectDataSet lDatabase = Database;
-			return lDatabase.GoalResources.GetPropertyInfos(pNames);
+			return Database.GoalResources.GetPropertyInfos(pNames);
 		}
 		
 		///<nodoc>

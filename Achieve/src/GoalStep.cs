@@ -192,8 +192,7 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = Database;
-		return database.Steps.GetPropertyInfo(propertyName);
+		return Database.Steps.GetPropertyInfo(propertyName);
 	}
 
 	/// <summary>
@@ -201,8 +200,7 @@ public class GoalStep : ScheduleRecordBase
 	/// </summary>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.Steps.GetPropertyInfos(propertyNames);
+		return Database.Steps.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>
@@ -628,8 +626,7 @@ public class GoalStep : ScheduleRecordBase
 	{
 		get
 		{
-			int priority = Priority;
-			return ScheduleRecordBase.PriorityToText(priority);
+			return ScheduleRecordBase.PriorityToText(Priority);
 		}
 		set
 		{

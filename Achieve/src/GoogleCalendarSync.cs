@@ -1164,8 +1164,7 @@ internal partial class GoogleCalendarSync
 
 	protected System.Boolean MatchesRecord(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)
 	{
-		EventInstanceMap group = GetOrCreateEventGroup(entry.EventId);
-		return group.Matches(appointment);
+		return GetOrCreateEventGroup(entry.EventId).Matches(appointment);
 	}
 
 	protected void LinkRecordToEvent(AppointmentRecord appointment, Google.GData.Calendar.EventEntry entry)

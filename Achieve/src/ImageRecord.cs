@@ -98,8 +98,7 @@ public class ImageRecord : ScheduleRecordBase {
 
 
     public override PropertyInfo GetProperty(string propertyName) {
-        ProjectDataSet database = Database;
-        return database.Images.GetPropertyInfo(propertyName);
+        return Database.Images.GetPropertyInfo(propertyName);
     } // end of GetProperty
 
     /// <summary>
@@ -108,8 +107,7 @@ public class ImageRecord : ScheduleRecordBase {
     /// <param name="propertyNames"> The set of property names to retrieve info for. </param>
     /// <returns> Returns an array of PropertyInfo objects, one for each supplied property name. </returns>
     public override PropertyInfo[] GetProperties(params string[] propertyNames) {
-        ProjectDataSet database = Database;
-        return database.Images.GetPropertyInfos(propertyNames);
+        return Database.Images.GetPropertyInfos(propertyNames);
     } // end of GetProperties
 
 

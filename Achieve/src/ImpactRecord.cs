@@ -117,8 +117,7 @@ public class ImpactRecord : ScheduleRecordBase {
 
 
     public override PropertyInfo GetProperty(string propertyName) {
-        ProjectDataSet database = Database;
-        return database.Impacts.GetPropertyInfo(propertyName);
+        return Database.Impacts.GetPropertyInfo(propertyName);
     } // end of GetProperty
 
     /// <summary>
@@ -127,8 +126,7 @@ public class ImpactRecord : ScheduleRecordBase {
     /// <param name="propertyNames"> The set of property names to retrieve info for. </param>
     /// <returns> Returns an array of PropertyInfo objects, one for each supplied property name. </returns>
     public override PropertyInfo[] GetProperties(params string[] propertyNames) {
-        ProjectDataSet database = Database;
-        return database.Impacts.GetPropertyInfos(propertyNames);
+        return Database.Impacts.GetPropertyInfos(propertyNames);
     } // end of GetProperties
 
 

@@ -190,8 +190,7 @@ public class KeywordRecord : ScheduleRecordBase
 	/// </summary>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.Keywords.GetPropertyInfos(propertyNames);
+		return Database.Keywords.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>

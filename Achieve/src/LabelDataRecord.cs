@@ -191,8 +191,7 @@ public class LabelDataRecord : ScheduleRecordBase
 	/// </summary>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.LabelData.GetPropertyInfos(propertyNames);
+		return Database.LabelData.GetPropertyInfos(propertyNames);
 	}
 
 	/// <summary>

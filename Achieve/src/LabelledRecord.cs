@@ -112,14 +112,12 @@ public class LabelledRecord : ScheduleRecordBase
 
 	public override PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = Database;
-		return database.Labels.GetPropertyInfo(propertyName);
+		return Database.Labels.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.Labels.GetPropertyInfos(propertyNames);
+		return Database.Labels.GetPropertyInfos(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)

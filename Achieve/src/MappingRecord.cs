@@ -119,8 +119,7 @@ public partial class MappingRecord : ScheduleRecordBase
 	/// Returns record properties for each of the specified names.
 	public override PropertyInfo[] GetProperties(params string[] tableFieldName)
 	{
-		ProjectDataSet db = this.Database;
-		return db.Mappings.GetPropertyInfos(tableFieldName);
+		return this.Database.Mappings.GetPropertyInfos(tableFieldName);
 	}
 
 	/// Obtains the MappingID of the record associated with the specified

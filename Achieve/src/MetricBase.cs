@@ -166,8 +166,7 @@ public partial class MetricBase : ScheduleRecordBase
 	
 	public override PropertyInfo[] GetProperties(params String[] name)
 	{
-		ProjectDataSet db = Database;
-		return db.Metrics.GetPropertyInfos(name);
+		return Database.Metrics.GetPropertyInfos(name);
 	} // GetProperties
 	#endregion
 
@@ -489,8 +488,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{
-			int priorityVal = this.Priority;
-			return ScheduleRecordBase.PriorityToText(priorityVal);
+			return ScheduleRecordBase.PriorityToText(this.Priority);
 		}
 		
 		set

@@ -118,14 +118,12 @@ public class Note : ScheduleRecordBase
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = Database;
-		return database.Notes.GetPropertyInfo(propertyName);
+		return Database.Notes.GetPropertyInfo(propertyName);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.Notes.GetPropertyInfos(propertyNames);
+		return Database.Notes.GetPropertyInfos(propertyNames);
 	}
 
 	public static object ReadNullableValue(DataRow dataRow)
@@ -565,8 +563,7 @@ public class Note : ScheduleRecordBase
 	{
 		get
 		{
-			int value = Priority;
-			return ScheduleRecordBase.PriorityToText(value);
+			return ScheduleRecordBase.PriorityToText(Priority);
 		}
 		set
 		{

@@ -256,8 +256,7 @@ public class Objective : ScheduleRecordBase
 	/// <returns>the property information</returns>
 	public override PropertyInfo GetProperty (string name)
 	{
-		ProjectDataSet database = Database;
-		return database.ProjectObjectives.GetPropertyInfo(name);
+		return Database.ProjectObjectives.GetPropertyInfo(name);
 	}
 
 
@@ -268,8 +267,7 @@ public class Objective : ScheduleRecordBase
 	/// <returns>the properties information</returns>
 	public override PropertyInfo[] GetProperties (params string[] names)
 	{
-		ProjectDataSet database = Database;
-		return database.ProjectObjectives.GetPropertyInfos(names);
+		return Database.ProjectObjectives.GetPropertyInfos(names);
 	}
 
 
@@ -817,8 +815,7 @@ public class Objective : ScheduleRecordBase
 	{
 		get
 		{
-			int priority = Priority;
-			return ScheduleRecordBase.PriorityToText(priority);
+			return ScheduleRecordBase.PriorityToText(Priority);
 		}
 		set
 		{

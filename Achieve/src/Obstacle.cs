@@ -173,8 +173,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <returns>The PropertyInfo object for the desired property.</returns>
 	public override PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = Database;
-		return database.Obstacles.GetPropertyInfo(propertyName);
+		return Database.Obstacles.GetPropertyInfo(propertyName);
 	}
 		
 	/// <summary>
@@ -184,8 +183,7 @@ public partial class Obstacle: ScheduleRecordBase
 	/// <returns>An array of PropertyInfo objects for the desired properties.</returns>
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.Obstacles.GetPropertyInfos(propertyNames);
+		return Database.Obstacles.GetPropertyInfos(propertyNames);
 	}
 		
 	/// <summary>
@@ -707,8 +705,7 @@ public partial class Obstacle: ScheduleRecordBase
 	{
 		get
 		{
-			int priority = Priority;
-			return ScheduleRecordBase.PriorityToText(priority);
+			return ScheduleRecordBase.PriorityToText(Priority);
 		}
 		
 		set

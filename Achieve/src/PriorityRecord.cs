@@ -105,14 +105,12 @@ public class PriorityRecord : ScheduleRecordBase
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = Database;
-		return database.ProjectPriorities.GetPropertyInfo(propertyName);
+		return Database.ProjectPriorities.GetPropertyInfo(propertyName);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = Database;
-		return database.ProjectPriorities.GetPropertyInfos(propertyNames);
+		return Database.ProjectPriorities.GetPropertyInfos(propertyNames);
 	}
 
 
@@ -273,8 +271,7 @@ public class PriorityRecord : ScheduleRecordBase
 	{
 		get
 		{
-			int priority = Priority;
-			return PriorityToText(priority);
+			return PriorityToText(Priority);
 		}
 		// Text is converted through ToPriorityValue, so the rank text and the stored number always
 		// round-trip through the same mapping.

@@ -94,14 +94,12 @@ public partial class ProgressEntry : ScheduleRecordBase
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyName_)
 	{
-		ProjectDataSet database = Database;
-		return (database.ProgressEntries.GetPropertyInfo(propertyName_));
+		return (Database.ProgressEntries.GetPropertyInfo(propertyName_));
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames__)
 	{
-		ProjectDataSet database = Database;
-		return (database.ProgressEntries.GetPropertyInfos(propertyNames__));
+		return (Database.ProgressEntries.GetPropertyInfos(propertyNames__));
 	}
 
 	public static object ReadNullableValue(System.Data.DataRow row_)

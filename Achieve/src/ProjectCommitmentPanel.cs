@@ -445,8 +445,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     {
         get
         {
-            ScheduleNavigator navigator = ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet();
-            return navigator.HasPrevious();
+            return ((WeekPlannerForm.WeekPlannerInfo)this).DetailSyncEnabled.GetCommitmentSet().HasPrevious();
         }
     }
 

@@ -1934,8 +1934,7 @@ public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywor
 	{
 		get
 		{
-			int priority = GetEffectivePriority(false, true);
-			return ScheduleRecordBase.PriorityToText(priority);
+			return ScheduleRecordBase.PriorityToText(GetEffectivePriority(false, true));
 		}
 	} // LAPPriorityText
 

@@ -180,15 +180,13 @@ public class Stakeholder : ScheduleRecordBase
 
     public override PropertyInfo GetProperty(string name)
     {
-        ProjectDataSet database = Database;
-        return database.ProjectStakeholders.GetPropertyInfo(name);
+        return Database.ProjectStakeholders.GetPropertyInfo(name);
     }
 
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
-        ProjectDataSet database = Database;
-        return database.ProjectStakeholders.GetPropertyInfos(names);
+        return Database.ProjectStakeholders.GetPropertyInfos(names);
     }
 
 

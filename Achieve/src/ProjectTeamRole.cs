@@ -463,8 +463,7 @@ public class ProjectTeamRole : ScheduleRecordBase {
     [Label("PriorityText")]
     public virtual string PriorityText {
         get {
-            int prior = this.Priority;
-            return ScheduleRecordBase.PriorityToText(prior);
+            return ScheduleRecordBase.PriorityToText(this.Priority);
         }
         set {
             this.Priority = ScheduleRecordBase.PriorityFromText(value);

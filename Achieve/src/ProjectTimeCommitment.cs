@@ -142,15 +142,13 @@ public class ProjectTimeCommitment : ScheduleRecordBase
 	// get the property for a specified name
 	public override PropertyInfo GetProperty(string Name)
 	{
-		ProjectDataSet DB = Database;
-		return DB.ProjectTimeCommitments.GetPropertyInfo(Name);
+		return Database.ProjectTimeCommitments.GetPropertyInfo(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
-		ProjectDataSet DB = Database;
-		return DB.ProjectTimeCommitments.GetPropertyInfos(Names);
+		return Database.ProjectTimeCommitments.GetPropertyInfos(Names);
 	}
 	//------------------------------------------------------------------
 	// get_ProjectTimeCommitmentId function

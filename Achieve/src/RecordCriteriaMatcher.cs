@@ -204,8 +204,7 @@ public class RecordCriteriaMatcher
 		#region Public Methods
 		public bool EvaluateRecord(OutlineRecord record)
 		{
-			object value = record.GetOutlineFieldValue(column);
-			return filter.Evaluate(value);
+			return filter.Evaluate(record.GetOutlineFieldValue(column));
 		}
 		/// <summary>
 		/// Returns true if the filter rule represented by this class

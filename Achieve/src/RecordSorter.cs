@@ -14,8 +14,7 @@ public class RecordSorter : OutlineSorter, System.Collections.IComparer
 		public int CompareRecords(OutlineRecord field, OutlineRecord record)
 		{
 			object outlineFieldValue = field.GetOutlineFieldValue(column);
-			object outlineFieldValue2 = record.GetOutlineFieldValue(column);
-			return sort.Compare(outlineFieldValue, outlineFieldValue2);
+			return sort.Compare(outlineFieldValue, record.GetOutlineFieldValue(column));
 		}
 		/// <summary>
 		/// Only property and direction are compared.

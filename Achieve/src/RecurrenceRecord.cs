@@ -547,8 +547,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	public override PropertyInfo GetProperty(string propertyName)
 	{
-		ProjectDataSet database = this.Database;
-		return database.Recurrences.GetPropertyInfo(propertyName);
+		return this.Database.Recurrences.GetPropertyInfo(propertyName);
 	}
 
 	#endregion
@@ -557,8 +556,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 
 	public override PropertyInfo[] GetProperties(params string[] propertyNames)
 	{
-		ProjectDataSet database = this.Database;
-		return database.Recurrences.GetPropertyInfos(propertyNames);
+		return this.Database.Recurrences.GetPropertyInfos(propertyNames);
 	}
 
 	#endregion

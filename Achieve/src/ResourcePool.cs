@@ -213,8 +213,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// <returns>The database field's PropertyInfo object.</returns>
 	public override System.Reflection.PropertyInfo GetProperty(string name)
 	{	
-		ProjectDataSet database = Database;
-		return database.ResourcePools.GetPropertyInfo(name);
+		return Database.ResourcePools.GetPropertyInfo(name);
 	}
 	
 	/// <summary>
@@ -224,8 +223,7 @@ public class ResourcePool : ScheduleRecordBase
 	/// <returns>Array of PropertyInfo objects.</returns>
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{	
-		ProjectDataSet database = Database;
-		return database.ResourcePools.GetPropertyInfos(names);
+		return Database.ResourcePools.GetPropertyInfos(names);
 	}	
 
 	/// <summary>

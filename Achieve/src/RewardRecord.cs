@@ -119,13 +119,11 @@ public partial class RewardRecord : ScheduleRecordBase {
     #endregion Load/Search/Delete From DB
 
    public override PropertyInfo GetProperty(string name) {
-        ProjectDataSet db = Database;
-        return db.Rewards.GetPropertyInfo(name);
+        return Database.Rewards.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names) {
-        ProjectDataSet db = Database;
-        return db.Rewards.GetPropertyInfos(names);
+        return Database.Rewards.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -460,8 +458,7 @@ public partial class RewardRecord : ScheduleRecordBase {
     [Label("PriorityText")]
     public virtual string PriorityText {
         get {
-            int priority = Priority;
-            return priority.ToString();
+            return Priority.ToString();
         }
         // Throws on text that is not a whole number and leaves Priority unchanged.
         set {

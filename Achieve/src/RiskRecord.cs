@@ -143,14 +143,12 @@ public class RiskRecord : ScheduleRecordBase
 
     public override PropertyInfo GetProperty(string propertyName)
     {
-        ProjectDataSet manager = Database;
-        return manager.ProjectRisks.GetPropertyInfo(propertyName);
+        return Database.ProjectRisks.GetPropertyInfo(propertyName);
     }
 
     public override PropertyInfo[] GetProperties(params string[] propertyNames)
     {
-        ProjectDataSet manager = Database;
-        return manager.ProjectRisks.GetPropertyInfos(propertyNames);
+        return Database.ProjectRisks.GetPropertyInfos(propertyNames);
     }
 
     public static object ReadNullableValue(DataRow row)
@@ -492,8 +490,7 @@ public class RiskRecord : ScheduleRecordBase
     {
         get
         {
-            int priority = Priority;
-            return ScheduleRecordBase.PriorityToText(priority);
+            return ScheduleRecordBase.PriorityToText(Priority);
         }
 
         set

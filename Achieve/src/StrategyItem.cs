@@ -110,14 +110,12 @@ public class StrategyItem
 
 	public override System.Reflection.PropertyInfo GetProperty(string propertyPath)
 	{
-		ProjectDataSet db = this.Database;
-		return db.Strategies.GetPropertyInfo(propertyPath);
+		return this.Database.Strategies.GetPropertyInfo(propertyPath);
 	}
 
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyPaths)
 	{
-		ProjectDataSet db = this.Database;
-		return db.Strategies.GetPropertyInfos(propertyPaths);
+		return this.Database.Strategies.GetPropertyInfos(propertyPaths);
 	}
 
 	/// <summary>
@@ -424,8 +422,7 @@ public class StrategyItem
 	{
 		get
 		{
-			int temp = this.Priority;
-			return ScheduleRecordBase.PriorityToText(temp);
+			return ScheduleRecordBase.PriorityToText(this.Priority);
 		}//get
 		set
 		{

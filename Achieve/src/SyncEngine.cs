@@ -26,8 +26,7 @@ public partial class SyncEngine : IDisposable
         // The invariant culture fixes the pattern whatever the user's locale. Month 2, day 3
         // formats as "2/3/" followed by the four-digit year, with no leading zeros and the time of
         // day dropped. The Restrict filters in this class embed this string.
-        DateTimeFormatInfo dfi = CultureInfo.InvariantCulture.DateTimeFormat;
-        return pDate.ToString("M/d/yyyy", dfi);
+        return pDate.ToString("M/d/yyyy", CultureInfo.InvariantCulture.DateTimeFormat);
     }
 
     #endregion
@@ -1209,8 +1208,7 @@ public partial class SyncEngine : IDisposable
                 {
                     // This is a direct cast. A first item that is not a contact throws
                     // InvalidCastException, which the catch turns into null.
-                    Microsoft.Office.Interop.Outlook.ContactItem lOutlookContact = (Microsoft.Office.Interop.Outlook.ContactItem)lFolder.GetItemByIndex(Microsoft.Office.Interop.Outlook.OlItemType.olContactItem);
-                    return new ContactItem(lOutlookContact);
+                    return new ContactItem((Microsoft.Office.Interop.Outlook.ContactItem)lFolder.GetItemByIndex(Microsoft.Office.Interop.Outlook.OlItemType.olContactItem));
                 }
             }
         }

@@ -192,14 +192,12 @@ public class Task : ScheduleRecordBase
     /// </summary>
     public override PropertyInfo GetProperty(string name)
     {
-      ProjectDataSet database = this.Database;
-      return database.Tasks.GetPropertyInfo(name);
+      return this.Database.Tasks.GetPropertyInfo(name);
     }
 
     public override PropertyInfo[] GetProperties(params string[] names)
     {
-      ProjectDataSet database = this.Database;
-      return database.Tasks.GetPropertyInfos(names);
+      return this.Database.Tasks.GetPropertyInfos(names);
     }
 
     /// <summary>
@@ -784,8 +782,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        int priority = this.Priority;
-        return ScheduleRecordBase.PriorityToText(priority);
+        return ScheduleRecordBase.PriorityToText(this.Priority);
       }
       set
       {
@@ -2197,8 +2194,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        int priority = this.TCPriority;
-        return ScheduleRecordBase.PriorityToText(priority);
+        return ScheduleRecordBase.PriorityToText(this.TCPriority);
       }
       set
       {

@@ -168,8 +168,7 @@ public partial class TaskAssociation : ScheduleRecordBase
 	/// </summary>
 	/// <param name="propertyNames">An array of the property names to look up</param>
 	public override System.Reflection.PropertyInfo[] GetProperties(params string[] propertyNames)  {
-		ProjectDataSet database = Database;
-		return database.TaskResources.GetPropertyInfos(propertyNames);
+		return Database.TaskResources.GetPropertyInfos(propertyNames);
 	}
 	#endregion GetProperty(ies)
 	#region Helpers

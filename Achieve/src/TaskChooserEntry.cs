@@ -939,8 +939,7 @@ public class TaskChooserEntry :
         {
             if (sortOrderIsAscending)
             {
-                int i1 = c1.TCPriority;
-                return i1.CompareTo(c2.TCPriority);
+                return c1.TCPriority.CompareTo(c2.TCPriority);
             }
 
             return c2.TCPriority.CompareTo(c1.TCPriority);

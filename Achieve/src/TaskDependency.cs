@@ -150,15 +150,13 @@ public class TaskDependency : ScheduleRecordBase
 	// get the property for a specified name
 	public override PropertyInfo GetProperty(string Name)
 	{
-		ProjectDataSet DB = Database;
-		return DB.TaskDependencies.GetPropertyInfo(Name);
+		return Database.TaskDependencies.GetPropertyInfo(Name);
 	}
 
 	// get the properties for a specified list of names
 	public override PropertyInfo[] GetProperties(params string[] Names)
 	{
-		ProjectDataSet DB = Database;
-		return DB.TaskDependencies.GetPropertyInfos(Names);
+		return Database.TaskDependencies.GetPropertyInfos(Names);
 	}
 	//------------------------------------------------------------------
 	// get_DependencyId function

@@ -55,8 +55,7 @@ public partial class TaskResource : TaskAssociation, System.IComparable
 		Dalriza.Record.RecordSelectCriteria criteria = new Dalriza.Record.RecordSelectCriteria(true);
 		criteria.AddFilter(StringDecoder.Decode("ᒽᓊᓜᓔᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, taskId);
 		criteria.AddFilter(StringDecoder.Decode("ᒻᓎᓜᓘᓞᓛᓌᓎᒲᓍ"), Dalriza.Record.RecordFilterOperator.EqualTo, resourceId);
-		ArrayList matches = database.TaskResources.SelectBase(criteria);
-		return matches.Count > 0;
+		return database.TaskResources.SelectBase(criteria).Count > 0;
 	}
 
 	/// <summary>

@@ -153,14 +153,12 @@ public class TeamRole : ScheduleRecordBase
 
   public override PropertyInfo GetProperty(string name)
   {
-    ProjectDataSet database = Database;
-    return database.TeamRoles.GetPropertyInfo(name);
+    return Database.TeamRoles.GetPropertyInfo(name);
   }
 
   public override PropertyInfo[] GetProperties(params string[] names)
   {
-    ProjectDataSet database = Database;
-    return database.TeamRoles.GetPropertyInfos(names);
+    return Database.TeamRoles.GetPropertyInfos(names);
   }
 
   /// <summary>
@@ -548,8 +546,7 @@ public class TeamRole : ScheduleRecordBase
   {
     get
     {
-      int priority = Priority;
-      return ScheduleRecordBase.PriorityToText(priority);
+      return ScheduleRecordBase.PriorityToText(Priority);
     }
     set
     {

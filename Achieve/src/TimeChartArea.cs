@@ -191,8 +191,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <returns>PropertyInfo object for the name.</returns>
    public override PropertyInfo GetProperty(string name)
    {
-      ProjectDataSet database = this.Database;
-      return database.TimeChartAreas.GetPropertyInfo(name);
+      return this.Database.TimeChartAreas.GetPropertyInfo(name);
    }
 
    /// <summary>
@@ -202,8 +201,7 @@ public class TimeChartArea : ScheduleRecordBase
    /// <returns>PropertyInfo objects for each name.</returns>
    public override PropertyInfo[] GetProperties(params string[] names)
    {
-      ProjectDataSet database = this.Database;
-      return database.TimeChartAreas.GetPropertyInfos(names);
+      return this.Database.TimeChartAreas.GetPropertyInfos(names);
    }
 
    /// <summary>

@@ -178,8 +178,7 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// </summary>
 	public override PropertyInfo[] GetProperties(params string[] names)
 	{
-		ProjectDataSet database = Database;
-		return database.TimeCharts.GetPropertyInfos(names);
+		return Database.TimeCharts.GetPropertyInfos(names);
 	}
 	
 	/// <summary>

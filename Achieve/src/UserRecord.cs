@@ -135,14 +135,12 @@ public class UserRecord : ScheduleRecordBase
 
 	public override global::System.Reflection.PropertyInfo GetProperty(string Name)
 	{
-		ProjectDataSet database = this.Database;
-		return database.Users.GetPropertyInfo(Name);
+		return this.Database.Users.GetPropertyInfo(Name);
 	}
 
 	public override global::System.Reflection.PropertyInfo[] GetProperties(params string[] Name)
 	{
-		ProjectDataSet database = this.Database;
-		return database.Users.GetPropertyInfos(Name);
+		return this.Database.Users.GetPropertyInfos(Name);
 	}
 
 	/// <summary>

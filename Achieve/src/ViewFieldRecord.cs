@@ -127,13 +127,11 @@ public class ViewFieldRecord : ScheduleRecordBase
     }
     public override PropertyInfo GetProperty(string name)
     {
-        ProjectDataSet db = Database;
-        return db.RecordViewFields.GetPropertyInfo(name);
+        return Database.RecordViewFields.GetPropertyInfo(name);
     }
     public override PropertyInfo[] GetProperties(params string[] names)
     {
-        ProjectDataSet db = Database;
-        return db.RecordViewFields.GetPropertyInfos(names);
+        return Database.RecordViewFields.GetPropertyInfos(names);
     }
     public static object ReadNullableValue(System.Data.DataRow record)
     {

@@ -131,14 +131,12 @@ public partial class Wish : ScheduleRecordBase
 
 	public override System.Reflection.PropertyInfo GetProperty(string id)
 	{
-		ProjectDataSet db = Database;
-		return db.Wishes.GetPropertyInfo(id);
+		return Database.Wishes.GetPropertyInfo(id);
 	}
 
 	public override PropertyInfo[] GetProperties(params string[] ids)
 	{
-		ProjectDataSet db = Database;
-		return db.Wishes.GetPropertyInfos(ids);
+		return Database.Wishes.GetPropertyInfos(ids);
 	}
 	#endregion
 
@@ -497,8 +495,7 @@ public partial class Wish : ScheduleRecordBase
 	{
 		get
 		{
-			int priority = Priority;
-			return PriorityToText(priority);
+			return PriorityToText(Priority);
 		}
 		set
 		{
