@@ -43,8 +43,8 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
     [Browsable(false)]
     protected override long DefaultCommandContext
     {
-        // Commands that carry no context of their own run against context 1.
-        get { return 1L; }
+        // Commands that carry no context of their own run against the Main context.
+        get { return (long)CommandContexts.Main; }
     }
 
 

@@ -71,7 +71,7 @@ public class AppointmentForm : DocumentInformationForm, ICommandContext
 	//------------------------------------------------------------------------------
 	public override long GetCommandContextId()
 	{
-		return 1000L;
+		return (long)Dalriza.Achieve.CommandContexts.AppointmentInformation;
 	}
 
 	//------------------------------------------------------------------------------

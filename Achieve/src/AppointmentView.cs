@@ -47,7 +47,7 @@ public partial class AppointmentView : ChildViewBase
 	}
 
 	public override long GetCommandContextId() {
-		return 12L;
+		return (long)Dalriza.Achieve.CommandContexts.MetricsView;
 	}
 
     public override void NewItem() {

@@ -142,7 +142,7 @@ public class ContactListForm : ChildViewBase
 	public override long GetCommandContextId()
 	{
         // Fixed command context identifier for this view.
-        return 11;
+        return (long)Dalriza.Achieve.CommandContexts.ContactView;
 	}
     
 	#region Windows Form Designer generated code

@@ -68,7 +68,7 @@ public partial class DateRangeForm : WizardForm {
   } // end of RouteCommand frmatform override
 
   public override long GetCommandContextId() {
-    return 8000L;
+    return (long)Dalriza.Achieve.CommandContexts.DailyPlanningWizard;
   } // end of GetCommandContextId method
 
   /// <summary>

@@ -24,8 +24,7 @@ public class GoalMainForm: DocumentInformationForm, ICommandContext
 		return bCommandHandled;
 	}
 	public override long GetCommandContextId ()
-	{   long nRetValue = 9000;
-		return nRetValue;
+	{   return (long)Dalriza.Achieve.CommandContexts.GoalInformation;
 	}
 	/// <summary>
 	/// Project Form: the goal (or dream) becomes a project; the edits are saved and it opens in

@@ -51,7 +51,7 @@ public partial class GridTaskView : ChildViewBase
 
 	public override long GetCommandContextId()
 	{
-		return 3L;
+		return (long)CommandContexts.TaskView;
 	}
 
 	public static TaskRecordForm NewTaskWithPriority(DocumentModel container, ProjectEntity parentProject, TaskRecord parentTask)

@@ -47,7 +47,7 @@ public class MotivationForm : DocumentInformationForm, ICommandContext
 
 	public override long GetCommandContextId()
 	{
-		return 5000L;
+		return (long)Dalriza.Achieve.CommandContexts.WishInformation;
 	}
 	#endregion
 	

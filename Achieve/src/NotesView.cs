@@ -15,7 +15,7 @@ public partial class NotesView : ChildViewBase{
 
 protected static AttributeCommandRouter Descriptor = new AttributeCommandRouter(typeof(NotesView), null, global::ChildViewBase.DefaultRoute);public override bool RouteCommand(CommandInfo command, Dalriza.Command.CommandHandleCode handleCode, object parameter) {
 return Descriptor.Handle(this, command, handleCode, parameter);}public override long GetCommandContextId() {
-return 10;}public override void NewItem() {
+return (long)Dalriza.Achieve.CommandContexts.NotesView;}public override void NewItem() {
 NoteItem note=new NoteItem(GetModel().GetDatabase());
 CreateItemCommand command=new CreateItemCommand("使用以下模板插入笔记/Notes with Note Template", note);
 base.ExecuteCommand(command);

@@ -22,7 +22,7 @@ public partial class ProjectForm : WizardForm {
     #region "Command Handling"
 
     public override long GetCommandContextId() {
-        return 10000L;
+        return (long)Dalriza.Achieve.CommandContexts.ProjectTaskCaptureWizard;
     }
     #endregion
 

@@ -33,7 +33,7 @@ public class ProjectGridView : ChildViewBase
 
 	public override long GetCommandContextId()
 	{
-		return 2L;
+		return (long)Dalriza.Achieve.CommandContexts.ProjectView;
 	}
 
 	/// <summary>

@@ -73,7 +73,7 @@ public partial class ProjectRecordForm : DocumentInformationForm {
 		return __handled;
 	}
 	public override long GetCommandContextId() {
-		return 2000L;
+		return (long)Dalriza.Achieve.CommandContexts.ProjectInformation;
 	}
 
 	public ProjectRecordForm(DocumentModel db, object pk, bool isReadOnly) : base(db, isReadOnly) {

@@ -34,7 +34,7 @@ public partial class Record2 : ChildViewBase
     }
     public override long GetCommandContextId()
     {
-        return 9;
+        return (long)Dalriza.Achieve.CommandContexts.FileOrganizerView;
     }
     public override void NewItem()
     {

@@ -32,7 +32,7 @@ public partial class RecordDetailForm : DocumentInformationForm
     public override long GetCommandContextId()
     {
 		// Fixed command context id for this form; it must stay unique among forms.
-		return 4000L;
+		return (long)Dalriza.Achieve.CommandContexts.ResultAreaInformation;
     }
 
 

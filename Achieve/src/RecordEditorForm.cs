@@ -42,7 +42,7 @@ public class RecordEditorForm : DocumentInformationForm, ICommandContext
 	public override long GetCommandContextId() 
 	{
 		// Fixed for every instance of this form type.
-		return 6000L;		
+		return (long)Dalriza.Achieve.CommandContexts.TimeChartInformation;		
 	}
 
 	public RecordEditorForm(DocumentModel application, Object record, bool isMainForm)

@@ -60,7 +60,7 @@ public partial class RecordGridView : ChildViewBase
 	/// <returns>Command context id for this grid.</returns>
 	public override long GetCommandContextId()
 	{
-		return 13;
+		return (long)CommandContexts.MasterOutlineView;
 	}
 
 	#endregion 

@@ -79,7 +79,7 @@ public partial class StepListForm : ChildViewBase
 	{
 		// Fixed context id for this view; changing it changes which commands the rest of the
 		// program routes here.
-		return 8L;
+		return (long)CommandContexts.GoalView;
 	}
 
 

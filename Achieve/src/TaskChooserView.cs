@@ -37,7 +37,7 @@ public class TaskChooserView : ChildViewBase
 
 	public override long GetCommandContextId()
 	{
-		return 11000L;
+		return (long)Dalriza.Achieve.CommandContexts.TaskChooser;
 	}
 
 	public void AddActiveEntryChanged(EventHandler handler)

@@ -421,7 +421,7 @@ public class TaskRecordForm : DocumentInformationForm
     /// </summary>
     public override long GetCommandContextId()
     {
-        return 3000;
+        return (long)Dalriza.Achieve.CommandContexts.TaskInformation;
     }
     
     /// <summary>

@@ -74,7 +74,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
   } // end of RouteCommand frmatform override
 
   public override long GetCommandContextId() {
-    return 7000L;
+    return (long)Dalriza.Achieve.CommandContexts.WeeklyPlanningWizard;
   } // end of GetCommandContextId method
 
   /// <summary>

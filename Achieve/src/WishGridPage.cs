@@ -33,7 +33,7 @@ public class WishGridPage : ChildViewBase
 
     public override long GetCommandContextId()
     {
-        return 6;
+        return (long)Dalriza.Achieve.CommandContexts.WishListView;
     }
 
 	public WishGridPage(DocumentModel document) : base(document)

@@ -31,7 +31,7 @@ using Dalriza.Achieve.Model;
 		{
 			// Context id for the command table; a subclass that needs its own context must
 			// override this.
-			return 100;
+			return (long)Dalriza.Achieve.CommandContexts.WizardInformationForm;
 		}
 
 		#endregion Tier 2 template override member functions

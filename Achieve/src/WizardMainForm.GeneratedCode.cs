@@ -24,7 +24,7 @@ WizardMainForm
 	public override long GetCommandContextId()
 	{
 		// Fixed context id for this form's commands; other forms use their own values.
-		return 10100;
+		return (long)Dalriza.Achieve.CommandContexts.NextActionCaptureWizard;
 	}
 	public WizardMainForm(DocumentModel document, object initializer)
 		: base(document, false)
