@@ -106,8 +106,7 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
     /// </summary>
     public AchieveMainForm()
     {
-        DocumentModel uiModel = new DocumentModel();
-        CommonInitialization( uiModel );
+        CommonInitialization( new DocumentModel() );
     }
 
 
@@ -208,8 +207,7 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
         // An invalid id still opens the task view, with nothing selected.
         if (DataRecord.IsValidId(itemId))
         {
-            ProjectEntity task = GetViewHours().GetDatabase().Projects.FindById(itemId);
-            SelectTaskInView(task);
+            SelectTaskInView(GetViewHours().GetDatabase().Projects.FindById(itemId));
             return;
         }
 

@@ -461,8 +461,7 @@ public partial class AppointmentView : ChildViewBase
 	}
 
 	private void grdItems_AfterRowActivate(object sender, System.EventArgs e) {
-		MetricRecord item = grdItems.GetRecord(grdItems.ActiveRow) as MetricRecord;
-		sampleSchedule.SetMetric(item);
+		sampleSchedule.SetMetric(grdItems.GetRecord(grdItems.ActiveRow) as MetricRecord);
 	}
 
 	private void chkDraggableAppointments_CheckedChanged(object sender, System.EventArgs e) {

@@ -170,8 +170,7 @@ public partial class AvailabilityCalculator {
 						//assign the default resource
 						ResourceCalendar defaultResource = DefaultResource;
 						if (defaultResource != null) {
-							ResourceAllocation defaultAllocation = new ResourceAllocation(m_Scheduler, source, defaultResource, m_DataSet, null, -1);
-							resourceReservations.Add(defaultAllocation);
+							resourceReservations.Add(new ResourceAllocation(m_Scheduler, source, defaultResource, m_DataSet, null, -1));
 						}
 					}
 				}

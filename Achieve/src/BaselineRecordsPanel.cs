@@ -74,8 +74,7 @@ public class BaselineRecordsPanel : GoalMainForm.GoalInformation
 	{
 		base.SaveData();
 		
-		ProjectEntity project = TypedInformationForm;
-		ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+		ProjectRecord goal = TypedInformationForm.GetOrCreateGoalRecord(true);
 
 		goal.Baseline = baselineText.Text;
 		goal.LimitingFactor = limitingFactorText.Text;

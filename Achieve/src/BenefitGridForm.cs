@@ -23,8 +23,7 @@ public class BenefitGridForm : GoalMainForm.GoalInformation {
 			this.recordList.FilterOnGoalId(CurrentRecordId);
 			this.recordGrid.SetDataSource(this.recordList);
 			// The numeric argument picks the stored layout used for this grid.
-			var gridLayout = this.CurrentDocument().GetGridLayout(590L);
-			this.recordGrid.ApplyGridLayout(gridLayout);
+			this.recordGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(590L));
 		}
 	}
 	protected override void SaveData() {

@@ -24,8 +24,7 @@ internal class CalendarFormatter
 		sb.Append("\nEND:VEVENT");
 
 		EventSerializer es = new EventSerializer();
-		StringReader sr = new StringReader(sb.ToString());
-		Event evt = es.Deserialize(sr) as Event;
+		Event evt = es.Deserialize(new StringReader(sb.ToString())) as Event;
 		if (evt != null)
 		{
 			return evt.Start.Value;
@@ -44,8 +43,7 @@ internal class CalendarFormatter
 		sb.Append("\nEND:VEVENT");
 
 		EventSerializer es = new EventSerializer();
-		StringReader sr = new StringReader(sb.ToString());
-		Event evt = es.Deserialize(sr) as Event;
+		Event evt = es.Deserialize(new StringReader(sb.ToString())) as Event;
 		if (evt != null)
 		{
 			// End and all-day come from the DTEND (or DURATION) of the text; without either, they

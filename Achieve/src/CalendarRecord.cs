@@ -57,8 +57,7 @@ public class CalendarRecord : CalendarBase {
   /// </summary>
   public void TypedInformationForm() {
     // Replaces whatever base calendar was set before with the one looked up from Database.
-    CalendarRecord baseCalendar = GetBaseCalendar( Database );
-    this.BaseCalendar = baseCalendar;
+    this.BaseCalendar = GetBaseCalendar( Database );
   }
 
 

@@ -313,8 +313,7 @@ public abstract partial class CalendarSource : ICalendarView, IDisposable
 			return false;
 		}
 
-		DateTime date = _zeroDate.AddDays(recordIndex);
-		DayOfWeek dow = date.DayOfWeek;
+		DayOfWeek dow = _zeroDate.AddDays(recordIndex).DayOfWeek;
 
 		if (dow == DayOfWeek.Saturday || dow == DayOfWeek.Sunday)
 		{
@@ -913,13 +912,9 @@ public abstract partial class CalendarSource : ICalendarView, IDisposable
 
 	static CalendarSource()
 	{
-		DateTime odt = DateTime.MaxValue;
-		DateTime pdt = odt.AddDays(-1.0);
-		CalendarSource.MaxSupportedDate = pdt.Date;
+		CalendarSource.MaxSupportedDate = DateTime.MaxValue.AddDays(-1.0).Date;
 
-		DateTime ndt = DateTime.MinValue;
-		DateTime mdt = ndt.AddDays(2.0);
-		CalendarSource.MinSupportedDate = mdt.Date;
+		CalendarSource.MinSupportedDate = DateTime.MinValue.AddDays(2.0).Date;
 	}
 
 }

@@ -108,8 +108,7 @@ public class ConstrainedDate
 		MoveForward(days, false);
 	}
 	public void MoveForward(double days, bool keepTime) {
-		DateTime proposedDate = (keepTime) ? m_Date.AddDays(days) : m_Date.AddDays(days).Date;
-		this.SetDateForward(proposedDate);
+		this.SetDateForward((keepTime) ? m_Date.AddDays(days) : m_Date.AddDays(days).Date);
 	}
 	/// <summary>
 	/// Clamps only against the backward limit; a date after the forward limit is stored unchanged.
@@ -132,8 +131,7 @@ public class ConstrainedDate
 		MoveBackward(days, false);
 	}
 	public void MoveBackward(double days, bool keepTime) {
-		DateTime proposedDate = (keepTime) ? m_Date.AddDays(-days) : m_Date.AddDays(-days).Date;
-		this.SetDateBackward(proposedDate);
+		this.SetDateBackward((keepTime) ? m_Date.AddDays(-days) : m_Date.AddDays(-days).Date);
 	}
 
 	/// <summary>

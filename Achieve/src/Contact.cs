@@ -766,8 +766,7 @@ public class SortableAvailability : AvailabilityRecord, IComparable
 			{
 				if (ra.HasStartDate == true)
 				{
-					DateTime dt = StartDate;
-					ret = dt.CompareTo(ra.StartDate);
+					ret = StartDate.CompareTo(ra.StartDate);
 				}
 				else
 					return 1;

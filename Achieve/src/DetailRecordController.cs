@@ -120,8 +120,7 @@ public partial class DetailRecordController : DataFormPage
 
 	protected virtual void GetRecordCellAppearancePriorityInfo(DataRecord record, long recordKey, ref int priority, ref bool completed, ref bool highlighted, ref bool enabled)
 	{
-		bool useSchedule = CurrentDocument().HasSchedule();
-		priority = record.GetDisplayAppearancePriority(useSchedule, false);
+		priority = record.GetDisplayAppearancePriority(CurrentDocument().HasSchedule(), false);
 		completed = record.GetPriorityCompleted();
 	}
 

@@ -126,8 +126,7 @@ public class DocumentInformationForm : BaseDocumentForm
 	{
 		base.RegisterRecordGrid(recordGrid);
 			    
-		System.Drawing.Color secondaryViewColor = System.Drawing.Color.Empty;
-		Document.GetSettings().ApplyGridStyle(recordGrid, secondaryViewColor, false);
+		Document.GetSettings().ApplyGridStyle(recordGrid, System.Drawing.Color.Empty, false);
 	}
 
 	public System.Windows.Forms.ImageList FormImageList;

@@ -118,8 +118,7 @@ public partial class EventInstanceFactory
          DateTime nextDay = System.DateTime.MinValue;
          bool isNext = recurrenceInfo.TryFindOccurrence(rec.StartDateTime, rec.Duration, StartDate, EndDate, ref nextDay);
          while(isNext) {
-             EventInstance cal = CreateRecurrenceInstance(rec, recurrenceInfo, nextDay);
-             newAppointments.Add(cal);
+             newAppointments.Add(CreateRecurrenceInstance(rec, recurrenceInfo, nextDay));
              isNext = recurrenceInfo.TryFindNextOccurrenceAfter(EndDate, ref nextDay);
          }
          recurrenceInfo.TypedInformationForm();

@@ -190,8 +190,7 @@ public partial class FindForm : System.Windows.Forms.Form, IFindMatchObserver
 
         // An invalid pattern, possible only when Regular Expression is checked, makes this
         // constructor throw ArgumentException.
-        Regex regex = new System.Text.RegularExpressions.Regex(text, options);
-        RecordSearch worker = new RecordSearch(regex, this);
+        RecordSearch worker = new RecordSearch(new System.Text.RegularExpressions.Regex(text, options), this);
 
         worker.SearchQuickFields = this.chkSearchQuick.Checked;
         worker.SearchTextFields = this.chkSearchTextBoxes.Checked;

@@ -34,8 +34,7 @@ public class GoalGridView : GoalMainForm.GoalInformation
 			goalRecordSource.FilterOnGoalId(CurrentRecordId);
 
 			recordGrid.SetDataSource(goalRecordSource);
-			GridLayout metricValue = CurrentDocument().GetGridLayout(580L);
-			recordGrid.ApplyGridLayout(metricValue);
+			recordGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(580L));
 		}
 	}
 

@@ -47,8 +47,7 @@ public class GoalMetricsPage : GoalMainForm.GoalInformation
 
 			projectGrid.SetDataSource(projectRecordSource);
 
-			GridLayout objRow = CurrentDocument().GetGridLayout(10030L);
-			projectGrid.ApplyGridLayout(objRow);
+			projectGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(10030L));
 		}
 	}
 

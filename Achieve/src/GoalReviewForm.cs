@@ -40,8 +40,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     /// </summary>
     protected override void LoadData(bool on) {
         base.LoadData(on);
-        ProjectEntity project = this.TypedInformationForm;
-        ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+        ProjectRecord goal = this.TypedInformationForm.GetOrCreateGoalRecord(true);
         // All three options are cleared first. A schedule value outside these three cases then
         // leaves no option checked instead of keeping the previous goal's choice.
         dailyOption.Checked = false;
@@ -70,14 +69,12 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
             upperSource.ShowScoredOnly(true);
             upperSource.FilterOnGoalId(this.CurrentRecordId);
             upperGrid.SetDataSource(upperSource);
-            GridLayout upperLayout = this.CurrentDocument().GetGridLayout(604L);
-            upperGrid.ApplyGridLayout(upperLayout);
+            upperGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(604L));
             lowerSource = new ProgressEntryList(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             lowerSource.ShowWinsOnly(true);
             lowerSource.FilterOnGoalId(this.CurrentRecordId);
             lowerGrid.SetDataSource(lowerSource);
-            GridLayout lowerLayout = this.CurrentDocument().GetGridLayout(605L);
-            lowerGrid.ApplyGridLayout(lowerLayout);
+            lowerGrid.ApplyGridLayout(this.CurrentDocument().GetGridLayout(605L));
         }
     }
     /// <summary>
@@ -86,8 +83,7 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     /// </summary>
     protected override void SaveData() {
         base.SaveData();
-        ProjectEntity project = this.TypedInformationForm;
-        ProjectRecord goal = project.GetOrCreateGoalRecord(true);
+        ProjectRecord goal = this.TypedInformationForm.GetOrCreateGoalRecord(true);
         if (dailyOption.Checked) {
             goal.ProgressReviewSchedule = Dalriza.Achieve.DGP.GoalReviewSchedule.Daily;
         } else if (weeklyOption.Checked) {
@@ -249,7 +245,6 @@ public class GoalReviewForm : GoalMainForm.GoalInformation {
     }
     private void goalActionButton_Click(object sender, System.EventArgs e) {
         // Passing true means a goal record is created here if the project has none yet.
-        ProjectRecord goal = this.TypedInformationForm.GetOrCreateGoalRecord(true);
-        goal.ExportProgress(null, ClonedDatabaseConnection());
+        this.TypedInformationForm.GetOrCreateGoalRecord(true).ExportProgress(null, ClonedDatabaseConnection());
     }
 }

@@ -227,8 +227,7 @@ internal partial class GoogleCalendarSync
 	protected System.String GetEntryId(Google.GData.Calendar.CalendarEntry calendar)
 	{
 		System.String entryId = string.Empty;
-		System.Uri selfUri = new System.Uri(calendar.SelfUri.Content);
-		System.String[] segments = selfUri.Segments;
+		System.String[] segments = new System.Uri(calendar.SelfUri.Content).Segments;
 		if (segments.Length > 0)
 		{
 			entryId = System.Uri.UnescapeDataString(segments[segments.Length - 1]);
@@ -364,8 +363,7 @@ internal partial class GoogleCalendarSync
 		LogInfo(System.String.Format(StringDecoder.Decode("ᒼᓝᓘᓛᓒᓗᓐᒉᓛᓎᓌᓞᓛᓛᓎᓗᓌᓎᒉᓎᓡᓌᓎᓙᓝᓒᓘᓗᒉᓎᓗᓝᓛᓢᒉᓤᒙᓦᒣᓤᒚᓦ"), entry.Title.Text, entry.EventId));
 		if (entry.OriginalEvent != null)
 		{
-			EventInstanceMap group = GetOrCreateEventGroup(entry.OriginalEvent.IdOriginal);
-			group.AddException(entry);
+			GetOrCreateEventGroup(entry.OriginalEvent.IdOriginal).AddException(entry);
 		}
 		return true;
 	}
@@ -522,8 +520,7 @@ internal partial class GoogleCalendarSync
 					continue;
 				}
 				System.DateTime newStart = GetEventStart(exceptionEntry);
-				AppointmentRecord exceptionRecord = appointment.CreateRecurrenceExceptionRecord(originalStart, newStart);
-				ApplyEventToRecord(exceptionRecord, exceptionEntry);
+				ApplyEventToRecord(appointment.CreateRecurrenceExceptionRecord(originalStart, newStart), exceptionEntry);
 				changedDates[originalStart.Date] = true;
 			}
 		}
@@ -650,8 +647,7 @@ internal partial class GoogleCalendarSync
 
 	protected Google.GData.Calendar.EventEntry UpdateRemoteEvent(Google.GData.Calendar.EventEntry entry)
 	{
-		System.String eventId = entry.EventId;
-		EventInstanceMap group = GetOrCreateEventGroup(eventId);
+		EventInstanceMap group = GetOrCreateEventGroup(entry.EventId);
 		Google.GData.Calendar.EventEntry updated = calendarService.Update<Google.GData.Calendar.EventEntry>(entry);
 		if (updated != null)
 		{
@@ -661,8 +657,7 @@ internal partial class GoogleCalendarSync
 			// When an exception occurrence is updated, it is also taken out of its parent's group.
 			if (updated.OriginalEvent != null && updated.OriginalEvent.OriginalStartTime != null)
 			{
-				EventInstanceMap originalGroup = GetOrCreateEventGroup(updated.OriginalEvent.IdOriginal);
-				originalGroup.RemoveOccurrence(updated);
+				GetOrCreateEventGroup(updated.OriginalEvent.IdOriginal).RemoveOccurrence(updated);
 			}
 			return updated;
 		}
@@ -673,8 +668,7 @@ internal partial class GoogleCalendarSync
 	{
 		System.String eventId = entry.EventId;
 		entry.Delete();
-		EventInstanceMap group = GetOrCreateEventGroup(eventId);
-		group.RetireCurrent();
+		GetOrCreateEventGroup(eventId).RetireCurrent();
 	}
 
 	protected AppointmentRecord FindMatchingRecord(Google.GData.Calendar.EventEntry entry)
@@ -964,8 +958,7 @@ internal partial class GoogleCalendarSync
 
 	protected Google.GData.Calendar.EventEntry InsertRemoteEvent(Google.GData.Calendar.EventEntry entry)
 	{
-		System.Uri feedUri = BuildFeedUri();
-		Google.GData.Calendar.EventEntry inserted = calendarService.Insert<Google.GData.Calendar.EventEntry>(feedUri, entry);
+		Google.GData.Calendar.EventEntry inserted = calendarService.Insert<Google.GData.Calendar.EventEntry>(BuildFeedUri(), entry);
 		RegisterEvent(inserted);
 		return inserted;
 	}

@@ -1083,8 +1083,7 @@ public partial class GridTaskView : ChildViewBase
 			{
 				if(k.GetFieldName() == StringDecoder.Decode("ᒽᓊᓜᓔᒻᓎᓜᓘᓞᓛᓌᓎᒪᓜᓜᓒᓐᓗᓖᓎᓗᓝᒽᓎᓡᓝ"))
 				{
-					ArrayList al		= Resource.GetResourceNames(GetModel());
-					recordGrid.SetColumnValueList(c, al);
+					recordGrid.SetColumnValueList(c, Resource.GetResourceNames(GetModel()));
 				}
 			}
 		}

@@ -45,8 +45,7 @@ public class LabelComboEditor : AutoCompleteCombo
 
 	private void AddItem(string text, object value, Image swatch)
 	{
-		Infragistics.Win.ValueListItem item = this.Items.Add(value, text);
-		item.Appearance.Image = swatch;
+		this.Items.Add(value, text).Appearance.Image = swatch;
 	}
 
 	private static Image CreateSwatch(Color fore, Color back, HatchStyle style, bool hatched, Color border)

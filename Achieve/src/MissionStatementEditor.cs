@@ -77,8 +77,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
         base.SaveData();
 
         // save our data
-        ResultArea resultArea = TypedInformationForm;
-        resultArea.MissionStatement = m_contentTextBox.Content;
+        TypedInformationForm.MissionStatement = m_contentTextBox.Content;
 
         // update grids 
         m_resultAreaGrid.UpdateData();

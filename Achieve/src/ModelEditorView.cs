@@ -619,8 +619,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 	private void LaunchReaderView(object sender, LinkLabelLinkClickedEventArgs e)
 	{
 		// The picked project may be null when the user cancels, and it is passed on unchanged.
-		ProjectEntity project = TypedInformationForm();
-		this.presenter.OpenReaderView(project);
+		this.presenter.OpenReaderView(TypedInformationForm());
 	}
 	
 	private void EditStringList(object sender, LinkLabelLinkClickedEventArgs e)
@@ -643,8 +642,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 
 	private void LaunchReaderView2(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		ProjectEntity project = TypedInformationForm();
-		this.presenter.OpenReaderView(project);
+		this.presenter.OpenReaderView(TypedInformationForm());
 	}
 
 	private void OpenMessageStores(object sender, LinkLabelLinkClickedEventArgs e)
@@ -659,8 +657,7 @@ public partial class ModelEditorView : DocumentFormBase, IView
 
 	private void LaunchReaderView3(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		ProjectEntity project = TypedInformationForm();
-		this.presenter.OpenReaderView(project);
+		this.presenter.OpenReaderView(TypedInformationForm());
 	}
 	
 	private void OnTimerTick(object sender, System.EventArgs e)

@@ -71,8 +71,7 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 		if (m_Source.HasCurrentNoteViewerItem) {
 			// Both the format flag and the id are filled in here; SaveNotes later uses them to
 			// save to the same item.
-			string projectNotes = m_Source.GetCurrentNoteViewerItemNotes(ref m_IsCurrentNoteRtf, ref m_Id);
-			this.ShowNotes(projectNotes);
+			this.ShowNotes(m_Source.GetCurrentNoteViewerItemNotes(ref m_IsCurrentNoteRtf, ref m_Id));
 		} else {
 			this.ClearEditors();
 		}
@@ -100,8 +99,7 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 	protected void SaveNotes() {
 		if (m_Source != null) {
 			if (m_IsCurrentNoteRtf) {
-				string rtf = m_RichText.GetRtfText();
-				m_Source.SaveCurrentNoteViewerItemNotes(rtf, true, m_Id);
+				m_Source.SaveCurrentNoteViewerItemNotes(m_RichText.GetRtfText(), true, m_Id);
 			} else {
 				m_Source.SaveCurrentNoteViewerItemNotes(m_Text.Text, false, m_Id);
 			}

@@ -48,8 +48,7 @@ public class ObjectiveListControl : ProjectRecordForm.FormAccessor
             // The filter narrows the grid to risks of the current record id.
             filter.FilterOnProjectId(CurrentRecordId());
             riskGrid.SetDataSource(filter);
-            GridLayout gridSettings = CurrentDocument().GetGridLayout(3020L);
-            riskGrid.ApplyGridLayout(gridSettings);
+            riskGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(3020L));
         }
     }
 

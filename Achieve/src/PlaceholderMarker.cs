@@ -14,7 +14,6 @@ public class PlaceholderMarker
     {
         TypeRegistry.RegisterAssembly(typeof(PlaceholderMarker).Assembly, null);
         AchieveApplication.InitializeEngine();
-        AchieveApplication application = new AchieveApplication();
-        application.Run(args, typeof(DocumentModel), typeof(AchieveMainForm));
+        new AchieveApplication().Run(args, typeof(DocumentModel), typeof(AchieveMainForm));
     }
 }

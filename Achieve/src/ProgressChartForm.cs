@@ -148,8 +148,7 @@ public partial class ProgressChartForm : Form
 		
 		foreach (string str in headerArray)
 		{
-			ArrayList localAList = (ArrayList) catLookup[str];
-			projectReferences.AddRange(localAList);
+			projectReferences.AddRange((ArrayList) catLookup[str]);
 		}
 		
 		return projectReferences;

@@ -325,8 +325,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
             // The time sheet is only marked when the block starts more than 20 minutes from now. A
             // block starting at 09:10 when it is 09:00 gives 10 minutes, so it is not marked.
             TimeSpan timeSpan = dateTime - DateTime.Now;
-            bool markTimeInTimeSheet = timeSpan.TotalMinutes > 20.0;
-            this._gsttimsTimesheetGridDataManager.CompleteAppointmentCreate(appointment, markTimeInTimeSheet);
+            this._gsttimsTimesheetGridDataManager.CompleteAppointmentCreate(appointment, timeSpan.TotalMinutes > 20.0);
             // The entry is saved and flagged as scheduled before its remaining time is read back.
             // This lets the remaining text and HasUnscheduledTime reflect the new block.
             this.SavePTCAppointmentData(entry, appointment);

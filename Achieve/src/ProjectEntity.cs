@@ -2816,8 +2816,7 @@ public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywor
 		}
 		set
 		{
-			int bs = Math.Max(1, value / 15);
-			ProjectBlockSize = bs;
+			ProjectBlockSize = Math.Max(1, value / 15);
 		}
 	}
 

@@ -37,8 +37,7 @@ public partial class ProjectForm : WizardForm {
 
         SetDirty(false);
 
-        ProjectEntity project = Document.GetCaptureProject(true);
-        currentProjectId = project.ProjectId;
+        currentProjectId = Document.GetCaptureProject(true).ProjectId;
     }
 
     protected override void InitializeFormControls() {

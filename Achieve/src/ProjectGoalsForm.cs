@@ -40,15 +40,13 @@ public class ProjectGoalsForm : GoalMainForm.GoalInformation {
 			this.benefitGrid.SetDataSource(this.benefitRecordList);
 			// The numeric argument picks the stored grid layout for this grid. The outcome grid
 			// uses a different one.
-			var benefitLayout = base.CurrentDocument().GetGridLayout(550L);
-			this.benefitGrid.ApplyGridLayout(benefitLayout);
+			this.benefitGrid.ApplyGridLayout(base.CurrentDocument().GetGridLayout(550L));
 			this.ClonedDatabaseConnection().GoalEnvironmentChanges.LoadRecords(base.CurrentDocument().GetDatabase().GoalEnvironmentChanges, this.DetailRecordSelectCriteria());
 			this.RegisterRecordTable(this.ClonedDatabaseConnection().GoalEnvironmentChanges);
 			this.outcomeRecordList = new GoalFilteredPrincipleList(this.ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
 			this.outcomeRecordList.FilterOnGoalId(CurrentRecordId);
 			this.outcomeGrid.SetDataSource(this.outcomeRecordList);
-			var outcomeLayout = base.CurrentDocument().GetGridLayout(560L);
-			this.outcomeGrid.ApplyGridLayout(outcomeLayout);
+			this.outcomeGrid.ApplyGridLayout(base.CurrentDocument().GetGridLayout(560L));
 		}
 	}
 	/// <summary>

@@ -56,8 +56,7 @@ public class ProjectGridView : ChildViewBase
 	public override void NewItem()
 	{
 		ProjectEntity project = new ProjectEntity(GetModel().GetDatabase());
-		CreateItemCommand command = new CreateItemCommand("New Project", project);
-		ExecuteCommand(command);
+		ExecuteCommand(new CreateItemCommand("New Project", project));
 		UpdateDocumentViews(this, DocumentChangeLevel.Structural);
 		OpenRecordForm(project, true);
 	}

@@ -37,8 +37,7 @@ public partial class ProjectItemsPage : ProjectRecordForm.FormAccessor
 			projectItemSource = new IssueCollection(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			projectItemSource.FilterOnProjectId (CurrentRecordId());
 			projectItemsGrid.SetDataSource (projectItemSource);
-			GridLayout command = CurrentDocument().GetGridLayout(3080L);
-			projectItemsGrid.ApplyGridLayout (command);
+			projectItemsGrid.ApplyGridLayout (CurrentDocument().GetGridLayout(3080L));
 		}
 	}
 

@@ -30,8 +30,7 @@ public partial class ProjectRecordsForm : GoalMainForm.GoalInformation
             this.m_projectRecords = new ProjectTeamRoleList(this.ClonedDatabaseConnection(), criteria1);
             this.m_projectRecords.FilterOnProjectId(editedComponent.ProjectId);
             this.gridRecords.SetDataSource(this.m_projectRecords);
-            GridLayout menuProcessor1 = this.CurrentDocument().GetGridLayout(3060L);
-            this.gridRecords.ApplyGridLayout(menuProcessor1);
+            this.gridRecords.ApplyGridLayout(this.CurrentDocument().GetGridLayout(3060L));
         }
     }
 

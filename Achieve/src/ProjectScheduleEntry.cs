@@ -843,8 +843,7 @@ public partial class ProjectScheduleEntry : ScheduleRecordBase
 			Guid ptcid = _projectTimeCommitment.ProjectTimeCommitmentId;
 			DateTime start = this.GetStartDate();
 			// The range spans the start day plus six more, which is one week of appointments.
-			DateTime end = start.AddDays(6);
-			ArrayList pip = outlook.GetAppointmentsInRange(start, end);
+			ArrayList pip = outlook.GetAppointmentsInRange(start, start.AddDays(6));
 			foreach ( ScheduleWeekViewItem pi in pip )
 			{
 				// Only appointments tagged with this project's time-commitment id count toward the

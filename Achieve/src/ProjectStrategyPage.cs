@@ -18,16 +18,14 @@ public class ProjectStrategyPage : ProjectRecordForm.FormAccessor
 	{
 		base.LoadData(primary);
 
-		ProjectEntity project = TypedInformationForm;
-		strategyBox.Text = project.Strategy;
+		strategyBox.Text = TypedInformationForm.Strategy;
 	}
 
 	protected override void SaveData()
 	{
 		base.SaveData();
 
-		ProjectEntity project = TypedInformationForm;
-		project.Strategy = strategyBox.Text;
+		TypedInformationForm.Strategy = strategyBox.Text;
 	}
 
 	private void OnFieldChanged(object sender, EventArgs e)

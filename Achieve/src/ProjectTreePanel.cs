@@ -158,8 +158,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
 						UltraTreeNode clsResultAreaNode= null;
 						if (ShowProjects && DataRecord.IsValidId(clsTask.ResultAreaId))
 						{
-							ResultArea clsResultArea= mclsRecordProvider.Database.ResultAreas.FindById(clsTask.ResultAreaId);
-							clsResultAreaNode= this.GetResultAreaNode(clsResultArea);
+							clsResultAreaNode= this.GetResultAreaNode(mclsRecordProvider.Database.ResultAreas.FindById(clsTask.ResultAreaId));
 						}
 
 						this.AddTaskNode(clsResultAreaNode, clsTask, blnOnlyIfPendingUpdate);
@@ -855,8 +854,7 @@ public partial class ProjectTreePanel : System.Windows.Forms.UserControl
     UltraTreeNode clsNode = treeRecords.ActiveNode;
     if (clsNode != null && clsNode.Tag is DataRecord)
     {
-      RecordEventArgs oArgs= new RecordEventArgs(null, 0, clsNode.Tag);
-      this.OnItemDoubleClicked(oArgs);
+      this.OnItemDoubleClicked(new RecordEventArgs(null, 0, clsNode.Tag));
     }
   }
   private void treeRecords_SelectionDragStart(object sender, EventArgs e)

@@ -78,8 +78,7 @@ public class ProjectTreeView : System.Windows.Forms.UserControl
         // single chain instead of siblings.
         foreach (ResultArea _rr in _rootAreas)
         {
-            Guid _id = _rr.ResultAreaId;
-            _cnode = new UltraTreeNode(_id.ToString(), _rr.Name);
+            _cnode = new UltraTreeNode(_rr.ResultAreaId.ToString(), _rr.Name);
             _cnode.Override.NodeAppearance.Image = 2; //Double Arrow on Paper Result Area
             
             if (_pnode != null)

@@ -111,8 +111,7 @@ public class RecordCriteriaMatcher
 					// lower than FilterCount and IsEquivalentTo then reports a change.
 					if(column != null)
 					{
-						FilterMatcher matcher = new FilterMatcher(column, filter);
-						filters.Add(matcher);
+						filters.Add(new FilterMatcher(column, filter));
 					}
 				}
 			}
@@ -124,8 +123,7 @@ public class RecordCriteriaMatcher
 					this.childMatchers = new ArrayList(criteriaCount);
 					foreach(RecordSelectCriteria childCriteria in criteria.Criteria)
 					{
-						RecordCriteriaMatcher childMatcher = new RecordCriteriaMatcher(view, childCriteria);
-						this.childMatchers.Add(childMatcher);
+						this.childMatchers.Add(new RecordCriteriaMatcher(view, childCriteria));
 					}
 				}
 			}

@@ -1306,8 +1306,7 @@ public partial class RecordGridView : ChildViewBase
 						UltraGridColumn recoverIdCol = bnd.Columns[ StringDecoder.Decode("ᒲᓌᓘᓗ") ];
 						if (recoverIdCol != null)
 						{
-							ColumnFilter filter = bnd.ColumnFilters[ recoverIdCol ];
-							filter.ClearFilterConditions();
+							bnd.ColumnFilters[ recoverIdCol ].ClearFilterConditions();
 						}
 					}
 				}
@@ -1398,8 +1397,7 @@ public partial class RecordGridView : ChildViewBase
 			
 			if (prop != null && prop.GetValueListName() == StringDecoder.Decode("ᒪᓜᓜᓒᓐᓗᓎᓎᓜ"))
 			{
-				System.Collections.ArrayList ar = Resource.GetResourceNames( GetModel() );
-				recordGrid.SetColumnValueList( col, ar );
+				recordGrid.SetColumnValueList( col, Resource.GetResourceNames( GetModel() ) );
 			}
 		}
 	}

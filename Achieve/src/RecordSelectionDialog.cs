@@ -136,8 +136,7 @@ public class RecordSelectionDialog : System.Windows.Forms.Form {
     protected void AddProjectNode(ProjectEntity project, Infragistics.Win.UltraWinTree.UltraTreeNode parentNode) {
         try {
             if (!project.IsCompleted) {
-                string name = project.Name;
-                Infragistics.Win.UltraWinTree.UltraTreeNode curNode = new Infragistics.Win.UltraWinTree.UltraTreeNode(project.RecordId.ToString(), name);
+                Infragistics.Win.UltraWinTree.UltraTreeNode curNode = new Infragistics.Win.UltraWinTree.UltraTreeNode(project.RecordId.ToString(), project.Name);
                 curNode.Tag = project;
                 curNode.Override.NodeAppearance.Image = 0;
                 curNode.Override.NodeStyle = Infragistics.Win.UltraWinTree.NodeStyle.Standard;

@@ -176,8 +176,7 @@ public class RecordSorter : OutlineSorter, System.Collections.IComparer
 				// Sorts naming a column the view does not have are skipped.
 				if (outlineField != null)
 				{
-					RecordSorter.SortKey value = new RecordSorter.SortKey(outlineField, recordSelectSort);
-					ss.Add(value);
+					ss.Add(new RecordSorter.SortKey(outlineField, recordSelectSort));
 				}
 			}
 		}

@@ -47,8 +47,7 @@ public class RecordViewList : DataViewRecordList
    /// <returns>A list of all records matching the search criteria.</returns>
    public ArrayList FindRecords(RecordSelectCriteria search)
    {
-      ProjectDataSet db = this.Database;
-      ArrayList locatedRecords = db.RecordGridFilters.SelectBase(search);
+      ArrayList locatedRecords = this.Database.RecordGridFilters.SelectBase(search);
       ArrayList locatedRecordViews = new ArrayList(locatedRecords.Count);
 
       foreach (DataRecord index in locatedRecords)

@@ -67,8 +67,7 @@ public partial class ReminderManager : IDisposable
 	/// </summary>
 	public virtual void ShowRemindersWindow ()
 	{
-		ReminderWindow window = _manager.FindRemindersWindow (true);
-		AddExpiredReminders (window);
+		AddExpiredReminders (_manager.FindRemindersWindow (true));
 		_manager.ShowWindow (false, true, true);
 	}
 
@@ -380,8 +379,7 @@ public partial class ReminderManager : IDisposable
 		{
 			if (e.GetRecord() is MetricRecord)
 			{
-				MetricRecord metric = (MetricRecord) e.GetRecord();
-				UpdateMetric (metric, e.GetAction());
+				UpdateMetric ((MetricRecord) e.GetRecord(), e.GetAction());
 			}
 			else
 			{

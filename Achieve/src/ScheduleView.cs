@@ -296,8 +296,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	{
 		if ( Model != null )
 		{
-			ThemeStyler	oStyler		= Model.GetSettings();
-			oStyler.ApplyPanelStyle( headerPanel );
+			Model.GetSettings().ApplyPanelStyle( headerPanel );
 		}
 		
 		ScheduleArea.SetHighlightColor( System.Drawing.Color.LightGoldenrodYellow );
@@ -1268,8 +1267,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 	}
 	private void OnMonthViewDoubleClick( object sender, System.EventArgs e )
 	{
-		System.DateTime	dDate	= monthView.CalendarInfo.ActiveDay.Date;
-		ScheduleArea.SetActiveDay( dDate );
+		ScheduleArea.SetActiveDay( monthView.CalendarInfo.ActiveDay.Date );
 	}
 	private void OnMonthViewKeyDown( object sender, System.Windows.Forms.KeyEventArgs e )
 	{
@@ -1278,8 +1276,7 @@ public partial class ScheduleView : DocumentFormBase, IView, ICommandRouter, ICo
 			case System.Windows.Forms.Keys.Return:
 				// Return both jumps to the chosen day and moves focus to the schedule. Escape only
 				// moves focus.
-				System.DateTime	dDate	= monthView.CalendarInfo.ActiveDay.Date;
-				ScheduleArea.SetActiveDay( dDate );
+				ScheduleArea.SetActiveDay( monthView.CalendarInfo.ActiveDay.Date );
 				ScheduleArea.Focus();
 				break;
 			case System.Windows.Forms.Keys.Escape:

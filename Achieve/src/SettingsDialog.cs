@@ -214,8 +214,7 @@ public partial class SettingsDialog : System.Windows.Forms.Form {
         if (hotKey == 0) {
             hotKeyBox.Text = string.Empty;
         } else {
-            KeysConverter converter = new KeysConverter();
-            hotKeyBox.Text = (string)converter.ConvertTo((Keys)hotKey, typeof(string));
+            hotKeyBox.Text = (string)new KeysConverter().ConvertTo((Keys)hotKey, typeof(string));
         }
         bool showDayView, showWorkWeekView, showWeekView, showMonthView;
         // The four view flags are decoded from one packed value. Note that the week and work-week

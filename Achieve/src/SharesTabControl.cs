@@ -42,8 +42,7 @@ public class SharesTabControl : ProjectRecordForm.FormAccessor
 			m_projectRecords = new ProjectTeamRoleList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 			m_projectRecords.FilterOnProjectId(CurrentRecordId());
 			gridRecords.SetDataSource(m_projectRecords);
-			GridLayout gridLayout = CurrentDocument().GetGridLayout(3060L);
-			gridRecords.ApplyGridLayout(gridLayout);
+			gridRecords.ApplyGridLayout(CurrentDocument().GetGridLayout(3060L));
 		}
 	}
 

@@ -34,8 +34,7 @@ public partial class SpecialDatesForm : Form {
     /// on first use.
     /// </summary>
     public static void EditBaseCalendar(DocumentModel document, IWin32Window owner) {
-        ProjectDataSet database = document.GetDatabase();
-        CalendarRecord calendar = CalendarRecord.GetBaseCalendar(database);
+        CalendarRecord calendar = CalendarRecord.GetBaseCalendar(document.GetDatabase());
         using (SpecialDatesForm dialog = new SpecialDatesForm(document)) {
             dialog.SetCalendar(calendar);
             if (AppInfo.ShowDialog(dialog, owner) == DialogResult.OK) {
@@ -95,8 +94,7 @@ public partial class SpecialDatesForm : Form {
 
         // Add these guys.
         foreach (SpecialDate special in calendar.SpecialDates) {
-            SpecialDateEntry entry = new SpecialDateEntry(special);
-            this.regularDates.Add(entry);
+            this.regularDates.Add(new SpecialDateEntry(special));
         }
 
         // Sort by the timed areas.

@@ -46,8 +46,7 @@ public class StakeholderGridForm : ProjectRecordForm.FormAccessor
             projectStakeholders.FilterOnProjectId(CurrentRecordId());
             childStakeholdersGrid.SetDataSource(projectStakeholders);
 
-            GridLayout gridForm = CurrentDocument().GetGridLayout(3000L);
-            childStakeholdersGrid.ApplyGridLayout(gridForm);
+            childStakeholdersGrid.ApplyGridLayout(CurrentDocument().GetGridLayout(3000L));
         }
     }
 

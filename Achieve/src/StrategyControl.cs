@@ -23,8 +23,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		base.LoadData(bLoad);
 
 		// The strategy text is reloaded on every LoadData call, not only when bLoad is true.
-		ProjectEntity outcome = TypedInformationForm;
-        m_tbStrategy.Text = outcome.Strategy;
+        m_tbStrategy.Text = TypedInformationForm.Strategy;
 
 		// Matching projects are copied into the cloned connection, so grid edits work on the
 		// clone. The grid is bound to a collection filtered to the current goal's id.
@@ -40,8 +39,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 
 			//Register to the grid
 			m_gridTasks.SetDataSource(m_drvTask);
-			GridLayout trackerMenu = CurrentDocument().GetGridLayout(520L);
-			m_gridTasks.ApplyGridLayout(trackerMenu);
+			m_gridTasks.ApplyGridLayout(CurrentDocument().GetGridLayout(520L));
 		}
 	}
 
@@ -50,8 +48,7 @@ public class StrategyControl : GoalMainForm.GoalInformation
 		// The base save runs first. Then the strategy text is written to the record and the grid
 		// pushes its pending rows.
 		base.SaveData();
-        ProjectEntity outcome = TypedInformationForm;
-        outcome.Strategy = m_tbStrategy.Text;
+        TypedInformationForm.Strategy = m_tbStrategy.Text;
 		m_gridTasks.UpdateData();
 	}
 

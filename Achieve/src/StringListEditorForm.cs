@@ -21,8 +21,7 @@ public class StringListEditorForm : DialogFormBase
 
 	public void SetItems(ICollection items)
 	{
-		ArrayList lines = new ArrayList(items);
-		_txtItems.Lines = (string[])lines.ToArray(typeof(string));
+		_txtItems.Lines = (string[])new ArrayList(items).ToArray(typeof(string));
 	}
 
 	/// <summary>

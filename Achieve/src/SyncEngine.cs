@@ -185,8 +185,7 @@ public partial class SyncEngine : IDisposable
                     }
                     catch (System.Exception)
                     {
-                        Type t = System.Type.GetTypeFromProgID("Outlook.Application", "localhost", true);
-                        mOutlookApplication = (Microsoft.Office.Interop.Outlook.Application)System.Activator.CreateInstance(t);
+                        mOutlookApplication = (Microsoft.Office.Interop.Outlook.Application)System.Activator.CreateInstance(System.Type.GetTypeFromProgID("Outlook.Application", "localhost", true));
                     }
                 }
 

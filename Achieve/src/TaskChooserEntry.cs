@@ -964,20 +964,17 @@ public class TaskChooserEntry :
                 // Up to three criteria are tried in turn; each later one only runs when every
                 // earlier one returned 0.
                 TaskChooserSortSource ss0 = myJobType.SortSource;
-                bool ascending0 = myJobType.SortSourceAscending;
-                int result = CompareBySource(a, b, ss0, ascending0);
+                int result = CompareBySource(a, b, ss0, myJobType.SortSourceAscending);
 
                 if (result == 0)
                 {
                     TaskChooserSortSource ss1 = myJobType.SortSourceSecondary;
-                    bool ascending1 = myJobType.SortSourceSecondaryAscending;
-                    result = CompareBySource(a, b, ss1, ascending1);
+                    result = CompareBySource(a, b, ss1, myJobType.SortSourceSecondaryAscending);
 
                     if (result == 0)
                     {
                         TaskChooserSortSource ss2 = myJobType.SortSourceTertiary;
-                        bool ascending2 = myJobType.SortSourceTertiaryAscending;
-                        result = CompareBySource(a, b, ss2, ascending2);
+                        result = CompareBySource(a, b, ss2, myJobType.SortSourceTertiaryAscending);
                     }
                 }
 

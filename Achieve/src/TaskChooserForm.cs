@@ -223,8 +223,7 @@ public partial class TaskChooserForm : Form
 	{
 		// Fetches defaults for this settings id and reloads with copy true, so the dialog edits a
 		// copy of the defaults rather than the returned object.
-		TaskChooserOptions defaults = new TaskChooserOptions();
-		LoadSettings(settingsId, document, defaults, true);
+		LoadSettings(settingsId, document, new TaskChooserOptions(), true);
 	}
 
 	private void OnHelpClick(object sender, EventArgs e)

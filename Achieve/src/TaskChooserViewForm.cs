@@ -343,8 +343,7 @@ public class TaskChooserViewForm : ViewContainerForm
 			TaskChooserEntry entry = this.taskChooserView.GetCurrentEntry();
 			if (entry != null)
 			{
-				ArrayList entries = this.taskChooserView.GetFilterState().GetEntryHierarchy(entry);
-				this.projectTreeView.PopulateTree(entry, entries);
+				this.projectTreeView.PopulateTree(entry, this.taskChooserView.GetFilterState().GetEntryHierarchy(entry));
 			}
 			else
 			{

@@ -228,8 +228,7 @@ public class SyncRecordList : DataViewRecordList
     {
         // As in the task collection, only rows that already have a matching record in this
         // collection are returned.
-        ProjectDataSet DB = this.Database;
-		ArrayList InitialR = DB.SyncRecords.SelectBase(SC);
+		ArrayList InitialR = this.Database.SyncRecords.SelectBase(SC);
 		ArrayList R = new ArrayList(InitialR.Count);
 		foreach (DataRecord K in InitialR)
 		{

@@ -320,8 +320,7 @@ public partial class TaskItem : IDisposable
       lclOutlookModificationTime = outlookItem.LastModificationTime;
     }
     catch { }
-    DateTime lclModificationTime = npcTask.DateModified;
-    npcLocalResult.ClassifySyncDates(lclModificationTime, out rblAchieveWins, lclOutlookModificationTime, out rblOutlookWins);
+    npcLocalResult.ClassifySyncDates(npcTask.DateModified, out rblAchieveWins, lclOutlookModificationTime, out rblOutlookWins);
   }
 
   /// <summary>

@@ -148,8 +148,7 @@ public class TaskResourceForm : WeekPlannerForm.WeekPlannerInfo
 		{
 			this.m_allItems = new ArrayList ();
 
-			UserResourceRecord resources = this.CurrentDocument().GetUserResources();
-			resources.AddResources ( this.m_allItems );
+			this.CurrentDocument().GetUserResources().AddResources ( this.m_allItems );
 
 			chkMyResourceList.Checked = this.CurrentDocument().GetUserSettings().GetPreferences().GetResourceList();
 			chkMyTaskList.Checked = this.CurrentDocument().GetUserSettings().GetPreferences().GetTaskList();

@@ -362,8 +362,7 @@ public class ThemeStyler
             {
                 // A new renderer is created on every call, so repeated calls replace rather than
                 // reuse the strip's renderer.
-                Office2003DocumentWindowTabStripRenderer Renderer1 = new Office2003DocumentWindowTabStripRenderer();
-                CurrentTabStrip.Renderer = Renderer1;
+                CurrentTabStrip.Renderer = new Office2003DocumentWindowTabStripRenderer();
             }
             else
             {

@@ -220,8 +220,7 @@ public class RecordGridForm : GoalMainForm.GoalInformation
 			// grid never shows other goals.
 			this.recordSource.FilterOnGoalId( CurrentRecordId );
 			recordGrid.SetDataSource( this.recordSource );
-			GridLayout gridLayout = CurrentDocument().GetGridLayout( 530L );
-			recordGrid.ApplyGridLayout( gridLayout );
+			recordGrid.ApplyGridLayout( CurrentDocument().GetGridLayout( 530L ) );
 		}
 	}
 

@@ -122,8 +122,7 @@ public partial class WeekPlannerForm : WizardForm, ITimeCommitmentOwner {
     _projects.Refresh();
 
     ArrayList resources = new ArrayList();
-    UserResourceRecord userResources = Document.GetUserResources();
-    userResources.AddResources(resources);
+    Document.GetUserResources().AddResources(resources);
 
     ScheduleNavigator navigator = new ScheduleNavigator();
     PIProjectCollection commitments;

@@ -23,8 +23,7 @@ namespace Dalriza.Achieve.Sync
 		/// Public copy constructor
 		public SyncRecordBase(SyncRecordBase recordToCopy)
 		{
-			ProjectDataSet database = recordToCopy.Database;
-			database.SyncRecords.CopyRecord(recordToCopy, this);
+			recordToCopy.Database.SyncRecords.CopyRecord(recordToCopy, this);
 			SyncRecordId = Guid.NewGuid();
 		}
 
