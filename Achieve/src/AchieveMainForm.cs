@@ -168,7 +168,7 @@ public partial class AchieveMainForm : DocumentMainForm, ICommandRouter, IViewAc
     /// </summary>
     public void DetailSyncEnabled()
     {
-        CommandInfo ci = new CommandInfo( StringDecoder.Decode("ᒷᓎᓠᒉᒹᓛᓘᓓᓎᓌᓝ"), 7L );
+        CommandInfo ci = new CommandInfo( StringDecoder.Decode("ᒷᓎᓠᒉᒹᓛᓘᓓᓎᓌᓝ"), (long)Commands.FileNewProject );
         ExecuteCommand( ci );
     }
 

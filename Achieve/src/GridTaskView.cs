@@ -1456,7 +1456,7 @@ public partial class GridTaskView : ChildViewBase
 	/// </summary>
 	private void OnClosing(object a_oSender, System.ComponentModel.CancelEventArgs a_oArgs)
 	{
-		this.RouteCommand(new CommandInfo(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), 4083), Dalriza.Command.CommandHandleCode.Execute, null);
+		this.RouteCommand(new CommandInfo(StringDecoder.Decode("ᒬᓑᓊᓗᓐᓎᒉᒹᓛᓘᓓᓎᓌᓝ"), (long)Commands.TaskActionsChangeProject), Dalriza.Command.CommandHandleCode.Execute, null);
 		a_oArgs.Cancel		= true;
 		recordGrid.Focus();
 	}
