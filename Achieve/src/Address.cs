@@ -268,7 +268,7 @@ public class Address : ScheduleRecordBase {
   public virtual Dalriza.Achieve.CRM.AddressType Type {
     get {
       // A null Type column reads as enum value 0.
-      return (Dalriza.Achieve.CRM.AddressType)ScheduleRecordBase.ValueOrDefault(this[2], 0);
+      return (Dalriza.Achieve.CRM.AddressType)ScheduleRecordBase.ValueOrDefault(this[2], (int)Dalriza.Achieve.CRM.AddressType.Business);
       }
     set {
       this[2] = (int)value;

@@ -602,7 +602,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		{
 			// A null column reads as 1, not 0, so the default display state differs from the
 			// enum's zero value.
-			return (Dalriza.Achieve.DWP.ShowTimeAs)ScheduleRecordBase.ValueOrDefault(this[13], 1); 
+			return (Dalriza.Achieve.DWP.ShowTimeAs)ScheduleRecordBase.ValueOrDefault(this[13], (int)Dalriza.Achieve.DWP.ShowTimeAs.Busy); 
 		}
 		set
 		{
@@ -1106,7 +1106,7 @@ public partial class AppointmentBase : ScheduleRecordBase
 		get
 		{
 			// A null column reads as state 0.
-			return (Dalriza.Achieve.DWP.AppointmentCompletionState)ScheduleRecordBase.ValueOrDefault(this[33], 0); 
+			return (Dalriza.Achieve.DWP.AppointmentCompletionState)ScheduleRecordBase.ValueOrDefault(this[33], (int)Dalriza.Achieve.DWP.AppointmentCompletionState.Unspecified); 
 		}
 		set
 		{

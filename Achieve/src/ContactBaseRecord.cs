@@ -105,7 +105,7 @@ public class ContactBaseRecord : ScheduleRecordBase
 	[FieldName("Type")]
 	public virtual EmailType Type
 	{
-		get { return (EmailType)ScheduleRecordBase.ValueOrDefault(this[2], 0); }
+		get { return (EmailType)ScheduleRecordBase.ValueOrDefault(this[2], (int)EmailType.Business); }
 		set { this[2] = (int)value; }
 	}
 

@@ -173,7 +173,7 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     /* Field: Type: This field indicates the Type of this discussion. */
     [FieldNameAttribute("Type")]
-    public virtual ContactDiscussType Type { get { return (ContactDiscussType)ScheduleRecordBase.ValueOrDefault(this[4], 0); } set { this[4] = (int)value; } }
+    public virtual ContactDiscussType Type { get { return (ContactDiscussType)ScheduleRecordBase.ValueOrDefault(this[4], (int)ContactDiscussType.Other); } set { this[4] = (int)value; } }
     [ColumnAttribute("Type")]
     public virtual int TypeAsint { get { return (int)Type; } set { Type = (ContactDiscussType)value; } }
     public static String TypeToText(ContactDiscussType value) { return EnumDescription.GetName(value); }
@@ -185,7 +185,7 @@ public class ContactDiscussion : ScheduleRecordBase {
 
     /* Field: Context: This field indicates the Context of this discussion. */
     [FieldNameAttribute("Context")]
-    public virtual ContactDiscussContext Context { get { return (ContactDiscussContext)ScheduleRecordBase.ValueOrDefault(this[5], 0); } set { this[5] = (int)value; } }
+    public virtual ContactDiscussContext Context { get { return (ContactDiscussContext)ScheduleRecordBase.ValueOrDefault(this[5], (int)ContactDiscussContext.Any); } set { this[5] = (int)value; } }
     [ColumnAttribute("Context")]
     public virtual int ContextAsint { get { return (int)Context; } set { Context = (ContactDiscussContext)value; } }
     public static String ContextToText(ContactDiscussContext value) { return EnumDescription.GetName(value); }

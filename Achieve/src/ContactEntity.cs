@@ -550,7 +550,7 @@ public partial class ContactEntity : ScheduleRecordBase
 	{
 		get
 		{
-		    return (Dalriza.Achieve.CRM.ContactType)ScheduleRecordBase.ValueOrDefault(this[1], 0);
+		    return (Dalriza.Achieve.CRM.ContactType)ScheduleRecordBase.ValueOrDefault(this[1], (int)Dalriza.Achieve.CRM.ContactType.Person);
 		}
 		set
 		{

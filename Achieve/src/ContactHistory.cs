@@ -622,7 +622,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	public virtual Dalriza.Achieve.CRM.ContactHistoryType Type {
 		get {
 			// A missing value reads as the enum member with value 0.
-			return (Dalriza.Achieve.CRM.ContactHistoryType)ScheduleRecordBase.ValueOrDefault(this[8],0);
+			return (Dalriza.Achieve.CRM.ContactHistoryType)ScheduleRecordBase.ValueOrDefault(this[8],(int)Dalriza.Achieve.CRM.ContactHistoryType.Other);
 		}
 		set {
 			this[8] = (int)value;
@@ -680,7 +680,7 @@ public partial class ContactHistory : ScheduleRecordBase
 	[FieldNameAttribute("Context")]
 	public virtual Dalriza.Achieve.CRM.ContactHistoryContext Context {
 		get {
-			return (Dalriza.Achieve.CRM.ContactHistoryContext)ScheduleRecordBase.ValueOrDefault(this[9],0);
+			return (Dalriza.Achieve.CRM.ContactHistoryContext)ScheduleRecordBase.ValueOrDefault(this[9],(int)Dalriza.Achieve.CRM.ContactHistoryContext.Other);
 		}
 		set {
 			this[9] = (int)value;

@@ -264,7 +264,7 @@ public class CustomRecordView : ScheduleRecordBase
 	[ FieldName( "ViewType" ) ]
 	public virtual  RecordViewType ViewType
 	{
-		get { return (RecordViewType) ScheduleRecordBase.ValueOrDefault( this[ 5 ], 0 ); }
+		get { return (RecordViewType) ScheduleRecordBase.ValueOrDefault( this[ 5 ], (int)RecordViewType.Grid ); }
 		set { this[ 5 ] = (int) value; }
 	}
 	

@@ -1017,7 +1017,7 @@ public partial class DreamBase : ScheduleRecordBase			//  Dream object
   public virtual DreamGoalStatus Status {
     get {
       // An unset status reads as the zero value of DreamGoalStatus.
-      return (DreamGoalStatus)ScheduleRecordBase.ValueOrDefault(this[21], 0);
+      return (DreamGoalStatus)ScheduleRecordBase.ValueOrDefault(this[21], (int)DreamGoalStatus.New);
     }
     set {
       this[21] =

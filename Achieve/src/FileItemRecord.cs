@@ -361,7 +361,7 @@ public abstract class FileItemRecord : ScheduleRecordBase
         // A null or missing folder type reads as 3 cast to FolderType.
         get
         {
-            return (FolderType)ScheduleRecordBase.ValueOrDefault(this[7], 3);
+            return (FolderType)ScheduleRecordBase.ValueOrDefault(this[7], (int)FolderType.General);
         }
         set
         {

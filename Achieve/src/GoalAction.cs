@@ -815,9 +815,9 @@ public class GoalAction : ScheduleRecordBase
     {
         get
         {
-            // A missing type reads as 100. Missing tracking style and track variable read as 0.
+            // A missing type reads as Other, a missing tracking style as Performed and a missing track variable as Number.
             return (GoalActionType)ScheduleRecordBase.ValueOrDefault(
-                this[8], 100);
+                this[8], (int)GoalActionType.Other);
         }
         set
         {
@@ -882,7 +882,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             return (GoalActionTrackingStyle)
-                ScheduleRecordBase.ValueOrDefault(this[10], 0);
+                ScheduleRecordBase.ValueOrDefault(this[10], (int)GoalActionTrackingStyle.Performed);
         }
         set
         {
@@ -980,7 +980,7 @@ public class GoalAction : ScheduleRecordBase
         get
         {
             return (ActionTrackVariable)
-                ScheduleRecordBase.ValueOrDefault(this[14], 0);
+                ScheduleRecordBase.ValueOrDefault(this[14], (int)ActionTrackVariable.Number);
         }
         set
         {

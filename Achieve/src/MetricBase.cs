@@ -404,7 +404,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricOwnerType)ScheduleRecordBase.ValueOrDefault(this[3], 0);
+			return (MetricOwnerType)ScheduleRecordBase.ValueOrDefault(this[3], (int)MetricOwnerType.None);
 		}
 		
 		set
@@ -565,7 +565,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricType)ScheduleRecordBase.ValueOrDefault(this[11], 0);
+			return (MetricType)ScheduleRecordBase.ValueOrDefault(this[11], (int)MetricType.Total);
 		}
 		
 		set
@@ -633,7 +633,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricContributionTargetType)ScheduleRecordBase.ValueOrDefault(this[14], 0);
+			return (MetricContributionTargetType)ScheduleRecordBase.ValueOrDefault(this[14], (int)MetricContributionTargetType.None);
 		}
 		
 		set
@@ -755,7 +755,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (MetricContributionTargetAutoIncreaseType)ScheduleRecordBase.ValueOrDefault(this[23], 0);
+			return (MetricContributionTargetAutoIncreaseType)ScheduleRecordBase.ValueOrDefault(this[23], (int)MetricContributionTargetAutoIncreaseType.None);
 		}
 		
 		set
@@ -814,7 +814,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (AutoContributionTargetIncreaseFrom)ScheduleRecordBase.ValueOrDefault(this[25], 0);
+			return (AutoContributionTargetIncreaseFrom)ScheduleRecordBase.ValueOrDefault(this[25], (int)AutoContributionTargetIncreaseFrom.LastContributionTarget);
 		}
 		
 		set
@@ -963,7 +963,7 @@ public partial class MetricBase : ScheduleRecordBase
 		{ 
 			// A null pattern reads as enum value 3, unlike the other enum columns here, which read
 			// as 0.
-			return (RecurrencePattern)ScheduleRecordBase.ValueOrDefault(this[34], 3);
+			return (RecurrencePattern)ScheduleRecordBase.ValueOrDefault(this[34], (int)RecurrencePattern.Weekly);
 		}
 		
 		set
@@ -1038,7 +1038,7 @@ public partial class MetricBase : ScheduleRecordBase
 	{
 		get 
 		{ 
-			return (RecurrenceRange)ScheduleRecordBase.ValueOrDefault(this[38], 0);
+			return (RecurrenceRange)ScheduleRecordBase.ValueOrDefault(this[38], (int)RecurrenceRange.NoEnd);
 		}
 		
 		set

@@ -297,7 +297,7 @@ public partial class MetricTrackingEntry : ScheduleRecordBase {
         get {
             // A null type reads as 0 and is cast to the enum, so it maps to the member whose value
             // is 0.
-            return (MetricTrackingEntryType) ScheduleRecordBase.ValueOrDefault(this[5], 0);
+            return (MetricTrackingEntryType) ScheduleRecordBase.ValueOrDefault(this[5], (int)MetricTrackingEntryType.NewTotal);
         }
 
         set {

@@ -458,7 +458,7 @@ public class Note : ScheduleRecordBase
 		get
 		{
 			// A missing flag reads as the NoteFlag value 0.
-			return (NoteFlag)ScheduleRecordBase.ValueOrDefault(this[8], 0);
+			return (NoteFlag)ScheduleRecordBase.ValueOrDefault(this[8], (int)NoteFlag.None);
 		}
 		set
 		{

@@ -582,7 +582,7 @@ public partial class Obstacle: ScheduleRecordBase
 		get
 		{
 			// A missing type reads as enum value 100.
-			return (Dalriza.Achieve.DGP.GoalObstacleType) ValueOrDefault(this[4], 100);
+			return (Dalriza.Achieve.DGP.GoalObstacleType) ValueOrDefault(this[4], (int)Dalriza.Achieve.DGP.GoalObstacleType.Other);
 		}
 		set
 		{

@@ -104,7 +104,7 @@ public class PhoneNumber : ScheduleRecordBase
 	[FieldName("Type")]
 	public virtual PhoneType Type
 	{
-		get { return (PhoneType)ScheduleRecordBase.ValueOrDefault(this[2], 0); }
+		get { return (PhoneType)ScheduleRecordBase.ValueOrDefault(this[2], (int)PhoneType.Office); }
 		set { this[2] = (int)value; }
 	}
 

@@ -1461,7 +1461,7 @@ public class ProjectBase : ScheduleRecordBase
     {
         get
         {
-            return (ProjectSensitivity) ValueOrDefault(this[24], 2);
+            return (ProjectSensitivity) ValueOrDefault(this[24], (int)ProjectSensitivity.Private);
         }
         set
         {
@@ -1571,7 +1571,7 @@ public class ProjectBase : ScheduleRecordBase
     {
         get
         {
-            return (ProjectStatus) ValueOrDefault(this[29], 0);
+            return (ProjectStatus) ValueOrDefault(this[29], (int)ProjectStatus.Proposed);
         }
         set
         {
@@ -1710,7 +1710,7 @@ public class ProjectBase : ScheduleRecordBase
     {
         get
         {
-            return (ProjectConstraintType) ValueOrDefault(this[35], 1);
+            return (ProjectConstraintType) ValueOrDefault(this[35], (int)ProjectConstraintType.AsLateAsPossible);
         }
         set
         {
@@ -2200,7 +2200,7 @@ public class ProjectBase : ScheduleRecordBase
     {
         get
         {
-            return (ProjectGoalType) ValueOrDefault(this[62], 0);
+            return (ProjectGoalType) ValueOrDefault(this[62], (int)ProjectGoalType.Project);
         }
         set
         {
@@ -2251,7 +2251,7 @@ public class ProjectBase : ScheduleRecordBase
     {
         get
         {
-            return (GoalRange) ValueOrDefault(this[63], 4);
+            return (GoalRange) ValueOrDefault(this[63], (int)GoalRange.NotSet);
         }
         set
         {

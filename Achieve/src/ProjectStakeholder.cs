@@ -647,7 +647,7 @@ public class Stakeholder : ScheduleRecordBase
         get
         {
             // A null column reads as type 0.
-            return (Dalriza.Achieve.PTA.ProjectStakeholderType) ValueOrDefault(this[5], 0);
+            return (Dalriza.Achieve.PTA.ProjectStakeholderType) ValueOrDefault(this[5], (int)Dalriza.Achieve.PTA.ProjectStakeholderType.Internal);
         }
         set
         {

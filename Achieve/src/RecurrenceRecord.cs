@@ -727,7 +727,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 		get
 		{
 			// An unset pattern reads as enum value 3 rather than 0.
-			return (RecurrencePattern)ScheduleRecordBase.ValueOrDefault(this[RecurrencePatternColumn], 3);
+			return (RecurrencePattern)ScheduleRecordBase.ValueOrDefault(this[RecurrencePatternColumn], (int)RecurrencePattern.Weekly);
 		}
 
 		set
@@ -863,7 +863,7 @@ public class RecurrenceRecord : ScheduleRecordBase
 	{
 		get
 		{
-			return (RecurrenceRange)ScheduleRecordBase.ValueOrDefault(this[RangeTypeColumn], 0);
+			return (RecurrenceRange)ScheduleRecordBase.ValueOrDefault(this[RangeTypeColumn], (int)RecurrenceRange.NoEnd);
 		}
 		set
 		{

@@ -202,7 +202,7 @@ public class SpecialDate : ScheduleRecordBase
 	[Column("DateType")]
 	public virtual SpecialDateType DateType
 	{
-		get { return (SpecialDateType)ScheduleRecordBase.ValueOrDefault(this[4], 0); }
+		get { return (SpecialDateType)ScheduleRecordBase.ValueOrDefault(this[4], (int)SpecialDateType.NonDefault); }
 		set { this[4] = (int)value; }
 	}
 

@@ -1399,7 +1399,7 @@ public class Task : ScheduleRecordBase
       {
         // A missing sensitivity reads as enum value 2. Status, constraint type and lead-time
         // source read as 0.
-        return (TaskSensitivity)ScheduleRecordBase.ValueOrDefault(this[22], 2);
+        return (TaskSensitivity)ScheduleRecordBase.ValueOrDefault(this[22], (int)TaskSensitivity.Private);
       }
       set
       {
@@ -1512,7 +1512,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (TaskStatus)ScheduleRecordBase.ValueOrDefault(this[27], 0);
+        return (TaskStatus)ScheduleRecordBase.ValueOrDefault(this[27], (int)TaskStatus.Proposed);
       }
       set
       {
@@ -1667,7 +1667,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (TaskConstraintType)ScheduleRecordBase.ValueOrDefault(this[34], 0);
+        return (TaskConstraintType)ScheduleRecordBase.ValueOrDefault(this[34], (int)TaskConstraintType.AsSoonAsPossible);
       }
       set
       {
@@ -2082,7 +2082,7 @@ public class Task : ScheduleRecordBase
     {
       get
       {
-        return (DeadlineLeadTimeSource)ScheduleRecordBase.ValueOrDefault(this[57], 0);
+        return (DeadlineLeadTimeSource)ScheduleRecordBase.ValueOrDefault(this[57], (int)DeadlineLeadTimeSource.Default);
       }
       set
       {

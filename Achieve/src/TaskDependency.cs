@@ -248,7 +248,7 @@ public class TaskDependency : ScheduleRecordBase
         get
         {
             // A null or unreadable type column falls back to the enum value 0.
-            return (TaskDependencyType)ScheduleRecordBase.ValueOrDefault(this[3], 0);
+            return (TaskDependencyType)ScheduleRecordBase.ValueOrDefault(this[3], (int)TaskDependencyType.FinishToStart);
         }
         // set function for setting Type
         set 

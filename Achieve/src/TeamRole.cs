@@ -587,7 +587,7 @@ public class TeamRole : ScheduleRecordBase
   public virtual TeamRoleType Type
   {
     // A missing type reads as the enum value 5.
-    get { return (TeamRoleType)ScheduleRecordBase.ValueOrDefault(this[5], 5); }
+    get { return (TeamRoleType)ScheduleRecordBase.ValueOrDefault(this[5], (int)TeamRoleType.Other); }
     set { this[5] = (int)value; }
   }
 

@@ -479,7 +479,7 @@ public class TimeChartArea : ScheduleRecordBase
       get
       {
          // A missing weekday reads as 0, which is DayOfWeek.Sunday.
-         return (DayOfWeek)ScheduleRecordBase.ValueOrDefault(this[6], 0);
+         return (DayOfWeek)ScheduleRecordBase.ValueOrDefault(this[6], (int)DayOfWeek.Sunday);
       }
       set
       {

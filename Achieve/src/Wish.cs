@@ -519,7 +519,7 @@ public partial class Wish : ScheduleRecordBase
 	{
 		// Stored as an int at index 7. A null value reads as 0 cast to MotivationType.
 		get 
-		{return (MotivationType) ValueOrDefault(this[7],0);}
+		{return (MotivationType) ValueOrDefault(this[7],(int)MotivationType.WantAndDontHave);}
 		set 
 		{this[7] = (int) value;}
 	}

@@ -68,7 +68,7 @@ namespace Dalriza.Achieve.Sync
 		[Column("SyncItemType")]
 		public virtual SyncItemType SyncItemType
 		{
-			get { return (SyncItemType)ScheduleRecordBase.ValueOrDefault(this[1], 0); }
+			get { return (SyncItemType)ScheduleRecordBase.ValueOrDefault(this[1], (int)SyncItemType.None); }
 			set { this[1] = (int)value; }
 		}
 
@@ -76,7 +76,7 @@ namespace Dalriza.Achieve.Sync
 		[Column("SyncDirection")]
 		public virtual SyncDirection SyncDirection
 		{
-			get { return (SyncDirection)ScheduleRecordBase.ValueOrDefault(this[2], 0); }
+			get { return (SyncDirection)ScheduleRecordBase.ValueOrDefault(this[2], (int)SyncDirection.None); }
 			set { this[2] = (int)value; }
 		}
 
