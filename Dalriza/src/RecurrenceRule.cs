@@ -400,7 +400,6 @@ public class RecurrenceRule
     /// <returns></returns>
     public static int NthWeekdayOfMonth(System.DateTime month, Dalriza.Common.Recurrence.RecurrenceWeek week, System.DayOfWeek day)
     {
-        int result = -1;
         month = new System.DateTime(month.Year, month.Month, 1);
         int weekIndex = (int) week;
 
@@ -419,26 +418,22 @@ public class RecurrenceRule
                 {
                     if ((36 + offset) <= daysInMonth)
                     {
-                        result = 36 + offset;
-                        return result;
+                        return 36 + offset;
                     }
                     else
                     {
-                        result = 29 + offset;
-                        return result;
+                        return 29 + offset;
                     }
                 }
                 else
                 {
                     if ((29 + offset) <= daysInMonth)
                     {
-                        result = 29 + offset;
-                        return result;
+                        return 29 + offset;
                     }
                     else
                     {
-                        result = 22 + offset;
-                        return result;
+                        return 22 + offset;
                     }
                 }
             }
@@ -452,13 +447,11 @@ public class RecurrenceRule
         {
             // Example: a month starting on a Wednesday (3), asking for the first Monday (1).
             // offset is -2, giving 1 + 7 - 2 = day 6.
-            result = (1 + (7 * (weekIndex + 1)) + offset);
-            return result;
+            return (1 + (7 * (weekIndex + 1)) + offset);
         }
         else
         {
-            result = (1 + (7 * weekIndex) + offset);
-            return result;
+            return (1 + (7 * weekIndex) + offset);
         }
     }
 
