@@ -223,8 +223,7 @@ public abstract class DataViewRecordList : RecordListBase
 	{
 		if (dataView != null) 
 		{
-			string tableName = dataView.Table.TableName;
-			return tableName;
+			return dataView.Table.TableName;
 		}
 
 		return string.Empty;
@@ -1205,8 +1204,7 @@ public abstract class DataViewRecordList : RecordListBase
 
 		if(rM != null)
 		{
-			int result = GetRecordIndex(rM);
-			return result;
+			return GetRecordIndex(rM);
 
 		}
 		return -1;

@@ -347,8 +347,7 @@ class CellTextComparer : IComparer {
         if (LHSCell == null || RHSCell == null) {
             return -1;
         }
-        int Case = (LHSCell.Text.CompareTo(RHSCell.Text));
-        return Case;
+        return LHSCell.Text.CompareTo(RHSCell.Text);
     }
 }
 
@@ -373,8 +372,7 @@ class CellGroupByEvaluator : IGroupByEvaluatorEx, IGroupByEvaluator {
         }
         // A null group value and a missing column both become empty strings, so such rows match a
         // group whose value is empty.
-        bool msg = string.Equals(val, cellVal, StringComparison.InvariantCulture);
-        return msg;
+        return string.Equals(val, cellVal, StringComparison.InvariantCulture);
     }
 
     Object IGroupByEvaluator.GetGroupByValue(UltraGridGroupByRow

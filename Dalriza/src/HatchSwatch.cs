@@ -199,8 +199,7 @@ public class HatchSwatch : Control
 	/// </summary>
 	public object SaveState()
 	{
-		SwatchState state = new SwatchState(this);
-		return state;
+		return new SwatchState(this);
 	}
 
 	/// <summary>

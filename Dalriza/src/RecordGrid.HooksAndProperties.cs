@@ -1072,8 +1072,7 @@ public partial class RecordGrid : UltraGrid
 		public bool IsItemSelectableWithCurrentSelection(Infragistics.Shared.ISelectableItem item)
 		{
 			// The answer comes unchanged from the grid's own manager.
-			bool inout = this.currentSelectionManager.IsItemSelectableWithCurrentSelection( item );
-			return inout;
+			return this.currentSelectionManager.IsItemSelectableWithCurrentSelection( item );
 		}
 
 		public System.Windows.Forms.Control GetControl()

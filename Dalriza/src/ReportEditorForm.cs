@@ -30,8 +30,7 @@ public class ReportEditorForm : Form, ICommandRouter, ICommandContext, IReportHo
 	static AttributeCommandRouter commandRouter; static ReportEditorForm(){ commandRouter = new AttributeCommandRouter(typeof(ReportEditorForm), null, null); }
 public virtual bool RouteCommand( CommandInfo commandObject, CommandHandleCode commandCode, object e)
 {
-	bool handled = commandRouter.Handle(this, commandObject, commandCode, e);
-	return handled;
+	return commandRouter.Handle(this, commandObject, commandCode, e);
 }
 
 	public virtual long GetCommandContextId()

@@ -350,8 +350,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 	public System.Collections.ArrayList GetSchemes()
 	{
-		System.Collections.ArrayList schemes = new System.Collections.ArrayList(this.keyboardMappingSchemes.Values);
-		return schemes;
+		return new System.Collections.ArrayList(this.keyboardMappingSchemes.Values);
 	}
 
 	public void ActivateScheme(string name)

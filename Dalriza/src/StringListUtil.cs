@@ -141,8 +141,7 @@ public class StringListUtil {
         if (separator == StringDecryptor.Decrypt("ᒕ")) {
             return text;
         }
-        string result = text.Replace(separator, StringDecryptor.Decrypt("ᒕ"));
-        return result;
+        return text.Replace(separator, StringDecryptor.Decrypt("ᒕ"));
     }
 
     /// <summary>
@@ -159,8 +158,7 @@ public class StringListUtil {
         if (separator == StringDecryptor.Decrypt("ᒕ")) {
             return text;
         }
-        string result = text.Replace(StringDecryptor.Decrypt("ᒕ"), separator);
-        return result;
+        return text.Replace(StringDecryptor.Decrypt("ᒕ"), separator);
     }
 
     /// <summary>

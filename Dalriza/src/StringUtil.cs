@@ -199,8 +199,7 @@ public class StringUtil {
     /// </summary>
     public static decimal ParseCurrency(string text) {
         try {
-            decimal value = decimal.Parse(text, NumberStyles.Currency);
-            return value;
+            return decimal.Parse(text, NumberStyles.Currency);
         } catch (Exception) {
             throw new DataFormatException(string.Format(StringDecryptor.Decrypt("ᒐᓤᒙᓦᒐᒉᓒᓜᒉᓗᓘᓝᒉᓊᒉᓟᓊᓕᓒᓍᒉᓌᓞᓛᓛᓎᓗᓌᓢᒉᓏᓘᓛᓖᓊᓝ"), text));
         }

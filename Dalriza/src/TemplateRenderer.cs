@@ -394,8 +394,7 @@ public class TemplateRenderer
 
 	protected ConditionState PopCondition()
 	{
-		ConditionState frame = (ConditionState)stackTable.Pop();
-		return frame;
+		return (ConditionState)stackTable.Pop();
 	}
 
 

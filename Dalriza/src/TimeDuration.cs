@@ -665,8 +665,7 @@ public struct TimeDuration {
 	/// For a negative total the C# remainder is negative too, so -75 minutes gives -15.
 	/// </summary>
 	public int GetMinutePart() {
-		int iRet = totalMinutes % 60;
-		return iRet;
+		return totalMinutes % 60;
 	}
 	
 	public double Hours {
@@ -677,8 +676,7 @@ public struct TimeDuration {
 	
 	public int GetHourPart() {
 		// The hour part wraps at the work day length: 600 minutes gives 10 % 8 = 2.
-		int iRet = ((totalMinutes / 60) % (int)HoursPerDay );
-		return iRet;
+		return ((totalMinutes / 60) % (int)HoursPerDay );
 	}
 	
 	public double Days {

@@ -85,8 +85,7 @@ public class TimeOfDayComboBox : AutoCompleteCombo
 
         try
         {
-            DateTime res = DateTime.Parse(text);
-            return res;
+            return DateTime.Parse(text);
         }
         catch (Exception)
         {

@@ -96,8 +96,7 @@ namespace Dalriza.Common
 		/// </summary>
 		public int Add(PropertySpec value) {
 			// Returns the index the spec was stored at, as IList.Add requires.
-			int rtValue = mInnerArray.Add(value);
-			return rtValue;
+			return mInnerArray.Add(value);
 		}
 
 		/// <summary>
