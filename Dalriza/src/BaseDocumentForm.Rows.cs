@@ -260,7 +260,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 
 		if(grid.IsSuspended() == false)
 		{
-			undoManager.SetActionLevel(10L);
+			undoManager.SetActionLevel(DataRecord.ChangeType.Update);
 		}
 	}
 

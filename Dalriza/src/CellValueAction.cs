@@ -59,7 +59,7 @@ public class CellValueAction : UndoAction
 		bool fireListChange = false;
 		// Levels of 10 or more raise a list change on the grid, for example 10 does and 9 does
 		// not.
-		if (this.ActionLevel >= 10)
+		if (this.ActionLevel >= DataRecord.ChangeType.Update)
 		{
 			fireListChange = true;
 		}
@@ -82,7 +82,7 @@ public class CellValueAction : UndoAction
 	public override bool Redo()
 	{
 		bool fireListChange = false;
-		if (this.ActionLevel >= 10)
+		if (this.ActionLevel >= DataRecord.ChangeType.Update)
 		{
 			fireListChange = true;
 		}
