@@ -300,11 +300,11 @@ using Dalriza;
 			 int standardId = -1;
 			 if( e is System.SystemException )
 				 {
-				 standardId = 0;
+				 standardId = (int)Dalriza.StandardExceptionId.SystemExceptionIdBase;
 				 }
 			 else if( e is System.ApplicationException )
 				 {
-				 standardId = 100;
+				 standardId = (int)Dalriza.StandardExceptionId.ApplicationExceptionIdBase;
 				 }
 			 // The lookup matches the exact type only, so a subclass of a mapped type is not
 			 // found. For example, ArgumentNullException gets 0 rather than the Argument id.
