@@ -148,10 +148,10 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
         // the context list and the shortcuts below.
         if (firstRegistration) {
             router.RegisterContext(4294967316L, "Information Form");
-            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎ"), 4295007296L, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
-            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎᒪᓗᓍᒬᓕᓘᓜᓎ"), 4295007297L, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓏᓘᓛᓖᒉᓊᓗᓍᒉᓌᓕᓘᓜᓎᒉᓒᓝ"));
-            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒬᓕᓘᓜᓎ"), 4295007298L, StringDecryptor.Decrypt(@"ᒬᓕᓘᓜᓎᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
-            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒪᓌᓝᓒᓘᓗᓜᒗᒸᓙᓎᓗᒼᓎᓕᓎᓌᓝᓎᓍᒲᓝᓎᓖᓜ"), 4295007300L, StringDecryptor.Decrypt(@"ᒸᓙᓎᓗᒉᓜᓎᓕᓎᓌᓝᓎᓍᒉᓒᓝᓎᓖᒑᓜᒒ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎ"), (long)StandardCommands.IFCommit, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒼᓊᓟᓎᒪᓗᓍᒬᓕᓘᓜᓎ"), (long)StandardCommands.IFCommitAndClose, StringDecryptor.Decrypt(@"ᒼᓊᓟᓎᒉᓌᓑᓊᓗᓐᓎᓜᒉᓒᓗᒉᓏᓘᓛᓖᒉᓊᓗᓍᒉᓌᓕᓘᓜᓎᒉᓒᓝ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒯᓒᓕᓎᒗᒬᓕᓘᓜᓎ"), (long)StandardCommands.IFClose, StringDecryptor.Decrypt(@"ᒬᓕᓘᓜᓎᒉᓝᓑᓎᒉᓏᓘᓛᓖ"));
+            router.AddCommand(StringDecryptor.Decrypt(@"ᒲᓗᓏᓘᓛᓖᓊᓝᓒᓘᓗᒯᓘᓛᓖᒗᒪᓌᓝᓒᓘᓗᓜᒗᒸᓙᓎᓗᒼᓎᓕᓎᓌᓝᓎᓍᒲᓝᓎᓖᓜ"), (long)StandardCommands.IFOpenSelectedItems, StringDecryptor.Decrypt(@"ᒸᓙᓎᓗᒉᓜᓎᓕᓎᓌᓝᓎᓍᒉᓒᓝᓎᓖᒑᓜᒒ"));
             // The standard commands the bindings below apply and bind to keys.
             foreach (StandardCommands command in Enum.GetValues(typeof(StandardCommands))) {
                 if (router.FindCommand((long)command) == null)
@@ -164,144 +164,144 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
         // If the router has no current context after the push, no commands are applied. The
         // shortcuts are still assigned.
         if (router.CurrentContext != null) {
-            router.ApplyCurrentContext(4295007296L);
-            router.ApplyCurrentContext(4295007297L);
-            router.ApplyCurrentContext(4295007298L);
-            router.ApplyCurrentContext(4295007300L);
+            router.ApplyCurrentContext((long)StandardCommands.IFCommit);
+            router.ApplyCurrentContext((long)StandardCommands.IFCommitAndClose);
+            router.ApplyCurrentContext((long)StandardCommands.IFClose);
+            router.ApplyCurrentContext((long)StandardCommands.IFOpenSelectedItems);
 
-            router.ApplyCurrentContext(4294977301L);
-            router.ApplyCurrentContext(4294977299L);
-            router.ApplyCurrentContext(4294977298L);
-            router.ApplyCurrentContext(4294977302L);
-            router.ApplyCurrentContext(4294977300L);
-            router.ApplyCurrentContext(4294977297L);
-            router.ApplyCurrentContext(4294977306L);
-            router.ApplyCurrentContext(4294977296L);
-            router.ApplyCurrentContext(4294977305L);
+            router.ApplyCurrentContext((long)StandardCommands.EditClear);
+            router.ApplyCurrentContext((long)StandardCommands.EditCopy);
+            router.ApplyCurrentContext((long)StandardCommands.EditCut);
+            router.ApplyCurrentContext((long)StandardCommands.EditDelete);
+            router.ApplyCurrentContext((long)StandardCommands.EditPaste);
+            router.ApplyCurrentContext((long)StandardCommands.EditRedo);
+            router.ApplyCurrentContext((long)StandardCommands.EditSelectAll);
+            router.ApplyCurrentContext((long)StandardCommands.EditUndo);
+            router.ApplyCurrentContext((long)StandardCommands.EditFillDown);
 
-            router.ApplyCurrentContext(4295017296L);
-            router.ApplyCurrentContext(4295017297L);
-            router.ApplyCurrentContext(4295017298L);
-            router.ApplyCurrentContext(4295017299L);
-            router.ApplyCurrentContext(4295017300L);
+            router.ApplyCurrentContext((long)StandardCommands.HelpHelp);
+            router.ApplyCurrentContext((long)StandardCommands.HelpContents);
+            router.ApplyCurrentContext((long)StandardCommands.HelpIndex);
+            router.ApplyCurrentContext((long)StandardCommands.HelpSearch);
+            router.ApplyCurrentContext((long)StandardCommands.HelpAbout);
 
             // Text commands are applied and given shortcuts only when the caller asks for them.
             // The same flag must guard both blocks so no shortcut points at an unapplied command.
             if (includeTextCommands) {
-                router.ApplyCurrentContext(4294997303L);
-                router.ApplyCurrentContext(4294997305L);
-                router.ApplyCurrentContext(4294997302L);
-                router.ApplyCurrentContext(4294997304L);
-                router.ApplyCurrentContext(4294997298L);
-                router.ApplyCurrentContext(4294997306L);
-                router.ApplyCurrentContext(4294997310L);
-                router.ApplyCurrentContext(4294997326L);
-                router.ApplyCurrentContext(4294997296L);
-                router.ApplyCurrentContext(4294997309L);
-                router.ApplyCurrentContext(4294997300L);
-                router.ApplyCurrentContext(4294997307L);
-                router.ApplyCurrentContext(4294997297L);
-                router.ApplyCurrentContext(4294997301L);
-                router.ApplyCurrentContext(4294997299L);
+                router.ApplyCurrentContext((long)StandardCommands.FormatAlignCenter);
+                router.ApplyCurrentContext((long)StandardCommands.FormatAlignFull);
+                router.ApplyCurrentContext((long)StandardCommands.FormatAlignLeft);
+                router.ApplyCurrentContext((long)StandardCommands.FormatAlignRight);
+                router.ApplyCurrentContext((long)StandardCommands.FormatBold);
+                router.ApplyCurrentContext((long)StandardCommands.FormatBullets);
+                router.ApplyCurrentContext((long)StandardCommands.FormatBulletsAndNumbering);
+                router.ApplyCurrentContext((long)StandardCommands.FormatDecreaseIndent);
+                router.ApplyCurrentContext((long)StandardCommands.FormatFont);
+                router.ApplyCurrentContext((long)StandardCommands.FormatIncreaseIndent);
+                router.ApplyCurrentContext((long)StandardCommands.FormatItalic);
+                router.ApplyCurrentContext((long)StandardCommands.FormatNumbering);
+                router.ApplyCurrentContext((long)StandardCommands.FormatParagraph);
+                router.ApplyCurrentContext((long)StandardCommands.FormatStrikethrough);
+                router.ApplyCurrentContext((long)StandardCommands.FormatUnderline);
             }
             
             if (includeExtendedCommands) {
-                router.ApplyCurrentContext(4295047297L);
-                router.ApplyCurrentContext(4295047323L);
-                router.ApplyCurrentContext(4295047324L);
-                router.ApplyCurrentContext(4295047325L);
-                router.ApplyCurrentContext(4295047298L);
-                router.ApplyCurrentContext(4295047299L);
-                router.ApplyCurrentContext(4295047300L);
-                router.ApplyCurrentContext(4295047301L);
-                router.ApplyCurrentContext(4295047302L);
-                router.ApplyCurrentContext(4295047303L);
-                router.ApplyCurrentContext(4295047304L);
-                router.ApplyCurrentContext(4295047305L);
-                router.ApplyCurrentContext(4295047306L);
-                router.ApplyCurrentContext(4295047307L);
-                router.ApplyCurrentContext(4295047308L);
-                router.ApplyCurrentContext(4295047309L);
-                router.ApplyCurrentContext(4295047310L);
-                router.ApplyCurrentContext(4295047311L);
-                router.ApplyCurrentContext(4295047312L);
-                router.ApplyCurrentContext(4295047313L);
-                router.ApplyCurrentContext(4295047314L);
-                router.ApplyCurrentContext(4295047315L);
-                router.ApplyCurrentContext(4295047316L);
-                router.ApplyCurrentContext(4295047317L);
-                router.ApplyCurrentContext(4295047318L);
-                router.ApplyCurrentContext(4295047319L);
-                router.ApplyCurrentContext(4295047320L);
-                router.ApplyCurrentContext(4295047321L);
-                router.ApplyCurrentContext(4295047322L);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsOutdent);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsIndent);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsMoveUp);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsMoveDown);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsInsertBefore);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsInsertAsChild);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsInsertTopLevel);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandAllGroups);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsCollapseAllGroups);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandAllChildren);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsCollapse);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsRemovePriorityGaps);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandAll);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel1);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel2);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel3);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel4);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel5);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel6);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel7);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel8);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsExpandToLevel9);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsInsertAfter);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsReprioritizeUnique);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsRecordPickup);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsRecordDropAsChild);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsRecordDropAtSameLevel);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsRecordDropCopyAsChild);
+                router.ApplyCurrentContext((long)StandardCommands.ActionsRecordDropCopyAtSameLevel);
             }
         }
-        router.AssignShortcut(4295007296L, Keys.S | Keys.Control);
-        router.AssignShortcut(4295007297L, Keys.W | Keys.Shift | Keys.Control);
-        router.AssignShortcut(4295007298L, Keys.W | Keys.Control);
-        router.AssignShortcut(4295007300L, Keys.O | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.IFCommit, Keys.S | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.IFCommitAndClose, Keys.W | Keys.Shift | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.IFClose, Keys.W | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.IFOpenSelectedItems, Keys.O | Keys.Control);
         if (includeTextCommands) {
             // In a chord shortcut, the first argument is the lead key combination and the second
             // is the key pressed after it. Two chords may share one lead key as long as their
             // second keys differ.
-            router.AssignChordShortcut(4294997303L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.E);
-            router.AssignChordShortcut(4294997302L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.L);
-            router.AssignChordShortcut(4294997304L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.R);
-            router.AssignShortcut(4294997298L, Keys.B | Keys.Control);
-            router.AssignShortcut(4294997300L, Keys.I | Keys.Control);
-            router.AssignShortcut(4294997299L, Keys.U | Keys.Control);
-            router.AssignChordShortcut(4294997296L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.F);
-            router.AssignChordShortcut(4294997305L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.J);
-            router.AssignChordShortcut(4294997306L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.B);
-            router.AssignChordShortcut(4294997310L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.B | Keys.Shift);
-            router.AssignShortcut(4294997326L, Keys.MButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.F17 | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4294997309L, Keys.RButton | Keys.MButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.F17 | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignChordShortcut(4294997307L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.N);
-            router.AssignChordShortcut(4294997297L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.P);
-            router.AssignChordShortcut(4294997301L, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.S);
+            router.AssignChordShortcut((long)StandardCommands.FormatAlignCenter, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.E);
+            router.AssignChordShortcut((long)StandardCommands.FormatAlignLeft, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.L);
+            router.AssignChordShortcut((long)StandardCommands.FormatAlignRight, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.R);
+            router.AssignShortcut((long)StandardCommands.FormatBold, Keys.B | Keys.Control);
+            router.AssignShortcut((long)StandardCommands.FormatItalic, Keys.I | Keys.Control);
+            router.AssignShortcut((long)StandardCommands.FormatUnderline, Keys.U | Keys.Control);
+            router.AssignChordShortcut((long)StandardCommands.FormatFont, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.F);
+            router.AssignChordShortcut((long)StandardCommands.FormatAlignFull, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.J);
+            router.AssignChordShortcut((long)StandardCommands.FormatBullets, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.B);
+            router.AssignChordShortcut((long)StandardCommands.FormatBulletsAndNumbering, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.B | Keys.Shift);
+            router.AssignShortcut((long)StandardCommands.FormatDecreaseIndent, Keys.MButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.F17 | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.FormatIncreaseIndent, Keys.RButton | Keys.MButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.F17 | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignChordShortcut((long)StandardCommands.FormatNumbering, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.N);
+            router.AssignChordShortcut((long)StandardCommands.FormatParagraph, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.P);
+            router.AssignChordShortcut((long)StandardCommands.FormatStrikethrough, Keys.F | Keys.Shift | Keys.Control | Keys.Alt, Keys.S);
         }
-        router.AssignShortcut(4294977299L, Keys.C | Keys.Control);
-        router.AssignShortcut(4294977298L, Keys.X | Keys.Control);
-        router.AssignShortcut(4294977302L, Keys.D | Keys.Control);
-        router.AssignShortcut(4294977300L, Keys.V | Keys.Control);
-        router.AssignShortcut(4294977297L, Keys.Y | Keys.Control);
-        router.AssignShortcut(4294977306L, Keys.A | Keys.Control);
-        router.AssignShortcut(4294977296L, Keys.Z | Keys.Control);
-        router.AssignShortcut(4294977305L, Keys.D | Keys.Shift | Keys.Control);
-        router.AssignShortcut(4295017296L, Keys.F1);
-        router.AssignShortcut(4295017297L, Keys.F1 | Keys.Control | Keys.Alt);
-        router.AssignShortcut(4295017298L, Keys.F2 | Keys.Control | Keys.Alt);
-        router.AssignShortcut(4295017299L, Keys.F3 | Keys.Control | Keys.Alt);
+        router.AssignShortcut((long)StandardCommands.EditCopy, Keys.C | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditCut, Keys.X | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditDelete, Keys.D | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditPaste, Keys.V | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditRedo, Keys.Y | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditSelectAll, Keys.A | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditUndo, Keys.Z | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.EditFillDown, Keys.D | Keys.Shift | Keys.Control);
+        router.AssignShortcut((long)StandardCommands.HelpHelp, Keys.F1);
+        router.AssignShortcut((long)StandardCommands.HelpContents, Keys.F1 | Keys.Control | Keys.Alt);
+        router.AssignShortcut((long)StandardCommands.HelpIndex, Keys.F2 | Keys.Control | Keys.Alt);
+        router.AssignShortcut((long)StandardCommands.HelpSearch, Keys.F3 | Keys.Control | Keys.Alt);
 
         if (includeExtendedCommands) {
-            router.AssignShortcut(4295047297L, Keys.LButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4295047323L, Keys.LButton | Keys.RButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4295047324L, Keys.RButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4295047325L, Keys.Back | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4295047301L, Keys.OemCloseBrackets | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4295047302L, Keys.OemOpenBrackets | Keys.Shift | Keys.Control | Keys.Alt);
-            router.AssignShortcut(4295047303L, Keys.OemCloseBrackets | Keys.Shift | Keys.Control);
-            router.AssignShortcut(4295047304L, Keys.OemOpenBrackets | Keys.Shift | Keys.Control);
-            router.AssignShortcut(4295047306L, Keys.OemCloseBrackets | Keys.Control);
-            router.AssignChordShortcut(4295047307L, Keys.L | Keys.Shift | Keys.Control, Keys.D1);
-            router.AssignChordShortcut(4295047308L, Keys.L | Keys.Shift | Keys.Control, Keys.D2);
-            router.AssignChordShortcut(4295047309L, Keys.L | Keys.Shift | Keys.Control, Keys.D3);
-            router.AssignChordShortcut(4295047310L, Keys.L | Keys.Shift | Keys.Control, Keys.D4);
-            router.AssignChordShortcut(4295047311L, Keys.L | Keys.Shift | Keys.Control, Keys.D5);
-            router.AssignChordShortcut(4295047312L, Keys.L | Keys.Shift | Keys.Control, Keys.D6);
-            router.AssignChordShortcut(4295047313L, Keys.L | Keys.Shift | Keys.Control, Keys.D7);
-            router.AssignChordShortcut(4295047314L, Keys.L | Keys.Shift | Keys.Control, Keys.D8);
-            router.AssignChordShortcut(4295047315L, Keys.L | Keys.Shift | Keys.Control, Keys.D9);
+            router.AssignShortcut((long)StandardCommands.ActionsOutdent, Keys.LButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.ActionsIndent, Keys.LButton | Keys.RButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.ActionsMoveUp, Keys.RButton | Keys.MButton | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.ActionsMoveDown, Keys.Back | Keys.Space | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.ActionsExpandAllGroups, Keys.OemCloseBrackets | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.ActionsCollapseAllGroups, Keys.OemOpenBrackets | Keys.Shift | Keys.Control | Keys.Alt);
+            router.AssignShortcut((long)StandardCommands.ActionsExpandAllChildren, Keys.OemCloseBrackets | Keys.Shift | Keys.Control);
+            router.AssignShortcut((long)StandardCommands.ActionsCollapse, Keys.OemOpenBrackets | Keys.Shift | Keys.Control);
+            router.AssignShortcut((long)StandardCommands.ActionsExpandAll, Keys.OemCloseBrackets | Keys.Control);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel1, Keys.L | Keys.Shift | Keys.Control, Keys.D1);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel2, Keys.L | Keys.Shift | Keys.Control, Keys.D2);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel3, Keys.L | Keys.Shift | Keys.Control, Keys.D3);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel4, Keys.L | Keys.Shift | Keys.Control, Keys.D4);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel5, Keys.L | Keys.Shift | Keys.Control, Keys.D5);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel6, Keys.L | Keys.Shift | Keys.Control, Keys.D6);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel7, Keys.L | Keys.Shift | Keys.Control, Keys.D7);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel8, Keys.L | Keys.Shift | Keys.Control, Keys.D8);
+            router.AssignChordShortcut((long)StandardCommands.ActionsExpandToLevel9, Keys.L | Keys.Shift | Keys.Control, Keys.D9);
 
-            router.AssignShortcut(4295047318L, Keys.X | Keys.Shift | Keys.Control);
+            router.AssignShortcut((long)StandardCommands.ActionsRecordPickup, Keys.X | Keys.Shift | Keys.Control);
 
-            router.AssignChordShortcut(4295047319L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.C);
-            router.AssignChordShortcut(4295047320L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.V);
-            router.AssignChordShortcut(4295047321L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.C | Keys.Shift);
-            router.AssignChordShortcut(4295047322L, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.V | Keys.Shift);
-            router.AssignChordShortcut(4295047305L, Keys.P | Keys.Control, Keys.G);
-            router.AssignChordShortcut(4295047317L, Keys.P | Keys.Control, Keys.U);
+            router.AssignChordShortcut((long)StandardCommands.ActionsRecordDropAsChild, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.C);
+            router.AssignChordShortcut((long)StandardCommands.ActionsRecordDropAtSameLevel, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.V);
+            router.AssignChordShortcut((long)StandardCommands.ActionsRecordDropCopyAsChild, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.C | Keys.Shift);
+            router.AssignChordShortcut((long)StandardCommands.ActionsRecordDropCopyAtSameLevel, Keys.V | Keys.Shift | Keys.Control | Keys.Alt, Keys.V | Keys.Shift);
+            router.AssignChordShortcut((long)StandardCommands.ActionsRemovePriorityGaps, Keys.P | Keys.Control, Keys.G);
+            router.AssignChordShortcut((long)StandardCommands.ActionsReprioritizeUnique, Keys.P | Keys.Control, Keys.U);
         }
         router.PopContext();
     }

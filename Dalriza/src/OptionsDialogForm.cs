@@ -410,7 +410,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 			ModelApplication.Instance.ShowApplicationHelp(HelpTopicId.ToString());
 	}
 
-	[CommandAttribute(4295017296L)]
+	[CommandAttribute((long)StandardCommands.HelpHelp)]
 	protected void OnHelpRequested(CommandInfo command)
 	{
 		ShowHelp();
