@@ -197,7 +197,7 @@ public sealed class UndoManager {
     /// does nothing.
     /// </summary>
     public void GroupLastActions(int num, string name) {
-        long maxLevel = -9223372036854775808L;
+        long maxLevel = long.MinValue;
         if (num > 1) {
             if (this.tracking && (this.trackedCount >= this.undoStack.Count)) {
                 this.trackedCount -= num - 1;
