@@ -188,8 +188,7 @@ public class RecurrenceRule
     /// regenerated, false otherwise.</returns>
     public static bool IsRegeneratingPattern(Dalriza.Common.Recurrence.RecurrencePattern recurrencePattern)
     {
-        Dalriza.Common.Recurrence.RecurrencePattern value = recurrencePattern;
-        switch (value)
+        switch (recurrencePattern)
         {
             case Dalriza.Common.Recurrence.RecurrencePattern.RegenerateDaily:
             case Dalriza.Common.Recurrence.RecurrencePattern.RegenerateWeekly:
@@ -340,8 +339,7 @@ public class RecurrenceRule
     /// <returns>The corresponding DayOfWeek.</returns>
     public static System.DayOfWeek ToDayOfWeek(Dalriza.Common.Recurrence.RecurrenceWeekday weekday)
     {
-        Dalriza.Common.Recurrence.RecurrenceWeekday value = weekday;
-        switch (value)
+        switch (weekday)
         {
             case Dalriza.Common.Recurrence.RecurrenceWeekday.Sunday:
                 return System.DayOfWeek.Sunday;
@@ -369,8 +367,7 @@ public class RecurrenceRule
     /// <returns>The corresponding RecurrenceWeekdayBitmap.</returns>
     public static Dalriza.Common.Recurrence.RecurrenceWeekdayBitmap ToWeekdayBitmap(System.DayOfWeek day)
     {
-        System.DayOfWeek value = day;
-        switch (value)
+        switch (day)
         {
             case System.DayOfWeek.Sunday:
                 return Dalriza.Common.Recurrence.RecurrenceWeekdayBitmap.Sunday;
@@ -944,8 +941,7 @@ public class RecurrenceRule
     /// <returns></returns>
     public bool IsDayIncluded(System.DayOfWeek day)
     {
-        System.DayOfWeek value = day;
-        switch (value)
+        switch (day)
         {
             case System.DayOfWeek.Sunday:
                 return !((primaryValue & 1) == 0);
@@ -1311,8 +1307,7 @@ public class RecurrenceRule
     /// <returns>The first to fourth week, or "last" if the natural number is greater than 4.</returns>
     public static Dalriza.Common.Recurrence.RecurrenceWeek WeekFromIndex(int index)
     {
-        int value = index;
-        switch (value)
+        switch (index)
         {
             // 0 is also treated as the first week. Anything above 4 is Last.
             case 0:
@@ -1336,8 +1331,7 @@ public class RecurrenceRule
     /// <returns>The corresponding RecurrenceWeekday.</returns>
     public static Dalriza.Common.Recurrence.RecurrenceWeekday WeekdayFromDayOfWeek(System.DayOfWeek day)
     {
-        System.DayOfWeek value = day;
-        switch (value)
+        switch (day)
         {
             case System.DayOfWeek.Sunday:
                 return Dalriza.Common.Recurrence.RecurrenceWeekday.Sunday;

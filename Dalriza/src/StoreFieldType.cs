@@ -151,9 +151,7 @@ public struct StoreFieldType {
     }
 
     public static System.Type ToSystemType(byte code) {
-        byte value;
-        value = code;
-        switch (value) {
+        switch (code) {
             case 0:
                 return typeof(bool);
             case 1:

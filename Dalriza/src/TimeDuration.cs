@@ -30,8 +30,7 @@ public struct TimeDuration {
 	
 	public override bool Equals(object obj) {
 		if (obj is TimeDuration) {
-			TimeDuration tempVar = (TimeDuration) obj;
-			TimeDuration other = tempVar;
+			TimeDuration other = (TimeDuration) obj;
 			return totalMinutes == other.totalMinutes;
 		}
 		return false;
