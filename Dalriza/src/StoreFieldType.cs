@@ -352,9 +352,7 @@ public struct StoreFieldType {
     }
 
     public void WriteBinary(object value, IStoreStructureSerializer serializer) {
-        byte[] bytes;
-        bytes = ((byte[])(value));
-        serializer.Write(bytes);
+        serializer.Write(((byte[])(value)));
     }
 
     public byte[] ReadBinary(IStoreStructureSerializer reader) {
@@ -382,9 +380,7 @@ public struct StoreFieldType {
         byte baseCode;
         int count;
         int dimension;
-        StoreFieldType baseType;
-        baseType = this.BaseType;
-        isPrimitive = StoreFieldType.IsPrimitiveCode(baseType.RawCode);
+        isPrimitive = StoreFieldType.IsPrimitiveCode(this.BaseType.RawCode);
         indices = new int[rank];
         lengths = new int[rank];
         for (position = 0; (position < rank); position = (position + 1)) {
@@ -439,9 +435,7 @@ public struct StoreFieldType {
         int[] lengths;
         lengths = new int[rank];
         for (int dimension = 0; (dimension < rank); dimension = (dimension + 1)) {
-            int length;
-            length = reader.ReadCount();
-            lengths[dimension] = length;
+            lengths[dimension] = reader.ReadCount();
         }
         return this.CreateArray(lengths);
     }
@@ -454,9 +448,7 @@ public struct StoreFieldType {
         int[] indices;
         int position;
         int dimension;
-        StoreFieldType baseType;
-        baseType = this.BaseType;
-        baseCode = baseType.RawCode;
+        baseCode = this.BaseType.RawCode;
         isPrimitive = StoreFieldType.IsPrimitiveCode(this.BaseType.RawCode);
         count = array.Length;
         rank = array.Rank;
@@ -490,9 +482,7 @@ public struct StoreFieldType {
     }
 
     private void WriteTypedValue(object value, byte typeCode, IStoreStructureSerializer serializer) {
-        byte current;
-        current = typeCode;
-        switch (current) {
+        switch (typeCode) {
             case 0:
                 serializer.Write(((bool)(value)));
                 return;
@@ -582,9 +572,7 @@ public struct StoreFieldType {
 
     private object ReadTypedValue(byte typeCode, IStoreStructureSerializer reader) {
         long ticks;
-        byte current;
-        current = typeCode;
-        switch (current) {
+        switch (typeCode) {
             case 0:
                 return reader.Boolean();
             case 1:
@@ -672,9 +660,7 @@ public struct StoreFieldType {
     /// Expects a byte array destination, and reads exactly array.Length bytes.
     /// </summary>
     private void ReadRawArray(System.Array array, IStoreStructureSerializer reader) {
-        byte[] bytes;
-        bytes = reader.ReadRawBytes(array.Length);
-        System.Array.Copy(bytes, 0, array, 0, array.Length);
+        System.Array.Copy(reader.ReadRawBytes(array.Length), 0, array, 0, array.Length);
     }
 
     public StoreFieldType BaseType {
