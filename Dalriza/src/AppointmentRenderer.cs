@@ -319,8 +319,7 @@ public class AppointmentRenderer
                     // Stored relative to the block's top left so hit tests can offset it into any
                     // column.
                     Rectangle iconRect = new Rectangle(location.X - rectangle.Left, location.Y - rectangle.Top, image.Width, image.Height);
-                    ClipEntry apptIcon = new ClipEntry(iconRect, item.DocId);
-                    iconRects.Add(apptIcon);
+                    iconRects.Add(new ClipEntry(iconRect, item.DocId));
                     viewGfx.DrawImage(image, location);
                     if (heightExceeded) location.Offset(image.Width + timeBarMargin, 0);
                     else location.Offset(0, image.Height + timeBarMargin);

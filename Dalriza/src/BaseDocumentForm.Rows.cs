@@ -99,8 +99,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
 						{
 							actions.Add(action);
 						}
-						RecordEditAction save = new RecordEditAction(string.Empty, action);
-						AddAction(save);
+						AddAction(new RecordEditAction(string.Empty, action));
 					}
 
 					grid.SetDragActive(false);

@@ -383,8 +383,7 @@ public class CalendarEventBlock
 					Rectangle iconRect = new Rectangle(pt.X-rect.Left, pt.Y-rect.Top,
 						(int)(img.Width*ratio), (int)(img.Height*ratio));
 
-					ClipEntry dninfo = new ClipEntry(iconRect, iconInfo.DocId);
-					_iconBounds.Add(dninfo);
+					_iconBounds.Add(new ClipEntry(iconRect, iconInfo.DocId));
 
 					g.DrawImage(img, new Rectangle(pt, new Size((int)(ratio*img.Width), 
 						  (int)(ratio*img.Height))));

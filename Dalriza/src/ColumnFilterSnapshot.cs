@@ -48,8 +48,7 @@ public class ColumnFilterSnapshot
         this.conditions.Clear();
         foreach(Infragistics.Win.UltraWinGrid.FilterCondition condition in filter.FilterConditions)
         {
-            FilterConditionSnapshot rgCondition = new FilterConditionSnapshot(condition);
-            this.conditions.Add(rgCondition);
+            this.conditions.Add(new FilterConditionSnapshot(condition));
         }
     }
     /// <summary>
@@ -84,8 +83,7 @@ public class ColumnFilterSnapshot
         int count = reader.ReadInt32();
         for (int i = 0; i < count; i++)
         {
-            FilterConditionSnapshot condition = FilterConditionSnapshot.Load(reader, version);
-            toRet.conditions.Add(condition);
+            toRet.conditions.Add(FilterConditionSnapshot.Load(reader, version));
         }
 
         return toRet;

@@ -70,15 +70,13 @@ public class ForeignKeyConstraintSerializer : ConstraintSerializer
 		int count = reader.ReadInt32();
 		for( int i = 0 ; i < count ; i ++ )
 		{
-			string columnName = reader.ReadString();
-			m_ParentColumns.Add( columnName );
+			m_ParentColumns.Add( reader.ReadString() );
 		}
 
 		count = reader.ReadInt32();
 		for( int i = 0 ; i < count ; i ++ )
 		{
-			string columnName = reader.ReadString();
-			m_ChildColumns.Add( columnName );
+			m_ChildColumns.Add( reader.ReadString() );
 		}
 	}
 

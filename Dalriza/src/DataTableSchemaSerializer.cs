@@ -28,8 +28,7 @@ public class DataTableSchemaSerializer {
     public static void ReadSchema(int sv, BinaryReader br, DataTable dt) {
         int Count = br.ReadInt32();
         for (int i = 0;i < Count; i++) {
-            DataColumn dc = DataColumnSerializer.ReadColumn(sv, br);
-            dt.Columns.Add(dc);
+            dt.Columns.Add(DataColumnSerializer.ReadColumn(sv, br));
         }
         int PKSize = br.ReadInt32();
         if (PKSize > 0) {

@@ -47,8 +47,7 @@ public class GridFilterState {
         filters.Clear();
         foreach (ColumnFilter cf in recGrid.DisplayLayout.Bands[0].ColumnFilters) {
             if (cf.FilterConditions.Count > 0) {
-                ColumnFilterSnapshot rgfc = new ColumnFilterSnapshot(cf);
-                filters.Add(rgfc);
+                filters.Add(new ColumnFilterSnapshot(cf));
             }
         }
         // Operators other than And and Or leave logicalOperator at its previous value.
@@ -139,8 +138,7 @@ public class GridFilterState {
             // its header leaves the existing filters untouched.
             filters.Clear();
             for (int i = 0;i < count; i++) {
-                ColumnFilterSnapshot rgfc = ColumnFilterSnapshot.Read(br, sv);
-                filters.Add(rgfc);
+                filters.Add(ColumnFilterSnapshot.Read(br, sv));
             }
             br.Close();
         } catch (Exception Exc) {

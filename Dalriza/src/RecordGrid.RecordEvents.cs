@@ -742,11 +742,9 @@ public partial class RecordGrid : UltraGrid
 			if (ugc.IsGroupByColumn) {
 				ColumnSettings ftgReg=GetColumnSettings(ugc);
 				if (ftgReg!=null) {
-					RecordSelectSort ied=new RecordSelectSort(ftgReg.GetFieldName(),ugc.SortIndicator==SortIndicator.Ascending);
-					al.Add(ied);
+					al.Add(new RecordSelectSort(ftgReg.GetFieldName(),ugc.SortIndicator==SortIndicator.Ascending));
 				} else {
-					RecordSelectSort ied=new RecordSelectSort(ugc.Key,ugc.SortIndicator==SortIndicator.Ascending);
-					al.Add(ied);
+					al.Add(new RecordSelectSort(ugc.Key,ugc.SortIndicator==SortIndicator.Ascending));
 				}
 			}
 		}

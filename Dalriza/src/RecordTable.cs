@@ -645,8 +645,7 @@ public partial class RecordTable : IRecordTable
 
 	public void AddIndex(string name)
 	{
-		DataRowSelector ni = new DataRowSelector(name, table);
-		indexes.Add(ni);
+		indexes.Add(new DataRowSelector(name, table));
 	}
 
 	public void MapRowIndexes(System.Collections.Hashtable table)

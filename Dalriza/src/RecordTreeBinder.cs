@@ -275,8 +275,7 @@ public class RecordTreeBinder
 	/// <param name="v">True to reload the lists at once</param>
 	public virtual void AddSpecialEntry(string caption, object recordId, bool v)
 	{
-		TreeEntry se2add = new TreeEntry(caption, recordId);
-		specialEntries.Add(se2add);
+		specialEntries.Add(new TreeEntry(caption, recordId));
 		if (v)
 		{
 			Rebuild(true, false);

@@ -368,8 +368,7 @@ public class RtfParser {
 		protected bool PushGroup() {
 			// The parse mode, destination state and Unicode fallback count are saved so the
 			// closing brace can restore them; a new group always starts in normal parse mode.
-			StackEntry pushedFmtInfo=new StackEntry(ris, rds, uc);
-			savedFmtInfoStack.Push(pushedFmtInfo);
+			savedFmtInfoStack.Push(new StackEntry(ris, rds, uc));
 
 			ris=RtfParser.ParseMode.RISNormal;
 			stackTop++;

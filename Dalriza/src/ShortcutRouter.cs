@@ -520,14 +520,12 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 	public void AddCommand(string name, long commandId, string description)
 	{
-		CommandInfo command = new CommandInfo(name, commandId, description);
-		this.RegisterCommand(command);
+		this.RegisterCommand(new CommandInfo(name, commandId, description));
 	}
 
 	public void AddCommandWithShortcut(string name, long commandId, string description, System.Windows.Forms.Keys keys)
 	{
-		CommandInfo command = new CommandInfo(name, commandId, description);
-		this.RegisterCommand(command);
+		this.RegisterCommand(new CommandInfo(name, commandId, description));
 		// The shortcut goes into the active scheme, not the primary one. It takes effect in the
 		// key registry only after ActivateScheme runs, for example through Initialize.
 		this.activeScheme.AssignShortcut(commandId, new Shortcut2(keys, Keys.None, ActiveContext));
@@ -535,15 +533,13 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 	public void AddCommandWithChord(string name, long commandId, string description, System.Windows.Forms.Keys keys, System.Windows.Forms.Keys chordKeys)
 	{
-		CommandInfo command = new CommandInfo(name, commandId, description);
-		this.RegisterCommand(command);
+		this.RegisterCommand(new CommandInfo(name, commandId, description));
 		this.activeScheme.AssignShortcut(commandId, new Shortcut2(keys, chordKeys, ActiveContext));
 	}
 
 	public void AddCommandWithContext(string name, long commandId, string description, System.Windows.Forms.Keys keys, long contextId)
 	{
-		CommandInfo command = new CommandInfo(name, commandId, description);
-		this.RegisterCommand(command);
+		this.RegisterCommand(new CommandInfo(name, commandId, description));
 
 		HierarchyNode context = GetContext(contextId);
 
@@ -552,8 +548,7 @@ public sealed class ShortcutRouter : System.Windows.Forms.IMessageFilter
 
 	public void AddCommandWithChordContext(string name, long commandId, string description, System.Windows.Forms.Keys keys, System.Windows.Forms.Keys chordKeys, long contextId)
 	{
-		CommandInfo command = new CommandInfo(name, commandId, description);
-		this.RegisterCommand(command);
+		this.RegisterCommand(new CommandInfo(name, commandId, description));
 		HierarchyNode context = GetContext(contextId);
 
 		this.activeScheme.AssignShortcut(commandId, new Shortcut2(keys, chordKeys, context));

@@ -59,8 +59,7 @@ public class TemplateRenderer
 	/// </summary>
 	public void PushScope()
 	{
-		ConfigScope newFrame = new ConfigScope(stringReplacement);
-		stringReplacement = newFrame;
+		stringReplacement = new ConfigScope(stringReplacement);
 	}
 
 	public void PopScope()

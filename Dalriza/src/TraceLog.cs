@@ -21,8 +21,7 @@ public class TraceLog {
     /// </summary>
     public static void FlushIfFirst(bool dummy) {
         if (dummy) {
-            LogEntry elt = EntryStack.Pop() as LogEntry;
-            WriteEntry(elt);
+            WriteEntry(EntryStack.Pop() as LogEntry);
         }
     }
 

@@ -27,8 +27,7 @@ public class UniqueConstraintSerializer : ConstraintSerializer
 		int count = br.ReadInt32();
 		for (int i = 0; i < count; ++i)
 		{
-			string col = br.ReadString();
-			columnNames.Add(col);
+			columnNames.Add(br.ReadString());
 		}
 	}
 

@@ -214,8 +214,7 @@ namespace Dalriza.Command
 				// the ContainsIdentical test used for lookups.
 				if (scut.ContainsEquivalent(shortcut))
 				{
-					long commandId = GetCommandId(scut);
-					result.Add(commandId);
+					result.Add(GetCommandId(scut));
 				}
 			}
 

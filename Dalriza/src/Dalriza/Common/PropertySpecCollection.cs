@@ -204,8 +204,7 @@ namespace Dalriza.Common
 		public void Remove(string item) {
 			// An unknown name gives -1, and RemoveAt then throws ArgumentOutOfRangeException.
 			// Remove(PropertySpec) instead ignores an item that is not present.
-			int i = IndexOf(item);
-			RemoveAt(i);
+			RemoveAt(IndexOf(item));
 		}
 
 		/// <summary>
