@@ -587,8 +587,7 @@ public partial class BaseDocumentForm : Form, ICommandRouter, IChordNotifier, IC
     }
 
     protected virtual void InitialUpdate() {
-        FormLayout layout = this.GetFormLayout();
-        this.InitializeLayout(layout);
+        this.InitializeLayout(this.GetFormLayout());
         if (!LoadFormData()) {
             // A failed load closes the form instead of showing it without data.
             Close();

@@ -138,8 +138,7 @@ using Dalriza.Model.Persistence;
 			 bool hasDefaultValue = reader.ReadBoolean();
 			 if( hasDefaultValue )
 				 {
-				 object defaultValue = DataRowSerializer.ReadValue( reader, type );
-				 column.DefaultValue = defaultValue;
+				 column.DefaultValue = DataRowSerializer.ReadValue( reader, type );
 				 }
 			 bool hasExpression = reader.ReadBoolean();
 			 if( hasExpression )

@@ -522,8 +522,7 @@ public partial class DataRecord
 		{
 			return -1;
 		}
-		DataRow[] rows = dataRow.Table.Select(null, "[" + column.ColumnName + "] ASC");
-		return Array.IndexOf(rows, dataRow);
+		return Array.IndexOf(dataRow.Table.Select(null, "[" + column.ColumnName + "] ASC"), dataRow);
 	}
 
 	/// <summary>

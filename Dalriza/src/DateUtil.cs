@@ -77,8 +77,7 @@ public class DateUtil {
     public static DateTime RoundUpToQuarterHour(DateTime date) {
         int minute = date.Minute;
         // Always moves forward, so 10:15 becomes 10:30 and 10:07 becomes 10:15. Seconds are kept.
-        int offset = 15 - minute % 15;
-        return AddMinutesSafe(date, offset);
+        return AddMinutesSafe(date, 15 - minute % 15);
     }
 
     public static int DaysBetween(DateTime start, DateTime end) {

@@ -29,8 +29,7 @@ using TXTextControl;
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (undoManager != null) {
 				if (undoManager.CanUndo) {
-					IUndoableAction action = undoManager.NextUndoAction;
-					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, action);
+					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, undoManager.NextUndoAction);
 					return;
 				} else {
 					item.Enabled = false;
@@ -55,8 +54,7 @@ using TXTextControl;
 			string caption = StringDecryptor.Decrypt("ᒏᒻᓎᓍᓘ");
 			if (undoManager != null) {
 				if (undoManager.CanRedo) {
-					IUndoableAction action = undoManager.NextRedoAction;
-					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, action);
+					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, undoManager.NextRedoAction);
 					return;
 				} else {
 					item.Enabled = false;
@@ -146,8 +144,7 @@ using TXTextControl;
 			string caption = StringDecryptor.Decrypt("ᒏᒾᓗᓍᓘ");
 			if (undoStack != null) {
 				if (undoStack.CanUndo) {
-					IUndoableAction action = undoStack.GetTopmostUndoAction();
-					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, action);
+					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, undoStack.GetTopmostUndoAction());
 					return;
 				} else {
 					item.Enabled = false;
@@ -163,8 +160,7 @@ using TXTextControl;
 			string caption = StringDecryptor.Decrypt("ᒏᒻᓎᓍᓘ");
 			if (undoStack != null) {
 				if (undoStack.CanRedo) {
-					IUndoableAction action = undoStack.GetTopmostRedoAction();
-					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, action);
+					EditMenuStateUpdater.UpdateItemFromUndoAction(command, item, undoStack.GetTopmostRedoAction());
 					return;
 				} else {
 					item.Enabled = false;

@@ -1196,8 +1196,7 @@ public class ExtendedTreeBase : UltraTree
 		// excluded so that double-clicking it does not reach OpenNode.
 		if (this.GetNodeFromPoint(e.X, e.Y) != null)
 		{
-			Point point = new Point(e.X, e.Y);
-			UIElement element = this.UIElement.ElementFromPoint(point, UIElementInputType.MouseDoubleClick);
+			UIElement element = this.UIElement.ElementFromPoint(new Point(e.X, e.Y), UIElementInputType.MouseDoubleClick);
 			if (element is ExpansionIndicatorUIElement)
 			{
 				overNode = false;
@@ -1337,8 +1336,7 @@ public class ExtendedTreeBase : UltraTree
 		//Select/activate node based on the context mouse menu.
 		if (e.Button == MouseButtons.Right)
 		{
-			Point point = new Point(e.X, e.Y);
-			UltraTreeNode node = this.GetNodeFromPoint(point);
+			UltraTreeNode node = this.GetNodeFromPoint(new Point(e.X, e.Y));
 
 			if (node != null)
 			{

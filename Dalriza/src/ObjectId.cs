@@ -33,8 +33,7 @@ public struct ObjectId {
     }
 
     public static ObjectId Read(IBinarySerializer r) {
-        long id = r.ReadID();
-        return new ObjectId(id);
+        return new ObjectId(r.ReadID());
     }
 
     public override string ToString() {

@@ -107,8 +107,7 @@ public class ObjectRecord
             if (xsd != null)
             {
                 // A custom blob is written raw. Load hands the same bytes back to CustomLoad.
-                byte[] data = xsd.CustomSave();
-                storage.Write(data);
+                storage.Write(xsd.CustomSave());
             }
             else
             {

@@ -315,8 +315,7 @@ public class OptionsDialogForm : System.Windows.Forms.Form, ICommandRouter
 	private void onOptionsTreeControlAfterActivate(object sender,
 		NodeEventArgs nodeEventArgs)
 	{
-		OptionElement optPageNode = OptionsTreeControl.SelectedOption;
-		SetActivePage(optPageNode);
+		SetActivePage(OptionsTreeControl.SelectedOption);
 	}
 
 	/// <summary>

@@ -47,8 +47,7 @@ public class RangeHandleTarget : IElementInteraction, ICursorProvider, IDataTipP
 
     public virtual bool MatchesDataTipItem(IDataTipProvider item) 
     {
-        RangeHandleTarget other = item as RangeHandleTarget;
-        return Matches(other);
+        return Matches(item as RangeHandleTarget);
     }
 
     public virtual bool NeedsDataTip(Point viewPoint, IControllerClient client) 

@@ -196,8 +196,7 @@ public abstract class RecordCollection : ICollection, IEnumerable
         this.CheckCache();
         if (this.cachedRecords != null)
         {
-            DataRecord record = (DataRecord) this.cachedRecords[index];
-            this.BreakAssociation(record);
+            this.BreakAssociation((DataRecord) this.cachedRecords[index]);
             this.InvalidateCache();
         }
         else

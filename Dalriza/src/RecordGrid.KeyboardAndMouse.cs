@@ -530,8 +530,7 @@ public partial class RecordGrid : UltraGrid {
 				row = finalRow;
 				if (row != null) {
 					if (column != null) {
-						UltraGridCell cell = row.Cells[column];
-						ActivateCell(cell);
+						ActivateCell(row.Cells[column]);
 					} else {
 						ActivateRow(row);
 					}
@@ -574,8 +573,7 @@ public partial class RecordGrid : UltraGrid {
 				row = finalRow;
 				if (row != null) {
 					if (column != null) {
-						UltraGridCell cell = row.Cells[column];
-						ActivateCell(cell);
+						ActivateCell(row.Cells[column]);
 					} else {
 						ActivateRow(row);
 					}

@@ -160,8 +160,7 @@ public partial class RecordGrid : UltraGrid
 
 	public DataRecord GetDataRecord(object recordId)
 	{
-		UltraGridRow row = FindRowById(recordId, Rows, true);
-		return GetRecord(row);
+		return GetRecord(FindRowById(recordId, Rows, true));
 	}
 
 	protected bool IsGroupByRow(UltraGridRow row)

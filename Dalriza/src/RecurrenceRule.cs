@@ -1637,8 +1637,7 @@ public class RecurrenceRule
     /// <param name="year">The year to compute dates for.</param>
     protected System.DateTime FloatingDateOfYear(int year)
     {
-        System.DateTime month = new System.DateTime(year, this.YearlyFloatingMonth, 1);
-        return RecurrenceRule.ResolveFloatingDate(month, this.YearlyWeek, this.YearlyWeekday);
+        return RecurrenceRule.ResolveFloatingDate(new System.DateTime(year, this.YearlyFloatingMonth, 1), this.YearlyWeek, this.YearlyWeekday);
     }
 
     /// <summary>

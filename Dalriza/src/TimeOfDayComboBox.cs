@@ -51,8 +51,7 @@ public class TimeOfDayComboBox : AutoCompleteCombo
 
         for (int i=0; i<num; i++)
         {
-            string txt = DateUtil.FormatShortTime(current);
-            this.Items.Add(current, txt);
+            this.Items.Add(current, DateUtil.FormatShortTime(current));
             current = current.AddMinutes(_increment);
         }
     }

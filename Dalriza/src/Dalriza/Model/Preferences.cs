@@ -105,8 +105,7 @@ namespace Dalriza.Model {
   	  memStream.Close();
   
   	  //get the binary and convert to base64 String
-  	  byte[] data=memStream.ToArray();
-  	  return StringUtil.ToBase64(data);
+  	  return StringUtil.ToBase64(memStream.ToArray());
      }
   
      //load from binary data in base64 string
@@ -151,23 +150,19 @@ namespace Dalriza.Model {
       SetProperty(key, val);
     }
     public void SetProperty(string key, object val) {
-      string[] path=key.Split(cPathSeparator);
-      SetProperty(path, 0, val);
+      SetProperty(key.Split(cPathSeparator), 0, val);
     }
 
     public bool HasProperty(string key) {
-      string[] path=key.Split(cPathSeparator);
-      return HasProperty(path, 0);
+      return HasProperty(key.Split(cPathSeparator), 0);
     }
 
     public object GetProperty(string key) {
-      string[] path=key.Split(cPathSeparator);
-      return GetProperty(path, 0);
+      return GetProperty(key.Split(cPathSeparator), 0);
     }
 
     public void RemoveProperty(string key, bool removeSubPreference) {
-      string[] path=key.Split(cPathSeparator);
-      RemoveProperty(path, 0, removeSubPreference);
+      RemoveProperty(key.Split(cPathSeparator), 0, removeSubPreference);
     }
 
     public void Read(TextReader reader){
