@@ -205,10 +205,11 @@ namespace Achieve.Tests
                         second = (AchieveMainForm)open;
                 }
                 Assert.NotNull(second);
-                int count = Application.OpenForms.Count;
+                // Main windows are counted: other windows of earlier tests may open or close meanwhile.
+                int count = MainWindowCount();
                 Execute(second, Dalriza.Achieve.Commands.WindowLayout1);
                 Execute(first, Dalriza.Achieve.Commands.WindowLayout2);
-                Assert.Equal(count, Application.OpenForms.Count);
+                Assert.Equal(count, MainWindowCount());
             }
             finally
             {
@@ -217,6 +218,17 @@ namespace Achieve.Tests
                 CloseMainWindow(first);
                 File.Delete(ModelApplication.Instance.GetLayoutFileName());
             }
+        }
+
+        private static int MainWindowCount()
+        {
+            int count = 0;
+            foreach (Form open in Application.OpenForms)
+            {
+                if (open is AchieveMainForm)
+                    count++;
+            }
+            return count;
         }
 
         [Fact]
