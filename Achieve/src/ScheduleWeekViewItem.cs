@@ -15,14 +15,14 @@ public abstract class ScheduleWeekViewItem : WeekViewAppointment
     public abstract bool IsForTask(Guid taskIdKey);
 
     /// <summary>
-    /// Creates an <see cref="ScheduleWeekViewItem"/>.
+    /// Creates a <see cref="ScheduleWeekViewItem"/>.
     /// </summary>
     public ScheduleWeekViewItem(Dalriza.WeekView.CompositeKey appointmentData) : base(appointmentData)
     {
     }
     
     /// <summary>
-    /// Creates a copy of an <see cref="ScheduleWeekViewItem"/>.
+    /// Creates a copy of a <see cref="ScheduleWeekViewItem"/>.
     /// </summary>
     public ScheduleWeekViewItem(ScheduleWeekViewItem copy) : base(copy.GetAppointmentId(), copy.GetStartDateTime(), copy.GetEndDateTime(), copy.GetText())
     {
