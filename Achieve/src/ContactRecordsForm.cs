@@ -72,7 +72,7 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 			ClonedDatabaseConnection().WebSites.LoadRecords(CurrentDocument().GetDatabase().WebSites, DetailRecordSelectCriteria());
 			RegisterRecordTable(ClonedDatabaseConnection().WebSites);
 
-			_phoneList = new ContactNoteSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			_phoneList = new WebSiteList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 
 			_phoneList.FilterOnContactId(CurrentRecordId());
 
@@ -245,5 +245,5 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 	private System.ComponentModel.Container _components;
 	private Dalriza.Common.Layout.Springer _layout;
 	private ContactRecordSource _addressList;
-	private ContactNoteSource _phoneList;
+	private WebSiteList _phoneList;
 }

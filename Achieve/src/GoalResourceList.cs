@@ -1,4 +1,4 @@
-public class GoalResourceList : GoalStepView {
+public class GoalResourceList : GoalResourceListBase {
 		/// <summary>
 		/// Forwards both arguments unchanged to the base view and adds nothing else.
 		/// </summary>

@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
-public class TaskContactCollection : NoteCollection {
+public class TaskContactCollection : TaskContactCollectionBase {
 	
 	/// <summary>
-	/// Forwards the data set and criteria to NoteCollection unchanged, doing nothing else.
+	/// Forwards the data set and criteria to TaskContactCollectionBase unchanged, doing nothing else.
 	/// </summary>
 	public TaskContactCollection(ProjectDataSet dataSet, RecordSelectCriteria criteria) : base(dataSet, criteria) {
 

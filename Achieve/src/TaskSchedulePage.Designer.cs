@@ -208,5 +208,5 @@ public partial class ContactsPage
 {
 	private IContainer contactsComponents;
 	private RecordGrid contactsGrid;
-	private NoteCollection contactsSource;
+	private TaskContactCollectionBase contactsSource;
 }

@@ -264,9 +264,9 @@ public class WebSite : ScheduleRecordBase
 	public static int GetRecordType()
 	{ return 51; }
 
-	public virtual ContactNoteSource Collection
+	public virtual WebSiteList Collection
 	{
-		get { return (ContactNoteSource) this.ParentCollection; }
+		get { return (WebSiteList) this.ParentCollection; }
 		set { this.ParentCollection = value; }
 	}
 

@@ -64,7 +64,7 @@ public class AttributeCommandRouter
                         {
                             RegisterCommandHandlerRange(method, commandRange.FirstValue, commandRange.SecondValue, commandRange.Enabled);
                         }
-                        else if (attribute is RangeAttribute pluginRange)
+                        else if (attribute is NotifyRangeAttribute pluginRange)
                         {
                             RegisterNotifyHandlerRange(method, pluginRange.First, pluginRange.Last);
                         }

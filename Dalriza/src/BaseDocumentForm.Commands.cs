@@ -235,7 +235,7 @@ public partial class BaseDocumentForm
 	/// The Edit items' state (and the Undo/Redo text) follow the focused control and the undo
 	/// history.
 	/// </summary>
-	[Range((long)StandardCommands.EditUndo, (long)StandardCommands.EditSelectAll)]
+	[NotifyRange((long)StandardCommands.EditUndo, (long)StandardCommands.EditSelectAll)]
 	protected void UpdateEditCommand(ActionEventArgs e)
 	{
 		Control control = GetActiveControl();

@@ -95,12 +95,12 @@ public class NotifyAttribute : Attribute
 /// Marks a method as the state handler of every command of an id range, both ends included.
 /// </summary>
 [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-public class RangeAttribute : Attribute
+public class NotifyRangeAttribute : Attribute
 {
 	private long mFirst;
 	private long mLast;
 
-	public RangeAttribute(long first, long last)
+	public NotifyRangeAttribute(long first, long last)
 	{
 		mFirst = first;
 		mLast = last;

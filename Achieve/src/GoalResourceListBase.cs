@@ -10,7 +10,7 @@ using Dalriza.Record;
 /// A collection of goal resource records, which can have a separate filter, sort specification, and
 /// cache from the underlying database.
 /// </summary>
-public class GoalStepView : DataViewRecordList
+public class GoalResourceListBase : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultGoalId;
@@ -18,7 +18,7 @@ public class GoalStepView : DataViewRecordList
 	/// <summary>
 	/// Creates a collection for holding goal resource records.
 	/// </summary>
-	public GoalStepView(ProjectDataSet database, RecordSelectCriteria filter)
+	public GoalResourceListBase(ProjectDataSet database, RecordSelectCriteria filter)
 	{
 		database.GoalResources.InitializeCollection(this, filter);
 		// The query filter is applied before Initialize runs, so the first load already uses it.

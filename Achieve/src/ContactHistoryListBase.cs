@@ -9,7 +9,7 @@ using Dalriza.Record;
 /// Database access and RecordSelectCriteria that filter the entries on their
 /// contact and on their parent history entry.
 /// </summary>
-public class ProjectTaskList
+public class ContactHistoryListBase
 	: DataViewRecordList
 {
 #region Construction
@@ -19,7 +19,7 @@ public class ProjectTaskList
 	/// </summary>
 	/// <param name="database"></param>
 	/// <param name="criteria"></param>
-	public ProjectTaskList(
+	public ContactHistoryListBase(
 		ProjectDataSet database, RecordSelectCriteria criteria)
 	{
 		// The collection is attached to the history entries table with the given criteria;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Data;
 using Dalriza.Record;
 
-public class NoteCollection : DataViewRecordList
+public class TaskContactCollectionBase : DataViewRecordList
 {
 	private object defaultTaskId;
 	private object defaultContactId;
@@ -13,7 +13,7 @@ public class NoteCollection : DataViewRecordList
 	/// <summary>
 	/// The table fills in this collection's state, after which Initialize runs on that state.
 	/// </summary>
-	public NoteCollection(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+	public TaskContactCollectionBase(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
 		database.TaskContacts.InitializeCollection(this, selectCriteria);
 		Initialize();
