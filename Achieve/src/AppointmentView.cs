@@ -18,7 +18,7 @@ public partial class AppointmentView : ChildViewBase
 	{
 		InitializeComponent();
 
-		resultList = new PlainRecordCollection(document.GetDatabase(), null);
+		resultList = new MetricCollectionBase(document.GetDatabase(), null);
 		SetRecordList(resultList);
 	}
 
@@ -26,7 +26,7 @@ public partial class AppointmentView : ChildViewBase
 	private RecordGrid grdItems;
 	private System.Windows.Forms.Label lblFilter;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor cboFilter;
-	private PlainRecordCollection resultList;
+	private MetricCollectionBase resultList;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkFilter;
 	private Infragistics.Win.UltraWinEditors.UltraCheckEditor chkShowGroupBy;
 	private MetricChart sampleSchedule;

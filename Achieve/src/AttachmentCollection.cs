@@ -1,4 +1,4 @@
-public class AttachmentCollection : ProjectRecordCollection
+public class AttachmentCollection : AttachmentCollectionBase
 {
     /// <summary>
     /// Adds nothing; dataSet and criteria pass unchanged to the base constructor.

@@ -13,14 +13,14 @@ public class AvailabilityListForm : ChildViewBase
 		// The grid keeps its column layout in the document, under the resources grid's id.
 		detailGrid.ApplyGridLayout(document.GetGridLayout(150L));
 
-		resourceList = new ContactCalendarRecordSet(document.GetDatabase(), null);
+		resourceList = new ResourceCollectionBase(document.GetDatabase(), null);
 		SetRecordList(resourceList);
 	}
 
 	private static AttributeCommandRouter commandRouter;
 	private System.Windows.Forms.Panel headerPanel;
 	private RecordGrid detailGrid;
-	private ContactCalendarRecordSet resourceList;
+	private ResourceCollectionBase resourceList;
 	private System.Windows.Forms.Label titleLabel;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor typeCombo;
 

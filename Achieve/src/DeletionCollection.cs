@@ -1,7 +1,7 @@
 /// <summary>
-/// Adds no members; loading and selection come entirely from RecurrenceRoleCollection.
+/// Adds no members; loading and selection come entirely from DeletionCollectionBase.
 /// </summary>
-public class DeletionCollection : RecurrenceRoleCollection
+public class DeletionCollection : DeletionCollectionBase
 {
     public DeletionCollection(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria) : base(dataSet, criteria)
     {

@@ -1,4 +1,4 @@
-public class FileItemList : GoalRecordCollection
+public class FileItemList : FileItemListBase
 {
     /// <summary>
     /// Passes the data set and criteria unchanged to the base constructor.

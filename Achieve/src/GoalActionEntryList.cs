@@ -1,8 +1,8 @@
 using Dalriza.Record;
 
-public class GoalActionEntryList :  IssueList {
+public class GoalActionEntryList :  GoalActionEntryListBase {
 	/// <summary>
-	/// Forwards the data set and criteria to IssueList unchanged, doing nothing else.
+	/// Forwards the data set and criteria to GoalActionEntryListBase unchanged, doing nothing else.
 	/// </summary>
 	public GoalActionEntryList(ProjectDataSet dataSet, RecordSelectCriteria criteria) : base(dataSet, criteria) {
 		

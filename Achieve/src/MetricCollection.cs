@@ -4,7 +4,7 @@ using Dalriza.Record;
 /// <summary>
 ///  Record collection that can be filtered by owner.
 /// </summary>
-public class MetricCollection : PlainRecordCollection
+public class MetricCollection : MetricCollectionBase
 {
     private object owner;
 

@@ -3,7 +3,7 @@ using Dalriza.Record;
 using Infragistics.Win.UltraWinGrid;
 using Dalriza.Achieve.Model;
 
-public class ProjectTeamRoleList : ResourceAssignmentCollection
+public class ProjectTeamRoleList : ProjectTeamRoleListBase
 {
 	/// <summary>
 	/// Forwards both arguments unchanged to the base constructor; adds no state.

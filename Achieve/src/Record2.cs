@@ -15,13 +15,13 @@ public partial class Record2 : ChildViewBase
 		InitializeComponent();
 
 		currentFilter = new SearchCriteria();
-		goalList = new GoalRecordCollection(document.GetDatabase(), null);
+		goalList = new FileItemListBase(document.GetDatabase(), null);
 		SetRecordList(goalList);
 	}
 
     private static AttributeCommandRouter formRegistry;
     private SearchCriteria currentFilter;
-    private GoalRecordCollection goalList;
+    private FileItemListBase goalList;
 
     static Record2()
     {

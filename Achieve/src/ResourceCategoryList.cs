@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
 /// <summary>
-/// Declares no members of its own, so all behaviour comes from TimeChartAreaList.
+/// Declares no members of its own, so all behaviour comes from ResourceCategoryListBase.
 /// </summary>
-public class ResourceCategoryList : TimeChartAreaList
+public class ResourceCategoryList : ResourceCategoryListBase
 {
     public ResourceCategoryList(ProjectDataSet dataSet, RecordSelectCriteria criteria) : base(dataSet, criteria)
     {

@@ -20,7 +20,7 @@ public class ContactRecordSource : ContactRecordSet
 	}
 }
 
-public class ResourceCollection : ContactCalendarRecordSet
+public class ResourceCollection : ResourceCollectionBase
 {
 	private ResourceInitializer _initializer;
 

@@ -1,4 +1,4 @@
-public class UserList : ResourceFilteredView {
+public class UserList : UserListBase {
 		/// <summary>
 		/// Hands the data set and criteria unchanged to the base view.
 		/// </summary>

@@ -230,7 +230,7 @@ namespace Achieve.Tests
             Resource linked = new Resource(database);
             linked.ContactId = contact.ContactId;
             new Resource(database);
-            ContactCalendarRecordSet resources = new ContactCalendarRecordSet(database, null);
+            ResourceCollectionBase resources = new ResourceCollectionBase(database, null);
             resources.FilterOnContactId(contact.ContactId);
             Assert.Equal(linked.RecordId, ((DataRecord)Assert.Single(resources.QueryRecords(null))).RecordId);
         }

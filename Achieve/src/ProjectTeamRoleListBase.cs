@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Provides methods for working with a collection of team role records.
 /// </summary>
-public class ResourceAssignmentCollection : DataViewRecordList
+public class ProjectTeamRoleListBase : DataViewRecordList
 {
     /// <summary>
     /// Each default is set by its matching Filter method and copied onto records added later; null
@@ -17,9 +17,9 @@ public class ResourceAssignmentCollection : DataViewRecordList
     private ProjectDataSet _database;
     
     /// <summary>
-    /// Constructor for ResourceAssignmentCollection.
+    /// Constructor for ProjectTeamRoleListBase.
     /// </summary>
-    public ResourceAssignmentCollection(ProjectDataSet db, RecordSelectCriteria selectCriteria)
+    public ProjectTeamRoleListBase(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
         db.ProjectTeamRoles.InitializeCollection(this, selectCriteria);
         this.Initialize();

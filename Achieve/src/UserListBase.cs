@@ -1,4 +1,4 @@
-public class ResourceFilteredView : DataViewRecordList {
+public class UserListBase : DataViewRecordList {
     private object defaultWorkResourceId;
     private object defaultPersonalResourceId;
     private object defaultContactId;
@@ -8,7 +8,7 @@ public class ResourceFilteredView : DataViewRecordList {
     /// The database is handed to the initializer along with the starting criteria before Initialize
     /// runs.
     /// </summary>
-    public ResourceFilteredView(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
+    public UserListBase(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
         database.Users.InitializeCollection(this, criteria);
         this.Initialize();
     }

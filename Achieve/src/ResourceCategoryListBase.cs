@@ -6,14 +6,14 @@ using Dalriza.Record;
 /// <summary>
 /// Record list used with the project database for resource categories.
 /// </summary>
-public class TimeChartAreaList : DataViewRecordList
+public class ResourceCategoryListBase : DataViewRecordList
 {
    private ProjectDataSet m_database;
 
    /// <summary>
    /// Constructor used by adapter to create a RecordView using field order from the table definition.
    /// </summary>
-   public TimeChartAreaList(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+   public ResourceCategoryListBase(ProjectDataSet database, RecordSelectCriteria selectCriteria)
    {
       // Bound to the resource category table, so this list holds ResourceCategoryRecord rows, not
       // time chart areas.

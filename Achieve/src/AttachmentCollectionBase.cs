@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Provides methods for working with a collection of attachment records.
 /// </summary>
-public class ProjectRecordCollection : DataViewRecordList
+public class AttachmentCollectionBase : DataViewRecordList
 {
     /// <summary>
     /// Stored by FilterOnProjectId and stamped onto each record added afterwards; null means new
@@ -15,9 +15,9 @@ public class ProjectRecordCollection : DataViewRecordList
     private ProjectDataSet _database;
 
     /// <summary>
-    /// Constructor for ProjectRecordCollection.
+    /// Constructor for AttachmentCollectionBase.
     /// </summary>
-    public ProjectRecordCollection(ProjectDataSet db, RecordSelectCriteria selectCriteria)
+    public AttachmentCollectionBase(ProjectDataSet db, RecordSelectCriteria selectCriteria)
     {
         db.Attachments.InitializeCollection(this, selectCriteria);
         this.Initialize();

@@ -3,7 +3,7 @@ using System.Data;
 
 using Dalriza.Record;
 
-public partial class IssueList : DataViewRecordList
+public partial class GoalActionEntryListBase : DataViewRecordList
 {
 	private object defaultActionId;
 	private ProjectDataSet database;
@@ -11,7 +11,7 @@ public partial class IssueList : DataViewRecordList
 	///
 	/// Constructors
 
-	public IssueList(ProjectDataSet pjDatabase, Dalriza.Record.RecordSelectCriteria selectCriteria) : base()
+	public GoalActionEntryListBase(ProjectDataSet pjDatabase, Dalriza.Record.RecordSelectCriteria selectCriteria) : base()
 	{	pjDatabase.GoalActionEntries.InitializeCollection(this, selectCriteria);
 		Initialize();
 	}

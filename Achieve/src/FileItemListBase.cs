@@ -3,12 +3,12 @@ using System.Data;
 using System.Collections;
 using Dalriza.Record;
 
-public class GoalRecordCollection : DataViewRecordList
+public class FileItemListBase : DataViewRecordList
 {
   ProjectDataSet m_Database = null;
 
   #region Constructors
-  public GoalRecordCollection(ProjectDataSet p_Database, RecordSelectCriteria p_RSwhere)
+  public FileItemListBase(ProjectDataSet p_Database, RecordSelectCriteria p_RSwhere)
   {
     p_Database.FileItems.InitializeCollection(this, p_RSwhere);
     Initialize();

@@ -23,12 +23,12 @@ using System.Linq;
 using Dalriza.Achieve.DGP;
 using Dalriza.Record;
 
-public partial class GoalTrackingEntryCollection : DataViewRecordList {
+public partial class GoalActionListBase : DataViewRecordList {
     private object m_DefaultGoalId;
     private object rightDockArea;
     private ProjectDataSet m_Database;
     
-    public GoalTrackingEntryCollection(ProjectDataSet database, RecordSelectCriteria criteria) {
+    public GoalActionListBase(ProjectDataSet database, RecordSelectCriteria criteria) {
         database.GoalActions.InitializeCollection(this, criteria);
         Initialize();
     }

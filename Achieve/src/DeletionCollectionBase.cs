@@ -7,14 +7,14 @@ using Dalriza.Record;
 /// Recurrence roles, with an optional filter on recurrence id. New records take the current
 /// recurrence id as their default.
 /// </summary>
-public class RecurrenceRoleCollection : DataViewRecordList
+public class DeletionCollectionBase : DataViewRecordList
 {
   private ProjectDataSet _database;
   private object _defaultRecurrenceId;
 
   #region Constructors
 
-  public RecurrenceRoleCollection(ProjectDataSet database,
+  public DeletionCollectionBase(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
     database.Deletions.InitializeCollection(this, rsc);

@@ -9,14 +9,14 @@ using Dalriza.Record;
 /// Collection of task association records that can be filtered by contact and by calendar, and that
 /// seeds new records with the current filter values.
 /// </summary>
-public class ContactCalendarRecordSet : DataViewRecordList
+public class ResourceCollectionBase : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultContactId;
 	private object defaultCalendarId;
 
 
-	public ContactCalendarRecordSet(ProjectDataSet database, RecordSelectCriteria criteria)
+	public ResourceCollectionBase(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
 		this.database = database;
 		database.Resources.InitializeCollection(this, criteria);

@@ -6,11 +6,11 @@ using Dalriza.Record;
 /// <summary>
 /// Collection of MetricRecord records from the metrics table.
 /// </summary>
-public class PlainRecordCollection : DataViewRecordList
+public class MetricCollectionBase : DataViewRecordList
 {
     private ProjectDataSet m_database;
 
-    public PlainRecordCollection(ProjectDataSet database, RecordSelectCriteria filter) : base()
+    public MetricCollectionBase(ProjectDataSet database, RecordSelectCriteria filter) : base()
     {
         database.Metrics.InitializeCollection(this, filter);
         Initialize();
