@@ -722,7 +722,7 @@ public class ChildViewBase : UserControl, IView, ICommandRouter, ICommandContext
 	/// </summary>
 	public ArrayList GetRecordViewFilters(CustomRecordView recordView)
 	{
-		RecordViewList list = new RecordViewList(GetDatabase(), null);
+		RecordGridFilterListBase list = new RecordGridFilterListBase(GetDatabase(), null);
 		list.FilterOnRecordViewId(recordView.CustomRecordViewEntryId);
 		ArrayList filters = new ArrayList();
 		foreach (RecordGridFilter record in list)

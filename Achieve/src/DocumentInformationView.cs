@@ -15,7 +15,7 @@ public class DocumentInformationView : ChildViewBase {
 	{
 		InitializeComponent();
 
-		resultAreaList = new WorkRoleCollection(document.GetDatabase(), null);
+		resultAreaList = new TimeChartListBase(document.GetDatabase(), null);
 		SetRecordList(resultAreaList);
 	}
 
@@ -23,7 +23,7 @@ public class DocumentInformationView : ChildViewBase {
 	private RecordGrid panel2;
 	private System.Windows.Forms.Label label1;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor atSearchInput;
-	private WorkRoleCollection resultAreaList;
+	private TimeChartListBase resultAreaList;
 	private System.ComponentModel.IContainer components;
 
 	/// <summary>

@@ -1,9 +1,9 @@
 using Dalriza.Record;
 
 /// <summary>
-/// Adds nothing to MetricList; all behaviour is inherited.
+/// Adds nothing to EntryCollectionBase; all behaviour is inherited.
 /// </summary>
-public class EntryCollection : MetricList
+public class EntryCollection : EntryCollectionBase
 {
     /// <summary>
     /// Both arguments go unchanged to the base constructor.

@@ -387,9 +387,9 @@ public class ImpactRecord : ScheduleRecordBase {
 
 
 
-    public virtual ParentRecordCollection Collection {
+    public virtual ImpactList Collection {
         get {
-            return (ParentRecordCollection) ParentCollection;
+            return (ImpactList) ParentCollection;
         }
         set {
             ParentCollection = value;

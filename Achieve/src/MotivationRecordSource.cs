@@ -6,7 +6,7 @@ using Dalriza.Achieve.DGP;
 /// The wishes of one want/have quadrant: the wish list of a result area narrowed to one
 /// MotivationType. A wish added through the list gets the quadrant's type.
 /// </summary>
-public class MotivationRecordSource : WishResultAreaCollection
+public class MotivationRecordSource : WishListBase
 {
 	private const string TypeCriteriaName = "__Master_Type";
 	private bool hasDefaultType;

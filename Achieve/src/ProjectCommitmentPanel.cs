@@ -54,7 +54,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
 
 	private ComboBinder appointmentModel;
 
-	private BlockModel blockModel;
+	private TimeChartAreaRecordList blockModel;
 
 	private bool suppressSelection;
 
@@ -62,7 +62,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
 
 	private bool dropModePending;
 
-	private WorkRoleCollection appointmentList;
+	private TimeChartListBase appointmentList;
     private static readonly AttributeCommandRouter commandRoutes;
 
     private static readonly Guid controlGuid;
@@ -140,7 +140,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         if (this.appointmentModel == null)
         {
             this.appointmentModel = new ComboBinder(this.MainDatabaseConnection(), null);
-            this.blockModel = new BlockModel(this.MainDatabaseConnection(), null);
+            this.blockModel = new TimeChartAreaRecordList(this.MainDatabaseConnection(), null);
             this._gsttimsTimesheetGridDataManager.Initialize(this.CurrentDocument(), this.appointmentModel, this.blockModel, planner.GetWeekStartDate());
         }
         else
@@ -698,7 +698,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
     {
         if (this.appointmentList == null)
         {
-            this.appointmentList = new WorkRoleCollection(this.MainDatabaseConnection(), null);
+            this.appointmentList = new TimeChartListBase(this.MainDatabaseConnection(), null);
             this.appointmentList.AddListChangedHandler(new ListChangedEventHandler(this.OnAppointmentListChanged));
         }
         this.suppressSelection = true;

@@ -1695,13 +1695,13 @@ public class EmptyCategoryState
 }
 }
 
-public class MetricList : DataViewRecordList
+public class EntryCollectionBase : DataViewRecordList
 {
     private object _m_DefaultMetricId;
     private ProjectDataSet _m_Database;
 
     /// <summary>
-    /// Constructs a new MetricList object.
+    /// Constructs a new EntryCollectionBase object.
     /// </summary>
     /// <param name="database">
     /// The database object that represents the database that the collection is to be a part of.
@@ -1709,7 +1709,7 @@ public class MetricList : DataViewRecordList
     /// <param name="criteria">
     /// The select criteria to use for loading the collection.
     /// </param>
-    public MetricList(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
+    public EntryCollectionBase(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria)
     {
         // The table binds this collection to the criteria before Initialize runs.
         database.MetricTrackingEntries.InitializeCollection(this, criteria);

@@ -755,11 +755,11 @@ public class RecordGridFilter : ScheduleRecordBase {
     }
     
     /// <summary>Property to retrieve the collection in which this record is a member.</summary>
-    public virtual DisplayTextAttribute Collection {
+    public virtual RecordGridFilterList Collection {
         get {
             // The parent collection is cast on every read. A parent of another type throws
             // InvalidCastException.
-            return (DisplayTextAttribute)ParentCollection;
+            return (RecordGridFilterList)ParentCollection;
         }
         set {
             ParentCollection = value;
@@ -1037,7 +1037,7 @@ public class RecordViewCustomizationCollection : DataViewRecordList {
 /// after manipulating the collection independently of
 /// the data.</para>  
 /// </remarks>
-public class WishResultAreaCollection : DataViewRecordList {
+public class WishListBase : DataViewRecordList {
 
     private object defaultResultAreaId;
     private object defaultParentWishId;
@@ -1048,7 +1048,7 @@ public class WishResultAreaCollection : DataViewRecordList {
     /// </summary>
     /// <param name="database">The Database instance from which to obtain the Records.</param>
     /// <param name="criteria">Criteria by which to filter the records returned.</param>
-    public WishResultAreaCollection(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
+    public WishListBase(ProjectDataSet database, Dalriza.Record.RecordSelectCriteria criteria) {
         database.Wishes.InitializeCollection(this, criteria);
         this.Initialize();
     }

@@ -11,7 +11,7 @@ using Dalriza.Common.Recurrence;
 public partial class SchedulerView : CalendarSource
 {
 	private ComboBinder m_secondaryView;
-	private BlockModel m_sourceCollection;
+	private TimeChartAreaRecordList m_sourceCollection;
 	private AppointmentInstanceManager m_appointmentManager;
 	private EventInstanceFactory m_eventManager;
 	private TimeChartCache m_timeChartAreaManager;
@@ -25,11 +25,11 @@ public partial class SchedulerView : CalendarSource
 		: base(null)
 	{}
 
-	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection)
+	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, TimeChartAreaRecordList sourceCollection)
 		: this(masterView, secondaryView, sourceCollection, DateTime.Today)
 	{}
 
-	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection, DateTime date)
+	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, TimeChartAreaRecordList sourceCollection, DateTime date)
 		: base(masterView, date)
 	{
 		this.Initialize(masterView, secondaryView, sourceCollection, date);
@@ -67,7 +67,7 @@ public partial class SchedulerView : CalendarSource
 	/// Assigns the views and date before the factory calls because each Create method reads
 	/// m_secondaryView or m_sourceCollection when it constructs its manager.
 	/// </summary>
-	public virtual void Initialize(DocumentModel masterView, ComboBinder secondaryView, BlockModel sourceCollection, DateTime date)
+	public virtual void Initialize(DocumentModel masterView, ComboBinder secondaryView, TimeChartAreaRecordList sourceCollection, DateTime date)
 	{
 		base.SetContext(masterView);
         

@@ -798,9 +798,9 @@ public class TimeChartArea : ScheduleRecordBase
    /// <summary>
    /// Gets/Sets the Collection for this record.
    /// </summary>
-   public virtual BlockModel Collection
+   public virtual TimeChartAreaRecordList Collection
    {
-      get { return (BlockModel)ParentCollection; }
+      get { return (TimeChartAreaRecordList)ParentCollection; }
       set { ParentCollection = value; }
    }
 

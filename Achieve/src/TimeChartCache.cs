@@ -12,9 +12,9 @@ public partial class TimeChartCache
     protected EventHandler mobjInstanceDataUpdated;
     protected Hashtable mohashInstances;
     protected Hashtable mohashTimeChartAreasByDayOfWeek;
-    protected BlockModel mobjTimeChartDataProvider;
+    protected TimeChartAreaRecordList mobjTimeChartDataProvider;
 
-    public TimeChartCache(BlockModel objTimeChartDataProvider)
+    public TimeChartCache(TimeChartAreaRecordList objTimeChartDataProvider)
     {
         mohashInstances = new Hashtable();
         mobjTimeChartDataProvider = objTimeChartDataProvider;

@@ -24,9 +24,9 @@ public partial class TimeChartPickerControl : DateRangeView
     private System.Windows.Forms.ImageList imageList;
     private System.ComponentModel.IContainer components;
     private Dalriza.Common.Layout.Springer layoutManager;
-    private WorkRoleCollection ListSource;
+    private TimeChartListBase ListSource;
     private ComboBinder TimeChartData;
-    private BlockModel TimeChartOptions;
+    private TimeChartAreaRecordList TimeChartOptions;
     private bool suppressEvents;
 
     #region RouteCommand
@@ -79,7 +79,7 @@ public partial class TimeChartPickerControl : DateRangeView
 		{
 			TimeChartData = new ComboBinder(this.MainDatabaseConnection(), null);
 
-            TimeChartOptions = new BlockModel(this.MainDatabaseConnection(), null);
+            TimeChartOptions = new TimeChartAreaRecordList(this.MainDatabaseConnection(), null);
 
             // The chart is seeded with the date range form's start date, so that form has to exist
             // before the first load.
@@ -243,7 +243,7 @@ public partial class TimeChartPickerControl : DateRangeView
 	{
 		if (ListSource == null)
 		{
-			ListSource = new WorkRoleCollection(this.MainDatabaseConnection(), null);
+			ListSource = new TimeChartListBase(this.MainDatabaseConnection(), null);
 			ListSource.ListChanged += this.ListSource_ListChanged;
 		}
 		suppressEvents = true;

@@ -221,9 +221,9 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     private ImageList _imlIcons;
 
     private Dalriza.Common.Layout.Springer _layoutManager;
-    private WorkRoleCollection _timeChartList;
+    private TimeChartListBase _timeChartList;
     private ComboBinder _cmachwpProjectWorkComponentDataManager;
-    private BlockModel _timeChartBlockModel;
+    private TimeChartAreaRecordList _timeChartBlockModel;
     private bool _mTimeChartPickerIsInLoading;
 
     #endregion // end of variable declarations
@@ -311,7 +311,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
     {
         if (_timeChartList == null)
         {
-            _timeChartList = new WorkRoleCollection(MainDatabaseConnection(), null);
+            _timeChartList = new TimeChartListBase(MainDatabaseConnection(), null);
             _timeChartList.AddListChangedHandler(new ListChangedEventHandler(_TimeChartPicker_ItemListChanged));
         }
         _mTimeChartPickerIsInLoading = true;
@@ -359,7 +359,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
         if (_cmachwpProjectWorkComponentDataManager == null)
         {
             _cmachwpProjectWorkComponentDataManager = new ComboBinder(MainDatabaseConnection(), null);
-            _timeChartBlockModel = new BlockModel(MainDatabaseConnection(), null);
+            _timeChartBlockModel = new TimeChartAreaRecordList(MainDatabaseConnection(), null);
             _gsttimsTimesheetGridDataManager.Initialize(CurrentDocument(), _cmachwpProjectWorkComponentDataManager, _timeChartBlockModel, controller.GetWeekStartDate());
         }
         else

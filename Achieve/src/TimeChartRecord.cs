@@ -414,11 +414,11 @@ public class TimeChartRecord : ScheduleRecordBase
 	/// <summary>
 	/// Property to get the parent collection.
 	/// </summary>		
-	public virtual WorkRoleCollection Collection
+	public virtual TimeChartListBase Collection
 	{
 		get
 		{
-			return (WorkRoleCollection)ParentCollection;
+			return (TimeChartListBase)ParentCollection;
 		}
 		
 		set

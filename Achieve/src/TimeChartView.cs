@@ -15,7 +15,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 	protected DocumentModel Document;
 	protected ProjectDataSet Database;
 	protected TimeChartCache AreaManager;
-	protected BlockModel TimeChartAreaRecords;
+	protected TimeChartAreaRecordList TimeChartAreaRecords;
 	private TaskSchedulePage m_activeItem;
 	private int m_firstRecordIndex;
 	private DateTime m_dateInfo;
@@ -342,7 +342,7 @@ public partial class TimeChartView : CandidateWishList, IDisposable
 		if(TimeChartAreaRecords == null && Database != null)
 		{
 			// Created only once and only when a database is set. An existing collection is kept.
-			TimeChartAreaRecords = new BlockModel(Database, null);
+			TimeChartAreaRecords = new TimeChartAreaRecordList(Database, null);
 		}
 	}
 

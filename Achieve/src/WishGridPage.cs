@@ -16,7 +16,7 @@ public class WishGridPage : ChildViewBase
 
     private System.Windows.Forms.Panel headerPanel;
     private RecordGrid dataGrid;
-    private WishResultAreaCollection _wishGridControl;
+    private WishListBase _wishGridControl;
     private System.Windows.Forms.Label headerLabel;
     private Infragistics.Win.Misc.UltraDropDownButton dropDownButton;
     private Infragistics.Win.Misc.UltraPopupControlContainer popupContainer;
@@ -43,7 +43,7 @@ public class WishGridPage : ChildViewBase
 		dataGrid.Dock = DockStyle.Fill;
 		// The grid keeps its column layout in the document, under the view's context id.
 		dataGrid.ApplyGridLayout(document.GetGridLayout(GetCommandContextId()));
-        _wishGridControl = new WishResultAreaCollection(document.GetDatabase(), null);
+        _wishGridControl = new WishListBase(document.GetDatabase(), null);
         SetRecordList(_wishGridControl);
     }
     #region NewItem

@@ -6,13 +6,13 @@ using Dalriza.Record;
 /// <summary>
 /// Work roles, with each row wrapped as a TimeChart record.
 /// </summary>
-public class WorkRoleCollection : DataViewRecordList
+public class TimeChartListBase : DataViewRecordList
 {
   private ProjectDataSet _database;
 
   #region Constructors
 
-  public WorkRoleCollection(ProjectDataSet database,
+  public TimeChartListBase(ProjectDataSet database,
     RecordSelectCriteria rsc)
   {
     database.TimeCharts.InitializeCollection(this, rsc);

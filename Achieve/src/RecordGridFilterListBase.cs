@@ -6,7 +6,7 @@ using Dalriza.Record;
 /// <summary>
 /// List of record grid filters, optionally limited to one record view.
 /// </summary>
-public class RecordViewList : DataViewRecordList
+public class RecordGridFilterListBase : DataViewRecordList
 {
    private object _defaultRecordViewId;
    private ProjectDataSet _db;
@@ -14,7 +14,7 @@ public class RecordViewList : DataViewRecordList
    /// <summary>
    /// Constructor used by adapter to create a RecordView using field order from the table definition.
    /// </summary>
-   public RecordViewList(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+   public RecordGridFilterListBase(ProjectDataSet database, RecordSelectCriteria selectCriteria)
    {
       database.RecordGridFilters.InitializeCollection(this, selectCriteria);
       this.Initialize();

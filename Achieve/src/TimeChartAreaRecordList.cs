@@ -7,12 +7,12 @@ using Dalriza.Record;
 /// The time chart areas (ChartItem records) of the data set, optionally limited to one time chart;
 /// new areas get that time chart.
 /// </summary>
-public class BlockModel : DataViewRecordList
+public class TimeChartAreaRecordList : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultTimeChartId;
 
-	public BlockModel(ProjectDataSet database, RecordSelectCriteria selectCriteria)
+	public TimeChartAreaRecordList(ProjectDataSet database, RecordSelectCriteria selectCriteria)
 	{
 		this.database = database;
 		database.TimeChartAreas.InitializeCollection(this, selectCriteria);

@@ -8,7 +8,7 @@ using Dalriza.Record;
 /// <summary>
 /// A record list of impact records filtered by dream and result area.
 /// </summary>
-public class DreamResultAreaList : DataViewRecordList {
+public class ImpactListBase : DataViewRecordList {
 
     private object _defaultDreamId;
     private object _defaultResultAreaId;
@@ -17,7 +17,7 @@ public class DreamResultAreaList : DataViewRecordList {
     /// <summary>
     /// Binds this list to the dream result area table before initializing it.
     /// </summary>
-    public DreamResultAreaList(ProjectDataSet db, RecordSelectCriteria selectCriteria) {
+    public ImpactListBase(ProjectDataSet db, RecordSelectCriteria selectCriteria) {
         db.Impacts.InitializeCollection(this, selectCriteria);
         this.Initialize();
     }

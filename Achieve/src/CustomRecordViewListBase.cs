@@ -8,10 +8,10 @@ using Dalriza.Record;
 /// <summary>
 /// Collection of impact records registered against the impact table under the given criteria.
 /// </summary>
-public class ImpactCollection : DataViewRecordList {
+public class CustomRecordViewListBase : DataViewRecordList {
     private ProjectDataSet database;
 
-    public ImpactCollection(ProjectDataSet Database, RecordSelectCriteria SelectCriteria) {
+    public CustomRecordViewListBase(ProjectDataSet Database, RecordSelectCriteria SelectCriteria) {
         database = Database;
         Database.CustomRecordViews.InitializeCollection(this, SelectCriteria);
         Initialize();
@@ -64,4 +64,4 @@ public class ImpactCollection : DataViewRecordList {
             return database.CustomRecordViews;
         }
     } // read-only
-} // end of ImpactCollection Collection Class
+} // end of CustomRecordViewListBase Collection Class
