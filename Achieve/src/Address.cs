@@ -464,9 +464,9 @@ public class Address : ScheduleRecordBase {
       }
     }
 
-  public virtual ContactRecordSource Collection {
+  public virtual AddressList Collection {
     get {
-      return (ContactRecordSource)ParentCollection;
+      return (AddressList)ParentCollection;
     }
     set {
       ParentCollection = value;

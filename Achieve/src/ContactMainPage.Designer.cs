@@ -14,7 +14,7 @@ public partial class ContactMainPage
     private Panel HtmlSpringer2;
     private RecordGrid ReceiptGrid;
     private RecordGrid MeetingGrid;
-    private ContactRecordSet ReceiptTable;
+    private AddressListBase ReceiptTable;
     private ContactEmailTable MeetingTable;
     private Button FocusHolder;
     private Button KeywordsButton;

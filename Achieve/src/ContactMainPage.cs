@@ -52,7 +52,7 @@ public partial class ContactMainPage
         {
             ClonedDatabaseConnection().Addresses.LoadRecords(this.CurrentDocument().Database.Addresses, this.DetailRecordSelectCriteria());
             RegisterRecordTable(ClonedDatabaseConnection().Addresses);
-            ReceiptTable = new ContactRecordSet(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
+            ReceiptTable = new AddressListBase(ClonedDatabaseConnection(), this.DetailRecordSelectCriteria());
             // Limits the rows to those of the contact currently shown.
             ReceiptTable.FilterOnContactId(this.CurrentRecordId());
             ReceiptGrid.SetDataSource(ReceiptTable);

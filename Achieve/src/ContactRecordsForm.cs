@@ -59,7 +59,7 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 
 			// The list reads from the cloned connection, so grid edits do not reach the document's
 			// database until they are saved.
-			_addressList = new ContactRecordSource(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+			_addressList = new AddressList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
 
 			// Only records for the current contact appear; this filter must be set before the list
 			// is bound to the grid.
@@ -244,6 +244,6 @@ public class ContactRecordsForm : ContactForm.ContactFormBase {
 	private System.Windows.Forms.Label labelPhone;
 	private System.ComponentModel.Container _components;
 	private Dalriza.Common.Layout.Springer _layout;
-	private ContactRecordSource _addressList;
+	private AddressList _addressList;
 	private WebSiteList _phoneList;
 }

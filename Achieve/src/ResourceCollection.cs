@@ -12,9 +12,9 @@ using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinExplorerBar;
 
-public class ContactRecordSource : ContactRecordSet
+public class AddressList : AddressListBase
 {
-	public ContactRecordSource(ProjectDataSet settings, RecordSelectCriteria criteria) 
+	public AddressList(ProjectDataSet settings, RecordSelectCriteria criteria) 
 		: base(settings, criteria)
 	{
 	}

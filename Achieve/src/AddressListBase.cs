@@ -8,13 +8,13 @@ using Dalriza.Record;
 /// <summary>
 /// Task collection that can be filtered by contact and seeds new records with the contact filter.
 /// </summary>
-public class ContactRecordSet : DataViewRecordList
+public class AddressListBase : DataViewRecordList
 {
 	private ProjectDataSet database;
 	private object defaultContactId;
 
 
-	public ContactRecordSet(ProjectDataSet database, RecordSelectCriteria criteria)
+	public AddressListBase(ProjectDataSet database, RecordSelectCriteria criteria)
 	{
 		database.Addresses.InitializeCollection(this, criteria);
 		Initialize();

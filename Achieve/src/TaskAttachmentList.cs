@@ -7,13 +7,13 @@ using Infragistics.Win.UltraWinDataSource;
 /// <summary>
 /// Record list of task attachments filtered by task id, with no parent-child rows.
 /// </summary>
-public class TaskRecordList : DataViewRecordList
+public class TaskAttachmentList : DataViewRecordList
 {
 	protected object taskId = null;
 
 	protected ProjectDataSet database = null;
 
-	public TaskRecordList( ProjectDataSet record_database, RecordSelectCriteria criteria )
+	public TaskAttachmentList( ProjectDataSet record_database, RecordSelectCriteria criteria )
 	{
 		record_database.Attachments.InitializeCollection(this, criteria );
 
