@@ -1408,13 +1408,13 @@ public partial class AppointmentBase : ScheduleRecordBase
 	/// Gets/Sets the collection that contains the item.
 	/// </summary>
 	/// <value>The collection that contains the item.</value>
-	public virtual ComboBinder Collection
+	public virtual AppointmentList Collection
 	{
 		get
 		{
 			// Casting through object means this throws if the parent collection is not a
-			// ComboBinder.
-			return (ComboBinder)(object)ParentCollection;
+			// AppointmentList.
+			return (AppointmentList)(object)ParentCollection;
 		}
 		set
 		{

@@ -8,7 +8,7 @@ using System.Collections;
 /// </summary>
 public class AppointmentInstanceManager
 {
-	public AppointmentInstanceManager(ComboBinder appointments)
+	public AppointmentInstanceManager(AppointmentList appointments)
 	{
 		this.appointments = appointments;
 		appointments.ListChanged += new ListChangedEventHandler(OnListChanged);
@@ -179,5 +179,5 @@ public class AppointmentInstanceManager
 	}
 
 	private Hashtable instances = new Hashtable();
-	private ComboBinder appointments;
+	private AppointmentList appointments;
 }

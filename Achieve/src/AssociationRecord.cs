@@ -383,11 +383,11 @@ public class AssociationRecord : ScheduleRecordBase
 	}
 
 
-	public virtual ArrayListAdapter Collection
+	public virtual ProjectWorkResourceList Collection
 	{
 		get
 		{
-			return (ArrayListAdapter) ParentCollection;
+			return (ProjectWorkResourceList) ParentCollection;
 		}
 		set
 		{

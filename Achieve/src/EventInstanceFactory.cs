@@ -8,8 +8,8 @@ public partial class EventInstanceFactory
 	/// occurrence return the same object until the cache is cleared.
 	/// </summary>
 	private Hashtable appointments;
-	private ComboBinder scheduleTable;
-	public EventInstanceFactory(ComboBinder table)
+	private AppointmentList scheduleTable;
+	public EventInstanceFactory(AppointmentList table)
 	{
 		appointments = new Hashtable();
 		scheduleTable = table;

@@ -13,7 +13,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
 
     private System.ComponentModel.IContainer components = null;
     private Dalriza.Common.Layout.Springer m_layoutManager;
-    private ProjectRecordSource m_recordSource;
+    private PrincipleList m_recordSource;
     private System.Windows.Forms.Label m_missionLabel;
     private RichNotesEditor m_contentTextBox;
     private System.Windows.Forms.Panel m_upperPanel;
@@ -62,7 +62,7 @@ public class MissionStatementEditor : RecordDetailForm.OwnerFormInformation {
             // set up our filtering in the database
             ClonedDatabaseConnection().Principles.LoadRecords(CurrentDocument().GetDatabase().Principles, DetailRecordSelectCriteria());
             RegisterRecordTable(ClonedDatabaseConnection().Principles);
-            m_recordSource = new ProjectRecordSource( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
+            m_recordSource = new PrincipleList( ClonedDatabaseConnection(), DetailRecordSelectCriteria() );
             // Narrows the source to items of the current record before it is bound to the grid.
             m_recordSource.FilterOnResultAreaId( CurrentRecordId() );
             m_resultAreaGrid.SetDataSource( m_recordSource );

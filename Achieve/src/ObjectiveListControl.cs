@@ -44,7 +44,7 @@ public class ObjectiveListControl : ProjectRecordForm.FormAccessor
         {
             ClonedDatabaseConnection().ProjectRisks.LoadRecords(CurrentDocument().GetDatabase().ProjectRisks, DetailRecordSelectCriteria());
             RegisterRecordTable(ClonedDatabaseConnection().ProjectRisks);
-            filter = new ObjectiveFilter(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
+            filter = new ProjectRiskList(ClonedDatabaseConnection(), DetailRecordSelectCriteria());
             // The filter narrows the grid to risks of the current record id.
             filter.FilterOnProjectId(CurrentRecordId());
             riskGrid.SetDataSource(filter);
@@ -155,6 +155,6 @@ public class ObjectiveListControl : ProjectRecordForm.FormAccessor
     #region FIELDS
     private RecordGrid riskGrid;
     private IContainer components;
-    private ObjectiveFilter filter;
+    private ProjectRiskList filter;
     #endregion
 }

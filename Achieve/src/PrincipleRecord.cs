@@ -763,9 +763,9 @@ public class PrincipleRecord : ScheduleRecordBase
         return 41;
     }
 
-    public virtual ProjectRecordSource Collection
+    public virtual PrincipleList Collection
     {
-        get { return (ProjectRecordSource)this.ParentCollection; }
+        get { return (PrincipleList)this.ParentCollection; }
         set { this.ParentCollection = value; }
     }
 

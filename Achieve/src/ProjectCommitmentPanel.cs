@@ -52,7 +52,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
 
 	private bool needsInitialization;
 
-	private ComboBinder appointmentModel;
+	private AppointmentList appointmentModel;
 
 	private TimeChartAreaRecordList blockModel;
 
@@ -139,7 +139,7 @@ public partial class ProjectCommitmentPanel : TimeChartPlannerView, ICommandRout
         // chart data.
         if (this.appointmentModel == null)
         {
-            this.appointmentModel = new ComboBinder(this.MainDatabaseConnection(), null);
+            this.appointmentModel = new AppointmentList(this.MainDatabaseConnection(), null);
             this.blockModel = new TimeChartAreaRecordList(this.MainDatabaseConnection(), null);
             this._gsttimsTimesheetGridDataManager.Initialize(this.CurrentDocument(), this.appointmentModel, this.blockModel, planner.GetWeekStartDate());
         }

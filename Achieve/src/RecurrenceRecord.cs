@@ -10,7 +10,7 @@ using Dalriza.Common.Recurrence;
 
 public partial class SchedulerView : CalendarSource
 {
-	private ComboBinder m_secondaryView;
+	private AppointmentList m_secondaryView;
 	private TimeChartAreaRecordList m_sourceCollection;
 	private AppointmentInstanceManager m_appointmentManager;
 	private EventInstanceFactory m_eventManager;
@@ -25,11 +25,11 @@ public partial class SchedulerView : CalendarSource
 		: base(null)
 	{}
 
-	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, TimeChartAreaRecordList sourceCollection)
+	public SchedulerView(DocumentModel masterView, AppointmentList secondaryView, TimeChartAreaRecordList sourceCollection)
 		: this(masterView, secondaryView, sourceCollection, DateTime.Today)
 	{}
 
-	public SchedulerView(DocumentModel masterView, ComboBinder secondaryView, TimeChartAreaRecordList sourceCollection, DateTime date)
+	public SchedulerView(DocumentModel masterView, AppointmentList secondaryView, TimeChartAreaRecordList sourceCollection, DateTime date)
 		: base(masterView, date)
 	{
 		this.Initialize(masterView, secondaryView, sourceCollection, date);
@@ -67,7 +67,7 @@ public partial class SchedulerView : CalendarSource
 	/// Assigns the views and date before the factory calls because each Create method reads
 	/// m_secondaryView or m_sourceCollection when it constructs its manager.
 	/// </summary>
-	public virtual void Initialize(DocumentModel masterView, ComboBinder secondaryView, TimeChartAreaRecordList sourceCollection, DateTime date)
+	public virtual void Initialize(DocumentModel masterView, AppointmentList secondaryView, TimeChartAreaRecordList sourceCollection, DateTime date)
 	{
 		base.SetContext(masterView);
         

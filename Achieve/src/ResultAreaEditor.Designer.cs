@@ -31,7 +31,7 @@ public partial class ResultAreaEditor
 	private RecordGrid m_gridResultAreaSubLinks;
 
 	private ResultArea m_currentResultArea;
-	private ProjectRecordSource m_childrenFilter;
+	private PrincipleList m_childrenFilter;
 	private ProjectCollection m_subResultAreaLinksFilter;
 
 	private void InitializeForm()

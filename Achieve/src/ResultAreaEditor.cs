@@ -51,7 +51,7 @@ public partial class ResultAreaEditor : WeekPlannerForm.WeekPlannerInfo
 			// loads reuse them.
 			RegisterRecordTable(MainDatabaseConnection().ResultAreas);
 			// Load the child records grid.
-			m_childrenFilter = new ProjectRecordSource(MainDatabaseConnection(), null);
+			m_childrenFilter = new PrincipleList(MainDatabaseConnection(), null);
 			gridGoals.SetDataSource(m_childrenFilter);
 			gridGoals.ApplyGridLayout(CurrentDocument().GetGridLayout(210L));
 

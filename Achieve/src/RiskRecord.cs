@@ -681,9 +681,9 @@ public class RiskRecord : ScheduleRecordBase
         return 6;
     }
 
-    public virtual ObjectiveFilter Collection
+    public virtual ProjectRiskList Collection
     {
-        get { return (ObjectiveFilter) ParentCollection; }
+        get { return (ProjectRiskList) ParentCollection; }
         set { ParentCollection = value; }
     }
 

@@ -14,7 +14,7 @@ public partial class ScheduleView
 		RegisterToolbarsManager(toolbarsManager);
 
 		// The week view over the document's appointments, events and time chart areas.
-		calendar = new SchedulerView(model, new ComboBinder(model.GetDatabase(), null), new TimeChartAreaRecordList(model.GetDatabase(), null));
+		calendar = new SchedulerView(model, new AppointmentList(model.GetDatabase(), null), new TimeChartAreaRecordList(model.GetDatabase(), null));
 		LoadIcons(imageList, calendar);
 		ScheduleArea = new WeekViewControl();
 		ScheduleArea.Dock = System.Windows.Forms.DockStyle.Fill;

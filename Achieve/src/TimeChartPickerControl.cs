@@ -25,7 +25,7 @@ public partial class TimeChartPickerControl : DateRangeView
     private System.ComponentModel.IContainer components;
     private Dalriza.Common.Layout.Springer layoutManager;
     private TimeChartListBase ListSource;
-    private ComboBinder TimeChartData;
+    private AppointmentList TimeChartData;
     private TimeChartAreaRecordList TimeChartOptions;
     private bool suppressEvents;
 
@@ -77,7 +77,7 @@ public partial class TimeChartPickerControl : DateRangeView
         // chart manager's existing data.
         if (TimeChartData == null)
 		{
-			TimeChartData = new ComboBinder(this.MainDatabaseConnection(), null);
+			TimeChartData = new AppointmentList(this.MainDatabaseConnection(), null);
 
             TimeChartOptions = new TimeChartAreaRecordList(this.MainDatabaseConnection(), null);
 

@@ -222,7 +222,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
 
     private Dalriza.Common.Layout.Springer _layoutManager;
     private TimeChartListBase _timeChartList;
-    private ComboBinder _cmachwpProjectWorkComponentDataManager;
+    private AppointmentList _cmachwpProjectWorkComponentDataManager;
     private TimeChartAreaRecordList _timeChartBlockModel;
     private bool _mTimeChartPickerIsInLoading;
 
@@ -358,7 +358,7 @@ public partial class TimeChartPlannerEditor : TimeChartPlannerView
 
         if (_cmachwpProjectWorkComponentDataManager == null)
         {
-            _cmachwpProjectWorkComponentDataManager = new ComboBinder(MainDatabaseConnection(), null);
+            _cmachwpProjectWorkComponentDataManager = new AppointmentList(MainDatabaseConnection(), null);
             _timeChartBlockModel = new TimeChartAreaRecordList(MainDatabaseConnection(), null);
             _gsttimsTimesheetGridDataManager.Initialize(CurrentDocument(), _cmachwpProjectWorkComponentDataManager, _timeChartBlockModel, controller.GetWeekStartDate());
         }

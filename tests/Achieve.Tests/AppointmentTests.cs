@@ -129,7 +129,7 @@ namespace Achieve.Tests
             DocumentModel model = NewDocument();
             AppointmentRecord single = NewAppointment(model, "Call");
             AppointmentRecord series = NewWeekly(model, "Run");
-            SchedulerView calendar = new SchedulerView(model, new ComboBinder(model.GetDatabase(), null), new TimeChartAreaRecordList(model.GetDatabase(), null));
+            SchedulerView calendar = new SchedulerView(model, new AppointmentList(model.GetDatabase(), null), new TimeChartAreaRecordList(model.GetDatabase(), null));
             foreach (AppointmentWeekViewItem item in calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)))
             {
                 item.Move(item.GetStartDateTime().AddHours(2));

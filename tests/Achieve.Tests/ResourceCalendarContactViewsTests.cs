@@ -242,7 +242,7 @@ namespace Achieve.Tests
         {
             DocumentModel model = new DocumentModel();
             ProjectDataSet database = model.GetDatabase();
-            SchedulerView calendar = new SchedulerView(model, new ComboBinder(database, null), new TimeChartAreaRecordList(database, null));
+            SchedulerView calendar = new SchedulerView(model, new AppointmentList(database, null), new TimeChartAreaRecordList(database, null));
             DateTime start = DateTime.Today.AddHours(14);
             AppointmentWeekViewItem created = (AppointmentWeekViewItem)calendar.CreateNewAppointment(start, start.AddHours(1));
             calendar.CompleteAppointmentCreate(created, false);

@@ -121,7 +121,7 @@ namespace Achieve.Tests
                 Assert.True(Route(model.FindAppointmentForm(moved.GetKey()), Dalriza.Achieve.Commands.AppointmentDelete));
             }
 
-            SchedulerView calendar = new SchedulerView(model, new ComboBinder(model.GetDatabase(), null), new TimeChartAreaRecordList(model.GetDatabase(), null));
+            SchedulerView calendar = new SchedulerView(model, new AppointmentList(model.GetDatabase(), null), new TimeChartAreaRecordList(model.GetDatabase(), null));
             Assert.False(moved.IsValid);
             Assert.Empty(calendar.GetAppointmentsInRange(DateTime.Today.AddDays(7), DateTime.Today.AddDays(7)));
             Assert.Equal(2, calendar.GetAppointmentsInRange(DateTime.Today, DateTime.Today.AddDays(14)).Count);

@@ -2,12 +2,12 @@ using System;
 using System.Collections;
 using Dalriza.Record;
 
-public class ComboBinder: AppointmentCollection
+public class AppointmentList: AppointmentCollection
 {
 	/// <summary>
 	/// Constructor
 	/// </summary>
-	public ComboBinder(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria):base(dataSet,criteria)
+	public AppointmentList(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria):base(dataSet,criteria)
 	{
 	}
 

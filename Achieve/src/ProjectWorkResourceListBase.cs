@@ -5,14 +5,14 @@ using System.Collections;
 /// <summary>
 /// Record list that can be filtered on a project.
 /// </summary>
-public class ProjectRecordList : DataViewRecordList
+public class ProjectWorkResourceListBase : DataViewRecordList
 {
   /// <summary>
 	/// Default public constructor
 	/// </summary>
   /// <param name="database"></param>
 	/// <param name="criteria"></param>
-	public ProjectRecordList ( ProjectDataSet database, RecordSelectCriteria criteria )
+	public ProjectWorkResourceListBase ( ProjectDataSet database, RecordSelectCriteria criteria )
 	{
     database.ProjectWorkResources.InitializeCollection ( this, criteria );
     Initialize();

@@ -3,8 +3,8 @@ using Dalriza.Record;
 /// <summary>
 /// Only forwards its constructor arguments; every other behaviour is inherited from RiskRecordView.
 /// </summary>
-public class ObjectiveFilter : RiskRecordView {
-    public ObjectiveFilter(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
+public class ProjectRiskList : RiskRecordView {
+    public ProjectRiskList(ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria)
         : base(dataSet, criteria) {
     }
 }

@@ -5,14 +5,14 @@ using System.Data;
 using Dalriza.Record;
 using Dalriza.Achieve.DGP ;
 
-#region Class ResultAreaRecordList
+#region Class PrincipleListBase
 
-public class ResultAreaRecordList : DataViewRecordList
+public class PrincipleListBase : DataViewRecordList
 	{
 		/// <summary>
 		/// The view is registered with the principle table before Initialize runs.
 		/// </summary>
-		public ResultAreaRecordList (ProjectDataSet pDatabase, RecordSelectCriteria pRecordSelectCriteria)
+		public PrincipleListBase (ProjectDataSet pDatabase, RecordSelectCriteria pRecordSelectCriteria)
 		{
 			pDatabase.Principles.InitializeCollection (this, pRecordSelectCriteria);
 			Initialize();

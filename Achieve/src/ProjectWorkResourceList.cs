@@ -3,14 +3,14 @@ using Dalriza.Achieve;
 using Dalriza.Achieve.PTA;
 using Dalriza.Record;
 
-public class ArrayListAdapter : ProjectRecordList
+public class ProjectWorkResourceList : ProjectWorkResourceListBase
 {
 	private ProjectWorkResourceAssignmentFilter m_projectWorkResourceAssignmentFilter;
 	private ResourceCollection m_ProjectResourceLookupView;
 
 	#region Constructors
 
-	public ArrayListAdapter(ProjectDataSet dataSet, RecordSelectCriteria criteria)
+	public ProjectWorkResourceList(ProjectDataSet dataSet, RecordSelectCriteria criteria)
 		: base (dataSet, criteria)
 	{
 	}
