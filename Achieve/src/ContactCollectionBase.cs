@@ -4,9 +4,9 @@ using Infragistics.Win.UltraWinListView;
 using Dalriza;
 
 /// <summary>
-/// Adds no members; all behaviour is inherited from ContactList.
+/// Adds no members; all behaviour is inherited from ContactListBase.
 /// </summary>
-public class ContactCollectionBase : ContactList {
+public class ContactCollectionBase : ContactListBase {
 
     public ContactCollectionBase (ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria) : base (dataSet, criteria) {
     }

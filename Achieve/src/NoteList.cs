@@ -7,7 +7,7 @@ using Dalriza.Record;
 /// Notes, arranged as a parent/child tree. New notes default to the parent set by the current
 /// filter.
 /// </summary>
-public class NoteList : ParentChildGrid
+public class NoteList : ParentChildRecordList
 {
   private ProjectDataSet _database;
   private object _defaultParentNoteId;

@@ -5,7 +5,7 @@ using System.ComponentModel;
 /// <summary>
 /// Record list that keeps its records in parent/child order.
 /// </summary>
-public abstract class ParentChildGrid : DataViewRecordList
+public abstract class ParentChildRecordList : DataViewRecordList
 {
     #region Attributes
 
@@ -35,7 +35,7 @@ public abstract class ParentChildGrid : DataViewRecordList
 
     #region Constructor
 
-    public ParentChildGrid()
+    public ParentChildRecordList()
     {
     }
     #endregion Constructor
@@ -450,7 +450,7 @@ public abstract class ParentChildGrid : DataViewRecordList
 
         private IRecordTable table;
 
-        public WeakParentListener(ParentChildGrid collection, IRecordTable table)
+        public WeakParentListener(ParentChildRecordList collection, IRecordTable table)
         {
             this.collectionReference = new WeakReference(collection, false); 
             this.table = table;
@@ -470,7 +470,7 @@ public abstract class ParentChildGrid : DataViewRecordList
         {
             if (this.collectionReference.IsAlive)
             {
-                ParentChildGrid hookCollection = this.collectionReference.Target as ParentChildGrid;
+                ParentChildRecordList hookCollection = this.collectionReference.Target as ParentChildRecordList;
                 if (hookCollection != null)
                 {
                     hookCollection.ParentChildChange();

@@ -6,11 +6,11 @@ using Dalriza.Record;
 /// Record list of the contacts table (the list ContactCollectionBase extends); contacts nest
 /// under their parent contact and show their last name in the name/expansion column.
 /// </summary>
-public class ContactList : DataViewRecordList
+public class ContactListBase : DataViewRecordList
 {
 	protected ProjectDataSet database = null;
 
-	public ContactList(ProjectDataSet record_database, RecordSelectCriteria criteria)
+	public ContactListBase(ProjectDataSet record_database, RecordSelectCriteria criteria)
 	{
 		database = record_database;
 		record_database.Contacts.InitializeCollection(this, criteria);
