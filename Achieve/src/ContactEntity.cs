@@ -1399,11 +1399,11 @@ public partial class ContactEntity : ScheduleRecordBase
 		return 47;
 	}
 
-	public virtual ContactCollectionBase Collection
+	public virtual ContactList Collection
 	{
 		get
 		{
-			return (ContactCollectionBase)ParentCollection;
+			return (ContactList)ParentCollection;
 		}
 		set
 		{

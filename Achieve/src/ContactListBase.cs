@@ -3,7 +3,7 @@ using System.Data;
 using Dalriza.Record;
 
 /// <summary>
-/// Record list of the contacts table (the list ContactCollectionBase extends); contacts nest
+/// Record list of the contacts table (the list ContactList extends); contacts nest
 /// under their parent contact and show their last name in the name/expansion column.
 /// </summary>
 public class ContactListBase : DataViewRecordList

@@ -14,7 +14,7 @@ public class ContactListForm : ChildViewBase
 	{
 		InitializeComponent();
 
-		m_lstRecords = new ContactCollectionBase(document.GetDatabase(), null);
+		m_lstRecords = new ContactList(document.GetDatabase(), null);
 		SetRecordList(m_lstRecords);
 	}
 
@@ -22,7 +22,7 @@ public class ContactListForm : ChildViewBase
 	private RecordGrid m_dsTable;
 	private System.Windows.Forms.Label m_lblShowOptions;
 	private Infragistics.Win.UltraWinEditors.UltraComboEditor m_cboShowingOptions;
-	private ContactCollectionBase m_lstRecords;
+	private ContactList m_lstRecords;
 
 	#region Protected Instance Properites
 

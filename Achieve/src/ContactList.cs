@@ -6,8 +6,8 @@ using Dalriza;
 /// <summary>
 /// Adds no members; all behaviour is inherited from ContactListBase.
 /// </summary>
-public class ContactCollectionBase : ContactListBase {
+public class ContactList : ContactListBase {
 
-    public ContactCollectionBase (ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria) : base (dataSet, criteria) {
+    public ContactList (ProjectDataSet dataSet, Dalriza.Record.RecordSelectCriteria criteria) : base (dataSet, criteria) {
     }
 }
