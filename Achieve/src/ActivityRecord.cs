@@ -62,7 +62,7 @@ public class ActivityRecord : BenefitRecord
 
 
 /// <summary>
-/// Task object definition for business layer
+/// Address object definition for business layer
 /// </summary>
 public class AddressRecord : Address
 {

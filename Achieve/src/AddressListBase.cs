@@ -6,7 +6,7 @@ using Dalriza;
 using Dalriza.Record;
 
 /// <summary>
-/// Task collection that can be filtered by contact and seeds new records with the contact filter.
+/// Address collection that can be filtered by contact and seeds new records with the contact filter.
 /// </summary>
 public class AddressListBase : DataViewRecordList
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using Dalriza.Record;
 
 /// <summary>
-/// Record list of contacts that can be narrowed by contact id; the filter also sets the default for
+/// Record list of contact dates that can be narrowed by contact id; the filter also sets the default for
 /// new records.
 /// </summary>
 public class ContactDateListBase : DataViewRecordList

@@ -6,7 +6,7 @@ using Dalriza.Record;
 
 
 /// <summary>
-/// Collection of impact records registered against the impact table under the given criteria.
+/// Collection of custom record views registered against their table under the given criteria.
 /// </summary>
 public class CustomRecordViewListBase : DataViewRecordList {
     private ProjectDataSet database;

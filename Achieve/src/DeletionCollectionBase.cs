@@ -4,7 +4,7 @@ using System.Data;
 using Dalriza.Record;
 
 /// <summary>
-/// Recurrence roles, with an optional filter on recurrence id. New records take the current
+/// Deletion records, with an optional filter on recurrence id. New records take the current
 /// recurrence id as their default.
 /// </summary>
 public class DeletionCollectionBase : DataViewRecordList

@@ -4,7 +4,7 @@ using System.Data;
 using Dalriza.Record;
 
 /// <summary>
-/// Record list of projects that can be narrowed by project id; the filter also sets the default for
+/// Record list of goals that can be narrowed by project id; the filter also sets the default for
 /// new records.
 /// </summary>
 public class GoalCollectionBase : DataViewRecordList

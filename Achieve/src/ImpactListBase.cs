@@ -15,7 +15,7 @@ public class ImpactListBase : DataViewRecordList {
     private ProjectDataSet _Database;
 
     /// <summary>
-    /// Binds this list to the dream result area table before initializing it.
+    /// Binds this list to the impact table before initializing it.
     /// </summary>
     public ImpactListBase(ProjectDataSet db, RecordSelectCriteria selectCriteria) {
         db.Impacts.InitializeCollection(this, selectCriteria);

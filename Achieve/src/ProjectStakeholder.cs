@@ -1233,7 +1233,7 @@ public class ProjectStakeholder : Stakeholder
 
 
 /// <summary>
-/// Task contact that can be linked to an address-book contact by ContactId. While the link is
+/// Project contact that can be linked to an address-book contact by ContactId. While the link is
 /// valid, the name follows the linked contact.
 /// </summary>
 public class ProjectContactRecord : ProjectContact

@@ -6,7 +6,7 @@ using Dalriza;
 using Dalriza.Record;
 
 /// <summary>
-/// Collection of task association records that can be filtered by contact and by calendar, and that
+/// Collection of resource records that can be filtered by contact and by calendar, and that
 /// seeds new records with the current filter values.
 /// </summary>
 public class ResourceCollectionBase : DataViewRecordList

@@ -4,7 +4,7 @@ using System.Data;
 using Dalriza.Record;
 
 /// <summary>
-/// Work roles, with each row wrapped as a TimeChart record.
+/// Time charts, with each row wrapped as a TimeChart record.
 /// </summary>
 public class TimeChartListBase : DataViewRecordList
 {
