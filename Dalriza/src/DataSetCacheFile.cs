@@ -170,7 +170,7 @@ public class DataSetCacheFile
 	/// <param name="myDocs">The data set to save</param>
 	/// <param name="passProtected">True if we want to encrypt the payload</param>
 	/// <param name="docPasswordHash">A code for the password which does not contain the original password itself</param>
-	/// <param name="docPassword">A password stored in the header</param>
+	/// <param name="docPassword">Not stored: the header keeps an empty string in the password's place</param>
 	public void SaveWithEncryption(Stream strm,
 		DataSet myDocs,
 		bool passProtected, long docPasswordHash, string docPassword)
@@ -198,8 +198,7 @@ public class DataSetCacheFile
 
 		if (passProtected)
 		{
-			if (docPassword == null) docPassword = string.Empty;
-			bwSchemaBuffer.Write(docPassword);
+			bwSchemaBuffer.Write(string.Empty);
 
 			bwSchemaBuffer.Write(DeriveKey(docPasswordHash));
 			
