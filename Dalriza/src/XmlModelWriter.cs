@@ -152,8 +152,8 @@ public class XmlModelWriter : IModelWriter
 
 	public void Write(string name, Color val)
 	{
-		// Color.Name is what the reader hands to Color.FromName. A colour with no known name
-		// round-trips only if its Name string parses back the same way.
+		// Color.Name is a known colour's name, or else the ARGB value in hex; the reader takes
+		// either back.
 		ElementString(name, val.Name);
 	}
 

@@ -323,7 +323,10 @@ public class XmlNodeReader : IModelReader
 
 	public Color Color(INamedItem element)
 	{
-		return System.Drawing.Color.FromName(GetText(element));
+		// A colour with no known name was written as its Name, the ARGB value in hex.
+		Color color = System.Drawing.Color.FromName(GetText(element));
+		int argb;
+		return color.IsKnownColor || !int.TryParse(GetText(element), System.Globalization.NumberStyles.HexNumber, null, out argb) ? color : System.Drawing.Color.FromArgb(argb);
 	}
 
 	public Size Size(INamedItem element)
@@ -601,7 +604,7 @@ public class XmlNodeReader : IModelReader
 
 		try
 		{
-			return System.Drawing.Color.FromName(GetText(element));
+			return Color(element);
 		}
 		catch (FormatException fe)
 		{
