@@ -247,9 +247,10 @@ public class RewardListForm : Form
 	}
 	private void awardButton_Click(object sender, EventArgs e)
 	{
-		AppInfo.ShowMessage(
+		if (AppInfo.ShowMessage(
 		"Are you sure you want to award this reward? This will mark as awarded all selected rewards. If your selection includes range or formula names, then it may mark other rewards as awarded.",
-		"Mark Awarded");
+		"Mark Awarded", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			return;
 		// The list is reloaded only when at least one selected item carried a reward.
 		bool changed = false;
 		foreach (UltraListViewItem item in rewardListView.SelectedItems)

@@ -64,7 +64,7 @@ namespace Achieve.Tests
                     listed = string.Join(",", rewards.Items.Cast<Infragistics.Win.UltraWinListView.UltraListViewItem>().Select(item => item.Value));
                     if (rewards.Items.Count > 0)
                         rewards.SelectedItems.Add(rewards.Items[0]);
-                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.Close());
+                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.Yes);
                     Field<Infragistics.Win.Misc.UltraButton>(dialog, "awardButton").PerformClick();
                     dialog.Close();
                 });
@@ -72,6 +72,35 @@ namespace Achieve.Tests
                 chart.Close();
                 Assert.Equal("New shoes", listed);
                 Assert.True(goal.GetOrCreateGoalRecord(false).Rewards.Cast<MetricTrackingGroup>().Single().Awarded);
+            }
+        }
+
+        // Answering No to Award's question leaves the selected reward open.
+        [Fact]
+        public void RewardList_AnsweringNoToAwardLeavesTheRewardOpen()
+        {
+            DocumentModel model = NewDocument();
+            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
+            goal.Name = "Get fit";
+            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
+            MetricTrackingGroup reward = new MetricTrackingGroup(model.GetDatabase());
+            reward.GoalId = goal.GetOrCreateGoalRecord(true).GoalId;
+            reward.Title = "New bike";
+            reward.Awarded = false;
+            using (ProgressChartForm chart = new ProgressChartForm(model))
+            {
+                chart.Show();
+                Answer<RewardListForm>(dialog =>
+                {
+                    Infragistics.Win.UltraWinListView.UltraListView rewards = Field<Infragistics.Win.UltraWinListView.UltraListView>(dialog, "rewardListView");
+                    rewards.SelectedItems.Add(rewards.Items[0]);
+                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.No);
+                    Field<Infragistics.Win.Misc.UltraButton>(dialog, "awardButton").PerformClick();
+                    dialog.Close();
+                });
+                Field<Infragistics.Win.Misc.UltraButton>(chart, "ExportProjects").PerformClick();
+                chart.Close();
+                Assert.False(reward.Awarded);
             }
         }
 
