@@ -589,7 +589,7 @@ public partial class RecordGrid : UltraGrid
 		{
 			DataRecord record = this.GetRecord(ActiveRow);
 			if (null != record)
-				return ActiveRow.Index > 0;
+				return record.CanOutdent;
 		}
 		return false;
 	}

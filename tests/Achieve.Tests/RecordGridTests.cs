@@ -27,6 +27,12 @@ namespace Achieve.Tests
             public override bool IsReadOnly { get { return true; } }
         }
 
+        private class OutlineTaskList : TaskList
+        {
+            public OutlineTaskList(DataTable table) : base(table) { }
+            public override bool SupportsParentChildRelationships { get { return true; } }
+        }
+
         private static DataTable MakeTable()
         {
             DataSet data = new DataSet("Plan");
@@ -119,6 +125,19 @@ namespace Achieve.Tests
                 grid.ActiveRow = grid.Rows[1];
                 keyDown.Invoke(grid, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.PageDown) });
                 Assert.Same(grid.Rows[2], grid.ActiveRow);
+            }
+        }
+
+        // A top-level row of an outline has no parent to move up to, so it cannot be
+        // outdented, even with a row above it.
+        [Fact]
+        public void TopLevelRowCannotBeOutdented()
+        {
+            using (RecordGrid grid = new RecordGrid())
+            {
+                grid.SetDataSource(new OutlineTaskList(MakeTable()));
+                grid.ActiveRow = grid.Rows[1];
+                Assert.False(grid.CanOutdentRow());
             }
         }
     }
