@@ -110,9 +110,8 @@ public class MultiLineTooltip: UserControl
 	/// </summary>
 	public	void PositionAt(Point source)
 	{
-		// Parent is dereferenced here before the null check below, so a tooltip created without a
-		// parent throws on this line.
-		Point leftTopPoint = Parent.PointToClient(source);        	
+		// Without a parent the point is used as it is.
+		Point leftTopPoint = Parent != null ? Parent.PointToClient(source) : source;        	
 
 		int right	= leftTopPoint.X + Width; 
 		int bottom	= leftTopPoint.Y + Height;

@@ -274,5 +274,17 @@ namespace Achieve.Tests
                 Assert.Equal("Plan\r\nCall the bank about the new savings account", editor.Text);
             }
         }
+
+        // A tooltip made without a parent is placed at the point given.
+        [Fact]
+        public void TooltipWithoutParentIsPlacedAtThePoint()
+        {
+            using (MultiLineTooltip tip = new MultiLineTooltip(null))
+            {
+                tip.AddLine("Call the bank");
+                tip.PositionAt(new System.Drawing.Point(40, 30));
+                Assert.Equal(new System.Drawing.Point(40, 30), tip.Location);
+            }
+        }
     }
 }
