@@ -189,13 +189,13 @@ public class MultiLineTooltip: UserControl
 
 		Graphics g		= CreateGraphics();
 		int height		= 0;
-		int width		= maxWidth;
+		int width		= mLines.Count > 0 ? 0 : maxWidth;
 		foreach (string line in mLines)
 		{
 			temp	= g.MeasureString(line, Font, maxWidth);
-			// Width shrinks to the widest measured line plus half a character of padding, never
+			// Width fits the widest measured line plus half a character of padding, never
 			// beyond the wrap width; with no lines it stays at the wrap width.
-			width	= Math.Min(width, (int)(temp.Width + mTextSize.Width / 2));
+			width	= Math.Max(width, Math.Min(maxWidth, (int)(temp.Width + mTextSize.Width / 2)));
 			height  += (int)temp.Height;
 		}
 		height	+= mTextSize.Height / 2;

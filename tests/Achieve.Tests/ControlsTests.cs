@@ -275,6 +275,20 @@ namespace Achieve.Tests
             }
         }
 
+        // A drag's tooltip is as wide as its widest line: a shorter line added below does
+        // not narrow it.
+        [Fact]
+        public void TooltipKeepsTheWidthOfItsWidestLine()
+        {
+            using (MultiLineTooltip tip = new MultiLineTooltip(null))
+            {
+                tip.AddLine("Call the bank");
+                int width = tip.Width;
+                tip.AddLine("Go");
+                Assert.Equal(width, tip.Width);
+            }
+        }
+
         // A tooltip made without a parent is placed at the point given.
         [Fact]
         public void TooltipWithoutParentIsPlacedAtThePoint()
