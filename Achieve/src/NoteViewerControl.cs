@@ -84,10 +84,13 @@ public class NoteViewerControl : System.Windows.Forms.UserControl
 			m_Text.Visible = false;
 			m_RichText.Visible = true;
 			m_RichText.Enabled = true;
-			// A note that fails to parse leaves the rich editor showing whatever it had.
+			// A note that fails to parse is shown as plain text, so the editor never keeps the
+			// previous note's text.
 			try {
                 m_RichText.SetRtfText(notes);
-			} catch {}
+			} catch {
+				m_RichText.Text = notes;
+			}
 		} else {
 			m_RichText.Visible = false;
 			m_Text.Visible = true;

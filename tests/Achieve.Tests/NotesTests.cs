@@ -102,6 +102,62 @@ namespace Achieve.Tests
             }
         }
 
+        // A rich-text note that fails to parse, shown after another note, is saved on leaving
+        // the note viewer with its own text.
+        [Fact]
+        public void NoteViewer_UnreadableNoteIsSavedWithItsOwnText()
+        {
+            TwoNotes source = new TwoNotes();
+            using (Form form = new Form())
+            {
+                NoteViewerControl viewer = new NoteViewerControl();
+                TextBox other = new TextBox();
+                form.Controls.Add(other);
+                form.Controls.Add(viewer);
+                form.Show();
+                viewer.SetViewerItem(source);
+                source.Select(2, @"{\rtf1 Water \'zz them}");
+                Activate(form);
+                Field<RichNotesEditor>(viewer, "m_RichText").Focus();
+                other.Focus();
+                Application.DoEvents();
+                Assert.Equal(2, source.SavedId);
+                Assert.Contains("Water", RtfConverter.ToPlainText(source.Saved));
+            }
+        }
+
+        /// <summary>A note viewer source showing one of two rich-text notes.</summary>
+        private class TwoNotes : INoteViewerSource
+        {
+            private int id = 1;
+            private string notes = @"{\rtf1 Plant roses}";
+            public string Saved;
+            public object SavedId;
+            public event EventHandler CurrentNoteViewerItemChanged;
+            public bool HasCurrentNoteViewerItem { get { return true; } }
+
+            public string GetCurrentNoteViewerItemNotes(ref bool notesAreRTF, ref object viewerItemID)
+            {
+                notesAreRTF = true;
+                viewerItemID = id;
+                return notes;
+            }
+
+            public bool SaveCurrentNoteViewerItemNotes(string rtfNotes, bool isRTF, object viewerItemID)
+            {
+                Saved = rtfNotes;
+                SavedId = viewerItemID;
+                return true;
+            }
+
+            public void Select(int newId, string newNotes)
+            {
+                id = newId;
+                notes = newNotes;
+                CurrentNoteViewerItemChanged(this, EventArgs.Empty);
+            }
+        }
+
         // A note body with braces keeps them when its text is read back for searching.
         [Fact]
         public void NoteBodyKeepsBracesInItsText()
