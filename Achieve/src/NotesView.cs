@@ -137,9 +137,6 @@ header.Append("Filters[待办事项/ToDo:我的/Mine]");
 protected void SaveNoteText() {
 try {
 if(currentNote!=null&&currentNote.IsValid&&noteTextDirty) {
-// The dirty flag is cleared before saving, so if Save throws, the exception is swallowed and the
-// edit is not retried until the editor changes again.
-noteTextDirty=false;
 string text;
 rtbNote.Save(out text, TXTextControl.StringStreamType.RichTextFormat);
 // The note is written back and the document views refreshed only when the rich text actually
@@ -150,6 +147,9 @@ currentNote.Notes=text;
 currentNote.NoteText=rtbNote.Text;
 UpdateDocumentViews(this, Dalriza.Achieve.Model.DocumentChangeLevel.Content);
 }
+// The dirty flag is cleared only once the text is written, so an edit whose save throws is
+// saved again on the next save.
+noteTextDirty=false;
 }
 }
 catch (Exception) {}
