@@ -312,12 +312,12 @@ public class ScheduleNavigator {
     /// Forwards along the Changed event.
     /// </summary>
     private void SpecialDateListChanged(object sender, EventArgs e) {
-        // The event is raised before the rebuild, so handlers still see the old list. The Rebuild
-        // call itself does nothing until the navigator is started.
+        // The list is rebuilt before the event is raised, so handlers see the new list and
+        // selection. The Rebuild call itself does nothing until the navigator is started.
+        this.Rebuild(true);
         if (this.managerLocked) {
             this.OnChanged(e);
         }
-        this.Rebuild(true);
     }
     #endregion SELECTION PROPERTIES
 

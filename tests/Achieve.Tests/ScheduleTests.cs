@@ -127,6 +127,32 @@ namespace Achieve.Tests
         }
 
         [Fact]
+        public void CommitmentNavigatorIsRebuiltBeforeItTellsOfAChange()
+        {
+            DocumentModel document = new DocumentModel();
+            ProjectDataSet database = document.GetDatabase();
+            Resource resource = new Resource(database);
+            ProjectEntity project = new ProjectEntity(database);
+            project.Name = "Garden";
+            project.Status = Dalriza.Achieve.PTA.ProjectStatus.NotStarted;
+            project.DefaultResourceId = resource.ResourceId;
+            PIProjectCollection planner = new PIProjectCollection(document, new ProjectCollection(database, null), resource, new DateTime(2030, 3, 4), new NoFocusAreas());
+            planner.Load();
+            ScheduleNavigator navigator = new ScheduleNavigator();
+            navigator.AddSource(planner);
+            navigator.Initialize();
+            planner.GetPIProjectFromId(project.ProjectId).SetCommittedTime(new TimeDuration(60));
+
+            // Reloading replaces the entries; the next change must show the new one as current.
+            planner.Load();
+            ProjectScheduleEntry fresh = planner.GetPIProjectFromId(project.ProjectId);
+            ProjectScheduleEntry seen = null;
+            navigator.AddChangedHandler(delegate { seen = navigator.GetCurrent(); });
+            fresh.SetCommittedTime(new TimeDuration(60));
+            Assert.Same(fresh, seen);
+        }
+
+        [Fact]
         public void ResourcePoolHoldsSeveralResources()
         {
             DocumentModel document = new DocumentModel();
