@@ -67,15 +67,13 @@ public class DreamRecord : DreamBase
 	}
 
 	/// <summary>
-	/// Walks up the parent chain and clears the first completed ancestor it finds, then stops.
-	/// Ancestors above that one stay untouched.
+	/// Walks up the parent chain and clears every completed ancestor it finds.
 	/// </summary>
 	protected void ClearCompletionUpward( DreamRecord child )
 	{
 		if( IsCompleted )
 		{
 			IsCompleted = false;
-			return;
 		}
 		DreamRecord parent = ParentDream;
 		if( parent != null )

@@ -29,26 +29,23 @@ public class GoalActionRecord : GoalAction
 	}
 
 	/// <summary>
-	/// A completed action is marked not completed. An incomplete one passes the call to its parent,
-	/// so the walk stops at the nearest completed ancestor.
+	/// A completed action is marked not completed, and the call passes on to its parent, so the
+	/// walk reopens every completed ancestor.
 	/// </summary>
 	protected void NotifyParentCompletion(GoalActionRecord on)
 	{
 		if(IsCompleted)
 			IsCompleted = false;
-		else
-		{
 
-			GoalActionRecord parent = ParentGoalAction;
-			if(parent != null)
-			{
-				parent.NotifyParentCompletion(on);				
-			}
+		GoalActionRecord parent = ParentGoalAction;
+		if(parent != null)
+		{
+			parent.NotifyParentCompletion(on);				
 		}
 	}
 
 	/// <summary>
-	/// After reparenting, an incomplete action reopens the nearest completed ancestor, so no
+	/// After reparenting, an incomplete action reopens every completed ancestor, so no
 	/// ancestor stays completed above open work.
 	/// </summary>
 	protected override void  ParentChanged()

@@ -49,20 +49,16 @@ public class ObstacleRollup : Obstacle
 
 	#region Custom Code
 	/// <summary>
-	/// Marks this obstacle incomplete if it is completed; otherwise passes the request on to its parent.
+	/// Marks this obstacle incomplete if it is completed, then passes the request on to its parent.
 	/// </summary>
 	/// <param name="child">The child obstacle that caused the change.</param>
 	protected void MarkParentsIncomplete(ObstacleRollup child)
 	{
-		// Walks up the tree and stops at the first completed ancestor, which is reopened.
-		// Ancestors above that one are left as they are, on the assumption that they are already
-		// incomplete. For example, in A > B > C where B and A are complete, adding incomplete C
-		// reopens only B.
+		// Walks up the tree and reopens every completed ancestor. For example, in A > B > C where
+		// B and A are complete, adding incomplete C reopens both B and A.
 		if (IsCompleted)
 		{
 			IsCompleted = false;
-			// The walk stops here; the parent chain is not visited.
-			return;
 		}
 
 		ObstacleRollup parent = ParentGoalObstacle;

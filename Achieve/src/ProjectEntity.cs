@@ -1518,23 +1518,21 @@ public partial class ProjectEntity : ProjectBase, IRecordGridNotifiable, IKeywor
 	}
 
 	/// <summary>
-	/// Walks upward and clears only the nearest completed ancestor, then stops.
+	/// Walks upward and clears every completed ancestor.
 	/// </summary>
 	protected void ReopenCompletedAncestors(ProjectEntity project)
 	{
 		if (IsCompleted)
 			IsCompleted = false;
-		else
-		{
-			ProjectEntity proj = ParentProject;
-			if (proj != null)
-				proj.ReopenCompletedAncestors(project);
-		}
+
+		ProjectEntity proj = ParentProject;
+		if (proj != null)
+			proj.ReopenCompletedAncestors(project);
 	}
 
 	/// <summary>
-	/// Moving an open project under a completed parent reopens that parent, so no open work sits
-	/// under a closed project.
+	/// Moving an open project under a completed parent reopens it and its completed ancestors, so
+	/// no open work sits under a closed project.
 	/// </summary>
 	protected override void ParentChanged()
 	{

@@ -77,6 +77,22 @@ namespace Achieve.Tests
         }
 
         [Fact]
+        public void OpenProjectReopensEveryCompletedAncestor()
+        {
+            ProjectDataSet database = new ProjectDataSet();
+            ProjectEntity a = new ProjectEntity(database);
+            ProjectEntity b = new ProjectEntity(database);
+            Assert.True(b.TrySetParentProject(a));
+            a.Status = ProjectStatus.Completed;
+            b.Status = ProjectStatus.Completed;
+            Assert.True(a.IsCompleted);
+            ProjectEntity c = new ProjectEntity(database);
+            Assert.True(c.TrySetParentProject(b));
+            Assert.False(b.IsCompleted);
+            Assert.False(a.IsCompleted);
+        }
+
+        [Fact]
         public void ProjectClonedFromTemplateGetsItsOwnTasksAndSubprojects()
         {
             ProjectDataSet database = new ProjectDataSet();

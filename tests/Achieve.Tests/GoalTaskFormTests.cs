@@ -162,6 +162,22 @@ namespace Achieve.Tests
             }
         }
 
+        // An open obstacle put under B, in A > B with both completed, reopens both B and A.
+        [Fact]
+        public void OpenObstacleReopensEveryCompletedAncestor()
+        {
+            ObstacleRollup a = new ObstacleRollup(model.GetDatabase());
+            ObstacleRollup b = new ObstacleRollup(model.GetDatabase());
+            b.ParentObstacle = a;
+            a.IsCompleted = true;
+            b.IsCompleted = true;
+            ObstacleRollup c = new ObstacleRollup(model.GetDatabase());
+            c.ParentObstacle = b;
+            c.RaiseParentChanged();
+            Assert.False(b.IsCompleted);
+            Assert.False(a.IsCompleted);
+        }
+
         /// <summary>Runs the action; the recurrence dialog it opens is set to weekly and OK is clicked.</summary>
         private static void AnswerWeekly(Action action)
         {
