@@ -39,7 +39,7 @@ namespace Achieve.Tests
         }
 
         // A reward typed into the goal form's Rewards grid is listed by Tools > Goal Progress >
-        // Export (the open rewards), and Award marks it awarded.
+        // Export (the open rewards), and Award marks it awarded on Yes, not on No.
         [Fact]
         public void GoalProgress_RewardsListsTheGoalsOpenRewardAndAwardsIt()
         {
@@ -58,12 +58,16 @@ namespace Achieve.Tests
                 ClickMenu(main, Commands.ToolsGoalProgress.ToString());
                 ProgressChartForm chart = Opened<ProgressChartForm>();
                 string listed = null;
+                bool awardedAfterNo = true;
                 Answer<RewardListForm>(dialog =>
                 {
                     Infragistics.Win.UltraWinListView.UltraListView rewards = Field<Infragistics.Win.UltraWinListView.UltraListView>(dialog, "rewardListView");
                     listed = string.Join(",", rewards.Items.Cast<Infragistics.Win.UltraWinListView.UltraListViewItem>().Select(item => item.Value));
                     if (rewards.Items.Count > 0)
                         rewards.SelectedItems.Add(rewards.Items[0]);
+                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.No);
+                    Field<Infragistics.Win.Misc.UltraButton>(dialog, "awardButton").PerformClick();
+                    awardedAfterNo = goal.GetOrCreateGoalRecord(false).Rewards.Cast<MetricTrackingGroup>().Single().Awarded;
                     WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.Yes);
                     Field<Infragistics.Win.Misc.UltraButton>(dialog, "awardButton").PerformClick();
                     dialog.Close();
@@ -71,36 +75,8 @@ namespace Achieve.Tests
                 Field<Infragistics.Win.Misc.UltraButton>(chart, "ExportProjects").PerformClick();
                 chart.Close();
                 Assert.Equal("New shoes", listed);
+                Assert.False(awardedAfterNo);
                 Assert.True(goal.GetOrCreateGoalRecord(false).Rewards.Cast<MetricTrackingGroup>().Single().Awarded);
-            }
-        }
-
-        // Answering No to Award's question leaves the selected reward open.
-        [Fact]
-        public void RewardList_AnsweringNoToAwardLeavesTheRewardOpen()
-        {
-            DocumentModel model = NewDocument();
-            ProjectEntity goal = new ProjectEntity(model.GetDatabase());
-            goal.Name = "Get fit";
-            goal.ProjectType = Dalriza.Achieve.PTA.ProjectGoalType.Goal;
-            MetricTrackingGroup reward = new MetricTrackingGroup(model.GetDatabase());
-            reward.GoalId = goal.GetOrCreateGoalRecord(true).GoalId;
-            reward.Title = "New bike";
-            reward.Awarded = false;
-            using (ProgressChartForm chart = new ProgressChartForm(model))
-            {
-                chart.Show();
-                Answer<RewardListForm>(dialog =>
-                {
-                    Infragistics.Win.UltraWinListView.UltraListView rewards = Field<Infragistics.Win.UltraWinListView.UltraListView>(dialog, "rewardListView");
-                    rewards.SelectedItems.Add(rewards.Items[0]);
-                    WhenShown(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.No);
-                    Field<Infragistics.Win.Misc.UltraButton>(dialog, "awardButton").PerformClick();
-                    dialog.Close();
-                });
-                Field<Infragistics.Win.Misc.UltraButton>(chart, "ExportProjects").PerformClick();
-                chart.Close();
-                Assert.False(reward.Awarded);
             }
         }
 
