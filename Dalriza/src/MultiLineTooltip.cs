@@ -140,9 +140,11 @@ public class MultiLineTooltip: UserControl
 	{
 		base.OnPaint(pe);
 		Graphics g				= pe.Graphics;
-		// Same line-wrap width as RecalcLayout but without the MaxWidth cap, so with MaxWidth set
-		// lines may be measured wider than the control.
+		// Same line-wrap width as RecalcLayout, MaxWidth cap included, so lines are measured at
+		// the width they are drawn in.
 		int maxWidth			= mTextSize.Width * mMaxLineLengthInChars; 
+		if (MaxWidth > 0)
+			maxWidth = Math.Min(MaxWidth, maxWidth);
 		RectangleF rect			= ClientRectangle;
 		// A quarter of a character height as top margin; RecalcLayout reserves half a character
 		// height in total.

@@ -600,7 +600,7 @@ public partial class RecordGrid : UltraGrid
 		{
 			DataRecord record = this.GetRecord(ActiveRow);
 			if (null != record)
-				return record.CanOutdent;
+				return FindPreviousSibling(record, ActiveRow, record.ParentId) != null;
 		}
 		return false;
 	}

@@ -95,19 +95,18 @@ public partial class RecordGrid : UltraGrid {
         foreach (UltraGridRow row in rows) {
             if (IsGroupByRow(row)) {
                 UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
-                if (groupByRow.Column.Key == columnKey) {
-                    // A null search value matches a group whose value is null or DBNull. Otherwise
-                    // Equals is called on the search value, so its type decides equality.
-                    if (value == null && (groupByRow.Value == null || groupByRow.Value is System.DBNull)
-                            || value != null && value.Equals(groupByRow.Value)) {
-                        return groupByRow;
-                    } else {
-                        // The search descends only into groups on the same column key whose value
-                        // did not match. Rows grouped by other columns are not searched.
-                        UltraGridGroupByRow found = FindGroupByRow(groupByRow.Rows, columnKey, value);
-                        if (found != null) {
-                            return found;
-                        }
+                // A null search value matches a group whose value is null or DBNull. Otherwise
+                // Equals is called on the search value, so its type decides equality.
+                if (groupByRow.Column.Key == columnKey
+                        && (value == null && (groupByRow.Value == null || groupByRow.Value is System.DBNull)
+                            || value != null && value.Equals(groupByRow.Value))) {
+                    return groupByRow;
+                } else {
+                    // The search descends into every group that did not match, whatever its
+                    // column, so groups nested under another column's groups are found.
+                    UltraGridGroupByRow found = FindGroupByRow(groupByRow.Rows, columnKey, value);
+                    if (found != null) {
+                        return found;
                     }
                 }
 
@@ -130,7 +129,7 @@ public partial class RecordGrid : UltraGrid {
             return null;
         } else if (rows.Count > 0) {
             // Check for valid index, and clamp if necessary
-            if (index < rows.Count) {
+            if (index >= 0 && index < rows.Count) {
                 if (!skipHidden || !rows[index].HiddenResolved) {
                     exact = true;
                     return rows[index];
@@ -164,9 +163,9 @@ public partial class RecordGrid : UltraGrid {
     protected void ShowUnlessHidden(UltraGridRow row) {
         DataRecord record = GetRecord (row);
         if (record != null) {
-            // Only rows whose record id is in HiddenRecordIds are un-hidden. Rows with no record
+            // Rows whose record id is in HiddenRecordIds stay hidden. Rows with no record
             // are always shown.
-            if (HiddenRecordIds.ContainsKey (record.RecordId)) {
+            if (!HiddenRecordIds.ContainsKey (record.RecordId)) {
                 row.Hidden = false;
             }
         } else {

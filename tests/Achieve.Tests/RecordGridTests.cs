@@ -129,15 +129,16 @@ namespace Achieve.Tests
         }
 
         // A top-level row of an outline has no parent to move up to, so it cannot be
-        // outdented, even with a row above it.
+        // outdented, even with a row above it; that row above lets it be indented under it.
         [Fact]
-        public void TopLevelRowCannotBeOutdented()
+        public void TopLevelRowCannotBeOutdentedButCanBeIndentedUnderTheRowAbove()
         {
             using (RecordGrid grid = new RecordGrid())
             {
                 grid.SetDataSource(new OutlineTaskList(MakeTable()));
                 grid.ActiveRow = grid.Rows[1];
                 Assert.False(grid.CanOutdentRow());
+                Assert.True(grid.CanIndentRowStub());
             }
         }
     }
