@@ -145,6 +145,7 @@ namespace Achieve.Tests
         public void ProjectBlocks_ShowInTheWeekAndScheduleBlockSelectsTheTasksBlock()
         {
             DocumentModel model = NewDocument();
+            model.CalendarViewSettings.FirstDayOfWeek = DayOfWeek.Monday;
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;

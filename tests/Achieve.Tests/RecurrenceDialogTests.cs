@@ -29,6 +29,7 @@ namespace Achieve.Tests
                 WhenShown(open => open is RecurrenceEditorForm, open =>
                 {
                     Field<RadioButton>(open, "yearlyRadio").PerformClick();
+                    Field<RadioButton>(open, "yearlyFloatingRadio").PerformClick();
                     Field<AutoCompleteCombo>(open, "yearlyWeekCombo").SelectMatchingItem(RecurrenceWeek.Fourth, 0);
                     Field<TextBox>(open, "yearlyIntervalTextBox").Text = "2";
                     Field<Button>(open, "applyButton").PerformClick();

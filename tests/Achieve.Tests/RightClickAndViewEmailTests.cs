@@ -57,6 +57,7 @@ namespace Achieve.Tests
 
         private static TaskRecord BlockScheduledTask(DocumentModel model)
         {
+            model.CalendarViewSettings.FirstDayOfWeek = System.DayOfWeek.Monday;
             ProjectEntity project = new ProjectEntity(model.GetDatabase());
             project.Name = "Garage";
             project.Priority = 5;
